@@ -1,0 +1,8 @@
+using AlnoTo.Direct.Common;
+using AlnoTo.Direct.Config;
+using AlnoTo.Direct.PLC;
+
+namespace AlnoTo.Method {
+    public static class Timer {
+    }
+}

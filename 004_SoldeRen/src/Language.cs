@@ -1,0 +1,9 @@
+namespace SoldeRen
+{
+    internal class Language
+    {
+        public Language()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace CalvoLio
+{
+    class DoubleBufferedPanel : Panel
+    {
+        public DoubleBufferedPanel()
+        {
+            this.DoubleBuffered = true;
+        }
+    }
+}

@@ -1,0 +1,389 @@
+using CalraDor;
+using System;
+using System.Drawing;
+using AlnoTo;
+using TelmeDor;
+using MiriRel;
+using GalveNia;
+using System.Windows.Forms;
+
+namespace CynoNex
+{
+	public partial class FWoff : TouchForm
+	{
+        private static bool NewEnReplaceLoc;
+
+        private void SetAxisLabelColor(int AxIndexGlobal, int AxIndexLocal)
+        {
+            try
+            {
+                if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.BlockBrake)
+                {
+                    this.PosAbs.SetPropertyNoloop(AxIndexLocal, true);
+                }
+                else
+                {
+                    this.PosAbs.SetPropertyNoloop(AxIndexLocal, false);
+                }
+                if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.Err || Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.ErrCrit)
+                {
+                    this.PosAbs.SetForeColor(AxIndexLocal, Display.ColorError);
+                    this.PosMach.SetForeColor(AxIndexLocal, Display.ColorError);
+                    this.PosWoff.SetForeColor(AxIndexLocal, Display.ColorError);
+                    this.PosToffg.SetForeColor(AxIndexLocal, Display.ColorError);
+                    this.PosToffw.SetForeColor(AxIndexLocal, Display.ColorError);
+                }
+                else
+                {
+                    if (Measure.Axes.AxData[AxIndexGlobal].Status > Direct.Measure.Axes.PhysAxStates.OpOff)
+                    {
+                        this.PosAbs.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
+                        this.PosMach.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
+                        this.PosWoff.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
+                        this.PosToffg.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
+                        this.PosToffw.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
+                    }
+                    else
+                    {
+                        this.PosAbs.SetForeColor(AxIndexLocal, Display.ColorActiveText);
+                        this.PosMach.SetForeColor(AxIndexLocal, Display.ColorActiveText);
+                        if (this.bStateWork)
+                        {
+                            this.PosWoff.SetForeColor(AxIndexLocal, Display.ColorActiveText);
+                            this.PosToffg.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
+                            this.PosToffw.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
+                        }
+                        else
+                        {
+                            this.PosWoff.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
+                            this.PosToffg.SetForeColor(AxIndexLocal, Display.ColorActiveText);
+                            this.PosToffw.SetForeColor(AxIndexLocal, Display.ColorActiveText);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                string memoryException = Config.GetMemoryException(ex);
+                string text = "Set1: ";
+                text = text + AxIndexGlobal + "/" + AxIndexLocal + " ";
+                text += memoryException;
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, text);
+            }
+        }
+        private void SetAxisText(int AxIndexGlobal, int AxIndexLocal)
+        {
+            if (this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero)
+            {
+                if (!COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
+                {
+                    if (AxIndexLocal != this.RefAxis)
+                    {
+                        this.PosToffg.SetHide(AxIndexLocal, true);
+                        this.PosToffw.SetHide(AxIndexLocal, true);
+                        return;
+                    }
+                    this.PosToffg.SetHide(AxIndexLocal, false);
+                    this.PosToffw.SetHide(AxIndexLocal, false);
+                    this.PosToffg.SetTextAxis(AxIndexLocal, "L");
+                    this.PosToffw.SetTextAxis(AxIndexLocal, "");
+                    return;
+                }
+                else
+                {
+                    //Il parametro é abilitato a Torniomilling
+                    bool bCalcEnable = true;
+                    if (this.axLocX == AxIndexLocal)
+                    {
+                        bCalcEnable = false;
+                        this.PosToffg.SetTextAxis(AxIndexLocal, "L");
+                    }
+                    if (this.axLocY == AxIndexLocal)
+                    {
+                        bCalcEnable = false;
+                        this.PosToffg.SetTextAxis(AxIndexLocal, "L");
+                    }
+                    if (this.axLocZ == AxIndexLocal)
+                    {
+                        bCalcEnable = false;
+                        this.PosToffg.SetTextAxis(AxIndexLocal, "L");
+                    }
+                    this.PosToffg.SetHide(AxIndexLocal, bCalcEnable);
+                    this.PosToffw.SetHide(AxIndexLocal, bCalcEnable);
+                }
+            }
+            else
+            {
+                if (this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_Record)
+                {
+                    long num = 0L;
+                    TypeCode typeCode = TypeCode.Empty;
+                    bool flag2 = true;
+                    if (Direct.Parameters.Params.GetInt64(103u, (uint)AxIndexGlobal, Direct.Parameters.Params.ePrmSrc.Operatives, ref num, ref typeCode) >= 0L)
+                    {
+                        long num2 = num - 1L;
+                        if (num2 >= 0L && num2 <= 2L)
+                        {
+                            flag2 = false;
+                        }
+                        else
+                        {
+                            flag2 = true;
+                        }
+                    }
+                    else
+                    {
+                        if (AxIndexLocal > -1 && (AxIndexLocal == this.axLocX || AxIndexLocal == this.axLocY || AxIndexLocal == this.axLocZ))
+                        {
+                            flag2 = false;
+                        }
+                    }
+                    this.PosToffg.SetHide(AxIndexLocal, flag2);
+                    this.PosToffw.SetHide(AxIndexLocal, flag2);
+                    if (!NewEnReplaceLoc)
+                    {
+                        this.PosToffg.SetTextAxis(AxIndexLocal, "");
+                    }
+                    this.PosToffw.SetTextAxis(AxIndexLocal, "");
+                }
+            }
+        }
+        private void SetAxisStatus(int AxIndexGlobal, int AxIndexLocal)
+        {
+            try
+            {
+                if (AxIndexLocal >= 0)
+                {
+                    this.PosAbs.ClearControls(1);
+                    this.PosMach.ClearControls(1);
+                    this.PosWoff.ClearControls(1);
+                    this.PosToffg.ClearControls(1);
+                    this.PosToffw.ClearControls(1);
+                    if (Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.Deactivated || !Measure.Axes.AxData[AxIndexGlobal].Visible)
+                    {
+                        this.SetVisible(AxIndexLocal, AxIndexGlobal, false);
+                    }
+                    else
+                    {
+                        if (CViewAxisList.GetViewAxisListItem(this.ChannelIndex, AxIndexLocal))
+                        {
+                            this.SetVisible(AxIndexLocal, AxIndexGlobal, true);
+                        }
+                        else
+                        {
+                            this.SetVisible(AxIndexLocal, AxIndexGlobal, false);
+                        }
+                    }
+                    if (this.miwoffmix3.MenuItems.Count > AxIndexLocal)
+                    {
+                        if (!Measure.Axes.AxData[AxIndexGlobal].Rotary)
+                        {
+                            if (Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.Deactivated)
+                            {
+                                this.miwoffmix3.MenuItems[AxIndexLocal].Enabled = false;
+                            }
+                            else
+                            {
+                                this.miwoffmix3.MenuItems[AxIndexLocal].Enabled = Measure.Axes.AxData[AxIndexGlobal].Visible;
+                            }
+                        }
+                        else
+                        {
+                            this.miwoffmix3.MenuItems[AxIndexLocal].Enabled = false;
+                        }
+                    }
+                    this.SetAxisLabelColor(AxIndexGlobal, AxIndexLocal);
+                    this.SetAxisTextBoxEnable(AxIndexGlobal, AxIndexLocal);
+                    this.SetAxisTextUnit(AxIndexGlobal, AxIndexLocal);
+                    this.PosAbs.DrawControls(1);
+                    this.PosMach.DrawControls(1);
+                    this.PosWoff.DrawControls(1);
+                    this.PosToffg.DrawControls(1);
+                    this.PosToffw.DrawControls(1);
+                }
+            }
+            catch (Exception ex)
+            {
+                string memoryException = Config.GetMemoryException(ex);
+                string text = "Set2: ";
+                text = text + AxIndexGlobal + "/" + AxIndexLocal + " ";
+                text += memoryException;
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, text);
+            }
+        }
+
+        private void SetAxisTextUnit(int AxIndexGlobal, int AxIndexLocal)
+        {
+
+            try
+            {
+                if (!Measure.Axes.AxData[AxIndexGlobal].Rotary)
+                {
+                    if (Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == (short)20 || Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == (short)70)
+                    {
+                        this.PosMach.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
+                        this.PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
+                        this.PosWoff.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
+                        this.PosToffw.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
+                        this.PosToffg.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
+                    }
+                    else
+                    {
+                        this.PosMach.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                        this.PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                        this.PosWoff.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                        this.PosToffw.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                        this.PosToffg.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                    }
+                }
+                else
+                {
+                    this.PosMach.SetTextUnit(AxIndexLocal, COffset_Language.degree);
+                    this.PosAbs.SetTextUnit(AxIndexLocal, COffset_Language.degree);
+                    this.PosWoff.SetTextUnit(AxIndexLocal, COffset_Language.degree);
+                    this.PosToffw.SetTextUnit(AxIndexLocal, COffset_Language.degree);
+                    this.PosToffg.SetTextUnit(AxIndexLocal, COffset_Language.degree);
+                }
+            }
+            catch (Exception ex)
+            {
+                string memoryException = Config.GetMemoryException(ex);
+                string text = "Set3: ";
+                text = text + AxIndexGlobal + "/" + AxIndexLocal + " ";
+                text += memoryException;
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, text);
+            }
+        }
+        private void SetAxisDiam(int AxIndexGlobal, int AxIndexLocal)
+        {
+            try
+            {
+                this.PosAbs.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
+                this.PosMach.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
+                this.PosWoff.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
+                this.PosToffg.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
+            }
+            catch (Exception ex)
+            {
+                string memoryException = Config.GetMemoryException(ex);
+                string text = "Set5: ";
+                text = text + AxIndexGlobal + "/" + AxIndexLocal + " ";
+                text += memoryException;
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, text);
+            }
+        }
+        private void SetTextBoxEnable()
+        {
+            bool flag = Convert.ToBoolean((int)(Channel.State.ChMemState[this.ChannelIndex].Jog + Channel.State.ChMemState[this.ChannelIndex].Incr + Channel.State.ChMemState[this.ChannelIndex].Hndl));
+            if (flag)
+            {
+                flag = !Convert.ToBoolean((int)(Channel.State.ChMemState[this.ChannelIndex].TEST + Channel.State.ChMemState[this.ChannelIndex].MLOCK));
+            }
+            int num = -1;
+            for (int i = 0; i < Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
+            {
+                num = Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
+                if (flag && Measure.Axes.AxData[num].Status < Direct.Measure.Axes.PhysAxStates.Err && Measure.Axes.AxData[num].Status != Direct.Measure.Axes.PhysAxStates.ErrCrit && Measure.Axes.AxData[num].Status <= Direct.Measure.Axes.PhysAxStates.Preparation && Measure.Axes.AxData[num].RefOk && Measure.Axes.AxData[num].Status != Direct.Measure.Axes.PhysAxStates.Deactivated && !Measure.Axes.AxData[num].Lock)
+                {
+                    this.PosAbs.SetTextBoxWriteEnable(i, true);
+                }
+                else
+                {
+                    this.PosAbs.SetTextBoxWriteEnable(i, false);
+                }
+                this.PosWoff.SetTextBoxWriteEnable(i, this.bStateWork);
+                if (Measure.Axes.AxData[num].Status >= Direct.Measure.Axes.PhysAxStates.Err || (this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero && i != this.RefAxis))
+                {
+                    bool flag2 = false;
+                    if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero && (i == this.axLocX || i == this.axLocY || i == this.axLocZ))
+                    {
+                        flag2 = !this.bStateWork;
+                    }
+                    this.PosToffg.SetTextBoxWriteEnable(i, flag2);
+                    this.PosToffw.SetTextBoxWriteEnable(i, flag2);
+                }
+                else
+                {
+                    this.PosToffg.SetTextBoxWriteEnable(i, !this.bStateWork);
+                    this.PosToffw.SetTextBoxWriteEnable(i, !this.bStateWork);
+                }
+            }
+        }
+        private bool SetAxisTextBoxEnable(int AxIndexGlobal, int AxIndexLocal)
+        {
+            if (AxIndexGlobal < 0)
+            {
+                return false;
+            }
+            bool flag = Convert.ToBoolean((int)(Channel.State.ChMemState[this.ChannelIndex].Jog + Channel.State.ChMemState[this.ChannelIndex].Incr + Channel.State.ChMemState[this.ChannelIndex].Hndl));
+            if (flag)
+            {
+                flag = !Convert.ToBoolean((int)(Channel.State.ChMemState[this.ChannelIndex].TEST + Channel.State.ChMemState[this.ChannelIndex].MLOCK));
+            }
+            if (flag && Measure.Axes.AxData[AxIndexGlobal].Status < Direct.Measure.Axes.PhysAxStates.Err && Measure.Axes.AxData[AxIndexGlobal].Status != Direct.Measure.Axes.PhysAxStates.ErrCrit && Measure.Axes.AxData[AxIndexGlobal].Status <= Direct.Measure.Axes.PhysAxStates.Preparation && Measure.Axes.AxData[AxIndexGlobal].RefOk && Measure.Axes.AxData[AxIndexGlobal].Status != Direct.Measure.Axes.PhysAxStates.Deactivated && !Measure.Axes.AxData[AxIndexGlobal].Lock)
+            {
+                this.PosAbs.SetTextBoxWriteEnable(AxIndexLocal, true);
+            }
+            else
+            {
+                this.PosAbs.SetTextBoxWriteEnable(AxIndexLocal, false);
+            }
+            this.PosWoff.SetTextBoxWriteEnable(AxIndexLocal, this.bStateWork);
+            if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.Err || ((this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero || this.formTypeActive == Parameters.Params.FormTypeEnum.Monitor_Abs) && AxIndexLocal != this.RefAxis))
+            {
+                bool flag2 = false;
+                if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
+                {
+                    if (this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero && (AxIndexLocal == this.axLocX || AxIndexLocal == this.axLocY || AxIndexLocal == this.axLocZ))
+                    {
+                        flag2 = !this.bStateWork;
+                    }
+                    else
+                    {
+                        flag2 = false;
+                    }
+                }
+                this.PosToffg.SetTextBoxWriteEnable(AxIndexLocal, flag2);
+                this.PosToffw.SetTextBoxWriteEnable(AxIndexLocal, flag2);
+            }
+            else
+            {
+                this.PosToffg.SetTextBoxWriteEnable(AxIndexLocal, !this.bStateWork);
+                this.PosToffw.SetTextBoxWriteEnable(AxIndexLocal, !this.bStateWork);
+            }
+            return true;
+        }
+        private void SetTextUnit()
+        {
+            if (Channel.Positions.ChannelAxisList.Count <= this.ChannelIndex)
+            {
+                return;
+            }
+            int num = -1;
+            for (int i = 0; i < Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
+            {
+                num = Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
+                this.SetAxisTextUnit(num, i);
+            }
+        }
+        private void SetVisible(int LocalAxisIndex, int globalAxisIndex, bool Value)
+        {
+            this.PosAbs.SetControlVisible(LocalAxisIndex, Value);
+            this.PosMach.SetControlVisible(LocalAxisIndex, Value);
+            this.PosWoff.SetControlVisible(LocalAxisIndex, Value);
+            this.PosToffg.SetControlVisible(LocalAxisIndex, Value);
+            this.PosToffw.SetControlVisible(LocalAxisIndex, Value);
+            this.PosAbs.CheckTextboxBounds();
+        }
+        private void AddnewControl(int LocalAxisIndex)
+        {
+            this.PosAbs.SetForeColor(LocalAxisIndex, SystemColors.InactiveCaption);
+            this.PosMach.SetForeColor(LocalAxisIndex, SystemColors.InactiveCaption);
+            this.PosWoff.SetForeColor(LocalAxisIndex, SystemColors.InactiveCaption);
+            this.PosToffg.SetTextUnit(LocalAxisIndex, "");
+            this.PosToffg.SetForeColor(LocalAxisIndex, SystemColors.InactiveCaption);
+            this.PosToffw.SetTextUnit(LocalAxisIndex, "");
+            this.PosToffw.SetForeColor(LocalAxisIndex, SystemColors.InactiveCaption);
+        }
+    }
+}

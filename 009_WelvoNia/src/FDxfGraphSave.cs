@@ -1,0 +1,35 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using TelmeDor;
+
+namespace WelvoNia
+{
+    internal class FDxfGraphSave
+    {
+        // subroutine Thread-running
+        private bool fRun;
+
+        public bool WorkRun => fRun;
+
+
+        // Constructor
+        public FDxfGraphSave(Bitmap ibitmapBuffer0, string ifilename, ImageFormat iIMF)
+        {
+            bitmapBuffer0 = ibitmapBuffer0;
+            FileName = ifilename;
+            IMF = iIMF;
+        }
+
+        private string FileName = "";
+        private Bitmap bitmapBuffer0;
+        private ImageFormat IMF;
+
+        // Save the drawing bitmap as image file
+        public void SaveGraphThread()
+        {
+            fRun = true;
+            bitmapBuffer0.Save(FileName, IMF);
+            fRun = false;
+        }
+    }
+}

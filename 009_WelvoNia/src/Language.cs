@@ -1,0 +1,14 @@
+using Microsoft.Win32;
+using TelmeDor;
+
+namespace WelvoNia
+{
+    class Language
+    {
+      
+        public Language()
+        {
+           
+        }
+    }
+}

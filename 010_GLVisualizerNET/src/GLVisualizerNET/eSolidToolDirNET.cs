@@ -1,0 +1,24 @@
+namespace GLVisualizerNET
+{
+    using System.Collections.Concurrent;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices.ComTypes;
+    using System.Security;
+    using System.Security.Cryptography.X509Certificates;
+    using System.Security.Permissions;
+    using System.Timers;
+    using System.Windows.Forms;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Explicitly starts at 0; the rest count up to Solid_DirAxBi at 4.
+    /// </summary>
+    public enum eSolidToolDirNET
+    {
+        Solid_DirAxial = 0,
+        Solid_DirRadial,
+        Solid_DirAxRev,
+        Solid_DirRadBack,
+        Solid_DirAxBi,
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZentaDex
+{
+  class DictXMLReader
+  {
+    public DictXMLReader(){}
+  }
+}

@@ -1,0 +1,13 @@
+using CalraDor;
+
+namespace CalraDor
+{
+    class ClassPortable
+    {
+        public ClassPortable()
+        {
+            
+        }
+
+    }
+}

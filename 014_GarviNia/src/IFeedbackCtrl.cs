@@ -1,0 +1,7 @@
+namespace GarviNia
+{
+	public interface IFeedbackCtrl
+	{
+		bool InvokeRequired { get; }
+	}
+}

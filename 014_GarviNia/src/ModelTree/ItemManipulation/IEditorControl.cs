@@ -1,0 +1,7 @@
+namespace GarviNia.ModelTree.ItemManipulation
+{
+	public interface IEditorControl
+	{
+		double FontSizeM { set; }
+	}
+}

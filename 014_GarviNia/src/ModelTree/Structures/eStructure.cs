@@ -1,0 +1,4 @@
+namespace GarviNia.ModelTree.Structures
+{
+	public enum eStructure { None, ServoAxis, PLCAxis }
+}

@@ -1,0 +1,66 @@
+using System.Windows.Forms;
+using AlnoTo;
+using GalveNia;
+using TelmeDor;
+using CalraDor;
+using MiriRel;
+using MiriRel.ED.AL.ABS;
+using MiriRel.ED.AL.COMP;
+using MiriRel.ED.AL.ED;
+
+namespace JALDERIO.ECAT
+{
+    /// <summary>
+    /// PDO settings view
+    /// </summary>
+    public partial class PDOSettingsView : UserControl
+    {
+        /// <summary>
+        /// Async subroutine delegate
+        /// </summary>
+        private delegate void GeneralVoidDelegate();
+
+        /// <summary>
+        /// Async upload pdo
+        /// </summary>
+        private enum pdoDownloadStates { stIdle, stStart };
+        private enum pdoUploadStates
+        {
+            stIdle,
+            stStart,
+            stAssignErrClear,
+            stAssignInfoReq,
+            stAssingSdxInfoResp,
+            stAssignValueReq,
+            stAssignValueResp,
+            stAssingPdoCreate,
+            stMappingErrClear,
+            stMappingInfoReq,
+            stMappingPdoInfoResp,
+            stMappingPdoValueReq,
+            stMappingPdoValueResp,
+            stMappingDescReq,
+            stMappingEntryCreate,
+            stError
+        };
+
+        /// <summary>
+        /// Async subroutine
+        /// </summary>
+        private void subFinish()
+        {
+            objListAvailableInp.Clear();
+            objListAvailableOut.Clear();
+            refreshPdoSettingView(slRef);
+            NCTMessageBox.Show(null, "PDO upload was successful!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information, NCTMessageBoxDefaultButton.No);
+        }
+
+        /// <summary>
+        /// Async subroutine
+        /// </summary>
+        private void subErrorshow()
+        {
+            NCTMessageBox.Show(null, "Error occured during PDO upload operation:\n" + stErrString, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.No);
+        }
+  }
+}

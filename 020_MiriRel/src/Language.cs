@@ -1,0 +1,9 @@
+namespace MiriRel
+{
+    class Language
+    {
+        public Language()
+        {
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using CalraDor;
+using TelmeDor;
+using SELRADOR.MainCtrls;
+
+namespace SELRADOR.Forms
+{
+	/// <summary>
+	/// Base window that positions itself centred over the main panel found from the parent control.
+	/// </summary>
+	public class lorleToFormBase : TouchRealForm
+	{
+		private Point point;
+
+		private IContainer components;
+
+		private bool firstPaint = true;
+
+		public lorleToFormBase()
+		{
+		}
+
+		public lorleToFormBase(Control iParent)
+		{
+			this.SetParent(iParent);
+		}
+
+		public void SetParent(Control iParent)
+		{
+			if (iParent != null)
+			{
+				VELRETORFormPanelBase gmySELRADOR = lorletoCommons.GetmySELRADOR(iParent);
+				if (gmySELRADOR != null)
+				{
+					base.ParentPanel = gmySELRADOR;
+					this.skeyAllMenu.ParentPanel = gmySELRADOR;
+					this.skeyAllMenu.ParentMenu = gmySELRADOR.skeyAllMenu.MenuValue;
+					this.softkeyForm = gmySELRADOR.softkeyForm;
+				}
+				int num = 0;
+				int num2 = 0;
+				if (gmySELRADOR != null)
+				{
+					num = gmySELRADOR.Left;
+					num2 = gmySELRADOR.Top;
+				}
+				if (Config.MainForm != null)
+				{
+					// num3 is the side frame width. For a form 816 wide with an 800-wide client
+					// area, num3 = 8. With height 639 and client height 600, the top offset is 39
+					// - 8 = 31.
+					int num3 = (Config.MainForm.Width - Config.MainForm.ClientSize.Width) / 2;
+					num += Config.MainForm.Left + num3;
+					num2 += Config.MainForm.Top + (Config.MainForm.Height - Config.MainForm.ClientSize.Height) - num3;
+				}
+				if (gmySELRADOR != null)
+				{
+					int width = gmySELRADOR.Width;
+					int height = gmySELRADOR.Height;
+					// Each axis is centred only when the panel is at least as large as the form.
+					// Otherwise that axis stays at the panel's edge.
+					if (width >= base.Width)
+					{
+						num += width / 2 - base.Width / 2;
+					}
+					if (height >= base.Height)
+					{
+						num2 += height / 2 - base.Height / 2;
+					}
+				}
+				base.Location = new Point(num, num2);
+				return;
+			}
+			// With a null parent the location is left unchanged and only a message is posted.
+			myMessage.SetMessage(this.Caption, "Null parent was sent", 600);
+		}
+
+		protected override void OnLocationChanged(EventArgs e)
+		{
+			base.OnLocationChanged(e);
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			if (this.firstPaint)
+			{
+				this.firstPaint = false;
+				// The location held at load is applied again on the first paint, so any move made
+				// while the form is being shown is undone.
+				base.Location = this.point;
+			}
+			base.OnPaint(e);
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			this.point = base.Location;
+			base.OnLoad(e);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && this.components != null)
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			base.SuspendLayout();
+			this.captionBar.Text = "lorleToFormBase";
+			base.AutoScaleDimensions = new SizeF(96f, 96f);
+			base.AutoScaleMode = AutoScaleMode.Dpi;
+			base.ClientSize = new Size(638, 455);
+			base.Name = "lorleToFormBase";
+			this.Text = "lorleToFormBase";
+			base.ResumeLayout(false);
+		}
+	}
+}

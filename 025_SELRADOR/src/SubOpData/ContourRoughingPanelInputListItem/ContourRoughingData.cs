@@ -1,0 +1,21 @@
+using SELRADOR.GraphicInput;
+using SELRADOR.InputData;
+using AlnoTo.Direct.Channel.ToolSolid;
+using SELRADOR.MachinePostProc;
+using SELRADOR.VELRETORExceptions;
+using AlnoTo.Direct.Channel;
+using CynoNex;
+using MiriRel;
+
+namespace SELRADOR.SubOpData.ContourRoughingPanelInputListItem
+{
+    /// <summary>
+    /// Holds no state; the parameterless constructor is its only member.
+    /// </summary>
+    public class ContourRoughingData
+    {
+        public ContourRoughingData()
+        {
+        }
+    }
+}

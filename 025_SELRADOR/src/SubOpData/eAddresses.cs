@@ -1,0 +1,10 @@
+namespace SELRADOR.SubOpData
+{
+    /// <summary>
+    /// Index 0 holds the subprogram file.
+    /// </summary>
+    enum eAddresses
+    { 
+        SubprogramFile = 0
+    }
+}
