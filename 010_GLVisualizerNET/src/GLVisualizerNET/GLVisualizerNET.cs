@@ -207,7 +207,7 @@ public partial class STL_GEOM_NET_2 {
 		m_STL_Shape_ID = id;
 		m_STL_Path = path;
 		STL_Color = System.Drawing.Color.Gray;
-		m_STL_Mx = new Matrix4();
+		m_STL_Mx = new matH4();
 		m_STL_Transparency = 0.0;
 	}
 	public STL_GEOM_NET_2() {
@@ -216,7 +216,7 @@ public partial class STL_GEOM_NET_2 {
 		m_STL_Shape_ID = -1;// Ermöglicht spätere Initialisierung der id
 		m_STL_Path = "";
 		STL_Color = System.Drawing.Color.Gray;// default Defintionsfarbe
-		m_STL_Mx = new Matrix4();// default Einheitsmatrix
+		m_STL_Mx = new matH4();// default Einheitsmatrix
 		m_STL_Transparency = 0.0; // Ermöglicht spätere Initialisierung der transparency
 	}// init with undefined values; NO ERROR
 
@@ -227,7 +227,7 @@ public partial class STL_GEOM_NET_2 {
 
 	private String m_STL_Path;
 	private System.Drawing.Color m_STL_Color;      // initial default color, if inside stl given
-	private Matrix4 m_STL_Mx;              // initial default matrix (identity matrix)
+	private matH4 m_STL_Mx;              // initial default matrix (identity matrix)
 	private double m_STL_Transparency;    // initial default
 
 	public int STL_Shape_ID
@@ -254,7 +254,7 @@ public partial class STL_GEOM_NET_2 {
 		}
 	}
 
-	public Matrix4 STL_Mx
+	public matH4 STL_Mx
 	{
 		get { 
 				           return m_STL_Mx; 
@@ -279,7 +279,7 @@ public partial class STL_GEOM_NET_2 {
 	public void Set_STL_Matrix(Matrix4 value)
 	{
 		// Does the same as the STL_Mx setter.
-		m_STL_Mx = value;
+		m_STL_Mx = new matH4(value);
 	}
 
 	public void Set_STL_Transparency(double value)

@@ -98,9 +98,9 @@ namespace GLVisualizerNET
             // The result's w is always 1, whatever the w of the inputs, and only x, y and z take
             // part in the product.
             return new vecH4(
-                v1.y * v2.z - v2.y * v1.z,
-                v2.x * v1.z - v1.x * v2.z,
-                v1.x * v2.y - v2.x * v1.y, 1);
+                v1.Y * v2.Z - v2.Y * v1.Z,
+                v2.X * v1.Z - v1.X * v2.Z,
+                v1.X * v2.Y - v2.X * v1.Y, 1);
 
         }
 
@@ -136,7 +136,7 @@ namespace GLVisualizerNET
         {
             // Only x, y and z are summed; w is ignored, so points and directions give the same
             // result.
-            return v1.y * v2.y + v1.x * v2.x + v1.z * v2.z;
+            return v1.Y * v2.Y + v1.X * v2.X + v1.Z * v2.Z;
         }
 
         /// <summary>
