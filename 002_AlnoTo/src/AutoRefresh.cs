@@ -1,4 +1,5 @@
 using System;
+using VELRETORInternal;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
@@ -434,7 +435,7 @@ namespace AlnoTo
                 AlnoTo.Direct.Config.HMILocalMode = true;
             }
 
-            bool Status = AlnoTo.Interface.Init();
+            bool Status = VELRETORInternal.Interface.Init();
             if (!Status) return -1;
             bool VELRETORResult = Interface.GetRemotePathCE(ref AlnoTo.Direct.Config.HMIClientClientName);
             VELRETORResult = Interface.GetRemoteProgPathCE(ref AlnoTo.Direct.Config.HMIDir_ProgDrive);
@@ -498,7 +499,7 @@ namespace AlnoTo
             Common.State.EventRTInitFire();
             Common.State.EventRTRestartedFire();
             Direct.PLC.PLCStates.PlcStates StatusOut = Direct.PLC.PLCStates.PlcGetStatus();
-            if (StatusOut == Direct.PLC.PLCStates.PlcStates.Running)
+            if (StatusOut == Direct.PLC.PLCStates.PlcStates.psRun)
             {
                 string projFile = "";
 

@@ -1,8 +1,8 @@
 namespace AlnoTo
 {
     using System;
+    using VELRETORInternal;
     using System.Runtime.InteropServices;
-    using NCTInternal;
 
     /// <summary>
     /// Callback class.

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using System;
-using InterfaceConfig;
+using static AlnoTo.InterfaceConfig;
 using System.Runtime.InteropServices;
 
 namespace AlnoTo

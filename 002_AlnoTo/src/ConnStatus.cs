@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
 using System.IO;
+using VELRETORInternal;
 
 namespace AlnoTo
 {

@@ -1,8 +1,5 @@
 using AlnoTo.Direct.Channel;
 using AlnoTo.Direct.Common;
-using AlnoTo.Direct.Macro;
-using AlnoTo.Direct.Macro.MacroParse;
-using AlnoTo.Direct.File.NC.CncFile;
 using System;
 
 namespace AlnoTo.Channel
@@ -95,7 +92,7 @@ namespace AlnoTo.Channel
                 if (AlnoTo.Parameters.Params.ArrayChannelsUsed[iCh])
                 {
                     //INtime comm uses Interface.eVELRETORRtType.INtimeLocal
-                    if (AlnoTo.Interface.CommInterfaceType == AlnoTo.Interface.eVELRETORRtType.INtimeLocal)
+                    if (VELRETORInternal.Interface.CommInterfaceType == VELRETORInternal.Interface.eVELRETORRtType.INtimeLocal)
                     {
                         GraphActPos[iCh] = *StateInternal.GetPtrGraphActPos(iCh);
                         GraphActColor[iCh] = *StateInternal.GetPtrGraphActGcode(iCh);

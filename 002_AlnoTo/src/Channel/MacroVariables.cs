@@ -2,9 +2,6 @@ using System;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Channel;
 using AlnoTo.Direct.Common;
-using AlnoTo.Direct.Macro;
-using AlnoTo.Direct.Macro.MacroParse;
-using AlnoTo.Direct.File.NC.CncFile;
 
 namespace AlnoTo.Channel
 {
@@ -37,7 +34,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 01 I:" + Index.ToString() + "L:" + Level.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 01 I:" + Index.ToString() + "L:" + Level.ToString() + "C:" + ChIndex.ToString());
                         return 0;
                     }
                 }
@@ -48,7 +45,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 02 I:" + Index.ToString() + "L:" + Level.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 02 I:" + Index.ToString() + "L:" + Level.ToString() + "C:" + ChIndex.ToString());
                     }
                 }
             }
@@ -69,7 +66,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 03 I:" + Index.ToString() + "L:" + Level.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 03 I:" + Index.ToString() + "L:" + Level.ToString() + "C:" + ChIndex.ToString());
                     }
                     return v;
                 }
@@ -80,7 +77,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 04 I:" + Index.ToString() + "L:" + Level.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 04 I:" + Index.ToString() + "L:" + Level.ToString() + "C:" + ChIndex.ToString());
                     }
                 }
             }
@@ -127,7 +124,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 07 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 07 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                         return 0;
                     }
                 }
@@ -138,7 +135,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 08 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 08 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                     }
                 }
             }
@@ -159,7 +156,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 09 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 09 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                     }
                     return v;
                 }
@@ -170,7 +167,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 10 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 10 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                     }
                 }
             }
@@ -192,7 +189,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 11 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 11 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                         return "";
                     }
                 }
@@ -203,7 +200,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 12 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 12 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                     }
                 }
             }
@@ -234,7 +231,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 13 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 13 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                         return 0;
                     }
                 }
@@ -245,7 +242,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 14 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 14 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                     }
                 }
             }
@@ -266,7 +263,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 15 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 15 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                     }
                     return v;
                 }
@@ -277,7 +274,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 16 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 16 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                     }
                 }
             }
@@ -299,7 +296,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 17 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 17 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                         return "";
                     }
                 }
@@ -310,7 +307,7 @@ namespace AlnoTo.Channel
                     }
                     else
                     {
-                        Direct.Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 18 I:" + Index.ToString() + "C:" + ChIndex.ToString());
+                        Common.Messages.SetMsgFromCSharp(Direct.Common.Messages.tMsgT.SetWlg, 9, 902, 0, 0, 0, 0.0, "Macroindex 18 I:" + Index.ToString() + "C:" + ChIndex.ToString());
                     }
                 }
             }

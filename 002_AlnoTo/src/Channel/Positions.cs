@@ -1,4 +1,5 @@
 using System;
+using VELRETORInternal;
 using System.Threading;
 using AlnoTo.Direct;
 
@@ -603,7 +604,7 @@ namespace AlnoTo.Channel
                   int GlAxNumVaal  = -1;
                   int GlAxOrigVaal = -1;
                   // Globalaxisnumber is stored with level 0, channel specificaxis number with level 1:
-                  int iret = Direct.Channel.Positions.GetAxisProp(ch, j, ref GlAxNumVaal, ref GlAxOrigVaal);
+                  bool iret = Direct.Channel.Positions.GetAxisProp(ch, j, ref GlAxNumVaal, ref GlAxOrigVaal);
                   // If ChannelToGlobalAxis[x] = -1 then axis is not currently in use for the channel
                   innerList.Add(GlAxNumVaal);
                   innerOrigList.Add(GlAxOrigVaal);
@@ -796,7 +797,7 @@ namespace AlnoTo.Channel
                      int GlAxNumVaal = -1;
                      int GlAxOrigVaal = -1;
                      //Globalaxisnumber is stored with level 0, channelspecificaxisnumber with level 1:
-                     int iret = Direct.Channel.Positions.GetAxisProp(i, j, ref GlAxNumVaal, ref GlAxOrigVaal);
+                     bool iret = Direct.Channel.Positions.GetAxisProp(i, j, ref GlAxNumVaal, ref GlAxOrigVaal);
                      //If ChannelToGlobalAxis[x] = -1 then axis is not currently in use for the channelt
                      innerList.Add(GlAxNumVaal);
                      if (GlAxNumVaal > -1)

@@ -1,12 +1,11 @@
 using System;
+using VELRETORInternal;
 using AlnoTo.Direct.Channel;
-using AlnoTo.Interface;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Math;
 using System.Threading;
 using AlnoTo.Parameters;
 using AlnoTo.Measure;
-using AlnoTo.Direct.Channel.Drive;
 namespace AlnoTo.Channel
 {
     public class State

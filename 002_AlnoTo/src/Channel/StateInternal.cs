@@ -1,4 +1,5 @@
 using System;
+using VELRETORInternal;
 using System.Runtime.InteropServices;
 using AlnoTo.Direct.Channel;
 
@@ -120,11 +121,11 @@ namespace AlnoTo.Channel
         /// </summary>
         /// <param name="iChannel">Kanalindex</param>
         /// <returns>Pointer zum Statusstructure</returns>
-        public static unsafe GraphicsLine.CGraphVector* GetPtrGraphActPos(int iChannel)
+        public static unsafe Direct.Channel.GraphicsLine.CGraphVector* GetPtrGraphActPos(int iChannel)
         {
             if (Interface.CommInterfaceType == Interface.eVELRETORRtType.INtimeLocal)
             {
-                return (GraphicsLine.CGraphVector*)((IntPtr)((long)ptrGraphActPos + (long)(ChAllStateSize * iChannel)));
+                return (Direct.Channel.GraphicsLine.CGraphVector*)((IntPtr)((long)ptrGraphActPos + (long)(ChAllStateSize * iChannel)));
             }
             return null;
         }
@@ -141,6 +142,19 @@ namespace AlnoTo.Channel
                 return (Int16*)((IntPtr)((long)ptrGraphActGcode + (long)(ChAllStateSize * iChannel)));
             }
             return null;
+        }
+
+        /// <summary>
+        /// Die modalen G-Codes des Channels aus dem Shared Memory holen
+        /// </summary>
+        /// <param name="iChannel">Kanalindex</param>
+        /// <param name="oGCodes">G-Codes</param>
+        public static void GetGCodes(int iChannel, ref Direct.Channel.State.ChGCode oGCodes)
+        {
+            if (Interface.CommInterfaceType == Interface.eVELRETORRtType.INtimeLocal && ptrGCodes != IntPtr.Zero)
+            {
+                oGCodes = (Direct.Channel.State.ChGCode)Marshal.PtrToStructure((IntPtr)((long)ptrGCodes + (long)(ChAllStateSize * iChannel)), typeof(Direct.Channel.State.ChGCode));
+            }
         }
 
         public static void Init(IntPtr iINtimeProcessHandle)

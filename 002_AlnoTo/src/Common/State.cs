@@ -305,7 +305,7 @@ namespace AlnoTo.Common
                 Int16 speed = 0;
                 int n = 0;
 
-                if (AlnoTo.Common.Interface.CommInterfaceType == AlnoTo.Common.Interface.eVELRETORRtType.INtimeLocal)
+                if (VELRETORInternal.Interface.CommInterfaceType == VELRETORInternal.Interface.eVELRETORRtType.INtimeLocal)
                 {
                     // shared memory
                     memRtStatus = *StateInternal.pRtStatus;

@@ -1,4 +1,5 @@
 using System;
+using VELRETORInternal;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Common;
 using AlnoTo.Direct.PLC;
@@ -20,9 +21,9 @@ namespace AlnoTo.Common
         #region Loadmodule INtime Tool function
 
         static private IntPtr hINtimeProcess = IntPtr.Zero;
-        unsafe static public SystemStart.tRtConfig* pRtConfig { get { return (SystemStart.tRtConfig*)ptrRtConfig; } }
-        unsafe static public State.tRtStatus* pRtStatus { get { return (State.tRtStatus*)ptrRtStatus; } }
-        unsafe static public State.tRtInfo* pRtInfo { get { return (State.tRtInfo*)ptrRtInfo; } }
+        unsafe static public Direct.Common.SystemStart.tRtConfig* pRtConfig { get { return (Direct.Common.SystemStart.tRtConfig*)ptrRtConfig; } }
+        unsafe static public Direct.Common.State.tRtStatus* pRtStatus { get { return (Direct.Common.State.tRtStatus*)ptrRtStatus; } }
+        unsafe static public Direct.Common.State.tRtInfo* pRtInfo { get { return (Direct.Common.State.tRtInfo*)ptrRtInfo; } }
         static private IntPtr ptrRtStatus = IntPtr.Zero;
         static private IntPtr ptrRtConfig = IntPtr.Zero;
         static private IntPtr ptrRtInfo = IntPtr.Zero;
@@ -37,10 +38,10 @@ namespace AlnoTo.Common
         unsafe public static byte SysTemp { get { return *ptrSysTemp; } }
         unsafe static UInt32* ptrPLCButtons = null;
         unsafe public static UInt32 PLCButtons { get { return *ptrPLCButtons; } }
-        unsafe static SwMachineKeyb.eKeybLow* ptrKeybLow = null;
-        unsafe public static SwMachineKeyb.eKeybLow KeybLow { get { return *ptrKeybLow; } }
-        unsafe static SwMachineKeyb.eKeybHigh* ptrKeybHigh = null;
-        unsafe public static SwMachineKeyb.eKeybHigh KeybHigh { get { return *ptrKeybHigh; } }
+        unsafe static Direct.Common.SwMachineKeyb.eKeybLow* ptrKeybLow = null;
+        unsafe public static Direct.Common.SwMachineKeyb.eKeybLow KeybLow { get { return *ptrKeybLow; } }
+        unsafe static Direct.Common.SwMachineKeyb.eKeybHigh* ptrKeybHigh = null;
+        unsafe public static Direct.Common.SwMachineKeyb.eKeybHigh KeybHigh { get { return *ptrKeybHigh; } }
         unsafe static Int16* ptrYaxley = null;
         unsafe public static Int16 Yaxley { get { return *ptrYaxley; } }
         unsafe static Int16* ptrSpindleOvr = null;
@@ -83,9 +84,9 @@ namespace AlnoTo.Common
         unsafe struct tRtAllState
         {
             int                          MemSize      ;
-            SystemStart.tRtConfig        Config       ;
-            State.tRtStatus              Status       ;
-            State.tRtInfo                RuntimeInfo  ;
+            Direct.Common.SystemStart.tRtConfig        Config       ;
+            Direct.Common.State.tRtStatus              Status       ;
+            Direct.Common.State.tRtInfo                RuntimeInfo  ;
             //Real time state info
             public byte                  CPUTemp      ;
             public byte                  SysTemp      ;

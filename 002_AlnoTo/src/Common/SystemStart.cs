@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using INtime;
+using VELRETORInternal;
 
 using AlnoTo.Direct.Common;
 

@@ -184,7 +184,8 @@ namespace INtime
             E_NTX_COMM_FAILURE = 0x1002,		/* 0x1002 NTX communication error */
             E_NTX_KERNEL_FAILURE = 0x1003,		/* 0x1003 NTX kernel error */
             E_NTX_DSM_INTERNAL_ERROR = 0x1004,		/* 0x1004 Distributed shared memory error */
-            E_NOT_AN_NTX_ERROR = 0x1100		/* 0x1100 Not an NTX error string */
+            E_NOT_AN_NTX_ERROR = 0x1100,		/* 0x1100 Not an NTX error string */
+            ERROR = NTX_ERROR			/* no specific error code */
         }
 
         /// <summary>

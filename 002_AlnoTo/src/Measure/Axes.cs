@@ -1,4 +1,5 @@
 using System;
+using VELRETORInternal;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Measure;
 using AlnoTo.Parameters;
@@ -230,6 +231,48 @@ namespace AlnoTo.Measure
         #endregion PUBLIC METHODS
 
         #region PRIVATE METHODS
+
+        /// <summary>
+        /// Refresh axis data from the shared memory of the local rt process (INtime local)
+        /// </summary>
+        public static unsafe void RefreshAxSingle()
+        {
+            for (int i = 0; i < Config.NumberOfAxes; i++)
+            {
+                if (!Params.ArrayAxisUsed[i] || AxesInternal.GetPtrAxData(i) == null)
+                    continue;
+                AxData[i] = *AxesInternal.GetPtrAxData(i);
+                AxInfo[i] = *AxesInternal.GetPtrAxInfo(i);
+
+                //fire events
+                if (AxData[i].RefOk != AxDataOld[i].RefOk)
+                    EventRefOkFire(i);
+                if ((AxData[i].Status != AxDataOld[i].Status) || (AxData[i].Visible != AxDataOld[i].Visible))
+                {
+                    if (AxData[i].Visible != AxDataOld[i].Visible)
+                        EventVisibleFire(i);
+                    EventStatusFire(i);
+                }
+                if (AxData[i].PLCAxis != AxDataOld[i].PLCAxis)
+                    EventStatusFire(i);
+                if (AxData[i].MtnDis != AxDataOld[i].MtnDis)
+                    EventMtnDisFire(i);
+                if (AxData[i].Lock != AxDataOld[i].Lock)
+                    EventAxisLockFire(i);
+                if (AxData[i].Diam != AxDataOld[i].Diam)
+                    EventAxisDiamFire(i);
+                if ((AxData[i].NeedSave) && (!AxDataOld[i].NeedSave))
+                    EventAxNeedSaveFire(true, i);
+                AxDataOld[i] = AxData[i];
+            }
+
+            if (_axDataEvent == null)
+                return;
+            if ((AutoRefresh.MainControl != null))
+                AutoRefresh.MainControl.Invoke(_axDataEvent, AxData);
+            else
+                _axDataEvent(AxData);
+        }
 
         /// <summary>
         /// Refresh axis data via local call to the rt process

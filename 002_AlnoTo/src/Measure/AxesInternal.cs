@@ -1,4 +1,5 @@
 using System;
+using VELRETORInternal;
 using System.Runtime.InteropServices;
 using AlnoTo.Direct.Channel;
 using AlnoTo.Direct.Measure;

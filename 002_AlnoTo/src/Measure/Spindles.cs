@@ -1,4 +1,5 @@
 using System;
+using VELRETORInternal;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Measure;
 using AlnoTo.Parameters;

@@ -1,5 +1,5 @@
 using AlnoTo.Direct.Common;
-using AlnoTo.Direct.Config;
+using static AlnoTo.Direct.Config;
 using AlnoTo.Direct.PLC;
 
 namespace AlnoTo.Method {

@@ -199,11 +199,11 @@ namespace AlnoTo.Parameters {
                     type = 0;
 
                     str += "S";
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleName, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleName, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         if (valueLong > 0) {
                             str += Convert.ToChar(valueLong).ToString();
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleName2, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleName2, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0) {
                                 if (valueLong > 0) {
                                     str += Convert.ToChar(valueLong).ToString();
@@ -215,15 +215,15 @@ namespace AlnoTo.Parameters {
                     Spindle[idx].DispName1 = str;
 
                     str = string.Empty;
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleNameLetter0, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleNameLetter0, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         if (valueLong > 0) {
                             str += Convert.ToChar(valueLong).ToString();
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleNameLetter1, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleNameLetter1, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0) {
                                 if (valueLong > 0) {
                                     str += Convert.ToChar(valueLong).ToString();
-                                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleNameLetter2, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleNameLetter2, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                                     if (idxi >= 0) {
                                         if (valueLong > 0) {
                                             str += Convert.ToChar(valueLong).ToString();
@@ -237,28 +237,28 @@ namespace AlnoTo.Parameters {
                     Spindle[idx].DispName2 = str;
 
                     str = string.Empty;
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleType, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleType, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (valueLong > 0 && idxi >= 0) {
                         type = Convert.ToInt32(valueLong);
                     }
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleEncoderIndex, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleEncoderIndex, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0 && type == 8) {
                         chan = Convert.ToInt32(valueLong);
                     }
                     Spindle[idx].EncoderIndex = chan;
 
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleDriveType, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleDriveType, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (valueLong > 0 && idxi >= 0) {
                         type = Convert.ToInt32(valueLong);
                     }
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleDriveIndex, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacSpindleDriveIndex, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0 && type >= 8) {
                         driv = Convert.ToInt32(valueLong);
                     }
                     Spindle[idx].DriveIndex = driv;
 
                     Spindle[idx].Ch = 0;
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacChannelInterpolationRatio, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacChannelInterpolationRatio, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0 && (valueLong & 0x1) != 0) {
                         ArraySpindlesUsed[idx] = true;
                     } else {
@@ -266,7 +266,7 @@ namespace AlnoTo.Parameters {
                     }
 
                     Spindle[idx].Increment = 0;
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_i32MacSpindleSettingTime, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_i32MacSpindleSettingTime, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
 
                     if (idxi >= 0) {
                         if (valueLong >= 0) {
@@ -274,7 +274,7 @@ namespace AlnoTo.Parameters {
                         }
                     }
 
-                    idxi = Direct.Parameters.Params.GetDouble((uint)ePrmId.m_dMacSpindleInPositionWidth, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueDouble);
+                    idxi = Direct.Parameters.Params.GetDouble((uint)ePrmId.m_dMacSpindleInPositionWidth, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueDouble);
                     if (idxi >= 0) {
                         Spindle[idx].Inpos = valueDouble;
                     } else {
@@ -304,26 +304,26 @@ namespace AlnoTo.Parameters {
                     bool tMilPar = false;
                     str = string.Empty;
                     uint value1 = 0;
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParFinishingInch, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParFinishingInch, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         tMilPar = Convert.ToBoolean(valueLong);
                     }
                     Channel[idx].Inch = tMilPar;
 
                     str = string.Empty;
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParFinishingCh, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParFinishingCh, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         Channel[idx].Type = (FormTypeEnum)Convert.ToUInt32(valueLong + 1);
                         Channel[idx].RobotType = RobotType.None;
                         if (Channel[idx].Type == FormTypeEnum.Robot) {
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotType, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotType, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0) {
                                 Channel[idx].RobotType = (RobotType)valueLong;
                             }
                         }
                     }
 
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacChannelFilter, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacChannelFilter, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         value1 = Convert.ToUInt32(valueLong);
                     }
@@ -342,12 +342,12 @@ namespace AlnoTo.Parameters {
                         Channel[idx].Used = false;
                     }
 
-                    idxi = Direct.Parameters.Params.GetString((uint)ePrmId.m_sMacChInfoName, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueString);
+                    idxi = Direct.Parameters.Params.GetString((uint)ePrmId.m_sMacChInfoName, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueString);
                     if (idxi >= 0) {
                         Channel[idx].Name = valueString;
                     }
                     str = string.Empty;
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacChannelIncremental, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_iMacChannelIncremental, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         channelType = Convert.ToInt32(valueLong);
                     } else {
@@ -385,38 +385,38 @@ namespace AlnoTo.Parameters {
                     int idxBaseY = -1;
                     int idxBaseZ = -1;
                     if (Channel[idx].Used) {
-                        idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParKinematicChain, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                        idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParKinematicChain, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                         if (idxi >= 0) {
                             Channel[idx].MechanicalType = (Mach5DType)(valueLong);
                         }
                         if (Channel[idx].Type == FormTypeEnum.Robot) {
                             int nAxesUsed = 0;
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisBaseX, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisBaseX, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0 && valueLong > 0 && valueLong <= Direct.Config.NumberOfAxes) {
                                 Channel[idx].AxBaseX = (int)valueLong - 1;
                                 nAxesUsed++;
                             }
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisBaseY, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisBaseY, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0 && valueLong > 0 && valueLong <= Direct.Config.NumberOfAxes) {
                                 Channel[idx].AxBaseY = (int)valueLong - 1;
                                 nAxesUsed++;
                             }
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisBaseZ, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisBaseZ, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0 && valueLong > 0 && valueLong <= Direct.Config.NumberOfAxes) {
                                 Channel[idx].AxBaseZ = (int)valueLong - 1;
                                 nAxesUsed++;
                             }
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisRotationA, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisRotationA, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0 && valueLong > 0 && valueLong <= Direct.Config.NumberOfAxes) {
                                 Channel[idx].AxRot1 = (int)valueLong - 1;
                                 nAxesUsed++;
                             }
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisRotationB, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisRotationB, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0 && valueLong > 0 && valueLong <= Direct.Config.NumberOfAxes) {
                                 Channel[idx].AxRot2 = (int)valueLong - 1;
                                 nAxesUsed++;
                             }
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisRotationC, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParRobotAxisRotationC, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0 && valueLong > 0 && valueLong <= Direct.Config.NumberOfAxes) {
                                 Channel[idx].AxRot3 = (int)valueLong - 1;
                                 nAxesUsed++;
@@ -425,13 +425,13 @@ namespace AlnoTo.Parameters {
                             for (uint idxAx = 0; idxAx < (uint)Direct.Config.NumberOfAxes; idxAx++) {
                                 bool useMachAx = false;
                                 int axParId = 0;
-                                idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.AxParFunction, idxAx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                                idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.AxParFunction, idxAx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                                 if (idxi >= 0 && valueLong > 0 && valueLong < 4) {
                                     useMachAx = true;
                                     axParId = Convert.ToInt32(valueLong);
                                 }
                                 if (useMachAx) {
-                                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisChannelFilter, idxAx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisChannelFilter, idxAx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                                     if (idxi >= 0 && valueLong == (idx + 1)) {
                                         switch (axParId) {
                                             case 1: { if (idxBaseX < 0) { idxBaseX = (int)idxAx; } } break;
@@ -449,12 +449,12 @@ namespace AlnoTo.Parameters {
                             Channel[idx].AxBaseY = idxBaseY;
                             Channel[idx].AxBaseZ = idxBaseZ;
 
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParAdditionalAx1Num, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParAdditionalAx1Num, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0) {
                                 Channel[idx].AxRot1 = Convert.ToInt32(valueLong) - 1;
                             }
 
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParAdditionalAx2Num, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParAdditionalAx2Num, (uint)idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0) {
                                 Channel[idx].AxRot2 = Convert.ToInt32(valueLong) - 1;
                             }
@@ -481,15 +481,15 @@ namespace AlnoTo.Parameters {
                     bool isRotary = false;
                     int drivParType = 0;
 
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParJogAx1, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParJogAx1, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         if (valueLong > 0) {
                             str += Convert.ToChar(valueLong).ToString();
-                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParJogAx2, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                            idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParJogAx2, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                             if (idxi >= 0) {
                                 if (valueLong > 0) {
                                     str += Convert.ToChar(valueLong).ToString();
-                                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParJogAx3, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.ChParJogAx3, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                                     if (idxi >= 0) {
                                         if (valueLong > 0) {
                                             str += Convert.ToChar(valueLong).ToString();
@@ -503,7 +503,7 @@ namespace AlnoTo.Parameters {
                     Axis[idx].Name = str;
 
                     str = string.Empty;
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisChannelFilter, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisChannelFilter, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         if (valueLong >= 0) {
                             channelFilter = Convert.ToInt32(valueLong);
@@ -511,7 +511,7 @@ namespace AlnoTo.Parameters {
                     }
                     Axis[idx].Ch = channelFilter;
 
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisFunction, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisFunction, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0) {
                         if (valueLong >= 0) {
                             isRotary = Convert.ToBoolean(Convert.ToUInt32(valueLong) & 0x2);
@@ -519,22 +519,22 @@ namespace AlnoTo.Parameters {
                     }
                     Axis[idx].Rot = isRotary;
 
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisPositionEncoderType, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisPositionEncoderType, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (valueLong > 0 && idxi >= 0) {
                         drivParType = Convert.ToInt32(valueLong);
                     }
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisPositionEncoderIndex, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisPositionEncoderIndex, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (idxi >= 0 && drivParType >= 8) {
                         Axis[idx].EncoderIndex = Convert.ToInt32(valueLong);
                     } else {
                         Axis[idx].EncoderIndex = 0;
                     }
 
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisDrivePositionDrivePositionConverterType, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisDrivePositionDrivePositionConverterType, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
                     if (valueLong > 0 && idxi >= 0) {
                         drivParType = Convert.ToInt32(valueLong);
                     }
-                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisDrivePositionDrivePositionConverterIndex, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueLong, out typeCode);
+                    idxi = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uMacAxisDrivePositionDrivePositionConverterIndex, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueLong, ref typeCode);
 
                     if (idxi >= 0 && drivParType >= 8) {
                         Axis[idx].DriveIndex = Convert.ToInt32(valueLong);
@@ -542,7 +542,7 @@ namespace AlnoTo.Parameters {
                         Axis[idx].DriveIndex = 0;
                     }
 
-                    idxi = Direct.Parameters.Params.GetDouble((uint)ePrmId.m_dMacAxisInPositionWidth, idx, Direct.Parameters.Params.ePrmSrc.Machine, out valueDouble);
+                    idxi = Direct.Parameters.Params.GetDouble((uint)ePrmId.m_dMacAxisInPositionWidth, idx, Direct.Parameters.Params.ePrmSrc.Machine, ref valueDouble);
                     if (idxi >= 0) {
                         Axis[idx].Inpos = valueDouble;
                     } else {
@@ -699,7 +699,7 @@ namespace AlnoTo.Parameters {
                 Int64 tmpL = 0;
                 TypeCode typecode = TypeCode.Empty;
 
-                int ret = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uGenLathToolCtrl, 0, Direct.Parameters.Params.ePrmSrc.Machine, out tmpL, out typecode);
+                int ret = Direct.Parameters.Params.GetInt64((uint)ePrmId.m_uGenLathToolCtrl, 0, Direct.Parameters.Params.ePrmSrc.Machine, ref tmpL, ref typecode);
                 if (ret == 0) {
                     Enabled = ((tmpL & 0x1) != 0);
                     ToolCompRel = ((tmpL & 0x4) != 0);

@@ -386,7 +386,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.ch_Data = ch;
             SStruct.cell_Data = cell;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -405,7 +405,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.ax_Data = ax;
             SStruct.val_Data = val;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -425,7 +425,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.ax_Data = ax;
             SStruct.val_Data = val;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -444,7 +444,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.ax_Data = ax;
             SStruct.val_Data = val;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -464,7 +464,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.ax_Data = ax;
             SStruct.val_Data = val;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -483,7 +483,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.tn_Data = tn;
             SStruct.li_Data = li;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -504,7 +504,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.tn_Data = tn;
             SStruct.li_Data = li;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -523,7 +523,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.phax_Data = phax;
             SStruct.val_Data = val;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -542,7 +542,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.phax_Data = phax;
             SStruct.val_Data = val;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -562,7 +562,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.WorkOffs_Data = iWorkOffs;
             SStruct.ToolComp_Data = iToolComp;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return 0;
             }
@@ -586,7 +586,7 @@ namespace AlnoTo.Direct.Channel
             SStruct.Init();
             SStruct.ChIndex = iCh;
 
-            if (!BradeTro.Interface.TransferData(ref SStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref SStruct))
             {
                 return -1;
             }

@@ -1,8 +1,5 @@
 using System;
-using BradeTro;
 using System.Runtime.InteropServices;
-using AlnoTo.Auswerter;
-using AlnoTo.Utilities;
 using System.Windows.Forms;
 
 namespace AlnoTo.Direct.Channel

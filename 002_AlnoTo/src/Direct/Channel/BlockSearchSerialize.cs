@@ -164,7 +164,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_SetProgramSearch;
-				this.MethodID.NumOfParams = ((sbyte)(7));
+				this.MethodID.NumOfParams = ((byte)(7));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.aut_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -206,7 +206,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_SetProgramSearchState;
-				this.MethodID.NumOfParams = ((sbyte)(4));
+				this.MethodID.NumOfParams = ((byte)(4));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.aut_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -242,7 +242,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_GetProgramSearchState;
-				this.MethodID.NumOfParams = ((sbyte)(4));
+				this.MethodID.NumOfParams = ((byte)(4));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.aut_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -282,7 +282,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_SetProgramSearchRetsBlocks;
-				this.MethodID.NumOfParams = ((sbyte)(5));
+				this.MethodID.NumOfParams = ((byte)(5));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.blocks_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -316,7 +316,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_GetProgramSearchMST;
-				this.MethodID.NumOfParams = ((sbyte)(3));
+				this.MethodID.NumOfParams = ((byte)(3));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.SrchData_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -350,7 +350,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_GetProgramSearchSpindleData;
-				this.MethodID.NumOfParams = ((sbyte)(4));
+				this.MethodID.NumOfParams = ((byte)(4));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.SpPhyIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -382,7 +382,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_GetProgramSearchRemainPath;
-				this.MethodID.NumOfParams = ((sbyte)(3));
+				this.MethodID.NumOfParams = ((byte)(3));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.Remain_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -432,7 +432,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_GetProgramIntdData;
-				this.MethodID.NumOfParams = ((sbyte)(6));
+				this.MethodID.NumOfParams = ((byte)(6));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.ItemIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;

@@ -97,7 +97,7 @@ namespace AlnoTo.Direct.Channel
         {
             s_71608 s71608 = new s_71608();
             s71608.Init();
-            s71608.NumbOfElements = Math.Min(iCollResult.Length, iNumbOfValidItems);
+            s71608.NumbOfElements = System.Math.Min(iCollResult.Length, iNumbOfValidItems);
             s71608.CollisionResult = iCollResult;
             if (!Interface.TransferCollisionData<s_71608>(ref s71608))
             {

@@ -143,7 +143,7 @@ namespace AlnoTo.Direct.Channel
 			data.ch_Data = ch;
 			data.aut_Data = aut;
 			
-			if (!Config.Conv_ClientToServer(path, out data.path_Data))
+			if (!Config.Conv_ClientToServer(path, ref data.path_Data))
 			{
 				data.path_Data = path;
 			}
@@ -301,7 +301,7 @@ namespace AlnoTo.Direct.Channel
 			level = output.level_Data;
 
 			String temp = "";
-			if (!Config.Conv_ServerToClient(output.program_Data, out temp))
+			if (!Config.Conv_ServerToClient(output.program_Data, ref temp))
 			{
 				temp = output.program_Data;
 			}
@@ -416,7 +416,7 @@ namespace AlnoTo.Direct.Channel
 			// ReturnData
 
 			String temp = "";
-			if (!Config.Conv_ServerToClient(data.program_Data, out temp))
+			if (!Config.Conv_ServerToClient(data.program_Data, ref temp))
 			{
 				temp = data.program_Data;
 			}

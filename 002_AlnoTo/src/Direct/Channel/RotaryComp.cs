@@ -40,15 +40,15 @@ namespace AlnoTo.Direct.Channel
                 {
                     Double e = 0;
 
-                    if (Math.Abs(Rot1_X) < 0.9)
+                    if (System.Math.Abs(Rot1_X) < 0.9)
                         e += (Rot1_X * Rot1_X);
-                    if (Math.Abs(Rot1_Y) < 0.9)
+                    if (System.Math.Abs(Rot1_Y) < 0.9)
                         e += (Rot1_Y * Rot1_Y);
-                    if (Math.Abs(Rot1_Z) < 0.9)
+                    if (System.Math.Abs(Rot1_Z) < 0.9)
                         e += (Rot1_Z * Rot1_Z);
 
-                    e = Math.Sqrt(e);
-                    return e * 180 / Math.PI;
+                    e = System.Math.Sqrt(e);
+                    return e * 180 / System.Math.PI;
                 }
             }
 
@@ -58,15 +58,15 @@ namespace AlnoTo.Direct.Channel
                 {
                     Double e = 0;
 
-                    if (Math.Abs(Rot2_X) < 0.9)
+                    if (System.Math.Abs(Rot2_X) < 0.9)
                         e += (Rot2_X * Rot2_X);
-                    if (Math.Abs(Rot2_Y) < 0.9)
+                    if (System.Math.Abs(Rot2_Y) < 0.9)
                         e += (Rot2_Y * Rot2_Y);
-                    if (Math.Abs(Rot2_Z) < 0.9)
+                    if (System.Math.Abs(Rot2_Z) < 0.9)
                         e += (Rot2_Z * Rot2_Z);
 
-                    e = Math.Sqrt(e);
-                    return e * 180 / Math.PI;
+                    e = System.Math.Sqrt(e);
+                    return e * 180 / System.Math.PI;
                 }
             }
         };

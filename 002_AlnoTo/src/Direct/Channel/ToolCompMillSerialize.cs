@@ -1,6 +1,5 @@
 using VELRETORInternal;
 using System.Runtime.InteropServices;
-using AlnoTo.Direct.Tools;
 using AlnoTo.Direct.Channel;
 
 namespace AlnoTo.Direct.Channel

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 
 using AlnoTo;
 using AlnoTo.Direct.Channel;
-using AlnoTo.Direct.Channel.VELRETOR.Return;
 
 namespace AlnoTo.Direct.Channel
 {
@@ -229,7 +228,7 @@ namespace AlnoTo.Direct.Channel
       stSerial.Value_Data = Value;
 
       //3) [ 하드웨어에 제어 및 정보제공 요청 : VELRETOR 함수간접호출 ]
-      if (AlnoTo.VELRETORInternal.Interface.TransferData<s_72101_72104>(ref stSerial) == false)
+      if (VELRETORInternal.Interface.TransferData<s_72101_72104>(ref stSerial) == false)
       {
         return -1;
       }
@@ -260,7 +259,7 @@ namespace AlnoTo.Direct.Channel
       stSerial.Value_Data = Value;
 
       //3) [ 하드웨어에 제어 및 정보제공 요청 : VELRETOR 함수간접호출 ]
-      if (AlnoTo.VELRETORInternal.Interface.TransferData<s_72101_72104>(ref stSerial) == false)
+      if (VELRETORInternal.Interface.TransferData<s_72101_72104>(ref stSerial) == false)
       {
         return -1;
       }
@@ -288,7 +287,7 @@ namespace AlnoTo.Direct.Channel
       stSerial.Value_Data = Value;
 
       //3) [ 하드웨어에 제어 및 정보제공 요청 : VELRETOR 함수간접호출 ]
-      if (AlnoTo.VELRETORInternal.Interface.TransferData<s_72101_72104>(ref stSerial) == false)
+      if (VELRETORInternal.Interface.TransferData<s_72101_72104>(ref stSerial) == false)
       {
         return -1;
       }
@@ -319,7 +318,7 @@ namespace AlnoTo.Direct.Channel
       stSerial.Value_Data = Value;
 
       //3) [ 하드웨어에 제어 및 정보제공 요청 : VELRETOR 함수간접호출 ]
-      if (AlnoTo.VELRETORInternal.Interface.TransferData<s_72101_72104>(ref stSerial) == false)
+      if (VELRETORInternal.Interface.TransferData<s_72101_72104>(ref stSerial) == false)
       {
         return -1;
       }
@@ -346,7 +345,7 @@ namespace AlnoTo.Direct.Channel
       stSerial.offsetIndex_Data = offsetIndex;
 
       //3) [ 하드웨어에 제어 및 정보제공 요청 : VELRETOR 함수간접호출 ]
-      if (AlnoTo.VELRETORInternal.Interface.TransferData<s_72105_72106>(ref stSerial) == false)
+      if (VELRETORInternal.Interface.TransferData<s_72105_72106>(ref stSerial) == false)
       {
         return -1;
       }
@@ -375,7 +374,7 @@ namespace AlnoTo.Direct.Channel
       stSerial.Value_Data = Value;
 
       //3) [ 하드웨어에 제어 및 정보제공 요청 : VELRETOR 함수간접호출 ]
-      if (AlnoTo.VELRETORInternal.Interface.TransferData<s_72105_72106>(ref stSerial) == false)
+      if (VELRETORInternal.Interface.TransferData<s_72105_72106>(ref stSerial) == false)
       {
         return -1;
       }
@@ -403,14 +402,14 @@ namespace AlnoTo.Direct.Channel
       stSerial.Rotate = oRotate;
 
       //3) [ 하드웨어에 제어 및 정보제공 요청 : VELRETOR 함수간접호출 ]
-      if (AlnoTo.VELRETORInternal.Interface.TransferData<s_72111>(ref stSerial) == false)
+      if (VELRETORInternal.Interface.TransferData<s_72111>(ref stSerial) == false)
       {
         return -1;
       }
 
       //4) [ 출력 전달인자 데이터 복사 ]
-      System.Array.Copy(stSerial.Offset, 0, oOffset, 0, Math.Min(stSerial.Offset.Length, oOffset.Length));
-      System.Array.Copy(stSerial.Rotate, 0, oRotate, 0, Math.Min(stSerial.Offset.Length, oOffset.Length));
+      System.Array.Copy(stSerial.Offset, 0, oOffset, 0, System.Math.Min(stSerial.Offset.Length, oOffset.Length));
+      System.Array.Copy(stSerial.Rotate, 0, oRotate, 0, System.Math.Min(stSerial.Offset.Length, oOffset.Length));
 
       //5) [ ★ 반환 값 반환하기 : NCT에서 보내온 결과 값 ]
       return stSerial.Return_Data;

@@ -2,7 +2,6 @@ using System;
 
 using AlnoTo;
 using AlnoTo.Direct.Channel;
-using AlnoTo.Direct.Channel.VELRETOR.Return;
 
 namespace AlnoTo.Direct.Channel
 {

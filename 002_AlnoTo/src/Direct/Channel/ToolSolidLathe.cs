@@ -1,6 +1,5 @@
 using System;
 using AlnoTo;
-using AlnoTo.CXSC;
 
 #pragma warning disable  649
 

@@ -192,7 +192,7 @@ namespace AlnoTo.Direct.Common
             g.Init();
             if (!VELRETORInternal.Interface.TransferData<s_10407>(ref g)) return -1;
 
-            if (!AlnoTo.Direct.Common.Config.Conv_ServerToClient(g.Name_Data, ref oName)) oName = g.Name_Data;
+            if (!AlnoTo.Direct.Config.Conv_ServerToClient(g.Name_Data, ref oName)) oName = g.Name_Data;
 
             return g.Return_Data;
         }

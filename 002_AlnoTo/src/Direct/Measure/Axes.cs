@@ -150,9 +150,9 @@ namespace AlnoTo.Direct.Measure
                 try
                 {
                     int idx = AxNr - 1;
-                    if (idx >= 0 && idx < Parameters.Params.Axis.Length)
+                    if (idx >= 0 && idx < AlnoTo.Parameters.Params.Axis.Length)
                     {
-                        ret = ret + "-" + Parameters.Params.Axis[idx].DispName1;
+                        ret = ret + "-" + AlnoTo.Parameters.Params.Axis[idx].DispName1;
                     }
                 }
                 catch
@@ -360,6 +360,14 @@ namespace AlnoTo.Direct.Measure
             /// </summary>
             [System.ComponentModel.DataAnnotations.Display(Name = "GridTestStat_WaitSecond", ResourceType = typeof(Language))]
             WaitSecond = 4,
+            /// <summary>
+            /// No grid test was asked
+            /// </summary>
+            NoTest = -2,
+            /// <summary>
+            /// Grid test state could not be read
+            /// </summary>
+            TestError = -1,
         }
         /// <summary>
         /// Physical axis status
@@ -472,7 +480,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_GetNDatPos;
-                MethodID.NumOfParams = (uint)3;
+                MethodID.NumOfParams = (byte)3;
 
                 pos_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 pos_Head.Length = 8;
@@ -503,7 +511,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_GetAxData;
-                MethodID.NumOfParams = (uint)3;
+                MethodID.NumOfParams = (byte)3;
 
                 p_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 p_Head.Length = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Axes.tAxData));
@@ -532,7 +540,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_AskAxGridT;
-                MethodID.NumOfParams = (uint)2;
+                MethodID.NumOfParams = (byte)2;
 
                 AxNr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 AxNr_Head.Length = 4;
@@ -562,7 +570,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_GetAxGridT;
-                MethodID.NumOfParams = (uint)4;
+                MethodID.NumOfParams = (byte)4;
 
                 AxNr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 AxNr_Head.Length = 4;
@@ -593,7 +601,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_CancelAxGridT;
-                MethodID.NumOfParams = (uint)2;
+                MethodID.NumOfParams = (byte)2;
 
                 AxNr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 AxNr_Head.Length = 4;
@@ -625,7 +633,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_ltestc;
-                MethodID.NumOfParams = (uint)5;
+                MethodID.NumOfParams = (byte)5;
 
                 valuec_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 valuec_Head.Length = 8;
@@ -662,7 +670,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_GetAxInfo;
-                MethodID.NumOfParams = (uint)3;
+                MethodID.NumOfParams = (byte)3;
 
                 p_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 p_Head.Length = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Axes.tAxInfo));
@@ -691,7 +699,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_SetEnableAxisSimMode;
-                MethodID.NumOfParams = (uint)1;
+                MethodID.NumOfParams = (byte)1;
 
                 set_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 set_Head.Length = 1;
@@ -719,7 +727,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_SetAxisSimMachinePosition;
-                MethodID.NumOfParams = (uint)2;
+                MethodID.NumOfParams = (byte)2;
 
                 AxNr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 AxNr_Head.Length = 4;

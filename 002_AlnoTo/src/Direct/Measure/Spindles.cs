@@ -104,9 +104,9 @@ namespace AlnoTo.Direct.Measure
                     try
                     {
                         int idx = SpNr - 1;
-                        if (idx >= 0 && idx < Parameters.Params.Spindle.Length)
+                        if (idx >= 0 && idx < AlnoTo.Parameters.Params.Spindle.Length)
                         {
-                            ret = ret + "-" + Parameters.Params.Spindle[idx].DispName1;
+                            ret = ret + "-" + AlnoTo.Parameters.Params.Spindle[idx].DispName1;
                         }
                     }
                     catch

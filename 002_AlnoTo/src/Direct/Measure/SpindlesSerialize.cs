@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 using AlnoTo.Direct.Common;
-using AlnoTo.Direct.Config;
+using static AlnoTo.Direct.Config;
 using AlnoTo.Method;
 using VELRETORInternal;
 using static AlnoTo.Direct.Common.VELRETOR_Common;

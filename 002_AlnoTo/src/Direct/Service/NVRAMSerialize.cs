@@ -1,4 +1,4 @@
-using AlnoTo.Direct.Common.State;
+using static AlnoTo.Direct.Common.State;
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,4 +1,4 @@
-using InterfaceConfig;
+using static AlnoTo.InterfaceConfig;
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;

@@ -1,0 +1,268 @@
+/*
+ * Stand-in for the CNC real-time kernel and its transport library libNCTpthreadIO.so.
+ * The panel (002_AlnoTo, TransferHandlerLinux) imports these entry points to reach the kernel
+ * through shared memory, two events and a mutex. Here the "kernel" lives in the same process:
+ * SetSendEvent answers the request in the shared buffer at once, as the kernel would
+ * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
+ * with its d_ret value 0 and every other value as it came), then signals the ready event.
+ * Buffer layout (InterfaceConfig.cs): @0 sInternalHead {i32 Connected, u16 DataLen, u16 ErrorCode},
+ * @8 sIDHead {u16 MethodLen, u16 MethodOutLen, i32 ResponseTimeout, u16 ReqID0, u8 ReqID1,
+ * i8 HMI_ID, i32 HMISubID}, @24 payload: sBuffData {u32 MethodID, u8 NumOfParams} (8 bytes), then
+ * per parameter sParData {i32 Length, u8 Dir} (8 bytes) and the value at natural alignment.
+ * When KERNEL_STANDIN_LOG names a file, each request appends one line: method id and in-values.
+ */
+#define _GNU_SOURCE
+#include <errno.h>
+#include <fcntl.h>
+#include <poll.h>
+#include <pthread.h>
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <sys/eventfd.h>
+#include <time.h>
+#include <unistd.h>
+
+enum { D_RET = 0, D_IN = 1, D_OUT = 2, D_VOID = 3, D_INOUT = 4 };
+#define HEAD 8   /* sInternalHead */
+#define IDHEAD 16 /* sIDHead */
+#define MAXPAR 256
+
+typedef struct {
+    pthread_mutex_t mutex;
+    unsigned char *mem;
+    int length, send_fd, ready_fd;
+} sync_block;
+
+#define MAXCH 16
+static sync_block *channels[MAXCH];
+static pthread_mutex_t table_lock = PTHREAD_MUTEX_INITIALIZER;
+
+static void deadline(struct timespec *ts, int ms)
+{
+    clock_gettime(CLOCK_REALTIME, ts);
+    ts->tv_sec += ms / 1000;
+    ts->tv_nsec += (long)(ms % 1000) * 1000000L;
+    if (ts->tv_nsec >= 1000000000L) { ts->tv_sec++; ts->tv_nsec -= 1000000000L; }
+}
+
+int GetSizeOfSharedEvents(void) { return (int)sizeof(sync_block); }
+
+int InitSharedEvents(const char *mem_name, const char *send_name, const char *ready_name,
+                     const char *mutex_name, int map_length, void **shared_mem, void **sync_mem,
+                     int *send_fd, int *ready_fd)
+{
+    (void)mem_name; (void)send_name; (void)ready_name; (void)mutex_name;
+    sync_block *s = calloc(1, sizeof *s);
+    if (!s) return ENOMEM;
+    s->mem = calloc(1, (size_t)map_length);
+    s->length = map_length;
+    s->send_fd = eventfd(0, EFD_CLOEXEC);
+    s->ready_fd = eventfd(0, EFD_CLOEXEC);
+    if (!s->mem || s->send_fd < 0 || s->ready_fd < 0) return errno ? errno : ENOMEM;
+    pthread_mutex_init(&s->mutex, NULL);
+    *(int32_t *)s->mem = 1; /* the kernel is up: Connected */
+    pthread_mutex_lock(&table_lock);
+    for (int i = 0; i < MAXCH; i++)
+        if (!channels[i]) { channels[i] = s; break; }
+    pthread_mutex_unlock(&table_lock);
+    *shared_mem = s->mem;
+    *sync_mem = s;
+    *send_fd = s->send_fd;
+    *ready_fd = s->ready_fd;
+    return 0;
+}
+
+int CloseSharedEvents(void *sync_mem, int send_fd, int ready_fd)
+{
+    sync_block *s = sync_mem;
+    if (send_fd >= 0) close(send_fd);
+    if (ready_fd >= 0) close(ready_fd);
+    if (!s) return 0;
+    pthread_mutex_lock(&table_lock);
+    for (int i = 0; i < MAXCH; i++)
+        if (channels[i] == s) channels[i] = NULL;
+    pthread_mutex_unlock(&table_lock);
+    /* the shared buffer stays mapped, as a real mapping would until the process ends */
+    return 0;
+}
+
+int WaitForMutex(void *sync_mem, int timeout_ms)
+{
+    sync_block *s = sync_mem;
+    if (timeout_ms < 0) return pthread_mutex_lock(&s->mutex);
+    struct timespec ts;
+    deadline(&ts, timeout_ms);
+    return pthread_mutex_timedlock(&s->mutex, &ts);
+}
+
+int ReleaseMutex(void *sync_mem) { return pthread_mutex_unlock(&((sync_block *)sync_mem)->mutex); }
+
+int WaitForReadyEvent(int ready_fd, int timeout_ms)
+{
+    struct pollfd p = { ready_fd, POLLIN, 0 };
+    int r = poll(&p, 1, timeout_ms < 0 ? -1 : timeout_ms);
+    if (r == 0) return ETIMEDOUT;
+    if (r < 0) return errno;
+    uint64_t v;
+    return read(ready_fd, &v, sizeof v) == sizeof v ? 0 : errno;
+}
+
+int GetTime(uint64_t *sec, uint64_t *nsec)
+{
+    struct timespec ts;
+    if (clock_gettime(CLOCK_MONOTONIC, &ts) != 0) return errno;
+    *sec = (uint64_t)ts.tv_sec;
+    *nsec = (uint64_t)ts.tv_nsec;
+    return 0;
+}
+
+void CopyMemory(void *dst, const void *src, unsigned int length) { memmove(dst, src, length); }
+
+/* ---- the kernel side: parse a payload into its parameters ---- */
+
+typedef struct { int head, value, length, dir; } param;
+typedef struct { param p[MAXPAR]; int n, clean, steps; } parse;
+
+static int32_t rd32(const unsigned char *b) { int32_t v; memcpy(&v, b, 4); return v; }
+static int align(int v, int a) { return (v + a - 1) / a * a; }
+
+/* Walks the heads from off; a value of 8n bytes at an offset of 4 mod 8 may sit padded at 8
+ * (a double) or not (a string, bytes): both are tried, the first walk that uses the payload up
+ * to its end wins, else the longest (within a bounded number of steps). */
+static void walk(const unsigned char *b, int len, int off, int i, int want, parse *cur, parse *best)
+{
+    if (++best->steps > 4096) return;
+    off = align(off, 4);
+    int32_t l = off + HEAD <= len ? rd32(b + off) : -1;
+    int dir = off + HEAD <= len ? b[off + 4] : -1;
+    int end_here = i == want || off + HEAD > len || l < 0 || dir > D_INOUT || l > len - off - HEAD;
+    if (end_here) {
+        int last = i ? cur->p[i - 1].value + cur->p[i - 1].length : off;
+        cur->n = i;
+        cur->clean = len - last < 8 && (i == want || off + HEAD > len);
+        if (!best->clean && (cur->clean || cur->n > best->n)) { int st = best->steps; *best = *cur; best->steps = st; }
+        return;
+    }
+    int v = off + HEAD, tries[2], nt = 0;
+    if (l >= 8 && l % 8 == 0 && v % 8 == 4 && v + 4 + l <= len) tries[nt++] = v + 4;
+    tries[nt++] = v;
+    for (int t = 0; t < nt && !best->clean; t++) {
+        cur->p[i] = (param){ off, tries[t], l, dir };
+        walk(b, len, tries[t] + l, i + 1, want, cur, best);
+    }
+}
+
+static int is_utf16(const unsigned char *v, int l)
+{
+    int n = 0;
+    for (int k = 0; k + 1 < l; k += 2) {
+        if (v[k] == 0 && v[k + 1] == 0) break;
+        if (v[k + 1] != 0 || v[k] < 0x20 || v[k] > 0x7e) return 0;
+        n++;
+    }
+    return n > 0 || (l >= 16 && v[0] == 0 && v[1] == 0);
+}
+
+static void log_value(FILE *f, const unsigned char *v, int l)
+{
+    if (l == 1) fprintf(f, " %u", v[0]);
+    else if (l == 2) { int16_t x; memcpy(&x, v, 2); fprintf(f, " %d", x); }
+    else if (l == 4) fprintf(f, " %d", rd32(v));
+    else if (l == 8) {
+        int64_t x; double d;
+        memcpy(&x, v, 8); memcpy(&d, v, 8);
+        if (x > -(1LL << 32) && x < (1LL << 32)) fprintf(f, " %lld", (long long)x);
+        else fprintf(f, " %.15g", d);
+    } else if (is_utf16(v, l)) {
+        fputs(" \"", f);
+        for (int k = 0; k + 1 < l && (v[k] || v[k + 1]); k += 2) fputc(v[k], f);
+        fputc('"', f);
+    } else {
+        int n = l;
+        while (n > 1 && v[n - 1] == 0) n--;
+        fputs(" 0x", f);
+        for (int k = 0; k < n; k++) fprintf(f, "%02x", v[k]);
+    }
+}
+
+/* Answers one method record in place (payload of len bytes, the reply may be out bytes long). */
+static void answer(unsigned char *b, int len, int out, FILE *log)
+{
+    parse cur, best;
+    if (out > len) memset(b + len, 0, (size_t)(out - len)); /* out-values the request did not carry */
+    if (len < 8) return;
+    uint32_t id; memcpy(&id, b, 4);
+    memset(&best, 0, sizeof best);
+    walk(b, len, 8, 0, b[4], &cur, &best);
+    if (log) fprintf(log, "%u", id);
+    for (int i = 0; i < best.n; i++) {
+        param *p = &best.p[i];
+        if (p->dir == D_RET) {
+            int end = i + 1 < best.n ? best.p[i + 1].head
+                    : best.clean ? len : align(p->value + (p->length ? p->length : 1), 4);
+            if (end > len) end = len;
+            memset(b + p->value, 0, (size_t)(end - p->value));
+        } else if (log && (p->dir == D_IN || p->dir == D_INOUT))
+            log_value(log, b + p->value, p->length);
+    }
+}
+
+static pthread_mutex_t log_lock = PTHREAD_MUTEX_INITIALIZER;
+
+static void serve(sync_block *s)
+{
+    unsigned char *m = s->mem;
+    uint16_t datalen, mlen, olen;
+    memcpy(&datalen, m + 4, 2);
+    memcpy(&mlen, m + HEAD, 2);
+    memcpy(&olen, m + HEAD + 2, 2);
+    const char *path = getenv("KERNEL_STANDIN_LOG");
+    FILE *log = NULL;
+    if (path && *path) { pthread_mutex_lock(&log_lock); log = fopen(path, "a"); if (!log) pthread_mutex_unlock(&log_lock); }
+
+    int reply;
+    if (mlen >= IDHEAD && datalen + IDHEAD == mlen) {
+        /* raw form: DataLen counts the payload only */
+        answer(m + HEAD + IDHEAD, datalen, olen - IDHEAD, log);
+        reply = olen - IDHEAD;
+    } else if (mlen > IDHEAD && datalen > mlen && datalen % mlen == 0) {
+        /* array form: n records of ID head + payload, the reply keeps the length */
+        for (int r = 0; r < datalen / mlen; r++) {
+            if (log && r) fputs(" | ", log);
+            answer(m + HEAD + r * mlen + IDHEAD, mlen - IDHEAD, mlen - IDHEAD, log);
+        }
+        reply = datalen;
+    } else {
+        /* one record: the reply is MethodOutLen long */
+        int in = mlen >= IDHEAD ? mlen - IDHEAD : 0;
+        if (HEAD + IDHEAD + (olen > mlen ? olen : mlen) > s->length) in = 0, olen = IDHEAD;
+        answer(m + HEAD + IDHEAD, in, olen - IDHEAD, log);
+        reply = olen;
+    }
+    if (log) { fputc('\n', log); fclose(log); pthread_mutex_unlock(&log_lock); }
+
+    int32_t connected = 1;
+    uint16_t dl = (uint16_t)reply, err = 0;
+    memcpy(m, &connected, 4);
+    memcpy(m + 4, &dl, 2);
+    memcpy(m + 6, &err, 2);
+}
+
+int SetSendEvent(int send_fd)
+{
+    uint64_t one = 1;
+    if (write(send_fd, &one, sizeof one) != sizeof one) return errno;
+    sync_block *s = NULL;
+    pthread_mutex_lock(&table_lock);
+    for (int i = 0; i < MAXCH; i++)
+        if (channels[i] && channels[i]->send_fd == send_fd) s = channels[i];
+    pthread_mutex_unlock(&table_lock);
+    if (!s) return EBADF;
+    /* the kernel takes the send event, answers, and sets the ready event */
+    uint64_t v;
+    if (read(send_fd, &v, sizeof v) != sizeof v) return errno;
+    serve(s);
+    return write(s->ready_fd, &one, sizeof one) == sizeof one ? 0 : errno;
+}

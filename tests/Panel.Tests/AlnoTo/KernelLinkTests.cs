@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using AlnoTo.Direct.Channel;
+using AlnoTo.Direct.PLC;
+using AlnoTo.Direct.Parameters;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.AlnoTo
+{
+    /// <summary>
+    /// AlnoTo's transfer layer against the kernel stand-in (stubs/kernel/libNCTpthreadIO.so beside the
+    /// assemblies): each request must reach the kernel through Interface and its channel handler, and
+    /// show in the stand-in's log (KERNEL_STANDIN_LOG).
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class KernelLinkTests : IDisposable
+    {
+        [DllImport("libdl.so.2")]
+        static extern IntPtr dlopen(string file, int mode);
+
+        /// <summary>
+        /// xunit runs a shadow copy of AlnoTo.dll, away from the stand-in that the build put beside it:
+        /// load the stand-in from the build folder first, so that AlnoTo's DllImport finds it by its name.
+        /// </summary>
+        static KernelLinkTests()
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
+            dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102); // RTLD_NOW | RTLD_GLOBAL
+        }
+
+        readonly string log = Path.Combine(Path.GetTempPath(), "alnoto_kernel_" + Guid.NewGuid().ToString("N") + ".log");
+
+        public KernelLinkTests()
+        {
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+        }
+
+        public void Dispose()
+        {
+            Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            File.Delete(log);
+        }
+
+        string[] Requests(uint methodId)
+        {
+            if (!File.Exists(log))
+                return new string[0];
+            return File.ReadAllLines(log).Where(l => l.Split(' ')[0] == methodId.ToString()).ToArray();
+        }
+
+        [Fact]
+        public void InitOpensTheChannelsAndRegistersTheProcess()
+        {
+            Assert.True(Interface.Init());
+            Assert.True(Interface.Connected);
+            Assert.Equal(CommInterface.eLoadSt.Loaded, Interface.LoadState);
+            string reg = Assert.Single(Requests(9901001));
+            Assert.Contains(" " + System.Diagnostics.Process.GetCurrentProcess().Id, reg);
+        }
+
+        [Fact]
+        public void WorkOffsetIsSentAndReadBack()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, WorkOffsets.Set_Offset(2, 1, 12.5));
+            Assert.Equal("71102 2 1 12.5", Assert.Single(Requests(71102)).Trim());
+
+            double value = 12.5;
+            Assert.Equal(0, WorkOffsets.Get_Offset(2, 1, ref value));
+            Assert.Single(Requests(71101));
+            Assert.Equal(12.5, value);
+        }
+
+        [Fact]
+        public void ToolOffsetIsSentAndReadBack()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, ToolCompMill.SetLGeom(0, 7, 101.25));
+            Assert.Contains("101.25", Assert.Single(Requests(71202)));
+
+            double value = 0;
+            Assert.Equal(0, ToolCompMill.GetLGeom(0, 7, ref value));
+            Assert.StartsWith("71201 0 7", Assert.Single(Requests(71201)));
+        }
+
+        [Fact]
+        public void PlcRegisterIsSentAndReadBack()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, Registers.PlcSetReg(300, 4711));
+            Assert.Equal("30204 300 4711", Assert.Single(Requests(30204)).Trim());
+
+            int value = -1;
+            Assert.Equal(0, Registers.PlcGetReg(300, ref value));
+            Assert.StartsWith("30208 300", Assert.Single(Requests(30208)));
+            Assert.Equal(0, value);
+        }
+
+        [Fact]
+        public void ParameterIsSentAndReadBack()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, Params.SetDouble(1337, 2, Params.ePrmCaller.HMI, 0.75));
+            Assert.StartsWith("20108 1337 2 8 0.75", Assert.Single(Requests(20108)));
+
+            double value = -1;
+            Assert.Equal(0, Params.GetDouble(1337, 2, Params.ePrmSrc.Machine, ref value));
+            Assert.StartsWith("20105 1337 2 2", Assert.Single(Requests(20105)));
+        }
+
+        [Fact]
+        public void MacroVariableIsSentAndReadBack()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, MacroVariables.SetMacroGlobalVar(500, 0, 3.5, 0));
+            Assert.StartsWith("70404 500 0 3.5", Assert.Single(Requests(70404)));
+
+            double value = -1;
+            byte isNull = 1;
+            Assert.Equal(0, MacroVariables.GetMacroGlobalVar(500, 0, ref value, ref isNull));
+            Assert.StartsWith("70403 500 0", Assert.Single(Requests(70403)));
+        }
+
+        [Fact]
+        public void TransferWhileNotConnectedFailsWithoutReachingTheKernel()
+        {
+            Assert.False(Interface.Connected);
+            Assert.Equal(-1, WorkOffsets.Set_Offset(2, 1, 12.5));
+            Assert.Empty(Requests(71102));
+        }
+    }
+}
