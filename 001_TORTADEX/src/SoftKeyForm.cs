@@ -303,7 +303,7 @@ namespace TORTADEX
 
         private void SoftKeyForm_DragDrop(object sender, DragEventArgs e)
         {
-            NCTEventClass.EventDragDropFire((string[])e.Data.GetData(DataFormats.FileDrop, false), (int)e.Effect);
+            VELRETOREventClass.EventDragDropFire((string[])e.Data.GetData(DataFormats.FileDrop, false), (int)e.Effect);
         }
 
         private void SoftKeyForm_DragOver(object sender, DragEventArgs e)

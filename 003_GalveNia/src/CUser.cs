@@ -152,6 +152,22 @@ namespace GalveNia
 		}
 		public static bool CurrentPermis = false;
 		public static bool[] EnableMOP = new bool[4];
+		/// <summary>
+		/// Levels that callers name instead of a number; writing offsets, tools and variables
+		/// needs level 2, as in the calls beside them.
+		/// </summary>
+		public enum Type { Setup = 2 }
+		public enum eSecurityAccess { NCKANAL_WRITE = 2 }
+		public enum tPermissions { Writing = 2 }
+		public enum Permission { ToolOffsetEditDelete = 2 }
+		public enum AccessType { WRITE = 2 }
+		/// <summary>
+		/// GetPermissions for a level given as one of the enums above or an unsigned number.
+		/// </summary>
+		public static bool GetPermissions(Control parentform, System.IConvertible NeedLevel)
+		{
+			return GetPermissions(parentform, NeedLevel.ToInt32(null));
+		}
 		public static bool GetPermissions(Control parentform, int NeedLevel)
 		{
 			bool inhibitWrong = false;

@@ -6,6 +6,7 @@ namespace SoldeRen
     using System.Drawing;
     using System.Windows.Forms;
     using CalraDor;
+    using CalvoLio;
     using AlnoTo;
     using AlnoTo.Channel;
     using AlnoTo.Direct.Parameters;
@@ -28,10 +29,10 @@ namespace SoldeRen
         private bool EditBoxWrite;
         private int iFocusIndex = -1;
         private bool AfterInit;
-        private List<NCTLabel> LabelList = new List<NCTLabel>();
-        private List<NCTTimeSpanControl> TsBoxList = new List<NCTTimeSpanControl>();
-        private List<NCTLabel> CounterLabelList = new List<NCTLabel>();
-        private List<NCTLabel> TimerLabelList = new List<NCTLabel>();
+        private List<VELRETORLabel> LabelList = new List<VELRETORLabel>();
+        private List<VELRETORTimeSpanControl> TsBoxList = new List<VELRETORTimeSpanControl>();
+        private List<VELRETORLabel> CounterLabelList = new List<VELRETORLabel>();
+        private List<VELRETORLabel> TimerLabelList = new List<VELRETORLabel>();
         private int saveTimerSize;
         private Size WindowsSize = new Size(1, 1);
 
@@ -57,7 +58,7 @@ namespace SoldeRen
                             {
                                 if (this.LabelList[this.FocusIndex].Text != this.textBox1.Text)
                                 {
-                                    NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc07_TRCTR);
+                                    VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc07_TRCTR);
                                 }
                                 err = true;
                             }
@@ -77,7 +78,7 @@ namespace SoldeRen
                             }
                             catch
                             {
-                                NCTMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value);
+                                VELRETORMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value);
                                 this.SetAllCurrentValue();
                             }
                         }
@@ -91,7 +92,7 @@ namespace SoldeRen
                             }
                             catch
                             {
-                                NCTMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value);
+                                VELRETORMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value);
                                 this.SetAllCurrentValue();
                             }
                         }
@@ -105,7 +106,7 @@ namespace SoldeRen
                             }
                             catch
                             {
-                                NCTMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value);
+                                VELRETORMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value);
                                 this.SetAllCurrentValue();
                             }
                         }
@@ -214,9 +215,9 @@ namespace SoldeRen
             TimersCounters.EventPartsCount += RtInterface_EventPartsCount;
             AlnoTo.Parameters.Params.EventParModified += NCTEventClass_EventParModified;
             this.TimerTick += FCount_TimerTick;
-            TelmeDor.NCTEventClass.EventUserWinVisibleModified += NCTEventClass_EventUserWinVisibleModified;
+            TelmeDor.VELRETOREventClass.EventUserWinVisibleModified += NCTEventClass_EventUserWinVisibleModified;
             this.SetLanguageModified();
-            micount5.Command += new NctMenuItem.tCommand(this.Micount5_Command);
+            micount5.Command += new VelretorMenuItem.tCommand(this.Micount5_Command);
             this.labelCounters.DoubleClick += new System.EventHandler(this.LabelCounters_DoubleClick);
             this.ResumeLayout(false);
             this.SetMyFormStyle();
@@ -324,7 +325,7 @@ namespace SoldeRen
                 Int64 mc = 0;
                 TypeCode tc = TypeCode.Empty;
                 if (AlnoTo.Direct.Parameters.Params.GetInt64((uint)ParamDefines.GRP_COUNTS_MCODE,
-                    (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.DIRECT, ref mc, ref tc) >= 0)
+                    (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref mc, ref tc) >= 0)
                 {
                     if (mc == 0)
                     {
@@ -358,11 +359,11 @@ namespace SoldeRen
                 Int64 mc = 0;
                 TypeCode tc = TypeCode.Empty;
                 if (AlnoTo.Direct.Parameters.Params.GetInt64((uint)ParamDefines.GRP_COUNTS_MCODE,
-                    (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.DIRECT, ref mc, ref tc) < 0)
+                    (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref mc, ref tc) < 0)
                 {
                     mc = -1;
                 }
-                NCTPopUpForm PopUp = new NCTPopUpForm(this);
+                VELRETORPopUpForm PopUp = new VELRETORPopUpForm(this);
                 PopUp.TextCaption = SoldeRen_Language.CountTextPart;
                 PopUp.TextTitle = SoldeRen_Language.CountMcode + ":";
                 PopUp.OnlyNumber = true;
@@ -375,7 +376,7 @@ namespace SoldeRen
                         mc = Convert.ToInt64(PopUp.TextValue);
                     }
                     if (AlnoTo.Direct.Parameters.Params.SetInt64((uint)ParamDefines.GRP_COUNTS_MCODE,
-                        (uint)this.ChannelIndex, TypeCode.UInt32, AlnoTo.Direct.Parameters.Params.ePrmCaller.FORM, mc) < 0)
+                        (uint)this.ChannelIndex, TypeCode.UInt32, AlnoTo.Direct.Parameters.Params.ePrmCaller.HMI, mc) < 0)
                     {
                         mc = -1;
                     }
@@ -390,11 +391,11 @@ namespace SoldeRen
             catch (Exception ex)
             {
                 string exstr = Config.GetMemoryException(ex);
-                NCTEventClass.EventSetMsgFromCSharpFire(20, 9, 902,
+                VELRETOREventClass.EventSetMsgFromCSharpFire(20, 9, 902,
                     "Count: " + exstr);
                 try
                 {
-                    NCTMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value + "\r\n" + exstr);
+                    VELRETORMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value + "\r\n" + exstr);
                 }
                 catch
                 {
@@ -565,7 +566,7 @@ namespace SoldeRen
         {
             TimersCounters.EventPartsCount -= RtInterface_EventPartsCount;
             AlnoTo.Parameters.Params.EventParModified -= NCTEventClass_EventParModified;
-            TelmeDor.NCTEventClass.EventUserWinVisibleModified -= NCTEventClass_EventUserWinVisibleModified;
+            TelmeDor.VELRETOREventClass.EventUserWinVisibleModified -= NCTEventClass_EventUserWinVisibleModified;
             if (((object)labelCounters) != null)
             {
                 this.labelCounters.DoubleClick -= new System.EventHandler(this.LabelCounters_DoubleClick);
@@ -927,7 +928,7 @@ namespace SoldeRen
             catch (Exception ex)
             {
                 string exstr = Config.GetMemoryException(ex);
-                NCTEventClass.EventSetMsgFromCSharpFire(20, 9, 902,
+                VELRETOREventClass.EventSetMsgFromCSharpFire(20, 9, 902,
                     "Count SetAllCurrentValue: " + exstr);
             }
         }
@@ -1084,33 +1085,33 @@ namespace SoldeRen
             {
                 if (Common.State.NCAccessProtect[(int)State._access.scount])
                 {
-                    NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc07_TRCTR);
+                    VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc07_TRCTR);
                     return;
                 }
-                if (((NCTTimeSpanControl)sender) == this.TsMainTime)
+                if (((VELRETORTimeSpanControl)sender) == this.TsMainTime)
                 {
                     pClass.ModifyParam((uint)ParamDefines.GRP_COUNTS_PWRON, 1, (neuvalue.Ticks / TimeSpan.TicksPerMillisecond).ToString());
                 }
-                if (((NCTTimeSpanControl)sender) == this.TsOpTime)
+                if (((VELRETORTimeSpanControl)sender) == this.TsOpTime)
                 {
                     pClass.ModifyParam((uint)ParamDefines.GRP_COUNTS_OPRT, this.ChannelIndex + 1, (neuvalue.Ticks / TimeSpan.TicksPerMillisecond).ToString());
                 }
-                if (((NCTTimeSpanControl)sender) == this.TsCutTime)
+                if (((VELRETORTimeSpanControl)sender) == this.TsCutTime)
                 {
                     pClass.ModifyParam((uint)ParamDefines.GRP_COUNTS_CUTT, this.ChannelIndex + 1, (neuvalue.Ticks / TimeSpan.TicksPerMillisecond).ToString());
                 }
-                if (((NCTTimeSpanControl)sender) == this.TsUserTime)
+                if (((VELRETORTimeSpanControl)sender) == this.TsUserTime)
                 {
                     pClass.ModifyParam((uint)ParamDefines.GRP_COUNTS_IMET, this.ChannelIndex + 1, (neuvalue.Ticks / TimeSpan.TicksPerMillisecond).ToString());
                 }
-                if (((NCTTimeSpanControl)sender) == this.TsPartTime)
+                if (((VELRETORTimeSpanControl)sender) == this.TsPartTime)
                 {
                     pClass.ModifyParam((uint)ParamDefines.GRP_COUNTS_PTIM, this.ChannelIndex + 1, (neuvalue.Ticks / TimeSpan.TicksPerMillisecond).ToString());
                 }
             }
             catch
             {
-                NCTMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value);
+                VELRETORMessageBox.Show(this, SoldeRen_Language.FCount_Invalid_Value);
                 this.SetAllCurrentValue();
             }
         }
@@ -1143,11 +1144,11 @@ namespace SoldeRen
 
         void SetTimeDayHours(bool bset)
         {
-            NCTTimeSpanControl.TimeValueType timeType = NCTTimeSpanControl.TimeValueType.DayHourMinute;
+            VELRETORTimeSpanControl.TimeValueType timeType = VELRETORTimeSpanControl.TimeValueType.DayHourMinute;
             int timeDayLength = 5;
             if (bset)
             {
-                timeType = NCTTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+                timeType = VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
                 timeDayLength = 4;
             }
             this.TsMainTime.TimeType = timeType;
@@ -1209,42 +1210,42 @@ namespace SoldeRen
         /// </summary>
         private System.ComponentModel.Container components = null;
 
-        private TelmeDor.NctMenuItem micountnew;
-        private TelmeDor.NctMenuItem micountoptrs;
-        private TelmeDor.NctMenuItem micountcttrs;
-        private TelmeDor.NctMenuItem micountinmrs;
+        private TelmeDor.VelretorMenuItem micountnew;
+        private TelmeDor.VelretorMenuItem micountoptrs;
+        private TelmeDor.VelretorMenuItem micountcttrs;
+        private TelmeDor.VelretorMenuItem micountinmrs;
 
-        private TelmeDor.NctMenuItem micount5;
-        private TelmeDor.NctMenuItem micount6;
-        private TelmeDor.NctMenuItem micount7;
-        private TelmeDor.NctMenuItem micount8;
-        private TelmeDor.NctMenuItem micounttimTool;
+        private TelmeDor.VelretorMenuItem micount5;
+        private TelmeDor.VelretorMenuItem micount6;
+        private TelmeDor.VelretorMenuItem micount7;
+        private TelmeDor.VelretorMenuItem micount8;
+        private TelmeDor.VelretorMenuItem micounttimTool;
 
-        private NCTLabel LMainTime;
-        private NCTLabel LOpTime;
-        private NCTLabel LCutTime;
-        private NCTLabel LUserTime;
-        private NCTLabel LPartTime;
-        private NCTLabel LPartTimeLast;
-        private NCTLabel LPartsToday;
-        private NCTLabel TbPartsCount;
-        private NCTLabel TbPartsToday;
-        private NCTLabel LPartsCount;
-        private NCTLabel LPartsRequ;
-        private NCTLabel TbPartsTotal;
-        private NCTLabel TbPartsRequ;
-        private NCTLabel LPartsTotal;
+        private VELRETORLabel LMainTime;
+        private VELRETORLabel LOpTime;
+        private VELRETORLabel LCutTime;
+        private VELRETORLabel LUserTime;
+        private VELRETORLabel LPartTime;
+        private VELRETORLabel LPartTimeLast;
+        private VELRETORLabel LPartsToday;
+        private VELRETORLabel TbPartsCount;
+        private VELRETORLabel TbPartsToday;
+        private VELRETORLabel LPartsCount;
+        private VELRETORLabel LPartsRequ;
+        private VELRETORLabel TbPartsTotal;
+        private VELRETORLabel TbPartsRequ;
+        private VELRETORLabel LPartsTotal;
         private NumericTextBox textBox1;
-        private NCTTimeSpanControl TsMainTime;
-        private NCTTimeSpanControl TsOpTime;
-        private NCTTimeSpanControl TsCutTime;
-        private NCTTimeSpanControl TsUserTime;
-        private NCTTimeSpanControl TsPartTime;
-        private NCTTimeSpanControl TsPartTimeLast;
-        private NCTPanel panelTime;
-        private NCTPanel panelCounters;
-        private NCTLabel labelCounters;
-        private NCTLabel labelTimers;
+        private VELRETORTimeSpanControl TsMainTime;
+        private VELRETORTimeSpanControl TsOpTime;
+        private VELRETORTimeSpanControl TsCutTime;
+        private VELRETORTimeSpanControl TsUserTime;
+        private VELRETORTimeSpanControl TsPartTime;
+        private VELRETORTimeSpanControl TsPartTimeLast;
+        private VELRETORPanel panelTime;
+        private VELRETORPanel panelCounters;
+        private VELRETORLabel labelCounters;
+        private VELRETORLabel labelTimers;
 
         /// <summary>
         /// Verwendete Ressourcen bereinigen.
@@ -1271,40 +1272,40 @@ namespace SoldeRen
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FCount));
-            this.micountnew = new TelmeDor.NctMenuItem();
-            this.micountoptrs = new TelmeDor.NctMenuItem();
-            this.micountcttrs = new TelmeDor.NctMenuItem();
-            this.micountinmrs = new TelmeDor.NctMenuItem();
-            this.micount5 = new TelmeDor.NctMenuItem();
-            this.micount6 = new TelmeDor.NctMenuItem();
-            this.micount7 = new TelmeDor.NctMenuItem();
-            this.micount8 = new TelmeDor.NctMenuItem();
-            this.micounttimTool = new TelmeDor.NctMenuItem();
-            this.LMainTime = new TelmeDor.NCTLabel();
-            this.LOpTime = new TelmeDor.NCTLabel();
-            this.LCutTime = new TelmeDor.NCTLabel();
-            this.LUserTime = new TelmeDor.NCTLabel();
-            this.LPartTime = new TelmeDor.NCTLabel();
-            this.LPartTimeLast = new TelmeDor.NCTLabel();
-            this.LPartsToday = new TelmeDor.NCTLabel();
-            this.TbPartsCount = new TelmeDor.NCTLabel();
-            this.TbPartsToday = new TelmeDor.NCTLabel();
-            this.LPartsCount = new TelmeDor.NCTLabel();
-            this.LPartsRequ = new TelmeDor.NCTLabel();
-            this.TbPartsTotal = new TelmeDor.NCTLabel();
-            this.TbPartsRequ = new TelmeDor.NCTLabel();
-            this.LPartsTotal = new TelmeDor.NCTLabel();
+            this.micountnew = new TelmeDor.VelretorMenuItem();
+            this.micountoptrs = new TelmeDor.VelretorMenuItem();
+            this.micountcttrs = new TelmeDor.VelretorMenuItem();
+            this.micountinmrs = new TelmeDor.VelretorMenuItem();
+            this.micount5 = new TelmeDor.VelretorMenuItem();
+            this.micount6 = new TelmeDor.VelretorMenuItem();
+            this.micount7 = new TelmeDor.VelretorMenuItem();
+            this.micount8 = new TelmeDor.VelretorMenuItem();
+            this.micounttimTool = new TelmeDor.VelretorMenuItem();
+            this.LMainTime = new TelmeDor.VELRETORLabel();
+            this.LOpTime = new TelmeDor.VELRETORLabel();
+            this.LCutTime = new TelmeDor.VELRETORLabel();
+            this.LUserTime = new TelmeDor.VELRETORLabel();
+            this.LPartTime = new TelmeDor.VELRETORLabel();
+            this.LPartTimeLast = new TelmeDor.VELRETORLabel();
+            this.LPartsToday = new TelmeDor.VELRETORLabel();
+            this.TbPartsCount = new TelmeDor.VELRETORLabel();
+            this.TbPartsToday = new TelmeDor.VELRETORLabel();
+            this.LPartsCount = new TelmeDor.VELRETORLabel();
+            this.LPartsRequ = new TelmeDor.VELRETORLabel();
+            this.TbPartsTotal = new TelmeDor.VELRETORLabel();
+            this.TbPartsRequ = new TelmeDor.VELRETORLabel();
+            this.LPartsTotal = new TelmeDor.VELRETORLabel();
             this.textBox1 = new TelmeDor.NumericTextBox();
-            this.TsMainTime = new TelmeDor.NCTTimeSpanControl();
-            this.TsOpTime = new TelmeDor.NCTTimeSpanControl();
-            this.TsCutTime = new TelmeDor.NCTTimeSpanControl();
-            this.TsUserTime = new TelmeDor.NCTTimeSpanControl();
-            this.TsPartTime = new TelmeDor.NCTTimeSpanControl();
-            this.TsPartTimeLast = new TelmeDor.NCTTimeSpanControl();
-            this.panelTime = new TelmeDor.NCTPanel(this.components);
-            this.labelTimers = new TelmeDor.NCTLabel();
-            this.panelCounters = new TelmeDor.NCTPanel(this.components);
-            this.labelCounters = new TelmeDor.NCTLabel();
+            this.TsMainTime = new TelmeDor.VELRETORTimeSpanControl();
+            this.TsOpTime = new TelmeDor.VELRETORTimeSpanControl();
+            this.TsCutTime = new TelmeDor.VELRETORTimeSpanControl();
+            this.TsUserTime = new TelmeDor.VELRETORTimeSpanControl();
+            this.TsPartTime = new TelmeDor.VELRETORTimeSpanControl();
+            this.TsPartTimeLast = new TelmeDor.VELRETORTimeSpanControl();
+            this.panelTime = new TelmeDor.VELRETORPanel(this.components);
+            this.labelTimers = new TelmeDor.VELRETORLabel();
+            this.panelCounters = new TelmeDor.VELRETORPanel(this.components);
+            this.labelCounters = new TelmeDor.VELRETORLabel();
             this.ClientPanel.SuspendLayout();
             this.panelTime.SuspendLayout();
             this.panelCounters.SuspendLayout();
@@ -1336,43 +1337,43 @@ namespace SoldeRen
             // 
             this.micountnew.MenuImage = null;
             resources.ApplyResources(this.micountnew, "micountnew");
-            this.micountnew.Type = TelmeDor.NctMenuItem.tItemMode.CommandOnly;
-            this.micountnew.Command += new TelmeDor.NctMenuItem.tCommand(this.micountnew_Command);
+            this.micountnew.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micountnew.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micountnew_Command);
             // 
             // micountoptrs
             // 
             this.micountoptrs.MenuImage = null;
             resources.ApplyResources(this.micountoptrs, "micountoptrs");
-            this.micountoptrs.Type = TelmeDor.NctMenuItem.tItemMode.CommandOnly;
-            this.micountoptrs.Command += new TelmeDor.NctMenuItem.tCommand(this.micountoptrs_Command);
+            this.micountoptrs.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micountoptrs.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micountoptrs_Command);
             // 
             // micountcttrs
             // 
             this.micountcttrs.MenuImage = null;
             resources.ApplyResources(this.micountcttrs, "micountcttrs");
-            this.micountcttrs.Type = TelmeDor.NctMenuItem.tItemMode.CommandOnly;
-            this.micountcttrs.Command += new TelmeDor.NctMenuItem.tCommand(this.micountcttrs_Command);
+            this.micountcttrs.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micountcttrs.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micountcttrs_Command);
             // 
             // micountinmrs
             // 
             this.micountinmrs.MenuImage = null;
             resources.ApplyResources(this.micountinmrs, "micountinmrs");
-            this.micountinmrs.Type = TelmeDor.NctMenuItem.tItemMode.CommandOnly;
-            this.micountinmrs.Command += new TelmeDor.NctMenuItem.tCommand(this.micountinmrs_Command);
+            this.micountinmrs.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micountinmrs.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micountinmrs_Command);
             // 
             // micount5
             // 
             this.micount5.MenuImage = null;
             resources.ApplyResources(this.micount5, "micount5");
-            this.micount5.Type = TelmeDor.NctMenuItem.tItemMode.CommandOnly;
+            this.micount5.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
             // 
             // micount6
             // 
             this.micount6.MenuImage = null;
             resources.ApplyResources(this.micount6, "micount6");
             this.micount6.Text = "Days + hours";
-            this.micount6.Type = TelmeDor.NctMenuItem.tItemMode.MarkOnShow;
-            this.micount6.Command += new TelmeDor.NctMenuItem.tCommand(this.micount6_Command);
+            this.micount6.Type = TelmeDor.VelretorMenuItem.tItemMode.MarkOnShow;
+            this.micount6.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micount6_Command);
             // 
             // micount7
             // 
@@ -1380,8 +1381,8 @@ namespace SoldeRen
             resources.ApplyResources(this.micount7, "micount7");
             this.micount7.Text = "Timers visible";
             this.micount7.Checked = true;
-            this.micount7.Type = TelmeDor.NctMenuItem.tItemMode.MarkOnShow;
-            this.micount7.Command += new TelmeDor.NctMenuItem.tCommand(this.micount7_Command);
+            this.micount7.Type = TelmeDor.VelretorMenuItem.tItemMode.MarkOnShow;
+            this.micount7.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micount7_Command);
             // 
             // micount8
             // 
@@ -1389,172 +1390,172 @@ namespace SoldeRen
             resources.ApplyResources(this.micount8, "micount8");
             this.micount8.Text = "Counters visible";
             this.micount8.Checked = true;
-            this.micount8.Type = TelmeDor.NctMenuItem.tItemMode.MarkOnShow;
-            this.micount8.Command += new TelmeDor.NctMenuItem.tCommand(this.micount8_Command);
+            this.micount8.Type = TelmeDor.VelretorMenuItem.tItemMode.MarkOnShow;
+            this.micount8.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micount8_Command);
             // 
             // micounttimTool
             // 
             this.micounttimTool.MenuImage = null;
             resources.ApplyResources(this.micounttimTool, "micounttimTool");
-            this.micounttimTool.Type = TelmeDor.NctMenuItem.tItemMode.CommandOnly;
-            this.micounttimTool.Command += new TelmeDor.NctMenuItem.tCommand(this.micounttimTool_Command);
+            this.micounttimTool.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micounttimTool.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micounttimTool_Command);
             // 
             // LMainTime
             // 
             this.LMainTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LMainTime.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LMainTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LMainTime, "LMainTime");
             this.LMainTime.MultiLine = false;
             this.LMainTime.Name = "LMainTime";
             this.LMainTime.ScrollEnable = false;
-            this.LMainTime.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LMainTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LMainTime.VisibleAllText = true;
             // 
             // LOpTime
             // 
             this.LOpTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LOpTime.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LOpTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LOpTime, "LOpTime");
             this.LOpTime.MultiLine = false;
             this.LOpTime.Name = "LOpTime";
             this.LOpTime.ScrollEnable = false;
-            this.LOpTime.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LOpTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LOpTime.VisibleAllText = true;
             // 
             // LCutTime
             // 
             this.LCutTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LCutTime.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LCutTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LCutTime, "LCutTime");
             this.LCutTime.MultiLine = false;
             this.LCutTime.Name = "LCutTime";
             this.LCutTime.ScrollEnable = false;
-            this.LCutTime.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LCutTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LCutTime.VisibleAllText = true;
             // 
             // LUserTime
             // 
             this.LUserTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LUserTime.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LUserTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LUserTime, "LUserTime");
             this.LUserTime.MultiLine = false;
             this.LUserTime.Name = "LUserTime";
             this.LUserTime.ScrollEnable = false;
-            this.LUserTime.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LUserTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LUserTime.VisibleAllText = true;
             // 
             // LPartTime
             // 
             this.LPartTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartTime.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LPartTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LPartTime, "LPartTime");
             this.LPartTime.MultiLine = false;
             this.LPartTime.Name = "LPartTime";
             this.LPartTime.ScrollEnable = false;
-            this.LPartTime.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LPartTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LPartTime.VisibleAllText = true;
             // 
             // LPartTimeLast
             // 
             this.LPartTimeLast.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartTimeLast.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LPartTimeLast.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LPartTimeLast, "LPartTimeLast");
             this.LPartTimeLast.MultiLine = false;
             this.LPartTimeLast.Name = "LPartTimeLast";
             this.LPartTimeLast.ScrollEnable = false;
-            this.LPartTimeLast.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LPartTimeLast.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LPartTimeLast.VisibleAllText = true;
             // 
             // LPartsToday
             // 
             this.LPartsToday.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartsToday.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LPartsToday.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LPartsToday, "LPartsToday");
             this.LPartsToday.MultiLine = false;
             this.LPartsToday.Name = "LPartsToday";
             this.LPartsToday.ScrollEnable = false;
-            this.LPartsToday.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LPartsToday.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LPartsToday.VisibleAllText = true;
             // 
             // TbPartsCount
             // 
             this.TbPartsCount.BackColor = System.Drawing.SystemColors.Window;
             this.TbPartsCount.BorderColor = System.Drawing.SystemColors.WindowText;
-            this.TbPartsCount.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.RECTANGLE;
+            this.TbPartsCount.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.RECTANGLE;
             resources.ApplyResources(this.TbPartsCount, "TbPartsCount");
             this.TbPartsCount.MultiLine = false;
             this.TbPartsCount.Name = "TbPartsCount";
             this.TbPartsCount.ScrollEnable = false;
-            this.TbPartsCount.TextAlign = TelmeDor.NCTLabel.tTextAlign.CENTER;
+            this.TbPartsCount.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
             this.TbPartsCount.VisibleAllText = true;
             // 
             // TbPartsToday
             // 
             this.TbPartsToday.BackColor = System.Drawing.SystemColors.Window;
             this.TbPartsToday.BorderColor = System.Drawing.SystemColors.WindowText;
-            this.TbPartsToday.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.RECTANGLE;
+            this.TbPartsToday.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.RECTANGLE;
             resources.ApplyResources(this.TbPartsToday, "TbPartsToday");
             this.TbPartsToday.MultiLine = false;
             this.TbPartsToday.Name = "TbPartsToday";
             this.TbPartsToday.ScrollEnable = false;
-            this.TbPartsToday.TextAlign = TelmeDor.NCTLabel.tTextAlign.CENTER;
+            this.TbPartsToday.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
             this.TbPartsToday.VisibleAllText = true;
             // 
             // LPartsCount
             // 
             this.LPartsCount.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartsCount.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LPartsCount.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LPartsCount, "LPartsCount");
             this.LPartsCount.MultiLine = false;
             this.LPartsCount.Name = "LPartsCount";
             this.LPartsCount.ScrollEnable = false;
-            this.LPartsCount.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LPartsCount.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LPartsCount.VisibleAllText = true;
             // 
             // LPartsRequ
             // 
             this.LPartsRequ.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartsRequ.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LPartsRequ.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LPartsRequ, "LPartsRequ");
             this.LPartsRequ.MultiLine = false;
             this.LPartsRequ.Name = "LPartsRequ";
             this.LPartsRequ.ScrollEnable = false;
-            this.LPartsRequ.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LPartsRequ.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LPartsRequ.VisibleAllText = true;
             // 
             // TbPartsTotal
             // 
             this.TbPartsTotal.BackColor = System.Drawing.SystemColors.Window;
             this.TbPartsTotal.BorderColor = System.Drawing.SystemColors.WindowText;
-            this.TbPartsTotal.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.RECTANGLE;
+            this.TbPartsTotal.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.RECTANGLE;
             resources.ApplyResources(this.TbPartsTotal, "TbPartsTotal");
             this.TbPartsTotal.MultiLine = false;
             this.TbPartsTotal.Name = "TbPartsTotal";
             this.TbPartsTotal.ScrollEnable = false;
-            this.TbPartsTotal.TextAlign = TelmeDor.NCTLabel.tTextAlign.CENTER;
+            this.TbPartsTotal.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
             this.TbPartsTotal.VisibleAllText = true;
             // 
             // TbPartsRequ
             // 
             this.TbPartsRequ.BackColor = System.Drawing.SystemColors.Window;
             this.TbPartsRequ.BorderColor = System.Drawing.SystemColors.WindowText;
-            this.TbPartsRequ.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.RECTANGLE;
+            this.TbPartsRequ.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.RECTANGLE;
             resources.ApplyResources(this.TbPartsRequ, "TbPartsRequ");
             this.TbPartsRequ.MultiLine = false;
             this.TbPartsRequ.Name = "TbPartsRequ";
             this.TbPartsRequ.ScrollEnable = false;
-            this.TbPartsRequ.TextAlign = TelmeDor.NCTLabel.tTextAlign.CENTER;
+            this.TbPartsRequ.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
             this.TbPartsRequ.VisibleAllText = true;
             // 
             // LPartsTotal
             // 
             this.LPartsTotal.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartsTotal.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.LPartsTotal.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.LPartsTotal, "LPartsTotal");
             this.LPartsTotal.MultiLine = false;
             this.LPartsTotal.Name = "LPartsTotal";
             this.LPartsTotal.ScrollEnable = false;
-            this.LPartsTotal.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.LPartsTotal.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.LPartsTotal.VisibleAllText = true;
             // 
             // textBox1
@@ -1574,9 +1575,9 @@ namespace SoldeRen
             resources.ApplyResources(this.TsMainTime, "TsMainTime");
             this.TsMainTime.Name = "TsMainTime";
             this.TsMainTime.ReadOnly = true;
-            this.TsMainTime.TimeType = TelmeDor.NCTTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsMainTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
             this.TsMainTime.TimeValue = new System.DateTime(((long)(0)));
-            this.TsMainTime.EventTimeValueChange += new TelmeDor.NCTTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
+            this.TsMainTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
             // TsOpTime
             // 
@@ -1585,9 +1586,9 @@ namespace SoldeRen
             resources.ApplyResources(this.TsOpTime, "TsOpTime");
             this.TsOpTime.Name = "TsOpTime";
             this.TsOpTime.ReadOnly = false;
-            this.TsOpTime.TimeType = TelmeDor.NCTTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsOpTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
             this.TsOpTime.TimeValue = new System.DateTime(((long)(0)));
-            this.TsOpTime.EventTimeValueChange += new TelmeDor.NCTTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
+            this.TsOpTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
             // TsCutTime
             // 
@@ -1596,9 +1597,9 @@ namespace SoldeRen
             resources.ApplyResources(this.TsCutTime, "TsCutTime");
             this.TsCutTime.Name = "TsCutTime";
             this.TsCutTime.ReadOnly = false;
-            this.TsCutTime.TimeType = TelmeDor.NCTTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsCutTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
             this.TsCutTime.TimeValue = new System.DateTime(((long)(0)));
-            this.TsCutTime.EventTimeValueChange += new TelmeDor.NCTTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
+            this.TsCutTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
             // TsUserTime
             // 
@@ -1607,9 +1608,9 @@ namespace SoldeRen
             resources.ApplyResources(this.TsUserTime, "TsUserTime");
             this.TsUserTime.Name = "TsUserTime";
             this.TsUserTime.ReadOnly = false;
-            this.TsUserTime.TimeType = TelmeDor.NCTTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsUserTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
             this.TsUserTime.TimeValue = new System.DateTime(((long)(0)));
-            this.TsUserTime.EventTimeValueChange += new TelmeDor.NCTTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
+            this.TsUserTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
             // TsPartTime
             // 
@@ -1618,9 +1619,9 @@ namespace SoldeRen
             resources.ApplyResources(this.TsPartTime, "TsPartTime");
             this.TsPartTime.Name = "TsPartTime";
             this.TsPartTime.ReadOnly = true;
-            this.TsPartTime.TimeType = TelmeDor.NCTTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsPartTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
             this.TsPartTime.TimeValue = new System.DateTime(((long)(0)));
-            this.TsPartTime.EventTimeValueChange += new TelmeDor.NCTTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
+            this.TsPartTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
             // TsPartTimeLast
             // 
@@ -1629,15 +1630,15 @@ namespace SoldeRen
             resources.ApplyResources(this.TsPartTimeLast, "TsPartTimeLast");
             this.TsPartTimeLast.Name = "TsPartTimeLast";
             this.TsPartTimeLast.ReadOnly = true;
-            this.TsPartTimeLast.TimeType = TelmeDor.NCTTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsPartTimeLast.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
             this.TsPartTimeLast.TimeValue = new System.DateTime(((long)(0)));
-            this.TsPartTimeLast.EventTimeValueChange += new TelmeDor.NCTTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
+            this.TsPartTimeLast.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
             // panelTime
             // 
             resources.ApplyResources(this.panelTime, "panelTime");
             this.panelTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelTime.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.RECTANGLE;
+            this.panelTime.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.RECTANGLE;
             this.panelTime.Controls.Add(this.labelTimers);
             this.panelTime.Controls.Add(this.LMainTime);
             this.panelTime.Controls.Add(this.TsPartTime);
@@ -1656,19 +1657,19 @@ namespace SoldeRen
             // labelTimers
             // 
             this.labelTimers.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.labelTimers.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.labelTimers.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.labelTimers, "labelTimers");
             this.labelTimers.MultiLine = false;
             this.labelTimers.Name = "labelTimers";
             this.labelTimers.ScrollEnable = false;
-            this.labelTimers.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.labelTimers.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.labelTimers.VisibleAllText = true;
             // 
             // panelCounters
             // 
             resources.ApplyResources(this.panelCounters, "panelCounters");
             this.panelCounters.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelCounters.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.NONE;
+            this.panelCounters.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.NONE;
             this.panelCounters.Controls.Add(this.labelCounters);
             this.panelCounters.Controls.Add(this.LPartsCount);
             this.panelCounters.Controls.Add(this.LPartsToday);
@@ -1684,12 +1685,12 @@ namespace SoldeRen
             // labelCounters
             // 
             this.labelCounters.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.labelCounters.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+            this.labelCounters.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
             resources.ApplyResources(this.labelCounters, "labelCounters");
             this.labelCounters.MultiLine = false;
             this.labelCounters.Name = "labelCounters";
             this.labelCounters.ScrollEnable = false;
-            this.labelCounters.TextAlign = TelmeDor.NCTLabel.tTextAlign.LEFT;
+            this.labelCounters.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
             this.labelCounters.VisibleAllText = true;
             // 
             // FCount

@@ -856,10 +856,10 @@ namespace SoldeRen
             }
             else
             {
-                long v1;
-                long v2;
+                long v1 = 0;
+                long v2 = 0;
                 System.TypeCode tc = TypeCode.Empty;
-                if (AlnoTo.Direct.Parameters.Params.GetInt64(512, (uint)this.ActiveAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.conf, out v1, out tc) >= 0)
+                if (AlnoTo.Direct.Parameters.Params.GetInt64(512, (uint)this.ActiveAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref v1, ref tc) >= 0)
                 {
                     TbCurrMul.Text = v1.ToString();
                 }
@@ -868,7 +868,7 @@ namespace SoldeRen
                     TbCurrMul.Text = std.emptyString;
                 }
 
-                if (AlnoTo.Direct.Parameters.Params.GetInt64(513, (uint)this.ActiveAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.conf, out v2, out tc) >= 0)
+                if (AlnoTo.Direct.Parameters.Params.GetInt64(513, (uint)this.ActiveAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref v2, ref tc) >= 0)
                 {
                     TbCurrDiv.Text = v2.ToString();
                 }

@@ -37,7 +37,7 @@ namespace CalvoLio
 		/// <param name="_num">Parameteres Number</param>
 		/// <param name="_family">Family Name ePrmFamily</param>
 		/// <param name="_type">Dialog Type attribute</param>
-		/// <param name="_help">Help ID in VELRETORViewer</param>
+		/// <param name="_help">Help ID in NCTViewer</param>
 		/// <param name="_max">Maximum value at set</param>
 		/// <param name="_min">Minimum value at set</param>
 		/// <param name="_sec">Security level</param>

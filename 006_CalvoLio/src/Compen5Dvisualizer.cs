@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using AlnoTo;
-using AlnoTo.LibNgc;
 
-using CalvoLio.Properties;
 
 
 namespace CalvoLio

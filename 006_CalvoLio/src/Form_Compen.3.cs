@@ -62,7 +62,7 @@ public partial class Form_Compen : TouchForm {
  */
 
    private void readPitchTXT_NCTLASER ( ) {
-      if ( nctOpenFileDialog1.ShowDialog() == DialogResult.OK && nctOpenFileDialog1.FileName != "" ) {
+      if ( velretorOpenFileDialog1.ShowDialog() == DialogResult.OK && velretorOpenFileDialog1.FileName != "" ) {
          int i = 0;
          try {
             int line , prevline = 0;
@@ -84,7 +84,7 @@ public partial class Form_Compen : TouchForm {
             double squareDistLimiter = Convert.ToDouble(textSper.Text , inNumFormat);
             int j = start;
             SortedList NCTteachList = new SortedList();
-            FileStream tsr = new FileStream(nctOpenFileDialog1.FileName , FileMode.Open);
+            FileStream tsr = new FileStream(velretorOpenFileDialog1.FileName , FileMode.Open);
             using ( StreamReader sr = new StreamReader(tsr) ) {
                while ( sr.Peek() >= 0 ) {
                   line = (int)( ( (double)bytecount / tsr.Length ) * 100 );
@@ -145,7 +145,7 @@ public partial class Form_Compen : TouchForm {
             }
             dGrRelation();
          } catch {
-            _ = NCTMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr + i);
+            _ = VELRETORMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr + i);
          }
       }
    }
@@ -160,8 +160,8 @@ public partial class Form_Compen : TouchForm {
 
    private void readPitchTXT_NCTLASER2 ( ) {
 
-      nctOpenFileDialog1.Filter = "TXT files (*.txt)|*.txt|" + "All files (*.*)|*.*";
-      if ( nctOpenFileDialog1.ShowDialog() == DialogResult.OK && nctOpenFileDialog1.FileName != "" ) {
+      velretorOpenFileDialog1.Filter = "TXT files (*.txt)|*.txt|" + "All files (*.*)|*.*";
+      if ( velretorOpenFileDialog1.ShowDialog() == DialogResult.OK && velretorOpenFileDialog1.FileName != "" ) {
          int i = 0;
          try {
             int line , prevline = 0;
@@ -179,7 +179,7 @@ public partial class Form_Compen : TouchForm {
             bool BDC = false;
             int j = start;
             SortedList NCTteachList = new SortedList();
-            FileStream tsr = new FileStream(nctOpenFileDialog1.FileName , FileMode.Open);
+            FileStream tsr = new FileStream(velretorOpenFileDialog1.FileName , FileMode.Open);
             using ( StreamReader sr = new StreamReader(tsr) ) {
                while ( sr.Peek() >= 0 ) {
                   line = (int)( ( (double)bytecount / tsr.Length ) * 100 );
@@ -271,7 +271,7 @@ public partial class Form_Compen : TouchForm {
             return;
 
          } catch ( Exception ex ) {
-            _ = NCTMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr + i + "\n" + ex.Message);
+            _ = VELRETORMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr + i + "\n" + ex.Message);
          }
 
       }
@@ -297,7 +297,7 @@ public partial class Form_Compen : TouchForm {
 
     */
    private void readPitchTXT_Renishaw_RTL ( bool angular ) {
-      nctOpenFileDialog1.Filter = ( angular == true ? "RTA files (*.rta)|*.rta|" : "RTL files (*.rtl)|*.rtl|" ) + "All files (*.*)|*.*";
+      velretorOpenFileDialog1.Filter = ( angular == true ? "RTA files (*.rta)|*.rta|" : "RTL files (*.rtl)|*.rtl|" ) + "All files (*.*)|*.*";
       int line;
       int prevline = 0;
       long bytecount = 0;
@@ -321,10 +321,10 @@ public partial class Form_Compen : TouchForm {
       bool BDC = false;
       int NCTlistpos = start;
       SortedList NCTteachList = new SortedList();
-      if ( nctOpenFileDialog1.ShowDialog() == DialogResult.OK && nctOpenFileDialog1.FileName != "" ) {
+      if ( velretorOpenFileDialog1.ShowDialog() == DialogResult.OK && velretorOpenFileDialog1.FileName != "" ) {
          int i = 0;
          try {
-            FileStream tsr = new FileStream(nctOpenFileDialog1.FileName , FileMode.Open);
+            FileStream tsr = new FileStream(velretorOpenFileDialog1.FileName , FileMode.Open);
             using ( StreamReader sr = new StreamReader(tsr) ) {
                bool readOn = sr.Peek() >= 0;
                while ( readOn ) {
@@ -345,7 +345,7 @@ public partial class Form_Compen : TouchForm {
                               text = sr.ReadLine();
                               i++;
                               if ( text == null ) {
-                                 _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                                 _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
                                  sr.Close(); return;
                               }
                            }
@@ -355,7 +355,7 @@ public partial class Form_Compen : TouchForm {
                            i++;
                            rtlState = 2;
                         } else {
-                           _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                           _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
                            sr.Close();
                            return;
                         }
@@ -382,7 +382,7 @@ public partial class Form_Compen : TouchForm {
                                        }
                                     }
                                  } catch {
-                                    _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                                    _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
                                     sr.Close();
                                     return;
                                  }
@@ -392,7 +392,7 @@ public partial class Form_Compen : TouchForm {
                            if ( naxis == n_positions ) {
                               rtlState = 3;
                            } else {
-                              _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                              _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
                               sr.Close();
                               return;
                            }
@@ -403,20 +403,20 @@ public partial class Form_Compen : TouchForm {
                            text = sr.ReadLine();
                            i++;
                            if ( text == null ) {
-                              _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                              _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
                               sr.Close(); return;
                            }
                         }
                         n_runs = UInt32.Parse(text.Substring(text.IndexOf(":") + 1));
                         if ( n_runs != 1 && n_runs != 2 ) {
-                           _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLrun);
+                           _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLrun);
                            sr.Close(); return;
                         }
                         while ( text.IndexOf("Run Target Data:") < 0 ) {
                            text = sr.ReadLine();
                            i++;
                            if ( text == null ) {
-                              _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                              _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
                               sr.Close(); return;
                            }
                         }
@@ -446,7 +446,7 @@ public partial class Form_Compen : TouchForm {
                                  if ( focAxis != text.Substring(0 , text.IndexOf(" ")) ) {
                                     naxis--;
                                     if ( naxis != n_positions || n_runs != 2 ) {
-                                       _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                                       _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
                                        sr.Close(); return;
                                     }
                                     positions.Add(positions [ (int)n_positions - 1 ]);
@@ -457,7 +457,7 @@ public partial class Form_Compen : TouchForm {
                                  break;
                               case 2:
                                  if ( focAxis != text.Substring(0 , text.IndexOf(" ")) ) {
-                                    _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLrun);
+                                    _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLrun);
                                     sr.Close(); return;
                                  }
                                  focAxis = text.Substring(0 , text.IndexOf(" "));
@@ -474,7 +474,7 @@ public partial class Form_Compen : TouchForm {
                         sr.Close();
                         readOn = false;
                         if ( naxis != n_positions ) {
-                           _ = NCTMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                           _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
                            return;
                         }
                         for ( int n = 1 ; n < errors.Count ; n++ ) {
@@ -487,7 +487,7 @@ public partial class Form_Compen : TouchForm {
                }
             }
          } catch ( Exception ex ) {
-            _ = NCTMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr + i + "\n" + ex.Message);
+            _ = VELRETORMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr + i + "\n" + ex.Message);
             return;
          }
          //check for ascending order!
@@ -589,7 +589,7 @@ public partial class Form_Compen : TouchForm {
             checkBDC.Checked = BDC;
             dGrRelation();
          } catch ( Exception ex ) {
-            _ = NCTMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr_Point + naxis + "\n" + ex.Message);
+            _ = VELRETORMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr_Point + naxis + "\n" + ex.Message);
          }
       }
    }
@@ -618,8 +618,8 @@ public partial class Form_Compen : TouchForm {
 
      */
    private void readPitchTXT_Renishaw_CSV ( ) {
-      nctOpenFileDialog1.Filter = "CSV files (*.csv)|*.csv|" + "All files (*.*)|*.*";
-      if ( nctOpenFileDialog1.ShowDialog() == DialogResult.OK && nctOpenFileDialog1.FileName != "" ) {
+      velretorOpenFileDialog1.Filter = "CSV files (*.csv)|*.csv|" + "All files (*.*)|*.*";
+      if ( velretorOpenFileDialog1.ShowDialog() == DialogResult.OK && velretorOpenFileDialog1.FileName != "" ) {
          int i = 0;
          try {
             int line , prevline = 0;
@@ -638,7 +638,7 @@ public partial class Form_Compen : TouchForm {
             int NCTlistpos = start;
             SortedList NCTteachList = new SortedList();
 
-            FileStream tsr = new FileStream(nctOpenFileDialog1.FileName , FileMode.Open);
+            FileStream tsr = new FileStream(velretorOpenFileDialog1.FileName , FileMode.Open);
             using ( StreamReader sr = new StreamReader(tsr) ) {
                while ( sr.Peek() >= 0 ) {
                   line = (int)( ( (double)bytecount / tsr.Length ) * 100 );
@@ -748,7 +748,7 @@ public partial class Form_Compen : TouchForm {
             dGrRelation();
 
          } catch ( Exception ex ) {
-            _ = NCTMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr + i + "\n" + ex.Message);
+            _ = VELRETORMessageBox.Show(this , CalvoLio_Resource.Compen_ReadErr + i + "\n" + ex.Message);
          }
 
       }

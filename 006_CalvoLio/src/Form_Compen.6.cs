@@ -6,7 +6,6 @@ using GalveNia;
 
 using AlnoTo.Direct.Parameters;
 using AlnoTo.Direct.Channel;
-using AlnoTo.Direct.MachineParameters;
 
 namespace CalvoLio
 {
@@ -30,16 +29,6 @@ namespace CalvoLio
         enum State { Start, Par, Pri, Sec, End, Stra, Grad };
         enum cellSt { PriP, PriN, Sec, Stra, StraN, Grad };
 
-        struct cells
-        {
-            public int index;
-            public cellSt state;
-            public uint start;
-            public uint end;
-            public string info;
-            public bool disabled;
-            public bool notsaved;
-        }
 
  #endregion
     }

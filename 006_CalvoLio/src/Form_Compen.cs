@@ -8,8 +8,6 @@ using CalraDor;
 using AlnoTo;
 using AlnoTo.Common;
 using TelmeDor;
-using CalvoLio.ParForms;
-using CalvoLio.ParControls;
 using allaxis = AlnoTo.Parameters.Params;
 using MiriRel;
 using AlnoTo.Direct;

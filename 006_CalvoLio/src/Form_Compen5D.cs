@@ -31,7 +31,7 @@ namespace CalvoLio
           SetMultiChannel = false;
           AutoDrawCaption = false;
           while (this.mainMenuNCT.MenuItems.Count < 9)
-             this.mainMenuNCT.MenuItems.Add(new NctMenuItem());
+             this.mainMenuNCT.MenuItems.Add(new VelretorMenuItem());
           Text = CalvoLio_Resource.WindowCompen5DText;
           captionBar.Text = CalvoLio_Resource.WindowCompen5DText;
           CloseReally = true;
@@ -124,7 +124,7 @@ namespace CalvoLio
           }
           catch (Exception ex)
           {
-             NCTMessageBox.Show(this, ex.Message, "5D compensation");
+             VELRETORMessageBox.Show(this, ex.Message, "5D compensation");
           }
 
        }
@@ -168,7 +168,7 @@ namespace CalvoLio
                 string msg = "";
                 if (err == 0) msg = "Export succeeded";
                 else msg = "Export error: " + err.ToString();
-                NCTMessageBox.Show(this, msg, this.Caption);
+                VELRETORMessageBox.Show(this, msg, this.Caption);
              }
              saveFileDialog1.Dispose();
           }
@@ -195,8 +195,8 @@ namespace CalvoLio
        private void InitializeComponent()
        {
           this.compen5Dvisualizer1 = new CalvoLio.Compen5Dvisualizer();
-          this.menu_Item1 = new TelmeDor.NctMenuItem();
-          this.menu_Export = new TelmeDor.NctMenuItem();
+          this.menu_Item1 = new TelmeDor.VelretorMenuItem();
+          this.menu_Export = new TelmeDor.VelretorMenuItem();
           this.ClientPanel.SuspendLayout();
           this.SuspendLayout();
           // 
@@ -221,14 +221,14 @@ namespace CalvoLio
           // menu_Item1
           // 
           this.menu_Item1.MenuImage = null;
-          this.menu_Item1.Type = NctMenuItem.tItemMode.Command;
+          this.menu_Item1.Type = VelretorMenuItem.tItemMode.Command;
           // 
           // menu_Export
           // 
           this.menu_Export.MenuImage = null;
           this.menu_Export.Name = "menu_Export";
-          this.menu_Export.Type = NctMenuItem.tItemMode.Command;
-          this.menu_Export.Command += new NctMenuItem.tCommand(this.menu_Export_Command);
+          this.menu_Export.Type = VelretorMenuItem.tItemMode.Command;
+          this.menu_Export.Command += new VelretorMenuItem.tCommand(this.menu_Export_Command);
           this.menu_Export.Text = "Export";
           // 
           // Form_Compen5D
@@ -245,7 +245,7 @@ namespace CalvoLio
 
        private System.ComponentModel.IContainer components;
        private Compen5Dvisualizer compen5Dvisualizer1;
-       private TelmeDor.NctMenuItem menu_Item1;
-       private TelmeDor.NctMenuItem menu_Export;
+       private TelmeDor.VelretorMenuItem menu_Item1;
+       private TelmeDor.VelretorMenuItem menu_Export;
     }
 }

@@ -7,9 +7,9 @@ namespace CalvoLio
         private int selectedFileType;
         private bool overwrite;
         private System.ComponentModel.IContainer components;
-        private TelmeDor.NCTLabel nctLabel_Choice;
-        private TelmeDor.NCTButton nctButton2;
-        private TelmeDor.NCTButton nctButton1;
+        private TelmeDor.VELRETORLabel nctLabel_Choice;
+        private TelmeDor.VELRETORButton nctButton2;
+        private TelmeDor.VELRETORButton nctButton1;
         private System.Windows.Forms.ComboBox comboBox1_FileType;
         private System.Windows.Forms.CheckBox checkBox_overwrite;
         #region konstruktor
@@ -121,9 +121,9 @@ namespace CalvoLio
 
         private void InitializeComponent()
         {
-            this.nctButton1 = new TelmeDor.NCTButton();
-            this.nctButton2 = new TelmeDor.NCTButton();
-            this.nctLabel_Choice = new TelmeDor.NCTLabel();
+            this.nctButton1 = new TelmeDor.VELRETORButton();
+            this.nctButton2 = new TelmeDor.VELRETORButton();
+            this.nctLabel_Choice = new TelmeDor.VELRETORLabel();
             this.comboBox1_FileType = new System.Windows.Forms.ComboBox();
             this.checkBox_overwrite = new System.Windows.Forms.CheckBox();
             this.ClientPanel.SuspendLayout();
@@ -148,8 +148,8 @@ namespace CalvoLio
             // 
             this.nctButton1.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton1.BorderRounded = true;
-            this.nctButton1.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton1.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton1.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton1.CaptureFocus = true;
             this.nctButton1.EnableBeepByDown = false;
             this.nctButton1.EnableStay = false;
@@ -177,8 +177,8 @@ namespace CalvoLio
             // 
             this.nctButton2.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton2.BorderRounded = true;
-            this.nctButton2.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton2.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton2.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton2.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton2.CaptureFocus = true;
             this.nctButton2.EnableBeepByDown = false;
             this.nctButton2.EnableStay = false;
@@ -204,9 +204,9 @@ namespace CalvoLio
             // 
             // nctLabel_Choice
             // 
-            this.nctLabel_Choice.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel_Choice.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_Choice.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Choice.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_Choice.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Choice.Location = new System.Drawing.Point(21, 6);
             this.nctLabel_Choice.MultiLine = false;
             this.nctLabel_Choice.Name = "nctLabel_Choice";
@@ -214,7 +214,7 @@ namespace CalvoLio
             this.nctLabel_Choice.Size = new System.Drawing.Size(241, 30);
             this.nctLabel_Choice.TabIndex = 2;
             this.nctLabel_Choice.Text = "nctLabel1";
-            this.nctLabel_Choice.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleCenter;
+            this.nctLabel_Choice.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.nctLabel_Choice.TextImage = null;
             this.nctLabel_Choice.TextMarquee = false;
             this.nctLabel_Choice.VisibleAllText = true;

@@ -1,11 +1,4 @@
-using AMS = TelmeDor.AngManipStat;
-using CncTypes = AlnoTo.Direct.CncTypes;
-using ClassControl = AlnoTo.Direct.ClassControl;
 using Params = AlnoTo.Direct.Parameters.Params;
-using CncCustVar = AlnoTo.Direct.CncLog;
-using AGEFunc = TelmeDor.AngeFunc;
-using Errors = AlnoTo.Direct.CncErrors;
-using CncMessages = AlnoTo.Direct.Messages;
 using System.Drawing;
 using System.Windows.Forms;
 using System;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using AlnoTo.Direct.Parameters;
 using TelmeDor;
-using TelmeDor.parData;
 using MiriRel;
 using CalvoLio;
 using GalveNia;

@@ -1,7 +1,5 @@
 using System;
 using AlnoTo;
-using AlnoTo.Direct.GroupParameters;
-using AlnoTo.Direct.Language;
 using AlnoTo.Direct.Parameters;
 using MiriRel;
 using CalraDor;

@@ -8,7 +8,6 @@ using System.Threading;
 using TelmeDor;
 using AlnoTo;
 using AlnoTo.Measure;
-using AlnoTo.Ranges;
 using MiriRel;
 using GalveNia;
 using CalraDor;
@@ -383,7 +382,7 @@ namespace CalvoLio
         ReferencePoint RefPoint;
         Timers_Counters timers;
         public FiveAxisCompensation comp5D;
-        public TelmeDor.VELRETORSoftKeyForm FatherForm;
+        public TelmeDor.NCTSoftKeyForm FatherForm;
 
         /// <summary>
 		/// File name path

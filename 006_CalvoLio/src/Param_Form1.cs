@@ -10,8 +10,6 @@ using TelmeDor;
 using AlnoTo.Common;
 using AlnoTo.Direct;
 using AlnoTo.Channel;
-using AlnoTo.Offsets;
-using AlnoTo.Dispatcher;
 using GalveNia;
 using MiriRel;
 using State = AlnoTo.Common.State;

@@ -1,7 +1,5 @@
 using AlnoTo.Direct.Parameters;
 using TelmeDor;
-using TelmeDor.parameters;
-using TelmeDor.utils;
 using System;
 
 namespace CalvoLio {

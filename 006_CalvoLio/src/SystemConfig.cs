@@ -82,7 +82,7 @@ namespace CalvoLio
             used = true;
 
           Parameters.Params.Channel[valIndex].Used = used;
-          if (Parameters.Params.Channel[valIndex].Type == Parameters.Params.FormTypeEnum.none)
+          if (Parameters.Params.Channel[valIndex].Type == Parameters.Params.FormTypeEnum.None)
             Parameters.Params.Channel[valIndex].Type = Parameters.Params.FormTypeEnum.generic;
 
           SetResTable(2, Direct.Parameters.Params.parFamily.unit);

@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
-using AlnoTo.Properties;
-using VELRETOR.Managers;
 
 namespace CalvoLio
 {

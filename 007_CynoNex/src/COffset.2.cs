@@ -8,7 +8,7 @@ namespace CynoNex
 	public static partial class COffset
 	{
 
-		public static void SetMeasurePoint(VELRETORFormPanel sendForm, VELRETORSoftKeyForm softkeyForm, bool bMeasNp, int chInd, int localAx, int tooloffsNr, int tooloffsWear, int workoffsNr, double valueSet, string strValSet, int refAxis, int axLocX, int axLocY, int axLocZ, int axX, int axY, int axZ, AlnoTo.Parameters.Params.FormTypeEnum formType)
+		public static void SetMeasurePoint(VELRETORFormPanel sendForm, NCTSoftKeyForm softkeyForm, bool bMeasNp, int chInd, int localAx, int tooloffsNr, int tooloffsWear, int workoffsNr, double valueSet, string strValSet, int refAxis, int axLocX, int axLocY, int axLocZ, int axX, int axY, int axZ, AlnoTo.Parameters.Params.FormTypeEnum formType)
 		{
 
 			int idMachStatus = 6;

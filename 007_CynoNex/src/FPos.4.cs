@@ -589,7 +589,7 @@ namespace CynoNex
             }
             catch
             {
-                NCTMessageBox.Show(this, COffset_Language.Invalid_Value);
+                VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value);
             }
         }
 

@@ -68,7 +68,7 @@ namespace CynoNex
 
           if (Common.State.NCAccessProtect[10])
           {
-            NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc10_PAR);
+            VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc10_PAR);
             return;
           }
 
@@ -103,7 +103,7 @@ namespace CynoNex
         if (Channel.State.ChMemState[ChannelIndex].TEST > 0 || Channel.State.ChMemState[ChannelIndex].MLOCK > 0 ||
             Measure.Axes.AxData[i].Lock)
         {
-          NCTMessageBox.Show(this, CommonText.TextError + ": " + COffset_Language.Undo_WoffEdit + "\r\n" +
+          VELRETORMessageBox.Show(this, CommonText.TextError + ": " + COffset_Language.Undo_WoffEdit + "\r\n" +
                                    COffset_Language.NoValidMessState);
           return;
         }
@@ -112,7 +112,7 @@ namespace CynoNex
         {
           // axis not referenced
 
-          NCTMessageBox.Show(this, CommonText.TextError + ": " + COffset_Language.Undo_WoffEdit + "\r\n" +
+          VELRETORMessageBox.Show(this, CommonText.TextError + ": " + COffset_Language.Undo_WoffEdit + "\r\n" +
                                    COffset_Language.NoRef);
           return;
         }
@@ -227,15 +227,15 @@ namespace CynoNex
 
         strLine3 += strLine4;
 
-        if (NCTMessageBox.Show(this,
+        if (VELRETORMessageBox.Show(this,
               COffset_Language.Undo_WoffEdit + ": " + strLine2 + strWoffName + " ?" + strLine3,
-              COffset_Language.Sure, NCTMessageBoxButtons.YesNo,
-              NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+              COffset_Language.Sure, VELRETORMessageBoxButtons.YesNo,
+              VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
         {
           // Permission Test
           if (Common.State.NCAccessProtect[2])
           {
-            NCTMessageBox.Show(this,
+            VELRETORMessageBox.Show(this,
               Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
             return;
           }
@@ -387,16 +387,16 @@ namespace CynoNex
           {
             // ask whether the common offset is to be taken into account
             string strTitle = COffset_Language.WindowWoffMesw.Replace("!", "") + " " + strWoffName + strAxisNameAdd;
-            NCTDialogResult result = NCTMessageBox.Show(this,
-              COffset_Language.UseCommonOrNot + "\r\n" + strCommonValue, strTitle, NCTMessageBoxButtons.YesNo,
-              NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1);
+            VELRETORDialogResult result = VELRETORMessageBox.Show(this,
+              COffset_Language.UseCommonOrNot + "\r\n" + strCommonValue, strTitle, VELRETORMessageBoxButtons.YesNo,
+              VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
 
-            if (result == NCTDialogResult.Cancel)
+            if (result == VELRETORDialogResult.Cancel)
             {
               return;
             }
 
-            if (result == NCTDialogResult.No)
+            if (result == VELRETORDialogResult.No)
             {
               bQuestionCommonOffset = true;
             }
@@ -865,7 +865,7 @@ namespace CynoNex
           // recalculate changed World offsets
           if (Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(ChannelIndex, true, false) != 0)
           {
-            NCTMessageBox.Show(this,
+            VELRETORMessageBox.Show(this,
               COffset_Language.SetWPmessage1 + "\r\n" + COffset_Language.SetWPmessage2);
           }
         }
@@ -876,7 +876,7 @@ namespace CynoNex
 
         CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, "Pos: " + strException);
         
-        NCTMessageBox.Show(this, COffset_Language.Invalid_Value + "\r\n" + strException);
+        VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value + "\r\n" + strException);
       }
     }
 

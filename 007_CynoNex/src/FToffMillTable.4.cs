@@ -6,7 +6,7 @@ using AlnoTo;
 using MiriRel;
 using GalveNia;
 using CynoNex;
-using TelmeDor.DataListView;
+using static TelmeDor.DataListView;
 
 using ToolSolid = AlnoTo.Direct.Channel.ToolSolid;
 using ToolSolidLathe = AlnoTo.Direct.Channel.ToolSolidLathe;

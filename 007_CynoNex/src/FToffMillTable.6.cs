@@ -218,7 +218,7 @@ namespace CynoNex
 
                     if (fileExists && AlnoTo.Common.State.NCAccessProtect[0])
                     {
-                        NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+                        VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;
                     }
 
@@ -519,7 +519,7 @@ namespace CynoNex
                         }
                     }
                     tw.Close();
-                    NCTEventClass.EventFileModifiedFire(nctSaveFileDialog.FileName, fileExists);
+                    VELRETOREventClass.EventFileModifiedFire(nctSaveFileDialog.FileName, fileExists);
                     strParam1 = COffset_Language.WindowCommonExp + " -> '" + nctSaveFileDialog.FileName + "'";
                     CMessages.SetMsgFromCSharp(0, 9, 122, (int)3, 1 + this.ChannelIndex, 0, 0, strParam1);
                 }
@@ -527,7 +527,7 @@ namespace CynoNex
                 {
                     string str = Config.GetMemoryException(excep);
                     CMessages.SetMsgFromCSharp(0, 9, 902, (int)11, 1 + this.ChannelIndex, 0, 0, "Offs3: " + str);
-                    NCTMessageBox.Show(this, str);
+                    VELRETORMessageBox.Show(this, str);
                 }
             }
         }

@@ -19,15 +19,15 @@ namespace CynoNex
 		{
 			try
 			{
-				if (Common.State.NCAccessProtect[(int)AccessProtectState.COMPG] && NCTMessageBox.Show(this,
+				if (Common.State.NCAccessProtect[(int)AccessProtectState.COMPG] && VELRETORMessageBox.Show(this,
 					Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue,
-					CommonText.TextContinue, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question,
-					NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.No) return;
+					CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question,
+					VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
 		
-				if (Common.State.NCAccessProtect[(int)AccessProtectState.COMPW] && NCTMessageBox.Show(this,
+				if (Common.State.NCAccessProtect[(int)AccessProtectState.COMPW] && VELRETORMessageBox.Show(this,
 					Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue,
-					CommonText.TextContinue, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question,
-					NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.No) return;
+					CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question,
+					VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
 		
 				if (!CUser.GetPermissions(this, 2)) return;
 		
@@ -705,7 +705,7 @@ namespace CynoNex
 				CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, exMessage);
 				try
 				{
-					NCTMessageBox.Show((Control)null, exMessage);
+					VELRETORMessageBox.Show((Control)null, exMessage);
 				}
 				catch { }
 			}

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TelmeDor;
 using AlnoTo;
-using TelmeDor.DataListView;
+using static TelmeDor.DataListView;
 using AlnoTo.Measure;
 using AlnoTo.Parameters;
 

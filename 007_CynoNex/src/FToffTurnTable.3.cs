@@ -7,8 +7,8 @@ using TelmeDor;
 using MiriRel;
 using GalveNia;
 using AlnoTo.Parameters;
-using TelmeDor.DataListView;
-using TelmeDor.CMath;
+using static TelmeDor.DataListView;
+using static TelmeDor.CMath;
 
 namespace CynoNex
 {
@@ -520,7 +520,7 @@ namespace CynoNex
 
 			if(dataListViewTable.ReadOnly)
 			{
-				NCTMessageBox.Show(this, "N1414 SGC parameter!");
+				VELRETORMessageBox.Show(this, "N1414 SGC parameter!");
                 return;
 			}
 

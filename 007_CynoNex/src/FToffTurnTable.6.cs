@@ -47,7 +47,7 @@ namespace CynoNex
                 CMessages.SetMsgFromCSharp(0, (int)NC_Start.AllDialogs.FToffTurnTable, 902, (int)MessagesNC.TextType.Error, 0, 0, 0, exp);
                 try
                 {
-                    NCTMessageBox.Show(null, exp);
+                    VELRETORMessageBox.Show(null, exp);
                 }
                 catch
                 { }
@@ -99,27 +99,27 @@ namespace CynoNex
             {
                 if (!FirstTable && dataListViewTable.ReadOnly)
                 {
-                    NCTMessageBox.Show(this, "N1414 SGC parameter!");
+                    VELRETORMessageBox.Show(this, "N1414 SGC parameter!");
                     return;
                 }
                 #region Änderungen übernehmen
 
                 if (!FirstTable)            // nur über Doventricker !
                 {
-                    NCTDialogResult er = NCTMessageBox.Show(this, COffset_Language.Del_origanal_value, null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1);
-                    if (er != NCTDialogResult.Yes && er != NCTDialogResult.No && er != NCTDialogResult.YesToAll && er != NCTDialogResult.NoToAll)
+                    VELRETORDialogResult er = VELRETORMessageBox.Show(this, COffset_Language.Del_origanal_value, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
+                    if (er != VELRETORDialogResult.Yes && er != VELRETORDialogResult.No && er != VELRETORDialogResult.YesToAll && er != VELRETORDialogResult.NoToAll)
                     {
                         return;
                     }
                     //AccessPlc03_COMPG
                     if (AlnoTo.Common.State.NCAccessProtect[3]
-                        && NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.No)
+                        && VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
                     {
                         return;
                     }
                     //AccessPlc04_COMPW
                     if (AlnoTo.Common.State.NCAccessProtect[4]
-                        && NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.No)
+                        && VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
                     {
                         return;
                     }
@@ -320,7 +320,7 @@ namespace CynoNex
                             SendUndoList(i, 0, 0, 0, txt1, txt2, COffset.UndoType.TurnIIComment, FirstTable, 1);
 
                             // X Z löschen
-                            if (er == NCTDialogResult.Yes)
+                            if (er == VELRETORDialogResult.Yes)
                             {
                                 DelThisGroup(i, true); // mit sendundolist
                             }
@@ -348,7 +348,7 @@ namespace CynoNex
                     {
                         CMessages.SetMsgFromCSharp(0, (int)NC_Start.AllDialogs.FToffTurnTable, 136, (int)MessagesNC.TextType.Warning, this.ChannelIndex + 1, 0, 0, COffset_Language.WindowCommonCpy.Replace("!", ""));
                     }
-                    if (er == NCTDialogResult.Yes)
+                    if (er == VELRETORDialogResult.Yes)
                     {
                         CMessages.SetMsgFromCSharp(0, (int)NC_Start.AllDialogs.FToffTurnTable, 133, (int)MessagesNC.TextType.Information, this.ChannelIndex + 1, 0, 0, (this.ChannelIndex + 1).ToString());
                     }
@@ -366,7 +366,7 @@ namespace CynoNex
                 CMessages.SetMsgFromCSharp(0, (int)NC_Start.AllDialogs.FToffTurnTable, 902, (int)MessagesNC.TextType.Error, 0, 0, 0, exp);
                 try
                 {
-                    NCTMessageBox.Show(null, exp);
+                    VELRETORMessageBox.Show(null, exp);
                 }
                 catch
                 { }
@@ -380,7 +380,7 @@ namespace CynoNex
             {
                 if (!FirstTable && dataListViewTable.ReadOnly)
                 {
-                    NCTMessageBox.Show(this, "N1414 SGC parameter!");
+                    VELRETORMessageBox.Show(this, "N1414 SGC parameter!");
                     return;
                 }
                 #region Änderungen übernehmen
@@ -393,16 +393,16 @@ namespace CynoNex
                     int copyIndexFrom = copfm.CopyIndexFrom;
                     int copyIndexTo = copfm.CopyIndexTo;
                     bool bCopyIndexReplace = copfm.CopyReplaceData;
-                    NCTDialogResult doit = NCTDialogResult.Cancel;
+                    VELRETORDialogResult doit = VELRETORDialogResult.Cancel;
                     if (bCopyIndexReplace == true)
                     {
-                        doit = NCTMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + "N" + copyIndexFrom + " <-> N" + copyIndexTo, COffset_Language.Replace, NCTMessageBoxButtons.YesNo);
+                        doit = VELRETORMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + "N" + copyIndexFrom + " <-> N" + copyIndexTo, COffset_Language.Replace, VELRETORMessageBoxButtons.YesNo);
                     }
                     else
                     {
-                        doit = NCTMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + "N" + copyIndexFrom + " -> N" + copyIndexTo + "\n" + string.Format(COffset_Language.ReallyRewrite, "N" + copyIndexTo), CommonText.TextOverwrite, NCTMessageBoxButtons.YesNo);
+                        doit = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + "N" + copyIndexFrom + " -> N" + copyIndexTo + "\n" + string.Format(COffset_Language.ReallyRewrite, "N" + copyIndexTo), CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
                     }
-                    if (doit == NCTDialogResult.Yes)
+                    if (doit == VELRETORDialogResult.Yes)
                     {
                         int GlobOffsOfCH = COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex];
                         if (copyIndexFrom != copyIndexTo && copyIndexFrom > 0 && copyIndexTo > 0 && copyIndexFrom <= GlobOffsOfCH && copyIndexTo <= GlobOffsOfCH)
@@ -421,7 +421,7 @@ namespace CynoNex
                                 }
                                 if (notVisLine.Length > 0)
                                 {
-                                    NCTMessageBox.Show(this, COffset_Language.NotVisLine + notVisLine + "\r\n" + COffset_Language.NotAction);
+                                    VELRETORMessageBox.Show(this, COffset_Language.NotVisLine + notVisLine + "\r\n" + COffset_Language.NotAction);
                                     bContinue = false;
                                 }
                             }
@@ -432,7 +432,7 @@ namespace CynoNex
                         }
                         else
                         {
-                            NCTMessageBox.Show(this, CommonText.TextDataInputError + "!" + "\r\n"
+                            VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!" + "\r\n"
                                 + COffset_Language.miwoffmix2_2.Replace("!", "") + " [1 - " + COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex] + "]", CommonText.TextError);
                         }
                     }
@@ -448,7 +448,7 @@ namespace CynoNex
                 CMessages.SetMsgFromCSharp(0, (int)NC_Start.AllDialogs.FToffTurnTable, 902, (int)MessagesNC.TextType.Error, 0, 0, 0, exp);
                 try
                 {
-                    NCTMessageBox.Show(null, exp);
+                    VELRETORMessageBox.Show(null, exp);
                 }
                 catch
                 { }

@@ -19,9 +19,9 @@ namespace CynoNex
 		{
 			try
 			{
-				if (Common.State.NCAccessProtect[3] && NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.No)
+				if (Common.State.NCAccessProtect[3] && VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
 					return;
-				if (Common.State.NCAccessProtect[4] && NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.No)
+				if (Common.State.NCAccessProtect[4] && VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
 					return;
 				if (!CUser.GetPermissions(this, 2))
 					return;
@@ -534,7 +534,7 @@ namespace CynoNex
 				CMessages.SetMsgFromCSharp((int)CMessages.MessageTypeDef.UserMessageStatus, (int)AlnoTo.Language.MsgSystem.TitleWk, 902, (int)AlnoTo.Language.MsgWk.OfsReadingError, 0, 0, 0, sErrMsg);
 				try
 				{
-					NCTMessageBox.Show(null, sErrMsg);
+					VELRETORMessageBox.Show(null, sErrMsg);
 				}
 				catch { }
 			}

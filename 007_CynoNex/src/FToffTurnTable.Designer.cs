@@ -1,7 +1,7 @@
 using System;
 using TelmeDor;
 using CalvoLio;
-using TelmeDor.DataListView;
+using static TelmeDor.DataListView;
 using MiriRel;
 using AlnoTo;
 using AlnoTo.Parameters;

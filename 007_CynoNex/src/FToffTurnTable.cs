@@ -10,7 +10,7 @@ using AlnoTo;
 using AlnoTo.Measure;
 using AlnoTo.Parameters;
 using TelmeDor;
-using TelmeDor.DataListView;
+using static TelmeDor.DataListView;
 using MiriRel;
 using GalveNia;
 
@@ -72,13 +72,13 @@ namespace CynoNex
 			}
 
 			misubwofftbl6.Text = COffset_Language.WindowCommonVisAll;
-			misubwofftbl6.Type = NctMenuItem.tItemMode.radio;
-			misubwofftbl6.Command += new NctMenuItem.tCommand(miVisAllLines_Command);
+			misubwofftbl6.Type = VelretorMenuItem.tItemMode.radio;
+			misubwofftbl6.Command += new VelretorMenuItem.tCommand(miVisAllLines_Command);
 			misubwofftbl6.Checked = dataListViewTable.EnableVisibleAllItem;
 
 			misubwofftbl7.Text = COffset_Language.WindowCommonVisSet;
-			misubwofftbl7.Type = NctMenuItem.tItemMode.radio;
-			misubwofftbl7.Command += new NctMenuItem.tCommand(miVisSetLines_Command);
+			misubwofftbl7.Type = VelretorMenuItem.tItemMode.radio;
+			misubwofftbl7.Command += new VelretorMenuItem.tCommand(miVisSetLines_Command);
 
 			if (FirstTable) {
 				GetToolNoseImage(true);
@@ -89,7 +89,7 @@ namespace CynoNex
 
 			LoadVisibleLines();
 			dataListViewTable.EventClickOnColumn += new EventClickOnColumnDelegate(dataListViewTable_EventClickOnColumn);
-			this.EventFirstActivated += new TelmeDor.NCTFormPanel.EventFirstActivatedDelegate(this.FToffTurnTable_EventFirstActivated);
+			this.EventFirstActivated += new TelmeDor.VELRETORFormPanel.EventFirstActivatedDelegate(this.FToffTurnTable_EventFirstActivated);
 		}
 
 		// Nummern der Unsichtbar gesetzten Zeilen aktualisieren
@@ -396,7 +396,7 @@ namespace CynoNex
 		protected override void OnClosed(EventArgs e)
 		{
 			bCtrlKeydown = false;
-			this.EventFirstActivated -= new TelmeDor.NCTFormPanel.EventFirstActivatedDelegate(
+			this.EventFirstActivated -= new TelmeDor.VELRETORFormPanel.EventFirstActivatedDelegate(
 				this.FToffTurnTable_EventFirstActivated);
 			if (dataListViewTable != null && !dataListViewTable.IsDisposed) {
 				dataListViewTable.EventClickOnColumn -= new EventClickOnColumnDelegate(dataListViewTable_EventClickOnColumn);
@@ -668,7 +668,7 @@ namespace CynoNex
 				CMessages.SetMsgFromCSharp(0, 0x09, 0x0386, 11, 0, 0, 0, msg);
 				try
 				{
-					NCTMessageBox.Show(null, msg);
+					VELRETORMessageBox.Show(null, msg);
 				}
 				catch
 				{

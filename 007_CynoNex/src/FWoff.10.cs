@@ -19,14 +19,14 @@ namespace CynoNex
             this.NCTEventClass_EventParModified(-1, -1);
                         foreach (Control c in this.ClientPanel.Controls)
                         {
-                            if (c.GetType() == typeof(NCTLabel))
+                            if (c.GetType() == typeof(VELRETORLabel))
                             {
                                     c.MouseDown += new MouseEventHandler(Labels_MouseDown);
                                 }
                         }
                         foreach (Control c in this.panelNp.Controls)
                         {
-                            if (c.GetType() == typeof(NCTLabel))
+                            if (c.GetType() == typeof(VELRETORLabel))
                             {
                                     c.MouseDown += new MouseEventHandler(Labels_MouseDown);
                                 }
@@ -34,7 +34,7 @@ namespace CynoNex
 
                         foreach (Control c in this.panelTootlG.Controls)
                         {
-                            if (c.GetType() == typeof(NCTLabel))
+                            if (c.GetType() == typeof(VELRETORLabel))
                             {
                                     c.MouseDown += new MouseEventHandler(Labels_MouseDown);
                                 }
@@ -43,7 +43,7 @@ namespace CynoNex
 
                         foreach (Control c in this.panelTootlW.Controls)
                         {
-                            if (c.GetType() == typeof(NCTLabel))
+                            if (c.GetType() == typeof(VELRETORLabel))
                             {
                                 c.MouseDown += new MouseEventHandler(Labels_MouseDown);
                             }
@@ -210,7 +210,7 @@ namespace CynoNex
                                 if (this.tooloffsetnumber >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex])
                                 {
                                     this.textBoxRValue.Visible = false;
-                                    NCTMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
+                                    VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
                                     return;
                                 }
                                 int calculmachoff = COffset.CalGlobalToolOffsetNumber(ChannelIndex, this.tooloffsetnumber, this.formTypeActive);
@@ -295,7 +295,7 @@ namespace CynoNex
                             if (calc_toff >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex])
                             {
                                 this.textBoxRValue.Visible = false;
-                                NCTMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
+                                VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
                                 return;
                             }
                             int calculmachoff = COffset.CalGlobalToolOffsetNumber(ChannelIndex, calc_toff, this.formTypeActive);
@@ -306,12 +306,12 @@ namespace CynoNex
                             }
                             if (this.typeRQ != 1 && AlnoTo.Common.State.NCAccessProtect[3])
                             {
-                                NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
+                                VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
                                 return;
                             }
                             if (this.typeRQ == 1 && AlnoTo.Common.State.NCAccessProtect[4])
                             {
-                                NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
+                                VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
                                 return;
                             }
                             int tlChannel = -1;
@@ -454,7 +454,7 @@ namespace CynoNex
                             string memoryException = Config.GetMemoryException(ex);
 
                             CMessages.SetMsgFromCSharp(0u, 9, 902, 11, 0, 0, 0.0, "Offs5: " + memoryException);
-                            NCTMessageBox.Show(this, COffset_Language.Invalid_Value + "\r\n" + memoryException);
+                            VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value + "\r\n" + memoryException);
                         }
                     }
                 }
@@ -467,7 +467,7 @@ namespace CynoNex
             {
                 string memoryException = Config.GetMemoryException(ex);
                 CMessages.SetMsgFromCSharp(0u, 9, 902, 11, 0, 0, 0.0, "Offs6: " + memoryException);
-                NCTMessageBox.Show(this, COffset_Language.Invalid_Value + "\r\n" + memoryException);
+                VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value + "\r\n" + memoryException);
             }
         }
 
@@ -616,7 +616,7 @@ namespace CynoNex
                         }
                         catch
                         {
-                            NCTMessageBox.Show(this, COffset_Language.Invalid_Value);
+                            VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value);
                         }
                     }
 
@@ -700,7 +700,7 @@ namespace CynoNex
                         }
                         catch
                         {
-                            NCTMessageBox.Show(this, COffset_Language.Invalid_Value);
+                            VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value);
                         }
                         this.textBoxNr.Visible = false;
                     }

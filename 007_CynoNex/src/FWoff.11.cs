@@ -407,8 +407,8 @@ namespace CynoNex
             Channel.Positions.EventAxisChange -= RtInterface_EventAxisChange;
             Params.EventParModified -= NCTEventClass_EventParModified;
             if (pictMode != null) pictMode.DoubleClick -= PictMode_DoubleClick;
-            NCTEventClass.EventToolNoseHandModified -= NCTEventClass_EventToolNoseHandModified;
-            NCTEventClass.EventShowCalc -= NCTEventClass_EventShowCalc;
+            VELRETOREventClass.EventToolNoseHandModified -= NCTEventClass_EventToolNoseHandModified;
+            VELRETOREventClass.EventShowCalc -= NCTEventClass_EventShowCalc;
             base.OnClosed(e);
         }
 
@@ -551,9 +551,9 @@ namespace CynoNex
                     {
                         iG92Axis = Channel.Positions.CalGlobalAxisIndex(iG92Axis, ChannelIndex);
                         woffUndoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[woN, iG92Axis];
-                        COffsetInterface.WorkOffset.Offset[woN, iG92Axis] = Channel.Positions.InchDetCalculatorOut(woffValue, ((NCTFormPanelBase)this).ChannelIndex, !Measure.Axes.AxData[iG92Axis].Rotary);
+                        COffsetInterface.WorkOffset.Offset[woN, iG92Axis] = Channel.Positions.InchDetCalculatorOut(woffValue, ((VELRETORFormPanelBase)this).ChannelIndex, !Measure.Axes.AxData[iG92Axis].Rotary);
                         woffUndoVal.NewOffsetValue = COffsetInterface.WorkOffset.Offset[woN, iG92Axis];
-                        woffUndoVal.ChannelIndex = ((NCTFormPanelBase)this).ChannelIndex;
+                        woffUndoVal.ChannelIndex = ((VELRETORFormPanelBase)this).ChannelIndex;
                         woffUndoVal.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffMeas + " (2.)";
                         woffUndoVal.OffsetNumber = woN;
                         woffUndoVal.LocalAxisNumber = iG92Axis;
@@ -566,9 +566,9 @@ namespace CynoNex
                     else theCommand2 = "";
 
                     woffUndoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[woN, axisNumber];
-                    COffsetInterface.WorkOffset.Offset[woN, axisNumber] = Channel.Positions.InchDetCalculatorOut(result, ((NCTFormPanelBase)this).ChannelIndex, !Measure.Axes.AxData[axisNumber].Rotary);
+                    COffsetInterface.WorkOffset.Offset[woN, axisNumber] = Channel.Positions.InchDetCalculatorOut(result, ((VELRETORFormPanelBase)this).ChannelIndex, !Measure.Axes.AxData[axisNumber].Rotary);
                     woffUndoVal.NewOffsetValue = COffsetInterface.WorkOffset.Offset[woN, axisNumber];
-                    woffUndoVal.ChannelIndex = ((NCTFormPanelBase)this).ChannelIndex;
+                    woffUndoVal.ChannelIndex = ((VELRETORFormPanelBase)this).ChannelIndex;
                     woffUndoVal.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffMeas;
                     woffUndoVal.OffsetNumber = woN;
                     woffUndoVal.LocalAxisNumber = localAxis;
@@ -576,8 +576,8 @@ namespace CynoNex
                     if (woffUndoVal.OldOffsetValue != woffUndoVal.NewOffsetValue) COffset.WoffToUndoList(woffUndoVal);
 
                     theCommand = String.Format(theCommand, woffUndoVal.OldOffsetValue.ToString().Replace(",", ".") + " -> " + woffUndoVal.NewOffsetValue.ToString().Replace(",", "."));
-                    CMessages.SetMsgFromCSharp(0, 9, 128, iMessIndex, 1 + ((NCTFormPanelBase)this).ChannelIndex, 0, 0, theCommand);
-                    if (theCommand2.Length > 0) CMessages.SetMsgFromCSharp(0, 9, 128, iMessIndex, 1 + ((NCTFormPanelBase)this).ChannelIndex, 0, 0, theCommand2);
+                    CMessages.SetMsgFromCSharp(0, 9, 128, iMessIndex, 1 + ((VELRETORFormPanelBase)this).ChannelIndex, 0, 0, theCommand);
+                    if (theCommand2.Length > 0) CMessages.SetMsgFromCSharp(0, 9, 128, iMessIndex, 1 + ((VELRETORFormPanelBase)this).ChannelIndex, 0, 0, theCommand2);
                     AlnoTo.Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(this.ChannelIndex, true, false);
                 }
                 else return retval;
@@ -599,12 +599,12 @@ namespace CynoNex
 
         private void miwoffundo_Command()
         {
-            COffset.WoffUndoRedoListShow(this, ((NCTFormPanelBase)this).ChannelIndex, true);
+            COffset.WoffUndoRedoListShow(this, ((VELRETORFormPanelBase)this).ChannelIndex, true);
         }
 
         private void miwoffredo_Command()
         {
-            COffset.WoffUndoRedoListShow(this, ((NCTFormPanelBase)this).ChannelIndex, false);
+            COffset.WoffUndoRedoListShow(this, ((VELRETORFormPanelBase)this).ChannelIndex, false);
         }
 
         #endregion

@@ -112,9 +112,9 @@ namespace CynoNex
         private void Mi_EventUp(object sender, EventArgs e)
         {
             
-            if (((MenuItem)sender).Text != "" && ((NctMenuItem)sender).ItemIndex > -1)
+            if (((MenuItem)sender).Text != "" && ((VelretorMenuItem)sender).ItemIndex > -1)
             {
-                int kod = ((NctMenuItem)sender).ItemIndex;
+                int kod = ((VelretorMenuItem)sender).ItemIndex;
                 switch (formTypeActive)
                 {
                     case Params.FormTypeEnum.OFF_W_TYPE_EXT:

@@ -43,8 +43,8 @@ namespace CynoNex
 			InitializeComponent();
             dataListViewTable.ValidatingData += new TelmeDor.DataListView.CancelDataEventHandler(dataListViewTable_ValidatingData);
             misubwofftbl1.Text = COffset_Language.ShowAllAxis;
-            misubwofftbl1.Type = NctMenuItem.tItemMode.Context;
-            misubwofftbl1.Command += new NctMenuItem.tCommand(miSubWOffOperatorMenu_Command);
+            misubwofftbl1.Type = VelretorMenuItem.tItemMode.Context;
+            misubwofftbl1.Command += new VelretorMenuItem.tCommand(miSubWOffOperatorMenu_Command);
 
             Index = initIndex;
 
@@ -338,7 +338,7 @@ namespace CynoNex
             }
             if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
             {
-                TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
+                TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                 return;
             }
             if (CUser.GetPermissions(this, CUser.Type.Setup) == false)
@@ -695,7 +695,7 @@ namespace CynoNex
                 {
                     string stackult = TelmeDor.Config.GetMemoryException(ex);
                     CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0f, "Offs6: " + row + "/" + col + " (" + value + ") " + stackult);
-                    TelmeDor.NCTMessageBox.Show(this, COffset_Language.Invalid_Value + " (" + value + ")\r\n" + stackult);
+                    TelmeDor.VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value + " (" + value + ")\r\n" + stackult);
                 }
             }
         }
@@ -839,16 +839,16 @@ namespace CynoNex
                 string nameFrom = "'" + dataListViewTable.Items[indFrom + 4 - 1].Text + "'";
                 string nameTo = "'" + dataListViewTable.Items[indTo + 4 - 1].Text + "'";
                 bool bReplace = copyForm.CopyReplaceData;
-                NCTDialogResult res = NCTDialogResult.Cancel;
+                VELRETORDialogResult res = VELRETORDialogResult.Cancel;
                 if (bReplace)
                 {
-                    res = NCTMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + nameFrom + " <-> " + nameTo, COffset_Language.Replace, NCTMessageBoxButtons.YesNo);
+                    res = VELRETORMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + nameFrom + " <-> " + nameTo, COffset_Language.Replace, VELRETORMessageBoxButtons.YesNo);
                 }
                 else
                 {
-                    res = NCTMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + nameFrom + " -> " + nameTo + "\n" + string.Format(COffset_Language.ReallyRewrite, nameTo), CommonText.TextOverwrite, NCTMessageBoxButtons.YesNo);
+                    res = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + nameFrom + " -> " + nameTo + "\n" + string.Format(COffset_Language.ReallyRewrite, nameTo), CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
                 }
-                if (res == NCTDialogResult.Yes)
+                if (res == VELRETORDialogResult.Yes)
                 {
                     int n = 0;
                     if (COffsetInterface.EnabledDynamicWorkOffset[ChannelIndex] == true)
@@ -861,7 +861,7 @@ namespace CynoNex
                         CopyGroup(indFrom, indTo, bReplace);
                         return;
                     }
-                    NCTMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.WindowWoffaLWorkoffset.Replace(":", ""), CommonText.TextError);
+                    VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.WindowWoffaLWorkoffset.Replace(":", ""), CommonText.TextError);
                 }
             }
         }
@@ -872,7 +872,7 @@ namespace CynoNex
             {
                 if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
                 {
-                    TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
+                    TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                     return;
                 }
                 if (CUser.GetPermissions(this, CUser.Type.Setup) == false)
@@ -1010,7 +1010,7 @@ namespace CynoNex
                 MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0f, stackult);
                 try
                 {
-                    TelmeDor.NCTMessageBox.Show(null, stackult);
+                    TelmeDor.VELRETORMessageBox.Show(null, stackult);
                 }
                 catch
                 {
@@ -1385,7 +1385,7 @@ namespace CynoNex
         {
             if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
             {
-                TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
+                TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                 return;
             }
             if (chIndex < 0 || chIndex >= TelmeDor.Config.NumberOfChannels)
@@ -1438,11 +1438,11 @@ namespace CynoNex
                     bool bNewFile = (new System.IO.FileInfo(nctSaveFileDialog.FileName).Exists);
                     if (bNewFile && AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.CreateOverwriteFolderFilesProtect)] == true)
                     {
-                        TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+                        TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;
                     }
                     COffset.ExportWoffToFile(nctSaveFileDialog.FileName, ChannelIndex, dateStr);
-                    TelmeDor.NCTEventClass.EventFileModifiedFire(nctSaveFileDialog.FileName,bNewFile);
+                    TelmeDor.VELRETOREventClass.EventFileModifiedFire(nctSaveFileDialog.FileName,bNewFile);
                     string dispString = COffset_Language.WindowCommonExp + " -> '" + nctSaveFileDialog.FileName + "'";
                     CMessages.SetMsgFromCSharp(0, 9, 121, 6, 1 + ChannelIndex, 0, 0.0f, dispString);
                 }
@@ -1450,7 +1450,7 @@ namespace CynoNex
                 {
                     string stackult = TelmeDor.Config.GetMemoryException(ex);
                     CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0f, "Offs7: " + stackult);
-                    TelmeDor.NCTMessageBox.Show(this, stackult);
+                    TelmeDor.VELRETORMessageBox.Show(this, stackult);
                 }
             }
         }
@@ -1461,19 +1461,19 @@ namespace CynoNex
         {
             try
             {
-                if (TelmeDor.NCTMessageBox.Show(this, CommonText.TextImportThisFile +"\r\n" + filename, COffset_Language.WindowCommonImp, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+                if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextImportThisFile +"\r\n" + filename, COffset_Language.WindowCommonImp, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                 {
                     if (CUser.CurrentPermis || Config.DemoMode)
                     {
-                        TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
+                        TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
                         return;
                     }
                     if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
                     {
-                        TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
+                        TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                         return;
                     }
-                    TelmeDor.NCTEventClass.EventSetMsgFromCSharpFire(Index, 9, 192,
+                    TelmeDor.VELRETOREventClass.EventSetMsgFromCSharpFire(Index, 9, 192,
                                             ChannelIndex + 1, "'" + filename + "'");
                     int error = 13;
                     StreamReader rd = new StreamReader(filename, Config.EncodingDefault, true, 512);
@@ -1539,7 +1539,7 @@ namespace CynoNex
                                     else
                                     {
                                         
-                                        TelmeDor.NCTMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\nVersion: V2 <> (V -> " + tmpFile + ")", null);
+                                        TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\nVersion: V2 <> (V -> " + tmpFile + ")", null);
                                         return;
                                     }
                                 }
@@ -1554,7 +1554,7 @@ namespace CynoNex
                                     else
                                     {
                                         rd.Close();
-                                        TelmeDor.NCTMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + CommonText.TextChannelIndex + " CH" + chIndexFile +" <> (CH1 -> "+ Config.NumberOfChannels + ")", null);
+                                        TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + CommonText.TextChannelIndex + " CH" + chIndexFile +" <> (CH1 -> "+ Config.NumberOfChannels + ")", null);
                                         return;
                                     }
                                 }
@@ -1877,8 +1877,8 @@ namespace CynoNex
                         if (chIndex != chIndexFile)
                         {
                             
-                            if (TelmeDor.NCTMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" +(chIndexFile+1) + "<>CH" + (chIndex+1) + ")\r\n"+CommonText.TextContinue
-                                , null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                            if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" +(chIndexFile+1) + "<>CH" + (chIndex+1) + ")\r\n"+CommonText.TextContinue
+                                , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                             {
                                 return;
                             }
@@ -1894,16 +1894,16 @@ namespace CynoNex
                             
                             if (maxPlaneNr + 1 > axisNr)
                             {
-                                if (TelmeDor.NCTMessageBox.Show(this, COffset_Language.ReadMoreAxis + " (" + (maxPlaneNr + 1) + " > " + axisNr + ")\r\n" + CommonText.TextContinue
-                                    , null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                                if (TelmeDor.VELRETORMessageBox.Show(this, COffset_Language.ReadMoreAxis + " (" + (maxPlaneNr + 1) + " > " + axisNr + ")\r\n" + CommonText.TextContinue
+                                    , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 {
                                     return;
                                 }
                             }
                             else
                             {
-                                if (TelmeDor.NCTMessageBox.Show(this, COffset_Language.ReadLessAxis + " (" + (maxPlaneNr + 1) + " < " + axisNr + ")\r\n" + CommonText.TextContinue
-                                    , null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                                if (TelmeDor.VELRETORMessageBox.Show(this, COffset_Language.ReadLessAxis + " (" + (maxPlaneNr + 1) + " < " + axisNr + ")\r\n" + CommonText.TextContinue
+                                    , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 {
                                     return;
                                 }
@@ -1919,8 +1919,8 @@ namespace CynoNex
                         {
                             if (n2 == 0)
                             {
-                                if (TelmeDor.NCTMessageBox.Show(this, CommonText.TextNotFound +" G54.2 P1..P8 in Table!\r\n" + CommonText.TextContinue
-                                    , null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                                if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextNotFound +" G54.2 P1..P8 in Table!\r\n" + CommonText.TextContinue
+                                    , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 {
                                     return;
                                 }
@@ -1930,8 +1930,8 @@ namespace CynoNex
                         {
                             if (n2 > 0)
                             {
-                                if (TelmeDor.NCTMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in File!\r\n" + CommonText.TextContinue
-                                    , null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                                if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in File!\r\n" + CommonText.TextContinue
+                                    , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 {
                                     return;
                                 }
@@ -1947,8 +1947,8 @@ namespace CynoNex
                         {
                             plusChannelStr = "\r\n" + CommonText.TextChannelIndex + " CH" + (chIndex + 1);
                         }
-                        if (TelmeDor.NCTMessageBox.Show(this, CommonText.TextAskDelAll + plusChannelStr
-                            , null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+                        if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextAskDelAll + plusChannelStr
+                            , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                         {
                             DeleteAll(false, chIndex);
                         }
@@ -1996,7 +1996,7 @@ namespace CynoNex
                     }
                     else
                     {
-                        TelmeDor.NCTMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);
+                        TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);
                     }
                     string dispString = COffset_Language.WindowCommonImp + " <- '" + filename + "'";
                     CMessages.SetMsgFromCSharp(0, 9, 121, error, 1 + chIndex, 0, 0.0f, dispString);
@@ -2009,7 +2009,7 @@ namespace CynoNex
                 CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0f, stackult);
                 try
                 {
-                    TelmeDor.NCTMessageBox.Show(null, stackult);
+                    TelmeDor.VELRETORMessageBox.Show(null, stackult);
                 }
                 catch
                 {
@@ -2043,7 +2043,7 @@ namespace CynoNex
         {
             if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
             {
-                TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
+                TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                 return;
             }
 
@@ -2083,7 +2083,7 @@ namespace CynoNex
                     workoffsName = "G5" + p.ToString();
                 }
             }
-            if (TelmeDor.NCTMessageBox.Show(this, COffset_Language.DelThisGroup + "\r\n" + workoffsName, COffset_Language.DelGroup, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+            if (TelmeDor.VELRETORMessageBox.Show(this, COffset_Language.DelThisGroup + "\r\n" + workoffsName, COffset_Language.DelGroup, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
             {
                 DelThisGroup(p, ChannelIndex);
                 workoffsName = COffset_Language.WindowCommonClrgrp + ": " + workoffsName;

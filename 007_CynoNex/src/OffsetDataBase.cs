@@ -7,7 +7,7 @@ namespace CynoNex
     using CalraDor;
     using AlnoTo;
     using TelmeDor;
-    using TelmeDor.DataListView;
+    using static TelmeDor.DataListView;
     using MiriRel;
     using GalveNia;
 

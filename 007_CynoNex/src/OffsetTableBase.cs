@@ -73,7 +73,7 @@ namespace CynoNex
             dataListViewTable.EventRowGotoChanging += dataListViewTable_EventRowGotoChanging;
             dataListViewTable.EventColWidthChanged += new DataListView.EventColWidthChangedDelegate(dataListViewTable_EventColWidthChanged);
             dataListViewTable.EventDoubleClick += new EventHandler(dataListViewTable_EventDoubleClick);
-            TelmeDor.NCTEventClass.EventToolNoseHandModified += new EventHandler(NCTEventClass_EventToolNoseHandModified);
+            TelmeDor.VELRETOREventClass.EventToolNoseHandModified += new EventHandler(NCTEventClass_EventToolNoseHandModified);
 
             SetMyFormStyle();
             GetToolNoseValueQ();
@@ -586,7 +586,7 @@ namespace CynoNex
                 dataListViewTable.EventColWidthChanged -= new DataListView.EventColWidthChangedDelegate(dataListViewTable_EventColWidthChanged);
                 dataListViewTable.EventDoubleClick -= new EventHandler(dataListViewTable_EventDoubleClick);
             }
-            TelmeDor.NCTEventClass.EventToolNoseHandModified -= new EventHandler(NCTEventClass_EventToolNoseHandModified);
+            TelmeDor.VELRETOREventClass.EventToolNoseHandModified -= new EventHandler(NCTEventClass_EventToolNoseHandModified);
         }
 
         public void MouseWheelEvent(MouseEventArgs e, int Clicks, int Delta)
@@ -757,13 +757,13 @@ namespace CynoNex
                     }
                     else if (eResult != OffsetDataBase.eOffsetResult.Ok)
                     {
-                        NCTMessageBox.Show(this, "Set Offset error: " + eResult, "Offset mod");
+                        VELRETORMessageBox.Show(this, "Set Offset error: " + eResult, "Offset mod");
                     }
                 }
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(this, "Set Offset error: " + ex.Message, "Offset mod");
+                VELRETORMessageBox.Show(this, "Set Offset error: " + ex.Message, "Offset mod");
             }
         }
 
@@ -892,15 +892,15 @@ namespace CynoNex
             }
         }
 
-        protected TelmeDor.NCTFormPanel FindMyParentWin()
+        protected TelmeDor.VELRETORFormPanel FindMyParentWin()
         {
-            TelmeDor.NCTFormPanel pw = null;
+            TelmeDor.VELRETORFormPanel pw = null;
             Control ctl = this.Parent;
             while (ctl != null)
             {
-                if (ctl is TelmeDor.NCTFormPanel)
+                if (ctl is TelmeDor.VELRETORFormPanel)
                 {
-                    pw = ctl as TelmeDor.NCTFormPanel;
+                    pw = ctl as TelmeDor.VELRETORFormPanel;
                     break;
                 }
                 // get parent
@@ -913,7 +913,7 @@ namespace CynoNex
         {
             try
             {
-                TelmeDor.NCTFormPanel fWoffundoRedo = FindMyParentWin();
+                TelmeDor.VELRETORFormPanel fWoffundoRedo = FindMyParentWin();
                 if (fWoffundoRedo != null)
                 {
                     COffset.WoffUndoRedoListShow(fWoffundoRedo, ChannelIndex, true);
@@ -927,7 +927,7 @@ namespace CynoNex
         {
             try
             {
-                TelmeDor.NCTFormPanel fWoffundoRedo = FindMyParentWin();
+                TelmeDor.VELRETORFormPanel fWoffundoRedo = FindMyParentWin();
                 if (fWoffundoRedo != null)
                 {
                     COffset.WoffUndoRedoListShow(fWoffundoRedo, ChannelIndex, false);
@@ -974,7 +974,7 @@ namespace CynoNex
             if (!GalveNia.CUser.GetPermissions(this, 2))
                 return;
 
-            if (NCTMessageBox.Show(this, COffset_Language.DellAllGroup + DeleteArrayText, COffset_Language.DelGroup, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+            if (VELRETORMessageBox.Show(this, COffset_Language.DellAllGroup + DeleteArrayText, COffset_Language.DelGroup, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
             {
                 DeleteAll(true, ChannelIndex);
             }
@@ -997,7 +997,7 @@ namespace CynoNex
 
             if (GalveNia.CUser.CurrentPermis || Config.DemoMode)
             {
-                NCTMessageBox.Show(this, CommonText.TextDemoNoSave);
+                VELRETORMessageBox.Show(this, CommonText.TextDemoNoSave);
             }
             else
             {
@@ -1006,7 +1006,7 @@ namespace CynoNex
                     TouchForm tForm = null;
                     try
                     {
-                        TelmeDor.NCTFormPanel fWoffundoRedo = FindMyParentWin();
+                        TelmeDor.VELRETORFormPanel fWoffundoRedo = FindMyParentWin();
                         if (fWoffundoRedo != null)
                             tForm = fWoffundoRedo as TouchForm;
                     }
@@ -1181,43 +1181,43 @@ namespace CynoNex
 
         #region control declaration
         private System.ComponentModel.IContainer components;
-        private TelmeDor.NctMenuItem miofftblexp;
-        private TelmeDor.NctMenuItem miofftblimp;
-        protected TelmeDor.NctMenuItem miofftblmodify;
-        private TelmeDor.NctMenuItem miofftblundo;
-        private TelmeDor.NctMenuItem miofftblredo;
-        protected TelmeDor.NctMenuItem miofftblswitch;
-        private TelmeDor.NctMenuItem miofftblcpygrp;
-        private TelmeDor.NctMenuItem miofftblclrgrp;
-        protected TelmeDor.NctMenuItem miofftblDim;
-        protected TelmeDor.NctMenuItem misubofftbl1;
-        protected TelmeDor.NctMenuItem misubofftbl2;
-        private TelmeDor.NctMenuItem misubofftbl3;
-        private TelmeDor.NctMenuItem misubofftbl4;
-        private TelmeDor.NctMenuItem misubofftbl5;
-        protected TelmeDor.NctMenuItem misubofftblclr;
-        protected TelmeDor.NctMenuItem misubofftbl7;
-        private TelmeDor.NctMenuItem misubprop1;
-        private TelmeDor.NctMenuItem misubprop2;
-        private TelmeDor.NctMenuItem misubprop3;
-        private TelmeDor.NctMenuItem misubprop4;
-        private TelmeDor.NctMenuItem misubprop5;
-        private TelmeDor.NctMenuItem misubprop6;
-        private TelmeDor.NctMenuItem misubprop7;
-        private TelmeDor.NctMenuItem misubprop8;
-        private TelmeDor.NctMenuItem misubprop9;
-        private TelmeDor.NctMenuItem misubofftblset;
-        private TelmeDor.NctMenuItem misubofftblsetslt;
-        private TelmeDor.NctMenuItem misubofftblsetmlt;
-        private TelmeDor.NctMenuItem misubofftblsetblt;
-        private TelmeDor.NctMenuItem misubofftblset4;
-        private TelmeDor.NctMenuItem misubofftblsetDef;
-        private TelmeDor.NctMenuItem misubofftblsetari;
-        private TelmeDor.NctMenuItem misubofftblsettah;
-        private TelmeDor.NctMenuItem misubofftblsetmon;
-        private TelmeDor.NctMenuItem misubofftblset9;
-        private TelmeDor.NctMenuItem misubofftblset0;
-        private TelmeDor.NctMenuItem misubofftblhlp;
+        private TelmeDor.VelretorMenuItem miofftblexp;
+        private TelmeDor.VelretorMenuItem miofftblimp;
+        protected TelmeDor.VelretorMenuItem miofftblmodify;
+        private TelmeDor.VelretorMenuItem miofftblundo;
+        private TelmeDor.VelretorMenuItem miofftblredo;
+        protected TelmeDor.VelretorMenuItem miofftblswitch;
+        private TelmeDor.VelretorMenuItem miofftblcpygrp;
+        private TelmeDor.VelretorMenuItem miofftblclrgrp;
+        protected TelmeDor.VelretorMenuItem miofftblDim;
+        protected TelmeDor.VelretorMenuItem misubofftbl1;
+        protected TelmeDor.VelretorMenuItem misubofftbl2;
+        private TelmeDor.VelretorMenuItem misubofftbl3;
+        private TelmeDor.VelretorMenuItem misubofftbl4;
+        private TelmeDor.VelretorMenuItem misubofftbl5;
+        protected TelmeDor.VelretorMenuItem misubofftblclr;
+        protected TelmeDor.VelretorMenuItem misubofftbl7;
+        private TelmeDor.VelretorMenuItem misubprop1;
+        private TelmeDor.VelretorMenuItem misubprop2;
+        private TelmeDor.VelretorMenuItem misubprop3;
+        private TelmeDor.VelretorMenuItem misubprop4;
+        private TelmeDor.VelretorMenuItem misubprop5;
+        private TelmeDor.VelretorMenuItem misubprop6;
+        private TelmeDor.VelretorMenuItem misubprop7;
+        private TelmeDor.VelretorMenuItem misubprop8;
+        private TelmeDor.VelretorMenuItem misubprop9;
+        private TelmeDor.VelretorMenuItem misubofftblset;
+        private TelmeDor.VelretorMenuItem misubofftblsetslt;
+        private TelmeDor.VelretorMenuItem misubofftblsetmlt;
+        private TelmeDor.VelretorMenuItem misubofftblsetblt;
+        private TelmeDor.VelretorMenuItem misubofftblset4;
+        private TelmeDor.VelretorMenuItem misubofftblsetDef;
+        private TelmeDor.VelretorMenuItem misubofftblsetari;
+        private TelmeDor.VelretorMenuItem misubofftblsettah;
+        private TelmeDor.VelretorMenuItem misubofftblsetmon;
+        private TelmeDor.VelretorMenuItem misubofftblset9;
+        private TelmeDor.VelretorMenuItem misubofftblset0;
+        private TelmeDor.VelretorMenuItem misubofftblhlp;
         private CalraDor.FileDialogSaveNew nctSaveFileDialog1;
         protected DataListView dataListViewTable;
         private CalraDor.FileDialogOpenNew nctOpenFileDialog1;
@@ -1257,44 +1257,44 @@ namespace CynoNex
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FWoffTableCommon));
             this.mainMenu = new System.Windows.Forms.ContextMenu();
-            this.miofftblexp = new TelmeDor.NctMenuItem();
-            this.miofftblimp = new TelmeDor.NctMenuItem();
-            this.miofftblmodify = new TelmeDor.NctMenuItem();
-            this.miofftblundo = new TelmeDor.NctMenuItem();
-            this.miofftblredo = new TelmeDor.NctMenuItem();
-            this.miofftblswitch = new TelmeDor.NctMenuItem();
-            this.miofftblcpygrp = new TelmeDor.NctMenuItem();
-            this.miofftblclrgrp = new TelmeDor.NctMenuItem();
-            this.miofftblDim = new TelmeDor.NctMenuItem();
+            this.miofftblexp = new TelmeDor.VelretorMenuItem();
+            this.miofftblimp = new TelmeDor.VelretorMenuItem();
+            this.miofftblmodify = new TelmeDor.VelretorMenuItem();
+            this.miofftblundo = new TelmeDor.VelretorMenuItem();
+            this.miofftblredo = new TelmeDor.VelretorMenuItem();
+            this.miofftblswitch = new TelmeDor.VelretorMenuItem();
+            this.miofftblcpygrp = new TelmeDor.VelretorMenuItem();
+            this.miofftblclrgrp = new TelmeDor.VelretorMenuItem();
+            this.miofftblDim = new TelmeDor.VelretorMenuItem();
             this.mainMenuOperation = new System.Windows.Forms.ContextMenu();
-            this.misubofftbl1 = new TelmeDor.NctMenuItem();
-            this.misubofftbl2 = new TelmeDor.NctMenuItem();
-            this.misubofftbl3 = new TelmeDor.NctMenuItem();
-            this.misubofftbl4 = new TelmeDor.NctMenuItem();
-            this.misubofftbl5 = new TelmeDor.NctMenuItem();
-            this.misubofftblclr = new TelmeDor.NctMenuItem();
-            this.misubofftbl7 = new TelmeDor.NctMenuItem();
-            this.misubprop1 = new TelmeDor.NctMenuItem();
-            this.misubprop2 = new TelmeDor.NctMenuItem();
-            this.misubprop3 = new TelmeDor.NctMenuItem();
-            this.misubprop4 = new TelmeDor.NctMenuItem();
-            this.misubprop5 = new TelmeDor.NctMenuItem();
-            this.misubprop6 = new TelmeDor.NctMenuItem();
-            this.misubprop7 = new TelmeDor.NctMenuItem();
-            this.misubprop8 = new TelmeDor.NctMenuItem();
-            this.misubprop9 = new TelmeDor.NctMenuItem();
-            this.misubofftblset = new TelmeDor.NctMenuItem();
-            this.misubofftblsetslt = new TelmeDor.NctMenuItem();
-            this.misubofftblsetmlt = new TelmeDor.NctMenuItem();
-            this.misubofftblsetblt = new TelmeDor.NctMenuItem();
-            this.misubofftblset4 = new TelmeDor.NctMenuItem();
-            this.misubofftblsetDef = new TelmeDor.NctMenuItem();
-            this.misubofftblsetari = new TelmeDor.NctMenuItem();
-            this.misubofftblsettah = new TelmeDor.NctMenuItem();
-            this.misubofftblsetmon = new TelmeDor.NctMenuItem();
-            this.misubofftblset9 = new TelmeDor.NctMenuItem();
-            this.misubofftblset0 = new TelmeDor.NctMenuItem();
-            this.misubofftblhlp = new TelmeDor.NctMenuItem();
+            this.misubofftbl1 = new TelmeDor.VelretorMenuItem();
+            this.misubofftbl2 = new TelmeDor.VelretorMenuItem();
+            this.misubofftbl3 = new TelmeDor.VelretorMenuItem();
+            this.misubofftbl4 = new TelmeDor.VelretorMenuItem();
+            this.misubofftbl5 = new TelmeDor.VelretorMenuItem();
+            this.misubofftblclr = new TelmeDor.VelretorMenuItem();
+            this.misubofftbl7 = new TelmeDor.VelretorMenuItem();
+            this.misubprop1 = new TelmeDor.VelretorMenuItem();
+            this.misubprop2 = new TelmeDor.VelretorMenuItem();
+            this.misubprop3 = new TelmeDor.VelretorMenuItem();
+            this.misubprop4 = new TelmeDor.VelretorMenuItem();
+            this.misubprop5 = new TelmeDor.VelretorMenuItem();
+            this.misubprop6 = new TelmeDor.VelretorMenuItem();
+            this.misubprop7 = new TelmeDor.VelretorMenuItem();
+            this.misubprop8 = new TelmeDor.VelretorMenuItem();
+            this.misubprop9 = new TelmeDor.VelretorMenuItem();
+            this.misubofftblset = new TelmeDor.VelretorMenuItem();
+            this.misubofftblsetslt = new TelmeDor.VelretorMenuItem();
+            this.misubofftblsetmlt = new TelmeDor.VelretorMenuItem();
+            this.misubofftblsetblt = new TelmeDor.VelretorMenuItem();
+            this.misubofftblset4 = new TelmeDor.VelretorMenuItem();
+            this.misubofftblsetDef = new TelmeDor.VelretorMenuItem();
+            this.misubofftblsetari = new TelmeDor.VelretorMenuItem();
+            this.misubofftblsettah = new TelmeDor.VelretorMenuItem();
+            this.misubofftblsetmon = new TelmeDor.VelretorMenuItem();
+            this.misubofftblset9 = new TelmeDor.VelretorMenuItem();
+            this.misubofftblset0 = new TelmeDor.VelretorMenuItem();
+            this.misubofftblhlp = new TelmeDor.VelretorMenuItem();
             this.timer = new System.Windows.Forms.Timer();
             this.nctSaveFileDialog1 = new CalraDor.FileDialogSaveNew(this.components);
             this.dataListViewTable = new TelmeDor.DataListView();
@@ -1328,101 +1328,101 @@ namespace CynoNex
             // miofftblexp
             // 
             resources.ApplyResources(this.miofftblexp, "miofftblexp");
-            this.miofftblexp.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblexp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.miofftblexp.Text = "Export";
-            this.miofftblexp.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblexp_Command);
+            this.miofftblexp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblexp_Command);
             // 
             // miofftblimp
             // 
             resources.ApplyResources(this.miofftblimp, "miofftblimp");
-            this.miofftblimp.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblimp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.miofftblimp.Text = "Import";
-            this.miofftblimp.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblimp_Command);
+            this.miofftblimp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblimp_Command);
             // 
             // miofftblmodify
             // 
             resources.ApplyResources(this.miofftblmodify, "miofftblmodify");
-            this.miofftblmodify.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
-            this.miofftblmodify.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblmodify_Command);
+            this.miofftblmodify.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblmodify.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblmodify_Command);
             // 
             // miofftblundo
             // 
             resources.ApplyResources(this.miofftblundo, "miofftblundo");
-            this.miofftblundo.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblundo.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.miofftblundo.Text = "Undo";
-            this.miofftblundo.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblundo_Command);
+            this.miofftblundo.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblundo_Command);
             // 
             // miofftblredo
             // 
             resources.ApplyResources(this.miofftblredo, "miofftblredo");
-            this.miofftblredo.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblredo.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.miofftblredo.Text = "Redo";
-            this.miofftblredo.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblredo_Command);
+            this.miofftblredo.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblredo_Command);
             // 
             // miofftblswitch
             // 
             resources.ApplyResources(this.miofftblswitch, "miofftblswitch");
-            this.miofftblswitch.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblswitch.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.miofftblswitch.Text = "Second table";
-            this.miofftblswitch.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblswitch_Command);
+            this.miofftblswitch.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblswitch_Command);
             // 
             // miofftblcpygrp
             // 
             resources.ApplyResources(this.miofftblcpygrp, "miofftblcpygrp");
-            this.miofftblcpygrp.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblcpygrp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.miofftblcpygrp.Text = "Copy Group";
-            this.miofftblcpygrp.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblcpygrp_Command);
+            this.miofftblcpygrp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblcpygrp_Command);
             // 
             // miofftblclrgrp
             // 
             resources.ApplyResources(this.miofftblclrgrp, "miofftblclrgrp");
-            this.miofftblclrgrp.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblclrgrp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.miofftblclrgrp.Text = "Clear group";
-            this.miofftblclrgrp.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblclrgrp_Command);
+            this.miofftblclrgrp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblclrgrp_Command);
             // 
             // miofftblDim
             // 
             resources.ApplyResources(this.miofftblDim, "miofftblDim");
-            this.miofftblDim.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblDim.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.miofftblDim.Text = "/2";
-            this.miofftblDim.Command += new TelmeDor.NctMenuItem.tCommand(this.miofftblDim_Command);
+            this.miofftblDim.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblDim_Command);
             // 
             // misubofftbl1
             // 
             resources.ApplyResources(this.misubofftbl1, "misubwofftbl1");
-            this.misubofftbl1.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl1.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftbl2
             // 
             resources.ApplyResources(this.misubofftbl2, "misubwofftbl2");
-            this.misubofftbl2.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl2.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftbl3
             // 
             resources.ApplyResources(this.misubofftbl3, "misubwofftbl3");
-            this.misubofftbl3.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl3.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftbl4
             // 
             resources.ApplyResources(this.misubofftbl4, "misubofftbl4");
-            this.misubofftbl4.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl4.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftbl5
             // 
             resources.ApplyResources(this.misubofftbl5, "misubwofftbl5");
-            this.misubofftbl5.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl5.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftblclr
             // 
             resources.ApplyResources(this.misubofftblclr, "misubwofftblclr");
-            this.misubofftblclr.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblclr.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             this.misubofftblclr.Text = "Clear all";
-            this.misubofftblclr.Command += new TelmeDor.NctMenuItem.tCommand(this.misubofftblclr_Command);
+            this.misubofftblclr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblclr_Command);
             // 
             // misubofftbl7
             // 
             resources.ApplyResources(this.misubofftbl7, "misubwofftbl7");
-            this.misubofftbl7.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl7.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftblset
             // 
@@ -1437,70 +1437,70 @@ namespace CynoNex
             this.misubofftblset.MenuItems.Add(this.misubofftblset9);
             this.misubofftblset.MenuItems.Add(this.misubofftblset0);
             resources.ApplyResources(this.misubofftblset, "misubwofftblset");
-            this.misubofftblset.Type = TelmeDor.NctMenuItem.tItemMode.ListMode;
+            this.misubofftblset.Type = TelmeDor.VelretorMenuItem.tItemMode.ListMode;
             // 
             // misubofftblsetslt
             // 
             this.misubofftblsetslt.Checked = true;
             resources.ApplyResources(this.misubofftblsetslt, "misubwofftblsetslt");
-            this.misubofftblsetslt.Type = TelmeDor.NctMenuItem.tItemMode.RadioMode;
-            this.misubofftblsetslt.Command += new TelmeDor.NctMenuItem.tCommand(this.misubofftblsetslt_Command);
+            this.misubofftblsetslt.Type = TelmeDor.VelretorMenuItem.tItemMode.RadioMode;
+            this.misubofftblsetslt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetslt_Command);
             // 
             // misubofftblsetmlt
             // 
             resources.ApplyResources(this.misubofftblsetmlt, "misubwofftblsetmlt");
-            this.misubofftblsetmlt.Type = TelmeDor.NctMenuItem.tItemMode.RadioMode;
-            this.misubofftblsetmlt.Command += new TelmeDor.NctMenuItem.tCommand(this.misubofftblsetmlt_Command);
+            this.misubofftblsetmlt.Type = TelmeDor.VelretorMenuItem.tItemMode.RadioMode;
+            this.misubofftblsetmlt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetmlt_Command);
             // 
             // misubofftblsetblt
             // 
             resources.ApplyResources(this.misubofftblsetblt, "misubofftblsetblt");
-            this.misubofftblsetblt.Type = TelmeDor.NctMenuItem.tItemMode.RadioMode;
-            this.misubofftblsetblt.Command += new TelmeDor.NctMenuItem.tCommand(this.misubofftblsetblt_Command);
+            this.misubofftblsetblt.Type = TelmeDor.VelretorMenuItem.tItemMode.RadioMode;
+            this.misubofftblsetblt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetblt_Command);
             // 
             // misubofftblset4
             // 
             resources.ApplyResources(this.misubofftblset4, "misubofftblset4");
-            this.misubofftblset4.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblset4.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftblsetDef
             // 
             resources.ApplyResources(this.misubofftblsetDef, "misubofftblsetDef");
-            this.misubofftblsetDef.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblsetDef.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftblsetari
             // 
             this.misubofftblsetari.Checked = true;
             resources.ApplyResources(this.misubofftblsetari, "misubofftblsetari");
-            this.misubofftblsetari.Type = TelmeDor.NctMenuItem.tItemMode.CheckMode;
-            this.misubofftblsetari.Command += new TelmeDor.NctMenuItem.tCommand(this.misubofftblsetari_Command);
+            this.misubofftblsetari.Type = TelmeDor.VelretorMenuItem.tItemMode.CheckMode;
+            this.misubofftblsetari.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetari_Command);
             // 
             // misubofftblsettah
             // 
             resources.ApplyResources(this.misubofftblsettah, "misubofftblsettah");
-            this.misubofftblsettah.Type = TelmeDor.NctMenuItem.tItemMode.CheckMode;
-            this.misubofftblsettah.Command += new TelmeDor.NctMenuItem.tCommand(this.misubofftblsettah_Command);
+            this.misubofftblsettah.Type = TelmeDor.VelretorMenuItem.tItemMode.CheckMode;
+            this.misubofftblsettah.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsettah_Command);
             // 
             // misubofftblsetmon
             // 
             resources.ApplyResources(this.misubofftblsetmon, "misubofftblsetmon");
-            this.misubofftblsetmon.Type = TelmeDor.NctMenuItem.tItemMode.CheckMode;
-            this.misubofftblsetmon.Command += new TelmeDor.NctMenuItem.tCommand(this.misubofftblsetmon_Command);
+            this.misubofftblsetmon.Type = TelmeDor.VelretorMenuItem.tItemMode.CheckMode;
+            this.misubofftblsetmon.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetmon_Command);
             // 
             // misubofftblset9
             // 
             resources.ApplyResources(this.misubofftblset9, "misubofftblset9");
-            this.misubofftblset9.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblset9.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftblset0
             // 
             resources.ApplyResources(this.misubofftblset0, "misubofftblset0");
-            this.misubofftblset0.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblset0.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // misubofftblhlp
             // 
             resources.ApplyResources(this.misubofftblhlp, "misubofftblhlp");
-            this.misubofftblhlp.Type = TelmeDor.NctMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblhlp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
             // 
             // nctSaveFileDialog1
             // 

@@ -260,7 +260,7 @@ namespace CynoNex
         {
             if (Common.State.NCAccessProtect[2])
             {
-                NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+                VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                 return;
             }
             if (!CUser.GetPermissions(this, 2))
@@ -505,7 +505,7 @@ namespace CynoNex
             {
                 string txt = Config.GetMemoryException(ex);
                 CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0d, "Offs6: " + row + "/" + col + " (" + value + ") " + txt);
-                NCTMessageBox.Show(this, COffset_Language.Invalid_Value + " (" + value + ")" + "\r\n" + txt);
+                VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value + " (" + value + ")" + "\r\n" + txt);
             }
         }
 
@@ -620,11 +620,11 @@ namespace CynoNex
                 string fName = "'" + dataListViewTable.Items[iFrom + 4 - 1].Text + "'";
                 string tName = "'" + dataListViewTable.Items[iTo + 4 - 1].Text + "'";
                 bool bReplace = fm.CopyReplaceData;
-                NCTDialogResult result = NCTDialogResult.Cancel;
-                if (bReplace) result = NCTMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + fName + " <-> " + tName, COffset_Language.Replace, NCTMessageBoxButtons.YesNo);
-                else result = NCTMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + fName + " -> " + tName + "\n" 
-                    + string.Format(COffset_Language.ReallyRewrite, tName), CommonText.TextOverwrite, NCTMessageBoxButtons.YesNo);
-                if (result == NCTDialogResult.Yes)
+                VELRETORDialogResult result = VELRETORDialogResult.Cancel;
+                if (bReplace) result = VELRETORMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + fName + " <-> " + tName, COffset_Language.Replace, VELRETORMessageBoxButtons.YesNo);
+                else result = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + fName + " -> " + tName + "\n" 
+                    + string.Format(COffset_Language.ReallyRewrite, tName), CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
+                if (result == VELRETORDialogResult.Yes)
                 {
                     int add = 0;
                     if (COffsetInterface.EnabledDynamicWorkOffset[ChannelIndex])
@@ -638,7 +638,7 @@ namespace CynoNex
                     }
                     else
                     {
-                        NCTMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" 
+                        VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" 
                             + COffset_Language.WindowWoffaLWorkoffset.Replace(":", ""), CommonText.TextError);
                     }
                 }
@@ -651,7 +651,7 @@ namespace CynoNex
             {
                 if (Common.State.NCAccessProtect[2])
                 {
-                    NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+                    VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                     return;
                 }
                 if (!CUser.GetPermissions(this, 2)) return;
@@ -777,7 +777,7 @@ namespace CynoNex
                 CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0d, txt);
                 try
                 {
-                    NCTMessageBox.Show(null, txt);
+                    VELRETORMessageBox.Show(null, txt);
                 }
                 catch
                 {
@@ -1036,7 +1036,7 @@ namespace CynoNex
         {
             if (Common.State.NCAccessProtect[2])
             {
-                NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+                VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                 return;
             }
             if (chIndex < 0 || chIndex >= NCTConfig.NumberOfChannels) chIndex = ChannelIndex;
@@ -1077,12 +1077,12 @@ namespace CynoNex
 
                     if (existFile && Common.State.NCAccessProtect[0])
                     {
-                        NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc00_DIR);
+                        VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc00_DIR);
                         return;
                     }
                     COffset.ExportWoffToFile(nctSaveFileDialog.FileName, ChannelIndex, strDate);
 
-                    NCTEventClass.EventFileModifiedFire(nctSaveFileDialog.FileName, existFile);
+                    VELRETOREventClass.EventFileModifiedFire(nctSaveFileDialog.FileName, existFile);
                     string msg = "Export  -> '" + nctSaveFileDialog.FileName + "'";
                     CMessages.SetMsgFromCSharp(0, 9, 121, 6, 1 + ChannelIndex, 0, 0d, msg);
                 }
@@ -1090,7 +1090,7 @@ namespace CynoNex
                 {
                     string txt = Config.GetMemoryException(ex);
                     CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0d, "Offs7: " + txt);
-                    NCTMessageBox.Show(this, txt);
+                    VELRETORMessageBox.Show(this, txt);
                 }
             }
         }
@@ -1099,22 +1099,22 @@ namespace CynoNex
         {
             try
             {
-                if (NCTMessageBox.Show(this, CommonText.TextImportThisFile + "\r\n" + filename, COffset_Language.WindowCommonImp,
-                    NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                if (VELRETORMessageBox.Show(this, CommonText.TextImportThisFile + "\r\n" + filename, COffset_Language.WindowCommonImp,
+                    VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                     return;
 
                 if (CUser.CurrentPermis || NCTConfig.DemoMode)
                 {
-                    NCTMessageBox.Show(this, CommonText.TextDemoNoSave);
+                    VELRETORMessageBox.Show(this, CommonText.TextDemoNoSave);
                     return;
                 }
                 if (Common.State.NCAccessProtect[2])
                 {
-                    NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+                    VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                     return;
                 }
 
-                NCTEventClass.EventSetMsgFromCSharpFire(ChannelIndex, 9, 192, 
+                VELRETOREventClass.EventSetMsgFromCSharpFire(ChannelIndex, 9, 192, 
                     ChannelIndex + 1, "'" + filename + "'");
                 int msgGroup = 13;          // Import
 
@@ -1164,7 +1164,7 @@ namespace CynoNex
                                 else
                                 {
                                     sr.Close();
-                                    NCTMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + "Version: V2 <> (V -> " + sText2 + ")",
+                                    VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + "Version: V2 <> (V -> " + sText2 + ")",
                                         null);
                                     return;
                                 }
@@ -1177,7 +1177,7 @@ namespace CynoNex
                                 {
                                     sr.Close();
                                     string tx = nctCh.ToString();
-                                    NCTMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" +
+                                    VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" +
                                         CommonText.TextChannelIndex + " CH" + tx + " <> (CH1 -> " + NCTConfig.NumberOfChannels + ")",
                                         null);
                                     return;
@@ -1420,9 +1420,9 @@ namespace CynoNex
                     // Nc Import prüft anzahl in offset und drehung, Commentar auf vorhandene Offseteinträge
                     if (nctCh != ch)
                     {
-                        if (NCTMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" +
+                        if (VELRETORMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" +
                             (nctCh + 1) + "<>CH" + (ch + 1) + ")" + "\r\n" + CommonText.TextContinue, null,
-                            NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                            VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                             return;
                         if (isNct2) ch = nctCh;
                     }
@@ -1432,16 +1432,16 @@ namespace CynoNex
                     {
                         if (maxIndex + 1 > axMax)
                         {
-                            if (NCTMessageBox.Show(this, COffset_Language.ReadMoreAxis + " (" + (maxIndex + 1) + " > " + axMax + ")\r\n"
+                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadMoreAxis + " (" + (maxIndex + 1) + " > " + axMax + ")\r\n"
                                 + CommonText.TextContinue, null,
-                                NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                                VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 return;
                         }
                         else
                         {
-                            if (NCTMessageBox.Show(this, COffset_Language.ReadLessAxis + " (" + (maxIndex + 1) + " < " + axMax + ")\r\n"
+                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadLessAxis + " (" + (maxIndex + 1) + " < " + axMax + ")\r\n"
                                 + CommonText.TextContinue, null,
-                                NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                                VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 return;
                         }
                     }
@@ -1453,14 +1453,14 @@ namespace CynoNex
                     }
                     if (rotaValuesFof.Count > 0 || commValuesFof.Count > 0 || woffValuesFof.Count > 0)
                     {
-                        if (add == 0 && NCTMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in Table!\r\n" + CommonText.TextContinue, null,
-                            NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning,
-                            NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                        if (add == 0 && VELRETORMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in Table!\r\n" + CommonText.TextContinue, null,
+                            VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
+                            VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                             return;
                     }
-                    else if (add > 0 && NCTMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in File!\r\n" + CommonText.TextContinue, null,
-                        NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning,
-                        NCTMessageBoxDefaultButton.Button2) != NCTDialogResult.Yes)
+                    else if (add > 0 && VELRETORMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in File!\r\n" + CommonText.TextContinue, null,
+                        VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
+                        VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                         return;
 
                     if (NCTConfig.NewSaveToFram)
@@ -1468,8 +1468,8 @@ namespace CynoNex
                         Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, false);
                     }
                     string quest = "";
-                    if (NCTMessageBox.Show(this, CommonText.TextAskDelAll + quest, null,
-                        NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+                    if (VELRETORMessageBox.Show(this, CommonText.TextAskDelAll + quest, null,
+                        VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                     { DeleteAll(false, ch); }
 
                     for (int i = 0; i < woffValues.Count; i++)
@@ -1510,7 +1510,7 @@ namespace CynoNex
                         Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, true);
                     }
                 }
-                else NCTMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);       // keine Import Tabelle vorhanden
+                else VELRETORMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);       // keine Import Tabelle vorhanden
 
                 string msg2 = "Import  <- '" + filename + "'";
                 CMessages.SetMsgFromCSharp(0, 9, 121, msgGroup, 1 + ch, 0, 0d, msg2);
@@ -1522,7 +1522,7 @@ namespace CynoNex
                 CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0d, txt);
                 try
                 {
-                    NCTMessageBox.Show(null, txt);
+                    VELRETORMessageBox.Show(null, txt);
                 }
                 catch
                 {
@@ -1547,7 +1547,7 @@ namespace CynoNex
         {
             if (Common.State.NCAccessProtect[2])
             {
-                NCTMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+                VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                 return;
             }
             if (p < 0) return;
@@ -1565,8 +1565,8 @@ namespace CynoNex
                 else if (p == 3) msg = "G92";    // 2 bleibt für das nachträgliche einfügen des Handradoffsets frei
                 else msg = "G5" + p.ToString();
             }
-            if (NCTMessageBox.Show(this, COffset_Language.DelThisGroup + "\r\n" + msg, COffset_Language.DelGroup,
-                NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+            if (VELRETORMessageBox.Show(this, COffset_Language.DelThisGroup + "\r\n" + msg, COffset_Language.DelGroup,
+                VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
             {
                 DelThisGroup(p, ChannelIndex);
                 msg = "DelGroup: " + msg;

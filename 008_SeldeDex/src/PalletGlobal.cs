@@ -135,7 +135,7 @@ namespace SeldeDex
 
         ///////////////////////////////////////////
 
-        public static VELRETORSoftKeyForm softkeyForm = null;
+        public static NCTSoftKeyForm softkeyForm = null;
 
         // Magazine Ids - for multi cartridge
         private static Mag[] fMagazines = null;
@@ -197,7 +197,7 @@ namespace SeldeDex
             return iPotId - fMagazines[iCartId - 1].FirstPotId + fMagazines[iCartId - 1].FirstPotIndex;
         }
 
-        public static void Load(VELRETORSoftKeyForm parentForm)
+        public static void Load(NCTSoftKeyForm parentForm)
         {
             softkeyForm = parentForm;
             SeldeDex_Language.Culture = TelmeDor.Language.Culture;

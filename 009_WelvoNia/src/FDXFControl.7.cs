@@ -1,4 +1,4 @@
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using System;
 using System.Collections.Concurrent;
 using System.Windows.Forms;

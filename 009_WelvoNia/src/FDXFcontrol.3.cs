@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Config = TelmeDor.Config;
 using DD = TelmeDor.DxfConverter;
 using GO = TelmeDor.DxfConverter.GraphObject;
-using NCTEvent = TelmeDor.NCTEventClass;
+using NCTEvent = TelmeDor.VELRETOREventClass;
 
 namespace WelvoNia
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using View = System.Collections.ObjectModel.ReadOnlyCollection<System.Windows.Forms.Control>;
 
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 
 namespace WelvoNia
 {

@@ -8,7 +8,7 @@ using System.Threading;
 using System.IO;
 
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 
 namespace WelvoNia
 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Threading;
 
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using CalraDor;
 
 namespace WelvoNia

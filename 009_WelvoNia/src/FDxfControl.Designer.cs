@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 
 namespace WelvoNia
 {

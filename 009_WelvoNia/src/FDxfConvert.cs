@@ -1,6 +1,6 @@
 using CalraDor;
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using AlnoTo;
 using AlnoTo.Parameters;
 using System;
@@ -29,113 +29,113 @@ namespace WelvoNia
         private bool bModified;
 
         private IContainer components;
-        private NctMenuItem MiDxfIn;
-        private NctMenuItem MiDxfSet;
-        private NctMenuItem MiDxfText;
-        private NctMenuItem MiDxfGraph;
-        private NctMenuItem MiDxfSave;
-        private NctMenuItem MiDxfCopy;
-        private NctMenuItem MiDxf8;
-        private NctMenuItem MiDxfWay;
+        private VelretorMenuItem MiDxfIn;
+        private VelretorMenuItem MiDxfSet;
+        private VelretorMenuItem MiDxfText;
+        private VelretorMenuItem MiDxfGraph;
+        private VelretorMenuItem MiDxfSave;
+        private VelretorMenuItem MiDxfCopy;
+        private VelretorMenuItem MiDxf8;
+        private VelretorMenuItem MiDxfWay;
         private FDXFcontrol dxfControl;
         private Panel panelUnit;
         private Panel panelProperty;
         private Label labelUnit;
         private Label labelProperty;
-        private NCTComboBox comboUnit;
-        private NCTPanel DxfPanel;
-        private NCTPanel SettingsPanel;
-        private NCTButton Label1;
-        private NCTLabel TbInput;
-        private NCTLabel Label13;
+        private VELRETORComboBox comboUnit;
+        private VELRETORPanel DxfPanel;
+        private VELRETORPanel SettingsPanel;
+        private VELRETORButton Label1;
+        private VELRETORLabel TbInput;
+        private VELRETORLabel Label13;
         private NumericTextBox TbRetract;
-        private NCTComboBox CbRotDir;
-        private NCTLabel Label6;
-        private NCTLabel Label14;
+        private VELRETORComboBox CbRotDir;
+        private VELRETORLabel Label6;
+        private VELRETORLabel Label14;
         private NumericTextBox TbRev;
-        private NCTLabel Label12;
+        private VELRETORLabel Label12;
         private NumericTextBox TbPlunge;
-        private NCTLabel Label11;
+        private VELRETORLabel Label11;
         private NumericTextBox TbFeed;
-        private NCTLabel Label10;
+        private VELRETORLabel Label10;
         private NumericTextBox TbDepth;
-        private NCTLabel Label9;
+        private VELRETORLabel Label9;
         private NumericTextBox TbSafe;
-        private NCTComboBox CbWoff;
-        private NCTComboBox CbWoff2;
-        private NCTLabel Label5;
-        private NCTComboBox CbColor;
-        private NCTLabel Label4;
-        private NCTComboBox CbLayer;
-        private NCTLabel Label3;
-        private NCTPanel nctPanel2;
-        private NCTComboBox CbDiam;
-        private NCTLabel Label8;
-        private NCTComboBox CbPlane;
-        private NCTLabel Label7;
+        private VELRETORComboBox CbWoff;
+        private VELRETORComboBox CbWoff2;
+        private VELRETORLabel Label5;
+        private VELRETORComboBox CbColor;
+        private VELRETORLabel Label4;
+        private VELRETORComboBox CbLayer;
+        private VELRETORLabel Label3;
+        private VELRETORPanel nctPanel2;
+        private VELRETORComboBox CbDiam;
+        private VELRETORLabel Label8;
+        private VELRETORComboBox CbPlane;
+        private VELRETORLabel Label7;
         private FileDialogOpenNew nctOpenFileDialog1;
-        private NctMenuItem MiDxfLoad;
+        private VelretorMenuItem MiDxfLoad;
         private NCTViewer nctViewer1;
         private FileDialogSaveNew nctSaveFileDialog1;
         private ProgressBar progressBar;
         private System.Windows.Forms.Timer ProgressBarBoxTimer;
         private System.Windows.Forms.Timer ReCalcTimer;
-        private NCTButton ReButton;
-        private NCTButton LoadButton;
-        private NCTPanel LExtraSettings;
-        private NCTLabel LScaleII;
-        private NCTLabel LMirorrI;
+        private VELRETORButton ReButton;
+        private VELRETORButton LoadButton;
+        private VELRETORPanel LExtraSettings;
+        private VELRETORLabel LScaleII;
+        private VELRETORLabel LMirorrI;
         private NumericTextBox TbScaleII;
-        private NCTLabel LScaleI;
+        private VELRETORLabel LScaleI;
         private NumericTextBox TbScaleI;
-        private NCTLabel LRotate;
+        private VELRETORLabel LRotate;
         private NumericTextBox TbRotate;
-        private NCTLabel LOffsetII;
+        private VELRETORLabel LOffsetII;
         private NumericTextBox TbOffsetII;
-        private NCTLabel LOffsetI;
+        private VELRETORLabel LOffsetI;
         private NumericTextBox TbOffsetI;
-        private NCTCheckBox CbMirror;
-        private NCTCheckBox CbExtra;
-        private NCTCheckBox CbMill;
-        private NctMenuItem MiDxfWPSet;
-        private NctMenuItem MiDxfWPSetArc;
-        private NctMenuItem MiDxfWPReset;
-        private NctMenuItem MiDxfSelectCirc;
-        private NctMenuItem MiDxfSelectPoint;
-        private NctMenuItem MiDxfMultiSel;
-        private NctMenuItem MiDxfUndo;
-        private NCTCheckBox checkDispZaxis;
-        private NCTComboBox comboType;
-        private NCTLabel labelTyp;
-        private NctMenuItem MiDxfTol;
-        private NctMenuItem MiDxfTol0;
-        private NctMenuItem MiDxfTol1;
-        private NctMenuItem MiDxfTol2;
-        private NctMenuItem MiDxfTol3;
-        private NctMenuItem MiDxfTol4;
-        private NctMenuItem MiDxfTol5;
-        private NctMenuItem MiDxfProperty;
-        private NctMenuItem MiDxfSelModes;
-        private NctMenuItem MiDxfSelChain;
-        private NctMenuItem MiDxfSelOne;
-        private NctMenuItem MiDxfSelNext;
-        private NctMenuItem MiDxfSelBack;
-        private NctMenuItem MiDxfSelAnother;
-        private NctMenuItem MiDxfSel1;
-        private NctMenuItem MiDxfSelPolyChain;
-        private NctMenuItem MiDxfSel3;
-        private NctMenuItem MiDxfView;
-        private NctMenuItem MiDxfFixBBar;
-        private NctMenuItem MiDxfAngleStep;
-        private NctMenuItem MiDxfGrid;
-        private NctMenuItem MiDxfGrid2;
-        private NctMenuItem MiDxfOldVer;
-        private NctMenuItem MiDxfHatch;
-        private NctMenuItem MiDxfSpline;
-        private NctMenuItem MiDxfLayers;
-        private NctMenuItem MiDxfLayersHide;
-        private NctMenuItem MiDxfLayersOnly;
-        private NctMenuItem MiDxfLayersAll;
+        private VELRETORCheckBox CbMirror;
+        private VELRETORCheckBox CbExtra;
+        private VELRETORCheckBox CbMill;
+        private VelretorMenuItem MiDxfWPSet;
+        private VelretorMenuItem MiDxfWPSetArc;
+        private VelretorMenuItem MiDxfWPReset;
+        private VelretorMenuItem MiDxfSelectCirc;
+        private VelretorMenuItem MiDxfSelectPoint;
+        private VelretorMenuItem MiDxfMultiSel;
+        private VelretorMenuItem MiDxfUndo;
+        private VELRETORCheckBox checkDispZaxis;
+        private VELRETORComboBox comboType;
+        private VELRETORLabel labelTyp;
+        private VelretorMenuItem MiDxfTol;
+        private VelretorMenuItem MiDxfTol0;
+        private VelretorMenuItem MiDxfTol1;
+        private VelretorMenuItem MiDxfTol2;
+        private VelretorMenuItem MiDxfTol3;
+        private VelretorMenuItem MiDxfTol4;
+        private VelretorMenuItem MiDxfTol5;
+        private VelretorMenuItem MiDxfProperty;
+        private VelretorMenuItem MiDxfSelModes;
+        private VelretorMenuItem MiDxfSelChain;
+        private VelretorMenuItem MiDxfSelOne;
+        private VelretorMenuItem MiDxfSelNext;
+        private VelretorMenuItem MiDxfSelBack;
+        private VelretorMenuItem MiDxfSelAnother;
+        private VelretorMenuItem MiDxfSel1;
+        private VelretorMenuItem MiDxfSelPolyChain;
+        private VelretorMenuItem MiDxfSel3;
+        private VelretorMenuItem MiDxfView;
+        private VelretorMenuItem MiDxfFixBBar;
+        private VelretorMenuItem MiDxfAngleStep;
+        private VelretorMenuItem MiDxfGrid;
+        private VelretorMenuItem MiDxfGrid2;
+        private VelretorMenuItem MiDxfOldVer;
+        private VelretorMenuItem MiDxfHatch;
+        private VelretorMenuItem MiDxfSpline;
+        private VelretorMenuItem MiDxfLayers;
+        private VelretorMenuItem MiDxfLayersHide;
+        private VelretorMenuItem MiDxfLayersOnly;
+        private VelretorMenuItem MiDxfLayersAll;
         private Btn LyrButton;
         private DataListView dataLayer;
 
@@ -482,9 +482,9 @@ namespace WelvoNia
             LExtraSettings.ForeColor = ForeColor;
             foreach (Control ctrl in LExtraSettings.Controls)
             {
-                if (ctrl.GetType() == typeof(NCTLabel))
+                if (ctrl.GetType() == typeof(VELRETORLabel))
                 {
-                    ((NCTLabel)ctrl).SetColors(BackColor, ForeColor, Display.ColorActiveBorder);
+                    ((VELRETORLabel)ctrl).SetColors(BackColor, ForeColor, Display.ColorActiveBorder);
                 }
                 else if (ctrl.GetType() == typeof(NumericTextBox))
                 {
@@ -502,9 +502,9 @@ namespace WelvoNia
             SettingsPanel.ForeColor = ForeColor;
             foreach (Control ctrl in SettingsPanel.Controls)
             {
-                if (ctrl.GetType() == typeof(NCTLabel))
+                if (ctrl.GetType() == typeof(VELRETORLabel))
                 {
-                    ((NCTLabel)ctrl).SetColors(BackColor, ForeColor, Display.ColorActiveBorder);
+                    ((VELRETORLabel)ctrl).SetColors(BackColor, ForeColor, Display.ColorActiveBorder);
                 }
                 else if (ctrl is NumericTextBox || ctrl is ComboBox)
                 {
@@ -810,7 +810,7 @@ namespace WelvoNia
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf textgraph error:" + ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf textgraph error:" + ex.Message);
             }
         }
 
@@ -949,7 +949,7 @@ namespace WelvoNia
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf loadready error:" + ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf loadready error:" + ex.Message);
             }
         }
 
@@ -1443,7 +1443,7 @@ namespace WelvoNia
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(0, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "DxfConvert load error: " + ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "DxfConvert load error: " + ex.Message);
             }
         }
 
@@ -1457,7 +1457,7 @@ namespace WelvoNia
                 TbSafe.Font = iFont;
                 foreach (Control ctrl in SettingsPanel.Controls)
                 {
-                    if (!(ctrl is NCTPanel))
+                    if (!(ctrl is VELRETORPanel))
                     {
                         ctrl.Font = iFont;
                         if (ctrl is ComboBox && WorkNrSeparated)
@@ -1883,7 +1883,7 @@ namespace WelvoNia
             }
             else
             {
-                NCTMessageBox.Show(this, FDXFConvert_Language.DXFError);
+                VELRETORMessageBox.Show(this, FDXFConvert_Language.DXFError);
                 BadDxfFile();
             }
             MiDxfMultiSel.Enabled = MiDxfGraph.Checked;
@@ -1908,14 +1908,14 @@ namespace WelvoNia
                 }
                 else
                 {
-                    NCTMessageBox.Show(this, CommonText.TextAskValueNotCorrect);
+                    VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect);
                 }
             }
             catch (Exception ex)
             {
                 string s = "DxfCopy: " + Config.GetMemoryException(ex);
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Convert: " + s);
-                NCTMessageBox.Show(this, s);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Convert: " + s);
+                VELRETORMessageBox.Show(this, s);
             }
         }
 
@@ -1940,8 +1940,8 @@ namespace WelvoNia
             catch (Exception ex)
             {
                 string s = "WPReset: " + Config.GetMemoryException(ex);
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
-                NCTMessageBox.Show(this, s);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
+                VELRETORMessageBox.Show(this, s);
             }
         }
 
@@ -1954,8 +1954,8 @@ namespace WelvoNia
             catch (Exception ex)
             {
                 string s = "SelectError: " + Config.GetMemoryException(ex);
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
-                NCTMessageBox.Show(this, s);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
+                VELRETORMessageBox.Show(this, s);
             }
         }
 
@@ -1968,8 +1968,8 @@ namespace WelvoNia
             catch (Exception ex)
             {
                 string s = "SelectError: " + Config.GetMemoryException(ex);
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
-                NCTMessageBox.Show(this, s);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
+                VELRETORMessageBox.Show(this, s);
             }
         }
 
@@ -2011,7 +2011,7 @@ namespace WelvoNia
         {
             try
             {
-                NCTPopUpForm fv = new NCTPopUpForm(this);
+                VELRETORPopUpForm fv = new VELRETORPopUpForm(this);
                 fv.TextCaption = FDXFConvert_Language.DataInput;
                 fv.TextTitle = FDXFConvert_Language.EnterMinStep;
                 fv.TextValue = dxfControl.ToleranceAngleStep.ToString(nfi);
@@ -2048,7 +2048,7 @@ namespace WelvoNia
             else
             {
                 nctViewer1.ClearAllItems(false);
-                NCTMessageBox.Show(this, FDXFConvert_Language.DXFError);
+                VELRETORMessageBox.Show(this, FDXFConvert_Language.DXFError);
                 BadDxfFile();
             }
 
@@ -2104,7 +2104,7 @@ namespace WelvoNia
                         bool filexist = new FileInfo(saveAsFileName).Exists;
                         if (filexist && AlnoTo.Common.State.NCAccessProtect[0])
                         {
-                            NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+                            VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                             return;
                         }
 
@@ -2114,13 +2114,13 @@ namespace WelvoNia
                             SaveFile.WriteLine(nctViewer1.Lines[i].strLine);
                         }
                         SaveFile.Close();
-                        NCTEventClass.EventFileModifiedFire(saveAsFileName, filexist);
-                        NCTEventClass.EventSetMsgFromCSharpFire(0, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.FileSaved, "Dxf: '" + saveAsFileName + "'");
+                        VELRETOREventClass.EventFileModifiedFire(saveAsFileName, filexist);
+                        VELRETOREventClass.EventSetMsgFromCSharpFire(0, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.FileSaved, "Dxf: '" + saveAsFileName + "'");
                     }
                     catch (Exception exep)
                     {
                         string s = Config.GetMemoryException(exep);
-                        NCTMessageBox.Show(this, s);
+                        VELRETORMessageBox.Show(this, s);
                     }
                 }
             }
@@ -2128,7 +2128,7 @@ namespace WelvoNia
             {
                 if (FDSS != null && FDSS.WorkRun)
                 {
-                    NCTMessageBox.Show(this, FDXFConvert_Language.LastSaving);
+                    VELRETORMessageBox.Show(this, FDXFConvert_Language.LastSaving);
                 }
                 else
                 {
@@ -2147,7 +2147,7 @@ namespace WelvoNia
                         FileInfo iFileInfo = new FileInfo(nctSaveFileDialog1.FileName);
                         if (iFileInfo.Exists && AlnoTo.Common.State.NCAccessProtect[0])
                         {
-                            NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+                            VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                             return;
                         }
 
@@ -2176,7 +2176,7 @@ namespace WelvoNia
                         FileInfo fi = new FileInfo(nctSaveFileDialog2.FileName);
                         if (fi.Exists && AlnoTo.Common.State.NCAccessProtect[0])
                         {
-                            NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+                            VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                             return;
                         }
 
@@ -2218,11 +2218,11 @@ namespace WelvoNia
 
                         if (FDGS != null && FDGS.WorkRun)
                         {
-                            NCTMessageBox.Show(this, FDXFConvert_Language.LastSaving);
+                            VELRETORMessageBox.Show(this, FDXFConvert_Language.LastSaving);
                         }
                         else
                         {
-                            NCTEventClass.EventSetMsgFromCSharpFire(0, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.FileSaved, "Dxf: '" + nctSaveFileDialog2.FileName + "'");
+                            VELRETOREventClass.EventSetMsgFromCSharpFire(0, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.FileSaved, "Dxf: '" + nctSaveFileDialog2.FileName + "'");
 
                             FDGS = new FDxfGraphSave(dxfControl.GetBitmapGraph(), nctSaveFileDialog2.FileName, iImageFormat);
 
@@ -2235,7 +2235,7 @@ namespace WelvoNia
                     catch (Exception exep)
                     {
                         string s = Config.GetMemoryException(exep);
-                        NCTMessageBox.Show(this, s);
+                        VELRETORMessageBox.Show(this, s);
                     }
                 }
                 nctSaveFileDialog2.Dispose();
@@ -2256,8 +2256,8 @@ namespace WelvoNia
             catch (Exception exep)
             {
                 string s = Config.GetMemoryException(exep);
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
-                NCTMessageBox.Show(this, FDXFConvert_Language.IniError + "\r\n" + s);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
+                VELRETORMessageBox.Show(this, FDXFConvert_Language.IniError + "\r\n" + s);
             }
         } // load settings
 
@@ -2374,7 +2374,7 @@ namespace WelvoNia
                 }
             }
             iStreamReader.Close();
-            NCTEventClass.EventSetMsgFromCSharpFire(0, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.FileOpened, "Dxf: '" + filename + "'");
+            VELRETOREventClass.EventSetMsgFromCSharpFire(0, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.FileOpened, "Dxf: '" + filename + "'");
             CbLayer_SelectedIndexChanged(CbLayer, null);
         }
 
@@ -2417,8 +2417,8 @@ namespace WelvoNia
             catch (Exception exep)
             {
                 string s = Config.GetMemoryException(exep);
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
-                NCTMessageBox.Show(this, FDXFConvert_Language.DXFError + "\r\n" + s);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf: " + s);
+                VELRETORMessageBox.Show(this, FDXFConvert_Language.DXFError + "\r\n" + s);
                 BadDxfFile();
             }
         }
@@ -2729,8 +2729,8 @@ namespace WelvoNia
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf layer on/off error:" + ex.Message);
-                NCTMessageBox.Show(ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf layer on/off error:" + ex.Message);
+                VELRETORMessageBox.Show(ex.Message);
             }
         }
 
@@ -2831,8 +2831,8 @@ namespace WelvoNia
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf undo error:" + ex.Message);
-                NCTMessageBox.Show(this, "Dxf undo error:\r\n" + ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, (short)MessageForm.PlcCompilerErrors, (int)MessageNCT.SpecialMessage, "Dxf undo error:" + ex.Message);
+                VELRETORMessageBox.Show(this, "Dxf undo error:\r\n" + ex.Message);
             }
         }
 
@@ -2917,113 +2917,113 @@ namespace WelvoNia
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FDXFConvert));
-            this.MiDxfIn = new TelmeDor.NctMenuItem();
-            this.MiDxfSet = new TelmeDor.NctMenuItem();
-            this.MiDxfText = new TelmeDor.NctMenuItem();
-            this.MiDxfGraph = new TelmeDor.NctMenuItem();
-            this.MiDxfSave = new TelmeDor.NctMenuItem();
-            this.MiDxfCopy = new TelmeDor.NctMenuItem();
+            this.MiDxfIn = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSet = new TelmeDor.VelretorMenuItem();
+            this.MiDxfText = new TelmeDor.VelretorMenuItem();
+            this.MiDxfGraph = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSave = new TelmeDor.VelretorMenuItem();
+            this.MiDxfCopy = new TelmeDor.VelretorMenuItem();
             this.dxfControl = new FDXFcontrol();
             this.panelUnit = new System.Windows.Forms.Panel();
             this.panelProperty = new System.Windows.Forms.Panel();
             this.labelUnit = new System.Windows.Forms.Label();
             this.labelProperty = new System.Windows.Forms.Label();
-            this.comboUnit = new TelmeDor.NCTComboBox();
-            this.DxfPanel = new TelmeDor.NCTPanel(this.components);
-            this.SettingsPanel = new TelmeDor.NCTPanel(this.components);
-            this.CbMill = new TelmeDor.NCTCheckBox();
-            this.CbExtra = new TelmeDor.NCTCheckBox();
-            this.ReButton = new TelmeDor.NCTButton();
-            this.LoadButton = new TelmeDor.NCTButton();
-            this.CbDiam = new TelmeDor.NCTComboBox();
-            this.Label8 = new TelmeDor.NCTLabel();
-            this.CbPlane = new TelmeDor.NCTComboBox();
-            this.Label7 = new TelmeDor.NCTLabel();
-            this.Label1 = new TelmeDor.NCTButton();
-            this.TbInput = new TelmeDor.NCTLabel();
-            this.Label13 = new TelmeDor.NCTLabel();
+            this.comboUnit = new TelmeDor.VELRETORComboBox();
+            this.DxfPanel = new TelmeDor.VELRETORPanel(this.components);
+            this.SettingsPanel = new TelmeDor.VELRETORPanel(this.components);
+            this.CbMill = new TelmeDor.VELRETORCheckBox();
+            this.CbExtra = new TelmeDor.VELRETORCheckBox();
+            this.ReButton = new TelmeDor.VELRETORButton();
+            this.LoadButton = new TelmeDor.VELRETORButton();
+            this.CbDiam = new TelmeDor.VELRETORComboBox();
+            this.Label8 = new TelmeDor.VELRETORLabel();
+            this.CbPlane = new TelmeDor.VELRETORComboBox();
+            this.Label7 = new TelmeDor.VELRETORLabel();
+            this.Label1 = new TelmeDor.VELRETORButton();
+            this.TbInput = new TelmeDor.VELRETORLabel();
+            this.Label13 = new TelmeDor.VELRETORLabel();
             this.TbRetract = new TelmeDor.NumericTextBox();
-            this.CbRotDir = new TelmeDor.NCTComboBox();
-            this.Label6 = new TelmeDor.NCTLabel();
-            this.Label14 = new TelmeDor.NCTLabel();
+            this.CbRotDir = new TelmeDor.VELRETORComboBox();
+            this.Label6 = new TelmeDor.VELRETORLabel();
+            this.Label14 = new TelmeDor.VELRETORLabel();
             this.TbRev = new TelmeDor.NumericTextBox();
-            this.Label12 = new TelmeDor.NCTLabel();
+            this.Label12 = new TelmeDor.VELRETORLabel();
             this.TbPlunge = new TelmeDor.NumericTextBox();
-            this.Label11 = new TelmeDor.NCTLabel();
+            this.Label11 = new TelmeDor.VELRETORLabel();
             this.TbFeed = new TelmeDor.NumericTextBox();
-            this.Label10 = new TelmeDor.NCTLabel();
+            this.Label10 = new TelmeDor.VELRETORLabel();
             this.TbDepth = new TelmeDor.NumericTextBox();
-            this.Label9 = new TelmeDor.NCTLabel();
+            this.Label9 = new TelmeDor.VELRETORLabel();
             this.TbSafe = new TelmeDor.NumericTextBox();
-            this.CbWoff = new TelmeDor.NCTComboBox();
-            this.CbWoff2 = new TelmeDor.NCTComboBox();
-            this.Label5 = new TelmeDor.NCTLabel();
-            this.CbColor = new TelmeDor.NCTComboBox();
-            this.Label4 = new TelmeDor.NCTLabel();
-            this.CbLayer = new TelmeDor.NCTComboBox();
-            this.Label3 = new TelmeDor.NCTLabel();
-            this.LExtraSettings = new TelmeDor.NCTPanel(this.components);
-            this.CbMirror = new TelmeDor.NCTCheckBox();
-            this.LScaleII = new TelmeDor.NCTLabel();
-            this.LMirorrI = new TelmeDor.NCTLabel();
+            this.CbWoff = new TelmeDor.VELRETORComboBox();
+            this.CbWoff2 = new TelmeDor.VELRETORComboBox();
+            this.Label5 = new TelmeDor.VELRETORLabel();
+            this.CbColor = new TelmeDor.VELRETORComboBox();
+            this.Label4 = new TelmeDor.VELRETORLabel();
+            this.CbLayer = new TelmeDor.VELRETORComboBox();
+            this.Label3 = new TelmeDor.VELRETORLabel();
+            this.LExtraSettings = new TelmeDor.VELRETORPanel(this.components);
+            this.CbMirror = new TelmeDor.VELRETORCheckBox();
+            this.LScaleII = new TelmeDor.VELRETORLabel();
+            this.LMirorrI = new TelmeDor.VELRETORLabel();
             this.TbScaleII = new TelmeDor.NumericTextBox();
-            this.LScaleI = new TelmeDor.NCTLabel();
+            this.LScaleI = new TelmeDor.VELRETORLabel();
             this.TbScaleI = new TelmeDor.NumericTextBox();
-            this.LRotate = new TelmeDor.NCTLabel();
+            this.LRotate = new TelmeDor.VELRETORLabel();
             this.TbRotate = new TelmeDor.NumericTextBox();
-            this.LOffsetII = new TelmeDor.NCTLabel();
+            this.LOffsetII = new TelmeDor.VELRETORLabel();
             this.TbOffsetII = new TelmeDor.NumericTextBox();
-            this.LOffsetI = new TelmeDor.NCTLabel();
+            this.LOffsetI = new TelmeDor.VELRETORLabel();
             this.TbOffsetI = new TelmeDor.NumericTextBox();
-            this.nctPanel2 = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel2 = new TelmeDor.VELRETORPanel(this.components);
             this.nctViewer1 = new TelmeDor.NCTViewer();
-            this.MiDxf8 = new TelmeDor.NctMenuItem();
-            this.MiDxfWay = new TelmeDor.NctMenuItem();
+            this.MiDxf8 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfWay = new TelmeDor.VelretorMenuItem();
             this.nctOpenFileDialog1 = new CalraDor.FileDialogOpenNew(this.components);
-            this.MiDxfLoad = new TelmeDor.NctMenuItem();
+            this.MiDxfLoad = new TelmeDor.VelretorMenuItem();
             this.nctSaveFileDialog1 = new CalraDor.FileDialogSaveNew(this.components);
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.ProgressBarBoxTimer = new System.Windows.Forms.Timer();
             this.ReCalcTimer = new System.Windows.Forms.Timer();
-            this.MiDxfWPSet = new TelmeDor.NctMenuItem();
-            this.MiDxfWPSetArc = new TelmeDor.NctMenuItem();
-            this.MiDxfWPReset = new TelmeDor.NctMenuItem();
-            this.MiDxfSelectCirc = new TelmeDor.NctMenuItem();
-            this.MiDxfSelectPoint = new TelmeDor.NctMenuItem();
-            this.MiDxfMultiSel = new TelmeDor.NctMenuItem();
-            this.MiDxfUndo = new TelmeDor.NctMenuItem();
-            this.MiDxfTol = new TelmeDor.NctMenuItem();
-            this.MiDxfTol0 = new TelmeDor.NctMenuItem();
-            this.MiDxfTol1 = new TelmeDor.NctMenuItem();
-            this.MiDxfTol2 = new TelmeDor.NctMenuItem();
-            this.MiDxfTol3 = new TelmeDor.NctMenuItem();
-            this.MiDxfTol4 = new TelmeDor.NctMenuItem();
-            this.MiDxfTol5 = new TelmeDor.NctMenuItem();
-            this.MiDxfProperty = new TelmeDor.NctMenuItem();
-            this.MiDxfSelModes = new TelmeDor.NctMenuItem();
-            this.MiDxfSelChain = new TelmeDor.NctMenuItem();
-            this.MiDxfSelOne = new TelmeDor.NctMenuItem();
-            this.MiDxfSelNext = new TelmeDor.NctMenuItem();
-            this.MiDxfSelBack = new TelmeDor.NctMenuItem();
-            this.MiDxfSelAnother = new TelmeDor.NctMenuItem();
-            this.MiDxfSel1 = new TelmeDor.NctMenuItem();
-            this.MiDxfSelPolyChain = new TelmeDor.NctMenuItem();
-            this.MiDxfSel3 = new TelmeDor.NctMenuItem();
-            this.MiDxfView = new TelmeDor.NctMenuItem();
-            this.MiDxfGrid = new TelmeDor.NctMenuItem();
-            this.MiDxfGrid2 = new TelmeDor.NctMenuItem();
-            this.MiDxfOldVer = new TelmeDor.NctMenuItem();
-            this.MiDxfHatch = new TelmeDor.NctMenuItem();
-            this.MiDxfSpline = new TelmeDor.NctMenuItem();
-            this.MiDxfFixBBar = new TelmeDor.NctMenuItem();
-            this.MiDxfAngleStep = new TelmeDor.NctMenuItem();
-            this.MiDxfLayers = new TelmeDor.NctMenuItem();
-            this.MiDxfLayersHide = new TelmeDor.NctMenuItem();
-            this.MiDxfLayersOnly = new TelmeDor.NctMenuItem();
-            this.MiDxfLayersAll = new TelmeDor.NctMenuItem();
-            this.comboType = new TelmeDor.NCTComboBox();
-            this.labelTyp = new TelmeDor.NCTLabel();
-            this.checkDispZaxis = new TelmeDor.NCTCheckBox();
+            this.MiDxfWPSet = new TelmeDor.VelretorMenuItem();
+            this.MiDxfWPSetArc = new TelmeDor.VelretorMenuItem();
+            this.MiDxfWPReset = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelectCirc = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelectPoint = new TelmeDor.VelretorMenuItem();
+            this.MiDxfMultiSel = new TelmeDor.VelretorMenuItem();
+            this.MiDxfUndo = new TelmeDor.VelretorMenuItem();
+            this.MiDxfTol = new TelmeDor.VelretorMenuItem();
+            this.MiDxfTol0 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfTol1 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfTol2 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfTol3 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfTol4 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfTol5 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfProperty = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelModes = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelChain = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelOne = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelNext = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelBack = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelAnother = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSel1 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSelPolyChain = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSel3 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfView = new TelmeDor.VelretorMenuItem();
+            this.MiDxfGrid = new TelmeDor.VelretorMenuItem();
+            this.MiDxfGrid2 = new TelmeDor.VelretorMenuItem();
+            this.MiDxfOldVer = new TelmeDor.VelretorMenuItem();
+            this.MiDxfHatch = new TelmeDor.VelretorMenuItem();
+            this.MiDxfSpline = new TelmeDor.VelretorMenuItem();
+            this.MiDxfFixBBar = new TelmeDor.VelretorMenuItem();
+            this.MiDxfAngleStep = new TelmeDor.VelretorMenuItem();
+            this.MiDxfLayers = new TelmeDor.VelretorMenuItem();
+            this.MiDxfLayersHide = new TelmeDor.VelretorMenuItem();
+            this.MiDxfLayersOnly = new TelmeDor.VelretorMenuItem();
+            this.MiDxfLayersAll = new TelmeDor.VelretorMenuItem();
+            this.comboType = new TelmeDor.VELRETORComboBox();
+            this.labelTyp = new TelmeDor.VELRETORLabel();
+            this.checkDispZaxis = new TelmeDor.VELRETORCheckBox();
             this.LyrButton = new CalraDor.Btn();
             this.dataLayer = new TelmeDor.DataListView();
             this.ClientPanel.SuspendLayout();
@@ -3074,51 +3074,51 @@ namespace WelvoNia
             // MiDxfIn
             // 
             resources.ApplyResources(this.MiDxfIn, "MiDxfIn");
-            this.MiDxfIn.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfIn.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfIn_Command);
+            this.MiDxfIn.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfIn.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfIn_Command);
             // 
             // MiDxfSet
             // 
             this.MiDxfSet.Checked = true;
             resources.ApplyResources(this.MiDxfSet, "MiDxfSet");
-            this.MiDxfSet.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfSet.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSet_Command);
+            this.MiDxfSet.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSet_Command);
             // 
             // MiDxfText
             // 
             resources.ApplyResources(this.MiDxfText, "MiDxfText");
-            this.MiDxfText.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfText.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfText_Command);
+            this.MiDxfText.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfText.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfText_Command);
             // 
             // MiDxfGraph
             // 
             resources.ApplyResources(this.MiDxfGraph, "MiDxfGraph");
-            this.MiDxfGraph.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfGraph.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfGraph_Command);
+            this.MiDxfGraph.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfGraph.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfGraph_Command);
             // 
             // MiDxfSave
             // 
             resources.ApplyResources(this.MiDxfSave, "MiDxfSave");
-            this.MiDxfSave.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfSave.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSave_Command);
+            this.MiDxfSave.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfSave.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSave_Command);
             // 
             // MiDxfCopy
             // 
             resources.ApplyResources(this.MiDxfCopy, "MiDxfCopy");
-            this.MiDxfCopy.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfCopy.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfCopy_Command);
+            this.MiDxfCopy.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfCopy.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfCopy_Command);
             // 
             // miDxfMultiSel
             // 
             resources.ApplyResources(this.MiDxfMultiSel, "MiDxfMultiSel");
-            this.MiDxfMultiSel.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfMultiSel.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfMultiSel_Command);
+            this.MiDxfMultiSel.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfMultiSel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfMultiSel_Command);
             // 
             // MiDxfUndo
             // 
             resources.ApplyResources(this.MiDxfUndo, "MiDxfUndo");
-            this.MiDxfUndo.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfUndo.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfUndo_Command);
+            this.MiDxfUndo.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfUndo.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfUndo_Command);
             // 
             // MiDxfTol
             // 
@@ -3129,56 +3129,56 @@ namespace WelvoNia
             this.MiDxfTol.MenuItems.Add(this.MiDxfTol3);
             this.MiDxfTol.MenuItems.Add(this.MiDxfTol4);
             this.MiDxfTol.MenuItems.Add(this.MiDxfTol5);
-            this.MiDxfTol.Type = NctMenuItem.tItemMode.Folder;
+            this.MiDxfTol.Type = VelretorMenuItem.tItemMode.Folder;
             // 
             // MiDxfTol0
             // 
             this.MiDxfTol0.Text = "0.1";
-            this.MiDxfTol0.Type = NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfTol0.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfTol0_Command);
+            this.MiDxfTol0.Type = VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfTol0.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfTol0_Command);
             // 
             // MiDxfTol1
             // 
             this.MiDxfTol1.Text = "0.01";
-            this.MiDxfTol1.Type = NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfTol1.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfTol1_Command);
+            this.MiDxfTol1.Type = VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfTol1.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfTol1_Command);
             // 
             // MiDxfTol2
             // 
             this.MiDxfTol2.Checked = true;
             this.MiDxfTol2.Text = "0.001";
-            this.MiDxfTol2.Type = NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfTol2.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfTol2_Command);
+            this.MiDxfTol2.Type = VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfTol2.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfTol2_Command);
             // 
             // MiDxfTol3
             // 
             this.MiDxfTol3.Text = "0.0001";
-            this.MiDxfTol3.Type = NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfTol3.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfTol3_Command);
+            this.MiDxfTol3.Type = VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfTol3.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfTol3_Command);
             // 
             // MiDxfTol4
             // 
             this.MiDxfTol4.Text = "0.00001";
-            this.MiDxfTol4.Type = NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfTol4.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfTol4_Command);
+            this.MiDxfTol4.Type = VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfTol4.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfTol4_Command);
             // 
             // MiDxfTol5
             // 
             this.MiDxfTol5.Text = "0.000001";
-            this.MiDxfTol5.Type = NctMenuItem.tItemMode.SoftkeyCheck;
-            this.MiDxfTol5.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfTol5_Command);
+            this.MiDxfTol5.Type = VelretorMenuItem.tItemMode.SoftkeyCheck;
+            this.MiDxfTol5.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfTol5_Command);
             // 
             // miDxfProperty
             // 
             this.MiDxfProperty.Text = "Property";
-            this.MiDxfProperty.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfProperty.EventDown += new TelmeDor.NctMenuItem.EventDownDelegate(this.MiDxfProperty_EventDown);
-            this.MiDxfProperty.EventUp += new TelmeDor.NctMenuItem.EventUpDelegate(this.MiDxfProperty_EventUp);
+            this.MiDxfProperty.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfProperty.EventDown += new TelmeDor.VelretorMenuItem.EventDownDelegate(this.MiDxfProperty_EventDown);
+            this.MiDxfProperty.EventUp += new TelmeDor.VelretorMenuItem.EventUpDelegate(this.MiDxfProperty_EventUp);
             // 
             // MiDxfSelModes
             // 
             this.MiDxfSelModes.Text = "Selecting Modes";
-            this.MiDxfSelModes.Type = NctMenuItem.tItemMode.Folder;
+            this.MiDxfSelModes.Type = VelretorMenuItem.tItemMode.Folder;
             this.MiDxfSelModes.MenuItems.Add(this.MiDxfSelChain);
             this.MiDxfSelModes.MenuItems.Add(this.MiDxfSelOne);
             this.MiDxfSelModes.MenuItems.Add(this.MiDxfSel1);
@@ -3191,45 +3191,45 @@ namespace WelvoNia
             // miDxfSelChain
             // 
             this.MiDxfSelChain.Text = "Chain";
-            this.MiDxfSelChain.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfSelChain.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
             this.MiDxfSelChain.Checked = true;
-            this.MiDxfSelChain.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSelChain_Command);
+            this.MiDxfSelChain.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSelChain_Command);
             // 
             // MiDxfSelOne
             // 
             this.MiDxfSelOne.Text = "One by One";
-            this.MiDxfSelOne.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfSelOne.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSelOne_Command);
+            this.MiDxfSelOne.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfSelOne.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSelOne_Command);
             // 
             // miDxfSelPolyChain
             // 
             this.MiDxfSelPolyChain.Text = "Poly Chain";
-            this.MiDxfSelPolyChain.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfSelPolyChain.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
             this.MiDxfSelPolyChain.Checked = true;
-            this.MiDxfSelPolyChain.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSelPolyChain_Command);
+            this.MiDxfSelPolyChain.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSelPolyChain_Command);
             // 
             // MiDxfSelNext
             // 
             this.MiDxfSelNext.Text ="Next Item >>";
-            this.MiDxfSelNext.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfSelNext.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSelNext_Command);
+            this.MiDxfSelNext.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfSelNext.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSelNext_Command);
             // 
             // MiDxfSelBack
             // 
             this.MiDxfSelBack.Text = "Back Item <<";
-            this.MiDxfSelBack.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfSelBack.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSelBack_Command);
+            this.MiDxfSelBack.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfSelBack.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSelBack_Command);
             // 
             // MiDxfSelAnother
             // 
             this.MiDxfSelAnother.Text = "Another way";
-            this.MiDxfSelAnother.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfSelAnother.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSelAnother_Command);
+            this.MiDxfSelAnother.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfSelAnother.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSelAnother_Command);
             // 
             // MiDxfView
             // 
             this.MiDxfView.Text = "View";
-            this.MiDxfView.Type = TelmeDor.NctMenuItem.tItemMode.Folder;
+            this.MiDxfView.Type = TelmeDor.VelretorMenuItem.tItemMode.Folder;
             this.MiDxfView.MenuItems.Add(this.MiDxfFixBBar);
             this.MiDxfView.MenuItems.Add(this.MiDxfAngleStep);
             this.MiDxfView.MenuItems.Add(this.MiDxfGrid);
@@ -3241,49 +3241,49 @@ namespace WelvoNia
             // MiDxfFixBBar
             // 
             this.MiDxfFixBBar.Text = "Fix ButtonBar";
-            this.MiDxfFixBBar.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfFixBBar.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfFixBBar_Command);
+            this.MiDxfFixBBar.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfFixBBar.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfFixBBar_Command);
             // 
             // MiDxfAngleStep
             // 
             this.MiDxfAngleStep.Text = "Angle step";
-            this.MiDxfAngleStep.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfAngleStep.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfAngleStep_Command);
+            this.MiDxfAngleStep.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfAngleStep.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfAngleStep_Command);
             // 
             // MiDxfGrid
             // 
             this.MiDxfGrid.Text = "Grid";
-            this.MiDxfGrid.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfGrid.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfGrid_Command);
+            this.MiDxfGrid.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfGrid.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfGrid_Command);
             // 
             // MiDxfGrid2
             // 
             this.MiDxfGrid2.Text = "Grid draw";
-            this.MiDxfGrid2.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfGrid2.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfGrid2_Command);
+            this.MiDxfGrid2.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfGrid2.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfGrid2_Command);
             // 
             // MiDxfOldVer
             // 
             this.MiDxfOldVer.Text = "Old version";
-            this.MiDxfOldVer.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfOldVer.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfOldVer_Command);
+            this.MiDxfOldVer.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfOldVer.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfOldVer_Command);
             // 
             // MiDxfHatch
             // 
             this.MiDxfHatch.Text = "Hatch draw";
-            this.MiDxfHatch.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfHatch.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfHatch_Command);
+            this.MiDxfHatch.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfHatch.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfHatch_Command);
             // 
             // MiDxfSpline
             // 
             this.MiDxfSpline.Text = "Spline new";
-            this.MiDxfSpline.Type = NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfSpline.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSpline_Command);
+            this.MiDxfSpline.Type = VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfSpline.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSpline_Command);
             // 
             // MiDxfLayers
             // 
             this.MiDxfLayers.Text = "Layers";
-            this.MiDxfLayers.Type = NctMenuItem.tItemMode.Folder;
+            this.MiDxfLayers.Type = VelretorMenuItem.tItemMode.Folder;
             this.MiDxfLayers.MenuItems.Add(this.MiDxfLayersHide);
             this.MiDxfLayers.MenuItems.Add(this.MiDxfLayersOnly);
             this.MiDxfLayers.MenuItems.Add(this.MiDxfLayersAll);
@@ -3291,20 +3291,20 @@ namespace WelvoNia
             // MiDxfLayersHide
             // 
             this.MiDxfLayersHide.Text = "Hide layer";
-            this.MiDxfLayersHide.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfLayersHide.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfLayersHide_Command);
+            this.MiDxfLayersHide.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfLayersHide.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfLayersHide_Command);
             // 
             // MiDxfLayersOnly
             // 
             this.MiDxfLayersOnly.Text = "Show only this";
-            this.MiDxfLayersOnly.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfLayersOnly.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfLayersOnly_Command);
+            this.MiDxfLayersOnly.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfLayersOnly.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfLayersOnly_Command);
             // 
             // MiDxfLayersAll
             // 
             this.MiDxfLayersAll.Text = "Show all layers";
-            this.MiDxfLayersAll.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfLayersAll.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfLayersAll_Command);
+            this.MiDxfLayersAll.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfLayersAll.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfLayersAll_Command);
             // 
             // dxfControl
             // 
@@ -3358,7 +3358,7 @@ namespace WelvoNia
             // DxfPanel
             // 
             this.DxfPanel.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.DxfPanel.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.NoBorder;
+            this.DxfPanel.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.NoBorder;
             this.DxfPanel.Bounds = new Rectangle(0, 0, 794, 396);
             this.DxfPanel.Controls.Add(this.dxfControl);
             this.DxfPanel.Controls.Add(this.panelProperty);
@@ -3369,7 +3369,7 @@ namespace WelvoNia
             // SettingsPanel
             // 
             this.SettingsPanel.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.SettingsPanel.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.NoBorder;
+            this.SettingsPanel.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.NoBorder;
             this.SettingsPanel.Controls.Add(this.dataLayer);
             this.SettingsPanel.Controls.Add(this.LyrButton);
             this.SettingsPanel.Controls.Add(this.checkDispZaxis);
@@ -3428,8 +3428,8 @@ namespace WelvoNia
             // 
             this.ReButton.BorderColor = System.Drawing.SystemColors.GrayText;
             this.ReButton.BorderRounded = true;
-            this.ReButton.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Button;
-            this.ReButton.ButtonState = TelmeDor.NCTButton.tButtonState.Inactiv;
+            this.ReButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Button;
+            this.ReButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Inactiv;
             this.ReButton.CaptureFocus = true;
             this.ReButton.EnableBeepByDown = false;
             this.ReButton.EnableStay = false;
@@ -3451,8 +3451,8 @@ namespace WelvoNia
             // 
             this.LoadButton.BorderColor = System.Drawing.SystemColors.GrayText;
             this.LoadButton.BorderRounded = true;
-            this.LoadButton.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Button;
-            this.LoadButton.ButtonState = TelmeDor.NCTButton.tButtonState.Inactiv;
+            this.LoadButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Button;
+            this.LoadButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Inactiv;
             this.LoadButton.CaptureFocus = true;
             this.LoadButton.EnableBeepByDown = false;
             this.LoadButton.EnableStay = false;
@@ -3500,13 +3500,13 @@ namespace WelvoNia
             // Label8
             // 
             this.Label8.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label8.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label8.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label8, "Label8");
             this.Label8.MultiLine = false;
             this.Label8.Name = "Label8";
             this.Label8.ScrollEnable = false;
             this.Label8.TabStop = false;
-            this.Label8.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label8.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label8.VisibleAllText = true;
             // 
             // ComboBoxPlane
@@ -3523,21 +3523,21 @@ namespace WelvoNia
             // Label7
             // 
             this.Label7.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label7.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label7.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label7, "Label7");
             this.Label7.MultiLine = false;
             this.Label7.Name = "Label7";
             this.Label7.ScrollEnable = false;
             this.Label7.TabStop = false;
-            this.Label7.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label7.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label7.VisibleAllText = true;
             // 
             // Label1
             // 
             this.Label1.BorderColor = System.Drawing.SystemColors.GrayText;
             this.Label1.BorderRounded = true;
-            this.Label1.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Button;
-            this.Label1.ButtonState = TelmeDor.NCTButton.tButtonState.Inactiv;
+            this.Label1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Button;
+            this.Label1.ButtonState = TelmeDor.VELRETORButton.tButtonState.Inactiv;
             this.Label1.CaptureFocus = true;
             this.Label1.EnableBeepByDown = false;
             this.Label1.EnableStay = false;
@@ -3559,24 +3559,24 @@ namespace WelvoNia
             // 
             this.TbInput.BackColor = System.Drawing.SystemColors.Window;
             this.TbInput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.TbInput.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.FixedSingle;
+            this.TbInput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.FixedSingle;
             resources.ApplyResources(this.TbInput, "TbInput");
             this.TbInput.MultiLine = false;
             this.TbInput.Name = "TbInput";
             this.TbInput.ScrollEnable = false;
-            this.TbInput.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.TbInput.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.TbInput.VisibleAllText = true;
             // 
             // Label13
             // 
             this.Label13.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label13.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label13.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label13, "Label13");
             this.Label13.MultiLine = false;
             this.Label13.Name = "Label13";
             this.Label13.ScrollEnable = false;
             this.Label13.TabStop = false;
-            this.Label13.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label13.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label13.VisibleAllText = true;
             // 
             // TbRetract
@@ -3600,25 +3600,25 @@ namespace WelvoNia
             // Label6
             // 
             this.Label6.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label6.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label6.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label6, "Label6");
             this.Label6.MultiLine = false;
             this.Label6.Name = "Label6";
             this.Label6.ScrollEnable = false;
             this.Label6.TabStop = false;
-            this.Label6.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label6.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label6.VisibleAllText = true;
             // 
             // Label14
             // 
             this.Label14.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label14.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label14.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label14, "Label14");
             this.Label14.MultiLine = false;
             this.Label14.Name = "Label14";
             this.Label14.ScrollEnable = false;
             this.Label14.TabStop = false;
-            this.Label14.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label14.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label14.VisibleAllText = true;
             // 
             // TbRev
@@ -3633,13 +3633,13 @@ namespace WelvoNia
             // Label12
             // 
             this.Label12.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label12.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label12.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label12, "Label12");
             this.Label12.MultiLine = false;
             this.Label12.Name = "Label12";
             this.Label12.ScrollEnable = false;
             this.Label12.TabStop = false;
-            this.Label12.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label12.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label12.VisibleAllText = true;
             // 
             // TbPlunge
@@ -3654,13 +3654,13 @@ namespace WelvoNia
             // Label11
             // 
             this.Label11.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label11.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label11.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label11, "Label11");
             this.Label11.MultiLine = false;
             this.Label11.Name = "Label11";
             this.Label11.ScrollEnable = false;
             this.Label11.TabStop = false;
-            this.Label11.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label11.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label11.VisibleAllText = true;
             // 
             // TbFeed
@@ -3675,13 +3675,13 @@ namespace WelvoNia
             // Label10
             // 
             this.Label10.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label10.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label10.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label10, "Label10");
             this.Label10.MultiLine = false;
             this.Label10.Name = "Label10";
             this.Label10.ScrollEnable = false;
             this.Label10.TabStop = false;
-            this.Label10.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label10.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label10.VisibleAllText = true;
             // 
             // TbDepth
@@ -3696,13 +3696,13 @@ namespace WelvoNia
             // Label9
             // 
             this.Label9.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label9.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label9.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label9, "Label9");
             this.Label9.MultiLine = false;
             this.Label9.Name = "Label9";
             this.Label9.ScrollEnable = false;
             this.Label9.TabStop = false;
-            this.Label9.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label9.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label9.VisibleAllText = true;
             // 
             // TbSafe
@@ -3727,13 +3727,13 @@ namespace WelvoNia
             // Label5
             // 
             this.Label5.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label5.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label5.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label5, "Label5");
             this.Label5.MultiLine = false;
             this.Label5.Name = "Label5";
             this.Label5.ScrollEnable = false;
             this.Label5.TabStop = false;
-            this.Label5.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label5.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label5.VisibleAllText = true;
             // 
             // CbColor
@@ -3755,13 +3755,13 @@ namespace WelvoNia
             // Label4
             // 
             this.Label4.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label4.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label4.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label4, "Label4");
             this.Label4.MultiLine = false;
             this.Label4.Name = "Label4";
             this.Label4.ScrollEnable = false;
             this.Label4.TabStop = false;
-            this.Label4.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label4.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label4.VisibleAllText = true;
             // 
             // CbLayer
@@ -3773,19 +3773,19 @@ namespace WelvoNia
             // Label3
             // 
             this.Label3.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.Label3.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.Label3.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.Label3, "Label3");
             this.Label3.MultiLine = false;
             this.Label3.Name = "Label3";
             this.Label3.ScrollEnable = false;
             this.Label3.TabStop = false;
-            this.Label3.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.Label3.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.Label3.VisibleAllText = true;
             // 
             // LExtraSettings
             // 
             this.LExtraSettings.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LExtraSettings.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.NoBorder;
+            this.LExtraSettings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.NoBorder;
             this.LExtraSettings.Controls.Add(this.CbMirror);
             this.LExtraSettings.Controls.Add(this.LScaleII);
             this.LExtraSettings.Controls.Add(this.LMirorrI);
@@ -3809,25 +3809,25 @@ namespace WelvoNia
             // LScaleII
             // 
             this.LScaleII.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LScaleII.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.LScaleII.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LScaleII, "LScaleII");
             this.LScaleII.MultiLine = false;
             this.LScaleII.Name = "LScaleII";
             this.LScaleII.ScrollEnable = false;
             this.LScaleII.TabStop = false;
-            this.LScaleII.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.LScaleII.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.LScaleII.VisibleAllText = true;
             // 
             // LMirorrI
             // 
             this.LMirorrI.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LMirorrI.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.LMirorrI.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LMirorrI, "LMirorrI");
             this.LMirorrI.MultiLine = false;
             this.LMirorrI.Name = "LMirorrI";
             this.LMirorrI.ScrollEnable = false;
             this.LMirorrI.TabStop = false;
-            this.LMirorrI.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.LMirorrI.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.LMirorrI.VisibleAllText = true;
             // 
             // TbScaleII
@@ -3838,13 +3838,13 @@ namespace WelvoNia
             // LScaleI
             // 
             this.LScaleI.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LScaleI.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.LScaleI.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LScaleI, "LScaleI");
             this.LScaleI.MultiLine = false;
             this.LScaleI.Name = "LScaleI";
             this.LScaleI.ScrollEnable = false;
             this.LScaleI.TabStop = false;
-            this.LScaleI.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.LScaleI.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.LScaleI.VisibleAllText = true;
             // 
             // TbScaleI
@@ -3855,13 +3855,13 @@ namespace WelvoNia
             // LRotate
             // 
             this.LRotate.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LRotate.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.LRotate.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LRotate, "LRotate");
             this.LRotate.MultiLine = false;
             this.LRotate.Name = "LRotate";
             this.LRotate.ScrollEnable = false;
             this.LRotate.TabStop = false;
-            this.LRotate.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.LRotate.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.LRotate.VisibleAllText = true;
             // 
             // TbRotate
@@ -3872,13 +3872,13 @@ namespace WelvoNia
             // LOffsetII
             // 
             this.LOffsetII.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LOffsetII.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.LOffsetII.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LOffsetII, "LOffsetII");
             this.LOffsetII.MultiLine = false;
             this.LOffsetII.Name = "LOffsetII";
             this.LOffsetII.ScrollEnable = false;
             this.LOffsetII.TabStop = false;
-            this.LOffsetII.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.LOffsetII.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.LOffsetII.VisibleAllText = true;
             // 
             // TbOffsetII
@@ -3889,13 +3889,13 @@ namespace WelvoNia
             // LOffsetI
             // 
             this.LOffsetI.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LOffsetI.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.LOffsetI.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LOffsetI, "LOffsetI");
             this.LOffsetI.MultiLine = false;
             this.LOffsetI.Name = "LOffsetI";
             this.LOffsetI.ScrollEnable = false;
             this.LOffsetI.TabStop = false;
-            this.LOffsetI.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.LOffsetI.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.LOffsetI.VisibleAllText = true;
             // 
             // TbOffsetI
@@ -3906,7 +3906,7 @@ namespace WelvoNia
             // nctPanel2
             // 
             this.nctPanel2.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel2.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.NoBorder;
+            this.nctPanel2.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.NoBorder;
             this.nctPanel2.Controls.Add(this.nctViewer1);
             resources.ApplyResources(this.nctPanel2, "nctPanel2");
             this.nctPanel2.Name = "nctPanel2";
@@ -3930,13 +3930,13 @@ namespace WelvoNia
             // MiDxf8
             // 
             resources.ApplyResources(this.MiDxf8, "MiDxf8");
-            this.MiDxf8.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxf8.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             // 
             // MiDxfWay
             // 
             resources.ApplyResources(this.MiDxfWay, "MiDxfWay");
-            this.MiDxfWay.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfWay.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfWay_Command);
+            this.MiDxfWay.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfWay.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfWay_Command);
             // 
             // nctOpenFileDialog1
             // 
@@ -3948,8 +3948,8 @@ namespace WelvoNia
             // MiDxfLoad
             // 
             resources.ApplyResources(this.MiDxfLoad, "MiDxfLoad");
-            this.MiDxfLoad.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfLoad.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfLoad_Command);
+            this.MiDxfLoad.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfLoad.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfLoad_Command);
             // 
             // nctSaveFileDialog1
             // 
@@ -3979,32 +3979,32 @@ namespace WelvoNia
             // MiDxfWPSet
             // 
             resources.ApplyResources(this.MiDxfWPSet, "MiDxfWPSet");
-            this.MiDxfWPSet.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfWPSet.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfWPSet_Command);
+            this.MiDxfWPSet.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfWPSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfWPSet_Command);
             // 
             // MiDxfWPSetArc
             // 
             resources.ApplyResources(this.MiDxfWPSetArc, "MiDxfWPSetArc");
-            this.MiDxfWPSetArc.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyMultiCheck;
-            this.MiDxfWPSetArc.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfWPSetArc_Command);
+            this.MiDxfWPSetArc.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyMultiCheck;
+            this.MiDxfWPSetArc.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfWPSetArc_Command);
             // 
             // MiDxfWPReset
             // 
             resources.ApplyResources(this.MiDxfWPReset, "MiDxfWPReset");
-            this.MiDxfWPReset.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfWPReset.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfWPReset_Command);
+            this.MiDxfWPReset.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfWPReset.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfWPReset_Command);
             // 
             // MiDxfSelectCirc
             // 
             resources.ApplyResources(this.MiDxfSelectCirc, "MiDxfSelectCirc");
-            this.MiDxfSelectCirc.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfSelectCirc.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSelectCirc_Command);
+            this.MiDxfSelectCirc.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfSelectCirc.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSelectCirc_Command);
             // 
             // MiDxfSelectPoint
             // 
             resources.ApplyResources(this.MiDxfSelectPoint, "MiDxfSelectPoint");
-            this.MiDxfSelectPoint.Type = TelmeDor.NctMenuItem.tItemMode.SoftkeyItem;
-            this.MiDxfSelectPoint.Command += new TelmeDor.NctMenuItem.tCommand(this.MiDxfSelectPoint_Command);
+            this.MiDxfSelectPoint.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
+            this.MiDxfSelectPoint.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiDxfSelectPoint_Command);
             // 
             // comboType
             // 
@@ -4015,13 +4015,13 @@ namespace WelvoNia
             // labelTyp
             // 
             this.labelTyp.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.labelTyp.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.labelTyp.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.labelTyp, "labelTyp");
             this.labelTyp.MultiLine = false;
             this.labelTyp.Name = "labelTyp";
             this.labelTyp.ScrollEnable = false;
             this.labelTyp.TabStop = false;
-            this.labelTyp.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.labelTyp.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.labelTyp.VisibleAllText = true;
             // 
             // checkDispZaxis

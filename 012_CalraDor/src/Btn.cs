@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using TelmeDor;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 
 namespace CalraDor
 {
@@ -764,7 +764,7 @@ namespace CalraDor
             int ix = 0;
             Rectangle rect;
 
-            if (TelmeDor.Config.Display.CurrentStyle.StyleFlat > 0)
+            if (Display.CurrentStyle.StyleFlat > 0)
             {
                 if (down || fStayDown)
                     ix = 1;
@@ -840,7 +840,7 @@ namespace CalraDor
         {
             int ix = 0;
             Rectangle rect;
-            if (TelmeDor.Config.Display.CurrentStyle.StyleFlat > 0)
+            if (Display.CurrentStyle.StyleFlat > 0)
             {
                 if (down || fStayDown)
                     ix = 1;
@@ -961,7 +961,7 @@ namespace CalraDor
                 if (!bMouseFromTouch)
                 {
                     down = true;
-                    if (Config.EnableButtonClick == AudioByClick.btnPushedOnly || Config.EnableButtonClick == AudioByClick.btnPushedAndReleased)
+                    if (Config.EnableButtonClick == AudioByClick.Down || Config.EnableButtonClick == AudioByClick.Both)
                     {
                         // The click event generates a beep
                         Sound bClick = new Sound(AudioFiles.ButtonClickAudio);
@@ -981,7 +981,7 @@ namespace CalraDor
             if (!bMouseFromTouch)
             {
                 down = false;
-                if (Config.EnableButtonClick == AudioByClick.btnReleasedOnly || Config.EnableButtonClick == AudioByClick.btnPushedAndReleased)
+                if (Config.EnableButtonClick == AudioByClick.Up || Config.EnableButtonClick == AudioByClick.Both)
                 {
                     // The click event generates a beep
                     Sound bClick = new Sound(AudioFiles.ButtonClickAudio);
@@ -1017,7 +1017,7 @@ namespace CalraDor
             if (down)
             {
                 down = false;
-                if (Config.EnableButtonClick == AudioByClick.btnReleasedOnly || Config.EnableButtonClick == AudioByClick.btnPushedAndReleased)
+                if (Config.EnableButtonClick == AudioByClick.Up || Config.EnableButtonClick == AudioByClick.Both)
                 {
                     // The click event generates a beep
                     Sound bClick = new Sound(AudioFiles.ButtonClickAudio);
@@ -1036,7 +1036,7 @@ namespace CalraDor
             if (!is_Touched && !down)
             {
                 down = true;
-                if (Config.EnableButtonClick == AudioByClick.btnPushedOnly || Config.EnableButtonClick == AudioByClick.btnPushedAndReleased)
+                if (Config.EnableButtonClick == AudioByClick.Down || Config.EnableButtonClick == AudioByClick.Both)
                 {
                     // The click event generates a beep
                     Sound bClick = new Sound(AudioFiles.ButtonClickAudio);
@@ -1062,7 +1062,7 @@ namespace CalraDor
             if (!down)
             {
                 down = true;
-                if (Config.EnableButtonClick == AudioByClick.btnPushedOnly || Config.EnableButtonClick == AudioByClick.btnPushedAndReleased)
+                if (Config.EnableButtonClick == AudioByClick.Down || Config.EnableButtonClick == AudioByClick.Both)
                 {
                     // The click event generates a beep
                     Sound bClick = new Sound(AudioFiles.ButtonClickAudio);
@@ -1082,7 +1082,7 @@ namespace CalraDor
                 if (down)
                 {
                     down = false;
-                    if (Config.EnableButtonClick == AudioByClick.btnReleasedOnly || Config.EnableButtonClick == AudioByClick.btnPushedAndReleased)
+                    if (Config.EnableButtonClick == AudioByClick.Up || Config.EnableButtonClick == AudioByClick.Both)
                     {
                         // The click event generates a beep
                         Sound bClick = new Sound(AudioFiles.ButtonClickAudio);

@@ -1173,7 +1173,7 @@ namespace CalraDor
 
 				#region Pointer:
 
-				case TelmeDor.WinCEAPI.WM_POINTERDOWN:
+				case (int)TelmeDor.WinCEAPI.WindowsMessages.WM_POINTERDOWN:
 					{
 						TelmeDor.PointerEventArgs e = new TelmeDor.PointerEventArgs(m.LParam, m.WParam);
 						GetPointerPenInfo(e.PenInfo);
@@ -1185,7 +1185,7 @@ namespace CalraDor
 						}
 						break;
 					}
-				case TelmeDor.WinCEAPI.WM_POINTERUP:
+				case (int)TelmeDor.WinCEAPI.WindowsMessages.WM_POINTERUP:
 					{
 						TelmeDor.PointerEventArgs e = new TelmeDor.PointerEventArgs(m.LParam, m.WParam);
 						GetPointerPenInfo(e.PenInfo);
@@ -1196,7 +1196,7 @@ namespace CalraDor
 						}
 						break;
 					}
-				case TelmeDor.WinCEAPI.WM_POINTERUPDATE:
+				case (int)TelmeDor.WinCEAPI.WindowsMessages.WM_POINTERUPDATE:
 					{
 						TelmeDor.PointerEventArgs e = new TelmeDor.PointerEventArgs(m.LParam, m.WParam);
 						GetPointerPenInfo(e.PenInfo);
@@ -1218,22 +1218,22 @@ namespace CalraDor
 				#endregion Pointer:
 
 				#region Mouse:
-				case TelmeDor.WinCEAPI.WM_MOUSEMOVE:
-				case TelmeDor.WinCEAPI.WM_RBUTTONDOWN:
-				case TelmeDor.WinCEAPI.WM_RBUTTONUP:
-				case TelmeDor.WinCEAPI.WM_LBUTTONDOWN:
-				case TelmeDor.WinCEAPI.WM_LBUTTONUP:
+				case (int)TelmeDor.WinCEAPI.WindowsMessages.WM_MOUSEMOVE:
+				case (int)TelmeDor.WinCEAPI.WindowsMessages.WM_RBUTTONDOWN:
+				case (int)TelmeDor.WinCEAPI.WindowsMessages.WM_RBUTTONUP:
+				case (int)TelmeDor.WinCEAPI.WindowsMessages.WM_LBUTTONDOWN:
+				case (int)TelmeDor.WinCEAPI.WindowsMessages.WM_LBUTTONUP:
 					bMouseFromTouch = false;
 					if (IntPtr.Size == 8)
 					{
-						if ((TelmeDor.WinCEAPI.GetMessageExtraInfo().ToInt64() & TelmeDor.WinCEAPI.MOUSEEVENTF_FROMTOUCH) == TelmeDor.WinCEAPI.MOUSEEVENTF_FROMTOUCH)
+						if ((TelmeDor.WinCEAPI.GetMessageExtraInfo().ToInt64() & 0xFF515700L /* MOUSEEVENTF_FROMTOUCH */) == 0xFF515700L /* MOUSEEVENTF_FROMTOUCH */)
 						{
 							bMouseFromTouch = true;
 						}
 					}
 					else
 					{
-						if ((TelmeDor.WinCEAPI.GetMessageExtraInfo().ToInt32() & TelmeDor.WinCEAPI.MOUSEEVENTF_FROMTOUCH) == TelmeDor.WinCEAPI.MOUSEEVENTF_FROMTOUCH)
+						if ((TelmeDor.WinCEAPI.GetMessageExtraInfo().ToInt32() & 0xFF515700L /* MOUSEEVENTF_FROMTOUCH */) == 0xFF515700L /* MOUSEEVENTF_FROMTOUCH */)
 						{
 							bMouseFromTouch = true;
 						}
@@ -1241,7 +1241,7 @@ namespace CalraDor
 					break;
 
 				#endregion Mouse:
-				case TelmeDor.WinCEAPI.WM_CAPTURECHANGED:
+				case 0x0215 /* WM_CAPTURECHANGED */:
 					if (CaptureChanged != null)
 					{
 						CaptureChanged(this, null);
@@ -1249,8 +1249,8 @@ namespace CalraDor
 					break;
 			}
 			#region UIs msg
-			if (m.Msg == TelmeDor.WinCEAPI.WM_NCRBUTTONDOWN || m.Msg == TelmeDor.WinCEAPI.WM_NCRBUTTONUP || m.Msg == TelmeDor.WinCEAPI.WM_RBUTTONDOWN ||
-				m.Msg == TelmeDor.WinCEAPI.WM_RBUTTONUP || m.Msg == TelmeDor.WinCEAPI.WM_RBUTTONDBLCLK || m.Msg == TelmeDor.WinCEAPI.WM_NCRBUTTONDBLCLK)
+			if (m.Msg == (int)TelmeDor.WinCEAPI.WindowsMessages.WM_NCRBUTTONDOWN || m.Msg == (int)TelmeDor.WinCEAPI.WindowsMessages.WM_NCRBUTTONUP || m.Msg == (int)TelmeDor.WinCEAPI.WindowsMessages.WM_RBUTTONDOWN ||
+				m.Msg == (int)TelmeDor.WinCEAPI.WindowsMessages.WM_RBUTTONUP || m.Msg == (int)TelmeDor.WinCEAPI.WindowsMessages.WM_RBUTTONDBLCLK || m.Msg == (int)TelmeDor.WinCEAPI.WindowsMessages.WM_NCRBUTTONDBLCLK)
 			{
 				m.Result = new IntPtr(1);
 			}

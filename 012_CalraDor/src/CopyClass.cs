@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Threading;
 using TelmeDor;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 using AlnoTo;
 
 namespace CalraDor

@@ -23,8 +23,8 @@ public class DirectoryWnd : UserControl
 		private bool bOpened;
 		private bool bActiv;
 
-        public NCTFormBase GetThisForm;
-        public NCTFormPanelBase GetThisPanel;
+        public VELRETORFormBase GetThisForm;
+        public VELRETORFormPanelBase GetThisPanel;
 
 		private NumericTextBox textboxRoot;
 		private Btn btnRootOk;
@@ -163,7 +163,7 @@ public class DirectoryWnd : UserControl
 		int lengthPathWidth = 200;
 
 		private bool bShowSplit = false;
-		private TelmeDor.NCTLabel labelPath = new NCTLabel();
+		private TelmeDor.VELRETORLabel labelPath = new VELRETORLabel();
 		private Label labelSplit = new Label();
 		public bool ShowSplit
 		{
@@ -177,9 +177,9 @@ public class DirectoryWnd : UserControl
 					if (labelSplit != null)
 					{
 						if (bShowSplit)
-							labelPath.BorderStyle = NCTLabel.tBorderStyle.CloseBorder;
+							labelPath.BorderStyle = VELRETORLabel.tBorderStyle.Single;
 						else
-							labelPath.BorderStyle = NCTLabel.tBorderStyle.FlatBorder;
+							labelPath.BorderStyle = VELRETORLabel.tBorderStyle.None;
 					}
 				}
 			}
@@ -425,7 +425,7 @@ public class DirectoryWnd : UserControl
 				}
 				catch (Exception ex)
 				{
-					NCTMessageBox.Show(this, ex.Message);
+					VELRETORMessageBox.Show(this, ex.Message);
 					return false;
 				}
 			}
@@ -510,7 +510,7 @@ public class DirectoryWnd : UserControl
 					}
 					catch (Exception ex)
 					{
-						NCTMessageBox.Show(this, ex.Message);
+						VELRETORMessageBox.Show(this, ex.Message);
 					}
 				}
 			}
@@ -557,7 +557,7 @@ public class DirectoryWnd : UserControl
 				return MainWndLeft;
 			}
 		}
-		public NCTCopyForm theCopyForm;
+		public VELRETORCopyForm theCopyForm;
     	public CopyClass theCopyClass;
     	public DeleteClass theDelClass;
 		public bool CopyBreakable(string src, string dest, bool move)
@@ -568,7 +568,7 @@ public class DirectoryWnd : UserControl
 			strSavePathSource = src.ToLower();
 			if (dest != null)
 				strSavePathDest = dest.ToLower();
-			theCopyForm = new NCTCopyForm(this, src, dest, move);
+			theCopyForm = new VELRETORCopyForm(this, src, dest, move);
 			theCopyClass = new CopyClass(src, dest, theCopyForm);
 			Thread wrkThread = new Thread(theCopyClass.DoWork);
 			wrkThread.Priority = ThreadPriority.BelowNormal;
@@ -593,7 +593,7 @@ public class DirectoryWnd : UserControl
 			strSavePathSource = src.ToLower();
 			if (dest != null)
 				strSavePathDest = dest.ToLower();
-			theCopyForm = new NCTCopyForm(this, src, dest, move);
+			theCopyForm = new VELRETORCopyForm(this, src, dest, move);
 			theCopyClass = new CopyClass(src, dest, theCopyForm, filenameArray);
 			Thread wrkThread = new Thread(theCopyClass.DoWork);
 			wrkThread.Priority = ThreadPriority.BelowNormal;
@@ -618,7 +618,7 @@ public class DirectoryWnd : UserControl
 			strSavePathDest = src.ToLower();
 			if (dest != null)
 				strSavePathSource = dest.ToLower();
-			theCopyForm = new NCTCopyForm(this, src, dest, move);
+			theCopyForm = new VELRETORCopyForm(this, src, dest, move);
 			theCopyForm.TextRecycle = TextRecycle;
 			theCopyForm.TextFailOnlyRead = TextFailOnlyRead;
 			theDelClass = new DeleteClass(src, dest, theCopyForm, filenameArray);
@@ -693,7 +693,7 @@ public class DirectoryWnd : UserControl
 				string str = "" + step + " " + ex.Message;
 				if (ex.InnerException != null)
 					str += ex.InnerException.Message;
-				NCTEventClass.EventSetMsgFromCSharpFire(0, 9, 902, str);
+				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, str);
 
 				Cursor.Current = Cursors.Default;
 			}
@@ -749,7 +749,7 @@ public class DirectoryWnd : UserControl
 			{
 				string str = Config.GetMemoryException(ex);
 				str += " - " + ex.StackTrace;
-				NCTEventClass.EventSetMsgFromCSharpFire(0, 9, 902, str);
+				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, str);
 			}
 		}
 		public void InitFillListView(string initPathName)
@@ -914,9 +914,9 @@ public class DirectoryWnd : UserControl
 		/// </summary>
 		public void SetClosed()
 		{
-			NCTEventClass.EventFileChangedStop -= new EventHandler(NCTEventClass_EventFileChangedStop);
-			NCTEventClass.EventFileModified -= new NCTEventClass.EventFileModifiedDelegate(NCTEventClass_EventFileModified);
-			NCTEventClass.EventFolderModified -= new NCTEventClass.EventFolderModifiedDelegate(NCTEventClass_EventFolderModified);
+			VELRETOREventClass.EventFileChangedStop -= new EventHandler(NCTEventClass_EventFileChangedStop);
+			VELRETOREventClass.EventFileModified -= new VELRETOREventClass.EventFileModifiedDelegate(NCTEventClass_EventFileModified);
+			VELRETOREventClass.EventFolderModified -= new VELRETOREventClass.EventFolderModifiedDelegate(NCTEventClass_EventFolderModified);
 			MainWndLeft = null;
 			MainWndRight = null;
 			RefreshItemControl = null;
@@ -948,7 +948,7 @@ public class DirectoryWnd : UserControl
                         Config.DialogDefParWidth = Convert.ToInt32(theListView.theHeaderBar.buttons[2].Width * Config.ScaleDPI);
                     }
                 }
-                Config.DialogDefSortby = fSortBy;
+                Config.DialogDefSortby = (int)fSortBy;
 			}
 			catch
 			{
@@ -980,7 +980,7 @@ public class DirectoryWnd : UserControl
 				catch (Exception ex)
 				{
 					string str = Config.GetMemoryException(ex);
-					NCTEventClass.EventSetMsgFromCSharpFire(12, 9, 902, "Dir. OnActive: " + str);
+					VELRETOREventClass.EventSetMsgFromCSharpFire(12, 9, 902, "Dir. OnActive: " + str);
 				}
 			}
 			else
@@ -1008,7 +1008,7 @@ public class DirectoryWnd : UserControl
 				catch (Exception ex)
 				{
 					string str = Config.GetMemoryException(ex);
-					NCTEventClass.EventSetMsgFromCSharpFire(12, 9, 902, "Dir. OnDeactive: " + str);
+					VELRETOREventClass.EventSetMsgFromCSharpFire(12, 9, 902, "Dir. OnDeactive: " + str);
 				}
 			}
 		}
@@ -1330,7 +1330,7 @@ public class DirectoryWnd : UserControl
 				}
 			}
 			if (empty)
-				NCTEventClass.EventFolderModifiedFire(TextRecycle, true);
+				VELRETOREventClass.EventFolderModifiedFire(TextRecycle, true);
 			theListView.theHeaderBar.Invalidate();
 			theListView.theItemArea.RefreshItemControl();
 		}
@@ -1516,8 +1516,8 @@ public class DirectoryWnd : UserControl
 			labelPath.Font = new Font(Config.FontNameForm, 10.0f, FontStyle.Regular);
 			labelPath.Bounds = new Rectangle(0, 0, ClientSize.Width, 20);
 			labelPath.Dock = DockStyle.Top;
-			labelPath.TextAlign = NCTLabel.tTextAlign.VCenter;
-			labelPath.AutoEllipsis = NCTLabel.EllipsisFormat.LeftAccordingControl;
+			labelPath.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
+			labelPath.AutoEllipsis = VELRETORLabel.EllipsisFormat.Start;
 			labelPath.Text = " " + fFolder;
 			labelPath.DoubleClick += new EventHandler(labelPath_DoubleClick);
 			labelPath.Visible = bShowLabelPath;
@@ -1586,12 +1586,12 @@ public class DirectoryWnd : UserControl
 
 			theListView.ButtonClickEventValue += new MultiListView.ButtonClickEvent(theListView_ButtonClickEventValue);
 
-			NCTEventClass.EventFileModified += new NCTEventClass.EventFileModifiedDelegate(NCTEventClass_EventFileModified);
-			NCTEventClass.EventFolderModified += new NCTEventClass.EventFolderModifiedDelegate(NCTEventClass_EventFolderModified);
+			VELRETOREventClass.EventFileModified += new VELRETOREventClass.EventFileModifiedDelegate(NCTEventClass_EventFileModified);
+			VELRETOREventClass.EventFolderModified += new VELRETOREventClass.EventFolderModifiedDelegate(NCTEventClass_EventFolderModified);
 			
 			SetMyFormStyle();
 
-			NCTEventClass.EventFileChangedStop += new EventHandler(NCTEventClass_EventFileChangedStop);
+			VELRETOREventClass.EventFileChangedStop += new EventHandler(NCTEventClass_EventFileChangedStop);
 			try
 			{
 				if (watcher != null)
@@ -1913,8 +1913,8 @@ public class DirectoryWnd : UserControl
 			catch (Exception ex)
 			{
 				string str = Config.GetMemoryException(ex);
-				NCTEventClass.EventSetMsgFromCSharpFire(0, 9, 902, str);
-				NCTMessageBox.Show(this, str);
+				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, str);
+				VELRETORMessageBox.Show(this, str);
 			}
 		}
 

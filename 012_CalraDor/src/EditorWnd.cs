@@ -267,7 +267,7 @@ namespace CalraDor
             if (Config.EnabledMyNCThtml)
             {
                 this.miWizardOn.Checked = this.ReadRegistry("WizardOn");
-                if (Common.State.CheckOption(10, 12, -1))
+                if (AlnoTo.Common.State.CheckOption(10, 12, -1))
                 {
                     this.velretorEditor.WizardOn = this.miWizardOn.Checked;
                     this.LorleToENa = true;
@@ -376,13 +376,13 @@ namespace CalraDor
                     if (value)
                     {
                         this.strMDI = "MDI ";
-                        this.miFile.Type = VelretorMenuItem.tItemMode.Mode_3;
+                        this.miFile.Type = VelretorMenuItem.tItemMode.Command;
                         this.miFile.Text = this.miFileSave.Text;
                     }
                     else
                     {
                         this.strMDI = "";
-                        this.miFile.Type = VelretorMenuItem.tItemMode.Mode_0;
+                        this.miFile.Type = VelretorMenuItem.tItemMode.Normal;
                         this.miFile.Text = this.strOldName;
                     }
                     this.miRunAut.Enabled = !this.bEditorForMDI;
@@ -1427,13 +1427,13 @@ namespace CalraDor
             if (this.softkeyForm != null)
             {
                 this.iChannelNr = 0;
-                if (Parameters.Params.NumbOfUsedChannels > 1)
+                if (AlnoTo.Parameters.Params.NumbOfUsedChannels > 1)
                 {
-                    this.miRunAut.Type = VelretorMenuItem.tItemMode.Mode_0;
+                    this.miRunAut.Type = VelretorMenuItem.tItemMode.Normal;
                     this.miRunAut.Command -= new VelretorMenuItem.tCommand(this.miRunAut_Command);
                     for (int i = 0; i < Config.NumberOfChannels; i++)
                     {
-                        if (Parameters.Params.Channel[i].Used)
+                        if (AlnoTo.Parameters.Params.Channel[i].Used)
                         {
                             this.miListAut[i] = new VelretorMenuItem
                             {
@@ -1662,7 +1662,7 @@ namespace CalraDor
                 {
                     if (this.enableSave)
                     {
-                        if (Common.State.NCAccessProtect[1])
+                        if (AlnoTo.Common.State.NCAccessProtect[1])
                         {
                             VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcPRGE);
                             return;
@@ -1696,7 +1696,7 @@ namespace CalraDor
                         {
                             FileInfo info3 = new FileInfo(this.fileName);
                             string extension = info3.Extension.ToLower();
-                            if (!Channel.Programs.CheckFileExtensionForNC(extension) && ((extension != ".ini") && ((extension != ".btn") && ((extension != ".mcd") && (extension != ".mes")))))
+                            if (!AlnoTo.Channel.Programs.CheckFileExtensionForNC(extension) && ((extension != ".ini") && ((extension != ".btn") && ((extension != ".mcd") && (extension != ".mes")))))
                             {
                                 VELRETORMessageBox.Show(this, this.fileName + "\r\n" + ResourceMain.EditorCannotSave);
                                 return;
@@ -1712,7 +1712,7 @@ namespace CalraDor
                                     VELRETORMessageBox.Show(this, ResourceMain.EditorOnlyRead);
                                     return;
                                 }
-                                if (Common.State.NCAccessProtect[0])
+                                if (AlnoTo.Common.State.NCAccessProtect[0])
                                 {
                                     VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcDIR);
                                     return;
@@ -1782,7 +1782,7 @@ namespace CalraDor
             {
                 if (this.enableSave)
                 {
-                    if (Common.State.NCAccessProtect[1])
+                    if (AlnoTo.Common.State.NCAccessProtect[1])
                     {
                         VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcPRGE);
                         return;
@@ -1835,7 +1835,7 @@ namespace CalraDor
                                 VELRETORMessageBox.Show(this, ResourceMain.EditorOnlyRead);
                                 return;
                             }
-                            if (Common.State.NCAccessProtect[0])
+                            if (AlnoTo.Common.State.NCAccessProtect[0])
                             {
                                 VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcDIR);
                                 return;
@@ -2352,7 +2352,7 @@ namespace CalraDor
 
         private void miInsDate_Command()
         {
-            this.velretorEditor.TextInsert(DateTime.Now.ToString(Language.GetDateTimeFormat));
+            this.velretorEditor.TextInsert(DateTime.Now.ToString(TelmeDor.Language.GetDateTimeFormat));
         }
 
         private void miInsWhile_Command()
@@ -2653,7 +2653,7 @@ namespace CalraDor
 
         private void miWizardOn_Command()
         {
-            if (Common.State.CheckOption(10, 12, -1) && this.LorleToENa)
+            if (AlnoTo.Common.State.CheckOption(10, 12, -1) && this.LorleToENa)
             {
                 this.velretorEditor.WizardOn = this.miWizardOn.Checked;
                 if (this.miWizardOn.Checked)
@@ -3107,19 +3107,19 @@ namespace CalraDor
             this.miFile.MenuItems.Add(this.miFileSave);
             this.miFile.MenuItems.Add(this.miFileSaveas);
             resources.ApplyResources(this.miFile, "miFile");
-            this.miFile.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miFile.Type = VelretorMenuItem.tItemMode.Normal;
             this.miFile.Command += new VelretorMenuItem.tCommand(this.miFile_Command);
             resources.ApplyResources(this.miFileNew, "miFileNew");
-            this.miFileNew.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miFileNew.Type = VelretorMenuItem.tItemMode.Command;
             this.miFileNew.Command += new VelretorMenuItem.tCommand(this.miFileNew_Command);
             resources.ApplyResources(this.miFileOpen, "miFileOpen");
-            this.miFileOpen.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miFileOpen.Type = VelretorMenuItem.tItemMode.Command;
             this.miFileOpen.Command += new VelretorMenuItem.tCommand(this.miFileOpen_Command);
             resources.ApplyResources(this.miFileSave, "miFileSave");
-            this.miFileSave.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miFileSave.Type = VelretorMenuItem.tItemMode.Command;
             this.miFileSave.Command += new VelretorMenuItem.tCommand(this.miFileSave_Command);
             resources.ApplyResources(this.miFileSaveas, "miFileSaveas");
-            this.miFileSaveas.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miFileSaveas.Type = VelretorMenuItem.tItemMode.Command;
             this.miFileSaveas.Command += new VelretorMenuItem.tCommand(this.miFileSaveas_Command);
             this.miEdit.MenuItems.Add(this.miEditUndo);
             this.miEdit.MenuItems.Add(this.miEditCut);
@@ -3132,36 +3132,36 @@ namespace CalraDor
             this.miEdit.MenuItems.Add(this.miEditComm);
             this.miEdit.MenuItems.Add(this.miEditCommUn);
             resources.ApplyResources(this.miEdit, "miEdit");
-            this.miEdit.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miEdit.Type = VelretorMenuItem.tItemMode.Normal;
             this.miEdit.Command += new VelretorMenuItem.tCommand(this.miEdit_Command);
             resources.ApplyResources(this.miEditUndo, "miEditUndo");
-            this.miEditUndo.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditUndo.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditUndo.Command += new VelretorMenuItem.tCommand(this.miEditUndo_Command);
             resources.ApplyResources(this.miEditCut, "miEditCut");
-            this.miEditCut.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditCut.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditCut.Command += new VelretorMenuItem.tCommand(this.miEditCut_Command);
             resources.ApplyResources(this.miEditCopy, "miEditCopy");
-            this.miEditCopy.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditCopy.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditCopy.Command += new VelretorMenuItem.tCommand(this.miEditCopy_Command);
             resources.ApplyResources(this.miEditPaste, "miEditPaste");
-            this.miEditPaste.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditPaste.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditPaste.Command += new VelretorMenuItem.tCommand(this.miEditPaste_Command);
             resources.ApplyResources(this.miEditSelAll, "miEditSelAll");
-            this.miEditSelAll.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditSelAll.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditSelAll.Command += new VelretorMenuItem.tCommand(this.miEditSelAll_Command);
             resources.ApplyResources(this.miEditSelLine, "miEditSelLine");
-            this.miEditSelLine.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditSelLine.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditSelLine.Command += new VelretorMenuItem.tCommand(this.miEditSelLine_Command);
             resources.ApplyResources(this.miEdit6, "miEdit6");
-            this.miEdit6.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEdit6.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miWizard, "miWizard");
-            this.miWizard.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miWizard.Type = VelretorMenuItem.tItemMode.Command;
             this.miWizard.Command += new VelretorMenuItem.tCommand(this.miWizard_Command);
             resources.ApplyResources(this.miEditComm, "miEditComm");
-            this.miEditComm.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditComm.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditComm.Command += new VelretorMenuItem.tCommand(this.miEditComm_Command);
             resources.ApplyResources(this.miEditCommUn, "miEditCommUn");
-            this.miEditCommUn.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditCommUn.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditCommUn.Command += new VelretorMenuItem.tCommand(this.miEditCommUn_Command);
             this.miEditSearch.MenuItems.Add(this.miSearchNext);
             this.miEditSearch.MenuItems.Add(this.miSearchLast);
@@ -3174,37 +3174,37 @@ namespace CalraDor
             this.miEditSearch.MenuItems.Add(this.miSearchCRLF);
             this.miEditSearch.MenuItems.Add(this.miSearchCRLFrepl);
             resources.ApplyResources(this.miEditSearch, "miEditSearch");
-            this.miEditSearch.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miEditSearch.Type = VelretorMenuItem.tItemMode.Normal;
             this.miEditSearch.Command += new VelretorMenuItem.tCommand(this.miEditSearch_Command);
             this.miEditSearch.EscapePressed += new VelretorMenuItem.tCommand(this.miEditSearch_EscapePressed);
             resources.ApplyResources(this.miSearchNext, "miSearchNext");
-            this.miSearchNext.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miSearchNext.Type = VelretorMenuItem.tItemMode.Command;
             this.miSearchNext.Command += new VelretorMenuItem.tCommand(this.miSearchNext_Command);
             resources.ApplyResources(this.miSearchLast, "miSearchLast");
-            this.miSearchLast.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miSearchLast.Type = VelretorMenuItem.tItemMode.Command;
             this.miSearchLast.Command += new VelretorMenuItem.tCommand(this.miSearchLast_Command);
             resources.ApplyResources(this.miSearchRepl, "miSearchRepl");
-            this.miSearchRepl.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miSearchRepl.Type = VelretorMenuItem.tItemMode.Command;
             this.miSearchRepl.Command += new VelretorMenuItem.tCommand(this.miSearchRepl_Command);
             resources.ApplyResources(this.miSearchReplAll, "miSearchReplAll");
-            this.miSearchReplAll.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miSearchReplAll.Type = VelretorMenuItem.tItemMode.Command;
             this.miSearchReplAll.Command += new VelretorMenuItem.tCommand(this.miSearchReplAll_Command);
             resources.ApplyResources(this.miSearchCancel, "miSearchCancel");
-            this.miSearchCancel.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miSearchCancel.Type = VelretorMenuItem.tItemMode.Command;
             this.miSearchCancel.Command += new VelretorMenuItem.tCommand(this.miSearchCancel_Command);
             resources.ApplyResources(this.miSearchLower, "miSearchLower");
-            this.miSearchLower.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miSearchLower.Type = VelretorMenuItem.tItemMode.Check;
             this.miSearchLower.Command += new VelretorMenuItem.tCommand(this.miSearchLower_Command);
             resources.ApplyResources(this.miCheckCRLF, "miCheckCRLF");
             this.miCheckCRLF.Text = "Check CR-LF";
             this.miCheckCRLF.Name = "miCheckCRLF";
-            this.miCheckCRLF.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miCheckCRLF.Type = VelretorMenuItem.tItemMode.Command;
             this.miCheckCRLF.Command += new VelretorMenuItem.tCommand(this.miCheckCRLF_Command);
             resources.ApplyResources(this.miSearchCRLF, "miSearchCRLF");
-            this.miSearchCRLF.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miSearchCRLF.Type = VelretorMenuItem.tItemMode.Command;
             this.miSearchCRLF.Command += new VelretorMenuItem.tCommand(this.miSearchCRLF_Command);
             resources.ApplyResources(this.miSearchCRLFrepl, "miSearchCRLFrepl");
-            this.miSearchCRLFrepl.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miSearchCRLFrepl.Type = VelretorMenuItem.tItemMode.Command;
             this.miSearchCRLFrepl.Command += new VelretorMenuItem.tCommand(this.miSearchCRLFrepl_Command);
             this.miInsert.MenuItems.Add(this.miInsMix);
             this.miInsert.MenuItems.Add(this.miInsData);
@@ -3213,7 +3213,7 @@ namespace CalraDor
             this.miInsert.MenuItems.Add(this.miInsFnc);
             this.miInsert.MenuItems.Add(this.miInsCoord);
             resources.ApplyResources(this.miInsert, "miInsert");
-            this.miInsert.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miInsert.Type = VelretorMenuItem.tItemMode.Normal;
             this.miInsert.Command += new VelretorMenuItem.tCommand(this.miInsert_Command);
             this.miInsMix.MenuItems.Add(this.miInsNumber);
             this.miInsMix.MenuItems.Add(this.miInsDate);
@@ -3224,7 +3224,7 @@ namespace CalraDor
             this.miInsMix.MenuItems.Add(this.miInsAx);
             this.miInsMix.MenuItems.Add(this.miInsAxnum);
             resources.ApplyResources(this.miInsMix, "miInsMix");
-            this.miInsMix.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miInsMix.Type = VelretorMenuItem.tItemMode.Normal;
             this.miInsMix.Command += new VelretorMenuItem.tCommand(this.miInsMix_Command);
             this.miInsData.MenuItems.Add(this.miInsPopen);
             this.miInsData.MenuItems.Add(this.miInsPclos);
@@ -3233,49 +3233,49 @@ namespace CalraDor
             this.miInsData.MenuItems.Add(this.miInsFopen);
             this.miInsData.MenuItems.Add(this.miInsFclos);
             resources.ApplyResources(this.miInsData, "miInsData");
-            this.miInsData.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miInsData.Type = VelretorMenuItem.tItemMode.Normal;
             this.miInsData.Command += new VelretorMenuItem.tCommand(this.miInsData_Command);
             resources.ApplyResources(this.miInsNumber, "miInsNumber");
-            this.miInsNumber.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsNumber.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsNumber.Command += new VelretorMenuItem.tCommand(this.miInsNumber_Command);
             resources.ApplyResources(this.miInsDate, "miInsDate");
-            this.miInsDate.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsDate.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsDate.Command += new VelretorMenuItem.tCommand(this.miInsDate_Command);
             resources.ApplyResources(this.miInsWhile, "miInsWhile");
-            this.miInsWhile.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsWhile.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsWhile.Command += new VelretorMenuItem.tCommand(this.miInsWhile_Command);
             resources.ApplyResources(this.miInsDO, "miInsDO");
-            this.miInsDO.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsDO.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsDO.Command += new VelretorMenuItem.tCommand(this.miInsDO_Command);
             resources.ApplyResources(this.miInsEND, "miInsEND");
-            this.miInsEND.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsEND.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsEND.Command += new VelretorMenuItem.tCommand(this.miInsEND_Command);
             resources.ApplyResources(this.miInsBprnt, "miInsBprnt");
-            this.miInsBprnt.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsBprnt.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsBprnt.Command += new VelretorMenuItem.tCommand(this.miInsBprnt_Command);
             resources.ApplyResources(this.miInsDprnt, "miInsDprnt");
-            this.miInsDprnt.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsDprnt.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsDprnt.Command += new VelretorMenuItem.tCommand(this.miInsDprnt_Command);
             resources.ApplyResources(this.miInsPopen, "miInsPopen");
-            this.miInsPopen.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsPopen.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsPopen.Command += new VelretorMenuItem.tCommand(this.miInsPopen_Command);
             resources.ApplyResources(this.miInsPclos, "miInsPclos");
-            this.miInsPclos.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsPclos.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsPclos.Command += new VelretorMenuItem.tCommand(this.miInsPclos_Command);
             resources.ApplyResources(this.miInsFopen, "miInsFopen");
-            this.miInsFopen.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsFopen.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsFopen.Command += new VelretorMenuItem.tCommand(this.miInsFopen_Command);
             resources.ApplyResources(this.miInsFclos, "miInsFclos");
-            this.miInsFclos.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsFclos.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsFclos.Command += new VelretorMenuItem.tCommand(this.miInsFclos_Command);
             resources.ApplyResources(this.miInsSetvn, "miInsSetvn");
-            this.miInsSetvn.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsSetvn.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsSetvn.Command += new VelretorMenuItem.tCommand(this.miInsSetvn_Command);
             resources.ApplyResources(this.miInsAx, "miInsAx");
-            this.miInsAx.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsAx.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsAx.Command += new VelretorMenuItem.tCommand(this.miInsAx_Command);
             resources.ApplyResources(this.miInsAxnum, "miInsAxnum");
-            this.miInsAxnum.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsAxnum.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsAxnum.Command += new VelretorMenuItem.tCommand(this.miInsAxnum_Command);
             this.miInsCond.MenuItems.Add(this.miInsIF);
             this.miInsCond.MenuItems.Add(this.miInsLT);
@@ -3288,37 +3288,37 @@ namespace CalraDor
             this.miInsCond.MenuItems.Add(this.miInsTHEN);
             this.miInsCond.MenuItems.Add(this.miIns10);
             resources.ApplyResources(this.miInsCond, "miInsCond");
-            this.miInsCond.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miInsCond.Type = VelretorMenuItem.tItemMode.Normal;
             this.miInsCond.Command += new VelretorMenuItem.tCommand(this.miInsCond_Command);
             resources.ApplyResources(this.miInsIF, "miInsIF");
-            this.miInsIF.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsIF.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsIF.Command += new VelretorMenuItem.tCommand(this.miInsIF_Command);
             resources.ApplyResources(this.miInsLT, "miInsLT");
-            this.miInsLT.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsLT.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsLT.Command += new VelretorMenuItem.tCommand(this.miInsLT_Command);
             resources.ApplyResources(this.miInsLE, "miInsLE");
-            this.miInsLE.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsLE.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsLE.Command += new VelretorMenuItem.tCommand(this.miInsLE_Command);
             resources.ApplyResources(this.miInsEQ, "miInsEQ");
-            this.miInsEQ.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsEQ.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsEQ.Command += new VelretorMenuItem.tCommand(this.miInsEQ_Command);
             resources.ApplyResources(this.miInsNE, "miInsNE");
-            this.miInsNE.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsNE.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsNE.Command += new VelretorMenuItem.tCommand(this.miInsNE_Command);
             resources.ApplyResources(this.miInsGE, "miInsGE");
-            this.miInsGE.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsGE.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsGE.Command += new VelretorMenuItem.tCommand(this.miInsGE_Command);
             resources.ApplyResources(this.miInsGT, "miInsGT");
-            this.miInsGT.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsGT.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsGT.Command += new VelretorMenuItem.tCommand(this.miInsGT_Command);
             resources.ApplyResources(this.miInsGOTO, "miInsGOTO");
-            this.miInsGOTO.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsGOTO.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsGOTO.Command += new VelretorMenuItem.tCommand(this.miInsGOTO_Command);
             resources.ApplyResources(this.miInsTHEN, "miInsTHEN");
-            this.miInsTHEN.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsTHEN.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsTHEN.Command += new VelretorMenuItem.tCommand(this.miInsTHEN_Command);
             resources.ApplyResources(this.miIns10, "miIns10");
-            this.miIns10.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miIns10.Type = VelretorMenuItem.tItemMode.Command;
             this.miIns10.Command += new VelretorMenuItem.tCommand(this.miIns10_Command);
             this.miInsOpr.MenuItems.Add(this.miInsABS);
             this.miInsOpr.MenuItems.Add(this.miInsBIN);
@@ -3331,37 +3331,37 @@ namespace CalraDor
             this.miInsOpr.MenuItems.Add(this.miInsAND);
             this.miInsOpr.MenuItems.Add(this.miInsMOD);
             resources.ApplyResources(this.miInsOpr, "miInsOpr");
-            this.miInsOpr.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miInsOpr.Type = VelretorMenuItem.tItemMode.Normal;
             this.miInsOpr.Command += new VelretorMenuItem.tCommand(this.miInsOpr_Command);
             resources.ApplyResources(this.miInsABS, "miInsABS");
-            this.miInsABS.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsABS.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsABS.Command += new VelretorMenuItem.tCommand(this.miInsABS_Command);
             resources.ApplyResources(this.miInsBIN, "miInsBIN");
-            this.miInsBIN.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsBIN.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsBIN.Command += new VelretorMenuItem.tCommand(this.miInsBIN_Command);
             resources.ApplyResources(this.miInsBCD, "miInsBCD");
-            this.miInsBCD.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsBCD.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsBCD.Command += new VelretorMenuItem.tCommand(this.miInsBCD_Command);
             resources.ApplyResources(this.miInsFIX, "miInsFIX");
-            this.miInsFIX.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsFIX.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsFIX.Command += new VelretorMenuItem.tCommand(this.miInsFIX_Command);
             resources.ApplyResources(this.miInsFUP, "miInsFUP");
-            this.miInsFUP.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsFUP.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsFUP.Command += new VelretorMenuItem.tCommand(this.miInsFUP_Command);
             resources.ApplyResources(this.miInsNOT, "miInsNOT");
-            this.miInsNOT.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsNOT.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsNOT.Command += new VelretorMenuItem.tCommand(this.miInsNOT_Command);
             resources.ApplyResources(this.miInsOR, "miInsOR");
-            this.miInsOR.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsOR.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsOR.Command += new VelretorMenuItem.tCommand(this.miInsOR_Command);
             resources.ApplyResources(this.miInsXOR, "miInsXOR");
-            this.miInsXOR.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsXOR.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsXOR.Command += new VelretorMenuItem.tCommand(this.miInsXOR_Command);
             resources.ApplyResources(this.miInsAND, "miInsAND");
-            this.miInsAND.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsAND.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsAND.Command += new VelretorMenuItem.tCommand(this.miInsAND_Command);
             resources.ApplyResources(this.miInsMOD, "miInsMOD");
-            this.miInsMOD.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsMOD.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsMOD.Command += new VelretorMenuItem.tCommand(this.miInsMOD_Command);
             this.miInsFnc.MenuItems.Add(this.miInsSIN);
             this.miInsFnc.MenuItems.Add(this.miInsCOS);
@@ -3373,37 +3373,37 @@ namespace CalraDor
             this.miInsFnc.MenuItems.Add(this.miInsLN);
             this.miInsFnc.MenuItems.Add(this.miInsSQRT);
             resources.ApplyResources(this.miInsFnc, "miInsFnc");
-            this.miInsFnc.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miInsFnc.Type = VelretorMenuItem.tItemMode.Normal;
             this.miInsFnc.Command += new VelretorMenuItem.tCommand(this.miInsFnc_Command);
             resources.ApplyResources(this.miInsSIN, "miInsSIN");
-            this.miInsSIN.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsSIN.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsSIN.Command += new VelretorMenuItem.tCommand(this.miInsSIN_Command);
             resources.ApplyResources(this.miInsCOS, "miInsCOS");
-            this.miInsCOS.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsCOS.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsCOS.Command += new VelretorMenuItem.tCommand(this.miInsCOS_Command);
             resources.ApplyResources(this.miInsTAN, "miInsTAN");
-            this.miInsTAN.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsTAN.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsTAN.Command += new VelretorMenuItem.tCommand(this.miInsTAN_Command);
             resources.ApplyResources(this.miInsEXP, "miInsEXP");
-            this.miInsEXP.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsEXP.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsEXP.Command += new VelretorMenuItem.tCommand(this.miInsEXP_Command);
             resources.ApplyResources(this.miInsASIN, "miInsASIN");
-            this.miInsASIN.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsASIN.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsASIN.Command += new VelretorMenuItem.tCommand(this.miInsASIN_Command);
             resources.ApplyResources(this.miInsACOS, "miInsACOS");
-            this.miInsACOS.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsACOS.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsACOS.Command += new VelretorMenuItem.tCommand(this.miInsACOS_Command);
             resources.ApplyResources(this.miInsATAN, "miInsATAN");
-            this.miInsATAN.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsATAN.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsATAN.Command += new VelretorMenuItem.tCommand(this.miInsATAN_Command);
             resources.ApplyResources(this.miInsLN, "miInsLN");
-            this.miInsLN.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsLN.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsLN.Command += new VelretorMenuItem.tCommand(this.miInsLN_Command);
             resources.ApplyResources(this.miInsSQRT, "miInsSQRT");
-            this.miInsSQRT.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsSQRT.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsSQRT.Command += new VelretorMenuItem.tCommand(this.miInsSQRT_Command);
             resources.ApplyResources(this.miInsCoord, "miInsCoord");
-            this.miInsCoord.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miInsCoord.Type = VelretorMenuItem.tItemMode.Command;
             this.miInsCoord.Command += new VelretorMenuItem.tCommand(this.miInsCoord_Command);
             this.miNr.MenuItems.Add(this.miNrRenum);
             this.miNr.MenuItems.Add(this.miNrCancel);
@@ -3411,97 +3411,97 @@ namespace CalraDor
             this.miNr.MenuItems.Add(this.miNr3);
             this.miNr.MenuItems.Add(this.miNrAuto);
             resources.ApplyResources(this.miNr, "miNr");
-            this.miNr.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miNr.Type = VelretorMenuItem.tItemMode.Normal;
             this.miNr.Command += new VelretorMenuItem.tCommand(this.miNr_Command);
             resources.ApplyResources(this.miNrRenum, "miNrRenum");
-            this.miNrRenum.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miNrRenum.Type = VelretorMenuItem.tItemMode.Command;
             this.miNrRenum.Command += new VelretorMenuItem.tCommand(this.miNrRenum_Command);
             resources.ApplyResources(this.miNrCancel, "miNrCancel");
-            this.miNrCancel.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miNrCancel.Type = VelretorMenuItem.tItemMode.Command;
             this.miNrCancel.Command += new VelretorMenuItem.tCommand(this.miNrCancel_Command);
             resources.ApplyResources(this.miNr2, "miNr2");
-            this.miNr2.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miNr2.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miNr3, "miNr3");
-            this.miNr3.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miNr3.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miNrAuto, "miNrAuto");
-            this.miNrAuto.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miNrAuto.Type = VelretorMenuItem.tItemMode.Check;
             this.miNrAuto.Command += new VelretorMenuItem.tCommand(this.miNrAuto_Command);
             resources.ApplyResources(this.miRunAut, "miRunAut");
-            this.miRunAut.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miRunAut.Type = VelretorMenuItem.tItemMode.Command;
             this.miRunAut.Command += new VelretorMenuItem.tCommand(this.miRunAut_Command);
             resources.ApplyResources(this.miEdit7, "miEdit7");
-            this.miEdit7.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEdit7.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miEdit8, "miEdit8");
-            this.miEdit8.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEdit8.Type = VelretorMenuItem.tItemMode.Command;
             this.miProp.MenuItems.Add(this.miPropArchive);
             this.miProp.MenuItems.Add(this.miPropRead);
             this.miProp.MenuItems.Add(this.miPropHidden);
             this.miProp.MenuItems.Add(this.miPropSystem);
             resources.ApplyResources(this.miProp, "miProp");
-            this.miProp.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miProp.Type = VelretorMenuItem.tItemMode.Normal;
             resources.ApplyResources(this.miPropArchive, "miPropArchive");
-            this.miPropArchive.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miPropArchive.Type = VelretorMenuItem.tItemMode.Check;
             this.miPropArchive.Command += new VelretorMenuItem.tCommand(this.miPropArchive_Command);
             resources.ApplyResources(this.miPropRead, "miPropRead");
-            this.miPropRead.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miPropRead.Type = VelretorMenuItem.tItemMode.Check;
             this.miPropRead.Command += new VelretorMenuItem.tCommand(this.miPropRead_Command);
             resources.ApplyResources(this.miPropHidden, "miPropHidden");
-            this.miPropHidden.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miPropHidden.Type = VelretorMenuItem.tItemMode.Check;
             this.miPropHidden.Command += new VelretorMenuItem.tCommand(this.miPropHidden_Command);
             resources.ApplyResources(this.miPropSystem, "miPropSystem");
-            this.miPropSystem.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miPropSystem.Type = VelretorMenuItem.tItemMode.Check;
             this.miPropSystem.Command += new VelretorMenuItem.tCommand(this.miPropSystem_Command);
             resources.ApplyResources(this.miEditOp2, "miEditOp2");
-            this.miEditOp2.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditOp2.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miEditOp3, "miEditOp3");
-            this.miEditOp3.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditOp3.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miEditOp4, "miEditOp4");
-            this.miEditOp4.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditOp4.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miEditOp5, "miEditOp5");
-            this.miEditOp5.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditOp5.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miEditOp6, "miEditOp6");
-            this.miEditOp6.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditOp6.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miEditOp7, "miEditOp7");
-            this.miEditOp7.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditOp7.Type = VelretorMenuItem.tItemMode.Command;
             resources.ApplyResources(this.miEditOp8, "miEditOp8");
-            this.miEditOp8.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditOp8.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditOpFont.MenuItems.Add(this.miSetSmall);
             this.miEditOpFont.MenuItems.Add(this.miSetMiddle);
             this.miEditOpFont.MenuItems.Add(this.miSetBlock);
             this.miEditOpFont.MenuItems.Add(this.miSetCustom);
             resources.ApplyResources(this.miEditOpFont, "miEditOpFont");
-            this.miEditOpFont.Type = VelretorMenuItem.tItemMode.Mode_0;
+            this.miEditOpFont.Type = VelretorMenuItem.tItemMode.Normal;
             this.miEditOpFont.Command += new VelretorMenuItem.tCommand(this.miEditOpFont_Command);
             this.miSetSmall.Checked = true;
             resources.ApplyResources(this.miSetSmall, "miSetSmall");
-            this.miSetSmall.Type = VelretorMenuItem.tItemMode.Mode_2;
+            this.miSetSmall.Type = VelretorMenuItem.tItemMode.Radio;
             this.miSetSmall.Command += new VelretorMenuItem.tCommand(this.miSetSmall_Command);
             resources.ApplyResources(this.miSetMiddle, "miSetMiddle");
-            this.miSetMiddle.Type = VelretorMenuItem.tItemMode.Mode_2;
+            this.miSetMiddle.Type = VelretorMenuItem.tItemMode.Radio;
             this.miSetMiddle.Command += new VelretorMenuItem.tCommand(this.miSetMiddle_Command);
             resources.ApplyResources(this.miSetBlock, "miSetBlock");
-            this.miSetBlock.Type = VelretorMenuItem.tItemMode.Mode_2;
+            this.miSetBlock.Type = VelretorMenuItem.tItemMode.Radio;
             this.miSetBlock.Command += new VelretorMenuItem.tCommand(this.miSetBlock_Command);
             resources.ApplyResources(this.miSetCustom, "miSetCustom");
-            this.miSetCustom.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miSetCustom.Type = VelretorMenuItem.tItemMode.Command;
             this.miSetCustom.Command += new VelretorMenuItem.tCommand(this.miSetCustom_Command);
             resources.ApplyResources(this.miEditOpHelp, "miEditOpHelp");
-            this.miEditOpHelp.Type = VelretorMenuItem.tItemMode.Mode_3;
+            this.miEditOpHelp.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditOpHelp.Command += new VelretorMenuItem.tCommand(this.miEditOpHelp_Command);
             resources.ApplyResources(this.miSetBlockBreak, "miSetBlockBreak");
-            this.miSetBlockBreak.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miSetBlockBreak.Type = VelretorMenuItem.tItemMode.Check;
             this.miSetBlockBreak.Command += new VelretorMenuItem.tCommand(this.miSetBlockBreak_Command);
             this.miWizardOn.Text = "lorleTo ON";
-            this.miWizardOn.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miWizardOn.Type = VelretorMenuItem.tItemMode.Check;
             this.miWizardOn.Command += new VelretorMenuItem.tCommand(this.miWizardOn_Command);
             this.miWizardAutSize.Text = "lorleTo Autosize";
-            this.miWizardAutSize.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miWizardAutSize.Type = VelretorMenuItem.tItemMode.Check;
             this.miWizardAutSize.Command += new VelretorMenuItem.tCommand(this.miWizardAutSize_Command);
             this.miScriptErrorSupressed.Text = "Err. Supressed";
-            this.miScriptErrorSupressed.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miScriptErrorSupressed.Type = VelretorMenuItem.tItemMode.Check;
             this.miScriptErrorSupressed.Command += new VelretorMenuItem.tCommand(this.miScriptErrorSupressed_Command);
             this.miEnCommFromT.Text = "Comment from T value";
-            this.miEnCommFromT.Type = VelretorMenuItem.tItemMode.Mode_1;
+            this.miEnCommFromT.Type = VelretorMenuItem.tItemMode.Check;
             this.miEnCommFromT.Command += new VelretorMenuItem.tCommand(this.miEnCommFromT_Command);
             base.AutoScaleDimensions = new SizeF(96f, 96f);
             base.AutoScaleMode = AutoScaleMode.Dpi;

@@ -562,27 +562,27 @@ namespace CalraDor
             // 
             this.miOk.MenuImage = null;
             this.miOk.Text = "Ok";
-            this.miOk.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.miOk.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miOk.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miOk_Command);
             // 
             // miCancel
             // 
             this.miCancel.MenuImage = null;
             this.miCancel.Text = "Cancel";
-            this.miCancel.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.miCancel.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miCancel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miCancel_Command);
             // 
             // mi2
             // 
             this.mi2.MenuImage = null;
             this.mi2.Text = "";
-            this.mi2.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.mi2.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // mi3
             // 
             this.mi3.MenuImage = null;
             this.mi3.Text = "";
-            this.mi3.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.mi3.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // RenumberForm
             // 

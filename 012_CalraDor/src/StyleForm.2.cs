@@ -342,56 +342,56 @@ namespace CalraDor
             // 
     this.miTouchCal.MenuImage = null;
             this.miTouchCal.Text = "Touch Calibration";
-            this.miTouchCal.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.miTouchCal.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             this.miTouchCal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miTouchCal_Command);
             // 
             // menuItem2
             // 
     this.menuItem2.MenuImage = null;
             this.menuItem2.Text = "";
-            this.menuItem2.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.menuItem2.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // menuItem3
             // 
     this.menuItem3.MenuImage = null;
             this.menuItem3.Text = "";
-            this.menuItem3.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.menuItem3.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // menuItem4
             // 
     this.menuItem4.MenuImage = null;
             this.menuItem4.Text = "";
-            this.menuItem4.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.menuItem4.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // menuItem5
             // 
     this.menuItem5.MenuImage = null;
             this.menuItem5.Text = "";
-            this.menuItem5.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.menuItem5.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // menuItem6
             // 
     this.menuItem6.MenuImage = null;
             this.menuItem6.Text = "";
-            this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // menuItem7
             // 
     this.menuItem7.MenuImage = null;
             this.menuItem7.Text = "";
-            this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // menuItem8
             // 
     this.menuItem8.MenuImage = null;
             this.menuItem8.Text = "";
-            this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // menuItem1
             // 
     this.menuItem1.MenuImage = null;
             this.menuItem1.Text = "";
-            this.menuItem1.Type = TelmeDor.VelretorMenuItem.tItemMode.tSubmenu;
+            this.menuItem1.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             //
             // SettingsTab
             //

@@ -124,7 +124,7 @@ namespace CalraDor
             labelMemInfoS.Size = new System.Drawing.Size(202, 76);
             labelMemInfoS.TabIndex = 5;
             labelMemInfoS.Text = "Memory:";
-            labelMemInfoS.TextAlign = VELRETORLabel.tTextAlign.MultilineRight;
+            labelMemInfoS.TextAlign = VELRETORLabel.tTextAlign.TopRight;
             labelMemInfoS.VisibleAllText = true;
             // 
             // trackMem
@@ -148,7 +148,7 @@ namespace CalraDor
             labelMemInfo.Size = new System.Drawing.Size(272, 76);
             labelMemInfo.TabIndex = 9;
             labelMemInfo.Text = "Memory:";
-            labelMemInfo.TextAlign = VELRETORLabel.tTextAlign.Left;
+            labelMemInfo.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             labelMemInfo.VisibleAllText = true;
             // 
             // labelMem
@@ -543,7 +543,7 @@ namespace CalraDor
             // 
             // labelMailTUserName
             // 
-            labelMailTUserName.BorderStyle = VELRETORLabel.tBorderStyle.Black1;
+            labelMailTUserName.BorderStyle = VELRETORLabel.tBorderStyle.Single;
             labelMailTUserName.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10F, Config.FontStyleText);
             labelMailTUserName.Location = new System.Drawing.Point(142, 145);
             labelMailTUserName.Name = "labelMailTUserName";
@@ -572,7 +572,7 @@ namespace CalraDor
             // 
             // labelMailTPassword
             // 
-            labelMailTPassword.BorderStyle = VELRETORLabel.tBorderStyle.Black1;
+            labelMailTPassword.BorderStyle = VELRETORLabel.tBorderStyle.Single;
             labelMailTPassword.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10F, Config.FontStyleText);
             labelMailTPassword.Location = new System.Drawing.Point(142, 175);
             labelMailTPassword.Name = "labelMailTPassword";
@@ -601,13 +601,13 @@ namespace CalraDor
             // 
             // labelMailTSendTo
             // 
-            labelMailTSendTo.BorderStyle = VELRETORLabel.tBorderStyle.Black1;
+            labelMailTSendTo.BorderStyle = VELRETORLabel.tBorderStyle.Single;
             labelMailTSendTo.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10F, Config.FontStyleText);
             labelMailTSendTo.Location = new System.Drawing.Point(310, 115);
             labelMailTSendTo.Name = "labelMailTSendTo";
             labelMailTSendTo.Size = new System.Drawing.Size(110, 23);
             labelMailTSendTo.Text = "";
-            labelMailTSendTo.TextAlign = VELRETORLabel.tTextAlign.Right;
+            labelMailTSendTo.TextAlign = VELRETORLabel.tTextAlign.MiddleRight;
             //
             // labelMailSendCc
             //

@@ -286,7 +286,7 @@ namespace CalraDor
             this.label_AddTime.Size = new System.Drawing.Size(130, 18);
             this.label_AddTime.TabIndex = 12;
             this.label_AddTime.Text = "Additional Time";
-            this.label_AddTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+            this.label_AddTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.label_AddTime.VisibleAllText = true;
             this.buttonDelay.BorderColor = System.Drawing.SystemColors.ControlLight;
             this.buttonDelay.BorderRounded = true;
@@ -332,7 +332,7 @@ namespace CalraDor
             this.labelOptMod.TabIndex = 11;
             this.labelOptMod.TabStop = false;
             this.labelOptMod.Text = "File operations:";
-            this.labelOptMod.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Left;
+            this.labelOptMod.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.labelOptMod.VisibleAllText = true;
             this.buttonGenerate.BorderColor = System.Drawing.SystemColors.ControlLight;
             this.buttonGenerate.BorderRounded = true;
@@ -365,7 +365,7 @@ namespace CalraDor
             this.labelProgress.TabIndex = 6;
             this.labelProgress.TabStop = false;
             this.labelProgress.Text = "Progress...";
-            this.labelProgress.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Left;
+            this.labelProgress.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.labelProgress.VisibleAllText = true;
             this.comboPermType.Anchor = ((AnchorStyles)(AnchorStyles.Left));
             this.comboPermType.Font = new System.Drawing.Font("Tahoma", 10F, Config.FontStyleText);
@@ -398,7 +398,7 @@ namespace CalraDor
 
             this.textPermissions.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left)));
             this.textPermissions.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.textPermissions.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Simple;
+            this.textPermissions.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.textPermissions.Font = new System.Drawing.Font("Tahoma", 8F, Config.FontStyleText);
             this.textPermissions.Location = new System.Drawing.Point(6, 7);
             this.textPermissions.MultiLine = true;

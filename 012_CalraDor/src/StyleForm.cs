@@ -10,8 +10,6 @@ using System.IO.Compression;
 using System.Xml.Serialization;
 using System.Net.Mail;
 using TelmeDor;
-using VELRETOR;
-using NCTsec;
 
 namespace CalraDor
 {

@@ -12,7 +12,7 @@ private void InitializeComponentPart2()
 {
     this.btnCancel.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnCancel.BorderRounded = true; 
-    this.btnCancel.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnCancel.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnCancel.ButtonImage = null;
     this.btnCancel.ButtonSecondImage = null;            
     this.btnCancel.InactiveBackColor = System.Drawing.SystemColors.ControlLight; 
@@ -32,7 +32,7 @@ private void InitializeComponentPart2()
     this.btnApply.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right))); 
     this.btnApply.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnApply.BorderRounded = true; 
-    this.btnApply.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnApply.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnApply.ButtonImage = null;
     this.btnApply.ButtonSecondImage = null;
     this.btnApply.InactiveBackColor = System.Drawing.SystemColors.ControlLight; 
@@ -72,7 +72,7 @@ private void InitializeComponentPart2()
 
     this.btnSelInactive.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnSelInactive.BorderRounded = true; 
-    this.btnSelInactive.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnSelInactive.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnSelInactive.ButtonImage = null;
     this.btnSelInactive.ButtonSecondImage = null;
     this.btnSelInactive.Font = new System.Drawing.Font(Config.FontNameForm, 10F, Config.FontStyleText); 
@@ -327,7 +327,7 @@ private void InitializeComponentPart2()
     this.btnCal.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right))); 
     this.btnCal.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnCal.BorderRounded = true; 
-    this.btnCal.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnCal.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnCal.ButtonImage = null;
     this.btnCal.ButtonSecondImage = null;
     this.btnCal.Font = new System.Drawing.Font(Config.FontNameForm, 10F, Config.FontStyleText); 
@@ -396,7 +396,7 @@ private void InitializeComponentPart2()
     this.panelXmlIcons.Size = new System.Drawing.Size(504, 26);
 
     this.labelXmlIcons.Font = new System.Drawing.Font(Config.FontNameForm, 10F, Config.FontStyleText); 
-    this.labelXmlIcons.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right; 
+    this.labelXmlIcons.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleRight; 
     this.labelXmlIcons.Location = new System.Drawing.Point(2, 3); 
     this.labelXmlIcons.Name = "labelXmlIcons"; 
     this.labelXmlIcons.Size = new System.Drawing.Size(130, 20); 
@@ -531,7 +531,7 @@ private void InitializeComponentPart2()
     this.btnCancel1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right))); 
     this.btnCancel1.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnCancel1.BorderRounded = true; 
-    this.btnCancel1.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnCancel1.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnCancel1.ButtonImage = null;
     this.btnCancel1.ButtonSecondImage = null;
     this.btnCancel1.InactiveBackColor = System.Drawing.SystemColors.ControlLight; 
@@ -551,7 +551,7 @@ private void InitializeComponentPart2()
     this.btnDispl.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right))); 
     this.btnDispl.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnDispl.BorderRounded = true; 
-    this.btnDispl.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnDispl.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnDispl.ButtonImage = null;
     this.btnDispl.ButtonSecondImage = null;
     this.btnDispl.InactiveBackColor = System.Drawing.SystemColors.ControlLight; 
@@ -589,7 +589,7 @@ private void InitializeComponentPart2()
 
     this.btnScreenSaver.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnScreenSaver.BorderRounded = true; 
-    this.btnScreenSaver.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnScreenSaver.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnScreenSaver.ButtonImage = null;
     this.btnScreenSaver.ButtonSecondImage = null;
     this.btnScreenSaver.InactiveBackColor = System.Drawing.SystemColors.ControlLight; 
@@ -735,7 +735,7 @@ private void InitializeComponentPart2()
     this.checkBoxRegKeys.Text = "All keys save";
     this.btnRegSave.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnRegSave.BorderRounded = true; 
-    this.btnRegSave.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnRegSave.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnRegSave.ButtonImage = null;
     this.btnRegSave.ButtonSecondImage = null;
     this.btnRegSave.Font = new System.Drawing.Font(Config.FontNameForm, 10F, Config.FontStyleText); 
@@ -754,7 +754,7 @@ private void InitializeComponentPart2()
     this.btnRegSave.Click += new System.EventHandler(this.btnRegSave_Click);
     this.btnRegAllSave.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnRegAllSave.BorderRounded = true; 
-    this.btnRegAllSave.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnRegAllSave.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnRegAllSave.ButtonImage = null;
     this.btnRegAllSave.ButtonSecondImage = null;
     this.btnRegAllSave.Font = new System.Drawing.Font(Config.FontNameForm, 10F, Config.FontStyleText); 
@@ -773,7 +773,7 @@ private void InitializeComponentPart2()
     this.btnRegAllSave.Click += new System.EventHandler(this.btnRegAllSave_Click);
     this.btnRegLoad.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnRegLoad.BorderRounded = true; 
-    this.btnRegLoad.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnRegLoad.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnRegLoad.ButtonImage = null;
     this.btnRegLoad.ButtonSecondImage = null;
     this.btnRegLoad.Font = new System.Drawing.Font(Config.FontNameForm, 10F, Config.FontStyleText); 
@@ -792,7 +792,7 @@ private void InitializeComponentPart2()
     this.btnRegLoad.Click += new System.EventHandler(this.btnRegLoad_Click);
     this.btnRegDelAdmin.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnRegDelAdmin.BorderRounded = true; 
-    this.btnRegDelAdmin.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnRegDelAdmin.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnRegDelAdmin.ButtonImage = null;
     this.btnRegDelAdmin.ButtonSecondImage = null;
     this.btnRegDelAdmin.Font = new System.Drawing.Font(Config.FontNameForm, 10F, Config.FontStyleText); 
@@ -879,12 +879,12 @@ private void InitializeComponentPart2()
     this.labelOpTime.Size = new System.Drawing.Size(222, 43); 
     this.labelOpTime.TabIndex = 11; 
     this.labelOpTime.Text = "O.S. Time:"; 
-    this.labelOpTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Left; 
+    this.labelOpTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft; 
     this.labelOpTime.VisibleAllText = true; 
     this.btnCancel3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right))); 
     this.btnCancel3.BorderColor = System.Drawing.SystemColors.ControlLight; 
     this.btnCancel3.BorderRounded = true; 
-    this.btnCancel3.BorderStyle = TelmeDor.Btn.tBorderStyle.Double; 
+    this.btnCancel3.BorderStyle = CalraDor.Btn.tBorderStyle.Double; 
     this.btnCancel3.ButtonImage = null;
     this.btnCancel3.ButtonSecondImage = null;
     this.btnCancel3.InactiveBackColor = System.Drawing.SystemColors.ControlLight; 

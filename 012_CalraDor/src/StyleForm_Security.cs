@@ -178,7 +178,7 @@ namespace CalraDor
             {
                 int ret = -99999;
 				int resultData = -1; // szükséges méret
-				AlnoTo.Direct.Common.State.eBBOXCmdSt cmdRes = AlnoTo.Direct.Common.State.eBBOXCmdSt.NOT_UNKNOWN_ST;
+				AlnoTo.Direct.Common.State.eBBOXCmdSt cmdRes = AlnoTo.Direct.Common.State.eBBOXCmdSt.CmdEmpty;
 				if (AlnoTo.Direct.Config.HMIClientMode)
 				{
 					cmdRes = AlnoTo.Direct.Common.State.GetStDat((int)Security_Cmd, ref ret, ref Security_FData, ref resultData);
@@ -189,7 +189,7 @@ namespace CalraDor
 				}
 
 				// Folyamatban
-                if(cmdRes == AlnoTo.Direct.Common.State.eBBOXCmdSt.RUNNING_ST)
+                if(cmdRes == AlnoTo.Direct.Common.State.eBBOXCmdSt.CmdRun)
                 {
 					// Mentés
                     switch (Security_Cmd)
@@ -250,7 +250,7 @@ namespace CalraDor
 
 
                 // Sikeres parancsfeldolgozás
-				if (cmdRes == AlnoTo.Direct.Common.State.eBBOXCmdSt.SUCCESS_ST)
+				if (cmdRes == AlnoTo.Direct.Common.State.eBBOXCmdSt.CmdFinish)
                 {
 
 					if (Security_FileName != null)
@@ -268,7 +268,7 @@ namespace CalraDor
 					switch ((AlnoTo.Direct.Common.State.eResultVal)ret)
                     {
                         // Pozitív válasz
-                        case AlnoTo.Direct.Common.State.eResultVal.FINAL_SUC:     
+                        case AlnoTo.Direct.Common.State.eResultVal.RES_Success:     
                             // Kulcsfájl mentés
                             labelProgress.Text = ResourceMain.Security_sSuccess;
                             // Biteket írta, vagy NCKeyData-t
@@ -299,12 +299,12 @@ namespace CalraDor
 							break;
 
 						// Hibás kóddal próbálkoztak
-                        case AlnoTo.Direct.Common.State.eResultVal.FINAL_CODE:    
+                        case AlnoTo.Direct.Common.State.eResultVal.RES_DataError:    
 							labelProgress.Text = ResourceMain.Security_iErr_Code;
                             break;
                         // Fájlhiba
-                        case AlnoTo.Direct.Common.State.eResultVal.FINAL_FILE:    
-                        case AlnoTo.Direct.Common.State.eResultVal.FINAL_FILEREAD:    
+                        case AlnoTo.Direct.Common.State.eResultVal.RES_FileError:    
+                        case AlnoTo.Direct.Common.State.eResultVal.RES_FileNameEmpty:    
 							labelProgress.Text = ResourceMain.Security_iErr_File;
                             break;
                         // Hiba történt

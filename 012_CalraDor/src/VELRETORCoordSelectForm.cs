@@ -134,7 +134,7 @@ namespace CalraDor
 		{
 			set
 			{	// Setze den globalen Kanal
-				if(value < 0 || value >= Direct.Config.NumberOfChannels)
+				if(value < 0 || value >= AlnoTo.Direct.Config.NumberOfChannels)
 					value = -1;
 				
 				if(realCHindexlist != null && realCHindexlist.Contains(value))
@@ -176,7 +176,7 @@ namespace CalraDor
 				isetCHcombo = iLastCHcombo;
 			else if(comboListCH.Items.Count > 0)
 			{
-				isetCHcombo = Common.State.KeyboardChSel - 1;
+				isetCHcombo = AlnoTo.Common.State.KeyboardChSel - 1;
 				if(isetCHcombo < 0 || comboListCH.Items.Count <= isetCHcombo)
 					isetCHcombo = 0;
 			}
@@ -803,59 +803,59 @@ namespace CalraDor
 			//
 			this.miOk.MenuImage = null;
 			this.miOk.Text = "Ok";
-			this.miOk.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miOk.Type = VelretorMenuItem.tItemMode.Command;
 			this.miOk.Command += new VelretorMenuItem.tCommand(this.miOk_Command);
 			//
 			// miCancel
 			//
 			this.miCancel.MenuImage = null;
 			this.miCancel.Text = "Cancel";
-			this.miCancel.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miCancel.Type = VelretorMenuItem.tItemMode.Command;
 			this.miCancel.Command += new VelretorMenuItem.tCommand(this.miCancel_Command);
 			//
 			// miSelectAll
 			//
 			this.miSelectAll.MenuImage = null;
 			this.miSelectAll.Text = "Select all";
-			this.miSelectAll.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miSelectAll.Type = VelretorMenuItem.tItemMode.Command;
 			this.miSelectAll.Command += new VelretorMenuItem.tCommand(this.miSelectAll_Command);
 			//
 			// miDeselect
 			//
 			this.miDeselect.MenuImage = null;
 			this.miDeselect.Text = "Deselect all";
-			this.miDeselect.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miDeselect.Type = VelretorMenuItem.tItemMode.Command;
 			this.miDeselect.Command += new VelretorMenuItem.tCommand(this.miDeselect_Command);
 			//
 			// miSel5
 			//
 			this.miSel5.MenuImage = null;
 			this.miSel5.Text = "";
-			this.miSel5.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miSel5.Type = VelretorMenuItem.tItemMode.Command;
 			//
 			// miSel6
 			//
 			this.miSel6.MenuImage = null;
 			this.miSel6.Text = "";
-			this.miSel6.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miSel6.Type = VelretorMenuItem.tItemMode.Command;
 			//
 			// miSel7
 			//
 			this.miSel7.MenuImage = null;
 			this.miSel7.Text = "";
-			this.miSel7.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miSel7.Type = VelretorMenuItem.tItemMode.Command;
 			//
 			// miSel8
 			//
 			this.miSel8.MenuImage = null;
 			this.miSel8.Text = "";
-			this.miSel8.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miSel8.Type = VelretorMenuItem.tItemMode.Command;
 			//
 			// miSel9
 			//
 			this.miSel9.MenuImage = null;
 			this.miSel9.Text = "";
-			this.miSel9.Type = VelretorMenuItem.tItemMode.OkCommand;
+			this.miSel9.Type = VelretorMenuItem.tItemMode.Command;
 			//
 			// VELRETORCoordSelectForm
 			//

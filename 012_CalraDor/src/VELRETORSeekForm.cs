@@ -359,7 +359,7 @@ namespace CalraDor {
 		#region Menus
 		private void miFind_Command() {
 			//1.
-			int ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.Start);
+			int ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.SearchStartWithSRCHA);
 
 			FileInfo fileInfo = null;
 			string str = "BlockSearch - START search ->";
@@ -383,7 +383,7 @@ namespace CalraDor {
 			}
 
 			//2.
-			ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.Goto);
+			ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.SearchEndWithSRCHA);
 
 			if (ret != 1) str += "Err ";
 
@@ -396,7 +396,7 @@ namespace CalraDor {
 
 		private void miGoto_Command() {
 			//1.
-			int ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.GotoSearch);
+			int ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.SearchStartWithGOTOA);
 
 			string str = "BlockSearch - START goto ->";
 			if (ret != 1) str += "Err ";
@@ -420,7 +420,7 @@ namespace CalraDor {
 			}
 
 			//2.
-			ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.Ready);
+			ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.CollectExecReadyA);
 
 			if (ret != 1) str += "Err ";
 

@@ -16,7 +16,7 @@ namespace CalraDor
         /// <summary>
         /// Viewer for control elements of the axis.
         /// </summary>
-        private TelmeDor.VELRETORViewer velretorViewer;
+        private TelmeDor.NCTViewer velretorViewer;
         protected static System.Drawing.FontStyle fontstyle = TelmeDor.Config.FontStyleText;
         public TelmeDor.VELRETORFontDialog velretorFontDialog;
         private System.ComponentModel.IContainer components;
@@ -63,11 +63,11 @@ namespace CalraDor
             AutoScroll = false;
             Font = new Font(Config.FontNameForm, 13, fontstyle);
 
-            velretorViewer.EventErrorText += new TelmeDor.VELRETORViewer.EventErrorTextDelegate(velretorViewer_EventErrorText);
+            velretorViewer.EventErrorText += new TelmeDor.NCTViewer.EventErrorTextDelegate(velretorViewer_EventErrorText);
             velretorViewer.DoubleClick += new EventHandler(velretorViewer_DoubleClick);
             VELRETOREventClass.EventFileModified += new TelmeDor.VELRETOREventClass.EventFileModifiedDelegate(VELRETOREventClass_EventFileModified);
-            velretorViewer.EventScrollAutoChanged += new VELRETORViewer.EventScrollAutoChangedDelegate(velretorViewer_EventScrollAutoChanged);
-            velretorViewer.EventOpenChange += new VELRETORViewer.EventOpenChangeDelegate(velretorViewer_EventOpenChange);
+            velretorViewer.EventScrollAutoChanged += new NCTViewer.EventScrollAutoChangedDelegate(velretorViewer_EventScrollAutoChanged);
+            velretorViewer.EventOpenChange += new NCTViewer.EventOpenChangeDelegate(velretorViewer_EventOpenChange);
             velretorViewer.EventDataButtonStateChange += new TelmeDor.DataButtons.EventDataButtonStateChangeDelegate(DataButtonStateChangeEvent);
             SetMyFormStyle();
         }
@@ -716,10 +716,10 @@ namespace CalraDor
             TelmeDor.VELRETOREventClass.EventFileModified -= new TelmeDor.VELRETOREventClass.EventFileModifiedDelegate(VELRETOREventClass_EventFileModified);
             if (velretorViewer != null)
             {
-                velretorViewer.EventErrorText -= new TelmeDor.VELRETORViewer.EventErrorTextDelegate(velretorViewer_EventErrorText);
+                velretorViewer.EventErrorText -= new TelmeDor.NCTViewer.EventErrorTextDelegate(velretorViewer_EventErrorText);
                 velretorViewer.DoubleClick -= new EventHandler(velretorViewer_DoubleClick);
-                velretorViewer.EventScrollAutoChanged -= new VELRETORViewer.EventScrollAutoChangedDelegate(velretorViewer_EventScrollAutoChanged);
-                velretorViewer.EventOpenChange -= new VELRETORViewer.EventOpenChangeDelegate(velretorViewer_EventOpenChange);
+                velretorViewer.EventScrollAutoChanged -= new NCTViewer.EventScrollAutoChangedDelegate(velretorViewer_EventScrollAutoChanged);
+                velretorViewer.EventOpenChange -= new NCTViewer.EventOpenChangeDelegate(velretorViewer_EventOpenChange);
                 velretorViewer.EventDataButtonStateChange -= new TelmeDor.DataButtons.EventDataButtonStateChangeDelegate(DataButtonStateChangeEvent);
             }
             base.OnClosed(e);
@@ -762,7 +762,7 @@ namespace CalraDor
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.velretorViewer = new TelmeDor.VELRETORViewer();
+            this.velretorViewer = new TelmeDor.NCTViewer();
             this.velretorFontDialog = new VELRETORFontDialog(this.components);
             this.ClientPanel.SuspendLayout();
             this.SuspendLayout();

@@ -90,9 +90,9 @@ namespace RaldeRex
 		readonly int scrollsize = 18;
 		private VScrollBar vScroll = new VScrollBar();
 
-		NCTPanel MainPanel = new NCTPanel();
+		VELRETORPanel MainPanel = new VELRETORPanel();
 
-		NCTButton CHNumber = new NCTButton();
+		VELRETORButton CHNumber = new VELRETORButton();
 		NCTColumnHeader CHMsgI = new NCTColumnHeader();
 		NCTColumnHeader CHMsgBitmap = new NCTColumnHeader();
 
@@ -110,10 +110,10 @@ namespace RaldeRex
 
 		private class Row
 		{
-			public NCTLabel MsgNumber;
+			public VELRETORLabel MsgNumber;
 			public NumericTextBox MsgI;
 			public Bitmap BitmapBuffer;
-			public NCTPanel BitmapPanel;
+			public VELRETORPanel BitmapPanel;
 		}
 
 		#endregion
@@ -168,13 +168,13 @@ namespace RaldeRex
 			Row index = new Row();
 			#region Number
 			if (index.MsgNumber == null)
-				index.MsgNumber = new NCTLabel();
-			index.MsgNumber.BorderStyle = NCTLabel.tBorderStyle.Fixed3D;
+				index.MsgNumber = new VELRETORLabel();
+			index.MsgNumber.BorderStyle = VELRETORLabel.tBorderStyle.Fixed3D;
 			index.MsgNumber.Name = "MsgNumber_" + i.ToString();
 			index.MsgNumber.Text = "F" + (i + 1 + vScroll.Value).ToString().PadLeft(2, '0');
 			index.MsgNumber.Enabled = !EditDisabled;
 			parentPlcForm.AddControlEventToForm(index.MsgNumber);
-			index.MsgNumber.BackColor = NCTColors.ActiveBackColor;
+			index.MsgNumber.BackColor = VELRETORColors.ActiveBackColor;
 			MainPanel.Controls.Add(index.MsgNumber);
 			#endregion
 			#region TextBox MSG
@@ -188,19 +188,19 @@ namespace RaldeRex
 			index.MsgI.Name = "MsgI_" + i.ToString();
 			index.MsgI.TextChanged += new EventHandler(MsgI_TextChanged);
 			parentPlcForm.AddControlEventToForm(index.MsgI);
-			index.MsgI.BackColor = NCTColors.EditBackColor;
+			index.MsgI.BackColor = VELRETORColors.EditBackColor;
 			MainPanel.Controls.Add(index.MsgI);
 			#endregion
 			#region BitmapPanel
 			if (index.BitmapPanel == null)
 			{
-				index.BitmapPanel = new NCTPanel();
+				index.BitmapPanel = new VELRETORPanel();
 				index.BitmapPanel.Name = i.ToString();
 				index.BitmapPanel.Click += new EventHandler(BitmapPanel_Click);
 				index.BitmapPanel.DoubleClick += new EventHandler(BitmapPanel_DoubleClick);
 			}
 			index.BitmapPanel.Size = new Size(BitmapSize, BitmapSize);
-			index.BitmapPanel.BorderStyle = NCTPanel.tBorderStyle.Fixed;
+			index.BitmapPanel.BorderStyle = VELRETORPanel.tBorderStyle.Fixed;
 			#endregion
 			#region bitmapbuffer
 			if (index.BitmapBuffer == null)
@@ -215,7 +215,7 @@ namespace RaldeRex
 		{
 			if (!EditDisabled)
 			{
-				int i = Convert.ToInt32(((NCTPanel)sender).Name);
+				int i = Convert.ToInt32(((VELRETORPanel)sender).Name);
 				DoubleClickEvent(i);
 			}
 		}
@@ -224,7 +224,7 @@ namespace RaldeRex
 		{
 			if (!EditDisabled)
 			{
-				int i = Convert.ToInt32(((NCTPanel)sender).Name);
+				int i = Convert.ToInt32(((VELRETORPanel)sender).Name);
 				if (AllPLCButtonListPics.ContainsKey(i + vScroll.Value))
 				{
 					AllPLCButtonListPics.Remove(i + vScroll.Value);
@@ -259,8 +259,8 @@ namespace RaldeRex
 		#region Delete
 		private void BDel_Click(object sender, EventArgs e)
 		{
-			if (BDel.ButtonState == NCTButton.tButtonState.Stay)
-				BDel.ButtonState = NCTButton.tButtonState.Normal;
+			if (BDel.ButtonState == VELRETORButton.tButtonState.Stay)
+				BDel.ButtonState = VELRETORButton.tButtonState.Normal;
 		}
 
 		private void delAll()
@@ -273,10 +273,10 @@ namespace RaldeRex
 
 		private void BdelAll_Click(object sender, EventArgs e)
 		{
-			if (NCTMessageBox.Show(this, "Delete All Pictures?", "", NCTMessageBoxButtons.YesNo,
-				NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+			if (VELRETORMessageBox.Show(this, "Delete All Pictures?", "", VELRETORMessageBoxButtons.YesNo,
+				VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
 				delAll();
-			BDel.ButtonState = NCTButton.tButtonState.Normal;
+			BDel.ButtonState = VELRETORButton.tButtonState.Normal;
 		}
 
 		private bool CheckAllBitmapsIsNull()
@@ -293,8 +293,8 @@ namespace RaldeRex
 		{
 			if (!EditDisabled)
 			{
-				if (All || BDel.ButtonState == NCTButton.tButtonState.Point ||
-					BDel.ButtonState == NCTButton.tButtonState.Stay)
+				if (All || BDel.ButtonState == VELRETORButton.tButtonState.Point ||
+					BDel.ButtonState == VELRETORButton.tButtonState.Stay)
 				{
 					int lastpos = LastControlNumber;
 					if (All)
@@ -373,7 +373,7 @@ namespace RaldeRex
 						{
 							if (BMSource.Height != BitmapSize && BitmapSizeDef > 0)
 							{
-								NCTMessageBox.Show(parentPlcForm, "The resolution of the new picture is different from the previous one, the resolution of the images should be the same! ");
+								VELRETORMessageBox.Show(parentPlcForm, "The resolution of the new picture is different from the previous one, the resolution of the images should be the same! ");
 								return;
 							}
 							BitmapSizeDef = BMSource.Height;
@@ -393,14 +393,14 @@ namespace RaldeRex
 
 							AllPLCButtonListPics.Add(senderindex + vScroll.Value, BitmapBufferInt);
 							MainPanel.Invalidate(new Rectangle(RowList[senderindex].BitmapPanel.Location.X, RowList[senderindex].BitmapPanel.Location.Y, RowList[senderindex].BitmapPanel.Width, RowList[senderindex].BitmapPanel.Height));
-							BDel.ButtonState = NCTButton.tButtonState.Normal;
+							BDel.ButtonState = VELRETORButton.tButtonState.Normal;
 						}
 						else
-							NCTMessageBox.Show(parentPlcForm, "Bitmap has wrong size " +
+							VELRETORMessageBox.Show(parentPlcForm, "Bitmap has wrong size " +
 								"New Height: " + Convert.ToString(BMSource.Height) + " does not equal previous Width: " + Convert.ToString(BitmapSize));
 					}
 					else
-						NCTMessageBox.Show(parentPlcForm, "Bitmap has wrong size " +
+						VELRETORMessageBox.Show(parentPlcForm, "Bitmap has wrong size " +
 							"New Height: " + Convert.ToString(BMSource.Height) + " does not equal previous Width: " + Convert.ToString(BitmapSize));
 				}
 				catch { }
@@ -472,7 +472,7 @@ namespace RaldeRex
 
 					if (BitmapSize * BitmapSize != bmLen)
 					{
-						NCTMessageBox.Show(parentPlcForm, "The resolution of the button images must not be the same!");
+						VELRETORMessageBox.Show(parentPlcForm, "The resolution of the button images must not be the same!");
 						delAll();
 						return;
 					}
@@ -620,11 +620,11 @@ namespace RaldeRex
 			CHNumber.Size = new System.Drawing.Size(60, comboBox1.Height);
 			CHMsgI.Size = new System.Drawing.Size(250, comboBox1.Height);
 			CHMsgBitmap.Size = new Size(BitmapSizeDef, comboBox1.Height - 1);
-			MainPanel.BackColor = NCTColors.ActiveBackColor;
-			CHNumber.BackColor = NCTColors.ActiveBackColor;
-			CHMsgI.BackColor = NCTColors.ActiveBackColor;
-			CHMsgBitmap.BackColor = NCTColors.ActiveBackColor;
-			comboBox1.BackColor = NCTColors.EditBackColor;
+			MainPanel.BackColor = VELRETORColors.ActiveBackColor;
+			CHNumber.BackColor = VELRETORColors.ActiveBackColor;
+			CHMsgI.BackColor = VELRETORColors.ActiveBackColor;
+			CHMsgBitmap.BackColor = VELRETORColors.ActiveBackColor;
+			comboBox1.BackColor = VELRETORColors.EditBackColor;
 			if (comboBox1.Items.Contains(Language.Culture.ToString()))
 				comboBox1.SelectedItem = Language.Culture.ToString();
 			this.ResumeLayout(false);
@@ -685,7 +685,7 @@ namespace RaldeRex
 			nctOpenFileDialog1.Filter = CommonText.TextFilesFilterBtn;
 			nctOpenFileDialog1.FileName = "";
 			if (nctOpenFileDialog1.ShowDialog() == DialogResult.OK && nctOpenFileDialog1.FileName != null)
-				if (NCTMessageBox.Show(parentPlcForm, CommonText.TextImportThisFile + "\r\n" + nctOpenFileDialog1.FileName, MSG_Language.BImport, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes)
+				if (VELRETORMessageBox.Show(parentPlcForm, CommonText.TextImportThisFile + "\r\n" + nctOpenFileDialog1.FileName, MSG_Language.BImport, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
 				{
 					using (StreamReader inFile = new StreamReader(nctOpenFileDialog1.FileName, Config.EncodingDefault, true, 512))
 					{
@@ -780,12 +780,12 @@ namespace RaldeRex
 								f1.WriteLine("Plc" + (i + 1).ToString().PadLeft(2, '0'));
 						}
 						f1.Close();
-						NCTEventClass.EventFileModifiedFire(nctSaveFileDialog1.FileName, existModify);
+						VELRETOREventClass.EventFileModifiedFire(nctSaveFileDialog1.FileName, existModify);
 					}
 				}
 				catch (Exception ex)
 				{
-					NCTMessageBox.Show(this.Bounds, ex.Message);
+					VELRETORMessageBox.Show(this.Bounds, ex.Message);
 				}
 			}
 		}
@@ -804,7 +804,7 @@ namespace RaldeRex
 			SelectedLanguage = comboBox1.SelectedItem.ToString();
 		}
 
-		public void SetFatherForm(NCTFormPanel iFatherForm)
+		public void SetFatherForm(VELRETORFormPanel iFatherForm)
 		{
 			parentPlcForm = iFatherForm;
 		}
@@ -1308,11 +1308,11 @@ namespace RaldeRex
 							outputFile.WriteLine("Plc" + (i + 1).ToString().PadLeft(2, '0'));
 					}
 					outputFile.Close();
-					NCTEventClass.EventFileModifiedFire(fileName + "." + comboBox1.Items[l].ToString() + ".btn", existModify);
+					VELRETOREventClass.EventFileModifiedFire(fileName + "." + comboBox1.Items[l].ToString() + ".btn", existModify);
 				}
 				catch (Exception e)
 				{
-					NCTMessageBox.Show(this.Bounds, e.Message);
+					VELRETORMessageBox.Show(this.Bounds, e.Message);
 				}
 			}
 			CopyToOriginalList();
@@ -1441,19 +1441,19 @@ namespace RaldeRex
 
 		#region components
 		private System.ComponentModel.IContainer components;
-		private NCTButton BImport;
-		private NCTButton BExport;
+		private VELRETORButton BImport;
+		private VELRETORButton BExport;
 		public System.Windows.Forms.ComboBox comboBox1;
-		private NCTButton BDel;
+		private VELRETORButton BDel;
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PlcButtons));
-			this.BImport = new TelmeDor.NCTButton();
-			this.BExport = new TelmeDor.NCTButton();
-			this.BDel = new TelmeDor.NCTButton();
+			this.BImport = new TelmeDor.VELRETORButton();
+			this.BExport = new TelmeDor.VELRETORButton();
+			this.BDel = new TelmeDor.VELRETORButton();
 			this.comboBox1 = new System.Windows.Forms.ComboBox();
-			this.BdelAll = new TelmeDor.NCTButton();
+			this.BdelAll = new TelmeDor.VELRETORButton();
 			this.nctSaveFileDialog1 = new CalraDor.FileDialogSaveNew(this.components);
 			this.nctOpenFileDialog1 = new CalraDor.FileDialogOpenNew(this.components);
 			this.SuspendLayout();
@@ -1463,8 +1463,8 @@ namespace RaldeRex
 			resources.ApplyResources(this.BImport, "BImport");
 			this.BImport.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.BImport.BorderRounded = true;
-			this.BImport.BorderStyle = TelmeDor.NCTButton.tBorderStyle.BottomLine;
-			this.BImport.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+			this.BImport.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.BottomLine;
+			this.BImport.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
 			this.BImport.CaptureFocus = true;
 			this.BImport.EnableBeepByDown = false;
 			this.BImport.EnableStay = false;
@@ -1489,8 +1489,8 @@ namespace RaldeRex
 			resources.ApplyResources(this.BExport, "BExport");
 			this.BExport.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.BExport.BorderRounded = true;
-			this.BExport.BorderStyle = TelmeDor.NCTButton.tBorderStyle.BottomLine;
-			this.BExport.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+			this.BExport.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.BottomLine;
+			this.BExport.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
 			this.BExport.CaptureFocus = true;
 			this.BExport.EnableBeepByDown = false;
 			this.BExport.EnableStay = false;
@@ -1515,8 +1515,8 @@ namespace RaldeRex
 			resources.ApplyResources(this.BDel, "BDel");
 			this.BDel.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.BDel.BorderRounded = true;
-			this.BDel.BorderStyle = TelmeDor.NCTButton.tBorderStyle.BottomLine;
-			this.BDel.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+			this.BDel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.BottomLine;
+			this.BDel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
 			this.BDel.CaptureFocus = true;
 			this.BDel.EnableBeepByDown = false;
 			this.BDel.EnableStay = false;
@@ -1547,8 +1547,8 @@ namespace RaldeRex
 			resources.ApplyResources(this.BdelAll, "BdelAll");
 			this.BdelAll.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.BdelAll.BorderRounded = true;
-			this.BdelAll.BorderStyle = TelmeDor.NCTButton.tBorderStyle.BottomLine;
-			this.BdelAll.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+			this.BdelAll.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.BottomLine;
+			this.BdelAll.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
 			this.BdelAll.CaptureFocus = true;
 			this.BdelAll.EnableBeepByDown = false;
 			this.BdelAll.EnableStay = false;
@@ -1602,7 +1602,7 @@ namespace RaldeRex
 			}
 			base.Dispose(disposing);
 		}
-		private NCTButton BdelAll;
+		private VELRETORButton BdelAll;
 		#endregion
 	}
 }

@@ -283,7 +283,7 @@ namespace GarviNia
 						this.TreeEditor = new Placement(editorInitData.ScHandler, editorInitData.ScLoader, editorInitData.ScNode);
 						this.TreeEditor.Init(editorInitData.CMDAsync);
 						this.TreeEditor.SetToolNodes(editorInitData.ToolNodeXFrameIDs);
-						NCTFormPanelBase nctformPanelBase = this.LookupMyParentWin() as NCTFormPanelBase;
+						VELRETORFormPanelBase nctformPanelBase = this.LookupMyParentWin() as VELRETORFormPanelBase;
 						bool flag2 = nctformPanelBase != null;
 						if (flag2)
 						{

@@ -24,17 +24,17 @@ namespace GarviNia
         int idStyle = 4;
         IntPtr senderHandle = IntPtr.Zero;
         private bool bVerifyXml = false;
-        private TelmeDor.NctMenuItem miExport;
-        private TelmeDor.NctMenuItem miCamera;
-        private TelmeDor.NctMenuItem mi_3;
-        private TelmeDor.NctMenuItem mi_4;
-        private TelmeDor.NctMenuItem mi_5;
-        private TelmeDor.NctMenuItem mi_6;
-        private TelmeDor.NctMenuItem mi_7;
-        private TelmeDor.NctMenuItem mi_8;
-        private TelmeDor.NctMenuItem miEditModel;
-        private TelmeDor.NctMenuItem miCameraMach;
-        private TelmeDor.NctMenuItem miCameraStock;
+        private TelmeDor.VelretorMenuItem miExport;
+        private TelmeDor.VelretorMenuItem miCamera;
+        private TelmeDor.VelretorMenuItem mi_3;
+        private TelmeDor.VelretorMenuItem mi_4;
+        private TelmeDor.VelretorMenuItem mi_5;
+        private TelmeDor.VelretorMenuItem mi_6;
+        private TelmeDor.VelretorMenuItem mi_7;
+        private TelmeDor.VelretorMenuItem mi_8;
+        private TelmeDor.VelretorMenuItem miEditModel;
+        private TelmeDor.VelretorMenuItem miCameraMach;
+        private TelmeDor.VelretorMenuItem miCameraStock;
         private System.ComponentModel.IContainer components = null;
         #endregion
 
@@ -321,17 +321,17 @@ namespace GarviNia
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CanvasForm));
-            this.miExport = new TelmeDor.NctMenuItem();
-            this.miCamera = new TelmeDor.NctMenuItem();
-            this.mi_3 = new TelmeDor.NctMenuItem();
-            this.mi_4 = new TelmeDor.NctMenuItem();
-            this.mi_5 = new TelmeDor.NctMenuItem();
-            this.mi_6 = new TelmeDor.NctMenuItem();
-            this.mi_7 = new TelmeDor.NctMenuItem();
-            this.mi_8 = new TelmeDor.NctMenuItem();
-            this.miEditModel = new TelmeDor.NctMenuItem();
-            this.miCameraMach = new TelmeDor.NctMenuItem();
-            this.miCameraStock = new TelmeDor.NctMenuItem();
+            this.miExport = new TelmeDor.VelretorMenuItem();
+            this.miCamera = new TelmeDor.VelretorMenuItem();
+            this.mi_3 = new TelmeDor.VelretorMenuItem();
+            this.mi_4 = new TelmeDor.VelretorMenuItem();
+            this.mi_5 = new TelmeDor.VelretorMenuItem();
+            this.mi_6 = new TelmeDor.VelretorMenuItem();
+            this.mi_7 = new TelmeDor.VelretorMenuItem();
+            this.mi_8 = new TelmeDor.VelretorMenuItem();
+            this.miEditModel = new TelmeDor.VelretorMenuItem();
+            this.miCameraMach = new TelmeDor.VelretorMenuItem();
+            this.miCameraStock = new TelmeDor.VelretorMenuItem();
             this.SuspendLayout();
             // 
             // mainMenuNCT
@@ -350,15 +350,15 @@ namespace GarviNia
             // miExport
             // 
             resources.ApplyResources(this.miExport, "miExport");
-            this.miExport.Type = TelmeDor.NctMenuItem.tItemMode.command;
+            this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
             this.miExport.Text = "Export Stock";
             this.miExport.Click += new System.EventHandler(this.MiExport_Click);
-            this.miExport.Command += new TelmeDor.NctMenuItem.tCommand(this.MiExport_Command);
+            this.miExport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiExport_Command);
             // 
             // miCamera
             // 
             resources.ApplyResources(this.miCamera, "miCamera");
-            this.miCamera.Type = TelmeDor.NctMenuItem.tItemMode.submenu;
+            this.miCamera.Type = TelmeDor.VelretorMenuItem.tItemMode.submenu;
             this.miCamera.Text = "Camera";
             this.miCamera.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.miCameraMach,
@@ -367,7 +367,7 @@ namespace GarviNia
             // miCameraMach
             // 
             resources.ApplyResources(this.miCameraMach, "miCameraMach");
-            this.miCameraMach.Type = TelmeDor.NctMenuItem.tItemMode.radio;
+            this.miCameraMach.Type = TelmeDor.VelretorMenuItem.tItemMode.radio;
             this.miCameraMach.Text = "Machine";
             this.miCameraMach.Click += new System.EventHandler(this.MiCameraMach_Click);
             this.miCameraMach.Enabled = false;
@@ -375,7 +375,7 @@ namespace GarviNia
             // miCameraStock
             // 
             resources.ApplyResources(this.miCameraStock, "miCameraStock");
-            this.miCameraStock.Type = TelmeDor.NctMenuItem.tItemMode.radio;
+            this.miCameraStock.Type = TelmeDor.VelretorMenuItem.tItemMode.radio;
             this.miCameraStock.Text = "Stock";
             this.miCameraStock.Click += new System.EventHandler(this.MiCameraStock_Click);
             this.miCameraStock.Enabled = false;
@@ -383,50 +383,50 @@ namespace GarviNia
             // mi_3
             // 
             resources.ApplyResources(this.mi_3, "mi_3");
-            this.mi_3.Type = TelmeDor.NctMenuItem.tItemMode.command;
+            this.mi_3.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
             this.mi_3.Text = "";
             // 
             // mi_4
             // 
             resources.ApplyResources(this.mi_4, "mi_4");
-            this.mi_4.Type = TelmeDor.NctMenuItem.tItemMode.command;
+            this.mi_4.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
             this.mi_4.Text = "";
             // 
             // mi_5
             // 
             resources.ApplyResources(this.mi_5, "mi_5");
-            this.mi_5.Type = TelmeDor.NctMenuItem.tItemMode.command;
+            this.mi_5.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
             this.mi_5.Text = "";
             // 
             // mi_6
             // 
             resources.ApplyResources(this.mi_6, "mi_6");
-            this.mi_6.Type = TelmeDor.NctMenuItem.tItemMode.command;
+            this.mi_6.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
             this.mi_6.Text = "";
             // 
             // mi_7
             // 
             resources.ApplyResources(this.mi_7, "mi_7");
-            this.mi_7.Type = TelmeDor.NctMenuItem.tItemMode.command;
+            this.mi_7.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
             this.mi_7.Text = "";
             // 
             // mi_8
             // 
             resources.ApplyResources(this.mi_8, "mi_8");
-            this.mi_8.Type = TelmeDor.NctMenuItem.tItemMode.command;
+            this.mi_8.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
             this.mi_8.Text = "";
             // 
             // miEditModel
             // 
             resources.ApplyResources(this.miEditModel, "miEditModel");
-            this.miEditModel.Type = TelmeDor.NctMenuItem.tItemMode.command;
+            this.miEditModel.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
             this.miEditModel.Text = "Edit Model";
             this.miEditModel.Click += new System.EventHandler(this.MiEditModel_Click);
-            this.miEditModel.Command += new TelmeDor.NctMenuItem.tCommand(this.miEditModel_Command);
+            this.miEditModel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miEditModel_Command);
             // 
             // CanvasForm
             // 
-            this.EventFirstActivated += new TelmeDor.NCTFormPanel.EventFirstActivatedDelegate(this.CanvasForm_EventFirstActivated);
+            this.EventFirstActivated += new TelmeDor.VELRETORFormPanel.EventFirstActivatedDelegate(this.CanvasForm_EventFirstActivated);
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Name = "CanvasForm";

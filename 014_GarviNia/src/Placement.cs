@@ -31,32 +31,32 @@ namespace GarviNia
     private ToolStripMenuItem jogGeometryToolStripMenuItem;
     private System.Windows.Forms.Integration.ElementHost editorHost;
     private GarviNia.ModelTree.ModelEditor modelEditor;
-    private NctMenuItem mi_New;
-    private NctMenuItem mi_Open;
-    private NctMenuItem mi_Save;
-    private NctMenuItem mi_SaveAs;
-    private NctMenuItem mi_NewElem;
-    private NctMenuItem mi_Delete;
-    private NctMenuItem mi_View;
-    private NctMenuItem mi_Undo;
-    private NctMenuItem mi_Redo;
-    private NctMenuItem mi_Extras;
-    private NctMenuItem mi_TreeView;
-    private NctMenuItem mi_AddFixed;
-    private NctMenuItem mi_AddTrl;
-    private NctMenuItem mi_AddRot;
-    private NctMenuItem mi_AddSubtree;
-    private NctMenuItem mi_AddSTL;
-    private NctMenuItem mi_InsertFixed;
-    private NctMenuItem mi_InsertTrl;
-    private NctMenuItem mi_InsertRot;
-    private NctMenuItem mi_ChangeLayout;
-    private NctMenuItem mi_IncrFontSize;
-    private NctMenuItem mi_DecrFontSize;
-    private NctMenuItem mi_FullVersion;
-    private NctMenuItem mi_UserVersion;
-    private NctMenuItem mi_NormalTree;
-    private NctMenuItem mi_FullTree;
+    private VelretorMenuItem mi_New;
+    private VelretorMenuItem mi_Open;
+    private VelretorMenuItem mi_Save;
+    private VelretorMenuItem mi_SaveAs;
+    private VelretorMenuItem mi_NewElem;
+    private VelretorMenuItem mi_Delete;
+    private VelretorMenuItem mi_View;
+    private VelretorMenuItem mi_Undo;
+    private VelretorMenuItem mi_Redo;
+    private VelretorMenuItem mi_Extras;
+    private VelretorMenuItem mi_TreeView;
+    private VelretorMenuItem mi_AddFixed;
+    private VelretorMenuItem mi_AddTrl;
+    private VelretorMenuItem mi_AddRot;
+    private VelretorMenuItem mi_AddSubtree;
+    private VelretorMenuItem mi_AddSTL;
+    private VelretorMenuItem mi_InsertFixed;
+    private VelretorMenuItem mi_InsertTrl;
+    private VelretorMenuItem mi_InsertRot;
+    private VelretorMenuItem mi_ChangeLayout;
+    private VelretorMenuItem mi_IncrFontSize;
+    private VelretorMenuItem mi_DecrFontSize;
+    private VelretorMenuItem mi_FullVersion;
+    private VelretorMenuItem mi_UserVersion;
+    private VelretorMenuItem mi_NormalTree;
+    private VelretorMenuItem mi_FullTree;
 
     #endregion
 
@@ -163,7 +163,7 @@ namespace GarviNia
 
     void miAddSubtree_Click(object sender, EventArgs e)
     {
-      NCTOpenFileDialog openFileDialog = new NCTOpenFileDialog();
+      VELRETOROpenFileDialog openFileDialog = new VELRETOROpenFileDialog();
       // Configure open file dialog box 
       openFileDialog.Filter = "NCTScene(.xml)|*.xml";
       // Show open file dialog box 
@@ -387,7 +387,7 @@ namespace GarviNia
 
     string OpenSTL()
     {
-      NCTOpenFileDialog openFileDialog = new NCTOpenFileDialog();
+      VELRETOROpenFileDialog openFileDialog = new VELRETOROpenFileDialog();
       // Configure open file dialog box 
       openFileDialog.Filter = "STL(.stl)|*.stl";
       // Show open file dialog box 
@@ -461,32 +461,32 @@ namespace GarviNia
       this.editorHost = new System.Windows.Forms.Integration.ElementHost();
       this.modelEditor = new GarviNia.ModelTree.ModelEditor();
       this.contextMenuLink.SuspendLayout();
-      this.mi_New = new TelmeDor.NctMenuItem();
-      this.mi_Open = new TelmeDor.NctMenuItem();
-      this.mi_Save = new TelmeDor.NctMenuItem();
-      this.mi_SaveAs = new TelmeDor.NctMenuItem();
-      this.mi_NewElem = new TelmeDor.NctMenuItem();
-      this.mi_Delete = new TelmeDor.NctMenuItem();
-      this.mi_View = new TelmeDor.NctMenuItem();
-      this.mi_Undo = new TelmeDor.NctMenuItem();
-      this.mi_Redo = new TelmeDor.NctMenuItem();
-      this.mi_Extras = new TelmeDor.NctMenuItem();
-      this.mi_TreeView = new TelmeDor.NctMenuItem();
-      this.mi_AddFixed = new TelmeDor.NctMenuItem();
-      this.mi_AddTrl = new TelmeDor.NctMenuItem();
-      this.mi_AddRot = new TelmeDor.NctMenuItem();
-      this.mi_AddSubtree = new TelmeDor.NctMenuItem();
-      this.mi_AddSTL = new TelmeDor.NctMenuItem();
-      this.mi_InsertFixed = new TelmeDor.NctMenuItem();
-      this.mi_InsertTrl = new TelmeDor.NctMenuItem();
-      this.mi_InsertRot = new TelmeDor.NctMenuItem();
-      this.mi_ChangeLayout = new TelmeDor.NctMenuItem();
-      this.mi_IncrFontSize = new TelmeDor.NctMenuItem();
-      this.mi_DecrFontSize = new TelmeDor.NctMenuItem();
-      this.mi_FullVersion = new TelmeDor.NctMenuItem();
-      this.mi_UserVersion = new TelmeDor.NctMenuItem();
-      this.mi_NormalTree = new TelmeDor.NctMenuItem();
-      this.mi_FullTree = new TelmeDor.NctMenuItem();
+      this.mi_New = new TelmeDor.VelretorMenuItem();
+      this.mi_Open = new TelmeDor.VelretorMenuItem();
+      this.mi_Save = new TelmeDor.VelretorMenuItem();
+      this.mi_SaveAs = new TelmeDor.VelretorMenuItem();
+      this.mi_NewElem = new TelmeDor.VelretorMenuItem();
+      this.mi_Delete = new TelmeDor.VelretorMenuItem();
+      this.mi_View = new TelmeDor.VelretorMenuItem();
+      this.mi_Undo = new TelmeDor.VelretorMenuItem();
+      this.mi_Redo = new TelmeDor.VelretorMenuItem();
+      this.mi_Extras = new TelmeDor.VelretorMenuItem();
+      this.mi_TreeView = new TelmeDor.VelretorMenuItem();
+      this.mi_AddFixed = new TelmeDor.VelretorMenuItem();
+      this.mi_AddTrl = new TelmeDor.VelretorMenuItem();
+      this.mi_AddRot = new TelmeDor.VelretorMenuItem();
+      this.mi_AddSubtree = new TelmeDor.VelretorMenuItem();
+      this.mi_AddSTL = new TelmeDor.VelretorMenuItem();
+      this.mi_InsertFixed = new TelmeDor.VelretorMenuItem();
+      this.mi_InsertTrl = new TelmeDor.VelretorMenuItem();
+      this.mi_InsertRot = new TelmeDor.VelretorMenuItem();
+      this.mi_ChangeLayout = new TelmeDor.VelretorMenuItem();
+      this.mi_IncrFontSize = new TelmeDor.VelretorMenuItem();
+      this.mi_DecrFontSize = new TelmeDor.VelretorMenuItem();
+      this.mi_FullVersion = new TelmeDor.VelretorMenuItem();
+      this.mi_UserVersion = new TelmeDor.VelretorMenuItem();
+      this.mi_NormalTree = new TelmeDor.VelretorMenuItem();
+      this.mi_FullTree = new TelmeDor.VelretorMenuItem();
       this.SuspendLayout();
       // 
       // mainMenuNCT, mainMenuOperation
@@ -506,35 +506,35 @@ namespace GarviNia
       // mi_New
       //
       resources.ApplyResources(this.mi_New, "mi_New");
-      this.mi_New.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_New.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_New)).Text = "New";
       ((System.Windows.Forms.MenuItem)(this.mi_New)).Click += new System.EventHandler(this.miNew_Click);
       //
       // mi_Open
       //
       resources.ApplyResources(this.mi_Open, "mi_Open");
-      this.mi_Open.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_Open.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_Open)).Text = "Open";
       ((System.Windows.Forms.MenuItem)(this.mi_Open)).Click += new System.EventHandler(this.miOpen_Click);
       //
       // mi_Save
       //
       resources.ApplyResources(this.mi_Save, "mi_Save");
-      this.mi_Save.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_Save.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_Save)).Text = "Save";
       ((System.Windows.Forms.MenuItem)(this.mi_Save)).Click += new System.EventHandler(this.miSave_Click);
       //
       // mi_SaveAs
       //
       resources.ApplyResources(this.mi_SaveAs, "mi_SaveAs");
-      this.mi_SaveAs.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_SaveAs.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_SaveAs)).Text = "Save As";
       ((System.Windows.Forms.MenuItem)(this.mi_SaveAs)).Click += new System.EventHandler(this.miSaveAs_Click);
       //
       // mi_View
       //
       resources.ApplyResources(this.mi_View, "mi_View");
-      this.mi_View.Type = TelmeDor.NctMenuItem.tItemMode.Group;
+      this.mi_View.Type = TelmeDor.VelretorMenuItem.tItemMode.Group;
       ((System.Windows.Forms.MenuItem)(this.mi_View)).Text = "View";
       this.mi_View.MenuItems.Add(this.mi_ChangeLayout);
       this.mi_View.MenuItems.Add(this.mi_IncrFontSize);
@@ -543,7 +543,7 @@ namespace GarviNia
       // mi_ChangeLayout
       //
       resources.ApplyResources(this.mi_ChangeLayout, "mi_ChangeLayout");
-      this.mi_ChangeLayout.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_ChangeLayout.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_ChangeLayout)).Text = "Change layout";
       ((System.Windows.Forms.MenuItem)(this.mi_ChangeLayout)).Click += new System.EventHandler(this.miChangeLayout_Click);
       
@@ -551,21 +551,21 @@ namespace GarviNia
       // mi_IncrFontSize
       //
       resources.ApplyResources(this.mi_IncrFontSize, "mi_IncrFontSize");
-      this.mi_IncrFontSize.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_IncrFontSize.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_IncrFontSize)).Text = "Font+";
       ((System.Windows.Forms.MenuItem)(this.mi_IncrFontSize)).Click += new System.EventHandler(this.miIncrFontSize_Click);
       //
       // mi_DecrFontSize
       //
       resources.ApplyResources(this.mi_DecrFontSize, "mi_DecrFontSize");
-      this.mi_DecrFontSize.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_DecrFontSize.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_DecrFontSize)).Text = "Font-";
       ((System.Windows.Forms.MenuItem)(this.mi_DecrFontSize)).Click += new System.EventHandler(this.miDecrFontSize_Click);
       //
       // mi_NewElem
       //
       resources.ApplyResources(this.mi_NewElem, "mi_AddNew");
-      this.mi_NewElem.Type = TelmeDor.NctMenuItem.tItemMode.Group;
+      this.mi_NewElem.Type = TelmeDor.VelretorMenuItem.tItemMode.Group;
       ((System.Windows.Forms.MenuItem)(this.mi_NewElem)).Text = "Add new element";
       this.mi_NewElem.MenuItems.Add(this.mi_AddFixed);
       this.mi_NewElem.MenuItems.Add(this.mi_AddTrl);
@@ -580,84 +580,84 @@ namespace GarviNia
       // mi_AddFixed
       //
       resources.ApplyResources(this.mi_AddFixed, "mi_AddFixed");
-      this.mi_AddFixed.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_AddFixed.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_AddFixed)).Text = "Add fix";
       ((System.Windows.Forms.MenuItem)(this.mi_AddFixed)).Click += new System.EventHandler(this.miAddFixed_Click);
       //
       // mi_AddTrl
       //
       resources.ApplyResources(this.mi_AddTrl, "mi_AddTrl");
-      this.mi_AddTrl.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_AddTrl.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_AddTrl)).Text = "Add translational";
       ((System.Windows.Forms.MenuItem)(this.mi_AddTrl)).Click += new System.EventHandler(this.miAddTrl_Click);
       //
       // mi_AddRot
       //
       resources.ApplyResources(this.mi_AddRot, "mi_AddRot");
-      this.mi_AddRot.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_AddRot.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_AddRot)).Text = "Add rotational";
       ((System.Windows.Forms.MenuItem)(this.mi_AddRot)).Click += new System.EventHandler(this.miAddRot_Click);
       //
       // mi_AddSubtree
       //
       resources.ApplyResources(this.mi_AddSubtree, "mi_AddSubtree");
-      this.mi_AddSubtree.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_AddSubtree.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_AddSubtree)).Text = "Add subtree";
       ((System.Windows.Forms.MenuItem)(this.mi_AddSubtree)).Click += new System.EventHandler(this.miAddSubtree_Click);
       //
       // mi_AddSTL
       //
       resources.ApplyResources(this.mi_AddSTL, "mi_AddSTL");
-      this.mi_AddSTL.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_AddSTL.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_AddSTL)).Text = "Add STL";
       ((System.Windows.Forms.MenuItem)(this.mi_AddSTL)).Click += new System.EventHandler(this.miAddSTL_Click);
       //
       // mi_InsertFixed
       //
       resources.ApplyResources(this.mi_InsertFixed, "mi_InsertFixed");
-      this.mi_InsertFixed.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_InsertFixed.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_InsertFixed)).Text = "Insert fix";
       ((System.Windows.Forms.MenuItem)(this.mi_InsertFixed)).Click += new System.EventHandler(this.miInsertFixed_Click);
       //
       // mi_InsertTrl
       //
       resources.ApplyResources(this.mi_InsertTrl, "mi_InsertTrl");
-      this.mi_InsertTrl.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_InsertTrl.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_InsertTrl)).Text = "Insert translational";
       ((System.Windows.Forms.MenuItem)(this.mi_InsertTrl)).Click += new System.EventHandler(this.miInsertTrl_Click);
       //
       // mi_InsertRot
       //
       resources.ApplyResources(this.mi_InsertRot, "mi_InsertRot");
-      this.mi_InsertRot.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_InsertRot.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_InsertRot)).Text = "Insert rotational";
       ((System.Windows.Forms.MenuItem)(this.mi_InsertRot)).Click += new System.EventHandler(this.miInsertRot_Click);
       //
       // mi_Undo
       //
       resources.ApplyResources(this.mi_Undo, "mi_Undo");
-      this.mi_Undo.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_Undo.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_Undo)).Text = "Undo";
       ((System.Windows.Forms.MenuItem)(this.mi_Undo)).Click += new System.EventHandler(this.miUndo_Click);
       //
       // mi_Redo
       //
       resources.ApplyResources(this.mi_Redo, "mi_Redo");
-      this.mi_Redo.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_Redo.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_Redo)).Text = "Redo";
       ((System.Windows.Forms.MenuItem)(this.mi_Redo)).Click += new System.EventHandler(this.miRedo_Click);
       //
       // mi_Delete
       //
       resources.ApplyResources(this.mi_Delete, "mi_Delete");
-      this.mi_Delete.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_Delete.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_Delete)).Text = "Delete selected";
       ((System.Windows.Forms.MenuItem)(this.mi_Delete)).Click += new System.EventHandler(this.miDelete_Click);
       //
       // mi_Extras
       //
       resources.ApplyResources(this.mi_Extras, "mi_Extras");
-      this.mi_Extras.Type = TelmeDor.NctMenuItem.tItemMode.Group;
+      this.mi_Extras.Type = TelmeDor.VelretorMenuItem.tItemMode.Group;
       ((System.Windows.Forms.MenuItem)(this.mi_Extras)).Text = "Permission";
       this.mi_Extras.MenuItems.Add(this.mi_FullVersion);
       this.mi_Extras.MenuItems.Add(this.mi_UserVersion);
@@ -665,21 +665,21 @@ namespace GarviNia
       // mi_FullVersion
       //
       resources.ApplyResources(this.mi_FullVersion, "mi_FullVersion");
-      this.mi_FullVersion.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_FullVersion.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_FullVersion)).Text = "Full version";
       ((System.Windows.Forms.MenuItem)(this.mi_FullVersion)).Click += new System.EventHandler(this.miFullVersion_Click);
       //
       // mi_UserVersion
       //
       resources.ApplyResources(this.mi_UserVersion, "mi_UserVersion");
-      this.mi_UserVersion.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_UserVersion.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_UserVersion)).Text = "User version";
       ((System.Windows.Forms.MenuItem)(this.mi_UserVersion)).Click += new System.EventHandler(this.miUserVersion_Click);
       //
       // mi_TreeView
       //
       resources.ApplyResources(this.mi_TreeView, "mi_TreeView");
-      this.mi_TreeView.Type = TelmeDor.NctMenuItem.tItemMode.Group;
+      this.mi_TreeView.Type = TelmeDor.VelretorMenuItem.tItemMode.Group;
       ((System.Windows.Forms.MenuItem)(this.mi_TreeView)).Text = "Tree View";
       this.mi_TreeView.MenuItems.Add(this.mi_NormalTree);
       this.mi_TreeView.MenuItems.Add(this.mi_FullTree);
@@ -687,14 +687,14 @@ namespace GarviNia
       // mi_NormalTree
       //
       resources.ApplyResources(this.mi_NormalTree, "mi_NormalTree");
-      this.mi_NormalTree.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_NormalTree.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_NormalTree)).Text = "Normal";
       ((System.Windows.Forms.MenuItem)(this.mi_NormalTree)).Click += new System.EventHandler(this.miNormalTree_Click);
       //
       // mi_FullTree
       //
       resources.ApplyResources(this.mi_FullTree, "mi_FullTree");
-      this.mi_FullTree.Type = TelmeDor.NctMenuItem.tItemMode.ApplyButton;
+      this.mi_FullTree.Type = TelmeDor.VelretorMenuItem.tItemMode.ApplyButton;
       ((System.Windows.Forms.MenuItem)(this.mi_FullTree)).Text = "Full";
       ((System.Windows.Forms.MenuItem)(this.mi_FullTree)).Click += new System.EventHandler(this.miFullTree_Click);
       //

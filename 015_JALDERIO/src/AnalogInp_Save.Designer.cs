@@ -14,18 +14,18 @@ namespace JALDERIO
 		/// </summary>
 		private IContainer components = null;
         private Panel panelHead;
-        private NCTButton nctB_FileName;
-        private NCTLabel nctL_FileName;
+        private VELRETORButton nctB_FileName;
+        private VELRETORLabel nctL_FileName;
         private Panel panel_Body;
         private DataListView dListV_Data;
-        private NCTPanel nctPanel_BodyRight;
-        private NCTButton nctB_Stop;
-        private NCTButton nctB_Start;
-        private NCTLabel nctLab_Timer;
-        private NCTPanel nctPanel_BodyDown;
-        private NCTLabel nctLab_RemainTimeData;
-        private NCTLabel nctLab_RemainTime;
-        private NCTLabel nctLab_RemainTimeSec;
+        private VELRETORPanel nctPanel_BodyRight;
+        private VELRETORButton nctB_Stop;
+        private VELRETORButton nctB_Start;
+        private VELRETORLabel nctLab_Timer;
+        private VELRETORPanel nctPanel_BodyDown;
+        private VELRETORLabel nctLab_RemainTimeData;
+        private VELRETORLabel nctLab_RemainTime;
+        private VELRETORLabel nctLab_RemainTimeSec;
         private NumericUpDown numericUpDown_SaveTime;
         private FileDialogSaveNew nctSaveFileDialog1;
 		#region Windows Form Designer generated code
@@ -51,19 +51,19 @@ namespace JALDERIO
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AnalogInp_Save));
             this.panelHead = new System.Windows.Forms.Panel();
-            this.nctL_FileName = new TelmeDor.NCTLabel();
-            this.nctB_FileName = new TelmeDor.NCTButton();
+            this.nctL_FileName = new TelmeDor.VELRETORLabel();
+            this.nctB_FileName = new TelmeDor.VELRETORButton();
             this.panel_Body = new System.Windows.Forms.Panel();
             this.dListV_Data = new TelmeDor.DataListView();
-            this.nctPanel_BodyRight = new TelmeDor.NCTPanel(this.components);
-            this.nctLab_Timer = new TelmeDor.NCTLabel();
+            this.nctPanel_BodyRight = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLab_Timer = new TelmeDor.VELRETORLabel();
             this.numericUpDown_SaveTime = new System.Windows.Forms.NumericUpDown();
-            this.nctB_Stop = new TelmeDor.NCTButton();
-            this.nctB_Start = new TelmeDor.NCTButton();
-            this.nctPanel_BodyDown = new TelmeDor.NCTPanel(this.components);
-            this.nctLab_RemainTimeSec = new TelmeDor.NCTLabel();
-            this.nctLab_RemainTimeData = new TelmeDor.NCTLabel();
-            this.nctLab_RemainTime = new TelmeDor.NCTLabel();
+            this.nctB_Stop = new TelmeDor.VELRETORButton();
+            this.nctB_Start = new TelmeDor.VELRETORButton();
+            this.nctPanel_BodyDown = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLab_RemainTimeSec = new TelmeDor.VELRETORLabel();
+            this.nctLab_RemainTimeData = new TelmeDor.VELRETORLabel();
+            this.nctLab_RemainTime = new TelmeDor.VELRETORLabel();
             this.nctSaveFileDialog1 = new CalraDor.FileDialogSaveNew(this.components);
             this.ClientPanel.SuspendLayout();
             this.panelHead.SuspendLayout();
@@ -93,20 +93,20 @@ namespace JALDERIO
             // nctL_FileName
             // 
             this.nctL_FileName.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctL_FileName.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctL_FileName.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.nctL_FileName, "nctL_FileName");
             this.nctL_FileName.MultiLine = false;
             this.nctL_FileName.Name = "nctL_FileName";
             this.nctL_FileName.ScrollEnable = false;
-            this.nctL_FileName.TextAlign = TelmeDor.NCTLabel.tTextAlign.CenterLeft;
+            this.nctL_FileName.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CenterLeft;
             this.nctL_FileName.VisibleAllText = true;
             // 
             // nctB_FileName
             // 
             this.nctB_FileName.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_FileName.BorderRounded = true;
-            this.nctB_FileName.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWhiteExeptBottom;
-            this.nctB_FileName.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctB_FileName.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWhiteExeptBottom;
+            this.nctB_FileName.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctB_FileName.CaptureFocus = true;
             resources.ApplyResources(this.nctB_FileName, "nctB_FileName");
             this.nctB_FileName.EnableBeepByDown = false;
@@ -140,7 +140,7 @@ namespace JALDERIO
             // nctPanel_BodyRight
             // 
             this.nctPanel_BodyRight.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_BodyRight.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+            this.nctPanel_BodyRight.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.nctPanel_BodyRight.Controls.Add(this.nctLab_Timer);
             this.nctPanel_BodyRight.Controls.Add(this.numericUpDown_SaveTime);
             this.nctPanel_BodyRight.Controls.Add(this.nctB_Stop);
@@ -152,11 +152,11 @@ namespace JALDERIO
             // 
             resources.ApplyResources(this.nctLab_Timer, "nctLab_Timer");
             this.nctLab_Timer.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLab_Timer.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLab_Timer.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLab_Timer.MultiLine = false;
             this.nctLab_Timer.Name = "nctLab_Timer";
             this.nctLab_Timer.ScrollEnable = false;
-            this.nctLab_Timer.TextAlign = TelmeDor.NCTLabel.tTextAlign.Center;
+            this.nctLab_Timer.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
             this.nctLab_Timer.VisibleAllText = true;
             // 
             // numericUpDown_SaveTime
@@ -183,8 +183,8 @@ namespace JALDERIO
             // 
             this.nctB_Stop.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_Stop.BorderRounded = true;
-            this.nctB_Stop.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWhiteExeptBottom;
-            this.nctB_Stop.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctB_Stop.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWhiteExeptBottom;
+            this.nctB_Stop.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctB_Stop.CaptureFocus = true;
             resources.ApplyResources(this.nctB_Stop, "nctB_Stop");
             this.nctB_Stop.EnableBeepByDown = false;
@@ -206,8 +206,8 @@ namespace JALDERIO
             // 
             this.nctB_Start.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_Start.BorderRounded = true;
-            this.nctB_Start.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWhiteExeptBottom;
-            this.nctB_Start.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctB_Start.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWhiteExeptBottom;
+            this.nctB_Start.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctB_Start.CaptureFocus = true;
             resources.ApplyResources(this.nctB_Start, "nctB_Start");
             this.nctB_Start.EnableBeepByDown = false;
@@ -228,7 +228,7 @@ namespace JALDERIO
             // nctPanel_BodyDown
             // 
             this.nctPanel_BodyDown.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_BodyDown.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+            this.nctPanel_BodyDown.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.nctPanel_BodyDown.Controls.Add(this.nctLab_RemainTimeSec);
             this.nctPanel_BodyDown.Controls.Add(this.nctLab_RemainTimeData);
             this.nctPanel_BodyDown.Controls.Add(this.nctLab_RemainTime);
@@ -238,34 +238,34 @@ namespace JALDERIO
             // nctLab_RemainTimeSec
             // 
             this.nctLab_RemainTimeSec.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLab_RemainTimeSec.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLab_RemainTimeSec.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.nctLab_RemainTimeSec, "nctLab_RemainTimeSec");
             this.nctLab_RemainTimeSec.MultiLine = false;
             this.nctLab_RemainTimeSec.Name = "nctLab_RemainTimeSec";
             this.nctLab_RemainTimeSec.ScrollEnable = false;
-            this.nctLab_RemainTimeSec.TextAlign = TelmeDor.NCTLabel.tTextAlign.Center;
+            this.nctLab_RemainTimeSec.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
             this.nctLab_RemainTimeSec.VisibleAllText = true;
             // 
             // nctLab_RemainTimeData
             // 
             this.nctLab_RemainTimeData.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLab_RemainTimeData.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLab_RemainTimeData.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.nctLab_RemainTimeData, "nctLab_RemainTimeData");
             this.nctLab_RemainTimeData.MultiLine = false;
             this.nctLab_RemainTimeData.Name = "nctLab_RemainTimeData";
             this.nctLab_RemainTimeData.ScrollEnable = false;
-            this.nctLab_RemainTimeData.TextAlign = TelmeDor.NCTLabel.tTextAlign.Center;
+            this.nctLab_RemainTimeData.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
             this.nctLab_RemainTimeData.VisibleAllText = true;
             // 
             // nctLab_RemainTime
             // 
             this.nctLab_RemainTime.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLab_RemainTime.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLab_RemainTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.nctLab_RemainTime, "nctLab_RemainTime");
             this.nctLab_RemainTime.MultiLine = false;
             this.nctLab_RemainTime.Name = "nctLab_RemainTime";
             this.nctLab_RemainTime.ScrollEnable = false;
-            this.nctLab_RemainTime.TextAlign = TelmeDor.NCTLabel.tTextAlign.Center;
+            this.nctLab_RemainTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
             this.nctLab_RemainTime.VisibleAllText = true;
             // 
             // nctSaveFileDialog1

@@ -46,7 +46,7 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 
 		void saveTimer_Tick(object sender, EventArgs e)
 		{
-			if (nctB_Start.ButtonState == TelmeDor.NCTButton.tButtonState.Down)
+			if (nctB_Start.ButtonState == TelmeDor.VELRETORButton.tButtonState.Down)
 			{
 				remainTime--;
 			}
@@ -243,7 +243,7 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 			}
 			catch
 			{
-				TelmeDor.NCTMessageBox.Show(this.FatherForm, ZentaDex_Resource.ECAT_FileOpen + nctSaveFileDialog1.FileName);
+				TelmeDor.VELRETORMessageBox.Show(this.FatherForm, ZentaDex_Resource.ECAT_FileOpen + nctSaveFileDialog1.FileName);
 			}
 		}
 		void checkValueChange(string text)
@@ -269,7 +269,7 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 		}
 		private void nctB_Start_Click(object sender, EventArgs e)
 		{
-			nctB_Start.ButtonState = TelmeDor.NCTButton.tButtonState.Down;
+			nctB_Start.ButtonState = TelmeDor.VELRETORButton.tButtonState.Down;
 			startTime = DateTime.Now;
 			remainTime = 1;
 			saveTime = (int)numericUpDown_SaveTime.Value;
@@ -285,7 +285,7 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 
 		private void nctB_Stop_Click(object sender, EventArgs e)
 		{
-			nctB_Start.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+			nctB_Start.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			numericUpDown_SaveTime.Enabled = true;
 			nctB_FileName.Enabled = true;
 		}
@@ -303,7 +303,7 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 					{
 						if (AlnoTo.Common.State.NCAccessProtect[0])
 						{
-							TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextAccessPlc + "\r\n" + TelmeDor.CommonText.TextAccessPlcDIR);
+							TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAccessPlc + "\r\n" + TelmeDor.CommonText.TextAccessPlcDIR);
 							return;
 						}
 					}
@@ -318,9 +318,9 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 				}
 				catch
 				{
-					TelmeDor.NCTMessageBox.Show(this.FatherForm, ZentaDex_Resource.ECAT_FileOpen + nctSaveFileDialog1.FileName);
+					TelmeDor.VELRETORMessageBox.Show(this.FatherForm, ZentaDex_Resource.ECAT_FileOpen + nctSaveFileDialog1.FileName);
 					nctB_Start.Enabled = false;
-					nctB_Start.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+					nctB_Start.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 				}
 			}
 		}

@@ -176,13 +176,13 @@ namespace JALDERIO
                         this.Invoke(new MsgBoxDelegate(SetMessageBox), ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0F4", true);
                     }
                     actualSlave.AddToErrorList(ZentaDex_Resource.SOE_ERR_EXPORT + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0F0");
-                    TelmeDor.NCTMessageBox.Show(
+                    TelmeDor.VELRETORMessageBox.Show(
                         null,
                         "Export error occured:\n" + e.Message + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0F0",
                         TelmeDor.CommonText.TextError,
-                        TelmeDor.NCTMessageBoxButtons.OK,
-                        TelmeDor.NCTMessageBoxIcon.Error,
-                        TelmeDor.NCTMessageBoxDefaultButton.Button1);
+                        TelmeDor.VELRETORMessageBoxButtons.OK,
+                        TelmeDor.VELRETORMessageBoxIcon.Error,
+                        TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
                 }
             }
 
@@ -232,13 +232,13 @@ namespace JALDERIO
                     else
                     {
                         timerStopped = true;
-                        TelmeDor.NCTMessageBox.Show(
+                        TelmeDor.VELRETORMessageBox.Show(
                             null,
                             "Invalid SoE channel index!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC108",
                             TelmeDor.CommonText.TextError,
-                            TelmeDor.NCTMessageBoxButtons.OK,
-                            TelmeDor.NCTMessageBoxIcon.Error,
-                            TelmeDor.NCTMessageBoxDefaultButton.Button1);
+                            TelmeDor.VELRETORMessageBoxButtons.OK,
+                            TelmeDor.VELRETORMessageBoxIcon.Error,
+                            TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
                         timerStopped = false;
                     }
                 }
@@ -499,13 +499,13 @@ namespace JALDERIO
                                 {
                                     temp += "\n...";
                                 }
-                                TelmeDor.NCTMessageBox.Show(
+                                TelmeDor.VELRETORMessageBox.Show(
                                     null,
                                     string.Format(ZentaDex_Resource.PAR_MSG_SOEMISSINGIDN, "\n") + " (" + missingIdns.Count.ToString() + ")\n" + temp,
                                     TelmeDor.CommonText.TextWarning,
-                                    TelmeDor.NCTMessageBoxButtons.OK,
-                                    TelmeDor.NCTMessageBoxIcon.None,
-                                    TelmeDor.NCTMessageBoxDefaultButton.Button1);
+                                    TelmeDor.VELRETORMessageBoxButtons.OK,
+                                    TelmeDor.VELRETORMessageBoxIcon.None,
+                                    TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
                             }
                         }
                     }
@@ -538,13 +538,13 @@ namespace JALDERIO
                         {
                             timerStopped = true;
                             if (
-                                TelmeDor.NCTMessageBox.Show(
+                                TelmeDor.VELRETORMessageBox.Show(
                                 null,
                                 string.Format(ZentaDex_Resource.PAR_MSG_IMPORTPREOPFAILED, "\n"),
                                 TelmeDor.CommonText.TextQuestion,
-                                TelmeDor.NCTMessageBoxButtons.YesNo,
-                                TelmeDor.NCTMessageBoxIcon.Question,
-                                TelmeDor.NCTMessageBoxDefaultButton.Button1) == TelmeDor.NCTDialogResult.Yes)
+                                TelmeDor.VELRETORMessageBoxButtons.YesNo,
+                                TelmeDor.VELRETORMessageBoxIcon.Question,
+                                TelmeDor.VELRETORMessageBoxDefaultButton.Button1) == TelmeDor.VELRETORDialogResult.Yes)
                             {
                                 importState = ImportStates.stDoDownload;
                                 timerStopped = false;
@@ -621,7 +621,7 @@ namespace JALDERIO
                         CMessages.SetMsgFromCSharp(
                             0, 9, 0xA6, actSlRef.physNum + 1, 0, 0, 0.0,
                             ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
-                        TelmeDor.NCTMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
+                        TelmeDor.VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
                         actualSlave.AddToErrorList(ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
 
                         configProgressBar1.Visible = false;
@@ -660,24 +660,24 @@ namespace JALDERIO
                         }
                         else
                         {
-                            TelmeDor.NCTMessageBox.Show(
+                            TelmeDor.VELRETORMessageBox.Show(
                                 null,
                                 tString,
                                 TelmeDor.CommonText.TextError,
-                                TelmeDor.NCTMessageBoxButtons.OK,
-                                TelmeDor.NCTMessageBoxIcon.Error,
-                                TelmeDor.NCTMessageBoxDefaultButton.Button1);
+                                TelmeDor.VELRETORMessageBoxButtons.OK,
+                                TelmeDor.VELRETORMessageBoxIcon.Error,
+                                TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                     else
                     {
-                        TelmeDor.NCTMessageBox.Show(
+                        TelmeDor.VELRETORMessageBox.Show(
                             null,
                             "This function applicable only on Northwind servo drives!",
                             "Info",
-                            TelmeDor.NCTMessageBoxButtons.OK,
-                            TelmeDor.NCTMessageBoxIcon.Information,
-                            TelmeDor.NCTMessageBoxDefaultButton.Button1);
+                            TelmeDor.VELRETORMessageBoxButtons.OK,
+                            TelmeDor.VELRETORMessageBoxIcon.Information,
+                            TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }                
             }

@@ -133,8 +133,8 @@ namespace JALDERIO
             public MailBoxWin.ecatMenuHandlerDlg disEcatMenu;
 
             byte[] data = new byte[2];
-            NCTDialogResult dResultInitCmdProtocol = NCTDialogResult.Yes;
-            NCTDialogResult dResultInitCmdExistence = NCTDialogResult.Yes;
+            VELRETORDialogResult dResultInitCmdProtocol = VELRETORDialogResult.Yes;
+            VELRETORDialogResult dResultInitCmdExistence = VELRETORDialogResult.Yes;
             int startUpNumbers;
             bool duplicatedInitCmdWarning = true;
             List<MBDataHeader> listHeaders = new List<MBDataHeader>();
@@ -144,15 +144,15 @@ namespace JALDERIO
             private System.ComponentModel.IContainer components;
             private TelmeDor.DataListView configDataListView;
             private System.Windows.Forms.ProgressBar configProgressBar1;
-            private TelmeDor.NCTButton nctButton_Advanced;
+            private TelmeDor.VELRETORButton nctButton_Advanced;
             private CalraDor.FileDialogSaveNew nctSaveFileDialog1;
             private CalraDor.FileDialogOpenNew nctOpenFileDialog1;
 
-            private TelmeDor.NCTButton nctButton_Export;
-            private TelmeDor.NCTButton nctButton_Import;
-            private TelmeDor.NCTLabel nctLabel1_Teszt;
+            private TelmeDor.VELRETORButton nctButton_Export;
+            private TelmeDor.VELRETORButton nctButton_Import;
+            private TelmeDor.VELRETORLabel nctLabel1_Teszt;
             private CheckBox checkBox_AutoRefresh;
-            private TelmeDor.NCTButton nctButton_AddToStartup;
+            private TelmeDor.VELRETORButton nctButton_AddToStartup;
             #endregion
             /// <summary>
             /// Initialize new view
@@ -170,8 +170,8 @@ namespace JALDERIO
 
                 configDataListView_Columns();
                 configDataListView.EventDoubleClick += new EventHandler(configDataListView_EventDoubleClick);
-                dResultInitCmdProtocol = NCTDialogResult.Yes;
-                dResultInitCmdExistence = NCTDialogResult.Yes;
+                dResultInitCmdProtocol = VELRETORDialogResult.Yes;
+                dResultInitCmdExistence = VELRETORDialogResult.Yes;
                 configState = configStates.dListViewFillState;
 
                 this.SetMyFormStyle();
@@ -324,12 +324,12 @@ namespace JALDERIO
                                            (item.Access.WriteSafeOp == false && (actSlRef.ALstate & tALStatus.SafeOp) == tALStatus.SafeOp) ||
                                            (item.Access.WritePreOp == false && (actSlRef.ALstate & tALStatus.PreOp) == tALStatus.PreOp))
                                         {
-                                            switch (NCTMessageBox.Show(null, ZentaDex_Resource.ECAT_SoEParProtected + "" + actSlRef.ALstate.ToString() + "\n" + ZentaDex_Resource.PAR_ASK_WRITEATTEMPT, CommonText.TextQuestion, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1))
+                                            switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.ECAT_SoEParProtected + "" + actSlRef.ALstate.ToString() + "\n" + ZentaDex_Resource.PAR_ASK_WRITEATTEMPT, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1))
                                             {
-                                                case NCTDialogResult.No:
-                                                case NCTDialogResult.NoToAll:
+                                                case VELRETORDialogResult.No:
+                                                case VELRETORDialogResult.NoToAll:
                                                     return;
-                                                case NCTDialogResult.YesToAll:
+                                                case VELRETORDialogResult.YesToAll:
                                                     ConfigurationView.SettingFlag &= SettingFlags.askBeforeImportStartup | SettingFlags.askBeforeParameterDownload | SettingFlags.showAllProcedureCommands | SettingFlags.showAllCommunicationMessgages | SettingFlags.exportLegacyTextFormat | SettingFlags.exportLegacyTextActualValue | SettingFlags.importInitCmdDeleteExisting | SettingFlags.skipWriteProtectedDownload | SettingFlags.exportDeviceActualValues | SettingFlags.exportDeviceStartupList | SettingFlags.importFixedInitCmdAsNotFixed | SettingFlags.showWarningFixedParOperation | SettingFlags.pdoReadsNameTypeFromDevice | SettingFlags.applyChangesInStartup | SettingFlags.alwaysShowImportWindow | SettingFlags.importPDOSettingsToSlave | SettingFlags.showDetailedPCA | SettingFlags.cancelSuccesfulCommandExec | SettingFlags.tryXmlDictIfSDONotSupported | SettingFlags.xmlNeverWillBeValidatedToXsd | SettingFlags.showAllXmlDictionaryError | SettingFlags.coeDelEntryIfValueNotExist | SettingFlags.askBeforeSetPDOSettings | SettingFlags.importActualParameters | SettingFlags.importStartupList | SettingFlags.askSaveIfEcatSettingsChanged | SettingFlags.applyChangesInStartupIfExist | SettingFlags.importAllowedOnlyInPreOpState | SettingFlags.exportOnlyActualChSoEInitCmds | SettingFlags.saveTextParamsAtEcatSaveConfig | SettingFlags.dummyFlagDoNothing;
                                                     break;
                                             }
@@ -354,7 +354,7 @@ namespace JALDERIO
                                                     {
                                                         if ((valByte = frm.GetModValue()) == null)
                                                         {
-                                                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_UNKNOWNERROR + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC173", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_UNKNOWNERROR + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC173", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                             break;
                                                         }
                                                     }
@@ -362,7 +362,7 @@ namespace JALDERIO
                                                 }
                                                 else
                                                 {
-                                                    NCTMessageBox.Show(null, "CoE array type error!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                                    VELRETORMessageBox.Show(null, "CoE array type error!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                     break;
                                                 }
                                             }
@@ -376,7 +376,7 @@ namespace JALDERIO
                                                 {
                                                     if ((valByte = frm.GetModValue()) == null)
                                                     {
-                                                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_UNKNOWNERROR + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC173", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_UNKNOWNERROR + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC173", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                         break;
                                                     }
                                                 }
@@ -386,12 +386,12 @@ namespace JALDERIO
                                         }
                                         if (!item.SetValue(valByte, 0x00, (UInt16)valByte.Length, true))
                                         {
-                                            NCTMessageBox.Show(null, "Data setting error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0ED", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                            VELRETORMessageBox.Show(null, "Data setting error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0ED", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                         }
 
                                         if (!actualSlave.AskReq(MailCoE.typeCoEQue.SDOWr, iparIdx, iparSidx, 0))
                                         {
-                                            NCTMessageBox.Show(null, "Data sending error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0EE", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                            VELRETORMessageBox.Show(null, "Data sending error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0EE", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                         }
 
                                         MailCoE.getSimpleTextFromValue(0x00, 0x00, valByte, item.DataType, ref valStrList);
@@ -416,12 +416,12 @@ namespace JALDERIO
                                                 {
                                                     if (((0x1C10 <= iparIdx) && (iparIdx <= 0x1C2F)) || ((0x1600 <= iparIdx) && (iparIdx <= 0x17FF)) || (0x1A00 <= iparIdx) && (iparIdx <= 0x1BFF))
                                                     {
-                                                        switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + "\n" + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                                                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + "\n" + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                                                         {
-                                                            case NCTDialogResult.No:
-                                                            case NCTDialogResult.NoToAll:
+                                                            case VELRETORDialogResult.No:
+                                                            case VELRETORDialogResult.NoToAll:
                                                                 return;
-                                                            case NCTDialogResult.YesToAll:
+                                                            case VELRETORDialogResult.YesToAll:
                                                                 ConfigurationView.SettingFlag &= SettingFlags.askBeforeImportStartup | SettingFlags.askBeforeParameterDownload | SettingFlags.showAllProcedureCommands | SettingFlags.showAllCommunicationMessgages | SettingFlags.exportLegacyTextFormat | SettingFlags.exportLegacyTextActualValue | SettingFlags.importInitCmdDeleteExisting | SettingFlags.skipWriteProtectedDownload | SettingFlags.exportDeviceActualValues | SettingFlags.exportDeviceStartupList | SettingFlags.importFixedInitCmdAsNotFixed | SettingFlags.writeProtectedEditWarning | SettingFlags.pdoReadsNameTypeFromDevice | SettingFlags.applyChangesInStartup | SettingFlags.alwaysShowImportWindow | SettingFlags.importPDOSettingsToSlave | SettingFlags.showDetailedPCA | SettingFlags.cancelSuccesfulCommandExec | SettingFlags.tryXmlDictIfSDONotSupported | SettingFlags.xmlNeverWillBeValidatedToXsd | SettingFlags.showAllXmlDictionaryError | SettingFlags.coeDelEntryIfValueNotExist | SettingFlags.askBeforeSetPDOSettings | SettingFlags.importActualParameters | SettingFlags.importStartupList | SettingFlags.askSaveIfEcatSettingsChanged | SettingFlags.applyChangesInStartupIfExist | SettingFlags.importAllowedOnlyInPreOpState | SettingFlags.exportOnlyActualChSoEInitCmds | SettingFlags.saveTextParamsAtEcatSaveConfig | SettingFlags.dummyFlagDoNothing;
                                                                 break;
                                                         }
@@ -440,7 +440,7 @@ namespace JALDERIO
 
                                                 if (!AlnoTo.EtherCAT.MailBox.AskReq(iHeader, valByte, (uint)valByte.Length, actSlRef.physNum, (MailTypes)iHeader.MailType, MailRequest.ReqToDeviceFlash, null))
                                                 {
-                                                    NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC001", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                                    VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC001", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                     break;
                                                 }
                                                 else
@@ -457,7 +457,7 @@ namespace JALDERIO
                                         {
                                             comStr = ((" (") + (actSlRef.physNum + 0x01) + ") " + ZentaDex_Resource.DEVICE + ", 0x" + iparIdx.ToString("X4") + ":" + iparSidx.ToString("X2") + " " + ZentaDex_Resource.PARLOG_MSG_WRITING + ": NotExist!" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0CD");
                                             CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0x00, 0x00, 0x00, comStr);
-                                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " 0x" + iparIdx.ToString("X4") + ":" + iparSidx.ToString("X2") + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0CD", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " 0x" + iparIdx.ToString("X4") + ":" + iparSidx.ToString("X2") + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0CD", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                             break;
                                         }
                                     }
@@ -477,7 +477,7 @@ namespace JALDERIO
                 }
                 catch
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC096", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC096", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
             }
             /// <summary>
@@ -819,7 +819,7 @@ namespace JALDERIO
                                     {
                                         if ((allpar.ValueState == InfoState.Run) || (allpar.ValueState == InfoState.Work))
                                         {
-                                            NCTMessageBox.Show("Error: 0xC002 Paraméter foglalt: 0x" + iparIdx.ToString("X4") + ":" + iparSidx.ToString("X2"));
+                                            VELRETORMessageBox.Show("Error: 0xC002 Paraméter foglalt: 0x" + iparIdx.ToString("X4") + ":" + iparSidx.ToString("X2"));
                                             return;
                                         }
                                         else
@@ -873,7 +873,7 @@ namespace JALDERIO
                 //Check the due state!
                 if (((ConfigurationView.SettingFlag & SettingFlags.importAllowedOnlyInPreOpState) == SettingFlags.importAllowedOnlyInPreOpState) && ((actSlRef.ALstate & tALStatus.AllStates) != tALStatus.PreOp))
                 {
-                    NCTMessageBox.Show(null, "Import is allowed only in PreOp state!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "Import is allowed only in PreOp state!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                     return;
                 }
 
@@ -945,7 +945,7 @@ namespace JALDERIO
                                     if ((tInitCmdDataList.Count > 0) && (tInitCmdHeaderList.Count > 0))
                                     {
                                         if (((ConfigurationView.SettingFlag & SettingFlags.askBeforeImportStartup) != SettingFlags.askBeforeImportStartup) ||
-                                             (NCTMessageBox.Show(null, ZentaDex_Resource.PAR_IMPORT_ASK_STARTUPSETTING, CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes))
+                                             (VELRETORMessageBox.Show(null, ZentaDex_Resource.PAR_IMPORT_ASK_STARTUPSETTING, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes))
                                         {
                                             List<MBDataHeader> tSendInitCmdHeaderList = new List<MBDataHeader>();
                                             List<byte[]> tSendInitCmdDataList = new List<byte[]>();
@@ -955,15 +955,15 @@ namespace JALDERIO
                                                 if (tInitCmdHeaderList[i].MailType != (byte)MailTypes.CoE)
                                                 {
                                                     actualSlave.AddToErrorList(ZentaDex_Resource.STARTUP + ". Non-CoE InitCmd: " + tInitCmdHeaderList[i].MailType.ToString() + " (0x" + tInitCmdHeaderList[i].Index.ToString("X4") + ")");
-                                                    if ((dResultInitCmdProtocol == NCTDialogResult.No) || (dResultInitCmdProtocol == NCTDialogResult.Yes))
+                                                    if ((dResultInitCmdProtocol == VELRETORDialogResult.No) || (dResultInitCmdProtocol == VELRETORDialogResult.Yes))
                                                     {
-                                                        dResultInitCmdProtocol = NCTMessageBox.Show(null, "The file contains a non-CoE InitCmd: " + tInitCmdHeaderList[i].MailType.ToString() + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextQuestion, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2);
-                                                        if ((dResultInitCmdProtocol == NCTDialogResult.No) || (dResultInitCmdProtocol == NCTDialogResult.NoToAll))
+                                                        dResultInitCmdProtocol = VELRETORMessageBox.Show(null, "The file contains a non-CoE InitCmd: " + tInitCmdHeaderList[i].MailType.ToString() + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2);
+                                                        if ((dResultInitCmdProtocol == VELRETORDialogResult.No) || (dResultInitCmdProtocol == VELRETORDialogResult.NoToAll))
                                                         {
                                                             continue;
                                                         }
                                                     }
-                                                    else if (dResultInitCmdProtocol == NCTDialogResult.NoToAll)
+                                                    else if (dResultInitCmdProtocol == VELRETORDialogResult.NoToAll)
                                                     {
                                                         continue;
                                                     }
@@ -976,15 +976,15 @@ namespace JALDERIO
                                                         if (!actualSlave.ParamList.ContainsKey(tInitCmdHeaderList[i].Index))
                                                         {
                                                             actualSlave.AddToErrorList(ZentaDex_Resource.STARTUP + ". " + ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " 0x" + tInitCmdHeaderList[i].Index.ToString("X4") + ":" + tInitCmdHeaderList[i].SubIndex.ToString("X2"));
-                                                            if ((dResultInitCmdExistence == NCTDialogResult.No) || (dResultInitCmdExistence == NCTDialogResult.Yes))
+                                                            if ((dResultInitCmdExistence == VELRETORDialogResult.No) || (dResultInitCmdExistence == VELRETORDialogResult.Yes))
                                                             {
-                                                                dResultInitCmdExistence = NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " 0x" + tInitCmdHeaderList[i].Index.ToString("X4") + ":" + tInitCmdHeaderList[i].SubIndex.ToString("X2") + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextQuestion, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2);
-                                                                if ((dResultInitCmdExistence == NCTDialogResult.No) || (dResultInitCmdExistence == NCTDialogResult.NoToAll))
+                                                                dResultInitCmdExistence = VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " 0x" + tInitCmdHeaderList[i].Index.ToString("X4") + ":" + tInitCmdHeaderList[i].SubIndex.ToString("X2") + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2);
+                                                                if ((dResultInitCmdExistence == VELRETORDialogResult.No) || (dResultInitCmdExistence == VELRETORDialogResult.NoToAll))
                                                                 {
                                                                     continue;
                                                                 }
                                                             }
-                                                            else if (dResultInitCmdExistence == NCTDialogResult.NoToAll)
+                                                            else if (dResultInitCmdExistence == VELRETORDialogResult.NoToAll)
                                                             {
                                                                 continue;
                                                             }
@@ -1008,7 +1008,7 @@ namespace JALDERIO
                                 if (tParamObjList.Count > 0)
                                 {
                                     if (((ConfigurationView.SettingFlag & SettingFlags.askBeforeParameterDownload) != SettingFlags.askBeforeParameterDownload) ||
-                                       (NCTMessageBox.Show(null, string.Format(ZentaDex_Resource.PAR_IMPORT_ASK_PARAMDOWNLOAD, "\n"), CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes))
+                                       (VELRETORMessageBox.Show(null, string.Format(ZentaDex_Resource.PAR_IMPORT_ASK_PARAMDOWNLOAD, "\n"), CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes))
                                     {
                                         SortedList<UInt16, tCoESDO> validParamObj = new SortedList<UInt16, tCoESDO>();
                                         foreach (tCoESDO actPar in tParamObjList.Values)
@@ -1034,7 +1034,7 @@ namespace JALDERIO
                             }
 
                             CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0x00, 0x00, 0x00, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
-                            NCTMessageBox.Show((Control)null, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
+                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
                             actualSlave.AddToErrorList(ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
                             stopTimer = false;
                         }
@@ -1046,7 +1046,7 @@ namespace JALDERIO
                                 returnCode = ("0xC00A");
                             }
                             CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0x00, 0x00, 0x00, ZentaDex_Resource.SOE_ERR_IMPORT + " " + returnTxt + " (Err: " + returnCode + " Idx: " + debugIdx.ToString("X4") + ":" + debugSdx.ToString() + ")");
-                            NCTMessageBox.Show(null, returnTxt + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " " + returnCode + " Index: " + debugIdx.ToString("X4") + ":" + debugSdx.ToString() + "\n" + ZentaDex_Resource.SOE_ERR_IMPORT, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, returnTxt + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " " + returnCode + " Index: " + debugIdx.ToString("X4") + ":" + debugSdx.ToString() + "\n" + ZentaDex_Resource.SOE_ERR_IMPORT, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
 
                             actualSlave.AddToErrorList(ZentaDex_Resource.SOE_ERR_IMPORT);
                             stopTimer = false;
@@ -1088,7 +1088,7 @@ namespace JALDERIO
                                 if ((tempEntry.ValueState == InfoState.Run) || (tempEntry.ValueState == InfoState.Work))
                                 {
                                     stopTimer = false;
-                                    NCTMessageBox.Show("Error: Interface busy!");
+                                    VELRETORMessageBox.Show("Error: Interface busy!");
                                     return;
                                 }
                                 else
@@ -1162,7 +1162,7 @@ namespace JALDERIO
                 }
                 catch (Exception exc)
                 {
-                    NCTMessageBox.Show("General import error! Idx: " + debugIdx.ToString("X4") + ":" + debugSdx.ToString() + " Error: 0xC007\n" + exc.Message);
+                    VELRETORMessageBox.Show("General import error! Idx: " + debugIdx.ToString("X4") + ":" + debugSdx.ToString() + " Error: 0xC007\n" + exc.Message);
                     stopTimer = false;
                 }
             }
@@ -2893,7 +2893,7 @@ namespace JALDERIO
                                         {
                                             stopTimer = true;
                                             stExportErrString = "";
-                                            NCTMessageBox.Show("Export error: 0xC020");
+                                            VELRETORMessageBox.Show("Export error: 0xC020");
                                             stopTimer = false;
                                             return;
                                         }
@@ -2902,7 +2902,7 @@ namespace JALDERIO
                                     {
                                         stopTimer = true;
                                         stExportErrString = "";
-                                        NCTMessageBox.Show("Export error: 0xC021");
+                                        VELRETORMessageBox.Show("Export error: 0xC021");
                                         stopTimer = false;
                                         return;
                                     }
@@ -2911,7 +2911,7 @@ namespace JALDERIO
                                 {
                                     stopTimer = true;
                                     stExportErrString = "";
-                                    NCTMessageBox.Show("Export error: 0xC022");
+                                    VELRETORMessageBox.Show("Export error: 0xC022");
                                     stopTimer = false;
                                     return;
                                 }
@@ -2967,12 +2967,12 @@ namespace JALDERIO
                         enaEcatMenu();
                         if ((tString = TextExportConfig(exportFileName, actSlRef.mailCoE.ParamList, exportInitCmdDataList, exportInitCmdHeaderList, ref errOccur)) == "")
                         {
-                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_EXPORT, "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_EXPORT, "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
                             actualSlave.AddToErrorList(ZentaDex_Resource.SOE_MSG_EXPORT);
                         }
                         else
                         {
-                            NCTMessageBox.Show(null, (ZentaDex_Resource.SOE_ERR_EXPORT + "\n" + tString), CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, (ZentaDex_Resource.SOE_ERR_EXPORT + "\n" + tString), CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             actualSlave.AddToErrorList(ZentaDex_Resource.SOE_ERR_EXPORT);
                         }
 
@@ -2985,7 +2985,7 @@ namespace JALDERIO
                         configProgressBar1.Value = 0;
                         configProgressBar1.Visible = false;
                         enaEcatMenu();
-                        NCTMessageBox.Show(null, (stExportErrString), CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, (stExportErrString), CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         actualSlave.AddToErrorList(ZentaDex_Resource.SOE_ERR_EXPORT);
                         stExport = exportStatesCoE.stExpIdle;
                         configState = configStates.dListViewFillState;
@@ -2996,7 +2996,7 @@ namespace JALDERIO
                         configProgressBar1.Value = 0;
                         configProgressBar1.Visible = false;
                         enaEcatMenu();
-                        NCTMessageBox.Show(null, ("Callback error! Error: 0xC02E"), CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, ("Callback error! Error: 0xC02E"), CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         actualSlave.AddToErrorList(ZentaDex_Resource.SOE_ERR_EXPORT);
                         stExport = exportStatesCoE.stExpIdle;
                         configState = configStates.dListViewFillState;
@@ -3042,7 +3042,7 @@ namespace JALDERIO
                     {
                         callBackError = true;
                         stExport = exportStatesCoE.stExpInitCmdCBErr;
-                        TelmeDor.NCTMessageBox.Show("InitCmd read error! ErrorCode: 0xC02F!\nState: " + stExport.ToString());
+                        TelmeDor.VELRETORMessageBox.Show("InitCmd read error! ErrorCode: 0xC02F!\nState: " + stExport.ToString());
                     }
                 }
             }
@@ -3062,7 +3062,7 @@ namespace JALDERIO
                         }
                         catch
                         {
-                            TelmeDor.NCTMessageBox.Show("Error occured during index:subindex conversion!\nError: 0xC02D");
+                            TelmeDor.VELRETORMessageBox.Show("Error occured during index:subindex conversion!\nError: 0xC02D");
                             return;
                         }
 
@@ -3070,7 +3070,7 @@ namespace JALDERIO
                         {
                             if ((!tempEntry.Access.WritePreOp) && (!tempEntry.Access.WriteSafeOp))
                             {
-                                if (TelmeDor.NCTMessageBox.Show(null, (ZentaDex_Resource.SOE_TXT_ERRWRITEPROTIDN + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD), CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No)
+                                if (TelmeDor.VELRETORMessageBox.Show(null, (ZentaDex_Resource.SOE_TXT_ERRWRITEPROTIDN + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD), CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
                                 {
                                     return;
                                 }
@@ -3078,7 +3078,7 @@ namespace JALDERIO
                         }
                         else
                         {
-                            TelmeDor.NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC031\nBad parameter, or parameter not exist!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            TelmeDor.VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC031\nBad parameter, or parameter not exist!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             return;
                         }
 
@@ -3088,12 +3088,12 @@ namespace JALDERIO
                             {
                                 if (duplicatedInitCmdWarning)
                                 {
-                                    switch (TelmeDor.NCTMessageBox.Show(null, (ZentaDex_Resource.STARTUP_WARNING_CONTAINS + "\n" + TelmeDor.CommonText.TextContinue), TelmeDor.CommonText.TextWarning, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                                    switch (TelmeDor.VELRETORMessageBox.Show(null, (ZentaDex_Resource.STARTUP_WARNING_CONTAINS + "\n" + TelmeDor.CommonText.TextContinue), TelmeDor.CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                                     {
-                                        case NCTDialogResult.No:
-                                        case NCTDialogResult.NoToAll:
+                                        case VELRETORDialogResult.No:
+                                        case VELRETORDialogResult.NoToAll:
                                             return;
-                                        case NCTDialogResult.YesToAll:
+                                        case VELRETORDialogResult.YesToAll:
                                             duplicatedInitCmdWarning = false;
                                             break;
                                     }
@@ -3106,12 +3106,12 @@ namespace JALDERIO
                         {
                             if (((0x1C10 <= tIndex) && (tIndex <= 0x1C2F)) || ((0x1600 <= tIndex) && (tIndex <= 0x17FF)) || (0x1A00 <= tIndex) && (tIndex <= 0x1BFF))
                             {
-                                switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + " " + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                                switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + " " + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                                 {
-                                    case NCTDialogResult.No:
-                                    case NCTDialogResult.NoToAll:
+                                    case VELRETORDialogResult.No:
+                                    case VELRETORDialogResult.NoToAll:
                                         return;
-                                    case NCTDialogResult.YesToAll:
+                                    case VELRETORDialogResult.YesToAll:
                                         ConfigurationView.SettingFlag &= SettingFlags.askBeforeImportStartup | SettingFlags.askBeforeParameterDownload | SettingFlags.showAllProcedureCommands | SettingFlags.showAllCommunicationMessgages | SettingFlags.exportLegacyTextFormat | SettingFlags.exportLegacyTextActualValue | SettingFlags.importInitCmdDeleteExisting | SettingFlags.skipWriteProtectedDownload | SettingFlags.exportDeviceActualValues | SettingFlags.exportDeviceStartupList | SettingFlags.importFixedInitCmdAsNotFixed | SettingFlags.writeProtectedEditWarning | SettingFlags.pdoReadsNameTypeFromDevice | SettingFlags.applyChangesInStartup | SettingFlags.alwaysShowImportWindow | SettingFlags.importPDOSettingsToSlave | SettingFlags.showDetailedPCA | SettingFlags.cancelSuccesfulCommandExec | SettingFlags.tryXmlDictIfSDONotSupported | SettingFlags.xmlNeverWillBeValidatedToXsd | SettingFlags.showAllXmlDictionaryError | SettingFlags.coeDelEntryIfValueNotExist | SettingFlags.askBeforeSetPDOSettings | SettingFlags.importActualParameters | SettingFlags.importStartupList | SettingFlags.askSaveIfEcatSettingsChanged | SettingFlags.applyChangesInStartupIfExist | SettingFlags.importAllowedOnlyInPreOpState | SettingFlags.exportOnlyActualChSoEInitCmds | SettingFlags.saveTextParamsAtEcatSaveConfig | SettingFlags.dummyFlagDoNothing;
                                         break;
                                 }
@@ -3136,7 +3136,7 @@ namespace JALDERIO
 
                             if (!AlnoTo.EtherCAT.MailBox.AskReq(iHeader, actValue, (uint)actValue.Length, actSlRef.physNum, (MailTypes)iHeader.MailType, MailRequest.ReqToDeviceStartup, null))
                             {
-                                NCTMessageBox.Show(ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC030");
+                                VELRETORMessageBox.Show(ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC030");
                             }
                             actSlRef.savedSuccesfully = false;
                             configDataListView.Items[configDataListView.CurrentRowIndex].SubItems[(int)Col.Startup].Text = "";
@@ -3144,17 +3144,17 @@ namespace JALDERIO
                         }
                         else
                         {
-                            TelmeDor.NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC031\nBad parameter, or parameter not exist!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            TelmeDor.VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC031\nBad parameter, or parameter not exist!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                     catch
                     {
-                        TelmeDor.NCTMessageBox.Show("Error occurred!\nBad parameter, or parameter not exist!\nError: 0xC095");
+                        TelmeDor.VELRETORMessageBox.Show("Error occurred!\nBad parameter, or parameter not exist!\nError: 0xC095");
                     }
                 }
                 else
                 {
-                    TelmeDor.NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC032\n" + ZentaDex_Resource.PAR_ERR_NOVALUE, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    TelmeDor.VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC032\n" + ZentaDex_Resource.PAR_ERR_NOVALUE, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
             }
             /// <summary>
@@ -3291,7 +3291,7 @@ namespace JALDERIO
                 }
                 catch
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC065", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC065", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
             }
             void CheckListTimeout()
@@ -3300,7 +3300,7 @@ namespace JALDERIO
                 {
                     //Stop the timer and show error message
                     stopTimer = true;
-                    NCTMessageBox.Show(null, (ZentaDex_Resource.PAR_ERR_TIMEOUTLISTREQ) + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C4", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, (ZentaDex_Resource.PAR_ERR_TIMEOUTLISTREQ) + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C4", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     actualSlave.AddToErrorList(ZentaDex_Resource.PAR_ERR_TIMEOUTLISTREQ + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C4");
                 }
             }
@@ -3440,14 +3440,14 @@ namespace JALDERIO
                 this.components = new System.ComponentModel.Container();
                 this.configDataListView = new TelmeDor.DataListView();
                 this.configProgressBar1 = new System.Windows.Forms.ProgressBar();
-                this.nctButton_Advanced = new TelmeDor.NCTButton();
+                this.nctButton_Advanced = new TelmeDor.VELRETORButton();
                 this.nctSaveFileDialog1 = new CalraDor.FileDialogSaveNew(this.components);
                 this.nctOpenFileDialog1 = new CalraDor.FileDialogOpenNew(this.components);
-                this.nctButton_Export = new TelmeDor.NCTButton();
-                this.nctButton_Import = new TelmeDor.NCTButton();
-                this.nctLabel1_Teszt = new TelmeDor.NCTLabel();
+                this.nctButton_Export = new TelmeDor.VELRETORButton();
+                this.nctButton_Import = new TelmeDor.VELRETORButton();
+                this.nctLabel1_Teszt = new TelmeDor.VELRETORLabel();
                 this.checkBox_AutoRefresh = new System.Windows.Forms.CheckBox();
-                this.nctButton_AddToStartup = new TelmeDor.NCTButton();
+                this.nctButton_AddToStartup = new TelmeDor.VELRETORButton();
                 this.SuspendLayout();
                 // 
                 // configDataListView
@@ -3495,8 +3495,8 @@ namespace JALDERIO
                 // 
                 this.nctButton_Advanced.BorderColor = System.Drawing.SystemColors.GrayText;
                 this.nctButton_Advanced.BorderRounded = true;
-                this.nctButton_Advanced.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThinSingle;
-                this.nctButton_Advanced.ButtonState = TelmeDor.NCTButton.tButtonState.ButtonMomentaryPrivate;
+                this.nctButton_Advanced.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThinSingle;
+                this.nctButton_Advanced.ButtonState = TelmeDor.VELRETORButton.tButtonState.ButtonMomentaryPrivate;
                 this.nctButton_Advanced.CaptureFocus = true;
                 this.nctButton_Advanced.EnableBeepByDown = false;
                 this.nctButton_Advanced.EnableStay = false;
@@ -3538,8 +3538,8 @@ namespace JALDERIO
                 // 
                 this.nctButton_Export.BorderColor = System.Drawing.SystemColors.GrayText;
                 this.nctButton_Export.BorderRounded = true;
-                this.nctButton_Export.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThinSingle;
-                this.nctButton_Export.ButtonState = TelmeDor.NCTButton.tButtonState.ButtonMomentaryPrivate;
+                this.nctButton_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThinSingle;
+                this.nctButton_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.ButtonMomentaryPrivate;
                 this.nctButton_Export.CaptureFocus = true;
                 this.nctButton_Export.EnableBeepByDown = false;
                 this.nctButton_Export.EnableStay = false;
@@ -3567,8 +3567,8 @@ namespace JALDERIO
                 // 
                 this.nctButton_Import.BorderColor = System.Drawing.SystemColors.GrayText;
                 this.nctButton_Import.BorderRounded = true;
-                this.nctButton_Import.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThinSingle;
-                this.nctButton_Import.ButtonState = TelmeDor.NCTButton.tButtonState.ButtonMomentaryPrivate;
+                this.nctButton_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThinSingle;
+                this.nctButton_Import.ButtonState = TelmeDor.VELRETORButton.tButtonState.ButtonMomentaryPrivate;
                 this.nctButton_Import.CaptureFocus = true;
                 this.nctButton_Import.EnableBeepByDown = false;
                 this.nctButton_Import.EnableStay = false;
@@ -3595,14 +3595,14 @@ namespace JALDERIO
                 // nctLabel1_Teszt
                 // 
                 this.nctLabel1_Teszt.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-                this.nctLabel1_Teszt.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NoBorder;
+                this.nctLabel1_Teszt.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
                 this.nctLabel1_Teszt.Location = new System.Drawing.Point(0, 0);
                 this.nctLabel1_Teszt.MultiLine = false;
                 this.nctLabel1_Teszt.Name = "nctLabel1_Teszt";
                 this.nctLabel1_Teszt.ScrollEnable = false;
                 this.nctLabel1_Teszt.Size = new System.Drawing.Size(200, 200);
                 this.nctLabel1_Teszt.TabIndex = 0;
-                this.nctLabel1_Teszt.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleCenter;
+                this.nctLabel1_Teszt.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
                 this.nctLabel1_Teszt.TextImage = null;
                 this.nctLabel1_Teszt.TextMarquee = false;
                 this.nctLabel1_Teszt.VisibleAllText = true;
@@ -3620,8 +3620,8 @@ namespace JALDERIO
                 // 
                 this.nctButton_AddToStartup.BorderColor = System.Drawing.SystemColors.GrayText;
                 this.nctButton_AddToStartup.BorderRounded = true;
-                this.nctButton_AddToStartup.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThinSingle;
-                this.nctButton_AddToStartup.ButtonState = TelmeDor.NCTButton.tButtonState.ButtonMomentaryPrivate;
+                this.nctButton_AddToStartup.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThinSingle;
+                this.nctButton_AddToStartup.ButtonState = TelmeDor.VELRETORButton.tButtonState.ButtonMomentaryPrivate;
                 this.nctButton_AddToStartup.CaptureFocus = true;
                 this.nctButton_AddToStartup.EnableBeepByDown = false;
                 this.nctButton_AddToStartup.EnableStay = false;

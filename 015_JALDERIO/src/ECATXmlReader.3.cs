@@ -195,7 +195,7 @@ namespace JALDERIO
                   "Namespace URI: " + e.NamespaceURI + "\n" +
                           "Text: " + e.Text + " (Type: " + e.NodeType.ToString() + ")\n" +
                           "Skip error?";
-                        if ((NCTDialogResult)callForm.Invoke(new MBoxDelegateResult(MessageBoxErrorYesNo), error) == NCTDialogResult.Yes)
+                        if ((VELRETORDialogResult)callForm.Invoke(new MBoxDelegateResult(MessageBoxErrorYesNo), error) == VELRETORDialogResult.Yes)
                             showAllErrorsNode = false;
                     }
                 }
@@ -222,7 +222,7 @@ namespace JALDERIO
                           "Namespace URI: " + e.Element.NamespaceURI + "\n" +
                           "Text: " + e.Element.Value + " (Type: " + e.Element.NodeType.ToString() + ")\n" +
                           "Skip error?";
-                        if ((NCTDialogResult)callForm.Invoke(new MBoxDelegateResult(MessageBoxErrorYesNo), error) == NCTDialogResult.Yes)
+                        if ((VELRETORDialogResult)callForm.Invoke(new MBoxDelegateResult(MessageBoxErrorYesNo), error) == VELRETORDialogResult.Yes)
                             showAllErrorsElement = false;
                     }
                 }
@@ -249,7 +249,7 @@ namespace JALDERIO
                           "Namespace URI: " + e.Attr.NamespaceURI + "\n" +
                           "Text: " + e.Attr.Value + " (Type: " + e.Attr.NodeType.ToString() + ")\n" +
                           "Skip error?";
-                        if ((NCTDialogResult)callForm.Invoke(new MBoxDelegateResult(MessageBoxErrorYesNo), error) == NCTDialogResult.Yes)
+                        if ((VELRETORDialogResult)callForm.Invoke(new MBoxDelegateResult(MessageBoxErrorYesNo), error) == VELRETORDialogResult.Yes)
                             showAllErrorsAttribute = false;
                     }
                 }
@@ -718,21 +718,21 @@ namespace JALDERIO
             }
         }
 
-        private NCTDialogResult MessageBoxWarningYesNo(string iMessageText)
+        private VELRETORDialogResult MessageBoxWarningYesNo(string iMessageText)
         {
-            return TelmeDor.NCTMessageBox.Show(null, iMessageText, TelmeDor.CommonText.TextWarning + "!", TelmeDor.NCTMessageBoxButtons.YesNo, TelmeDor.NCTMessageBoxIcon.Warning, TelmeDor.NCTMessageBoxDefaultButton.Button1);
+            return TelmeDor.VELRETORMessageBox.Show(null, iMessageText, TelmeDor.CommonText.TextWarning + "!", TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
         }
-        private NCTDialogResult MessageBoxWarningOk(string iMessageText)
+        private VELRETORDialogResult MessageBoxWarningOk(string iMessageText)
         {
-            return TelmeDor.NCTMessageBox.Show(null, iMessageText, TelmeDor.CommonText.TextWarning + "!", TelmeDor.NCTMessageBoxButtons.OK, TelmeDor.NCTMessageBoxIcon.Warning, TelmeDor.NCTMessageBoxDefaultButton.Button1);
+            return TelmeDor.VELRETORMessageBox.Show(null, iMessageText, TelmeDor.CommonText.TextWarning + "!", TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
         }
-        private NCTDialogResult MessageBoxErrorYesNo(string iMessageText)
+        private VELRETORDialogResult MessageBoxErrorYesNo(string iMessageText)
         {
-            return TelmeDor.NCTMessageBox.Show(null, iMessageText, TelmeDor.CommonText.TextError + "!", TelmeDor.NCTMessageBoxButtons.YesNo, TelmeDor.NCTMessageBoxIcon.Error, TelmeDor.NCTMessageBoxDefaultButton.Button1);
+            return TelmeDor.VELRETORMessageBox.Show(null, iMessageText, TelmeDor.CommonText.TextError + "!", TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Error, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
         }
-        private NCTDialogResult MessageBoxErrorOk(string iMessageText)
+        private VELRETORDialogResult MessageBoxErrorOk(string iMessageText)
         {
-            return TelmeDor.NCTMessageBox.Show(null, iMessageText, TelmeDor.CommonText.TextError + "!", TelmeDor.NCTMessageBoxButtons.OK, TelmeDor.NCTMessageBoxIcon.Error, TelmeDor.NCTMessageBoxDefaultButton.Button1);
+            return TelmeDor.VELRETORMessageBox.Show(null, iMessageText, TelmeDor.CommonText.TextError + "!", TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Error, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
         }
         public static void LogUnknownXmlNodeName(string fileName, string unknownNodeName)
         {

@@ -33,17 +33,17 @@ namespace JALDERIO
         private System.Windows.Forms.TreeView treeV_Machine;
         private System.Windows.Forms.TreeView treeV_File;
         private System.Windows.Forms.Panel panel2;
-        private NCTButton nctB_SetAct;
+        private VELRETORButton nctB_SetAct;
         private System.Windows.Forms.Panel panel3;
         private System.Windows.Forms.Label lab_FileName;
-        private NCTButton nctB_FileOpen;
+        private VELRETORButton nctB_FileOpen;
         private System.Windows.Forms.Panel panel4;
         private System.Windows.Forms.Label lab_MachineName;
-        private NCTButton nctB_Export;
+        private VELRETORButton nctB_Export;
         private System.Windows.Forms.Panel panel5;
         private TouchSplitter splitter1;
 
-        private NCTButton nctB_Delete;
+        private VELRETORButton nctB_Delete;
 
 
         public EcatDeviceFileView()
@@ -171,7 +171,7 @@ namespace JALDERIO
                         else
                         {
                             // wrong revision number
-                            if (NCTMessageBox.Show(this, ZentaDex_Resource.DEVFILE_REVDIFFQST + "\r\n" + "(0x" + slvM.revNum.ToString("X") + " - 0x" + slvF.revNum.ToString("X") + ")", CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.Yes)
+                            if (VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVFILE_REVDIFFQST + "\r\n" + "(0x" + slvM.revNum.ToString("X") + " - 0x" + slvF.revNum.ToString("X") + ")", CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.Yes)
                                 Copy = true;
                         }
                         if (Copy)
@@ -232,14 +232,14 @@ namespace JALDERIO
             this.treeV_Machine = new System.Windows.Forms.TreeView();
             this.treeV_File = new System.Windows.Forms.TreeView();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.nctB_Delete = new TelmeDor.NCTButton();
+            this.nctB_Delete = new TelmeDor.VELRETORButton();
             this.lab_FileName = new System.Windows.Forms.Label();
-            this.nctB_FileOpen = new TelmeDor.NCTButton();
-            this.nctB_SetAct = new TelmeDor.NCTButton();
+            this.nctB_FileOpen = new TelmeDor.VELRETORButton();
+            this.nctB_SetAct = new TelmeDor.VELRETORButton();
             this.panel3 = new System.Windows.Forms.Panel();
             this.panel4 = new System.Windows.Forms.Panel();
             this.lab_MachineName = new System.Windows.Forms.Label();
-            this.nctB_Export = new TelmeDor.NCTButton();
+            this.nctB_Export = new TelmeDor.VELRETORButton();
             this.panel5 = new System.Windows.Forms.Panel();
             this.splitter1 = new TelmeDor.TouchSplitter();
             this.ClientPanel.SuspendLayout();
@@ -324,8 +324,8 @@ namespace JALDERIO
             this.nctB_Delete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.nctB_Delete.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_Delete.BorderRounded = true;
-            this.nctB_Delete.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Bottom;
-            this.nctB_Delete.ButtonState = TelmeDor.NCTButton.tButtonState.Enable;
+            this.nctB_Delete.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Bottom;
+            this.nctB_Delete.ButtonState = TelmeDor.VELRETORButton.tButtonState.Enable;
             this.nctB_Delete.CaptureFocus = true;
             this.nctB_Delete.EnableBeepByDown = false;
             this.nctB_Delete.EnableStay = false;
@@ -361,8 +361,8 @@ namespace JALDERIO
             // 
             this.nctB_FileOpen.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_FileOpen.BorderRounded = true;
-            this.nctB_FileOpen.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Bottom;
-            this.nctB_FileOpen.ButtonState = TelmeDor.NCTButton.tButtonState.Enable;
+            this.nctB_FileOpen.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Bottom;
+            this.nctB_FileOpen.ButtonState = TelmeDor.VELRETORButton.tButtonState.Enable;
             this.nctB_FileOpen.CaptureFocus = true;
             this.nctB_FileOpen.EnableBeepByDown = false;
             this.nctB_FileOpen.EnableStay = false;
@@ -390,8 +390,8 @@ namespace JALDERIO
             // 
             this.nctB_SetAct.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_SetAct.BorderRounded = true;
-            this.nctB_SetAct.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Bottom;
-            this.nctB_SetAct.ButtonState = TelmeDor.NCTButton.tButtonState.Enable;
+            this.nctB_SetAct.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Bottom;
+            this.nctB_SetAct.ButtonState = TelmeDor.VELRETORButton.tButtonState.Enable;
             this.nctB_SetAct.CaptureFocus = true;
             this.nctB_SetAct.Dock = System.Windows.Forms.DockStyle.Left;
             this.nctB_SetAct.EnableBeepByDown = false;
@@ -448,8 +448,8 @@ namespace JALDERIO
             // 
             this.nctB_Export.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_Export.BorderRounded = true;
-            this.nctB_Export.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Bottom;
-            this.nctB_Export.ButtonState = TelmeDor.NCTButton.tButtonState.Enable;
+            this.nctB_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Bottom;
+            this.nctB_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Enable;
             this.nctB_Export.CaptureFocus = true;
             this.nctB_Export.EnableBeepByDown = false;
             this.nctB_Export.EnableStay = false;

@@ -312,7 +312,7 @@ namespace JALDERIO
 
         private delegate void MBoxDelegate(string Mtext);
 
-        private delegate NCTDialogResult MBoxDelegateResult(string Mtext);
+        private delegate VELRETORDialogResult MBoxDelegateResult(string Mtext);
 
         private enum xmlPdoReaderStates       // The states of the xml reader specially for the PDO
         {

@@ -17,18 +17,18 @@ namespace JALDERIO
         private Timer TimerData;//to redraw tries panel in listBox
         private IContainer components = null;
 
-        private NCTLabel nctLabel_VirtualMac;
-        private NCTLabel nctLabel_IPaddr;
-        private NCTLabel nctLabel_SubMask;
-        private NCTLabel nctLabel_DNS;
-        private NCTLabel nctLabel_Gateway;
+        private VELRETORLabel nctLabel_VirtualMac;
+        private VELRETORLabel nctLabel_IPaddr;
+        private VELRETORLabel nctLabel_SubMask;
+        private VELRETORLabel nctLabel_DNS;
+        private VELRETORLabel nctLabel_Gateway;
         private ListBox listB_Err;
         private GroupBox groupBox_EoEDetails;
-        private NCTLabel nctLabel_DebugInfo;
+        private VELRETORLabel nctLabel_DebugInfo;
         private TextBox textB_MacId;
         private TextBox textB_SubMask;
         private TextBox textB_IPAddr;
-        private NCTLabel nctLabel_DNSName;
+        private VELRETORLabel nctLabel_DNSName;
         private TextBox textB_DNSName;
         private TextBox textB_DNS;
         private TextBox textB_Gateway;
@@ -58,13 +58,13 @@ namespace JALDERIO
 
         private void SetMyFormStyle()
         {
-            //set the same color for all NCTLabel controls
+            //set the same color for all VELRETORLabel controls
             foreach (Control c in this.Controls)
             {
-                if (c is NCTLabel)
+                if (c is VELRETORLabel)
                 {
-                    ((NCTLabel)(c as NCTLabel)).BackColor = this.BackColor;
-                    ((NCTLabel)(c as NCTLabel)).ForeColor = this.ForeColor;
+                    ((VELRETORLabel)(c as VELRETORLabel)).BackColor = this.BackColor;
+                    ((VELRETORLabel)(c as VELRETORLabel)).ForeColor = this.ForeColor;
                 }
             }
         }
@@ -305,32 +305,32 @@ namespace JALDERIO
 
         private void InitializeComponent()
         {
-            this.nctLabel_VirtualMac = new NCTLabel();
-            this.nctLabel_IPaddr = new NCTLabel();
-            this.nctLabel_SubMask = new NCTLabel();
-            this.nctLabel_DNS = new NCTLabel();
-            this.nctLabel_Gateway = new NCTLabel();
+            this.nctLabel_VirtualMac = new VELRETORLabel();
+            this.nctLabel_IPaddr = new VELRETORLabel();
+            this.nctLabel_SubMask = new VELRETORLabel();
+            this.nctLabel_DNS = new VELRETORLabel();
+            this.nctLabel_Gateway = new VELRETORLabel();
             this.listB_Err = new ListBox();
             this.groupBox_EoEDetails = new GroupBox();
             this.checkB_IP = new CheckBox();
             this.groupB_IP = new GroupBox();
             this.textB_SubMask = new TextBox();
-            this.nctLabel_DNSName = new NCTLabel();
+            this.nctLabel_DNSName = new VELRETORLabel();
             this.textB_DNSName = new TextBox();
             this.textB_DNS = new TextBox();
             this.textB_Gateway = new TextBox();
             this.textB_IPAddr = new TextBox();
             this.textB_MacId = new TextBox();
-            this.nctLabel_DebugInfo = new NCTLabel();
+            this.nctLabel_DebugInfo = new VELRETORLabel();
             this.groupBox_EoEDetails.SuspendLayout();
             this.groupB_IP.SuspendLayout();
             this.SuspendLayout();
             // 
             // nctLabel_VirtualMac
             // 
-            this.nctLabel_VirtualMac.AutoEllipsis = NCTLabel.EllipsisFormat.None;
+            this.nctLabel_VirtualMac.AutoEllipsis = VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_VirtualMac.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_VirtualMac.BorderStyle = NCTLabel.tBorderStyle.None;
+            this.nctLabel_VirtualMac.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_VirtualMac.EnableWrapText = false;
             this.nctLabel_VirtualMac.Location = new Point(12, 20);
             this.nctLabel_VirtualMac.MultiLine = false;
@@ -339,16 +339,16 @@ namespace JALDERIO
             this.nctLabel_VirtualMac.Size = new Size(85, 22);
             this.nctLabel_VirtualMac.TabIndex = 0;
             this.nctLabel_VirtualMac.Text = "Virtual MAC Id";
-            this.nctLabel_VirtualMac.TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_VirtualMac.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_VirtualMac.TextImage = null;
             this.nctLabel_VirtualMac.TextMarquee = false;
             this.nctLabel_VirtualMac.VisibleAllText = true;
             // 
             // nctLabel_IPaddr
             // 
-            this.nctLabel_IPaddr.AutoEllipsis = NCTLabel.EllipsisFormat.None;
+            this.nctLabel_IPaddr.AutoEllipsis = VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_IPaddr.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_IPaddr.BorderStyle = NCTLabel.tBorderStyle.None;
+            this.nctLabel_IPaddr.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_IPaddr.EnableWrapText = false;
             this.nctLabel_IPaddr.Location = new Point(21, 25);
             this.nctLabel_IPaddr.MultiLine = false;
@@ -357,16 +357,16 @@ namespace JALDERIO
             this.nctLabel_IPaddr.Size = new Size(85, 22);
             this.nctLabel_IPaddr.TabIndex = 6;
             this.nctLabel_IPaddr.Text = "IP address";
-            this.nctLabel_IPaddr.TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_IPaddr.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_IPaddr.TextImage = null;
             this.nctLabel_IPaddr.TextMarquee = false;
             this.nctLabel_IPaddr.VisibleAllText = true;
             // 
             // nctLabel_SubMask
             // 
-            this.nctLabel_SubMask.AutoEllipsis = NCTLabel.EllipsisFormat.None;
+            this.nctLabel_SubMask.AutoEllipsis = VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_SubMask.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_SubMask.BorderStyle = NCTLabel.tBorderStyle.None;
+            this.nctLabel_SubMask.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SubMask.EnableWrapText = false;
             this.nctLabel_SubMask.Location = new Point(21, 51);
             this.nctLabel_SubMask.MultiLine = false;
@@ -375,16 +375,16 @@ namespace JALDERIO
             this.nctLabel_SubMask.Size = new Size(85, 22);
             this.nctLabel_SubMask.TabIndex = 7;
             this.nctLabel_SubMask.Text = "Subnet Mask";
-            this.nctLabel_SubMask.TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_SubMask.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_SubMask.TextImage = null;
             this.nctLabel_SubMask.TextMarquee = false;
             this.nctLabel_SubMask.VisibleAllText = true;
             // 
             // nctLabel_DNS
             // 
-            this.nctLabel_DNS.AutoEllipsis = NCTLabel.EllipsisFormat.None;
+            this.nctLabel_DNS.AutoEllipsis = VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_DNS.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_DNS.BorderStyle = NCTLabel.tBorderStyle.None;
+            this.nctLabel_DNS.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DNS.EnableWrapText = false;
             this.nctLabel_DNS.Location = new Point(21, 103);
             this.nctLabel_DNS.MultiLine = false;
@@ -393,16 +393,16 @@ namespace JALDERIO
             this.nctLabel_DNS.Size = new Size(85, 22);
             this.nctLabel_DNS.TabIndex = 10;
             this.nctLabel_DNS.Text = "DNS server";
-            this.nctLabel_DNS.TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DNS.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DNS.TextImage = null;
             this.nctLabel_DNS.TextMarquee = false;
             this.nctLabel_DNS.VisibleAllText = true;
             // 
             // nctLabel_Gateway
             // 
-            this.nctLabel_Gateway.AutoEllipsis = NCTLabel.EllipsisFormat.None;
+            this.nctLabel_Gateway.AutoEllipsis = VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_Gateway.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_Gateway.BorderStyle = NCTLabel.tBorderStyle.None;
+            this.nctLabel_Gateway.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Gateway.EnableWrapText = false;
             this.nctLabel_Gateway.Location = new Point(21, 77);
             this.nctLabel_Gateway.MultiLine = false;
@@ -411,7 +411,7 @@ namespace JALDERIO
             this.nctLabel_Gateway.Size = new Size(73, 22);
             this.nctLabel_Gateway.TabIndex = 15;
             this.nctLabel_Gateway.Text = "Gateway";
-            this.nctLabel_Gateway.TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Gateway.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Gateway.TextImage = null;
             this.nctLabel_Gateway.TextMarquee = false;
             this.nctLabel_Gateway.VisibleAllText = true;
@@ -482,9 +482,9 @@ namespace JALDERIO
             // 
             // nctLabel_DNSName
             // 
-            this.nctLabel_DNSName.AutoEllipsis = NCTLabel.EllipsisFormat.None;
+            this.nctLabel_DNSName.AutoEllipsis = VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_DNSName.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_DNSName.BorderStyle = NCTLabel.tBorderStyle.None;
+            this.nctLabel_DNSName.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DNSName.EnableWrapText = false;
             this.nctLabel_DNSName.Location = new Point(21, 129);
             this.nctLabel_DNSName.MultiLine = false;
@@ -493,7 +493,7 @@ namespace JALDERIO
             this.nctLabel_DNSName.Size = new Size(85, 22);
             this.nctLabel_DNSName.TabIndex = 21;
             this.nctLabel_DNSName.Text = "DNS name";
-            this.nctLabel_DNSName.TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DNSName.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DNSName.TextImage = null;
             this.nctLabel_DNSName.TextMarquee = false;
             this.nctLabel_DNSName.VisibleAllText = true;
@@ -555,9 +555,9 @@ namespace JALDERIO
             // 
             // nctLabel_DebugInfo
             // 
-            this.nctLabel_DebugInfo.AutoEllipsis = NCTLabel.EllipsisFormat.None;
+            this.nctLabel_DebugInfo.AutoEllipsis = VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_DebugInfo.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_DebugInfo.BorderStyle = NCTLabel.tBorderStyle.None;
+            this.nctLabel_DebugInfo.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DebugInfo.EnableWrapText = false;
             this.nctLabel_DebugInfo.Location = new Point(9, 281);
             this.nctLabel_DebugInfo.MultiLine = false;
@@ -566,7 +566,7 @@ namespace JALDERIO
             this.nctLabel_DebugInfo.Size = new Size(73, 15);
             this.nctLabel_DebugInfo.TabIndex = 17;
             this.nctLabel_DebugInfo.Text = "Info";
-            this.nctLabel_DebugInfo.TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DebugInfo.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DebugInfo.TextImage = null;
             this.nctLabel_DebugInfo.TextMarquee = false;
             this.nctLabel_DebugInfo.VisibleAllText = true;

@@ -545,7 +545,7 @@ namespace JALDERIO
 					}
 					fs.Write(99);
 				}
-				NCTEventClass.EventFileModifiedFire(fName, fExists);
+				VELRETOREventClass.EventFileModifiedFire(fName, fExists);
 				return true;
 			}
 			catch
@@ -793,7 +793,7 @@ namespace JALDERIO
 				string fName = TelmeDor.Config.PathECATXml + "ECATdef.sys";
 				logOut = 16777216;
 
-				NCTEventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, currentstat, ZentaDex_Resource.ECAT_Loading);
+				VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, currentstat, ZentaDex_Resource.ECAT_Loading);
 				try
 				{
 					if (File.Exists(fName))
@@ -807,7 +807,7 @@ namespace JALDERIO
 								currentstat = (int)((double)br.BaseStream.Position / br.BaseStream.Length * 99);
 								pBarWork.Value = currentstat;
 								//allow to see the progress change
-								NCTEventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, currentstat, ZentaDex_Resource.ECAT_Loading);
+								VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, currentstat, ZentaDex_Resource.ECAT_Loading);
 								if (br.ReadUInt32() == 99)     // end of file
 								{
 									break;
@@ -880,7 +880,7 @@ namespace JALDERIO
 				}
 
 				currentstat = 99;
-				NCTEventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, currentstat, ZentaDex_Resource.ECAT_Config);
+				VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, currentstat, ZentaDex_Resource.ECAT_Config);
 				pBarWork.Value = currentstat;
 				tabVend.Enabled = true;
 				tVSlaves.Enabled = true;
@@ -947,7 +947,7 @@ namespace JALDERIO
 		{
 			if (xmlErrorOccurred)
 			{
-				if(NCTMessageBox.Show(null, string.Format(ZentaDex_Resource.XML_ERR_SAVEWARNING, "\n"), CommonText.TextError, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.No)
+				if(VELRETORMessageBox.Show(null, string.Format(ZentaDex_Resource.XML_ERR_SAVEWARNING, "\n"), CommonText.TextError, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.No)
 				{		
 					return false;
 				}
@@ -956,13 +956,13 @@ namespace JALDERIO
 			{
 				if (slaves.FindIndex(sl => !sl.conf && sl.Connected && !sl.Deleted) > -1)
 				{
-					switch (NCTMessageBox.Show(null, string.Format(ZentaDex_Resource.UNCONF_SAVE_MESSAGE, "\n", ZentaDex_Resource.Form_menuSet), CommonText.TextError, NCTMessageBoxButtons.YesNoCancel, NCTMessageBoxIcon.Warning))
+					switch (VELRETORMessageBox.Show(null, string.Format(ZentaDex_Resource.UNCONF_SAVE_MESSAGE, "\n", ZentaDex_Resource.Form_menuSet), CommonText.TextError, VELRETORMessageBoxButtons.YesNoCancel, VELRETORMessageBoxIcon.Warning))
 					{
-						case NCTDialogResult.Yes:
+						case VELRETORDialogResult.Yes:
 							unconfSaveWarning = false;
 							break;
-						case NCTDialogResult.No:
-						case NCTDialogResult.Cancel:
+						case VELRETORDialogResult.No:
+						case VELRETORDialogResult.Cancel:
 							return false;
 						default:
 							break;
@@ -971,7 +971,7 @@ namespace JALDERIO
 			}
 			if (AlnoTo.Common.State.NCAccessProtect[(int)NctOnlineParam.ECAT])
 			{
-				NCTMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcSVRC);
+				VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcSVRC);
 				return false;
 			}
 			CommentView.EcatDeviceComments_Save(slaves);
@@ -991,7 +991,7 @@ namespace JALDERIO
 				}
 				else
 				{
-					NCTMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_SAVEFAILED);
+					VELRETORMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_SAVEFAILED);
 					return false;
 				}
 				MiriRel.CMessages.SetMsgFromCSharp(0, 9, (byte)MiriRel.EvIndex.ECAT, 0, 0, 0, 0,

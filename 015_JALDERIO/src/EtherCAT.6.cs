@@ -279,7 +279,7 @@ namespace JALDERIO
                 {
                     Invoke(new GeneralVoidDelegate(() =>
                     {
-                        NCTMessageBox.Show((Control)null, "EtherCAT window thread open error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17E\n" + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show((Control)null, "EtherCAT window thread open error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17E\n" + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         CMessages.SetMsgFromCSharp(MiriRel.CMessages.NCCMD.NCCMD_EVENT, MiriRel.CMessages.NCTOOL.NCEOL_SWITCH, 166, 0, 0, 0, 0.0, "EtherCAT window thread open error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17E");
                     }));
                 }
@@ -411,7 +411,7 @@ namespace JALDERIO
         {
             if (AlnoTo.Common.State.NCAccessProtect[12])
             {
-                NCTMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcSVRC);
+                VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcSVRC);
                 return;
             }
             else
@@ -475,20 +475,20 @@ namespace JALDERIO
             {
                 if (sl.Connected)
                 {
-                    NCTMessageBox.Show(this, ZentaDex_Resource.ECAT_SLCon);
+                    VELRETORMessageBox.Show(this, ZentaDex_Resource.ECAT_SLCon);
                     return;
 
                 }
-                NCTDialogResult ret = NCTMessageBox.Show(this, ZentaDex_Resource.ECAT_SLDel + sl.name, "DELETE", NCTMessageBoxButtons.YesNoAll, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1);
+                VELRETORDialogResult ret = VELRETORMessageBox.Show(this, ZentaDex_Resource.ECAT_SLDel + sl.name, "DELETE", VELRETORMessageBoxButtons.YesNoAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
                 switch (ret)
                 {
-                    case NCTDialogResult.Yes:
+                    case VELRETORDialogResult.Yes:
                         sl.Deleted = true;
                         sl.Close();
                         SlaveSettings.SetSlaveMode(sl.physNum, (byte)tSlaveSetModes.SlaveDelete);
                         fillTVSlave();
                         return;
-                    case NCTDialogResult.All:
+                    case VELRETORDialogResult.All:
                         break;
                     default:
                         return;
@@ -620,26 +620,26 @@ namespace JALDERIO
                     {
                         if (!deviceSwapPossible(settingSourceSlave, targetSlave))
                         {
-                            if (NCTMessageBox.Show(this, "The selected target slave is incompatible with the source slave!" + "\n" + "Are you sure copy the settings?", CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No)
+                            if (VELRETORMessageBox.Show(this, "The selected target slave is incompatible with the source slave!" + "\n" + "Are you sure copy the settings?", CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
                             {
                                 SlaveSettingsCopyToggle(null);
                                 return;
                             }
                         }
-                        if (NCTMessageBox.Show(this, ZentaDex_Resource.COPY_SETTINGS_ASK + "\n" +
+                        if (VELRETORMessageBox.Show(this, ZentaDex_Resource.COPY_SETTINGS_ASK + "\n" +
                                             "Source: " + settingSourceSlave.name + "\n" +
-                                            "Target: " + targetSlave.name, CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                                            "Target: " + targetSlave.name, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                         {
                             if (copyDeviceSettings(settingSourceSlave, targetSlave))
                             {
                                 SlaveSettingsCopyToggle(null);
                                 MiriRel.CMessages.SetMsgFromCSharp(MiriRel.CMessages.NCCMD.NCCMD_EVENT, MiriRel.CMessages.NCTOOL.NCEOL_SWITCH, 166, 0, 0, 0, 0.0, ZentaDex_Resource.COPY_SETTINGS_SUCCESS);
-                                NCTMessageBox.Show(ZentaDex_Resource.SOE_MSG_COPYSUCCESS);
+                                VELRETORMessageBox.Show(ZentaDex_Resource.SOE_MSG_COPYSUCCESS);
                             }
                             else
                             {
                                 SlaveSettingsCopyToggle(null);
-                                NCTMessageBox.Show(this, "Slave settings copy error!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBox.Show(this, "Slave settings copy error!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                 return;
                             }
                         }
@@ -648,7 +648,7 @@ namespace JALDERIO
                     else
                     {
                         SlaveSettingsCopyToggle(null);
-                        NCTMessageBox.Show(this, "Slave settings copy error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + JALDERIO.ECAT.EcatError.ToStr(ErrorCode.COPYSLAVESETTINGNULL), CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(this, "Slave settings copy error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + JALDERIO.ECAT.EcatError.ToStr(ErrorCode.COPYSLAVESETTINGNULL), CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         return;
                     }
                 }
@@ -755,11 +755,11 @@ namespace JALDERIO
             {
                 if (AlnoTo.Common.State.MchOn)
                 {
-                    NCTDialogResult ret = NCTMessageBox.Show(this, ZentaDex_Resource.MACHINE_IS_SWITCHEDON + "\n" + CommonText.TextContinue, CommonText.TextWarning, NCTMessageBoxButtons.YesNoAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORDialogResult ret = VELRETORMessageBox.Show(this, ZentaDex_Resource.MACHINE_IS_SWITCHEDON + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                     CMessages.SetMsgFromCSharp(MiriRel.CMessages.NCCMD.NCCMD_EVENT, MiriRel.CMessages.NCTOOL.NCEOL_SWITCH, 166, 0, 0, 0, 0.0, "ReqState: " + iReqState + "! " + ZentaDex_Resource.MACHINE_IS_SWITCHEDON + " -> " + ret.ToString());
-                    if (ret == NCTDialogResult.Yes || ret == NCTDialogResult.All)
+                    if (ret == VELRETORDialogResult.Yes || ret == VELRETORDialogResult.All)
                     {
-                        showMachOnWarning = !(ret == NCTDialogResult.All);
+                        showMachOnWarning = !(ret == VELRETORDialogResult.All);
                         return true;
                     }
                     else

@@ -62,7 +62,7 @@ namespace JALDERIO
                         {
                             if (!DisposedForm)
                             {
-                                if (NCTDialogResult.OK != (NCTDialogResult)Invoke((MBoxDelegate)MessageBoxSlaveWithoutXml))
+                                if (VELRETORDialogResult.OK != (VELRETORDialogResult)Invoke((MBoxDelegate)MessageBoxSlaveWithoutXml))
                                 {
                                     break;
                                 }
@@ -136,13 +136,13 @@ namespace JALDERIO
         
 
         // [TASK00035516]
-        NCTDialogResult MessageBoxSlaveWithoutXml()
+        VELRETORDialogResult MessageBoxSlaveWithoutXml()
         {
-            return NCTMessageBox.Show(null, ZentaDex_Resource.XML_UNKNOWN_DEVICE + "\n" + ZentaDex_Resource.XML_IMPORT_QUESTION, CommonText.TextWarning, NCTMessageBoxButtons.OKCancel, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+            return VELRETORMessageBox.Show(null, ZentaDex_Resource.XML_UNKNOWN_DEVICE + "\n" + ZentaDex_Resource.XML_IMPORT_QUESTION, CommonText.TextWarning, VELRETORMessageBoxButtons.OKCancel, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
         }
-        NCTDialogResult MessageBoxXmlNCTReaderException(string iTextMessage)
+        VELRETORDialogResult MessageBoxXmlNCTReaderException(string iTextMessage)
         {
-            return NCTMessageBox.Show(null, ZentaDex_Resource.XMLDIRECTORYERROR + "\n" + iTextMessage, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+            return VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLDIRECTORYERROR + "\n" + iTextMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         }
         // [TASK00037590] 
         public static void xmlAskImport(TouchForm pForm)
@@ -174,14 +174,14 @@ namespace JALDERIO
                             {
                                 System.IO.Directory.CreateDirectory(Config.PathECATXml);
                             }
-                            catch { NCTMessageBox.Show(pForm, "No XML directory and I cannot create it..."); return; }
+                            catch { VELRETORMessageBox.Show(pForm, "No XML directory and I cannot create it..."); return; }
                         }
 
                         // [TASK00035365] Se il file da copiare esiste gi?, controlla se l'utente vuole sovrascriverlo. 
                         if (System.IO.File.Exists(fileTo))
                         {
                             // [TASK00035556] Confirm Dialog.
-                            if (NCTMessageBox.Show(pForm, fileName + "\r\n" + CommonText.CopyExistsFile, CommonText.CopyOverwrite + "?", NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                            if (VELRETORMessageBox.Show(pForm, fileName + "\r\n" + CommonText.CopyExistsFile, CommonText.CopyOverwrite + "?", VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                             {
                                 // [TASK00035365] 
                                 FileInfo fi = new FileInfo(fileTo);
@@ -194,7 +194,7 @@ namespace JALDERIO
                                 // [TASK00035365] Copia il file.  
                                 System.IO.File.Copy(fileLocal, fileTo, true);
                                 // [TASK00035556] Confirm Dialog.
-                                NCTMessageBox.Show(pForm, CommonText.CopySuccsessful);
+                                VELRETORMessageBox.Show(pForm, CommonText.CopySuccsessful);
                             }
                         }
                         else
@@ -202,14 +202,14 @@ namespace JALDERIO
                             // [TASK00035365] copia il file.  
                             System.IO.File.Copy(fileLocal, fileTo, true);
                             // [TASK00035556] 
-                            NCTMessageBox.Show(pForm, CommonText.CopySuccsessful);
+                            VELRETORMessageBox.Show(pForm, CommonText.CopySuccsessful);
                         }
                     }
                 }
                 catch (Exception err)
                 {
                     // [TASK00035556]
-                    NCTMessageBox.Show(null, CommonText.CopyError + ": " + err.Message);
+                    VELRETORMessageBox.Show(null, CommonText.CopyError + ": " + err.Message);
                 }
             }
             oFile.Dispose();
@@ -286,7 +286,7 @@ namespace JALDERIO
                                         CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NOTICED);
                                         bool first = true;
 
-                                        NCTDialogResult mbr = NCTDialogResult.None;
+                                        VELRETORDialogResult mbr = VELRETORDialogResult.None;
                                         bool error = false;
 
                                         for (index = 0; index < oldSlaves.Count; index++)
@@ -300,9 +300,9 @@ namespace JALDERIO
                                             {
                                                 // [TASK00037218] 
                                                 // [TASK00048259] 
-                                                mbr = NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_NOTICED + " (" + oldSlaves.Count + "/" + (index + 1) + ")\n" + ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " " + oldSlaves[index].name + "\n" + ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " " + newSlaves[index].name + "\n" + ZentaDex_Resource.DEVICEREPLEACE_QUESTION, CommonText.TextWarning, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                                                mbr = VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_NOTICED + " (" + oldSlaves.Count + "/" + (index + 1) + ")\n" + ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " " + oldSlaves[index].name + "\n" + ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " " + newSlaves[index].name + "\n" + ZentaDex_Resource.DEVICEREPLEACE_QUESTION, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
 
-                                                if (mbr == NCTDialogResult.Yes || mbr == NCTDialogResult.YesToAll)
+                                                if (mbr == VELRETORDialogResult.Yes || mbr == VELRETORDialogResult.YesToAll)
                                                 {
                                                     //[TASK00035556]
                                                     if (!GalveNia.CUser.GetPermissions(this, iUt.EditOemLevelMachineParameter))
@@ -314,24 +314,24 @@ namespace JALDERIO
 
                                                 switch (mbr)
                                                 {
-                                                    case NCTDialogResult.No:
+                                                    case VELRETORDialogResult.No:
                                                         // [TASK00035556]
                                                         CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
                                                         // [TASK00048259] 
                                                         permissionErrorOccured = true;
                                                         continue;
-                                                    case NCTDialogResult.NoToAll:
+                                                    case VELRETORDialogResult.NoToAll:
                                                         // [TASK00035556]
                                                         CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
                                                         return;
-                                                    case NCTDialogResult.YesToAll:
+                                                    case VELRETORDialogResult.YesToAll:
                                                         first = false;
                                                         break;
                                                     default:
                                                         break;
                                                 }
                                             }
-                                            if (mbr == NCTDialogResult.Yes || mbr == NCTDialogResult.YesToAll)
+                                            if (mbr == VELRETORDialogResult.Yes || mbr == VELRETORDialogResult.YesToAll)
                                             {
                                                 //[TASK00035556]
                                                 if (!GalveNia.CUser.GetPermissions(this, iUt.EditOemLevelMachineParameter))
@@ -359,13 +359,13 @@ namespace JALDERIO
                                         }
                                         if (tryToSaveSlaveSettings)
                                         {
-                                            if (!error || NCTMessageBox.Show(this, "An error occured during device replacing!\nWould you like to save settings?", CommonText.TextError, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                                            if (!error || VELRETORMessageBox.Show(this, "An error occured during device replacing!\nWould you like to save settings?", CommonText.TextError, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                                             {
                                                 // [TASK00048259] 
                                                 if (permissionErrorOccured)
                                                 {
                                                     //[TASK00035556]
-                                                    NCTMessageBox.Show(this, "There was an refused device replacing.\nThe settings will not be saved, you should save them manually!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                                                    VELRETORMessageBox.Show(this, "There was an refused device replacing.\nThe settings will not be saved, you should save them manually!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                                                     return;
                                                 }
                                                 if (SetSlaveSettings())
@@ -381,7 +381,7 @@ namespace JALDERIO
                                                     {
                                                         //[TASK00035556]
                                                         CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " Save error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C");
-                                                        NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n Save error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                                        VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n Save error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                         return;
                                                     }
                                                 }
@@ -389,7 +389,7 @@ namespace JALDERIO
                                                 {
                                                     // [TASK00035556]
                                                     CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " SetConfig error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D");
-                                                    NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n SetConfig error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                                    VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n SetConfig error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                     return;
                                                 }
                                             }
@@ -409,7 +409,7 @@ namespace JALDERIO
                 CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, Err.Message);
                 // [TASK00035556]
                 CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119");
-                NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
         // [TASK00072990] 
@@ -522,7 +522,7 @@ namespace JALDERIO
                             // [TASK00035556]
                             CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NOTICED);
                             bool first = true;
-                            NCTDialogResult mbr = NCTDialogResult.None;
+                            VELRETORDialogResult mbr = VELRETORDialogResult.None;
                             bool error = false;
                             for (int i = 0; i < oldSlaves1.Count; i++)
                             {
@@ -535,9 +535,9 @@ namespace JALDERIO
                                 {
                                     // [TASK00037218] 
                                     // [TASK00048259] 
-                                    mbr = NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_NOTICED + " (" + oldSlaves1.Count + "/" + (i + 1) + ")\n" + ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " (" + (oldSlaves1[i].savedPhysNum + 1).ToString() + ") " + oldSlaves1[i].name + " (Ser:" + oldSlaves1[i].serNum.ToString() + ")" + "\n" + ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " (" + (newSlaves1[i].physNum + 1).ToString() + ") " + newSlaves1[i].name + " (Ser:" + newSlaves1[i].serNum.ToString() + ")" + "\n" + ZentaDex_Resource.DEVICEREPLEACE_QUESTION, CommonText.TextWarning, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                                    mbr = VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_NOTICED + " (" + oldSlaves1.Count + "/" + (i + 1) + ")\n" + ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " (" + (oldSlaves1[i].savedPhysNum + 1).ToString() + ") " + oldSlaves1[i].name + " (Ser:" + oldSlaves1[i].serNum.ToString() + ")" + "\n" + ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " (" + (newSlaves1[i].physNum + 1).ToString() + ") " + newSlaves1[i].name + " (Ser:" + newSlaves1[i].serNum.ToString() + ")" + "\n" + ZentaDex_Resource.DEVICEREPLEACE_QUESTION, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
 
-                                    if (mbr == NCTDialogResult.Yes || mbr == NCTDialogResult.YesToAll)
+                                    if (mbr == VELRETORDialogResult.Yes || mbr == VELRETORDialogResult.YesToAll)
                                     {
                                         //[TASK00035556]
                                         if (!GalveNia.CUser.GetPermissions(this, iUt.EditOemLevelMachineParameter))
@@ -549,28 +549,28 @@ namespace JALDERIO
 
                                     switch (mbr)
                                     {
-                                        case NCTDialogResult.No:
+                                        case VELRETORDialogResult.No:
                                             // [TASK00035556]
                                             CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
                                             continue;
-                                        case NCTDialogResult.NoToAll:
+                                        case VELRETORDialogResult.NoToAll:
                                             // [TASK00035556]
                                             CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
 
                                             // [TASK00058514] 
-                                            if (NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_ASKDISABLE, CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                                            if (VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_ASKDISABLE, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                                             {
                                                 deviceSwapCheckActive = false;
                                             }
                                             return;
-                                        case NCTDialogResult.YesToAll:
+                                        case VELRETORDialogResult.YesToAll:
                                             first = false;
                                             break;
                                         default:
                                             break;
                                     }
                                 }
-                                if (mbr == NCTDialogResult.Yes || mbr == NCTDialogResult.YesToAll)
+                                if (mbr == VELRETORDialogResult.Yes || mbr == VELRETORDialogResult.YesToAll)
                                 {
                                     if (copyDeviceSettings(oldSlaves1[i], newSlaves1[i]))
                                     {
@@ -600,11 +600,11 @@ namespace JALDERIO
                             // [TASK00064640] is true even if error occurred
                             if (ret)
                             {
-                                if (!error || NCTMessageBox.Show(this, "Error occured during device replacing!\nWould you like to save settings?", CommonText.TextError, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                                if (!error || VELRETORMessageBox.Show(this, "Error occured during device replacing!\nWould you like to save settings?", CommonText.TextError, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                                 {
                                     if (oldSlaves.Count == 0 && newSlaves.Count == 0)
                                     {
-                                        NCTMessageBox.Show(this, "Device replacement operation has ended." + "\n" + "Settings will be saved and the window will close!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information, NCTMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBox.Show(this, "Device replacement operation has ended." + "\n" + "Settings will be saved and the window will close!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
                                         if (SetSlaveSettings())
                                         {
                                             if (!SaveSlaveSettings(false))
@@ -612,7 +612,7 @@ namespace JALDERIO
                                                 //e inserito messaggio su popup singolo e file messaggi
                                                 // [TASK00035556]
                                                 CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " Save error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C");
-                                                NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n Save error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                                VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n Save error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                 return;
                                             }
                                         }
@@ -620,7 +620,7 @@ namespace JALDERIO
                                         {
                                             // [TASK00035556]
                                             CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " SetConfig error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D");
-                                            NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n SetConfig error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                            VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n SetConfig error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                             return;
                                         }
                                         Close();
@@ -628,7 +628,7 @@ namespace JALDERIO
                                     else
                                     {
                                         CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, "After device replacement remained devices which are unconnected or unconfigured.\nThe settings will not be saved, you should set and save the configuration manually!");
-                                        NCTMessageBox.Show(this, "After device replacement remained devices which are unconnected or unconfigured.\nThe settings will not be saved, you should set and save the configuration manually!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBox.Show(this, "After device replacement remained devices which are unconnected or unconfigured.\nThe settings will not be saved, you should set and save the configuration manually!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                                         return;
                                     }
                                 }
@@ -647,7 +647,7 @@ namespace JALDERIO
                 CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, Err.Message);
                 // [TASK00035556]
                 CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119");
-                NCTMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
     }

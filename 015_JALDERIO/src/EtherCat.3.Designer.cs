@@ -17,16 +17,16 @@ namespace JALDERIO
             this.tVSlaves = new System.Windows.Forms.TreeView();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.splitter1 = new TelmeDor.TouchSplitter();
-            this.menuSave = new TelmeDor.NctMenuItem();
-            this.menuLoad = new TelmeDor.NctMenuItem();
-            this.menuSet = new TelmeDor.NctMenuItem();
-            this.menuViewConfig = new TelmeDor.NctMenuItem();
-            this.menu9 = new TelmeDor.NctMenuItem();
+            this.menuSave = new TelmeDor.VelretorMenuItem();
+            this.menuLoad = new TelmeDor.VelretorMenuItem();
+            this.menuSet = new TelmeDor.VelretorMenuItem();
+            this.menuViewConfig = new TelmeDor.VelretorMenuItem();
+            this.menu9 = new TelmeDor.VelretorMenuItem();
             this.pBarWork = new System.Windows.Forms.ProgressBar();
-            this.menuAutoScan = new TelmeDor.NctMenuItem();
-            this.menu_Restart = new TelmeDor.NctMenuItem();
-            this.menu_Authorize = new TelmeDor.NctMenuItem();
-            this.menuXmlImport = new TelmeDor.NctMenuItem();
+            this.menuAutoScan = new TelmeDor.VelretorMenuItem();
+            this.menu_Restart = new TelmeDor.VelretorMenuItem();
+            this.menu_Authorize = new TelmeDor.VelretorMenuItem();
+            this.menuXmlImport = new TelmeDor.VelretorMenuItem();
             this.tabStartup = new System.Windows.Forms.TabPage();
             this.startupView1 = new StartupView();
             this.tabPDOSet = new System.Windows.Forms.TabPage();
@@ -34,7 +34,7 @@ namespace JALDERIO
             this.tabEeprom = new System.Windows.Forms.TabPage();
             this.ecatEepromView1 = new JALDERIO.ECAT.EcatEepromHexView();
             this.tabDC = new System.Windows.Forms.TabPage();
-            this.nctPanel1 = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel1 = new TelmeDor.VELRETORPanel(this.components);
             this.dcSyncView1 = new JALDERIO.ECAT.DCSyncView();
             this.tabUnSet = new System.Windows.Forms.TabPage();
             this.setUnknow1 = new SetUnknow();
@@ -163,39 +163,39 @@ namespace JALDERIO
             this.menuSave.ImageVerticalMiddle = true;
             this.menuSave.MenuImage = null;
             resources.ApplyResources(this.menuSave, "menuSave");
-            this.menuSave.Type = TelmeDor.NctMenuItem.tItemMode.Button;
-            this.menuSave.Command += new TelmeDor.NctMenuItem.tCommand(this.menuSave_Command);
+            this.menuSave.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuSave.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuSave_Command);
             // 
             // menuLoad
             // 
             this.menuLoad.ImageVerticalMiddle = true;
             this.menuLoad.MenuImage = null;
             resources.ApplyResources(this.menuLoad, "menuLoad");
-            this.menuLoad.Type = TelmeDor.NctMenuItem.tItemMode.Button;
-            this.menuLoad.Command += new TelmeDor.NctMenuItem.tCommand(this.menuLoad_Command);
+            this.menuLoad.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuLoad.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuLoad_Command);
             // 
             // menuSet
             // 
             this.menuSet.ImageVerticalMiddle = true;
             this.menuSet.MenuImage = null;
             resources.ApplyResources(this.menuSet, "menuSet");
-            this.menuSet.Type = TelmeDor.NctMenuItem.tItemMode.Button;
-            this.menuSet.Command += new TelmeDor.NctMenuItem.tCommand(this.menuSet_Command);
+            this.menuSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuSet_Command);
             // 
             // menuViewConfig
             // 
             this.menuViewConfig.ImageVerticalMiddle = true;
             this.menuViewConfig.MenuImage = null;
             resources.ApplyResources(this.menuViewConfig, "menuViewConfig");
-            this.menuViewConfig.Type = TelmeDor.NctMenuItem.tItemMode.Button;
-            this.menuViewConfig.Command += new TelmeDor.NctMenuItem.tCommand(this.menuViewConfig_Command);
+            this.menuViewConfig.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuViewConfig.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuViewConfig_Command);
             // 
             // menu9
             // 
             this.menu9.ImageVerticalMiddle = true;
             this.menu9.MenuImage = null;
             resources.ApplyResources(this.menu9, "menu9");
-            this.menu9.Type = TelmeDor.NctMenuItem.tItemMode.Button;
+            this.menu9.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
             // 
             // pBarWork
             // 
@@ -207,32 +207,32 @@ namespace JALDERIO
             this.menuAutoScan.ImageVerticalMiddle = true;
             this.menuAutoScan.MenuImage = null;
             resources.ApplyResources(this.menuAutoScan, "menuAutoScan");
-            this.menuAutoScan.Type = TelmeDor.NctMenuItem.tItemMode.Button;
-            this.menuAutoScan.Command += new TelmeDor.NctMenuItem.tCommand(this.menuAutoScan_Command);
+            this.menuAutoScan.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuAutoScan.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuAutoScan_Command);
             // 
             // menu_Restart
             // 
             this.menu_Restart.ImageVerticalMiddle = true;
             this.menu_Restart.MenuImage = null;
             resources.ApplyResources(this.menu_Restart, "menu_Restart");
-            this.menu_Restart.Type = TelmeDor.NctMenuItem.tItemMode.Button;
-            this.menu_Restart.Command += new TelmeDor.NctMenuItem.tCommand(this.menu_Restart_Command);
+            this.menu_Restart.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menu_Restart.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menu_Restart_Command);
             // 
             // menu_Authorize
             // 
             this.menu_Authorize.ImageVerticalMiddle = true;
             this.menu_Authorize.MenuImage = null;
             resources.ApplyResources(this.menu_Authorize, "menu_Authorize");
-            this.menu_Authorize.Type = TelmeDor.NctMenuItem.tItemMode.Button;
-            this.menu_Authorize.Command += new TelmeDor.NctMenuItem.tCommand(this.menu_Authorize_Command);
+            this.menu_Authorize.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menu_Authorize.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menu_Authorize_Command);
             // 
             // menuXmlImport
             // 
             this.menuXmlImport.ImageVerticalMiddle = true;
             this.menuXmlImport.MenuImage = null;
             resources.ApplyResources(this.menuXmlImport, "menuXmlImport");
-            this.menuXmlImport.Type = TelmeDor.NctMenuItem.tItemMode.Button;
-            this.menuXmlImport.Command += new TelmeDor.NctMenuItem.tCommand(this.menuXmlImport_Command);
+            this.menuXmlImport.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuXmlImport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuXmlImport_Command);
             // 
             // tabStartup
             // 
@@ -278,7 +278,7 @@ namespace JALDERIO
             // nctPanel1
             // 
             this.nctPanel1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel1.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Single;
+            this.nctPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel1.Controls.Add(this.dcSyncView1);
             resources.ApplyResources(this.nctPanel1, "nctPanel1");
             this.nctPanel1.Name = "nctPanel1";
@@ -625,8 +625,8 @@ namespace JALDERIO
         private delegate void ThreadDelegate();
         private delegate void ThreadDelegateArg(bool fromSoftkey);
 		private delegate void MessageDelegate(string iMessageText);
-		private delegate NCTDialogResult MBoxDelegate();
-		private delegate NCTDialogResult MBoxDelegateMessage(string iMessageText);
+		private delegate VELRETORDialogResult MBoxDelegate();
+		private delegate VELRETORDialogResult MBoxDelegateMessage(string iMessageText);
         public delegate void MailBoxDelegate();
 		private delegate void welcomDelegate(int progbar, int val, string pres);
 		private delegate void pBarDelegate(int value);

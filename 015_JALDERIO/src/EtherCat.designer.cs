@@ -67,16 +67,16 @@ namespace JALDERIO
         private TreeView tVSlaves;
         private ImageList imageList1;
         private TouchSplitter splitter1;
-        private NctMenuItem menuSave;
-        private NctMenuItem menuLoad;
-        private NctMenuItem menuSet;
-        private NctMenuItem menuViewConfig;
-        private NctMenuItem menu9;
+        private VelretorMenuItem menuSave;
+        private VelretorMenuItem menuLoad;
+        private VelretorMenuItem menuSet;
+        private VelretorMenuItem menuViewConfig;
+        private VelretorMenuItem menu9;
         private ProgressBar pBarWork;
-        private NctMenuItem menuAutoScan;
-        private NctMenuItem menu_Restart;
-        private NctMenuItem menu_Authorize;
-        private NctMenuItem menuXmlImport;
+        private VelretorMenuItem menuAutoScan;
+        private VelretorMenuItem menu_Restart;
+        private VelretorMenuItem menu_Authorize;
+        private VelretorMenuItem menuXmlImport;
         private TabControl tabVend;
         private TabPage tabVendor;
         private TabPage tabSetNct;
@@ -104,7 +104,7 @@ namespace JALDERIO
         private TabPage tabUnSet;
         private SetUnknow setUnknow1;
         private TabPage tabDC;
-        private NCTPanel nctPanel1;
+        private VELRETORPanel nctPanel1;
         private TabPage tabEeprom;
         private EcatEepromHexView ecatEepromView1;
         private TabPage tabPDOSet;
@@ -396,7 +396,7 @@ namespace JALDERIO
                     {
                         if (!sl.savedSuccesfully)
                         {
-                            if (NCTMessageBox.Show(this, ZentaDex_Resource.PAR_MSG_DEVSETTINGSCHANGED + "\r\n" + ZentaDex_Resource.SOE_MSG_DOYOUWANTTOSAVE, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                            if (VELRETORMessageBox.Show(this, ZentaDex_Resource.PAR_MSG_DEVSETTINGSCHANGED + "\r\n" + ZentaDex_Resource.SOE_MSG_DOYOUWANTTOSAVE, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                             {
                                 if (SaveSlaveSettings(false))
                                 {
@@ -419,7 +419,7 @@ namespace JALDERIO
                 }
                 catch
                 {
-                    NCTMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_SAVEFAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0BD");
+                    VELRETORMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_SAVEFAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0BD");
                 }
             }
         }

@@ -40,7 +40,7 @@ namespace JALDERIO
             this.txtState = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.panelTop = new System.Windows.Forms.Panel();
-            this.nctB_ErrClr = new TelmeDor.NCTButton();
+            this.nctB_ErrClr = new TelmeDor.VELRETORButton();
             this.splitCMailBox = new System.Windows.Forms.SplitContainer();
             this.configurationViewCoE1 = new JALDERIO.ECAT.ConfigurationViewCoE();
             this.configurationView1 = new JALDERIO.ECAT.ConfigurationView();
@@ -85,8 +85,8 @@ namespace JALDERIO
             this.nctB_ErrClr.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.nctB_ErrClr.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_ErrClr.BorderRounded = true;
-            this.nctB_ErrClr.BorderStyle = TelmeDor.NCTButton.tBorderStyle.All;
-            this.nctB_ErrClr.ButtonState = TelmeDor.NCTButton.tButtonState.ReadyForSelect;
+            this.nctB_ErrClr.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.All;
+            this.nctB_ErrClr.ButtonState = TelmeDor.VELRETORButton.tButtonState.ReadyForSelect;
             this.nctB_ErrClr.CaptureFocus = true;
             this.nctB_ErrClr.EnableBeepByDown = false;
             this.nctB_ErrClr.EnableStay = false;
@@ -184,7 +184,7 @@ namespace JALDERIO
         private System.Windows.Forms.TextBox txtState;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Panel panelTop;
-        private TelmeDor.NCTButton nctB_ErrClr;
+        private TelmeDor.VELRETORButton nctB_ErrClr;
         private System.Windows.Forms.SplitContainer splitCMailBox;
         private ConfigurationViewCoE configurationViewCoE1;
         private ConfigurationView configurationView1;

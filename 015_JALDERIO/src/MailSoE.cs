@@ -1323,7 +1323,7 @@ namespace JALDERIO
                             {
                                 stGetPDO = getPDOInfState.State_Idle;
                                 if (pdoInfReady != null) { pdoInfReady(); }
-                                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_TXT_NOIDNS17 + " Ch:" + pdoInfoChannel + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0BF", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_TXT_NOIDNS17 + " Ch:" + pdoInfoChannel + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0BF", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             }
                         }
                         break;
@@ -1601,7 +1601,7 @@ namespace JALDERIO
                         stGetPDO = getPDOInfState.State_Idle;
                         if (errPdoString != "")
                         {
-                            NCTMessageBox.Show(null, errPdoString, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, errPdoString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                         if (pdoInfReady != null)
                         {

@@ -732,7 +732,7 @@ namespace JALDERIO
                                             && en.dataType.IndexOf("USINT") == -1 && en.dataType.IndexOf("ULINT") == -1
                                             && en.dataType.IndexOf("NCTMUIN") == -1 && en.dataType.IndexOf("NCTMUOUT") == -1)
                                         {
-                                            NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_ARRINVDATA + " " + en.name);
+                                            VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_ARRINVDATA + " " + en.name);
                                         }
 
 
@@ -751,7 +751,7 @@ namespace JALDERIO
                                         }
                                         catch
                                         {
-                                            NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_ARRINVRANGE + " " + en.name);
+                                            VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_ARRINVRANGE + " " + en.name);
                                             mez = 0;
                                         }
 
@@ -997,7 +997,7 @@ namespace JALDERIO
             catch (Exception e)
             {
                 dListViewReady = false;
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC092" + "\nMessage: " + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC092" + "\nMessage: " + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
 
@@ -1114,7 +1114,7 @@ namespace JALDERIO
             catch (Exception e)
             {
                 dListViewReady = false;
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC093" + "\nMessage: " + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC093" + "\nMessage: " + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
             dListViewReady = true;
@@ -1138,7 +1138,7 @@ namespace JALDERIO
             {
                 stopTimer = true;
                 this.dListInp.Enabled = false;
-                NCTMessageBox.Show(null, ZentaDex_Resource.PAR_MSG_DEVSETTINGSCHANGED + "\n" + ZentaDex_Resource.PAR_MSG_PDOSETTINGINVALID, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.PAR_MSG_DEVSETTINGSCHANGED + "\n" + ZentaDex_Resource.PAR_MSG_PDOSETTINGINVALID, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
 
@@ -1582,7 +1582,7 @@ namespace JALDERIO
                                     try { maska = Convert.ToInt32(Mez); }
                                     catch
                                     {
-                                        NCTMessageBox.Show(null, "nelze spravně převést " + Mez);
+                                        VELRETORMessageBox.Show(null, "nelze spravně převést " + Mez);
                                     }
 
                                     int pBitePozice = (int)sl.fmmu[fmmuIdx].sm[smIdx].pdos[crPDO].entries[crENTRY].bshift / 8;
@@ -1743,7 +1743,7 @@ namespace JALDERIO
             catch (Exception e)
             {
                 stopTimer = true;
-                NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALID + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC091" + "\nMessage: " + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALID + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC091" + "\nMessage: " + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
 
@@ -1977,7 +1977,7 @@ namespace JALDERIO
             catch (Exception e)
             {
                 stopTimer = true;
-                NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALID + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC090" + "\nMessage: " + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALID + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC090" + "\nMessage: " + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
 
@@ -2033,7 +2033,7 @@ namespace JALDERIO
 
                 if (dListInp.Items[row].SubItems[(int)Col.IO].Text == "IN")
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
                     return false;
                 }
                 if (col != (int)Col.Data) { return false; }
@@ -2078,7 +2078,7 @@ namespace JALDERIO
             }
             catch
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC09A", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC09A", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return false;
             }
         }
@@ -2101,7 +2101,7 @@ namespace JALDERIO
 
             if (dListInp.Items[row].SubItems[(int)Col.IO].Text == "IN")
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
                 return false;
             }
             if (col != (int)Col.Data) { return false; }
@@ -2137,7 +2137,7 @@ namespace JALDERIO
                 }
                 catch
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC088", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC088", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return false;
                 }
                 #endregion
@@ -2169,14 +2169,14 @@ namespace JALDERIO
                             #region Data range control
                             if (!ignoreDataLenError && dataLen != currEn.bitlen)
                             {
-                                switch (NCTMessageBox.Show(null, "Data length mismatch error: " + currEn.name + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC09B",
-                                    CommonText.TextError, NCTMessageBoxButtons.AbortRetryIgnore, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button3))
+                                switch (VELRETORMessageBox.Show(null, "Data length mismatch error: " + currEn.name + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC09B",
+                                    CommonText.TextError, VELRETORMessageBoxButtons.AbortRetryIgnore, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button3))
                                 {
 
-                                    case NCTDialogResult.Abort:
+                                    case VELRETORDialogResult.Abort:
                                         return false;
 
-                                    case NCTDialogResult.Ignore:
+                                    case VELRETORDialogResult.Ignore:
                                         ignoreDataLenError = true;  // Ignoruj jednu chybu datove délky na formu ECM
                                         break;
 
@@ -2209,8 +2209,8 @@ namespace JALDERIO
 
                                 if (!BitCopy(rbuf, (int)(currEn.bshift % 8), data, 0, (int)currEn.bitlen))
                                 {
-                                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC09C",
-                                    CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC09C",
+                                    CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                     return false;
                                 }
 
@@ -2281,15 +2281,15 @@ namespace JALDERIO
 
                                     if (!BitCopy(rbuf, (int)(currEn.bshift % 8), j, 0, (int)currEn.bitlen))
                                     {
-                                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC09D",
-                                        CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC09D",
+                                        CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                         return false;
                                     }
                                 }
                                 else
                                 {
-                                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC097",
-                                    CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC097",
+                                    CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                     return false;
                                 }
                             }
@@ -2304,9 +2304,9 @@ namespace JALDERIO
                     }
                     catch (Exception e)
                     {
-                        NCTMessageBox.Show(e.Message);
-                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC098",
-                            CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(e.Message);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC098",
+                            CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         return false;
                     }
                     #endregion
@@ -2319,7 +2319,7 @@ namespace JALDERIO
             }
             catch (Exception e)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08A" + "\n" + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08A" + "\n" + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return false;
             }
             
@@ -2342,7 +2342,7 @@ namespace JALDERIO
 
             if (dListInp.Items[row].SubItems[(int)Col.IO].Text == "IN")
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
                 return false;
             }
             if (col != (int)Col.Data) { return false; }
@@ -2377,7 +2377,7 @@ namespace JALDERIO
                 }
                 catch
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC088", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC088", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return false;
                 }
                 #endregion
@@ -2444,8 +2444,8 @@ namespace JALDERIO
                                     }
                                     else
                                     {
-                                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08C",
-                                            CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08C",
+                                            CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                         return false;
                                     }
                                     #endregion
@@ -2458,16 +2458,16 @@ namespace JALDERIO
                         }
                         catch
                         {
-                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08B",
-                                    CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08B",
+                                    CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             return false;
                         }
                     }
                 }
                 else
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08D" + "\n" + ZentaDex_Resource.SOE_TXT_NOIDNS17,
-                                     CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08D" + "\n" + ZentaDex_Resource.SOE_TXT_NOIDNS17,
+                                     CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return false;
                 }
 
@@ -2479,8 +2479,8 @@ namespace JALDERIO
             }
             catch
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC089",
-                                CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC089",
+                                CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return false;
             }
         }
@@ -2506,13 +2506,13 @@ namespace JALDERIO
 
             if (dListInp.Items[row].SubItems[(int)Col.IO].Text == "IN")
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
                 return false;
             }
 
             if (col != (int)Col.Check && dListInp.Items[row].SubItems[(int)Col.Check].Visible)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_USECHECK);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_USECHECK);
                 return false;
             }
 
@@ -2534,7 +2534,7 @@ namespace JALDERIO
             }
             catch (Exception e)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08F" + "\nMessage: " + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08F" + "\nMessage: " + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return false;
             }
 
@@ -2736,10 +2736,10 @@ namespace JALDERIO
                                 k = xmlDataType_FromDisplayToSlave(sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY], ref wbuff, value);
                                 if (k != 0)
                                 {
-                                    if (k == -1) { NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALID); }
+                                    if (k == -1) { VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALID); }
                                     if (k == -2)
                                     {
-                                        NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALIDUNKNOW +
+                                        VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALIDUNKNOW +
                                             ((sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].dataType != "") ?
                                             " (" + sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].dataType + ")" :
                                             ""));
@@ -2759,7 +2759,7 @@ namespace JALDERIO
                 catch (Exception e)
                 {
                     stopTimer = true;
-                    NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALID + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08E" + "\nMessage: " + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_INVALID + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC08E" + "\nMessage: " + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return false;
                 }
             }
@@ -2798,7 +2798,7 @@ namespace JALDERIO
                 {
                     dataHex += digit.ToString("X2");
                 }
-                NCTMessageBox.Show("Sl:" + slIndex.ToString() + " Fm:" + fmmu.ToString() + " Sm:" + sm.ToString() + " Data: " + dataHex);
+                VELRETORMessageBox.Show("Sl:" + slIndex.ToString() + " Fm:" + fmmu.ToString() + " Sm:" + sm.ToString() + " Data: " + dataHex);
             }
 
             else if (indexSloupce == (int)Col.Data || 
@@ -2808,15 +2808,15 @@ namespace JALDERIO
                 {
                     if (dListInp.Items[indexRadku].SubItems[(int)Col.IO].Text == "IN")
                     {
-                        NCTMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.XMLPDO_NOTMOD);
                     }
 
-                    if (dListInp.Items[indexRadku].SubItems[(int)Col.IO].Text == "OUT" && sl.offline != true && NCTMessageBox.Show(null,
+                    if (dListInp.Items[indexRadku].SubItems[(int)Col.IO].Text == "OUT" && sl.offline != true && VELRETORMessageBox.Show(null,
                             string.Format(ZentaDex_Resource.XMLPDO_ASKOFFLINEMODE, "\n"),
                             CommonText.TextQuestion,
-                            NCTMessageBoxButtons.YesNo,
-                            NCTMessageBoxIcon.Question,
-                            NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes) 
+                            VELRETORMessageBoxButtons.YesNo,
+                            VELRETORMessageBoxIcon.Question,
+                            VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes) 
                     {
                         checkBox1.Checked = true;
                     }
@@ -2853,13 +2853,13 @@ namespace JALDERIO
                 {
                     stopTimer = true;
                     showError = false;
-                    NCTMessageBox.Show(null, s, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, s, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     stopTimer = false;
                 }
                 return;
             }
 
-            NCTMessageBox.Show(null, s, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+            VELRETORMessageBox.Show(null, s, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         }
 
         private static bool BitCopy_OBSOLETE(byte[] dstArray, int dstStartBit,

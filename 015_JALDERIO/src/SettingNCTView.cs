@@ -1229,19 +1229,19 @@ namespace JALDERIO
 
     #region Designer
     private System.ComponentModel.IContainer components;
-    private TelmeDor.NCTPanel nctPanel_Head;
+    private TelmeDor.VELRETORPanel nctPanel_Head;
     private System.Windows.Forms.Label label1;
     private System.Windows.Forms.TextBox textB_Name;
-    private TelmeDor.NCTPanel nctPanel_Body;
+    private TelmeDor.VELRETORPanel nctPanel_Body;
     private TelmeDor.DataListView dataListV;
 
     private void InitializeComponent()
     {
       components = new System.ComponentModel.Container();
-      nctPanel_Head = new TelmeDor.NCTPanel(components);
+      nctPanel_Head = new TelmeDor.VELRETORPanel(components);
       label1 = new Label();
       textB_Name = new TextBox();
-      nctPanel_Body = new TelmeDor.NCTPanel(components);
+      nctPanel_Body = new TelmeDor.VELRETORPanel(components);
       dataListV = new DataListView();
       nctPanel_Head.SuspendLayout();
       nctPanel_Body.SuspendLayout();
@@ -1250,7 +1250,7 @@ namespace JALDERIO
       // nctPanel_Head
       // 
       nctPanel_Head.BorderColor = SystemColors.GrayText;
-      nctPanel_Head.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.TOP;
+      nctPanel_Head.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.TOP;
       nctPanel_Head.Controls.Add(textB_Name);
       nctPanel_Head.Controls.Add(label1);
       nctPanel_Head.Dock = DockStyle.Top;
@@ -1276,7 +1276,7 @@ namespace JALDERIO
       // nctPanel_Body
       // 
       nctPanel_Body.BorderColor = SystemColors.GrayText;
-      nctPanel_Body.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.TOP;
+      nctPanel_Body.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.TOP;
       nctPanel_Body.Controls.Add(dataListV);
       nctPanel_Body.Dock = DockStyle.Fill;
       nctPanel_Body.Location = new System.Drawing.Point(0, 43);

@@ -245,7 +245,7 @@ namespace JALDERIO
         /// <summary>
         /// Parent form.
         /// </summary>
-        private NCTFormPanelBase parentForm = null;
+        private VELRETORFormPanelBase parentForm = null;
 
         /// <summary>
         /// Parameter for startup checker.
@@ -278,13 +278,13 @@ namespace JALDERIO
         /// </summary>
         private IContainer components;
         private DataListView dListViewStartup;
-        private NCTButton nctButton_Up;
-        private NCTButton nctButton_Down;
-        private NCTButton nctButton_Advanced;
-        private NCTButton nctButton_AddInitCmd;
-        private NCTButton nctButton_DelInitCmd;
-        private NCTLabel nctLabel_Teszt;
-        private NCTButton nctButton_ListOperations;
+        private VELRETORButton nctButton_Up;
+        private VELRETORButton nctButton_Down;
+        private VELRETORButton nctButton_Advanced;
+        private VELRETORButton nctButton_AddInitCmd;
+        private VELRETORButton nctButton_DelInitCmd;
+        private VELRETORLabel nctLabel_Teszt;
+        private VELRETORButton nctButton_ListOperations;
 
         /// <summary>
         /// Creates a new instance of StartupView class.
@@ -374,7 +374,7 @@ namespace JALDERIO
         /// Sets the parent form.
         /// </summary>
         /// <param name="iParentForm">The parent form.</param>
-        public void SetParentForm(NCTFormPanelBase iParentForm)
+        public void SetParentForm(VELRETORFormPanelBase iParentForm)
         {
             parentForm = iParentForm;
         }
@@ -644,7 +644,7 @@ namespace JALDERIO
                     if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.STARTUP_UP, null))
                     {
                         // error occured
-                        NCTMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
+                        VELRETORMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
                         stopTimer = false;
                         return;
                     }
@@ -686,7 +686,7 @@ namespace JALDERIO
                     if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.STARTUP_DOWN, null))
                     {
                         // error occured
-                        NCTMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
+                        VELRETORMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
                         stopTimer = false;
                         return;
                     }
@@ -838,7 +838,7 @@ namespace JALDERIO
                                     if (!MailBox.AskReq(tempListHead, listDatas[row], (uint)listDatas[row].Length, actualSlave.physNum, (MailTypes)tempListHead.MailType, MailRequest.STARTUP_SET_ATTR, null))
                                     {
                                         // error occured
-                                        NCTMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
+                                        VELRETORMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
                                         stopTimer = false;
                                         return;
                                     }
@@ -901,13 +901,13 @@ namespace JALDERIO
                         ModifyStartupElement();
                         break;
                     case Col.Comm:
-                        NCTMessageBox.Show(null, "Comments are mobifiable only\non SoE/CoE tab!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, "Comments are mobifiable only\non SoE/CoE tab!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                         break;
                 }
             }
             catch
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03A", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03A", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
         /// <summary>
@@ -974,13 +974,13 @@ namespace JALDERIO
                             if (!MailBox.AskReq(tempHead, newData, (uint)newData.Length, actualSlave.physNum, (MailTypes)tempHead.MailType, MailRequest.STARTUP_SET_ATTR, null))
                             {
                                 // error exit
-                                NCTMessageBox.Show(
+                                VELRETORMessageBox.Show(
                                     null,
                                     ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC039",
                                     CommonText.TextError,
-                                    NCTMessageBoxButtons.OK,
-                                    NCTMessageBoxIcon.Error,
-                                    NCTMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBoxButtons.OK,
+                                    VELRETORMessageBoxIcon.Error,
+                                    VELRETORMessageBoxDefaultButton.Button1);
                                 CMessages.SetMsgFromCSharp(
                                     (byte)CMessages.enumRefresh.MSGBAR_ALL,
                                     (byte)CMessages.enumErrorNumber.MBAPP_ERR,
@@ -998,13 +998,13 @@ namespace JALDERIO
             }
             catch
             {
-                NCTMessageBox.Show(
+                VELRETORMessageBox.Show(
                     null,
                     ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC180",
                     CommonText.TextError,
-                    NCTMessageBoxButtons.OK,
-                    NCTMessageBoxIcon.Error,
-                    NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBoxButtons.OK,
+                    VELRETORMessageBoxIcon.Error,
+                    VELRETORMessageBoxDefaultButton.Button1);
             }
         }
         /// <summary>
@@ -1038,13 +1038,13 @@ namespace JALDERIO
                     // attribute missing
                     if (dataFormatWarning)
                     {
-                        switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                         {
-                            case NCTDialogResult.YesToAll:
+                            case VELRETORDialogResult.YesToAll:
                                 dataFormatWarning = false;
                                 break;
-                            case NCTDialogResult.No:
-                            case NCTDialogResult.NoToAll:
+                            case VELRETORDialogResult.No:
+                            case VELRETORDialogResult.NoToAll:
                                 return;
                         }
                     }
@@ -1081,13 +1081,13 @@ namespace JALDERIO
                         else
                         {
                             // list with unknown type
-                            NCTMessageBox.Show(
+                            VELRETORMessageBox.Show(
                                 null,
                                 ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC049",
                                 CommonText.TextError,
-                                NCTMessageBoxButtons.OK,
-                                NCTMessageBoxIcon.Error,
-                                NCTMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBoxButtons.OK,
+                                VELRETORMessageBoxIcon.Error,
+                                VELRETORMessageBoxDefaultButton.Button1);
                             return;
                         }
                     }
@@ -1100,13 +1100,13 @@ namespace JALDERIO
                     else
                     {
                         // ingunkown type
-                        NCTMessageBox.Show(
+                        VELRETORMessageBox.Show(
                             null,
                             ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC043",
                             CommonText.TextError,
-                            NCTMessageBoxButtons.OK,
-                            NCTMessageBoxIcon.Error,
-                            NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBoxButtons.OK,
+                            VELRETORMessageBoxIcon.Error,
+                            VELRETORMessageBoxDefaultButton.Button1);
                     }
                 } // Attr data not ready
             }
@@ -1115,13 +1115,13 @@ namespace JALDERIO
                 // Attr data unknown error
                 if (dataFormatWarning)
                 {
-                    switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                    switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                     {
-                        case NCTDialogResult.YesToAll:
+                        case VELRETORDialogResult.YesToAll:
                             dataFormatWarning = false;
                             break;
-                        case NCTDialogResult.No:
-                        case NCTDialogResult.NoToAll:
+                        case VELRETORDialogResult.No:
+                        case VELRETORDialogResult.NoToAll:
                             return;
                     }
                 }
@@ -1158,13 +1158,13 @@ namespace JALDERIO
                     else
                     {
                         // list with unknown type
-                        NCTMessageBox.Show(
+                        VELRETORMessageBox.Show(
                             null,
                             ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC049",
                             CommonText.TextError,
-                            NCTMessageBoxButtons.OK,
-                            NCTMessageBoxIcon.Error,
-                            NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBoxButtons.OK,
+                            VELRETORMessageBoxIcon.Error,
+                            VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }
                 else if (listDatas[row].Length == 2)
@@ -1176,13 +1176,13 @@ namespace JALDERIO
                 else
                 {
                     // ingunkown type
-                    NCTMessageBox.Show(
+                    VELRETORMessageBox.Show(
                         null,
                         ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC043",
                         CommonText.TextError,
-                        NCTMessageBoxButtons.OK,
-                        NCTMessageBoxIcon.Error,
-                        NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBoxButtons.OK,
+                        VELRETORMessageBoxIcon.Error,
+                        VELRETORMessageBoxDefaultButton.Button1);
                 }
             }
 
@@ -1246,25 +1246,25 @@ namespace JALDERIO
                     else
                     {
                         // unknown error
-                        NCTMessageBox.Show(
+                        VELRETORMessageBox.Show(
                             null,
                             ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044",
                             CommonText.TextError,
-                            NCTMessageBoxButtons.OK,
-                            NCTMessageBoxIcon.Error,
-                            NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBoxButtons.OK,
+                            VELRETORMessageBoxIcon.Error,
+                            VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }
                 else
                 {
                     // unkonw error
-                    NCTMessageBox.Show(
+                    VELRETORMessageBox.Show(
                         null,
                         ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC045",
                         CommonText.TextError,
-                        NCTMessageBoxButtons.OK,
-                        NCTMessageBoxIcon.Error,
-                        NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBoxButtons.OK,
+                        VELRETORMessageBoxIcon.Error,
+                        VELRETORMessageBoxDefaultButton.Button1);
 
                 }
             }
@@ -1290,13 +1290,13 @@ namespace JALDERIO
                     // Attr data unknown
                     if (dataFormatWarning)
                     {
-                        switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, NCTMessageBoxButtons.YesNoToAll, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                         {
-                            case NCTDialogResult.YesToAll:
+                            case VELRETORDialogResult.YesToAll:
                                 dataFormatWarning = false;
                                 break;
-                            case NCTDialogResult.No:
-                            case NCTDialogResult.NoToAll:
+                            case VELRETORDialogResult.No:
+                            case VELRETORDialogResult.NoToAll:
                                 return;
                         }
                     }
@@ -1324,13 +1324,13 @@ namespace JALDERIO
                             CoEDataType = 27; // UNSIGNED64
                             break;
                         default:
-                            NCTMessageBox.Show(
+                            VELRETORMessageBox.Show(
                             null,
                             ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC046",
                             CommonText.TextError,
-                            NCTMessageBoxButtons.OK,
-                            NCTMessageBoxIcon.Error,
-                            NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBoxButtons.OK,
+                            VELRETORMessageBoxIcon.Error,
+                            VELRETORMessageBoxDefaultButton.Button1);
                             break;
                     }
                 }
@@ -1366,26 +1366,26 @@ namespace JALDERIO
                             else
                             {
                                 // unknown error
-                                NCTMessageBox.Show(
+                                VELRETORMessageBox.Show(
                                     null,
                                     ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC047",
                                     CommonText.TextError,
-                                    NCTMessageBoxButtons.OK,
-                                    NCTMessageBoxIcon.Error,
-                                    NCTMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBoxButtons.OK,
+                                    VELRETORMessageBoxIcon.Error,
+                                    VELRETORMessageBoxDefaultButton.Button1);
                             }
                         }
                     }
                     else
                     {
                         // Attr data unknown
-                        NCTMessageBox.Show(
+                        VELRETORMessageBox.Show(
                             null,
                             ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC048",
                             CommonText.TextError,
-                            NCTMessageBoxButtons.OK,
-                            NCTMessageBoxIcon.Error,
-                            NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBoxButtons.OK,
+                            VELRETORMessageBoxIcon.Error,
+                            VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }
             }
@@ -1416,18 +1416,18 @@ namespace JALDERIO
             stopTimer = true;
             if (!question)
             {
-                NCTMessageBox.Show(null, messageText, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, messageText, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 messageResult = false;
             }
             else
             {
-                messageResult = NCTMessageBox.Show(
+                messageResult = VELRETORMessageBox.Show(
                     null,
                     messageText + "\n" + CommonText.TextContinue, 
                     CommonText.TextError, 
-                    NCTMessageBoxButtons.YesNo,
-                    NCTMessageBoxIcon.Error,
-                    NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No;                
+                    VELRETORMessageBoxButtons.YesNo,
+                    VELRETORMessageBoxIcon.Error,
+                    VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No;                
             }
             stopTimer = false;
             return messageResult;
@@ -1460,42 +1460,42 @@ namespace JALDERIO
                             // read data
                             if (!ECAT.DriveFileBrowser.ParseDeviceBIN(dlg.SelectedFile, ref lSlave, ref fileCRC, ref addableListHeaders, ref addableListDatas))
                             {
-                                NCTMessageBox.Show("Selected slave has no saved parameters or an\nunknown error occured!");
+                                VELRETORMessageBox.Show("Selected slave has no saved parameters or an\nunknown error occured!");
                                 return;
                             }
                             if (addableListHeaders.Count == 0)
                             {
-                                NCTMessageBox.Show("Startup list is empty!");
+                                VELRETORMessageBox.Show("Startup list is empty!");
                                 return;
                             }
                         }
                         else
                         {
                             // CRC error
-                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_TXT_CRCERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_TXT_CRCERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             return;
                         }
                     }
                     else
                     {
                         // open error
-                        NCTMessageBox.Show(
+                        VELRETORMessageBox.Show(
                             null,
                             ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A3\n" + ZentaDex_Resource.SOE_ERR_ERRORPARAMFILE,
                             CommonText.TextError,
-                            NCTMessageBoxButtons.OK,
-                            NCTMessageBoxIcon.Error,
-                            NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBoxButtons.OK,
+                            VELRETORMessageBoxIcon.Error,
+                            VELRETORMessageBoxDefaultButton.Button1);
                         return;
                     }
 
-                    if (NCTMessageBox.Show(
+                    if (VELRETORMessageBox.Show(
                         null,
                         ZentaDex_Resource.STARTUP_EXISTINGDELETE + "\n" + CommonText.TextContinue,
                         CommonText.TextQuestion, 
-                        NCTMessageBoxButtons.YesNo,
-                        NCTMessageBoxIcon.Question,
-                        NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No)
+                        VELRETORMessageBoxButtons.YesNo,
+                        VELRETORMessageBoxIcon.Question,
+                        VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
                     {
                         return;
                     }
@@ -1506,7 +1506,7 @@ namespace JALDERIO
                     if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.STARTUP_NEW, null))
                     {
                         // error occured
-                        NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_DELETINGERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_DELETINGERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         return;
                     }
                     // add the new items
@@ -1520,18 +1520,18 @@ namespace JALDERIO
                                 // error occured                                
                                 if (ignoreAll)
                                 {
-                                    switch (NCTMessageBox.Show(
+                                    switch (VELRETORMessageBox.Show(
                                         null,
                                         ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + CommonText.TextContinue, 
                                         CommonText.TextError, 
-                                        NCTMessageBoxButtons.YesNoToAll,
-                                        NCTMessageBoxIcon.Error,
-                                        NCTMessageBoxDefaultButton.Button1))
+                                        VELRETORMessageBoxButtons.YesNoToAll,
+                                        VELRETORMessageBoxIcon.Error,
+                                        VELRETORMessageBoxDefaultButton.Button1))
                                     {
-                                        case NCTDialogResult.No:
-                                        case NCTDialogResult.NoToAll:
+                                        case VELRETORDialogResult.No:
+                                        case VELRETORDialogResult.NoToAll:
                                             return;
-                                        case NCTDialogResult.YesToAll:
+                                        case VELRETORDialogResult.YesToAll:
                                             ignoreAll = false;
                                             break;
                                         default:
@@ -1570,7 +1570,7 @@ namespace JALDERIO
                         if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.INITCMD_ERASE, null))
                         {
                             // error occured
-                            NCTMessageBox.Show(null, "InitCmd erase error!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, "InitCmd erase error!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             stopTimer = false;
                             return;
                         }
@@ -1586,7 +1586,7 @@ namespace JALDERIO
                     }
                     else
                     {
-                        NCTMessageBox.Show("This parameter is fixed!\nYou cannot delete it.");
+                        VELRETORMessageBox.Show("This parameter is fixed!\nYou cannot delete it.");
                     }
                 }
             }
@@ -1632,7 +1632,7 @@ namespace JALDERIO
             catch
             {
                 // error occured
-                NCTMessageBox.Show(null, "InitCmd error!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "InitCmd error!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
         /// <summary>
@@ -3088,13 +3088,13 @@ namespace JALDERIO
                         actualSlave.mailSoE.SetActualDriveNumber(saveChannelNo);
                     }
                     
-                    NCTMessageBox.Show(
+                    VELRETORMessageBox.Show(
                         null,
                         ZentaDex_Resource.PAR_MSG_OPERATIONFAILED + "\n" + errStr, // A műveletet nem valósítható meg! Hiba oka:
                         CommonText.TextError,
-                        NCTMessageBoxButtons.OK,
-                        NCTMessageBoxIcon.Error,
-                        NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBoxButtons.OK,
+                        VELRETORMessageBoxIcon.Error,
+                        VELRETORMessageBoxDefaultButton.Button1);
                     dListViewStartupRdy = false;
                     createDListViewRows();
                     stopTimer = false;
@@ -3110,7 +3110,7 @@ namespace JALDERIO
                     {
                         actualSlave.mailSoE.SetActualDriveNumber(saveChannelNo);
                     }
-                    NCTMessageBox.Show(null, ZentaDex_Resource.PAR_MSG_OPERATIONCOMPLETED, "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information, NCTMessageBoxDefaultButton.Button1); // A művelet véget ért!
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.PAR_MSG_OPERATIONCOMPLETED, "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1); // A művelet véget ért!
                     dListViewStartupRdy = false;
                     createDListViewRows();
                     stopTimer = false;
@@ -3508,22 +3508,22 @@ namespace JALDERIO
         /// </summary>
         private void InitializeComponent()
         {
-            this.nctButton_DelInitCmd = new NCTButton();
-            this.nctButton_AddInitCmd = new NCTButton();
-            this.nctButton_Advanced = new NCTButton();
-            this.nctButton_Down = new NCTButton();
-            this.nctButton_Up = new NCTButton();
+            this.nctButton_DelInitCmd = new VELRETORButton();
+            this.nctButton_AddInitCmd = new VELRETORButton();
+            this.nctButton_Advanced = new VELRETORButton();
+            this.nctButton_Down = new VELRETORButton();
+            this.nctButton_Up = new VELRETORButton();
             this.dListViewStartup = new DataListView();
-            this.nctLabel_Teszt = new NCTLabel();
-            this.nctButton_ListOperations = new NCTButton();
+            this.nctLabel_Teszt = new VELRETORLabel();
+            this.nctButton_ListOperations = new VELRETORButton();
             this.SuspendLayout();
             // 
             // nctButton_DelInitCmd
             // 
             this.nctButton_DelInitCmd.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DelInitCmd.BorderRounded = true;
-            this.nctButton_DelInitCmd.BorderStyle = NCTButton.tBorderStyle.Rounded;
-            this.nctButton_DelInitCmd.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_DelInitCmd.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_DelInitCmd.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_DelInitCmd.CaptureFocus = true;
             this.nctButton_DelInitCmd.EnableBeepByDown = false;
             this.nctButton_DelInitCmd.EnableStay = false;
@@ -3550,8 +3550,8 @@ namespace JALDERIO
             // 
             this.nctButton_AddInitCmd.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddInitCmd.BorderRounded = true;
-            this.nctButton_AddInitCmd.BorderStyle = NCTButton.tBorderStyle.Rounded;
-            this.nctButton_AddInitCmd.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_AddInitCmd.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_AddInitCmd.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_AddInitCmd.CaptureFocus = true;
             this.nctButton_AddInitCmd.EnableBeepByDown = false;
             this.nctButton_AddInitCmd.EnableStay = false;
@@ -3578,8 +3578,8 @@ namespace JALDERIO
             // 
             this.nctButton_Advanced.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Advanced.BorderRounded = true;
-            this.nctButton_Advanced.BorderStyle = NCTButton.tBorderStyle.Rounded;
-            this.nctButton_Advanced.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_Advanced.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_Advanced.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_Advanced.CaptureFocus = true;
             this.nctButton_Advanced.EnableBeepByDown = false;
             this.nctButton_Advanced.EnableStay = false;
@@ -3606,8 +3606,8 @@ namespace JALDERIO
             // 
             this.nctButton_Down.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Down.BorderRounded = true;
-            this.nctButton_Down.BorderStyle = NCTButton.tBorderStyle.Rounded;
-            this.nctButton_Down.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_Down.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_Down.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_Down.CaptureFocus = true;
             this.nctButton_Down.EnableBeepByDown = false;
             this.nctButton_Down.EnableStay = false;
@@ -3634,8 +3634,8 @@ namespace JALDERIO
             // 
             this.nctButton_Up.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Up.BorderRounded = true;
-            this.nctButton_Up.BorderStyle = NCTButton.tBorderStyle.Rounded;
-            this.nctButton_Up.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_Up.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_Up.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_Up.CaptureFocus = true;
             this.nctButton_Up.EnableBeepByDown = false;
             this.nctButton_Up.EnableStay = false;
@@ -3673,7 +3673,7 @@ namespace JALDERIO
             // nctLabel_Teszt
             // 
             this.nctLabel_Teszt.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Teszt.BorderStyle = NCTLabel.tBorderStyle.None;
+            this.nctLabel_Teszt.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Teszt.Location = new System.Drawing.Point(292, 10);
             this.nctLabel_Teszt.MultiLine = false;
             this.nctLabel_Teszt.Name = "nctLabel_Teszt";
@@ -3681,15 +3681,15 @@ namespace JALDERIO
             this.nctLabel_Teszt.Size = new System.Drawing.Size(148, 20);
             this.nctLabel_Teszt.TabIndex = 7;
             this.nctLabel_Teszt.Text = "Teszt";
-            this.nctLabel_Teszt.TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Teszt.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Teszt.VisibleAllText = true;
             // 
             // nctButton_ListOperations
             // 
             this.nctButton_ListOperations.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ListOperations.BorderRounded = true;
-            this.nctButton_ListOperations.BorderStyle = NCTButton.tBorderStyle.Rounded;
-            this.nctButton_ListOperations.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_ListOperations.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_ListOperations.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_ListOperations.CaptureFocus = true;
             this.nctButton_ListOperations.EnableBeepByDown = false;
             this.nctButton_ListOperations.EnableStay = false;

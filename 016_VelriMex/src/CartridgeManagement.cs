@@ -706,8 +706,8 @@ namespace VelriMex
 
 				if (0 <= PotIndexVal)
 				{
-					VELRETOR_SelectionForm ToolForm = new VELRETOR_SelectionForm(PotIndexVal, AlnoTo.Direct.ToolManagement.CartridgeTable.getCartridgeRow_CartridgeId(PotIndexVal), AlnoTo.Direct.ToolManagement.CartridgeTable.getCartridgeRow_PocketId(PotIndexVal));
-					ToolForm.refreshRowevent += new VELRETOR_SelectionForm.refreshRow_delegate(listform_refreshRowevent);
+					NCT_SelectionForm ToolForm = new NCT_SelectionForm(PotIndexVal, AlnoTo.Direct.ToolManagement.CartridgeTable.getCartridgeRow_CartridgeId(PotIndexVal), AlnoTo.Direct.ToolManagement.CartridgeTable.getCartridgeRow_PocketId(PotIndexVal));
+					ToolForm.refreshRowevent += new NCT_SelectionForm.refreshRow_delegate(listform_refreshRowevent);
 					ToolForm.ShowDialog();
 				}
 			}

@@ -148,7 +148,7 @@ namespace VelriMex
                     {
                         if (Parameters.Params.Channel[ch].Used && Channel.State.ChMemState[ch].Edit != 1 && !Common.State.RtStatus.PLC_ToolTableEditEnable)
                         {
-                            NCTMessageBox.Show(this, VelriMex_Language.warning_just_edit_mode);
+                            VELRETORMessageBox.Show(this, VelriMex_Language.warning_just_edit_mode);
                             refreshRowevent();
                             Close();
                             return;
@@ -182,7 +182,7 @@ namespace VelriMex
                 // form still closes.
                 if (res < 0)
                 {
-                    NCTMessageBox.Show("Write error" + res.ToString());
+                    VELRETORMessageBox.Show("Write error" + res.ToString());
                 }
 
                 refreshRowevent();

@@ -23,15 +23,15 @@ namespace VelriMex
         private System.ComponentModel.IContainer components;
 
         private DataListView dataListViewPattern;
-        private NctMenuItem menuItem1;
-        private NctMenuItem menuItem2;
-        private NctMenuItem menuItem3;
-        private NctMenuItem menuItem4;
-        private NctMenuItem menuItem5;
-        private NctMenuItem menuItem6;
-        private NctMenuItem menuItem7;
-        private NctMenuItem menuItem8;
-        private NctMenuItem menuItem9;
+        private VelretorMenuItem menuItem1;
+        private VelretorMenuItem menuItem2;
+        private VelretorMenuItem menuItem3;
+        private VelretorMenuItem menuItem4;
+        private VelretorMenuItem menuItem5;
+        private VelretorMenuItem menuItem6;
+        private VelretorMenuItem menuItem7;
+        private VelretorMenuItem menuItem8;
+        private VelretorMenuItem menuItem9;
 
 
         public PatternTable()
@@ -205,7 +205,7 @@ namespace VelriMex
             // written or re-read.
             if (Common.State.NCAccessProtect[5])
             {
-                NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
+                VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
             }
             else
             {
@@ -341,7 +341,7 @@ namespace VelriMex
             {
                 // Any exception, such as a header text that is not a number, ends in a message box
                 // instead of reaching the timer or the edit handler.
-                NCTMessageBox.Show((Control)null, "Overload Exception");
+                VELRETORMessageBox.Show((Control)null, "Overload Exception");
             }
 
         }
@@ -369,15 +369,15 @@ namespace VelriMex
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PatternTable));
             this.dataListViewPattern = new TelmeDor.DataListView();
-            this.menuItem1 = new TelmeDor.NctMenuItem();
-            this.menuItem2 = new TelmeDor.NctMenuItem();
-            this.menuItem3 = new TelmeDor.NctMenuItem();
-            this.menuItem4 = new TelmeDor.NctMenuItem();
-            this.menuItem5 = new TelmeDor.NctMenuItem();
-            this.menuItem6 = new TelmeDor.NctMenuItem();
-            this.menuItem7 = new TelmeDor.NctMenuItem();
-            this.menuItem8 = new TelmeDor.NctMenuItem();
-            this.menuItem9 = new TelmeDor.NctMenuItem();
+            this.menuItem1 = new TelmeDor.VelretorMenuItem();
+            this.menuItem2 = new TelmeDor.VelretorMenuItem();
+            this.menuItem3 = new TelmeDor.VelretorMenuItem();
+            this.menuItem4 = new TelmeDor.VelretorMenuItem();
+            this.menuItem5 = new TelmeDor.VelretorMenuItem();
+            this.menuItem6 = new TelmeDor.VelretorMenuItem();
+            this.menuItem7 = new TelmeDor.VelretorMenuItem();
+            this.menuItem8 = new TelmeDor.VelretorMenuItem();
+            this.menuItem9 = new TelmeDor.VelretorMenuItem();
             this.ClientPanel.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -2419,7 +2419,7 @@ namespace VelriMex
                 }
                 if (iCartTableIdx >= 0)
                 {
-                    VELRETOR_SelectionForm NTS = new VELRETOR_SelectionForm(iCartTableIdx, CartridgeTable.getCartridgeRow_CartridgeId(iCartTableIdx), CartridgeTable.getCartridgeRow_PocketId(iCartTableIdx));
+                    NCT_SelectionForm NTS = new NCT_SelectionForm(iCartTableIdx, CartridgeTable.getCartridgeRow_CartridgeId(iCartTableIdx), CartridgeTable.getCartridgeRow_PocketId(iCartTableIdx));
                     NTS.refreshRowevent += listform_refreshRowevent;
                     NTS.ShowDialog();
                 }

@@ -262,10 +262,10 @@ namespace VelriMex
                 Error=Init.SaveLifeCntData();
 
             if(Error==0)
-                NCTEventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Tool, 100, VelriMex_Language.welcome_saved);
+                VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Tool, 100, VelriMex_Language.welcome_saved);
             else if(Convert.ToBoolean(Init.getToolManagement_TMU())&&Error!=0)
             {
-                NCTMessageBox.Show(null, VelriMex_Language.bin_save_error);
+                VELRETORMessageBox.Show(null, VelriMex_Language.bin_save_error);
             }
         }
 
@@ -491,7 +491,7 @@ namespace VelriMex
                     f.Close();
                 }
 
-                NCTEventClass.EventFileModifiedFire(filename, fileExist);
+                VELRETOREventClass.EventFileModifiedFire(filename, fileExist);
 
                 if(!CalledFromImport)
                     Init.clrToolTblSave();
@@ -511,7 +511,7 @@ namespace VelriMex
         {
             if((Error<0) && Convert.ToBoolean(Init.getToolManagement_TMU()))
             {
-                NCTMessageBox.Show(null, VelriMex_Language.bin_load_dataerr+" [" + i.ToString() + ",ET"+code.ToString()+"]\r\n("+VelriMex_Language.tool_window_title+")");
+                VELRETORMessageBox.Show(null, VelriMex_Language.bin_load_dataerr+" [" + i.ToString() + ",ET"+code.ToString()+"]\r\n("+VelriMex_Language.tool_window_title+")");
             }
             return Error;
         }
@@ -522,7 +522,7 @@ namespace VelriMex
             {
                 if(Convert.ToBoolean(Init.getToolManagement_TMU()))
                 {
-                    NCTMessageBox.Show(null, VelriMex_Language.bin_load_dataerr+"\r\n("+VelriMex_Language.pattern_window_title+")");
+                    VELRETORMessageBox.Show(null, VelriMex_Language.bin_load_dataerr+"\r\n("+VelriMex_Language.pattern_window_title+")");
                 }
                 PatternTable.setPattern_InitTable();
             }

@@ -18,15 +18,15 @@ namespace VelriMex
 
         private System.ComponentModel.IContainer components;
         private DataListView dataListLife;
-        private NctMenuItem menuItem1;
-        private NctMenuItem menuItem2;
-        private NctMenuItem menuItem3;
-        private NctMenuItem menuItem4;
-        private NctMenuItem menuItem5;
-        private NctMenuItem menuItem6;
-        private NctMenuItem menuItem7;
-        private NctMenuItem menuItem8;
-        private NctMenuItem menuItem9;
+        private VelretorMenuItem menuItem1;
+        private VelretorMenuItem menuItem2;
+        private VelretorMenuItem menuItem3;
+        private VelretorMenuItem menuItem4;
+        private VelretorMenuItem menuItem5;
+        private VelretorMenuItem menuItem6;
+        private VelretorMenuItem menuItem7;
+        private VelretorMenuItem menuItem8;
+        private VelretorMenuItem menuItem9;
 
         /// <summary>
         /// Designer で必要とされるコンストラクタです。
@@ -80,7 +80,7 @@ namespace VelriMex
 			}
 			this.Width = wide  + 4 ;
 
-			TimerTick += new NCTFormPanel.TimerEvent(this.TotalLifeTable_TimerTick);
+			TimerTick += new VELRETORFormPanel.TimerEvent(this.TotalLifeTable_TimerTick);
 			TimerInterval = 500;
 			TimerEnabled = true;
 			SetMyFormStyle();
@@ -222,15 +222,15 @@ namespace VelriMex
 		private void InitializeComponent()
 		{
 			this.dataListLife = new TelmeDor.DataListView();
-			this.menuItem1 = new TelmeDor.NctMenuItem();
-			this.menuItem2 = new TelmeDor.NctMenuItem();
-			this.menuItem3 = new TelmeDor.NctMenuItem();
-			this.menuItem4 = new TelmeDor.NctMenuItem();
-			this.menuItem5 = new TelmeDor.NctMenuItem();
-			this.menuItem6 = new TelmeDor.NctMenuItem();
-			this.menuItem7 = new TelmeDor.NctMenuItem();
-			this.menuItem8 = new TelmeDor.NctMenuItem();
-			this.menuItem9 = new TelmeDor.NctMenuItem();
+			this.menuItem1 = new TelmeDor.VelretorMenuItem();
+			this.menuItem2 = new TelmeDor.VelretorMenuItem();
+			this.menuItem3 = new TelmeDor.VelretorMenuItem();
+			this.menuItem4 = new TelmeDor.VelretorMenuItem();
+			this.menuItem5 = new TelmeDor.VelretorMenuItem();
+			this.menuItem6 = new TelmeDor.VelretorMenuItem();
+			this.menuItem7 = new TelmeDor.VelretorMenuItem();
+			this.menuItem8 = new TelmeDor.VelretorMenuItem();
+			this.menuItem9 = new TelmeDor.VelretorMenuItem();
 			this.ClientPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 

@@ -24,7 +24,7 @@ namespace SyroNex {
         public int ParCommon100 = 0;
         public int ParCommon500 = 0;
         public FVarUndoRedo fvarundoredo;
-        private VELRETORSoftKeyForm fSoftKeyForm;
+        private NCTSoftKeyForm fSoftKeyForm;
         public int[] ParWriteStart = new int[Config.NumberOfChannels];
         public int[] ParWriteEnd = new int[Config.NumberOfChannels];
         private int MsgType = 3;
@@ -62,7 +62,7 @@ namespace SyroNex {
         public static bool NeedSaving100 = false;
         public static bool NeedSaving500 = false;
         
-        public CVariable(VELRETORSoftKeyForm fatherForm) {
+        public CVariable(NCTSoftKeyForm fatherForm) {
             fSoftKeyForm = fatherForm;
 
             FVarCommon_Language.Culture = TelmeDor.Language.Culture;
@@ -259,7 +259,7 @@ namespace SyroNex {
                                 int lineTo100=500;
                                 int maxValue=10;
                                 if(bComm) maxValue++;
-                                VELRETORProgressBarBox.Show(sendForm, FVarCommon_Language.Variables_Null);
+                                NCTProgressBarBox.Show(sendForm, FVarCommon_Language.Variables_Null);
                                 for (int i=0; i<lineFrom100; i++) { // 500 times
                                     lineTo100=i+500;
                                     if(i<this.ParWriteStart[chIndex] || i>this.ParWriteEnd[chIndex]) {
@@ -268,7 +268,7 @@ namespace SyroNex {
                                             Variable500.Null[i+500, chIndex] = 1;
                                         }
                                         if(bComm) Variable500.Comment[i+500, chIndex] = "";
-                                        if(VELRETORProgressBarBox.SetValue((100*(i+1))/lineFrom100)) {
+                                        if(NCTProgressBarBox.SetValue((100*(i+1))/lineFrom100)) {
                                             bAbort=true;
                                             lineData1 = lineData1+" "+CommonText.TextAborted+" (#"+(500+i)+"/"+lineFrom100+")";
                                             break;
@@ -554,7 +554,7 @@ namespace SyroNex {
                                 int maxValue=10;
                                 if(bComm) maxValue++;
                                 
-                                VELRETORProgressBarBox.Show(sendForm, FVarCommon_Language.Variables_Null);
+                                NCTProgressBarBox.Show(sendForm, FVarCommon_Language.Variables_Null);
                                 for (int i=0; i<lineFrom100; i++) { // 400 times
                                     lineTo100=i+100;
                                     if (MacroVariables.SetMacroGlobalVar(i+100, chIndex, 0, 1) != 1) {
@@ -562,7 +562,7 @@ namespace SyroNex {
                                         Variable100.Null[i+100, chIndex] = 1;
                                     }
                                     if(bComm) Variable100.Comment[i+100, chIndex] = "";
-                                    if(VELRETORProgressBarBox.SetValue((100*(i+1))/lineFrom100)) {
+                                    if(NCTProgressBarBox.SetValue((100*(i+1))/lineFrom100)) {
                                         bAbort=true;
                                         lineData1 = lineData1+" "+CommonText.TextAborted+" (#"+(100+i)+")";
                                         break;

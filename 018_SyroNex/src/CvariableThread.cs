@@ -14,7 +14,7 @@ namespace SyroNex
        // switches
         private bool fBreak;
         private bool fRun;
-        public VELRETORSoftKeyForm softkeyForm;
+        public NCTSoftKeyForm softkeyForm;
         private bool PrivateThread = false;
 
         public bool WorkBreak {set {fBreak = value;}}
@@ -37,7 +37,7 @@ namespace SyroNex
             bool  erroret = false;
             VELRETORForm f = null;
             if (PrivateThread == true)
-                VELRETORProgressBarBox.Show(f, FVarCommon_Language.Variables_Save);
+                NCTProgressBarBox.Show(f, FVarCommon_Language.Variables_Save);
 
             string pathname = Config.PathNameMemConfig;
             Config.DirCreate(pathname);
@@ -76,7 +76,7 @@ namespace SyroNex
                             if (PrivateThread)
                             {
                                 total = 100.0 * ((i + 1 + ii * 500) / (500.0 * Config.NumberOfChannels));
-                                if (VELRETORProgressBarBox.SetValue((int)total))
+                                if (NCTProgressBarBox.SetValue((int)total))
                                 {
                                     stop = true;
                                     break;

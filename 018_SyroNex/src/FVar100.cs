@@ -71,7 +71,7 @@ namespace SyroNex
 			}
 			else if (AlnoTo.Common.State.NCAccessProtect[6])
 			{
-				TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+				TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
 			}
 			else
 			{
@@ -207,7 +207,7 @@ namespace SyroNex
 						MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, 0.0, "Var: " + details);
 						try
 						{
-							TelmeDor.NCTMessageBox.Show(this, FVarCommon_Language.Invalid_Value + "\r\n" + details);
+							TelmeDor.VELRETORMessageBox.Show(this, FVarCommon_Language.Invalid_Value + "\r\n" + details);
 						}
 						catch
 						{
@@ -516,18 +516,18 @@ namespace SyroNex
 				{
 					if (Null)
 					{
-						if (TelmeDor.NCTMessageBox.Show(this, message + commentQuestion + suffix, FVarCommon_Language.Sure, TelmeDor.NCTMessageBoxButtons.YesNo, TelmeDor.NCTMessageBoxIcon.Exclamation, TelmeDor.NCTMessageBoxDefaultButton.Button2) == TelmeDor.NCTDialogResult.Yes)
+						if (TelmeDor.VELRETORMessageBox.Show(this, message + commentQuestion + suffix, FVarCommon_Language.Sure, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Exclamation, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) == TelmeDor.VELRETORDialogResult.Yes)
 						{
 							allways = true;
 						}
 					}
 					else
 					{
-						TelmeDor.NCTDialogResult result = TelmeDor.NCTMessageBox.Show(this, message + commentQuestion + suffix, FVarCommon_Language.Sure, TelmeDor.NCTMessageBoxButtons.YesNoCancel, TelmeDor.NCTMessageBoxIcon.Exclamation, TelmeDor.NCTMessageBoxDefaultButton.Button2);
-						if (result == TelmeDor.NCTDialogResult.Yes || result == TelmeDor.NCTDialogResult.No)
+						TelmeDor.VELRETORDialogResult result = TelmeDor.VELRETORMessageBox.Show(this, message + commentQuestion + suffix, FVarCommon_Language.Sure, TelmeDor.VELRETORMessageBoxButtons.YesNoCancel, TelmeDor.VELRETORMessageBoxIcon.Exclamation, TelmeDor.VELRETORMessageBoxDefaultButton.Button2);
+						if (result == TelmeDor.VELRETORDialogResult.Yes || result == TelmeDor.VELRETORDialogResult.No)
 						{
 							allways = true;
-							if (result == TelmeDor.NCTDialogResult.No)
+							if (result == TelmeDor.VELRETORDialogResult.No)
 							{
 								clearComments = true;
 							}
@@ -636,7 +636,7 @@ namespace SyroNex
 					MiriRel.CMessages.SetMsgFromCSharp(0, 9, 120, msgCode, 1 + base.ChannelIndex, 0, 0.0, message);
 					if (aborted)
 					{
-						TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextAborted + " #" + lastNumber);
+						TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAborted + " #" + lastNumber);
 					}
 				}
 			}
@@ -647,7 +647,7 @@ namespace SyroNex
 				MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, 0.0, "Var: " + details);
 				try
 				{
-					TelmeDor.NCTMessageBox.Show(null, details);
+					TelmeDor.VELRETORMessageBox.Show(null, details);
 				}
 				catch
 				{
@@ -663,8 +663,8 @@ namespace SyroNex
 				{
 					int number = dataListViewVar.CurrentRowIndex + 100;
 					string message = "#" + number + " = #0";
-					TelmeDor.NCTDialogResult result = TelmeDor.NCTMessageBox.Show(this, message + " ?", FVarCommon_Language.Sure, TelmeDor.NCTMessageBoxButtons.YesNoCancel, TelmeDor.NCTMessageBoxIcon.Exclamation, TelmeDor.NCTMessageBoxDefaultButton.Button2);
-					if (result == TelmeDor.NCTDialogResult.Yes || result == TelmeDor.NCTDialogResult.No)
+					TelmeDor.VELRETORDialogResult result = TelmeDor.VELRETORMessageBox.Show(this, message + " ?", FVarCommon_Language.Sure, TelmeDor.VELRETORMessageBoxButtons.YesNoCancel, TelmeDor.VELRETORMessageBoxIcon.Exclamation, TelmeDor.VELRETORMessageBoxDefaultButton.Button2);
+					if (result == TelmeDor.VELRETORDialogResult.Yes || result == TelmeDor.VELRETORDialogResult.No)
 					{
 						CVariable.VarUndoVal item = default(CVariable.VarUndoVal);
 						byte nullFlags = 0;
@@ -703,7 +703,7 @@ namespace SyroNex
 						{
 							parent.VarToUndoList(item);
 						}
-						if (result == TelmeDor.NCTDialogResult.No)
+						if (result == TelmeDor.VELRETORDialogResult.No)
 						{
 							item = default(CVariable.VarUndoVal);
 							item.OldCommentValue = TortaTro.TortaTro.Variable100.Comment[number, base.ChannelIndex];
@@ -728,7 +728,7 @@ namespace SyroNex
 				MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, 0.0, "Var: " + details);
 				try
 				{
-					TelmeDor.NCTMessageBox.Show(null, details);
+					TelmeDor.VELRETORMessageBox.Show(null, details);
 				}
 				catch
 				{
@@ -765,7 +765,7 @@ namespace SyroNex
 				bool exists = new FileInfo(fileName).Exists;
 				if (exists && AlnoTo.Common.State.NCAccessProtect[0])
 				{
-					TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+					TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
 					return;
 				}
 				TextWriter textWriter = new StreamWriter(fileName, append: false, TelmeDor.Config.EncodingDefault, 512);
@@ -814,7 +814,7 @@ namespace SyroNex
 					}
 				}
 				textWriter.Close();
-				TelmeDor.NCTEventClass.EventFileModifiedFire(fileName, exists);
+				TelmeDor.VELRETOREventClass.EventFileModifiedFire(fileName, exists);
 				string message = "#100 " + miviewvarexp.Text + " -> '" + fileName + "'";
 				MiriRel.CMessages.SetMsgFromCSharp(0, 9, 120, 0, 1 + base.ChannelIndex, 0, 0.0, message);
 			}
@@ -824,7 +824,7 @@ namespace SyroNex
 				MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, 0.0, "Var: " + details);
 				try
 				{
-					TelmeDor.NCTMessageBox.Show(this, details);
+					TelmeDor.VELRETORMessageBox.Show(this, details);
 				}
 				catch
 				{
@@ -847,15 +847,15 @@ namespace SyroNex
 		{
 			if (AlnoTo.Common.State.NCAccessProtect[6])
 			{
-				TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+				TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
 				return;
 			}
 			if (GalveNia.CUser.CurrentPermis)
 			{
-				TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
+				TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
 				return;
 			}
-			if (TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename, FVarCommon_Language.MenuTextVarimp, TelmeDor.NCTMessageBoxButtons.YesNo, TelmeDor.NCTMessageBoxIcon.Question, TelmeDor.NCTMessageBoxDefaultButton.Button2) != TelmeDor.NCTDialogResult.Yes)
+			if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename, FVarCommon_Language.MenuTextVarimp, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Question, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
 			{
 				return;
 			}
@@ -900,7 +900,7 @@ namespace SyroNex
 							if (channel <= 0 || channel > TelmeDor.Config.NumberOfChannels)
 							{
 								streamReader.Close();
-								TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " CH" + channel + " <> (CH1 -> " + TelmeDor.Config.NumberOfChannels + ")");
+								TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " CH" + channel + " <> (CH1 -> " + TelmeDor.Config.NumberOfChannels + ")");
 								return;
 							}
 							channel--;
@@ -1020,17 +1020,17 @@ namespace SyroNex
 				}
 				if (msgCode == 11)
 				{
-					if (channel != base.ChannelIndex && TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " (CH" + (channel + 1) + "<>CH" + (base.ChannelIndex + 1) + ")\r\n" + TelmeDor.CommonText.TextContinue, null, TelmeDor.NCTMessageBoxButtons.YesNo, TelmeDor.NCTMessageBoxIcon.Exclamation, TelmeDor.NCTMessageBoxDefaultButton.Button2) != TelmeDor.NCTDialogResult.Yes)
+					if (channel != base.ChannelIndex && TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " (CH" + (channel + 1) + "<>CH" + (base.ChannelIndex + 1) + ")\r\n" + TelmeDor.CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Exclamation, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
 					{
 						streamReader.Close();
 						return;
 					}
-					if (parCommon != parent.ParCommon100 && TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + FVarCommon_Language.VariablesCommon + " (" + parCommon + " <> " + parent.ParCommon100 + ")\r\n" + TelmeDor.CommonText.TextContinue, null, TelmeDor.NCTMessageBoxButtons.YesNo, TelmeDor.NCTMessageBoxIcon.Exclamation, TelmeDor.NCTMessageBoxDefaultButton.Button2) != TelmeDor.NCTDialogResult.Yes)
+					if (parCommon != parent.ParCommon100 && TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + FVarCommon_Language.VariablesCommon + " (" + parCommon + " <> " + parent.ParCommon100 + ")\r\n" + TelmeDor.CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Exclamation, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
 					{
 						streamReader.Close();
 						return;
 					}
-					if (TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextAskDelAll + "\r\n#100...#499 = #0", null, TelmeDor.NCTMessageBoxButtons.YesNo, TelmeDor.NCTMessageBoxIcon.Exclamation, TelmeDor.NCTMessageBoxDefaultButton.Button2) == TelmeDor.NCTDialogResult.Yes)
+					if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDelAll + "\r\n#100...#499 = #0", null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Exclamation, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) == TelmeDor.VELRETORDialogResult.Yes)
 					{
 						ClearAndNull(Null: false, allways: true);
 					}
@@ -1098,7 +1098,7 @@ namespace SyroNex
 			MiriRel.CMessages.SetMsgFromCSharp(0, 9, 120, msgCode, 1 + base.ChannelIndex, 0, 0.0, message);
 			if (msgCode == 11)
 			{
-				TelmeDor.NCTMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + "\r\n" + FVarCommon_Language.Titel100);
+				TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + "\r\n" + FVarCommon_Language.Titel100);
 			}
 			base.ImportNcFile(filename);
 		}

@@ -115,7 +115,7 @@ namespace SyroNex
         {
             if (Common.State.NCAccessProtect[6])
             {
-                TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+                TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
             }
             else if (CUser.GetPermissions(this, 2))
             {
@@ -315,7 +315,7 @@ namespace SyroNex
                     CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, (Double)0, "Var: " + msg);
                     try
                     {
-                        NCTMessageBox.Show(this, FVarCommon_Language.Invalid_Value + "\r\n" + msg);
+                        VELRETORMessageBox.Show(this, FVarCommon_Language.Invalid_Value + "\r\n" + msg);
                     }
                     catch { }
                 }
@@ -711,7 +711,7 @@ namespace SyroNex
             {
                 if (AlnoTo.Common.State.NCAccessProtect[6])
                 {
-                    TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+                    TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                     return;
                 }
 
@@ -735,22 +735,22 @@ namespace SyroNex
                 {
                     if (Null)
                     {
-                        if (NCTMessageBox.Show(this, (textnull + textclear + textnotcom), FVarCommon_Language.Sure,
-                            NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Exclamation, NCTMessageBoxDefaultButton.Button2) == TelmeDor.NCTDialogResult.Yes)
+                        if (VELRETORMessageBox.Show(this, (textnull + textclear + textnotcom), FVarCommon_Language.Sure,
+                            VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2) == TelmeDor.VELRETORDialogResult.Yes)
                         {
                             allways = true;
                         }
                     }
                     else
                     {
-                        TelmeDor.NCTDialogResult dialresult =
-                        NCTMessageBox.Show(this, (textnull + textclear + textnotcom), FVarCommon_Language.Sure,
-                         NCTMessageBoxButtons.YesNoCancel, NCTMessageBoxIcon.Exclamation, NCTMessageBoxDefaultButton.Button2);
+                        TelmeDor.VELRETORDialogResult dialresult =
+                        VELRETORMessageBox.Show(this, (textnull + textclear + textnotcom), FVarCommon_Language.Sure,
+                         VELRETORMessageBoxButtons.YesNoCancel, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2);
 
-                        if ((dialresult == TelmeDor.NCTDialogResult.Yes) || (dialresult == TelmeDor.NCTDialogResult.No))
+                        if ((dialresult == TelmeDor.VELRETORDialogResult.Yes) || (dialresult == TelmeDor.VELRETORDialogResult.No))
                         {
                             allways = true;
-                            if (dialresult == TelmeDor.NCTDialogResult.No)
+                            if (dialresult == TelmeDor.VELRETORDialogResult.No)
                             {
                                 clearcom = true;
                             }
@@ -885,7 +885,7 @@ namespace SyroNex
                     CMessages.SetMsgFromCSharp(0, 9, 120, iTxt, ChannelIndex + 1, 0, (Double)0, textnull);
                     if (aborted)
                     {
-                        NCTMessageBox.Show(this, CommonText.TextAborted + " #" + max_1);
+                        VELRETORMessageBox.Show(this, CommonText.TextAborted + " #" + max_1);
 
                     }
                 }
@@ -897,7 +897,7 @@ namespace SyroNex
                 CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, (Double)0, "Var: " + msg);
                 try
                 {
-                    TelmeDor.NCTMessageBox.Show(null, msg);
+                    TelmeDor.VELRETORMessageBox.Show(null, msg);
                 }
                 catch { }
             }
@@ -912,7 +912,7 @@ namespace SyroNex
             {
                 if (AlnoTo.Common.State.NCAccessProtect[6])
                 {
-                    TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+                    TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                     return;
                 }
 
@@ -924,11 +924,11 @@ namespace SyroNex
 
                 string textnull = "#" + row + " = #0";
 
-                TelmeDor.NCTDialogResult dialresult =
-                       NCTMessageBox.Show(this, (textnull + " ?\r\n" + CommonText.TextMenuAll + ": " + FVarCommon_Language.Comment_Clear), FVarCommon_Language.Sure,
-                        NCTMessageBoxButtons.YesNoCancel, NCTMessageBoxIcon.Exclamation, NCTMessageBoxDefaultButton.Button2);
+                TelmeDor.VELRETORDialogResult dialresult =
+                       VELRETORMessageBox.Show(this, (textnull + " ?\r\n" + CommonText.TextMenuAll + ": " + FVarCommon_Language.Comment_Clear), FVarCommon_Language.Sure,
+                        VELRETORMessageBoxButtons.YesNoCancel, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2);
 
-                if ((dialresult == TelmeDor.NCTDialogResult.Yes) || (dialresult == TelmeDor.NCTDialogResult.No))
+                if ((dialresult == TelmeDor.VELRETORDialogResult.Yes) || (dialresult == TelmeDor.VELRETORDialogResult.No))
                 {
                     CVariable.VarUndoVal stVarUndoValue = new CVariable.VarUndoVal();
                     CMath.IntBits nullIncr;
@@ -977,7 +977,7 @@ namespace SyroNex
                         parent.VarToUndoList(stVarUndoValue);
                     }
 
-                    if (dialresult == TelmeDor.NCTDialogResult.No)
+                    if (dialresult == TelmeDor.VELRETORDialogResult.No)
                     {
                         stVarUndoValue = new CVariable.VarUndoVal();
                         // ------------------------------------------------------------
@@ -1002,7 +1002,7 @@ namespace SyroNex
                 CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, (Double)0, "Var: " + msg);
                 try
                 {
-                    TelmeDor.NCTMessageBox.Show(null, msg);
+                    TelmeDor.VELRETORMessageBox.Show(null, msg);
                 }
                 catch { }
             }
@@ -1038,7 +1038,7 @@ namespace SyroNex
                     Boolean exists = (new FileInfo(filename).Exists);
                     if (exists && Common.State.NCAccessProtect[0])
                     {
-                        NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+                        VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;
                     }
 
@@ -1098,7 +1098,7 @@ namespace SyroNex
                     }
                     tw.Close();
 
-                    NCTEventClass.EventFileModifiedFire(filename, exists);
+                    VELRETOREventClass.EventFileModifiedFire(filename, exists);
 
                     string strmessage = "#500 " + this.miviewvarexp.Text + " -> '" + filename + "'";
                     CMessages.SetMsgFromCSharp(0, 9, 120, 0, ChannelIndex + 1, 0, (Double)0, strmessage);
@@ -1109,7 +1109,7 @@ namespace SyroNex
                     CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, (Double)0, "Var: " + msg);
                     try
                     {
-                        TelmeDor.NCTMessageBox.Show(this, msg);
+                        TelmeDor.VELRETORMessageBox.Show(this, msg);
                     }
                     catch { }
                 }
@@ -1135,18 +1135,18 @@ namespace SyroNex
         {
             if (AlnoTo.Common.State.NCAccessProtect[6])
             {
-                TelmeDor.NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+                TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                 return;
             }
             if (CUser.CurrentPermis == true || Config.DemoMode == true)
             {
-                NCTMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
+                VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
                 return;
             }
 
-            if (NCTMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename,
+            if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename,
                 FVarCommon_Language.MenuTextVarimp,
-                NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button2) == TelmeDor.NCTDialogResult.Yes)
+                VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == TelmeDor.VELRETORDialogResult.Yes)
             {
                 // ------------------
                 Int32 variable = 11;
@@ -1202,7 +1202,7 @@ namespace SyroNex
                                 else
                                 {
                                     sr.Close();
-                                    NCTMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + CommonText.TextChannelIndex + " CH" + channelIndex + " <> (CH1 -> " + Config.NumberOfChannels + ")");
+                                    VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + CommonText.TextChannelIndex + " CH" + channelIndex + " <> (CH1 -> " + Config.NumberOfChannels + ")");
                                     return;
                                 }
                             }
@@ -1332,9 +1332,9 @@ namespace SyroNex
                             {
                                 if (channelIndex != ChannelIndex)
                                 {
-                                    if (NCTMessageBox.Show(this,
+                                    if (VELRETORMessageBox.Show(this,
                                             TelmeDor.CommonText.TextAskDontMatch + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " (CH" + (channelIndex + 1) + "<>CH" + (ChannelIndex + 1) + ")\r\n" + TelmeDor.CommonText.TextContinue,
-                                                null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Exclamation, NCTMessageBoxDefaultButton.Button2) != TelmeDor.NCTDialogResult.Yes)
+                                                null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
                                     {
                                         sr.Close();
                                         return;
@@ -1342,17 +1342,17 @@ namespace SyroNex
                                 }
                                 if (Common500 != parent.ParCommon500)
                                 {
-                                    if (NCTMessageBox.Show(this,
+                                    if (VELRETORMessageBox.Show(this,
                                             TelmeDor.CommonText.TextAskDontMatch + "\r\n" + FVarCommon_Language.VariablesCommon + " (" + Common500 + " <> " + parent.ParCommon500 + ")\r\n" + TelmeDor.CommonText.TextContinue,
-                                                null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Exclamation, NCTMessageBoxDefaultButton.Button2) != TelmeDor.NCTDialogResult.Yes)
+                                                null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
                                     {
                                         sr.Close();
                                         return;
                                     }
                                 }
-                                if (NCTMessageBox.Show(this,
+                                if (VELRETORMessageBox.Show(this,
                                         TelmeDor.CommonText.TextAskDelAll + "\r\n" + "#500...#999 = #0",
-                                            null, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Exclamation, NCTMessageBoxDefaultButton.Button2) == TelmeDor.NCTDialogResult.Yes)
+                                            null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2) == TelmeDor.VELRETORDialogResult.Yes)
                                 {
                                     ClearAndNull(false, true);
                                 }
@@ -1447,7 +1447,7 @@ namespace SyroNex
 
                 if (variable == 11)
                 {
-                    NCTMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + FVarCommon_Language.Titel500);
+                    VELRETORMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + FVarCommon_Language.Titel500);
                 }
             }
             else

@@ -11,7 +11,7 @@ using AlnoTo;
 using TortaTro;
 using MiriRel;
 using GalveNia;
-using TelmeDor.CMath;
+using static TelmeDor.CMath;
 
 namespace SyroNex
 {
@@ -1937,11 +1937,11 @@ namespace SyroNex
           }
           if (Null)
           {
-            VELRETORProgressBarBox.Show(this, FVarCommon_Language.Variables_Null);
+            NCTProgressBarBox.Show(this, FVarCommon_Language.Variables_Null);
           }
           else
           {
-            VELRETORProgressBarBox.Show(this, FVarCommon_Language.Variables_Clear);
+            NCTProgressBarBox.Show(this, FVarCommon_Language.Variables_Clear);
           }
 
           IntBits intBits;
@@ -2133,7 +2133,7 @@ namespace SyroNex
                 }
               }
             }
-            if (VELRETORProgressBarBox.SetValue((100 * (i + 1) / iRetValue)))
+            if (NCTProgressBarBox.SetValue((100 * (i + 1) / iRetValue)))
             {
               bProgEnd = true;
               strMenA = strMenA + " " + CommonText.TextAborted + " (#" + iVarIndex + ")";

@@ -1,5 +1,4 @@
 namespace SyroNex {
-    using AlnoTo.Return;
     using TelmeDor;
     using AlnoTo;
     using System;

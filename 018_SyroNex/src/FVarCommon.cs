@@ -7,7 +7,6 @@ using TelmeDor;
 using AlnoTo;
 using CalraDor;
 using MiriRel;
-using AlnoTo.Return;
 using AlnoTo.Parameters;
 
 namespace SyroNex

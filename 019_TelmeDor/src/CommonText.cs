@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using AlnoTo;
-using VELRETORCommon;
 using System.Net.NetworkInformation;
-using ADRESS.Core.Resources;
 
 namespace TelmeDor
 {

@@ -6,30 +6,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
-namespace ScreenCleaning
+namespace TelmeDor
 {
-    public class VersionFiles
-    {
-        public Version StartVersion = null;
-        public string FileName = "";
-        public bool NewOrDelete = true;
-        public VersionFiles(string filename, bool newfile, Version version)
-        {
-            FileName = filename;
-            NewOrDelete = newfile;
-            StartVersion = version;
-        }
-    }
-
-    public class ProcessWithHandle
-    {
-        public Process MainProcess = null;
-        public IntPtr MainHandle = IntPtr.Zero;
-        public string FileName;
-        public ProcessWithHandle() { }
-    }
-
-
     public static class Config
     {
         public const int NumberOfGroupG = 35;
@@ -832,6 +810,68 @@ namespace ScreenCleaning
 
         //--------------------------------------------
         public static Encoding EncodingDefault = System.Text.Encoding.Default;
+
+        #region main window and paths
+        /// <summary>The main window (soft-key form) of the program; set when it starts.</summary>
+        public static NCTSoftKeyForm MainForm = null;
+
+        private static readonly string sep = System.IO.Path.DirectorySeparatorChar.ToString();
+        /// <summary>Folder of the program; the other folders lie below it.</summary>
+        public static string PathNameSystem = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/') + sep;
+        public static string PathNameConfig = PathNameSystem + "Config" + sep;
+        public static string PathNameMemConfig = PathNameConfig + "Mem" + sep;
+        public static string PathOffsConfig = PathNameConfig + "Offsets" + sep;
+        public static string PathVarConfig = PathNameConfig + "Variables" + sep;
+        public static string PathParams = PathNameConfig + "Params" + sep;
+        public static string PathToolDatabase = PathNameConfig + "Tools" + sep;
+        public static string PathHelpHTM = PathNameSystem + "Help" + sep;
+        public static string PathLogs = PathNameSystem + "Logs" + sep;
+        public static string PathBinLogs = PathLogs + "Bin" + sep;
+        public static string PathECATDevice = PathNameConfig + "ECAT" + sep;
+        public static string PathECATDrv = PathECATDevice + "Drv" + sep;
+        public static string PathECATXml = PathECATDevice + "Xml" + sep;
+        public static string PathProgramPrimaryName = PathNameSystem + "Programs" + sep;
+        #endregion
+
+        #region display options
+        /// <summary>Touch gestures (zoom, pan, rotate) of the screens are on.</summary>
+        public static bool BaseTouchGestureEnabled = true;
+        /// <summary>The position displays leave out the channel number.</summary>
+        public static bool PosCHannelIndexHidden = false;
+        /// <summary>The vertical scroll bar of the lists sits at the top (buttons above).</summary>
+        public static bool ScrollBarVertivalTop = false;
+        public static System.Globalization.NumberFormatInfo DirNumberFormat = System.Globalization.CultureInfo.InvariantCulture.NumberFormat;
+        public static bool EnabledMyNCThtml = false;
+        public static int DialogDefSortby = 0;
+        public static bool NormalTreeviewItemheight = false;
+        public static int NumberofUserMems = 0;
+        public static bool WorkNrSeparated = false;
+        #endregion
+
+        /// <summary>
+        /// Finds the text encoding of a file: UTF-8 when it starts with the UTF-8 mark or all its
+        /// bytes form valid UTF-8, else EncodingDefault. Returns true for UTF-8.
+        /// </summary>
+        public static bool DetectUTF8(string fileName, out Encoding encoding)
+        {
+            encoding = EncodingDefault;
+            try
+            {
+                byte[] data = File.ReadAllBytes(fileName);
+                if (data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF)
+                {
+                    encoding = Encoding.UTF8;
+                    return true;
+                }
+                new UTF8Encoding(false, true).GetString(data);
+                encoding = Encoding.UTF8;
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
         /// <summary>
         /// The array sizes are taken from NumberOfChannels when the class is initialised; changing
         /// NumberOfChannels later does not resize these arrays. The elements start as null.

@@ -6,7 +6,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Globalization;
 using AlnoTo;
-using CMath;
+using static TelmeDor.CMath;
 
 namespace TelmeDor
 {
@@ -44,7 +44,7 @@ namespace TelmeDor
 				int iReadVal=0;
 				string sSectionType = "", sBlockName="",sDxfVar="",sVersion="";
 				bool bUnitMM = true, bIsBlock=false;
-				if (verRead == VerRead.Mechatronika)
+				if (verRead == DxfConverterVersion.V15X)
 					sDxfVar = "BLOCK";
 				while (!sr.EndOfStream)
 				{
@@ -78,7 +78,7 @@ namespace TelmeDor
 
 					if (iReadCode == 0)
 					{
-						if (verRead >= VerRead.Mechatronika)
+						if (verRead >= DxfConverterVersion.V15X)
 							sDxfVar = strCode;
 					switch (strCode)
 					{
@@ -713,7 +713,7 @@ namespace TelmeDor
 										}
 									}
 								} while (iReadCode > 0);
-								if (verRead == VerRead.Mechatronika ||
+								if (verRead == DxfConverterVersion.V15X ||
 									sSectionType == "Entities")
 								{
 									pointcount++;
@@ -784,7 +784,7 @@ namespace TelmeDor
 													}
 												}
 												oInsert.Layer = strCode;
-												if (verRead != VerRead.Mechatronika)
+												if (verRead != DxfConverterVersion.V15X)
 													break;
 												try
 												{
@@ -950,17 +950,17 @@ namespace TelmeDor
 										}
 									}
 								} while (iReadCode > 0);
-								bool bLayerOn = verRead > VerRead.Mechatronika;
+								bool bLayerOn = verRead > DxfConverterVersion.V15X;
 								if (!LayerList.ContainsKey(oInsert.Layer) ||
 									(!LayerList[oInsert.Layer].Off &&
 									oInsert.ColorIndex > -1))
-									if (verRead == VerRead.Mechatronika)
+									if (verRead == DxfConverterVersion.V15X)
 										bLayerOn = true;
 								if (iColCt < 1)
 									iColCt = 1;
 								if (iRowCt < 1)
 									iRowCt = 1;
-								if (verRead > VerRead.Mechatronika)
+								if (verRead > DxfConverterVersion.V15X)
 								{
 									oInsert.SplineDef.KnotPoints = new List<double>(5);
 									oInsert.SplineDef.KnotPoints.Add(dScaleX);
@@ -1133,7 +1133,7 @@ namespace TelmeDor
 												NewPoint.EndPoint.Y += oInsert.StartPoint.Y;
 												NewPoint.CenterPoint.X += oInsert.StartPoint.X;
 												NewPoint.CenterPoint.Y += oInsert.StartPoint.Y;
-												if (verRead > VerRead.Mechatronika)
+												if (verRead > DxfConverterVersion.V15X)
 												{
 													if (sSectionType == "Entities")
 													{
@@ -1169,13 +1169,13 @@ namespace TelmeDor
 														NewPoint.SplinePoints[iSplPtCt] = new SplinePointsItem(NewPoint.SplinePoints[iSplPtCt].PointX + oInsert.StartPoint.X, NewPoint.SplinePoints[iSplPtCt].PointY + oInsert.StartPoint.Y, NewPoint.SplinePoints[iSplPtCt].PointZ + dInsertZ, NewPoint.SplinePoints[iSplPtCt].Radius,NewPoint.SplinePoints[iSplPtCt].Alpha);
 													}
 												}
-												if (verRead == VerRead.Mechatronika || 
+												if (verRead == DxfConverterVersion.V15X || 
 													sSectionType == "Entities")
 												{
 													if (NewPoint.Type == DxfItemType.Solid) { soliden_count++; }
 													else if (NewPoint.Type == DxfItemType.Line)
 													{
-														if (verRead == VerRead.Mechatronika)
+														if (verRead == DxfConverterVersion.V15X)
 															linecount++;
 														else
 															if (NewPoint.PolyIndex > -1)
@@ -1188,7 +1188,7 @@ namespace TelmeDor
 													else if (NewPoint.Type == DxfItemType.Arc ||
 														NewPoint.Type == DxfItemType.Circle)
 													{
-														if (verRead == VerRead.Mechatronika)
+														if (verRead == DxfConverterVersion.V15X)
 															circlecount++;
 														else
 															if (NewPoint.PolyIndex > -1)
@@ -1437,7 +1437,7 @@ namespace TelmeDor
 								else Circle.DeltaAngle = Circle.EndAngle - Circle.StartAngle + 360;
 								Circle.StartAngle = RePeriod(Circle.StartAngle);
 								Circle.EndAngle = RePeriod(Circle.EndAngle);
-								if (verRead == VerRead.Mechatronika ||
+								if (verRead == DxfConverterVersion.V15X ||
 									sSectionType == "Entities")
 								{
 									circlecount++;
@@ -1620,7 +1620,7 @@ namespace TelmeDor
 										}
 									}
 								} while (iReadCode > 0);
-								if (verRead == VerRead.Mechatronika ||
+								if (verRead == DxfConverterVersion.V15X ||
 									sSectionType == "Entities")
 								{
 									linecount++;
@@ -1964,7 +1964,7 @@ namespace TelmeDor
 										}
 									}
 								} while (iReadCode > 0);
-								if (verRead == VerRead.Mechatronika ||
+								if (verRead == DxfConverterVersion.V15X ||
 									sSectionType == "Entities")
 								{
 									ellipsecount++;
@@ -2561,7 +2561,7 @@ namespace TelmeDor
 										}
 									}
 								} while (iReadCode > 0);
-								if (verRead == VerRead.Mechatronika ||
+								if (verRead == DxfConverterVersion.V15X ||
 									sSectionType == "Entities")
 								{
 									textcount++;
@@ -2916,7 +2916,7 @@ namespace TelmeDor
 											Polylin.StartAngle = RePeriod(Polylin.StartAngle);
 											Polylin.EndAngle = RePeriod(Polylin.EndAngle);
 										}
-										if (verRead == VerRead.Mechatronika ||
+										if (verRead == DxfConverterVersion.V15X ||
 											sSectionType == "Entities")
 										{
 											polylinecount++;
@@ -3259,7 +3259,7 @@ namespace TelmeDor
 											Polylin.StartAngle = RePeriod(Polylin.StartAngle);
 											Polylin.EndAngle = RePeriod(Polylin.EndAngle);
 										}
-										if (verRead == VerRead.Mechatronika ||
+										if (verRead == DxfConverterVersion.V15X ||
 											sSectionType == "Entities")
 										{
 											polylinecount++;
@@ -3461,7 +3461,7 @@ namespace TelmeDor
 										}
 									}
 								} while (iReadCode > 0);
-								if (verRead == VerRead.Mechatronika)
+								if (verRead == DxfConverterVersion.V15X)
 								{
 									dFanPosX.Add(dFanPosX[0]);
 									dFanPosY.Add(dFanPosY[0]);
@@ -3483,7 +3483,7 @@ namespace TelmeDor
 											Line.ExDir2 = Fan.ExDir2;
 											Line.ExDir3 = Fan.ExDir3;
 											BlockObjectList.Add(Line);
-											if (verRead == VerRead.Mechatronika ||
+											if (verRead == DxfConverterVersion.V15X ||
 												sSectionType == "Entities")
 											{
 												if (sSectionType != "Entities")
@@ -3527,7 +3527,7 @@ namespace TelmeDor
 									}
 									Fan.CenterPoint.X = (Fan.StartPoint.X + Fan.EndPoint.X) / 2;
 									Fan.CenterPoint.Y = (Fan.StartPoint.Y + Fan.EndPoint.Y) / 2;
-									if (verRead == VerRead.Mechatronika ||
+									if (verRead == DxfConverterVersion.V15X ||
 										sSectionType == "Entities")
 									{
 										soliden_count++;
@@ -3850,7 +3850,7 @@ namespace TelmeDor
 										if (dKnotPoints.Count == 0)
 											dKnotPoints = null;
 										Spline.SplineDef = new SplineProperty(iDegr, iKnotValueCt, iControlPointCt, iKnotPointCt, bflagClosed, vFitPoints, dKnotPoints);
-										if (verRead == VerRead.Mechatronika ||
+										if (verRead == DxfConverterVersion.V15X ||
 											sSectionType == "Entities")
 										{
 											if (sSectionType != "Entities")
@@ -3891,7 +3891,7 @@ namespace TelmeDor
 										Spline.SplinePoints.Add(oNewSplPoint);
 									}
 									Spline.SplineDef = new SplineProperty(iDegr, iKnotValueCt, iControlPointCt, iKnotPointCt, bflagClosed, vFitPoints, dKnotPoints);
-									if (verRead == VerRead.Mechatronika ||
+									if (verRead == DxfConverterVersion.V15X ||
 										sSectionType == "Entities")
 									{
 										if (sSectionType != "Entities")
@@ -3930,7 +3930,7 @@ namespace TelmeDor
 										switch (iReadCode)
 										{
 											case 3:
-												if (verRead == VerRead.Mechatronika)
+												if (verRead == DxfConverterVersion.V15X)
 													Leader.FontName = strCode;
 												break;
 											case 4:
@@ -4100,7 +4100,7 @@ namespace TelmeDor
 										Leader.EndPoint.Y = porigY[iCt];
 										Leader.CenterPoint.X = (Leader.StartPoint.X + Leader.EndPoint.X) / 2;
 										Leader.CenterPoint.Y = (Leader.StartPoint.Y + Leader.EndPoint.Y) / 2;
-										if (verRead == VerRead.Mechatronika ||
+										if (verRead == DxfConverterVersion.V15X ||
 											sSectionType == "Entities")
 										{
 											if (sSectionType != "Entities")
@@ -4143,7 +4143,7 @@ namespace TelmeDor
 											Arrow.SplineDef.FitPoints.Add(new DoublePointXYZ(Arrow.StartPoint.X, Arrow.StartPoint.Y, 0));
 											Arrow.SplineDef.FitPoints.Add(new DoublePointXYZ(dArrowBaseX + dArrowHalfX, dArrowBaseY + dArrowHalfY, 0));
 											Arrow.SplineDef.FitPoints.Add(new DoublePointXYZ(dArrowBaseX - dArrowHalfX, dArrowBaseY - dArrowHalfY, 0));
-											if (verRead == VerRead.Mechatronika ||
+											if (verRead == DxfConverterVersion.V15X ||
 												sSectionType == "Entities")
 											{
 												if (sSectionType != "Entities")
@@ -4163,7 +4163,7 @@ namespace TelmeDor
 								}
 								else
 								{
-									if (verRead == VerRead.Mechatronika ||
+									if (verRead == DxfConverterVersion.V15X ||
 										sSectionType == "Entities")
 									{
 										if (sSectionType != "Entities")
@@ -4370,7 +4370,7 @@ namespace TelmeDor
 								} while (iReadCode > 0);
 								if (TextLeader.Text.Length > 0)
 								{
-									if (verRead == VerRead.Mechatronika ||
+									if (verRead == DxfConverterVersion.V15X ||
 										sSectionType == "Entities")
 									{
 										textcount++;
@@ -4402,7 +4402,7 @@ namespace TelmeDor
 										Leader.EndPoint.Y = pOrigY[iCt];
 										Leader.CenterPoint.X = (Leader.StartPoint.X + Leader.EndPoint.X) / 2;
 										Leader.CenterPoint.Y = (Leader.StartPoint.Y + Leader.EndPoint.Y) / 2;
-										if (verRead == VerRead.Mechatronika ||
+										if (verRead == DxfConverterVersion.V15X ||
 											sSectionType == "Entities")
 										{
 											if (sSectionType != "Entities")
@@ -4421,7 +4421,7 @@ namespace TelmeDor
 								}
 								else
 								{
-									if (verRead == VerRead.Mechatronika ||
+									if (verRead == DxfConverterVersion.V15X ||
 										sSectionType == "Entities")
 									{
 										if (sSectionType != "Entities")
@@ -5091,7 +5091,7 @@ namespace TelmeDor
 												Hat.StartAngle = RePeriod(Hat.StartAngle);
 												Hat.EndAngle = RePeriod(Hat.EndAngle);
 											}
-											if (verRead > VerRead.Mechatronika)
+											if (verRead > DxfConverterVersion.V15X)
 											{
 												if (sSectionType == "Entities")
 												{

@@ -799,6 +799,11 @@ namespace TelmeDor
         public enum DxfConverterVersion { V15X = 0, V16 = 1, V16Blocks = 2 }
 
         /// <summary>
+        /// AutoCAD color index (ACI) of the colors that the reader names; 7 is white (or black on a white background).
+        /// </summary>
+        public enum ColorIndex { White = 7 }
+
+        /// <summary>
         /// Enum opisujący typ itemu w pliku DXF
         /// </summary>
         public enum DxfItemType

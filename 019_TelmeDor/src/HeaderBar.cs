@@ -419,7 +419,7 @@ namespace TelmeDor
             newButton.KeyUp += new KeyEventHandler(NewButton_KeyUp);
             newButton.Click += new EventHandler(newButton_Click);
             newButton.GotFocus += new EventHandler(NewButton_GotFocus);
-            newButton.SetColors(BackColor, ForeColor, NCTColors.ActiveBorderColor);
+            newButton.SetColors(BackColor, ForeColor, VELRETORColors.ActiveBorderColor);
             buttons.Add(newButton);
 
             Graphics g = CreateGraphics();

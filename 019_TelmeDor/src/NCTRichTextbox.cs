@@ -342,7 +342,7 @@ namespace TelmeDor
             if (Visible)
             {
                 callrun = true;
-                NCTEventClass.EventShowHideTextboxFire(this,true, !bAllEnabled);
+                VELRETOREventClass.EventShowHideTextboxFire(this,true, !bAllEnabled);
                 callrun = false;
             }
             if ((!Focused) && (!Config.EnabledDebugger))
@@ -355,7 +355,7 @@ namespace TelmeDor
         {
             if (!callrun)
             {
-                NCTEventClass.EventShowHideTextboxFire(this, false, !bAllEnabled);
+                VELRETOREventClass.EventShowHideTextboxFire(this, false, !bAllEnabled);
             }
             base.OnLostFocus(e);
         }

@@ -9,7 +9,7 @@ namespace TelmeDor
     /// <summary>
     /// Extend UserControl, soft key has own panel
     /// </summary>
-    public class NCTSoftKeyPanel : NCTFormPanelBase
+    public class NCTSoftKeyPanel : VELRETORFormPanelBase
     {
         #region Soft key
         /// <summary>

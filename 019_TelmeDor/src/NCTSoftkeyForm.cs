@@ -11,7 +11,7 @@ namespace TelmeDor
 	/// <summary>
 	/// Summary description for MainSoftkeyForm
 	/// </summary>
-	public class NCTSoftKeyForm : NCTFormBase
+	public class NCTSoftKeyForm : VELRETORFormBase
                 {
 				static double piVal = Math.PI;
 				static float dpiX = 0;
@@ -116,7 +116,7 @@ namespace TelmeDor
 								}
 						}
 
-				public bool GetFirstMenuItem (NctMenuItem miitem)
+				public bool GetFirstMenuItem (VelretorMenuItem miitem)
 						{
 						bool retVal = false;
 						if (sofkeyPanel != null &&sofkeyPanel.softkey != null)
@@ -235,13 +235,13 @@ namespace TelmeDor
 						{
 						}
 
-				public virtual void AddNctForm (NCTForm NewNctForm)
+				public virtual void AddNctForm (VELRETORForm NewNctForm)
 						{
 						}
-				public virtual void AddNctForm (NCTFormPortable NewNctForm)
+				public virtual void AddNctForm (VELRETORFormBasePortable NewNctForm)
 						{
 						}
-				public virtual void AddNctForm (NCTFormPanel NewNctFormPanel)
+				public virtual void AddNctForm (VELRETORFormPanel NewNctFormPanel)
 						{
 						}
 
@@ -447,9 +447,9 @@ namespace TelmeDor
 				void PerformCallRefreshFolderFile (string name, bool bFolder, bool bExist)
 						{
 						if (bFolder)
-								NCTEventClass.EventFolderModifiedFire (name, bExist);
+								VELRETOREventClass.EventFolderModifiedFire (name, bExist);
 						else
-								NCTEventClass.EventFileModifiedFire (name, bExist);
+								VELRETOREventClass.EventFileModifiedFire (name, bExist);
 						}
 
 				protected void RefreshActTimeValue ()
@@ -521,13 +521,13 @@ namespace TelmeDor
 																	bSysCommand = true;
 																	MonitorStatus = m.LParam.ToInt32 ();
 																	if (MonitorStatus == 2)
-																			NCTEventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor OFF");
+																			VELRETOREventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor OFF");
 																	else if (MonitorStatus == 1)
-																			NCTEventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor STANDBY");
+																			VELRETOREventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor STANDBY");
 																	else if (MonitorStatus == -1)
-																			NCTEventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor ON");
+																			VELRETOREventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor ON");
 																	else
-																			NCTEventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor status:" + MonitorStatus);
+																			VELRETOREventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor status:" + MonitorStatus);
 
 																	}
 															}
@@ -543,9 +543,9 @@ namespace TelmeDor
 																strLasteventtime = "Last eventtime before WM_TIMECHANGE: " + new DateTime (lEventTimeLast).ToString ();
 														strTime = "System WM_TIMECHANGE: " + DateTime.Now.ToString () + " " + m.WParam.ToString () + "/" + m.LParam.ToString () + " " + m.HWnd.ToString () + " " + m.Result.ToString ();
 														Config.Debug.Write (strTime);
-														NCTEventClass.EventSetMsgFromCSharpFire (0, 9, 203, strTime);
+														VELRETOREventClass.EventSetMsgFromCSharpFire (0, 9, 203, strTime);
 														if (strLasteventtime.Length > 0)
-																NCTEventClass.EventSetMsgFromCSharpFire (0, 9, 203, strLasteventtime);
+																VELRETOREventClass.EventSetMsgFromCSharpFire (0, 9, 203, strLasteventtime);
 														break;
 												case WinCEAPI.WM_WINDOWPOSCHANGING:
 														WinCEAPI.WINDOWPOS wp = Marshal.PtrToStructure<WinCEAPI.WINDOWPOS> (m.LParam);
@@ -799,7 +799,7 @@ namespace TelmeDor
 								}
 						catch (Exception ex)
 								{
-								NCTEventClass.EventSetMsgFromCSharpFire (0, 9, 902, ex.Message);
+								VELRETOREventClass.EventSetMsgFromCSharpFire (0, 9, 902, ex.Message);
 								}
 						if (bHandled)
 								m.Result = new IntPtr (1);
@@ -809,7 +809,7 @@ namespace TelmeDor
 						if (MonitorStatus == 2 && !bSysCommand && m.Msg == 0x21) // if monitor off and mouse activates the window, set monitor on
 								{
 								MonitorStatus = -1;
-								NCTEventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor ON");
+								VELRETOREventClass.EventSetMsgFromCSharpFire (23, 9, 203, "Monitor ON");
 								}
 						}
 
@@ -834,7 +834,7 @@ namespace TelmeDor
 								}
 						catch (Exception ex)
 								{
-								NCTEventClass.EventSetMsgFromCSharpFire (0, 9, 902, ex.Message);
+								VELRETOREventClass.EventSetMsgFromCSharpFire (0, 9, 902, ex.Message);
 								}
 						base.DefWndProc (ref m);
 						}
@@ -875,10 +875,10 @@ namespace TelmeDor
 								bHandled = true;
 								(control as TouchSplitter).MultiTouchMove (control, type, movex, movey);
 								}
-						else if (control is NCTLabel)
+						else if (control is VELRETORLabel)
 								{
 								bHandled = true;
-								(control as NCTLabel).MultiTouchMove (control, type, movex, movey);
+								(control as VELRETORLabel).MultiTouchMove (control, type, movex, movey);
 								}
 						else if (control is QuataVelLabel)
 								{
@@ -917,10 +917,10 @@ namespace TelmeDor
 						{
 						if (ActiveControlForm == null)
 								return false;
-						if (ActiveControlForm is NCTFormBase)
-								(ActiveControlForm as NCTFormBase).Close ();
-						else if (ActiveControlForm is NCTFormPanelBase)
-								(ActiveControlForm as NCTFormPanelBase).Close ();
+						if (ActiveControlForm is VELRETORFormBase)
+								(ActiveControlForm as VELRETORFormBase).Close ();
+						else if (ActiveControlForm is VELRETORFormPanelBase)
+								(ActiveControlForm as VELRETORFormPanelBase).Close ();
 						else
 								return false;
 						return true;
@@ -934,7 +934,7 @@ namespace TelmeDor
 						{
 						try
 								{
-								NCTEventClass.EventSetMsgFromCSharpFire (0, 9, 203, "/w:" + wParam.ToInt32 () + "/ \"" + copyData + "\"");
+								VELRETOREventClass.EventSetMsgFromCSharpFire (0, 9, 203, "/w:" + wParam.ToInt32 () + "/ \"" + copyData + "\"");
 								if (wParam.ToInt32 () > 100 && wParam.ToInt32 () < 103)
 										Invoke (CallRefreshFolderFile, copyData, false, wParam.ToInt32 () == 102 ? true : false);
 								else if (wParam.ToInt32 () > 300 && wParam.ToInt32 () < 311)
@@ -1042,8 +1042,8 @@ namespace TelmeDor
 						}
 						catch (Exception ex)
 						{
-								NCTEventClass.EventSetMsgFromCSharpFire(0, 9, 902, "FromProcess: " + ex.Message);
-								NCTMessageBox.Show (this, ex.Message);
+								VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "FromProcess: " + ex.Message);
+								VELRETORMessageBox.Show (this, ex.Message);
 						}
 				}
 
@@ -1224,7 +1224,7 @@ namespace TelmeDor
 								}
 							#endif
 						if (AlnoTo.Direct.Config.HMIClientMode)
-								AlnoTo.Interface.Close ();
+								VELRETORInternal.Interface.Close ();
 						base.OnHandleDestroyed (e);
 						}
 
@@ -1267,7 +1267,7 @@ namespace TelmeDor
 										{
 										bClose = true;
 										e.Cancel = false;
-										NCTEventClass.EventSetMsgFromCSharpFire (20, 9, 203, "Windows will shut down");
+										VELRETOREventClass.EventSetMsgFromCSharpFire (20, 9, 203, "Windows will shut down");
 										CloseThread();
 										}
 								}
@@ -1285,16 +1285,16 @@ namespace TelmeDor
                         if (bsetWinQueryEnd)
                                 {
                                 bsetWinQueryEnd = false;
-                                NCTEventClass.EventSetMsgFromCSharpFire(20, 9, 203,
+                                VELRETOREventClass.EventSetMsgFromCSharpFire(20, 9, 203,
                                     "this is a logoff, shutdown, or reboot of Windows");
                                 }
 
                         if (!bClose)
                                 {
                                 e.Cancel = true;
-                                if (NCTMessageBox.Show(this, ResourceDirectory.CloseReally,
+                                if (VELRETORMessageBox.Show(this, ResourceDirectory.CloseReally,
                                         "TORTADEX " + ResourceDirectory.miClose + "?",
-                                        NCTMessageBoxButtons.YesNo) == NCTDialogResult.Yes)
+                                        VELRETORMessageBoxButtons.YesNo) == VELRETORDialogResult.Yes)
                                         {
                                         e.Cancel = false;
                                         CloseThread();
@@ -1320,7 +1320,7 @@ namespace TelmeDor
                         if (MonitorStatus == 2) // off
                                 {
                                 MonitorStatus = -1; // on
-                                NCTEventClass.EventSetMsgFromCSharpFire(23, 9, 203, "Monitor ON");
+                                VELRETOREventClass.EventSetMsgFromCSharpFire(23, 9, 203, "Monitor ON");
                                 }
                         if (sofkeyPanel != null && sender != null)
                                 sofkeyPanel.OnKeyDown(null, e);

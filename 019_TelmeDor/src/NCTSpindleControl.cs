@@ -55,8 +55,8 @@ namespace TelmeDor
         private dB_DisplayCtrl[] ctrlSpindleTemp = new dB_DisplayCtrl[Config.NumberOfSpindles];
 
         private readonly int nrLlabel = 8;
-        private NCTLabel[,] Llabel = new NCTLabel[Config.NumberOfSpindles, 8];
-        private NCTLabel[,] LClabel = new NCTLabel[Config.NumberOfSpindles, 3];
+        private VELRETORLabel[,] Llabel = new VELRETORLabel[Config.NumberOfSpindles, 8];
+        private VELRETORLabel[,] LClabel = new VELRETORLabel[Config.NumberOfSpindles, 3];
 
         private SortedList<int, QuataVelLabelProperties> QuataVelLabelList = new SortedList<int, QuataVelLabelProperties>();
 
@@ -221,7 +221,7 @@ namespace TelmeDor
             {
                 if (Llabel[LocalControlIndex, i] == null)
                 {
-                    Llabel[LocalControlIndex, i] = new NCTLabel();
+                    Llabel[LocalControlIndex, i] = new VELRETORLabel();
                     Llabel[LocalControlIndex, i].Click += this.NCTSpindleControl_Click;
                     Llabel[LocalControlIndex, i].KeyDown += this.NCTSpindleControl_KeyDown;
                     Llabel[LocalControlIndex, i].KeyUp += this.NCTSpindleControl_KeyUp;
@@ -246,12 +246,12 @@ namespace TelmeDor
             }
             Llabel[LocalControlIndex, 7].Visible = SameLabelUnit;
 
-            Llabel[LocalControlIndex, 0].TextAlign = NCTLabel.tTextAlign.MiddleRight;
-            Llabel[LocalControlIndex, 1].TextAlign = NCTLabel.tTextAlign.MiddleLeft;
-            Llabel[LocalControlIndex, 2].TextAlign = NCTLabel.tTextAlign.MiddleLeft;
-            Llabel[LocalControlIndex, 3].TextAlign = NCTLabel.tTextAlign.MiddleRight;
-            Llabel[LocalControlIndex, 4].TextAlign = NCTLabel.tTextAlign.MiddleLeft;
-            Llabel[LocalControlIndex, 7].TextAlign = NCTLabel.tTextAlign.MiddleLeft;
+            Llabel[LocalControlIndex, 0].TextAlign = VELRETORLabel.tTextAlign.MiddleRight;
+            Llabel[LocalControlIndex, 1].TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
+            Llabel[LocalControlIndex, 2].TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
+            Llabel[LocalControlIndex, 3].TextAlign = VELRETORLabel.tTextAlign.MiddleRight;
+            Llabel[LocalControlIndex, 4].TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
+            Llabel[LocalControlIndex, 7].TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
 
             Llabel[LocalControlIndex, 1].Text = "%";
 
@@ -260,7 +260,7 @@ namespace TelmeDor
             {
                 if (LClabel[LocalControlIndex, i] == null)
                 {
-                    LClabel[LocalControlIndex, i] = new NCTLabel();
+                    LClabel[LocalControlIndex, i] = new VELRETORLabel();
                     LClabel[LocalControlIndex, i].Click += this.NCTSpindleControl_Click;
                     LClabel[LocalControlIndex, i].KeyDown += this.NCTSpindleControl_KeyDown;
                     LClabel[LocalControlIndex, i].KeyUp += this.NCTSpindleControl_KeyUp;
@@ -283,8 +283,8 @@ namespace TelmeDor
                     this.Controls.Add(LClabel[LocalControlIndex, i]);
                 }
             }
-            LClabel[LocalControlIndex, 0].TextAlign = NCTLabel.tTextAlign.MiddleLeft;
-            LClabel[LocalControlIndex, 1].TextAlign = NCTLabel.tTextAlign.MiddleRight;
+            LClabel[LocalControlIndex, 0].TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
+            LClabel[LocalControlIndex, 1].TextAlign = VELRETORLabel.tTextAlign.MiddleRight;
 
             //Create Current Control
             if (ctrlSpindleCurrent[LocalControlIndex] == null)
@@ -641,12 +641,12 @@ namespace TelmeDor
                             }
                             if (EventTextBoxEnterFire(TextBoxProperties.LocalSpindleIndex, Convert.ToDouble(val) + i))
                             {
-                                textBox1.BackColor = NCTColors.EditBackColor;
+                                textBox1.BackColor = VELRETORColors.EditBackColor;
                                 this.CloseTextBox(false);
                             }
                             else
                             {
-                                textBox1.BackColor = NCTColors.ErrorColor;
+                                textBox1.BackColor = VELRETORColors.ErrorColor;
                             }
                         }
                         catch
@@ -725,7 +725,7 @@ namespace TelmeDor
                 CurrentValue = 0,
                 Enabled = false,
                 EnabledGraph = false,
-                ForeColor = NCTColors.ErrorColor,
+                ForeColor = VELRETORColors.ErrorColor,
                 GearState = 11,
                 GlobalSpindleIndex = 0,
                 LengthSpindleName = 1,
@@ -1278,7 +1278,7 @@ namespace TelmeDor
         {
             if (LastControlNumber > 1)
             {
-                penBorder.Color = NCTColors.InActiveBorderColor;
+                penBorder.Color = VELRETORColors.InActiveBorderColor;
                 for (int i = 0; i < LastControlNumber; i++)
                 {
                     e.Graphics.DrawLine(penBorder, 0, (i + 1) * oneControlHeight + offset - 1, this.Width, (i + 1) * oneControlHeight + offset - 1);
@@ -2942,13 +2942,13 @@ namespace TelmeDor
         {
             if (OvrDis)
             {
-                Llabel[ControlIndex, 0].ForeColor = NCTColors.InActiveCaptionColor;
-                Llabel[ControlIndex, 1].ForeColor = NCTColors.InActiveCaptionColor;
+                Llabel[ControlIndex, 0].ForeColor = VELRETORColors.InActiveCaptionColor;
+                Llabel[ControlIndex, 1].ForeColor = VELRETORColors.InActiveCaptionColor;
             }
             else
             {
-                Llabel[ControlIndex, 0].ForeColor = NCTColors.ActiveTextColor;
-                Llabel[ControlIndex, 1].ForeColor = NCTColors.ActiveTextColor;
+                Llabel[ControlIndex, 0].ForeColor = VELRETORColors.ActiveTextColor;
+                Llabel[ControlIndex, 1].ForeColor = VELRETORColors.ActiveTextColor;
             }
         }
 

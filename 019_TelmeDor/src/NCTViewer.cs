@@ -171,9 +171,9 @@ namespace TelmeDor
 
         private NumericTextBox textSearch;
 
-        private NCTButton buttonNext;
+        private VELRETORButton buttonNext;
 
-        private NCTButton buttonPrev;
+        private VELRETORButton buttonPrev;
 
         private bool bStatusOnlyRow = true;
 
@@ -227,7 +227,7 @@ namespace TelmeDor
 
         private SolidBrush selectInBrush = new SolidBrush(Color.CadetBlue);
 
-        private SolidBrush stopBrush = new SolidBrush(NCTColors.ErrorColor);
+        private SolidBrush stopBrush = new SolidBrush(VELRETORColors.ErrorColor);
 
         private SolidBrush commentBrush = new SolidBrush(Color.Green);
 
@@ -656,7 +656,7 @@ namespace TelmeDor
             this.textSearch.KeyDown += new KeyEventHandler(textSearch_KeyDown);
             this.textSearch.KeyUp += new KeyEventHandler(textSearch_KeyUp);
 
-            this.buttonNext = new NCTButton();
+            this.buttonNext = new VELRETORButton();
             this.buttonNext.Text = ">>";
             this.buttonNext.Font = this.drawFont;
             this.buttonNext.TabIndex = 1;
@@ -667,7 +667,7 @@ namespace TelmeDor
             this.buttonNext.DoubleClick += new EventHandler(buttonNext_DoubleClick);
             this.buttonNext.GotFocus += new EventHandler(buttonNext_GotFocus);
 
-            this.buttonPrev = new NCTButton();
+            this.buttonPrev = new VELRETORButton();
             this.buttonPrev.Text = "<<";
             this.buttonPrev.Font = this.drawFont;
             this.buttonPrev.TabIndex = 2;
@@ -702,7 +702,7 @@ namespace TelmeDor
             {
                 this.graphicsBuffer = Graphics.FromImage(this.bitmapBuffer);
             }
-            if (NCTColors.bStyleFlat)
+            if (VELRETORColors.bStyleFlat)
             {
                 this.bmpTimer = ResourceBitmap.time;
             }
@@ -911,7 +911,7 @@ namespace TelmeDor
 
         private void buttonNext_GotFocus(object sender, EventArgs e)
         {
-            NCTEventClass.EventShowHideTextboxFire(textSearch, true, !this.textSearch.AllEnabled);
+            VELRETOREventClass.EventShowHideTextboxFire(textSearch, true, !this.textSearch.AllEnabled);
             this.textSearch.Focus();
         }
 
@@ -1325,7 +1325,7 @@ namespace TelmeDor
                         {
                             base.Controls.Add(this.dataButtons);
                             this.dataButtons.Font = this.Font;
-                            this.dataButtons.SetColors(controlColor, NCTColors.ActiveTextColor, NCTColors.InActiveTextColor, whiteBrush.Color, selectBrush.Color, NCTColors.ActiveBorderColor, NCTColors.InActiveBorderColor, System.Drawing.Color.Green, System.Drawing.Color.Gold, System.Drawing.Color.Red);
+                            this.dataButtons.SetColors(controlColor, VELRETORColors.ActiveTextColor, VELRETORColors.InActiveTextColor, whiteBrush.Color, selectBrush.Color, VELRETORColors.ActiveBorderColor, VELRETORColors.InActiveBorderColor, System.Drawing.Color.Green, System.Drawing.Color.Gold, System.Drawing.Color.Red);
                         }
                         ScrollBarOptions();
                         this.InvalidateAll();
@@ -1885,7 +1885,7 @@ namespace TelmeDor
                         {
                             exmess += " - " + ex.InnerException.Message;
                         }
-                        NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer opentext1: " + exmess);
+                        VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer opentext1: " + exmess);
                     }
                     catch
                     {
@@ -2050,7 +2050,7 @@ namespace TelmeDor
                     {
                         exmess += " - " + ex.InnerException.Message;
                     }
-                    NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer opentext: " + exmess);
+                    VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer opentext: " + exmess);
                 }
                 catch
                 {
@@ -2096,7 +2096,7 @@ namespace TelmeDor
         {
             if (indexMax < 1)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, errorText);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, errorText);
             }
             else
             {
@@ -2296,10 +2296,10 @@ namespace TelmeDor
                 {
                     exmess += " - " + ex.InnerException.Message;
                 }
-                NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer ready: " + exmess);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer ready: " + exmess);
                 try
                 {
-                    NCTMessageBox.Show(exmess);
+                    VELRETORMessageBox.Show(exmess);
                 }
                 catch
                 {
@@ -2545,20 +2545,20 @@ namespace TelmeDor
             this.selectColor = SelectBack;
             if (this.dataButtons != null)
             {
-                this.dataButtons.SetColors(this.controlColor, NCTColors.ActiveTextColor, NCTColors.InActiveTextColor, SelectFore, SelectBack, NCTColors.ActiveBorderColor, NCTColors.InActiveBorderColor, System.Drawing.Color.Green, System.Drawing.Color.Gold, System.Drawing.Color.Red);
+                this.dataButtons.SetColors(this.controlColor, VELRETORColors.ActiveTextColor, VELRETORColors.InActiveTextColor, SelectFore, SelectBack, VELRETORColors.ActiveBorderColor, VELRETORColors.InActiveBorderColor, System.Drawing.Color.Green, System.Drawing.Color.Gold, System.Drawing.Color.Red);
             }
             if (this.textSearch != null)
             {
-                this.textSearch.BackColor = NCTColors.EditBackColor;
-                this.textSearch.ForeColor = NCTColors.EditTextColor;
+                this.textSearch.BackColor = VELRETORColors.EditBackColor;
+                this.textSearch.ForeColor = VELRETORColors.EditTextColor;
             }
             if (this.buttonNext != null)
             {
-                this.buttonNext.SetColors(NCTColors.ActiveBackColor, Fore, NCTColors.ActiveBorderColor, SelectFore);
+                this.buttonNext.SetColors(VELRETORColors.ActiveBackColor, Fore, VELRETORColors.ActiveBorderColor, SelectFore);
             }
             if (this.buttonPrev != null)
             {
-                this.buttonPrev.SetColors(NCTColors.ActiveBackColor, Fore, NCTColors.ActiveBorderColor, SelectFore);
+                this.buttonPrev.SetColors(VELRETORColors.ActiveBackColor, Fore, VELRETORColors.ActiveBorderColor, SelectFore);
             }
             this.InvalidateAll();
         }
@@ -2829,7 +2829,7 @@ namespace TelmeDor
                     exmess += " - " + ex.InnerException.Message;
                 }
                 exmess = rowNumber + " " + scrollto.ToString() + " " + charNr + " " + brLevel + " " + exmess;
-                NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, "ViewerSetLine: " + exmess);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, "ViewerSetLine: " + exmess);
             }
         }
 
@@ -2934,10 +2934,10 @@ namespace TelmeDor
                             }
                             fileChanged = true;
                             if (fin.Exists)
-                                NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 125, ResourceDirectory.EditorModified + " -» '" + this.strFileName + "'");
+                                VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 125, ResourceDirectory.EditorModified + " -» '" + this.strFileName + "'");
                             else
-                                NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 125, ResourceDirectory.Delete + " -» '" + this.strFileName + "'");
-                            NCTEventClass.EventFileModifiedFire(strFileName, true);
+                                VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 125, ResourceDirectory.Delete + " -» '" + this.strFileName + "'");
+                            VELRETOREventClass.EventFileModifiedFire(strFileName, true);
                         }
                     }
                 }
@@ -2949,7 +2949,7 @@ namespace TelmeDor
                 {
                     exmess += " - " + ex.InnerException.Message;
                 }
-                NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer GetView: " + exmess);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer GetView: " + exmess);
             }
             return fileChanged;
         }
@@ -4478,7 +4478,7 @@ namespace TelmeDor
                 catch
                 {
                 }
-                NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer draw: " + exmess2 + " " + exmess);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer draw: " + exmess2 + " " + exmess);
             }
             return isSelected;
         }
@@ -4545,7 +4545,7 @@ namespace TelmeDor
                     {
                         exmess += " - " + ex.InnerException.Message;
                     }
-                    NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer read: " + exmess);
+                    VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Viewer read: " + exmess);
                 }
                 catch
                 {
@@ -4620,7 +4620,7 @@ namespace TelmeDor
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(0, 9, 902, "viewer CopyAct: " + ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "viewer CopyAct: " + ex.Message);
             }
         }
 
@@ -4845,7 +4845,7 @@ namespace TelmeDor
                                 catch (Exception ex)
                                 {
                                     DrawStatusMessage("Error in name of subprogram");
-                                    NCTEventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Error in name of subprogram: " + ex.Message);
+                                    VELRETOREventClass.EventSetMsgFromCSharpFire(11, 9, 902, "Error in name of subprogram: " + ex.Message);
 
                                     return;
                                 }
@@ -4896,15 +4896,15 @@ namespace TelmeDor
                                             Control cParent = this.Parent;
                                             while (cParent != null)
                                             {
-                                                if (cParent is NCTFormPanelBase)
+                                                if (cParent is VELRETORFormPanelBase)
                                                 {
-                                                    iChIndex = ((NCTFormPanelBase)cParent).ChannelIndex;
+                                                    iChIndex = ((VELRETORFormPanelBase)cParent).ChannelIndex;
                                                     parQ = cParent;
                                                     break;
                                                 }
-                                                else if (cParent is NCTFormBase)
+                                                else if (cParent is VELRETORFormBase)
                                                 {
-                                                    iChIndex = ((NCTFormBase)cParent).ChannelIndex;
+                                                    iChIndex = ((VELRETORFormBase)cParent).ChannelIndex;
                                                     parQ = cParent;
                                                     break;
                                                 }
@@ -4973,7 +4973,7 @@ namespace TelmeDor
                                         subStr = fi.DirectoryName + subStr + fi.Extension;
                                         if (importask)
                                         {
-                                            if (NCTMessageBox.Show(parQ, ResourceDirectory.ImportThisFileOpen + "\r\n" + subStr, ResourceDirectory.FileDialogOpen, NCTMessageBoxButtons.YesNo) == NCTDialogResult.No)
+                                            if (VELRETORMessageBox.Show(parQ, ResourceDirectory.ImportThisFileOpen + "\r\n" + subStr, ResourceDirectory.FileDialogOpen, VELRETORMessageBoxButtons.YesNo) == VELRETORDialogResult.No)
                                             {
                                                 return;
                                             }
@@ -5740,7 +5740,7 @@ namespace TelmeDor
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(0, 9, 902, "viewer multitouch: " + ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "viewer multitouch: " + ex.Message);
             }
             base.MultiTouchMove(control, type, movex, movey);
         }

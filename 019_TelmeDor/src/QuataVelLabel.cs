@@ -175,7 +175,7 @@ namespace TelmeDor
             if (ShowBigAxisName) fontName = new System.Drawing.Font(Font.Name, Font.Size, System.Drawing.FontStyle.Bold);
             else fontName = new System.Drawing.Font(Font.Name, Font.Size, System.Drawing.FontStyle.Regular);
             fontUnit = new System.Drawing.Font(Font.Name, Font.Size * 0.4f, System.Drawing.FontStyle.Regular);
-            fontGraph = new System.Drawing.Font(GarviNia.GenericMonospace, Font.Size / 2.0f, Font.Style);
+            fontGraph = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, Font.Size / 2.0f, Font.Style);
             fontDiam = new System.Drawing.Font(Font.Name, Font.Size * 0.6f, Font.Style);
 
             stringF.Alignment = StringAlignment.Far;
@@ -837,8 +837,8 @@ namespace TelmeDor
                     else fontName = new System.Drawing.Font(value.Name, value.Size, System.Drawing.FontStyle.Regular);
                     if ((value.Size * 0.6f) <= 1) fontUnit = new System.Drawing.Font(value.Name, 1, System.Drawing.FontStyle.Regular);
                     else fontUnit = new System.Drawing.Font(value.Name, value.Size * 0.6f, System.Drawing.FontStyle.Regular);
-                    if ((value.Size * 0.5f) <= 1) fontGraph = new System.Drawing.Font(GarviNia.GenericMonospace, 1, System.Drawing.FontStyle.Bold);
-                    else fontGraph = new System.Drawing.Font(GarviNia.GenericMonospace, value.Size / 2.0f, System.Drawing.FontStyle.Bold);
+                    if ((value.Size * 0.5f) <= 1) fontGraph = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 1, System.Drawing.FontStyle.Bold);
+                    else fontGraph = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, value.Size / 2.0f, System.Drawing.FontStyle.Bold);
                     if ((value.Size * 0.6f) <= 1) fontDiam = new System.Drawing.Font(value.Name, 1, value.Style); // Falls Stil bleibt ?!
                     else fontDiam = new System.Drawing.Font(value.Name, value.Size * 0.6f, value.Style);
 

@@ -181,7 +181,7 @@ namespace TelmeDor
 			}
 			set
 			{
-				if(!AlnoTo.Config.GetPlatformCE || base.Font.Name !=value.Name ||
+				if(!AlnoTo.Direct.Config.GetPlatformCE || base.Font.Name !=value.Name ||
 					base.Font.Size!=value.Size || base.Font.Style!=value.Style){
 					base.Font=value;
 

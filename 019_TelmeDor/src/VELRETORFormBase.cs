@@ -425,7 +425,7 @@ namespace TelmeDor
         #endregion
 
         #region softkey (only Form)
-        public VELRETORSoftKeyForm softkeyForm = null;
+        public NCTSoftKeyForm softkeyForm = null;
         public SoftkeyMenu skeyAllMenu = null;
 
         #endregion

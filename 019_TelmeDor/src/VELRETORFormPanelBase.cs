@@ -28,7 +28,7 @@ namespace TelmeDor
 		private object obNS;
 		private int index;
 		private int channelIndex;
-		public VELRETORSoftKeyForm softkeyForm;
+		public NCTSoftKeyForm softkeyForm;
 		public SoftkeyMenu skeyAllMenu;
 		private VELRETORFormPanelBase parentPanel;
 		private bool bMultiChannel;
@@ -407,7 +407,7 @@ namespace TelmeDor
 			{
 				if(EnableNoActiv)
 				{
-					if(GetType() == typeof(VELRETORSoftKeyPanel))
+					if(GetType() == typeof(NCTSoftKeyPanel))
 					{
 						GotFocusCatchFire(this);
 						if(softkeyForm != null)

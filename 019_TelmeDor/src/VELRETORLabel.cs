@@ -1,4 +1,4 @@
-using CMath;
+using static TelmeDor.CMath;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

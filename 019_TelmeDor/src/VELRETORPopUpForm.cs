@@ -564,7 +564,7 @@ namespace TelmeDor {
             if(this.combo != null && this.selComboIndex < this.combo.Items.Count) {
                 this.combo.SelectedIndex = this.selComboIndex;
             }
-            rectParent = VELRETORFormBase.DisplayScreen.ClientRectangle;
+            rectParent = DisplayScreen.ClientRectangle;
             if(Config.MainForm != null && this.FatherForm == null && this.ParentPanel == null) {
                 rectParent.X += Config.MainForm.Left;
                 rectParent.Y += Config.MainForm.Top;

@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading;
 using System.Globalization;
 using AlnoTo;
-using AlnoTo.Low;
 using AlnoTo.Parameters;
 using AlnoTo.Common;
 using TelmeDor;
@@ -17,7 +16,7 @@ using tMsgT = AlnoTo.Direct.Common.Messages.tMsgT;
 
 namespace MiriRel
 {
-    public static class CMessages
+    public static partial class CMessages
     {
         public delegate void EventNewMessageDelegate(string ErrorNumber, EventArgs e);
         public static EventNewMessageDelegate _rNewMessage;
@@ -141,7 +140,7 @@ namespace MiriRel
 
         public static void LoadPLCErrorFile()
         {
-            CultureInfo culture = Language.Culture;
+            CultureInfo culture = TelmeDor.Language.Culture;
 
             string strTextFileNotFound = CommonText.TextFileNotFound;
 
@@ -219,7 +218,7 @@ namespace MiriRel
                     if (Messages.GetMsgToScreen(cntr, ref msg) >= 0)
                     {
                         MessageListByNegTime.Add(msg);
-                        string key = msg.Code.ToString().PadLeft(8, (char)'0');
+                        string key = (msg.Ch * 1000000 + msg.Gr * 100000 + msg.Nr * 100 + msg.Ind).ToString().PadLeft(8, (char)'0');
                         if (!MessageListByNumber.ContainsKey(key))
                             MessageListByNumber.Add(key, msg);
                     }
@@ -690,7 +689,7 @@ namespace MiriRel
         public static void ExportLogBinToFile(string sfilename, DateTime starttime, DateTime endtime)
         {
             string path = Config.PathBinLogs;
-            FileStream LogFileStream = new FileStream(Path.ChangeExtension(sfilename, ".blog"), FileMode.Create);
+            FileStream LogFileStream = new FileStream(System.IO.Path.ChangeExtension(sfilename, ".blog"), FileMode.Create);
             BinaryWriter streamWriter = new BinaryWriter(LogFileStream, Encoding.Unicode, true);
             StreamWriter streamWriterTxt = new StreamWriter(sfilename, false, Encoding.Unicode, 512);
             if (Directory.Exists(path))
@@ -838,7 +837,7 @@ namespace MiriRel
                 tsSkeep = new TimeSpan(State.RtInfo.CycleCount * AlnoTo.Direct.Config.RT_TimeSlice * 10L);
                 strNC = ((int)tsSkeep.TotalDays) + "day(s) " + tsSkeep.Hours.ToString("D2") +
                             ":" + tsSkeep.Minutes.ToString("D2") + ":" + tsSkeep.Seconds.ToString("D2") + ":" + tsSkeep.Milliseconds.ToString("D3");
-                DateTime dt = TelmeDor.VELRETORSoftKeyForm.StartRunningTime;
+                DateTime dt = TelmeDor.NCTSoftKeyForm.StartRunningTime;
                 strHMI = dt.ToString("yyyy.MM.dd HH:mm:ss.fff");
             }
             catch { }

@@ -9,6 +9,10 @@ namespace MiriRel
     using AlnoTo;
     using CalraDor;
     using Language = TelmeDor.Language;
+    using Common = AlnoTo.Common;
+    using Parameters = AlnoTo.Parameters;
+    using Channel = AlnoTo.Channel;
+    using Direct = AlnoTo.Direct;
 
     public partial class LogViewerControl : UserControl
     {
@@ -19,7 +23,7 @@ namespace MiriRel
                 bool flag = new FileInfo(nameFile).Exists;
                 if (flag && Common.State.NCAccessProtect[0])
                 {
-                    NCTMessageBox.Show(
+                    VELRETORMessageBox.Show(
                         GetParentRect(),
                         AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR
                     );
@@ -112,21 +116,21 @@ namespace MiriRel
                             CMessages.ExportWindwosNCRunTimeToFile(streamWriter);
                         }
                         NCTProgressBarBox.Show(
-                            (NCTFormBase)GetParentForm,
+                            (VELRETORFormBase)GetParentForm,
                             MiriRel_Language.Text_Log + " " + MiriRel_Language.ErrExp
                         );
-                        for (int index = 0; index < nctViewer1.Lines.Count; ++index)
+                        for (int index = 0; index < velretorViewer1.Lines.Count; ++index)
                         {
                             if (
                                 NCTProgressBarBox.SetValue(
-                                    100 * (index + 1) / nctViewer1.Lines.Count
+                                    100 * (index + 1) / velretorViewer1.Lines.Count
                                 )
                             )
                             {
                                 streamWriter.WriteLine(CommonText.TextAborted);
                                 break;
                             }
-                            str4 = nctViewer1.Lines[index].strLine;
+                            str4 = velretorViewer1.Lines[index].strLine;
                             str4 = str4.Replace('\n', ' ');
                             str4 = str4.Replace('\r', ' ');
                             streamWriter.WriteLine(str4);
@@ -136,7 +140,7 @@ namespace MiriRel
                             CMessages.ExportWindwosNCRunTimeToFile(streamWriter);
                         }
                         streamWriter.Close();
-                        NCTEventClass.EventFileModifiedFire(nameFile, flag);
+                        VELRETOREventClass.EventFileModifiedFire(nameFile, flag);
                         if (!PCVersion)
                         {
                             CMessages.SetMsgFromCSharp(
@@ -163,7 +167,7 @@ namespace MiriRel
             catch (Exception ex)
             {
                 string memoryException = Config.GetMemoryException(ex);
-                NCTMessageBox.Show(GetParentRect(), memoryException);
+                VELRETORMessageBox.Show(GetParentRect(), memoryException);
             }
         }
 
@@ -255,7 +259,7 @@ namespace MiriRel
                 }
                 if (!flag3)
                 {
-                    NCTMessageBox.Show(GetParentRect(), CommonText.TextInvalidFile);
+                    VELRETORMessageBox.Show(GetParentRect(), CommonText.TextInvalidFile);
                 }
                 else
                 {
@@ -270,12 +274,12 @@ namespace MiriRel
                     bool flag4 = strLogFile == nameFile & bAgain;
                     strLogFile = nameFile;
                     SetDateViewClear();
-                    nctViewer1.Lines.Clear();
+                    velretorViewer1.Lines.Clear();
                     NCTProgressBarBox.Show(
                         GetParentRect(),
                         MiriRel_Language.All_logs_read
                     );
-                    Graphics graphics = ((Control)nctViewer1).CreateGraphics();
+                    Graphics graphics = ((Control)velretorViewer1).CreateGraphics();
                     ReadLogFile(nameFile, graphics, flag4, ref flag2);
                     graphics.Dispose();
                     NCTProgressBarBox.SetValue(100);
@@ -283,11 +287,11 @@ namespace MiriRel
                     {
                         try
                         {
-                            if (nctViewer1 != null && nctViewer1.Lines.Count > 0)
+                            if (velretorViewer1 != null && velretorViewer1.Lines.Count > 0)
                             {
-                                for (int index = 0; index < 6 && nctViewer1.Lines.Count - 1 - index >= 1; ++index)
+                                for (int index = 0; index < 6 && velretorViewer1.Lines.Count - 1 - index >= 1; ++index)
                                 {
-                                    str = nctViewer1.Lines[nctViewer1.Lines.Count - 1 - index].strLine;
+                                    str = velretorViewer1.Lines[velretorViewer1.Lines.Count - 1 - index].strLine;
                                     if (str.Length > 0 && str[0] >= '0' && str[0] <= '9')
                                     {
                                         string[] strArray = str.Substring(0, 10).Split('.');
@@ -307,7 +311,7 @@ namespace MiriRel
 
                         if (errorDayNr > 0)
                         {
-                            NCTMessageBox.Show(
+                            VELRETORMessageBox.Show(
                                 GetParentRect(),
                                 string.Format(
                                     MiriRel_Language.SettingDate,
@@ -355,8 +359,8 @@ namespace MiriRel
                         }
                         ((Control)LDateFrom).Text = TickFrom.ToString(Language.GetDateFormat);
                         ((Control)LDateTo).Text = TickTo.ToString(Language.GetDateFormat);
-                        ((Control)nctViewer1).Visible = true;
-                        nctViewer1.SetScrollBar();
+                        ((Control)velretorViewer1).Visible = true;
+                        velretorViewer1.SetScrollBar();
                         SetDateViewFinish();
                     }
                 }
@@ -366,7 +370,7 @@ namespace MiriRel
                 string Message = ex.Message;
                 if (!flag1)
                 {
-                    NCTMessageBox.Show(GetParentRect(), Message);
+                    VELRETORMessageBox.Show(GetParentRect(), Message);
                 }
             }
         }
@@ -398,21 +402,21 @@ namespace MiriRel
                 if (CheckFiltering(VS.strLine, bCheckDate))
                 {
                     VS.iLineLength = Convert.ToInt32(
-                        g.MeasureString(VS.strLine, ((Control)nctViewer1).Font).Width
+                        g.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
                     );
-                    index = nctViewer1.Lines.Count;
+                    index = velretorViewer1.Lines.Count;
                     if (bDateOrder)
                     {
                         index = 0;
                     }
-                    nctViewer1.SetHmax(VS.iLineLength, index);
+                    velretorViewer1.SetHmax(VS.iLineLength, index);
                     if (bDateOrder)
                     {
-                        nctViewer1.Lines.Insert(0, VS);
+                        velretorViewer1.Lines.Insert(0, VS);
                     }
                     else
                     {
-                        nctViewer1.Lines.Add(VS);
+                        velretorViewer1.Lines.Add(VS);
                     }
                 }
                 if (bNeedProgress && streamReader.BaseStream.Position > (long)num1 * (long)num2)
@@ -424,14 +428,14 @@ namespace MiriRel
                         VS = new ViewerStruct();
                         VS.strLine = CommonText.TextAborted;
                         VS.iLineLength = Convert.ToInt32(
-                            g.MeasureString(VS.strLine, ((Control)nctViewer1).Font).Width
+                            g.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
                         );
                         if (bDateOrder)
                         {
-                            nctViewer1.Lines.Insert(0, VS);
+                            velretorViewer1.Lines.Insert(0, VS);
                             break;
                         }
-                        nctViewer1.Lines.Add(VS);
+                        velretorViewer1.Lines.Add(VS);
                         break;
                     }
                 }
@@ -478,9 +482,9 @@ namespace MiriRel
             ((Control)LDateFrom).Text = TickFrom.ToString(Language.GetDateFormat);
             ((Control)LDateTo).Text = TickTo.ToString(Language.GetDateFormat);
             SetDateViewClear();
-            nctViewer1.ClearAllItems(false);
-            nctViewer1.SetHmax(-1, -1);
-            Graphics graphics = ((Control)nctViewer1).CreateGraphics();
+            velretorViewer1.ClearAllItems(false);
+            velretorViewer1.SetHmax(-1, -1);
+            Graphics graphics = ((Control)velretorViewer1).CreateGraphics();
             string fname = "";
             errorDayNr = 0;
             strErrDay = "";
@@ -492,19 +496,19 @@ namespace MiriRel
                 SetActStateBinForDiagram(graphics);
             }
             graphics.Dispose();
-            if (nctViewer1.Lines.Count > 0)
+            if (velretorViewer1.Lines.Count > 0)
             {
                 SetViewBasicControl(true);
-                nctViewer1.SetScrollBar();
-                if (nctViewer1.GetLine() > nctViewer1.Lines.Count - 1)
+                velretorViewer1.SetScrollBar();
+                if (velretorViewer1.GetLine() > velretorViewer1.Lines.Count - 1)
                 {
-                    nctViewer1.SetLine(nctViewer1.Lines.Count - 1, true, -1L, -1, 0);
+                    velretorViewer1.SetLine(velretorViewer1.Lines.Count - 1, true, -1L, -1, 0);
                 }
             }
             else
             {
-                nctViewer1.SetScrollBar();
-                NCTMessageBox.Show(GetParentRect(), MiriRel_Language.No_Logs);
+                velretorViewer1.SetScrollBar();
+                VELRETORMessageBox.Show(GetParentRect(), MiriRel_Language.No_Logs);
             }
             SetDateViewFinish();
         }
@@ -525,11 +529,11 @@ namespace MiriRel
             ((Control)btn9).Text = MiriRel_Language.GroupSYS;
             ((Control)btnRefresh).Text = CommonText.MenuRefresh;
             Text = MiriRel_Language.Text_Log;
-            if (nctViewer1 != null)
+            if (velretorViewer1 != null)
             {
-                if (((Control)nctViewer1).IsHandleCreated)
+                if (((Control)velretorViewer1).IsHandleCreated)
                 {
-                    nctViewer1.RefreshStatusControl();
+                    velretorViewer1.RefreshStatusControl();
                 }
             }
             if (timeLogDiagram != null)
@@ -545,9 +549,9 @@ namespace MiriRel
         {
             strLogFile = fname;
             SetDateViewClear();
-            nctViewer1.ClearAllItems(false);
-            nctViewer1.SetHmax(-1, -1);
-            Graphics graphics = ((Control)nctViewer1).CreateGraphics();
+            velretorViewer1.ClearAllItems(false);
+            velretorViewer1.SetHmax(-1, -1);
+            Graphics graphics = ((Control)velretorViewer1).CreateGraphics();
             DateTime dateStart = DateTime.Now;
             DateTime dateEnd = DateTime.Now;
             GetBinLogFile(fname, graphics, ref dateStart, ref dateEnd);
@@ -563,19 +567,19 @@ namespace MiriRel
             }
             ((Control)LDateFrom).Text = TickFrom.ToString(Language.GetDateFormat);
             ((Control)LDateTo).Text = TickTo.ToString(Language.GetDateFormat);
-            if (nctViewer1.Lines.Count > 0)
+            if (velretorViewer1.Lines.Count > 0)
             {
                 SetViewBasicControl(true);
-                nctViewer1.SetScrollBar();
-                if (nctViewer1.GetLine() > nctViewer1.Lines.Count - 1)
+                velretorViewer1.SetScrollBar();
+                if (velretorViewer1.GetLine() > velretorViewer1.Lines.Count - 1)
                 {
-                    nctViewer1.SetLine(nctViewer1.Lines.Count - 1, true, -1L, -1, 0);
+                    velretorViewer1.SetLine(velretorViewer1.Lines.Count - 1, true, -1L, -1, 0);
                 }
             }
             else
             {
-                nctViewer1.SetScrollBar();
-                NCTMessageBox.Show(GetParentRect(), MiriRel_Language.No_Logs);
+                velretorViewer1.SetScrollBar();
+                VELRETORMessageBox.Show(GetParentRect(), MiriRel_Language.No_Logs);
             }
             SetDateViewFinish();
         }
@@ -744,43 +748,43 @@ namespace MiriRel
                                         VS.iLineLength = Convert.ToInt32(
                                             g.MeasureString(
                                                     VS.strLine,
-                                                    ((Control)nctViewer1).Font
+                                                    ((Control)velretorViewer1).Font
                                                 )
                                                 .Width
                                         );
-                                        index = nctViewer1.Lines.Count;
+                                        index = velretorViewer1.Lines.Count;
                                         if (bDateOrder)
                                         {
                                             index = 0;
                                         }
-                                        nctViewer1.SetHmax(VS.iLineLength, index);
+                                        velretorViewer1.SetHmax(VS.iLineLength, index);
                                         if (bDateOrder)
                                         {
-                                            nctViewer1.Lines.Insert(0, VS);
+                                            velretorViewer1.Lines.Insert(0, VS);
                                         }
                                         else
                                         {
-                                            nctViewer1.Lines.Add(VS);
+                                            velretorViewer1.Lines.Add(VS);
                                         }
                                     }
                                     VS.strLine = strArray1[index1];
                                 }
-                                index = nctViewer1.Lines.Count;
+                                index = velretorViewer1.Lines.Count;
                                 if (bDateOrder)
                                 {
                                     index = 0;
                                 }
                                 VS.iLineLength = Convert.ToInt32(
-                                    g.MeasureString(VS.strLine, ((Control)nctViewer1).Font).Width
+                                    g.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
                                 );
-                                nctViewer1.SetHmax(VS.iLineLength, index);
+                                velretorViewer1.SetHmax(VS.iLineLength, index);
                                 if (bDateOrder)
                                 {
-                                    nctViewer1.Lines.Insert(0, VS);
+                                    velretorViewer1.Lines.Insert(0, VS);
                                 }
                                 else
                                 {
-                                    nctViewer1.Lines.Add(VS);
+                                    velretorViewer1.Lines.Add(VS);
                                 }
                             }
                         }
@@ -885,21 +889,21 @@ namespace MiriRel
                         + ": "
                         + str1;
                     VS.iLineLength = Convert.ToInt32(
-                        g.MeasureString(VS.strLine, ((Control)nctViewer1).Font).Width
+                        g.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
                     );
-                    num = nctViewer1.Lines.Count;
+                    num = velretorViewer1.Lines.Count;
                     if (bDateOrder)
                     {
                         num = 0;
                     }
-                    nctViewer1.SetHmax(VS.iLineLength, num);
+                    velretorViewer1.SetHmax(VS.iLineLength, num);
                     if (bDateOrder)
                     {
-                        nctViewer1.Lines.Insert(0, VS);
+                        velretorViewer1.Lines.Insert(0, VS);
                     }
                     else
                     {
-                        nctViewer1.Lines.Add(VS);
+                        velretorViewer1.Lines.Add(VS);
                     }
                 }
             }
@@ -938,27 +942,27 @@ namespace MiriRel
         {
             if (CheckFiltering(NewLine, false))
             {
-                Graphics graphics = ((Control)nctViewer1).CreateGraphics();
+                Graphics graphics = ((Control)velretorViewer1).CreateGraphics();
                 VS = new ViewerStruct();
                 VS.strLine = NewLine;
                 VS.iLineLength = Convert.ToInt32(
-                    graphics.MeasureString(VS.strLine, ((Control)nctViewer1).Font).Width
+                    graphics.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
                 );
-                int num = nctViewer1.Lines.Count;
+                int num = velretorViewer1.Lines.Count;
                 if (bDateOrder)
                 {
                     num = 0;
                 }
-                nctViewer1.SetHmax(VS.iLineLength, num);
+                velretorViewer1.SetHmax(VS.iLineLength, num);
                 if (bDateOrder)
                 {
-                    nctViewer1.Lines.Insert(0, VS);
+                    velretorViewer1.Lines.Insert(0, VS);
                 }
                 else
                 {
-                    nctViewer1.Lines.Add(VS);
+                    velretorViewer1.Lines.Add(VS);
                 }
-                nctViewer1.SetScrollBar();
+                velretorViewer1.SetScrollBar();
                 graphics.Dispose();
             }
         }

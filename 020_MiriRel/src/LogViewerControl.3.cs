@@ -6,8 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using AlnoTo.Common;
 using TelmeDor;
-using MiriRel.Direct;
-using MiriRel.Direct.DiagramData;
 
 namespace MiriRel
 {
@@ -41,8 +39,8 @@ namespace MiriRel
 
       SetDateViewClear();
 
-      nctViewer1.ClearAllItems(false);
-      nctViewer1.SetHmax(-1, -1);
+      velretorViewer1.ClearAllItems(false);
+      velretorViewer1.SetHmax(-1, -1);
       bool found = false;
       bool quit = false;
       bool errorfile = false;
@@ -59,7 +57,7 @@ namespace MiriRel
       EnumLogFilesByTime = LogFilesByTime.GetEnumerator();
 
       bool needProgress = false;
-      Graphics _Graphics = nctViewer1.CreateGraphics();
+      Graphics _Graphics = velretorViewer1.CreateGraphics();
 
       int ArrAdd = Convert.ToInt32(LogFilesByTime.Count / 10.0);
       if (ArrAdd < 1) ArrAdd = 1;
@@ -130,14 +128,14 @@ namespace MiriRel
                 VS.strLine = fr.ReadLine();
                 if (CheckFiltering(VS.strLine, false))
                 {
-                  VS.iLineLength = Convert.ToInt32(_Graphics.MeasureString(VS.strLine, nctViewer1.Font).Width);
-                  curRange = nctViewer1.Lines.Count;
+                  VS.iLineLength = Convert.ToInt32(_Graphics.MeasureString(VS.strLine, velretorViewer1.Font).Width);
+                  curRange = velretorViewer1.Lines.Count;
                   if (bDateOrder) curRange = 0;
-                  nctViewer1.SetHmax(VS.iLineLength, curRange);
+                  velretorViewer1.SetHmax(VS.iLineLength, curRange);
                   if (bDateOrder)
-                    nctViewer1.Lines.Insert(0, VS);
+                    velretorViewer1.Lines.Insert(0, VS);
                   else
-                    nctViewer1.Lines.Add(VS);
+                    velretorViewer1.Lines.Add(VS);
 
                   if (needProgress && fr.BaseStream.Position > oneProgressStep * stepProgress)
                   {
@@ -147,11 +145,11 @@ namespace MiriRel
                       quit = true;
                       VS = new ViewerStruct();
                       VS.strLine = CommonText.TextAborted;
-                      VS.iLineLength = Convert.ToInt32(_Graphics.MeasureString(VS.strLine, nctViewer1.Font).Width);
+                      VS.iLineLength = Convert.ToInt32(_Graphics.MeasureString(VS.strLine, velretorViewer1.Font).Width);
                       if (bDateOrder)
-                        nctViewer1.Lines.Insert(0, VS);
+                        velretorViewer1.Lines.Insert(0, VS);
                       else
-                        nctViewer1.Lines.Add(VS);
+                        velretorViewer1.Lines.Add(VS);
                       break;
                     }
                   }
@@ -169,11 +167,11 @@ namespace MiriRel
             {
               VS = new ViewerStruct();
               VS.strLine = "---- " + MiriRel_Language.LogCorrupted + ": " + ftpFile + " (" + fileCount + "/" + fileLength + ")";
-              VS.iLineLength = Convert.ToInt32(_Graphics.MeasureString(VS.strLine, nctViewer1.Font).Width);
+              VS.iLineLength = Convert.ToInt32(_Graphics.MeasureString(VS.strLine, velretorViewer1.Font).Width);
               if (bDateOrder)
-                nctViewer1.Lines.Insert(0, VS);
+                velretorViewer1.Lines.Insert(0, VS);
               else
-                nctViewer1.Lines.Add(VS);
+                velretorViewer1.Lines.Add(VS);
             }
             catch { ;}
           }
@@ -184,11 +182,11 @@ namespace MiriRel
               quit = true;
               VS = new ViewerStruct();
               VS.strLine = CommonText.TextAborted;
-              VS.iLineLength = Convert.ToInt32(_Graphics.MeasureString(VS.strLine, nctViewer1.Font).Width);
+              VS.iLineLength = Convert.ToInt32(_Graphics.MeasureString(VS.strLine, velretorViewer1.Font).Width);
               if (bDateOrder)
-                nctViewer1.Lines.Insert(0, VS);
+                velretorViewer1.Lines.Insert(0, VS);
               else
-                nctViewer1.Lines.Add(VS);
+                velretorViewer1.Lines.Add(VS);
               break;
             }
           }
@@ -198,22 +196,22 @@ namespace MiriRel
         _Graphics.Dispose();
       SetDateViewFinish();
       if (quit == true)
-        NCTMessageBox.Show(GetParentRect(), CommonText.TextAborted);
+        VELRETORMessageBox.Show(GetParentRect(), CommonText.TextAborted);
       if (errorfile == true)
-        NCTMessageBox.Show(GetParentRect(), MiriRel_Language.ErrorinFiles);
+        VELRETORMessageBox.Show(GetParentRect(), MiriRel_Language.ErrorinFiles);
       if (errorfile == false && errorDayNr > 0)
-        NCTMessageBox.Show(GetParentRect(), String.Format(MiriRel_Language.SettingDate, errorDayNr, strErrDay));
+        VELRETORMessageBox.Show(GetParentRect(), String.Format(MiriRel_Language.SettingDate, errorDayNr, strErrDay));
 
       if (found == false)
       {
-        if (nctViewer1.Visible) nctViewer1.SetScrollBar();
-        NCTMessageBox.Show(GetParentRect(), MiriRel_Language.No_Logs);
+        if (velretorViewer1.Visible) velretorViewer1.SetScrollBar();
+        VELRETORMessageBox.Show(GetParentRect(), MiriRel_Language.No_Logs);
       }
       else
       {
         SetViewBasicControl(true);
 
-        nctViewer1.SetScrollBar();
+        velretorViewer1.SetScrollBar();
       }
       SetFocus();
     }
@@ -340,15 +338,15 @@ namespace MiriRel
                       try { fileName = new FileInfo(strFile).Name + " "; }                      
                       catch { ;}
                       VS.strLine = MiriRel_Language.InvalidLog + ": " + fileName + fileCount + "/" + _bin.BaseStream.Length;
-                      VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, nctViewer1.Font).Width);
-                      curRange = nctViewer1.Lines.Count;
+                      VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, velretorViewer1.Font).Width);
+                      curRange = velretorViewer1.Lines.Count;
                       if (bDateOrder) curRange = 0;
-                      nctViewer1.SetHmax(VS.iLineLength, curRange);
+                      velretorViewer1.SetHmax(VS.iLineLength, curRange);
 
                       if (bDateOrder)
-                        nctViewer1.Lines.Insert(0, VS);
+                        velretorViewer1.Lines.Insert(0, VS);
                       else
-                        nctViewer1.Lines.Add(VS);
+                        velretorViewer1.Lines.Add(VS);
                     }
 
                     DateTime dt = new DateTime(m.Year, m.Month, m.Day, m.Hour, m.Min, m.Sec, m.Ms, dateKind);
@@ -416,15 +414,15 @@ namespace MiriRel
 
                       if (setAct) // speichere Nachricht
                       {
-                        VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, nctViewer1.Font).Width);
-                        curRange = nctViewer1.Lines.Count;
+                        VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, velretorViewer1.Font).Width);
+                        curRange = velretorViewer1.Lines.Count;
                         if (bDateOrder) curRange = 0;
-                        nctViewer1.SetHmax(VS.iLineLength, curRange);
+                        velretorViewer1.SetHmax(VS.iLineLength, curRange);
 
                         if (bDateOrder)
-                          nctViewer1.Lines.Insert(0, VS);
+                          velretorViewer1.Lines.Insert(0, VS);
                         else
-                          nctViewer1.Lines.Add(VS);
+                          velretorViewer1.Lines.Add(VS);
                         if (ioNeedProgress && _bin.BaseStream.Position > oneProgressStep * stepProgress)
                         {
                           stepProgress++;
@@ -433,11 +431,11 @@ namespace MiriRel
                             ioQuit = true;
                             VS = new ViewerStruct();
                             VS.strLine = CommonText.TextAborted;
-                            VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, nctViewer1.Font).Width);
+                            VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, velretorViewer1.Font).Width);
                             if (bDateOrder)
-                              nctViewer1.Lines.Insert(0, VS);
+                              velretorViewer1.Lines.Insert(0, VS);
                             else
-                              nctViewer1.Lines.Add(VS);
+                              velretorViewer1.Lines.Add(VS);
                             break;
                           }
                         }
@@ -452,11 +450,11 @@ namespace MiriRel
                   {
                     VS = new ViewerStruct();
                     VS.strLine = "---- " + MiriRel_Language.LogCorrupted + ": " + ftpFile + " (" + fileCount + "/" + lengthAll + ")";
-                    VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, nctViewer1.Font).Width);
+                    VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, velretorViewer1.Font).Width);
                     if (bDateOrder)
-                      nctViewer1.Lines.Insert(0, VS);
+                      velretorViewer1.Lines.Insert(0, VS);
                     else
-                      nctViewer1.Lines.Add(VS);
+                      velretorViewer1.Lines.Add(VS);
                   }
                   catch { ;}
                 }
@@ -474,11 +472,11 @@ namespace MiriRel
               ioQuit = true;
               VS = new ViewerStruct();
               VS.strLine = CommonText.TextAborted;
-              VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, nctViewer1.Font).Width);
+              VS.iLineLength = Convert.ToInt32(igraphic.MeasureString(VS.strLine, velretorViewer1.Font).Width);
               if (bDateOrder)
-                nctViewer1.Lines.Insert(0, VS);
+                velretorViewer1.Lines.Insert(0, VS);
               else
-                nctViewer1.Lines.Add(VS);
+                velretorViewer1.Lines.Add(VS);
               break;
             }
           }
@@ -487,7 +485,7 @@ namespace MiriRel
       if (isActLogfile)
         SetActStateBinForDiagram(igraphic);
       if (errorDayNr > 0)
-        NCTMessageBox.Show(GetParentRect(), String.Format(MiriRel_Language.SettingDate, errorDayNr, strErrDay));
+        VELRETORMessageBox.Show(GetParentRect(), String.Format(MiriRel_Language.SettingDate, errorDayNr, strErrDay));
 
       return -1;
     }

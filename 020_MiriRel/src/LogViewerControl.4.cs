@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using TelmeDor.TimeLogDiagram;
+using static TelmeDor.TimeLogDiagram;
 using TelmeDor;
 
 namespace MiriRel

@@ -1,11 +1,11 @@
-using AlnoTo.Direct.Common.Messages;
+using static AlnoTo.Direct.Common.Messages;
 using AlnoTo.Parameters;
 using AlnoTo;
 using System;
 using System.Windows.Forms;
 using TelmeDor;
-using TelmeDor.TimeLogDiagram;
-using TelmeDor.CMath;
+using static TelmeDor.TimeLogDiagram;
+using static TelmeDor.CMath;
 
 namespace MiriRel
 {

@@ -558,7 +558,7 @@ namespace MiriRel
         private VELRETORLabel LDateFrom;
         private VELRETORLabel LDateTo;
         private MonthCalendar monthCalendar1;
-        private VELRETORViewer velretorViewer1;
+        private NCTViewer velretorViewer1;
         private VELRETORLabel LDateText;
         private Btn btnSetDate;
         private Btn btn0;

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using TelmeDor;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
 using static TelmeDor.Config;
 using static MiriRel.CMessages;
 using System.Threading;

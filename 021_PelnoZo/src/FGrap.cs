@@ -12,7 +12,7 @@ using AlnoTo.Direct.Channel.GraphicsLine;
 using AlnoTo.Parameters;
 using TelmeDor;
 using AlnoTo.Direct.Channel.Properties;
-using TelmeDor.CMath;
+using static TelmeDor.CMath;
 using TelmeDor.CResources;
 using TelmeDor.Panels.Pictures;
 using MiriRel.Messages;

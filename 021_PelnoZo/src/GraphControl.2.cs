@@ -599,7 +599,7 @@ namespace PelnoZo
 					if (System.DateTime.Now.Ticks - lastsenderr > 3000000000)
 					{
 						lastsenderr = System.DateTime.Now.Ticks;
-						NCTEventClass.EventSetMsgFromCSharpFire(16, 9, 901, "Graph error:" + toolSize + " " + toolSizeX + " " + toolSizeY + " " +
+						VELRETOREventClass.EventSetMsgFromCSharpFire(16, 9, 901, "Graph error:" + toolSize + " " + toolSizeX + " " + toolSizeY + " " +
 							ToolLoc + " " + ToolLocLength + " " + toolSizepx + "/" + toolSizepy + " " + ex.Message);
 					}
 				}

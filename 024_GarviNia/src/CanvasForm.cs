@@ -367,15 +367,15 @@ namespace GarviNia
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GarviNia.CanvasForm));
-            this.miExport = new TelmeDor.NctMenuItem();
-            this.mi_2 = new TelmeDor.NctMenuItem();
-            this.mi_3 = new TelmeDor.NctMenuItem();
-            this.mi_4 = new TelmeDor.NctMenuItem();
-            this.mi_5 = new TelmeDor.NctMenuItem();
-            this.mi_6 = new TelmeDor.NctMenuItem();
-            this.mi_7 = new TelmeDor.NctMenuItem();
-            this.mi_8 = new TelmeDor.NctMenuItem();
-            this.miEditModel = new TelmeDor.NctMenuItem();
+            this.miExport = new TelmeDor.VelretorMenuItem();
+            this.mi_2 = new TelmeDor.VelretorMenuItem();
+            this.mi_3 = new TelmeDor.VelretorMenuItem();
+            this.mi_4 = new TelmeDor.VelretorMenuItem();
+            this.mi_5 = new TelmeDor.VelretorMenuItem();
+            this.mi_6 = new TelmeDor.VelretorMenuItem();
+            this.mi_7 = new TelmeDor.VelretorMenuItem();
+            this.mi_8 = new TelmeDor.VelretorMenuItem();
+            this.miEditModel = new TelmeDor.VelretorMenuItem();
             this.SuspendLayout();
             // 
             // mainMenuNCT
@@ -393,57 +393,57 @@ namespace GarviNia
             // miExport
             // 
             resources.ApplyResources(this.miExport, "miExport");
-            this.miExport.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.miExport.Text = "Export Stock";
             this.miExport.Click += new System.EventHandler(this.MiExport_Click);
-            this.miExport.Command += new TelmeDor.NctMenuItem.tCommand(this.MiExport_Command);
+            this.miExport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiExport_Command);
             // 
             // mi_2
             // 
             resources.ApplyResources(this.mi_2, "mi_2");
-            this.mi_2.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.mi_2.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.mi_2.Text = "";
             // 
             // mi_3
             // 
             resources.ApplyResources(this.mi_3, "mi_3");
-            this.mi_3.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.mi_3.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.mi_3.Text = "";
             // 
             // mi_4
             // 
             resources.ApplyResources(this.mi_4, "mi_4");
-            this.mi_4.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.mi_4.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.mi_4.Text = "";
             // 
             // mi_5
             // 
             resources.ApplyResources(this.mi_5, "mi_5");
-            this.mi_5.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.mi_5.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.mi_5.Text = "";
             // 
             // mi_6
             // 
             resources.ApplyResources(this.mi_6, "mi_6");
-            this.mi_6.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.mi_6.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.mi_6.Text = "";
             // 
             // mi_7
             // 
             resources.ApplyResources(this.mi_7, "mi_7");
-            this.mi_7.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.mi_7.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.mi_7.Text = "";
             // 
             // mi_8
             // 
             resources.ApplyResources(this.mi_8, "mi_8");
-            this.mi_8.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.mi_8.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.mi_8.Text = "";
             // 
             // miEditModel
             // 
             resources.ApplyResources(this.miEditModel, "miEditModel");
-            this.miEditModel.Type = TelmeDor.NctMenuItem.tItemMode.Text;
+            this.miEditModel.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
             this.miEditModel.Text = "";
             // 
             // CanvasForm
@@ -452,20 +452,20 @@ namespace GarviNia
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Name = "CanvasForm";
             this.Text = "CanvasForm";
-            this.EventFirstActivated += new TelmeDor.NCTForm.EventFirstActivatedDelegate(this.CanvasForm_EventFirstActivated);
+            this.EventFirstActivated += new TelmeDor.VELRETORForm.EventFirstActivatedDelegate(this.CanvasForm_EventFirstActivated);
             this.ResumeLayout(false);
 
 		}
 
-        private NctMenuItem miExport;
-        private NctMenuItem mi_2;
-        private NctMenuItem mi_3;
-        private NctMenuItem mi_4;
-        private NctMenuItem mi_5;
-        private NctMenuItem mi_6;
-        private NctMenuItem mi_7;
-        private NctMenuItem mi_8;
-        private NctMenuItem miEditModel;
+        private VelretorMenuItem miExport;
+        private VelretorMenuItem mi_2;
+        private VelretorMenuItem mi_3;
+        private VelretorMenuItem mi_4;
+        private VelretorMenuItem mi_5;
+        private VelretorMenuItem mi_6;
+        private VelretorMenuItem mi_7;
+        private VelretorMenuItem mi_8;
+        private VelretorMenuItem miEditModel;
 		#endregion
 	}
 }

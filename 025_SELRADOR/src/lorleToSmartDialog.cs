@@ -23,19 +23,19 @@ namespace SELRADOR
         /// <summary>
         /// Static slot pointing at the most recently constructed dialog; SetFormType fills it.
         /// </summary>
-        public static NCTFormPanelBase myTaldaNorControlPanel = null;
+        public static VELRETORFormPanelBase myTaldaNorControlPanel = null;
         private System.ComponentModel.IContainer components;
         private SELRADOR.MainCtrls.lorleToMain myNCTuc1;
-        private NctMenuItem menuItem1;
-        private NctMenuItem menuItem2;
-        private NctMenuItem menuItem3;
-        private NctMenuItem menuItem4;
-        private NctMenuItem menuItem5;
-        private NctMenuItem menuItem6;
-        private NctMenuItem menuItem7;
-        private NctMenuItem menuItem8;
-        private NctMenuItem menuItem9;
-        private NctMenuItem menuItem10;
+        private VelretorMenuItem menuItem1;
+        private VelretorMenuItem menuItem2;
+        private VelretorMenuItem menuItem3;
+        private VelretorMenuItem menuItem4;
+        private VelretorMenuItem menuItem5;
+        private VelretorMenuItem menuItem6;
+        private VelretorMenuItem menuItem7;
+        private VelretorMenuItem menuItem8;
+        private VelretorMenuItem menuItem9;
+        private VelretorMenuItem menuItem10;
         /// <summary>
         /// Chooses between the MachineGraphic and Processing windows when simulation opens.
         /// </summary>
@@ -194,7 +194,7 @@ namespace SELRADOR
         /// Disabled softkeys get no image. Enabled ones get a square icon 65% of the softkey
         /// height, e.g. softkey height 80 gives a 52 x 52 image.
         /// </summary>
-        private Image ResizeIMG(Image resizedimage, NctMenuItem menuItem)
+        private Image ResizeIMG(Image resizedimage, VelretorMenuItem menuItem)
         {
             if (!menuItem.Enabled)
             {
@@ -386,7 +386,7 @@ namespace SELRADOR
                         // anything.
                         if (lorleToSmartData.mainData.EditedFile != runningProgram)
                         {
-                            if (myMessage.ShowMessageBox(this, lorleToLang.Message_NotThisFileRuns, "", TelmeDor.NCTMessageBoxButtons.YesNo) == TelmeDor.NCTDialogResult.Yes)
+                            if (myMessage.ShowMessageBox(this, lorleToLang.Message_NotThisFileRuns, "", TelmeDor.VELRETORMessageBoxButtons.YesNo) == TelmeDor.VELRETORDialogResult.Yes)
                             {
                                 if (!lorleToSmartData.mainData.RunFile(this.Comment))
                                     return;
@@ -457,7 +457,7 @@ namespace SELRADOR
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo:" + lorleToLang.Message_WindowCallingError + ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo:" + lorleToLang.Message_WindowCallingError + ex.Message);
                 myMessage.ShowMessageBox(this, lorleToLang.Message_WindowCallingError);
             }
         }
@@ -671,12 +671,12 @@ namespace SELRADOR
             }
         }
 
-        private void DralariaT_CallWantToSaveEventBtnsValue(object sender, EventArgs e, ref   DialogresultData.NCTDialogResultData digResData, string fPath, string headermsg, TelmeDor.NCTMessageBoxButtons messageBtnType, string btn1Text, string btn2Text, string btn3Text)
+        private void DralariaT_CallWantToSaveEventBtnsValue(object sender, EventArgs e, ref   DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, TelmeDor.VELRETORMessageBoxButtons messageBtnType, string btn1Text, string btn2Text, string btn3Text)
         {
             this.myNCTuc1.MainData_CallWantToSaveEventBtnsValue(sender, e, ref digResData, fPath, headermsg, messageBtnType, btn1Text, btn2Text, btn3Text);
         }
 
-        private void CheckMacros(NctMenuItem settingsmenuitem)
+        private void CheckMacros(VelretorMenuItem settingsmenuitem)
         {
             try
             {
@@ -882,16 +882,16 @@ namespace SELRADOR
         private void InitializeComponent()
         {
             this.myNCTuc1 = new SELRADOR.MainCtrls.lorleToMain(this.lorleToSmartData.mainData);
-            this.menuItem1 = new NctMenuItem();
-            this.menuItem2 = new NctMenuItem();
-            this.menuItem3 = new NctMenuItem();
-            this.menuItem4 = new NctMenuItem();
-            this.menuItem5 = new NctMenuItem();
-            this.menuItem6 = new NctMenuItem();
-            this.menuItem7 = new NctMenuItem();
-            this.menuItem8 = new NctMenuItem();
-            this.menuItem9 = new NctMenuItem();
-            this.menuItem10 = new NctMenuItem();
+            this.menuItem1 = new VelretorMenuItem();
+            this.menuItem2 = new VelretorMenuItem();
+            this.menuItem3 = new VelretorMenuItem();
+            this.menuItem4 = new VelretorMenuItem();
+            this.menuItem5 = new VelretorMenuItem();
+            this.menuItem6 = new VelretorMenuItem();
+            this.menuItem7 = new VelretorMenuItem();
+            this.menuItem8 = new VelretorMenuItem();
+            this.menuItem9 = new VelretorMenuItem();
+            this.menuItem10 = new VelretorMenuItem();
             this.ClientPanel.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -924,72 +924,72 @@ namespace SELRADOR
             // menuItem1
             // 
             this.menuItem1.Name = "menuItem1";
-            this.menuItem1.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem1.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem1.Click += new EventHandler(this.MenuItem1_Click);
-            this.menuItem1.Command += new NctMenuItem.tCommand(this.MenuItem1_Command);
+            this.menuItem1.Command += new VelretorMenuItem.tCommand(this.MenuItem1_Command);
             // 
             // menuItem2
             // 
             this.menuItem2.Name = "menuItem2";
-            this.menuItem2.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem2.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem2.Click += new EventHandler(this.MenuItem2_Click);
-            this.menuItem2.Command += new NctMenuItem.tCommand(this.MenuItem2_Command);
+            this.menuItem2.Command += new VelretorMenuItem.tCommand(this.MenuItem2_Command);
             // 
             // menuItem3
             // 
             this.menuItem3.Name = "menuItem3";
-            this.menuItem3.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem3.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem3.Click += new EventHandler(this.MenuItem3_Click);
-            this.menuItem3.Command += new NctMenuItem.tCommand(this.MenuItem3_Command);
+            this.menuItem3.Command += new VelretorMenuItem.tCommand(this.MenuItem3_Command);
             // 
             // menuItem4
             // 
             this.menuItem4.Name = "menuItem4";
-            this.menuItem4.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem4.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem4.Click += new EventHandler(this.MenuItem4_Click);
-            this.menuItem4.Command += new NctMenuItem.tCommand(this.MenuItem4_Command);
+            this.menuItem4.Command += new VelretorMenuItem.tCommand(this.MenuItem4_Command);
             // 
             // menuItem5
             // 
             this.menuItem5.Name = "menuItem5";
-            this.menuItem5.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem5.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem5.Click += new EventHandler(this.MenuItem5_Click);
-            this.menuItem5.Command += new NctMenuItem.tCommand(this.MenuItem5_Command);
+            this.menuItem5.Command += new VelretorMenuItem.tCommand(this.MenuItem5_Command);
             // 
             // menuItem6
             // 
             this.menuItem6.Name = "menuItem6";
-            this.menuItem6.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem6.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem6.Click += new EventHandler(this.MenuItem6_Click);
-            this.menuItem6.Command += new NctMenuItem.tCommand(this.MenuItem6_Command);
+            this.menuItem6.Command += new VelretorMenuItem.tCommand(this.MenuItem6_Command);
             // 
             // menuItem7
             // 
             this.menuItem7.Name = "menuItem7";
-            this.menuItem7.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem7.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem7.Click += new EventHandler(this.MenuItem7_Click);
-            this.menuItem7.Command += new NctMenuItem.tCommand(this.MenuItem7_Command);
+            this.menuItem7.Command += new VelretorMenuItem.tCommand(this.MenuItem7_Command);
             // 
             // menuItem8
             // 
             this.menuItem8.Name = "menuItem8";
-            this.menuItem8.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem8.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem8.Click += new EventHandler(this.MenuItem8_Click);
-            this.menuItem8.Command += new NctMenuItem.tCommand(this.MenuItem8_Command);
+            this.menuItem8.Command += new VelretorMenuItem.tCommand(this.MenuItem8_Command);
             // 
             // menuItem9
             // 
             this.menuItem9.Name = "menuItem9";
-            this.menuItem9.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem9.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem9.Click += new EventHandler(this.MenuItem9_Click);
-            this.menuItem9.Command += new NctMenuItem.tCommand(this.MenuItem9_Command);
+            this.menuItem9.Command += new VelretorMenuItem.tCommand(this.MenuItem9_Command);
             // 
             // menuItem10
             // 
             this.menuItem10.Name = "menuItem10";
-            this.menuItem10.Type = NctMenuItem.tItemMode.Command;
+            this.menuItem10.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem10.Click += new EventHandler(this.MenuItem10_Click);
-            this.menuItem10.Command += new NctMenuItem.tCommand(this.MenuItem10_Command);
+            this.menuItem10.Command += new VelretorMenuItem.tCommand(this.MenuItem10_Command);
             // 
             // myNCTuc1
             // 

@@ -32,7 +32,8 @@ namespace AlnoTo.Parameters {
             None = 0,
             Lathe = 1,
             Mill = 2,
-            Robot = 3
+            Robot = 3,
+            generic = 4, MillTurn = 5 // CalvoLio (006): a used channel of no set type; the default of a new channel
         }
 
         public enum Mach5DType

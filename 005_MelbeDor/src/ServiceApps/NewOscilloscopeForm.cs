@@ -65,7 +65,7 @@ namespace ServiceApps
       double timeslice = Config.RT_TimeSlice * 0.000001;
       this.SampleRateTextBox.Text = timeslice.ToString().Replace(",", ".");
       SampleRateTextBox.ReadOnly = true;
-      TimerTick += new TelmeDor.NCTFormPanel.TimerEvent(NewOscilloscopeForm_TimerTick);
+      TimerTick += new TelmeDor.VELRETORFormPanel.TimerEvent(NewOscilloscopeForm_TimerTick);
 
       try
       {
@@ -164,7 +164,7 @@ namespace ServiceApps
       ChSourcePick.BackColor = oscilloscopeCtrl1.channels[selCh].Color;
       ChSourcePick.BorderStyle = BorderStyle.FixedSingle;
 
-      NCTLabel[] labCh = new NCTLabel[] { labelCh1color, labelCh2color, labelCh3color, labelCh4color, labelCh5color, labelCh6color, labelCh7color, labelCh8color };
+      VELRETORLabel[] labCh = new VELRETORLabel[] { labelCh1color, labelCh2color, labelCh3color, labelCh4color, labelCh5color, labelCh6color, labelCh7color, labelCh8color };
       for (int ch = 0; ch < 8; ch++)
       {
         Color ccolor = oscilloscopeCtrl1.channels[ch].Color;
@@ -767,7 +767,7 @@ namespace ServiceApps
           try
           {
             AlnoTo.Common.Messages.SetMsgFromCSharp(AlnoTo.Direct.Common.Messages.tMsgT.MT_INTERNAL, 9, 902, 0, 0, 0, 0, "oscilloscopeCtrl1_SetScrollValue " + value + "/" + max + msg);
-            NCTMessageBox.Show(this, "SetScroll " + strError + ":" + msg);
+            VELRETORMessageBox.Show(this, "SetScroll " + strError + ":" + msg);
           }
           catch (Exception err2) { msg = err2.Message; }
         }
@@ -1013,7 +1013,7 @@ namespace ServiceApps
       {
         for (int i = 0; i < maxCh; i++)
           oscChannels[i].Init();
-        NCTEventClass.EventSetMsgFromCSharpFire(0, 9, 192, "'" + filename + "'");
+        VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 192, "'" + filename + "'");
 
         NewPickAndTranslateBox patb = new NewPickAndTranslateBox();
 
@@ -1103,7 +1103,7 @@ namespace ServiceApps
       }
       catch (Exception ee)
       {
-        NCTMessageBox.Show(this, ee.Message);
+        VELRETORMessageBox.Show(this, ee.Message);
       }
       Direct.Service.Oscilloscope.ResetParameters();
 
@@ -1151,7 +1151,7 @@ namespace ServiceApps
           Boolean bexist = (new FileInfo(saveFileDialog1.FileName).Exists);
           if (bexist && AlnoTo.Common.State.NCAccessProtect[0])
           {
-            NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+            VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
             return;
           }
           using (StreamWriter sw = new StreamWriter(saveFileDialog1.FileName))
@@ -1202,11 +1202,11 @@ namespace ServiceApps
           }
           this.Text = this.Caption + " - " + saveFileDialog1.FileName;
 
-          NCTEventClass.EventFileModifiedFire(saveFileDialog1.FileName, bexist);
+          VELRETOREventClass.EventFileModifiedFire(saveFileDialog1.FileName, bexist);
         }
         catch (Exception ex)
         {
-          NCTMessageBox.Show(this, ex.Message);
+          VELRETORMessageBox.Show(this, ex.Message);
         }
       }
     }
@@ -1300,7 +1300,7 @@ namespace ServiceApps
         Boolean bexist = (new FileInfo(fname).Exists);
         if (bexist && AlnoTo.Common.State.NCAccessProtect[0])
         {
-          NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+          VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
           return;
         }
         ImageFormat ImgFormat;
@@ -1324,7 +1324,7 @@ namespace ServiceApps
         if (desktopImage != null)
         {
           desktopImage.Save(fname, ImgFormat);
-          NCTEventClass.EventFileModifiedFire(fname, bexist);
+          VELRETOREventClass.EventFileModifiedFire(fname, bexist);
         }
       }
       savefile.Dispose();
@@ -1354,12 +1354,12 @@ namespace ServiceApps
       }
       catch (Exception ee)
       {
-        NCTMessageBox.Show(this, PLC_Language.ServiceErrorFileOpen + ": " + ee.Message);
+        VELRETORMessageBox.Show(this, PLC_Language.ServiceErrorFileOpen + ": " + ee.Message);
       }
     }
     void OpenScopeData(string filename)
     {
-      NCTEventClass.EventSetMsgFromCSharpFire(0, 9, 192, "'" + filename + "'");
+      VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 192, "'" + filename + "'");
 
       char chSep = ';';
       if (filename.Length > 0)
@@ -1480,7 +1480,7 @@ namespace ServiceApps
           Boolean bexist = (new FileInfo(savefile.FileName).Exists);
           if (bexist && AlnoTo.Common.State.NCAccessProtect[0])
           {
-            NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+            VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
             return;
           }
 
@@ -1491,7 +1491,7 @@ namespace ServiceApps
         }
         catch (Exception ee)
         {
-          NCTMessageBox.Show(PLC_Language.ServiceErrorFileSave + " \"" + savefile.FileName + "\": \r\n" + ee.Message);
+          VELRETORMessageBox.Show(PLC_Language.ServiceErrorFileSave + " \"" + savefile.FileName + "\": \r\n" + ee.Message);
         }
       }
       savefile.Dispose();
@@ -1508,7 +1508,7 @@ namespace ServiceApps
         oscilloscopeCtrl1.SaveData(fileName, chSep, s);
         Cursor.Current = Cursors.Default;
 
-        NCTEventClass.EventSetMsgFromCSharpFire(10, 9, 126, "Scope data -> '" + fileName + "'");
+        VELRETOREventClass.EventSetMsgFromCSharpFire(10, 9, 126, "Scope data -> '" + fileName + "'");
       }
     }
     int triggerpos = 0;
@@ -1976,7 +1976,7 @@ namespace ServiceApps
       components = new System.ComponentModel.Container();
       this.hScrollBar1 = new System.Windows.Forms.HScrollBar();
       this.oscilloscopeCtrl1 = new OscilloscopeCtrl();
-      this.button1 = new TelmeDor.NCTButton();
+      this.button1 = new TelmeDor.VELRETORButton();
       this.panelSide = new System.Windows.Forms.Panel();
       this.DataPages = new System.Windows.Forms.TabControl();
       this.ChannelsPage = new System.Windows.Forms.TabPage();
@@ -2027,36 +2027,36 @@ namespace ServiceApps
       this.labelCh8Value = new System.Windows.Forms.Label();
       this.labelChDiff = new System.Windows.Forms.Label();
       this.labelChValtext = new System.Windows.Forms.Label();
-      this.labelCh1color = new TelmeDor.NCTLabel();
-      this.labelCh2color = new TelmeDor.NCTLabel();
-      this.labelCh3color = new TelmeDor.NCTLabel();
-      this.labelCh4color = new TelmeDor.NCTLabel();
-      this.labelCh5color = new TelmeDor.NCTLabel();
-      this.labelCh6color = new TelmeDor.NCTLabel();
-      this.labelCh7color = new TelmeDor.NCTLabel();
-      this.labelCh8color = new TelmeDor.NCTLabel();
-      this.miOpenSet = new TelmeDor.NctMenuItem();
-      this.miSaveSet = new TelmeDor.NctMenuItem();
-      this.miStart = new TelmeDor.NctMenuItem();
-      this.miStop = new TelmeDor.NctMenuItem();
-      this.miSaveBmp = new TelmeDor.NctMenuItem();
-      this.miFit = new TelmeDor.NctMenuItem();
-      this.miNew = new TelmeDor.NctMenuItem();
+      this.labelCh1color = new TelmeDor.VELRETORLabel();
+      this.labelCh2color = new TelmeDor.VELRETORLabel();
+      this.labelCh3color = new TelmeDor.VELRETORLabel();
+      this.labelCh4color = new TelmeDor.VELRETORLabel();
+      this.labelCh5color = new TelmeDor.VELRETORLabel();
+      this.labelCh6color = new TelmeDor.VELRETORLabel();
+      this.labelCh7color = new TelmeDor.VELRETORLabel();
+      this.labelCh8color = new TelmeDor.VELRETORLabel();
+      this.miOpenSet = new TelmeDor.VelretorMenuItem();
+      this.miSaveSet = new TelmeDor.VelretorMenuItem();
+      this.miStart = new TelmeDor.VelretorMenuItem();
+      this.miStop = new TelmeDor.VelretorMenuItem();
+      this.miSaveBmp = new TelmeDor.VelretorMenuItem();
+      this.miFit = new TelmeDor.VelretorMenuItem();
+      this.miNew = new TelmeDor.VelretorMenuItem();
       this.timer1 = new System.Windows.Forms.Timer();
       this.openFileDialog1 = new CalraDor.FileDialogOpenNew(this.components);
       this.saveFileDialog1 = new CalraDor.FileDialogSaveNew(this.components);
-      this.miClrScr = new TelmeDor.NctMenuItem();
-      this.miMarkMain = new TelmeDor.NctMenuItem();
-      this.miMarkVer = new TelmeDor.NctMenuItem();
-      this.miMarkHor = new TelmeDor.NctMenuItem();
-      this.miMarkHorSet = new TelmeDor.NctMenuItem();
-      this.miMark1px = new TelmeDor.NctMenuItem();
-      this.miMark5px = new TelmeDor.NctMenuItem();
-      this.miMark10px = new TelmeDor.NctMenuItem();
-      this.miMark25px = new TelmeDor.NctMenuItem();
-      this.miSaveData = new TelmeDor.NctMenuItem();
-      this.miOpenData = new TelmeDor.NctMenuItem();
-      this.miSaveDataBmp = new TelmeDor.NctMenuItem();
+      this.miClrScr = new TelmeDor.VelretorMenuItem();
+      this.miMarkMain = new TelmeDor.VelretorMenuItem();
+      this.miMarkVer = new TelmeDor.VelretorMenuItem();
+      this.miMarkHor = new TelmeDor.VelretorMenuItem();
+      this.miMarkHorSet = new TelmeDor.VelretorMenuItem();
+      this.miMark1px = new TelmeDor.VelretorMenuItem();
+      this.miMark5px = new TelmeDor.VelretorMenuItem();
+      this.miMark10px = new TelmeDor.VelretorMenuItem();
+      this.miMark25px = new TelmeDor.VelretorMenuItem();
+      this.miSaveData = new TelmeDor.VelretorMenuItem();
+      this.miOpenData = new TelmeDor.VelretorMenuItem();
+      this.miSaveDataBmp = new TelmeDor.VelretorMenuItem();
       this.ClientPanel.SuspendLayout();
       this.panelSide.SuspendLayout();
       this.DataPages.SuspendLayout();
@@ -2106,8 +2106,8 @@ namespace ServiceApps
       // button1
       //
       this.button1.BorderColor = System.Drawing.SystemColors.GrayText;
-      this.button1.BorderStyle = TelmeDor.NCTButton.tBorderStyle.plain;
-      this.button1.ButtonState = TelmeDor.NCTButton.tButtonState.focused;
+      this.button1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.plain;
+      this.button1.ButtonState = TelmeDor.VELRETORButton.tButtonState.focused;
       this.button1.Dock = System.Windows.Forms.DockStyle.Right;
       this.button1.ImageChangeClick = false;
       this.button1.ImageChecked = false;
@@ -2672,44 +2672,44 @@ namespace ServiceApps
       // miOpenSet
       //
       this.miOpenSet.Text = "Open Set.";
-      this.miOpenSet.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miOpenSet.Command += new TelmeDor.NctMenuItem.tCommand(this.miOpenSet_Command);
+      this.miOpenSet.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miOpenSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miOpenSet_Command);
       //
       // miSaveSet
       //
       this.miSaveSet.Text = "Save Set.";
-      this.miSaveSet.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miSaveSet.Command += new TelmeDor.NctMenuItem.tCommand(this.miSaveSet_Command);
+      this.miSaveSet.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miSaveSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miSaveSet_Command);
       //
       // miStart
       //
       this.miStart.Text = "Start";
-      this.miStart.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miStart.Command += new TelmeDor.NctMenuItem.tCommand(this.miStart_Command);
+      this.miStart.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miStart.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miStart_Command);
       //
       // miStop
       //
       this.miStop.Text = "Stop";
-      this.miStop.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miStop.Command += new TelmeDor.NctMenuItem.tCommand(this.miStop_Command);
+      this.miStop.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miStop.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miStop_Command);
       //
       // miSaveBmp
       //
       this.miSaveBmp.Text = "Save Bmp";
-      this.miSaveBmp.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miSaveBmp.Command += new TelmeDor.NctMenuItem.tCommand(this.miSaveBmp_Command);
+      this.miSaveBmp.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miSaveBmp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miSaveBmp_Command);
       //
       // miFit
       //
       this.miFit.Text = "Fit";
-      this.miFit.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miFit.Command += new TelmeDor.NctMenuItem.tCommand(this.miFit_Command);
+      this.miFit.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miFit.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miFit_Command);
       //
       // miNew
       //
       this.miNew.Text = "New";
-      this.miNew.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miNew.Command += new TelmeDor.NctMenuItem.tCommand(this.miNew_Command);
+      this.miNew.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miNew.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miNew_Command);
       //
       // timer1
       //
@@ -2732,8 +2732,8 @@ namespace ServiceApps
       // miClrScr
       //
       this.miClrScr.Text = "Clear Screen";
-      this.miClrScr.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miClrScr.Command += new TelmeDor.NctMenuItem.tCommand(this.miClrScr_Command);
+      this.miClrScr.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miClrScr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miClrScr_Command);
       //
       // miMarkMain
       //
@@ -2745,63 +2745,63 @@ namespace ServiceApps
       this.miMarkMain.MenuItems.Add(this.miMark10px);
       this.miMarkMain.MenuItems.Add(this.miMark25px);
       this.miMarkMain.Text = "Marker";
-      this.miMarkMain.Type = TelmeDor.NctMenuItem.tItemMode.popup;
+      this.miMarkMain.Type = TelmeDor.VelretorMenuItem.tItemMode.popup;
       //
       // miMarkVer
       //
       this.miMarkVer.Text = "Marker!Vertical";
-      this.miMarkVer.Type = TelmeDor.NctMenuItem.tItemMode.checkbox;
-      this.miMarkVer.Command += new TelmeDor.NctMenuItem.tCommand(this.miMarkVer_Command);
+      this.miMarkVer.Type = TelmeDor.VelretorMenuItem.tItemMode.checkbox;
+      this.miMarkVer.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMarkVer_Command);
       //
       // miMarkHor
       //
       this.miMarkHor.Text = "Marker!Horizont";
-      this.miMarkHor.Type = TelmeDor.NctMenuItem.tItemMode.checkbox;
-      this.miMarkHor.Command += new TelmeDor.NctMenuItem.tCommand(this.miMarkHor_Command);
+      this.miMarkHor.Type = TelmeDor.VelretorMenuItem.tItemMode.checkbox;
+      this.miMarkHor.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMarkHor_Command);
       //
       // miMarkHorSet
       //
       this.miMarkHorSet.Enabled = false;
       this.miMarkHorSet.Text = "Set HMarker";
-      this.miMarkHorSet.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miMarkHorSet.Command += new TelmeDor.NctMenuItem.tCommand(this.miMarkHorSet_Command);
+      this.miMarkHorSet.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miMarkHorSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMarkHorSet_Command);
       //
       // miMark1px
       //
       this.miMark1px.Checked = true;
       this.miMark1px.Text = "1 px";
-      this.miMark1px.Type = TelmeDor.NctMenuItem.tItemMode.radiobutton;
-      this.miMark1px.Command += new TelmeDor.NctMenuItem.tCommand(this.miMark1px_Command);
+      this.miMark1px.Type = TelmeDor.VelretorMenuItem.tItemMode.radiobutton;
+      this.miMark1px.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMark1px_Command);
       //
       // miMark5px
       //
       this.miMark5px.Text = "5 px";
-      this.miMark5px.Type = TelmeDor.NctMenuItem.tItemMode.radiobutton;
-      this.miMark5px.Command += new TelmeDor.NctMenuItem.tCommand(this.miMark5px_Command);
+      this.miMark5px.Type = TelmeDor.VelretorMenuItem.tItemMode.radiobutton;
+      this.miMark5px.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMark5px_Command);
       //
       // miMark10px
       //
       this.miMark10px.Text = "10 px";
-      this.miMark10px.Type = TelmeDor.NctMenuItem.tItemMode.radiobutton;
-      this.miMark10px.Command += new TelmeDor.NctMenuItem.tCommand(this.miMark10px_Command);
+      this.miMark10px.Type = TelmeDor.VelretorMenuItem.tItemMode.radiobutton;
+      this.miMark10px.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMark10px_Command);
       //
       // miMark25px
       //
       this.miMark25px.Text = "25 px";
-      this.miMark25px.Type = TelmeDor.NctMenuItem.tItemMode.radiobutton;
-      this.miMark25px.Command += new TelmeDor.NctMenuItem.tCommand(this.miMark25px_Command);
+      this.miMark25px.Type = TelmeDor.VelretorMenuItem.tItemMode.radiobutton;
+      this.miMark25px.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMark25px_Command);
       //
       // miSaveData
       //
       this.miSaveData.Text = "Save Data";
-      this.miSaveData.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miSaveData.Command += new TelmeDor.NctMenuItem.tCommand(this.miSaveData_Command);
+      this.miSaveData.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miSaveData.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miSaveData_Command);
       //
       // miOpenData
       //
       this.miOpenData.Text = "Open Data";
-      this.miOpenData.Type = TelmeDor.NctMenuItem.tItemMode.command;
-      this.miOpenData.Command += new TelmeDor.NctMenuItem.tCommand(this.miOpenData_Command);
+      this.miOpenData.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miOpenData.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miOpenData_Command);
       //
       // miSaveDataBmp
       //
@@ -2809,7 +2809,7 @@ namespace ServiceApps
       this.miSaveDataBmp.MenuItems.Add(this.miSaveData);
       this.miSaveDataBmp.MenuItems.Add(this.miOpenData);
       this.miSaveDataBmp.Text = "Save Data/Bmp";
-      this.miSaveDataBmp.Type = TelmeDor.NctMenuItem.tItemMode.popup;
+      this.miSaveDataBmp.Type = TelmeDor.VelretorMenuItem.tItemMode.popup;
 
       //
       // NewOscilloscopeForm
@@ -2839,7 +2839,7 @@ namespace ServiceApps
     private CalraDor.FileDialogOpenNew openFileDialog1;
     private CalraDor.FileDialogSaveNew saveFileDialog1;
     private System.Windows.Forms.Panel panelSide;
-    private TelmeDor.NCTButton button1;
+    private TelmeDor.VELRETORButton button1;
     private System.Windows.Forms.TabControl DataPages;
     private System.Windows.Forms.TabPage ChannelsPage;
     private System.Windows.Forms.TabPage TrigPage;
@@ -2873,28 +2873,28 @@ namespace ServiceApps
     private CheckBox readyBox;
     private CheckBox triggedBox;
     private OscilloscopeCtrl oscilloscopeCtrl1;
-    private TelmeDor.NctMenuItem miOpenSet;
-    private TelmeDor.NctMenuItem miSaveSet;
-    private TelmeDor.NctMenuItem miStart;
-    private TelmeDor.NctMenuItem miStop;
-    private TelmeDor.NctMenuItem miSaveBmp;
-    private TelmeDor.NctMenuItem miFit;
-    private TelmeDor.NctMenuItem miNew;
+    private TelmeDor.VelretorMenuItem miOpenSet;
+    private TelmeDor.VelretorMenuItem miSaveSet;
+    private TelmeDor.VelretorMenuItem miStart;
+    private TelmeDor.VelretorMenuItem miStop;
+    private TelmeDor.VelretorMenuItem miSaveBmp;
+    private TelmeDor.VelretorMenuItem miFit;
+    private TelmeDor.VelretorMenuItem miNew;
     private Timer timer1;
-    private TelmeDor.NctMenuItem miClrScr;
+    private TelmeDor.VelretorMenuItem miClrScr;
     
     private Label labelYsec;
-    private TelmeDor.NctMenuItem miMarkMain;
-    private TelmeDor.NctMenuItem miMarkVer;
-    private TelmeDor.NctMenuItem miMarkHor;
-    private TelmeDor.NctMenuItem miMarkHorSet;
-    private TelmeDor.NctMenuItem miMark1px;
-    private TelmeDor.NctMenuItem miMark5px;
-    private TelmeDor.NctMenuItem miMark10px;
-    private TelmeDor.NctMenuItem miMark25px;
-    private TelmeDor.NctMenuItem miSaveData;
-    private TelmeDor.NctMenuItem miSaveDataBmp;
-    private TelmeDor.NctMenuItem miOpenData;
+    private TelmeDor.VelretorMenuItem miMarkMain;
+    private TelmeDor.VelretorMenuItem miMarkVer;
+    private TelmeDor.VelretorMenuItem miMarkHor;
+    private TelmeDor.VelretorMenuItem miMarkHorSet;
+    private TelmeDor.VelretorMenuItem miMark1px;
+    private TelmeDor.VelretorMenuItem miMark5px;
+    private TelmeDor.VelretorMenuItem miMark10px;
+    private TelmeDor.VelretorMenuItem miMark25px;
+    private TelmeDor.VelretorMenuItem miSaveData;
+    private TelmeDor.VelretorMenuItem miSaveDataBmp;
+    private TelmeDor.VelretorMenuItem miOpenData;
 
     private Label labelMarkZVal;
     private Label labelMarkZ;
@@ -2913,14 +2913,14 @@ namespace ServiceApps
 
     private Label labelChDiff;
     private Label labelChValtext;
-    private TelmeDor.NCTLabel labelCh1color;
-    private TelmeDor.NCTLabel labelCh2color;
-    private TelmeDor.NCTLabel labelCh3color;
-    private TelmeDor.NCTLabel labelCh4color;
-    private TelmeDor.NCTLabel labelCh5color;
-    private TelmeDor.NCTLabel labelCh6color;
-    private TelmeDor.NCTLabel labelCh7color;
-    private TelmeDor.NCTLabel labelCh8color;
+    private TelmeDor.VELRETORLabel labelCh1color;
+    private TelmeDor.VELRETORLabel labelCh2color;
+    private TelmeDor.VELRETORLabel labelCh3color;
+    private TelmeDor.VELRETORLabel labelCh4color;
+    private TelmeDor.VELRETORLabel labelCh5color;
+    private TelmeDor.VELRETORLabel labelCh6color;
+    private TelmeDor.VELRETORLabel labelCh7color;
+    private TelmeDor.VELRETORLabel labelCh8color;
 
     private TelmeDor.UpDownControl upDownCH;
     private TelmeDor.UpDownControl upDownTrigger;

@@ -18,7 +18,7 @@ namespace ServiceApps
         readonly int maxNr;
         private System.Windows.Forms.Label label;
         private NumericTextBox textBox;
-        private NCTLabel[] labelValue;
+        private VELRETORLabel[] labelValue;
         private SwitchControl[] bitsValue;
         private uint param1;
         private uint param2;
@@ -36,15 +36,15 @@ namespace ServiceApps
 
         private System.ComponentModel.IContainer components;
 
-        private NctMenuItem miNew;
-        private NctMenuItem miOpen;
-        private NctMenuItem miSave;
-        private NctMenuItem miFullSym;
-        private NctMenuItem miSym5;
-        private NctMenuItem miSym6;
-        private NctMenuItem miSym7;
-        private NctMenuItem miSym8;
-        private NctMenuItem miSym9;
+        private VelretorMenuItem miNew;
+        private VelretorMenuItem miOpen;
+        private VelretorMenuItem miSave;
+        private VelretorMenuItem miFullSym;
+        private VelretorMenuItem miSym5;
+        private VelretorMenuItem miSym6;
+        private VelretorMenuItem miSym7;
+        private VelretorMenuItem miSym8;
+        private VelretorMenuItem miSym9;
         private AnalPickBoxes analPickBoxes1;
         private FileDialogOpenNew ofd;
         private FileDialogSaveNew sfd;
@@ -53,7 +53,7 @@ namespace ServiceApps
         {
             maxNr       = 18;
             label       = new System.Windows.Forms.Label();
-            labelValue  = new NCTLabel[18];
+            labelValue  = new VELRETORLabel[18];
             bitsValue   = new SwitchControl[18];
             strPathFile = "";
             strCap      = "Sym Analyser";
@@ -110,12 +110,12 @@ namespace ServiceApps
                 {
                     distanceTop = 0;
                 }
-                labelValue[i] = new NCTLabel();
+                labelValue[i] = new VELRETORLabel();
                 labelValue[i].Name = i.ToString();
                 labelValue[i].Click += new EventHandler(NewSymIOTest_Click);
                 labelValue[i].MouseDown += new MouseEventHandler(labelValue_MouseDown);
                 labelValue[i].DoubleClick += new EventHandler(labelValue_DoubleClick);
-                labelValue[i].TextAlign = NCTLabel.tTextAlign.MiddleCenter;
+                labelValue[i].TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
                 labelValue[i].Bounds = new Rectangle(widthPBox, distanceTop + i * offsetH + 1, 100, offsetH - 3);
                 labelValue[i].Text = "-";
                 if (ScrollWithCaption)
@@ -155,14 +155,14 @@ namespace ServiceApps
             }
             ResumeLayout(false);
 
-            TimerTick += new NCTFormPanel.TimerEvent(NewSymIOTest_TimerTick);
+            TimerTick += new VELRETORFormPanel.TimerEvent(NewSymIOTest_TimerTick);
             SetMyFormStyle();
             SendShowKeyboardVisible = true;
             ServiceWindow = true;
             EnableCaptionTextCutoff = true;
 
             SetLanguageModified();
-            miSym9.Command += new NctMenuItem.tCommand(miSym9_Command);
+            miSym9.Command += new VelretorMenuItem.tCommand(miSym9_Command);
         }
 
         public override void DoResizeControls()
@@ -511,7 +511,7 @@ namespace ServiceApps
                 {
                     if (Common.State.NCAccessProtect[(int)DirID.plum])
                     {
-                        NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc12_SVRC);
+                        VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc12_SVRC);
                         e.Cancel = true;
                         return;
                     }
@@ -548,7 +548,7 @@ namespace ServiceApps
                         {
                             if (Common.State.NCAccessProtect[(int)DirID.plum])
                             {
-                                NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc12_SVRC);
+                                VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc12_SVRC);
                                 return;
                             }
                             int mod = analPickBoxes1.Boxes[index].GetBitBoxIndex % 3;
@@ -582,7 +582,7 @@ namespace ServiceApps
                                     }
                                     catch
                                     {
-                                        NCTMessageBox.Show(this, strErrVal);
+                                        VELRETORMessageBox.Show(this, strErrVal);
                                         return;
                                     }
                                     int pos = 31 - Convert.ToInt32(analPickBoxes1.Boxes[index].p2box.Text);
@@ -612,7 +612,7 @@ namespace ServiceApps
                                     }
                                     catch
                                     {
-                                        NCTMessageBox.Show(this, strErrVal);
+                                        VELRETORMessageBox.Show(this, strErrVal);
                                         return;
                                     }
                                     Direct.PLC.Registers.PlcSetDouble(boxindex, dvalue);
@@ -632,7 +632,7 @@ namespace ServiceApps
                                     }
                                     catch
                                     {
-                                        NCTMessageBox.Show(this, strErrVal);
+                                        VELRETORMessageBox.Show(this, strErrVal);
                                         return;
                                     }
                                     Direct.PLC.Registers.PlcSetReg(boxindex, register);
@@ -656,7 +656,7 @@ namespace ServiceApps
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(this, ex.Message, strErr);
+                VELRETORMessageBox.Show(this, ex.Message, strErr);
             }
         }
         #endregion
@@ -760,7 +760,7 @@ namespace ServiceApps
             }
             catch
             {
-                NCTMessageBox.Show(this, strCap + ": " + strErrOpen);
+                VELRETORMessageBox.Show(this, strCap + ": " + strErrOpen);
             }
         }
         private void miSave_Command()
@@ -773,7 +773,7 @@ namespace ServiceApps
 
                     if ((exists == true) && (Common.State.NCAccessProtect[(int)DirID.ncdisk]))
                     {
-                        NCTMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+                        VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;
                     }
                     using (var writeFile = new StreamWriter(sfd.FileName))
@@ -781,11 +781,11 @@ namespace ServiceApps
                         analPickBoxes1.Save(writeFile);
                         Text = strCap + " - " + sfd.FileName;
                     }
-                    NCTEventClass.EventFileModifiedFire(sfd.FileName, exists);
+                    VELRETOREventClass.EventFileModifiedFire(sfd.FileName, exists);
                 }
                 catch
                 {
-                    NCTMessageBox.Show(this, strCap + ": " + strErrSave);
+                    VELRETORMessageBox.Show(this, strCap + ": " + strErrSave);
                 }
             }
         }
@@ -821,15 +821,15 @@ namespace ServiceApps
         private void InitializeComponent()
         {
             this.components = new Container();
-            this.miNew = new NctMenuItem();
-            this.miOpen = new NctMenuItem();
-            this.miSave = new NctMenuItem();
-            this.miFullSym = new NctMenuItem();
-            this.miSym5 = new NctMenuItem();
-            this.miSym6 = new NctMenuItem();
-            this.miSym7 = new NctMenuItem();
-            this.miSym8 = new NctMenuItem();
-            this.miSym9 = new NctMenuItem();
+            this.miNew = new VelretorMenuItem();
+            this.miOpen = new VelretorMenuItem();
+            this.miSave = new VelretorMenuItem();
+            this.miFullSym = new VelretorMenuItem();
+            this.miSym5 = new VelretorMenuItem();
+            this.miSym6 = new VelretorMenuItem();
+            this.miSym7 = new VelretorMenuItem();
+            this.miSym8 = new VelretorMenuItem();
+            this.miSym9 = new VelretorMenuItem();
             this.analPickBoxes1 = new AnalPickBoxes();
             this.ofd = new CalraDor.FileDialogOpenNew( this.components );
             this.sfd = new CalraDor.FileDialogSaveNew( this.components );
@@ -848,29 +848,29 @@ namespace ServiceApps
             // 
             this.miNew.MenuImage = null;
             this.miNew.Text = "New";
-            this.miNew.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-            this.miNew.Command += new TelmeDor.NctMenuItem.tCommand( this.miNew_Command );
+            this.miNew.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+            this.miNew.Command += new TelmeDor.VelretorMenuItem.tCommand( this.miNew_Command );
             // 
             // miOpen
             // 
             this.miOpen.MenuImage = null;
             this.miOpen.Text = "Open";
-            this.miOpen.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-            this.miOpen.Command += new TelmeDor.NctMenuItem.tCommand( this.miOpen_Command );
+            this.miOpen.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+            this.miOpen.Command += new TelmeDor.VelretorMenuItem.tCommand( this.miOpen_Command );
             // 
             // miSave
             // 
             this.miSave.MenuImage = null;
             this.miSave.Text = "Save";
-            this.miSave.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-            this.miSave.Command += new TelmeDor.NctMenuItem.tCommand( this.miSave_Command );
+            this.miSave.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+            this.miSave.Command += new TelmeDor.VelretorMenuItem.tCommand( this.miSave_Command );
             // 
             // miFullSym
             // 
             this.miFullSym.MenuImage = null;
             this.miFullSym.Text = "Full IO";
-            this.miFullSym.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-            this.miFullSym.Command += new TelmeDor.NctMenuItem.tCommand( this.miFullSym_Command );
+            this.miFullSym.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+            this.miFullSym.Command += new TelmeDor.VelretorMenuItem.tCommand( this.miFullSym_Command );
             // 
             // analPickBoxes1
             // 

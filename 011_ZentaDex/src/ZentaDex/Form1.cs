@@ -48,15 +48,15 @@ namespace ZentaDex
 		private const int maxRowCount = 19;
 
 		private System.ComponentModel.IContainer components;
-		private NctMenuItem miWatch;
-		private NctMenuItem miTrace;
-		private NctMenuItem miRemote;
-		private NctMenuItem menuItem4;
-		private NctMenuItem menuItem5;
-		private NctMenuItem menuItem6;
-		private NctMenuItem menuItem7;
-		private NctMenuItem miDebugInfo;
-		private NctMenuItem miPuffer;
+		private VelretorMenuItem miWatch;
+		private VelretorMenuItem miTrace;
+		private VelretorMenuItem miRemote;
+		private VelretorMenuItem menuItem4;
+		private VelretorMenuItem menuItem5;
+		private VelretorMenuItem menuItem6;
+		private VelretorMenuItem menuItem7;
+		private VelretorMenuItem miDebugInfo;
+		private VelretorMenuItem miPuffer;
 		private DataListView RtStatusList;
 		private DataListView PhysAxisList;
 		private System.Windows.Forms.Panel BtnPanel;
@@ -895,7 +895,7 @@ namespace ZentaDex
 				CMessages.SetMsgFromCSharp(0, 9, 902, 21, 0, 0, 0d, "Err miDebugInfo:" + s_ErrorMessage);
 				try
 				{
-					NCTMessageBox.Show(this,"Open error\r\n" + s_ErrorMessage);
+					VELRETORMessageBox.Show(this,"Open error\r\n" + s_ErrorMessage);
 				}
 				catch
 				{
@@ -917,15 +917,15 @@ namespace ZentaDex
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-			this.miWatch = new TelmeDor.NctMenuItem();
-			this.miTrace = new TelmeDor.NctMenuItem();
-			this.miRemote = new TelmeDor.NctMenuItem();
-			this.menuItem4 = new TelmeDor.NctMenuItem();
-			this.menuItem5 = new TelmeDor.NctMenuItem();
-			this.menuItem6 = new TelmeDor.NctMenuItem();
-			this.menuItem7 = new TelmeDor.NctMenuItem();
-			this.miDebugInfo = new TelmeDor.NctMenuItem();
-			this.miPuffer = new TelmeDor.NctMenuItem();
+			this.miWatch = new TelmeDor.VelretorMenuItem();
+			this.miTrace = new TelmeDor.VelretorMenuItem();
+			this.miRemote = new TelmeDor.VelretorMenuItem();
+			this.menuItem4 = new TelmeDor.VelretorMenuItem();
+			this.menuItem5 = new TelmeDor.VelretorMenuItem();
+			this.menuItem6 = new TelmeDor.VelretorMenuItem();
+			this.menuItem7 = new TelmeDor.VelretorMenuItem();
+			this.miDebugInfo = new TelmeDor.VelretorMenuItem();
+			this.miPuffer = new TelmeDor.VelretorMenuItem();
 			this.StopRtButton = new CalraDor.BtnIcon(this.components);
 			this.StartRtButton = new CalraDor.BtnIcon(this.components);
 			this.RtStatusList = new TelmeDor.DataListView();
@@ -969,61 +969,61 @@ namespace ZentaDex
 			// 
 			this.miWatch.MenuImage = null;
 			this.miWatch.Text = "Watch ablak";
-			this.miWatch.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-			this.miWatch.Command += new TelmeDor.NctMenuItem.tCommand(this.miWatch_Command);
+			this.miWatch.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miWatch.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miWatch_Command);
 			// 
 			// miTrace
 			// 
 			this.miTrace.MenuImage = null;
 			this.miTrace.Text = "Trace";
-			this.miTrace.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-			this.miTrace.Command += new TelmeDor.NctMenuItem.tCommand(this.miTrace_Command);
+			this.miTrace.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miTrace.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miTrace_Command);
 			// 
 			// miRemote
 			// 
 			this.miRemote.MenuImage = null;
 			this.miRemote.Text = "Remote Ctrl";
-			this.miRemote.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-			this.miRemote.Command += new TelmeDor.NctMenuItem.tCommand(this.miRemote_Command);
+			this.miRemote.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miRemote.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miRemote_Command);
 			// 
 			// menuItem4
 			// 
 			this.menuItem4.MenuImage = null;
 			this.menuItem4.Text = "";
-			this.menuItem4.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
+			this.menuItem4.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// menuItem5
 			// 
 			this.menuItem5.MenuImage = null;
 			this.menuItem5.Text = "";
-			this.menuItem5.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
+			this.menuItem5.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// menuItem6
 			// 
 			this.menuItem6.MenuImage = null;
 			this.menuItem6.Text = "";
-			this.menuItem6.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
+			this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// menuItem7
 			// 
 			this.menuItem7.MenuImage = null;
 			this.menuItem7.Text = "";
-			this.menuItem7.Type = TelmeDor.NctMenuItem.tItemMode.Check;
-			this.menuItem7.Command += new TelmeDor.NctMenuItem.tCommand(this.miNoFormat_Command);
+			this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
+			this.menuItem7.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miNoFormat_Command);
 			// 
 			// miDebugInfo
 			// 
 			this.miDebugInfo.MenuImage = null;
 			this.miDebugInfo.Text = "Debug Info";
-			this.miDebugInfo.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-			this.miDebugInfo.Command += new TelmeDor.NctMenuItem.tCommand(this.miDebugInfo_Command);
+			this.miDebugInfo.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miDebugInfo.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miDebugInfo_Command);
 			// 
 			// miPuffer
 			// 
 			this.miPuffer.MenuImage = null;
 			this.miPuffer.Text = "Buffer watch";
-			this.miPuffer.Type = TelmeDor.NctMenuItem.tItemMode.Normal;
-			this.miPuffer.Command += new TelmeDor.NctMenuItem.tCommand(this.miPuffer_Command);
+			this.miPuffer.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miPuffer.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miPuffer_Command);
 			// 
 			// StopRtButton
 			// 

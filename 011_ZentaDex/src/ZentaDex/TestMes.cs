@@ -20,78 +20,78 @@ namespace ZentaDex
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.DataGrid dGrAx;
-		private TelmeDor.NctMenuItem menuAxis;
-		private TelmeDor.NctMenuItem menuSpindle;
-		private TelmeDor.NctMenuItem menuAxStatus;
-		private TelmeDor.NctMenuItem menuAxComPos;
-		private TelmeDor.NctMenuItem menuAxActPos;
-		private TelmeDor.NctMenuItem menuAxFolErr; 
-		private TelmeDor.NctMenuItem menuAxComVel;
-		private TelmeDor.NctMenuItem menuAxComm;
-		private TelmeDor.NctMenuItem menuAxPosErr;
-		private TelmeDor.NctMenuItem menuAxTacho;
-		private TelmeDor.NctMenuItem menuAxRotPos;
-		private TelmeDor.NctMenuItem menuAxPerPos;
-		private TelmeDor.NctMenuItem menuAxMSDiff;
-		private TelmeDor.NctMenuItem menuAxCurVal;
-		private TelmeDor.NctMenuItem menuAxCurLimit;
-		private TelmeDor.NctMenuItem menuAxCircVal;
-		private TelmeDor.NctMenuItem menuAxVisible;
-		private TelmeDor.NctMenuItem menuAxMtnDis;
-		private TelmeDor.NctMenuItem menuAxLock;
-		private TelmeDor.NctMenuItem menuAxSupMaster;
-		private TelmeDor.NctMenuItem menuAxMMI;
-		private TelmeDor.NctMenuItem menuAxCalcPos;
-		private TelmeDor.NctMenuItem menuAxRefOK;
-		private TelmeDor.NctMenuItem menuSpRefOK;
+		private TelmeDor.VelretorMenuItem menuAxis;
+		private TelmeDor.VelretorMenuItem menuSpindle;
+		private TelmeDor.VelretorMenuItem menuAxStatus;
+		private TelmeDor.VelretorMenuItem menuAxComPos;
+		private TelmeDor.VelretorMenuItem menuAxActPos;
+		private TelmeDor.VelretorMenuItem menuAxFolErr; 
+		private TelmeDor.VelretorMenuItem menuAxComVel;
+		private TelmeDor.VelretorMenuItem menuAxComm;
+		private TelmeDor.VelretorMenuItem menuAxPosErr;
+		private TelmeDor.VelretorMenuItem menuAxTacho;
+		private TelmeDor.VelretorMenuItem menuAxRotPos;
+		private TelmeDor.VelretorMenuItem menuAxPerPos;
+		private TelmeDor.VelretorMenuItem menuAxMSDiff;
+		private TelmeDor.VelretorMenuItem menuAxCurVal;
+		private TelmeDor.VelretorMenuItem menuAxCurLimit;
+		private TelmeDor.VelretorMenuItem menuAxCircVal;
+		private TelmeDor.VelretorMenuItem menuAxVisible;
+		private TelmeDor.VelretorMenuItem menuAxMtnDis;
+		private TelmeDor.VelretorMenuItem menuAxLock;
+		private TelmeDor.VelretorMenuItem menuAxSupMaster;
+		private TelmeDor.VelretorMenuItem menuAxMMI;
+		private TelmeDor.VelretorMenuItem menuAxCalcPos;
+		private TelmeDor.VelretorMenuItem menuAxRefOK;
+		private TelmeDor.VelretorMenuItem menuSpRefOK;
 		private Label label1;
 		private Label label2;
 		private System.Windows.Forms.DataGrid dGrSp;
-		private TelmeDor.NctMenuItem menuSpStatus;
-		private TelmeDor.NctMenuItem menuSpNSet;
-		private TelmeDor.NctMenuItem menuSpNAkt;
-		private TelmeDor.NctMenuItem menuSpImpPos;
-		private TelmeDor.NctMenuItem menuSpComPos;
-		private TelmeDor.NctMenuItem menuSpActPos;
-		private TelmeDor.NctMenuItem menuSpFolErr;
-		private TelmeDor.NctMenuItem menuSpComVel;
-		private TelmeDor.NctMenuItem menuSpComm;
-		private TelmeDor.NctMenuItem menuSpPosErr; 
-		private TelmeDor.NctMenuItem menuSpMotDrvRPM;
-		private TelmeDor.NctMenuItem menuSpMotDrvAbsCurr;
-		private TelmeDor.NctMenuItem menuSpMotDrvBusVolt;
-		private TelmeDor.NctMenuItem menuSpMotDrvMotTemp;
-		private TelmeDor.NctMenuItem menuSpMotDrvMotPwr;
-		private TelmeDor.NctMenuItem miGridT;
-		private TelmeDor.NctMenuItem miTest4;
-		private TelmeDor.NctMenuItem miTest5;
-		private TelmeDor.NctMenuItem miTest6;
-		private TelmeDor.NctMenuItem miTest7;
-		private TelmeDor.NctMenuItem miTest8;
-		private TelmeDor.NctMenuItem miTest9;
-		private TelmeDor.NctMenuItem menuAxPhaseShift;
-		private TelmeDor.NctMenuItem menuAxTachoReal;
-		private TelmeDor.NctMenuItem menuSpSyncErr;
-		private TelmeDor.NctMenuItem menuSpPhShift;
-		private TelmeDor.NctMenuItem menuSpRndNum;
+		private TelmeDor.VelretorMenuItem menuSpStatus;
+		private TelmeDor.VelretorMenuItem menuSpNSet;
+		private TelmeDor.VelretorMenuItem menuSpNAkt;
+		private TelmeDor.VelretorMenuItem menuSpImpPos;
+		private TelmeDor.VelretorMenuItem menuSpComPos;
+		private TelmeDor.VelretorMenuItem menuSpActPos;
+		private TelmeDor.VelretorMenuItem menuSpFolErr;
+		private TelmeDor.VelretorMenuItem menuSpComVel;
+		private TelmeDor.VelretorMenuItem menuSpComm;
+		private TelmeDor.VelretorMenuItem menuSpPosErr; 
+		private TelmeDor.VelretorMenuItem menuSpMotDrvRPM;
+		private TelmeDor.VelretorMenuItem menuSpMotDrvAbsCurr;
+		private TelmeDor.VelretorMenuItem menuSpMotDrvBusVolt;
+		private TelmeDor.VelretorMenuItem menuSpMotDrvMotTemp;
+		private TelmeDor.VelretorMenuItem menuSpMotDrvMotPwr;
+		private TelmeDor.VelretorMenuItem miGridT;
+		private TelmeDor.VelretorMenuItem miTest4;
+		private TelmeDor.VelretorMenuItem miTest5;
+		private TelmeDor.VelretorMenuItem miTest6;
+		private TelmeDor.VelretorMenuItem miTest7;
+		private TelmeDor.VelretorMenuItem miTest8;
+		private TelmeDor.VelretorMenuItem miTest9;
+		private TelmeDor.VelretorMenuItem menuAxPhaseShift;
+		private TelmeDor.VelretorMenuItem menuAxTachoReal;
+		private TelmeDor.VelretorMenuItem menuSpSyncErr;
+		private TelmeDor.VelretorMenuItem menuSpPhShift;
+		private TelmeDor.VelretorMenuItem menuSpRndNum;
 
 
         private TelmeDor.TouchSplitter splitter1;
         private Panel panel1;
         private Panel panel2;
-        private NctMenuItem menuAxDualPosErr;
-        private NctMenuItem menuAxDualPosVal;
-        private NctMenuItem menuAxMaxEPosEr;
-        private NctMenuItem menuSpMaxEPosEr;
-        private NctMenuItem menuAxCompBacklash;
-        private NctMenuItem menuAxCompPitch;
-        private NctMenuItem menuAxCompStraight;
-        private NctMenuItem menuAxComp5D;
-        private NctMenuItem menuAxMotDrvRPM;
-        private NctMenuItem menuAxMotDrvAbsCurr;
-        private NctMenuItem menuAxMotDrvBusVolt;
-        private NctMenuItem menuAxMotDrvMotTemp;
-        private NctMenuItem menuAxMotDrvMotPwr;
+        private VelretorMenuItem menuAxDualPosErr;
+        private VelretorMenuItem menuAxDualPosVal;
+        private VelretorMenuItem menuAxMaxEPosEr;
+        private VelretorMenuItem menuSpMaxEPosEr;
+        private VelretorMenuItem menuAxCompBacklash;
+        private VelretorMenuItem menuAxCompPitch;
+        private VelretorMenuItem menuAxCompStraight;
+        private VelretorMenuItem menuAxComp5D;
+        private VelretorMenuItem menuAxMotDrvRPM;
+        private VelretorMenuItem menuAxMotDrvAbsCurr;
+        private VelretorMenuItem menuAxMotDrvBusVolt;
+        private VelretorMenuItem menuAxMotDrvMotTemp;
+        private VelretorMenuItem menuAxMotDrvMotPwr;
 
 
         private System.Collections.ArrayList listAx;
@@ -126,7 +126,7 @@ namespace ZentaDex
             this.Text = "TestMes";
             AlnoTo.Measure.Axes.EventAxData += new AlnoTo.Measure.Axes.AxDataDelegate(this.RefreshAx);
             AlnoTo.Measure.Spindles.EventSpData += new AlnoTo.Measure.Spindles.SpDataDelegate(this.RefreshSp);
-            base.TimerTick += new NCTFormPanel.TimerEvent(this.TestMes_TimerTick);
+            base.TimerTick += new VELRETORFormPanel.TimerEvent(this.TestMes_TimerTick);
 
             this.bsAx.DataSource = this.listAx;
             this.bsSp.DataSource = this.listSp;
@@ -1056,73 +1056,73 @@ namespace ZentaDex
 		private void InitializeComponent()
 		{
 			this.dGrAx = new System.Windows.Forms.DataGrid();
-			this.menuAxis = new TelmeDor.NctMenuItem();
-			this.menuAxStatus = new TelmeDor.NctMenuItem();
-			this.menuAxComPos = new TelmeDor.NctMenuItem();
-			this.menuAxActPos = new TelmeDor.NctMenuItem();
-			this.menuAxCalcPos = new TelmeDor.NctMenuItem();
-			this.menuAxFolErr = new TelmeDor.NctMenuItem();
-			this.menuAxComVel = new TelmeDor.NctMenuItem();
-			this.menuAxComm = new TelmeDor.NctMenuItem();
-			this.menuAxPosErr = new TelmeDor.NctMenuItem();
-			this.menuAxTacho = new TelmeDor.NctMenuItem();
-			this.menuAxRotPos = new TelmeDor.NctMenuItem();
-			this.menuAxPerPos = new TelmeDor.NctMenuItem();
-            this.menuAxDualPosErr = new TelmeDor.NctMenuItem();
-            this.menuAxDualPosVal = new TelmeDor.NctMenuItem();
-			this.menuAxMSDiff = new TelmeDor.NctMenuItem();
-			this.menuAxPhaseShift = new TelmeDor.NctMenuItem();
-			this.menuAxMaxEPosEr =new TelmeDor.NctMenuItem();
-			this.menuAxTachoReal = new TelmeDor.NctMenuItem();
-			this.menuAxCurVal = new TelmeDor.NctMenuItem();
-			this.menuAxCurLimit = new TelmeDor.NctMenuItem();
-			this.menuAxCircVal = new TelmeDor.NctMenuItem();
-			this.menuAxVisible = new TelmeDor.NctMenuItem();
-			this.menuAxMtnDis = new TelmeDor.NctMenuItem();
-			this.menuAxLock = new TelmeDor.NctMenuItem();
-			this.menuAxSupMaster = new TelmeDor.NctMenuItem();
-			this.menuAxMMI = new TelmeDor.NctMenuItem();
-			this.menuAxRefOK = new TelmeDor.NctMenuItem();
-			this.menuSpRefOK = new TelmeDor.NctMenuItem();
-            this.menuAxCompBacklash = new TelmeDor.NctMenuItem();
-            this.menuAxCompPitch = new TelmeDor.NctMenuItem();
-            this.menuAxCompStraight = new TelmeDor.NctMenuItem();
-            this.menuAxComp5D = new TelmeDor.NctMenuItem();
-            this.menuAxMotDrvRPM = new TelmeDor.NctMenuItem();
-            this.menuAxMotDrvAbsCurr = new TelmeDor.NctMenuItem();
-            this.menuAxMotDrvBusVolt = new TelmeDor.NctMenuItem();
-            this.menuAxMotDrvMotTemp = new TelmeDor.NctMenuItem();
-            this.menuAxMotDrvMotPwr = new TelmeDor.NctMenuItem();
-			this.menuSpindle = new TelmeDor.NctMenuItem();
-            this.menuSpStatus = new TelmeDor.NctMenuItem();
-            this.menuSpNSet = new TelmeDor.NctMenuItem();
-            this.menuSpNAkt = new TelmeDor.NctMenuItem();
-            this.menuSpImpPos = new TelmeDor.NctMenuItem();
-            this.menuSpComPos = new TelmeDor.NctMenuItem();
-			this.menuSpActPos = new TelmeDor.NctMenuItem();
-			this.menuSpFolErr = new TelmeDor.NctMenuItem();
-            this.menuSpComVel = new TelmeDor.NctMenuItem();
-            this.menuSpComm = new TelmeDor.NctMenuItem();
-			this.menuSpPosErr = new TelmeDor.NctMenuItem();
-			this.menuSpSyncErr = new TelmeDor.NctMenuItem();
-			this.menuSpPhShift = new TelmeDor.NctMenuItem();
-			this.menuSpRndNum = new TelmeDor.NctMenuItem();
-            this.menuSpMaxEPosEr = new TelmeDor.NctMenuItem();
-            this.menuSpMotDrvRPM = new TelmeDor.NctMenuItem();
-            this.menuSpMotDrvAbsCurr = new TelmeDor.NctMenuItem();
-            this.menuSpMotDrvBusVolt = new TelmeDor.NctMenuItem();
-            this.menuSpMotDrvMotTemp = new TelmeDor.NctMenuItem();
-            this.menuSpMotDrvMotPwr = new TelmeDor.NctMenuItem();
+			this.menuAxis = new TelmeDor.VelretorMenuItem();
+			this.menuAxStatus = new TelmeDor.VelretorMenuItem();
+			this.menuAxComPos = new TelmeDor.VelretorMenuItem();
+			this.menuAxActPos = new TelmeDor.VelretorMenuItem();
+			this.menuAxCalcPos = new TelmeDor.VelretorMenuItem();
+			this.menuAxFolErr = new TelmeDor.VelretorMenuItem();
+			this.menuAxComVel = new TelmeDor.VelretorMenuItem();
+			this.menuAxComm = new TelmeDor.VelretorMenuItem();
+			this.menuAxPosErr = new TelmeDor.VelretorMenuItem();
+			this.menuAxTacho = new TelmeDor.VelretorMenuItem();
+			this.menuAxRotPos = new TelmeDor.VelretorMenuItem();
+			this.menuAxPerPos = new TelmeDor.VelretorMenuItem();
+            this.menuAxDualPosErr = new TelmeDor.VelretorMenuItem();
+            this.menuAxDualPosVal = new TelmeDor.VelretorMenuItem();
+			this.menuAxMSDiff = new TelmeDor.VelretorMenuItem();
+			this.menuAxPhaseShift = new TelmeDor.VelretorMenuItem();
+			this.menuAxMaxEPosEr =new TelmeDor.VelretorMenuItem();
+			this.menuAxTachoReal = new TelmeDor.VelretorMenuItem();
+			this.menuAxCurVal = new TelmeDor.VelretorMenuItem();
+			this.menuAxCurLimit = new TelmeDor.VelretorMenuItem();
+			this.menuAxCircVal = new TelmeDor.VelretorMenuItem();
+			this.menuAxVisible = new TelmeDor.VelretorMenuItem();
+			this.menuAxMtnDis = new TelmeDor.VelretorMenuItem();
+			this.menuAxLock = new TelmeDor.VelretorMenuItem();
+			this.menuAxSupMaster = new TelmeDor.VelretorMenuItem();
+			this.menuAxMMI = new TelmeDor.VelretorMenuItem();
+			this.menuAxRefOK = new TelmeDor.VelretorMenuItem();
+			this.menuSpRefOK = new TelmeDor.VelretorMenuItem();
+            this.menuAxCompBacklash = new TelmeDor.VelretorMenuItem();
+            this.menuAxCompPitch = new TelmeDor.VelretorMenuItem();
+            this.menuAxCompStraight = new TelmeDor.VelretorMenuItem();
+            this.menuAxComp5D = new TelmeDor.VelretorMenuItem();
+            this.menuAxMotDrvRPM = new TelmeDor.VelretorMenuItem();
+            this.menuAxMotDrvAbsCurr = new TelmeDor.VelretorMenuItem();
+            this.menuAxMotDrvBusVolt = new TelmeDor.VelretorMenuItem();
+            this.menuAxMotDrvMotTemp = new TelmeDor.VelretorMenuItem();
+            this.menuAxMotDrvMotPwr = new TelmeDor.VelretorMenuItem();
+			this.menuSpindle = new TelmeDor.VelretorMenuItem();
+            this.menuSpStatus = new TelmeDor.VelretorMenuItem();
+            this.menuSpNSet = new TelmeDor.VelretorMenuItem();
+            this.menuSpNAkt = new TelmeDor.VelretorMenuItem();
+            this.menuSpImpPos = new TelmeDor.VelretorMenuItem();
+            this.menuSpComPos = new TelmeDor.VelretorMenuItem();
+			this.menuSpActPos = new TelmeDor.VelretorMenuItem();
+			this.menuSpFolErr = new TelmeDor.VelretorMenuItem();
+            this.menuSpComVel = new TelmeDor.VelretorMenuItem();
+            this.menuSpComm = new TelmeDor.VelretorMenuItem();
+			this.menuSpPosErr = new TelmeDor.VelretorMenuItem();
+			this.menuSpSyncErr = new TelmeDor.VelretorMenuItem();
+			this.menuSpPhShift = new TelmeDor.VelretorMenuItem();
+			this.menuSpRndNum = new TelmeDor.VelretorMenuItem();
+            this.menuSpMaxEPosEr = new TelmeDor.VelretorMenuItem();
+            this.menuSpMotDrvRPM = new TelmeDor.VelretorMenuItem();
+            this.menuSpMotDrvAbsCurr = new TelmeDor.VelretorMenuItem();
+            this.menuSpMotDrvBusVolt = new TelmeDor.VelretorMenuItem();
+            this.menuSpMotDrvMotTemp = new TelmeDor.VelretorMenuItem();
+            this.menuSpMotDrvMotPwr = new TelmeDor.VelretorMenuItem();
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
 			this.dGrSp = new System.Windows.Forms.DataGrid();
-			this.miGridT = new TelmeDor.NctMenuItem();
-			this.miTest4 = new TelmeDor.NctMenuItem();
-			this.miTest5 = new TelmeDor.NctMenuItem();
-			this.miTest6 = new TelmeDor.NctMenuItem();
-			this.miTest7 = new TelmeDor.NctMenuItem();
-			this.miTest8 = new TelmeDor.NctMenuItem();
-			this.miTest9 = new TelmeDor.NctMenuItem();
+			this.miGridT = new TelmeDor.VelretorMenuItem();
+			this.miTest4 = new TelmeDor.VelretorMenuItem();
+			this.miTest5 = new TelmeDor.VelretorMenuItem();
+			this.miTest6 = new TelmeDor.VelretorMenuItem();
+			this.miTest7 = new TelmeDor.VelretorMenuItem();
+			this.miTest8 = new TelmeDor.VelretorMenuItem();
+			this.miTest9 = new TelmeDor.VelretorMenuItem();
 			this.splitter1 = new TelmeDor.TouchSplitter();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.panel2 = new System.Windows.Forms.Panel();
@@ -1214,259 +1214,259 @@ namespace ZentaDex
                                     this.menuAxMotDrvMotPwr,
 									this.menuAxMotDrvBusVolt});
 			this.menuAxis.Text = "Axis";
-			this.menuAxis.Type = TelmeDor.NctMenuItem.tItemMode.radioBtn;
+			this.menuAxis.Type = TelmeDor.VelretorMenuItem.tItemMode.radioBtn;
 			// 
 			// menuAxStatus
 			// 
             this.menuAxStatus.Checked = true;
             this.menuAxStatus.MenuImage = null;
             this.menuAxStatus.Text = "Status";
-            this.menuAxStatus.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxStatus.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxStatus.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxStatus.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxComPos
 			// 
 			this.menuAxComPos.Checked = true;
 			this.menuAxComPos.MenuImage = null;
 			this.menuAxComPos.Text = "ComPos";
-			this.menuAxComPos.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxComPos.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxComPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxComPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxActPos
 			// 
 			this.menuAxActPos.Checked = true;
 			this.menuAxActPos.MenuImage = null;
 			this.menuAxActPos.Text = "ActPos";
-			this.menuAxActPos.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxActPos.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxActPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxActPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxCalcPos
 			// 
 			this.menuAxCalcPos.MenuImage = null;
 			this.menuAxCalcPos.Text = "CalcPos";
-			this.menuAxCalcPos.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxCalcPos.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxCalcPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxCalcPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxFolErr
 			// 
 			this.menuAxFolErr.Checked = true;
 			this.menuAxFolErr.MenuImage = null;
 			this.menuAxFolErr.Text = "FolErr";
-			this.menuAxFolErr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxFolErr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxFolErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxFolErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxComVel
 			// 
 			this.menuAxComVel.Checked = true;
 			this.menuAxComVel.MenuImage = null;
 			this.menuAxComVel.Text = "ComVel";
-			this.menuAxComVel.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxComVel.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxComVel.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxComVel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxComm
 			// 
 			this.menuAxComm.Checked = true;
 			this.menuAxComm.MenuImage = null;
 			this.menuAxComm.Text = "Command";
-			this.menuAxComm.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxComm.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxComm.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxComm.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxPosErr
 			// 
 			this.menuAxPosErr.Checked = true;
 			this.menuAxPosErr.MenuImage = null;
 			this.menuAxPosErr.Text = "PosErr";
-			this.menuAxPosErr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxPosErr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxPosErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxTacho
 			// 
 			this.menuAxTacho.MenuImage = null;
 			this.menuAxTacho.Text = "Tacho";
-			this.menuAxTacho.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxTacho.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxTacho.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxTacho.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxRotPos
 			// 
 			this.menuAxRotPos.MenuImage = null;
 			this.menuAxRotPos.Text = "RotPos";
-			this.menuAxRotPos.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxRotPos.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxRotPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxRotPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxPerPos
 			// 
 			this.menuAxPerPos.MenuImage = null;
 			this.menuAxPerPos.Text = "PerPos";
-			this.menuAxPerPos.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxPerPos.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxPerPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxPerPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxDualPosErr
             // 
             this.menuAxDualPosErr.MenuImage = null;
             this.menuAxDualPosErr.Text = "DualPosErr";
-            this.menuAxDualPosErr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxDualPosErr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxDualPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxDualPosErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxDualPosVal
             // 
             this.menuAxDualPosVal.MenuImage = null;
             this.menuAxDualPosVal.Text = "DualPosVal";
-            this.menuAxDualPosVal.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxDualPosVal.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxDualPosVal.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxDualPosVal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMSDiff
 			// 
 			this.menuAxMSDiff.MenuImage = null;
 			this.menuAxMSDiff.Text = "Synchron";
-			this.menuAxMSDiff.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxMSDiff.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxMSDiff.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxMSDiff.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxPhaseShift
 			// 
 			this.menuAxPhaseShift.MenuImage = null;
 			this.menuAxPhaseShift.Text = "PhaseShift";
-			this.menuAxPhaseShift.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxPhaseShift.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxPhaseShift.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxPhaseShift.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxMaxEPosEr
 			// 
 			this.menuAxMaxEPosEr.MenuImage = null;
 			this.menuAxMaxEPosEr.Text = "MaxEPosErr";
-			this.menuAxMaxEPosEr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxMaxEPosEr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxMaxEPosEr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxMaxEPosEr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxTachoReal
 			// 
 			this.menuAxTachoReal.MenuImage = null;
 			this.menuAxTachoReal.Text = "TachoReal";
-			this.menuAxTachoReal.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxTachoReal.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxTachoReal.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxTachoReal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxCurVal
 			// 
 			this.menuAxCurVal.MenuImage = null;
 			this.menuAxCurVal.Text = "Current value";
-			this.menuAxCurVal.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxCurVal.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxCurVal.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxCurVal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxCurLimit
 			// 
 			this.menuAxCurLimit.MenuImage = null;
 			this.menuAxCurLimit.Text = "Current limit";
-			this.menuAxCurLimit.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxCurLimit.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxCurLimit.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxCurLimit.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxCircVal
 			// 
 			this.menuAxCircVal.MenuImage = null;
 			this.menuAxCircVal.Text = "Circle value";
-			this.menuAxCircVal.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxCircVal.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxCircVal.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxCircVal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxVisible
 			// 
 			this.menuAxVisible.MenuImage = null;
 			this.menuAxVisible.Text = "Visible";
-			this.menuAxVisible.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxVisible.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxVisible.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxVisible.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxMtnDis
 			// 
 			this.menuAxMtnDis.MenuImage = null;
 			this.menuAxMtnDis.Text = "Motion dis.";
-			this.menuAxMtnDis.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxMtnDis.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxMtnDis.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxMtnDis.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxLock
 			// 
 			this.menuAxLock.MenuImage = null;
 			this.menuAxLock.Text = "Lock";
-			this.menuAxLock.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxLock.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxLock.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxLock.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxSupMaster
 			// 
 			this.menuAxSupMaster.MenuImage = null;
 			this.menuAxSupMaster.Text = "Sup.Master";
-			this.menuAxSupMaster.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxSupMaster.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxSupMaster.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxSupMaster.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxMMI
 			// 
 			this.menuAxMMI.MenuImage = null;
 			this.menuAxMMI.Text = "MMI";
-			this.menuAxMMI.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxMMI.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxMMI.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxMMI.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxRefOK
 			// 
 			this.menuAxRefOK.MenuImage = null;
 			this.menuAxRefOK.Text = "RefOK";
-			this.menuAxRefOK.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuAxRefOK.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+			this.menuAxRefOK.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxRefOK.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxCompBacklash
             // 
             this.menuAxCompBacklash.MenuImage = null;
             this.menuAxCompBacklash.Text = "Comp. Bcklsh";
-            this.menuAxCompBacklash.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxCompBacklash.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxCompBacklash.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxCompBacklash.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxCompPitch
             // 
             this.menuAxCompPitch.MenuImage = null;
             this.menuAxCompPitch.Text = "Comp. Pitch";
-            this.menuAxCompPitch.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxCompPitch.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxCompPitch.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxCompPitch.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxCompStraight
             // 
             this.menuAxCompStraight.MenuImage = null;
             this.menuAxCompStraight.Text = "Comp. Strght";
-            this.menuAxCompStraight.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxCompStraight.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxCompStraight.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxCompStraight.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxComp5D
             // 
             this.menuAxComp5D.MenuImage = null;
             this.menuAxComp5D.Text = "Comp. 5D";
-            this.menuAxComp5D.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxComp5D.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxComp5D.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxComp5D.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvRPM
             // 
             this.menuAxMotDrvRPM.MenuImage = null;
             this.menuAxMotDrvRPM.Text = "Motor RPM";
-            this.menuAxMotDrvRPM.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxMotDrvRPM.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxMotDrvRPM.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvRPM.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvAbsCurr
             // 
             this.menuAxMotDrvAbsCurr.MenuImage = null;
             this.menuAxMotDrvAbsCurr.Text = "Motor Current";
-            this.menuAxMotDrvAbsCurr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxMotDrvAbsCurr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxMotDrvAbsCurr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvAbsCurr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvBusVolt
             // 
             this.menuAxMotDrvBusVolt.MenuImage = null;
             this.menuAxMotDrvBusVolt.Text = "Bus Voltage";
-            this.menuAxMotDrvBusVolt.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxMotDrvBusVolt.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxMotDrvBusVolt.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvBusVolt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvMotTemp
             // 
             this.menuAxMotDrvMotTemp.MenuImage = null;
             this.menuAxMotDrvMotTemp.Text = "Motor Temp.";
-            this.menuAxMotDrvMotTemp.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxMotDrvMotTemp.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxMotDrvMotTemp.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvMotTemp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvMotPwr
             // 
             this.menuAxMotDrvMotPwr.MenuImage = null;
             this.menuAxMotDrvMotPwr.Text = "Motor Power";
-            this.menuAxMotDrvMotPwr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuAxMotDrvMotPwr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateTableStyle);
+            this.menuAxMotDrvMotPwr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvMotPwr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuSp
             // 
@@ -1493,150 +1493,150 @@ namespace ZentaDex
                                     this.menuSpMotDrvMotPwr,
 									this.menuSpMotDrvBusVolt});
 			this.menuSpindle.Text = "Spindle";
-			this.menuSpindle.Type = TelmeDor.NctMenuItem.tItemMode.radioBtn;
+			this.menuSpindle.Type = TelmeDor.VelretorMenuItem.tItemMode.radioBtn;
 			// 
 			// menuSpStatus
 			// 
             this.menuSpStatus.Checked = true;
             this.menuSpStatus.MenuImage = null;
             this.menuSpStatus.Text = "Status";
-            this.menuSpStatus.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuSpStatus.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+            this.menuSpStatus.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpStatus.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpNSet
 			// 
 			this.menuSpNSet.Checked = true;
 			this.menuSpNSet.MenuImage = null;
 			this.menuSpNSet.Text = "NSet";
-			this.menuSpNSet.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpNSet.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpNSet.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpNSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpNAkt
 			// 
 			this.menuSpNAkt.Checked = true;
 			this.menuSpNAkt.MenuImage = null;
 			this.menuSpNAkt.Text = "NAkt";
-			this.menuSpNAkt.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpNAkt.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpNAkt.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpNAkt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpImpPos
 			// 
 			this.menuSpImpPos.MenuImage = null;
 			this.menuSpImpPos.Text = "CyclePos";
-			this.menuSpImpPos.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpImpPos.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpImpPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpImpPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpComPos
 			// 
 			this.menuSpComPos.MenuImage = null;
 			this.menuSpComPos.Text = "ComPos";
-			this.menuSpComPos.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpComPos.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpComPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpComPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpActPos
 			// 
 			this.menuSpActPos.MenuImage = null;
 			this.menuSpActPos.Text = "ActPos";
-			this.menuSpActPos.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpActPos.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpActPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpActPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpFolErr
 			// 
 			this.menuSpFolErr.MenuImage = null;
 			this.menuSpFolErr.Text = "FolErr";
-			this.menuSpFolErr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpFolErr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpFolErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpFolErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpComVel
 			// 
 			this.menuSpComVel.MenuImage = null;
 			this.menuSpComVel.Text = "ComVel";
-			this.menuSpComVel.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpComVel.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpComVel.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpComVel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpComm
 			// 
 			this.menuSpComm.MenuImage = null;
 			this.menuSpComm.Text = "Command";
-			this.menuSpComm.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpComm.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpComm.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpComm.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpPosErr
 			// 
 			this.menuSpPosErr.MenuImage = null;
 			this.menuSpPosErr.Text = "PosErr";
-			this.menuSpPosErr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpPosErr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpPosErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpSyncErr
 			// 
 			this.menuSpSyncErr.MenuImage = null;
 			this.menuSpSyncErr.Text = "Synchron";
-			this.menuSpSyncErr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpSyncErr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpSyncErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpSyncErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpPhShift
 			// 
 			this.menuSpPhShift.MenuImage = null;
 			this.menuSpPhShift.Text = "PhaseShift";
-			this.menuSpPhShift.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpPhShift.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpPhShift.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpPhShift.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpRndNum
 			// 
 			this.menuSpRndNum.MenuImage = null;
 			this.menuSpRndNum.Text = "RndNum";
-			this.menuSpRndNum.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpRndNum.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpRndNum.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpRndNum.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpMaxEPosEr
 			// 
 			this.menuSpMaxEPosEr.MenuImage = null;
 			this.menuSpMaxEPosEr.Text = "MaxEPosErr";
-			this.menuSpMaxEPosEr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpMaxEPosEr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpMaxEPosEr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpMaxEPosEr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpRefOK
 			// 
 			this.menuSpRefOK.MenuImage = null;
 			this.menuSpRefOK.Text = "RefOK";
-			this.menuSpRefOK.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-			this.menuSpRefOK.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+			this.menuSpRefOK.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpRefOK.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvRPM
             // 
             this.menuSpMotDrvRPM.MenuImage = null;
             this.menuSpMotDrvRPM.Text = "Motor RPM";
-            this.menuSpMotDrvRPM.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuSpMotDrvRPM.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+            this.menuSpMotDrvRPM.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvRPM.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvAbsCurr
             // 
             this.menuSpMotDrvAbsCurr.MenuImage = null;
             this.menuSpMotDrvAbsCurr.Text = "Motor Current";
-            this.menuSpMotDrvAbsCurr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuSpMotDrvAbsCurr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+            this.menuSpMotDrvAbsCurr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvAbsCurr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvBusVolt
             // 
             this.menuSpMotDrvBusVolt.MenuImage = null;
             this.menuSpMotDrvBusVolt.Text = "Bus Voltage";
-            this.menuSpMotDrvBusVolt.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuSpMotDrvBusVolt.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+            this.menuSpMotDrvBusVolt.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvBusVolt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvMotTemp
             // 
             this.menuSpMotDrvMotTemp.MenuImage = null;
             this.menuSpMotDrvMotTemp.Text = "Motor Temp.";
-            this.menuSpMotDrvMotTemp.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuSpMotDrvMotTemp.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+            this.menuSpMotDrvMotTemp.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvMotTemp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvMotPwr
             // 
             this.menuSpMotDrvMotPwr.MenuImage = null;
             this.menuSpMotDrvMotPwr.Text = "Motor Power";
-            this.menuSpMotDrvMotPwr.Type = TelmeDor.NctMenuItem.tItemMode.checkBtn;
-            this.menuSpMotDrvMotPwr.Command += new TelmeDor.NctMenuItem.tCommand(this.CreateSpTableStyle);
+            this.menuSpMotDrvMotPwr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvMotPwr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// label1
 			// 
@@ -1679,44 +1679,44 @@ namespace ZentaDex
 			// 
 			this.miGridT.MenuImage = null;
 			this.miGridT.Text = "GridTest";
-			this.miGridT.Type = TelmeDor.NctMenuItem.tItemMode.menuEntry;
-			this.miGridT.Command += new TelmeDor.NctMenuItem.tCommand(this.miGridT_Command);
+			this.miGridT.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
+			this.miGridT.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miGridT_Command);
 			// 
 			// miTest4
 			// 
 			this.miTest4.MenuImage = null;
 			this.miTest4.Text = "";
-			this.miTest4.Type = TelmeDor.NctMenuItem.tItemMode.menuEntry;
+			this.miTest4.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
 			// 
 			// miTest5
 			// 
 			this.miTest5.MenuImage = null;
 			this.miTest5.Text = "";
-			this.miTest5.Type = TelmeDor.NctMenuItem.tItemMode.menuEntry;
+			this.miTest5.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
 			// 
 			// miTest6
 			// 
 			this.miTest6.MenuImage = null;
 			this.miTest6.Text = "";
-			this.miTest6.Type = TelmeDor.NctMenuItem.tItemMode.menuEntry;
+			this.miTest6.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
 			// 
 			// miTest7
 			// 
 			this.miTest7.MenuImage = null;
 			this.miTest7.Text = "";
-			this.miTest7.Type = TelmeDor.NctMenuItem.tItemMode.menuEntry;
+			this.miTest7.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
 			// 
 			// miTest8
 			// 
 			this.miTest8.MenuImage = null;
 			this.miTest8.Text = "";
-			this.miTest8.Type = TelmeDor.NctMenuItem.tItemMode.menuEntry;
+			this.miTest8.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
 			// 
 			// miTest9
 			// 
 			this.miTest9.MenuImage = null;
 			this.miTest9.Text = "";
-			this.miTest9.Type = TelmeDor.NctMenuItem.tItemMode.menuEntry;
+			this.miTest9.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
 			// 
 			// splitter1
 			// 

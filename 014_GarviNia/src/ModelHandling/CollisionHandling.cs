@@ -10,7 +10,7 @@
  */
 using System;
 using System.Collections.Generic;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 using AlnoTo;
 using GLVisualizerNET;
 using System.Linq;

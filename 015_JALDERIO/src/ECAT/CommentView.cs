@@ -16,9 +16,9 @@ namespace JALDERIO.ECAT
         private IContainer components;
 
         private NumericTextBox textBox_Comments;
-        private NCTButton nctButton_ClearComments;
-        private NCTButton nctButton_SaveComments;
-        private NCTLabel nctLabel_CommentLoaded;
+        private VELRETORButton nctButton_ClearComments;
+        private VELRETORButton nctButton_SaveComments;
+        private VELRETORLabel nctLabel_CommentLoaded;
 
         public static bool commentFileRead;
         private Slave sl;
@@ -91,7 +91,7 @@ namespace JALDERIO.ECAT
             {
                 return;
             }
-            if (NCTMessageBox.Show(null, ZentaDex_Resource.COMMENT_CLEAR_ASK, CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question) != NCTDialogResult.Yes)
+            if (VELRETORMessageBox.Show(null, ZentaDex_Resource.COMMENT_CLEAR_ASK, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question) != VELRETORDialogResult.Yes)
             {
                 return;
             }
@@ -268,17 +268,17 @@ namespace JALDERIO.ECAT
         {
             try
             {
-                if (NCTMessageBox.Show(null, "Are you sure to save all comments?", CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question) != NCTDialogResult.Yes)
+                if (VELRETORMessageBox.Show(null, "Are you sure to save all comments?", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question) != VELRETORDialogResult.Yes)
                 {
                     return;
                 }
                 if (EcatDeviceComments_Save(slaveList))
                 {
-                    NCTMessageBox.Show(null, "Save was successful!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                    VELRETORMessageBox.Show(null, "Save was successful!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
                 }
                 else
                 {
-                    NCTMessageBox.Show(null, "Save failed!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, "Save failed!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 }
             }
             catch { }
@@ -312,16 +312,16 @@ namespace JALDERIO.ECAT
 
         private void InitializeComponent()
         {
-            this.nctLabel_CommentLoaded = new TelmeDor.NCTLabel();
-            this.nctButton_SaveComments = new TelmeDor.NCTButton();
-            this.nctButton_ClearComments = new TelmeDor.NCTButton();
+            this.nctLabel_CommentLoaded = new TelmeDor.VELRETORLabel();
+            this.nctButton_SaveComments = new TelmeDor.VELRETORButton();
+            this.nctButton_ClearComments = new TelmeDor.VELRETORButton();
             this.textBox_Comments = new TelmeDor.NumericTextBox();
             this.SuspendLayout();
             // 
             // nctLabel_CommentLoaded
             // 
             this.nctLabel_CommentLoaded.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_CommentLoaded.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_CommentLoaded.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_CommentLoaded.Location = new System.Drawing.Point(-2, -3);
             this.nctLabel_CommentLoaded.MultiLine = false;
             this.nctLabel_CommentLoaded.Name = "nctLabel_CommentLoaded";
@@ -329,7 +329,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_CommentLoaded.Size = new System.Drawing.Size(58, 16);
             this.nctLabel_CommentLoaded.TabIndex = 3;
             this.nctLabel_CommentLoaded.Text = "LOADED";
-            this.nctLabel_CommentLoaded.TextAlign = TelmeDor.NCTLabel.tTextAlign.Right;
+            this.nctLabel_CommentLoaded.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Right;
             this.nctLabel_CommentLoaded.VisibleAllText = true;
             // 
             // nctButton_SaveComments
@@ -337,8 +337,8 @@ namespace JALDERIO.ECAT
             this.nctButton_SaveComments.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.nctButton_SaveComments.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_SaveComments.BorderRounded = true;
-            this.nctButton_SaveComments.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Rounded_;
-            this.nctButton_SaveComments.ButtonState = TelmeDor.NCTButton.tButtonState.Active;
+            this.nctButton_SaveComments.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded_;
+            this.nctButton_SaveComments.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
             this.nctButton_SaveComments.CaptureFocus = true;
             this.nctButton_SaveComments.EnableBeepByDown = false;
             this.nctButton_SaveComments.EnableStay = false;
@@ -367,8 +367,8 @@ namespace JALDERIO.ECAT
             this.nctButton_ClearComments.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.nctButton_ClearComments.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ClearComments.BorderRounded = true;
-            this.nctButton_ClearComments.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Rounded_;
-            this.nctButton_ClearComments.ButtonState = TelmeDor.NCTButton.tButtonState.Active;
+            this.nctButton_ClearComments.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded_;
+            this.nctButton_ClearComments.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
             this.nctButton_ClearComments.CaptureFocus = true;
             this.nctButton_ClearComments.EnableBeepByDown = false;
             this.nctButton_ClearComments.EnableStay = false;

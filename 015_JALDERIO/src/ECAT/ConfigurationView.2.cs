@@ -249,7 +249,7 @@ namespace JALDERIO.ECAT
                     else
                     {
                         callBackError = true;
-                        NCTMessageBox.Show("InitCmd read error! ErrorCode: 0x1234!");
+                        VELRETORMessageBox.Show("InitCmd read error! ErrorCode: 0x1234!");
                     }
                 }
             }
@@ -257,7 +257,7 @@ namespace JALDERIO.ECAT
             {
                 // callback running while no init cmd read is expected: returns an error flag
                 callBackError = true;
-                NCTMessageBox.Show("InitCmd read error! ErrorCode: 0xC02F!");
+                VELRETORMessageBox.Show("InitCmd read error! ErrorCode: 0xC02F!");
             }
         }
 

@@ -25,19 +25,19 @@ namespace JALDERIO.ECAT
                     int sel = configDataListView.CurrentRowIndex;
                     if(i == 0x010B)
                     {
-                        NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_ADD_NOTALLOWED, "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_ADD_NOTALLOWED, "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                         return;
                     }
                     if (!actualSlave.GetSoEPar(i, ref tParHelp))
                     {
-                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC031\nBad parameter, or parameter not exist!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC031\nBad parameter, or parameter not exist!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         return;
                     }
                     else
                     {
                         if (tParHelp.Attr.WrPrPOp && tParHelp.Attr.WrPrSOp)
                         {
-                            if (NCTMessageBox.Show(null, ZentaDex_Resource.SOE_TXT_ERRWRITEPROTIDN + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No)
+                            if (VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_TXT_ERRWRITEPROTIDN + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
                                 return;
                         }
                     }
@@ -47,12 +47,12 @@ namespace JALDERIO.ECAT
                         {
                             if(duplicatedInitCmdWarning)
                             {
-                                switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_WARNING_CONTAINS + "\n" + CommonText.TextContinue, CommonText.TextWarning, NCTMessageBoxButtons.CancelTryAgainContinue, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                                switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_WARNING_CONTAINS + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.CancelTryAgainContinue, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                                 {
-                                    case NCTDialogResult.No:
-                                    case NCTDialogResult.Cancel:
+                                    case VELRETORDialogResult.No:
+                                    case VELRETORDialogResult.Cancel:
                                         return;
-                                    case NCTDialogResult.Continue:
+                                    case VELRETORDialogResult.Continue:
                                         duplicatedInitCmdWarning = false;
                                         break;
                                     default:
@@ -66,12 +66,12 @@ namespace JALDERIO.ECAT
                     {
                         if (i == 0x00F || i == 0x0010 || i == 0x0018)
                         {
-                            switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + " " + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, NCTMessageBoxButtons.CancelTryAgainContinue, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                            switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + " " + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.CancelTryAgainContinue, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                             {
-                                case NCTDialogResult.No:
-                                case NCTDialogResult.Cancel:
+                                case VELRETORDialogResult.No:
+                                case VELRETORDialogResult.Cancel:
                                     return;
-                                case NCTDialogResult.Continue:
+                                case VELRETORDialogResult.Continue:
                                     SettingFlag &= ~SettingFlags.showWarningFixedParOperation;
                                     break;
                                 default:
@@ -96,7 +96,7 @@ namespace JALDERIO.ECAT
                             mbHeader.ExtraFlag = tParHelp.Attr.WrPrPOp ? (tParHelp.Attr.WrPrSOp ? (byte)0x1E : (byte)0x16) : (byte)0x0C;
                             if (!MailBox.AskReq(mbHeader, readD, (uint)readD.Length, actSlRef.physNum, (MailTypes)mbHeader.MailType, MailRequest.SOE_startup, null))
                             {
-                                NCTMessageBox.Show(ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC030");
+                                VELRETORMessageBox.Show(ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC030");
                             }
                             actSlRef.savedSuccesfully = false;
                             
@@ -106,12 +106,12 @@ namespace JALDERIO.ECAT
                         }
                         else
                         {
-                            NCTMessageBox.Show("Error occurred: No value!\nError: 0xC032");
+                            VELRETORMessageBox.Show("Error occurred: No value!\nError: 0xC032");
                         }
                     }
                     else
                     {
-                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC031\nBad parameter, or parameter not exist!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC031\nBad parameter, or parameter not exist!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         return;
                     }
                 }
@@ -145,7 +145,7 @@ namespace JALDERIO.ECAT
 
                 if(textFileOpenResult != "")
                 {
-                    NCTMessageBox.Show(null, "Import error: " + textFileOpenResult, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "Import error: " + textFileOpenResult, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return false;
                 }
 
@@ -161,14 +161,14 @@ namespace JALDERIO.ECAT
 
                 if(bErrorWasCaptured)
                 {
-                    NCTMessageBox.Show(null, "There were errors during the import!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "There were errors during the import!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
 
                 return true;
             }
             catch
             {
-                NCTMessageBox.Show(null, "Text file read error!" + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC068");
+                VELRETORMessageBox.Show(null, "Text file read error!" + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC068");
                 return false;
             }
         }
@@ -197,7 +197,7 @@ namespace JALDERIO.ECAT
 
                 if (textFileOpenResult != "")
                 {
-                    NCTMessageBox.Show(null, "Import error: " + textFileOpenResult, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "Import error: " + textFileOpenResult, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return false;
                 }
 
@@ -279,14 +279,14 @@ namespace JALDERIO.ECAT
                 }
                 if (bErrorWasCaptured)
                 {
-                    NCTMessageBox.Show(null, "There were errors during the import!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "There were errors during the import!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
 
                 return true;
             }
             catch
             {
-                NCTMessageBox.Show(null, "Text file read error!" + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC068");
+                VELRETORMessageBox.Show(null, "Text file read error!" + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC068");
                 return false;
             }
         }
@@ -300,14 +300,14 @@ namespace JALDERIO.ECAT
                 // Ask if devices should be cleared first
                 if ((SettingFlag & SettingFlags.importInitCmdDeleteExisting) == SettingFlags.importInitCmdDeleteExisting)
                 {
-                    if (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_EXISTINGDELETE + "\n" + CommonText.TextContinue, CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                    if (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_EXISTINGDELETE + "\n" + CommonText.TextContinue, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                     {
                         MBDataHeader mbHeader = new MBDataHeader();
                         mbHeader.MailType = 0;
                         error = !MailBox.AskReq(mbHeader, new byte[0], 0, pSl.physNum, (MailTypes)mbHeader.MailType, MailRequest.DeleteAllInitCommands, null);
                         if (error)
                         {
-                            NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_DELETINGERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_DELETINGERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             return;
                         }
                     }
@@ -331,12 +331,12 @@ namespace JALDERIO.ECAT
                         }
                         if(!MailBox.AskReq(mbHeader, iDataList[i], (uint)iDataList[i].Length, pSl.physNum, (MailTypes)iHeaderList[i].MailType, opType, null) && bAllOk)
                         {
-                            switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + CommonText.TextContinue, CommonText.TextError, NCTMessageBoxButtons.CancelTryAgainContinue, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1))
+                            switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + CommonText.TextContinue, CommonText.TextError, VELRETORMessageBoxButtons.CancelTryAgainContinue, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1))
                             {
-                                case NCTDialogResult.No:
-                                case NCTDialogResult.Cancel:
+                                case VELRETORDialogResult.No:
+                                case VELRETORDialogResult.Cancel:
                                     return;
-                                case NCTDialogResult.Continue:
+                                case VELRETORDialogResult.Continue:
                                     bAllOk = false; // Continue
                                     break;
                                 default:
@@ -348,7 +348,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC06E", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC06E", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
     }

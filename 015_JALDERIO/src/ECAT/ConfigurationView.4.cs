@@ -935,7 +935,7 @@ namespace JALDERIO.ECAT
                 string status_Debug = BinaryFileOpen(fName, ref loadedParaList, ref lstStartupPreop, ref lstStartupSafeop);
                 if (status_Debug != "")
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORPARAMFILE + "\n" + status_Debug);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORPARAMFILE + "\n" + status_Debug);
                     actualSlave.AddToErrorList(ZentaDex_Resource.SOE_ERR_ERRORPARAMFILE);
                     return false;
                 }
@@ -973,14 +973,14 @@ namespace JALDERIO.ECAT
                     }
                 }
                 if (someErrorIsPresent)
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_TXT_FILE_EXIST_DRIVE_NOEXIST);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_TXT_FILE_EXIST_DRIVE_NOEXIST);
 
 
             }
             catch
             {
                 actualSlave.AddToErrorList("Binary parameter file load error : General error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC067");
-                NCTMessageBox.Show(null, "Binary parameter file load error : General error!");
+                VELRETORMessageBox.Show(null, "Binary parameter file load error : General error!");
                 return false;
             }
 			

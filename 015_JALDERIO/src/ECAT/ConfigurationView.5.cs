@@ -34,7 +34,7 @@ namespace JALDERIO.ECAT
 			List<tSoEParam> paramList = new List<tSoEParam>();
 			try
 			{
-				using (VELRETORFileStream input = new VELRETORFileStream(fileName, FileMode.Open, FileAccess.Read))
+				using (NCTFileStream input = new NCTFileStream(fileName, FileMode.Open, FileAccess.Read))
 				{
 					using (BinaryReader binaryReader = new BinaryReader(input))
 					{

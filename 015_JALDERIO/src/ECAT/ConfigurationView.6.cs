@@ -539,7 +539,7 @@ namespace JALDERIO.ECAT
         /// <returns></returns>
         public static bool IsOldFormatTextFile(string fPath, out MailProt fProt)
         {
-            using (VELRETORFileStream fVELRETORFileStream = new VELRETORFileStream(fPath, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (NCTFileStream fVELRETORFileStream = new NCTFileStream(fPath, FileMode.Open, FileAccess.Read, FileShare.Read))
             using (StreamReader fStreamReader = new StreamReader(fVELRETORFileStream)) //Open fil for read, and allow reading form anothers process concurrently
             {
                 string line = "";

@@ -194,33 +194,33 @@ namespace JALDERIO.ECAT
         private System.ComponentModel.IContainer components;
         private DataListView configDataListView;
         private ProgressBar configProgressBar1;
-        private NCTButton nctButton_AddToStartup;
-        private NCTButton nctButton1;
-        private NCTButton nctButton2;
-        private NCTButton nctButton3;
-        private NCTButton nctButton4;
-        private NCTButton nctButton5;
+        private VELRETORButton nctButton_AddToStartup;
+        private VELRETORButton nctButton1;
+        private VELRETORButton nctButton2;
+        private VELRETORButton nctButton3;
+        private VELRETORButton nctButton4;
+        private VELRETORButton nctButton5;
         private CalraDor.FileDialogSaveNew nctSaveFileDialog1;
         private CalraDor.FileDialogOpenNew nctOpenFileDialog1;
-        private NCTButton nctButton_Export;
-        private NCTButton nctButton6;
-        private NCTButton nctButton_Import;
-        private NCTButton nctButton7;
-        private NCTButton nctButton8;
-        private NCTLabel nctLabel1;
-        private NCTLabel nctLabel1_Teszt;
+        private VELRETORButton nctButton_Export;
+        private VELRETORButton nctButton6;
+        private VELRETORButton nctButton_Import;
+        private VELRETORButton nctButton7;
+        private VELRETORButton nctButton8;
+        private VELRETORLabel nctLabel1;
+        private VELRETORLabel nctLabel1_Teszt;
         private CheckBox checkBox_AutoRefresh;
         private ComboBox comboBox1;
-        private NCTLabel nctLabel2;
-        private NCTButton nctButton_Advanced;
-        private NCTButton nctButton_ProcessData;
-        private NCTButton nctButton_SaveConfig;
+        private VELRETORLabel nctLabel2;
+        private VELRETORButton nctButton_Advanced;
+        private VELRETORButton nctButton_ProcessData;
+        private VELRETORButton nctButton_SaveConfig;
         private CheckBox checkBox_refreshsetval;
         private CheckBox checkBox_AutoRefreshsetval;
         private ComboBox comboBox_Channel;
         private ComboBox comboBox2;
-        private NCTLabel nctLabel_FilteredList;
-        private NCTButton nctButton_Identify;
+        private VELRETORLabel nctLabel_FilteredList;
+        private VELRETORButton nctButton_Identify;
         #endregion
         #region Constructor
         public ConfigurationView()
@@ -371,12 +371,12 @@ namespace JALDERIO.ECAT
                                 }
                                 else
                                 {
-                                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC06F", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC06F", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                 }
                             }
                             else
                             {
-                                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC070", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC070", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             }
                         break;
                     }
@@ -397,11 +397,11 @@ namespace JALDERIO.ECAT
                 {
                     if (_par.Attr.DataLen < 4)
                     {
-                        switch (NCTMessageBox.Show(null, ZentaDex_Resource.ECAT_SoEParProtected + _slStat.ToString() +"\n"+ ZentaDex_Resource.PAR_ASK_WRITEATTEMPT, CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1))
+                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.ECAT_SoEParProtected + _slStat.ToString() +"\n"+ ZentaDex_Resource.PAR_ASK_WRITEATTEMPT, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1))
                         {
-                            case NCTDialogResult.No:
-                            case NCTDialogResult.Abort: return false;//No,Abort
-                            case NCTDialogResult.Yes: break;
+                            case VELRETORDialogResult.No:
+                            case VELRETORDialogResult.Abort: return false;//No,Abort
+                            case VELRETORDialogResult.Yes: break;
                             default: return true;
                         }
                         //Disable the next MsgBoxes
@@ -613,7 +613,7 @@ namespace JALDERIO.ECAT
                 
                 if (actualSlave.NewAskReq(_par.GetIDNNum(), attrReq.Value, true) != true)
                 {
-                    NCTMessageBox.Show(null, "Parameter writing error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A6", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "Parameter writing error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A6", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return false;
                 }
 
@@ -627,11 +627,11 @@ namespace JALDERIO.ECAT
                         {
                             if ((_par.GetIDNNum() == 15) || (_par.GetIDNNum() == 16) || (_par.GetIDNNum() == 24))
                             {
-                                switch (NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + "\n"+ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1))
+                                switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + "\n"+ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                                 {
-                                    case NCTDialogResult.No:
-                                    case NCTDialogResult.Abort: return false;//No,Abort
-                                    case NCTDialogResult.Yes:
+                                    case VELRETORDialogResult.No:
+                                    case VELRETORDialogResult.Abort: return false;//No,Abort
+                                    case VELRETORDialogResult.Yes:
                                         //Disable the next MsgBoxes
                                         SettingFlag &= ( SettingFlags.askBeforeImportStartup
                                                          | SettingFlags.askBeforeParameterDownload
@@ -681,7 +681,7 @@ namespace JALDERIO.ECAT
                         
                         if (MailBox.AskReq(head, _par.GetDataByte2(attrReq.Value), (uint)_par.GetDataByte2(attrReq.Value).Length, actSlRef.physNum, (MailTypes)head.MailType, MailRequest.Write, null) != true)
                         {
-                            NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC001", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC001", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                 }
@@ -693,7 +693,7 @@ namespace JALDERIO.ECAT
             }
             catch(Exception ex)
             {
-                NCTMessageBox.Show(null, "Parameter writing error: " + ex.Message+"\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC094");
+                VELRETORMessageBox.Show(null, "Parameter writing error: " + ex.Message+"\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC094");
                 return false;
             }
             return true;

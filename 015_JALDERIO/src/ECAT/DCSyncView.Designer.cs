@@ -27,99 +27,99 @@ namespace JALDERIO.ECAT
             this.components = new System.ComponentModel.Container();
             this.checkBox_Sync0Enabled = new System.Windows.Forms.CheckBox();
             this.checkBox_Sync1Enabled = new System.Windows.Forms.CheckBox();
-            this.nctPanel_DCOpMode = new TelmeDor.NCTPanel(this.components);
-            this.nctLabelOpMode = new TelmeDor.NCTLabel();
+            this.nctPanel_DCOpMode = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLabelOpMode = new TelmeDor.VELRETORLabel();
             this.comboBoxOpMode = new System.Windows.Forms.ComboBox();
             this.checkBox_DCSyncUsed = new System.Windows.Forms.CheckBox();
-            this.nctPanel_SYNC0 = new TelmeDor.NCTPanel(this.components);
-            this.nctLabelFtrShT0 = new TelmeDor.NCTLabel();
+            this.nctPanel_SYNC0 = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLabelFtrShT0 = new TelmeDor.VELRETORLabel();
             this.numTextB_ShiftFactor0 = new TelmeDor.NumericTextBox();
-            this.nctLabelShiftT0 = new TelmeDor.NCTLabel();
+            this.nctLabelShiftT0 = new TelmeDor.VELRETORLabel();
             this.numTextB_ShiftT0 = new TelmeDor.NumericTextBox();
-            this.nctLabelFactorT0 = new TelmeDor.NCTLabel();
+            this.nctLabelFactorT0 = new TelmeDor.VELRETORLabel();
             this.numTextB_CycFactor0 = new TelmeDor.NumericTextBox();
-            this.nctLabelCycleT0 = new TelmeDor.NCTLabel();
+            this.nctLabelCycleT0 = new TelmeDor.VELRETORLabel();
             this.numTextB_CycT0 = new TelmeDor.NumericTextBox();
-            this.nctPanel_SYNC1 = new TelmeDor.NCTPanel(this.components);
-            this.nctLabelFtrShT1 = new TelmeDor.NCTLabel();
-            this.nctLabelShiftT1 = new TelmeDor.NCTLabel();
-            this.nctLabelFactorT1 = new TelmeDor.NCTLabel();
-            this.nctLabelCycleT1 = new TelmeDor.NCTLabel();
+            this.nctPanel_SYNC1 = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLabelFtrShT1 = new TelmeDor.VELRETORLabel();
+            this.nctLabelShiftT1 = new TelmeDor.VELRETORLabel();
+            this.nctLabelFactorT1 = new TelmeDor.VELRETORLabel();
+            this.nctLabelCycleT1 = new TelmeDor.VELRETORLabel();
             this.numTextB_ShiftFactor1 = new TelmeDor.NumericTextBox();
             this.numTextB_ShiftT1 = new TelmeDor.NumericTextBox();
             this.numTextB_CycFactor1 = new TelmeDor.NumericTextBox();
             this.numTextB_CycT1 = new TelmeDor.NumericTextBox();
-            this.nctLabel_ActivateReg = new TelmeDor.NCTLabel();
-            this.nctPanel_AssignActReg = new TelmeDor.NCTPanel(this.components);
+            this.nctLabel_ActivateReg = new TelmeDor.VELRETORLabel();
+            this.nctPanel_AssignActReg = new TelmeDor.VELRETORPanel(this.components);
             this.numTextBox_AssignActReg = new TelmeDor.NumericTextBox();
-            this.nctPanel_DCDetails = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_DCDetails = new TelmeDor.VELRETORPanel(this.components);
             this.checkBox_PDIControlLatch1 = new System.Windows.Forms.CheckBox();
             this.checkBox_SyncHwEnabled = new System.Windows.Forms.CheckBox();
             this.checkBox_PDIControlLatch0 = new System.Windows.Forms.CheckBox();
             this.checkBox_DcUnitEnabled = new System.Windows.Forms.CheckBox();
             this.checkBox_PDIControlSync = new System.Windows.Forms.CheckBox();
-            this.nctPanel_CalculatedTimes = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_CalculatedTimes = new TelmeDor.VELRETORPanel(this.components);
             this.numTextB_ShiftSYNC1 = new TelmeDor.NumericTextBox();
-            this.nctLabel_ShiftSYNC1 = new TelmeDor.NCTLabel();
+            this.nctLabel_ShiftSYNC1 = new TelmeDor.VELRETORLabel();
             this.numTextB_CycleSYNC1 = new TelmeDor.NumericTextBox();
-            this.nctLabel_CycleSYNC1 = new TelmeDor.NCTLabel();
+            this.nctLabel_CycleSYNC1 = new TelmeDor.VELRETORLabel();
             this.numTextB_ShiftSYNC0 = new TelmeDor.NumericTextBox();
-            this.nctLabel_ShiftSYNC0 = new TelmeDor.NCTLabel();
+            this.nctLabel_ShiftSYNC0 = new TelmeDor.VELRETORLabel();
             this.numTextB_CycleSYNC0 = new TelmeDor.NumericTextBox();
-            this.nctLabel_CycleSYNC0 = new TelmeDor.NCTLabel();
+            this.nctLabel_CycleSYNC0 = new TelmeDor.VELRETORLabel();
             this.numTextB_EcatCycleTime = new TelmeDor.NumericTextBox();
-            this.nctLabel_EcatCycleTime = new TelmeDor.NCTLabel();
+            this.nctLabel_EcatCycleTime = new TelmeDor.VELRETORLabel();
             this.checkBox_EcatLatch = new System.Windows.Forms.CheckBox();
-            this.nctPanel_DCAdvanced = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_DCAdvanced = new TelmeDor.VELRETORPanel(this.components);
             this.checkBox_PDILatch = new System.Windows.Forms.CheckBox();
-            this.nctLabel_DCDetails = new TelmeDor.NCTLabel();
-            this.nctLabel_DCAdvanced = new TelmeDor.NCTLabel();
-            this.nctPanel_DCFeatures = new TelmeDor.NCTPanel(this.components);
+            this.nctLabel_DCDetails = new TelmeDor.VELRETORLabel();
+            this.nctLabel_DCAdvanced = new TelmeDor.VELRETORLabel();
+            this.nctPanel_DCFeatures = new TelmeDor.VELRETORPanel(this.components);
             this.checkBox_TimeLoopOnly = new System.Windows.Forms.CheckBox();
             this.checkBox_PotRefClock = new System.Windows.Forms.CheckBox();
             this.checkBox_ExtRefClock = new System.Windows.Forms.CheckBox();
             this.checkBox_Unknown64Bit = new System.Windows.Forms.CheckBox();
             this.checkBox_UnknownFRMW = new System.Windows.Forms.CheckBox();
-            this.nctLabel_DCFeatures = new TelmeDor.NCTLabel();
-            this.nctPanel_SyncLatchConfig = new TelmeDor.NCTPanel(this.components);
-            this.nctPanel_PulseLength = new TelmeDor.NCTPanel(this.components);
-            this.nctLabel_PulseLength = new TelmeDor.NCTLabel();
+            this.nctLabel_DCFeatures = new TelmeDor.VELRETORLabel();
+            this.nctPanel_SyncLatchConfig = new TelmeDor.VELRETORPanel(this.components);
+            this.nctPanel_PulseLength = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLabel_PulseLength = new TelmeDor.VELRETORLabel();
             this.numTextBox_PulseLEngth = new TelmeDor.NumericTextBox();
-            this.nctPanel_EventMapping = new TelmeDor.NCTPanel(this.components);
-            this.nctLabel_EventMap1 = new TelmeDor.NCTLabel();
-            this.nctLabel_EventMap0 = new TelmeDor.NCTLabel();
-            this.nctLabel_EventMap = new TelmeDor.NCTLabel();
-            this.nctLabel_SyncLach = new TelmeDor.NCTLabel();
-            this.nctLabel_OutDrvPol = new TelmeDor.NCTLabel();
-            this.nctPanel_SyncLatch = new TelmeDor.NCTPanel(this.components);
-            this.nctLabel_SyncLach1 = new TelmeDor.NCTLabel();
-            this.nctLabel_SyncLach0 = new TelmeDor.NCTLabel();
-            this.nctLabel_DcPowerSave = new TelmeDor.NCTLabel();
-            this.nctPanel_OutDrvPol = new TelmeDor.NCTPanel(this.components);
-            this.nctPanel_OutDrvPol1 = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_EventMapping = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLabel_EventMap1 = new TelmeDor.VELRETORLabel();
+            this.nctLabel_EventMap0 = new TelmeDor.VELRETORLabel();
+            this.nctLabel_EventMap = new TelmeDor.VELRETORLabel();
+            this.nctLabel_SyncLach = new TelmeDor.VELRETORLabel();
+            this.nctLabel_OutDrvPol = new TelmeDor.VELRETORLabel();
+            this.nctPanel_SyncLatch = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLabel_SyncLach1 = new TelmeDor.VELRETORLabel();
+            this.nctLabel_SyncLach0 = new TelmeDor.VELRETORLabel();
+            this.nctLabel_DcPowerSave = new TelmeDor.VELRETORLabel();
+            this.nctPanel_OutDrvPol = new TelmeDor.VELRETORPanel(this.components);
+            this.nctPanel_OutDrvPol1 = new TelmeDor.VELRETORPanel(this.components);
             this.radioButton_Sync1_OSAH = new System.Windows.Forms.RadioButton();
             this.radioButton_Sync1_PPAH = new System.Windows.Forms.RadioButton();
             this.radioButton_Sync1_ODAL = new System.Windows.Forms.RadioButton();
             this.radioButton_Sync1_PPAL = new System.Windows.Forms.RadioButton();
-            this.nctPanel_OutDrvPol0 = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_OutDrvPol0 = new TelmeDor.VELRETORPanel(this.components);
             this.radioButton_Sync0_OSAH = new System.Windows.Forms.RadioButton();
             this.radioButton_Sync0_PPAH = new System.Windows.Forms.RadioButton();
             this.radioButton_Sync0_ODAL = new System.Windows.Forms.RadioButton();
             this.radioButton_Sync0_PPAL = new System.Windows.Forms.RadioButton();
-            this.nctLabel_OutDrvPol1 = new TelmeDor.NCTLabel();
-            this.nctLabel_OutDrvPol0 = new TelmeDor.NCTLabel();
-            this.nctPanel_DcPowerSave = new TelmeDor.NCTPanel(this.components);
-            this.nctLabel_DcPowerSaveI = new TelmeDor.NCTLabel();
-            this.nctLabel_DcPowerSaveO = new TelmeDor.NCTLabel();
-            this.nctPanel_DcPowerSave1 = new TelmeDor.NCTPanel(this.components);
+            this.nctLabel_OutDrvPol1 = new TelmeDor.VELRETORLabel();
+            this.nctLabel_OutDrvPol0 = new TelmeDor.VELRETORLabel();
+            this.nctPanel_DcPowerSave = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLabel_DcPowerSaveI = new TelmeDor.VELRETORLabel();
+            this.nctLabel_DcPowerSaveO = new TelmeDor.VELRETORLabel();
+            this.nctPanel_DcPowerSave1 = new TelmeDor.VELRETORPanel(this.components);
             this.radioButton_DCSyncInDisa = new System.Windows.Forms.RadioButton();
             this.radioButton_DCSyncInEna = new System.Windows.Forms.RadioButton();
-            this.nctPanel_DcPowerSave0 = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_DcPowerSave0 = new TelmeDor.VELRETORPanel(this.components);
             this.radioButton_DCSyncOutDisa = new System.Windows.Forms.RadioButton();
             this.radioButton_DCSyncOutEna = new System.Windows.Forms.RadioButton();
-            this.nctLabel_SyncLatchConfig = new TelmeDor.NCTLabel();
-            this.nctButton_ShowSettings = new TelmeDor.NCTButton();
-            this.nctButton_ShowDetails = new TelmeDor.NCTButton();
+            this.nctLabel_SyncLatchConfig = new TelmeDor.VELRETORLabel();
+            this.nctButton_ShowSettings = new TelmeDor.VELRETORButton();
+            this.nctButton_ShowDetails = new TelmeDor.VELRETORButton();
             this.nctPanel_DCOpMode.SuspendLayout();
             this.nctPanel_SYNC0.SuspendLayout();
             this.nctPanel_SYNC1.SuspendLayout();
@@ -161,7 +161,7 @@ namespace JALDERIO.ECAT
             // nctPanel_DCOpMode
             // 
             this.nctPanel_DCOpMode.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_DCOpMode.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_DCOpMode.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_DCOpMode.Controls.Add(this.nctLabelOpMode);
             this.nctPanel_DCOpMode.Controls.Add(this.comboBoxOpMode);
             this.nctPanel_DCOpMode.Location = new System.Drawing.Point(4, 28);
@@ -172,7 +172,7 @@ namespace JALDERIO.ECAT
             // nctLabelOpMode
             // 
             this.nctLabelOpMode.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelOpMode.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelOpMode.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelOpMode.Location = new System.Drawing.Point(3, 3);
             this.nctLabelOpMode.MultiLine = false;
             this.nctLabelOpMode.Name = "nctLabelOpMode";
@@ -180,7 +180,7 @@ namespace JALDERIO.ECAT
             this.nctLabelOpMode.Size = new System.Drawing.Size(181, 16);
             this.nctLabelOpMode.TabIndex = 3;
             this.nctLabelOpMode.Text = "DC Operation Mode:";
-            this.nctLabelOpMode.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelOpMode.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelOpMode.TextImage = null;
             this.nctLabelOpMode.TextMarquee = false;
             this.nctLabelOpMode.VisibleAllText = true;
@@ -205,7 +205,7 @@ namespace JALDERIO.ECAT
             // nctPanel_SYNC0
             // 
             this.nctPanel_SYNC0.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_SYNC0.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_SYNC0.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_SYNC0.Controls.Add(this.nctLabelFtrShT0);
             this.nctPanel_SYNC0.Controls.Add(this.numTextB_ShiftFactor0);
             this.nctPanel_SYNC0.Controls.Add(this.nctLabelShiftT0);
@@ -222,7 +222,7 @@ namespace JALDERIO.ECAT
             // nctLabelFtrShT0
             // 
             this.nctLabelFtrShT0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelFtrShT0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelFtrShT0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelFtrShT0.Location = new System.Drawing.Point(7, 84);
             this.nctLabelFtrShT0.MultiLine = false;
             this.nctLabelFtrShT0.Name = "nctLabelFtrShT0";
@@ -230,7 +230,7 @@ namespace JALDERIO.ECAT
             this.nctLabelFtrShT0.Size = new System.Drawing.Size(86, 22);
             this.nctLabelFtrShT0.TabIndex = 13;
             this.nctLabelFtrShT0.Text = "Shift Factor 0:";
-            this.nctLabelFtrShT0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelFtrShT0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelFtrShT0.TextImage = null;
             this.nctLabelFtrShT0.TextMarquee = false;
             this.nctLabelFtrShT0.VisibleAllText = true;
@@ -255,7 +255,7 @@ namespace JALDERIO.ECAT
             // nctLabelShiftT0
             // 
             this.nctLabelShiftT0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelShiftT0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelShiftT0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelShiftT0.Location = new System.Drawing.Point(7, 58);
             this.nctLabelShiftT0.MultiLine = false;
             this.nctLabelShiftT0.Name = "nctLabelShiftT0";
@@ -263,7 +263,7 @@ namespace JALDERIO.ECAT
             this.nctLabelShiftT0.Size = new System.Drawing.Size(86, 22);
             this.nctLabelShiftT0.TabIndex = 12;
             this.nctLabelShiftT0.Text = "Shift Time 0:";
-            this.nctLabelShiftT0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelShiftT0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelShiftT0.TextImage = null;
             this.nctLabelShiftT0.TextMarquee = false;
             this.nctLabelShiftT0.VisibleAllText = true;
@@ -288,7 +288,7 @@ namespace JALDERIO.ECAT
             // nctLabelFactorT0
             // 
             this.nctLabelFactorT0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelFactorT0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelFactorT0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelFactorT0.Location = new System.Drawing.Point(7, 32);
             this.nctLabelFactorT0.MultiLine = false;
             this.nctLabelFactorT0.Name = "nctLabelFactorT0";
@@ -296,7 +296,7 @@ namespace JALDERIO.ECAT
             this.nctLabelFactorT0.Size = new System.Drawing.Size(86, 22);
             this.nctLabelFactorT0.TabIndex = 11;
             this.nctLabelFactorT0.Text = "Cycle Factor 0:";
-            this.nctLabelFactorT0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelFactorT0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelFactorT0.TextImage = null;
             this.nctLabelFactorT0.TextMarquee = false;
             this.nctLabelFactorT0.VisibleAllText = true;
@@ -322,7 +322,7 @@ namespace JALDERIO.ECAT
             // nctLabelCycleT0
             // 
             this.nctLabelCycleT0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelCycleT0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelCycleT0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelCycleT0.Location = new System.Drawing.Point(7, 6);
             this.nctLabelCycleT0.MultiLine = false;
             this.nctLabelCycleT0.Name = "nctLabelCycleT0";
@@ -330,7 +330,7 @@ namespace JALDERIO.ECAT
             this.nctLabelCycleT0.Size = new System.Drawing.Size(86, 22);
             this.nctLabelCycleT0.TabIndex = 10;
             this.nctLabelCycleT0.Text = "Cycle Time 0:";
-            this.nctLabelCycleT0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelCycleT0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelCycleT0.TextImage = null;
             this.nctLabelCycleT0.TextMarquee = false;
             this.nctLabelCycleT0.VisibleAllText = true;
@@ -356,7 +356,7 @@ namespace JALDERIO.ECAT
             // nctPanel_SYNC1
             // 
             this.nctPanel_SYNC1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_SYNC1.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_SYNC1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_SYNC1.Controls.Add(this.nctLabelFtrShT1);
             this.nctPanel_SYNC1.Controls.Add(this.nctLabelShiftT1);
             this.nctPanel_SYNC1.Controls.Add(this.nctLabelFactorT1);
@@ -373,7 +373,7 @@ namespace JALDERIO.ECAT
             // nctLabelFtrShT1
             // 
             this.nctLabelFtrShT1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelFtrShT1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelFtrShT1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelFtrShT1.Location = new System.Drawing.Point(7, 83);
             this.nctLabelFtrShT1.MultiLine = false;
             this.nctLabelFtrShT1.Name = "nctLabelFtrShT1";
@@ -381,7 +381,7 @@ namespace JALDERIO.ECAT
             this.nctLabelFtrShT1.Size = new System.Drawing.Size(86, 22);
             this.nctLabelFtrShT1.TabIndex = 13;
             this.nctLabelFtrShT1.Text = "Shift Factor 1:";
-            this.nctLabelFtrShT1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelFtrShT1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelFtrShT1.TextImage = null;
             this.nctLabelFtrShT1.TextMarquee = false;
             this.nctLabelFtrShT1.VisibleAllText = true;
@@ -389,7 +389,7 @@ namespace JALDERIO.ECAT
             // nctLabelShiftT1
             // 
             this.nctLabelShiftT1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelShiftT1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelShiftT1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelShiftT1.Location = new System.Drawing.Point(7, 57);
             this.nctLabelShiftT1.MultiLine = false;
             this.nctLabelShiftT1.Name = "nctLabelShiftT1";
@@ -397,7 +397,7 @@ namespace JALDERIO.ECAT
             this.nctLabelShiftT1.Size = new System.Drawing.Size(86, 22);
             this.nctLabelShiftT1.TabIndex = 12;
             this.nctLabelShiftT1.Text = "Shift Time 1:";
-            this.nctLabelShiftT1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelShiftT1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelShiftT1.TextImage = null;
             this.nctLabelShiftT1.TextMarquee = false;
             this.nctLabelShiftT1.VisibleAllText = true;
@@ -405,7 +405,7 @@ namespace JALDERIO.ECAT
             // nctLabelFactorT1
             // 
             this.nctLabelFactorT1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelFactorT1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelFactorT1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelFactorT1.Location = new System.Drawing.Point(7, 32);
             this.nctLabelFactorT1.MultiLine = false;
             this.nctLabelFactorT1.Name = "nctLabelFactorT1";
@@ -413,7 +413,7 @@ namespace JALDERIO.ECAT
             this.nctLabelFactorT1.Size = new System.Drawing.Size(86, 22);
             this.nctLabelFactorT1.TabIndex = 11;
             this.nctLabelFactorT1.Text = "Cycle Factor 1:";
-            this.nctLabelFactorT1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelFactorT1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelFactorT1.TextImage = null;
             this.nctLabelFactorT1.TextMarquee = false;
             this.nctLabelFactorT1.VisibleAllText = true;
@@ -421,7 +421,7 @@ namespace JALDERIO.ECAT
             // nctLabelCycleT1
             // 
             this.nctLabelCycleT1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabelCycleT1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabelCycleT1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabelCycleT1.Location = new System.Drawing.Point(7, 6);
             this.nctLabelCycleT1.MultiLine = false;
             this.nctLabelCycleT1.Name = "nctLabelCycleT1";
@@ -429,7 +429,7 @@ namespace JALDERIO.ECAT
             this.nctLabelCycleT1.Size = new System.Drawing.Size(86, 22);
             this.nctLabelCycleT1.TabIndex = 10;
             this.nctLabelCycleT1.Text = "Cycle Time 1:";
-            this.nctLabelCycleT1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabelCycleT1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabelCycleT1.TextImage = null;
             this.nctLabelCycleT1.TextMarquee = false;
             this.nctLabelCycleT1.VisibleAllText = true;
@@ -505,7 +505,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ActivateReg
             // 
             this.nctLabel_ActivateReg.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ActivateReg.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_ActivateReg.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_ActivateReg.Location = new System.Drawing.Point(8, 6);
             this.nctLabel_ActivateReg.MultiLine = false;
             this.nctLabel_ActivateReg.Name = "nctLabel_ActivateReg";
@@ -513,7 +513,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_ActivateReg.Size = new System.Drawing.Size(177, 22);
             this.nctLabel_ActivateReg.TabIndex = 12;
             this.nctLabel_ActivateReg.Text = "Assign Activate Register:";
-            this.nctLabel_ActivateReg.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_ActivateReg.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_ActivateReg.TextImage = null;
             this.nctLabel_ActivateReg.TextMarquee = false;
             this.nctLabel_ActivateReg.VisibleAllText = true;
@@ -521,7 +521,7 @@ namespace JALDERIO.ECAT
             // nctPanel_AssignActReg
             // 
             this.nctPanel_AssignActReg.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_AssignActReg.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_AssignActReg.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_AssignActReg.Controls.Add(this.numTextBox_AssignActReg);
             this.nctPanel_AssignActReg.Controls.Add(this.nctLabel_ActivateReg);
             this.nctPanel_AssignActReg.Location = new System.Drawing.Point(8, 170);
@@ -549,7 +549,7 @@ namespace JALDERIO.ECAT
             // nctPanel_DCDetails
             // 
             this.nctPanel_DCDetails.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_DCDetails.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_DCDetails.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_DCDetails.Controls.Add(this.checkBox_PDIControlLatch1);
             this.nctPanel_DCDetails.Controls.Add(this.checkBox_SyncHwEnabled);
             this.nctPanel_DCDetails.Controls.Add(this.checkBox_PDIControlLatch0);
@@ -613,7 +613,7 @@ namespace JALDERIO.ECAT
             // nctPanel_CalculatedTimes
             // 
             this.nctPanel_CalculatedTimes.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_CalculatedTimes.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_CalculatedTimes.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_CalculatedTimes.Controls.Add(this.numTextB_ShiftSYNC1);
             this.nctPanel_CalculatedTimes.Controls.Add(this.nctLabel_ShiftSYNC1);
             this.nctPanel_CalculatedTimes.Controls.Add(this.numTextB_CycleSYNC1);
@@ -648,7 +648,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ShiftSYNC1
             // 
             this.nctLabel_ShiftSYNC1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ShiftSYNC1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_ShiftSYNC1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_ShiftSYNC1.Location = new System.Drawing.Point(6, 108);
             this.nctLabel_ShiftSYNC1.MultiLine = false;
             this.nctLabel_ShiftSYNC1.Name = "nctLabel_ShiftSYNC1";
@@ -656,7 +656,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_ShiftSYNC1.Size = new System.Drawing.Size(266, 22);
             this.nctLabel_ShiftSYNC1.TabIndex = 21;
             this.nctLabel_ShiftSYNC1.Text = "Shift of start time of SYNC1:";
-            this.nctLabel_ShiftSYNC1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_ShiftSYNC1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_ShiftSYNC1.TextImage = null;
             this.nctLabel_ShiftSYNC1.TextMarquee = false;
             this.nctLabel_ShiftSYNC1.VisibleAllText = true;
@@ -680,7 +680,7 @@ namespace JALDERIO.ECAT
             // nctLabel_CycleSYNC1
             // 
             this.nctLabel_CycleSYNC1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_CycleSYNC1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_CycleSYNC1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_CycleSYNC1.Location = new System.Drawing.Point(6, 82);
             this.nctLabel_CycleSYNC1.MultiLine = false;
             this.nctLabel_CycleSYNC1.Name = "nctLabel_CycleSYNC1";
@@ -688,7 +688,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_CycleSYNC1.Size = new System.Drawing.Size(266, 22);
             this.nctLabel_CycleSYNC1.TabIndex = 19;
             this.nctLabel_CycleSYNC1.Text = "Cycle time of SYNC1 signal:";
-            this.nctLabel_CycleSYNC1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_CycleSYNC1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_CycleSYNC1.TextImage = null;
             this.nctLabel_CycleSYNC1.TextMarquee = false;
             this.nctLabel_CycleSYNC1.VisibleAllText = true;
@@ -712,7 +712,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ShiftSYNC0
             // 
             this.nctLabel_ShiftSYNC0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ShiftSYNC0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_ShiftSYNC0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_ShiftSYNC0.Location = new System.Drawing.Point(6, 56);
             this.nctLabel_ShiftSYNC0.MultiLine = false;
             this.nctLabel_ShiftSYNC0.Name = "nctLabel_ShiftSYNC0";
@@ -720,7 +720,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_ShiftSYNC0.Size = new System.Drawing.Size(286, 22);
             this.nctLabel_ShiftSYNC0.TabIndex = 17;
             this.nctLabel_ShiftSYNC0.Text = "Shift of start time SYNC0:";
-            this.nctLabel_ShiftSYNC0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_ShiftSYNC0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_ShiftSYNC0.TextImage = null;
             this.nctLabel_ShiftSYNC0.TextMarquee = false;
             this.nctLabel_ShiftSYNC0.VisibleAllText = true;
@@ -744,7 +744,7 @@ namespace JALDERIO.ECAT
             // nctLabel_CycleSYNC0
             // 
             this.nctLabel_CycleSYNC0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_CycleSYNC0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_CycleSYNC0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_CycleSYNC0.Location = new System.Drawing.Point(6, 30);
             this.nctLabel_CycleSYNC0.MultiLine = false;
             this.nctLabel_CycleSYNC0.Name = "nctLabel_CycleSYNC0";
@@ -752,7 +752,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_CycleSYNC0.Size = new System.Drawing.Size(266, 22);
             this.nctLabel_CycleSYNC0.TabIndex = 15;
             this.nctLabel_CycleSYNC0.Text = "Cycle time of SYNC0 signal:";
-            this.nctLabel_CycleSYNC0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_CycleSYNC0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_CycleSYNC0.TextImage = null;
             this.nctLabel_CycleSYNC0.TextMarquee = false;
             this.nctLabel_CycleSYNC0.VisibleAllText = true;
@@ -776,7 +776,7 @@ namespace JALDERIO.ECAT
             // nctLabel_EcatCycleTime
             // 
             this.nctLabel_EcatCycleTime.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_EcatCycleTime.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_EcatCycleTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_EcatCycleTime.Location = new System.Drawing.Point(6, 4);
             this.nctLabel_EcatCycleTime.MultiLine = false;
             this.nctLabel_EcatCycleTime.Name = "nctLabel_EcatCycleTime";
@@ -784,7 +784,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_EcatCycleTime.Size = new System.Drawing.Size(266, 22);
             this.nctLabel_EcatCycleTime.TabIndex = 0;
             this.nctLabel_EcatCycleTime.Text = "EtherCAT communication cycle time:";
-            this.nctLabel_EcatCycleTime.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_EcatCycleTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_EcatCycleTime.TextImage = null;
             this.nctLabel_EcatCycleTime.TextMarquee = false;
             this.nctLabel_EcatCycleTime.VisibleAllText = true;
@@ -801,7 +801,7 @@ namespace JALDERIO.ECAT
             // nctPanel_DCAdvanced
             // 
             this.nctPanel_DCAdvanced.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_DCAdvanced.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_DCAdvanced.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_DCAdvanced.Controls.Add(this.checkBox_PDILatch);
             this.nctPanel_DCAdvanced.Controls.Add(this.checkBox_EcatLatch);
             this.nctPanel_DCAdvanced.Location = new System.Drawing.Point(4, 557);
@@ -821,7 +821,7 @@ namespace JALDERIO.ECAT
             // nctLabel_DCDetails
             // 
             this.nctLabel_DCDetails.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_DCDetails.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_DCDetails.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DCDetails.Location = new System.Drawing.Point(4, 105);
             this.nctLabel_DCDetails.MultiLine = false;
             this.nctLabel_DCDetails.Name = "nctLabel_DCDetails";
@@ -829,7 +829,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_DCDetails.Size = new System.Drawing.Size(152, 23);
             this.nctLabel_DCDetails.TabIndex = 7;
             this.nctLabel_DCDetails.Text = "DC Details:";
-            this.nctLabel_DCDetails.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DCDetails.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DCDetails.TextImage = null;
             this.nctLabel_DCDetails.TextMarquee = false;
             this.nctLabel_DCDetails.VisibleAllText = true;
@@ -837,7 +837,7 @@ namespace JALDERIO.ECAT
             // nctLabel_DCAdvanced
             // 
             this.nctLabel_DCAdvanced.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_DCAdvanced.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_DCAdvanced.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DCAdvanced.Location = new System.Drawing.Point(4, 538);
             this.nctLabel_DCAdvanced.MultiLine = false;
             this.nctLabel_DCAdvanced.Name = "nctLabel_DCAdvanced";
@@ -845,7 +845,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_DCAdvanced.Size = new System.Drawing.Size(179, 19);
             this.nctLabel_DCAdvanced.TabIndex = 8;
             this.nctLabel_DCAdvanced.Text = "DC Advanced";
-            this.nctLabel_DCAdvanced.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DCAdvanced.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DCAdvanced.TextImage = null;
             this.nctLabel_DCAdvanced.TextMarquee = false;
             this.nctLabel_DCAdvanced.VisibleAllText = true;
@@ -853,7 +853,7 @@ namespace JALDERIO.ECAT
             // nctPanel_DCFeatures
             // 
             this.nctPanel_DCFeatures.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_DCFeatures.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_DCFeatures.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_DCFeatures.Controls.Add(this.checkBox_TimeLoopOnly);
             this.nctPanel_DCFeatures.Controls.Add(this.checkBox_PotRefClock);
             this.nctPanel_DCFeatures.Controls.Add(this.checkBox_ExtRefClock);
@@ -907,7 +907,7 @@ namespace JALDERIO.ECAT
             // nctLabel_DCFeatures
             // 
             this.nctLabel_DCFeatures.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_DCFeatures.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_DCFeatures.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DCFeatures.Location = new System.Drawing.Point(4, 622);
             this.nctLabel_DCFeatures.MultiLine = false;
             this.nctLabel_DCFeatures.Name = "nctLabel_DCFeatures";
@@ -915,7 +915,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_DCFeatures.Size = new System.Drawing.Size(179, 19);
             this.nctLabel_DCFeatures.TabIndex = 10;
             this.nctLabel_DCFeatures.Text = "DC Features";
-            this.nctLabel_DCFeatures.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DCFeatures.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DCFeatures.TextImage = null;
             this.nctLabel_DCFeatures.TextMarquee = false;
             this.nctLabel_DCFeatures.VisibleAllText = true;
@@ -923,7 +923,7 @@ namespace JALDERIO.ECAT
             // nctPanel_SyncLatchConfig
             // 
             this.nctPanel_SyncLatchConfig.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_SyncLatchConfig.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_SyncLatchConfig.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_SyncLatchConfig.Controls.Add(this.nctPanel_PulseLength);
             this.nctPanel_SyncLatchConfig.Controls.Add(this.nctPanel_EventMapping);
             this.nctPanel_SyncLatchConfig.Controls.Add(this.nctLabel_EventMap);
@@ -941,7 +941,7 @@ namespace JALDERIO.ECAT
             // nctPanel_PulseLength
             // 
             this.nctPanel_PulseLength.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_PulseLength.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_PulseLength.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_PulseLength.Controls.Add(this.nctLabel_PulseLength);
             this.nctPanel_PulseLength.Controls.Add(this.numTextBox_PulseLEngth);
             this.nctPanel_PulseLength.Location = new System.Drawing.Point(9, 170);
@@ -952,7 +952,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PulseLength
             // 
             this.nctLabel_PulseLength.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PulseLength.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_PulseLength.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_PulseLength.Location = new System.Drawing.Point(4, 8);
             this.nctLabel_PulseLength.MultiLine = false;
             this.nctLabel_PulseLength.Name = "nctLabel_PulseLength";
@@ -960,7 +960,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PulseLength.Size = new System.Drawing.Size(90, 20);
             this.nctLabel_PulseLength.TabIndex = 24;
             this.nctLabel_PulseLength.Text = "Pulse Length:";
-            this.nctLabel_PulseLength.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_PulseLength.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PulseLength.TextImage = null;
             this.nctLabel_PulseLength.TextMarquee = false;
             this.nctLabel_PulseLength.VisibleAllText = true;
@@ -984,7 +984,7 @@ namespace JALDERIO.ECAT
             // nctPanel_EventMapping
             // 
             this.nctPanel_EventMapping.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_EventMapping.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_EventMapping.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_EventMapping.Controls.Add(this.nctLabel_EventMap1);
             this.nctPanel_EventMapping.Controls.Add(this.nctLabel_EventMap0);
             this.nctPanel_EventMapping.Location = new System.Drawing.Point(9, 542);
@@ -995,7 +995,7 @@ namespace JALDERIO.ECAT
             // nctLabel_EventMap1
             // 
             this.nctLabel_EventMap1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_EventMap1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_EventMap1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_EventMap1.Location = new System.Drawing.Point(11, 23);
             this.nctLabel_EventMap1.MultiLine = false;
             this.nctLabel_EventMap1.Name = "nctLabel_EventMap1";
@@ -1003,7 +1003,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_EventMap1.Size = new System.Drawing.Size(170, 20);
             this.nctLabel_EventMap1.TabIndex = 10;
             this.nctLabel_EventMap1.Text = "SYNC1: Mapping disabled";
-            this.nctLabel_EventMap1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_EventMap1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_EventMap1.TextImage = null;
             this.nctLabel_EventMap1.TextMarquee = false;
             this.nctLabel_EventMap1.VisibleAllText = true;
@@ -1011,7 +1011,7 @@ namespace JALDERIO.ECAT
             // nctLabel_EventMap0
             // 
             this.nctLabel_EventMap0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_EventMap0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_EventMap0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_EventMap0.Location = new System.Drawing.Point(11, 3);
             this.nctLabel_EventMap0.MultiLine = false;
             this.nctLabel_EventMap0.Name = "nctLabel_EventMap0";
@@ -1019,7 +1019,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_EventMap0.Size = new System.Drawing.Size(175, 20);
             this.nctLabel_EventMap0.TabIndex = 9;
             this.nctLabel_EventMap0.Text = "SYNC0: Mapping disabled";
-            this.nctLabel_EventMap0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_EventMap0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_EventMap0.TextImage = null;
             this.nctLabel_EventMap0.TextMarquee = false;
             this.nctLabel_EventMap0.VisibleAllText = true;
@@ -1027,7 +1027,7 @@ namespace JALDERIO.ECAT
             // nctLabel_EventMap
             // 
             this.nctLabel_EventMap.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_EventMap.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_EventMap.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_EventMap.Location = new System.Drawing.Point(11, 521);
             this.nctLabel_EventMap.MultiLine = false;
             this.nctLabel_EventMap.Name = "nctLabel_EventMap";
@@ -1035,7 +1035,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_EventMap.Size = new System.Drawing.Size(192, 20);
             this.nctLabel_EventMap.TabIndex = 8;
             this.nctLabel_EventMap.Text = "Mapping to AL Event Request:";
-            this.nctLabel_EventMap.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_EventMap.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_EventMap.TextImage = null;
             this.nctLabel_EventMap.TextMarquee = false;
             this.nctLabel_EventMap.VisibleAllText = true;
@@ -1043,7 +1043,7 @@ namespace JALDERIO.ECAT
             // nctLabel_SyncLach
             // 
             this.nctLabel_SyncLach.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_SyncLach.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_SyncLach.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SyncLach.Location = new System.Drawing.Point(11, 450);
             this.nctLabel_SyncLach.MultiLine = false;
             this.nctLabel_SyncLach.Name = "nctLabel_SyncLach";
@@ -1051,7 +1051,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_SyncLach.Size = new System.Drawing.Size(162, 20);
             this.nctLabel_SyncLach.TabIndex = 7;
             this.nctLabel_SyncLach.Text = "SYNC/LATCH config.:";
-            this.nctLabel_SyncLach.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_SyncLach.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_SyncLach.TextImage = null;
             this.nctLabel_SyncLach.TextMarquee = false;
             this.nctLabel_SyncLach.VisibleAllText = true;
@@ -1059,7 +1059,7 @@ namespace JALDERIO.ECAT
             // nctLabel_OutDrvPol
             // 
             this.nctLabel_OutDrvPol.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_OutDrvPol.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_OutDrvPol.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_OutDrvPol.Location = new System.Drawing.Point(11, 210);
             this.nctLabel_OutDrvPol.MultiLine = false;
             this.nctLabel_OutDrvPol.Name = "nctLabel_OutDrvPol";
@@ -1067,7 +1067,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_OutDrvPol.Size = new System.Drawing.Size(152, 20);
             this.nctLabel_OutDrvPol.TabIndex = 6;
             this.nctLabel_OutDrvPol.Text = "Output driver/polarity:";
-            this.nctLabel_OutDrvPol.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_OutDrvPol.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_OutDrvPol.TextImage = null;
             this.nctLabel_OutDrvPol.TextMarquee = false;
             this.nctLabel_OutDrvPol.VisibleAllText = true;
@@ -1075,7 +1075,7 @@ namespace JALDERIO.ECAT
             // nctPanel_SyncLatch
             // 
             this.nctPanel_SyncLatch.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_SyncLatch.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_SyncLatch.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_SyncLatch.Controls.Add(this.nctLabel_SyncLach1);
             this.nctPanel_SyncLatch.Controls.Add(this.nctLabel_SyncLach0);
             this.nctPanel_SyncLatch.Location = new System.Drawing.Point(9, 471);
@@ -1086,7 +1086,7 @@ namespace JALDERIO.ECAT
             // nctLabel_SyncLach1
             // 
             this.nctLabel_SyncLach1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_SyncLach1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_SyncLach1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SyncLach1.Location = new System.Drawing.Point(11, 23);
             this.nctLabel_SyncLach1.MultiLine = false;
             this.nctLabel_SyncLach1.Name = "nctLabel_SyncLach1";
@@ -1094,7 +1094,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_SyncLach1.Size = new System.Drawing.Size(175, 20);
             this.nctLabel_SyncLach1.TabIndex = 10;
             this.nctLabel_SyncLach1.Text = "DC1: Latch1 input";
-            this.nctLabel_SyncLach1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_SyncLach1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_SyncLach1.TextImage = null;
             this.nctLabel_SyncLach1.TextMarquee = false;
             this.nctLabel_SyncLach1.VisibleAllText = true;
@@ -1102,7 +1102,7 @@ namespace JALDERIO.ECAT
             // nctLabel_SyncLach0
             // 
             this.nctLabel_SyncLach0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_SyncLach0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_SyncLach0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SyncLach0.Location = new System.Drawing.Point(11, 3);
             this.nctLabel_SyncLach0.MultiLine = false;
             this.nctLabel_SyncLach0.Name = "nctLabel_SyncLach0";
@@ -1110,7 +1110,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_SyncLach0.Size = new System.Drawing.Size(170, 20);
             this.nctLabel_SyncLach0.TabIndex = 9;
             this.nctLabel_SyncLach0.Text = "DC0: Latch0 input";
-            this.nctLabel_SyncLach0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_SyncLach0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_SyncLach0.TextImage = null;
             this.nctLabel_SyncLach0.TextMarquee = false;
             this.nctLabel_SyncLach0.VisibleAllText = true;
@@ -1118,7 +1118,7 @@ namespace JALDERIO.ECAT
             // nctLabel_DcPowerSave
             // 
             this.nctLabel_DcPowerSave.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_DcPowerSave.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_DcPowerSave.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DcPowerSave.Location = new System.Drawing.Point(11, 7);
             this.nctLabel_DcPowerSave.MultiLine = false;
             this.nctLabel_DcPowerSave.Name = "nctLabel_DcPowerSave";
@@ -1126,7 +1126,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_DcPowerSave.Size = new System.Drawing.Size(184, 20);
             this.nctLabel_DcPowerSave.TabIndex = 5;
             this.nctLabel_DcPowerSave.Text = "DC power saving (only ET1100):";
-            this.nctLabel_DcPowerSave.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DcPowerSave.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DcPowerSave.TextImage = null;
             this.nctLabel_DcPowerSave.TextMarquee = false;
             this.nctLabel_DcPowerSave.VisibleAllText = true;
@@ -1134,7 +1134,7 @@ namespace JALDERIO.ECAT
             // nctPanel_OutDrvPol
             // 
             this.nctPanel_OutDrvPol.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_OutDrvPol.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_OutDrvPol.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_OutDrvPol.Controls.Add(this.nctPanel_OutDrvPol1);
             this.nctPanel_OutDrvPol.Controls.Add(this.nctPanel_OutDrvPol0);
             this.nctPanel_OutDrvPol.Controls.Add(this.nctLabel_OutDrvPol1);
@@ -1147,7 +1147,7 @@ namespace JALDERIO.ECAT
             // nctPanel_OutDrvPol1
             // 
             this.nctPanel_OutDrvPol1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_OutDrvPol1.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+            this.nctPanel_OutDrvPol1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.nctPanel_OutDrvPol1.Controls.Add(this.radioButton_Sync1_OSAH);
             this.nctPanel_OutDrvPol1.Controls.Add(this.radioButton_Sync1_PPAH);
             this.nctPanel_OutDrvPol1.Controls.Add(this.radioButton_Sync1_ODAL);
@@ -1192,7 +1192,7 @@ namespace JALDERIO.ECAT
             // nctPanel_OutDrvPol0
             // 
             this.nctPanel_OutDrvPol0.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_OutDrvPol0.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+            this.nctPanel_OutDrvPol0.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.nctPanel_OutDrvPol0.Controls.Add(this.radioButton_Sync0_OSAH);
             this.nctPanel_OutDrvPol0.Controls.Add(this.radioButton_Sync0_PPAH);
             this.nctPanel_OutDrvPol0.Controls.Add(this.radioButton_Sync0_ODAL);
@@ -1237,7 +1237,7 @@ namespace JALDERIO.ECAT
             // nctLabel_OutDrvPol1
             // 
             this.nctLabel_OutDrvPol1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_OutDrvPol1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_OutDrvPol1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_OutDrvPol1.Location = new System.Drawing.Point(3, 107);
             this.nctLabel_OutDrvPol1.MultiLine = false;
             this.nctLabel_OutDrvPol1.Name = "nctLabel_OutDrvPol1";
@@ -1245,7 +1245,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_OutDrvPol1.Size = new System.Drawing.Size(181, 20);
             this.nctLabel_OutDrvPol1.TabIndex = 8;
             this.nctLabel_OutDrvPol1.Text = "SYNC1 output:";
-            this.nctLabel_OutDrvPol1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_OutDrvPol1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_OutDrvPol1.TextImage = null;
             this.nctLabel_OutDrvPol1.TextMarquee = false;
             this.nctLabel_OutDrvPol1.VisibleAllText = true;
@@ -1253,7 +1253,7 @@ namespace JALDERIO.ECAT
             // nctLabel_OutDrvPol0
             // 
             this.nctLabel_OutDrvPol0.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_OutDrvPol0.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_OutDrvPol0.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_OutDrvPol0.Location = new System.Drawing.Point(3, 3);
             this.nctLabel_OutDrvPol0.MultiLine = false;
             this.nctLabel_OutDrvPol0.Name = "nctLabel_OutDrvPol0";
@@ -1261,7 +1261,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_OutDrvPol0.Size = new System.Drawing.Size(107, 20);
             this.nctLabel_OutDrvPol0.TabIndex = 7;
             this.nctLabel_OutDrvPol0.Text = "SYNC0 output:";
-            this.nctLabel_OutDrvPol0.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_OutDrvPol0.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_OutDrvPol0.TextImage = null;
             this.nctLabel_OutDrvPol0.TextMarquee = false;
             this.nctLabel_OutDrvPol0.VisibleAllText = true;
@@ -1269,7 +1269,7 @@ namespace JALDERIO.ECAT
             // nctPanel_DcPowerSave
             // 
             this.nctPanel_DcPowerSave.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_DcPowerSave.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle;
+            this.nctPanel_DcPowerSave.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
             this.nctPanel_DcPowerSave.Controls.Add(this.nctLabel_DcPowerSaveI);
             this.nctPanel_DcPowerSave.Controls.Add(this.nctLabel_DcPowerSaveO);
             this.nctPanel_DcPowerSave.Controls.Add(this.nctPanel_DcPowerSave1);
@@ -1282,7 +1282,7 @@ namespace JALDERIO.ECAT
             // nctLabel_DcPowerSaveI
             // 
             this.nctLabel_DcPowerSaveI.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_DcPowerSaveI.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_DcPowerSaveI.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DcPowerSaveI.Location = new System.Drawing.Point(3, 66);
             this.nctLabel_DcPowerSaveI.MultiLine = false;
             this.nctLabel_DcPowerSaveI.Name = "nctLabel_DcPowerSaveI";
@@ -1290,7 +1290,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_DcPowerSaveI.Size = new System.Drawing.Size(159, 20);
             this.nctLabel_DcPowerSaveI.TabIndex = 1;
             this.nctLabel_DcPowerSaveI.Text = "DC Latch In Unit:";
-            this.nctLabel_DcPowerSaveI.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DcPowerSaveI.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DcPowerSaveI.TextImage = null;
             this.nctLabel_DcPowerSaveI.TextMarquee = false;
             this.nctLabel_DcPowerSaveI.VisibleAllText = true;
@@ -1298,7 +1298,7 @@ namespace JALDERIO.ECAT
             // nctLabel_DcPowerSaveO
             // 
             this.nctLabel_DcPowerSaveO.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_DcPowerSaveO.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_DcPowerSaveO.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_DcPowerSaveO.Location = new System.Drawing.Point(3, 3);
             this.nctLabel_DcPowerSaveO.MultiLine = false;
             this.nctLabel_DcPowerSaveO.Name = "nctLabel_DcPowerSaveO";
@@ -1306,7 +1306,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_DcPowerSaveO.Size = new System.Drawing.Size(139, 20);
             this.nctLabel_DcPowerSaveO.TabIndex = 0;
             this.nctLabel_DcPowerSaveO.Text = "DC SYNC Out Unit";
-            this.nctLabel_DcPowerSaveO.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_DcPowerSaveO.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_DcPowerSaveO.TextImage = null;
             this.nctLabel_DcPowerSaveO.TextMarquee = false;
             this.nctLabel_DcPowerSaveO.VisibleAllText = true;
@@ -1314,7 +1314,7 @@ namespace JALDERIO.ECAT
             // nctPanel_DcPowerSave1
             // 
             this.nctPanel_DcPowerSave1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_DcPowerSave1.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+            this.nctPanel_DcPowerSave1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.nctPanel_DcPowerSave1.Controls.Add(this.radioButton_DCSyncInDisa);
             this.nctPanel_DcPowerSave1.Controls.Add(this.radioButton_DCSyncInEna);
             this.nctPanel_DcPowerSave1.Location = new System.Drawing.Point(5, 85);
@@ -1341,7 +1341,7 @@ namespace JALDERIO.ECAT
             // nctPanel_DcPowerSave0
             // 
             this.nctPanel_DcPowerSave0.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_DcPowerSave0.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+            this.nctPanel_DcPowerSave0.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.nctPanel_DcPowerSave0.Controls.Add(this.radioButton_DCSyncOutDisa);
             this.nctPanel_DcPowerSave0.Controls.Add(this.radioButton_DCSyncOutEna);
             this.nctPanel_DcPowerSave0.Location = new System.Drawing.Point(5, 20);
@@ -1368,7 +1368,7 @@ namespace JALDERIO.ECAT
             // nctLabel_SyncLatchConfig
             // 
             this.nctLabel_SyncLatchConfig.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_SyncLatchConfig.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_SyncLatchConfig.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SyncLatchConfig.Location = new System.Drawing.Point(443, 103);
             this.nctLabel_SyncLatchConfig.MultiLine = false;
             this.nctLabel_SyncLatchConfig.Name = "nctLabel_SyncLatchConfig";
@@ -1376,7 +1376,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_SyncLatchConfig.Size = new System.Drawing.Size(168, 22);
             this.nctLabel_SyncLatchConfig.TabIndex = 16;
             this.nctLabel_SyncLatchConfig.Text = "Sync/Latch Config. (from XML):";
-            this.nctLabel_SyncLatchConfig.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_SyncLatchConfig.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_SyncLatchConfig.TextImage = null;
             this.nctLabel_SyncLatchConfig.TextMarquee = false;
             this.nctLabel_SyncLatchConfig.VisibleAllText = true;
@@ -1385,8 +1385,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ShowSettings.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ShowSettings.BorderRounded = true;
-            this.nctButton_ShowSettings.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-            this.nctButton_ShowSettings.ButtonState = TelmeDor.NCTButton.tButtonState.Idle;
+            this.nctButton_ShowSettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+            this.nctButton_ShowSettings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Idle;
             this.nctButton_ShowSettings.CaptureFocus = true;
             this.nctButton_ShowSettings.EnableBeepByDown = false;
             this.nctButton_ShowSettings.EnableStay = false;
@@ -1414,8 +1414,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ShowDetails.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ShowDetails.BorderRounded = true;
-            this.nctButton_ShowDetails.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-            this.nctButton_ShowDetails.ButtonState = TelmeDor.NCTButton.tButtonState.Idle;
+            this.nctButton_ShowDetails.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+            this.nctButton_ShowDetails.ButtonState = TelmeDor.VELRETORButton.tButtonState.Idle;
             this.nctButton_ShowDetails.CaptureFocus = true;
             this.nctButton_ShowDetails.EnableBeepByDown = false;
             this.nctButton_ShowDetails.EnableStay = false;
@@ -1488,98 +1488,98 @@ namespace JALDERIO.ECAT
 
         private System.Windows.Forms.CheckBox checkBox_Sync0Enabled;
         private System.Windows.Forms.CheckBox checkBox_Sync1Enabled;
-        private TelmeDor.NCTPanel nctPanel_DCOpMode;
+        private TelmeDor.VELRETORPanel nctPanel_DCOpMode;
         private System.Windows.Forms.CheckBox checkBox_DCSyncUsed;
-        private TelmeDor.NCTPanel nctPanel_SYNC0;
+        private TelmeDor.VELRETORPanel nctPanel_SYNC0;
         private TelmeDor.NumericTextBox numTextB_ShiftFactor0;
         private TelmeDor.NumericTextBox numTextB_ShiftT0;
         private TelmeDor.NumericTextBox numTextB_CycFactor0;
         private TelmeDor.NumericTextBox numTextB_CycT0;
-        private TelmeDor.NCTPanel nctPanel_SYNC1;
+        private TelmeDor.VELRETORPanel nctPanel_SYNC1;
         private TelmeDor.NumericTextBox numTextB_ShiftFactor1;
         private TelmeDor.NumericTextBox numTextB_ShiftT1;
         private TelmeDor.NumericTextBox numTextB_CycFactor1;
         private TelmeDor.NumericTextBox numTextB_CycT1;
-        private TelmeDor.NCTLabel nctLabelOpMode;
+        private TelmeDor.VELRETORLabel nctLabelOpMode;
         private System.Windows.Forms.ComboBox comboBoxOpMode;
-        private TelmeDor.NCTLabel nctLabelFtrShT0;
-        private TelmeDor.NCTLabel nctLabelShiftT0;
-        private TelmeDor.NCTLabel nctLabelFactorT0;
-        private TelmeDor.NCTLabel nctLabelCycleT0;
-        private TelmeDor.NCTLabel nctLabelFtrShT1;
-        private TelmeDor.NCTLabel nctLabelShiftT1;
-        private TelmeDor.NCTLabel nctLabelFactorT1;
-        private TelmeDor.NCTLabel nctLabelCycleT1;
-        private TelmeDor.NCTLabel nctLabel_ActivateReg;
-        private TelmeDor.NCTPanel nctPanel_AssignActReg;
-        private TelmeDor.NCTPanel nctPanel_DCDetails;
+        private TelmeDor.VELRETORLabel nctLabelFtrShT0;
+        private TelmeDor.VELRETORLabel nctLabelShiftT0;
+        private TelmeDor.VELRETORLabel nctLabelFactorT0;
+        private TelmeDor.VELRETORLabel nctLabelCycleT0;
+        private TelmeDor.VELRETORLabel nctLabelFtrShT1;
+        private TelmeDor.VELRETORLabel nctLabelShiftT1;
+        private TelmeDor.VELRETORLabel nctLabelFactorT1;
+        private TelmeDor.VELRETORLabel nctLabelCycleT1;
+        private TelmeDor.VELRETORLabel nctLabel_ActivateReg;
+        private TelmeDor.VELRETORPanel nctPanel_AssignActReg;
+        private TelmeDor.VELRETORPanel nctPanel_DCDetails;
         private System.Windows.Forms.CheckBox checkBox_EcatLatch;
-        private TelmeDor.NCTPanel nctPanel_DCAdvanced;
+        private TelmeDor.VELRETORPanel nctPanel_DCAdvanced;
         private System.Windows.Forms.CheckBox checkBox_PDILatch;
-        private TelmeDor.NCTLabel nctLabel_DCDetails;
-        private TelmeDor.NCTLabel nctLabel_DCAdvanced;
+        private TelmeDor.VELRETORLabel nctLabel_DCDetails;
+        private TelmeDor.VELRETORLabel nctLabel_DCAdvanced;
         private TelmeDor.NumericTextBox numTextBox_AssignActReg;
-        private TelmeDor.NCTPanel nctPanel_CalculatedTimes;
-        private TelmeDor.NCTLabel nctLabel_EcatCycleTime;
+        private TelmeDor.VELRETORPanel nctPanel_CalculatedTimes;
+        private TelmeDor.VELRETORLabel nctLabel_EcatCycleTime;
         private TelmeDor.NumericTextBox numTextB_CycleSYNC0;
-        private TelmeDor.NCTLabel nctLabel_CycleSYNC0;
+        private TelmeDor.VELRETORLabel nctLabel_CycleSYNC0;
         private TelmeDor.NumericTextBox numTextB_EcatCycleTime;
         private TelmeDor.NumericTextBox numTextB_ShiftSYNC1;
-        private TelmeDor.NCTLabel nctLabel_ShiftSYNC1;
+        private TelmeDor.VELRETORLabel nctLabel_ShiftSYNC1;
         private TelmeDor.NumericTextBox numTextB_CycleSYNC1;
-        private TelmeDor.NCTLabel nctLabel_CycleSYNC1;
+        private TelmeDor.VELRETORLabel nctLabel_CycleSYNC1;
         private TelmeDor.NumericTextBox numTextB_ShiftSYNC0;
-        private TelmeDor.NCTLabel nctLabel_ShiftSYNC0;
+        private TelmeDor.VELRETORLabel nctLabel_ShiftSYNC0;
         private System.Windows.Forms.CheckBox checkBox_DcUnitEnabled;
-        private TelmeDor.NCTPanel nctPanel_DCFeatures;
-        private TelmeDor.NCTLabel nctLabel_DCFeatures;
+        private TelmeDor.VELRETORPanel nctPanel_DCFeatures;
+        private TelmeDor.VELRETORLabel nctLabel_DCFeatures;
         private System.Windows.Forms.CheckBox checkBox_PotRefClock;
         private System.Windows.Forms.CheckBox checkBox_ExtRefClock;
         private System.Windows.Forms.CheckBox checkBox_Unknown64Bit;
         private System.Windows.Forms.CheckBox checkBox_UnknownFRMW;
         private System.Windows.Forms.CheckBox checkBox_TimeLoopOnly;
         private System.Windows.Forms.CheckBox checkBox_SyncHwEnabled;
-        private TelmeDor.NCTPanel nctPanel_SyncLatchConfig;
-        private TelmeDor.NCTLabel nctLabel_SyncLatchConfig;
-        private TelmeDor.NCTLabel nctLabel_DcPowerSaveI;
-        private TelmeDor.NCTLabel nctLabel_DcPowerSaveO;
-        private TelmeDor.NCTPanel nctPanel_OutDrvPol;
-        private TelmeDor.NCTPanel nctPanel_DcPowerSave;
-        private TelmeDor.NCTLabel nctLabel_DcPowerSave;
-        private TelmeDor.NCTLabel nctLabel_OutDrvPol;
-        private TelmeDor.NCTPanel nctPanel_SyncLatch;
-        private TelmeDor.NCTLabel nctLabel_OutDrvPol0;
-        private TelmeDor.NCTLabel nctLabel_OutDrvPol1;
-        private TelmeDor.NCTLabel nctLabel_EventMap;
-        private TelmeDor.NCTLabel nctLabel_SyncLach;
-        private TelmeDor.NCTPanel nctPanel_OutDrvPol0;
+        private TelmeDor.VELRETORPanel nctPanel_SyncLatchConfig;
+        private TelmeDor.VELRETORLabel nctLabel_SyncLatchConfig;
+        private TelmeDor.VELRETORLabel nctLabel_DcPowerSaveI;
+        private TelmeDor.VELRETORLabel nctLabel_DcPowerSaveO;
+        private TelmeDor.VELRETORPanel nctPanel_OutDrvPol;
+        private TelmeDor.VELRETORPanel nctPanel_DcPowerSave;
+        private TelmeDor.VELRETORLabel nctLabel_DcPowerSave;
+        private TelmeDor.VELRETORLabel nctLabel_OutDrvPol;
+        private TelmeDor.VELRETORPanel nctPanel_SyncLatch;
+        private TelmeDor.VELRETORLabel nctLabel_OutDrvPol0;
+        private TelmeDor.VELRETORLabel nctLabel_OutDrvPol1;
+        private TelmeDor.VELRETORLabel nctLabel_EventMap;
+        private TelmeDor.VELRETORLabel nctLabel_SyncLach;
+        private TelmeDor.VELRETORPanel nctPanel_OutDrvPol0;
         private System.Windows.Forms.RadioButton radioButton_Sync0_PPAH;
         private System.Windows.Forms.RadioButton radioButton_Sync0_ODAL;
         private System.Windows.Forms.RadioButton radioButton_Sync0_PPAL;
         private System.Windows.Forms.RadioButton radioButton_Sync0_OSAH;
-        private TelmeDor.NCTLabel nctLabel_SyncLach1;
-        private TelmeDor.NCTLabel nctLabel_SyncLach0;
-        private TelmeDor.NCTPanel nctPanel_OutDrvPol1;
+        private TelmeDor.VELRETORLabel nctLabel_SyncLach1;
+        private TelmeDor.VELRETORLabel nctLabel_SyncLach0;
+        private TelmeDor.VELRETORPanel nctPanel_OutDrvPol1;
         private System.Windows.Forms.RadioButton radioButton_Sync1_OSAH;
         private System.Windows.Forms.RadioButton radioButton_Sync1_PPAH;
         private System.Windows.Forms.RadioButton radioButton_Sync1_ODAL;
         private System.Windows.Forms.RadioButton radioButton_Sync1_PPAL;
-        private TelmeDor.NCTPanel nctPanel_DcPowerSave1;
+        private TelmeDor.VELRETORPanel nctPanel_DcPowerSave1;
         private System.Windows.Forms.RadioButton radioButton_DCSyncInDisa;
         private System.Windows.Forms.RadioButton radioButton_DCSyncInEna;
-        private TelmeDor.NCTPanel nctPanel_DcPowerSave0;
+        private TelmeDor.VELRETORPanel nctPanel_DcPowerSave0;
         private System.Windows.Forms.RadioButton radioButton_DCSyncOutDisa;
         private System.Windows.Forms.RadioButton radioButton_DCSyncOutEna;
-        private TelmeDor.NCTPanel nctPanel_EventMapping;
-        private TelmeDor.NCTLabel nctLabel_EventMap1;
-        private TelmeDor.NCTLabel nctLabel_EventMap0;
+        private TelmeDor.VELRETORPanel nctPanel_EventMapping;
+        private TelmeDor.VELRETORLabel nctLabel_EventMap1;
+        private TelmeDor.VELRETORLabel nctLabel_EventMap0;
         private System.Windows.Forms.CheckBox checkBox_PDIControlLatch1;
         private System.Windows.Forms.CheckBox checkBox_PDIControlLatch0;
         private System.Windows.Forms.CheckBox checkBox_PDIControlSync;
         private TelmeDor.NumericTextBox numTextBox_PulseLEngth;
-        private TelmeDor.NCTPanel nctPanel_PulseLength;
-        private TelmeDor.NCTLabel nctLabel_PulseLength;
-        private TelmeDor.NCTButton nctButton_ShowSettings;
-        private TelmeDor.NCTButton nctButton_ShowDetails;
+        private TelmeDor.VELRETORPanel nctPanel_PulseLength;
+        private TelmeDor.VELRETORLabel nctLabel_PulseLength;
+        private TelmeDor.VELRETORButton nctButton_ShowSettings;
+        private TelmeDor.VELRETORButton nctButton_ShowDetails;
     }
 }

@@ -803,13 +803,13 @@ namespace JALDERIO.ECAT
                         }
                         catch
                         {
-                            NCTMessageBox.Show(
+                            VELRETORMessageBox.Show(
                                     null,
                                     ZentaDex_Resource.SOE_ERR_ERRORCODE /* "Errorcode" */ + " 0xC10F" +
                                         "\nXml ConfigData error!",
                                     CommonText.TextError,
-                                    NCTMessageBoxButtons.OK,
-                                    NCTMessageBoxIcon.Error);
+                                    VELRETORMessageBoxButtons.OK,
+                                    VELRETORMessageBoxIcon.Error);
                             return;
                         }
 
@@ -1013,7 +1013,7 @@ namespace JALDERIO.ECAT
                     nctLabel_DCAdvanced.Visible = true;
                     nctPanel_DCAdvanced.Visible = true;
                     nctButton_ShowDetails.Enabled = true;
-                    nctButton_ShowSettings.ButtonState = NCTButton.tButtonState.Pressed;
+                    nctButton_ShowSettings.ButtonState = VELRETORButton.tButtonState.Pressed;
 
                     GetDCUnitESCDetails();
                 }
@@ -1024,13 +1024,13 @@ namespace JALDERIO.ECAT
                     nctLabel_DCAdvanced.Visible = false;
                     nctPanel_DCAdvanced.Visible = false;
                     nctButton_ShowDetails.Enabled = false;
-                    nctButton_ShowDetails.ButtonState = NCTButton.tButtonState.Idle;
+                    nctButton_ShowDetails.ButtonState = VELRETORButton.tButtonState.Idle;
                     nctLabel_DCFeatures.Visible = false;
                     nctPanel_DCFeatures.Visible = false;
 
                     nctPanel_SyncLatchConfig.Visible = false;
                     nctLabel_SyncLatchConfig.Visible = false;
-                    nctButton_ShowSettings.ButtonState = NCTButton.tButtonState.Released;
+                    nctButton_ShowSettings.ButtonState = VELRETORButton.tButtonState.Released;
                 }
             }
             catch (Exception) { }
@@ -1053,7 +1053,7 @@ namespace JALDERIO.ECAT
 
                         nctPanel_SyncLatchConfig.Visible = true;
                         nctLabel_SyncLatchConfig.Visible = true;
-                        nctButton_ShowDetails.ButtonState = NCTButton.tButtonState.Pressed;
+                        nctButton_ShowDetails.ButtonState = VELRETORButton.tButtonState.Pressed;
                     }
                     else
                     {
@@ -1062,7 +1062,7 @@ namespace JALDERIO.ECAT
 
                         nctPanel_SyncLatchConfig.Visible = false;
                         nctLabel_SyncLatchConfig.Visible = false;
-                        nctButton_ShowDetails.ButtonState = NCTButton.tButtonState.Released;
+                        nctButton_ShowDetails.ButtonState = VELRETORButton.tButtonState.Released;
                     }
                 }
             }

@@ -18,12 +18,12 @@ namespace JALDERIO.ECAT {
 
     #region Windows Form Designer, nerúgyis nem szeretik mások!
     private System.ComponentModel.IContainer components = null;
-    private TelmeDor.NCTButton nctButton_ReDraw;
+    private TelmeDor.VELRETORButton nctButton_ReDraw;
     private System.Windows.Forms.CheckBox checkBox_CompoundTypes;
     private System.Windows.Forms.CheckBox checkBox_DataTypes;
     private System.Windows.Forms.CheckBox checkBox1;
     private System.Windows.Forms.CheckBox checkBox_WritableOnly;
-    private TelmeDor.NCTLabel nctLabel_Comment;
+    private TelmeDor.VELRETORLabel nctLabel_Comment;
     private System.Windows.Forms.TextBox textBox_Comment;
     private System.Windows.Forms.TreeView treeViewObjDict;
     private System.Windows.Forms.SplitContainer splitContainer_Dictionary;
@@ -165,11 +165,11 @@ namespace JALDERIO.ECAT {
           xmlDictionary = sl.profiles[0].Dictionary;    // dictionary töltése xml eszközfájlból
         else
           // Object Dictionary nem létezik vagy hibás!
-          NCTMessageBox.Show(null, "Object Dictionary nem létezik vagy hibás!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+          VELRETORMessageBox.Show(null, "Object Dictionary nem létezik vagy hibás!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
       catch {
         // Object Dictionary olvasási hiba!
-        NCTMessageBox.Show(null, "Object Dictionary olvasási hiba!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+        VELRETORMessageBox.Show(null, "Object Dictionary olvasási hiba!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
     }
 
@@ -191,12 +191,12 @@ namespace JALDERIO.ECAT {
 		/// the contents of this method with the code editor.
 		/// </summary>
     private void InitializeComponent() {
-      this.nctButton_ReDraw = new NCTButton();
+      this.nctButton_ReDraw = new VELRETORButton();
       this.checkBox_CompoundTypes = new System.Windows.Forms.CheckBox();
       this.checkBox_DataTypes = new System.Windows.Forms.CheckBox();
       this.checkBox1 = new System.Windows.Forms.CheckBox();
       this.checkBox_WritableOnly = new System.Windows.Forms.CheckBox();
-      this.nctLabel_Comment = new NCTLabel();
+      this.nctLabel_Comment = new VELRETORLabel();
       this.textBox_Comment = new System.Windows.Forms.TextBox();
       this.treeViewObjDict = new System.Windows.Forms.TreeView();
       this.splitContainer_Dictionary = new System.Windows.Forms.SplitContainer();
@@ -211,9 +211,9 @@ namespace JALDERIO.ECAT {
       this.nctButton_ReDraw.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
       this.nctButton_ReDraw.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_ReDraw.BorderRounded = true;
-      this.nctButton_ReDraw.BorderStyle = ((TelmeDor.NCTButton.tBorderStyle)(((TelmeDor.NCTButton.tBorderStyle.BorderNormal | TelmeDor.NCTButton.tBorderStyle.BorderSelected) 
-            | TelmeDor.NCTButton.tBorderStyle.BorderInActive)));
-      this.nctButton_ReDraw.ButtonState = TelmeDor.NCTButton.tButtonState.BtnUp;
+      this.nctButton_ReDraw.BorderStyle = ((TelmeDor.VELRETORButton.tBorderStyle)(((TelmeDor.VELRETORButton.tBorderStyle.BorderNormal | TelmeDor.VELRETORButton.tBorderStyle.BorderSelected) 
+            | TelmeDor.VELRETORButton.tBorderStyle.BorderInActive)));
+      this.nctButton_ReDraw.ButtonState = TelmeDor.VELRETORButton.tButtonState.BtnUp;
       this.nctButton_ReDraw.CaptureFocus = true;
       this.nctButton_ReDraw.EnableBeepByDown = false;
       this.nctButton_ReDraw.EnableStay = false;
@@ -275,7 +275,7 @@ namespace JALDERIO.ECAT {
       // nctLabel_Comment
       // 
       this.nctLabel_Comment.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_Comment.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.normal;
+      this.nctLabel_Comment.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.normal;
       this.nctLabel_Comment.Location = new System.Drawing.Point(3, 0);
       this.nctLabel_Comment.MultiLine = false;
       this.nctLabel_Comment.Name = "nctLabel_Comment";
@@ -283,7 +283,7 @@ namespace JALDERIO.ECAT {
       this.nctLabel_Comment.Size = new System.Drawing.Size(81, 15);
       this.nctLabel_Comment.TabIndex = 12;
       this.nctLabel_Comment.Text = "Parameter help";
-      this.nctLabel_Comment.TextAlign = TelmeDor.NCTLabel.tTextAlign.middleleft;
+      this.nctLabel_Comment.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
       this.nctLabel_Comment.TextImage = null;
       this.nctLabel_Comment.TextMarquee = false;
       this.nctLabel_Comment.VisibleAllText = true;

@@ -35,25 +35,25 @@ namespace JALDERIO.ECAT
     #region Member variables
 
     private System.ComponentModel.IContainer components;
-    private TelmeDor.NCTLabel nctLabel_DriveID;
+    private TelmeDor.VELRETORLabel nctLabel_DriveID;
     private System.Windows.Forms.ComboBox comboBox_SuggestedFile;
-    private TelmeDor.NCTLabel nctLabel_StoredMotorID;
+    private TelmeDor.VELRETORLabel nctLabel_StoredMotorID;
     private NumericTextBox numericTextBox_StoredDriveID;
     private NumericTextBox numericTextBox_OnlineMotorID;
     private NumericTextBox numericTextBox_OnlineDriveID;
-    private TelmeDor.NCTLabel nctLabel_StoredDriveID;
-    private TelmeDor.NCTLabel nctLabel_MotorID;
-    private TelmeDor.NCTButton nctButton_Cancel;
-    private TelmeDor.NCTButton nctButton_Accept;
-    private TelmeDor.NCTLabel nctLabel_Message;
+    private TelmeDor.VELRETORLabel nctLabel_StoredDriveID;
+    private TelmeDor.VELRETORLabel nctLabel_MotorID;
+    private TelmeDor.VELRETORButton nctButton_Cancel;
+    private TelmeDor.VELRETORButton nctButton_Accept;
+    private TelmeDor.VELRETORLabel nctLabel_Message;
     private System.Windows.Forms.CheckBox checkBox_ApplyAll;
-    private TelmeDor.NCTButton nctButton_Settings;
-    private TelmeDor.NCTPanel nctPanel_IDs;
+    private TelmeDor.VELRETORButton nctButton_Settings;
+    private TelmeDor.VELRETORPanel nctPanel_IDs;
     private NumericTextBox numericTextBox_StoredMotorID;
-    private TelmeDor.NCTPanel nctPanel_Settings;
+    private TelmeDor.VELRETORPanel nctPanel_Settings;
     private System.Windows.Forms.CheckBox checkBox_EnableManual;
     private System.Windows.Forms.CheckBox checkBox_DeleteExistingStartup;
-    private TelmeDor.NCTLabel nctLabel_SuggestedFile;
+    private TelmeDor.VELRETORLabel nctLabel_SuggestedFile;
 
     #endregion
 
@@ -85,7 +85,7 @@ namespace JALDERIO.ECAT
       Location = CalraDor.Display.Center(this.Size);
       captionBar.MoveBtnVisible = false;
 
-      nctButton_Settings.ButtonState = NCTButton.tButtonState.BUTTON_DOWN;
+      nctButton_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_DOWN;
       nctButton_Settings_Click(null, null);
 
       SetMyFormStyle();
@@ -154,23 +154,23 @@ namespace JALDERIO.ECAT
 
     private void nctButton_Settings_Click(object sender, EventArgs e)
     {
-      if (nctButton_Settings.ButtonState == NCTButton.tButtonState.BUTTON_UP)
+      if (nctButton_Settings.ButtonState == VELRETORButton.tButtonState.BUTTON_UP)
       {
         int newHeight = 350;
         this.Size = new Size(this.Width, newHeight);
         ClientPanel.Size = new Size(ClientPanel.Size.Width, newHeight - 30);
         nctButton_Settings.Text = ZentaDex_Resource.PAR_TXT_SETTINGS + "   /\\";
 
-        nctButton_Settings.ButtonState = NCTButton.tButtonState.BUTTON_DOWN;
+        nctButton_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_DOWN;
       }
-      else if (nctButton_Settings.ButtonState == NCTButton.tButtonState.BUTTON_DOWN)
+      else if (nctButton_Settings.ButtonState == VELRETORButton.tButtonState.BUTTON_DOWN)
       {
         int newHeight = 160;
         this.Size = new Size(this.Width, newHeight);
         ClientPanel.Size = new Size(ClientPanel.Size.Width, newHeight - 30);
         nctButton_Settings.Text = ZentaDex_Resource.PAR_TXT_SETTINGS + "   \\/";
 
-        nctButton_Settings.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+        nctButton_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
       }
     }
 
@@ -193,7 +193,7 @@ namespace JALDERIO.ECAT
 
       ignoreAllError = false;
 
-      nctButton_Settings.ButtonState = NCTButton.tButtonState.BUTTON_DOWN;
+      nctButton_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_DOWN;
       nctButton_Settings_Click(null, null);
 
 
@@ -442,16 +442,16 @@ namespace JALDERIO.ECAT
               {
                 if (!ignoreAllError)
                 {
-                  switch(NCTMessageBox.Show(null, ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + CommonText.TextContinue, 
-                         CommonText.TextError, NCTMessageBoxButtons.YesNoCancel, NCTMessageBoxIcon.Error))
+                  switch(VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + CommonText.TextContinue, 
+                         CommonText.TextError, VELRETORMessageBoxButtons.YesNoCancel, VELRETORMessageBoxIcon.Error))
                   {
-                    case NCTDialogResult.No:
-                    case NCTDialogResult.Cancel:
+                    case VELRETORDialogResult.No:
+                    case VELRETORDialogResult.Cancel:
                       drvClickState = drvClkState.Idle;
                       timerStop = false;
                       return false;
 
-                    case NCTDialogResult.YesAll:
+                    case VELRETORDialogResult.YesAll:
                       ignoreAllError = true;
                       break;
                   }
@@ -474,16 +474,16 @@ namespace JALDERIO.ECAT
         case drvClkState.parComplete:
           timerStop = true;
           drvClickState = drvClkState.Idle;
-          NCTMessageBox.Show(null, "Parameter setting complete!", "Info",
-                     NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+          VELRETORMessageBox.Show(null, "Parameter setting complete!", "Info",
+                     VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
           timerStop = false;
           return false;
 
         case drvClkState.errMessage:
           timerStop = true;
           drvClickState = drvClkState.Idle;
-          NCTMessageBox.Show(null, errString, CommonText.TextError, 
-                     NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+          VELRETORMessageBox.Show(null, errString, CommonText.TextError, 
+                     VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
           timerStop = false;
           return false;
 
@@ -537,11 +537,11 @@ namespace JALDERIO.ECAT
         numericTextBox_StoredMotorID.Text = storedID != null ? storedID : "N/A";
         if (onlineDriveID != null && onlineDriveID != "" && onlineMotorID != null && onlineMotorID != "")
         {
-          NCTMessageBox.Show(null, "Csak DEBUG-hoz megjelenő üzenet!\nEzt a fájl fogom keresni: \"" +
+          VELRETORMessageBox.Show(null, "Csak DEBUG-hoz megjelenő üzenet!\nEzt a fájl fogom keresni: \"" +
                     (onlineDriveID + "_" + onlineMotorID + "_").Replace('/', 'p') +
                     "*.PAR\"\nEbben a könyvátrban: \""+
                     Config.PathNameConfig + "\\Motor Parameters\"", "Info",
-                    NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                    VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
 
           DirectoryInfo dir = new DirectoryInfo(Config.PathNameConfig + "\\Motor Parameters");
           foreach (FileInfo fi in dir.GetFiles("*.*"))
@@ -574,8 +574,8 @@ namespace JALDERIO.ECAT
       }
       catch (Exception ex)
       {
-        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC016F" + "\n" + ex.Message, CommonText.TextError,
-                   NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC016F" + "\n" + ex.Message, CommonText.TextError,
+                   VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
         return DialogResult.Cancel;
       }
     }
@@ -610,23 +610,23 @@ namespace JALDERIO.ECAT
     private void InitializeComponent()
     {
       this.components = new System.ComponentModel.Container();
-      this.nctLabel_DriveID = new TelmeDor.NCTLabel();
-      this.nctLabel_MotorID = new TelmeDor.NCTLabel();
-      this.nctLabel_StoredDriveID = new TelmeDor.NCTLabel();
+      this.nctLabel_DriveID = new TelmeDor.VELRETORLabel();
+      this.nctLabel_MotorID = new TelmeDor.VELRETORLabel();
+      this.nctLabel_StoredDriveID = new TelmeDor.VELRETORLabel();
       this.numericTextBox_OnlineDriveID = new NumericTextBox();
       this.numericTextBox_OnlineMotorID = new NumericTextBox();
       this.numericTextBox_StoredDriveID = new NumericTextBox();
-      this.nctLabel_StoredMotorID = new TelmeDor.NCTLabel();
+      this.nctLabel_StoredMotorID = new TelmeDor.VELRETORLabel();
       this.comboBox_SuggestedFile = new System.Windows.Forms.ComboBox();
-      this.nctLabel_Message = new TelmeDor.NCTLabel();
-      this.nctButton_Accept = new TelmeDor.NCTButton();
-      this.nctButton_Cancel = new TelmeDor.NCTButton();
-      this.nctButton_Settings = new TelmeDor.NCTButton();
+      this.nctLabel_Message = new TelmeDor.VELRETORLabel();
+      this.nctButton_Accept = new TelmeDor.VELRETORButton();
+      this.nctButton_Cancel = new TelmeDor.VELRETORButton();
+      this.nctButton_Settings = new TelmeDor.VELRETORButton();
       this.checkBox_ApplyAll = new System.Windows.Forms.CheckBox();
-      this.nctPanel_IDs = new TelmeDor.NCTPanel(this.components);
-      this.nctLabel_SuggestedFile = new TelmeDor.NCTLabel();
+      this.nctPanel_IDs = new TelmeDor.VELRETORPanel(this.components);
+      this.nctLabel_SuggestedFile = new TelmeDor.VELRETORLabel();
       this.numericTextBox_StoredMotorID = new NumericTextBox();
-      this.nctPanel_Settings = new TelmeDor.NCTPanel(this.components);
+      this.nctPanel_Settings = new TelmeDor.VELRETORPanel(this.components);
       this.checkBox_EnableManual = new System.Windows.Forms.CheckBox();
       this.checkBox_DeleteExistingStartup = new System.Windows.Forms.CheckBox();
       this.ClientPanel.SuspendLayout();
@@ -653,7 +653,7 @@ namespace JALDERIO.ECAT
       // nctLabel_DriveID
       // 
       this.nctLabel_DriveID.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_DriveID.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+      this.nctLabel_DriveID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
       this.nctLabel_DriveID.Location = new System.Drawing.Point(3, 8);
       this.nctLabel_DriveID.MultiLine = false;
       this.nctLabel_DriveID.Name = "nctLabel_DriveID";
@@ -661,13 +661,13 @@ namespace JALDERIO.ECAT
       this.nctLabel_DriveID.Size = new System.Drawing.Size(99, 21);
       this.nctLabel_DriveID.TabIndex = 0;
       this.nctLabel_DriveID.Text = "Online DriveID";
-      this.nctLabel_DriveID.TextAlign = TelmeDor.NCTLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_DriveID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
       this.nctLabel_DriveID.VisibleAllText = true;
       // 
       // nctLabel_MotorID
       // 
       this.nctLabel_MotorID.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_MotorID.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+      this.nctLabel_MotorID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
       this.nctLabel_MotorID.Location = new System.Drawing.Point(3, 39);
       this.nctLabel_MotorID.MultiLine = false;
       this.nctLabel_MotorID.Name = "nctLabel_MotorID";
@@ -675,13 +675,13 @@ namespace JALDERIO.ECAT
       this.nctLabel_MotorID.Size = new System.Drawing.Size(99, 21);
       this.nctLabel_MotorID.TabIndex = 1;
       this.nctLabel_MotorID.Text = "Online MotorID";
-      this.nctLabel_MotorID.TextAlign = TelmeDor.NCTLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_MotorID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
       this.nctLabel_MotorID.VisibleAllText = true;
       // 
       // nctLabel_StoredDriveID
       // 
       this.nctLabel_StoredDriveID.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_StoredDriveID.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+      this.nctLabel_StoredDriveID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
       this.nctLabel_StoredDriveID.Location = new System.Drawing.Point(227, 8);
       this.nctLabel_StoredDriveID.MultiLine = false;
       this.nctLabel_StoredDriveID.Name = "nctLabel_StoredDriveID";
@@ -689,7 +689,7 @@ namespace JALDERIO.ECAT
       this.nctLabel_StoredDriveID.Size = new System.Drawing.Size(98, 21);
       this.nctLabel_StoredDriveID.TabIndex = 2;
       this.nctLabel_StoredDriveID.Text = "Stored DriveID";
-      this.nctLabel_StoredDriveID.TextAlign = TelmeDor.NCTLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_StoredDriveID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
       this.nctLabel_StoredDriveID.VisibleAllText = true;
       // 
       // numericTextBox_OnlineDriveID
@@ -719,7 +719,7 @@ namespace JALDERIO.ECAT
       // nctLabel_StoredMotorID
       // 
       this.nctLabel_StoredMotorID.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_StoredMotorID.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+      this.nctLabel_StoredMotorID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
       this.nctLabel_StoredMotorID.Location = new System.Drawing.Point(227, 39);
       this.nctLabel_StoredMotorID.MultiLine = false;
       this.nctLabel_StoredMotorID.Name = "nctLabel_StoredMotorID";
@@ -727,7 +727,7 @@ namespace JALDERIO.ECAT
       this.nctLabel_StoredMotorID.Size = new System.Drawing.Size(98, 21);
       this.nctLabel_StoredMotorID.TabIndex = 6;
       this.nctLabel_StoredMotorID.Text = "Stored MotorID";
-      this.nctLabel_StoredMotorID.TextAlign = TelmeDor.NCTLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_StoredMotorID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
       this.nctLabel_StoredMotorID.VisibleAllText = true;
       // 
       // comboBox_SuggestedFile
@@ -740,7 +740,7 @@ namespace JALDERIO.ECAT
       // nctLabel_Message
       // 
       this.nctLabel_Message.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_Message.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+      this.nctLabel_Message.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
       this.nctLabel_Message.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
       this.nctLabel_Message.Location = new System.Drawing.Point(3, 4);
       this.nctLabel_Message.MultiLine = true;
@@ -749,15 +749,15 @@ namespace JALDERIO.ECAT
       this.nctLabel_Message.Size = new System.Drawing.Size(459, 49);
       this.nctLabel_Message.TabIndex = 8;
       this.nctLabel_Message.Text = "nctLabel_Message";
-      this.nctLabel_Message.TextAlign = TelmeDor.NCTLabel.tTextAlign.TOP_CENTER;
+      this.nctLabel_Message.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TOP_CENTER;
       this.nctLabel_Message.VisibleAllText = true;
       // 
       // nctButton_Accept
       // 
       this.nctButton_Accept.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_Accept.BorderRounded = true;
-      this.nctButton_Accept.BorderStyle = TelmeDor.NCTButton.tBorderStyle.H3;
-      this.nctButton_Accept.ButtonState = TelmeDor.NCTButton.tButtonState.BUTTON_UNABLE;
+      this.nctButton_Accept.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.H3;
+      this.nctButton_Accept.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON_UNABLE;
       this.nctButton_Accept.CaptureFocus = true;
       this.nctButton_Accept.EnableBeepByDown = false;
       this.nctButton_Accept.EnableStay = false;
@@ -785,8 +785,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_Cancel.BorderRounded = true;
-      this.nctButton_Cancel.BorderStyle = TelmeDor.NCTButton.tBorderStyle.H3;
-      this.nctButton_Cancel.ButtonState = TelmeDor.NCTButton.tButtonState.BUTTON_UNABLE;
+      this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.H3;
+      this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON_UNABLE;
       this.nctButton_Cancel.CaptureFocus = true;
       this.nctButton_Cancel.EnableBeepByDown = false;
       this.nctButton_Cancel.EnableStay = false;
@@ -814,8 +814,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_Settings.BorderRounded = true;
-      this.nctButton_Settings.BorderStyle = TelmeDor.NCTButton.tBorderStyle.H3;
-      this.nctButton_Settings.ButtonState = TelmeDor.NCTButton.tButtonState.BUTTON_UNABLE;
+      this.nctButton_Settings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.H3;
+      this.nctButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON_UNABLE;
       this.nctButton_Settings.CaptureFocus = true;
       this.nctButton_Settings.EnableBeepByDown = false;
       this.nctButton_Settings.EnableStay = false;
@@ -850,7 +850,7 @@ namespace JALDERIO.ECAT
       // nctPanel_IDs
       // 
       this.nctPanel_IDs.BorderColor = System.Drawing.SystemColors.GrayText;
-      this.nctPanel_IDs.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.TOP_BOLD;
+      this.nctPanel_IDs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.TOP_BOLD;
       this.nctPanel_IDs.Controls.Add(this.nctLabel_SuggestedFile);
       this.nctPanel_IDs.Controls.Add(this.numericTextBox_StoredMotorID);
       this.nctPanel_IDs.Controls.Add(this.nctLabel_DriveID);
@@ -868,7 +868,7 @@ namespace JALDERIO.ECAT
       // nctLabel_SuggestedFile
       // 
       this.nctLabel_SuggestedFile.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_SuggestedFile.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.NONE;
+      this.nctLabel_SuggestedFile.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
       this.nctLabel_SuggestedFile.Location = new System.Drawing.Point(3, 71);
       this.nctLabel_SuggestedFile.MultiLine = false;
       this.nctLabel_SuggestedFile.Name = "nctLabel_SuggestedFile";
@@ -876,7 +876,7 @@ namespace JALDERIO.ECAT
       this.nctLabel_SuggestedFile.Size = new System.Drawing.Size(99, 21);
       this.nctLabel_SuggestedFile.TabIndex = 8;
       this.nctLabel_SuggestedFile.Text = "Parameter file";
-      this.nctLabel_SuggestedFile.TextAlign = TelmeDor.NCTLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_SuggestedFile.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
       this.nctLabel_SuggestedFile.VisibleAllText = true;
       // 
       // numericTextBox_StoredMotorID
@@ -890,7 +890,7 @@ namespace JALDERIO.ECAT
       // nctPanel_Settings
       // 
       this.nctPanel_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
-      this.nctPanel_Settings.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.TOP_BOLD;
+      this.nctPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.TOP_BOLD;
       this.nctPanel_Settings.Controls.Add(this.checkBox_EnableManual);
       this.nctPanel_Settings.Controls.Add(this.checkBox_DeleteExistingStartup);
       this.nctPanel_Settings.Location = new System.Drawing.Point(9, 254);

@@ -14,25 +14,25 @@ namespace JALDERIO.ECAT
     {
         private IContainer components;
 
-        private TelmeDor.NCTPanel nctPanelDrv;
+        private TelmeDor.VELRETORPanel nctPanelDrv;
 
-        private TelmeDor.NCTButton nctButton_Cancel;
+        private TelmeDor.VELRETORButton nctButton_Cancel;
 
-        private TelmeDor.NCTButton nctButton_SeekInFileSystem;
+        private TelmeDor.VELRETORButton nctButton_SeekInFileSystem;
 
         private ListBox listBoxFiles;
 
-        private TelmeDor.NCTButton nctButton_OK;
+        private TelmeDor.VELRETORButton nctButton_OK;
 
-        private TelmeDor.NCTLabel nctLabel_Serial;
+        private TelmeDor.VELRETORLabel nctLabel_Serial;
 
-        private TelmeDor.NCTLabel nctLabel_Rev;
+        private TelmeDor.VELRETORLabel nctLabel_Rev;
 
-        private TelmeDor.NCTLabel nctLabel_ProdCode;
+        private TelmeDor.VELRETORLabel nctLabel_ProdCode;
 
-        private TelmeDor.NCTLabel nctLabel_Vendor;
+        private TelmeDor.VELRETORLabel nctLabel_Vendor;
 
-        private TelmeDor.NCTButton nctButton_Export;
+        private TelmeDor.VELRETORButton nctButton_Export;
 
         private string selectedFile;
 
@@ -213,12 +213,12 @@ namespace JALDERIO.ECAT
                         base.CloseItReally();
                         return;
                     }
-                    NCTMessageBox.Show("Selected slave has no saved parameters!");
+                    VELRETORMessageBox.Show("Selected slave has no saved parameters!");
                     return;
                 }
                 else
                 {
-                    NCTMessageBox.Show("No 'Devices' directory!");
+                    VELRETORMessageBox.Show("No 'Devices' directory!");
                 }
             }
         }
@@ -259,7 +259,7 @@ namespace JALDERIO.ECAT
                         }
                         else
                         {
-                            NCTMessageBox.Show(null, "There are at least two files which are connected to this device!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A1", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, "There are at least two files which are connected to this device!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A1", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand, VELRETORMessageBoxDefaultButton.Button1);
                             result = true;
                             return result;
                         }
@@ -269,7 +269,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A0\n" + ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A0\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand, VELRETORMessageBoxDefaultButton.Button1);
                 oFilename = "";
                 result = false;
             }
@@ -290,7 +290,7 @@ namespace JALDERIO.ECAT
                         binaryReader.ReadUInt32();
                         if (fileVersion > 11u)
                         {
-                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_WRONGIMPORTFILEVERSION, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_WRONGIMPORTFILEVERSION, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand, VELRETORMessageBoxDefaultButton.Button1);
                             result = false;
                         }
                         else
@@ -394,7 +394,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A2\n" + ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0A2\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand, VELRETORMessageBoxDefaultButton.Button1);
                 result = false;
             }
             return result;
@@ -511,15 +511,15 @@ namespace JALDERIO.ECAT
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.nctPanelDrv = new TelmeDor.NCTPanel(this.components);
-            this.nctButton_Export = new TelmeDor.NCTButton();
-            this.nctLabel_Serial = new TelmeDor.NCTLabel();
-            this.nctLabel_Rev = new TelmeDor.NCTLabel();
-            this.nctLabel_ProdCode = new TelmeDor.NCTLabel();
-            this.nctLabel_Vendor = new TelmeDor.NCTLabel();
-            this.nctButton_OK = new TelmeDor.NCTButton();
-            this.nctButton_Cancel = new TelmeDor.NCTButton();
-            this.nctButton_SeekInFileSystem = new TelmeDor.NCTButton();
+            this.nctPanelDrv = new TelmeDor.VELRETORPanel(this.components);
+            this.nctButton_Export = new TelmeDor.VELRETORButton();
+            this.nctLabel_Serial = new TelmeDor.VELRETORLabel();
+            this.nctLabel_Rev = new TelmeDor.VELRETORLabel();
+            this.nctLabel_ProdCode = new TelmeDor.VELRETORLabel();
+            this.nctLabel_Vendor = new TelmeDor.VELRETORLabel();
+            this.nctButton_OK = new TelmeDor.VELRETORButton();
+            this.nctButton_Cancel = new TelmeDor.VELRETORButton();
+            this.nctButton_SeekInFileSystem = new TelmeDor.VELRETORButton();
             this.listBoxFiles = new System.Windows.Forms.ListBox();
             this.ClientPanel.SuspendLayout();
             this.nctPanelDrv.SuspendLayout();
@@ -529,7 +529,7 @@ namespace JALDERIO.ECAT
             this.ClientPanel.Controls.Add(this.nctPanelDrv);
             this.ClientPanel.Size = new System.Drawing.Size(486, 222);
             this.nctPanelDrv.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanelDrv.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+            this.nctPanelDrv.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.nctPanelDrv.Controls.Add(this.nctButton_Export);
             this.nctPanelDrv.Controls.Add(this.nctLabel_Serial);
             this.nctPanelDrv.Controls.Add(this.nctLabel_Rev);
@@ -545,8 +545,8 @@ namespace JALDERIO.ECAT
             this.nctPanelDrv.Size = new System.Drawing.Size(486, 222);
             this.nctButton_Export.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Export.BorderRounded = true;
-            this.nctButton_Export.BorderStyle = TelmeDor.NCTButton.tBorderStyle.RoundRectangleSmall;
-            this.nctButton_Export.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundRectangleSmall;
+            this.nctButton_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Export.CaptureFocus = true;
             this.nctButton_Export.EnableBeepByDown = false;
             this.nctButton_Export.Enabled = false;
@@ -571,7 +571,7 @@ namespace JALDERIO.ECAT
             this.nctButton_Export.VisibleFocus = true;
             this.nctButton_Export.Click += new System.EventHandler(this.nctButton_Export_Click);
             this.nctLabel_Serial.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Serial.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_Serial.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Serial.Location = new System.Drawing.Point(217, 198);
             this.nctLabel_Serial.MultiLine = false;
             this.nctLabel_Serial.Name = "nctLabel_Serial";
@@ -579,10 +579,10 @@ namespace JALDERIO.ECAT
             this.nctLabel_Serial.Size = new System.Drawing.Size(196, 24);
             this.nctLabel_Serial.TabIndex = 7;
             this.nctLabel_Serial.Text = "Serial:";
-            this.nctLabel_Serial.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Serial.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Serial.VisibleAllText = true;
             this.nctLabel_Rev.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Rev.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_Rev.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Rev.Location = new System.Drawing.Point(217, 176);
             this.nctLabel_Rev.MultiLine = false;
             this.nctLabel_Rev.Name = "nctLabel_Rev";
@@ -590,10 +590,10 @@ namespace JALDERIO.ECAT
             this.nctLabel_Rev.Size = new System.Drawing.Size(196, 24);
             this.nctLabel_Rev.TabIndex = 6;
             this.nctLabel_Rev.Text = "Revision:";
-            this.nctLabel_Rev.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Rev.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Rev.VisibleAllText = true;
             this.nctLabel_ProdCode.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ProdCode.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_ProdCode.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_ProdCode.Location = new System.Drawing.Point(7, 198);
             this.nctLabel_ProdCode.MultiLine = false;
             this.nctLabel_ProdCode.Name = "nctLabel_ProdCode";
@@ -601,10 +601,10 @@ namespace JALDERIO.ECAT
             this.nctLabel_ProdCode.Size = new System.Drawing.Size(204, 24);
             this.nctLabel_ProdCode.TabIndex = 5;
             this.nctLabel_ProdCode.Text = "Product code:";
-            this.nctLabel_ProdCode.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_ProdCode.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_ProdCode.VisibleAllText = true;
             this.nctLabel_Vendor.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Vendor.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_Vendor.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Vendor.Location = new System.Drawing.Point(7, 176);
             this.nctLabel_Vendor.MultiLine = false;
             this.nctLabel_Vendor.Name = "nctLabel_Vendor";
@@ -612,12 +612,12 @@ namespace JALDERIO.ECAT
             this.nctLabel_Vendor.Size = new System.Drawing.Size(204, 24);
             this.nctLabel_Vendor.TabIndex = 4;
             this.nctLabel_Vendor.Text = "Vendor:";
-            this.nctLabel_Vendor.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Vendor.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Vendor.VisibleAllText = true;
             this.nctButton_OK.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_OK.BorderRounded = true;
-            this.nctButton_OK.BorderStyle = TelmeDor.NCTButton.tBorderStyle.RoundRectangleSmall;
-            this.nctButton_OK.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundRectangleSmall;
+            this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_OK.CaptureFocus = true;
             this.nctButton_OK.EnableBeepByDown = false;
             this.nctButton_OK.EnableStay = false;
@@ -642,8 +642,8 @@ namespace JALDERIO.ECAT
             this.nctButton_OK.Click += new System.EventHandler(this.nctButton_OK_Click);
             this.nctButton_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Cancel.BorderRounded = true;
-            this.nctButton_Cancel.BorderStyle = TelmeDor.NCTButton.tBorderStyle.RoundRectangleSmall;
-            this.nctButton_Cancel.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundRectangleSmall;
+            this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Cancel.CaptureFocus = true;
             this.nctButton_Cancel.EnableBeepByDown = false;
             this.nctButton_Cancel.EnableStay = false;
@@ -668,8 +668,8 @@ namespace JALDERIO.ECAT
             this.nctButton_Cancel.Click += new System.EventHandler(this.nctButton_Cancel_Click);
             this.nctButton_SeekInFileSystem.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_SeekInFileSystem.BorderRounded = true;
-            this.nctButton_SeekInFileSystem.BorderStyle = TelmeDor.NCTButton.tBorderStyle.RoundRectangleSmall;
-            this.nctButton_SeekInFileSystem.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_SeekInFileSystem.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundRectangleSmall;
+            this.nctButton_SeekInFileSystem.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_SeekInFileSystem.CaptureFocus = true;
             this.nctButton_SeekInFileSystem.EnableBeepByDown = false;
             this.nctButton_SeekInFileSystem.EnableStay = false;

@@ -20,16 +20,16 @@ namespace JALDERIO.ECAT
       this.label34 = new System.Windows.Forms.Label();
       this.label33 = new System.Windows.Forms.Label();
       this.panel_DrvOffLine = new System.Windows.Forms.Panel();
-      this.drv_buttChannel = new TelmeDor.NCTButton();
-      this.nctB_DrvDown = new TelmeDor.NCTButton();
+      this.drv_buttChannel = new TelmeDor.VELRETORButton();
+      this.nctB_DrvDown = new TelmeDor.VELRETORButton();
       this.label7 = new System.Windows.Forms.Label();
       this.label6 = new System.Windows.Forms.Label();
       this.label5 = new System.Windows.Forms.Label();
       this.drv_accTxt = new TelmeDor.NumericTextBox();
       this.label14 = new System.Windows.Forms.Label();
-      this.nctB_ErrClr = new TelmeDor.NCTButton();
-      this.nctB_DrvEna = new TelmeDor.NCTButton();
-      this.nctB_DrvUp = new TelmeDor.NCTButton();
+      this.nctB_ErrClr = new TelmeDor.VELRETORButton();
+      this.nctB_DrvEna = new TelmeDor.VELRETORButton();
+      this.nctB_DrvUp = new TelmeDor.VELRETORButton();
       this.label26 = new System.Windows.Forms.Label();
       this.label25 = new System.Windows.Forms.Label();
       this.numericTB_drvSet = new TelmeDor.NumericTextBox();
@@ -110,7 +110,7 @@ namespace JALDERIO.ECAT
       this.button_CloseDriveSettings = new System.Windows.Forms.Button();
       this.button_DriveSettingsOK = new System.Windows.Forms.Button();
       this.label_DriveSettings = new System.Windows.Forms.Label();
-      this.nctButton_ShowErrorStatus = new TelmeDor.NCTButton();
+      this.nctButton_ShowErrorStatus = new TelmeDor.VELRETORButton();
       this.drv_CurStatBar = new TelmeDor.dB_DisplayCtrl();
       this.drv_textExtData4 = new TelmeDor.NumericTextBox();
       this.drv_textExtData3 = new TelmeDor.NumericTextBox();
@@ -121,8 +121,8 @@ namespace JALDERIO.ECAT
       this.drv_textTemper = new TelmeDor.NumericTextBox();
       this.drv_textCurrent = new TelmeDor.NumericTextBox();
       this.drv_textSpeed = new TelmeDor.NumericTextBox();
-      this.nctButton_SelectExtraData = new TelmeDor.NCTButton();
-      this.nctButton_DriveSettings = new TelmeDor.NCTButton();
+      this.nctButton_SelectExtraData = new TelmeDor.VELRETORButton();
+      this.nctButton_DriveSettings = new TelmeDor.VELRETORButton();
       this.checkBox_error_bit14 = new System.Windows.Forms.CheckBox();
       this.panel_DrvOffLine.SuspendLayout();
       this.groupBox_Error.SuspendLayout();
@@ -198,8 +198,8 @@ namespace JALDERIO.ECAT
       // 
       this.drv_buttChannel.BorderColor = System.Drawing.SystemColors.GrayText;
       this.drv_buttChannel.BorderRounded = true;
-      this.drv_buttChannel.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.drv_buttChannel.ButtonState = TelmeDor.NCTButton.tButtonState.Off;
+      this.drv_buttChannel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.drv_buttChannel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
       this.drv_buttChannel.CaptureFocus = true;
       this.drv_buttChannel.EnableBeepByDown = false;
       this.drv_buttChannel.EnableStay = false;
@@ -227,8 +227,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctB_DrvDown.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctB_DrvDown.BorderRounded = true;
-      this.nctB_DrvDown.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctB_DrvDown.ButtonState = TelmeDor.NCTButton.tButtonState.Off;
+      this.nctB_DrvDown.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctB_DrvDown.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
       this.nctB_DrvDown.CaptureFocus = true;
       this.nctB_DrvDown.EnableBeepByDown = false;
       this.nctB_DrvDown.EnableStay = false;
@@ -320,8 +320,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctB_ErrClr.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctB_ErrClr.BorderRounded = true;
-      this.nctB_ErrClr.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctB_ErrClr.ButtonState = TelmeDor.NCTButton.tButtonState.Off;
+      this.nctB_ErrClr.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctB_ErrClr.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
       this.nctB_ErrClr.CaptureFocus = true;
       this.nctB_ErrClr.EnableBeepByDown = false;
       this.nctB_ErrClr.EnableStay = false;
@@ -352,8 +352,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctB_DrvEna.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctB_DrvEna.BorderRounded = true;
-      this.nctB_DrvEna.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctB_DrvEna.ButtonState = TelmeDor.NCTButton.tButtonState.Off;
+      this.nctB_DrvEna.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctB_DrvEna.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
       this.nctB_DrvEna.CaptureFocus = true;
       this.nctB_DrvEna.EnableBeepByDown = false;
       this.nctB_DrvEna.EnableStay = false;
@@ -382,8 +382,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctB_DrvUp.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctB_DrvUp.BorderRounded = true;
-      this.nctB_DrvUp.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctB_DrvUp.ButtonState = TelmeDor.NCTButton.tButtonState.Off;
+      this.nctB_DrvUp.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctB_DrvUp.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
       this.nctB_DrvUp.CaptureFocus = true;
       this.nctB_DrvUp.EnableBeepByDown = false;
       this.nctB_DrvUp.EnableStay = false;
@@ -1294,8 +1294,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_ShowErrorStatus.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_ShowErrorStatus.BorderRounded = true;
-      this.nctButton_ShowErrorStatus.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctButton_ShowErrorStatus.ButtonState = TelmeDor.NCTButton.tButtonState.Off;
+      this.nctButton_ShowErrorStatus.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctButton_ShowErrorStatus.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
       this.nctButton_ShowErrorStatus.CaptureFocus = true;
       this.nctButton_ShowErrorStatus.EnableBeepByDown = false;
       this.nctButton_ShowErrorStatus.EnableStay = false;
@@ -1542,8 +1542,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_SelectExtraData.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_SelectExtraData.BorderRounded = true;
-      this.nctButton_SelectExtraData.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctButton_SelectExtraData.ButtonState = TelmeDor.NCTButton.tButtonState.Off;
+      this.nctButton_SelectExtraData.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctButton_SelectExtraData.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
       this.nctButton_SelectExtraData.CaptureFocus = true;
       this.nctButton_SelectExtraData.EnableBeepByDown = false;
       this.nctButton_SelectExtraData.EnableStay = false;
@@ -1572,8 +1572,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_DriveSettings.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_DriveSettings.BorderRounded = true;
-      this.nctButton_DriveSettings.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctButton_DriveSettings.ButtonState = TelmeDor.NCTButton.tButtonState.Off;
+      this.nctButton_DriveSettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctButton_DriveSettings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
       this.nctButton_DriveSettings.CaptureFocus = true;
       this.nctButton_DriveSettings.EnableBeepByDown = false;
       this.nctButton_DriveSettings.EnableStay = false;
@@ -1676,10 +1676,10 @@ namespace JALDERIO.ECAT
     private System.Windows.Forms.Panel panel_DrvOffLine;
     private TelmeDor.NumericTextBox drv_accTxt;
     private System.Windows.Forms.Label label14;
-    private TelmeDor.NCTButton nctB_ErrClr;
-    private TelmeDor.NCTButton nctB_DrvEna;
-    private TelmeDor.NCTButton nctB_DrvDown;
-    private TelmeDor.NCTButton nctB_DrvUp;
+    private TelmeDor.VELRETORButton nctB_ErrClr;
+    private TelmeDor.VELRETORButton nctB_DrvEna;
+    private TelmeDor.VELRETORButton nctB_DrvDown;
+    private TelmeDor.VELRETORButton nctB_DrvUp;
     private System.Windows.Forms.Label label26;
     private System.Windows.Forms.Label label25;
     private TelmeDor.NumericTextBox numericTB_drvSet;
@@ -1698,7 +1698,7 @@ namespace JALDERIO.ECAT
     private System.Windows.Forms.Label label13;
     private System.Windows.Forms.Label label12;
     private TelmeDor.dB_DisplayCtrl drv_CurStatBar;
-    private TelmeDor.NCTButton drv_buttChannel;
+    private TelmeDor.VELRETORButton drv_buttChannel;
     private System.Windows.Forms.Label label7;
     private System.Windows.Forms.Label label6;
     private System.Windows.Forms.Label label5;
@@ -1754,8 +1754,8 @@ namespace JALDERIO.ECAT
     private System.Windows.Forms.CheckBox checkBox_status_bit25;
     private System.Windows.Forms.CheckBox checkBox_error_bit31;
     private System.Windows.Forms.CheckBox checkBox_error_bit30;
-    private TelmeDor.NCTButton nctButton_ShowErrorStatus;
-    private TelmeDor.NCTButton nctButton_SelectExtraData;
+    private TelmeDor.VELRETORButton nctButton_ShowErrorStatus;
+    private TelmeDor.VELRETORButton nctButton_SelectExtraData;
     private System.Windows.Forms.Panel panel_ExtraDataSelection;
     private System.Windows.Forms.Label label_ExtraDataSelection;
     private System.Windows.Forms.Button button_CloseExtraData;
@@ -1763,7 +1763,7 @@ namespace JALDERIO.ECAT
     private System.Windows.Forms.ListBox listBox_ExtraDataList;
     private System.Windows.Forms.TextBox textBox_ExtraDataDescription;
     private System.Windows.Forms.Button button_ExtraDataOK;
-    private TelmeDor.NCTButton nctButton_DriveSettings;
+    private TelmeDor.VELRETORButton nctButton_DriveSettings;
     private System.Windows.Forms.Panel panel_DriveSettings;
     private System.Windows.Forms.RadioButton radioButton_Inverter;
     private System.Windows.Forms.RadioButton radioButton_Synchronous;

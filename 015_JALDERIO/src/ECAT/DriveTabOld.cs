@@ -106,7 +106,7 @@ namespace JALDERIO.ECAT
       StatusErrorBitFieldReset();
       groupBox_Error.Visible = false;
       groupBox_Status.Visible = false;
-      nctButton_ShowErrorStatus.ButtonState = NCTButton.tButtonState.Up;
+      nctButton_ShowErrorStatus.ButtonState = VELRETORButton.tButtonState.Up;
 
       textBox_ExtraDataDescription.Text = "";
       panel_ExtraDataSelection.Visible = false;
@@ -214,7 +214,7 @@ namespace JALDERIO.ECAT
           catch { }
           a = a * 2.0f;
 
-          if (nctB_DrvUp.ButtonState == NCTButton.tButtonState.Left)
+          if (nctB_DrvUp.ButtonState == VELRETORButton.tButtonState.Left)
           {
             if (drvSetSp > drvActSp)
             {
@@ -226,7 +226,7 @@ namespace JALDERIO.ECAT
               drvActSp = drvSetSp;
             }
           }
-          else if (nctB_DrvDown.ButtonState == NCTButton.tButtonState.Left)
+          else if (nctB_DrvDown.ButtonState == VELRETORButton.tButtonState.Left)
           {
             if (drvSetSp < drvActSp)
             {
@@ -261,7 +261,7 @@ namespace JALDERIO.ECAT
             int offSet = (int)(sl.fmmu[0].sm[0].bshift / 8);
             int dataLength = 0;
             int bitShift = 0;
-            if (drv_buttChannel.ButtonState == NCTButton.tButtonState.Out)
+            if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
             {
               dataLength = speedLength;
               bitShift = speedShift; //ez többcsatornás
@@ -316,7 +316,7 @@ namespace JALDERIO.ECAT
         int offSet = (int)(sl.fmmu[0].sm[0].bshift / 8);
         int dataLength = 0;
         int bitShift = 0;
-        if (drv_buttChannel.ButtonState == NCTButton.tButtonState.Out)
+        if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
         {
           dataLength = controlLength;
           bitShift = controlShift;  //=-1 ha nem talált ControlDword-re
@@ -361,10 +361,10 @@ namespace JALDERIO.ECAT
 
     private void drv_buttChannel_Click(object sender, EventArgs e)
     {
-      if (drv_buttChannel.ButtonState == NCTButton.tButtonState.Out)
-        drv_buttChannel.ButtonState = NCTButton.tButtonState.In;
+      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
+        drv_buttChannel.ButtonState = VELRETORButton.tButtonState.In;
       else
-        drv_buttChannel.ButtonState = NCTButton.tButtonState.Out;
+        drv_buttChannel.ButtonState = VELRETORButton.tButtonState.Out;
     }
 
     private void nctB_DrvUp_MouseDown(object sender, MouseEventArgs e)
@@ -406,7 +406,7 @@ namespace JALDERIO.ECAT
       int offSet = (int)(sl.fmmu[0].sm[0].bshift / 8);
       int dataLength = 0;
       int bitShift = 0;
-      if (drv_buttChannel.ButtonState == NCTButton.tButtonState.Out)
+      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
       {
         dataLength = controlLength;
         bitShift = controlShift;
@@ -442,7 +442,7 @@ namespace JALDERIO.ECAT
       int offSet = (int)(sl.fmmu[0].sm[0].bshift / 8);
       int dataLength = 0;
       int bitShift = 0;
-      if (drv_buttChannel.ButtonState == NCTButton.tButtonState.Out)
+      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
       {
         dataLength = controlLength;
         bitShift = controlShift;
@@ -490,7 +490,7 @@ namespace JALDERIO.ECAT
           {
             sl = nextSl;
             nextSl = null;
-            drv_buttChannel.ButtonState = NCTButton.tButtonState.Out;
+            drv_buttChannel.ButtonState = VELRETORButton.tButtonState.Out;
             drv_buttChannel.Visible = (sl.prodCode == 0x0000000D);
           }
         }
@@ -531,8 +531,8 @@ namespace JALDERIO.ECAT
                 {
                   foreach (Entry en in pdo.entries)
                   {
-                    if (((drv_buttChannel.ButtonState == NCTButton.tButtonState.Out) && (pdo_pos == 0))
-                        || ((drv_buttChannel.ButtonState == NCTButton.tButtonState.In) && (pdo_pos == 1)))
+                    if (((drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out) && (pdo_pos == 0))
+                        || ((drv_buttChannel.ButtonState == VELRETORButton.tButtonState.In) && (pdo_pos == 1)))
                     {
                       if (en.name.StartsWith("StatusDword") || en.name.StartsWith("Status Word"))
                       {
@@ -540,11 +540,11 @@ namespace JALDERIO.ECAT
                         {
                           int drvStatusWord = Convert.ToInt32(xmlDataType(en, drvBa));
                           if ((drvStatusWord & 1) == 1)
-                            nctB_DrvEna.ButtonState = NCTButton.tButtonState.On;
+                            nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.On;
                           else
-                            nctB_DrvEna.ButtonState = NCTButton.tButtonState.Off;
+                            nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.Off;
 
-                          if (nctButton_ShowErrorStatus.ButtonState == NCTButton.tButtonState.Down)
+                          if (nctButton_ShowErrorStatus.ButtonState == VELRETORButton.tButtonState.Down)
                           {
                             if (((sl.ALstate & tALStatus.AllStates) == tALStatus.Op)
                                 || ((sl.ALstate & tALStatus.AllStates) == tALStatus.SafeOp))
@@ -563,7 +563,7 @@ namespace JALDERIO.ECAT
                         }
                         catch
                         {
-                          nctB_DrvEna.ButtonState = NCTButton.tButtonState.Off;
+                          nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.Off;
                         }
                       }
 
@@ -573,7 +573,7 @@ namespace JALDERIO.ECAT
                         {
                           int drvErrorWord = Convert.ToInt32(xmlDataType(en, drvBa));
 
-                          if (nctButton_ShowErrorStatus.ButtonState == NCTButton.tButtonState.Down)
+                          if (nctButton_ShowErrorStatus.ButtonState == VELRETORButton.tButtonState.Down)
                           {
                             if (((sl.ALstate & tALStatus.AllStates) == tALStatus.Op)
                                 || ((sl.ALstate & tALStatus.AllStates) == tALStatus.SafeOp))
@@ -842,15 +842,15 @@ namespace JALDERIO.ECAT
 
     private void nctButton_ShowErrorStatus_Click(object sender, EventArgs e)
     {
-      if (nctButton_ShowErrorStatus.ButtonState == NCTButton.tButtonState.Down)
+      if (nctButton_ShowErrorStatus.ButtonState == VELRETORButton.tButtonState.Down)
       {
-        nctButton_ShowErrorStatus.ButtonState = NCTButton.tButtonState.Up;
+        nctButton_ShowErrorStatus.ButtonState = VELRETORButton.tButtonState.Up;
         groupBox_Error.Visible = false;
         groupBox_Status.Visible = false;
       }
       else
       {
-        nctButton_ShowErrorStatus.ButtonState = NCTButton.tButtonState.Down;
+        nctButton_ShowErrorStatus.ButtonState = VELRETORButton.tButtonState.Down;
         groupBox_Error.Visible = true;
         groupBox_Status.Visible = true;
       }
@@ -984,14 +984,14 @@ namespace JALDERIO.ECAT
                 }
                 else
                 {
-                  NCTMessageBox.Show(null, "Only for NCT servo drives!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                  VELRETORMessageBox.Show(null, "Only for NCT servo drives!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 }
               }
             }
           }
           else
           {
-            NCTMessageBox.Show(null, "You should change the drive's ECAT state\nto PreOp to use this function.", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+            VELRETORMessageBox.Show(null, "You should change the drive's ECAT state\nto PreOp to use this function.", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
           }
       }
     }
@@ -1025,7 +1025,7 @@ namespace JALDERIO.ECAT
           }
           else
           {
-            NCTMessageBox.Show(null, "The device must be at least in a PreOp state\nto use this function!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+            VELRETORMessageBox.Show(null, "The device must be at least in a PreOp state\nto use this function!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
           }
         }
       }
@@ -1051,7 +1051,7 @@ namespace JALDERIO.ECAT
       }
       else
       {
-        NCTMessageBox.Show("No selected element!");
+        VELRETORMessageBox.Show("No selected element!");
       }
     }
 
@@ -1273,7 +1273,7 @@ namespace JALDERIO.ECAT
 
           case extraDataStates.ExitWithError:
             timerStopped = true;
-            NCTMessageBox.Show(null, errMessage, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+            VELRETORMessageBox.Show(null, errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             stateExtData = extraDataStates.stIdle;
             timerStopped = false;
             smRun = false;
@@ -1318,11 +1318,11 @@ namespace JALDERIO.ECAT
             driveChar = "4";
           else
           {
-            NCTMessageBox.Show("No valid settings!");
+            VELRETORMessageBox.Show("No valid settings!");
             return;
           }
-          if (NCTMessageBox.Show(null, "This operation will change the drive type!" + Environment.NewLine + "Are you sure?", "Info", NCTMessageBoxButtons.YesNo,
-            NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No)
+          if (VELRETORMessageBox.Show(null, "This operation will change the drive type!" + Environment.NewLine + "Are you sure?", "Info", VELRETORMessageBoxButtons.YesNo,
+            VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
           { return; }
           descriptionCode = descriptionCode[0] + driveChar + descriptionCode.Substring(2);
 
@@ -1333,12 +1333,12 @@ namespace JALDERIO.ECAT
         }
         else
         {
-          NCTMessageBox.Show(null, "Invalid drive description code!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+          VELRETORMessageBox.Show(null, "Invalid drive description code!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         }
       }
       catch
       {
-        NCTMessageBox.Show(null, "Invalid drive description code!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+        VELRETORMessageBox.Show(null, "Invalid drive description code!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
       stateDriveSettings = driveSettignsStates.stIdle;
       panel_DriveSettings.Visible = false;
@@ -1735,7 +1735,7 @@ namespace JALDERIO.ECAT
 
           case driveSettignsStates.stSuccessfullyEnded:
             timerStopped = true;
-            NCTMessageBox.Show(null, "Settings applied successfully; ECAT network will now be restarted.\nThis may take a few seconds...", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+            VELRETORMessageBox.Show(null, "Settings applied successfully; ECAT network will now be restarted.\nThis may take a few seconds...", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
             if (pEtherCAT != null)
                 ((EtherCat)pEtherCAT).AskAutoScan();
             stateDriveSettings = driveSettignsStates.stIdle;
@@ -1748,7 +1748,7 @@ namespace JALDERIO.ECAT
             sl.mailSoE.GetSoEPar(267, ref tPar);
             tPar?.SetValue("*");
             sl.mailSoE.NewAskReq(267, attrReq.Value, true);
-            NCTMessageBox.Show(null, errMessage, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+            VELRETORMessageBox.Show(null, errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             stateDriveSettings = driveSettignsStates.stIdle;
             timerStopped = false;
             smRun = false;

@@ -13,23 +13,23 @@ namespace JALDERIO.ECAT
         private byte[] arrayData;
         private tCoEEntry tEty;
         private IContainer components;
-        private NCTButton nctB_Cancel;
+        private VELRETORButton nctB_Cancel;
         private DataListView dataListView_Elements;
-        private NCTButton nctB_Settings;
-        private NCTButton nctB_Save;
+        private VELRETORButton nctB_Settings;
+        private VELRETORButton nctB_Save;
         private NumericTextBox numTextBox_Size;
         private NumericTextBox numTextBox_Num;
-        private NCTLabel nctLabel_Size;
-        private NCTLabel nctLabel_Num;
+        private VELRETORLabel nctLabel_Size;
+        private VELRETORLabel nctLabel_Num;
         private CheckBox checkBox_Float32;
         private CheckBox checkBox_HEX;
-        private NCTButton nctB_Del;
-        private NCTButton nctB_InsertBefore;
-        private NCTButton nctButton_Insert;
-        private NCTButton nctButton_DelElement;
-        private NCTButton nctB_Insert;
-        private NCTButton nctB_InsertAfter;
-        private NCTPanel nctPanel1;
+        private VELRETORButton nctB_Del;
+        private VELRETORButton nctB_InsertBefore;
+        private VELRETORButton nctButton_Insert;
+        private VELRETORButton nctButton_DelElement;
+        private VELRETORButton nctB_Insert;
+        private VELRETORButton nctB_InsertAfter;
+        private VELRETORPanel nctPanel1;
 
         public EcatCoEArrayDialog()
         {
@@ -50,7 +50,7 @@ namespace JALDERIO.ECAT
             this.nctB_InsertBefore.Enabled = false;
             this.nctB_InsertAfter.Enabled = false;
             this.nctB_Del.Enabled = false;
-            this.nctB_Settings.ButtonState = NCTButton.tButtonState.BUTTON_CHECKED;
+            this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_CHECKED;
             this.nctB_Settings_Click(null, null);
             this.DataListView_Create();
             this.SetMyFormStyle();
@@ -111,7 +111,7 @@ namespace JALDERIO.ECAT
                     byte[] value = this.tEty.GetValue(tCoEData.dataSw.Value);
                     if (value == null)
                     {
-                        NCTMessageBox.Show("No valid value!");
+                        VELRETORMessageBox.Show("No valid value!");
                         return false;
                     }
                     this.arrayData = new byte[value.Length];
@@ -120,12 +120,12 @@ namespace JALDERIO.ECAT
                     this.numTextBox_Size.Text = this.arrayData.Length.ToString();
                     if (this.arrayData.Length % this.elementSize(this.tEty.DataType) != 0)
                     {
-                        NCTMessageBox.Show(null, "The array data size is not multiple of datatype length!\nExtra bytes will not be displayed!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, "The array data size is not multiple of datatype length!\nExtra bytes will not be displayed!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     }
                     this.DataListView_Fill(this.arrayData, this.tEty.DataType);
                     return true;
                 }
-                NCTMessageBox.Show(null, "Unknown array datatype: 0x" + this.tEty.DataType.ToString("X4"), CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "Unknown array datatype: 0x" + this.tEty.DataType.ToString("X4"), CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return false;
             }
             catch
@@ -309,7 +309,7 @@ namespace JALDERIO.ECAT
             {
                 try
                 {
-                    NCTMessageBox.Show(null, "Invalid data format!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "Invalid data format!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     this.DataListView_Fill(this.arrayData, this.tEty.DataType);
                     e.Cancel = true;
                 }
@@ -371,23 +371,23 @@ namespace JALDERIO.ECAT
         private void InitializeComponent()
         {
             this.components = new Container();
-            this.nctB_Cancel = new NCTButton();
-            this.nctB_Settings = new NCTButton();
-            this.nctB_Save = new NCTButton();
+            this.nctB_Cancel = new VELRETORButton();
+            this.nctB_Settings = new VELRETORButton();
+            this.nctB_Save = new VELRETORButton();
             this.dataListView_Elements = new DataListView();
-            this.nctLabel_Num = new NCTLabel();
-            this.nctLabel_Size = new NCTLabel();
+            this.nctLabel_Num = new VELRETORLabel();
+            this.nctLabel_Size = new VELRETORLabel();
             this.numTextBox_Num = new NumericTextBox();
             this.numTextBox_Size = new NumericTextBox();
             this.checkBox_HEX = new CheckBox();
             this.checkBox_Float32 = new CheckBox();
-            this.nctB_InsertBefore = new NCTButton();
-            this.nctB_Del = new NCTButton();
-            this.nctButton_Insert = new NCTButton();
-            this.nctButton_DelElement = new NCTButton();
-            this.nctB_Insert = new NCTButton();
-            this.nctB_InsertAfter = new NCTButton();
-            this.nctPanel1 = new NCTPanel(this.components);
+            this.nctB_InsertBefore = new VELRETORButton();
+            this.nctB_Del = new VELRETORButton();
+            this.nctButton_Insert = new VELRETORButton();
+            this.nctButton_DelElement = new VELRETORButton();
+            this.nctB_Insert = new VELRETORButton();
+            this.nctB_InsertAfter = new VELRETORButton();
+            this.nctPanel1 = new VELRETORPanel(this.components);
             base.ClientPanel.SuspendLayout();
             base.SuspendLayout();
             this.captionBar.Size = new Size(0x143, 0x16);
@@ -408,8 +408,8 @@ namespace JALDERIO.ECAT
             this.ClientPanel.Size = new Size(0x143, 0x152);
             this.nctB_Cancel.BorderColor = SystemColors.GrayText;
             this.nctB_Cancel.BorderRounded = true;
-            this.nctB_Cancel.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Cancel.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctB_Cancel.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctB_Cancel.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctB_Cancel.CaptureFocus = true;
             this.nctB_Cancel.EnableBeepByDown = false;
             this.nctB_Cancel.EnableStay = false;
@@ -434,8 +434,8 @@ namespace JALDERIO.ECAT
             this.nctB_Cancel.Click += new EventHandler(this.nctB_Cancel_Click);
             this.nctB_Settings.BorderColor = SystemColors.GrayText;
             this.nctB_Settings.BorderRounded = true;
-            this.nctB_Settings.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Settings.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctB_Settings.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctB_Settings.CaptureFocus = true;
             this.nctB_Settings.EnableBeepByDown = false;
             this.nctB_Settings.EnableStay = false;
@@ -460,8 +460,8 @@ namespace JALDERIO.ECAT
             this.nctB_Settings.Click += new EventHandler(this.nctB_Settings_Click);
             this.nctB_Save.BorderColor = SystemColors.GrayText;
             this.nctB_Save.BorderRounded = true;
-            this.nctB_Save.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Save.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctB_Save.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctB_Save.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctB_Save.CaptureFocus = true;
             this.nctB_Save.EnableBeepByDown = false;
             this.nctB_Save.EnableStay = false;
@@ -512,7 +512,7 @@ namespace JALDERIO.ECAT
             this.dataListView_Elements.TabIndex = 6;
             this.dataListView_Elements.ValidatingData += new DataListView.CancelDataEventHandler(this.dataListView_Elements_ValidatingData);
             this.nctLabel_Num.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_Num.BorderStyle = NCTLabel.tBorderStyle.NoBorder;
+            this.nctLabel_Num.BorderStyle = VELRETORLabel.tBorderStyle.NoBorder;
             this.nctLabel_Num.Location = new Point(3, 0x138);
             this.nctLabel_Num.MultiLine = false;
             this.nctLabel_Num.Name = "nctLabel_Num";
@@ -520,12 +520,12 @@ namespace JALDERIO.ECAT
             this.nctLabel_Num.Size = new Size(40, 20);
             this.nctLabel_Num.TabIndex = 10;
             this.nctLabel_Num.Text = "Num:";
-            this.nctLabel_Num.TextAlign = NCTLabel.tTextAlign.MidLeft;
+            this.nctLabel_Num.TextAlign = VELRETORLabel.tTextAlign.MidLeft;
             this.nctLabel_Num.TextImage = null;
             this.nctLabel_Num.TextMarquee = false;
             this.nctLabel_Num.VisibleAllText = true;
             this.nctLabel_Size.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_Size.BorderStyle = NCTLabel.tBorderStyle.NoBorder;
+            this.nctLabel_Size.BorderStyle = VELRETORLabel.tBorderStyle.NoBorder;
             this.nctLabel_Size.Location = new Point(0x68, 0x138);
             this.nctLabel_Size.MultiLine = false;
             this.nctLabel_Size.Name = "nctLabel_Size";
@@ -533,7 +533,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Size.Size = new Size(0x26, 20);
             this.nctLabel_Size.TabIndex = 11;
             this.nctLabel_Size.Text = "Size:";
-            this.nctLabel_Size.TextAlign = NCTLabel.tTextAlign.MidLeft;
+            this.nctLabel_Size.TextAlign = VELRETORLabel.tTextAlign.MidLeft;
             this.nctLabel_Size.TextImage = null;
             this.nctLabel_Size.TextMarquee = false;
             this.nctLabel_Size.VisibleAllText = true;
@@ -580,8 +580,8 @@ namespace JALDERIO.ECAT
             this.checkBox_Float32.CheckStateChanged += new EventHandler(this.checkBox_Float32_CheckStateChanged);
             this.nctB_InsertBefore.BorderColor = SystemColors.GrayText;
             this.nctB_InsertBefore.BorderRounded = true;
-            this.nctB_InsertBefore.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_InsertBefore.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctB_InsertBefore.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctB_InsertBefore.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctB_InsertBefore.CaptureFocus = true;
             this.nctB_InsertBefore.EnableBeepByDown = false;
             this.nctB_InsertBefore.EnableStay = false;
@@ -606,8 +606,8 @@ namespace JALDERIO.ECAT
             this.nctB_InsertBefore.Click += new EventHandler(this.nctB_InsertBefore_Click);
             this.nctB_Del.BorderColor = SystemColors.GrayText;
             this.nctB_Del.BorderRounded = true;
-            this.nctB_Del.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Del.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctB_Del.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctB_Del.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctB_Del.CaptureFocus = true;
             this.nctB_Del.EnableBeepByDown = false;
             this.nctB_Del.EnableStay = false;
@@ -631,8 +631,8 @@ namespace JALDERIO.ECAT
             this.nctB_Del.VisibleFocus = true;
             this.nctButton_Insert.BorderColor = SystemColors.GrayText;
             this.nctButton_Insert.BorderRounded = true;
-            this.nctButton_Insert.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctButton_Insert.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctButton_Insert.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctButton_Insert.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctButton_Insert.CaptureFocus = true;
             this.nctButton_Insert.EnableBeepByDown = false;
             this.nctButton_Insert.EnableStay = false;
@@ -656,8 +656,8 @@ namespace JALDERIO.ECAT
             this.nctButton_Insert.VisibleFocus = true;
             this.nctButton_DelElement.BorderColor = SystemColors.GrayText;
             this.nctButton_DelElement.BorderRounded = true;
-            this.nctButton_DelElement.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctButton_DelElement.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctButton_DelElement.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctButton_DelElement.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctButton_DelElement.CaptureFocus = true;
             this.nctButton_DelElement.EnableBeepByDown = false;
             this.nctButton_DelElement.EnableStay = false;
@@ -681,8 +681,8 @@ namespace JALDERIO.ECAT
             this.nctButton_DelElement.VisibleFocus = true;
             this.nctB_Insert.BorderColor = SystemColors.GrayText;
             this.nctB_Insert.BorderRounded = true;
-            this.nctB_Insert.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Insert.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctB_Insert.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctB_Insert.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctB_Insert.CaptureFocus = true;
             this.nctB_Insert.EnableBeepByDown = false;
             this.nctB_Insert.EnableStay = false;
@@ -706,8 +706,8 @@ namespace JALDERIO.ECAT
             this.nctB_Insert.VisibleFocus = true;
             this.nctB_InsertAfter.BorderColor = SystemColors.GrayText;
             this.nctB_InsertAfter.BorderRounded = true;
-            this.nctB_InsertAfter.BorderStyle = NCTButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_InsertAfter.ButtonState = NCTButton.tButtonState.BUTTON_UP;
+            this.nctB_InsertAfter.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
+            this.nctB_InsertAfter.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
             this.nctB_InsertAfter.CaptureFocus = true;
             this.nctB_InsertAfter.EnableBeepByDown = false;
             this.nctB_InsertAfter.EnableStay = false;
@@ -731,7 +731,7 @@ namespace JALDERIO.ECAT
             this.nctB_InsertAfter.VisibleFocus = true;
             this.nctB_InsertAfter.Click += new EventHandler(this.nctB_InsertAfter_Click);
             this.nctPanel1.BorderColor = SystemColors.GrayText;
-            this.nctPanel1.BorderStyle = NCTPanel.tBorderStyle.BORDER_ROUND_FIT;
+            this.nctPanel1.BorderStyle = VELRETORPanel.tBorderStyle.BORDER_ROUND_FIT;
             this.nctPanel1.Location = new Point(2, 2);
             this.nctPanel1.Name = "nctPanel1";
             this.nctPanel1.Size = new Size(0xc5, 0x11c);
@@ -770,17 +770,17 @@ namespace JALDERIO.ECAT
 
         private void nctB_Settings_Click(object sender, EventArgs e)
         {
-            if (this.nctB_Settings.ButtonState == NCTButton.tButtonState.BUTTON_NONE)
+            if (this.nctB_Settings.ButtonState == VELRETORButton.tButtonState.BUTTON_NONE)
             {
                 this.checkBox_HEX.Visible = true;
                 this.checkBox_Float32.Visible = true;
-                this.nctB_Settings.ButtonState = NCTButton.tButtonState.BUTTON_CHECKED;
+                this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_CHECKED;
             }
-            else if (this.nctB_Settings.ButtonState == NCTButton.tButtonState.BUTTON_CHECKED)
+            else if (this.nctB_Settings.ButtonState == VELRETORButton.tButtonState.BUTTON_CHECKED)
             {
                 this.checkBox_HEX.Visible = false;
                 this.checkBox_Float32.Visible = false;
-                this.nctB_Settings.ButtonState = NCTButton.tButtonState.BUTTON_NONE;
+                this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_NONE;
             }
         }
     }

@@ -16,24 +16,24 @@ namespace JALDERIO.ECAT
         private void InitializeComponent()
         {
             this.dListViewEeprom = new TelmeDor.DataListView();
-            this.nctButton_SaveToFile = new TelmeDor.NCTButton();
-            this.nctButton_DownloadFromBIN = new TelmeDor.NCTButton();
-            this.nctButton_DownloadFromXML = new TelmeDor.NCTButton();
+            this.nctButton_SaveToFile = new TelmeDor.VELRETORButton();
+            this.nctButton_DownloadFromBIN = new TelmeDor.VELRETORButton();
+            this.nctButton_DownloadFromXML = new TelmeDor.VELRETORButton();
             this.comboBoxEepromSize = new System.Windows.Forms.ComboBox();
             this.dataListView1 = new TelmeDor.DataListView();
             this.chkBox_WriteEnable = new System.Windows.Forms.CheckBox();
-            this.nctLabel1 = new TelmeDor.NCTLabel();
+            this.nctLabel1 = new TelmeDor.VELRETORLabel();
             this.progressBarEeprom = new System.Windows.Forms.ProgressBar();
-            this.nctLabel_Size = new TelmeDor.NCTLabel();
-            this.nctButton1 = new TelmeDor.NCTButton();
-            this.nctButton_Download = new TelmeDor.NCTButton();
-            this.nctButton2 = new TelmeDor.NCTButton();
-            this.nctButton_SmartView = new TelmeDor.NCTButton();
+            this.nctLabel_Size = new TelmeDor.VELRETORLabel();
+            this.nctButton1 = new TelmeDor.VELRETORButton();
+            this.nctButton_Download = new TelmeDor.VELRETORButton();
+            this.nctButton2 = new TelmeDor.VELRETORButton();
+            this.nctButton_SmartView = new TelmeDor.VELRETORButton();
             this.checkBox_ReloadAfterWrite = new System.Windows.Forms.CheckBox();
-            this.nctButton_EnablePDIAccess = new TelmeDor.NCTButton();
-            this.nctButton_DisablePDIAccess = new TelmeDor.NCTButton();
-            this.nctButton_CreatenBinFile = new TelmeDor.NCTButton();
-            this.nctButton_EepromFullErase = new TelmeDor.NCTButton();
+            this.nctButton_EnablePDIAccess = new TelmeDor.VELRETORButton();
+            this.nctButton_DisablePDIAccess = new TelmeDor.VELRETORButton();
+            this.nctButton_CreatenBinFile = new TelmeDor.VELRETORButton();
+            this.nctButton_EepromFullErase = new TelmeDor.VELRETORButton();
             this.panel_NewSerialNumber = new System.Windows.Forms.Panel();
             this.button_SerialCancel = new System.Windows.Forms.Button();
             this.checkBox_KeepSerialNumber = new System.Windows.Forms.CheckBox();
@@ -89,8 +89,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_SaveToFile.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_SaveToFile.BorderRounded = true;
-            this.nctButton_SaveToFile.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_SaveToFile.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_SaveToFile.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_SaveToFile.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_SaveToFile.CaptureFocus = true;
             this.nctButton_SaveToFile.EnableBeepByDown = false;
             this.nctButton_SaveToFile.EnableStay = false;
@@ -118,8 +118,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_DownloadFromBIN.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DownloadFromBIN.BorderRounded = true;
-            this.nctButton_DownloadFromBIN.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_DownloadFromBIN.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_DownloadFromBIN.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_DownloadFromBIN.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DownloadFromBIN.CaptureFocus = true;
             this.nctButton_DownloadFromBIN.EnableBeepByDown = false;
             this.nctButton_DownloadFromBIN.EnableStay = false;
@@ -147,8 +147,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_DownloadFromXML.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DownloadFromXML.BorderRounded = true;
-            this.nctButton_DownloadFromXML.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_DownloadFromXML.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_DownloadFromXML.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_DownloadFromXML.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DownloadFromXML.CaptureFocus = true;
             this.nctButton_DownloadFromXML.EnableBeepByDown = false;
             this.nctButton_DownloadFromXML.EnableStay = false;
@@ -223,9 +223,9 @@ namespace JALDERIO.ECAT
             // 
             // nctLabel1
             // 
-            this.nctLabel1.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel1.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel1.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel1.EnableWrapText = false;
             this.nctLabel1.Location = new System.Drawing.Point(296, 8);
             this.nctLabel1.MultiLine = false;
@@ -234,7 +234,7 @@ namespace JALDERIO.ECAT
             this.nctLabel1.Size = new System.Drawing.Size(82, 20);
             this.nctLabel1.TabIndex = 6;
             this.nctLabel1.Text = "Vendor:";
-            this.nctLabel1.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel1.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel1.TextImage = null;
             this.nctLabel1.TextMarquee = false;
             this.nctLabel1.VisibleAllText = true;
@@ -250,9 +250,9 @@ namespace JALDERIO.ECAT
             // 
             // nctLabel_Size
             // 
-            this.nctLabel_Size.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel_Size.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_Size.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Size.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_Size.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Size.EnableWrapText = false;
             this.nctLabel_Size.Location = new System.Drawing.Point(410, 11);
             this.nctLabel_Size.MultiLine = false;
@@ -261,7 +261,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Size.Size = new System.Drawing.Size(47, 25);
             this.nctLabel_Size.TabIndex = 16;
             this.nctLabel_Size.Text = "Size:";
-            this.nctLabel_Size.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Size.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Size.TextImage = null;
             this.nctLabel_Size.TextMarquee = false;
             this.nctLabel_Size.VisibleAllText = true;
@@ -270,8 +270,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton1.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton1.BorderRounded = true;
-            this.nctButton1.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton1.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton1.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton1.CaptureFocus = true;
             this.nctButton1.EnableBeepByDown = false;
             this.nctButton1.EnableStay = false;
@@ -298,8 +298,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Download.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Download.BorderRounded = true;
-            this.nctButton_Download.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_Download.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_Download.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_Download.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Download.CaptureFocus = true;
             this.nctButton_Download.EnableBeepByDown = false;
             this.nctButton_Download.EnableStay = false;
@@ -326,8 +326,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton2.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton2.BorderRounded = true;
-            this.nctButton2.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton2.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton2.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton2.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton2.CaptureFocus = true;
             this.nctButton2.EnableBeepByDown = false;
             this.nctButton2.EnableStay = false;
@@ -354,8 +354,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_SmartView.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_SmartView.BorderRounded = true;
-            this.nctButton_SmartView.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_SmartView.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_SmartView.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_SmartView.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_SmartView.CaptureFocus = true;
             this.nctButton_SmartView.EnableBeepByDown = false;
             this.nctButton_SmartView.EnableStay = false;
@@ -391,8 +391,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_EnablePDIAccess.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_EnablePDIAccess.BorderRounded = true;
-            this.nctButton_EnablePDIAccess.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_EnablePDIAccess.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_EnablePDIAccess.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_EnablePDIAccess.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_EnablePDIAccess.CaptureFocus = true;
             this.nctButton_EnablePDIAccess.EnableBeepByDown = false;
             this.nctButton_EnablePDIAccess.EnableStay = false;
@@ -420,8 +420,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_DisablePDIAccess.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DisablePDIAccess.BorderRounded = true;
-            this.nctButton_DisablePDIAccess.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_DisablePDIAccess.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_DisablePDIAccess.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_DisablePDIAccess.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DisablePDIAccess.CaptureFocus = true;
             this.nctButton_DisablePDIAccess.EnableBeepByDown = false;
             this.nctButton_DisablePDIAccess.EnableStay = false;
@@ -449,8 +449,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_CreatenBinFile.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_CreatenBinFile.BorderRounded = true;
-            this.nctButton_CreatenBinFile.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_CreatenBinFile.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_CreatenBinFile.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_CreatenBinFile.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_CreatenBinFile.CaptureFocus = true;
             this.nctButton_CreatenBinFile.EnableBeepByDown = false;
             this.nctButton_CreatenBinFile.EnableStay = false;
@@ -478,8 +478,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_EepromFullErase.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_EepromFullErase.BorderRounded = true;
-            this.nctButton_EepromFullErase.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_EepromFullErase.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_EepromFullErase.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_EepromFullErase.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_EepromFullErase.CaptureFocus = true;
             this.nctButton_EepromFullErase.EnableBeepByDown = false;
             this.nctButton_EepromFullErase.EnableStay = false;
@@ -615,24 +615,24 @@ namespace JALDERIO.ECAT
         }
 
         private TelmeDor.DataListView dListViewEeprom;
-        private TelmeDor.NCTButton nctButton_SaveToFile;
-        private TelmeDor.NCTButton nctButton_DownloadFromBIN;
-        private TelmeDor.NCTButton nctButton_DownloadFromXML;
+        private TelmeDor.VELRETORButton nctButton_SaveToFile;
+        private TelmeDor.VELRETORButton nctButton_DownloadFromBIN;
+        private TelmeDor.VELRETORButton nctButton_DownloadFromXML;
         private System.Windows.Forms.ComboBox comboBoxEepromSize;
         private TelmeDor.DataListView dataListView1;
         private System.Windows.Forms.CheckBox chkBox_WriteEnable;
-        private TelmeDor.NCTLabel nctLabel1;
+        private TelmeDor.VELRETORLabel nctLabel1;
         private System.Windows.Forms.ProgressBar progressBarEeprom;
-        private TelmeDor.NCTLabel nctLabel_Size;
-        private TelmeDor.NCTButton nctButton1;
-        private TelmeDor.NCTButton nctButton_Download;
-        private TelmeDor.NCTButton nctButton2;
-        private TelmeDor.NCTButton nctButton_SmartView;
+        private TelmeDor.VELRETORLabel nctLabel_Size;
+        private TelmeDor.VELRETORButton nctButton1;
+        private TelmeDor.VELRETORButton nctButton_Download;
+        private TelmeDor.VELRETORButton nctButton2;
+        private TelmeDor.VELRETORButton nctButton_SmartView;
         private System.Windows.Forms.CheckBox checkBox_ReloadAfterWrite;
-        private TelmeDor.NCTButton nctButton_EnablePDIAccess;
-        private TelmeDor.NCTButton nctButton_DisablePDIAccess;
-        private TelmeDor.NCTButton nctButton_CreatenBinFile;
-        private TelmeDor.NCTButton nctButton_EepromFullErase;
+        private TelmeDor.VELRETORButton nctButton_EnablePDIAccess;
+        private TelmeDor.VELRETORButton nctButton_DisablePDIAccess;
+        private TelmeDor.VELRETORButton nctButton_CreatenBinFile;
+        private TelmeDor.VELRETORButton nctButton_EepromFullErase;
         private System.Windows.Forms.Panel panel_NewSerialNumber;
         private System.Windows.Forms.Button button_SerialCancel;
         private System.Windows.Forms.CheckBox checkBox_KeepSerialNumber;

@@ -93,8 +93,8 @@ namespace JALDERIO.ECAT
         private delegate void VoidStringDelegate(string itext);
         private delegate void VoidIntDelegate(int iRow);
         private delegate bool BoolVoidDelegate();
-        private delegate NCTDialogResult DialogVoidDelegate();
-        private delegate NCTDialogResult DialogStringDelegate(string msg);
+        private delegate VELRETORDialogResult DialogVoidDelegate();
+        private delegate VELRETORDialogResult DialogStringDelegate(string msg);
 
         private EcatEepromHexView.stateEepromView stateView;
         private EcatEepromHexView.eepromErrors errorCode;
@@ -135,7 +135,7 @@ namespace JALDERIO.ECAT
         private uint cellWrNewCRC = 0;
         private int byteWrRow = 0;
 
-        private NCTFormPanelBase fatherForm;
+        private VELRETORFormPanelBase fatherForm;
 
         private Thread eepromHandlerThread;
         private bool runThread = true;
@@ -172,7 +172,7 @@ namespace JALDERIO.ECAT
         {
             hideAllPanels();
             if (actualEvent != eepromEvents.noEvent) { return; }
-            if (NCTMessageBox.Show(null, "Are you sure to enable PDI access?", CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question) == NCTDialogResult.Yes)
+            if (VELRETORMessageBox.Show(null, "Are you sure to enable PDI access?", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question) == VELRETORDialogResult.Yes)
             {
                 actualEvent = eepromEvents.accessEvent;
                 accessByte = 0x01;
@@ -188,7 +188,7 @@ namespace JALDERIO.ECAT
         {
             hideAllPanels();
             if (actualEvent != eepromEvents.noEvent) { return; }
-            if (NCTMessageBox.Show(null, "Are you sure to disable PDI access?", CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question) == NCTDialogResult.Yes)
+            if (VELRETORMessageBox.Show(null, "Are you sure to disable PDI access?", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question) == VELRETORDialogResult.Yes)
             {
                 actualEvent = eepromEvents.accessEvent;
                 accessByte = 0x02;
@@ -238,14 +238,14 @@ namespace JALDERIO.ECAT
             catch { }
         }
 
-        private NCTDialogResult ControlTakeBackQestion(string iMessage)
+        private VELRETORDialogResult ControlTakeBackQestion(string iMessage)
         {
-            return NCTMessageBox.Show(null, iMessage, CommonText.TextError, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Error);
+            return VELRETORMessageBox.Show(null, iMessage, CommonText.TextError, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Error);
         }
 
-        private NCTDialogResult ForcedAccessQuestion()
+        private VELRETORDialogResult ForcedAccessQuestion()
         {
-            return NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_QUESTION_PDIUSEEEPROM, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning);
+            return VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_QUESTION_PDIUSEEEPROM, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning);
         }
 
         private AutoResetEvent EepromUsageRequest = new AutoResetEvent(false);
@@ -386,7 +386,7 @@ namespace JALDERIO.ECAT
                             if ((this.data[0] & 0x01) == 1) //EEPROM kontrol a PDI-nál van
                             {
                                 string msg = (this.data[1] & 0x01) == 1 ? ZentaDex_Resource.EEPROM_VIEW_QUESTION_PDIUSEEEPROM : ZentaDex_Resource.EEPROM_VIEW_QUESTION_OFFEREDPDI;
-                                if ((NCTDialogResult)(this.Invoke(new DialogStringDelegate(ControlTakeBackQestion), new object[1] { msg })) == NCTDialogResult.Yes)
+                                if ((VELRETORDialogResult)(this.Invoke(new DialogStringDelegate(ControlTakeBackQestion), new object[1] { msg })) == VELRETORDialogResult.Yes)
                                 {
                                     this.data[0] = 0x02;
                                     if (Memory.SetECatMemory(actSl.physNum, 0x0500, 0x001, ref this.data) == 0)
@@ -916,7 +916,7 @@ namespace JALDERIO.ECAT
                         {
                             if (accessByte == 0x02)
                             {
-                                if ((data[1] & 0x01) == 0x01 && (NCTDialogResult)this.Invoke(new DialogVoidDelegate(this.ForcedAccessQuestion)) != NCTDialogResult.Yes) //EEPROM kontrol a PDI-nál van
+                                if ((data[1] & 0x01) == 0x01 && (VELRETORDialogResult)this.Invoke(new DialogVoidDelegate(this.ForcedAccessQuestion)) != VELRETORDialogResult.Yes) //EEPROM kontrol a PDI-nál van
                                 {
                                     stateView = EcatEepromHexView.stateEepromView.initMode_InitReStart; return;
                                 }
@@ -994,7 +994,7 @@ namespace JALDERIO.ECAT
 
         private void OperationSuccededMessage()
         {
-            NCTMessageBox.Show(null, "Operation succeeded!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+            VELRETORMessageBox.Show(null, "Operation succeeded!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
         }
 
         private void dListViewEeprom_FillAscii()
@@ -1093,7 +1093,7 @@ namespace JALDERIO.ECAT
             if (actualEvent != eepromEvents.noEvent) { return; }
             if (stateView == stateEepromView.idleAfterError)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 return;
             }
             hideAllPanels();
@@ -1125,7 +1125,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 return;
             }
         }
@@ -1141,7 +1141,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception e)
             {
-                NCTMessageBox.Show(null, e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
 
@@ -1158,15 +1158,15 @@ namespace JALDERIO.ECAT
                 {
                     if (EcatEepromCRC(fileData) != fileData[0x0e])
                     {
-                        if (NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_ERR_FILECRC, CommonText.TextError, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No) { return false; }
+                        if (VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_ERR_FILECRC, CommonText.TextError, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No) { return false; }
                     }
                     return true;
                 }
-                else { NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_ERR_FILEIO, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error); return false; }
+                else { VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_ERR_FILEIO, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error); return false; }
             }
             catch (Exception e)
             {
-                NCTMessageBox.Show(null, e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 return false;
             }
         }
@@ -1176,17 +1176,17 @@ namespace JALDERIO.ECAT
             if (actualEvent != eepromEvents.noEvent) { return; }
             if (!actSl.Connected)
             {
-                NCTMessageBox.Show(null, "EEPROM write not possible!\nDevice not connected!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, "EEPROM write not possible!\nDevice not connected!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 return;
             }
             if (stateView == stateEepromView.idleAfterError)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 return;
             }
             if (!enableWrite)
             {
-                if (NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_NOWRITEENABLE + "\n" + CommonText.TextAskForEnable, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.Yes)
+                if (VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_NOWRITEENABLE + "\n" + CommonText.TextAskForEnable, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.Yes)
                 {
                     chkBox_WriteEnable.Checked = true;
                 }
@@ -1201,11 +1201,11 @@ namespace JALDERIO.ECAT
                     binFileSize = ((int)file.Length);
                     if (binFileSize % 4 != 0 || binFileSize > MAXFILESIZE || binFileSize < 4) 
                     {
-                        NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_ERR_FILESIZE.Replace("{!}", "\n"), CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error); 
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_ERR_FILESIZE.Replace("{!}", "\n"), CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error); 
                         return;
                     }
                     if (actSl.xmlEepromByteSize > -1 && actSl.xmlEepromByteSize < binFileSize &&
-                        NCTMessageBox.Show(null, "Size of the BIN file is bigger than xml defined EEPROM size!\n" + CommonText.TextContinue, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.No)
+                        VELRETORMessageBox.Show(null, "Size of the BIN file is bigger than xml defined EEPROM size!\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.No)
                     {
                         return;
                     }
@@ -1215,7 +1215,7 @@ namespace JALDERIO.ECAT
                     writeLogMessage = ((binFileName.LastIndexOf("\\") > -1) ? binFileName.Substring(binFileName.LastIndexOf("\\") + 1) : binFileName);
                     if (!binReadFromFile()) { return; }
 
-                    if (NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_OVRWR_ASK + "\n" + ZentaDex_Resource.EEPROM_OVRWR_WARNING, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.Yes)
+                    if (VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_OVRWR_ASK + "\n" + ZentaDex_Resource.EEPROM_OVRWR_WARNING, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.Yes)
                     {
                         this.showNewSerialNumberSetting();
                     }
@@ -1224,7 +1224,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, "Error occured:\n" + ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, "Error occured:\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
 
@@ -1236,10 +1236,10 @@ namespace JALDERIO.ECAT
                 if (actualEvent != eepromEvents.noEvent) { return; }
                 if (stateView == stateEepromView.idleAfterError)
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     return;
                 }
-                if (NCTMessageBox.Show(null, "The full ESI EEPROM content will be deleted!\nThis operation can distroy the slave device!\nAre you sure to continue?", CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Error) == NCTDialogResult.Yes)
+                if (VELRETORMessageBox.Show(null, "The full ESI EEPROM content will be deleted!\nThis operation can distroy the slave device!\nAre you sure to continue?", CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Error) == VELRETORDialogResult.Yes)
                 {
                     int sel = (int)this.comboBoxEepromSize.SelectedIndex;
                     switch (sel)
@@ -1263,7 +1263,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, "Error occured:\n" + ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, "Error occured:\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
 
@@ -1272,23 +1272,23 @@ namespace JALDERIO.ECAT
         private void nctButton_DownloadFromXML_Click(object sender, EventArgs e)
         {
             hideAllPanels();
-            bool createBinFile = (((NCTButton)sender).Name == "nctButton_CreatenBinFile");
+            bool createBinFile = (((VELRETORButton)sender).Name == "nctButton_CreatenBinFile");
             if (!createBinFile)
             {
                 if (actualEvent != eepromEvents.noEvent) { return; }
                 if (!actSl.Connected)
                 {
-                    NCTMessageBox.Show(null, "EEPROM write not possible!\nDevice not connected!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, "EEPROM write not possible!\nDevice not connected!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     return;
                 }
                 if (stateView == stateEepromView.idleAfterError)
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     return;
                 }
                 if (!enableWrite)
                 {
-                    if (NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_NOWRITEENABLE + "\n" + CommonText.TextAskForEnable, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.Yes)
+                    if (VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_NOWRITEENABLE + "\n" + CommonText.TextAskForEnable, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.Yes)
                     {
                         chkBox_WriteEnable.Checked = true;
                     }
@@ -1335,7 +1335,7 @@ namespace JALDERIO.ECAT
                             xmlReadende.xmlRead(vList, sList, ref isAnyVendorBitMapEmpty, null);
                             if (newSl.name == ZentaDex_Resource.Unknown)
                             {
-                                NCTMessageBox.Show(null, "Device was not found or an\nunknown error occurred!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                                VELRETORMessageBox.Show(null, "Device was not found or an\nunknown error occurred!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                                 return;
                             }
                             int selectedLanguage = eeepromViewSlaveLister.GetSelectedLanguage;
@@ -1359,13 +1359,13 @@ namespace JALDERIO.ECAT
                             {
                                 if (!createBinFile)
                                 {
-                                    if (NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_OVRWR_ASK + "\n" + ZentaDex_Resource.EEPROM_OVRWR_WARNING, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.Yes)
+                                    if (VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_OVRWR_ASK + "\n" + ZentaDex_Resource.EEPROM_OVRWR_WARNING, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.Yes)
                                     {
                                         fileData = newEepromData;
                                         writeLogMessage = "writing from xml: V:0x" + newSl.vendId.ToString("X") + ", P:0x" + newSl.prodCode.ToString("X") + ", R:0x" + newSl.revNum.ToString("X") + ", " + newSl.name;
                                         if (!actSl.Connected)
                                         {
-                                            NCTMessageBox.Show(null, "EEPROM update not possible!\nDevice not connected!");
+                                            VELRETORMessageBox.Show(null, "EEPROM update not possible!\nDevice not connected!");
                                         }
                                         else
                                         {
@@ -1386,26 +1386,26 @@ namespace JALDERIO.ECAT
                                             {
                                                 writer.Write(newEepromData, 0, newEepromData.Length);
                                             }
-                                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_SAVESUCCESSFUL, "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_SAVESUCCESSFUL, "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
                                         }
                                     }
                                     catch (Exception er)
                                     {
-                                        NCTMessageBox.Show(null, "Save failed!\n" + er.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                                        VELRETORMessageBox.Show(null, "Save failed!\n" + er.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                                     }
                                 }
                             }
                             else
                             {
-                                NCTMessageBox.Show(null, errStr, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                                VELRETORMessageBox.Show(null, errStr, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                             }
                         }
-                        else { NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC122\nSlave is NULL!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error); }
+                        else { VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC122\nSlave is NULL!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error); }
                     }
                 }
-                else { NCTMessageBox.Show(null, "EcatDeviceLister error!\n" + errStr, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error); }
+                else { VELRETORMessageBox.Show(null, "EcatDeviceLister error!\n" + errStr, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error); }
             }
-            catch (Exception ex) { NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC121\n" + ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error); }
+            catch (Exception ex) { VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC121\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error); }
         }
 
         public static byte EcatEepromCRC(byte[] dataArr)
@@ -1449,7 +1449,7 @@ namespace JALDERIO.ECAT
                 case eepromErrors.errInvalidAccess: { msg = ZentaDex_Resource.SOE_ERR_ERRORCODE + EcatError.ToStr(ErrorCode.EEPROMERRINVALIDACCESS); break; }
                 default: { msg = CommonText.TextError + ": " + errorCode.ToString(); break; }
             }
-            NCTMessageBox.Show(null, msg + "\n" + ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+            VELRETORMessageBox.Show(null, msg + "\n" + ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
         }
 
         private void nctButton_SmartView_Click(object sender, EventArgs e)
@@ -1458,7 +1458,7 @@ namespace JALDERIO.ECAT
             if (actualEvent != eepromEvents.noEvent) { return; }
             if (stateView == stateEepromView.idleAfterError)
             {
-                NCTMessageBox.Show(null, CommonText.TextError + "! " + ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, CommonText.TextError + "! " + ZentaDex_Resource.EEPROM_VIEW_CLEARERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 return;
             }
             try
@@ -1490,7 +1490,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                NCTMessageBox.Show(null, CommonText.TextError + "! Unexpected error!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, CommonText.TextError + "! Unexpected error!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 stateView = EcatEepromHexView.stateEepromView.initMode_InitReStart;
             }
         }
@@ -1530,7 +1530,7 @@ namespace JALDERIO.ECAT
                 if (actualEvent != eepromEvents.noEvent) { e.Cancel = true; return; }
                 if (!enableWrite)
                 {
-                    if (NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_NOWRITEENABLE + "\n" + CommonText.TextAskForEnable, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.Yes)
+                    if (VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_NOWRITEENABLE + "\n" + CommonText.TextAskForEnable, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.Yes)
                     {
                         chkBox_WriteEnable.Checked = true;
                     }
@@ -1557,10 +1557,10 @@ namespace JALDERIO.ECAT
                 cellWrNewCRC = 0xffff;
                 if (row == 0 && col < 0x0E)
                 {
-                    NCTDialogResult crcQ = NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_RECALCCRC, CommonText.TextQuestion, NCTMessageBoxButtons.YesNoCancel, NCTMessageBoxIcon.Question);
+                    VELRETORDialogResult crcQ = VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_VIEW_RECALCCRC, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoCancel, VELRETORMessageBoxIcon.Question);
                     switch (crcQ)
                     {
-                        case NCTDialogResult.Yes:
+                        case VELRETORDialogResult.Yes:
                             byte[] arrT = new byte[14];
                             for (int i = 0; i < 0x0E; i++)
                             {
@@ -1569,8 +1569,8 @@ namespace JALDERIO.ECAT
                             arrT[col] = Convert.ToByte(value, 16);
                             cellWrNewCRC = EcatEepromCRC(arrT);
                             break;
-                        case NCTDialogResult.No: cellWrNewCRC = 0xffff; break;
-                        case NCTDialogResult.Cancel: e.Cancel = true; return;
+                        case VELRETORDialogResult.No: cellWrNewCRC = 0xffff; break;
+                        case VELRETORDialogResult.Cancel: e.Cancel = true; return;
                     }
                 }
                 byteWrRow = row;
@@ -1579,12 +1579,12 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                NCTMessageBox.Show(null, "Error occured!\nWrite operation failed!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, "Error occured!\nWrite operation failed!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 e.Cancel = true;
             }
         }
 
-        public void SetParentForm(NCTFormPanelBase iParentForm)
+        public void SetParentForm(VELRETORFormPanelBase iParentForm)
         {
             fatherForm = iParentForm;
         }
@@ -1633,7 +1633,7 @@ namespace JALDERIO.ECAT
                     Array.Copy(BitConverter.GetBytes((textBox_NewSerialNumber.Text.IndexOf("x") > -1 || textBox_NewSerialNumber.Text.IndexOf("X") > -1) ? Convert.ToUInt32(textBox_NewSerialNumber.Text.Substring(2), 16) : Convert.ToUInt32(textBox_NewSerialNumber.Text)), 0, fileData, 28, 4);
                     overWriteSerNum = true;
                 }
-                catch { NCTMessageBox.Show(null, "Invalid serial number format!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error); return; }
+                catch { VELRETORMessageBox.Show(null, "Invalid serial number format!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error); return; }
             }
             this.panel_NewSerialNumber.Visible = false;
             this.progressBarEeprom.Value = 0;

@@ -9,20 +9,20 @@ namespace JALDERIO.ECAT
 	public class EcatEepromSmartView : CalraDor.TouchRealForm
 	{
         private System.ComponentModel.IContainer components;
-        private TelmeDor.NCTLabel nctLabel_ProductCode;
-        private TelmeDor.NCTLabel nctLabel_VendorId;
-        private TelmeDor.NCTLabel nctLabel_Serial;
-        private TelmeDor.NCTLabel nctLabel_Revision;
-        private TelmeDor.NCTLabel nctLabel_Protocols;
-        private TelmeDor.NCTLabel nctLabel_MailboxOutput;
-        private TelmeDor.NCTLabel nctLabel_MailboxInput;
-        private TelmeDor.NCTLabel nctLabel_StationAlias;
-        private TelmeDor.NCTLabel nctLabel_CRC;
-        private TelmeDor.NCTLabel nctLabel_PDI;
+        private TelmeDor.VELRETORLabel nctLabel_ProductCode;
+        private TelmeDor.VELRETORLabel nctLabel_VendorId;
+        private TelmeDor.VELRETORLabel nctLabel_Serial;
+        private TelmeDor.VELRETORLabel nctLabel_Revision;
+        private TelmeDor.VELRETORLabel nctLabel_Protocols;
+        private TelmeDor.VELRETORLabel nctLabel_MailboxOutput;
+        private TelmeDor.VELRETORLabel nctLabel_MailboxInput;
+        private TelmeDor.VELRETORLabel nctLabel_StationAlias;
+        private TelmeDor.VELRETORLabel nctLabel_CRC;
+        private TelmeDor.VELRETORLabel nctLabel_PDI;
         private CheckBox checkBox_HEX;
-        private NCTButton nctButton_Close;
-        private NCTButton nctButton_WriteToEEPROM;
-        private NCTPanel nctPanel1;
+        private VELRETORButton nctButton_Close;
+        private VELRETORButton nctButton_WriteToEEPROM;
+        private VELRETORPanel nctPanel1;
         private TelmeDor.NumericTextBox textBox_Serial;
         private TelmeDor.NumericTextBox textBox_Revision;
         private TelmeDor.NumericTextBox textBox_ProductCode;
@@ -48,16 +48,16 @@ namespace JALDERIO.ECAT
         private CheckBox checkBox_AoE;
         private NumericTextBox textBox_Boot_Out;
         private NumericTextBox textBox_Boot_In;
-        private NCTLabel nctLabel_BootMbOutput;
-        private NCTLabel nctLabel_BootMbInput;
+        private VELRETORLabel nctLabel_BootMbOutput;
+        private VELRETORLabel nctLabel_BootMbInput;
         private NumericTextBox textBox_PulseLength;
         private NumericTextBox textBox_PDIExtended;
         private NumericTextBox textBox_PDIConfiguration;
         private NumericTextBox textBox_PDIControl;
-        private NCTLabel nctLabel_PDIExtended;
-        private NCTLabel nctLabel_PulseLength;
-        private NCTLabel nctLabel_PDIConfiguration;
-        private NCTLabel nctLabel_PDIControl;
+        private VELRETORLabel nctLabel_PDIExtended;
+        private VELRETORLabel nctLabel_PulseLength;
+        private VELRETORLabel nctLabel_PDIConfiguration;
+        private VELRETORLabel nctLabel_PDIControl;
 
         private byte[] dataArray = new byte[64];
         private bool crcOk = true;
@@ -278,7 +278,7 @@ namespace JALDERIO.ECAT
             }
             catch(Exception x)
             {
-                NCTMessageBox.Show(this, CommonText.TextError + ": " + x.Message);
+                VELRETORMessageBox.Show(this, CommonText.TextError + ": " + x.Message);
                 DialogResult = DialogResult.Cancel;
                 this.CloseItReally();
             }
@@ -380,7 +380,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception x)
             {
-                NCTMessageBox.Show(this, CommonText.TextError + ": " + x.Message);
+                VELRETORMessageBox.Show(this, CommonText.TextError + ": " + x.Message);
                 DialogResult = DialogResult.Cancel;
                 this.CloseItReally();
             }
@@ -428,8 +428,8 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                if (NCTMessageBox.Show(null, ZentaDex_Resource.EEPROM_SMART_ASK_ERRORCLOSE.Replace("{!}", "\n"), CommonText.TextError,
-                                        NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No)
+                if (VELRETORMessageBox.Show(null, ZentaDex_Resource.EEPROM_SMART_ASK_ERRORCLOSE.Replace("{!}", "\n"), CommonText.TextError,
+                                        VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
                     return;
                 else
                 {
@@ -497,19 +497,19 @@ namespace JALDERIO.ECAT
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.nctPanel1 = new NCTPanel(this.components);
+            this.nctPanel1 = new VELRETORPanel(this.components);
             this.textBox_PulseLength = new TelmeDor.NumericTextBox();
             this.textBox_PDIExtended = new TelmeDor.NumericTextBox();
             this.textBox_PDIConfiguration = new TelmeDor.NumericTextBox();
             this.textBox_PDIControl = new TelmeDor.NumericTextBox();
-            this.nctLabel_PDIExtended = new TelmeDor.NCTLabel();
-            this.nctLabel_PulseLength = new TelmeDor.NCTLabel();
-            this.nctLabel_PDIConfiguration = new TelmeDor.NCTLabel();
-            this.nctLabel_PDIControl = new TelmeDor.NCTLabel();
+            this.nctLabel_PDIExtended = new TelmeDor.VELRETORLabel();
+            this.nctLabel_PulseLength = new TelmeDor.VELRETORLabel();
+            this.nctLabel_PDIConfiguration = new TelmeDor.VELRETORLabel();
+            this.nctLabel_PDIControl = new TelmeDor.VELRETORLabel();
             this.textBox_Boot_Out = new TelmeDor.NumericTextBox();
             this.textBox_Boot_In = new TelmeDor.NumericTextBox();
-            this.nctLabel_BootMbOutput = new TelmeDor.NCTLabel();
-            this.nctLabel_BootMbInput = new TelmeDor.NCTLabel();
+            this.nctLabel_BootMbOutput = new TelmeDor.VELRETORLabel();
+            this.nctLabel_BootMbInput = new TelmeDor.VELRETORLabel();
             this.checkBox_FoE = new System.Windows.Forms.CheckBox();
             this.checkBox_VoE = new System.Windows.Forms.CheckBox();
             this.checkBox_CoE = new System.Windows.Forms.CheckBox();
@@ -532,19 +532,19 @@ namespace JALDERIO.ECAT
             this.textBox_Revision = new TelmeDor.NumericTextBox();
             this.textBox_ProductCode = new TelmeDor.NumericTextBox();
             this.textBox_Vendor = new TelmeDor.NumericTextBox();
-            this.nctButton_Close = new TelmeDor.NCTButton();
-            this.nctButton_WriteToEEPROM = new TelmeDor.NCTButton();
+            this.nctButton_Close = new TelmeDor.VELRETORButton();
+            this.nctButton_WriteToEEPROM = new TelmeDor.VELRETORButton();
             this.checkBox_HEX = new System.Windows.Forms.CheckBox();
-            this.nctLabel_PDI = new TelmeDor.NCTLabel();
-            this.nctLabel_StationAlias = new TelmeDor.NCTLabel();
-            this.nctLabel_CRC = new TelmeDor.NCTLabel();
-            this.nctLabel_MailboxOutput = new TelmeDor.NCTLabel();
-            this.nctLabel_MailboxInput = new TelmeDor.NCTLabel();
-            this.nctLabel_Protocols = new TelmeDor.NCTLabel();
-            this.nctLabel_Serial = new TelmeDor.NCTLabel();
-            this.nctLabel_Revision = new TelmeDor.NCTLabel();
-            this.nctLabel_ProductCode = new TelmeDor.NCTLabel();
-            this.nctLabel_VendorId = new TelmeDor.NCTLabel();
+            this.nctLabel_PDI = new TelmeDor.VELRETORLabel();
+            this.nctLabel_StationAlias = new TelmeDor.VELRETORLabel();
+            this.nctLabel_CRC = new TelmeDor.VELRETORLabel();
+            this.nctLabel_MailboxOutput = new TelmeDor.VELRETORLabel();
+            this.nctLabel_MailboxInput = new TelmeDor.VELRETORLabel();
+            this.nctLabel_Protocols = new TelmeDor.VELRETORLabel();
+            this.nctLabel_Serial = new TelmeDor.VELRETORLabel();
+            this.nctLabel_Revision = new TelmeDor.VELRETORLabel();
+            this.nctLabel_ProductCode = new TelmeDor.VELRETORLabel();
+            this.nctLabel_VendorId = new TelmeDor.VELRETORLabel();
             this.checkBox_SYNC1_PDIIRQ = new System.Windows.Forms.CheckBox();
             this.ClientPanel.SuspendLayout();
             this.nctPanel1.SuspendLayout();
@@ -563,7 +563,7 @@ namespace JALDERIO.ECAT
             // nctPanel1
             // 
             this.nctPanel1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel1.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Flat;
+            this.nctPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Flat;
             this.nctPanel1.Controls.Add(this.textBox_PulseLength);
             this.nctPanel1.Controls.Add(this.textBox_PDIExtended);
             this.nctPanel1.Controls.Add(this.textBox_PDIConfiguration);
@@ -685,7 +685,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PDIExtended
             // 
             this.nctLabel_PDIExtended.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDIExtended.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_PDIExtended.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_PDIExtended.Location = new System.Drawing.Point(221, 64);
             this.nctLabel_PDIExtended.MultiLine = false;
             this.nctLabel_PDIExtended.Name = "nctLabel_PDIExtended";
@@ -693,7 +693,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDIExtended.Size = new System.Drawing.Size(133, 16);
             this.nctLabel_PDIExtended.TabIndex = 47;
             this.nctLabel_PDIExtended.Text = "PDI Extend. (0x152)";
-            this.nctLabel_PDIExtended.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_PDIExtended.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PDIExtended.TextImage = null;
             this.nctLabel_PDIExtended.TextMarquee = false;
             this.nctLabel_PDIExtended.VisibleAllText = true;
@@ -701,7 +701,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PulseLength
             // 
             this.nctLabel_PulseLength.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PulseLength.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_PulseLength.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_PulseLength.Location = new System.Drawing.Point(221, 92);
             this.nctLabel_PulseLength.MultiLine = false;
             this.nctLabel_PulseLength.Name = "nctLabel_PulseLength";
@@ -709,7 +709,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PulseLength.Size = new System.Drawing.Size(133, 16);
             this.nctLabel_PulseLength.TabIndex = 46;
             this.nctLabel_PulseLength.Text = "Pulse Length (0x982)";
-            this.nctLabel_PulseLength.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_PulseLength.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PulseLength.TextImage = null;
             this.nctLabel_PulseLength.TextMarquee = false;
             this.nctLabel_PulseLength.VisibleAllText = true;
@@ -717,7 +717,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PDIConfiguration
             // 
             this.nctLabel_PDIConfiguration.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDIConfiguration.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_PDIConfiguration.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_PDIConfiguration.Location = new System.Drawing.Point(221, 36);
             this.nctLabel_PDIConfiguration.MultiLine = false;
             this.nctLabel_PDIConfiguration.Name = "nctLabel_PDIConfiguration";
@@ -725,7 +725,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDIConfiguration.Size = new System.Drawing.Size(149, 16);
             this.nctLabel_PDIConfiguration.TabIndex = 45;
             this.nctLabel_PDIConfiguration.Text = "PDI Config. (0x150)";
-            this.nctLabel_PDIConfiguration.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_PDIConfiguration.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PDIConfiguration.TextImage = null;
             this.nctLabel_PDIConfiguration.TextMarquee = false;
             this.nctLabel_PDIConfiguration.VisibleAllText = true;
@@ -733,7 +733,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PDIControl
             // 
             this.nctLabel_PDIControl.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDIControl.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_PDIControl.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_PDIControl.Location = new System.Drawing.Point(221, 8);
             this.nctLabel_PDIControl.MultiLine = false;
             this.nctLabel_PDIControl.Name = "nctLabel_PDIControl";
@@ -741,7 +741,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDIControl.Size = new System.Drawing.Size(133, 16);
             this.nctLabel_PDIControl.TabIndex = 44;
             this.nctLabel_PDIControl.Text = "PDI Control (0x140)";
-            this.nctLabel_PDIControl.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_PDIControl.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PDIControl.TextImage = null;
             this.nctLabel_PDIControl.TextMarquee = false;
             this.nctLabel_PDIControl.VisibleAllText = true;
@@ -781,7 +781,7 @@ namespace JALDERIO.ECAT
             // nctLabel_BootMbOutput
             // 
             this.nctLabel_BootMbOutput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_BootMbOutput.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_BootMbOutput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_BootMbOutput.Location = new System.Drawing.Point(8, 220);
             this.nctLabel_BootMbOutput.MultiLine = false;
             this.nctLabel_BootMbOutput.Name = "nctLabel_BootMbOutput";
@@ -789,7 +789,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_BootMbOutput.Size = new System.Drawing.Size(95, 16);
             this.nctLabel_BootMbOutput.TabIndex = 41;
             this.nctLabel_BootMbOutput.Text = "Boot Out:";
-            this.nctLabel_BootMbOutput.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_BootMbOutput.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_BootMbOutput.TextImage = null;
             this.nctLabel_BootMbOutput.TextMarquee = false;
             this.nctLabel_BootMbOutput.VisibleAllText = true;
@@ -797,7 +797,7 @@ namespace JALDERIO.ECAT
             // nctLabel_BootMbInput
             // 
             this.nctLabel_BootMbInput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_BootMbInput.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_BootMbInput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_BootMbInput.Location = new System.Drawing.Point(8, 191);
             this.nctLabel_BootMbInput.MultiLine = false;
             this.nctLabel_BootMbInput.Name = "nctLabel_BootMbInput";
@@ -805,7 +805,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_BootMbInput.Size = new System.Drawing.Size(100, 16);
             this.nctLabel_BootMbInput.TabIndex = 40;
             this.nctLabel_BootMbInput.Text = "Boot In:";
-            this.nctLabel_BootMbInput.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_BootMbInput.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_BootMbInput.TextImage = null;
             this.nctLabel_BootMbInput.TextMarquee = false;
             this.nctLabel_BootMbInput.VisibleAllText = true;
@@ -1077,8 +1077,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Close.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Close.BorderRounded = true;
-            this.nctButton_Close.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Default;
-            this.nctButton_Close.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_Close.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Default;
+            this.nctButton_Close.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Close.CaptureFocus = true;
             this.nctButton_Close.EnableBeepByDown = false;
             this.nctButton_Close.EnableStay = false;
@@ -1106,8 +1106,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_WriteToEEPROM.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_WriteToEEPROM.BorderRounded = true;
-            this.nctButton_WriteToEEPROM.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Default;
-            this.nctButton_WriteToEEPROM.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_WriteToEEPROM.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Default;
+            this.nctButton_WriteToEEPROM.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_WriteToEEPROM.CaptureFocus = true;
             this.nctButton_WriteToEEPROM.EnableBeepByDown = false;
             this.nctButton_WriteToEEPROM.EnableStay = false;
@@ -1143,7 +1143,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PDI
             // 
             this.nctLabel_PDI.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDI.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_PDI.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_PDI.Location = new System.Drawing.Point(8, 286);
             this.nctLabel_PDI.MultiLine = false;
             this.nctLabel_PDI.Name = "nctLabel_PDI";
@@ -1151,7 +1151,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDI.Size = new System.Drawing.Size(97, 16);
             this.nctLabel_PDI.TabIndex = 9;
             this.nctLabel_PDI.Text = "PDI interface:";
-            this.nctLabel_PDI.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_PDI.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PDI.TextImage = null;
             this.nctLabel_PDI.TextMarquee = false;
             this.nctLabel_PDI.VisibleAllText = true;
@@ -1159,7 +1159,7 @@ namespace JALDERIO.ECAT
             // nctLabel_StationAlias
             // 
             this.nctLabel_StationAlias.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_StationAlias.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_StationAlias.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_StationAlias.Location = new System.Drawing.Point(8, 258);
             this.nctLabel_StationAlias.MultiLine = false;
             this.nctLabel_StationAlias.Name = "nctLabel_StationAlias";
@@ -1167,7 +1167,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_StationAlias.Size = new System.Drawing.Size(97, 16);
             this.nctLabel_StationAlias.TabIndex = 8;
             this.nctLabel_StationAlias.Text = "Station Alias:";
-            this.nctLabel_StationAlias.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_StationAlias.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_StationAlias.TextImage = null;
             this.nctLabel_StationAlias.TextMarquee = false;
             this.nctLabel_StationAlias.VisibleAllText = true;
@@ -1175,7 +1175,7 @@ namespace JALDERIO.ECAT
             // nctLabel_CRC
             // 
             this.nctLabel_CRC.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_CRC.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_CRC.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_CRC.Location = new System.Drawing.Point(8, 314);
             this.nctLabel_CRC.MultiLine = false;
             this.nctLabel_CRC.Name = "nctLabel_CRC";
@@ -1183,7 +1183,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_CRC.Size = new System.Drawing.Size(99, 16);
             this.nctLabel_CRC.TabIndex = 7;
             this.nctLabel_CRC.Text = "CRC:";
-            this.nctLabel_CRC.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_CRC.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_CRC.TextImage = null;
             this.nctLabel_CRC.TextMarquee = false;
             this.nctLabel_CRC.VisibleAllText = true;
@@ -1191,7 +1191,7 @@ namespace JALDERIO.ECAT
             // nctLabel_MailboxOutput
             // 
             this.nctLabel_MailboxOutput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_MailboxOutput.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_MailboxOutput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_MailboxOutput.Location = new System.Drawing.Point(8, 162);
             this.nctLabel_MailboxOutput.MultiLine = false;
             this.nctLabel_MailboxOutput.Name = "nctLabel_MailboxOutput";
@@ -1199,7 +1199,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_MailboxOutput.Size = new System.Drawing.Size(95, 16);
             this.nctLabel_MailboxOutput.TabIndex = 6;
             this.nctLabel_MailboxOutput.Text = "Mailbox Out:";
-            this.nctLabel_MailboxOutput.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_MailboxOutput.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_MailboxOutput.TextImage = null;
             this.nctLabel_MailboxOutput.TextMarquee = false;
             this.nctLabel_MailboxOutput.VisibleAllText = true;
@@ -1207,7 +1207,7 @@ namespace JALDERIO.ECAT
             // nctLabel_MailboxInput
             // 
             this.nctLabel_MailboxInput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_MailboxInput.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_MailboxInput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_MailboxInput.Location = new System.Drawing.Point(8, 133);
             this.nctLabel_MailboxInput.MultiLine = false;
             this.nctLabel_MailboxInput.Name = "nctLabel_MailboxInput";
@@ -1215,7 +1215,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_MailboxInput.Size = new System.Drawing.Size(100, 16);
             this.nctLabel_MailboxInput.TabIndex = 5;
             this.nctLabel_MailboxInput.Text = "Mailbox In:";
-            this.nctLabel_MailboxInput.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_MailboxInput.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_MailboxInput.TextImage = null;
             this.nctLabel_MailboxInput.TextMarquee = false;
             this.nctLabel_MailboxInput.VisibleAllText = true;
@@ -1223,7 +1223,7 @@ namespace JALDERIO.ECAT
             // nctLabel_Protocols
             // 
             this.nctLabel_Protocols.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Protocols.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_Protocols.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_Protocols.Location = new System.Drawing.Point(8, 342);
             this.nctLabel_Protocols.MultiLine = false;
             this.nctLabel_Protocols.Name = "nctLabel_Protocols";
@@ -1231,7 +1231,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Protocols.Size = new System.Drawing.Size(99, 16);
             this.nctLabel_Protocols.TabIndex = 4;
             this.nctLabel_Protocols.Text = "Protocols:";
-            this.nctLabel_Protocols.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Protocols.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Protocols.TextImage = null;
             this.nctLabel_Protocols.TextMarquee = false;
             this.nctLabel_Protocols.VisibleAllText = true;
@@ -1239,7 +1239,7 @@ namespace JALDERIO.ECAT
             // nctLabel_Serial
             // 
             this.nctLabel_Serial.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Serial.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_Serial.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_Serial.Location = new System.Drawing.Point(8, 92);
             this.nctLabel_Serial.MultiLine = false;
             this.nctLabel_Serial.Name = "nctLabel_Serial";
@@ -1247,7 +1247,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Serial.Size = new System.Drawing.Size(97, 16);
             this.nctLabel_Serial.TabIndex = 3;
             this.nctLabel_Serial.Text = "Serial Num.:";
-            this.nctLabel_Serial.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Serial.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Serial.TextImage = null;
             this.nctLabel_Serial.TextMarquee = false;
             this.nctLabel_Serial.VisibleAllText = true;
@@ -1255,7 +1255,7 @@ namespace JALDERIO.ECAT
             // nctLabel_Revision
             // 
             this.nctLabel_Revision.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Revision.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_Revision.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_Revision.Location = new System.Drawing.Point(8, 64);
             this.nctLabel_Revision.MultiLine = false;
             this.nctLabel_Revision.Name = "nctLabel_Revision";
@@ -1263,7 +1263,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Revision.Size = new System.Drawing.Size(100, 16);
             this.nctLabel_Revision.TabIndex = 2;
             this.nctLabel_Revision.Text = "Revision Num.:";
-            this.nctLabel_Revision.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Revision.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Revision.TextImage = null;
             this.nctLabel_Revision.TextMarquee = false;
             this.nctLabel_Revision.VisibleAllText = true;
@@ -1271,7 +1271,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ProductCode
             // 
             this.nctLabel_ProductCode.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ProductCode.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_ProductCode.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_ProductCode.Location = new System.Drawing.Point(8, 36);
             this.nctLabel_ProductCode.MultiLine = false;
             this.nctLabel_ProductCode.Name = "nctLabel_ProductCode";
@@ -1279,7 +1279,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_ProductCode.Size = new System.Drawing.Size(97, 16);
             this.nctLabel_ProductCode.TabIndex = 1;
             this.nctLabel_ProductCode.Text = "Product Code:";
-            this.nctLabel_ProductCode.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_ProductCode.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_ProductCode.TextImage = null;
             this.nctLabel_ProductCode.TextMarquee = false;
             this.nctLabel_ProductCode.VisibleAllText = true;
@@ -1287,7 +1287,7 @@ namespace JALDERIO.ECAT
             // nctLabel_VendorId
             // 
             this.nctLabel_VendorId.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_VendorId.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Flat;
+            this.nctLabel_VendorId.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
             this.nctLabel_VendorId.Location = new System.Drawing.Point(8, 8);
             this.nctLabel_VendorId.MultiLine = false;
             this.nctLabel_VendorId.Name = "nctLabel_VendorId";
@@ -1295,7 +1295,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_VendorId.Size = new System.Drawing.Size(93, 16);
             this.nctLabel_VendorId.TabIndex = 0;
             this.nctLabel_VendorId.Text = "Vendor:";
-            this.nctLabel_VendorId.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_VendorId.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_VendorId.TextImage = null;
             this.nctLabel_VendorId.TextMarquee = false;
             this.nctLabel_VendorId.VisibleAllText = true;

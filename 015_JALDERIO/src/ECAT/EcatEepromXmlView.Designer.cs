@@ -16,48 +16,48 @@ namespace JALDERIO.ECAT
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.nctButton_OK = new TelmeDor.NCTButton();
+            this.nctButton_OK = new TelmeDor.VELRETORButton();
             this.listBox_HexView = new System.Windows.Forms.ListBox();
-            this.nctButton_CategoryUp = new TelmeDor.NCTButton();
-            this.nctButton_CategoryDown = new TelmeDor.NCTButton();
-            this.nctLabel_SiiContent = new TelmeDor.NCTLabel();
+            this.nctButton_CategoryUp = new TelmeDor.VELRETORButton();
+            this.nctButton_CategoryDown = new TelmeDor.VELRETORButton();
+            this.nctLabel_SiiContent = new TelmeDor.VELRETORLabel();
             this.checkBox_CloseFFFF = new System.Windows.Forms.CheckBox();
             this.checkBox_PaddingSize = new System.Windows.Forms.CheckBox();
             this.listBox_SelectedCatContent = new System.Windows.Forms.ListBox();
-            this.nctPanel_Protocols = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_Protocols = new TelmeDor.VELRETORPanel(this.components);
             this.checkBox_AoE = new System.Windows.Forms.CheckBox();
             this.checkBox_EoE = new System.Windows.Forms.CheckBox();
             this.checkBox_VoE = new System.Windows.Forms.CheckBox();
             this.checkBox_FoE = new System.Windows.Forms.CheckBox();
             this.checkBox_CoE = new System.Windows.Forms.CheckBox();
             this.checkBox_SoE = new System.Windows.Forms.CheckBox();
-            this.nctLabel_SelCatContent = new TelmeDor.NCTLabel();
+            this.nctLabel_SelCatContent = new TelmeDor.VELRETORLabel();
             this.dataListViewCategory = new TelmeDor.DataListView();
-            this.nctPanel_Category = new TelmeDor.NCTPanel(this.components);
-            this.nctPanel_Details = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_Category = new TelmeDor.VELRETORPanel(this.components);
+            this.nctPanel_Details = new TelmeDor.VELRETORPanel(this.components);
             this.checkBox_TwinCATCompatibility = new System.Windows.Forms.CheckBox();
             this.checkBox_SoEChannel = new System.Windows.Forms.CheckBox();
-            this.nctPanel_Language = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_Language = new TelmeDor.VELRETORPanel(this.components);
             this.checkBox_DcDescription = new System.Windows.Forms.CheckBox();
             this.comboBox_Language = new System.Windows.Forms.ComboBox();
-            this.nctLabel_Language = new TelmeDor.NCTLabel();
-            this.nctLabel_Encoding = new TelmeDor.NCTLabel();
+            this.nctLabel_Language = new TelmeDor.VELRETORLabel();
+            this.nctLabel_Encoding = new TelmeDor.VELRETORLabel();
             this.comboBox_Encoding = new System.Windows.Forms.ComboBox();
-            this.nctPanel_Closing = new TelmeDor.NCTPanel(this.components);
+            this.nctPanel_Closing = new TelmeDor.VELRETORPanel(this.components);
             this.comboBox_PaddigSize = new System.Windows.Forms.ComboBox();
-            this.nctPanel_Version = new TelmeDor.NCTPanel(this.components);
-            this.nctLabel_PhysicalSize = new TelmeDor.NCTLabel();
-            this.nctLabel_GeneratedSize = new TelmeDor.NCTLabel();
-            this.nctLabel_EepromVersion = new TelmeDor.NCTLabel();
-            this.nctLabel_FileSize = new TelmeDor.NCTLabel();
+            this.nctPanel_Version = new TelmeDor.VELRETORPanel(this.components);
+            this.nctLabel_PhysicalSize = new TelmeDor.VELRETORLabel();
+            this.nctLabel_GeneratedSize = new TelmeDor.VELRETORLabel();
+            this.nctLabel_EepromVersion = new TelmeDor.VELRETORLabel();
+            this.nctLabel_FileSize = new TelmeDor.VELRETORLabel();
             this.numTextBox_EepromVersion = new TelmeDor.NumericTextBox();
             this.numTextBox_PhysicalSize = new TelmeDor.NumericTextBox();
             this.numTextBox_GeneratedSize = new TelmeDor.NumericTextBox();
             this.numTextBox_FileSize = new TelmeDor.NumericTextBox();
             this.checkBox_OverWriteXmlCat = new System.Windows.Forms.CheckBox();
-            this.nctButton_Close = new TelmeDor.NCTButton();
+            this.nctButton_Close = new TelmeDor.VELRETORButton();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.nctLabel_Protocols = new TelmeDor.NCTLabel();
+            this.nctLabel_Protocols = new TelmeDor.VELRETORLabel();
             this.ClientPanel.SuspendLayout();
             this.nctPanel_Protocols.SuspendLayout();
             this.nctPanel_Category.SuspendLayout();
@@ -91,8 +91,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_OK.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_OK.BorderRounded = true;
-            this.nctButton_OK.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_OK.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_OK.CaptureFocus = true;
             this.nctButton_OK.EnableBeepByDown = false;
             this.nctButton_OK.EnableStay = false;
@@ -127,8 +127,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_CategoryUp.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_CategoryUp.BorderRounded = true;
-            this.nctButton_CategoryUp.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_CategoryUp.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_CategoryUp.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_CategoryUp.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_CategoryUp.CaptureFocus = true;
             this.nctButton_CategoryUp.EnableBeepByDown = false;
             this.nctButton_CategoryUp.EnableStay = false;
@@ -155,8 +155,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_CategoryDown.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_CategoryDown.BorderRounded = true;
-            this.nctButton_CategoryDown.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_CategoryDown.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_CategoryDown.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_CategoryDown.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_CategoryDown.CaptureFocus = true;
             this.nctButton_CategoryDown.EnableBeepByDown = false;
             this.nctButton_CategoryDown.EnableStay = false;
@@ -182,7 +182,7 @@ namespace JALDERIO.ECAT
             // nctLabel_SiiContent
             // 
             this.nctLabel_SiiContent.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_SiiContent.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_SiiContent.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SiiContent.Location = new System.Drawing.Point(5, -1);
             this.nctLabel_SiiContent.MultiLine = false;
             this.nctLabel_SiiContent.Name = "nctLabel_SiiContent";
@@ -190,7 +190,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_SiiContent.Size = new System.Drawing.Size(226, 20);
             this.nctLabel_SiiContent.TabIndex = 7;
             this.nctLabel_SiiContent.Text = "Generated EEPROM content:";
-            this.nctLabel_SiiContent.TextAlign = TelmeDor.NCTLabel.tTextAlign.BottomLeft;
+            this.nctLabel_SiiContent.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.BottomLeft;
             this.nctLabel_SiiContent.VisibleAllText = true;
             // 
             // checkBox_CloseFFFF
@@ -222,7 +222,7 @@ namespace JALDERIO.ECAT
             // nctPanel_Protocols
             // 
             this.nctPanel_Protocols.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_Protocols.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Single;
+            this.nctPanel_Protocols.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel_Protocols.Controls.Add(this.checkBox_AoE);
             this.nctPanel_Protocols.Controls.Add(this.checkBox_EoE);
             this.nctPanel_Protocols.Controls.Add(this.checkBox_VoE);
@@ -285,7 +285,7 @@ namespace JALDERIO.ECAT
             // nctLabel_SelCatContent
             // 
             this.nctLabel_SelCatContent.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_SelCatContent.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_SelCatContent.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SelCatContent.Location = new System.Drawing.Point(169, 458);
             this.nctLabel_SelCatContent.MultiLine = false;
             this.nctLabel_SelCatContent.Name = "nctLabel_SelCatContent";
@@ -293,7 +293,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_SelCatContent.Size = new System.Drawing.Size(366, 24);
             this.nctLabel_SelCatContent.TabIndex = 12;
             this.nctLabel_SelCatContent.Text = "Selected category content:";
-            this.nctLabel_SelCatContent.TextAlign = TelmeDor.NCTLabel.tTextAlign.BottomLeft;
+            this.nctLabel_SelCatContent.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.BottomLeft;
             this.nctLabel_SelCatContent.VisibleAllText = true;
             // 
             // dataListViewCategory
@@ -310,7 +310,7 @@ namespace JALDERIO.ECAT
             // nctPanel_Category
             // 
             this.nctPanel_Category.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_Category.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Single;
+            this.nctPanel_Category.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel_Category.Controls.Add(this.dataListViewCategory);
             this.nctPanel_Category.Location = new System.Drawing.Point(3, 161);
             this.nctPanel_Category.Name = "nctPanel_Category";
@@ -319,7 +319,7 @@ namespace JALDERIO.ECAT
             // nctPanel_Details
             // 
             this.nctPanel_Details.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_Details.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Single;
+            this.nctPanel_Details.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel_Details.Controls.Add(this.checkBox_TwinCATCompatibility);
             this.nctPanel_Details.Controls.Add(this.checkBox_SoEChannel);
             this.nctPanel_Details.Controls.Add(this.nctPanel_Language);
@@ -351,7 +351,7 @@ namespace JALDERIO.ECAT
             // nctPanel_Language
             // 
             this.nctPanel_Language.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_Language.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Single;
+            this.nctPanel_Language.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel_Language.Controls.Add(this.checkBox_DcDescription);
             this.nctPanel_Language.Controls.Add(this.comboBox_Language);
             this.nctPanel_Language.Controls.Add(this.nctLabel_Language);
@@ -380,7 +380,7 @@ namespace JALDERIO.ECAT
             // nctLabel_Language
             // 
             this.nctLabel_Language.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Language.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_Language.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Language.Location = new System.Drawing.Point(6, 36);
             this.nctLabel_Language.MultiLine = false;
             this.nctLabel_Language.Name = "nctLabel_Language";
@@ -388,13 +388,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_Language.Size = new System.Drawing.Size(66, 20);
             this.nctLabel_Language.TabIndex = 23;
             this.nctLabel_Language.Text = "Language:";
-            this.nctLabel_Language.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Language.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Language.VisibleAllText = true;
             // 
             // nctLabel_Encoding
             // 
             this.nctLabel_Encoding.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Encoding.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_Encoding.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Encoding.Location = new System.Drawing.Point(5, 9);
             this.nctLabel_Encoding.MultiLine = false;
             this.nctLabel_Encoding.Name = "nctLabel_Encoding";
@@ -402,7 +402,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Encoding.Size = new System.Drawing.Size(67, 20);
             this.nctLabel_Encoding.TabIndex = 24;
             this.nctLabel_Encoding.Text = "Encoding:";
-            this.nctLabel_Encoding.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_Encoding.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Encoding.VisibleAllText = true;
             // 
             // comboBox_Encoding
@@ -416,7 +416,7 @@ namespace JALDERIO.ECAT
             // nctPanel_Closing
             // 
             this.nctPanel_Closing.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_Closing.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Single;
+            this.nctPanel_Closing.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel_Closing.Controls.Add(this.checkBox_CloseFFFF);
             this.nctPanel_Closing.Controls.Add(this.checkBox_PaddingSize);
             this.nctPanel_Closing.Controls.Add(this.comboBox_PaddigSize);
@@ -435,7 +435,7 @@ namespace JALDERIO.ECAT
             // nctPanel_Version
             // 
             this.nctPanel_Version.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_Version.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Single;
+            this.nctPanel_Version.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel_Version.Controls.Add(this.nctLabel_PhysicalSize);
             this.nctPanel_Version.Controls.Add(this.nctLabel_GeneratedSize);
             this.nctPanel_Version.Controls.Add(this.nctLabel_EepromVersion);
@@ -451,7 +451,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PhysicalSize
             // 
             this.nctLabel_PhysicalSize.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PhysicalSize.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_PhysicalSize.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_PhysicalSize.Location = new System.Drawing.Point(6, 56);
             this.nctLabel_PhysicalSize.MultiLine = false;
             this.nctLabel_PhysicalSize.Name = "nctLabel_PhysicalSize";
@@ -459,13 +459,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_PhysicalSize.Size = new System.Drawing.Size(258, 20);
             this.nctLabel_PhysicalSize.TabIndex = 17;
             this.nctLabel_PhysicalSize.Text = "EEPROM physical size from xml (byte)";
-            this.nctLabel_PhysicalSize.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_PhysicalSize.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PhysicalSize.VisibleAllText = true;
             // 
             // nctLabel_GeneratedSize
             // 
             this.nctLabel_GeneratedSize.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_GeneratedSize.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_GeneratedSize.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_GeneratedSize.Location = new System.Drawing.Point(6, 6);
             this.nctLabel_GeneratedSize.MultiLine = false;
             this.nctLabel_GeneratedSize.Name = "nctLabel_GeneratedSize";
@@ -473,13 +473,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_GeneratedSize.Size = new System.Drawing.Size(214, 20);
             this.nctLabel_GeneratedSize.TabIndex = 12;
             this.nctLabel_GeneratedSize.Text = "Generált EEPROM méret (byte)";
-            this.nctLabel_GeneratedSize.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_GeneratedSize.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_GeneratedSize.VisibleAllText = true;
             // 
             // nctLabel_EepromVersion
             // 
             this.nctLabel_EepromVersion.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_EepromVersion.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_EepromVersion.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_EepromVersion.Location = new System.Drawing.Point(6, 81);
             this.nctLabel_EepromVersion.MultiLine = false;
             this.nctLabel_EepromVersion.Name = "nctLabel_EepromVersion";
@@ -487,13 +487,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_EepromVersion.Size = new System.Drawing.Size(214, 20);
             this.nctLabel_EepromVersion.TabIndex = 13;
             this.nctLabel_EepromVersion.Text = "SII EEPROM version:";
-            this.nctLabel_EepromVersion.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_EepromVersion.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_EepromVersion.VisibleAllText = true;
             // 
             // nctLabel_FileSize
             // 
             this.nctLabel_FileSize.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_FileSize.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_FileSize.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_FileSize.Location = new System.Drawing.Point(6, 31);
             this.nctLabel_FileSize.MultiLine = false;
             this.nctLabel_FileSize.Name = "nctLabel_FileSize";
@@ -501,7 +501,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_FileSize.Size = new System.Drawing.Size(214, 20);
             this.nctLabel_FileSize.TabIndex = 15;
             this.nctLabel_FileSize.Text = "Generated FILE size (byte)";
-            this.nctLabel_FileSize.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleLeft;
+            this.nctLabel_FileSize.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_FileSize.VisibleAllText = true;
             // 
             // numTextBox_EepromVersion
@@ -556,8 +556,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Close.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Close.BorderRounded = true;
-            this.nctButton_Close.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Raised;
-            this.nctButton_Close.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_Close.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_Close.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Close.CaptureFocus = true;
             this.nctButton_Close.EnableBeepByDown = false;
             this.nctButton_Close.EnableStay = false;
@@ -591,7 +591,7 @@ namespace JALDERIO.ECAT
             // nctLabel_Protocols
             // 
             this.nctLabel_Protocols.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Protocols.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_Protocols.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Protocols.Location = new System.Drawing.Point(5, 458);
             this.nctLabel_Protocols.MultiLine = false;
             this.nctLabel_Protocols.Name = "nctLabel_Protocols";
@@ -599,7 +599,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Protocols.Size = new System.Drawing.Size(120, 24);
             this.nctLabel_Protocols.TabIndex = 13;
             this.nctLabel_Protocols.Text = "Protocols:";
-            this.nctLabel_Protocols.TextAlign = TelmeDor.NCTLabel.tTextAlign.BottomLeft;
+            this.nctLabel_Protocols.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.BottomLeft;
             this.nctLabel_Protocols.VisibleAllText = true;
             // 
             // EcatEepromXmlView
@@ -620,46 +620,46 @@ namespace JALDERIO.ECAT
             this.ResumeLayout(false);
         }
 
-        private TelmeDor.NCTButton nctButton_OK;
+        private TelmeDor.VELRETORButton nctButton_OK;
         private System.Windows.Forms.ListBox listBox_HexView;
-        private TelmeDor.NCTButton nctButton_CategoryUp;
-        private TelmeDor.NCTButton nctButton_CategoryDown;
+        private TelmeDor.VELRETORButton nctButton_CategoryUp;
+        private TelmeDor.VELRETORButton nctButton_CategoryDown;
         private System.Windows.Forms.CheckBox checkBox_PaddingSize;
         private System.Windows.Forms.CheckBox checkBox_CloseFFFF;
-        private TelmeDor.NCTLabel nctLabel_SiiContent;
+        private TelmeDor.VELRETORLabel nctLabel_SiiContent;
         private System.Windows.Forms.ListBox listBox_SelectedCatContent;
         private System.Windows.Forms.CheckBox checkBox_VoE;
-        private TelmeDor.NCTPanel nctPanel_Protocols;
+        private TelmeDor.VELRETORPanel nctPanel_Protocols;
         private System.Windows.Forms.CheckBox checkBox_FoE;
         private System.Windows.Forms.CheckBox checkBox_CoE;
         private System.Windows.Forms.CheckBox checkBox_SoE;
         private System.Windows.Forms.CheckBox checkBox_AoE;
         private System.Windows.Forms.CheckBox checkBox_EoE;
-        private TelmeDor.NCTLabel nctLabel_SelCatContent;
+        private TelmeDor.VELRETORLabel nctLabel_SelCatContent;
         private TelmeDor.DataListView dataListViewCategory;
-        private TelmeDor.NCTPanel nctPanel_Details;
-        private TelmeDor.NCTPanel nctPanel_Category;
-        private TelmeDor.NCTButton nctButton_Close;
-        private TelmeDor.NCTLabel nctLabel_EepromVersion;
-        private TelmeDor.NCTLabel nctLabel_GeneratedSize;
-        private TelmeDor.NCTLabel nctLabel_FileSize;
+        private TelmeDor.VELRETORPanel nctPanel_Details;
+        private TelmeDor.VELRETORPanel nctPanel_Category;
+        private TelmeDor.VELRETORButton nctButton_Close;
+        private TelmeDor.VELRETORLabel nctLabel_EepromVersion;
+        private TelmeDor.VELRETORLabel nctLabel_GeneratedSize;
+        private TelmeDor.VELRETORLabel nctLabel_FileSize;
         private TelmeDor.NumericTextBox numTextBox_EepromVersion;
-        private TelmeDor.NCTLabel nctLabel_PhysicalSize;
+        private TelmeDor.VELRETORLabel nctLabel_PhysicalSize;
         private TelmeDor.NumericTextBox numTextBox_GeneratedSize;
         private TelmeDor.NumericTextBox numTextBox_FileSize;
         private TelmeDor.NumericTextBox numTextBox_PhysicalSize;
         private System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.ComboBox comboBox_PaddigSize;
-        private TelmeDor.NCTLabel nctLabel_Encoding;
-        private TelmeDor.NCTLabel nctLabel_Language;
+        private TelmeDor.VELRETORLabel nctLabel_Encoding;
+        private TelmeDor.VELRETORLabel nctLabel_Language;
         private System.Windows.Forms.ComboBox comboBox_Encoding;
         private System.Windows.Forms.ComboBox comboBox_Language;
         private System.Windows.Forms.CheckBox checkBox_OverWriteXmlCat;
-        private TelmeDor.NCTPanel nctPanel_Closing;
-        private TelmeDor.NCTPanel nctPanel_Version;
+        private TelmeDor.VELRETORPanel nctPanel_Closing;
+        private TelmeDor.VELRETORPanel nctPanel_Version;
         private System.Windows.Forms.CheckBox checkBox_DcDescription;
-        private TelmeDor.NCTPanel nctPanel_Language;
-        private TelmeDor.NCTLabel nctLabel_Protocols;
+        private TelmeDor.VELRETORPanel nctPanel_Language;
+        private TelmeDor.VELRETORLabel nctLabel_Protocols;
         private System.Windows.Forms.CheckBox checkBox_SoEChannel;
         private System.Windows.Forms.CheckBox checkBox_TwinCATCompatibility;
     }

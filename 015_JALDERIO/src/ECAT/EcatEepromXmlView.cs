@@ -657,8 +657,8 @@ namespace JALDERIO.ECAT
 
             if (errStr != "")
             {
-                NCTMessageBox.Show(null, errStr, CommonText.TextError,
-                    NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, errStr, CommonText.TextError,
+                    VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
 
@@ -2628,22 +2628,22 @@ namespace JALDERIO.ECAT
                     {
                         if (Enum.IsDefined(typeof(Category), BitConverter.ToUInt16(s, 0)))
                         {
-                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC145\nThe xml device description contains explicily defined standard categories!\nThis standard categories will be omitted!",
-                                CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC145\nThe xml device description contains explicily defined standard categories!\nThis standard categories will be omitted!",
+                                CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                 }
                 catch
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC148\nXML defined category error!",
-                             CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC148\nXML defined category error!",
+                             CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
             }
 
             if (_sl.xmlPreserveSiiData)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC146\nThe device EEPROM maybe contains data which should be preserved!\nThis data will be lost in case of EEPROM writing!",
-                         CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC146\nThe device EEPROM maybe contains data which should be preserved!\nThis data will be lost in case of EEPROM writing!",
+                         CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
 
@@ -2687,7 +2687,7 @@ namespace JALDERIO.ECAT
                 if (sl.xmlEepromByteSize > -1 && comboBox_PaddigSize.SelectedIndex > -1 &&
                     sl.xmlEepromByteSize < 256 << comboBox_PaddigSize.SelectedIndex)
                 {
-                    NCTMessageBox.Show("Padding size should be less or equal\nthan EEPROM physical size!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + EcatError.ToStr(ErrorCode.EEPROMPADDINGLETEPS));
+                    VELRETORMessageBox.Show("Padding size should be less or equal\nthan EEPROM physical size!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + EcatError.ToStr(ErrorCode.EEPROMPADDINGLETEPS));
                 }
             }
             catch

@@ -20,24 +20,24 @@ namespace JALDERIO.ECAT
 		private System.ComponentModel.Container components = null;
 		private Label labelLength;
 		private Label labelAddr;
-		private NCTButton nctButton_Update;
-		private NCTButton nctButton_Write;
+		private VELRETORButton nctButton_Update;
+		private VELRETORButton nctButton_Write;
 		private NumericTextBox tBMWriteData;
 		private NumericTextBox tBMWriteAddress;
 		private Label labelWriteAddr;
 		private Label labelWriteData;
 		private NumericTextBox tBMLen;
 		private NumericTextBox tBMAddr;
-		private NCTButton nctButton_ShowESCRegs;
-		private NCTButton nctButton_HexEditor;
+		private VELRETORButton nctButton_ShowESCRegs;
+		private VELRETORButton nctButton_HexEditor;
 		private DataListView dataListVMem;
 		private DataListView dataListVRegDetails;
 		private SplitContainer splitContainer1;
 		private CheckBox chBWriteEnable;
 		private CheckBox chBRoundAddressEven;
-		private NCTPanel nctPanel_ESCRegs;
-		private NCTButton nctButton_PanelClose;
-		private NCTButton nctButton_PanelOk;
+		private VELRETORPanel nctPanel_ESCRegs;
+		private VELRETORButton nctButton_PanelClose;
+		private VELRETORButton nctButton_PanelOk;
 		private RadioButton radioButton_ALCNTRL;
 		private RadioButton radioButton_WDSMSTS;
 		private RadioButton radioButton_STADDESC;
@@ -65,7 +65,7 @@ namespace JALDERIO.ECAT
             this.labelWriteData = new System.Windows.Forms.Label();
             this.chBWriteEnable = new System.Windows.Forms.CheckBox();
             this.chBRoundAddressEven = new System.Windows.Forms.CheckBox();
-            this.nctPanel_ESCRegs = new TelmeDor.NCTPanel(components);
+            this.nctPanel_ESCRegs = new TelmeDor.VELRETORPanel(components);
             this.radioButton_REGESCWREN = new System.Windows.Forms.RadioButton();
             this.radioButton_DCCONFIG = new System.Windows.Forms.RadioButton();
             this.radioButton_DCTIME = new System.Windows.Forms.RadioButton();
@@ -81,16 +81,16 @@ namespace JALDERIO.ECAT
             this.radioButton_WDSMSTS = new System.Windows.Forms.RadioButton();
             this.radioButton_STADDESC = new System.Windows.Forms.RadioButton();
             this.radioButton_ALCNTRL = new System.Windows.Forms.RadioButton();
-            this.nctButton_PanelClose = new TelmeDor.NCTButton();
-            this.nctButton_PanelOk = new TelmeDor.NCTButton();
-            this.nctButton_HexEditor = new TelmeDor.NCTButton();
-            this.nctButton_ShowESCRegs = new TelmeDor.NCTButton();
+            this.nctButton_PanelClose = new TelmeDor.VELRETORButton();
+            this.nctButton_PanelOk = new TelmeDor.VELRETORButton();
+            this.nctButton_HexEditor = new TelmeDor.VELRETORButton();
+            this.nctButton_ShowESCRegs = new TelmeDor.VELRETORButton();
             this.tBMWriteData = new TelmeDor.NumericTextBox();
             this.tBMWriteAddress = new TelmeDor.NumericTextBox();
-            this.nctButton_Write = new TelmeDor.NCTButton();
+            this.nctButton_Write = new TelmeDor.VELRETORButton();
             this.dataListVMem = new TelmeDor.DataListView();
             this.dataListVRegDetails = new TelmeDor.DataListView();
-            this.nctButton_Update = new TelmeDor.NCTButton();
+            this.nctButton_Update = new TelmeDor.VELRETORButton();
             this.tBMLen = new TelmeDor.NumericTextBox();
             this.tBMAddr = new TelmeDor.NumericTextBox();
             this.splitter1 = new TelmeDor.TouchSplitter();
@@ -171,7 +171,7 @@ namespace JALDERIO.ECAT
             // nctPanel_ESCRegs
             // 
             this.nctPanel_ESCRegs.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_ESCRegs.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Line;
+            this.nctPanel_ESCRegs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Line;
             this.nctPanel_ESCRegs.Controls.Add(this.radioButton_REGESCWREN);
             this.nctPanel_ESCRegs.Controls.Add(this.radioButton_DCCONFIG);
             this.nctPanel_ESCRegs.Controls.Add(this.radioButton_DCTIME);
@@ -319,8 +319,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PanelClose.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PanelClose.BorderRounded = true;
-            this.nctButton_PanelClose.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Rounded;
-            this.nctButton_PanelClose.ButtonState = TelmeDor.NCTButton.tButtonState.Usual;
+            this.nctButton_PanelClose.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_PanelClose.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
             this.nctButton_PanelClose.CaptureFocus = true;
             this.nctButton_PanelClose.EnableBeepByDown = false;
             this.nctButton_PanelClose.EnableStay = false;
@@ -348,8 +348,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PanelOk.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PanelOk.BorderRounded = true;
-            this.nctButton_PanelOk.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Rounded;
-            this.nctButton_PanelOk.ButtonState = TelmeDor.NCTButton.tButtonState.Usual;
+            this.nctButton_PanelOk.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_PanelOk.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
             this.nctButton_PanelOk.CaptureFocus = true;
             this.nctButton_PanelOk.EnableBeepByDown = false;
             this.nctButton_PanelOk.EnableStay = false;
@@ -377,8 +377,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_HexEditor.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_HexEditor.BorderRounded = true;
-            this.nctButton_HexEditor.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Rounded;
-            this.nctButton_HexEditor.ButtonState = TelmeDor.NCTButton.tButtonState.Usual;
+            this.nctButton_HexEditor.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_HexEditor.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
             this.nctButton_HexEditor.CaptureFocus = true;
             this.nctButton_HexEditor.EnableBeepByDown = false;
             this.nctButton_HexEditor.EnableStay = false;
@@ -406,8 +406,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ShowESCRegs.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ShowESCRegs.BorderRounded = true;
-            this.nctButton_ShowESCRegs.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Rounded;
-            this.nctButton_ShowESCRegs.ButtonState = TelmeDor.NCTButton.tButtonState.Usual;
+            this.nctButton_ShowESCRegs.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_ShowESCRegs.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
             this.nctButton_ShowESCRegs.CaptureFocus = true;
             this.nctButton_ShowESCRegs.EnableBeepByDown = false;
             this.nctButton_ShowESCRegs.EnableStay = false;
@@ -470,8 +470,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Write.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Write.BorderRounded = true;
-            this.nctButton_Write.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Rounded;
-            this.nctButton_Write.ButtonState = TelmeDor.NCTButton.tButtonState.Usual;
+            this.nctButton_Write.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_Write.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
             this.nctButton_Write.CaptureFocus = true;
             this.nctButton_Write.EnableBeepByDown = false;
             this.nctButton_Write.EnableStay = false;
@@ -565,8 +565,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Update.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Update.BorderRounded = true;
-            this.nctButton_Update.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Rounded;
-            this.nctButton_Update.ButtonState = TelmeDor.NCTButton.tButtonState.Usual;
+            this.nctButton_Update.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_Update.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
             this.nctButton_Update.CaptureFocus = true;
             this.nctButton_Update.EnableBeepByDown = false;
             this.nctButton_Update.EnableStay = false;

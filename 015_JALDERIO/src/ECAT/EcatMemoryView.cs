@@ -36,21 +36,21 @@ namespace JALDERIO.ECAT
         private Label labelAddr;
         private NumericTextBox tBMLen;
         private NumericTextBox tBMAddr;
-        private NCTButton nctButton_Update;
+        private VELRETORButton nctButton_Update;
         private DataListView dataListVMem;
         private DataListView dataListVRegDetails;
         private TouchSplitter splitter1;
-        private NCTButton nctButton_Write;
+        private VELRETORButton nctButton_Write;
         private NumericTextBox tBMWriteAddress;
         private NumericTextBox tBMWriteData;
         private Label labelWriteAddr;
         private Label labelWriteData;
         private CheckBox chBWriteEnable;
         private CheckBox chBRoundAddressEven;
-        private NCTButton nctButton_ShowESCRegs;
-        private NCTPanel nctPanel_ESCRegs;
-        private NCTButton nctButton_PanelClose;
-        private NCTButton nctButton_PanelOk;
+        private VELRETORButton nctButton_ShowESCRegs;
+        private VELRETORPanel nctPanel_ESCRegs;
+        private VELRETORButton nctButton_PanelClose;
+        private VELRETORButton nctButton_PanelOk;
         private RadioButton radioButton_ERRORCNTR;
         private RadioButton radioButton_WDTIME;
         private RadioButton radioButton_DLCNTRL;
@@ -65,7 +65,7 @@ namespace JALDERIO.ECAT
         private RadioButton radioButton_USERRAM;
         private RadioButton radioButton_DCTIME;
         private RadioButton radioButton_DCCONFIG;
-        private NCTButton nctButton_HexEditor;
+        private VELRETORButton nctButton_HexEditor;
         private RadioButton radioButton_REGESCWREN;
         private SplitContainer splitContainer1;
 
@@ -537,12 +537,12 @@ namespace JALDERIO.ECAT
                             default:   //Fehler
                                 writeMem = false;
                                 memStat = memoStateEnum.schedulSt;
-                                TelmeDor.NCTMessageBox.Show("Write: ERROR");
+                                TelmeDor.VELRETORMessageBox.Show("Write: ERROR");
                                 break;
                             case 1:    //Antwort erhalten
                                 writeMem = false;
                                 memStat = memoStateEnum.schedulSt;
-                                TelmeDor.NCTMessageBox.Show("Write: OK");
+                                TelmeDor.VELRETORMessageBox.Show("Write: OK");
                                 break;
                         }
 
@@ -571,10 +571,10 @@ namespace JALDERIO.ECAT
             Direct.EtherCAT.Memory.RstECatMemory();
 
             if (s.Length == 0)
-                TelmeDor.NCTMessageBox.Show(null, ZentaDex_Resource.MEM_VIEW_ERROR);
+                TelmeDor.VELRETORMessageBox.Show(null, ZentaDex_Resource.MEM_VIEW_ERROR);
             else
-                TelmeDor.NCTMessageBox.Show(null, ZentaDex_Resource.MEM_VIEW_ERROR + "\n" + TelmeDor.CommonText.TextError + ": " + s, TelmeDor.CommonText.TextError,
-                    TelmeDor.NCTMessageBoxButtons.OK, TelmeDor.NCTMessageBoxIcon.Error, TelmeDor.NCTMessageBoxDefaultButton.Button1);
+                TelmeDor.VELRETORMessageBox.Show(null, ZentaDex_Resource.MEM_VIEW_ERROR + "\n" + TelmeDor.CommonText.TextError + ": " + s, TelmeDor.CommonText.TextError,
+                    TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Error, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
 
         }
 
@@ -657,7 +657,7 @@ namespace JALDERIO.ECAT
             {
                 if (!chBWriteEnable.Checked)
                 {
-                    TelmeDor.NCTMessageBox.Show("No write enable!");
+                    TelmeDor.VELRETORMessageBox.Show("No write enable!");
                     return;
                 }
 
@@ -699,7 +699,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                TelmeDor.NCTMessageBox.Show(null, CommonText.TextError + ": " + ex.Message);
+                TelmeDor.VELRETORMessageBox.Show(null, CommonText.TextError + ": " + ex.Message);
             }
         }
 

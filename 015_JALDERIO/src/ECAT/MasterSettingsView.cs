@@ -25,19 +25,19 @@ namespace JALDERIO.ECAT
         private RadioButton radioButton_PreOp;
         private RadioButton radioButton_Init;
 
-        private TelmeDor.NCTButton nctButton_ENI_View;
-        private TelmeDor.NCTButton nctButton_ENI_Import;
-        private TelmeDor.NCTButton nctButton_ENI_Export;
-        private TelmeDor.NCTButton nctButton_decrCycTime;
-        private TelmeDor.NCTButton nctButton_incrCycTime;
+        private TelmeDor.VELRETORButton nctButton_ENI_View;
+        private TelmeDor.VELRETORButton nctButton_ENI_Import;
+        private TelmeDor.VELRETORButton nctButton_ENI_Export;
+        private TelmeDor.VELRETORButton nctButton_decrCycTime;
+        private TelmeDor.VELRETORButton nctButton_incrCycTime;
         private Label label_incrCycTime;
         private ComboBox comboBox_NetworkAdapter;
         private TextBox textBox_cycleTime;
         private RadioButton radioButton_LRW;
         private RadioButton radioButton_LRD_LWR;
-        private TelmeDor.NCTButton nctButton_ENI_Convert;
+        private TelmeDor.VELRETORButton nctButton_ENI_Convert;
         private CheckBox checkBox_ENI_Standard;
-        private TelmeDor.NCTButton nctButton_SelectDcClock;
+        private TelmeDor.VELRETORButton nctButton_SelectDcClock;
 
         public MasterSettingsView()
         {
@@ -67,18 +67,18 @@ namespace JALDERIO.ECAT
             this.comboBox_NetworkAdapter = new System.Windows.Forms.ComboBox();
             this.groupBox_CycleTime = new System.Windows.Forms.GroupBox();
             this.textBox_cycleTime = new System.Windows.Forms.TextBox();
-            this.nctButton_decrCycTime = new TelmeDor.NCTButton();
-            this.nctButton_incrCycTime = new TelmeDor.NCTButton();
+            this.nctButton_decrCycTime = new TelmeDor.VELRETORButton();
+            this.nctButton_incrCycTime = new TelmeDor.VELRETORButton();
             this.label_incrCycTime = new System.Windows.Forms.Label();
             this.groupBox_FileENI = new System.Windows.Forms.GroupBox();
             this.checkBox_ENI_Standard = new System.Windows.Forms.CheckBox();
-            this.nctButton_ENI_Convert = new TelmeDor.NCTButton();
-            this.nctButton_ENI_View = new TelmeDor.NCTButton();
-            this.nctButton_ENI_Import = new TelmeDor.NCTButton();
-            this.nctButton_ENI_Export = new TelmeDor.NCTButton();
+            this.nctButton_ENI_Convert = new TelmeDor.VELRETORButton();
+            this.nctButton_ENI_View = new TelmeDor.VELRETORButton();
+            this.nctButton_ENI_Import = new TelmeDor.VELRETORButton();
+            this.nctButton_ENI_Export = new TelmeDor.VELRETORButton();
             this.groupBox_DcBehavior = new System.Windows.Forms.GroupBox();
             this.checkBox_FirstSlaveDcRef = new System.Windows.Forms.CheckBox();
-            this.nctButton_SelectDcClock = new TelmeDor.NCTButton();
+            this.nctButton_SelectDcClock = new TelmeDor.VELRETORButton();
             this.radioButton_NeverDC = new System.Windows.Forms.RadioButton();
             this.radioButton_AutomDC = new System.Windows.Forms.RadioButton();
             this.groupBox_LRW = new System.Windows.Forms.GroupBox();
@@ -146,8 +146,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_decrCycTime.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_decrCycTime.BorderRounded = true;
-            this.nctButton_decrCycTime.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat3D;
-            this.nctButton_decrCycTime.ButtonState = TelmeDor.NCTButton.tButtonState.Close;
+            this.nctButton_decrCycTime.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
+            this.nctButton_decrCycTime.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
             this.nctButton_decrCycTime.CaptureFocus = true;
             this.nctButton_decrCycTime.EnableBeepByDown = false;
             this.nctButton_decrCycTime.EnableStay = false;
@@ -174,8 +174,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_incrCycTime.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_incrCycTime.BorderRounded = true;
-            this.nctButton_incrCycTime.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat3D;
-            this.nctButton_incrCycTime.ButtonState = TelmeDor.NCTButton.tButtonState.Close;
+            this.nctButton_incrCycTime.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
+            this.nctButton_incrCycTime.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
             this.nctButton_incrCycTime.CaptureFocus = true;
             this.nctButton_incrCycTime.EnableBeepByDown = false;
             this.nctButton_incrCycTime.EnableStay = false;
@@ -235,8 +235,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ENI_Convert.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ENI_Convert.BorderRounded = true;
-            this.nctButton_ENI_Convert.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat3D;
-            this.nctButton_ENI_Convert.ButtonState = TelmeDor.NCTButton.tButtonState.Close;
+            this.nctButton_ENI_Convert.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
+            this.nctButton_ENI_Convert.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
             this.nctButton_ENI_Convert.CaptureFocus = true;
             this.nctButton_ENI_Convert.EnableBeepByDown = false;
             this.nctButton_ENI_Convert.EnableStay = false;
@@ -264,8 +264,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ENI_View.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ENI_View.BorderRounded = true;
-            this.nctButton_ENI_View.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat3D;
-            this.nctButton_ENI_View.ButtonState = TelmeDor.NCTButton.tButtonState.Close;
+            this.nctButton_ENI_View.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
+            this.nctButton_ENI_View.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
             this.nctButton_ENI_View.CaptureFocus = true;
             this.nctButton_ENI_View.EnableBeepByDown = false;
             this.nctButton_ENI_View.EnableStay = false;
@@ -292,8 +292,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ENI_Import.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ENI_Import.BorderRounded = true;
-            this.nctButton_ENI_Import.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat3D;
-            this.nctButton_ENI_Import.ButtonState = TelmeDor.NCTButton.tButtonState.Close;
+            this.nctButton_ENI_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
+            this.nctButton_ENI_Import.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
             this.nctButton_ENI_Import.CaptureFocus = true;
             this.nctButton_ENI_Import.EnableBeepByDown = false;
             this.nctButton_ENI_Import.EnableStay = false;
@@ -320,8 +320,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ENI_Export.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ENI_Export.BorderRounded = true;
-            this.nctButton_ENI_Export.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat3D;
-            this.nctButton_ENI_Export.ButtonState = TelmeDor.NCTButton.tButtonState.Close;
+            this.nctButton_ENI_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
+            this.nctButton_ENI_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
             this.nctButton_ENI_Export.CaptureFocus = true;
             this.nctButton_ENI_Export.EnableBeepByDown = false;
             this.nctButton_ENI_Export.EnableStay = false;
@@ -371,8 +371,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_SelectDcClock.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_SelectDcClock.BorderRounded = true;
-            this.nctButton_SelectDcClock.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat3D;
-            this.nctButton_SelectDcClock.ButtonState = TelmeDor.NCTButton.tButtonState.Close;
+            this.nctButton_SelectDcClock.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
+            this.nctButton_SelectDcClock.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
             this.nctButton_SelectDcClock.CaptureFocus = true;
             this.nctButton_SelectDcClock.EnableBeepByDown = false;
             this.nctButton_SelectDcClock.EnableStay = false;

@@ -99,7 +99,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, "Module view initialization error!\n" + ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "Module view initialization error!\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 actSlave = null;
             }
         }
@@ -294,7 +294,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, "Module list filling error occured! \n" + ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "Module list filling error occured! \n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
             treeView_AvailableModules.Nodes[0].Expand();
             treeView_AvailableModules.Invalidate();
@@ -365,7 +365,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, "Slot filling error occured! \n" + ex.Message, CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "Slot filling error occured! \n" + ex.Message, CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
         /// <summary>
@@ -503,17 +503,17 @@ namespace JALDERIO.ECAT
                                 }
                                 else
                                 {
-                                    NCTMessageBox.Show(null, "The module element missing but the slot is already registered!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show(null, "The module element missing but the slot is already registered!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                                 }
                             }
                             else
                             {
-                                NCTMessageBox.Show(null, "Invalid slot identifier: value less than zero!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBox.Show(null, "Invalid slot identifier: value less than zero!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             }
                         }
                         else
                         {
-                            NCTMessageBox.Show(null, "The slot already contains a module!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, "The slot already contains a module!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                 }
@@ -565,7 +565,7 @@ namespace JALDERIO.ECAT
                                     }
                                     else
                                     {
-                                        NCTMessageBox.Show(null, "Error at module add function: the addend module already exists!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBox.Show(null, "Error at module add function: the addend module already exists!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                                     }
                                 }
                                 actModuleIsInput = true;
@@ -593,7 +593,7 @@ namespace JALDERIO.ECAT
                                     }
                                     else
                                     {
-                                        NCTMessageBox.Show(null, "Error at module add function: the addend module already exists!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBox.Show(null, "Error at module add function: the addend module already exists!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                                     }
                                 }
                                 actModuleIsOutput = true;
@@ -648,7 +648,7 @@ namespace JALDERIO.ECAT
                 {
                     if (treeView_DeviceSlots.Nodes[0].Nodes.Count > 0)
                     {
-                        if (NCTMessageBox.Show(null, "Current module settings will be overwritten!\nContinue?", CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                        if (VELRETORMessageBox.Show(null, "Current module settings will be overwritten!\nContinue?", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                         {
                             timeoutCounter = 10;          // 1 sec (CSP time for communication) timeout for answers
                             scanState = scanStates.IsListReady;
@@ -657,17 +657,17 @@ namespace JALDERIO.ECAT
                     }
                     else
                     {
-                        NCTMessageBox.Show(null, "Slots are missing!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, "Slots are missing!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }
                 else
                 {
-                    NCTMessageBox.Show(null, "To use this function the slave should be in PreOp state at least!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "To use this function the slave should be in PreOp state at least!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 }
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, "Undexpected error occured: \n" + ex.Message, CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "Undexpected error occured: \n" + ex.Message, CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
 
@@ -959,9 +959,9 @@ namespace JALDERIO.ECAT
                                     if (detectedModuleList.Count > treeView_DeviceSlots.Nodes[0].Nodes.Count)
                                     {
                                         timerIsRunning = false;
-                                        NCTDialogResult result = NCTMessageBox.Show(this, "There are more detected module than device slot!\n" + CommonText.TextContinue, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                                        VELRETORDialogResult result = VELRETORMessageBox.Show(this, "There are more detected module than device slot!\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                                         timerIsRunning = true;
-                                        if (result == NCTDialogResult.No)
+                                        if (result == VELRETORDialogResult.No)
                                         {
                                             scanState = scanStates.stIdle;
                                             break;
@@ -1022,7 +1022,7 @@ namespace JALDERIO.ECAT
                         case scanStates.stError:
                             scanState = scanStates.stIdle;
                             timerIsRunning = false;
-                            NCTMessageBox.Show(null, errString, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, errString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             timerIsRunning = true;
                             break;
                         default:
@@ -1157,7 +1157,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, " Module image generation error!\n" + ex.Message, CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, " Module image generation error!\n" + ex.Message, CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
             }
             return iImgList;
         }
@@ -1233,11 +1233,11 @@ namespace JALDERIO.ECAT
         private IContainer components = null;
         private TreeView treeView_AvailableModules;
         private TreeView treeView_DeviceSlots;
-        private NCTButton nctButton_AddModule;
-        private NCTButton nctButton_RemoveModule;
+        private VELRETORButton nctButton_AddModule;
+        private VELRETORButton nctButton_RemoveModule;
         private CheckBox checkBox_SlotConfigToStartup;
         private CheckBox checkBox_SlotAddressToStartup;
-        private NCTButton nctButton_ScanModules;
+        private VELRETORButton nctButton_ScanModules;
 
         /// <summary>
         /// Required method for Designer support
@@ -1248,9 +1248,9 @@ namespace JALDERIO.ECAT
             this.treeView_DeviceSlots = new TreeView();
             this.checkBox_SlotConfigToStartup = new CheckBox();
             this.checkBox_SlotAddressToStartup = new CheckBox();
-            this.nctButton_ScanModules = new NCTButton();
-            this.nctButton_RemoveModule = new NCTButton();
-            this.nctButton_AddModule = new NCTButton();
+            this.nctButton_ScanModules = new VELRETORButton();
+            this.nctButton_RemoveModule = new VELRETORButton();
+            this.nctButton_AddModule = new VELRETORButton();
             this.SuspendLayout();
             // 
             // treeView_AvailableModules
@@ -1299,8 +1299,8 @@ namespace JALDERIO.ECAT
             this.nctButton_ScanModules.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.nctButton_ScanModules.BorderColor = SystemColors.GrayText;
             this.nctButton_ScanModules.BorderRounded = true;
-            this.nctButton_ScanModules.BorderStyle = NCTButton.tBorderStyle.Raised;
-            this.nctButton_ScanModules.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_ScanModules.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_ScanModules.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_ScanModules.CaptureFocus = true;
             this.nctButton_ScanModules.EnableBeepByDown = false;
             this.nctButton_ScanModules.EnableStay = false;
@@ -1328,8 +1328,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_RemoveModule.BorderColor = SystemColors.GrayText;
             this.nctButton_RemoveModule.BorderRounded = true;
-            this.nctButton_RemoveModule.BorderStyle = NCTButton.tBorderStyle.Raised;
-            this.nctButton_RemoveModule.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_RemoveModule.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_RemoveModule.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_RemoveModule.CaptureFocus = true;
             this.nctButton_RemoveModule.EnableBeepByDown = false;
             this.nctButton_RemoveModule.EnableStay = false;
@@ -1358,8 +1358,8 @@ namespace JALDERIO.ECAT
             this.nctButton_AddModule.Anchor = AnchorStyles.Bottom;
             this.nctButton_AddModule.BorderColor = SystemColors.GrayText;
             this.nctButton_AddModule.BorderRounded = true;
-            this.nctButton_AddModule.BorderStyle = NCTButton.tBorderStyle.Raised;
-            this.nctButton_AddModule.ButtonState = NCTButton.tButtonState.Normal;
+            this.nctButton_AddModule.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+            this.nctButton_AddModule.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_AddModule.CaptureFocus = true;
             this.nctButton_AddModule.EnableBeepByDown = false;
             this.nctButton_AddModule.EnableStay = false;

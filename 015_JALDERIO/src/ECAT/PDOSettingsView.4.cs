@@ -75,26 +75,26 @@ namespace JALDERIO.ECAT
                                         catch { }
                                     }
                                     else
-                                        NCTMessageBox.Show("Dictionary has been already read!\nRestart CNC controller to re-read XML Dictionary!");
+                                        VELRETORMessageBox.Show("Dictionary has been already read!\nRestart CNC controller to re-read XML Dictionary!");
                                 }
                                 else
-                                    NCTMessageBox.Show("Dictionary has been already failed!\nPress AutoScan to enable XML Dictionary re-reading!");
+                                    VELRETORMessageBox.Show("Dictionary has been already failed!\nPress AutoScan to enable XML Dictionary re-reading!");
                             }
                             else
-                                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0E6", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0E6", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                         }
                         else
-                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0E7", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0E7", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     }
                     else
-                        NCTMessageBox.Show("Dictionary reading is disabled!\nEnable XML Dictionary reading in Advanced settigs!");
+                        VELRETORMessageBox.Show("Dictionary reading is disabled!\nEnable XML Dictionary reading in Advanced settigs!");
                 }
                 else
-                    NCTMessageBox.Show("Device does not support CoE protocol!");
+                    VELRETORMessageBox.Show("Device does not support CoE protocol!");
             }
             else
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC104"
-                + "\nDevice is NULL!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC104"
+                + "\nDevice is NULL!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
         }
 
         private void nctButton_AvailablePDOs_Click(object sender, EventArgs e)
@@ -306,8 +306,8 @@ namespace JALDERIO.ECAT
                 if (checkBox_PDOConfig.Checked)
                 {
                     if (checkFixedPdoAttribute(slRef))
-                        NCTMessageBox.Show(null, "The process data contains Fixed PDOs!\n"
-                        + "Fixed PDOs do not generate InitCmds!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                        VELRETORMessageBox.Show(null, "The process data contains Fixed PDOs!\n"
+                        + "Fixed PDOs do not generate InitCmds!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
                 }
             }
         }
@@ -395,7 +395,7 @@ namespace JALDERIO.ECAT
                                     {
                                         if (slRef.mailCoE.pdoInfoErrorString.IndexOf("0xC175") < 0)
                                         {
-                                            NCTMessageBox.Show(null, slRef.mailCoE.pdoInfoErrorString, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                                            VELRETORMessageBox.Show(null, slRef.mailCoE.pdoInfoErrorString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                                             CMessages.SetMsgFromCSharp(
                                                 0,
                                                 9,
@@ -403,8 +403,8 @@ namespace JALDERIO.ECAT
                                                 slRef.physNum + 1, 0, 0, 0.0, slRef.mailCoE.pdoInfoErrorString);
                                         }
                                         else
-                                            NCTMessageBox.Show(null, "Gathering PDO information is in progress.\nPlease wait...", "Info",
-                                                NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                                            VELRETORMessageBox.Show(null, "Gathering PDO information is in progress.\nPlease wait...", "Info",
+                                                VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
                                     }
                                 }
                             }
@@ -426,8 +426,8 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC174"
-                + "\nCoE PDO Information failed!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC174"
+                + "\nCoE PDO Information failed!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 CMessages.SetMsgFromCSharp(
                   0,
                   9,

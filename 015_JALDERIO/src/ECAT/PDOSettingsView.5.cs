@@ -64,7 +64,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception ex)
             {
-                NCTMessageBox.Show(null, "TESZT try/catch!\n" + ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand);
+                VELRETORMessageBox.Show(null, "TESZT try/catch!\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand);
             }
         }
 
@@ -92,7 +92,7 @@ namespace JALDERIO.ECAT
                 }
                 else
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0BE\nALState: " + (slRef.ALstate & tALStatus.AllStates).ToString(), CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0BE\nALState: " + (slRef.ALstate & tALStatus.AllStates).ToString(), CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand);
                 }
             }
         }
@@ -162,7 +162,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                NCTMessageBox.Show(null, "Process data information reading error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC038", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand);
+                VELRETORMessageBox.Show(null, "Process data information reading error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC038", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand);
             }
         }
 
@@ -657,32 +657,32 @@ namespace JALDERIO.ECAT
         {
             if (slRef == null)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC104\nDevice is NULL!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC104\nDevice is NULL!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand);
                 return false;
             }
 
             if (slRef.Connected == false && modifyUnconnected == false)
             {
-                switch (NCTMessageBox.Show(null, "Device is not connected!\nWould you like to modify PDO settings?", CommonText.TextWarning, NCTMessageBoxButtons.YesNoYesToAllNoToAll, NCTMessageBoxIcon.Warning))
+                switch (VELRETORMessageBox.Show(null, "Device is not connected!\nWould you like to modify PDO settings?", CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning))
                 {
-                    case NCTDialogResult.YesToAll:
+                    case VELRETORDialogResult.YesToAll:
                         modifyUnconnected = true;
                         break;
-                    case NCTDialogResult.No:
-                    case NCTDialogResult.NoToAll:
+                    case VELRETORDialogResult.No:
+                    case VELRETORDialogResult.NoToAll:
                         return false;
                 }
             }
 
             if (!isSmartSlave)
             {
-                NCTMessageBox.Show(null, "Device does not support any mailbox protocol!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "Device does not support any mailbox protocol!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return false;
             }
 
             if (((slRef.ALstate & (tALStatus)(~tALStatus.Error))) != tALStatus.PreOp && slRef.Connected)
             {
-                NCTMessageBox.Show(null, "PDO settings are changeable only in PreOp state!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "PDO settings are changeable only in PreOp state!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return false;
             }
 
@@ -717,29 +717,29 @@ namespace JALDERIO.ECAT
         {
             if (slRef == null)
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC104\nDevice is NULL!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Hand);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC104\nDevice is NULL!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand);
                 return;
             }
 
             if ((slRef.mailProt & MailProt.COE) != MailProt.COE)
             {
-                NCTMessageBox.Show(null, "PDO Upload function is applicable\nonly to CoE devices!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "PDO Upload function is applicable\nonly to CoE devices!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return;
             }
 
             if ((slRef.ALstate & tALStatus.AllStates) != tALStatus.PreOp)
             {
-                NCTMessageBox.Show(null, "Switch to PreOp state to use this function!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "Switch to PreOp state to use this function!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return;
             }
 
             if (pdoUploadIsRunning)
             {
-                NCTMessageBox.Show(null, "PDO Upload is already running!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "PDO Upload is already running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return;
             }
 
-            if (NCTMessageBox.Show(null, "Current PDO settings will be deleted!\nContinue?", CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) != NCTDialogResult.Yes)
+            if (VELRETORMessageBox.Show(null, "Current PDO settings will be deleted!\nContinue?", CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) != VELRETORDialogResult.Yes)
             {
                 return;
             }

@@ -59,14 +59,14 @@ namespace JALDERIO.ECAT
                             objListAvailableInp.Clear();
                             objListAvailableOut.Clear();
                             refreshPdoSettingView(slRef);
-                            NCTMessageBox.Show(null, "PDO upload was successful!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                            VELRETORMessageBox.Show(null, "PDO upload was successful!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
                         });
                     }
                     else
                     {
                         Invoke((GeneralVoidDelegate)delegate
                         {
-                            NCTMessageBox.Show(null, "No PDO data to upload!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                            VELRETORMessageBox.Show(null, "No PDO data to upload!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
                         });
                     }
                 }
@@ -74,7 +74,7 @@ namespace JALDERIO.ECAT
                 {
                     Invoke((GeneralVoidDelegate)delegate
                     {
-                        NCTMessageBox.Show(null, "Error occured during PDO upload operation:\n" + stErrString, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                        VELRETORMessageBox.Show(null, "Error occured during PDO upload operation:\n" + stErrString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     });
                 }
             }
@@ -82,7 +82,7 @@ namespace JALDERIO.ECAT
             {
                 Invoke((GeneralVoidDelegate)delegate
                 {
-                    NCTMessageBox.Show(null, "Error occured during PDO upload operation:\n" + e.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, "Error occured during PDO upload operation:\n" + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 });
             }
 
@@ -721,7 +721,7 @@ namespace JALDERIO.ECAT
                         }
                         else
                         {
-                            NCTMessageBox.Show(null, slRef.mailCoE.pdoInfoErrorString, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                            VELRETORMessageBox.Show(null, slRef.mailCoE.pdoInfoErrorString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                             MiriRel.CMessages.SetMsgFromCSharp(
                             MiriRel.MessageTypeEnum.Info, MiriRel.ErrorObjects.PrimitiveCouplerDevices, MiriRel.ErrorCode.ECMSYMBOLSFAILED, slRef.physNum + 1, 0, 0, 0,
                                 slRef.mailCoE.pdoInfoErrorString);
@@ -758,12 +758,12 @@ namespace JALDERIO.ECAT
                 }
                 else
                 {
-                    NCTMessageBox.Show(null, "PDO Download function is applicable\nonly to CoE devices!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                    VELRETORMessageBox.Show(null, "PDO Download function is applicable\nonly to CoE devices!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 }
             }
             else
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC104\nDevice is NULL!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC104\nDevice is NULL!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
         void pdoDownloader()

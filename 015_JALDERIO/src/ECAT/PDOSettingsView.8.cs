@@ -52,7 +52,7 @@ namespace JALDERIO.ECAT
             objListAvailableInp.Clear();
             objListAvailableOut.Clear();
             refreshPdoSettingView(slRef);
-            NCTMessageBox.Show(null, "PDO upload was successful!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information, NCTMessageBoxDefaultButton.No);
+            VELRETORMessageBox.Show(null, "PDO upload was successful!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.No);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace JALDERIO.ECAT
         /// </summary>
         private void subErrorshow()
         {
-            NCTMessageBox.Show(null, "Error occured during PDO upload operation:\n" + stErrString, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.No);
+            VELRETORMessageBox.Show(null, "Error occured during PDO upload operation:\n" + stErrString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.No);
         }
   }
 }

@@ -13,39 +13,39 @@ namespace JALDERIO.ECAT
             this.components = new System.ComponentModel.Container();
             this.dataListView_PDOContent = new TelmeDor.DataListView();
             this.dataListView_PDOAssign = new TelmeDor.DataListView();
-            this.nctLabel_PDOContent = new TelmeDor.NCTLabel();
+            this.nctLabel_PDOContent = new TelmeDor.VELRETORLabel();
             this.dataListView_PDOAvailable = new TelmeDor.DataListView();
-            this.nctLabel_PDOAssignment = new TelmeDor.NCTLabel();
-            this.nctLabel_PDOAvailable = new TelmeDor.NCTLabel();
-            this.nctButton_PDOOverview = new TelmeDor.NCTButton();
-            this.nctLabel_SelectedSM = new TelmeDor.NCTLabel();
-            this.nctButton_AddPDO = new TelmeDor.NCTButton();
-            this.nctButton_DelPDO = new TelmeDor.NCTButton();
+            this.nctLabel_PDOAssignment = new TelmeDor.VELRETORLabel();
+            this.nctLabel_PDOAvailable = new TelmeDor.VELRETORLabel();
+            this.nctButton_PDOOverview = new TelmeDor.VELRETORButton();
+            this.nctLabel_SelectedSM = new TelmeDor.VELRETORLabel();
+            this.nctButton_AddPDO = new TelmeDor.VELRETORButton();
+            this.nctButton_DelPDO = new TelmeDor.VELRETORButton();
             this.comboBox1 = new System.Windows.Forms.ComboBox();
             this.dataListView_ObjectsAvailable = new TelmeDor.DataListView();
-            this.nctLabel_ObjAvailable = new TelmeDor.NCTLabel();
-            this.nctButton_AddObj = new TelmeDor.NCTButton();
-            this.nctButton_DelObj = new TelmeDor.NCTButton();
-            this.nctButton_UpPDO = new TelmeDor.NCTButton();
-            this.nctButton_DownPDO = new TelmeDor.NCTButton();
-            this.nctButton_UpObj = new TelmeDor.NCTButton();
-            this.nctButton_DownObj = new TelmeDor.NCTButton();
-            this.nctButton_ReadXmlDict = new TelmeDor.NCTButton();
+            this.nctLabel_ObjAvailable = new TelmeDor.VELRETORLabel();
+            this.nctButton_AddObj = new TelmeDor.VELRETORButton();
+            this.nctButton_DelObj = new TelmeDor.VELRETORButton();
+            this.nctButton_UpPDO = new TelmeDor.VELRETORButton();
+            this.nctButton_DownPDO = new TelmeDor.VELRETORButton();
+            this.nctButton_UpObj = new TelmeDor.VELRETORButton();
+            this.nctButton_DownObj = new TelmeDor.VELRETORButton();
+            this.nctButton_ReadXmlDict = new TelmeDor.VELRETORButton();
             this.checkBox_PDOAssign = new System.Windows.Forms.CheckBox();
             this.checkBox_PDOConfig = new System.Windows.Forms.CheckBox();
-            this.nctButton_AddPDOManually = new TelmeDor.NCTButton();
-            this.nctButton_AddObjManually = new TelmeDor.NCTButton();
+            this.nctButton_AddPDOManually = new TelmeDor.VELRETORButton();
+            this.nctButton_AddObjManually = new TelmeDor.VELRETORButton();
             this.checkBox_PDOMapping = new System.Windows.Forms.CheckBox();
             this.dataListView_SyncManList = new TelmeDor.DataListView();
             this.dataListView_PDOMapping = new TelmeDor.DataListView();
-            this.nctButton_PDOUpload = new TelmeDor.NCTButton();
-            this.nctButton_PDODownload = new TelmeDor.NCTButton();
-            this.nctPanel_AllPDOs = new TelmeDor.NCTPanel(this.components);
-            this.nctButton_HidePdoDetailsPanel = new TelmeDor.NCTButton();
+            this.nctButton_PDOUpload = new TelmeDor.VELRETORButton();
+            this.nctButton_PDODownload = new TelmeDor.VELRETORButton();
+            this.nctPanel_AllPDOs = new TelmeDor.VELRETORPanel(this.components);
+            this.nctButton_HidePdoDetailsPanel = new TelmeDor.VELRETORButton();
             this.checkBox_PdoDetails = new System.Windows.Forms.CheckBox();
             this.treeView_AllAvailablePDOs = new System.Windows.Forms.TreeView();
-            this.nctLabel_AllAvailablePDOs = new TelmeDor.NCTLabel();
-            this.nctButton1 = new TelmeDor.NCTButton();
+            this.nctLabel_AllAvailablePDOs = new TelmeDor.VELRETORLabel();
+            this.nctButton1 = new TelmeDor.VELRETORButton();
             this.progressBar_PDOInfoUpload = new System.Windows.Forms.ProgressBar();
             this.nctLabel_PdoInfoState = new System.Windows.Forms.Label();
             this.nctPanel_AllPDOs.SuspendLayout();
@@ -120,9 +120,9 @@ namespace JALDERIO.ECAT
             // 
             // nctLabel_PDOContent
             // 
-            this.nctLabel_PDOContent.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel_PDOContent.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_PDOContent.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDOContent.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_PDOContent.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_PDOContent.Location = new System.Drawing.Point(255, 335);
             this.nctLabel_PDOContent.MultiLine = false;
             this.nctLabel_PDOContent.Name = "nctLabel_PDOContent";
@@ -130,7 +130,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDOContent.Size = new System.Drawing.Size(170, 21);
             this.nctLabel_PDOContent.TabIndex = 2;
             this.nctLabel_PDOContent.Text = "PDO Content (mapping)";
-            this.nctLabel_PDOContent.TextAlign = TelmeDor.NCTLabel.tTextAlign.middleleft;
+            this.nctLabel_PDOContent.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
             this.nctLabel_PDOContent.TextImage = null;
             this.nctLabel_PDOContent.TextMarquee = false;
             this.nctLabel_PDOContent.VisibleAllText = true;
@@ -171,9 +171,9 @@ namespace JALDERIO.ECAT
             // 
             // nctLabel_PDOAssignment
             // 
-            this.nctLabel_PDOAssignment.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel_PDOAssignment.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_PDOAssignment.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDOAssignment.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_PDOAssignment.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_PDOAssignment.Location = new System.Drawing.Point(255, 170);
             this.nctLabel_PDOAssignment.MultiLine = false;
             this.nctLabel_PDOAssignment.Name = "nctLabel_PDOAssignment";
@@ -181,16 +181,16 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDOAssignment.Size = new System.Drawing.Size(149, 19);
             this.nctLabel_PDOAssignment.TabIndex = 4;
             this.nctLabel_PDOAssignment.Text = "PDO Assignment";
-            this.nctLabel_PDOAssignment.TextAlign = TelmeDor.NCTLabel.tTextAlign.middleleft;
+            this.nctLabel_PDOAssignment.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
             this.nctLabel_PDOAssignment.TextImage = null;
             this.nctLabel_PDOAssignment.TextMarquee = false;
             this.nctLabel_PDOAssignment.VisibleAllText = true;
             // 
             // nctLabel_PDOAvailable
             // 
-            this.nctLabel_PDOAvailable.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel_PDOAvailable.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_PDOAvailable.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDOAvailable.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_PDOAvailable.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_PDOAvailable.Location = new System.Drawing.Point(3, 170);
             this.nctLabel_PDOAvailable.MultiLine = false;
             this.nctLabel_PDOAvailable.Name = "nctLabel_PDOAvailable";
@@ -198,7 +198,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDOAvailable.Size = new System.Drawing.Size(156, 19);
             this.nctLabel_PDOAvailable.TabIndex = 5;
             this.nctLabel_PDOAvailable.Text = "Available PDOs";
-            this.nctLabel_PDOAvailable.TextAlign = TelmeDor.NCTLabel.tTextAlign.middleleft;
+            this.nctLabel_PDOAvailable.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
             this.nctLabel_PDOAvailable.TextImage = null;
             this.nctLabel_PDOAvailable.TextMarquee = false;
             this.nctLabel_PDOAvailable.VisibleAllText = true;
@@ -207,8 +207,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PDOOverview.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PDOOverview.BorderRounded = true;
-            this.nctButton_PDOOverview.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_PDOOverview.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_PDOOverview.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_PDOOverview.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PDOOverview.CaptureFocus = true;
             this.nctButton_PDOOverview.EnableBeepByDown = false;
             this.nctButton_PDOOverview.EnableStay = false;
@@ -234,9 +234,9 @@ namespace JALDERIO.ECAT
             // 
             // nctLabel_SelectedSM
             // 
-            this.nctLabel_SelectedSM.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel_SelectedSM.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_SelectedSM.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_SelectedSM.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_SelectedSM.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SelectedSM.Location = new System.Drawing.Point(3, 0);
             this.nctLabel_SelectedSM.MultiLine = false;
             this.nctLabel_SelectedSM.Name = "nctLabel_SelectedSM";
@@ -244,7 +244,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_SelectedSM.Size = new System.Drawing.Size(156, 23);
             this.nctLabel_SelectedSM.TabIndex = 8;
             this.nctLabel_SelectedSM.Text = "Device SM list:";
-            this.nctLabel_SelectedSM.TextAlign = TelmeDor.NCTLabel.tTextAlign.middleleft;
+            this.nctLabel_SelectedSM.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
             this.nctLabel_SelectedSM.TextImage = null;
             this.nctLabel_SelectedSM.TextMarquee = false;
             this.nctLabel_SelectedSM.VisibleAllText = true;
@@ -253,8 +253,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_AddPDO.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddPDO.BorderRounded = true;
-            this.nctButton_AddPDO.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_AddPDO.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_AddPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_AddPDO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_AddPDO.CaptureFocus = true;
             this.nctButton_AddPDO.EnableBeepByDown = false;
             this.nctButton_AddPDO.EnableStay = false;
@@ -282,8 +282,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_DelPDO.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DelPDO.BorderRounded = true;
-            this.nctButton_DelPDO.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_DelPDO.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_DelPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_DelPDO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DelPDO.CaptureFocus = true;
             this.nctButton_DelPDO.EnableBeepByDown = false;
             this.nctButton_DelPDO.EnableStay = false;
@@ -349,9 +349,9 @@ namespace JALDERIO.ECAT
             // 
             // nctLabel_ObjAvailable
             // 
-            this.nctLabel_ObjAvailable.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel_ObjAvailable.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_ObjAvailable.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ObjAvailable.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_ObjAvailable.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_ObjAvailable.Location = new System.Drawing.Point(3, 335);
             this.nctLabel_ObjAvailable.MultiLine = false;
             this.nctLabel_ObjAvailable.Name = "nctLabel_ObjAvailable";
@@ -359,7 +359,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_ObjAvailable.Size = new System.Drawing.Size(200, 21);
             this.nctLabel_ObjAvailable.TabIndex = 14;
             this.nctLabel_ObjAvailable.Text = "Available Objects";
-            this.nctLabel_ObjAvailable.TextAlign = TelmeDor.NCTLabel.tTextAlign.middleleft;
+            this.nctLabel_ObjAvailable.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
             this.nctLabel_ObjAvailable.TextImage = null;
             this.nctLabel_ObjAvailable.TextMarquee = false;
             this.nctLabel_ObjAvailable.VisibleAllText = true;
@@ -368,8 +368,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_AddObj.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddObj.BorderRounded = true;
-            this.nctButton_AddObj.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_AddObj.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_AddObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_AddObj.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_AddObj.CaptureFocus = true;
             this.nctButton_AddObj.EnableBeepByDown = false;
             this.nctButton_AddObj.EnableStay = false;
@@ -397,8 +397,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_DelObj.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DelObj.BorderRounded = true;
-            this.nctButton_DelObj.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_DelObj.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_DelObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_DelObj.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DelObj.CaptureFocus = true;
             this.nctButton_DelObj.EnableBeepByDown = false;
             this.nctButton_DelObj.EnableStay = false;
@@ -426,8 +426,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_UpPDO.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_UpPDO.BorderRounded = true;
-            this.nctButton_UpPDO.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_UpPDO.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_UpPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_UpPDO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_UpPDO.CaptureFocus = true;
             this.nctButton_UpPDO.EnableBeepByDown = false;
             this.nctButton_UpPDO.EnableStay = false;
@@ -455,8 +455,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_DownPDO.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DownPDO.BorderRounded = true;
-            this.nctButton_DownPDO.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_DownPDO.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_DownPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_DownPDO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DownPDO.CaptureFocus = true;
             this.nctButton_DownPDO.EnableBeepByDown = false;
             this.nctButton_DownPDO.EnableStay = false;
@@ -484,8 +484,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_UpObj.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_UpObj.BorderRounded = true;
-            this.nctButton_UpObj.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_UpObj.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_UpObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_UpObj.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_UpObj.CaptureFocus = true;
             this.nctButton_UpObj.EnableBeepByDown = false;
             this.nctButton_UpObj.EnableStay = false;
@@ -513,8 +513,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_DownObj.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DownObj.BorderRounded = true;
-            this.nctButton_DownObj.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_DownObj.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_DownObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_DownObj.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DownObj.CaptureFocus = true;
             this.nctButton_DownObj.EnableBeepByDown = false;
             this.nctButton_DownObj.EnableStay = false;
@@ -542,8 +542,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ReadXmlDict.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ReadXmlDict.BorderRounded = true;
-            this.nctButton_ReadXmlDict.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_ReadXmlDict.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_ReadXmlDict.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_ReadXmlDict.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_ReadXmlDict.CaptureFocus = true;
             this.nctButton_ReadXmlDict.EnableBeepByDown = false;
             this.nctButton_ReadXmlDict.EnableStay = false;
@@ -589,8 +589,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_AddPDOManually.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddPDOManually.BorderRounded = true;
-            this.nctButton_AddPDOManually.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_AddPDOManually.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_AddPDOManually.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_AddPDOManually.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_AddPDOManually.CaptureFocus = true;
             this.nctButton_AddPDOManually.EnableBeepByDown = false;
             this.nctButton_AddPDOManually.EnableStay = false;
@@ -618,8 +618,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_AddObjManually.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddObjManually.BorderRounded = true;
-            this.nctButton_AddObjManually.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_AddObjManually.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_AddObjManually.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_AddObjManually.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_AddObjManually.CaptureFocus = true;
             this.nctButton_AddObjManually.EnableBeepByDown = false;
             this.nctButton_AddObjManually.EnableStay = false;
@@ -724,8 +724,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PDOUpload.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PDOUpload.BorderRounded = true;
-            this.nctButton_PDOUpload.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_PDOUpload.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_PDOUpload.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_PDOUpload.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PDOUpload.CaptureFocus = true;
             this.nctButton_PDOUpload.EnableBeepByDown = false;
             this.nctButton_PDOUpload.EnableStay = false;
@@ -753,8 +753,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PDODownload.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PDODownload.BorderRounded = true;
-            this.nctButton_PDODownload.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_PDODownload.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_PDODownload.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_PDODownload.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PDODownload.CaptureFocus = true;
             this.nctButton_PDODownload.EnableBeepByDown = false;
             this.nctButton_PDODownload.EnableStay = false;
@@ -781,7 +781,7 @@ namespace JALDERIO.ECAT
             // nctPanel_AllPDOs
             // 
             this.nctPanel_AllPDOs.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_AllPDOs.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Three;
+            this.nctPanel_AllPDOs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Three;
             this.nctPanel_AllPDOs.Controls.Add(this.nctButton_HidePdoDetailsPanel);
             this.nctPanel_AllPDOs.Controls.Add(this.checkBox_PdoDetails);
             this.nctPanel_AllPDOs.Controls.Add(this.treeView_AllAvailablePDOs);
@@ -796,8 +796,8 @@ namespace JALDERIO.ECAT
             this.nctButton_HidePdoDetailsPanel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.nctButton_HidePdoDetailsPanel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_HidePdoDetailsPanel.BorderRounded = true;
-            this.nctButton_HidePdoDetailsPanel.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton_HidePdoDetailsPanel.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_HidePdoDetailsPanel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_HidePdoDetailsPanel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_HidePdoDetailsPanel.CaptureFocus = true;
             this.nctButton_HidePdoDetailsPanel.EnableBeepByDown = false;
             this.nctButton_HidePdoDetailsPanel.EnableStay = false;
@@ -843,9 +843,9 @@ namespace JALDERIO.ECAT
             // 
             // nctLabel_AllAvailablePDOs
             // 
-            this.nctLabel_AllAvailablePDOs.AutoEllipsis = TelmeDor.NCTLabel.EllipsisFormat.None;
+            this.nctLabel_AllAvailablePDOs.AutoEllipsis = TelmeDor.VELRETORLabel.EllipsisFormat.None;
             this.nctLabel_AllAvailablePDOs.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_AllAvailablePDOs.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+            this.nctLabel_AllAvailablePDOs.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_AllAvailablePDOs.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.nctLabel_AllAvailablePDOs.Location = new System.Drawing.Point(6, 5);
             this.nctLabel_AllAvailablePDOs.MultiLine = false;
@@ -854,7 +854,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_AllAvailablePDOs.Size = new System.Drawing.Size(197, 19);
             this.nctLabel_AllAvailablePDOs.TabIndex = 32;
             this.nctLabel_AllAvailablePDOs.Text = "All available PDOs from XML";
-            this.nctLabel_AllAvailablePDOs.TextAlign = TelmeDor.NCTLabel.tTextAlign.middleleft;
+            this.nctLabel_AllAvailablePDOs.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
             this.nctLabel_AllAvailablePDOs.TextImage = null;
             this.nctLabel_AllAvailablePDOs.TextMarquee = false;
             this.nctLabel_AllAvailablePDOs.VisibleAllText = true;
@@ -863,8 +863,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton1.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton1.BorderRounded = true;
-            this.nctButton1.BorderStyle = TelmeDor.NCTButton.tBorderStyle.ThreeD;
-            this.nctButton1.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton1.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton1.CaptureFocus = true;
             this.nctButton1.EnableBeepByDown = false;
             this.nctButton1.EnableStay = false;

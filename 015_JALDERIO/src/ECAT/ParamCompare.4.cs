@@ -265,7 +265,7 @@ namespace JALDERIO.ECAT
             {
                 if (refreshListView)
                 {
-                    if (NCTMessageBox.Show((Control)null, "The SetValue in the device will be overwritten!\n" + CommonText.TextContinue, CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.No)
+                    if (VELRETORMessageBox.Show((Control)null, "The SetValue in the device will be overwritten!\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
                     {
                         return true;
                     }
@@ -346,7 +346,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception _ex)
             {
-                NCTMessageBox.Show((Control)null, "Unknown data editing error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C7\n" + _ex.Message, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show((Control)null, "Unknown data editing error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C7\n" + _ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
         private void editSoE(TreeNode tN,out bool refreshAll)
@@ -364,7 +364,7 @@ namespace JALDERIO.ECAT
             }
             else
             {
-                NCTMessageBox.Show("You cannot edit complex datatype!");
+                VELRETORMessageBox.Show("You cannot edit complex datatype!");
             }
         }
         private void editCoE(TreeNode tN, out bool refreshAll)
@@ -385,7 +385,7 @@ namespace JALDERIO.ECAT
             }
             else
             {
-                NCTMessageBox.Show("You cannot edit complex datatype!");
+                VELRETORMessageBox.Show("You cannot edit complex datatype!");
             }
         }
         private void editSoEInitCmd(TreeNode tN, out bool refreshAll, char pLetter)
@@ -475,26 +475,26 @@ namespace JALDERIO.ECAT
                                     initCmdDatas_B[(int)tN.Parent.Parent.Tag] = _byteData2;
                             }
                             else
-                                NCTMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                         else
                         {
-                            NCTMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                     else
                     {
-                        NCTMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC045", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC045", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }
                 else
                 {
-                    NCTMessageBox.Show("You cannot edit: attribute was not found!");
+                    VELRETORMessageBox.Show("You cannot edit: attribute was not found!");
                 }
             }
             else
             {
-                NCTMessageBox.Show("You cannot edit: " + ((MailTypes)qHead.MailType).ToString());
+                VELRETORMessageBox.Show("You cannot edit: " + ((MailTypes)qHead.MailType).ToString());
             }
         }
         private void editCoEInitCmd(TreeNode tN, out bool refreshAll, char pLetter)
@@ -576,24 +576,24 @@ namespace JALDERIO.ECAT
 
                                 }
                                 else
-                                    NCTMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B4", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B4", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             }
                         }
                         else
                         {
-                            NCTMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC047", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC047", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                 }
                 else
                 {
-                    NCTMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC048", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC048", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return;
                 }
             }
             else
             {
-                NCTMessageBox.Show("You cannot edit: attribute was not found!");
+                VELRETORMessageBox.Show("You cannot edit: attribute was not found!");
             }
         }
         #endregion
@@ -604,12 +604,12 @@ namespace JALDERIO.ECAT
         {
             if(isRunning)
             {
-                NCTMessageBox.Show((Control)null, "Progress is running!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show((Control)null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
             if(!listsOk_A)
             {
-                NCTMessageBox.Show((Control)null, "No data to export!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show((Control)null, "No data to export!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
 
@@ -628,12 +628,12 @@ namespace JALDERIO.ECAT
         {
             if (isRunning)
             {
-                NCTMessageBox.Show((Control)null, "Progress is running!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show((Control)null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
             if (!listsOk_B)
             {
-                NCTMessageBox.Show((Control)null, "No data to export!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show((Control)null, "No data to export!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
             paramObjList_Temp = paramObjList_B;

@@ -39,21 +39,21 @@ namespace JALDERIO.ECAT
                     {
                         if ((mailProt_Temp & MailProt.SOE) == MailProt.SOE)
                         {
-                            if (NCTMessageBox.Show(null, "TwinCAT export format is selected!\n" + CommonText.TextContinue,
-								CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.Yes)
+                            if (VELRETORMessageBox.Show(null, "TwinCAT export format is selected!\n" + CommonText.TextContinue,
+								CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.Yes)
                             {
                                 String msg = ExportSoE_InitCmd2XML(saveDialog.FileName, paramObjList_Temp, initCmdDatas_Temp, initCmdHeads_Temp,
                                     checkBox_ExportS15S16S24.Checked, true);
                                 if (msg == "")
-                                    NCTMessageBox.Show(null, "Export was successful!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                                    VELRETORMessageBox.Show(null, "Export was successful!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
                                 else
-                                    NCTMessageBox.Show(null, "Error occured during export!\n" + msg, CommonText.TextError + "!", NCTMessageBoxButtons.OK,
-										NCTMessageBoxIcon.Warning);
+                                    VELRETORMessageBox.Show(null, "Error occured during export!\n" + msg, CommonText.TextError + "!", VELRETORMessageBoxButtons.OK,
+										VELRETORMessageBoxIcon.Warning);
                             }
                         }
                         else
-                            NCTMessageBox.Show(null, "TwinCAT export format is selected!\nThis applicable only on SoE devices!", CommonText.TextWarning + "!",
-								NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                            VELRETORMessageBox.Show(null, "TwinCAT export format is selected!\nThis applicable only on SoE devices!", CommonText.TextWarning + "!",
+								VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                         return;
                     }
 
@@ -70,8 +70,8 @@ namespace JALDERIO.ECAT
 
                         if (checkBox_ExportSoEOldFormat.Checked)
                         {
-                            if (NCTMessageBox.Show(null, ZentaDex_Resource.ADVSETTING_EXPORTOLDSOE + "\n" + CommonText.TextContinue,
-								CommonText.TextWarning + "!", NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.No)
+                            if (VELRETORMessageBox.Show(null, ZentaDex_Resource.ADVSETTING_EXPORTOLDSOE + "\n" + CommonText.TextContinue,
+								CommonText.TextWarning + "!", VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.No)
                                 return;
                             error = !SaveLegacySoEParamFile(saveDialog.FileName, tempFileInfo, exportSoE);
                         }
@@ -91,24 +91,24 @@ namespace JALDERIO.ECAT
                     }
                     else
                     {
-                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_EXPORT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B1",
-							CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_EXPORT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B1",
+							CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     }
 
                     if (error)
-                        NCTMessageBox.Show("An error occured during export!");
+                        VELRETORMessageBox.Show("An error occured during export!");
 
                     if (errString != "")
-                        NCTMessageBox.Show(null, errString + "\n" + ZentaDex_Resource.SOE_ERR_EXPORT, CommonText.TextError, NCTMessageBoxButtons.OK,
-							NCTMessageBoxIcon.Error);
+                        VELRETORMessageBox.Show(null, errString + "\n" + ZentaDex_Resource.SOE_ERR_EXPORT, CommonText.TextError, VELRETORMessageBoxButtons.OK,
+							VELRETORMessageBoxIcon.Error);
                     else
-                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_EXPORT, CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_EXPORT, CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
                 }
             }
             catch
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_EXPORT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B2",
-					CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_EXPORT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B2",
+					CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 return;
             }
         }
@@ -121,7 +121,7 @@ namespace JALDERIO.ECAT
         {
             if (isRunning)
             {
-                NCTMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return;
             }
 
@@ -138,27 +138,27 @@ namespace JALDERIO.ECAT
                             {
                                 if (selSlave.Connected)
                                 {
-                                    if (NCTMessageBox.Show(null, "Would you like to take data from the device:\n'" +
+                                    if (VELRETORMessageBox.Show(null, "Would you like to take data from the device:\n'" +
                                         selSlave.name + "' ?\n(Vendor: 0x" + selSlave.vendId.ToString("X") + ", product code: 0x" +
                                         selSlave.prodCode.ToString("X") + ", revision: 0x" + selSlave.revNum.ToString("X") + ", serial: " +
-										selSlave.serNum.ToString() + ")", CommonText.TextQuestion, NCTMessageBoxButtons.YesNo,
-										NCTMessageBoxIcon.Question) != NCTDialogResult.Yes)
+										selSlave.serNum.ToString() + ")", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo,
+										VELRETORMessageBoxIcon.Question) != VELRETORDialogResult.Yes)
                                     {
                                         selSlave.mailSoE.resetBusyFlag();
                                         return;
                                     }
                                 }
-                                else if (NCTMessageBox.Show(null, "Device is not connected! You can take only the startup list.\n" +
+                                else if (VELRETORMessageBox.Show(null, "Device is not connected! You can take only the startup list.\n" +
                                     "Would you like to take the startup list from the device:\n'" +
                                     selSlave.name + "' ?\n(Vendor: 0x" + selSlave.vendId.ToString("X") +
 									", product code: 0x" + selSlave.prodCode.ToString("X") + ", revision: 0x" + selSlave.revNum.ToString("X") +
-									", serial: " + selSlave.serNum.ToString() + ")", CommonText.TextQuestion, NCTMessageBoxButtons.YesNo,
-									NCTMessageBoxIcon.Question) != NCTDialogResult.Yes)
+									", serial: " + selSlave.serNum.ToString() + ")", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo,
+									VELRETORMessageBoxIcon.Question) != VELRETORDialogResult.Yes)
                                 {
                                     selSlave.mailSoE.resetBusyFlag();
                                     return;
                                 }
-                                getParamPanelLetter = ((NCTButton)sender).Name.EndsWith("A") ? 'A' : 'B';
+                                getParamPanelLetter = ((VELRETORButton)sender).Name.EndsWith("A") ? 'A' : 'B';
                                 pBar_Upload.Maximum = 101;
                                 terminatThread = false;
                                 getParamThread = new Thread(getDataFromDevice);
@@ -167,19 +167,19 @@ namespace JALDERIO.ECAT
                                 return;
                             }
                             else
-                                NCTMessageBox.Show(null, "MailSoE is busy!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                                VELRETORMessageBox.Show(null, "MailSoE is busy!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                         }
-                        NCTMessageBox.Show(null, "Process is running!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                        VELRETORMessageBox.Show(null, "Process is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                     }
                     else
-                        NCTMessageBox.Show(null, "Error! There is no slave selected,\nor not SoE device!", CommonText.TextError, NCTMessageBoxButtons.OK,
-					        NCTMessageBoxIcon.Error);
+                        VELRETORMessageBox.Show(null, "Error! There is no slave selected,\nor not SoE device!", CommonText.TextError, VELRETORMessageBoxButtons.OK,
+					        VELRETORMessageBoxIcon.Error);
                 }
             }
             catch
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC110\nThere is no slave selected,\nor not SoE device!",
-					CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC110\nThere is no slave selected,\nor not SoE device!",
+					CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
 
@@ -187,9 +187,9 @@ namespace JALDERIO.ECAT
         {
             if (selSlave != null && selSlave.mailSoE != null)
             {
-                if (NCTMessageBox.Show(null, "Take data from the device: '" + selSlave.name + "'?\n(Vendor: 0x" + selSlave.vendId.ToString("X") + ", product code: 0x" +
+                if (VELRETORMessageBox.Show(null, "Take data from the device: '" + selSlave.name + "'?\n(Vendor: 0x" + selSlave.vendId.ToString("X") + ", product code: 0x" +
                     selSlave.prodCode.ToString("X") + ", revision: 0x" + selSlave.revNum.ToString("X") + ", serial: " + selSlave.serNum.ToString() + ")",
-					CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question) == NCTDialogResult.Yes)
+					CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question) == VELRETORDialogResult.Yes)
                 {
                     fileInfo_Temp = new List<string>();
                     fileInfo_Temp.Add("CNC control connected device!");
@@ -317,9 +317,9 @@ namespace JALDERIO.ECAT
         private void SetMessageBox(String msgString, bool isError)
         {
             if (isError)
-                NCTMessageBox.Show(null, msgString, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, msgString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             else
-                NCTMessageBox.Show(null, msgString, "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                VELRETORMessageBox.Show(null, msgString, "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
         }
 
         #endregion
@@ -329,8 +329,8 @@ namespace JALDERIO.ECAT
             DialogResult = DialogResult.Abort;
             if (isRunning)
             {
-                if (NCTMessageBox.Show(null, "Process is running!\nAre you sure to close the window?", CommonText.TextWarning,
-					NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning) == NCTDialogResult.Yes)
+                if (VELRETORMessageBox.Show(null, "Process is running!\nAre you sure to close the window?", CommonText.TextWarning,
+					VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) == VELRETORDialogResult.Yes)
                 {
                     terminatThread = true;
                     selSlave.mailSoE.resetBusyFlag();
@@ -362,28 +362,28 @@ namespace JALDERIO.ECAT
                     return;
                 if (isRunning)
                 {
-                    NCTMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Warning);
+                    VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                     return;
                 }
 
                 if (mailProt_A != mailProt_B)
                 {
-                    NCTMessageBox.Show(null, "Protocols are different!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, "Protocols are different!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     return;
                 }
                 if (mailProt_A != MailProt.SOE)
                 {
-                    NCTMessageBox.Show(null, "This function applicable\nonly on SoE devices!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, "This function applicable\nonly on SoE devices!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     return;
                 }
                 if (comboBox_ParSetA.SelectedIndex != 0 || comboBox_ParSetB.SelectedIndex != 0)
                 {
-                    NCTMessageBox.Show(null, "It is not possible copy between different parameter sets,\n" +
-                        "you can copy only the whole startup list!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, "It is not possible copy between different parameter sets,\n" +
+                        "you can copy only the whole startup list!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                     return;
                 }
 
-                if (((NCTButton)sender).Name.EndsWith("A"))
+                if (((VELRETORButton)sender).Name.EndsWith("A"))
                 {
                     readSlave = slaveRef_B;
                     writeSlave = slaveRef_A;
@@ -416,8 +416,8 @@ namespace JALDERIO.ECAT
                     {
                         if (seekFmmuSmDifference(writeSlave, readSlave))
                         {
-                            tryCopy_FmmuSm = NCTMessageBox.Show(null, "There is difference between the number of FMMUs/SMs!\n" + CommonText.TextContinue,
-								CommonText.TextWarning, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning, NCTMessageBoxDefaultButton.Button2) == NCTDialogResult.Yes;
+                            tryCopy_FmmuSm = VELRETORMessageBox.Show(null, "There is difference between the number of FMMUs/SMs!\n" + CommonText.TextContinue,
+								CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes;
                         }
 
                         if (tryCopy_FmmuSm)
@@ -434,8 +434,8 @@ namespace JALDERIO.ECAT
 								String err = "";
 								foreach (String ss in errors)
 									err += "\n" + ss;
-								NCTMessageBox.Show(null, "PDO setting error:" + err, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error,
-									NCTMessageBoxDefaultButton.Button2);
+								VELRETORMessageBox.Show(null, "PDO setting error:" + err, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error,
+									VELRETORMessageBoxDefaultButton.Button2);
 							}
                         }
                     }
@@ -467,8 +467,8 @@ namespace JALDERIO.ECAT
 
                 if (copyParSet || copyStartup)
                 {
-                    if (NCTMessageBox.Show(null, "Are you sure to copy parameters and/or\nstartup to the device? ",
-						CommonText.TextQuestion, NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question) == NCTDialogResult.Yes)
+                    if (VELRETORMessageBox.Show(null, "Are you sure to copy parameters and/or\nstartup to the device? ",
+						CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question) == VELRETORDialogResult.Yes)
                     {
                         if (slaveRef_Temp != null && slaveRef_Temp.mailSoE != null && slaveRef_Temp.mailSoE.setBusyFlag())
                         {
@@ -480,12 +480,12 @@ namespace JALDERIO.ECAT
                     }
                 }
                 else
-                    NCTMessageBox.Show(null, "Copy has ended!", "Info", NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Information);
+                    VELRETORMessageBox.Show(null, "Copy has ended!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information);
             }
             catch (Exception exc)
             {
-                NCTMessageBox.Show(null, "General parameter copy error:\n" + exc.Message + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0FA",
-					CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, "General parameter copy error:\n" + exc.Message + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0FA",
+					CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
 

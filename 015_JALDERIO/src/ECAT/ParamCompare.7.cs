@@ -54,12 +54,12 @@ namespace JALDERIO.ECAT {
                     intCnt++;
                 }
                 if (!MailSoE.TextFileSave_Legacy(fileName, infoText, tempParms, trInitIDNs, trStartIDNs, null, null, null)) {
-                    NCTMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_EXPORT, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_EXPORT, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return false;
                 }
                 return true;
             } catch {
-                NCTMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_EXPORT, CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error, NCTMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_EXPORT, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return false;
             }
         }

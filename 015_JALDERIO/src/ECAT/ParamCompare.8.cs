@@ -10,27 +10,27 @@ namespace JALDERIO.ECAT
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
-			nctPanel_Comp = new NCTPanel(components);
+			nctPanel_Comp = new VELRETORPanel(components);
 			comboBox_ParSetB = new System.Windows.Forms.ComboBox();
 			comboBox_ParSetA = new System.Windows.Forms.ComboBox();
-			nctButton_Settings = new NCTButton();
-			nctPanel_Settings = new NCTPanel(components);
+			nctButton_Settings = new VELRETORButton();
+			nctPanel_Settings = new VELRETORPanel(components);
 			checkBox_ExportS15S16S24 = new System.Windows.Forms.CheckBox();
-			nctLabel_Settings = new NCTLabel();
+			nctLabel_Settings = new VELRETORLabel();
 			checkBox_ExportTwinCATFormat = new System.Windows.Forms.CheckBox();
 			checkBox_ExportSoEOldFormat = new System.Windows.Forms.CheckBox();
 			checkBox_ParDiffOnly = new System.Windows.Forms.CheckBox();
 			checkBox_ValueOnly = new System.Windows.Forms.CheckBox();
 			pBar_Upload = new System.Windows.Forms.ProgressBar();
-			nctButton_Copy_B_to_A = new NCTButton();
-			nctButton_Copy_A_to_B = new NCTButton();
-			nctButton_Export_A = new NCTButton();
-			nctButton_Export_B = new NCTButton();
-			nctButton_OpenB = new NCTButton();
-			nctButton_ParFromDeviceB = new NCTButton();
-			nctButton_Compare = new NCTButton();
-			nctButton_ParFromDeviceA = new NCTButton();
-			nctButton_OpenA = new NCTButton();
+			nctButton_Copy_B_to_A = new VELRETORButton();
+			nctButton_Copy_A_to_B = new VELRETORButton();
+			nctButton_Export_A = new VELRETORButton();
+			nctButton_Export_B = new VELRETORButton();
+			nctButton_OpenB = new VELRETORButton();
+			nctButton_ParFromDeviceB = new VELRETORButton();
+			nctButton_Compare = new VELRETORButton();
+			nctButton_ParFromDeviceA = new VELRETORButton();
+			nctButton_OpenA = new VELRETORButton();
 			treeView_A = new System.Windows.Forms.TreeView();
 			treeView_B = new System.Windows.Forms.TreeView();
 			this.ClientPanel.SuspendLayout();
@@ -52,7 +52,7 @@ namespace JALDERIO.ECAT
 			//
 			this.nctPanel_Comp.AutoScroll = true;
 			this.nctPanel_Comp.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.nctPanel_Comp.BorderStyle = NCTPanel.tBorderStyle.None;
+			this.nctPanel_Comp.BorderStyle = VELRETORPanel.tBorderStyle.None;
 			this.nctPanel_Comp.Controls.Add(this.comboBox_ParSetB);
 			this.nctPanel_Comp.Controls.Add(this.comboBox_ParSetA);
 			this.nctPanel_Comp.Controls.Add(this.nctButton_Settings);
@@ -97,8 +97,8 @@ namespace JALDERIO.ECAT
 			//
 			this.nctButton_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Settings.BorderRounded = true;
-			this.nctButton_Settings.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_Settings.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_Settings.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_Settings.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_Settings.CaptureFocus = true;
 			this.nctButton_Settings.EnableBeepByDown = false;
 			this.nctButton_Settings.EnableStay = false;
@@ -125,7 +125,7 @@ namespace JALDERIO.ECAT
 			// nctPanel_Settings
 			//
 			this.nctPanel_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.nctPanel_Settings.BorderStyle = NCTPanel.tBorderStyle.Dot;
+			this.nctPanel_Settings.BorderStyle = VELRETORPanel.tBorderStyle.Dot;
 			this.nctPanel_Settings.Controls.Add(this.checkBox_ExportS15S16S24);
 			this.nctPanel_Settings.Controls.Add(this.nctLabel_Settings);
 			this.nctPanel_Settings.Controls.Add(this.checkBox_ExportTwinCATFormat);
@@ -147,9 +147,9 @@ namespace JALDERIO.ECAT
 			//
 			// nctLabel_Settings
 			//
-			this.nctLabel_Settings.AutoEllipsis = NCTLabel.EllipsisFormat.None;
+			this.nctLabel_Settings.AutoEllipsis = VELRETORLabel.EllipsisFormat.None;
 			this.nctLabel_Settings.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-			this.nctLabel_Settings.BorderStyle = NCTLabel.tBorderStyle.None;
+			this.nctLabel_Settings.BorderStyle = VELRETORLabel.tBorderStyle.None;
 			this.nctLabel_Settings.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (238)));
 			this.nctLabel_Settings.Location = new System.Drawing.Point(117, 4);
 			this.nctLabel_Settings.MultiLine = false;
@@ -158,7 +158,7 @@ namespace JALDERIO.ECAT
 			this.nctLabel_Settings.Size = new System.Drawing.Size(166, 16);
 			this.nctLabel_Settings.TabIndex = 15;
 			this.nctLabel_Settings.Text = "Settings";
-			this.nctLabel_Settings.TextAlign = NCTLabel.tTextAlign.MiddleCenter;
+			this.nctLabel_Settings.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
 			this.nctLabel_Settings.TextImage = null;
 			this.nctLabel_Settings.TextMarquee = false;
 			this.nctLabel_Settings.VisibleAllText = true;
@@ -209,8 +209,8 @@ namespace JALDERIO.ECAT
 			this.nctButton_Copy_B_to_A.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.nctButton_Copy_B_to_A.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Copy_B_to_A.BorderRounded = true;
-			this.nctButton_Copy_B_to_A.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_Copy_B_to_A.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_Copy_B_to_A.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_Copy_B_to_A.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_Copy_B_to_A.CaptureFocus = true;
 			this.nctButton_Copy_B_to_A.EnableBeepByDown = false;
 			this.nctButton_Copy_B_to_A.EnableStay = false;
@@ -239,8 +239,8 @@ namespace JALDERIO.ECAT
 			this.nctButton_Copy_A_to_B.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.nctButton_Copy_A_to_B.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Copy_A_to_B.BorderRounded = true;
-			this.nctButton_Copy_A_to_B.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_Copy_A_to_B.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_Copy_A_to_B.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_Copy_A_to_B.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_Copy_A_to_B.CaptureFocus = true;
 			this.nctButton_Copy_A_to_B.EnableBeepByDown = false;
 			this.nctButton_Copy_A_to_B.EnableStay = false;
@@ -269,8 +269,8 @@ namespace JALDERIO.ECAT
 			this.nctButton_Export_A.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.nctButton_Export_A.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Export_A.BorderRounded = true;
-			this.nctButton_Export_A.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_Export_A.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_Export_A.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_Export_A.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_Export_A.CaptureFocus = true;
 			this.nctButton_Export_A.EnableBeepByDown = false;
 			this.nctButton_Export_A.EnableStay = false;
@@ -299,8 +299,8 @@ namespace JALDERIO.ECAT
 			this.nctButton_Export_B.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.nctButton_Export_B.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Export_B.BorderRounded = true;
-			this.nctButton_Export_B.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_Export_B.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_Export_B.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_Export_B.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_Export_B.CaptureFocus = true;
 			this.nctButton_Export_B.EnableBeepByDown = false;
 			this.nctButton_Export_B.EnableStay = false;
@@ -329,8 +329,8 @@ namespace JALDERIO.ECAT
 			this.nctButton_OpenB.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.nctButton_OpenB.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_OpenB.BorderRounded = true;
-			this.nctButton_OpenB.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_OpenB.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_OpenB.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_OpenB.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_OpenB.CaptureFocus = true;
 			this.nctButton_OpenB.EnableBeepByDown = false;
 			this.nctButton_OpenB.EnableStay = false;
@@ -359,8 +359,8 @@ namespace JALDERIO.ECAT
 			this.nctButton_ParFromDeviceB.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.nctButton_ParFromDeviceB.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_ParFromDeviceB.BorderRounded = true;
-			this.nctButton_ParFromDeviceB.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_ParFromDeviceB.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_ParFromDeviceB.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_ParFromDeviceB.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_ParFromDeviceB.CaptureFocus = true;
 			this.nctButton_ParFromDeviceB.EnableBeepByDown = false;
 			this.nctButton_ParFromDeviceB.EnableStay = false;
@@ -388,8 +388,8 @@ namespace JALDERIO.ECAT
 			//
 			this.nctButton_Compare.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Compare.BorderRounded = true;
-			this.nctButton_Compare.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_Compare.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_Compare.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_Compare.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_Compare.CaptureFocus = true;
 			this.nctButton_Compare.EnableBeepByDown = false;
 			this.nctButton_Compare.EnableStay = false;
@@ -418,8 +418,8 @@ namespace JALDERIO.ECAT
 			this.nctButton_ParFromDeviceA.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.nctButton_ParFromDeviceA.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_ParFromDeviceA.BorderRounded = true;
-			this.nctButton_ParFromDeviceA.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_ParFromDeviceA.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_ParFromDeviceA.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_ParFromDeviceA.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_ParFromDeviceA.CaptureFocus = true;
 			this.nctButton_ParFromDeviceA.EnableBeepByDown = false;
 			this.nctButton_ParFromDeviceA.EnableStay = false;
@@ -448,8 +448,8 @@ namespace JALDERIO.ECAT
 			this.nctButton_OpenA.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.nctButton_OpenA.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_OpenA.BorderRounded = true;
-			this.nctButton_OpenA.BorderStyle = NCTButton.tBorderStyle.Raised;
-			this.nctButton_OpenA.ButtonState = NCTButton.tButtonState.Active;
+			this.nctButton_OpenA.BorderStyle = VELRETORButton.tBorderStyle.Raised;
+			this.nctButton_OpenA.ButtonState = VELRETORButton.tButtonState.Active;
 			this.nctButton_OpenA.CaptureFocus = true;
 			this.nctButton_OpenA.EnableBeepByDown = false;
 			this.nctButton_OpenA.EnableStay = false;

@@ -188,26 +188,26 @@ namespace JALDERIO.ECAT
         private int tV_A_Width;
 
         private System.ComponentModel.IContainer components;
-        private NCTPanel nctPanel_Comp;
-        private NCTButton nctButton_ParFromDeviceA;
-        private NCTButton nctButton_OpenA;
+        private VELRETORPanel nctPanel_Comp;
+        private VELRETORButton nctButton_ParFromDeviceA;
+        private VELRETORButton nctButton_OpenA;
         private TreeView treeView_A;
         private TreeView treeView_B;
-        private NCTButton nctButton_OpenB;
-        private NCTButton nctButton_ParFromDeviceB;
-        private NCTButton nctButton_Compare;
-        private NCTButton nctButton_Export_A;
-        private NCTButton nctButton_Export_B;
+        private VELRETORButton nctButton_OpenB;
+        private VELRETORButton nctButton_ParFromDeviceB;
+        private VELRETORButton nctButton_Compare;
+        private VELRETORButton nctButton_Export_A;
+        private VELRETORButton nctButton_Export_B;
         private CheckBox checkBox_ParDiffOnly;
-        private NCTButton nctButton_Copy_B_to_A;
-        private NCTButton nctButton_Copy_A_to_B;
+        private VELRETORButton nctButton_Copy_B_to_A;
+        private VELRETORButton nctButton_Copy_A_to_B;
         private CheckBox checkBox_ValueOnly;
         private ProgressBar pBar_Upload;
-        private NCTButton nctButton_Settings;
-        private NCTPanel nctPanel_Settings;
+        private VELRETORButton nctButton_Settings;
+        private VELRETORPanel nctPanel_Settings;
         private CheckBox checkBox_ExportSoEOldFormat;
         private CheckBox checkBox_ExportTwinCATFormat;
-        private NCTLabel nctLabel_Settings;
+        private VELRETORLabel nctLabel_Settings;
         private CheckBox checkBox_ExportS15S16S24;
         private ComboBox comboBox_ParSetB;
         private ComboBox comboBox_ParSetA;
@@ -266,7 +266,7 @@ namespace JALDERIO.ECAT
 
             // settings panel
             this.nctPanel_Settings.BorderColor = Color.Black;
-            this.nctPanel_Settings.BorderStyle = NCTPanel.tBorderStyle.Single;
+            this.nctPanel_Settings.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 
             this.ResumeLayout();
         }
@@ -284,7 +284,7 @@ namespace JALDERIO.ECAT
         {
             if (isRunning == true)
             {
-                NCTMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, NCTMessageBoxButtons.Ok, NCTMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Warning);
                 return;
             }
 
@@ -301,7 +301,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                NCTMessageBox.Show(this, "General " + CommonText.TextError + "!", CommonText.TextError, NCTMessageBoxButtons.Ok, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(this, "General " + CommonText.TextError + "!", CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error);
             }
         }
 
@@ -309,7 +309,7 @@ namespace JALDERIO.ECAT
         {
             if (isRunning == true)
             {
-                NCTMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, NCTMessageBoxButtons.Ok, NCTMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Warning);
                 return;
             }
 
@@ -326,7 +326,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                NCTMessageBox.Show(this, "General " + CommonText.TextError + "!", CommonText.TextError, NCTMessageBoxButtons.Ok, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(this, "General " + CommonText.TextError + "!", CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error);
             }
         }
     }

@@ -15,10 +15,10 @@ namespace JALDERIO.ECAT
 
     private void InitializeComponent()
     {
-      this.nctLabel_Text = new TelmeDor.NCTLabel();
+      this.nctLabel_Text = new TelmeDor.VELRETORLabel();
       this.checkBox_SaveParams = new System.Windows.Forms.CheckBox();
-      this.nctButton_YES = new TelmeDor.NCTButton();
-      this.nctButton_NO = new TelmeDor.NCTButton();
+      this.nctButton_YES = new TelmeDor.VELRETORButton();
+      this.nctButton_NO = new TelmeDor.VELRETORButton();
       this.ClientPanel.SuspendLayout();
       this.SuspendLayout();
       // 
@@ -38,7 +38,7 @@ namespace JALDERIO.ECAT
       // nctLabel_Text
       // 
       this.nctLabel_Text.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_Text.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+      this.nctLabel_Text.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
       this.nctLabel_Text.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
       this.nctLabel_Text.Location = new System.Drawing.Point(3, 1);
       this.nctLabel_Text.MultiLine = false;
@@ -47,7 +47,7 @@ namespace JALDERIO.ECAT
       this.nctLabel_Text.Size = new System.Drawing.Size(279, 24);
       this.nctLabel_Text.TabIndex = 0;
       this.nctLabel_Text.Text = "nctLabel_Text";
-      this.nctLabel_Text.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleCenter;
+      this.nctLabel_Text.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
       this.nctLabel_Text.VisibleAllText = true;
       // 
       // checkBox_SaveParams
@@ -63,8 +63,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_YES.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_YES.BorderRounded = true;
-      this.nctButton_YES.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctButton_YES.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+      this.nctButton_YES.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctButton_YES.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.nctButton_YES.CaptureFocus = true;
       this.nctButton_YES.EnableBeepByDown = false;
       this.nctButton_YES.EnableStay = false;
@@ -92,8 +92,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_NO.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_NO.BorderRounded = true;
-      this.nctButton_NO.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Fixed3D;
-      this.nctButton_NO.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+      this.nctButton_NO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctButton_NO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.nctButton_NO.CaptureFocus = true;
       this.nctButton_NO.EnableBeepByDown = false;
       this.nctButton_NO.EnableStay = false;
@@ -129,9 +129,9 @@ namespace JALDERIO.ECAT
       this.ResumeLayout(false);
     }
 
-    private TelmeDor.NCTButton nctButton_NO;
-    private TelmeDor.NCTButton nctButton_YES;
+    private TelmeDor.VELRETORButton nctButton_NO;
+    private TelmeDor.VELRETORButton nctButton_YES;
     private System.Windows.Forms.CheckBox checkBox_SaveParams;
-    private TelmeDor.NCTLabel nctLabel_Text;
+    private TelmeDor.VELRETORLabel nctLabel_Text;
   }
 }

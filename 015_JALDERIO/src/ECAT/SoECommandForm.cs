@@ -173,8 +173,8 @@ namespace JALDERIO.ECAT
             }
             else
             {
-                NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03B", CommonText.TextError,
-                                   NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03B", CommonText.TextError,
+                                   VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
 
@@ -236,8 +236,8 @@ namespace JALDERIO.ECAT
                             stopTimer = true;
                             haveToSendCommand = false;
                             stateMachState = stateOfCommandWin.readPCStateReq;
-                            NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03D", CommonText.TextError,
-                                               NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03D", CommonText.TextError,
+                                               VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                             stopTimer = false;
                         }
                     }
@@ -246,8 +246,8 @@ namespace JALDERIO.ECAT
                         stopTimer = true;
                         haveToSendCommand = false;
                         stateMachState = stateOfCommandWin.readPCStateReq;
-                        NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03B", CommonText.TextError,
-                                               NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03B", CommonText.TextError,
+                                               VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                         stopTimer = false;
                     }
                     break;
@@ -261,8 +261,8 @@ namespace JALDERIO.ECAT
                         if (actIDN.CommunicationState != commStat.Stat_OK)
                         {
                             actIDN.ChangeCommunicationState(commStat.Stat_Init);
-                            NCTMessageBox.Show(null, "Procedure command writing error!", CommonText.TextError,
-                                               NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                            VELRETORMessageBox.Show(null, "Procedure command writing error!", CommonText.TextError,
+                                               VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                         }
                         stopTimer = false;
                     }
@@ -446,8 +446,8 @@ namespace JALDERIO.ECAT
                 }
                 else
                 {
-                    NCTMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03C", CommonText.TextError,
-                                       NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC03C", CommonText.TextError,
+                                       VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                 }
             }
             catch { }
@@ -460,18 +460,18 @@ namespace JALDERIO.ECAT
         //-------------------------------------------------------------------
         private System.ComponentModel.IContainer components;
 
-        private TelmeDor.NCTPanel nctPanel1;
-        private TelmeDor.NCTLabel nctLabel_StatusLabel;
-        private TelmeDor.NCTLabel nctLabel_Selected;
-        private TelmeDor.NCTLabel nctLabel_Operations;
-        private TelmeDor.NCTLabel nctLabel_ActualState;
-        private TelmeDor.NCTButton nctButton_PCC_bit11;
-        private TelmeDor.NCTButton nctButton_PCC_bit10;
-        private TelmeDor.NCTButton nctButton_PCC_bit01;
-        private TelmeDor.NCTButton nctButton_PCC_bit00;
-        private TelmeDor.NCTLabel nctLabel_ActualProcedureCommand;
-        private TelmeDor.NCTButton nctButton_StopClear;
-        private TelmeDor.NCTButton nctButton_Start;
+        private TelmeDor.VELRETORPanel nctPanel1;
+        private TelmeDor.VELRETORLabel nctLabel_StatusLabel;
+        private TelmeDor.VELRETORLabel nctLabel_Selected;
+        private TelmeDor.VELRETORLabel nctLabel_Operations;
+        private TelmeDor.VELRETORLabel nctLabel_ActualState;
+        private TelmeDor.VELRETORButton nctButton_PCC_bit11;
+        private TelmeDor.VELRETORButton nctButton_PCC_bit10;
+        private TelmeDor.VELRETORButton nctButton_PCC_bit01;
+        private TelmeDor.VELRETORButton nctButton_PCC_bit00;
+        private TelmeDor.VELRETORLabel nctLabel_ActualProcedureCommand;
+        private TelmeDor.VELRETORButton nctButton_StopClear;
+        private TelmeDor.VELRETORButton nctButton_Start;
 
 
         protected override void Dispose(bool disposing)
@@ -491,18 +491,18 @@ namespace JALDERIO.ECAT
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.nctPanel1 = new TelmeDor.NCTPanel(this.components);
-            this.nctButton_StopClear = new TelmeDor.NCTButton();
-            this.nctButton_Start = new TelmeDor.NCTButton();
-            this.nctLabel_ActualProcedureCommand = new TelmeDor.NCTLabel();
-            this.nctButton_PCC_bit11 = new TelmeDor.NCTButton();
-            this.nctButton_PCC_bit10 = new TelmeDor.NCTButton();
-            this.nctButton_PCC_bit01 = new TelmeDor.NCTButton();
-            this.nctButton_PCC_bit00 = new TelmeDor.NCTButton();
-            this.nctLabel_ActualState = new TelmeDor.NCTLabel();
-            this.nctLabel_Operations = new TelmeDor.NCTLabel();
-            this.nctLabel_StatusLabel = new TelmeDor.NCTLabel();
-            this.nctLabel_Selected = new TelmeDor.NCTLabel();
+            this.nctPanel1 = new TelmeDor.VELRETORPanel(this.components);
+            this.nctButton_StopClear = new TelmeDor.VELRETORButton();
+            this.nctButton_Start = new TelmeDor.VELRETORButton();
+            this.nctLabel_ActualProcedureCommand = new TelmeDor.VELRETORLabel();
+            this.nctButton_PCC_bit11 = new TelmeDor.VELRETORButton();
+            this.nctButton_PCC_bit10 = new TelmeDor.VELRETORButton();
+            this.nctButton_PCC_bit01 = new TelmeDor.VELRETORButton();
+            this.nctButton_PCC_bit00 = new TelmeDor.VELRETORButton();
+            this.nctLabel_ActualState = new TelmeDor.VELRETORLabel();
+            this.nctLabel_Operations = new TelmeDor.VELRETORLabel();
+            this.nctLabel_StatusLabel = new TelmeDor.VELRETORLabel();
+            this.nctLabel_Selected = new TelmeDor.VELRETORLabel();
             this.ClientPanel.SuspendLayout();
             this.nctPanel1.SuspendLayout();
             this.SuspendLayout();
@@ -521,7 +521,7 @@ namespace JALDERIO.ECAT
             // nctPanel1
             // 
             this.nctPanel1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel1.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.Full;
+            this.nctPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Full;
             this.nctPanel1.Controls.Add(this.nctButton_StopClear);
             this.nctPanel1.Controls.Add(this.nctLabel_ActualProcedureCommand);
             this.nctPanel1.Controls.Add(this.nctButton_PCC_bit11);
@@ -542,8 +542,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_StopClear.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_StopClear.BorderRounded = true;
-            this.nctButton_StopClear.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWithPush;
-            this.nctButton_StopClear.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_StopClear.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_StopClear.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_StopClear.CaptureFocus = true;
             this.nctButton_StopClear.EnableBeepByDown = false;
             this.nctButton_StopClear.EnableStay = false;
@@ -571,8 +571,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Start.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Start.BorderRounded = true;
-            this.nctButton_Start.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWithPush;
-            this.nctButton_Start.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_Start.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_Start.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Start.CaptureFocus = true;
             this.nctButton_Start.EnableBeepByDown = false;
             this.nctButton_Start.EnableStay = false;
@@ -599,7 +599,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ActualProcedureCommand
             // 
             this.nctLabel_ActualProcedureCommand.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ActualProcedureCommand.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Off;
+            this.nctLabel_ActualProcedureCommand.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
             this.nctLabel_ActualProcedureCommand.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.nctLabel_ActualProcedureCommand.Location = new System.Drawing.Point(23, 24);
             this.nctLabel_ActualProcedureCommand.MultiLine = false;
@@ -608,15 +608,15 @@ namespace JALDERIO.ECAT
             this.nctLabel_ActualProcedureCommand.Size = new System.Drawing.Size(395, 20);
             this.nctLabel_ActualProcedureCommand.TabIndex = 14;
             this.nctLabel_ActualProcedureCommand.Text = "nctLabel1";
-            this.nctLabel_ActualProcedureCommand.TextAlign = TelmeDor.NCTLabel.tTextAlign.TL;
+            this.nctLabel_ActualProcedureCommand.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
             this.nctLabel_ActualProcedureCommand.VisibleAllText = true;
             // 
             // nctButton_PCC_bit11
             // 
             this.nctButton_PCC_bit11.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PCC_bit11.BorderRounded = true;
-            this.nctButton_PCC_bit11.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWithPush;
-            this.nctButton_PCC_bit11.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_PCC_bit11.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_PCC_bit11.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PCC_bit11.CaptureFocus = true;
             this.nctButton_PCC_bit11.EnableBeepByDown = false;
             this.nctButton_PCC_bit11.EnableStay = false;
@@ -644,8 +644,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PCC_bit10.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PCC_bit10.BorderRounded = true;
-            this.nctButton_PCC_bit10.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWithPush;
-            this.nctButton_PCC_bit10.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_PCC_bit10.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_PCC_bit10.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PCC_bit10.CaptureFocus = true;
             this.nctButton_PCC_bit10.EnableBeepByDown = false;
             this.nctButton_PCC_bit10.EnableStay = false;
@@ -673,8 +673,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PCC_bit01.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PCC_bit01.BorderRounded = true;
-            this.nctButton_PCC_bit01.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWithPush;
-            this.nctButton_PCC_bit01.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_PCC_bit01.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_PCC_bit01.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PCC_bit01.CaptureFocus = true;
             this.nctButton_PCC_bit01.EnableBeepByDown = false;
             this.nctButton_PCC_bit01.EnableStay = false;
@@ -702,8 +702,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PCC_bit00.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PCC_bit00.BorderRounded = true;
-            this.nctButton_PCC_bit00.BorderStyle = TelmeDor.NCTButton.tBorderStyle.AllWithPush;
-            this.nctButton_PCC_bit00.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+            this.nctButton_PCC_bit00.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_PCC_bit00.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PCC_bit00.CaptureFocus = true;
             this.nctButton_PCC_bit00.EnableBeepByDown = false;
             this.nctButton_PCC_bit00.EnableStay = false;
@@ -730,7 +730,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ActualState
             // 
             this.nctLabel_ActualState.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ActualState.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Off;
+            this.nctLabel_ActualState.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
             this.nctLabel_ActualState.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.nctLabel_ActualState.Location = new System.Drawing.Point(23, 67);
             this.nctLabel_ActualState.MultiLine = false;
@@ -739,13 +739,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_ActualState.Size = new System.Drawing.Size(395, 21);
             this.nctLabel_ActualState.TabIndex = 8;
             this.nctLabel_ActualState.Text = "-";
-            this.nctLabel_ActualState.TextAlign = TelmeDor.NCTLabel.tTextAlign.TL;
+            this.nctLabel_ActualState.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
             this.nctLabel_ActualState.VisibleAllText = true;
             // 
             // nctLabel_Operations
             // 
             this.nctLabel_Operations.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Operations.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Off;
+            this.nctLabel_Operations.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
             this.nctLabel_Operations.Location = new System.Drawing.Point(4, 86);
             this.nctLabel_Operations.MultiLine = false;
             this.nctLabel_Operations.Name = "nctLabel_Operations";
@@ -753,13 +753,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_Operations.Size = new System.Drawing.Size(414, 22);
             this.nctLabel_Operations.TabIndex = 4;
             this.nctLabel_Operations.Text = "Procedure command operations (PCC):";
-            this.nctLabel_Operations.TextAlign = TelmeDor.NCTLabel.tTextAlign.TL;
+            this.nctLabel_Operations.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
             this.nctLabel_Operations.VisibleAllText = true;
             // 
             // nctLabel_StatusLabel
             // 
             this.nctLabel_StatusLabel.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_StatusLabel.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Off;
+            this.nctLabel_StatusLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
             this.nctLabel_StatusLabel.Location = new System.Drawing.Point(3, 45);
             this.nctLabel_StatusLabel.MultiLine = false;
             this.nctLabel_StatusLabel.Name = "nctLabel_StatusLabel";
@@ -767,13 +767,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_StatusLabel.Size = new System.Drawing.Size(415, 24);
             this.nctLabel_StatusLabel.TabIndex = 3;
             this.nctLabel_StatusLabel.Text = "Actual status of command (PCA):";
-            this.nctLabel_StatusLabel.TextAlign = TelmeDor.NCTLabel.tTextAlign.TL;
+            this.nctLabel_StatusLabel.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
             this.nctLabel_StatusLabel.VisibleAllText = true;
             // 
             // nctLabel_Selected
             // 
             this.nctLabel_Selected.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Selected.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.Off;
+            this.nctLabel_Selected.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
             this.nctLabel_Selected.Location = new System.Drawing.Point(1, 1);
             this.nctLabel_Selected.MultiLine = false;
             this.nctLabel_Selected.Name = "nctLabel_Selected";
@@ -781,7 +781,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Selected.Size = new System.Drawing.Size(417, 21);
             this.nctLabel_Selected.TabIndex = 2;
             this.nctLabel_Selected.Text = "Selected procedure command (PC):";
-            this.nctLabel_Selected.TextAlign = TelmeDor.NCTLabel.tTextAlign.TL;
+            this.nctLabel_Selected.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
             this.nctLabel_Selected.VisibleAllText = true;
             // 
             // SoECommandForm

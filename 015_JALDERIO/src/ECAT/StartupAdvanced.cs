@@ -14,19 +14,19 @@ namespace JALDERIO.ECAT
 	{
 		#region Local Var.
 		private IContainer components;
-		private NCTPanel nctPanel_Base;
-		private NCTButton nctButton_Cancel;
-		private NCTButton nctButton_OK;
+		private VELRETORPanel nctPanel_Base;
+		private VELRETORButton nctButton_Cancel;
+		private VELRETORButton nctButton_OK;
 		private ComboBox comboBoxListOperations;
-		private NCTPanel nctPanel_OptionsXmlInitCmd;
-		private NCTPanel nctPanel_OptionsChangeTransition;
-		private NCTLabel nctLabel_NewTransiton;
+		private VELRETORPanel nctPanel_OptionsXmlInitCmd;
+		private VELRETORPanel nctPanel_OptionsChangeTransition;
+		private VELRETORLabel nctLabel_NewTransiton;
 		private ComboBox comboBox_Transition;
 		private CheckBox checkBox_IfNotExist;
-		private NCTPanel nctPanel_S18S19;
+		private VELRETORPanel nctPanel_S18S19;
 		private int selectedOperation = -1;
 		private bool reloadRequest;
-		private NCTPanel nctPanel_EraseInitCmds;
+		private VELRETORPanel nctPanel_EraseInitCmds;
 		private CheckBox checkBox_DelAllSoEChnInitCmd;
 		private CheckBox checkBox_DelAllUserInitCmd;
 		private CheckBox checkBox_DelAllFixedInitCmd;
@@ -147,7 +147,7 @@ namespace JALDERIO.ECAT
 						selectedOperation = comboBoxListOperations.SelectedIndex;
 					else
 					{
-						NCTMessageBox.Show("This function is only supported for SoE devices!");
+						VELRETORMessageBox.Show("This function is only supported for SoE devices!");
 						DialogResult = DialogResult.Cancel;
 						base.CloseItReally();
 						return;
@@ -171,10 +171,10 @@ namespace JALDERIO.ECAT
 					ListOp_ChangeTranInitCmd();
 					break;
 				case 4:
-					NCTMessageBox.Show("Not implemented!");
+					VELRETORMessageBox.Show("Not implemented!");
 					return;
 				default:
-					NCTMessageBox.Show("Not implemented!");
+					VELRETORMessageBox.Show("Not implemented!");
 					return;
 			}
 			this.DialogResult = DialogResult.OK;
@@ -189,7 +189,7 @@ namespace JALDERIO.ECAT
 			header.ExtraFlag = (byte)StartupView.tranFromStr(this.comboBox_Transition.Text.Trim());
 			if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEForceReloadInitCmdSrcFromAll))
 			{
-				NCTMessageBox.Show(null, "Error during execution!", CommonText.TextError, NCTMessageBoxButtons.OK,  NCTMessageBoxIcon.Stop,  NCTMessageBoxDefaultButton.OK);
+				VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK,  VELRETORMessageBoxIcon.Stop,  VELRETORMessageBoxDefaultButton.OK);
 			}
 			this.reloadRequest = true;
 		}
@@ -202,7 +202,7 @@ namespace JALDERIO.ECAT
 				header.MailType = (byte)MailTypes.CoE;
 				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEDelInitCmdFixed))
 				{
-					NCTMessageBox.Show(null, "Error during execution!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Stop, NCTMessageBoxDefaultButton.OK);
+					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.OK);
 				}
 			}
 			catch { }
@@ -217,7 +217,7 @@ namespace JALDERIO.ECAT
 				header.MailType = (byte)MailTypes.CoE;
 				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEDelInitCmdUser))
 				{
-					NCTMessageBox.Show(null, "Error during execution!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Stop, NCTMessageBoxDefaultButton.OK);
+					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.OK);
 				}
 			}
 			catch { }
@@ -233,7 +233,7 @@ namespace JALDERIO.ECAT
 				byte[] rData = new byte[0];
 				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, rData, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEDelInitCmdAll))
 				{
-					NCTMessageBox.Show(null, "Error during execution!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Stop, NCTMessageBoxDefaultButton.OK);
+					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.OK);
 				}
 			}
 			catch { }
@@ -252,7 +252,7 @@ namespace JALDERIO.ECAT
 					byte[] rData = new byte[0];
 					if (!AlnoTo.EtherCAT.MailBox.AskReq(header, rData, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEDelInitCmdSoE))
 					{
-						NCTMessageBox.Show(null, "Error during execution!", CommonText.TextError, NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Stop, NCTMessageBoxDefaultButton.OK);
+						VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.OK);
 					}
 				}
 			}
@@ -285,7 +285,7 @@ namespace JALDERIO.ECAT
 		private void comboBoxListOperations_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			foreach (Control c in this.nctPanel_Base.Controls)
-				if (c is NCTPanel)
+				if (c is VELRETORPanel)
 					c.Visible = false;
 			switch (this.comboBoxListOperations.SelectedIndex)
 			{
@@ -325,21 +325,21 @@ namespace JALDERIO.ECAT
 		private void InitializeComponent()
 		{
 			this.components = (System.ComponentModel.IContainer)new System.ComponentModel.Container();
-			this.nctPanel_Base = new TelmeDor.NCTPanel(this.components);
-			this.nctButton_Cancel = new NCTButton();
-			this.nctButton_OK = new NCTButton();
+			this.nctPanel_Base = new TelmeDor.VELRETORPanel(this.components);
+			this.nctButton_Cancel = new VELRETORButton();
+			this.nctButton_OK = new VELRETORButton();
 			this.comboBoxListOperations = new ComboBox();
-			this.nctPanel_EraseInitCmds = new NCTPanel(components);
+			this.nctPanel_EraseInitCmds = new VELRETORPanel(components);
 			this.comboBox_DelSoEChannel = new ComboBox();
 			this.checkBox_DelAllSoEChnInitCmd = new CheckBox();
 			this.checkBox_DelAllUserInitCmd = new CheckBox();
 			this.checkBox_DelAllFixedInitCmd = new CheckBox();
-			this.nctPanel_OptionsXmlInitCmd = new NCTPanel(components);
+			this.nctPanel_OptionsXmlInitCmd = new VELRETORPanel(components);
 			this.checkBox_IfNotExist = new CheckBox();
-			this.nctPanel_OptionsChangeTransition = new NCTPanel(components);
-			this.nctLabel_NewTransiton = new NCTLabel();
+			this.nctPanel_OptionsChangeTransition = new VELRETORPanel(components);
+			this.nctLabel_NewTransiton = new VELRETORLabel();
 			this.comboBox_Transition = new ComboBox();
-			this.nctPanel_S18S19 = new NCTPanel(components);			
+			this.nctPanel_S18S19 = new VELRETORPanel(components);			
 			this.ClientPanel.SuspendLayout();
 			this.nctPanel_Base.SuspendLayout();
 			this.nctPanel_EraseInitCmds.SuspendLayout();
@@ -359,7 +359,7 @@ namespace JALDERIO.ECAT
 			// nctPanel_Base
 			// 
 			this.nctPanel_Base.BorderColor = SystemColors.GrayText;
-			this.nctPanel_Base.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+			this.nctPanel_Base.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
 			this.nctPanel_Base.Controls.Add((Control)this.nctButton_Cancel);
 			this.nctPanel_Base.Controls.Add((Control)this.nctButton_OK);
 			this.nctPanel_Base.Controls.Add((Control)this.comboBoxListOperations);
@@ -377,8 +377,8 @@ namespace JALDERIO.ECAT
 			// 
 			this.nctButton_Cancel.BorderColor = SystemColors.GrayText;
 			this.nctButton_Cancel.BorderRounded = true;
-			this.nctButton_Cancel.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat;
-			this.nctButton_Cancel.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+			this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat;
+			this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			this.nctButton_Cancel.CaptureFocus = true;
 			this.nctButton_Cancel.EnableBeepByDown = false;
 			this.nctButton_Cancel.EnableStay = false;
@@ -406,8 +406,8 @@ namespace JALDERIO.ECAT
 			// 
 			this.nctButton_OK.BorderColor = SystemColors.GrayText;
 			this.nctButton_OK.BorderRounded = true;
-			this.nctButton_OK.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Flat;
-			this.nctButton_OK.ButtonState = TelmeDor.NCTButton.tButtonState.Normal;
+			this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat;
+			this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			this.nctButton_OK.CaptureFocus = true;
 			this.nctButton_OK.EnableBeepByDown = false;
 			this.nctButton_OK.EnableStay = false;
@@ -442,7 +442,7 @@ namespace JALDERIO.ECAT
 			// nctPanel_EraseInitCmds
 			// 
 			this.nctPanel_EraseInitCmds.BorderColor = SystemColors.GrayText;
-			this.nctPanel_EraseInitCmds.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+			this.nctPanel_EraseInitCmds.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
 			this.nctPanel_EraseInitCmds.Controls.Add((Control)this.comboBox_DelSoEChannel);
 			this.nctPanel_EraseInitCmds.Controls.Add((Control)this.checkBox_DelAllSoEChnInitCmd);
 			this.nctPanel_EraseInitCmds.Controls.Add((Control)this.checkBox_DelAllUserInitCmd);
@@ -487,7 +487,7 @@ namespace JALDERIO.ECAT
 			// nctPanel_OptionsXmlInitCmd
 			// 
 			this.nctPanel_OptionsXmlInitCmd.BorderColor = SystemColors.GrayText;
-			this.nctPanel_OptionsXmlInitCmd.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+			this.nctPanel_OptionsXmlInitCmd.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
 			this.nctPanel_OptionsXmlInitCmd.Controls.Add((Control)this.checkBox_IfNotExist);
 			this.nctPanel_OptionsXmlInitCmd.Location = new Point(10, 31);
 			this.nctPanel_OptionsXmlInitCmd.Name = "nctPanel_OptionsXmlInitCmd";
@@ -505,7 +505,7 @@ namespace JALDERIO.ECAT
 			// nctPanel_OptionsChangeTransition
 			// 
 			this.nctPanel_OptionsChangeTransition.BorderColor = SystemColors.GrayText;
-			this.nctPanel_OptionsChangeTransition.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+			this.nctPanel_OptionsChangeTransition.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
 			this.nctPanel_OptionsChangeTransition.Controls.Add((Control)this.nctLabel_NewTransiton);
 			this.nctPanel_OptionsChangeTransition.Controls.Add((Control)this.comboBox_Transition);
 			this.nctPanel_OptionsChangeTransition.Location = new Point(11, 31);
@@ -516,7 +516,7 @@ namespace JALDERIO.ECAT
 			// nctLabel_NewTransiton
 			// 
 			this.nctLabel_NewTransiton.BorderColor = SystemColors.ControlDarkDark;
-			this.nctLabel_NewTransiton.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+			this.nctLabel_NewTransiton.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.nctLabel_NewTransiton.Location = new Point(15, 3);
 			this.nctLabel_NewTransiton.MultiLine = false;
 			this.nctLabel_NewTransiton.Name = "nctLabel_NewTransiton";
@@ -524,7 +524,7 @@ namespace JALDERIO.ECAT
 			this.nctLabel_NewTransiton.Size = new Size(138, 22);
 			this.nctLabel_NewTransiton.TabIndex = 1;
 			this.nctLabel_NewTransiton.Text = "New state transiton:";
-			this.nctLabel_NewTransiton.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleRight;
+			this.nctLabel_NewTransiton.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleRight;
 			this.nctLabel_NewTransiton.VisibleAllText = true;
 			// 
 			// comboBox_Transition
@@ -537,7 +537,7 @@ namespace JALDERIO.ECAT
 			// nctPanel_S18S19
 			// 
 			this.nctPanel_S18S19.BorderColor = SystemColors.GrayText;
-			this.nctPanel_S18S19.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.None;
+			this.nctPanel_S18S19.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
 			this.nctPanel_S18S19.Location = new Point(10, 31);
 			this.nctPanel_S18S19.Name = "nctPanel_S18S19";
 			this.nctPanel_S18S19.Size = new Size(318, 72);

@@ -30,17 +30,17 @@ namespace JALDERIO.ECAT
       {
          this.components = new System.ComponentModel.Container();
          this.listBox_Message = new System.Windows.Forms.ListBox();
-         this.nctButton_OK = new TelmeDor.NCTButton();
-         this.nctButton_Cancel = new TelmeDor.NCTButton();
+         this.nctButton_OK = new TelmeDor.VELRETORButton();
+         this.nctButton_Cancel = new TelmeDor.VELRETORButton();
          this.checkBox_SkipS15S16S24 = new System.Windows.Forms.CheckBox();
          this.checkBox_DelStartup = new System.Windows.Forms.CheckBox();
          this.comboBox_SourceChannel = new System.Windows.Forms.ComboBox();
-         this.nctLabel_SourceOfData = new TelmeDor.NCTLabel();
-         this.nctPanel_Settings = new TelmeDor.NCTPanel(this.components);
+         this.nctLabel_SourceOfData = new TelmeDor.VELRETORLabel();
+         this.nctPanel_Settings = new TelmeDor.VELRETORPanel(this.components);
          this.comboBox_DelAtChannel = new System.Windows.Forms.ComboBox();
          this.comboBox_StartupValue = new System.Windows.Forms.ComboBox();
-         this.nctButton_Settings = new TelmeDor.NCTButton();
-         this.nctLabel_Message = new TelmeDor.NCTLabel();
+         this.nctButton_Settings = new TelmeDor.VELRETORButton();
+         this.nctLabel_Message = new TelmeDor.VELRETORLabel();
          this.ClientPanel.SuspendLayout();
          this.nctPanel_Settings.SuspendLayout();
          this.SuspendLayout();
@@ -72,8 +72,8 @@ namespace JALDERIO.ECAT
          // 
          this.nctButton_OK.BorderColor = System.Drawing.SystemColors.GrayText;
          this.nctButton_OK.BorderRounded = true;
-         this.nctButton_OK.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Outset;
-         this.nctButton_OK.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+         this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Outset;
+         this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
          this.nctButton_OK.CaptureFocus = true;
          this.nctButton_OK.EnableBeepByDown = false;
          this.nctButton_OK.EnableStay = false;
@@ -101,8 +101,8 @@ namespace JALDERIO.ECAT
          // 
          this.nctButton_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
          this.nctButton_Cancel.BorderRounded = true;
-         this.nctButton_Cancel.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Outset;
-         this.nctButton_Cancel.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+         this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Outset;
+         this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
          this.nctButton_Cancel.CaptureFocus = true;
          this.nctButton_Cancel.EnableBeepByDown = false;
          this.nctButton_Cancel.EnableStay = false;
@@ -155,7 +155,7 @@ namespace JALDERIO.ECAT
          // nctLabel_SourceOfData
          // 
          this.nctLabel_SourceOfData.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-         this.nctLabel_SourceOfData.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+         this.nctLabel_SourceOfData.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
          this.nctLabel_SourceOfData.Location = new System.Drawing.Point(12, 11);
          this.nctLabel_SourceOfData.MultiLine = false;
          this.nctLabel_SourceOfData.Name = "nctLabel_SourceOfData";
@@ -163,13 +163,13 @@ namespace JALDERIO.ECAT
          this.nctLabel_SourceOfData.Size = new System.Drawing.Size(107, 17);
          this.nctLabel_SourceOfData.TabIndex = 7;
          this.nctLabel_SourceOfData.Text = "Adatok forrása:";
-         this.nctLabel_SourceOfData.TextAlign = TelmeDor.NCTLabel.tTextAlign.MiddleRight;
+         this.nctLabel_SourceOfData.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleRight;
          this.nctLabel_SourceOfData.VisibleAllText = true;
          // 
          // nctPanel_Settings
          // 
          this.nctPanel_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
-         this.nctPanel_Settings.BorderStyle = TelmeDor.NCTPanel.tBorderStyle.FixedSingle3D;
+         this.nctPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle3D;
          this.nctPanel_Settings.Controls.Add(this.comboBox_DelAtChannel);
          this.nctPanel_Settings.Controls.Add(this.comboBox_StartupValue);
          this.nctPanel_Settings.Controls.Add(this.checkBox_SkipS15S16S24);
@@ -201,8 +201,8 @@ namespace JALDERIO.ECAT
          // 
          this.nctButton_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
          this.nctButton_Settings.BorderRounded = true;
-         this.nctButton_Settings.BorderStyle = TelmeDor.NCTButton.tBorderStyle.Outset;
-         this.nctButton_Settings.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+         this.nctButton_Settings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Outset;
+         this.nctButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
          this.nctButton_Settings.CaptureFocus = true;
          this.nctButton_Settings.EnableBeepByDown = false;
          this.nctButton_Settings.EnableStay = false;
@@ -231,7 +231,7 @@ namespace JALDERIO.ECAT
          this.nctLabel_Message.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                      | System.Windows.Forms.AnchorStyles.Right)));
          this.nctLabel_Message.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-         this.nctLabel_Message.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.None;
+         this.nctLabel_Message.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
          this.nctLabel_Message.Location = new System.Drawing.Point(2, 3);
          this.nctLabel_Message.MultiLine = true;
          this.nctLabel_Message.Name = "nctLabel_Message";
@@ -239,7 +239,7 @@ namespace JALDERIO.ECAT
          this.nctLabel_Message.Size = new System.Drawing.Size(391, 52);
          this.nctLabel_Message.TabIndex = 6;
          this.nctLabel_Message.Text = "nctLabel1";
-         this.nctLabel_Message.TextAlign = TelmeDor.NCTLabel.tTextAlign.TopCenter;
+         this.nctLabel_Message.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopCenter;
          this.nctLabel_Message.VisibleAllText = true;
          // 
          // StartupChecker
@@ -262,8 +262,8 @@ namespace JALDERIO.ECAT
       /// <summary>
       /// Rendben
       /// </summary>
-      private TelmeDor.NCTButton nctButton_OK;
-      private TelmeDor.NCTButton nctButton_Cancel;
+      private TelmeDor.VELRETORButton nctButton_OK;
+      private TelmeDor.VELRETORButton nctButton_Cancel;
       /// <summary>
       /// Kihagyja azokat a paramétereket amelyeket zárolva kellene lennie
       /// </summary>
@@ -273,11 +273,11 @@ namespace JALDERIO.ECAT
       /// </summary>
       private System.Windows.Forms.CheckBox checkBox_DelStartup;
       private System.Windows.Forms.ComboBox comboBox_SourceChannel;
-      private TelmeDor.NCTLabel nctLabel_SourceOfData;
-      private TelmeDor.NCTPanel nctPanel_Settings;
+      private TelmeDor.VELRETORLabel nctLabel_SourceOfData;
+      private TelmeDor.VELRETORPanel nctPanel_Settings;
       private System.Windows.Forms.ComboBox comboBox_StartupValue;
-      private TelmeDor.NCTButton nctButton_Settings;
-      private TelmeDor.NCTLabel nctLabel_Message;
+      private TelmeDor.VELRETORButton nctButton_Settings;
+      private TelmeDor.VELRETORLabel nctLabel_Message;
       private System.Windows.Forms.ComboBox comboBox_DelAtChannel;
    }
 }

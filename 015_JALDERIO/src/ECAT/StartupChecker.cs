@@ -152,7 +152,7 @@ namespace JALDERIO.ECAT
             this.Size = new System.Drawing.Size(this.Width, iHeight);
             ClientPanel.Size = new System.Drawing.Size(ClientPanel.Size.Width, iHeight - 30);
             nctButton_Settings.Text = ZentaDex_Resource.PAR_TXT_SETTINGS + "   \\/";
-            nctButton_Settings.ButtonState = default(TelmeDor.NCTButton.tButtonState);
+            nctButton_Settings.ButtonState = default(TelmeDor.VELRETORButton.tButtonState);
             settingsVisible = false;
          }
          else
@@ -161,7 +161,7 @@ namespace JALDERIO.ECAT
             this.Size = new System.Drawing.Size(this.Width, iHeight);
             ClientPanel.Size = new System.Drawing.Size(ClientPanel.Size.Width, iHeight - 30);
             nctButton_Settings.Text = ZentaDex_Resource.PAR_TXT_SETTINGS + "   /\\";
-            nctButton_Settings.ButtonState = TelmeDor.NCTButton.tButtonState.DownChecked;
+            nctButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.DownChecked;
             settingsVisible = true;
          }
       }

@@ -30,7 +30,7 @@ namespace JALDERIO.ECAT
         
 		private System.Windows.Forms.TextBox textB_DriveType;
         private System.Windows.Forms.Label label_DriveType;
-        private NCTButton nctB_ReReadXml;  
+        private VELRETORButton nctB_ReReadXml;  
         private System.Windows.Forms.TextBox textVendor;
         private System.Windows.Forms.Label labelVendor;
         private System.Windows.Forms.TextBox textB_HwVersion;
@@ -45,7 +45,7 @@ namespace JALDERIO.ECAT
         private System.Windows.Forms.TextBox textSer;
         private System.Windows.Forms.TextBox textPC;
         private System.Windows.Forms.CheckBox ch_Disabled;
-        private NCTButton nctB_DelSl;
+        private VELRETORButton nctB_DelSl;
         private System.Windows.Forms.CheckBox slave_offline;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;
@@ -54,7 +54,7 @@ namespace JALDERIO.ECAT
         private System.Windows.Forms.PictureBox pBVend;
 
         private int securityLevel = 1;
-        private NCTButton nctButton_CopySettings;
+        private VELRETORButton nctButton_CopySettings;
         private System.Windows.Forms.CheckBox ch_Detach;
         /// <summary>
         /// Required designer variable.
@@ -191,7 +191,7 @@ namespace JALDERIO.ECAT
                     nctB_DelSl.Enabled = (securityLevel < 1) && !sl.Connected;
 
                     nctButton_CopySettings.Visible = !sl.Connected;
-                    nctButton_CopySettings.ButtonState = NCTButton.tButtonState.Normal;
+                    nctButton_CopySettings.ButtonState = VELRETORButton.tButtonState.Normal;
                 }
             }
             catch
@@ -224,22 +224,22 @@ namespace JALDERIO.ECAT
                                 if ((sl.Connected) && (sl.ALstate == tALStatus.Op))
                                 {   // Slave is in op state
                                     if (
-                                        NCTMessageBox.Show(this,
+                                        VELRETORMessageBox.Show(this,
                                         "Slave is in Operational state and this operation will\n" +
                                         "restart the EtherCAT network!\nContinue?",
                                         CommonText.TextWarning,
-                                        NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning,
-                                        NCTMessageBoxDefaultButton.Button1) != NCTDialogResult.Yes)
+                                        VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
+                                        VELRETORMessageBoxDefaultButton.Button1) != VELRETORDialogResult.Yes)
                                     {
                                         return;
                                     }
                                 }
-                                if (NCTMessageBox.Show(this,
+                                if (VELRETORMessageBox.Show(this,
                                 "All the settings of this slave will be lost:\n" +
                                 sl.deviceNameType.Text() + "\nContinue?",
                                 CommonText.TextWarning,
-                                NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Warning,
-                                NCTMessageBoxDefaultButton.Button1) != NCTDialogResult.Yes)
+                                VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
+                                VELRETORMessageBoxDefaultButton.Button1) != VELRETORDialogResult.Yes)
                                 {
                                     return;
                                 }
@@ -249,10 +249,10 @@ namespace JALDERIO.ECAT
                                 sl.conf = false;
                                 if (((sl.mailProt & MailProt.SOE) == MailProt.SOE) || ((sl.mailProt & MailProt.COE) == MailProt.COE))
                                 {
-                                    if (NCTMessageBox.Show(this, "Would you like to clear the startup list too?",
+                                    if (VELRETORMessageBox.Show(this, "Would you like to clear the startup list too?",
                                                         CommonText.TextQuestion,
-                                                        NCTMessageBoxButtons.YesNo, NCTMessageBoxIcon.Question,
-                                                        NCTMessageBoxDefaultButton.Button1) == NCTDialogResult.Yes)
+                                                        VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question,
+                                                        VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                                     {   // Clear StartUpList
                                         MBDataHeader mh = new MBDataHeader();
                                         mh.MailType = 31;
@@ -269,37 +269,37 @@ namespace JALDERIO.ECAT
                             }
                             else
                             {
-                                NCTMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC184\n" +
+                                VELRETORMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC184\n" +
                                                     "Selected slave is deleted!",
                                                         CommonText.TextError,
-                                                        NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error,
-                                                        NCTMessageBoxDefaultButton.Button1);
+                                                        VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error,
+                                                        VELRETORMessageBoxDefaultButton.Button1);
                             }
                         }
                         else
                         {
-                            NCTMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC182\n" +
+                            VELRETORMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC182\n" +
                                                     "Select a slave!",
                                                         CommonText.TextError,
-                                                        NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error,
-                                                        NCTMessageBoxDefaultButton.Button1);
+                                                        VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error,
+                                                        VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                     else
                     {   // Machine power is on now, it isn't possible to re-read slaves now
-                        NCTMessageBox.Show(this, ZentaDex_Resource.MACHINE_IS_SWITCHEDON,
+                        VELRETORMessageBox.Show(this, ZentaDex_Resource.MACHINE_IS_SWITCHEDON,
                                                 CommonText.TextError,
-                                                NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error,
-                                                NCTMessageBoxDefaultButton.Button1);
+                                                VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error,
+                                                VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }
             }
             catch
             {
-                NCTMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC183",
+                VELRETORMessageBox.Show(this, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC183",
                                         CommonText.TextError,
-                                        NCTMessageBoxButtons.OK, NCTMessageBoxIcon.Error,
-                                        NCTMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error,
+                                        VELRETORMessageBoxDefaultButton.Button1);
             }
         }
         
@@ -694,11 +694,11 @@ namespace JALDERIO.ECAT
         {
             if (stayDown)
             {   // Stay down mode
-                nctButton_CopySettings.ButtonState = NCTButton.tButtonState.StayDown;
+                nctButton_CopySettings.ButtonState = VELRETORButton.tButtonState.StayDown;
             }
             else
             {   // Normal mode
-                nctButton_CopySettings.ButtonState = NCTButton.tButtonState.Normal;
+                nctButton_CopySettings.ButtonState = VELRETORButton.tButtonState.Normal;
             }
         }
 
@@ -757,7 +757,7 @@ namespace JALDERIO.ECAT
         {
             this.textB_DriveType = new System.Windows.Forms.TextBox();
             this.label_DriveType = new System.Windows.Forms.Label();
-            this.nctB_ReReadXml = new TelmeDor.NCTButton();
+            this.nctB_ReReadXml = new TelmeDor.VELRETORButton();
             this.textVendor = new System.Windows.Forms.TextBox();
             this.labelVendor = new System.Windows.Forms.Label();
             this.textB_HwVersion = new System.Windows.Forms.TextBox();
@@ -772,14 +772,14 @@ namespace JALDERIO.ECAT
             this.textSer = new System.Windows.Forms.TextBox();
             this.textPC = new System.Windows.Forms.TextBox();
             this.ch_Disabled = new System.Windows.Forms.CheckBox();
-            this.nctB_DelSl = new TelmeDor.NCTButton();
+            this.nctB_DelSl = new TelmeDor.VELRETORButton();
             this.slave_offline = new System.Windows.Forms.CheckBox();
             this.label4 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.labVen = new System.Windows.Forms.Label();
             this.pBVend = new System.Windows.Forms.PictureBox();
-            this.nctButton_CopySettings = new TelmeDor.NCTButton();
+            this.nctButton_CopySettings = new TelmeDor.VELRETORButton();
             this.ch_Detach = new System.Windows.Forms.CheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.pBVend)).BeginInit();
             this.SuspendLayout();
@@ -805,8 +805,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctB_ReReadXml.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_ReReadXml.BorderRounded = true;
-            this.nctB_ReReadXml.BorderStyle = TelmeDor.NCTButton.tBorderStyle.All;
-            this.nctB_ReReadXml.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+            this.nctB_ReReadXml.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.All;
+            this.nctB_ReReadXml.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_ReReadXml.CaptureFocus = true;
             this.nctB_ReReadXml.EnableBeepByDown = false;
             this.nctB_ReReadXml.EnableStay = false;
@@ -971,8 +971,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctB_DelSl.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_DelSl.BorderRounded = true;
-            this.nctB_DelSl.BorderStyle = TelmeDor.NCTButton.tBorderStyle.All;
-            this.nctB_DelSl.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+            this.nctB_DelSl.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.All;
+            this.nctB_DelSl.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_DelSl.CaptureFocus = true;
             this.nctB_DelSl.EnableBeepByDown = false;
             this.nctB_DelSl.EnableStay = false;
@@ -1056,8 +1056,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_CopySettings.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_CopySettings.BorderRounded = true;
-            this.nctButton_CopySettings.BorderStyle = TelmeDor.NCTButton.tBorderStyle.All;
-            this.nctButton_CopySettings.ButtonState = TelmeDor.NCTButton.tButtonState.Up;
+            this.nctButton_CopySettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.All;
+            this.nctButton_CopySettings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_CopySettings.CaptureFocus = true;
             this.nctButton_CopySettings.EnableBeepByDown = false;
             this.nctButton_CopySettings.EnableStay = false;

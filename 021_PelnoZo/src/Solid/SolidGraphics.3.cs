@@ -498,7 +498,7 @@ namespace PelnoZo.Solid
         public static void SaveStock()
         {
             string FilterOpen = "VELRETOR Solid Graphics Billet(*.stl;)|*.stl;|mesh(*.ply)|*.ply;";
-            VELRETORSaveFileDialog DialogSaveFile = new VELRETORSaveFileDialog();
+            NCTSaveFileDialog DialogSaveFile = new NCTSaveFileDialog();
             DialogSaveFile.Filter = FilterOpen;
             if (DialogSaveFile.ShowDialog() == DialogResult.OK)
             {

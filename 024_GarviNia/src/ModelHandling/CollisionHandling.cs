@@ -1,6 +1,6 @@
 using GLVisualizerNET;
 using TelmeDor;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 using AlnoTo.Parameters;
 using System;
 using System.Collections.Generic;

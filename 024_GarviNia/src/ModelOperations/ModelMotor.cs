@@ -14,7 +14,7 @@ using GLVisualizerNET;
 using GarviNia.ModelOperations;
 using PopUpCtrl;
 using System.Diagnostics;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 using Config = AlnoTo.Direct.Config;
 using Channel = AlnoTo.Direct.Channel;
 

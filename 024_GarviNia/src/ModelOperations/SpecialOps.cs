@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TelmeDor.Config;
-using TelmeDor.CMath;
+using static TelmeDor.Config;
+using static TelmeDor.CMath;
 using AlnoTo.Direct.Channel.GraphicsSolid;
 using PelnoZo;
 using AlnoTo.Direct.PLC;

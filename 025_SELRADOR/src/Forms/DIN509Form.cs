@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using TelmeDor.DataListView;
+using static TelmeDor.DataListView;
 using CalraDor;
 using SELRADOR.SubOpData.TurnContourPanelInputlisItem;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using TelmeDor.DataListView;
+using static TelmeDor.DataListView;
 using CalraDor;
 using SELRADOR.SubOpData.TurnContourPanelInputlisItem;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TelmeDor;
-using TelmeDor.DataListView;
+using static TelmeDor.DataListView;
 using CalraDor;
 using SELRADOR.SubOpData.MillContourPanelInputlitItem;
 using SELRADOR.SubOpData.DXFPanelInputListItem;

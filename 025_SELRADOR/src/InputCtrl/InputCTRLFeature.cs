@@ -10,7 +10,7 @@ using TelmeDor;
 using TelmeDor.Lib;
 using SELRADOR.InputData;
 using SELRADOR.FormCTRL;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using DXFConvert = SELRADOR.Dxf.DXFConvertFromNC;
 using SELRADOR.MainCtrls;
 using SELRADOR.UserSettings;

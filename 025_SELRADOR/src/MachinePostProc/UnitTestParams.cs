@@ -8,10 +8,10 @@ namespace SELRADOR.MachinePostProc
     /// </summary>
     public class UnitTestParams
     {
-        public static NCTDialogResultData CreateFile = NCTDialogResultData.OK;
+        public static VELRETORDialogResultData CreateFile = VELRETORDialogResultData.OK;
         public static string TestFileName = "TestFileName123";
         public static string OfdFileName = "TestOldFileName";
-        public static NCTDialogResultData WantToSave = NCTDialogResultData.No;
-        public static NCTDialogResultData OpenFileDialogOK = NCTDialogResultData.OK;
+        public static VELRETORDialogResultData WantToSave = VELRETORDialogResultData.No;
+        public static VELRETORDialogResultData OpenFileDialogOK = VELRETORDialogResultData.OK;
     }
 }

@@ -251,15 +251,15 @@ namespace SELRADOR.MainCtrls
                // drawing control the alignment is left unchanged.
                if (dxfControl.Visible == true && lbDescription.Text.Contains("G41"))
                {
-                  lbDescription.TextAlign = NCTLabel.tTextAlign.Left;
+                  lbDescription.TextAlign = VELRETORLabel.tTextAlign.Left;
                }
                else if (dxfControl.Visible == true && lbDescription.Text.Contains("G42"))
                {
-                  lbDescription.TextAlign = NCTLabel.tTextAlign.Right;
+                  lbDescription.TextAlign = VELRETORLabel.tTextAlign.Right;
                }
                else
                {
-                  lbDescription.TextAlign = NCTLabel.tTextAlign.Center;
+                  lbDescription.TextAlign = VELRETORLabel.tTextAlign.Center;
                }
             }
          }
@@ -347,7 +347,7 @@ namespace SELRADOR.MainCtrls
       }
 
       private IContainer components;
-      private NCTLabel lbDescription;
+      private VELRETORLabel lbDescription;
       private PictureBox pictureBox1;
       private Btn fullScreenBtn;
 
@@ -363,7 +363,7 @@ namespace SELRADOR.MainCtrls
       private void InitializeComponent()
       {
          this.components = new Container();
-         this.lbDescription = new NCTLabel();
+         this.lbDescription = new VELRETORLabel();
          this.pictureBox1 = new PictureBox();
          this.fullScreenBtn = new Btn(this.components);
          ((ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -376,7 +376,7 @@ namespace SELRADOR.MainCtrls
          this.lbDescription.Name = "lbDescription";
          this.lbDescription.Size = new Size(300, 250);
          this.lbDescription.TabIndex = 2;
-         this.lbDescription.TextAlign = NCTLabel.tTextAlign.Center;
+         this.lbDescription.TextAlign = VELRETORLabel.tTextAlign.Center;
          // 
          // pictureBox1
          // 

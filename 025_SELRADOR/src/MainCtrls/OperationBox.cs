@@ -32,7 +32,7 @@ namespace SELRADOR.MainCtrls
         private System.Windows.Forms.Button CopyBtn;
         private System.Windows.Forms.Button DeleteBtn;
         private System.Windows.Forms.Button RenameBtn;
-        private TelmeDor.NCTLabel addlabel;
+        private TelmeDor.VELRETORLabel addlabel;
         SubOpGeneratedBitmaps btnBitMaps = new SubOpGeneratedBitmaps();
         public OperationBox(OperationBoxData iBoxData)
         {
@@ -115,7 +115,7 @@ namespace SELRADOR.MainCtrls
             // dialog shows the general copy-failed text.
             if (errMsg != "")
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901,
+                VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901,
                     lorleToLang.Message_CopyNotSuccessfull +
                    ": "+ oErrDesc);
 
@@ -282,7 +282,7 @@ namespace SELRADOR.MainCtrls
                 }
                 catch (Exception excep)
                 {
-                    NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo: " +
+                    VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo: " +
                         lorleToLang.Message_CreateBtnError + "\r\n" + excep.Message);
 
                     myMessage.ShowMessageBox(this, 
@@ -316,7 +316,7 @@ namespace SELRADOR.MainCtrls
             this.CopyBtn = new System.Windows.Forms.Button();
             this.RenameBtn = new System.Windows.Forms.Button();
             this.DeleteBtn = new System.Windows.Forms.Button();
-            this.addlabel = new TelmeDor.NCTLabel();
+            this.addlabel = new TelmeDor.VELRETORLabel();
             this.oprationCtrl1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -397,7 +397,7 @@ namespace SELRADOR.MainCtrls
             this.addlabel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.addlabel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.addlabel.BackgroundImage = global::SELRADOR.Resources.addBtn_green;
-            this.addlabel.BorderStyle = TelmeDor.NCTLabel.tBorderStyle.FixedSingle;
+            this.addlabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.FixedSingle;
             this.addlabel.Location = new System.Drawing.Point(9, 4);
             this.addlabel.Name = "addbtn";
             this.addlabel.Size = new System.Drawing.Size(175, 49);

@@ -203,11 +203,11 @@ namespace SELRADOR.MainCtrls
             
             if (btnData != null)
             {
-                NCTDialogResult sel = myMessage.ShowMessageBox(this, lorleToLang.Message_ConfirmDelete,
-                    lorleToLang.Message_ConfirmDeleteHead, NCTMessageBoxButtons.YesNo);
+                VELRETORDialogResult sel = myMessage.ShowMessageBox(this, lorleToLang.Message_ConfirmDelete,
+                    lorleToLang.Message_ConfirmDeleteHead, VELRETORMessageBoxButtons.YesNo);
 
 
-                if (sel == NCTDialogResult.Yes)
+                if (sel == VELRETORDialogResult.Yes)
                 {
                     OpListData.DeleteOperation(btnData);
                 }

@@ -13,7 +13,7 @@ using AlnoTo;
 using AlnoTo.Direct.dao;
 using AlnoTo.Direct.table;
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using MiriRel;
 using MiriRel.dao;
 using CynoNex.Windows.Controls;
@@ -300,7 +300,7 @@ namespace SELRADOR.MainCtrls
 
                     ActOpr.SetOperationBackColor();
                 }
-                NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo: " + EditedFile + " " + lorleToLang.Message_GenerateNCError);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo: " + EditedFile + " " + lorleToLang.Message_GenerateNCError);
 
                 ShowMessageBoxEventFire(this, new EventArgs(), Name, lorleToLang.Message_Contact + "\r\n" + lorleToLang.Message_GenerateNCError);
                 try
@@ -320,7 +320,7 @@ namespace SELRADOR.MainCtrls
                 {
                     SetSuccesfullGeneration(false);
 
-                    NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo: " + EditedFile + " " + lorleToLang.Message_GenerateNCError);
+                    VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo: " + EditedFile + " " + lorleToLang.Message_GenerateNCError);
 
                     ShowMessageBoxEventFire(this, new EventArgs(), Name, lorleToLang.Message_Contact + "\r\n" + lorleToLang.Message_GenerateNCError);
                 }
@@ -1322,7 +1322,7 @@ namespace SELRADOR.MainCtrls
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901, lorleToLang.Message_DeleteError + "\r\n" + ex.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901, lorleToLang.Message_DeleteError + "\r\n" + ex.Message);
             }
         }
 
@@ -2111,7 +2111,7 @@ namespace SELRADOR.MainCtrls
         }
 
         public event lorleToMainData.CallWantToSaveEvent CallWantToSaveEventValue;
-        public void CallWantToSaveEventFire(object sender, EventArgs e, ref NCTDialogResultData digResData, string fPath, string headermsg, TelmeDor.NCTMessageBoxButtons btnType)
+        public void CallWantToSaveEventFire(object sender, EventArgs e, ref VELRETORDialogResultData digResData, string fPath, string headermsg, TelmeDor.VELRETORMessageBoxButtons btnType)
         {
             if (CallWantToSaveEventValue != null)
             {
@@ -2120,7 +2120,7 @@ namespace SELRADOR.MainCtrls
         }
 
         public event lorleToMainData.CallWantToSaveEventBtns CallWantToSaveEventBtnsValue;
-        public void CallWantToSaveEventBtnsFire(object sender, EventArgs e, ref NCTDialogResultData digResData, string fPath, string headermsg, TelmeDor.NCTMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
+        public void CallWantToSaveEventBtnsFire(object sender, EventArgs e, ref VELRETORDialogResultData digResData, string fPath, string headermsg, TelmeDor.VELRETORMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
         {
             if (CallWantToSaveEventBtnsValue != null)
             {

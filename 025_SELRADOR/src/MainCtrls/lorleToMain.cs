@@ -58,7 +58,7 @@ namespace SELRADOR.MainCtrls
         /// The WinForms DialogResult is passed on through its name string, so its names must match
         /// what GetNCTDialogValue accepts.
         /// </summary>
-        private void MainData_CallOpenFileDialogEventValue(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, string initDir,ref string ofdFileName)
+        private void MainData_CallOpenFileDialogEventValue(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string initDir,ref string ofdFileName)
         {
             DialogResult dr = OpenFileDialog(initDir, ref ofdFileName);
             DialogresultData dd = new DialogresultData();
@@ -146,7 +146,7 @@ namespace SELRADOR.MainCtrls
             progBar.Close();
         }
 
-        private void MainData_CallRenameFormEventValue(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, ref string btnName, string labelText)
+        private void MainData_CallRenameFormEventValue(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, ref string btnName, string labelText)
         {
             DialogResult dr = CallRenameForm(labelText, ref btnName);
             DialogresultData dd = new DialogresultData();
@@ -154,17 +154,17 @@ namespace SELRADOR.MainCtrls
 
         }
 
-        private void MainData_CallWantToSaveEventValue(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, string filePath, string headermsg, NCTMessageBoxButtons btnType)
+        private void MainData_CallWantToSaveEventValue(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string filePath, string headermsg, VELRETORMessageBoxButtons btnType)
         {
-            NCTDialogResult dr = WantToSave(filePath, headermsg, btnType);
+            VELRETORDialogResult dr = WantToSave(filePath, headermsg, btnType);
             DialogresultData dd = new DialogresultData();
             digResData = dd.GetNCTDialogValue(dr.ToString());
 
         }
 
-        public void MainData_CallWantToSaveEventBtnsValue(object sender, EventArgs e,ref DialogresultData.NCTDialogResultData digResData, string filePath,string headermsg,NCTMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
+        public void MainData_CallWantToSaveEventBtnsValue(object sender, EventArgs e,ref DialogresultData.VELRETORDialogResultData digResData, string filePath,string headermsg,VELRETORMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
         {
-            NCTDialogResult dr = WantToSaveBtns(filePath, headermsg, btnType, btn1Text, btn2Text, btn3Text);
+            VELRETORDialogResult dr = WantToSaveBtns(filePath, headermsg, btnType, btn1Text, btn2Text, btn3Text);
             DialogresultData dd = new DialogresultData();
             digResData = dd.GetNCTDialogValue(dr.ToString());
 
@@ -242,7 +242,7 @@ namespace SELRADOR.MainCtrls
         private void HelpBox1_DXFFullScreenEventValue(object sender, EventArgs e, bool fullScreen)
         {
             operationBox1.Visible = !fullScreen;
-            NCTFormPanelBase mainCtrl= lorletoCommons.GetmySELRADOR(this);
+            VELRETORFormPanelBase mainCtrl= lorletoCommons.GetmySELRADOR(this);
             if (mainCtrl != null)
             {
                 ResizePanelsAtStart(mainCtrl.Width, mainCtrl.Height);
@@ -288,7 +288,7 @@ namespace SELRADOR.MainCtrls
 
 
             mainData.boxData.ClickOperationButton(0, true);
-            NCTFormPanelBase mainCtrl = lorletoCommons.GetmySELRADOR(this);
+            VELRETORFormPanelBase mainCtrl = lorletoCommons.GetmySELRADOR(this);
             if (mainCtrl != null)
             {
                 ResizePanelsAtStart(mainCtrl.Width, mainCtrl.Height);
@@ -410,7 +410,7 @@ namespace SELRADOR.MainCtrls
         /// name and overrides headermsg. Example: C:\jobs\a.nct gives a.nct. Replace removes every
         /// occurrence of the folder prefix.
         /// </summary>
-        public NCTDialogResult WantToSave(string filePath, string headermsg, NCTMessageBoxButtons btnType)
+        public VELRETORDialogResult WantToSave(string filePath, string headermsg, VELRETORMessageBoxButtons btnType)
         {
             string headerText = "";
             string filepathText = lorleToLang.Message_FileSave;
@@ -424,14 +424,14 @@ namespace SELRADOR.MainCtrls
                 string dir = Path.GetDirectoryName(mainData.EditedFile);
                 headerText = headerText.Replace(dir + "\\", "");
             }
-            NCTDialogResult drslt = myMessage.ShowMessageBox(this, filepathText, headerText, btnType, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1);
+            VELRETORDialogResult drslt = myMessage.ShowMessageBox(this, filepathText, headerText, btnType, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
             return drslt;
         }
 
         /// <summary>
         /// Same rules as WantToSave, plus three custom button texts; keep both methods in step.
         /// </summary>
-        public NCTDialogResult WantToSaveBtns(string filePath, string headermsg, NCTMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
+        public VELRETORDialogResult WantToSaveBtns(string filePath, string headermsg, VELRETORMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
         {
             string headerText = "";
             string filepathText = lorleToLang.Message_FileSave;
@@ -445,7 +445,7 @@ namespace SELRADOR.MainCtrls
                 string dir = Path.GetDirectoryName(mainData.EditedFile);
                 headerText = headerText.Replace(dir + "\\", "");
             }
-            NCTDialogResult drslt = myMessage.ShowMessageBox(this, filepathText, headerText, btnType, NCTMessageBoxIcon.Question, NCTMessageBoxDefaultButton.Button1, btn1Text, btn2Text, btn3Text);
+            VELRETORDialogResult drslt = myMessage.ShowMessageBox(this, filepathText, headerText, btnType, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1, btn1Text, btn2Text, btn3Text);
             return drslt;
         }
 

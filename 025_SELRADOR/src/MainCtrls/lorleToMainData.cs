@@ -31,10 +31,10 @@ namespace SELRADOR.MainCtrls
         /// The answer goes back through the ref digResData. This variant also carries captions for
         /// up to three buttons.
         /// </summary>
-        public delegate void CallWantToSaveEventBtns(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons messageBtnType, string btn1Text, string btn2Text, string btn3Text);
+        public delegate void CallWantToSaveEventBtns(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons messageBtnType, string btn1Text, string btn2Text, string btn3Text);
         private CallWantToSaveEventBtns _CallWantToSaveEventBtns;
 
-        public delegate void CallWantToSaveEvent(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons messageBtnType);
+        public delegate void CallWantToSaveEvent(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons messageBtnType);
         private CallWantToSaveEvent _CallWantToSaveEvent;
         private CallRenameFormEvent _CallRenameFormEvent;
         private ProgressBarEvent _ProgressBarEvent;
@@ -61,8 +61,8 @@ namespace SELRADOR.MainCtrls
         public bool Handled { get => boxData.Handled; set => boxData.Handled = value; }
         #endregion Public Properties
 
-        public delegate void CallOpenFileDialogEvent(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, string initDir, ref string ofdFileName);
-        public delegate void CallRenameFormEvent(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, ref string btnName, string labelText);
+        public delegate void CallOpenFileDialogEvent(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string initDir, ref string ofdFileName);
+        public delegate void CallRenameFormEvent(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, ref string btnName, string labelText);
         public delegate void ProgressBarEvent(object sender, EventArgs e, ref lorleToProgressBarData progBarData, bool openOrClose);
         public delegate void ShowMessageBoxEvent(object sender, EventArgs e, string iSenderName, string iMSGBOXmsg);
         public static readonly DateTime tmpLic = new DateTime(639120392681632652L).AddDays(60);
@@ -204,7 +204,7 @@ namespace SELRADOR.MainCtrls
         }
 
 
-        public void CallWantToSaveEventBtnsFire(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
+        public void CallWantToSaveEventBtnsFire(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
         {
             if (_CallWantToSaveEventBtns != null)
             {
@@ -225,14 +225,14 @@ namespace SELRADOR.MainCtrls
         }
 
 
-        public void CallWantToSaveEventFire(ref DialogresultData.NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons btnType)
+        public void CallWantToSaveEventFire(ref DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons btnType)
         {
             if (_CallWantToSaveEvent != null)
             {
                 _CallWantToSaveEvent(this, new EventArgs(), ref digResData, fPath, headermsg, btnType);
             }
         }
-        public void CallWantToSaveEventFire(object sender, EventArgs e, ref DialogresultData.NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons btnType)
+        public void CallWantToSaveEventFire(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons btnType)
         {
             if (_CallWantToSaveEvent != null)
             {
@@ -243,9 +243,9 @@ namespace SELRADOR.MainCtrls
         /// <summary>
         /// Starts as Yes, so a handler that never writes digResData answers Yes.
         /// </summary>
-        public DialogresultData.NCTDialogResultData GetWantToSaveData(string filePath, string headermsg, NCTMessageBoxButtons btnType)
+        public DialogresultData.VELRETORDialogResultData GetWantToSaveData(string filePath, string headermsg, VELRETORMessageBoxButtons btnType)
         {
-            DialogresultData.NCTDialogResultData digResData = DialogresultData.NCTDialogResultData.Yes;
+            DialogresultData.VELRETORDialogResultData digResData = DialogresultData.VELRETORDialogResultData.Yes;
             if (GetWantToSaveNull())
             {
                 digResData = UnitTestParams.WantToSave;
@@ -260,9 +260,9 @@ namespace SELRADOR.MainCtrls
         /// <summary>
         /// Starts as OK. The handler returns the entered name through btnName.
         /// </summary>
-        public DialogresultData.NCTDialogResultData GetRenameFormData(string labelText, ref string btnName)
+        public DialogresultData.VELRETORDialogResultData GetRenameFormData(string labelText, ref string btnName)
         {
-            DialogresultData.NCTDialogResultData digResData = DialogresultData.NCTDialogResultData.OK;
+            DialogresultData.VELRETORDialogResultData digResData = DialogresultData.VELRETORDialogResultData.OK;
             if (GetRenameFormNull())
             {
                 digResData = UnitTestParams.CreateFile;
@@ -288,11 +288,11 @@ namespace SELRADOR.MainCtrls
         }
 
 
-        public void GetRenameForm(ref DialogresultData.NCTDialogResultData digResData, ref string btnName, string labelText)
+        public void GetRenameForm(ref DialogresultData.VELRETORDialogResultData digResData, ref string btnName, string labelText)
         {
             CallRenameFormEventFire(ref digResData, ref btnName, labelText);
         }
-        private void CallRenameFormEventFire(ref DialogresultData.NCTDialogResultData digResData, ref string btnName, string labelText)
+        private void CallRenameFormEventFire(ref DialogresultData.VELRETORDialogResultData digResData, ref string btnName, string labelText)
         {
             if (_CallRenameFormEvent != null)
             {
@@ -372,7 +372,7 @@ namespace SELRADOR.MainCtrls
                 _ProgressBarEvent(sender, e, ref progBarData, openOrClose);
             }
         }
-        public void GetWantToSave(ref DialogresultData.NCTDialogResultData digResData, string filePath, string headermsg, NCTMessageBoxButtons btnType)
+        public void GetWantToSave(ref DialogresultData.VELRETORDialogResultData digResData, string filePath, string headermsg, VELRETORMessageBoxButtons btnType)
         {
             CallWantToSaveEventFire(ref digResData, filePath, headermsg, btnType);
         }
@@ -397,7 +397,7 @@ namespace SELRADOR.MainCtrls
             {
                 // Appends rather than replaces, so any text already set by boxData is kept.
                 errText = errText + name + " Load critical error " + ex.Message;
-                TelmeDor.NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo: " + ex.Message);
+                TelmeDor.VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901, "lorleTo: " + ex.Message);
 
                 try
                 {
@@ -464,18 +464,18 @@ namespace SELRADOR.MainCtrls
                 {
                     if (boxData.opListData.BNoSaved)
                     {
-                        DialogresultData.NCTDialogResultData digResData = GetWantToSaveData("", "", NCTMessageBoxButtons.YesNoCancel);
+                        DialogresultData.VELRETORDialogResultData digResData = GetWantToSaveData("", "", VELRETORMessageBoxButtons.YesNoCancel);
                         // Any answer other than Cancel lets the open continue.
                         switch (digResData)
                         {
-                            case DialogresultData.NCTDialogResultData.Yes:
+                            case DialogresultData.VELRETORDialogResultData.Yes:
                                 SaveBtn_Click(this, new EventArgs());
 
                                 break;
-                            case DialogresultData.NCTDialogResultData.No:
+                            case DialogresultData.VELRETORDialogResultData.No:
 
                                 break;
-                            case DialogresultData.NCTDialogResultData.Cancel:
+                            case DialogresultData.VELRETORDialogResultData.Cancel:
                                 commandOK = false;
                                 break;
                         }
@@ -533,7 +533,7 @@ namespace SELRADOR.MainCtrls
                         fileHand.ShowMessageBoxEventValue -= new lorleToMainData.ShowMessageBoxEvent(ShowMessageBoxEventFire);
                         fileHand.CallWantToSaveEventValue -= new lorleToMainData.CallWantToSaveEvent(CallWantToSaveEventFire);
                         selectedDir = "";
-                        if (GetOpenFileDialogData(initDir, ref selectedDir) == DialogresultData.NCTDialogResultData.OK)
+                        if (GetOpenFileDialogData(initDir, ref selectedDir) == DialogresultData.VELRETORDialogResultData.OK)
                         {
                             OpenSelectedFile(selectedDir, ref isNewFileOpened, rebuildOperationList, ref errorOccured);
                             fullPath = selectedDir;
@@ -665,7 +665,7 @@ namespace SELRADOR.MainCtrls
         }
 
         //raise
-        private void CallOpenFileDialogEventFire(ref DialogresultData.NCTDialogResultData digResData, string initDir, ref string ofdFileName)
+        private void CallOpenFileDialogEventFire(ref DialogresultData.VELRETORDialogResultData digResData, string initDir, ref string ofdFileName)
         {
             if (_CallOpenFileDialogEvent != null)
             {
@@ -673,11 +673,11 @@ namespace SELRADOR.MainCtrls
             }
         }
         //method to be called in datahandling
-        public DialogresultData.NCTDialogResultData GetOpenFileDialogData(string initDir, ref string ofdFileName)
+        public DialogresultData.VELRETORDialogResultData GetOpenFileDialogData(string initDir, ref string ofdFileName)
         {
             // The result starts as Yes, not OK. A handler that leaves it unchanged therefore makes
             // OpenFile treat the dialog as cancelled, because only OK opens a file.
-            DialogresultData.NCTDialogResultData digResData = DialogresultData.NCTDialogResultData.Yes;
+            DialogresultData.VELRETORDialogResultData digResData = DialogresultData.VELRETORDialogResultData.Yes;
             if (GetOpenFileDialogNull())
             {
                 ofdFileName = UnitTestParams.OfdFileName;
@@ -719,7 +719,7 @@ namespace SELRADOR.MainCtrls
             string labelContent = extension + "\r\n" + labelText;
             string customName = "";
 
-            if (GetRenameFormData(labelContent, ref customName) == DialogresultData.NCTDialogResultData.OK)
+            if (GetRenameFormData(labelContent, ref customName) == DialogresultData.VELRETORDialogResultData.OK)
             {
                 if (customName != "")
                 {
@@ -755,12 +755,12 @@ namespace SELRADOR.MainCtrls
         /// </summary>
         public void NewFile(ref bool newFileEnabled)
         {
-            DialogresultData.NCTDialogResultData digResData = DialogresultData.NCTDialogResultData.No;
+            DialogresultData.VELRETORDialogResultData digResData = DialogresultData.VELRETORDialogResultData.No;
             if (BNoSaved)
             {
                 digResData = AskandSaveCurrentFile();
             }
-            if (digResData != DialogresultData.NCTDialogResultData.Cancel)
+            if (digResData != DialogresultData.VELRETORDialogResultData.Cancel)
             {
                 newFileEnabled = true;
             }
@@ -779,10 +779,10 @@ namespace SELRADOR.MainCtrls
         /// Yes saves only if changes are still unsaved and a file is being edited. The answer is
         /// returned in every case.
         /// </summary>
-        public DialogresultData.NCTDialogResultData AskandSaveCurrentFile()
+        public DialogresultData.VELRETORDialogResultData AskandSaveCurrentFile()
         {
-            DialogresultData.NCTDialogResultData digResData = GetWantToSaveData("", "", NCTMessageBoxButtons.YesNoCancel);
-            if (digResData == DialogresultData.NCTDialogResultData.Yes)
+            DialogresultData.VELRETORDialogResultData digResData = GetWantToSaveData("", "", VELRETORMessageBoxButtons.YesNoCancel);
+            if (digResData == DialogresultData.VELRETORDialogResultData.Yes)
             {
                 if (BNoSaved && EditedFile != "")
                 {

@@ -65,7 +65,7 @@ namespace SELRADOR.MainCtrls
         /// </summary>
         public void SetParent(Control c)
         {
-            NCTFormPanelBase myNctsData = lorletoCommons.GetmySELRADOR(c);
+            VELRETORFormPanelBase myNctsData = lorletoCommons.GetmySELRADOR(c);
             if (myNctsData != null)
             {
                 // With no owning TouchForm, the window is placed at the main form's client origin

@@ -1209,7 +1209,7 @@ namespace SELRADOR.Operations
             add { _CallWantToSaveEvent += value; }
             remove { _CallWantToSaveEvent -= value; }
         }
-        public void CallWantToSaveEventFire(object sender, EventArgs e, ref NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons btnType)
+        public void CallWantToSaveEventFire(object sender, EventArgs e, ref VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons btnType)
         {
             if (_CallWantToSaveEvent != null)
             {
@@ -1223,7 +1223,7 @@ namespace SELRADOR.Operations
             remove { _CallWantToSaveEventBtns -= value; }
         }
 
-        public void CallWantToSaveEventBtnsFire(object sender, EventArgs e, ref NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
+        public void CallWantToSaveEventBtnsFire(object sender, EventArgs e, ref VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
         {
             if (_CallWantToSaveEventBtns != null)
             {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using CalraDor;
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 
 using SELRADOR.Operations;
 using SELRADOR.MachinePostProc;

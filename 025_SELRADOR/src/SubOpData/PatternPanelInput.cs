@@ -217,10 +217,10 @@ namespace SELRADOR.SubOpData
 
         private void resetButton_Click(object sender, EventArgs e)
         {
-            DialogresultData.NCTDialogResultData iDialogResultData = DialogresultData.NCTDialogResultData.OK;
+            DialogresultData.VELRETORDialogResultData iDialogResultData = DialogresultData.VELRETORDialogResultData.OK;
             // Nothing is cleared unless the operator confirms.
-            CallWantToSaveEventFire(this, new EventArgs(), ref iDialogResultData, lorleToLang.Message_ConfirmClear, lorleToLang.Btn_Clear, TelmeDor.NCTMessageBoxButtons.OkCancel);
-            if (iDialogResultData == DialogresultData.NCTDialogResultData.OK)
+            CallWantToSaveEventFire(this, new EventArgs(), ref iDialogResultData, lorleToLang.Message_ConfirmClear, lorleToLang.Btn_Clear, TelmeDor.VELRETORMessageBoxButtons.OkCancel);
+            if (iDialogResultData == DialogresultData.VELRETORDialogResultData.OK)
             {
                 foreach (InputDataBase iInputData in WindowInputList)
                 {

@@ -3,7 +3,7 @@ using AlnoTo;
 using WelvoNia;
 using AlnoTo.Parameters;
 using MiriRel;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
@@ -219,7 +219,7 @@ namespace SELRADOR.SubOpData
         }
 
         public event lorleToMainData.CallWantToSaveEventBtns CallWantToSaveEventBtnsValue;
-        public void CallWantToSaveEventBtnsFire(ref NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
+        public void CallWantToSaveEventBtnsFire(ref VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
         {
             if (CallWantToSaveEventBtnsValue != null)
             {
@@ -228,7 +228,7 @@ namespace SELRADOR.SubOpData
         }
 
         public event lorleToMainData.CallWantToSaveEvent CallWantToSaveEventValue;
-        public void CallWantToSaveEventFire(object sender, EventArgs e, ref NCTDialogResultData digResData, string fPath, string headermsg, NCTMessageBoxButtons btnType)
+        public void CallWantToSaveEventFire(object sender, EventArgs e, ref VELRETORDialogResultData digResData, string fPath, string headermsg, VELRETORMessageBoxButtons btnType)
         {
             if (CallWantToSaveEventValue != null)
             {
@@ -1468,7 +1468,7 @@ namespace SELRADOR.SubOpData
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901,
+                VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901,
                     lorleToLang.Message_Error + ":\r\n" + PanelName + "\r\n" + ex.Message);
                 ShowMessageBoxEventFire(this, new EventArgs(), PanelName, lorleToLang.Message_Error + ":\r\n" + PanelName + "\r\n" + ex.Message);
                 
@@ -1496,7 +1496,7 @@ namespace SELRADOR.SubOpData
             }
             catch (Exception ex)
             {
-                NCTEventClass.EventSetMsgFromCSharpFire(30, 9, 901,
+                VELRETOREventClass.EventSetMsgFromCSharpFire(30, 9, 901,
                     lorleToLang.Message_Error + ":\r\n" + PanelName + "\r\n" + ex.Message);
                 ShowMessageBoxEventFire(this, new EventArgs(), PanelName, lorleToLang.Message_Error + ":\r\n" + PanelName + "\r\n" + ex.Message);
             }

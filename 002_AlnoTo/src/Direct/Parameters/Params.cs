@@ -22,21 +22,53 @@ namespace AlnoTo.Direct.Parameters {
 
         public enum ePrmSrc : sbyte {
             User = 1,
-            Machine = 2
+            Machine = 2,
+            // CalvoLio's words (006): other spellings, then its own sources
+            OUT_SRC_INIT = User, WorkDirectory = User, FILE = User, OUT_SRC_RT = Machine, ACT = Machine, PRM_CURR = Machine,
+            ReadFromBuffer = 3, CPP = 4, prmVELRETOR = 5
         };
 
         public enum ePrmCaller : sbyte {
             PLC = 4,  // Motion:     0000 0100
-            HMI = 8   // HMI:        0000 1000
+            HMI = 8,  // HMI:        0000 1000
+            TM_Viewer = HMI, Internal = 16 // CalvoLio (006): the viewer is the HMI; its own internal writes: 0001 0000
         };
 
-        public enum parEffect { Restart, MCHOff, Immediately, NotUsed, NCRetractWaitReq, ReadOnly };
+        public enum parEffect { Restart, MCHOff, Immediately, NotUsed, NCRetractWaitReq, ReadOnly,
+            // CalvoLio's words (006): other spellings, then its own effects
+            Immediate = Immediately, peImmediatly = Immediately, OUT_IMMEDIATELY = Immediately, ACTIVE_IMMEDIATELY = Immediately, READ_ONLY = ReadOnly,
+            Direct = 6, realtime, PRM_MASK_DYNAMIC, onRUN, peGCODE, SVCONTROL, Par, NoRead, None, CHN, onLineEffect, HMI_N, ACTIVE_ON_START, ACTIVE_ON_POWER_ON,
+            Reset, HMI_N_NOCHANGE, APPLY_BY_USER, onRESET, NewConfig, REJECT, Mch, peNone, peOnText, peDNC, Block, REJECT_AT_NULL, PHYSIC, SERVO_CYCLE, Rt,
+            PRM_MASK_NORMAL, ef_reserved, peVELRETOR, noEffect, ef_updNcData, NoStop, Never, Imported, Hot, Hidden, All };
 
-        public enum parType { Table, TextBox, Check, Radio };
+        public enum parType { Table, TextBox, Check, Radio,
+            // CalvoLio's words (006): other spellings, then its own types
+            text = TextBox, check = Check, CheckBox = Check, DIALOG_BIT = Check, DIALOG_RADIO = Radio,
+            EU = 4, coord, PRM_TYPE_Real, pt1, ptDouble, ALL, Dbl, DOUBLE, DIALOG_LENGTH, Float, Pos, Axis, NUMERIC, Double, uintValue, FLOAT64, UNSIGNED8,
+            UNSIGNED1, Normal, Int, Bit, ptInt, hexValue, Integer, opt, Channel, ASCII_LIST, UINT, value, pt0, PRM_TYPE_Number, pt2, ptResinb1,
+            PRM_TYPE_BitArray, Na, List, tParamBinary, RANGE, IU, Byte, BYTE, intValue, UInt, Select, ReadOnly, Global, Choice, BIT };
 
-        public enum parFamily { Channel, Axis, Spindle, MchGr, Common, Drives, AxisAnalog, HandWheel };
+        public enum parFamily { Channel, Axis, Spindle, MchGr, Common, Drives, AxisAnalog, HandWheel,
+            // CalvoLio's words (006): other spellings (tFam*: by the letter CalvoLio's .par export writes: A, L, S, T, P, H), then its own families
+            AXIS = Axis, Axes = Axis, axis = Axis, AXE = Axis, PRM_FAM_AXIS = Axis, tFamLeftHand = Axis, CHANNEL = Channel, Channels = Channel, CH = Channel,
+            PRM_CH = Channel, CHAN_PAR = Channel, tFamAxis = Channel, SPINDLE = Spindle, Spindles = Spindle, SPINDLE_PAR = Spindle, PRM_FAM_SPINDLEPARAM = Spindle,
+            tFamSChan = Spindle, GROUP = MchGr, MachineGroup = MchGr, tFamSpindle = MchGr, COMMON = Common, general = Common, PRM_GEN = Common,
+            PRM_FAM_GENERALPARAM = Common, tFamTSm = Common, Drive = Drives, PLC_HW = HandWheel, PLC_HNDL = HandWheel, tFamHandRT = HandWheel,
+            unit = 8, coordinate, pfCompForLim, pfG5_1, Machine, PCU, Prog, NCU, COMPENSATIONS, UINT32_PAR, configFamily, pfG5, AxStd, refPointFamily, pfS,
+            other, pfInDCode, System, Default, pfAllFam, Plc, SpecPrm, RangeStd, PRM_FAM_USERSYMBANALOG, DOUBLE_PAR, Axgeo, Analog, pfEmulator, PRM_MGL, Ctrl, All };
 
-        public enum parDim { None, Pos, Speed, SpeedS, Angle, Ramp, Acc, SAcc, Time, Gain, G95, Rate, Volt, Impulse, Surf, Rev, Jerk, TimeMic, RotSpeed, Torque, Mass, Inertia }
+        public enum parDim { None, Pos, Speed, SpeedS, Angle, Ramp, Acc, SAcc, Time, Gain, G95, Rate, Volt, Impulse, Surf, Rev, Jerk, TimeMic, RotSpeed, Torque, Mass, Inertia,
+            // CalvoLio's words (006): other spellings (dim_*: by the unit CalvoLio shows for each), then its own dimensions
+            dim_mm = Pos, dim_mmmin = Speed, dim_mmss = Acc, dim_Grad = Angle, dim_GradminS = SAcc, dim_GradS = Ramp, dim_min = SpeedS, dim_Sec = Time,
+            dim_msec = TimeMic, dim_s = Gain, dim_mmrev = G95, dim_percent = Rate, dim_volt = Volt, dim_imp = Impulse, dim_GradMin = RotSpeed, dim_mom = Torque,
+            dim_kg = Mass, dim_kgm = Inertia, dim_mmsp = Surf, dim_rev = Rev, dim_mms3 = Jerk, noDim = None, pdNone = None, PRM_DIM_NULL = None, length = Pos,
+            Length = Pos, LENGTH = Pos, dimLength = Pos, angle = Angle, accel = Acc, jerk = Jerk, percent = Rate, Percent = Rate, GAIN = Gain, Surface = Surf,
+            InertiaBaseUnit = Inertia, dimTime = Time,
+            ANY = 22, Na, ONE, PRM_DIM_Radius, pdCoordinate, DIM_0, Uint, PositionBaseUnit, pdVel, speed_s, pdDoNotUseD, MEASUREMENT, n, RACK, POSITION, AXIS,
+            integer, pdRotation, TorqueBaseUnitEff, VELOCITY_DIVIDE, SpndSpeed, Positional, PRM_DIM_S_TimeConst, WeightBaseUnit, Deg, pdSpeed, pdDoNotUseForm,
+            pdAng, pdPercent, VELOCITY_MULTIPLY, PRM_DIM_POS_MAX, lin, SpndSp, SlopeBaseUnitSq, Increment, AngleBaseUnit, timeConst, pdVelRot, pdTau, pdAcc,
+            SpndRd, PRM_DIM_SYNC_PGAIN, s, pdVelRotBase, pdSpeed_of_Rotation, pdGain, ms, dimCount, angAccel, SCALAR,
+            PRM_DIM_SpdlServoControlUnit, PRM_DIM_SensorSpeed, PRM_DIM_DEGREE, ND, Decimal, Angular }
 
         public static void SetPlcFlag() { ParamsSerialize.SetPlcFlag(); }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GLVisualizerNET;
 using TelmeDor;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 using AlnoTo;
 using AlnoTo.Channel;
 using PelnoZo;

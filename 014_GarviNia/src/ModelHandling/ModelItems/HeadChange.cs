@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using GLVisualizerNET;
 using GarviNia.ModelOperations;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 using AlnoTo;
 
 namespace GarviNia.ModelHandling.ModelItems

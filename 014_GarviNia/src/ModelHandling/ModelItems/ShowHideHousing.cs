@@ -1,7 +1,7 @@
 using GLVisualizerNET;
 using System;
 using System.Collections.Generic;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 using AlnoTo;
 
 namespace GarviNia.ModelHandling.ModelItems

@@ -1,5 +1,5 @@
 using GLVisualizerNET;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 
 namespace GarviNia.ModelTree.Command
 {

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using TelmeDor.Config;
+using static TelmeDor.Config;
 using TelmeDor.MachineTool;
 using GarviNia.ModelHandling;
 using GarviNia.ModelTree;

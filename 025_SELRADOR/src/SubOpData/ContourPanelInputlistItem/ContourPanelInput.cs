@@ -1,7 +1,7 @@
 using CalraDor.InputControlUtility;
 using RALNERIO;
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using SELRADOR.ContourData;
 using SELRADOR.InputData;
 using SELRADOR.Machining.ComboListItems;
@@ -238,16 +238,16 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         //-----------------------
         private void DIN_Import(object sender, EventArgs e)
         {
-            NCTDialogResultData messResult = NCTDialogResultData.OK;
+            VELRETORDialogResultData messResult = VELRETORDialogResultData.OK;
             CallWantToSaveEventBtnsFire(ref messResult, lorleToLang.DINType, lorleToLang.DINSelect,
-                TelmeDor.NCTMessageBoxButtons.NoCancel, "DIN509", "DIN76", lorleToLang.Cancel);
+                TelmeDor.VELRETORMessageBoxButtons.NoCancel, "DIN509", "DIN76", lorleToLang.Cancel);
 
             // OK runs DIN509 and No runs DIN76; Cancel only refreshes.
-            if (messResult == NCTDialogResultData.OK)
+            if (messResult == VELRETORDialogResultData.OK)
             {
                 CalcDin509();
             }
-            if (messResult == NCTDialogResultData.No)
+            if (messResult == VELRETORDialogResultData.No)
             {
                 CalcDin76();
             }

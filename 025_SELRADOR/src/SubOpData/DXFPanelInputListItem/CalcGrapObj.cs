@@ -1,4 +1,4 @@
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;

@@ -640,7 +640,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             }
         }
 
-        private void DralariaT_CallWantToSaveEventBtnsValue(object sender, EventArgs e, ref MainCtrls.DialogresultData.NCTDialogResultData digResData, string fPath, string headermsg, TelmeDor.NCTMessageBoxButtons messageBtnType, string btn1Text, string btn2Text, string btn3Text)
+        private void DralariaT_CallWantToSaveEventBtnsValue(object sender, EventArgs e, ref MainCtrls.DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, TelmeDor.VELRETORMessageBoxButtons messageBtnType, string btn1Text, string btn2Text, string btn3Text)
         {
             this.CallWantToSaveEventBtnsFire(ref digResData, fPath, headermsg, messageBtnType, btn1Text, btn2Text, btn3Text);
         }

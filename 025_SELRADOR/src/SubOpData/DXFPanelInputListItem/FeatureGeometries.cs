@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using SELRADOR.guiModel;
 using SELRADOR.MachinePostProc;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;

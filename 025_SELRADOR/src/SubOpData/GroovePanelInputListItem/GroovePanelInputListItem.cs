@@ -4,7 +4,7 @@ using SELRADOR.SubOpData.ListInputData;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls.OperationsTreeData;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using AlnoTo.Direct.Channel;
 
 namespace SELRADOR.SubOpData.GroovePanelInputListItem

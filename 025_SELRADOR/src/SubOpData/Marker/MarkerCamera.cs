@@ -2,7 +2,7 @@ using System;
 
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using System.Collections.Generic;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
 using SELRADOR.MainCtrls.OperationsTreeData;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using SELRADOR.Forms;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;

@@ -1,6 +1,6 @@
 using AlnoTo.Parameters;
 using TelmeDor;
-using TelmeDor.DxfConverter;
+using static TelmeDor.DxfConverter;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;

@@ -1,0 +1,296 @@
+/*
+ * The shell: the program's main window, over TelmeDor's NCTSoftKeyForm. At start it connects to the
+ * kernel through AlnoTo and sets InitSuccess; its soft-key bar opens the main screen of each part;
+ * the screens ask it for windows by FormClassEnum (TouchForm.EventNewWindowFire, GetSearchWindow,
+ * AddNctForm, SetActiveWindows). TORTADEX.SoftKeyForm derives from it and fills in CreateZipFile and
+ * SendMailAndFile.
+ */
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+using TelmeDor;
+using MiriRel;
+using CalraDor;
+
+namespace TaldaNor
+{
+    public class SoftKeyForm : NCTSoftKeyForm
+    {
+        public delegate void SetMsgForLogDelegate(bool show, int msgNr, int msgType, string text);
+        /// <summary>Writes a message into the message log (and shows it when asked); for Control.Invoke from other threads.</summary>
+        public SetMsgForLogDelegate SetMsgForLog;
+
+        private readonly bool initSuccess;
+        /// <summary>The start worked: the kernel answered.</summary>
+        public bool InitSuccess
+        {
+            get { return initSuccess; }
+        }
+
+        /// <summary>The screens the shell holds: those it opened and those handed to it by AddNctForm.</summary>
+        private readonly List<Control> screens = new List<Control>();
+        private Point lastLocation;
+
+        public SoftKeyForm()
+        {
+            SetMsgForLog = new SetMsgForLogDelegate(PerformSetMsgForLog);
+            Text = "TORTADEX";
+            lastLocation = Location;
+
+            // the screens' area: the screen above the soft-key bar
+            Rectangle screen = DisplayScreen.ScreenSize;
+            DisplayScreen.ClientRectangle = new Rectangle(screen.Left, screen.Top, screen.Width, screen.Height - screen.Height / DivideProHeight);
+            SofkeyPanel.CheckFormResize();
+
+            initSuccess = VELRETORInternal.Interface.Init();
+
+            TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
+            CreateSoftKeys();
+        }
+
+        #region The parts' screens: a part is joined here and nowhere else
+        /// <summary>
+        /// The screen that a FormClassEnum value names, from the part that holds it; null for a value whose
+        /// part is not in the build yet.
+        /// </summary>
+        protected virtual Control CreateScreen(FormClassEnum formClass)
+        {
+            switch (formClass)
+            {
+                case FormClassEnum.Editor:
+                    return new EditorWnd();                 // 012_CalraDor
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>The soft keys: each opens a part's main screen.</summary>
+        private void CreateSoftKeys()
+        {
+            AddSoftKey("Editor", delegate { OpenScreen(FormClassEnum.Editor, "", -1, -1, true); });   // 012_CalraDor
+            AddSoftKey("Log", delegate { OpenScreen(new FLog()); });                                  // 020_MiriRel
+            SetMenu();
+        }
+        #endregion
+
+        private void AddSoftKey(string text, EventHandler click)
+        {
+            VelretorMenuItem item = new VelretorMenuItem();
+            item.Text = text;
+            item.Click += click;
+            mainMenuVELRETOR.MenuItems.Add(item);
+        }
+
+        private void TouchForm_EventNewWindow(FormClassEnum formClass, string comment, int channelIndex, int viewIndex, Control sender, bool show)
+        {
+            OpenScreen(formClass, comment, channelIndex, viewIndex, show);
+        }
+
+        /// <summary>
+        /// The screen of this kind (and comment, channel) that is open, else a new one; shown when asked.
+        /// Returns null where no part of the build holds the screen.
+        /// </summary>
+        public Control OpenScreen(FormClassEnum formClass, string comment, int channelIndex, int viewIndex, bool show)
+        {
+            Control screen = null;
+            if (!GetSearchWindow(formClass, comment, channelIndex, viewIndex, 0, ref screen))
+            {
+                screen = CreateScreen(formClass);
+                if (screen == null)
+                    return null;
+                if (comment != null && comment.Length > 0)
+                    SetComment(screen, comment);
+                if (channelIndex >= 0)
+                    SetChannel(screen, channelIndex);
+                AddScreen(screen);
+            }
+            if (show)
+                ShowScreen(screen);
+            return screen;
+        }
+
+        private Control OpenScreen(Control screen)
+        {
+            AddScreen(screen);
+            ShowScreen(screen);
+            return screen;
+        }
+
+        private void AddScreen(Control screen)
+        {
+            if (screens.Contains(screen))
+                return;
+            screens.Add(screen);
+            screen.Disposed += delegate { screens.Remove(screen); };
+            VELRETORFormPanelBase panel = screen as VELRETORFormPanelBase;
+            if (panel != null)
+            {
+                panel.softkeyForm = this;
+                panel.Bounds = new Rectangle(0, 0, ClientSize.Width, SofkeyPanel.Top);
+            }
+            VELRETORFormBase form = screen as VELRETORFormBase;
+            if (form != null)
+                form.softkeyForm = this;
+        }
+
+        private void ShowScreen(Control screen)
+        {
+            VELRETORFormPanelBase panel = screen as VELRETORFormPanelBase;
+            if (panel != null)
+                panel.ShowWindow();
+            VELRETORFormBase form = screen as VELRETORFormBase;
+            if (form != null)
+                form.ShowWindow();
+        }
+
+        private static void SetComment(Control screen, string comment)
+        {
+            if (screen is VELRETORFormPanelBase)
+                ((VELRETORFormPanelBase)screen).Comment = comment;
+            else if (screen is VELRETORFormBase)
+                ((VELRETORFormBase)screen).Comment = comment;
+        }
+
+        private static void SetChannel(Control screen, int channelIndex)
+        {
+            if (screen is VELRETORFormPanelBase)
+                ((VELRETORFormPanelBase)screen).ChannelIndex = channelIndex;
+            else if (screen is VELRETORFormBase)
+                ((VELRETORFormBase)screen).ChannelIndex = channelIndex;
+        }
+
+        private static bool IsScreen(Control screen, FormClassEnum formClass, string comment, int channelIndex)
+        {
+            VELRETORFormPanelBase panel = screen as VELRETORFormPanelBase;
+            VELRETORFormBase form = screen as VELRETORFormBase;
+            if (panel != null)
+                return !panel.DisposedForm && panel.FormClass == formClass
+                    && (comment == null || comment.Length == 0 || panel.Comment == comment)
+                    && (channelIndex < 0 || !panel.MultiChannel || panel.ChannelIndex == channelIndex);
+            if (form != null)
+                return !form.DisposedForm && form.FormClass == formClass
+                    && (comment == null || comment.Length == 0 || form.Comment == comment)
+                    && (channelIndex < 0 || !form.MultiChannel || form.ChannelIndex == channelIndex);
+            return false;
+        }
+
+        public override bool GetSearchWindow(FormClassEnum iFormClass, string iComment, int iChannelIndex, int viewIndex, int jumpIndex, ref Control foundControl)
+        {
+            foreach (Control screen in screens)
+            {
+                if (!IsScreen(screen, iFormClass, iComment, iChannelIndex))
+                    continue;
+                foundControl = screen;
+                if (screen is VELRETORFormPanelBase)
+                {
+                    if (viewIndex >= 0)
+                        ((VELRETORFormPanelBase)screen).SetViewState(viewIndex);
+                    if (jumpIndex > 0)
+                        ((VELRETORFormPanelBase)screen).SetJumpState(jumpIndex);
+                }
+                else
+                {
+                    if (viewIndex >= 0)
+                        ((VELRETORFormBase)screen).SetViewState(viewIndex);
+                    if (jumpIndex > 0)
+                        ((VELRETORFormBase)screen).SetJumpState(jumpIndex);
+                }
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>The active screen tells its kind, view and comment: the shell brings that screen to the front.</summary>
+        public override bool SetActiveWindows(FormClassEnum actClass, int formindex, string comm)
+        {
+            foreach (Control screen in screens)
+            {
+                if (IsScreen(screen, actClass, comm, -1))
+                {
+                    screen.BringToFront();
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public override void AddNctForm(VELRETORForm NewNctForm)
+        {
+            AddScreen(NewNctForm);
+        }
+
+        public override void AddNctForm(VELRETORFormBasePortable NewNctForm)
+        {
+            AddScreen(NewNctForm);
+        }
+
+        public override void AddNctForm(VELRETORFormPanel NewNctFormPanel)
+        {
+            AddScreen(NewNctFormPanel);
+        }
+
+        /// <summary>Packs a folder into a file; the program's own window fills this in.</summary>
+        protected virtual bool CreateZipFile(string dirname, string zipname)
+        {
+            return false;
+        }
+
+        /// <summary>Sends a mail with a file; the program's own window fills this in.</summary>
+        protected virtual bool SendMailAndFile(string from, string to, string cc, string attachmentFilename, string subject, string body,
+            string smtp, int port, string username, string password, bool enssl, ref string errortext)
+        {
+            return false;
+        }
+
+        /// <summary>Minimises the main window (and hides its floating screens with it), or brings both back.</summary>
+        public virtual void CallMinimized(bool bminim)
+        {
+            if (bminim)
+            {
+                if (WindowState != FormWindowState.Minimized)
+                    WindowState = FormWindowState.Minimized;
+            }
+            else if (WindowState == FormWindowState.Minimized)
+                WindowState = FormWindowState.Normal;
+
+            foreach (Control screen in screens)
+                if (screen is Form)
+                    screen.Visible = !bminim;
+        }
+
+        /// <summary>The main window moved: its floating screens move with it.</summary>
+        protected void SetNewLocation()
+        {
+            if (WindowState == FormWindowState.Minimized)
+                return;
+            int dx = Location.X - lastLocation.X;
+            int dy = Location.Y - lastLocation.Y;
+            lastLocation = Location;
+            if (dx == 0 && dy == 0)
+                return;
+            foreach (Control screen in screens)
+                if (screen is Form)
+                    screen.Location = new Point(screen.Left + dx, screen.Top + dy);
+        }
+
+        private void PerformSetMsgForLog(bool show, int msgNr, int msgType, string text)
+        {
+            CMessages.SetMsgFromCSharp(0, 9, msgNr, msgType, 0, 0, 0.0, text);
+            if (show)
+                VELRETORMessageBox.Show(this, text);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                TouchForm.EventNewWindow -= new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
+                foreach (Control screen in screens.ToArray())
+                    screen.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

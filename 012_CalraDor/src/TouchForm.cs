@@ -1,0 +1,245 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using TelmeDor;
+
+namespace CalraDor
+{
+    /// <summary>
+    /// Touch screen window that sits inside the main panel: a caption bar on top and the
+    /// client panel (ClientPanel) under it, coloured from the current Display style.
+    /// </summary>
+    public class TouchForm : VELRETORFormPanel
+    {
+        public delegate void EventNewWindowDelegate(FormClassEnum formClass, string comment, int channelIndex, int viewIndex, Control sender, bool show);
+        /// <summary>A screen asks the shell for a window (FormClassEnum, or -2 - channel for the channel window).</summary>
+        public static event EventNewWindowDelegate EventNewWindow;
+
+        protected CaptionBar captionBar;
+        public Panel ClientPanel;
+        private bool closeReally = true;
+        private int offsetStatusHeight;
+        private int offsetSoftkeyHeight;
+        private bool enableChWinAuto;
+        private bool enableClickFocus = true;
+        private bool formResizing;
+        private bool opened;
+        protected Size OriginalClientSize;
+
+        public TouchForm()
+        {
+            isTouchForm = true;
+            captionBar = new CaptionBar();
+            ClientPanel = new Panel();
+            SuspendLayout();
+            captionBar.Dock = DockStyle.Top;
+            captionBar.Height = Display.MenuBarHeight;
+            captionBar.CloseBtnClick += new EventHandler(captionBar_CloseBtnClick);
+            ClientPanel.Dock = DockStyle.Fill;
+            ClientPanel.Name = "ClientPanel";
+            Controls.Add(ClientPanel);
+            Controls.Add(captionBar);
+            ResumeLayout(false);
+            SetStyleColors();
+            VELRETOREventClass.EventDragDrop += new VELRETOREventClass.EventDragDropDelegate(VELRETOREventClass_EventDragDrop);
+        }
+
+        /// <summary>Size of the client panel (the form without its caption).</summary>
+        public Size ClientSizeMain
+        {
+            get { return ClientPanel.ClientSize; }
+            set { ClientSize = new Size(value.Width, value.Height + captionBar.Height); }
+        }
+
+        /// <summary>False: closing only hides the window (the shell keeps it).</summary>
+        public bool CloseReally
+        {
+            get { return closeReally; }
+            set { closeReally = value; }
+        }
+
+        public int OffsetStatusHeight
+        {
+            get { return offsetStatusHeight; }
+            set { offsetStatusHeight = value; }
+        }
+
+        public int OffsetSoftkeyHeight
+        {
+            get { return offsetSoftkeyHeight; }
+            set { offsetSoftkeyHeight = value; }
+        }
+
+        /// <summary>The window follows the channel chosen automatically.</summary>
+        public bool EnableChWinAuto
+        {
+            get { return enableChWinAuto; }
+            set { enableChWinAuto = value; }
+        }
+
+        public bool EnableClickFocus
+        {
+            get { return enableClickFocus; }
+            set { enableClickFocus = value; }
+        }
+
+        public override void ClickFocus()
+        {
+            if (enableClickFocus)
+                base.ClickFocus();
+        }
+
+        /// <summary>The window is shown (opened and not closed or hidden since).</summary>
+        public bool Opened
+        {
+            get { return opened; }
+        }
+
+        public bool OpenedAndVisible
+        {
+            get { return opened && Visible; }
+        }
+
+        /// <summary>The window may be moved with the move button of its caption.</summary>
+        public bool MoveEnabled
+        {
+            get { return captionBar.MoveBtnVisible; }
+            set { captionBar.MoveBtnVisible = value; }
+        }
+
+        public override void ShowWindow()
+        {
+            base.ShowWindow();
+            opened = true;
+        }
+
+        public override void HideWindow()
+        {
+            opened = false;
+            base.HideWindow();
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            opened = false;
+            base.OnClosed(e);
+        }
+
+        /// <summary>Closes the window even when CloseReally is false.</summary>
+        public void CloseItReally()
+        {
+            closeReally = true;
+            Close();
+        }
+
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            if (!closeReally && !e.Cancel)
+            {
+                e.Cancel = true;
+                HideWindow();
+            }
+        }
+
+        public void AddControlEventToForm(Control control)
+        {
+            SendEventsAddToForm(control);
+        }
+
+        public void RemoveControlEventToForm(Control control)
+        {
+            SendEventsRemoveFromForm(control);
+        }
+
+        public void EventNewWindowFire(FormClassEnum formClass, string comment, int channelIndex, int viewIndex, Control sender, bool show)
+        {
+            if (EventNewWindow != null)
+                EventNewWindow(formClass, comment, channelIndex, viewIndex, sender, show);
+        }
+
+        public void EventNewWindowFire(int index)
+        {
+            EventNewWindowFire(FormClassEnum.None, "", index, 0, this, true);
+        }
+
+        /// <summary>Colours of the caption (active/inactive) and of the client area.</summary>
+        public void SetColors(Color captionText, Color caption, Color border, Color inactiveCaptionText, Color inactiveCaption, Color inactiveBorder, Color fore, Color back)
+        {
+            captionBar.SetColors(captionText, caption, border, inactiveCaptionText, inactiveCaption, inactiveBorder);
+            ForeColor = fore;
+            BackColor = back;
+            ClientPanel.ForeColor = fore;
+            ClientPanel.BackColor = back;
+        }
+
+        /// <summary>The window takes the current style when it opens.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            SetFormStyle();
+            base.OnLoad(e);
+        }
+
+        public virtual void SetFormStyle()
+        {
+            SetStyleColors();
+        }
+
+        private void SetStyleColors()
+        {
+            SetColors(Display.ColorActiveCaptionText, Display.ColorActiveCaption, Display.ColorActiveBorder,
+                Display.ColorInactiveCaptionText, Display.ColorInactiveCaption, Display.ColorInactiveBorder,
+                Display.ColorActiveText, Display.ColorActiveForm);
+        }
+
+        public virtual void StoreOriginalSizes()
+        {
+            OriginalClientSize = ClientSizeMain;
+        }
+
+        public virtual void DoResizeControls()
+        {
+        }
+
+        /// <summary>Files dropped on the active window.</summary>
+        protected virtual void OnDragDropPrivate(string[] filenames, int dropevent)
+        {
+        }
+
+        /// <summary>The user starts (true) or ends (false) resizing the window.</summary>
+        protected virtual void FormResizingStartStop(bool start)
+        {
+            formResizing = start;
+        }
+
+        /// <summary>The window is being resized with the mouse.</summary>
+        protected bool GetFormResizesWithMouse
+        {
+            get { return formResizing; }
+        }
+
+        private void VELRETOREventClass_EventDragDrop(string[] filenames, int dropevent)
+        {
+            if (Activ && !DisposedForm)
+                OnDragDropPrivate(filenames, dropevent);
+        }
+
+        private void captionBar_CloseBtnClick(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            captionBar.Text = Text;
+            base.OnTextChanged(e);
+        }
+
+
+        protected override void DisposeAll()
+        {
+            VELRETOREventClass.EventDragDrop -= new VELRETOREventClass.EventDragDropDelegate(VELRETOREventClass_EventDragDrop);
+            base.DisposeAll();
+        }
+    }
+}

@@ -1,0 +1,98 @@
+/*
+ * The screen classes over the form bases: a screen that sits in the main window's panel
+ * (VELRETORFormPanel) and a floating screen (VELRETORForm). Both add the screen events their
+ * subclasses hook: TimerTick (a refresh timer while the screen is shown), HideEventTick (the same
+ * timer while the screen is hidden), EventFirstActivated (once, at the first activation) and
+ * EventSetChIndexChange (the channel index changed).
+ */
+using System;
+using System.Windows.Forms;
+
+namespace TelmeDor
+{
+    public class VELRETORFormPanel : VELRETORFormPanelBase
+    {
+        public delegate void TimerEvent(object sender, EventArgs e);
+        public delegate void HideEvent(object sender, EventArgs e);
+        public delegate void EventFirstActivatedDelegate(Control sender);
+        public delegate void EventSetChIndexChangeDelegate(int iChIndex);
+
+        public event TimerEvent TimerTick;
+        public event HideEvent HideEventTick;
+        public event EventFirstActivatedDelegate EventFirstActivated;
+        public event EventSetChIndexChangeDelegate EventSetChIndexChange;
+
+        private readonly Timer screenTimer = new Timer();
+        private bool bFirstActivated = true;
+
+        public VELRETORFormPanel()
+        {
+            screenTimer.Interval = 200;
+            screenTimer.Tick += ScreenTimer_Tick;
+            screenTimer.Enabled = true;
+        }
+
+        /// <summary>Refresh period of TimerTick / HideEventTick in ms.</summary>
+        public int TimerInterval
+        {
+            get { return screenTimer.Interval; }
+            set { screenTimer.Interval = value; }
+        }
+
+        private void ScreenTimer_Tick(object sender, EventArgs e)
+        {
+            if (Visible)
+                TimerTick?.Invoke(this, e);
+            else
+                HideEventTick?.Invoke(this, e);
+        }
+
+        public override int ChannelIndex
+        {
+            get { return base.ChannelIndex; }
+            set
+            {
+                bool change = base.ChannelIndex != value;
+                base.ChannelIndex = value;
+                if (change)
+                    EventSetChIndexChange?.Invoke(value);
+            }
+        }
+
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            if (bFirstActivated)
+            {
+                bFirstActivated = false;
+                EventFirstActivated?.Invoke(this);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                screenTimer.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    public class VELRETORForm : VELRETORFormBase
+    {
+        public delegate void EventFirstActivatedDelegate(Control sender);
+
+        public event EventFirstActivatedDelegate EventFirstActivated;
+
+        private bool bFirstActivated = true;
+
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            if (bFirstActivated)
+            {
+                bFirstActivated = false;
+                EventFirstActivated?.Invoke(this);
+            }
+        }
+    }
+}

@@ -1,0 +1,98 @@
+/*
+ * A soft-key menu item: a MenuItem that the SoftKey bar shows on one of its buttons. Its Type
+ * says how the bar handles a press (Normal/Command: fire; Check: toggle Checked; Radio: check
+ * this one and clear the other radio items). Fire raises Command, FireUp/FireDown raise EventUp/
+ * EventDown at the button's release/press, EscapePressedFire raises EscapePressed when the Esc
+ * key leaves the item's sub menu.
+ */
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TelmeDor
+{
+    public class VelretorMenuItem : MenuItem
+    {
+        public enum tItemMode
+        {
+            Normal, Command, Check, Radio,
+        }
+
+        public delegate void tCommand();
+        public delegate void EventUpDelegate(object sender, EventArgs e);
+        public delegate void EventDownDelegate(object sender, EventArgs e);
+
+        public event tCommand Command;
+        public event tCommand EscapePressed;
+        public event EventUpDelegate EventUp;
+        public event EventDownDelegate EventDown;
+
+        public tItemMode Type { get; set; } = tItemMode.Normal;
+        /// <summary>Image drawn on the soft-key button.</summary>
+        public Image MenuImage { get; set; }
+        public bool ImageVerticalMiddle { get; set; }
+        public int ItemIndex { get; set; } = -1;
+        /// <summary>First item of this sub menu shown on the first soft key (paging).</summary>
+        public int ButtonOffset { get; set; }
+        public bool RightAlign { get; set; }
+
+        public void Fire()
+        {
+            Command?.Invoke();
+        }
+
+        public void FireUp()
+        {
+            EventUp?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void FireDown()
+        {
+            EventDown?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void EscapePressedFire()
+        {
+            EscapePressed?.Invoke();
+        }
+    }
+
+    /// <summary>The menus and colors that a screen hands to the SoftKey bar.</summary>
+    public class SoftkeyMenu
+    {
+        /// <summary>Main menu of the screen.</summary>
+        public Menu MenuValue;
+        /// <summary>Operation (F12) menu of the screen.</summary>
+        public Menu MenuValueF12;
+        /// <summary>The menu shown on the bar now (MenuValue, MenuValueF12 or a sub menu).</summary>
+        public Menu ActiveMenu;
+        /// <summary>Menu of the screen that opened this one; Esc returns to it.</summary>
+        public Menu ParentMenu;
+        public VELRETORFormBase ParentForm;
+        public VELRETORFormPanelBase ParentPanel;
+        public VELRETORFormBase ThisForm;
+        public VELRETORFormPanelBase ThisPanel;
+        /// <summary>True while the operation (F12) menu is shown.</summary>
+        public bool bOperation;
+        /// <summary>The bar adds its Close item to the main menu.</summary>
+        public bool CloseLetItBe = true;
+
+        public Color ButtonBackColor;
+        public Color ButtonForeColor;
+        public Color ButtonBorderColor;
+        public Color ButtonSelectedColor;
+        public Color ButtonBackColorF12;
+        public Color ButtonForeColorF12;
+        public Color ButtonBorderColorF12;
+        public Color ButtonSelectedColorF12;
+        public Color ButtonSelectedBackColorF12;
+    }
+
+    /// <summary>One button of the SoftKey bar; FNumber is its function key label (F1...).</summary>
+    public class SoftKeyButton : VELRETORButton
+    {
+        public string FNumber { get; set; } = "";
+        public int HorizontalOffset { get; set; } = 3;
+        public int VerticalOffset { get; set; } = 3;
+    }
+}

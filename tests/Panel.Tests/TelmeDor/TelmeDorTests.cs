@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TelmeDor;
+using Xunit;
+
+namespace Panel.Tests.TelmeDor
+{
+    /// <summary>TelmeDor jobs: message box, pop-up input, DXF reading, ini reading.</summary>
+    public class TelmeDorTests
+    {
+        /// <summary>Runs act on the open form of type T with the caption given once the modal loop shows it.</summary>
+        private static void WhenShown<T>(string caption, Action<T> act) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            int ticks = 0;
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => caption == null || f.Text == caption);
+                if (form != null || ++ticks > 100)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    if (form != null) act(form);
+                }
+            };
+            timer.Start();
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c)) yield return child;
+            }
+        }
+
+        /// <summary>Presses a touch button the way its Click reaches the form.</summary>
+        private static void Press(Control button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(button, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void MessageBox_ReturnsTheButtonPressed()
+        {
+            WhenShown<VELRETORMessageForm>("Files", f => Press(All(f).OfType<VELRETORButton>().First(b => b.Text == "No")));
+            VELRETORDialogResult result = VELRETORMessageBox.Show((Control)null, "Delete file?", "Files",
+                VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
+            Assert.Equal(VELRETORDialogResult.No, result);
+        }
+
+        [Fact]
+        public void MessageBox_ClosedWithoutButton_IsCancel()
+        {
+            WhenShown<VELRETORMessageForm>("Info", f => Assert.True(VELRETORMessageBox.Close()));
+            VELRETORDialogResult result = VELRETORMessageBox.Show((Control)null, "Wait", "Info",
+                VELRETORMessageBoxButtons.OKCancel, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
+            Assert.Equal(VELRETORDialogResult.Cancel, result);
+            Assert.False(VELRETORMessageBox.CheckIsMSGbox());
+        }
+
+        [Fact]
+        public void PopUp_ReturnsTheValueTyped()
+        {
+            using (VELRETORPopUpForm popUp = new VELRETORPopUpForm(null))
+            {
+                popUp.TextTitle = "M code:";
+                popUp.OnlyNumber = true;
+                popUp.TextValue = "0";
+                WhenShown<VELRETORPopUpForm>(null, f =>
+                {
+                    All(f).OfType<NumericTextBox>().First(t => t.Visible).Text = "42";
+                    Press(All(f).OfType<VELRETORButton>().First(b => b.Name == "velretorButtonOK"));
+                });
+                Assert.Equal(DialogResult.OK, popUp.ShowDialog());
+                Assert.Equal("42", popUp.TextValue);
+            }
+        }
+
+        [Fact]
+        public void DxfConverter_ReadsLinesAndArc()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".dxf");
+            string[] dxf =
+            {
+                "0", "SECTION", "2", "ENTITIES",
+                "0", "LINE", "8", "0", "10", "0.0", "20", "0.0", "30", "0.0", "11", "10.0", "21", "0.0", "31", "0.0",
+                "0", "LINE", "8", "0", "10", "10.0", "20", "0.0", "30", "0.0", "11", "10.0", "21", "5.0", "31", "0.0",
+                "0", "ARC", "8", "0", "10", "5.0", "20", "5.0", "30", "0.0", "40", "5.0", "50", "0.0", "51", "90.0",
+                "0", "ENDSEC", "0", "EOF",
+            };
+            File.WriteAllLines(file, dxf);
+            try
+            {
+                DxfConverter converter = new DxfConverter();
+                var layers = converter.GetLayerListFromDxf(file);
+                var transform = new DxfConverter.TransformStruct { ScaleI = 1, ScaleII = 1 };
+                var counts = new List<int>();
+                var version = new DxfConverter.DxfVersion();
+                var lineTypes = new List<DxfConverter.DxfLineType>();
+                List<DxfConverter.GraphObject> objects = converter.GetAllDataFromDxf(file, layers, transform, ref counts, ref version, ref lineTypes);
+
+                var lines = objects.Where(o => o.Type == DxfConverter.DxfItemType.Line).ToList();
+                var arc = Assert.Single(objects, o => o.Type == DxfConverter.DxfItemType.Arc);
+                Assert.Equal(2, lines.Count);
+                Assert.Equal(10.0, lines[0].EndPoint.X, 6);
+                Assert.Equal(5.0, lines[1].EndPoint.Y, 6);
+                Assert.Equal(5.0, arc.Radius, 6);
+                Assert.Equal(5.0, arc.CenterPoint.X, 6);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void IniParser_ReadsKeys_AndRefusesABadNumber()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".ini");
+            File.WriteAllText(file, "[Axis]\r\nName=X ; the first axis\r\nSpeed=1F\r\nLimit=abc\r\n");
+            try
+            {
+                IniParser ini = new IniParser();
+                ini.Load(file, IniParser.eReadMode.ReadAll, false);
+                var group = ini.GetGroup("axis", false);
+                Assert.True(ini.TryGetVal(group, "NAME", out string name));
+                Assert.Equal("X", name.Trim());
+                int speed = 0;
+                Assert.True(ini.TryGetVal(group, "Speed", ref speed, false, true));
+                Assert.Equal(0x1F, speed);
+                int limit = 7;
+                Assert.False(ini.TryGetVal(group, "Limit", ref limit));
+                Assert.Equal(7, limit);
+                Assert.Null(ini.GetGroup("Spindle", false));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
