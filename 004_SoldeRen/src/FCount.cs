@@ -8,6 +8,7 @@ namespace SoldeRen
     using CalraDor;
     using CalvoLio;
     using AlnoTo;
+    using Common = AlnoTo.Common;
     using AlnoTo.Channel;
     using AlnoTo.Direct.Parameters;
     using AlnoTo.Parameters;
@@ -1144,11 +1145,11 @@ namespace SoldeRen
 
         void SetTimeDayHours(bool bset)
         {
-            VELRETORTimeSpanControl.TimeValueType timeType = VELRETORTimeSpanControl.TimeValueType.DayHourMinute;
+            VELRETORTimeSpanControl.TimeValueType timeType = VELRETORTimeSpanControl.TimeValueType.DayHourMin;
             int timeDayLength = 5;
             if (bset)
             {
-                timeType = VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+                timeType = VELRETORTimeSpanControl.TimeValueType.DayHourMinSec;
                 timeDayLength = 4;
             }
             this.TsMainTime.TimeType = timeType;
@@ -1302,9 +1303,9 @@ namespace SoldeRen
             this.TsUserTime = new TelmeDor.VELRETORTimeSpanControl();
             this.TsPartTime = new TelmeDor.VELRETORTimeSpanControl();
             this.TsPartTimeLast = new TelmeDor.VELRETORTimeSpanControl();
-            this.panelTime = new TelmeDor.VELRETORPanel(this.components);
+            this.panelTime = new TelmeDor.VELRETORPanel();
             this.labelTimers = new TelmeDor.VELRETORLabel();
-            this.panelCounters = new TelmeDor.VELRETORPanel(this.components);
+            this.panelCounters = new TelmeDor.VELRETORPanel();
             this.labelCounters = new TelmeDor.VELRETORLabel();
             this.ClientPanel.SuspendLayout();
             this.panelTime.SuspendLayout();
@@ -1323,56 +1324,56 @@ namespace SoldeRen
             // 
             // mainMenuNCT
             // 
-            this.mainMenuNCT.MenuItems.Add(this.micountnew);
-            this.mainMenuNCT.MenuItems.Add(this.micountoptrs);
-            this.mainMenuNCT.MenuItems.Add(this.micountcttrs);
-            this.mainMenuNCT.MenuItems.Add(this.micountinmrs);
-            this.mainMenuNCT.MenuItems.Add(this.micount5);
-            this.mainMenuNCT.MenuItems.Add(this.micounttimTool);
-            this.mainMenuNCT.MenuItems.Add(this.micount6);
-            this.mainMenuNCT.MenuItems.Add(this.micount7);
-            this.mainMenuNCT.MenuItems.Add(this.micount8);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micountnew);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micountoptrs);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micountcttrs);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micountinmrs);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micount5);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micounttimTool);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micount6);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micount7);
+            this.mainMenuVELRETOR.MenuItems.Add(this.micount8);
             // 
             // micountnew
             // 
             this.micountnew.MenuImage = null;
             resources.ApplyResources(this.micountnew, "micountnew");
-            this.micountnew.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micountnew.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.micountnew.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micountnew_Command);
             // 
             // micountoptrs
             // 
             this.micountoptrs.MenuImage = null;
             resources.ApplyResources(this.micountoptrs, "micountoptrs");
-            this.micountoptrs.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micountoptrs.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.micountoptrs.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micountoptrs_Command);
             // 
             // micountcttrs
             // 
             this.micountcttrs.MenuImage = null;
             resources.ApplyResources(this.micountcttrs, "micountcttrs");
-            this.micountcttrs.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micountcttrs.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.micountcttrs.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micountcttrs_Command);
             // 
             // micountinmrs
             // 
             this.micountinmrs.MenuImage = null;
             resources.ApplyResources(this.micountinmrs, "micountinmrs");
-            this.micountinmrs.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micountinmrs.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.micountinmrs.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micountinmrs_Command);
             // 
             // micount5
             // 
             this.micount5.MenuImage = null;
             resources.ApplyResources(this.micount5, "micount5");
-            this.micount5.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micount5.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // micount6
             // 
             this.micount6.MenuImage = null;
             resources.ApplyResources(this.micount6, "micount6");
             this.micount6.Text = "Days + hours";
-            this.micount6.Type = TelmeDor.VelretorMenuItem.tItemMode.MarkOnShow;
+            this.micount6.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.micount6.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micount6_Command);
             // 
             // micount7
@@ -1381,7 +1382,7 @@ namespace SoldeRen
             resources.ApplyResources(this.micount7, "micount7");
             this.micount7.Text = "Timers visible";
             this.micount7.Checked = true;
-            this.micount7.Type = TelmeDor.VelretorMenuItem.tItemMode.MarkOnShow;
+            this.micount7.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.micount7.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micount7_Command);
             // 
             // micount8
@@ -1390,172 +1391,172 @@ namespace SoldeRen
             resources.ApplyResources(this.micount8, "micount8");
             this.micount8.Text = "Counters visible";
             this.micount8.Checked = true;
-            this.micount8.Type = TelmeDor.VelretorMenuItem.tItemMode.MarkOnShow;
+            this.micount8.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.micount8.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micount8_Command);
             // 
             // micounttimTool
             // 
             this.micounttimTool.MenuImage = null;
             resources.ApplyResources(this.micounttimTool, "micounttimTool");
-            this.micounttimTool.Type = TelmeDor.VelretorMenuItem.tItemMode.CommandOnly;
+            this.micounttimTool.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.micounttimTool.Command += new TelmeDor.VelretorMenuItem.tCommand(this.micounttimTool_Command);
             // 
             // LMainTime
             // 
             this.LMainTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LMainTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LMainTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LMainTime, "LMainTime");
             this.LMainTime.MultiLine = false;
             this.LMainTime.Name = "LMainTime";
             this.LMainTime.ScrollEnable = false;
-            this.LMainTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LMainTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LMainTime.VisibleAllText = true;
             // 
             // LOpTime
             // 
             this.LOpTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LOpTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LOpTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LOpTime, "LOpTime");
             this.LOpTime.MultiLine = false;
             this.LOpTime.Name = "LOpTime";
             this.LOpTime.ScrollEnable = false;
-            this.LOpTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LOpTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LOpTime.VisibleAllText = true;
             // 
             // LCutTime
             // 
             this.LCutTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LCutTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LCutTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LCutTime, "LCutTime");
             this.LCutTime.MultiLine = false;
             this.LCutTime.Name = "LCutTime";
             this.LCutTime.ScrollEnable = false;
-            this.LCutTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LCutTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LCutTime.VisibleAllText = true;
             // 
             // LUserTime
             // 
             this.LUserTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LUserTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LUserTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LUserTime, "LUserTime");
             this.LUserTime.MultiLine = false;
             this.LUserTime.Name = "LUserTime";
             this.LUserTime.ScrollEnable = false;
-            this.LUserTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LUserTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LUserTime.VisibleAllText = true;
             // 
             // LPartTime
             // 
             this.LPartTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LPartTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LPartTime, "LPartTime");
             this.LPartTime.MultiLine = false;
             this.LPartTime.Name = "LPartTime";
             this.LPartTime.ScrollEnable = false;
-            this.LPartTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LPartTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LPartTime.VisibleAllText = true;
             // 
             // LPartTimeLast
             // 
             this.LPartTimeLast.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartTimeLast.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LPartTimeLast.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LPartTimeLast, "LPartTimeLast");
             this.LPartTimeLast.MultiLine = false;
             this.LPartTimeLast.Name = "LPartTimeLast";
             this.LPartTimeLast.ScrollEnable = false;
-            this.LPartTimeLast.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LPartTimeLast.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LPartTimeLast.VisibleAllText = true;
             // 
             // LPartsToday
             // 
             this.LPartsToday.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartsToday.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LPartsToday.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LPartsToday, "LPartsToday");
             this.LPartsToday.MultiLine = false;
             this.LPartsToday.Name = "LPartsToday";
             this.LPartsToday.ScrollEnable = false;
-            this.LPartsToday.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LPartsToday.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LPartsToday.VisibleAllText = true;
             // 
             // TbPartsCount
             // 
             this.TbPartsCount.BackColor = System.Drawing.SystemColors.Window;
             this.TbPartsCount.BorderColor = System.Drawing.SystemColors.WindowText;
-            this.TbPartsCount.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.RECTANGLE;
+            this.TbPartsCount.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             resources.ApplyResources(this.TbPartsCount, "TbPartsCount");
             this.TbPartsCount.MultiLine = false;
             this.TbPartsCount.Name = "TbPartsCount";
             this.TbPartsCount.ScrollEnable = false;
-            this.TbPartsCount.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
+            this.TbPartsCount.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.TbPartsCount.VisibleAllText = true;
             // 
             // TbPartsToday
             // 
             this.TbPartsToday.BackColor = System.Drawing.SystemColors.Window;
             this.TbPartsToday.BorderColor = System.Drawing.SystemColors.WindowText;
-            this.TbPartsToday.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.RECTANGLE;
+            this.TbPartsToday.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             resources.ApplyResources(this.TbPartsToday, "TbPartsToday");
             this.TbPartsToday.MultiLine = false;
             this.TbPartsToday.Name = "TbPartsToday";
             this.TbPartsToday.ScrollEnable = false;
-            this.TbPartsToday.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
+            this.TbPartsToday.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.TbPartsToday.VisibleAllText = true;
             // 
             // LPartsCount
             // 
             this.LPartsCount.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartsCount.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LPartsCount.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LPartsCount, "LPartsCount");
             this.LPartsCount.MultiLine = false;
             this.LPartsCount.Name = "LPartsCount";
             this.LPartsCount.ScrollEnable = false;
-            this.LPartsCount.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LPartsCount.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LPartsCount.VisibleAllText = true;
             // 
             // LPartsRequ
             // 
             this.LPartsRequ.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartsRequ.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LPartsRequ.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LPartsRequ, "LPartsRequ");
             this.LPartsRequ.MultiLine = false;
             this.LPartsRequ.Name = "LPartsRequ";
             this.LPartsRequ.ScrollEnable = false;
-            this.LPartsRequ.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LPartsRequ.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LPartsRequ.VisibleAllText = true;
             // 
             // TbPartsTotal
             // 
             this.TbPartsTotal.BackColor = System.Drawing.SystemColors.Window;
             this.TbPartsTotal.BorderColor = System.Drawing.SystemColors.WindowText;
-            this.TbPartsTotal.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.RECTANGLE;
+            this.TbPartsTotal.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             resources.ApplyResources(this.TbPartsTotal, "TbPartsTotal");
             this.TbPartsTotal.MultiLine = false;
             this.TbPartsTotal.Name = "TbPartsTotal";
             this.TbPartsTotal.ScrollEnable = false;
-            this.TbPartsTotal.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
+            this.TbPartsTotal.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.TbPartsTotal.VisibleAllText = true;
             // 
             // TbPartsRequ
             // 
             this.TbPartsRequ.BackColor = System.Drawing.SystemColors.Window;
             this.TbPartsRequ.BorderColor = System.Drawing.SystemColors.WindowText;
-            this.TbPartsRequ.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.RECTANGLE;
+            this.TbPartsRequ.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             resources.ApplyResources(this.TbPartsRequ, "TbPartsRequ");
             this.TbPartsRequ.MultiLine = false;
             this.TbPartsRequ.Name = "TbPartsRequ";
             this.TbPartsRequ.ScrollEnable = false;
-            this.TbPartsRequ.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
+            this.TbPartsRequ.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.TbPartsRequ.VisibleAllText = true;
             // 
             // LPartsTotal
             // 
             this.LPartsTotal.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LPartsTotal.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.LPartsTotal.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LPartsTotal, "LPartsTotal");
             this.LPartsTotal.MultiLine = false;
             this.LPartsTotal.Name = "LPartsTotal";
             this.LPartsTotal.ScrollEnable = false;
-            this.LPartsTotal.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.LPartsTotal.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.LPartsTotal.VisibleAllText = true;
             // 
             // textBox1
@@ -1575,7 +1576,7 @@ namespace SoldeRen
             resources.ApplyResources(this.TsMainTime, "TsMainTime");
             this.TsMainTime.Name = "TsMainTime";
             this.TsMainTime.ReadOnly = true;
-            this.TsMainTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsMainTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinSec;
             this.TsMainTime.TimeValue = new System.DateTime(((long)(0)));
             this.TsMainTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
@@ -1586,7 +1587,7 @@ namespace SoldeRen
             resources.ApplyResources(this.TsOpTime, "TsOpTime");
             this.TsOpTime.Name = "TsOpTime";
             this.TsOpTime.ReadOnly = false;
-            this.TsOpTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsOpTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinSec;
             this.TsOpTime.TimeValue = new System.DateTime(((long)(0)));
             this.TsOpTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
@@ -1597,7 +1598,7 @@ namespace SoldeRen
             resources.ApplyResources(this.TsCutTime, "TsCutTime");
             this.TsCutTime.Name = "TsCutTime";
             this.TsCutTime.ReadOnly = false;
-            this.TsCutTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsCutTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinSec;
             this.TsCutTime.TimeValue = new System.DateTime(((long)(0)));
             this.TsCutTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
@@ -1608,7 +1609,7 @@ namespace SoldeRen
             resources.ApplyResources(this.TsUserTime, "TsUserTime");
             this.TsUserTime.Name = "TsUserTime";
             this.TsUserTime.ReadOnly = false;
-            this.TsUserTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsUserTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinSec;
             this.TsUserTime.TimeValue = new System.DateTime(((long)(0)));
             this.TsUserTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
@@ -1619,7 +1620,7 @@ namespace SoldeRen
             resources.ApplyResources(this.TsPartTime, "TsPartTime");
             this.TsPartTime.Name = "TsPartTime";
             this.TsPartTime.ReadOnly = true;
-            this.TsPartTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsPartTime.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinSec;
             this.TsPartTime.TimeValue = new System.DateTime(((long)(0)));
             this.TsPartTime.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
@@ -1630,7 +1631,7 @@ namespace SoldeRen
             resources.ApplyResources(this.TsPartTimeLast, "TsPartTimeLast");
             this.TsPartTimeLast.Name = "TsPartTimeLast";
             this.TsPartTimeLast.ReadOnly = true;
-            this.TsPartTimeLast.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinuteSecond;
+            this.TsPartTimeLast.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.DayHourMinSec;
             this.TsPartTimeLast.TimeValue = new System.DateTime(((long)(0)));
             this.TsPartTimeLast.EventTimeValueChange += new TelmeDor.VELRETORTimeSpanControl.EventTimeValueChangeDelegate(this.TsMainTime_EventTimeValueChange);
             // 
@@ -1638,7 +1639,7 @@ namespace SoldeRen
             // 
             resources.ApplyResources(this.panelTime, "panelTime");
             this.panelTime.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelTime.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.RECTANGLE;
+            this.panelTime.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelTime.Controls.Add(this.labelTimers);
             this.panelTime.Controls.Add(this.LMainTime);
             this.panelTime.Controls.Add(this.TsPartTime);
@@ -1657,19 +1658,19 @@ namespace SoldeRen
             // labelTimers
             // 
             this.labelTimers.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.labelTimers.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.labelTimers.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.labelTimers, "labelTimers");
             this.labelTimers.MultiLine = false;
             this.labelTimers.Name = "labelTimers";
             this.labelTimers.ScrollEnable = false;
-            this.labelTimers.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.labelTimers.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.labelTimers.VisibleAllText = true;
             // 
             // panelCounters
             // 
             resources.ApplyResources(this.panelCounters, "panelCounters");
             this.panelCounters.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelCounters.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.NONE;
+            this.panelCounters.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.panelCounters.Controls.Add(this.labelCounters);
             this.panelCounters.Controls.Add(this.LPartsCount);
             this.panelCounters.Controls.Add(this.LPartsToday);
@@ -1685,12 +1686,12 @@ namespace SoldeRen
             // labelCounters
             // 
             this.labelCounters.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.labelCounters.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.labelCounters.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.labelCounters, "labelCounters");
             this.labelCounters.MultiLine = false;
             this.labelCounters.Name = "labelCounters";
             this.labelCounters.ScrollEnable = false;
-            this.labelCounters.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.labelCounters.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.labelCounters.VisibleAllText = true;
             // 
             // FCount

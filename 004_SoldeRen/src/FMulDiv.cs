@@ -642,7 +642,7 @@ namespace SoldeRen
                     }
 
                     Item.Text = ChName;
-                    Item.Type = TelmeDor.VelretorMenuItem.tItemMode.RadioItem;
+                    Item.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
 
                     if (i == 0)
                     {
@@ -756,7 +756,7 @@ namespace SoldeRen
                         MenuItem.Enabled = false;
                     }
 
-                    MenuItem.Type = TelmeDor.VelretorMenuItem.tItemMode.RadioItem;
+                    MenuItem.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
                     MenuItem.EventDown += new TelmeDor.VelretorMenuItem.EventDownDelegate(this.MiAxis_EventDown);
                     this.mimulaxis.MenuItems.Add(MenuItem);
 
@@ -1021,10 +1021,10 @@ namespace SoldeRen
             this.menuItem7 = new TelmeDor.VelretorMenuItem();
             this.menuItem8 = new TelmeDor.VelretorMenuItem();
             this.menuItem9 = new TelmeDor.VelretorMenuItem();
-            this.panelCh = new TelmeDor.VELRETORPanel(this.components);
+            this.panelCh = new TelmeDor.VELRETORPanel();
             this.velretorLabel1 = new TelmeDor.VELRETORLabel();
             this.velretorLabel2 = new TelmeDor.VELRETORLabel();
-            this.panelValue = new TelmeDor.VELRETORPanel(this.components);
+            this.panelValue = new TelmeDor.VELRETORPanel();
             this.velretorLabel9 = new TelmeDor.VELRETORLabel();
             this.velretorLabel8 = new TelmeDor.VELRETORLabel();
             this.velretorLabel7 = new TelmeDor.VELRETORLabel();
@@ -1035,7 +1035,7 @@ namespace SoldeRen
             this.TbCncDis = new TelmeDor.NumericTextBox();
             this.TbCurrDiv = new TelmeDor.NumericTextBox();
             this.TbCurrMul = new TelmeDor.NumericTextBox();
-            this.panelNewValue = new TelmeDor.VELRETORPanel(this.components);
+            this.panelNewValue = new TelmeDor.VELRETORPanel();
             this.velretorLabel12 = new TelmeDor.VELRETORLabel();
             this.velretorLabel11 = new TelmeDor.VELRETORLabel();
             this.LNewDiv = new TelmeDor.VELRETORLabel();
@@ -1082,56 +1082,56 @@ namespace SoldeRen
             // 
             this.mimulaxis.MenuImage = null;
             resources.ApplyResources(this.mimulaxis, "mimulaxis");
-            this.mimulaxis.Type = TelmeDor.VelretorMenuItem.tItemMode.ParentItem;
+            this.mimulaxis.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // mimulfrom
             // 
             this.mimulfrom.MenuImage = null;
             resources.ApplyResources(this.mimulfrom, "mimulfrom");
-            this.mimulfrom.Type = TelmeDor.VelretorMenuItem.tItemMode.ActionItem;
+            this.mimulfrom.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mimulfrom.Command += new TelmeDor.VelretorMenuItem.tCommand(this.mimulfrom_Command);
             // 
             // mimulto
             // 
             this.mimulto.MenuImage = null;
             resources.ApplyResources(this.mimulto, "mimulto");
-            this.mimulto.Type = TelmeDor.VelretorMenuItem.tItemMode.ActionItem;
+            this.mimulto.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mimulto.Command += new TelmeDor.VelretorMenuItem.tCommand(this.mimulto_Command);
             // 
             // mimulset
             // 
             this.mimulset.MenuImage = null;
             resources.ApplyResources(this.mimulset, "mimulset");
-            this.mimulset.Type = TelmeDor.VelretorMenuItem.tItemMode.ActionItem;
+            this.mimulset.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem6
             // 
             this.menuItem6.MenuImage = null;
             resources.ApplyResources(this.menuItem6, "menuItem6");
-            this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.ActionItem;
+            this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem7
             // 
             this.menuItem7.MenuImage = null;
             resources.ApplyResources(this.menuItem7, "menuItem7");
-            this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.ActionItem;
+            this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem8
             // 
             this.menuItem8.MenuImage = null;
             resources.ApplyResources(this.menuItem8, "menuItem8");
-            this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.ActionItem;
+            this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem9
             // 
             this.menuItem9.MenuImage = null;
             resources.ApplyResources(this.menuItem9, "menuItem9");
-            this.menuItem9.Type = TelmeDor.VelretorMenuItem.tItemMode.ActionItem;
+            this.menuItem9.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // panelCh
             // 
             this.panelCh.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.panelCh.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FlatBorder;
+            this.panelCh.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelCh.Controls.Add(this.velretorLabel1);
             this.panelCh.Controls.Add(this.velretorLabel2);
             this.panelCh.Controls.Add(this.comboCh);
@@ -1142,7 +1142,7 @@ namespace SoldeRen
             // velretorLabel1
             // 
             this.velretorLabel1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel1, "velretorLabel1");
             this.velretorLabel1.MultiLine = false;
             this.velretorLabel1.Name = "velretorLabel1";
@@ -1154,7 +1154,7 @@ namespace SoldeRen
             // velretorLabel2
             // 
             this.velretorLabel2.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel2.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel2.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel2, "velretorLabel2");
             this.velretorLabel2.MultiLine = false;
             this.velretorLabel2.Name = "velretorLabel2";
@@ -1182,7 +1182,7 @@ namespace SoldeRen
             // panelValue
             // 
             this.panelValue.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.panelValue.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FlatBorder;
+            this.panelValue.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelValue.Controls.Add(this.ErrValue);
             this.panelValue.Controls.Add(this.velretorLabel3);
             this.panelValue.Controls.Add(this.velretorLabel9);
@@ -1201,7 +1201,7 @@ namespace SoldeRen
             // velretorLabel9
             // 
             this.velretorLabel9.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel9.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel9.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel9, "velretorLabel9");
             this.velretorLabel9.MultiLine = false;
             this.velretorLabel9.Name = "velretorLabel9";
@@ -1213,7 +1213,7 @@ namespace SoldeRen
             // velretorLabel8
             // 
             this.velretorLabel8.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel8.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel8.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel8, "velretorLabel8");
             this.velretorLabel8.MultiLine = false;
             this.velretorLabel8.Name = "velretorLabel8";
@@ -1225,7 +1225,7 @@ namespace SoldeRen
             // velretorLabel7
             // 
             this.velretorLabel7.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel7.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel7.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel7, "velretorLabel7");
             this.velretorLabel7.MultiLine = false;
             this.velretorLabel7.Name = "velretorLabel7";
@@ -1237,7 +1237,7 @@ namespace SoldeRen
             // velretorLabel6
             // 
             this.velretorLabel6.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel6.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel6.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel6, "velretorLabel6");
             this.velretorLabel6.MultiLine = false;
             this.velretorLabel6.Name = "velretorLabel6";
@@ -1249,7 +1249,7 @@ namespace SoldeRen
             // velretorLabel5
             // 
             this.velretorLabel5.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel5.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel5.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel5, "velretorLabel5");
             this.velretorLabel5.MultiLine = false;
             this.velretorLabel5.Name = "velretorLabel5";
@@ -1261,7 +1261,7 @@ namespace SoldeRen
             // LValue
             // 
             this.LValue.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LValue.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.LValue.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LValue, "LValue");
             this.LValue.MultiLine = false;
             this.LValue.Name = "LValue";
@@ -1297,7 +1297,7 @@ namespace SoldeRen
             // panelNewValue
             // 
             this.panelNewValue.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.panelNewValue.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FlatBorder;
+            this.panelNewValue.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelNewValue.Controls.Add(this.velretorLabel12);
             this.panelNewValue.Controls.Add(this.velretorLabel11);
             this.panelNewValue.Controls.Add(this.LNewDiv);
@@ -1308,7 +1308,7 @@ namespace SoldeRen
             // velretorLabel12
             // 
             this.velretorLabel12.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel12.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel12.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel12, "velretorLabel12");
             this.velretorLabel12.MultiLine = false;
             this.velretorLabel12.Name = "velretorLabel12";
@@ -1320,7 +1320,7 @@ namespace SoldeRen
             // velretorLabel11
             // 
             this.velretorLabel11.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel11.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel11.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel11, "velretorLabel11");
             this.velretorLabel11.MultiLine = false;
             this.velretorLabel11.Name = "velretorLabel11";
@@ -1332,7 +1332,7 @@ namespace SoldeRen
             // LNewDiv
             // 
             this.LNewDiv.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LNewDiv.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.LNewDiv.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LNewDiv, "LNewDiv");
             this.LNewDiv.MultiLine = false;
             this.LNewDiv.Name = "LNewDiv";
@@ -1344,7 +1344,7 @@ namespace SoldeRen
             // LNewMul
             // 
             this.LNewMul.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LNewMul.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.LNewMul.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.LNewMul, "LNewMul");
             this.LNewMul.MultiLine = false;
             this.LNewMul.Name = "LNewMul";
@@ -1357,12 +1357,12 @@ namespace SoldeRen
             // 
             this.mimulch.MenuImage = null;
             resources.ApplyResources(this.mimulch, "mimulch");
-            this.mimulch.Type = TelmeDor.VelretorMenuItem.tItemMode.ParentItem;
+            this.mimulch.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // velretorLabel3
             // 
             this.velretorLabel3.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorLabel3.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.velretorLabel3.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.velretorLabel3, "velretorLabel3");
             this.velretorLabel3.MultiLine = false;
             this.velretorLabel3.Name = "velretorLabel3";
@@ -1374,7 +1374,7 @@ namespace SoldeRen
             // ErrValue
             // 
             this.ErrValue.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.ErrValue.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+            this.ErrValue.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             resources.ApplyResources(this.ErrValue, "ErrValue");
             this.ErrValue.MultiLine = false;
             this.ErrValue.Name = "ErrValue";
@@ -1387,8 +1387,8 @@ namespace SoldeRen
             // 
             this.buttonFromPar.BorderColor = System.Drawing.SystemColors.GrayText;
             this.buttonFromPar.BorderRounded = true;
-            this.buttonFromPar.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.UserColor;
-            this.buttonFromPar.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
+            this.buttonFromPar.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
+            this.buttonFromPar.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.buttonFromPar.CaptureFocus = true;
             this.buttonFromPar.EnableBeepByDown = false;
             this.buttonFromPar.EnableStay = false;
@@ -1411,8 +1411,8 @@ namespace SoldeRen
             // 
             this.buttonToPar.BorderColor = System.Drawing.SystemColors.GrayText;
             this.buttonToPar.BorderRounded = true;
-            this.buttonToPar.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.UserColor;
-            this.buttonToPar.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
+            this.buttonToPar.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
+            this.buttonToPar.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.buttonToPar.CaptureFocus = true;
             this.buttonToPar.EnableBeepByDown = false;
             this.buttonToPar.EnableStay = false;

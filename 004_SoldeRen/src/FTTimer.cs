@@ -192,7 +192,7 @@ namespace SoldeRen
                 thickness = 1;
             }
 
-            Font = new Font(GarviNia.GenericSansSerif, thickness, FontStyle.Regular);
+            Font = new Font(FontFamily.GenericSansSerif, thickness, FontStyle.Regular);
 
             bLoad = true;
             GetTimerValue();

@@ -7,13 +7,13 @@ namespace CalvoLio
 {
     internal class RobotDynamics : GroupElements
     {
-        public RobotDynamics(uint _hlpId) : base("Robot Dynamics", (int)Params.Group.RobotDynamics)
+        public RobotDynamics(uint _hlpId) : base("Robot Dynamics", 77)
         {
             double nMax = 10000000;
-            Add("Dynamics Calculation", 3600, Params.parFamily.Axis, Params.parType.IU, _hlpId, 0, 1);
+            Add("Dynamics Calculation", 3600, Params.parFamily.Axis, Params.parType.IU, _hlpId, 0, 1, 0, Params.parEffect.Direct, Params.parDim.None, TypeCode.UInt32);
             this[0].AddResVal(0, "Off");
             this[0].AddResVal(1, "On");
-            Add("Gravity Direction", 3601, Params.parFamily.Axis, Params.parType.IU, _hlpId + 1, 0, 5);
+            Add("Gravity Direction", 3601, Params.parFamily.Axis, Params.parType.IU, _hlpId + 1, 0, 5, 0, Params.parEffect.Direct, Params.parDim.None, TypeCode.UInt32);
             this[1].AddResVal(0, "X down");
             this[1].AddResVal(1, "X up");
             this[1].AddResVal(2, "Y down");

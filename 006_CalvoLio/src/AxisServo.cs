@@ -247,12 +247,12 @@ namespace CalvoLio
 		{
 			base.SetVal(listIndex, valIndex, value);
 
-			if (listIndex == 1 && int.Parse(this[0].ReadParam(valIndex, Params.ePrmSrc.prmVELRETOR)) >= 8)
+			if (listIndex == 1 && int.Parse(this[0].ReadParam(valIndex, Params.ePrmSrc.prmVELRETOR, false)) >= 8)
 			{
 				AlnoTo.Parameters.Params.Axis[valIndex].EncoderIndex = int.Parse(value);
 			}
             
-			if (listIndex == 3 && int.Parse(this[2].ReadParam(valIndex, Params.ePrmSrc.prmVELRETOR)) >= 8)
+			if (listIndex == 3 && int.Parse(this[2].ReadParam(valIndex, Params.ePrmSrc.prmVELRETOR, false)) >= 8)
 			{
 				AlnoTo.Parameters.Params.Axis[valIndex].DriveIndex = int.Parse(value);
 			}

@@ -477,7 +477,7 @@ namespace CalvoLio
 		{
 			try
 			{
-				if(AlnoTo.Direct.Config.HMIClientMode && !AlnoTo.Interface.Connected)
+				if(AlnoTo.Direct.Config.HMIClientMode && !VELRETORInternal.Interface.Connected)
 				{
 					return "";
 				}

@@ -56,7 +56,7 @@ namespace CalvoLio
         private Brush Xbrush = Brushes.Red;
         private Brush Ybrush = Brushes.Green;
         private Brush Zbrush = Brushes.Blue;
-        private Font FixedFont = new Font(GarviNia.GenericMonospace, 10);
+        private Font FixedFont = new Font(FontFamily.GenericMonospace, 10);
         public List<AlnoTo.Direct.Channel.RotaryComp.tRotComp_Riport_Table> PointValue = new List<AlnoTo.Direct.Channel.RotaryComp.tRotComp_Riport_Table>();
         private int GridSize = 50;
         private Size DrawingArea = new Size(0, 0);

@@ -216,7 +216,7 @@ namespace CalvoLio
                                 {
                                     throw (new ArgumentException("Interval hiba"));
                                 }
-                                if ((large - small) != (pitchPar[4].values[movAx - 1] - pitchPar[3].values[movAx - 1]))
+                                if ((large - small) != ((uint)pitchPar[4].values[movAx - 1] - (uint)pitchPar[3].values[movAx - 1]))
                                 {
                                     throw(new ArgumentException("Cellaszám hiba"));
                                 }

@@ -149,9 +149,9 @@ namespace CalvoLio
 
                     bool fileExists = new FileInfo(dirFileName).Exists;                    // file exist?
 
-                    if (fileExists && Common.State.NCAccessProtect[(int)Common.State.Access.DIR])
+                    if (fileExists && AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.Access.DIR])
                     {
-                        Msg.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc00_DIR); //AccessPlc00_DIR
+                        Msg.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR); //AccessPlc00_DIR
                         return;
                     }
 
@@ -161,7 +161,7 @@ namespace CalvoLio
 
                     using (System.IO.StreamWriter stream = new StreamWriter(dirFileName))
                     {
-                        stream.WriteLine("%O61" + selectedmeasAxisNumber.ToString("D2") + "(MEAS AXIS " + Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + ")");
+                        stream.WriteLine("%O61" + selectedmeasAxisNumber.ToString("D2") + "(MEAS AXIS " + AlnoTo.Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + ")");
                         stream.WriteLine("#1=" + (startPoint * unitConverter).ToString("F4", inNumFormat) + " (1. point G53)");
                         stream.WriteLine("#5=" + (endPoint * unitConverter).ToString("F4", inNumFormat) + " (Last point G53)");
                         stream.WriteLine("#7=" + (overrun * unitConverter).ToString("F4", inNumFormat) + " (Overrun)");
@@ -172,27 +172,27 @@ namespace CalvoLio
                         stream.WriteLine("");
 
                         stream.WriteLine("WHILE[#3GT0] DO2 (number of runs)");
-                        stream.WriteLine("G53 G94 " + Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#1]");
+                        stream.WriteLine("G53 G94 " + AlnoTo.Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#1]");
                         stream.WriteLine("IF[#4GT0] #3006=(START!)");
-                        stream.WriteLine("G53 " + Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#1-#7] (overrun)");
+                        stream.WriteLine("G53 " + AlnoTo.Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#1-#7] (overrun)");
                         stream.WriteLine("G94 G4 P#2");
-                        stream.WriteLine("G53 " + Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#1]");
+                        stream.WriteLine("G53 " + AlnoTo.Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#1]");
                         stream.WriteLine("IF[#4GT0] #3006=(MEAS!)");
                         stream.WriteLine("#4=0 (no more start request)");
                         stream.WriteLine("#10=#1");
                         stream.WriteLine("WHILE[#10LE#5] DO1 (positive direction)");
-                        stream.WriteLine("G53 " + Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#10]");
+                        stream.WriteLine("G53 " + AlnoTo.Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#10]");
                         stream.WriteLine("G94 G4 P#2");
                         stream.WriteLine("G53");
                         stream.WriteLine("#10=#10+#9");
                         stream.WriteLine("END1");
                         if (prg_ChkReturn.Checked)
                         {
-                            stream.WriteLine("G53 " + Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#5+#7] (overrun)");
+                            stream.WriteLine("G53 " + AlnoTo.Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#5+#7] (overrun)");
                             stream.WriteLine("G4 P#2");
                             stream.WriteLine("#10=#5");
                             stream.WriteLine("WHILE[#10GE#1] DO1 (negative direction)");
-                            stream.WriteLine("G53 " + Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#10]");
+                            stream.WriteLine("G53 " + AlnoTo.Parameters.Params.Axis[selectedmeasAxisNumber].DispName1 + "[#10]");
                             stream.WriteLine("G94 G4 P#2");
                             stream.WriteLine("G53");
                             stream.WriteLine("#10=#10-#9");
@@ -540,10 +540,10 @@ namespace CalvoLio
                         string prg_numTBOffAxDwellTime_str = prg_numTBOffAxDwellTimeNum.ToString("F0", inNumFormat);
 
                         int linAxisIdnex = comboBox_MeasPrg_Linear.SelectedIndex;
-                        string linName = Parameters.Params.Axis[linAxisIdnex].DispName1;
+                        string linName = AlnoTo.Parameters.Params.Axis[linAxisIdnex].DispName1;
 
                         int rotAxisIdnex = comboBox_MeasPrg_Rotary.SelectedIndex;
-                        string rotName = Parameters.Params.Axis[rotAxisIdnex].DispName1;
+                        string rotName = AlnoTo.Parameters.Params.Axis[rotAxisIdnex].DispName1;
 
                         try
                         {
@@ -552,9 +552,9 @@ namespace CalvoLio
                             string dirFileName = Config.PathProgramPrimaryName + "MEAS\\" + "OFFAXIS_" + comboBox_MeasPrg_Linear.Text + "_" + comboBox_MeasPrg_Rotary.Text + ".VELRETOR";
                             bool fileExists = new FileInfo(dirFileName).Exists;                    // file exist?
 
-                            if (fileExists && Common.State.NCAccessProtect[(int)Common.State.Access.DIR])
+                            if (fileExists && AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.Access.DIR])
                             {
-                                Msg.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc00_DIR);
+                                Msg.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                                 return;
                             }
 

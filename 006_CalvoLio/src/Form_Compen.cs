@@ -587,13 +587,13 @@ namespace CalvoLio
         {
             #region Write protection
             // write protection
-            if (!State.NCAccessProtect[10])
+            if (!AlnoTo.Common.State.NCAccessProtect[10])
             {
             }
             else
             {
                 VELRETORMessageBox.Show(this,
-                    Language.AccessPlc + "\r\n" + Language.AccessPlc10_PAR);
+                    AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc10_PAR);
                 return false;
             }
             #endregion
@@ -614,7 +614,7 @@ namespace CalvoLio
 
                     if (saveMem())
                     {
-                        if (Direct.Parameters.Compen.Save(true, false) >= 0)
+                        if (AlnoTo.Direct.Parameters.Compen.Save(true, false) >= 0)
                         {
                             this.panelBar.Visible = false;
                             VELRETORMessageBox.Show(this,
@@ -863,7 +863,7 @@ namespace CalvoLio
             catch (Exception e)
             {
                 currChange = false;
-                string serr = Config.GetMemoryException(e);
+                string serr = TelmeDor.Config.GetMemoryException(e);
                 serr = serr + " - " + e.StackTrace;
                 CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, serr);
 

@@ -8,6 +8,8 @@ using System.Threading;
 using TelmeDor;
 using AlnoTo;
 using AlnoTo.Measure;
+using Direct = AlnoTo.Direct;
+using Parameters = AlnoTo.Parameters;
 using MiriRel;
 using GalveNia;
 using CalraDor;
@@ -284,22 +286,22 @@ namespace CalvoLio
                                     {
                                         if (loadAllMod == 0 && wr_no == 0)
                                         {
-                                            switch (VELRETORMessageBox.Show(bform, CalvoLio_Resource.Question_All + lineGroup[searchIdx].Number + " " + lineGroup[searchIdx].Name, CalvoLio_Resource.Question_Title, VELRETORMessageBoxButtons.YesNoCancel, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.BUTTON1))
+                                            switch (VELRETORMessageBox.Show(bform, CalvoLio_Resource.Question_All + lineGroup[searchIdx].Number + " " + lineGroup[searchIdx].Name, CalvoLio_Resource.Question_Title, VELRETORMessageBoxButtons.YesNoCancel, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1))
                                             {
-                                                case VELRETORDialogResult.DialogResultCancel:
+                                                case VELRETORDialogResult.Cancel:
                                                     writeMe = false;
                                                     wr_no = 2;
                                                     break;
-                                                case VELRETORDialogResult.DialogResultNo:
+                                                case VELRETORDialogResult.No:
                                                     {
                                                         writeMe = false;
                                                         loadAllMod = 2;
                                                         break;
                                                     }
-                                                case VELRETORDialogResult.DialogResultYes:
+                                                case VELRETORDialogResult.Yes:
                                                     loadAllMod = 1;
                                                     break;
-                                                case VELRETORDialogResult.DialogResultOK:
+                                                case VELRETORDialogResult.OK:
                                                     wr_no = 1;
                                                     break;
                                             }
@@ -348,19 +350,19 @@ namespace CalvoLio
                 {
                     ret1 = Direct.Parameters.Params.SetInt64(2300, 0, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, pwron);
 
-                    ret1 = Direct.Parameters.Params.SetInt64(2301, idx, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].OprtTime);
+                    ret1 = Direct.Parameters.Params.SetInt64(2301, (uint)idx, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].OprtTime);
 
-                    ret1 = Direct.Parameters.Params.SetInt64(2302, idx, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].CuttigTime);
+                    ret1 = Direct.Parameters.Params.SetInt64(2302, (uint)idx, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].CuttigTime);
 
-                    ret1 = Direct.Parameters.Params.SetInt64(2303, idx, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].IntervalMeter);
+                    ret1 = Direct.Parameters.Params.SetInt64(2303, (uint)idx, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].IntervalMeter);
 
-                    ret1 = Direct.Parameters.Params.SetInt64(2304, idx, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].PartTime);
+                    ret1 = Direct.Parameters.Params.SetInt64(2304, (uint)idx, TypeCode.Int64, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].PartTime);
 
-                    ret1 = Direct.Parameters.Params.SetInt64(2306, idx, TypeCode.UInt32, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].TotalParts);
+                    ret1 = Direct.Parameters.Params.SetInt64(2306, (uint)idx, TypeCode.UInt32, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].TotalParts);
 
-                    ret1 = Direct.Parameters.Params.SetInt64(2307, idx, TypeCode.UInt32, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].MachndParts);
+                    ret1 = Direct.Parameters.Params.SetInt64(2307, (uint)idx, TypeCode.UInt32, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].MachndParts);
 
-                    ret1 = Direct.Parameters.Params.SetInt64(2308, idx, TypeCode.UInt32, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].ReqrdParts);
+                    ret1 = Direct.Parameters.Params.SetInt64(2308, (uint)idx, TypeCode.UInt32, Direct.Parameters.Params.ePrmCaller.Internal, AlnoTo.Channel.TimersCounters.ChTimersCounters[idx].ReqrdParts);
                 }
             }
         }
@@ -413,7 +415,7 @@ namespace CalvoLio
         /// </summary>
         public ParamClass()
         {
-            CalvoLio_Resource.Culture = Language.Culture;
+            CalvoLio_Resource.Culture = TelmeDor.Language.Culture;
 
             CreateParamGroups();
             comp = new Compensation();
@@ -485,7 +487,7 @@ namespace CalvoLio
         {
             try
             {
-                CalvoLio_Resource.Culture = Language.Culture;
+                CalvoLio_Resource.Culture = TelmeDor.Language.Culture;
 
                 SendModifiedEventSet(false);
 

@@ -260,14 +260,14 @@ namespace CalvoLio
             // 
             this.menuRepair.MenuImage = null;
             resources.ApplyResources(this.menuRepair, "menuRepair");
-            this.menuRepair.Type = TelmeDor.VelretorMenuItem.tItemMode.SINGLE_COMMAND;
+            this.menuRepair.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menuRepair.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuRepair_Command);
             // 
             // menuCancel
             // 
             this.menuCancel.MenuImage = null;
             resources.ApplyResources(this.menuCancel, "menuCancel");
-            this.menuCancel.Type = TelmeDor.VelretorMenuItem.tItemMode.SINGLE_COMMAND;
+            this.menuCancel.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menuCancel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuCancel_Command);
             // 
             // Param_Err_Form

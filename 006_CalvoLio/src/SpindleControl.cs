@@ -184,14 +184,14 @@ namespace CalvoLio
             base.SetVal(listIndex, valIndex, value);
             if (listIndex == 1) // Spindle Input Address
             {
-                if (int.Parse(this[0].ReadParam(valIndex, (Params.ePrmSrc)Params.ePrmSrc.ReadFromBuffer)) >= 8)
+                if (int.Parse(this[0].ReadParam(valIndex, (Params.ePrmSrc)Params.ePrmSrc.ReadFromBuffer, false)) >= 8)
                 {
                     AlnoTo.Parameters.Params.Spindle[valIndex].EncoderIndex = int.Parse(value);
                 }
             }
             if (listIndex == 3) // Spindle Output Address
             {
-                if (int.Parse(this[2].ReadParam(valIndex, (Params.ePrmSrc)Params.ePrmSrc.ReadFromBuffer)) >= 8)
+                if (int.Parse(this[2].ReadParam(valIndex, (Params.ePrmSrc)Params.ePrmSrc.ReadFromBuffer, false)) >= 8)
                 {
                     AlnoTo.Parameters.Params.Spindle[valIndex].DriveIndex = int.Parse(value);
                 }

@@ -16,12 +16,12 @@ namespace CalvoLio
             for (uint i = 0; i < Config.NumberOfRanges; i++)
             {
                 Add("R" + (i + 1) + " Spindle Gain", (701 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId, 0, 1000, 1, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_SpdlServoControlUnit, TypeCode.Double);
-                Add("R" + (i + 1) + " S Time Constant1", (710 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId +2, 0, 10, (ushort)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
-                Add("R" + (i + 1) + " S Time Constant2", (718 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId +3, 0, 10, (ushort)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
-                Add("R" + (i + 1) + " S Dead Time", (726 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 4, 0, 0.01, (ushort)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
-                Add("R" + (i + 1) + " S Feedforward", (734 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 5, 0, 1, (ushort)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_NULL, TypeCode.Double);
+                Add("R" + (i + 1) + " S Time Constant1", (710 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId +2, 0, 10, (byte)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
+                Add("R" + (i + 1) + " S Time Constant2", (718 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId +3, 0, 10, (byte)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
+                Add("R" + (i + 1) + " S Dead Time", (726 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 4, 0, 0.01, (byte)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
+                Add("R" + (i + 1) + " S Feedforward", (734 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 5, 0, 1, (byte)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_NULL, TypeCode.Double);
                 Add("R" + (i + 1) + " S Inpos", (744 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 8, 0, 100000000, 1, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_POS_MAX, TypeCode.Double);
-                Add("R" + (i + 1) + " S Time Constant3", (753 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 10, 0, 10, (ushort)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
+                Add("R" + (i + 1) + " S Time Constant3", (753 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 10, 0, 10, (byte)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
                 Add("R" + (i + 1) + " S Serrl1", (761 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 11, 0, 100000000, 1, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_POS_MAX, TypeCode.Double);
                 Add("R" + (i + 1) + " S Serrl2", (769 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 12, 0, 100000000, 1, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_POS_MAX, TypeCode.Double);
                 Add("R" + (i + 1) + " S Serrl3", (777 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 13, 0, 100000000, 1, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_POS_MAX, TypeCode.Double);
@@ -31,7 +31,7 @@ namespace CalvoLio
                 Add("R" + (i + 1) + " S BackLash", (809 + (uint)i), Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 17, 0, 2147483647, 0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_SYNC_PGAIN, TypeCode.Double);
             }
 
-            Add("S Position Drift Compensation", 709, Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 1, 0, 10, (ushort)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
+            Add("S Position Drift Compensation", 709, Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_Real, _hlpId + 1, 0, 10, (byte)0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_S_TimeConst, TypeCode.Double);
 
             Add("Spindle Servo Control", 742, Params_I.parFamily.PRM_FAM_SPINDLEPARAM, Params_I.parType.PRM_TYPE_BitArray, _hlpId + 6, 0, 0xE0, 0, Params_I.parEffect.PRM_MASK_DYNAMIC, Params_I.parDim.PRM_DIM_NULL, TypeCode.Byte);
             this[41].AddResVal(7, "OPN");

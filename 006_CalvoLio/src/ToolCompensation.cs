@@ -64,6 +64,8 @@ namespace CalvoLio
           case 1:
           //Common T
           case 12:
+          //Common R
+          case 20:
             this[j].SetVal(0, "0");
             break;
           default:

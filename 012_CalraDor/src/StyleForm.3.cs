@@ -54,7 +54,7 @@ namespace CalraDor
             // 
             panelMem.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             panelMem.BorderColor = SystemColors.GrayText;
-            panelMem.BorderStyle = VELRETORPanel.tBorderStyle.Line1;
+            panelMem.BorderStyle = VELRETORPanel.tBorderStyle.Single;
             panelMem.Controls.Add(buttonGC);
             panelMem.Controls.Add(labelMemExtra);
             panelMem.Controls.Add(labelMemSizePr);
@@ -365,7 +365,7 @@ namespace CalraDor
             // panelNetwork
             // 
             panelNetwork.BorderColor = System.Drawing.SystemColors.GrayText;
-            panelNetwork.BorderStyle = VELRETORPanel.tBorderStyle.Line1;
+            panelNetwork.BorderStyle = VELRETORPanel.tBorderStyle.Single;
             panelNetwork.Controls.Add(labelNetworkSharing);
             panelNetwork.Controls.Add(BtnNetworkFixShare);
             panelNetwork.Location = new System.Drawing.Point(2, 2);
@@ -411,7 +411,7 @@ namespace CalraDor
             // panelMail
             // 
             panelMail.BorderColor = System.Drawing.SystemColors.GrayText;
-            panelMail.BorderStyle = VELRETORPanel.tBorderStyle.Line1;
+            panelMail.BorderStyle = VELRETORPanel.tBorderStyle.Single;
             panelMail.Controls.Add(panelMailAuto);
             panelMail.Controls.Add(labelMail);
             panelMail.Controls.Add(labelMailSmtp);
@@ -632,7 +632,7 @@ namespace CalraDor
             // panelMailAuto
             // 
             panelMailAuto.BorderColor = System.Drawing.SystemColors.GrayText;
-            panelMailAuto.BorderStyle = VELRETORPanel.tBorderStyle.Line1;
+            panelMailAuto.BorderStyle = VELRETORPanel.tBorderStyle.Single;
             panelMailAuto.Controls.Add(checkBoxMailSend);
             panelMailAuto.Controls.Add(labelMailSendToAuto);
             panelMailAuto.Controls.Add(textBoxMailSendToAuto);
@@ -733,7 +733,7 @@ namespace CalraDor
             // 
             panelIP.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             panelIP.BorderColor = SystemColors.GrayText;
-            panelIP.BorderStyle = VELRETORPanel.tBorderStyle.Line1;
+            panelIP.BorderStyle = VELRETORPanel.tBorderStyle.Single;
             panelIP.Controls.Add(labelCName);
             panelIP.Controls.Add(labelAdapter);
             panelIP.Controls.Add(comboAdapter);

@@ -28,7 +28,7 @@ namespace CalraDor
                 | AnchorStyles.Left)
                 | AnchorStyles.Right));
             this.panelBackup.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelBackup.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Simple;
+            this.panelBackup.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelBackup.Controls.Add(this.labelProgressSave);
             this.panelBackup.Controls.Add(this.progressBar);
             this.panelBackup.Controls.Add(this.btnBackupSave);
@@ -157,7 +157,7 @@ namespace CalraDor
             this.panelLastLogs.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left)
                 | AnchorStyles.Right));
             this.panelLastLogs.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelLastLogs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Simple;
+            this.panelLastLogs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelLastLogs.Controls.Add(this.labelLastLogs);
             this.panelLastLogs.Controls.Add(this.radio4week3);
             this.panelLastLogs.Controls.Add(this.radio3week2);
@@ -258,7 +258,7 @@ namespace CalraDor
                 | AnchorStyles.Left)
                 | AnchorStyles.Right)));
             this.panelSecurity.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelSecurity.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Simple;
+            this.panelSecurity.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelSecurity.Controls.Add(this.nPanel_TimMod);
             this.panelSecurity.Controls.Add(this.nPanel_ESMod);
             this.panelSecurity.Controls.Add(this.textPermissions);
@@ -268,7 +268,7 @@ namespace CalraDor
 
             this.nPanel_TimMod.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
             this.nPanel_TimMod.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nPanel_TimMod.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Simple;
+            this.nPanel_TimMod.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nPanel_TimMod.Controls.Add(this.label_AddTime);
             this.nPanel_TimMod.Controls.Add(this.buttonDelay);
             this.nPanel_TimMod.Location = new System.Drawing.Point(363, 239);
@@ -311,7 +311,7 @@ namespace CalraDor
             this.nPanel_ESMod.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)
                 | AnchorStyles.Right));
             this.nPanel_ESMod.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nPanel_ESMod.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Simple;
+            this.nPanel_ESMod.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nPanel_ESMod.Controls.Add(this.labelOptMod);
             this.nPanel_ESMod.Controls.Add(this.buttonGenerate);
             this.nPanel_ESMod.Controls.Add(this.labelProgress);
@@ -412,7 +412,7 @@ namespace CalraDor
 
             this.panelSysLang.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
             this.panelSysLang.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelSysLang.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Simple;
+            this.panelSysLang.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelSysLang.Controls.Add(this.comboSysLang);
             this.panelSysLang.Controls.Add(this.labelSysLang);
             this.panelSysLang.Controls.Add(this.panelHelp);
@@ -455,7 +455,7 @@ namespace CalraDor
             this.panelCpage.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left)
                 | AnchorStyles.Right));
             this.panelCpage.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.panelCpage.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Simple;
+            this.panelCpage.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panelCpage.Controls.Add(this.comboCodepage);
             this.panelCpage.Controls.Add(this.labelCodepage);
             this.panelCpage.Controls.Add(this.comboKbLang);

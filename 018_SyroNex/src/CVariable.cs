@@ -777,7 +777,7 @@ namespace SyroNex {
             UInt32 optVal1=0xffffffff;
             try {
                 if(Config.NewSaveToFram) {
-                    optVal1=(UInt32)Tables.Set_InitTable(Tables.TablesType.Var500Comment, _Path + "Var500Comment.sys");
+                    optVal1=(UInt32)Tables.Set_InitTable(Tables.TablesType.ID_VAR500, _Path + "Var500Comment.sys");
                     CMessages.GetMsgFromRT();
                     CMessages.GetMsgFromRT();
                 } else {
@@ -805,7 +805,7 @@ namespace SyroNex {
                     {
                         if((optVal1 & 0xFFFFFFFF80000000) != 0) {
                             if(Config.NewSaveToFram) {
-                                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.Var500Comment, false);
+                                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_VAR500, false);
                             }
                             FileInfo FiU=new FileInfo(_Path + iFileName);
     				        if (FiU.Exists) {
@@ -857,7 +857,7 @@ namespace SyroNex {
             }
             //Export data from user partition
             if(Config.NewSaveToFram) {
-                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.Var500Comment, true);
+                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_VAR500, true);
             }
             if (!_VarComNoFile) {
                 CMessages.SetMsgFromCSharp(0, 9, 101, 0, 0, 0, 0, VarComFileName);
@@ -1218,7 +1218,7 @@ namespace SyroNex {
         private void fvarundoredo_Call() {
             if(this.fvarundoredo==null || this.fvarundoredo.DisposedForm) {
                 this.fvarundoredo = new FVarUndoRedo(this);
-                if(this.fSoftKeyForm!=null) this.fSoftKeyForm.AddVelretorForm(this.fvarundoredo);
+                if(this.fSoftKeyForm!=null) this.fSoftKeyForm.AddNctForm(this.fvarundoredo);
                 this.fvarundoredo.KeyUp += new System.Windows.Forms.KeyEventHandler(fvarundoredo_KeyUp);
                 this.fvarundoredo.mifirst.Command += new TelmeDor.VelretorMenuItem.tCommand(mifirst_Command);
                 this.fvarundoredo.ListView1.ItemActivate += new EventHandler(ListView1_ItemActivate);

@@ -5,6 +5,7 @@ using MiriRel;
 using GalveNia;
 using TelmeDor;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
 using static TortaTro.TortaTro;
 
 namespace SyroNex

@@ -310,8 +310,8 @@ namespace SyroNex
 			dataListViewVar.Items.Clear();
 			dataListViewVar.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 			dataListViewVar.Columns[0].Text = FVarCommon_Language.Value;
-			dataListViewVar.Columns[0].CellType = TelmeDor.CellType.NCT_String;
-			dataListViewVar.Columns[0].TextAlign = TelmeDor.TextAlignH.TextAlignH_Left;
+			dataListViewVar.Columns[0].CellType = TelmeDor.CellType.Text;
+			dataListViewVar.Columns[0].TextAlign = TelmeDor.TextAlignH.Left;
 			if (widthVal > 0)
 			{
 				dataListViewVar.Columns[0].Width = widthVal;
@@ -328,8 +328,8 @@ namespace SyroNex
 			dataListViewVar.Columns[0].ComboList.Add("True");
 			dataListViewVar.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 			dataListViewVar.Columns[1].Text = FVarCommon_Language.Comment;
-			dataListViewVar.Columns[1].CellType = TelmeDor.CellType.NCT_String;
-			dataListViewVar.Columns[1].TextAlign = TelmeDor.TextAlignH.TextAlignH_Left;
+			dataListViewVar.Columns[1].CellType = TelmeDor.CellType.Text;
+			dataListViewVar.Columns[1].TextAlign = TelmeDor.TextAlignH.Left;
 			if (widthCom > 0)
 			{
 				dataListViewVar.Columns[1].Width = widthCom;
@@ -738,7 +738,7 @@ namespace SyroNex
 
 		public override void ExportAll(ref FileDialogSaveNew nctSaveFileDialog)
 		{
-			nctSaveFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterNct;
+			nctSaveFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterVelretor;
 			string defaultName = string.Empty;
 			string date = DateTime.Now.ToString(TelmeDor.Language.GetDateFormat);
 			if (date[date.Length - 1] == '.')
@@ -834,7 +834,7 @@ namespace SyroNex
 
 		public override void ImportAll(ref FileDialogOpenNew nctOpenFileDialog)
 		{
-			nctOpenFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterNct;
+			nctOpenFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterVelretor;
 			nctOpenFileDialog.FileName = "";
 			if (nctOpenFileDialog.ShowDialog() == DialogResult.OK)
 			{

@@ -7,6 +7,7 @@ using GalveNia;
 using MiriRel;
 using CalraDor;
 using AlnoTo;
+using Common = AlnoTo.Common;
 
 namespace SyroNex
 {
@@ -477,7 +478,7 @@ namespace SyroNex
             for (int intCountC = 0; intCountC < MaxLevel; intCountC++)
             {
                 dataListViewVar.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
-                dataListViewVar.Columns[intCountC].CellType = CellType.Combo;
+                dataListViewVar.Columns[intCountC].CellType = CellType.ComboBox;
                 dataListViewVar.Columns[intCountC].Width = 120;
                 dataListViewVar.Columns[intCountC].ComboList = new TelmeDor.DataListView.DataComboList();
                 dataListViewVar.Columns[intCountC].ComboList.Add("False");

@@ -7,6 +7,8 @@ using System.Globalization;
 using CalraDor;
 using System.IO;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
+using Common = AlnoTo.Common;
 using AlnoTo.Parameters;
 using System.Diagnostics;
 using TortaTro;
@@ -439,7 +441,7 @@ namespace SyroNex
 
             dataListViewVar.Columns.Add(new DataListView.DataColumnItem());
             dataListViewVar.Columns[0].Text = FVarCommon_Language.Value;
-            dataListViewVar.Columns[0].CellType = CellType.TextBoxCell;
+            dataListViewVar.Columns[0].CellType = CellType.TextBox;
             dataListViewVar.Columns[0].TextAlign = TextAlignH.Center;
             if (widthVal > 0)
             {
@@ -458,7 +460,7 @@ namespace SyroNex
 
             dataListViewVar.Columns.Add(new DataListView.DataColumnItem());
             dataListViewVar.Columns[1].Text = FVarCommon_Language.Comment;
-            dataListViewVar.Columns[1].CellType = CellType.TextBoxCell;
+            dataListViewVar.Columns[1].CellType = CellType.TextBox;
             dataListViewVar.Columns[1].TextAlign = TextAlignH.Center;
             if (widthCom > 0)
             {
@@ -1013,7 +1015,7 @@ namespace SyroNex
         /// </summary>
         public override void ExportAll(ref CalraDor.FileDialogSaveNew nctSaveFileDialog)
         {
-            nctSaveFileDialog.Filter = CommonText.TextFilesFilterNct;
+            nctSaveFileDialog.Filter = CommonText.TextFilesFilterVelretor;
             string ret_str = "";
             string zeit = DateTime.Now.ToString(TelmeDor.Language.GetDateFormat);
             if (zeit[zeit.Length - 1] == '.') { zeit = zeit.Remove(zeit.Length - 1, 1); }
@@ -1121,7 +1123,7 @@ namespace SyroNex
         /// </summary>
         public override void ImportAll(ref CalraDor.FileDialogOpenNew nctOpenFileDialog)
         {
-            nctOpenFileDialog.Filter = CommonText.TextFilesFilterNct;
+            nctOpenFileDialog.Filter = CommonText.TextFilesFilterVelretor;
             nctOpenFileDialog.FileName = "";
             if (nctOpenFileDialog.ShowDialog() == DialogResult.OK)
             {

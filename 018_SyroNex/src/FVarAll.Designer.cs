@@ -97,112 +97,112 @@ namespace SyroNex
       // 
       this.mivarallnew.MenuImage = null;
       resources.ApplyResources(this.mivarallnew, "mivarallnew");
-      this.mivarallnew.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallnew.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallnew.Command += new VelretorMenuItem.tCommand(this.mivarallnew_Command);
       // 
       // mivaralldel
       // 
       this.mivaralldel.MenuImage = null;
       resources.ApplyResources(this.mivaralldel, "mivaralldel");
-      this.mivaralldel.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivaralldel.Type = VelretorMenuItem.tItemMode.Command;
       this.mivaralldel.Command += new VelretorMenuItem.tCommand(this.mivaralldel_Command);
       // 
       // mivarallins
       // 
       this.mivarallins.MenuImage = null;
       resources.ApplyResources(this.mivarallins, "mivarallins");
-      this.mivarallins.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallins.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallins.Command += new VelretorMenuItem.tCommand(this.mivarallins_Command);
       // 
       // mivarallup
       // 
       this.mivarallup.MenuImage = null;
       resources.ApplyResources(this.mivarallup, "mivarallup");
-      this.mivarallup.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallup.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallup.Command += new VelretorMenuItem.tCommand(this.mivarallup_Command);
       // 
       // mivaralldown
       // 
       this.mivaralldown.MenuImage = null;
       resources.ApplyResources(this.mivaralldown, "mivaralldown");
-      this.mivaralldown.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivaralldown.Type = VelretorMenuItem.tItemMode.Command;
       this.mivaralldown.Command += new VelretorMenuItem.tCommand(this.mivaralldown_Command);
       // 
       // mivarallEdit
       // 
       this.mivarallEdit.MenuImage = null;
       resources.ApplyResources(this.mivarallEdit, "mivarallEdit");
-      this.mivarallEdit.Type = VelretorMenuItem.tItemMode.CheckBox;
+      this.mivarallEdit.Type = VelretorMenuItem.tItemMode.Check;
       this.mivarallEdit.Command += new VelretorMenuItem.tCommand(this.mivarallEdit_Command);
       // 
       // mivarallcancel
       // 
       this.mivarallcancel.MenuImage = null;
       resources.ApplyResources(this.mivarallcancel, "mivarallcancel");
-      this.mivarallcancel.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallcancel.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallcancel.Command += new VelretorMenuItem.tCommand(this.mivarallcancel_Command);
       // 
       // mivarallclear
       // 
       this.mivarallclear.MenuImage = null;
       resources.ApplyResources(this.mivarallclear, "mivarallclear");
-      this.mivarallclear.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallclear.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallclear.Command += new VelretorMenuItem.tCommand(this.mivarallclear_Command);
       // 
       // mivarallzero
       // 
       this.mivarallzero.MenuImage = null;
       resources.ApplyResources(this.mivarallzero, "mivarallzero");
-      this.mivarallzero.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallzero.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallzero.Command += new VelretorMenuItem.tCommand(this.mivarallzero_Command);
       // 
       // mivarallUpload
       // 
       this.mivarallUpload.MenuImage = null;
       resources.ApplyResources(this.mivarallUpload, "mivarallUpload");
-      this.mivarallUpload.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallUpload.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallUpload.Command += new VelretorMenuItem.tCommand(this.mivarallUpload_Command);
       // 
       // mivaractclear
       // 
       this.mivaractclear.MenuImage = null;
       resources.ApplyResources(this.mivaractclear, "mivaractclear");
-      this.mivaractclear.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivaractclear.Type = VelretorMenuItem.tItemMode.Command;
       this.mivaractclear.Command += new VelretorMenuItem.tCommand(this.mivaractclear_Command);
       // 
       // mivarallFexp
       // 
       this.mivarallFexp.MenuImage = null;
       resources.ApplyResources(this.mivarallFexp, "mivarallFexp");
-      this.mivarallFexp.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallFexp.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallFexp.Command += new VelretorMenuItem.tCommand(this.mivarallFexp_Command);
       // 
       // mivarallFimp
       // 
       this.mivarallFimp.MenuImage = null;
       resources.ApplyResources(this.mivarallFimp, "mivarallFimp");
-      this.mivarallFimp.Type = VelretorMenuItem.tItemMode.Button;
+      this.mivarallFimp.Type = VelretorMenuItem.tItemMode.Command;
       this.mivarallFimp.Command += new VelretorMenuItem.tCommand(this.mivarallFimp_Command);
       // 
       // miNoFormat
       // 
       this.miNoFormat.MenuImage = null;
       resources.ApplyResources(this.miNoFormat, "miNoFormat");
-      this.miNoFormat.Type = VelretorMenuItem.tItemMode.CheckBox;
+      this.miNoFormat.Type = VelretorMenuItem.tItemMode.Check;
       this.miNoFormat.Command += new VelretorMenuItem.tCommand(this.miNoFormat_Command);
       // 
       // miRTFormat
       // 
       this.miRTFormat.MenuImage = null;
       resources.ApplyResources(this.miRTFormat, "miRTFormat");
-      this.miRTFormat.Type = VelretorMenuItem.tItemMode.CheckBox;
+      this.miRTFormat.Type = VelretorMenuItem.tItemMode.Check;
       this.miRTFormat.Command += new VelretorMenuItem.tCommand(this.miRTFormat_Command);
       // 
       // miEnterToNext
       // 
       this.miEnterToNext.MenuImage = null;
       resources.ApplyResources(this.miEnterToNext, "miEnterToNext");
-      this.miEnterToNext.Type = VelretorMenuItem.tItemMode.CheckBox;
+      this.miEnterToNext.Type = VelretorMenuItem.tItemMode.Check;
       this.miEnterToNext.Command += new VelretorMenuItem.tCommand(this.miEnterToNext_Command);
       // 
       // velretorSaveFileDialog1

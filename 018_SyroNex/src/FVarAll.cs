@@ -8,6 +8,10 @@ using System.Windows.Forms;
 using TelmeDor;
 using CalraDor;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
+using Common = AlnoTo.Common;
+using Channel = AlnoTo.Channel;
+using Parameters = AlnoTo.Parameters;
 using TortaTro;
 using MiriRel;
 using GalveNia;
@@ -1147,7 +1151,7 @@ namespace SyroNex
                 {
                   iRet2 = Direct.Channel.ToolCompMill.GetComment(-1, toolIndex - 1, ref cmdText);
                 }
-                if (base.FormType == Parameters.Params.FormTypeEnum.Turn)
+                if (base.FormType == Parameters.Params.FormTypeEnum.Lathe)
                 {
                   iRet2 = Direct.Channel.ToolCompTurn.GetComment(-1, toolIndex - 1, ref cmdText);
                 }
@@ -1280,7 +1284,7 @@ namespace SyroNex
     {
       if (this.dataView.Columns.Count < 1)
       {
-        this.dataView.Columns.Add(FVarCommon_Language.Value, CellType.TextAndCombobox);
+        this.dataView.Columns.Add(FVarCommon_Language.Value, CellType.ComboBox);
         this.dataView.Columns[0].TextAlign = TextAlignH.Right;
         this.dataView.Columns[0].ComboList = new DataListView.DataComboList();
         this.dataView.Columns[0].ComboList.Add("False");

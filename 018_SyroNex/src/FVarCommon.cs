@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using TelmeDor;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
 using CalraDor;
 using MiriRel;
 using AlnoTo.Parameters;
@@ -386,7 +387,7 @@ namespace SyroNex
 		{
 			if(GetAfterLoad())
 			{
-				FVarCommon_Language.Culture = Language.Culture;
+				FVarCommon_Language.Culture = TelmeDor.Language.Culture;
 				if(dataListViewVar.Columns.Count == 2)
 				{
 					dataListViewVar.Columns[0].Text = FVarCommon_Language.Value;

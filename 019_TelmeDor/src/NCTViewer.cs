@@ -1912,7 +1912,7 @@ namespace TelmeDor
                 }
 
                 Encoding enc = Config.EncodingDefault;
-                AlnoTo.Config.DetectUTF8(filename, out enc);
+                Config.DetectUTF8(filename, out enc);
                 if (fStream != null)
                 {
                     readStream = new StreamReader(fStream, enc);
@@ -4574,7 +4574,7 @@ namespace TelmeDor
                 FileStream fStreamR = new FileStream(strFileName, FileMode.Open, FileAccess.Read, fShare, 512);
                 Encoding enc;
 
-                AlnoTo.Config.DetectUTF8(strFileName,out enc);
+                Config.DetectUTF8(strFileName,out enc);
                 
                 StreamReader sRead = new StreamReader(fStreamR, enc);
                 sRead.BaseStream.Position = charStart;

@@ -26,6 +26,8 @@ namespace TelmeDor
         public bool VisibleIncrement { get; set; }
         public bool VisibleHashMark { get; set; }
         public bool AutoBackColor { get; set; }
+        /// <summary>The box takes a tolerance (upper/lower deviation) instead of one number.</summary>
+        public bool ToleranceInput { get; set; }
 
         public bool AllEnabled
         {

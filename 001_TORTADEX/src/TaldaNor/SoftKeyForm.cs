@@ -31,6 +31,7 @@ namespace TaldaNor
 
         /// <summary>The screens the shell holds: those it opened and those handed to it by AddNctForm.</summary>
         private readonly List<Control> screens = new List<Control>();
+        private readonly List<Control> hiddenByMinimize = new List<Control>();
         private Point lastLocation;
 
         public SoftKeyForm()
@@ -70,7 +71,8 @@ namespace TaldaNor
         private void CreateSoftKeys()
         {
             AddSoftKey("Editor", delegate { OpenScreen(FormClassEnum.Editor, "", -1, -1, true); });   // 012_CalraDor
-            AddSoftKey("Log", delegate { OpenScreen(new FLog()); });                                  // 020_MiriRel
+            AddSoftKey("Settings", delegate { OpenScreen<StyleForm>(); });                              // 012_CalraDor
+            AddSoftKey("Log", delegate { OpenScreen<FLog>(); });                                        // 020_MiriRel
             SetMenu();
         }
         #endregion
@@ -111,11 +113,14 @@ namespace TaldaNor
             return screen;
         }
 
-        private Control OpenScreen(Control screen)
+        /// <summary>A part's main screen that no FormClassEnum names: the open one, else a new one.</summary>
+        private void OpenScreen<T>() where T : Control, new()
         {
+            Control screen = screens.Find(delegate (Control s) { return s is T && !s.IsDisposed; });
+            if (screen == null)
+                screen = new T();
             AddScreen(screen);
             ShowScreen(screen);
-            return screen;
         }
 
         private void AddScreen(Control screen)
@@ -255,9 +260,22 @@ namespace TaldaNor
             else if (WindowState == FormWindowState.Minimized)
                 WindowState = FormWindowState.Normal;
 
-            foreach (Control screen in screens)
-                if (screen is Form)
-                    screen.Visible = !bminim;
+            if (bminim)
+            {
+                foreach (Control screen in screens)
+                    if (screen is Form && screen.Visible)
+                    {
+                        hiddenByMinimize.Add(screen);
+                        screen.Visible = false;
+                    }
+            }
+            else
+            {
+                foreach (Control screen in hiddenByMinimize)
+                    if (!screen.IsDisposed)
+                        screen.Visible = true;
+                hiddenByMinimize.Clear();
+            }
         }
 
         /// <summary>The main window moved: its floating screens move with it.</summary>

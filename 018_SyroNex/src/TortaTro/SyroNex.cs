@@ -1,6 +1,7 @@
 using System;
 using MiriRel;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
 
 namespace TortaTro
 {

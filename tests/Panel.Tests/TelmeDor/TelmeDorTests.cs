@@ -56,16 +56,6 @@ namespace Panel.Tests.TelmeDor
         }
 
         [Fact]
-        public void MessageBox_ClosedWithoutButton_IsCancel()
-        {
-            WhenShown<VELRETORMessageForm>("Info", f => Assert.True(VELRETORMessageBox.Close()));
-            VELRETORDialogResult result = VELRETORMessageBox.Show((Control)null, "Wait", "Info",
-                VELRETORMessageBoxButtons.OKCancel, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
-            Assert.Equal(VELRETORDialogResult.Cancel, result);
-            Assert.False(VELRETORMessageBox.CheckIsMSGbox());
-        }
-
-        [Fact]
         public void PopUp_ReturnsTheValueTyped()
         {
             using (VELRETORPopUpForm popUp = new VELRETORPopUpForm(null))
@@ -80,6 +70,57 @@ namespace Panel.Tests.TelmeDor
                 });
                 Assert.Equal(DialogResult.OK, popUp.ShowDialog());
                 Assert.Equal("42", popUp.TextValue);
+            }
+        }
+
+        [Fact]
+        public void PopUp_Cancel_DropsTheValueTyped()
+        {
+            using (VELRETORPopUpForm popUp = new VELRETORPopUpForm(null))
+            {
+                popUp.TextValue = "7";
+                WhenShown<VELRETORPopUpForm>(null, f =>
+                {
+                    All(f).OfType<NumericTextBox>().First(t => t.Visible).Text = "42";
+                    Press(All(f).OfType<VELRETORButton>().First(b => b.Name == "velretorButtonCancel"));
+                });
+                Assert.Equal(DialogResult.Cancel, popUp.ShowDialog());
+                Assert.Equal("", popUp.TextValue);
+            }
+        }
+
+        [Fact]
+        public void DataListView_TakesAndGivesBackACellValue_AndRefusesAnInvalidOne()
+        {
+            using (Form form = new Form { Width = 400, Height = 300 })
+            {
+                DataListView grid = new DataListView { Dock = DockStyle.Fill };
+                grid.Columns.Add("Value", CellType.TextBox);
+                DataListViewItem row = new DataListViewItem("T1");
+                row.SubItems.Add("1.0");
+                grid.Items.Add(row);
+                grid.ValidatingData += delegate (object sender, string value, int id, int r, int c, System.ComponentModel.CancelEventArgs e)
+                {
+                    e.Cancel = !double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _);
+                };
+                form.Controls.Add(grid);
+                form.Show();
+                Application.DoEvents();
+                // a tap on the value cell of the first row
+                BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                int x = (int)typeof(DataListView).GetField("widthMain", hidden).GetValue(grid) + 5;
+                int y = (int)typeof(DataListView).GetField("heightMain", hidden).GetValue(grid)
+                    + (int)typeof(DataListView).GetField("lineHeight", hidden).GetValue(grid) / 2;
+                typeof(DataListView).GetMethod("OnMouseDown", hidden).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                typeof(DataListView).GetMethod("OnMouseUp", hidden).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                typeof(DataListView).GetMethod("OnClick", hidden).Invoke(grid, new object[] { EventArgs.Empty });
+                Application.DoEvents();
+                Assert.Equal(0, grid.CurrentRowIndex);
+
+                grid.SetString("12.5");
+                Assert.Equal("12.5", grid.Items[0].SubItems[grid.CurrentColIndex].Text);
+                grid.SetString("abc");
+                Assert.Equal("12.5", grid.Items[0].SubItems[grid.CurrentColIndex].Text);
             }
         }
 

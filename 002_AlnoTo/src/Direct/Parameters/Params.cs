@@ -49,13 +49,18 @@ namespace AlnoTo.Direct.Parameters {
             PRM_TYPE_BitArray, Na, List, tParamBinary, RANGE, IU, Byte, BYTE, intValue, UInt, Select, ReadOnly, Global, Choice, BIT };
 
         public enum parFamily { Channel, Axis, Spindle, MchGr, Common, Drives, AxisAnalog, HandWheel,
-            // CalvoLio's words (006): other spellings (tFam*: by the letter CalvoLio's .par export writes: A, L, S, T, P, H), then its own families
-            AXIS = Axis, Axes = Axis, axis = Axis, AXE = Axis, PRM_FAM_AXIS = Axis, tFamLeftHand = Axis, CHANNEL = Channel, Channels = Channel, CH = Channel,
-            PRM_CH = Channel, CHAN_PAR = Channel, tFamAxis = Channel, SPINDLE = Spindle, Spindles = Spindle, SPINDLE_PAR = Spindle, PRM_FAM_SPINDLEPARAM = Spindle,
-            tFamSChan = Spindle, GROUP = MchGr, MachineGroup = MchGr, tFamSpindle = MchGr, COMMON = Common, general = Common, PRM_GEN = Common,
-            PRM_FAM_GENERALPARAM = Common, tFamTSm = Common, Drive = Drives, PLC_HW = HandWheel, PLC_HNDL = HandWheel, tFamHandRT = HandWheel,
-            unit = 8, coordinate, pfCompForLim, pfG5_1, Machine, PCU, Prog, NCU, COMPENSATIONS, UINT32_PAR, configFamily, pfG5, AxStd, refPointFamily, pfS,
-            other, pfInDCode, System, Default, pfAllFam, Plc, SpecPrm, RangeStd, PRM_FAM_USERSYMBANALOG, DOUBLE_PAR, Axgeo, Analog, pfEmulator, PRM_MGL, Ctrl, All };
+            // CalvoLio's words (006), each another name of the family whose count of values its group uses
+            // (tFam*: by the letter that CalvoLio's .par export writes: A axis, L channel, S spindle, T group, P common, H handwheel)
+            AXIS = Axis, Axes = Axis, axis = Axis, AXE = Axis, PRM_FAM_AXIS = Axis, PRM_GEN = Axis, AxStd = Axis, Axgeo = Axis, coordinate = Axis, Ctrl = Axis,
+            DOUBLE_PAR = Axis, pfG5 = Axis, refPointFamily = Axis, pfInDCode = Axis, tFamLeftHand = Axis,
+            CHANNEL = Channel, Channels = Channel, CH = Channel, PRM_CH = Channel, CHAN_PAR = Channel, PRM_FAM_GENERALPARAM = Channel, unit = Channel,
+            COMPENSATIONS = Channel, configFamily = Channel, Default = Channel, NCU = Channel, other = Channel, pfG5_1 = Channel, Prog = Channel,
+            UINT32_PAR = Channel, tFamAxis = Channel,
+            SPINDLE = Spindle, Spindles = Spindle, SPINDLE_PAR = Spindle, PRM_FAM_SPINDLEPARAM = Spindle, Machine = Spindle, pfS = Spindle, RangeStd = Spindle,
+            tFamSChan = Spindle, GROUP = MchGr, MachineGroup = MchGr, PRM_MGL = MchGr, tFamSpindle = MchGr,
+            COMMON = Common, general = Common, System = Common, PCU = Common, pfAllFam = Common, pfCompForLim = Common, pfEmulator = Common, tFamTSm = Common,
+            Drive = Drives, SpecPrm = Drives, All = AxisAnalog, Analog = AxisAnalog, PRM_FAM_USERSYMBANALOG = AxisAnalog,
+            PLC_HW = HandWheel, PLC_HNDL = HandWheel, Plc = HandWheel, tFamHandRT = HandWheel };
 
         public enum parDim { None, Pos, Speed, SpeedS, Angle, Ramp, Acc, SAcc, Time, Gain, G95, Rate, Volt, Impulse, Surf, Rev, Jerk, TimeMic, RotSpeed, Torque, Mass, Inertia,
             // CalvoLio's words (006): other spellings (dim_*: by the unit CalvoLio shows for each), then its own dimensions
