@@ -1,0 +1,256 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CalraDor;
+using Microsoft.Win32;
+using TelmeDor;
+using Xunit;
+
+namespace Panel.Tests.CalraDor
+{
+    [CollectionDefinition("CalraDor", DisableParallelization = true)]
+    public class CalraDorCollection { }
+
+    /// <summary>
+    /// The touch screens of CalraDor, created under Xvfb and driven through their own handlers
+    /// (the soft-key commands are private: they are called by name, as the menu would).
+    /// Files go to a temp folder; settings go to a registry key of the test under CurrentUser.
+    /// </summary>
+    [Collection("CalraDor")]
+    public class CalraDorTests : IDisposable
+    {
+        readonly string tmp = Path.Combine(Path.GetTempPath(), "calrador-" + Guid.NewGuid().ToString("N"));
+        readonly RegistryKey rkeyMain = Config.RkeyMain;
+        readonly string registryPath = Config.RegistryPathName;
+        readonly string testKey = @"Software\PanelTests\CalraDor" + Guid.NewGuid().ToString("N");
+
+        public CalraDorTests()
+        {
+            Directory.CreateDirectory(tmp);
+            Config.RkeyMain = Registry.CurrentUser;
+            Config.RegistryPathName = testKey;
+        }
+
+        public void Dispose()
+        {
+            Config.RkeyMain = rkeyMain;
+            Config.RegistryPathName = registryPath;
+            try { Registry.CurrentUser.DeleteSubKeyTree(testKey); } catch (ArgumentException) { }
+            Directory.Delete(tmp, true);
+        }
+
+        static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        static T Field<T>(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (f != null)
+                    return (T)f.GetValue(target);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>Pumps messages until the condition holds (or 10 s pass).</summary>
+        static bool WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        /// <summary>Runs the action on the first shown form of type T while a modal loop runs.</summary>
+        static Timer OnDialog<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    action(form);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Answers the touch message boxes (VELRETORMessageForm) that the screens show, as a user would.</summary>
+        static Timer CloseMessageBoxes()
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible).ToArray())
+                    f.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static IEnumerableControls All(Control root) { return new IEnumerableControls(root); }
+
+        class IEnumerableControls : System.Collections.Generic.IEnumerable<Control>
+        {
+            readonly Control root;
+            public IEnumerableControls(Control root) { this.root = root; }
+            public System.Collections.Generic.IEnumerator<Control> GetEnumerator()
+            {
+                foreach (Control c in root.Controls)
+                {
+                    yield return c;
+                    foreach (Control d in new IEnumerableControls(c))
+                        yield return d;
+                }
+            }
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        }
+
+        static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void EditorOpensReplacesRenumbersAndSaves()
+        {
+            string file = Path.Combine(tmp, "PART.nc");
+            File.WriteAllText(file, "%\r\nN5 G0 X10\r\nN7 G1 X20 F100\r\nN9 M30\r\n");
+            using (Timer boxes = CloseMessageBoxes())
+            using (Form host = new Form())
+            {
+                EditorWnd editor = new EditorWnd();
+                editor.SetSecurity(1);
+                host.Controls.Add(editor);
+                host.Show();
+                editor.Comment = file;
+                editor.ShowWindow();
+                VELRETOREditor text = Field<VELRETOREditor>(editor, "velretorEditor");
+                Assert.True(WaitFor(() => text.GetText.Contains("G1 X20")));
+
+                Field<Control>(editor, "textBoxWhat").Text = "X20";
+                Field<Control>(editor, "textBoxWhereto").Text = "X25";
+                Call(editor, "miSearchReplAll_Command");
+                Assert.True(WaitFor(() => text.GetText.Contains("X25") && !text.GetText.Contains("X20")));
+
+                text.Select(0, 0);
+                editor.TextRenumbering('N', "", 10, 10);
+                Assert.True(WaitFor(() => text.GetText.Contains("N30")));
+
+                Call(editor, "miFileSave_Command");
+                host.Close();
+            }
+            Assert.Equal(new[] { "%", "N10 G0 X10", "N20 G1 X25 F100", "N30 M30" },
+                File.ReadAllLines(file).Where(l => l.Length > 0).ToArray());
+        }
+
+        [Fact]
+        public void OpenDialogListsTheFilterAndReturnsTheChosenFile()
+        {
+            File.WriteAllText(Path.Combine(tmp, "A.nc"), "N10\r\n");
+            File.WriteAllText(Path.Combine(tmp, "B.txt"), "x\r\n");
+            string[] listed = null;
+            using (TouchForm owner = new TouchForm())
+            {
+                FileDialogOpenNew dialog = new FileDialogOpenNew(owner);
+                dialog.Filter = "NC (*.nc)|*.nc|All (*.*)|*.*";
+                dialog.FilterIndex = 1;
+                dialog.InitialDirectory = tmp;
+                Timer timer = OnDialog<TouchOpenForm>(form =>
+                {
+                    ListBox list = All(form).OfType<ListBox>().First();
+                    listed = list.Items.Cast<string>().ToArray();
+                    list.SelectedItem = "A.nc";
+                    Click(All(form).OfType<Btn>().First(b => b.Text == "OK"));
+                });
+                DialogResult result = dialog.ShowDialog();
+                timer.Dispose();
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(Path.Combine(tmp, "A.nc"), dialog.FileName);
+            }
+            Assert.Contains("A.nc", listed);
+            Assert.DoesNotContain("B.txt", listed);
+        }
+
+        [Fact]
+        public void OpenDialogKeepsOpenOnAMissingFileAndCancels()
+        {
+            using (TouchForm owner = new TouchForm())
+            {
+                FileDialogOpenNew dialog = new FileDialogOpenNew(owner);
+                dialog.InitialDirectory = tmp;
+                bool stayed = false;
+                Timer timer = OnDialog<TouchOpenForm>(form =>
+                {
+                    All(form).OfType<TextBox>().First(t => !t.ReadOnly).Text = "NONE.nc";
+                    Click(All(form).OfType<Btn>().First(b => b.Text == "OK"));
+                    stayed = form.Visible;
+                    Click(All(form).OfType<Btn>().First(b => b.Text != "OK" && b.Text != "+"));
+                });
+                DialogResult result = dialog.ShowDialog();
+                timer.Dispose();
+                Assert.True(stayed);
+                Assert.Equal(DialogResult.Cancel, result);
+            }
+        }
+
+        [Fact]
+        public void SelectedStyleBecomesCurrentAndIsStored()
+        {
+            StyleForm form = new StyleForm();
+            form.SelectedStyle = 3;
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(testKey))
+                Assert.Equal(3, Convert.ToInt32(key.GetValue("Style")));
+            Assert.Equal(TStyle.TFlatType.Light, Display.CurrentStyle.StyleFlat);
+            form.SelectedStyle = 0;
+            Assert.Equal(TStyle.TFlatType.Office, Display.CurrentStyle.StyleFlat);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void DisplayPageOkStoresTheSignSetting()
+        {
+            bool old = Config.SignBeforValue;
+            StyleForm form = new StyleForm();
+            // A click changes the CheckState (Mono raises CheckStateChanged only then).
+            Field<CheckBox>(form, "checkBoxPosSign").CheckState = old ? CheckState.Unchecked : CheckState.Checked;
+            Assert.True(form.Modified);
+            Call(form, "btnDispl_Click", form, EventArgs.Empty);
+            Assert.Equal(!old, Config.SignBeforValue);
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(testKey))
+                Assert.Equal(!old ? "true" : "false", key.GetValue("SignBeforValue"));
+            Assert.False(form.Modified);
+            Config.SignBeforValue = old;
+            form.Dispose();
+        }
+
+        [Fact]
+        public void ThreadTableWritesThePitchIntoTheCycle()
+        {
+            G76Form form = new G76Form();
+            form.Inputstring = "G76 X20 Z-30 F1.5";
+            Timer timer = OnDialog<G76Form>(f =>
+            {
+                All(f).OfType<ComboBox>().First().SelectedIndex = 2;
+                All(f).OfType<ListBox>().First().SelectedItem = "M12";
+                Click(All(f).OfType<Btn>().First(b => b.Text == "OK"));
+            });
+            form.ShowDialog();
+            timer.Dispose();
+            Assert.Equal("G76 X20 Z-30 F1.75", form.OutString);
+        }
+    }
+}
