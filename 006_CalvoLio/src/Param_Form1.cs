@@ -1358,7 +1358,7 @@ namespace CalvoLio {
         private void menuComp_Command() {
             if (fcomp == null || fcomp.DisposedForm) {
                 fcomp = new Form_Compen();
-                softkeyForm.AddVelretorForm(fcomp);
+                softkeyForm.AddNctForm(fcomp);
                 fcomp.FatherForm = this;
                 fcomp.skeyAllMenu.ParentForm = GetThisForm;
                 fcomp.skeyAllMenu.ParentPanel = GetThisPanel;
@@ -1386,7 +1386,7 @@ namespace CalvoLio {
         private void menuComp5D_Command() {
             if (fcomp5D == null || fcomp5D.DisposedForm) {
                 fcomp5D = new Form_Compen5D();
-                softkeyForm.AddVelretorForm(fcomp5D);
+                softkeyForm.AddNctForm(fcomp5D);
                 fcomp5D.FatherForm = this;
                 fcomp5D.skeyAllMenu.ParentForm = GetThisForm;
                 fcomp5D.skeyAllMenu.ParentPanel = GetThisPanel;

@@ -230,7 +230,7 @@ namespace CynoNex {
         private static void fwoffundoredo_Call() {
             if (fwoffundoredo == null || fwoffundoredo.DisposedForm) {
                 fwoffundoredo = new FWoffUndoRedo();
-                Fatherform.AddVelretorForm(fwoffundoredo);
+                Fatherform.AddNctForm(fwoffundoredo);
                 fwoffundoredo.KeyUp += fwoffundoredo_KeyUp;
                 fwoffundoredo.mifirst.Command += mifirst_Command;
                 fwoffundoredo.ListView1.ItemActivate += ListView1_ItemActivate;

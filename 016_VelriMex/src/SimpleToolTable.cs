@@ -2630,7 +2630,7 @@ namespace VelriMex
             {
                 TotalLife = new TotalLifeTable();
                 if (softkeyForm != null)
-                    softkeyForm.AddVelretorForm(TotalLife);
+                    softkeyForm.AddNctForm(TotalLife);
                 TotalLife.skeyAllMenu.ParentMenu = mainMenuVELRETOR;
             }
             TotalLife.ShowWindow();

@@ -9,6 +9,9 @@ namespace TelmeDor
 
     public class CommonText
     {
+        /// <summary>Kind of a message for the log (the index of its log entry).</summary>
+        public enum MsgBoxType { Info = 0 }
+
         public static string TextNotFound => ResourceDirectory.ViewSearchNotfound;
         public static string TextFileNotFound => ResourceDirectory.ExceptionFileNotFound;
         public static string TextDemo => ResourceDirectory.Demo;
@@ -35,6 +38,7 @@ namespace TelmeDor
         public static string TextFilesFilterDxf => ResourceDirectory.FilesFilterDxf;
         public static string TextFilesFilterGif => ResourceDirectory.FilesFilterGif;
         public static string TextFilesFilterIni => ResourceDirectory.FilesFilterIni;
+        public static string TextFilesFilterNct => ResourceDirectory.FilesFilterNct;
         public static string TextFilesFilterJpg => ResourceDirectory.FilesFilterJpg;
         public static string TextFilesFilterLog => ResourceDirectory.FilesFilterLog;
         public static string TextFilesFilterBLog => ResourceDirectory.FilesFilterBLog;

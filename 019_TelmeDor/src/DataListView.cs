@@ -11,6 +11,12 @@ namespace TelmeDor
 	{
 		System.Globalization.NumberFormatInfo nfi = new System.Globalization.NumberFormatInfo();
 
+		/// <summary>The columns of a parameter list: id (hidden), name, machine value, user value.</summary>
+		public enum eDataColumns
+		{
+			id, name, machineValue, userValue,
+		}
+
 		#region Events
 		bool bIsMouseWheel = false;
 		public bool RowHeadersClickable = false;

@@ -81,6 +81,8 @@ namespace TelmeDor
     public enum CellType
     {
         Text, TextBox, ComboBox, CheckBox, CheckLabel,
+        /// <summary>The cell shows the text of its column's ComboList entry (a list of named values).</summary>
+        ComboList,
     }
 
     public enum DataButtonState

@@ -60,6 +60,16 @@ namespace TelmeDor {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        public static System.Drawing.Bitmap MK15 {
+            get {
+                object obj = ResourceManager.GetObject("MK15", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         public static System.Drawing.Bitmap arrownew {
             get {
                 object obj = ResourceManager.GetObject("arrownew", resourceCulture);

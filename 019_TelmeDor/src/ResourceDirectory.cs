@@ -618,6 +618,12 @@ namespace TelmeDor
             }
         }
         
+        public static string FilesFilterNct {
+            get {
+                return ResourceManager.GetString("FilesFilterNct", resourceCulture);
+            }
+        }
+        
         public static string FilesFilterJpg {
             get {
                 return ResourceManager.GetString("FilesFilterJpg", resourceCulture);

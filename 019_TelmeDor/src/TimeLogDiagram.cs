@@ -2977,6 +2977,20 @@ namespace TelmeDor
             AutoStart = 264,
             MDiStart = 136,
             MovingStart = 40,
+            // The states that the log reader (LogViewerControl) keeps per channel, under the names of the
+            // NC-side log (State_*) and of the HMI-side log (upper case); each is drawn as the state above it means.
+            State_None = None, UNKNOWN = None,
+            State_Off = PowerOff, NOPOWER = PowerOff,
+            State_Manual = PowerOn, EMG_STOP = PowerOn,
+            State_Error = Alarm, RESET = Alarm,
+            State_Edit = Edit, PROGRAM_EDIT = Edit,
+            State_Start = AutoStart, AUTOMATIC_START = AutoStart,
+            State_Start_Recover = Test, AUTOMATIC_TEST = Test,
+            State_Feed = MDiStart, KEY_BOARD_COMMAND = MDiStart,
+            State_Feed_Recover = MDi, KEY_BOARD_COMMAND_TEST = MDi,
+            State_Hold = MovingStart, FEED_HOLD = MovingStart,
+            State_Hold_Recover = Moving, FEED_HOLD_TEST = Moving,
+            State_Mode = Auto, STARTUP = Auto,
         }
         #endregion --- Property ---
 

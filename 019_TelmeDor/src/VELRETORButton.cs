@@ -43,6 +43,8 @@ namespace TelmeDor
             Once = 1,
             Single = 2,
             Double = 3,
+            /// <summary>The raised (three-dimensional) border: the double one.</summary>
+            Raised = Double,
         }
 
         /// <summary>
@@ -54,6 +56,8 @@ namespace TelmeDor
             Up = 1,
             Down = 2,
             StayDown = 3,
+            /// <summary>The normal (released) state.</summary>
+            Normal = Up,
         }
 
 

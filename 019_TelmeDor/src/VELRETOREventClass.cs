@@ -45,6 +45,12 @@ namespace TelmeDor
         //ノーズRのパーサからのメッセージ　： EventSetMsgFromLogStatus
 
 		#region メッセージウィンドウへの通知(EventSetMsgFromCSharp_Fire)
+		/// <summary>The part of the panel that raises a message (its index).</summary>
+		public enum Component { SysDate = 0 }
+		/// <summary>Message groups by level (system errors: group 9).</summary>
+		public static class LogLevel { public const int Error = 9; }
+		/// <summary>Message number of an error while clearing/reading memory (the generic error 902).</summary>
+		public const int DIR_ERR_MEMORY_CLEAR = 902;
 		public delegate void EventSetMsgFromCSharpDelegate(int index, int MsgG, int MsgN, int chInd, string MsgPs);
 		private static EventSetMsgFromCSharpDelegate _eSetMsg2 = null;
 		public static event EventSetMsgFromCSharpDelegate EventSetMsgFromCSharp { add { _eSetMsg2 += value; } remove { _eSetMsg2 -= value; } }

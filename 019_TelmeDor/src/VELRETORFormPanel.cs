@@ -39,6 +39,13 @@ namespace TelmeDor
             set { screenTimer.Interval = value; }
         }
 
+        /// <summary>Runs the refresh timer (TimerTick / HideEventTick).</summary>
+        public bool TimerEnabled
+        {
+            get { return screenTimer.Enabled; }
+            set { screenTimer.Enabled = value; }
+        }
+
         private void ScreenTimer_Tick(object sender, EventArgs e)
         {
             if (Visible)

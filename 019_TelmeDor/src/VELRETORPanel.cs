@@ -12,6 +12,7 @@ namespace TelmeDor
         public enum tBorderStyle
         {
             None, Single, FixedSingle,
+            Solid = Single,
         }
 
         private tBorderStyle borderStyle = tBorderStyle.None;
@@ -20,6 +21,11 @@ namespace TelmeDor
         public VELRETORPanel()
         {
             SetStyle(ControlStyles.ResizeRedraw, true);
+        }
+
+        public VELRETORPanel(System.ComponentModel.IContainer container) : this()
+        {
+            container.Add(this);
         }
 
         public new tBorderStyle BorderStyle

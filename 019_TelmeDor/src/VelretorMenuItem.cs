@@ -16,6 +16,10 @@ namespace TelmeDor
         public enum tItemMode
         {
             Normal, Command, Check, Radio,
+            // The same kinds under the names that the screens use; CONTROL/Action/MOMENT/SINGLE_CHECK/FORM_SINGLE
+            // are commands, State is a check, MENU opens the sub-menu (a normal item).
+            COMMAND = Command, RADIO = Radio, State = Check, MENU = Normal,
+            CONTROL = Command, Action = Command, MOMENT = Command, SINGLE_CHECK = Command, FORM_SINGLE = Command,
         }
 
         public delegate void tCommand();

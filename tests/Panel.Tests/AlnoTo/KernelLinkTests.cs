@@ -18,19 +18,6 @@ namespace Panel.Tests.AlnoTo
     [Collection("AlnoTo kernel")]
     public class KernelLinkTests : IDisposable
     {
-        [DllImport("libdl.so.2")]
-        static extern IntPtr dlopen(string file, int mode);
-
-        /// <summary>
-        /// xunit runs a shadow copy of AlnoTo.dll, away from the stand-in that the build put beside it:
-        /// load the stand-in from the build folder first, so that AlnoTo's DllImport finds it by its name.
-        /// </summary>
-        static KernelLinkTests()
-        {
-            string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
-            dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102); // RTLD_NOW | RTLD_GLOBAL
-        }
-
         readonly string log = Path.Combine(Path.GetTempPath(), "alnoto_kernel_" + Guid.NewGuid().ToString("N") + ".log");
 
         public KernelLinkTests()

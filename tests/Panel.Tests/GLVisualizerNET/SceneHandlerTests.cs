@@ -15,19 +15,6 @@ namespace Panel.Tests.GLVisualizerNET
     [Collection("GLVisualizerNET scene")]
     public class SceneHandlerTests : IDisposable
     {
-        [DllImport("libdl.so.2")]
-        static extern IntPtr dlopen(string file, int mode);
-
-        /// <summary>
-        /// xunit runs a shadow copy of GLVisualizerNET.dll, away from the renderer stand-in beside it:
-        /// load the stand-in from the build folder first, so that the DllImport finds it by its name.
-        /// </summary>
-        static SceneHandlerTests()
-        {
-            string dir = Path.GetDirectoryName(new Uri(typeof(SceneHandler).Assembly.CodeBase).LocalPath);
-            dlopen(Path.Combine(dir, "libGLVisualizer.so"), 0x102); // RTLD_NOW | RTLD_GLOBAL
-        }
-
         readonly SceneHandler handler = new SceneHandler();
         readonly SceneLoaderNET loader = new SceneLoaderNET();
         readonly TempNodeHandler temp = new TempNodeHandler();

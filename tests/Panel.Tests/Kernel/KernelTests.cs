@@ -9,17 +9,6 @@ namespace Panel.Tests.Kernel
 {
     public class KernelTests
     {
-        // xunit runs the tests from shadow copies of the assemblies, and Mono looks for a DllImport
-        // library beside the copy. Load the kernel stand-in from the test output folder first: the
-        // DllImport("libNCTpthreadIO.so") of AlnoTo then finds it loaded under that name.
-        [DllImport("libdl.so.2")]
-        static extern IntPtr dlopen(string file, int mode);
-
-        static KernelTests()
-        {
-            dlopen(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libNCTpthreadIO.so"), 0x102);
-        }
-
         [Fact]
         public void SetWorkOffset_ReachesKernelAndReturnsZero()
         {
