@@ -77,8 +77,8 @@ namespace Panel.Tests.MiriRel
                     WriteEntry(w, t.AddMinutes(2), Messages.tMsgT.MessageReset);
                 }
             }
-            TelmeDor.Config.PathBinLogs = bin;
-            TelmeDor.Config.PathLogs = Path.Combine(dir, "logs");
+            global::TelmeDor.Config.PathBinLogs = bin;
+            global::TelmeDor.Config.PathLogs = Path.Combine(dir, "logs");
         }
 
         [Fact]
@@ -117,7 +117,7 @@ namespace Panel.Tests.MiriRel
         {
             string plc = Path.Combine(dir, "machine");
             File.WriteAllLines(plc + ".mes", new[] { "12 $2 Door open {#0} times", "0013 Oil low" });
-            AlnoTo.Direct.Config.PlcNameWithPath = plc;
+            global::AlnoTo.Direct.Config.PlcNameWithPath = plc;
 
             CMessages.LoadPLCErrorFile();
 
@@ -144,8 +144,8 @@ namespace Panel.Tests.MiriRel
         {
             WriteBinLogs();
             // what the program's start (AutoRefresh.LoadBaseData) sets up before any screen opens
-            AlnoTo.Parameters.Params.InitVariablesOnly();
-            AlnoTo.Channel.State.Init();
+            global::AlnoTo.Parameters.Params.InitVariablesOnly();
+            global::AlnoTo.Channel.State.Init();
             using (var host = new Form { Width = 800, Height = 600 })
             {
                 var form = new FLog { Dock = DockStyle.Fill };     // a panel form: the shell hosts it in its window
@@ -165,7 +165,7 @@ namespace Panel.Tests.MiriRel
                 viewer.GetStateFromTo();
                 Application.DoEvents();
 
-                string[] lines = Find<TelmeDor.NCTViewer>(viewer).Single().Lines.Select(v => v.strLine).ToArray();
+                string[] lines = Find<global::TelmeDor.NCTViewer>(viewer).Single().Lines.Select(v => v.strLine).ToArray();
                 Assert.Contains(lines, l => l.EndsWith("A: second day"));
                 Assert.DoesNotContain(lines, l => l.Contains("first day") || l.Contains("third day"));
             }
