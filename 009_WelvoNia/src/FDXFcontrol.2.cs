@@ -3,9 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 
-using ADUtils;
-using VELRETORAppBase;
-using WelvoNia.Properties;
 
 namespace WelvoNia
 {

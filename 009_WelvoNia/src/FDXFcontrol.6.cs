@@ -211,7 +211,7 @@ namespace WelvoNia
 			if(!(LayerList.ContainsKey(layerName)))
 			  AddNewLayer(layerName);
 			
-			GraphObject polObject = new GraphObject("Point", DxfItemType.ePoint);
+			GraphObject polObject = new GraphObject("Point", DxfItemType.Point);
 
 			polObject.Layer				= layerName;
 			polObject.StartPoint	= new DoublePoint(xpoint, ypoint);
@@ -242,7 +242,7 @@ namespace WelvoNia
 			if(!(LayerList.ContainsKey(layerName)))
 			  AddNewLayer(layerName);
 			
-			GraphObject polObject = new GraphObject("Line", DxfItemType.eLine);
+			GraphObject polObject = new GraphObject("Line", DxfItemType.Line);
 
 			polObject.Layer				= layerName;
 			polObject.StartPoint	= new DoublePoint(startx, starty);
@@ -276,7 +276,7 @@ namespace WelvoNia
 			if(!(LayerList.ContainsKey(layerName)))
 			AddNewLayer(layerName);
 			  
-			GraphObject polObject = new GraphObject("Arc", DxfItemType.eArc);
+			GraphObject polObject = new GraphObject("Arc", DxfItemType.Arc);
 			polObject.Layer				= layerName;
 			polObject.CenterPoint= new DoublePoint(centerx, centery);
 			polObject.Radius			= radius;
@@ -297,7 +297,7 @@ namespace WelvoNia
 			if (polObject.StartAngle > 360.0 || polObject.StartAngle < -360.0) polObject.StartAngle = polObject.StartAngle % 360;
 			if( Math.Abs( polObject.DeltaAngle) == 360 ) 
 			{
-				polObject.Type = DxfItemType.eCircle;
+				polObject.Type = DxfItemType.Circle;
 				polObject.Name = "Circle";
 			}
 			fDxfTextGraph.AddGraphObjectList(polObject, -1);
@@ -328,7 +328,7 @@ namespace WelvoNia
 			if(!(LayerList.ContainsKey(layerName)))
 			AddNewLayer(layerName);
 			
-			GraphObject polObject = new GraphObject("Arc", DxfItemType.eArc);
+			GraphObject polObject = new GraphObject("Arc", DxfItemType.Arc);
 			
 			polObject.Layer			  = layerName;
 			polObject.CenterPoint = new DoublePoint(centerx, centery);
@@ -400,7 +400,7 @@ namespace WelvoNia
 		 
 			if ( Math.Abs(polObject.DeltaAngle) == 360 ) 
 			{
-				polObject.Type = DxfItemType.eCircle;
+				polObject.Type = DxfItemType.Circle;
 				polObject.Name = "Circle";
 			}
 
@@ -590,8 +590,8 @@ namespace WelvoNia
 	          if (laname == null || LayerList[laname].Visible )
 	          {
 	        
-	        if((fDxfTextGraph.GraphObjectList[i].Type == DxfItemType.eEllipse || 
-	        fDxfTextGraph.GraphObjectList[i].Type == DxfItemType.ePolyLine) && fDxfTextGraph.GraphObjectList[i].DeltaAngle < 0.0)
+	        if((fDxfTextGraph.GraphObjectList[i].Type == DxfItemType.Ellipse || 
+	        fDxfTextGraph.GraphObjectList[i].Type == DxfItemType.Polyline) && fDxfTextGraph.GraphObjectList[i].DeltaAngle < 0.0)
 	          fDxfTextGraph.GraphSelectList.Add(false);
 	          else fDxfTextGraph.GraphSelectList.Add(true);
 	          	
@@ -709,12 +709,12 @@ namespace WelvoNia
 						fDxfTextGraph.GraphSelectListIndex[
 							fDxfTextGraph.GraphSelectListIndex.Count - 1]];
 					
-					if(gObj.Type == DxfItemType.eArc || gObj.Type == DxfItemType.eCircle)
+					if(gObj.Type == DxfItemType.Arc || gObj.Type == DxfItemType.Circle)
 					{
 						scform.MaxDiam = gObj.Radius * 2;
 						scform.MinDiam = scform.MaxDiam;
 						
-						if(gObj.Type == DxfItemType.eArc )
+						if(gObj.Type == DxfItemType.Arc )
 						{
 							scform.MinAngle = 0.0;
 							scform.MaxAngle = 360.0;

@@ -13,99 +13,6 @@ namespace WelvoNia
     public partial class FDXFcontrol : TouchEventControl
 
     {
-        public struct ValuesOfToolsStruckt
-        {
-            public MillLatheItemCircleArc _itemMillLathe;
-
-            public PolyDefinitionRecord _PolyDefinition;
-            public PolyCalcDataRecord _PolyCalcData;
-
-            public double[] DefaultValue;
-            public double[] MinValue;
-            public double[] MaxValue;
-
-            public double ToolDiameter {
-                get { return DefaultValue[(int)indValue.Diameter]; }
-
-                set {
-                    if(value > MaxValue[(int)indValue.Diameter])
-                        DefaultValue[(int)indValue.Diameter] = MaxValue[(int)indValue.Diameter];
-                    else if(value < MinValue[(int)indValue.Diameter])
-                        DefaultValue[(int)indValue.Diameter] = MinValue[(int)indValue.Diameter];
-                    else
-                        DefaultValue[(int)indValue.Diameter] = value;
-                }
-            }
-
-            public double ToolRadius {
-                get { return DefaultValue[(int)indValue.Radius]; }
-
-                set {
-                    if(value > MaxValue[(int)indValue.Radius])
-                        DefaultValue[(int)indValue.Radius] = MaxValue[(int)indValue.Radius];
-                    else if(value < MinValue[(int)indValue.Radius])
-                        DefaultValue[(int)indValue.Radius] = MinValue[(int)indValue.Radius];
-                    else
-                        DefaultValue[(int)indValue.Radius] = value;
-                }
-            }
-
-            public double ToolAngle {
-                get { return DefaultValue[(int)indValue.Angle]; }
-
-                set {
-                    if(value > MaxValue[(int)indValue.Angle])
-                        DefaultValue[(int)indValue.Angle] = MaxValue[(int)indValue.Angle];
-                    else if(value < MinValue[(int)indValue.Angle])
-                        DefaultValue[(int)indValue.Angle] = MinValue[(int)indValue.Angle];
-                    else
-                        DefaultValue[(int)indValue.Angle] = value;
-                }
-            }
-
-            public ValuesOfToolsStruckt(MillLatheItemCircleArc _itemMill, PolyDefinitionRecord _PolyDefinition, PolyCalcDataRecord _PolyCalcData) {
-                this._itemMillLathe = _itemMill;
-                this._PolyDefinition = _PolyDefinition;
-                this._PolyCalcData = _PolyCalcData;
-
-                DefaultValue = new double[3];
-                MinValue = new double[3];
-                MaxValue = new double[3];
-                for(int i = 0; i < 3; i++) {
-                    DefaultValue[i] = 0.0;
-                    MinValue[i] = 0.0;
-                    MaxValue[i] = 0.0;
-                }
-            }
-
-            public ValuesOfToolsStruckt(bool bMill, bool bCorrection) {
-                MillLatheItemCircleArc temp1;
-                if(bMill) {
-                    if(bCorrection) {
-                        temp1 = new MillLatheItemCircleArc(true, new GeoPoint(3, -3), 1, 10, 10, Math.Sqrt(200.0), 0.0);
-                    } else {
-                        temp1 = new MillLatheItemCircleArc(true, new GeoPoint(3, -3), 1, 0, 360, Math.Sqrt(18.0), 0.0);
-                    }
-                } else {
-                    if(bCorrection) {
-                        temp1 = new MillLatheItemCircleArc(false, new GeoPoint(6, 0), 1, 90, 270, 4.0, 0.0);
-                    } else {
-                        temp1 = new MillLatheItemCircleArc(false, new GeoPoint(6, 0), 1, 0, 360, 0.0, Math.Sqrt(20.0));
-                    }
-                }
-                this._itemMillLathe = temp1;
-                _PolyDefinition = new PolyDefinitionRecord();
-                _PolyCalcData = new PolyCalcDataRecord();
-                DefaultValue = new double[3];
-                MinValue = new double[3];
-                MaxValue = new double[3];
-                for(int i = 0; i < 3; i++) {
-                    DefaultValue[i] = 0.0;
-                    MinValue[i] = 0.0;
-                    MaxValue[i] = 0.0;
-                }
-            }   //End of constructor  
-        }//End of ValuesOfToolsStruckt
 
         #region Private Declarations ####################################################
         private System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
@@ -235,7 +142,7 @@ namespace WelvoNia
         private System.Drawing.Graphics graphicsBuffer0;
         private System.Threading.Thread tDxfTextGraph;
         private FDxfTextGraph fDxfTextGraph;
-        private System.Drawing.Size ClientSizeMain;
+        internal System.Drawing.Size ClientSizeMain;
         private FDxfLoad fDxfLoad;
         private System.Threading.Thread tDxfLoad;
         private bool bStopUnderResizing;
@@ -281,7 +188,7 @@ namespace WelvoNia
         #region Public Declarations #####################################################
         private int iLastFound = -1;
 
-        private SortedList<string, LayerProperties> LayerList
+        internal SortedList<string, LayerProperties> LayerList
             = new SortedList<string, LayerProperties>();
 
         private bool bEnabledClickRotation = true;
@@ -360,8 +267,6 @@ namespace WelvoNia
         }
 
         #region EventMenuEnabledCheckedChange Event
-        public delegate void EventMenuEnabledCheckedChangeDelegate(bool EnabledChange,
-           int miItemIndex, bool set);
 
         private EventMenuEnabledCheckedChangeDelegate _eMenuEnCheck;
 
@@ -395,8 +300,6 @@ namespace WelvoNia
 
         #region EventLoadDxfFile Event
 
-        public delegate void EventLoadDxfFileDelegate(ChangeIndex LoadIndex, bool LoadStart, bool Finished,
-           FDXFcontrol FXcontrol);
 
         private EventLoadDxfFileDelegate _eLoadDxf;
 
@@ -447,8 +350,6 @@ namespace WelvoNia
 
         #region EventTextGraphReady Event
 
-        public delegate void EventTextGraphReadyDelegate(bool Finished, List<string> iProgramList,
-           FDXFcontrol FXcontrol);
 
         private EventTextGraphReadyDelegate _eGraphReady;
 
@@ -467,8 +368,6 @@ namespace WelvoNia
 
         #region EventTextGraphSelectReady Event
 
-        public delegate void EventTextGraphSelectReadyDelegate(FDXFcontrol objSender, bool Finished, List<string> iProgramList, 
-            List<GraphObject> iSelectList, List<int> iIndexList);
 
         private EventTextGraphSelectReadyDelegate _eGraphSelReady;
 
@@ -488,26 +387,21 @@ namespace WelvoNia
 
         #region TextGraphReady Event
 
-        public delegate void FDxfTextGraphReadyDelegate(object obj);
         public FDxfTextGraphReadyDelegate TextGraphReady;
         #endregion TextGraphReady Event
 
         #region LoadReady Event
 
-        public delegate void FDxfLoadReadyDelegate(object obj);
         public FDxfLoadReadyDelegate LoadReady;
         #endregion LoadReady Event
 
         #region EventClickFinished Event
 
-        public delegate void ClickFinishedDelegate(FDXFcontrol FXcontrol);
         public ClickFinishedDelegate ClickFinished;
         #endregion EventClickFinished Event
 
         #region EventClickDxfItems Event
 
-        public delegate void EventClickDxfItemsDelegate(List<string> iLayerList, List<int> iIndexList,
-           FDXFcontrol FXcontrol);
 
         private EventClickDxfItemsDelegate _eClickDxf;
 
@@ -537,9 +431,6 @@ namespace WelvoNia
 
         #region EventAddNewDxfPoint Event
 
-        public delegate void EventAddNewDxfPointDelegate(double iX, double iY,
-           ushort iLayoutIndex, TelmeDor.PolyLayoutRecord.LayoutTypeEnum LayoutType,
-           FDXFcontrol FXcontrol);
 
         private EventAddNewDxfPointDelegate _eNewPoint;
 
@@ -724,7 +615,7 @@ namespace WelvoNia
 
             bDisposed = false;
 
-            FDXFConvert_Language.Culture = Language.Culture;
+            FDXFConvert_Language.Culture = TelmeDor.Language.Culture;
 
             if(Config.ScaleDPI < 1f)
                 panelStatus.Height = Convert.ToInt32(22f * Config.ScaleDPI);

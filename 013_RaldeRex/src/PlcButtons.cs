@@ -804,7 +804,7 @@ namespace RaldeRex
 			SelectedLanguage = comboBox1.SelectedItem.ToString();
 		}
 
-		public void SetFatherForm(VELRETORFormPanel iFatherForm)
+		public void SetFatherForm(TouchForm iFatherForm)
 		{
 			parentPlcForm = iFatherForm;
 		}

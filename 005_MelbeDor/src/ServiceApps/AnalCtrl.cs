@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Threading;
 using System.Drawing.Imaging;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
 
 
 namespace ServiceApps
@@ -188,7 +189,7 @@ namespace ServiceApps
         private Color wh = Color.White;
         private Size PaintSize = new Size(0,0);
 
-        private Font analFont = new Font(GarviNia.GenericSansSerif, 8, FontStyle.Regular);
+        private Font analFont = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular);
 
 
 

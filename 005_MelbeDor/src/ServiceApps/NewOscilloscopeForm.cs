@@ -10,6 +10,7 @@ using MelbeDor;
 using TelmeDor;
 
 using AlnoTo;
+using Direct = AlnoTo.Direct;
 
 using CalraDor;
 

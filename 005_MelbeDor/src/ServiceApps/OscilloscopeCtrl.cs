@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using TelmeDor;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
 
 namespace ServiceApps
 {
@@ -262,7 +263,7 @@ namespace ServiceApps
                 double pixel = 0;
                 try
                 {
-                    Direct.Service.Oscilloscope.GetPixelPerDiv(ref pixel);
+                    Direct.Service.Oscilloscope.GetPixelPerDiv(out pixel);
                 }
                 catch { }
                 return pixel;
@@ -276,7 +277,7 @@ namespace ServiceApps
                 double result = 0;
                 try
                 {
-                   Direct.Service.Oscilloscope.GetSecPerDivX(ref result);
+                   Direct.Service.Oscilloscope.GetSecPerDivX(out result);
                 }
                 catch { }
                 return result;
@@ -334,7 +335,7 @@ namespace ServiceApps
                 double SampleRate = 0.0;
                 try
                 {
-                    Direct.Service.Oscilloscope.GetSamplingRate(ref SampleRate);
+                    Direct.Service.Oscilloscope.GetSamplingRate(out SampleRate);
                 }
                 catch { }
 
@@ -364,7 +365,7 @@ namespace ServiceApps
                 double SampleRate = 0.0;
                 try
                 {
-                    Direct.Service.Oscilloscope.GetBaseSamplingRate(ref SampleRate);
+                    Direct.Service.Oscilloscope.GetBaseSamplingRate(out SampleRate);
                 }
                 catch { }
 

@@ -1,0 +1,429 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using TelmeDor;
+using static TelmeDor.DxfConverter;
+
+namespace WelvoNia
+{
+    /// <summary>
+    /// Worker of FDXFcontrol: reads the DXF (TelmeDor.DxfConverter), draws it into a bitmap
+    /// and generates the NC program from the visible items with the tool values of their layer and colour.
+    /// Runs on the thread "ViewDxfThread" and hands its results back through FDXFcontrol.TextGraphReady.
+    /// </summary>
+    internal class FDxfTextGraph
+    {
+        public static bool SplineCalcNew = true;
+        public static bool DrawHatch = false;
+
+        private readonly FDXFcontrol dxfControl;
+        private readonly string fileName;
+        private readonly bool bVisCount;
+        private readonly DxfConverter dxfClass = new DxfConverter();
+        private static readonly NumberFormatInfo nfi = new NumberFormatInfo { NumberDecimalSeparator = "." };
+
+        private bool fBreak;
+        private bool fRun;
+        private bool bLoaded;
+        private Size sizeMain;
+        private Bitmap bitmap;
+        private Graphics graphics;
+        private double fZoom = 1;
+        private double offsetX;
+        private double offsetY;
+        private double ratio;
+        private double initMaxX = double.NaN, initMinX = double.NaN, initMaxY = double.NaN, initMinY = double.NaN;
+        private int colorLastIndex = -1;
+        private readonly Dictionary<int, Color> colorItems = new Dictionary<int, Color>();
+
+        public List<GraphObject> GraphObjectList = new List<GraphObject>();
+        /// <summary>Direction of each selected item (true: run from its end).</summary>
+        public List<bool> GraphSelectList = new List<bool>();
+        public List<int> GraphSelectListIndex = new List<int>();
+        public List<int> GraphSelUndoList = new List<int>();
+        public List<int> GraphVisibleList = new List<int>();
+        public bool GraphSelectListReverse;
+
+        public double maxX, minX, maxY, minY;
+        public double minAngleStep = 1;
+        public double minValueDiff = 0.001;
+        public bool CuttingMode;
+        public bool VisibleGridLines;
+        public bool DisableMovementZ;
+        public bool MillOrLathe = true;
+        public bool OnlyGraph;
+        public bool OnlyText;
+        public bool ReadOnlyDxfFile;
+        public bool CircleOnlyCenter;
+        public double RotationValue;
+        public bool SetChangeWPwithRotation;
+        public double DefaultScale = 1;
+        /// <summary>Work zero in use.</summary>
+        public DoublePoint OrigoPoint;
+        /// <summary>Work zero being chosen.</summary>
+        public DoublePoint Origo2Point;
+
+        /// <param name="strFile">DXF file, or null/"" when the items come from AddGraphObjectList</param>
+        public FDxfTextGraph(FDXFcontrol iDXFcontrol, string strFile, bool visCount)
+        {
+            dxfControl = iDXFcontrol;
+            fileName = strFile;
+            bVisCount = visCount;
+            sizeMain = iDXFcontrol.ClientSizeMain;
+        }
+
+        public bool WorkBreak { set { fBreak = value; } }
+        public bool WorkRun { get { return fRun; } }
+        public double GetRatio { get { return ratio; } }
+        public double GetZoomOffsetX { get { return offsetX; } }
+        public double GetZoomOffsetY { get { return offsetY; } }
+        public double SetZoom { get { return fZoom; } set { fZoom = value; } }
+        public float GetOpenProgressPercent { get { return dxfClass.GetOpenProgressPercent; } }
+        public bool GetVersionMmInfo { get { return dxfClass.GetUnitMM; } }
+        public SizeF GetPiecesTextSize
+        {
+            get
+            {
+                if (!bVisCount || graphics == null) return SizeF.Empty;
+                return graphics.MeasureString(GraphObjectList.Count.ToString(), SystemFonts.DefaultFont);
+            }
+        }
+
+        public void SetValues(FDXFcontrol iDXFcontrol) { sizeMain = iDXFcontrol.ClientSizeMain; }
+        public void SetDxfEncoding(Encoding setEnc, bool unit) { dxfClass.SetDxfEncoding(setEnc, unit); }
+        public bool GetHasDxfBlocks() { return dxfClass.HasDxfBlocks; }
+        public string GetProperty()
+        {
+            return "Items: " + GraphObjectList.Count + " X: " + minX.ToString("0.###", nfi) + " .. " + maxX.ToString("0.###", nfi)
+                + " Y: " + minY.ToString("0.###", nfi) + " .. " + maxY.ToString("0.###", nfi);
+        }
+
+        public void InitMinMaxValueSet(double imaxX, double iminX, double imaxY, double iminY)
+        {
+            initMaxX = imaxX; initMinX = iminX; initMaxY = imaxY; initMinY = iminY;
+        }
+        public void InitMinMaxValueReset() { InitMinMaxValueSet(double.NaN, double.NaN, double.NaN, double.NaN); }
+
+        public bool IsZoom() { return fZoom != 1; }
+        public bool IsTransform() { return offsetX != 0 || offsetY != 0; }
+        public void ResetTransform(bool onlyOffset)
+        {
+            offsetX = 0; offsetY = 0;
+            if (!onlyOffset) fZoom = 1;
+        }
+        /// <param name="absolute">true: the offset is set, false: it is added</param>
+        public void SetOffset(double dx, double dy, bool absolute)
+        {
+            if (absolute) { offsetX = dx; offsetY = dy; }
+            else { offsetX += dx; offsetY += dy; }
+        }
+        /// <param name="second">true: the chosen zero becomes the work zero, false: the chosen zero starts at the work zero</param>
+        public void SetOrigo(bool second)
+        {
+            if (second) OrigoPoint = Origo2Point;
+            else Origo2Point = OrigoPoint;
+        }
+        public bool VerifySize(Size size) { return size == sizeMain; }
+
+        public GraphObject GetTransformObject(GraphObject objectGraph, double scaleVal)
+        {
+            return dxfClass.GetTransformObject(RotationValue, objectGraph, scaleVal * DefaultScale);
+        }
+        public GraphObject GetItemClone(int index) { return (GraphObject)GraphObjectList[index].Clone(); }
+
+        public void AddGraphObjectList(GraphObject item, int index)
+        {
+            if (index < 0 || index >= GraphObjectList.Count) GraphObjectList.Add(item);
+            else GraphObjectList.Insert(index, item);
+            bLoaded = true;
+        }
+        public bool ChangeDxfItem(int index, GraphObject newitem)
+        {
+            if (index < 0 || index >= GraphObjectList.Count) return false;
+            GraphObjectList[index] = newitem;
+            return true;
+        }
+        public bool RemoveGraphObjectOneItem(int index)
+        {
+            if (index < 0 || index >= GraphObjectList.Count) return false;
+            GraphObjectList.RemoveAt(index);
+            ClearAllList();
+            return true;
+        }
+        public void RemoveGraphObjectListAll()
+        {
+            GraphObjectList.Clear();
+            GraphVisibleList.Clear();
+            ClearAllList();
+        }
+        public void ClearAllList()
+        {
+            GraphSelectList.Clear();
+            GraphSelectListIndex.Clear();
+            GraphSelUndoList.Clear();
+        }
+
+        public void ResetColorLastIndex() { colorLastIndex = -1; }
+        public bool SetDxfColorItem(Color setcolor, GraphObject item)
+        {
+            int i = GraphObjectList.IndexOf(item, colorLastIndex + 1);
+            if (i < 0) i = GraphObjectList.IndexOf(item);
+            if (i < 0) return false;
+            colorItems[i] = setcolor;
+            colorLastIndex = i;
+            return true;
+        }
+        public bool ResetDxfColorItems(Color setcolor)
+        {
+            bool ret = colorItems.Count > 0;
+            colorItems.Clear();
+            return ret;
+        }
+
+        public void Init()
+        {
+            ClearAllList();
+            ResetTransform(false);
+        }
+
+        public void DisposeData()
+        {
+            fBreak = true;
+            GraphObjectList.Clear();
+            GraphVisibleList.Clear();
+            ClearAllList();
+            if (graphics != null) graphics.Dispose();
+            if (bitmap != null) bitmap.Dispose();
+            graphics = null;
+            bitmap = null;
+        }
+
+        public Bitmap GetBitmap() { return bitmap == null ? null : (Bitmap)bitmap.Clone(); }
+
+        /// <summary>Thread: read (when needed), draw and/or generate, then report to the control.</summary>
+        public void DoWork()
+        {
+            fRun = true;
+            fBreak = false;
+            List<string> programList = null;
+            try
+            {
+                if (!string.IsNullOrEmpty(fileName) && (!bLoaded || ReadOnlyDxfFile) && File.Exists(fileName))
+                {
+                    SortedList<string, LayerProperties> layers = dxfClass.GetLayerListFromDxf(fileName);
+                    TransformStruct trans = new TransformStruct { ScaleI = 1, ScaleII = 1 };
+                    List<int> counts = new List<int>();
+                    DxfVersion ver = new DxfVersion();
+                    List<DxfLineType> lineTypes = new List<DxfLineType>();
+                    GraphObjectList = dxfClass.GetAllDataFromDxf(fileName, layers, trans, ref counts, ref ver, ref lineTypes);
+                    bLoaded = true;
+                    ClearAllList();
+                }
+                if (fBreak) return;
+                CalcVisibleAndMinMax();
+                if (!OnlyText) DrawGraph();
+                if (fBreak) return;
+                if (!OnlyGraph && !ReadOnlyDxfFile) programList = GenerateProgram();
+            }
+            catch (Exception ex)
+            {
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, 9, 902, "Dxf textgraph error:" + ex.Message);
+            }
+            finally
+            {
+                fRun = false;
+            }
+            if (!fBreak && !dxfControl.DisposedForm && dxfControl.IsHandleCreated)
+                dxfControl.Invoke(dxfControl.TextGraphReady, true, graphics, bitmap, programList,
+                    GraphSelectListIndex.ConvertAll(i => GraphObjectList[i]), new List<int>(GraphSelectListIndex));
+        }
+
+        private bool IsVisible(GraphObject o)
+        {
+            LayerProperties lp;
+            SortedList<string, LayerProperties> layers = dxfControl.LayerList;
+            if (layers == null || o.Layer == null || !layers.TryGetValue(o.Layer, out lp)) return true;
+            return lp.Visible;
+        }
+
+        private void CalcVisibleAndMinMax()
+        {
+            GraphVisibleList.Clear();
+            maxX = maxY = double.MinValue;
+            minX = minY = double.MaxValue;
+            for (int i = 0; i < GraphObjectList.Count; i++)
+            {
+                GraphObject o = GetTransformObject(GraphObjectList[i], 1);
+                if (!IsVisible(o)) continue;
+                GraphVisibleList.Add(i);
+                foreach (DoublePoint p in ItemPoints(o))
+                {
+                    minX = Math.Min(minX, p.X); maxX = Math.Max(maxX, p.X);
+                    minY = Math.Min(minY, p.Y); maxY = Math.Max(maxY, p.Y);
+                }
+            }
+            if (!double.IsNaN(initMaxX)) { maxX = initMaxX; minX = initMinX; maxY = initMaxY; minY = initMinY; }
+            if (minX > maxX) { minX = minY = 0; maxX = maxY = 1; }
+            double w = Math.Max(maxX - minX, minValueDiff), h = Math.Max(maxY - minY, minValueDiff);
+            ratio = Math.Min(Math.Max(sizeMain.Width, 1) / w, Math.Max(sizeMain.Height, 1) / h) * fZoom;
+        }
+
+        /// <summary>End points of an item, and for an arc or circle the box of the full circle.</summary>
+        private static IEnumerable<DoublePoint> ItemPoints(GraphObject o)
+        {
+            if (o.Type == DxfItemType.Arc || o.Type == DxfItemType.Circle)
+            {
+                yield return new DoublePoint(o.CenterPoint.X - o.Radius, o.CenterPoint.Y - o.Radius);
+                yield return new DoublePoint(o.CenterPoint.X + o.Radius, o.CenterPoint.Y + o.Radius);
+            }
+            else
+            {
+                yield return o.StartPoint;
+                if (o.Type != DxfItemType.Point) yield return o.EndPoint;
+            }
+        }
+
+        private PointF ToScreen(double x, double y)
+        {
+            double shiftX = (sizeMain.Width - (maxX - minX) * ratio) / 2;
+            double shiftY = (sizeMain.Height - (maxY - minY) * ratio) / 2;
+            return new PointF((float)((x - minX) * ratio + shiftX + offsetX),
+                (float)(sizeMain.Height - ((y - minY) * ratio + shiftY - offsetY)));
+        }
+
+        private void DrawGraph()
+        {
+            if (graphics != null) graphics.Dispose();
+            if (bitmap != null) bitmap.Dispose();
+            bitmap = new Bitmap(Math.Max(sizeMain.Width, 1), Math.Max(sizeMain.Height, 1));
+            graphics = Graphics.FromImage(bitmap);
+            graphics.Clear(SystemColors.Window);
+            if (VisibleGridLines) DrawGridlines();
+            foreach (int i in GraphVisibleList)
+            {
+                if (fBreak) return;
+                GraphObject o = GetTransformObject(GraphObjectList[i], 1);
+                Color c;
+                if (!colorItems.TryGetValue(i, out c))
+                    c = GraphSelectListIndex.Contains(i) ? Color.Magenta : ColorList[Math.Abs(o.ColorIndex) % ColorList.Length];
+                using (Pen pen = new Pen(c))
+                {
+                    if (o.Type == DxfItemType.Line)
+                        graphics.DrawLine(pen, ToScreen(o.StartPoint.X, o.StartPoint.Y), ToScreen(o.EndPoint.X, o.EndPoint.Y));
+                    else if (o.Type == DxfItemType.Arc || o.Type == DxfItemType.Circle)
+                    {
+                        PointF tl = ToScreen(o.CenterPoint.X - o.Radius, o.CenterPoint.Y + o.Radius);
+                        float d = (float)(2 * o.Radius * ratio);
+                        if (d < 1) continue;
+                        if (o.Type == DxfItemType.Circle) graphics.DrawEllipse(pen, tl.X, tl.Y, d, d);
+                        else graphics.DrawArc(pen, tl.X, tl.Y, d, d, (float)-o.StartAngle, (float)-ArcSweep(o));
+                    }
+                }
+            }
+        }
+
+        public void DrawGridlines()
+        {
+            if (graphics == null) return;
+            using (Pen pen = new Pen(SystemColors.Control))
+            {
+                PointF o = ToScreen(0, 0);
+                graphics.DrawLine(pen, 0, o.Y, sizeMain.Width, o.Y);
+                graphics.DrawLine(pen, o.X, 0, o.X, sizeMain.Height);
+            }
+        }
+
+        private static double ArcSweep(GraphObject o)
+        {
+            double sweep = o.EndAngle - o.StartAngle;
+            while (sweep <= 0) sweep += 360.0;
+            return sweep;
+        }
+
+        private FDXFcontrol.ValuesOfToolsStruckt ToolValues(GraphObject o)
+        {
+            List<List<FDXFcontrol.ValuesOfToolsStruckt>> tools = dxfControl.ValuesOfTools;
+            int li = dxfControl.LayerList_IndexOfKey(o.Layer);
+            if (tools == null || li < 0 || li >= tools.Count || tools[li].Count == 0) return dxfControl.ValueDefTool;
+            int ci = o.ColorIndex >= 0 && o.ColorIndex < tools[li].Count ? o.ColorIndex : 0;
+            return tools[li][ci];
+        }
+
+        private string F(double v) { return Math.Round(v, 4).ToString("0.0###", nfi); }
+
+        /// <summary>
+        /// NC program of the visible items (the screen puts the plane / work offset line before it), relative to the work zero: each item that does not start where the last
+        /// ended: retract to safe distance, rapid to its start, plunge to the work depth; lines G1, arcs G3 (G2 when run from their end) with I/J.
+        /// </summary>
+        private List<string> GenerateProgram()
+        {
+            List<string> prog = new List<string>();
+            DoublePoint? last = null;
+            FDXFcontrol.ValuesOfToolsStruckt lastTool = new FDXFcontrol.ValuesOfToolsStruckt(false);
+            bool first = true;
+            // the selection in its order and direction when there is one, else every visible item
+            List<int> order = GraphSelectListIndex.Count > 0 ? new List<int>(GraphSelectListIndex) : new List<int>(GraphVisibleList);
+            List<bool> reverse = new List<bool>();
+            for (int k = 0; k < order.Count; k++)
+                reverse.Add(GraphSelectListIndex.Count > 0 && k < GraphSelectList.Count && GraphSelectList[k]);
+            if (GraphSelectListIndex.Count > 0 && GraphSelectListReverse)
+            {
+                order.Reverse();
+                reverse.Reverse();
+                for (int k = 0; k < reverse.Count; k++) reverse[k] = !reverse[k];
+            }
+            for (int k = 0; k < order.Count; k++)
+            {
+                if (fBreak) return null;
+                GraphObject o = GetTransformObject(GraphObjectList[order[k]], 1);
+                bool rev = reverse[k];
+                FDXFcontrol.ValuesOfToolsStruckt t = ToolValues(o);
+                bool noZ = DisableMovementZ || t.NoAxis3;
+                DoublePoint s, e;
+                bool isArc = o.Type == DxfItemType.Arc || o.Type == DxfItemType.Circle;
+                if (o.Type == DxfItemType.Line) { s = o.StartPoint; e = o.EndPoint; }
+                else if (isArc)
+                {
+                    double sa = o.Type == DxfItemType.Circle ? 0 : o.StartAngle * Math.PI / 180.0;
+                    double ea = o.Type == DxfItemType.Circle ? sa : (o.StartAngle + ArcSweep(o)) * Math.PI / 180.0;
+                    s = new DoublePoint(o.CenterPoint.X + o.Radius * Math.Cos(sa), o.CenterPoint.Y + o.Radius * Math.Sin(sa));
+                    e = new DoublePoint(o.CenterPoint.X + o.Radius * Math.Cos(ea), o.CenterPoint.Y + o.Radius * Math.Sin(ea));
+                }
+                else if (o.Type == DxfItemType.Point) { s = o.StartPoint; e = s; }
+                else continue;
+                if (rev) { DoublePoint x = s; s = e; e = x; }
+                s = new DoublePoint(s.X - OrigoPoint.X, s.Y - OrigoPoint.Y);
+                e = new DoublePoint(e.X - OrigoPoint.X, e.Y - OrigoPoint.Y);
+
+                bool connected = last.HasValue && Math.Abs(last.Value.X - s.X) <= minValueDiff && Math.Abs(last.Value.Y - s.Y) <= minValueDiff;
+                if (!connected && !first && !(DisableMovementZ || lastTool.NoAxis3))
+                    prog.Add("G1 Z" + F(lastTool.SafeDistance) + " F" + F(lastTool.RetractFeed));
+                if (first || !t.Equals(lastTool))
+                {
+                    prog.Add("S" + F(t.Revolution) + " M" + t.SpindleDirection);
+                    lastTool = t;
+                }
+                if (!connected)
+                {
+                    prog.Add("G0 X" + F(s.X) + " Y" + F(s.Y) + (noZ ? "" : " Z" + F(t.SafeDistance)));
+                    if (!noZ) prog.Add("G1 Z" + F(t.WorkDepth) + " F" + F(t.PlungeFeed));
+                }
+                first = false;
+                if (o.Type == DxfItemType.Line)
+                    prog.Add("G1 X" + F(e.X) + " Y" + F(e.Y) + " F" + F(t.Feed));
+                else if (isArc)
+                    prog.Add((rev ? "G2 X" : "G3 X") + F(e.X) + " Y" + F(e.Y) + " I" + F(o.CenterPoint.X - OrigoPoint.X - s.X)
+                        + " J" + F(o.CenterPoint.Y - OrigoPoint.Y - s.Y) + " F" + F(t.Feed));
+                last = e;
+            }
+            if (!first && !(DisableMovementZ || lastTool.NoAxis3))
+                prog.Add("G1 Z" + F(lastTool.SafeDistance) + " F" + F(lastTool.RetractFeed));
+            prog.Add("M5");
+            prog.Add("M30");
+            return prog;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using WelvoNia;
+using Xunit;
+
+namespace Panel.Tests.WelvoNia
+{
+    public class WelvoNiaTests
+    {
+        // A DXF spline (degree 2, control points (0,0) (5,10) (10,0), clamped knots) turns into line points
+        // that start and end at its ends and lie on its curve y = 2x - x^2/5.
+        [Fact]
+        public void Spline_TurnsIntoLinePointsOnTheCurve()
+        {
+            var ctrl = new[]
+            {
+                new DxfSplineConvert.t_xyz(0, 0, 0), new DxfSplineConvert.t_xyz(5, 10, 0), new DxfSplineConvert.t_xyz(10, 0, 0),
+            };
+            double[] knots = { 0, 0, 0, 1, 1, 1 };
+            int maxLen = 200;
+            var result = new DxfSplineConvert.t_xyz[maxLen + 1];
+
+            int n = new DxfSplineConvert().SplineToLines(8, 2, knots.Length, ctrl.Length, knots, ctrl, ref maxLen, ref result, 0.01);
+
+            Assert.InRange(n, 3, 200);
+            Assert.Equal(0.0, result[0].x, 6);
+            Assert.Equal(0.0, result[0].y, 6);
+            Assert.Equal(10.0, result[n - 1].x, 6);
+            Assert.Equal(0.0, result[n - 1].y, 6);
+            for (int i = 0; i < n; i++)
+                Assert.Equal(2 * result[i].x - result[i].x * result[i].x / 5, result[i].y, 6);
+        }
+    }
+}
