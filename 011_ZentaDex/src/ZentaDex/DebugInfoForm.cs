@@ -46,13 +46,13 @@ namespace ZentaDex
 
 
       miItem9.Text = "Test";
-      miItem9.Type = TelmeDor.VelretorMenuItem.tItemMode.checkbox;
+      miItem9.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
       miItem9.Command += new TelmeDor.VelretorMenuItem.tCommand(miItem9_Command);
       miItem8.Text = "Enabled Abort";
-      miItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.checkbox;
+      miItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
       miItem8.Command += new TelmeDor.VelretorMenuItem.tCommand(miItem8_Command);
       miItem7.Text = "Debug Touch";
-      miItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.checkbox;
+      miItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
       miItem7.Command += new TelmeDor.VelretorMenuItem.tCommand(miItem7_Command);
 
       listboxInfo.HorizontalScrollbar = true;

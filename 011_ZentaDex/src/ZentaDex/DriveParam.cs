@@ -469,40 +469,40 @@ namespace ZentaDex
             {
                 dataListDrv.Columns.Add(new DataListView.DataColumnItem());
                 dataListDrv.Columns[index].Width = 50;
-                dataListDrv.Columns[index].TextAlign = TextAlignH.CENTER;
+                dataListDrv.Columns[index].TextAlign = TextAlignH.Center;
                 if (index == 0)
                 {
                     dataListDrv.Columns[index].Text = "Number";
-                    dataListDrv.Columns[index].CellType = CellType.LABEL;
+                    dataListDrv.Columns[index].CellType = CellType.Text;
                 }
                 if (index == 1)
                 {
                     dataListDrv.Columns[index].Width = 200;
                     dataListDrv.Columns[index].Text = "Name";
-                    dataListDrv.Columns[index].CellType = CellType.LABEL;
+                    dataListDrv.Columns[index].CellType = CellType.Text;
                 }
                 if (index == 2)
                 {
                     dataListDrv.Columns[index].Width = 100;
                     dataListDrv.Columns[index].Text = "Value";
-                    dataListDrv.Columns[index].CellType = CellType.LABEL;
+                    dataListDrv.Columns[index].CellType = CellType.Text;
                 }
                 if (index == 3)
                 {
                     dataListDrv.Columns[index].Width = 100;
                     dataListDrv.Columns[index].Text = "User";
-                    dataListDrv.Columns[index].CellType = CellType.TXTBOX;
+                    dataListDrv.Columns[index].CellType = CellType.TextBox;
                 }
                 if (index == 4)
                 {
                     dataListDrv.Columns[index].Text = "Unit";
-                    dataListDrv.Columns[index].CellType = CellType.LABEL;
+                    dataListDrv.Columns[index].CellType = CellType.Text;
                 }
                 if (index == 5)
                 {
                     dataListDrv.Columns[index].Width = 100;
                     dataListDrv.Columns[index].Text = "Base";
-                    dataListDrv.Columns[index].CellType = CellType.LABEL;
+                    dataListDrv.Columns[index].CellType = CellType.Text;
                 }
             }
             int row = 0;

@@ -11,13 +11,15 @@ using AlnoTo;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Common;
 using AlnoTo.Parameters;
-using AlnoTo.Direct.Display;
 using AlnoTo.Measure;
-using AlnoTo.DataTypes;
-using AlnoTo.Direct.Display.IkView;
 using GalveNia;
 using MiriRel;
-using MelbeDor;
+using VELRETORInternal;
+using Channel = AlnoTo.Channel;
+using Measure = AlnoTo.Measure;
+using Common = AlnoTo.Direct.Common;
+using Direct = AlnoTo.Direct;
+using Config = TelmeDor.Config;
 
 namespace ZentaDex
 {
@@ -953,17 +955,17 @@ namespace ZentaDex
 			this.ClientPanel.Controls.Add(this.BtnPanel);
 			this.ClientPanel.Size = new System.Drawing.Size(749, 428);
 			// 
-			// mainMenuNCT
+			// mainMenuVELRETOR
 			// 
-			this.mainMenuNCT.MenuItems.Add(this.miWatch);
-			this.mainMenuNCT.MenuItems.Add(this.miPuffer);
-			this.mainMenuNCT.MenuItems.Add(this.miTrace);
-			this.mainMenuNCT.MenuItems.Add(this.miRemote);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem4);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem5);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem6);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem7);
-			this.mainMenuNCT.MenuItems.Add(this.miDebugInfo);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miWatch);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miPuffer);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miTrace);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miRemote);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem4);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem5);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem6);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem7);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miDebugInfo);
 			// 
 			// miWatch
 			// 

@@ -274,11 +274,11 @@ namespace ZentaDex
                     Axes.GridTestStat gtStat;
                     if (req.Sp)
                     {
-                        gtStat = Spindles.GetSpGridT((int)req.AxNr - 1, out nomC, out actC);                        
+                        gtStat = Spindles.GetSpGridT((int)req.AxNr - 1, ref nomC, ref actC);                        
                     }
                     else
                     {
-                        gtStat = Axes.GetAxGridT((int)req.AxNr - 1, out nomC, out actC);                        
+                        gtStat = Axes.GetAxGridT((int)req.AxNr - 1, ref nomC, ref actC);                        
                     }
                     if (gtStat == Axes.GridTestStat.NoTest)
                     {

@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using CalraDor;
 using TelmeDor;
 using AlnoTo.Direct;
+using Service = AlnoTo.Direct.Service;
+using Common = AlnoTo.Direct.Common;
 using System.Reflection;
 
 
@@ -858,7 +860,7 @@ namespace ZentaDex
             dialog.Filter = CommonText.TextFilesFilterCsv1;
             if( dialog.ShowDialog()==DialogResult.OK)
             {
-                AlnoTo.Service.NVRAM.ExportAllData(dialog.FileName);
+                Service.NVRAM.ExportAllData(dialog.FileName);
             }
         }
 
@@ -872,7 +874,7 @@ namespace ZentaDex
                 dialog.Filter = CommonText.TextFilesFilterCsv1;
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    AlnoTo.Service.NVRAM.ImportSelected(dialog.FileName,
+                    Service.NVRAM.ImportSelected(dialog.FileName,
                                                  ((NVRAMItem)cb_NVRAM.SelectedItem).DataType);
                 }
 

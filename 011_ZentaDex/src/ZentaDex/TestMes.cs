@@ -175,9 +175,9 @@ namespace ZentaDex
         /// </summary>
 		protected override void SetLanguageModified()
 		{
-			if (ZentaDex_Resource.Culture == null || (ZentaDex_Resource.Culture.Name != Language.Culture.Name))
+			if (ZentaDex_Resource.Culture == null || (ZentaDex_Resource.Culture.Name != TelmeDor.Language.Culture.Name))
 			{
-				ZentaDex_Resource.Culture = Language.Culture;
+				ZentaDex_Resource.Culture = TelmeDor.Language.Culture;
 			}
 			
 			this.Caption = ZentaDex_Resource.ServiceFormTestMes;
@@ -279,7 +279,7 @@ namespace ZentaDex
                 this.listAx.RemoveRange(0, this.listAx.Count);
                 for (int i=0; i<axData.Length; i++)
                 {
-                    if (axData[i].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.Empty
+                    if (axData[i].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxNotUsed
                         && AlnoTo.Parameters.Params.ArrayAxisUsed[i])
                     {
                         this.listAx.Add(axData[i]);
@@ -305,7 +305,7 @@ namespace ZentaDex
                 this.listSp.RemoveRange(0, this.listSp.Count);
                 for (int i=0; i<spData.Length; i++)
                 {
-                    if (spData[i].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.Empty
+                    if (spData[i].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxNotUsed
                         && AlnoTo.Parameters.Params.ArraySpindlesUsed[i])
                     {
                         this.listSp.Add(spData[i]);
@@ -1146,17 +1146,17 @@ namespace ZentaDex
 			this.ClientPanel.Controls.Add(this.label1);
 			this.ClientPanel.Size = new System.Drawing.Size(190, 142);
 			// 
-			// mainMenuNCT
+			// mainMenuVELRETOR
 			// 
-			this.mainMenuNCT.MenuItems.Add(this.menuAxis);
-			this.mainMenuNCT.MenuItems.Add(this.menuSpindle);
-			this.mainMenuNCT.MenuItems.Add(this.miGridT);
-			this.mainMenuNCT.MenuItems.Add(this.miTest4);
-			this.mainMenuNCT.MenuItems.Add(this.miTest5);
-			this.mainMenuNCT.MenuItems.Add(this.miTest6);
-			this.mainMenuNCT.MenuItems.Add(this.miTest7);
-			this.mainMenuNCT.MenuItems.Add(this.miTest8);
-			this.mainMenuNCT.MenuItems.Add(this.miTest9);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuAxis);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuSpindle);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miGridT);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miTest4);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miTest5);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miTest6);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miTest7);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miTest8);
+			this.mainMenuVELRETOR.MenuItems.Add(this.miTest9);
 			// 
 			// dGrAx
 			// 
@@ -1214,14 +1214,14 @@ namespace ZentaDex
                                     this.menuAxMotDrvMotPwr,
 									this.menuAxMotDrvBusVolt});
 			this.menuAxis.Text = "Axis";
-			this.menuAxis.Type = TelmeDor.VelretorMenuItem.tItemMode.radioBtn;
+			this.menuAxis.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
 			// 
 			// menuAxStatus
 			// 
             this.menuAxStatus.Checked = true;
             this.menuAxStatus.MenuImage = null;
             this.menuAxStatus.Text = "Status";
-            this.menuAxStatus.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxStatus.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxStatus.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxComPos
@@ -1229,7 +1229,7 @@ namespace ZentaDex
 			this.menuAxComPos.Checked = true;
 			this.menuAxComPos.MenuImage = null;
 			this.menuAxComPos.Text = "ComPos";
-			this.menuAxComPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxComPos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxComPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxActPos
@@ -1237,14 +1237,14 @@ namespace ZentaDex
 			this.menuAxActPos.Checked = true;
 			this.menuAxActPos.MenuImage = null;
 			this.menuAxActPos.Text = "ActPos";
-			this.menuAxActPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxActPos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxActPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxCalcPos
 			// 
 			this.menuAxCalcPos.MenuImage = null;
 			this.menuAxCalcPos.Text = "CalcPos";
-			this.menuAxCalcPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxCalcPos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxCalcPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxFolErr
@@ -1252,7 +1252,7 @@ namespace ZentaDex
 			this.menuAxFolErr.Checked = true;
 			this.menuAxFolErr.MenuImage = null;
 			this.menuAxFolErr.Text = "FolErr";
-			this.menuAxFolErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxFolErr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxFolErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxComVel
@@ -1260,7 +1260,7 @@ namespace ZentaDex
 			this.menuAxComVel.Checked = true;
 			this.menuAxComVel.MenuImage = null;
 			this.menuAxComVel.Text = "ComVel";
-			this.menuAxComVel.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxComVel.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxComVel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxComm
@@ -1268,7 +1268,7 @@ namespace ZentaDex
 			this.menuAxComm.Checked = true;
 			this.menuAxComm.MenuImage = null;
 			this.menuAxComm.Text = "Command";
-			this.menuAxComm.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxComm.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxComm.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxPosErr
@@ -1276,196 +1276,196 @@ namespace ZentaDex
 			this.menuAxPosErr.Checked = true;
 			this.menuAxPosErr.MenuImage = null;
 			this.menuAxPosErr.Text = "PosErr";
-			this.menuAxPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxPosErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxTacho
 			// 
 			this.menuAxTacho.MenuImage = null;
 			this.menuAxTacho.Text = "Tacho";
-			this.menuAxTacho.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxTacho.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxTacho.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxRotPos
 			// 
 			this.menuAxRotPos.MenuImage = null;
 			this.menuAxRotPos.Text = "RotPos";
-			this.menuAxRotPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxRotPos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxRotPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxPerPos
 			// 
 			this.menuAxPerPos.MenuImage = null;
 			this.menuAxPerPos.Text = "PerPos";
-			this.menuAxPerPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxPerPos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxPerPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxDualPosErr
             // 
             this.menuAxDualPosErr.MenuImage = null;
             this.menuAxDualPosErr.Text = "DualPosErr";
-            this.menuAxDualPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxDualPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxDualPosErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxDualPosVal
             // 
             this.menuAxDualPosVal.MenuImage = null;
             this.menuAxDualPosVal.Text = "DualPosVal";
-            this.menuAxDualPosVal.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxDualPosVal.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxDualPosVal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMSDiff
 			// 
 			this.menuAxMSDiff.MenuImage = null;
 			this.menuAxMSDiff.Text = "Synchron";
-			this.menuAxMSDiff.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxMSDiff.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxMSDiff.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxPhaseShift
 			// 
 			this.menuAxPhaseShift.MenuImage = null;
 			this.menuAxPhaseShift.Text = "PhaseShift";
-			this.menuAxPhaseShift.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxPhaseShift.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxPhaseShift.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxMaxEPosEr
 			// 
 			this.menuAxMaxEPosEr.MenuImage = null;
 			this.menuAxMaxEPosEr.Text = "MaxEPosErr";
-			this.menuAxMaxEPosEr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxMaxEPosEr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxMaxEPosEr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxTachoReal
 			// 
 			this.menuAxTachoReal.MenuImage = null;
 			this.menuAxTachoReal.Text = "TachoReal";
-			this.menuAxTachoReal.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxTachoReal.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxTachoReal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxCurVal
 			// 
 			this.menuAxCurVal.MenuImage = null;
 			this.menuAxCurVal.Text = "Current value";
-			this.menuAxCurVal.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxCurVal.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxCurVal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxCurLimit
 			// 
 			this.menuAxCurLimit.MenuImage = null;
 			this.menuAxCurLimit.Text = "Current limit";
-			this.menuAxCurLimit.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxCurLimit.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxCurLimit.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxCircVal
 			// 
 			this.menuAxCircVal.MenuImage = null;
 			this.menuAxCircVal.Text = "Circle value";
-			this.menuAxCircVal.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxCircVal.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxCircVal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxVisible
 			// 
 			this.menuAxVisible.MenuImage = null;
 			this.menuAxVisible.Text = "Visible";
-			this.menuAxVisible.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxVisible.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxVisible.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxMtnDis
 			// 
 			this.menuAxMtnDis.MenuImage = null;
 			this.menuAxMtnDis.Text = "Motion dis.";
-			this.menuAxMtnDis.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxMtnDis.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxMtnDis.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxLock
 			// 
 			this.menuAxLock.MenuImage = null;
 			this.menuAxLock.Text = "Lock";
-			this.menuAxLock.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxLock.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxLock.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxSupMaster
 			// 
 			this.menuAxSupMaster.MenuImage = null;
 			this.menuAxSupMaster.Text = "Sup.Master";
-			this.menuAxSupMaster.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxSupMaster.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxSupMaster.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxMMI
 			// 
 			this.menuAxMMI.MenuImage = null;
 			this.menuAxMMI.Text = "MMI";
-			this.menuAxMMI.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxMMI.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxMMI.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
 			// 
 			// menuAxRefOK
 			// 
 			this.menuAxRefOK.MenuImage = null;
 			this.menuAxRefOK.Text = "RefOK";
-			this.menuAxRefOK.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuAxRefOK.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuAxRefOK.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxCompBacklash
             // 
             this.menuAxCompBacklash.MenuImage = null;
             this.menuAxCompBacklash.Text = "Comp. Bcklsh";
-            this.menuAxCompBacklash.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxCompBacklash.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxCompBacklash.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxCompPitch
             // 
             this.menuAxCompPitch.MenuImage = null;
             this.menuAxCompPitch.Text = "Comp. Pitch";
-            this.menuAxCompPitch.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxCompPitch.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxCompPitch.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxCompStraight
             // 
             this.menuAxCompStraight.MenuImage = null;
             this.menuAxCompStraight.Text = "Comp. Strght";
-            this.menuAxCompStraight.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxCompStraight.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxCompStraight.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxComp5D
             // 
             this.menuAxComp5D.MenuImage = null;
             this.menuAxComp5D.Text = "Comp. 5D";
-            this.menuAxComp5D.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxComp5D.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxComp5D.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvRPM
             // 
             this.menuAxMotDrvRPM.MenuImage = null;
             this.menuAxMotDrvRPM.Text = "Motor RPM";
-            this.menuAxMotDrvRPM.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvRPM.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxMotDrvRPM.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvAbsCurr
             // 
             this.menuAxMotDrvAbsCurr.MenuImage = null;
             this.menuAxMotDrvAbsCurr.Text = "Motor Current";
-            this.menuAxMotDrvAbsCurr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvAbsCurr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxMotDrvAbsCurr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvBusVolt
             // 
             this.menuAxMotDrvBusVolt.MenuImage = null;
             this.menuAxMotDrvBusVolt.Text = "Bus Voltage";
-            this.menuAxMotDrvBusVolt.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvBusVolt.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxMotDrvBusVolt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvMotTemp
             // 
             this.menuAxMotDrvMotTemp.MenuImage = null;
             this.menuAxMotDrvMotTemp.Text = "Motor Temp.";
-            this.menuAxMotDrvMotTemp.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvMotTemp.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxMotDrvMotTemp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuAxMotDrvMotPwr
             // 
             this.menuAxMotDrvMotPwr.MenuImage = null;
             this.menuAxMotDrvMotPwr.Text = "Motor Power";
-            this.menuAxMotDrvMotPwr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuAxMotDrvMotPwr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuAxMotDrvMotPwr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateTableStyle);
             // 
             // menuSp
@@ -1493,14 +1493,14 @@ namespace ZentaDex
                                     this.menuSpMotDrvMotPwr,
 									this.menuSpMotDrvBusVolt});
 			this.menuSpindle.Text = "Spindle";
-			this.menuSpindle.Type = TelmeDor.VelretorMenuItem.tItemMode.radioBtn;
+			this.menuSpindle.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
 			// 
 			// menuSpStatus
 			// 
             this.menuSpStatus.Checked = true;
             this.menuSpStatus.MenuImage = null;
             this.menuSpStatus.Text = "Status";
-            this.menuSpStatus.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpStatus.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuSpStatus.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpNSet
@@ -1508,7 +1508,7 @@ namespace ZentaDex
 			this.menuSpNSet.Checked = true;
 			this.menuSpNSet.MenuImage = null;
 			this.menuSpNSet.Text = "NSet";
-			this.menuSpNSet.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpNSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpNSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpNAkt
@@ -1516,126 +1516,126 @@ namespace ZentaDex
 			this.menuSpNAkt.Checked = true;
 			this.menuSpNAkt.MenuImage = null;
 			this.menuSpNAkt.Text = "NAkt";
-			this.menuSpNAkt.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpNAkt.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpNAkt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpImpPos
 			// 
 			this.menuSpImpPos.MenuImage = null;
 			this.menuSpImpPos.Text = "CyclePos";
-			this.menuSpImpPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpImpPos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpImpPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpComPos
 			// 
 			this.menuSpComPos.MenuImage = null;
 			this.menuSpComPos.Text = "ComPos";
-			this.menuSpComPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpComPos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpComPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpActPos
 			// 
 			this.menuSpActPos.MenuImage = null;
 			this.menuSpActPos.Text = "ActPos";
-			this.menuSpActPos.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpActPos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpActPos.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpFolErr
 			// 
 			this.menuSpFolErr.MenuImage = null;
 			this.menuSpFolErr.Text = "FolErr";
-			this.menuSpFolErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpFolErr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpFolErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpComVel
 			// 
 			this.menuSpComVel.MenuImage = null;
 			this.menuSpComVel.Text = "ComVel";
-			this.menuSpComVel.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpComVel.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpComVel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpComm
 			// 
 			this.menuSpComm.MenuImage = null;
 			this.menuSpComm.Text = "Command";
-			this.menuSpComm.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpComm.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpComm.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpPosErr
 			// 
 			this.menuSpPosErr.MenuImage = null;
 			this.menuSpPosErr.Text = "PosErr";
-			this.menuSpPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpPosErr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpPosErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpSyncErr
 			// 
 			this.menuSpSyncErr.MenuImage = null;
 			this.menuSpSyncErr.Text = "Synchron";
-			this.menuSpSyncErr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpSyncErr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpSyncErr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpPhShift
 			// 
 			this.menuSpPhShift.MenuImage = null;
 			this.menuSpPhShift.Text = "PhaseShift";
-			this.menuSpPhShift.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpPhShift.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpPhShift.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpRndNum
 			// 
 			this.menuSpRndNum.MenuImage = null;
 			this.menuSpRndNum.Text = "RndNum";
-			this.menuSpRndNum.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpRndNum.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpRndNum.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpMaxEPosEr
 			// 
 			this.menuSpMaxEPosEr.MenuImage = null;
 			this.menuSpMaxEPosEr.Text = "MaxEPosErr";
-			this.menuSpMaxEPosEr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpMaxEPosEr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpMaxEPosEr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// menuSpRefOK
 			// 
 			this.menuSpRefOK.MenuImage = null;
 			this.menuSpRefOK.Text = "RefOK";
-			this.menuSpRefOK.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+			this.menuSpRefOK.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.menuSpRefOK.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvRPM
             // 
             this.menuSpMotDrvRPM.MenuImage = null;
             this.menuSpMotDrvRPM.Text = "Motor RPM";
-            this.menuSpMotDrvRPM.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvRPM.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuSpMotDrvRPM.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvAbsCurr
             // 
             this.menuSpMotDrvAbsCurr.MenuImage = null;
             this.menuSpMotDrvAbsCurr.Text = "Motor Current";
-            this.menuSpMotDrvAbsCurr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvAbsCurr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuSpMotDrvAbsCurr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvBusVolt
             // 
             this.menuSpMotDrvBusVolt.MenuImage = null;
             this.menuSpMotDrvBusVolt.Text = "Bus Voltage";
-            this.menuSpMotDrvBusVolt.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvBusVolt.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuSpMotDrvBusVolt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvMotTemp
             // 
             this.menuSpMotDrvMotTemp.MenuImage = null;
             this.menuSpMotDrvMotTemp.Text = "Motor Temp.";
-            this.menuSpMotDrvMotTemp.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvMotTemp.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuSpMotDrvMotTemp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
             // 
             // menuSpMotDrvMotPwr
             // 
             this.menuSpMotDrvMotPwr.MenuImage = null;
             this.menuSpMotDrvMotPwr.Text = "Motor Power";
-            this.menuSpMotDrvMotPwr.Type = TelmeDor.VelretorMenuItem.tItemMode.checkBtn;
+            this.menuSpMotDrvMotPwr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.menuSpMotDrvMotPwr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.CreateSpTableStyle);
 			// 
 			// label1
@@ -1679,44 +1679,44 @@ namespace ZentaDex
 			// 
 			this.miGridT.MenuImage = null;
 			this.miGridT.Text = "GridTest";
-			this.miGridT.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
+			this.miGridT.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			this.miGridT.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miGridT_Command);
 			// 
 			// miTest4
 			// 
 			this.miTest4.MenuImage = null;
 			this.miTest4.Text = "";
-			this.miTest4.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
+			this.miTest4.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// miTest5
 			// 
 			this.miTest5.MenuImage = null;
 			this.miTest5.Text = "";
-			this.miTest5.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
+			this.miTest5.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// miTest6
 			// 
 			this.miTest6.MenuImage = null;
 			this.miTest6.Text = "";
-			this.miTest6.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
+			this.miTest6.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// miTest7
 			// 
 			this.miTest7.MenuImage = null;
 			this.miTest7.Text = "";
-			this.miTest7.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
+			this.miTest7.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// miTest8
 			// 
 			this.miTest8.MenuImage = null;
 			this.miTest8.Text = "";
-			this.miTest8.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
+			this.miTest8.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// miTest9
 			// 
 			this.miTest9.MenuImage = null;
 			this.miTest9.Text = "";
-			this.miTest9.Type = TelmeDor.VelretorMenuItem.tItemMode.menuEntry;
+			this.miTest9.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// splitter1
 			// 

@@ -3366,5 +3366,35 @@ namespace ZentaDex {
                 return ResourceManager.GetString("ServiceMenuInfo", resourceCulture);
             }
         }
+        
+        internal static string Form_menuAuthorize {
+            get {
+                return ResourceManager.GetString("Form_menuAuthorize", resourceCulture);
+            }
+        }
+        
+        internal static string Form_menuAutoScan {
+            get {
+                return ResourceManager.GetString("Form_menuAutoScan", resourceCulture);
+            }
+        }
+        
+        internal static string Form_menuRestart {
+            get {
+                return ResourceManager.GetString("Form_menuRestart", resourceCulture);
+            }
+        }
+        
+        internal static string STARTUP_ADD_NOTALLOWED {
+            get {
+                return ResourceManager.GetString("STARTUP_ADD_NOTALLOWED", resourceCulture);
+            }
+        }
+        
+        internal static string USRMEM {
+            get {
+                return ResourceManager.GetString("USRMEM", resourceCulture);
+            }
+        }
     }
 }
