@@ -27,7 +27,9 @@ namespace AlnoTo
                 Machining       = 5,
                 MachEnd_Good    = 6,
                 MachEnd_Waste   = 7,
-                MachEnd_ReworkReq = 8
+                MachEnd_ReworkReq = 8,
+                // SeldeDex's names of the same states
+                WaitingTo_P_Ready_P = WaitingToReady, ReadyToMach_P_Setted = ReadyToMachining, MachEnd_Retry = MachEnd_ReworkReq
             }
 
 

@@ -1,7 +1,6 @@
 using AlnoTo.Direct.PalletManagement;
+using PalletLib = AlnoTo.Direct.PalletManagement.PalletTable;
 using TelmeDor;
-using SeldeDexClasses;
-using SeldeDex_Lib;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -494,7 +493,7 @@ namespace SeldeDex
                                     PalletID = Convert.ToInt32(LineData[UsedColumns[1]]);
                                     if (PalletID > 0)
                                     {
-                                        var ret = PalletTable.setPallet_AddNew(CartId, PlaceId,
+                                        var ret = PalletLib.setPallet_AddNew(CartId, PlaceId,
                                             Convert.ToInt32(LineData[UsedColumns[1]]), 0, 100, "", false);
                                         if (ret < 0)
                                         {
@@ -519,7 +518,7 @@ namespace SeldeDex
                             {
                                 if (AllNum(LineData[UsedColumns[5]])) // State
                                 {
-                                    var ret = PalletTable.setPallet_State(CartId,
+                                    var ret = PalletLib.setPallet_State(CartId,
                                                 PlaceId, PalletID, Convert.ToInt32(LineData[UsedColumns[5]]), false);
 
                                     if (ret < 0)
@@ -542,7 +541,7 @@ namespace SeldeDex
                                 {
                                     if (AllNum(LineData[UsedColumns[6]])) // Priority
                                     {
-                                        var ret = PalletTable.setPallet_Priority(CartId,
+                                        var ret = PalletLib.setPallet_Priority(CartId,
                                                     PlaceId, PalletID, Convert.ToInt32(LineData[UsedColumns[6]]), false);
 
                                         if (ret < 0)
@@ -565,7 +564,7 @@ namespace SeldeDex
                                     {
                                         if (LineData[UsedColumns[2]] != null)
                                         {
-                                            var ret = PalletTable.setPallet_Name(CartId,
+                                            var ret = PalletLib.setPallet_Name(CartId,
                                                 PlaceId, PalletID, LineData[UsedColumns[2]], false);
 
                                             if (ret < 0)
@@ -583,7 +582,7 @@ namespace SeldeDex
                                     uint data = PalletGlobal.BINString_ToBin(LineData[UsedColumns[9]]);
                                     if (data != uint.MaxValue)
                                     {
-                                        var ret = PalletTable.setPallet_UserBit(CartId,
+                                        var ret = PalletLib.setPallet_UserBit(CartId,
                                             PlaceId, PalletID, (int)data, false);
 
 
@@ -633,7 +632,7 @@ namespace SeldeDex
                                         double dataDouble = Convert.ToDouble(
                                         LineData[UsedColumns[10 + userdata]]);
 
-                                        var ret = PalletTable.setPallet_UserDouble(CartId,
+                                        var ret = PalletLib.setPallet_UserDouble(CartId,
                                             PlaceId, PalletID, userdata, dataDouble, false);
 
                                         if (ret < 0)
@@ -666,7 +665,7 @@ namespace SeldeDex
                                                     for (int newPrgData = 0; newPrgData < prgLen
                                                         && newPrgData < lenPrgListLine; newPrgData++)
                                                     {
-                                                        var ret = PalletTable.setPallet_AddNewProgram(CartId,
+                                                        var ret = PalletLib.setPallet_AddNewProgram(CartId,
                                                             PlaceId, PalletID,
                                                             LineData[idxPrgList + newPrgData], false);
 
@@ -679,7 +678,7 @@ namespace SeldeDex
                                                     }
 
                                                     // aktuellen Prg-Index setzen
-                                                    var ret2 = PalletTable.setPallet_CurrentProgIndex(CartId,
+                                                    var ret2 = PalletLib.setPallet_CurrentProgIndex(CartId,
                                                         PlaceId, PalletID, Convert.ToInt16(LineData[UsedColumns[8]]), false);
 
                                                     if (ret2 < 0)

@@ -12,6 +12,8 @@ using GalveNia;
 using AlnoTo;
 using AlnoTo.Direct;
 using AlnoTo.Direct.PalletManagement;
+using Config = TelmeDor.Config;
+using PalletLib = AlnoTo.Direct.PalletManagement.PalletTable;
 
 namespace SeldeDex
 {
@@ -263,8 +265,8 @@ namespace SeldeDex
                     int totalLines = 0;
                     int serializedLines = 0;
 
-                    int toolListLen = PalletTable.getPalletTableLength();
-                    int DataUserDefined = PalletTable.getPalletUsedUserData();
+                    int toolListLen = PalletLib.getPalletTableLength();
+                    int DataUserDefined = PalletLib.getPalletUsedUserData();
                     int cartridgeListLen = PalletCart.getPalletCartTableLength();
 
                     totalLines = toolListLen + cartridgeListLen;
@@ -301,10 +303,10 @@ namespace SeldeDex
 
                     ///////////////////// DATAROWS
 
-                    PalletTable.sPalletTransfer recordPallet = new PalletTable.sPalletTransfer();
+                    PalletLib.sPalletTransfer recordPallet = new PalletLib.sPalletTransfer();
                     for (int PalletIndex = 1; PalletIndex < toolListLen; PalletIndex++)
                     {
-                        if (PalletTable.getPallet_AllData(0, PalletIndex, ref recordPallet) == PalletIndex)
+                        if (PalletLib.getPallet_AllData(0, PalletIndex, ref recordPallet) == PalletIndex)
                         {
                             // Empty placed pallet
                             if (0 == recordPallet.CartridgeId && 0 == recordPallet.Id)
@@ -388,7 +390,7 @@ namespace SeldeDex
                                 for (short guj = 0; guj < recordPallet.ProgramListLen; guj++)
                                 {
                                     string PrgName = "";
-                                    if (PalletTable.getPallet_ProgramName(0, PalletIndex, recordPallet.Id, guj, ref PrgName) >= 0)
+                                    if (PalletLib.getPallet_ProgramName(0, PalletIndex, recordPallet.Id, guj, ref PrgName) >= 0)
                                     {
                                         //check for csv text delimiter char, put all of the text into quotes just in case
                                         if (0 <= PrgName.IndexOf(sep, 0))
@@ -692,8 +694,8 @@ namespace SeldeDex
         {
             if (iCartridge <= 0)
                 return -6;
-            PalletTable.sPalletTransfer recordPallet = new PalletTable.sPalletTransfer();
-            int Pal2Pot = PalletTable.getPallet_AllData(iCartridge, iPot, ref recordPallet);
+            PalletLib.sPalletTransfer recordPallet = new PalletLib.sPalletTransfer();
+            int Pal2Pot = PalletLib.getPallet_AllData(iCartridge, iPot, ref recordPallet);
             if (Pal2Pot > 0)
             {
                 var palletForm = new SinglePalletEdit(Pal2Pot, null) { softkeyForm = softkeyForm };
@@ -781,23 +783,23 @@ namespace SeldeDex
                     break;
             }
 
-            if ((SourcePocket < 0) || SourceCartridge == 1 && SourcePocket > PalletTable.getPalletTableLength() || SourceCartridge >= UserDouble && SourcePocket > 1)
+            if ((SourcePocket < 0) || SourceCartridge == 1 && SourcePocket > PalletLib.getPalletTableLength() || SourceCartridge >= UserDouble && SourcePocket > 1)
                 // Illegal pot id for selected cartridge
                 return -7;
 
-            if ((TargetPlace < 0) || TargetCartridge == 1 && TargetPlace > PalletTable.getPalletTableLength() || TargetCartridge >= UserDouble && TargetPlace > 1)
+            if ((TargetPlace < 0) || TargetCartridge == 1 && TargetPlace > PalletLib.getPalletTableLength() || TargetCartridge >= UserDouble && TargetPlace > 1)
                 // Illegal pot id for selected cartridge
                 return -7;
 
             // Read the pallet id at target 
-            PalletTable.sPalletTransfer recordPallet = new PalletTable.sPalletTransfer();
-            int TargetPalletId = PalletTable.getPallet_AllData(TargetCartridge, TargetPlace, ref recordPallet);
+            PalletLib.sPalletTransfer recordPallet = new PalletLib.sPalletTransfer();
+            int TargetPalletId = PalletLib.getPallet_AllData(TargetCartridge, TargetPlace, ref recordPallet);
             if (TargetPalletId < 0)
                 // Target postion error
                 return TargetPalletId;
 
             // Read the pallet id at source
-            int SourcePalletId = PalletTable.getPallet_AllData(SourceCartridge, SourcePocket, ref recordPallet);
+            int SourcePalletId = PalletLib.getPallet_AllData(SourceCartridge, SourcePocket, ref recordPallet);
             if (SourcePalletId < 0)
                 // Source postion error
                 return SourcePalletId;
@@ -828,12 +830,12 @@ namespace SeldeDex
         /// </summary>
         public static int SearchPallet(int iPalId, ref int oCartId, ref int oPlaceId)
         {
-            PalletTable.sPalletTransfer recordPallet = new PalletTable.sPalletTransfer();
+            PalletLib.sPalletTransfer recordPallet = new PalletLib.sPalletTransfer();
             int iRet = 0;
             bool iOk = false;
 
             // Search buffer
-            iRet = PalletTable.getPallet_AllData(UserDouble, 1, ref recordPallet);
+            iRet = PalletLib.getPallet_AllData(UserDouble, 1, ref recordPallet);
             if (0 < iRet)
             {
                 if (recordPallet.Id == iPalId)
@@ -846,7 +848,7 @@ namespace SeldeDex
             // Search internal double buffer1 (cartidge 11)
             if (!iOk)
             {
-                iRet = PalletTable.getPallet_AllData(11, 1, ref recordPallet);
+                iRet = PalletLib.getPallet_AllData(11, 1, ref recordPallet);
                 if (0 < iRet)
                 {
                     if (recordPallet.Id == iPalId)
@@ -858,7 +860,7 @@ namespace SeldeDex
             // Search internal double buffer2 (cartidge 21)
             if (!iOk)
             {
-                iRet = PalletTable.getPallet_AllData(21, 1, ref recordPallet);
+                iRet = PalletLib.getPallet_AllData(21, 1, ref recordPallet);
                 if (0 < iRet)
                 {
                     if (recordPallet.Id == iPalId)
@@ -871,9 +873,9 @@ namespace SeldeDex
             if (!iOk)
             {
                 int i;
-                for (i = 1; i < PalletTable.getPalletTableLength(); i++)
+                for (i = 1; i < PalletLib.getPalletTableLength(); i++)
                 {
-                    iRet = PalletTable.getPallet_AllData(1, i, ref recordPallet);
+                    iRet = PalletLib.getPallet_AllData(1, i, ref recordPallet);
                     if (0 < iRet)
                     {
                         if (recordPallet.Id == iPalId)
@@ -903,7 +905,7 @@ namespace SeldeDex
         /// <param name="iCartId"> valid values: 1, 10, 11, 21</param>
         /// <param name="iPlaceId">Place id</param>
         /// <param name="oPallet">Pallet data</param>
-        public static int GetPalletAllData(int iCartId, int iPlaceId, ref PalletTable.sPalletTransfer oPallet)
+        public static int GetPalletAllData(int iCartId, int iPlaceId, ref PalletLib.sPalletTransfer oPallet)
         {
             switch (iCartId)
             {
@@ -917,11 +919,11 @@ namespace SeldeDex
                     break;
             }
 
-            if ((iPlaceId < 0) || iCartId == 1 && iPlaceId > PalletTable.getPalletTableLength() || iCartId >= UserDouble && iPlaceId > 1)
+            if ((iPlaceId < 0) || iCartId == 1 && iPlaceId > PalletLib.getPalletTableLength() || iCartId >= UserDouble && iPlaceId > 1)
                 // Illegal pot id for selected cartridge
                 return -7;
 
-            return PalletTable.getPallet_AllData(iCartId, iPlaceId, ref oPallet);
+            return PalletLib.getPallet_AllData(iCartId, iPlaceId, ref oPallet);
         }
 
         public static int ClearPallet(int iCartId, int iPlaceId)
@@ -938,14 +940,14 @@ namespace SeldeDex
                     break;
             }
 
-            if ((iPlaceId < 0) || iCartId == 1 && iPlaceId > PalletTable.getPalletTableLength() || iCartId >= UserDouble && iPlaceId > 1)
+            if ((iPlaceId < 0) || iCartId == 1 && iPlaceId > PalletLib.getPalletTableLength() || iCartId >= UserDouble && iPlaceId > 1)
                 // Illegal pot id for selected cartridge
                 return -7;
 
-            return PalletTable.setPallet_Id(iCartId, iPlaceId, 0, true);
+            return PalletLib.setPallet_Id(iCartId, iPlaceId, 0, true);
         }
 
-        public static int AddNewPallet(int iCartId, int iPlaceId, PalletTable.ePalletSt iState, int iPriority, string iName)
+        public static int AddNewPallet(int iCartId, int iPlaceId, PalletLib.ePalletSt iState, int iPriority, string iName)
         {
             switch (iCartId)
             {
@@ -956,14 +958,14 @@ namespace SeldeDex
                     return -6;
             }
 
-            if ((iPlaceId < 0) || iPlaceId > PalletTable.getPalletTableLength())
+            if ((iPlaceId < 0) || iPlaceId > PalletLib.getPalletTableLength())
                 // Illegal pot id for selected cartridge
                 return -7;
 
-            return PalletTable.setPallet_AddNew(1, iPlaceId, iPlaceId, (int)iState, iPriority, iName, true);
+            return PalletLib.setPallet_AddNew(1, iPlaceId, iPlaceId, (int)iState, iPriority, iName, true);
         }
 
-        public static int SetPalletState(int iCartId, int iPlaceId, int iPalletId, PalletTable.ePalletSt iState)
+        public static int SetPalletState(int iCartId, int iPlaceId, int iPalletId, PalletLib.ePalletSt iState)
         {
             switch (iCartId)
             {
@@ -976,11 +978,11 @@ namespace SeldeDex
                     break;
             }
 
-            if ((iPlaceId < 0) || iCartId == 1 && iPlaceId > PalletTable.getPalletTableLength() || iCartId >= UserDouble && iPlaceId > 1)
+            if ((iPlaceId < 0) || iCartId == 1 && iPlaceId > PalletLib.getPalletTableLength() || iCartId >= UserDouble && iPlaceId > 1)
                 // Illegal pot id for selected cartridge
                 return -7;
 
-            return PalletTable.setPallet_State(iCartId, iPlaceId, iPalletId, (int)iState, true);
+            return PalletLib.setPallet_State(iCartId, iPlaceId, iPalletId, (int)iState, true);
         }
     #endregion
     };

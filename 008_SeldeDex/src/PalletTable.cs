@@ -15,6 +15,8 @@ using PalletLib = AlnoTo.Direct.PalletManagement.PalletTable;
 using PalletCart = AlnoTo.Direct.PalletManagement.PalletCart;
 using PalletInit = AlnoTo.Direct.PalletManagement.Init;
 using PalletTransfer = AlnoTo.Direct.PalletManagement.PalletTable.sPalletTransfer;
+using Parameters = AlnoTo.Parameters;
+using Channel = AlnoTo.Channel;
 
 namespace SeldeDex {
 
