@@ -259,7 +259,7 @@ namespace SyroNex {
                                 int lineTo100=500;
                                 int maxValue=10;
                                 if(bComm) maxValue++;
-                                NCTProgressBarBox.Show(sendForm, FVarCommon_Language.Variables_Null);
+                                NCTProgressBarBox.Show(sendForm.RectangleToScreen(sendForm.ClientRectangle), FVarCommon_Language.Variables_Null);
                                 for (int i=0; i<lineFrom100; i++) { // 500 times
                                     lineTo100=i+500;
                                     if(i<this.ParWriteStart[chIndex] || i>this.ParWriteEnd[chIndex]) {
@@ -554,7 +554,7 @@ namespace SyroNex {
                                 int maxValue=10;
                                 if(bComm) maxValue++;
                                 
-                                NCTProgressBarBox.Show(sendForm, FVarCommon_Language.Variables_Null);
+                                NCTProgressBarBox.Show(sendForm.RectangleToScreen(sendForm.ClientRectangle), FVarCommon_Language.Variables_Null);
                                 for (int i=0; i<lineFrom100; i++) { // 400 times
                                     lineTo100=i+100;
                                     if (MacroVariables.SetMacroGlobalVar(i+100, chIndex, 0, 1) != 1) {

@@ -550,11 +550,11 @@ namespace SyroNex
 					}
 					if (Null)
 					{
-						TelmeDor.NCTProgressBarBox.Show(this, FVarCommon_Language.Variables_Null);
+						TelmeDor.NCTProgressBarBox.Show(this.RectangleToScreen(this.ClientRectangle), FVarCommon_Language.Variables_Null);
 					}
 					else
 					{
-						TelmeDor.NCTProgressBarBox.Show(this, FVarCommon_Language.Variables_Clear);
+						TelmeDor.NCTProgressBarBox.Show(this.RectangleToScreen(this.ClientRectangle), FVarCommon_Language.Variables_Clear);
 					}
 					TelmeDor.CMath.IntBits intBits = default(TelmeDor.CMath.IntBits);
 					byte nullFlags = 0;

@@ -777,11 +777,11 @@ namespace SyroNex
 
                     if (Null)
                     {
-                        NCTProgressBarBox.Show(this, FVarCommon_Language.Variables_Null);
+                        NCTProgressBarBox.Show(this.RectangleToScreen(this.ClientRectangle), FVarCommon_Language.Variables_Null);
                     }
                     else
                     {
-                        NCTProgressBarBox.Show(this, FVarCommon_Language.Variables_Clear);
+                        NCTProgressBarBox.Show(this.RectangleToScreen(this.ClientRectangle), FVarCommon_Language.Variables_Clear);
                     }
 
 
