@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using TelmeDor;
 using AlnoTo;
 using AlnoTo.Channel;
-using CustomExtensions;
 using System.Threading;
 using CalraDor;
 using System.CodeDom.Compiler;

@@ -13,17 +13,14 @@ namespace PelnoZo
 	using global::Microsoft.Win32;
 	using global::CalraDor;
 	using global::AlnoTo;
-	using global::AlnoTo.AutoRefresh;
+	using static global::AlnoTo.AutoRefresh;
 	using global::AlnoTo.Channel;
 	using global::AlnoTo.Direct;
-	using global::AlnoTo.DirectToolpathObjects;
 	using global::AlnoTo.Measure;
 	using global::AlnoTo.Parameters;
 	using global::CalvoLio;
 	using global::TelmeDor;
 	using global::GalveNia;
-	using global::CalvoLio.Direct;
-	using global::TelmeDor.Windows;
 	public partial class FGrap : TouchForm { 
 		protected override void OnClosing(CancelEventArgs e)
 		{

@@ -10,15 +10,9 @@ using CalraDor;
 
 using AlnoTo;
 using AlnoTo.Common;
-using AlnoTo.Program.Conversion;
-using AlnoTo.Program.Decode;
 using AlnoTo.Parameters;
 
-using AlnoTo.Mchn.ToolLifes;
-using AlnoTo.Program;
-using AlnoTo.Messages;
 using System.Media;
-using AlnoTo.Mchn;
 
 namespace PelnoZo
 {

@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using CalraDor;
 using MiriRel;
 using TelmeDor;
-using TelmeDor.NativeWindows;
 using GalveNia;
-using TelmeDor.Printing;
-using CalraDor.FileDialogs;
 
 
 namespace PelnoZo

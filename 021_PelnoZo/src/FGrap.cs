@@ -6,19 +6,13 @@ using System.Numerics;
 using System.Threading;
 using System.Windows.Forms;
 using CalraDor;
-using CalraDor.Graph;
 using AlnoTo;
-using AlnoTo.Direct.Channel.GraphicsLine;
+using static AlnoTo.Direct.Channel.GraphicsLine;
 using AlnoTo.Parameters;
 using TelmeDor;
-using AlnoTo.Direct.Channel.Properties;
 using static TelmeDor.CMath;
-using TelmeDor.CResources;
-using TelmeDor.Panels.Pictures;
-using MiriRel.Messages;
 using CalvoLio;
 using Debug = TelmeDor.Config.Debug;
-using AlnoTo.Direct.Channel.PhysChannel;
 #pragma warning disable 168,659
 
 namespace PelnoZo
@@ -402,6 +396,5 @@ namespace PelnoZo
         private VelretorMenuItem misubIntErr;
         private VelretorMenuItem misubUnwrap;
 
-        private GraphControl[] graphSplit;
     }
 }

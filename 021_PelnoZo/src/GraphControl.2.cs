@@ -1,11 +1,9 @@
-using NCT_5X.Control;
 using TelmeDor;
 using GalveNia;
 using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using NCT_Graphic;
 using CalvoLio;
 using AlnoTo;
 

@@ -472,11 +472,11 @@ namespace PelnoZo
                     bool flag = (this.bMouseZoom || this.bMouseClear) || this.bMouseIso;
                     if (flag)
                     {
-                        TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(IntPtr.Zero, 32649));
+                        TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(0, 32649));
                     }
                     else
                     {
-                        TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(IntPtr.Zero, 32512));
+                        TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(0, 32512));
                     }
                     if (!flag)
                     {
@@ -533,11 +533,11 @@ namespace PelnoZo
                 }
                 if (((this.bMouseZoom || this.bMouseClear) || this.bMouseIso) || this.bMouseMeas)
                 {
-                    TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(IntPtr.Zero, 32649));
+                    TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(0, 32649));
                 }
                 else
                 {
-                    TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(IntPtr.Zero, 32512));
+                    TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(0, 32512));
                 }
             }
             else

@@ -1,5 +1,3 @@
-using VELRETOR.Constants;
-using VELRETOR.Interface;
 using TelmeDor;
 using System;
 using System.Drawing;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TelmeDor;
 using System.Threading;
-using AlnoTo.Direct.Channel.GraphicsLine;
+using static AlnoTo.Direct.Channel.GraphicsLine;
 using Config = TelmeDor.Config;
 using CPoints = PelnoZo.GraphicProjectPhase.cPoint;
 using System.Drawing.Imaging;

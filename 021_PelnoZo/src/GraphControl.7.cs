@@ -187,13 +187,13 @@ namespace PelnoZo
       if (minDigit < 4)
         minDigit = 4;
       if (AlnoTo.Parameters.Params.Channel != null)
-        bMill = (AlnoTo.Parameters.Params.Channel[chIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.Mill || AlnoTo.Parameters.Params.Channel[chIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.TurnMill);
+        bMill = (AlnoTo.Parameters.Params.Channel[chIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.Mill || AlnoTo.Parameters.Params.Channel[chIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.MillTurn);
       else
         bMill = false;
       
       long val = 0;
       TypeCode tc = TypeCode.Empty;
-      if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64( 3200, (uint)chIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.MC, ref val, ref tc))
+      if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64( 3200, (uint)chIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref tc))
       {
         if (val != 0)
           b5D = true;

@@ -2,6 +2,7 @@ using System;
 using TelmeDor;
 using AlnoTo.Direct.Channel;
 using AlnoTo.Direct;
+using Config = TelmeDor.Config;
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using LanguageString = TelmeDor.File.LanguageString;
-using NSpace = PelnoZo.Solid.Solid3D;
 
 namespace PelnoZo.Solid
 {

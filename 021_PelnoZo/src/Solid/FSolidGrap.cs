@@ -63,18 +63,18 @@ namespace PelnoZo.Solid
             this.OpenStock.Text = "OpenStock";
             this.OpenStock.Text = Graphic_Language.OpenBillet;
             this.mainMenuVELRETOR.MenuItems.Add(this.OpenStock);
-            this.OpenStock.Command += new VelretorMenuItem.tCommand(Solid.SolidGraphics.OpenBillet_Command);
+            this.OpenStock.Command += new VelretorMenuItem.tCommand(SolidGraphics.OpenBillet_Command);
             this.mm.Text = "mm STL";
             this.mm.Text = "mm" + Graphic_Language.BilletSizeMode;
             this.mainMenuVELRETOR.MenuItems.Add(this.mm);
-            this.mm.Command += new VelretorMenuItem.tCommand(Solid.SolidGraphics.mm_Command);
+            this.mm.Command += new VelretorMenuItem.tCommand(SolidGraphics.mm_Command);
             this.mm.Command += new VelretorMenuItem.tCommand(this.mm_Command);
             this.SaveStock.Text = "Save";
             this.mainMenuVELRETOR.MenuItems.Add(this.SaveStock);
-            this.SaveStock.Command += new VelretorMenuItem.tCommand(Solid.SolidGraphics.SaveStock_Command);
+            this.SaveStock.Command += new VelretorMenuItem.tCommand(SolidGraphics.SaveStock_Command);
             this.XYZView.Text = Graphic_Language.migraphviewIso;
             this.mainMenuVELRETOR.MenuItems.Add(this.XYZView);
-            this.XYZView.Command += new VelretorMenuItem.tCommand(Solid.SolidGraphics.IsometricView_Command);
+            this.XYZView.Command += new VelretorMenuItem.tCommand(SolidGraphics.IsometricView_Command);
             bool bNolimit = false;
             AlnoTo.Direct.Channel.GraphicsLine.GetGraphStates(this.ChannelIndex, AlnoTo.Direct.Channel.GraphicsLine.enumGraphState.enumGraphSwitchNolimit, ref bNolimit);
             this.miNolimit.Text = Graphic_Language.migraphLimitNo;
@@ -88,7 +88,7 @@ namespace PelnoZo.Solid
             this.Clear.Text = "Clear";
             this.Clear.Text = Graphic_Language.SolidClear;
             this.mainMenuVELRETOR.MenuItems.Add(this.Clear);
-            this.Clear.Command += new VelretorMenuItem.tCommand(Solid.SolidGraphics.ClearAllGraph);
+            this.Clear.Command += new VelretorMenuItem.tCommand(SolidGraphics.ClearAllGraph);
 
             this.SubTIMEna.Type = VelretorMenuItem.tItemMode.ShortCutCheckable;
             this.SubTIMEna.Text = "Time";
@@ -123,7 +123,7 @@ namespace PelnoZo.Solid
             this.mainMenuVELRETOR.MenuItems.Add(this.Nog0Draw);
             this.Nog0Draw.Type = VelretorMenuItem.tItemMode.ShortCutCheckable;
             this.Nog0Draw.Checked = SolidGraphCtrl.MCSwitch[11];
-            this.Nog0Draw.Command += new VelretorMenuItem.tCommand(Solid.SolidGraphics.Nog0Draw_Command);
+            this.Nog0Draw.Command += new VelretorMenuItem.tCommand(SolidGraphics.Nog0Draw_Command);
             this.mainMenuVELRETOR.MenuItems.Add(this.menuItem8);
             this.mainMenuVELRETOR.MenuItems.Add(this.menuItem9);
 
@@ -153,7 +153,7 @@ namespace PelnoZo.Solid
         {
             if (wasClear)
             {
-                Solid.SolidGraphics.clearsolid();
+                SolidGraphics.clearsolid();
             }
         }
 
@@ -189,7 +189,7 @@ namespace PelnoZo.Solid
         public void G40_Command()
         {
             this.G40Command(false);
-            Solid.SolidGraphics.G40_Enabled = this.bG40;
+            SolidGraphics.G40_Enabled = this.bG40;
         }
         public void mm_Command()
         {
@@ -267,22 +267,22 @@ namespace PelnoZo.Solid
 
         public void SubZoomEna_Command()
         {
-            Solid.SolidGraphics.ZoomEna();
+            SolidGraphics.ZoomEna();
         }
 
         public void MouseFuncRotorPos_Command()
         {
-            Solid.SolidGraphics.MouseFuncRotorPosSwitch();
+            SolidGraphics.MouseFuncRotorPosSwitch();
         }
 
         public void SubTIMEna_Command()
         {
-            Solid.SolidGraphics.Timeena();
+            SolidGraphics.Timeena();
         }
 
         public void SubGPUInfoena_Command()
         {
-            Solid.SolidGraphics.GPUInfoena();
+            SolidGraphics.GPUInfoena();
         }
 
         private void captionBar_MoveBtnMouseUp(object sender, MouseEventArgs e)
@@ -324,8 +324,8 @@ namespace PelnoZo.Solid
                 this.SwitchUnfoldandRolled.Checked = SolidGraphCtrl.ufold;
                 this.AutoClearCommand(true);
                 this.G40Command(true);
-                AlnoTo.Direct.Channel.GraphicsLine.GetGraphStates(this.ChannelIndex, AlnoTo.Direct.Channel.GraphicsLine.enumGraphState.enumGraphSwitchNolimit, ref Solid.SolidGraphCtrl.bNolimit);
-                this.miNolimit.Checked = Solid.SolidGraphCtrl.bNolimit;
+                AlnoTo.Direct.Channel.GraphicsLine.GetGraphStates(this.ChannelIndex, AlnoTo.Direct.Channel.GraphicsLine.enumGraphState.enumGraphSwitchNolimit, ref SolidGraphCtrl.bNolimit);
+                this.miNolimit.Checked = SolidGraphCtrl.bNolimit;
             }
             catch
             { }
@@ -381,9 +381,9 @@ namespace PelnoZo.Solid
         protected override void OnLostFocus(EventArgs e)
         {
             base.OnLostFocus(e);
-            if (Solid.SolidGraphics.MeasBTN_State == true)
+            if (SolidGraphics.MeasBTN_State == true)
             {
-                Solid.SolidGraphics.MeasBTN_State = false;
+                SolidGraphics.MeasBTN_State = false;
             }
         }
 

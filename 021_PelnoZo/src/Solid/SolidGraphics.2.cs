@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CalraDor;
 using AlnoTo;
 using TelmeDor;
-using SolidOpenGl;
 
 namespace PelnoZo.Solid
 {

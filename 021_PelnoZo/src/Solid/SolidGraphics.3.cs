@@ -1,14 +1,10 @@
 using CalraDor;
-using CalraDor.Controller;
-using CalraDor.Display;
+using static CalraDor.Display;
 using AlnoTo;
 using AlnoTo.Direct.Channel;
 using static AlnoTo.Direct.Channel.GraphicsLine;
 using TelmeDor;
-using MiriRel.Generated;
-using CalvoLio.OPGL;
 using GalveNia;
-using PopUpCtrl;
 using System;
 using System.Drawing;
 using System.IO;

@@ -3,11 +3,7 @@ using System.Drawing;
 using System.Timers;
 using System.Windows.Forms;
 using CalraDor;
-using VELRETOR_GlobalVariables;
-using VELRETOR_Render;
 using AlnoTo;
-using VELRETOR_Graphic;
-using static PelnoZo.OpenGLProgram;
 using System.Diagnostics; ////stopwatch analizi
 using MiriRel;
 

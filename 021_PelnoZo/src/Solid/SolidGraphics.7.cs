@@ -1,5 +1,4 @@
 using TelmeDor;
-using Solid;
 using System;
 using System.Drawing;
 using System.Resources;

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using TelmeDor;
-using AlnoTo.Direct.Channel.GraphicsLine;
+using static AlnoTo.Direct.Channel.GraphicsLine;
 
 namespace PelnoZo.Solid
 {
@@ -341,7 +341,7 @@ namespace PelnoZo.Solid
 			public uint cbSize;
 			public uint dwFlags;
 			public IntPtr hwndTarget;
-			public WinCEAPI.tagPOINTS ptsLocation;
+			public WinCEAPI.POINTS ptsLocation;
 			public uint dwInstanceID;
 		}
 		public struct GESTURECONFIG

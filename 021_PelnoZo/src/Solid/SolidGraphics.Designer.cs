@@ -1,7 +1,6 @@
 namespace PelnoZo.Solid
 {
     using TelmeDor;
-    using VELRETOR;
     using CalraDor;
     using System;
     using System.ComponentModel;
@@ -1534,7 +1533,7 @@ namespace PelnoZo.Solid
             this.btndisable_Rot_mov_switch.CaptureFocus = true;
             this.btndisable_Rot_mov_switch.EnableBeepByDown = false;
             this.btndisable_Rot_mov_switch.EnableStay = false;
-            this.btndisable_Rot_mov_switch.GlyphImage = ResourceBitmap.mouse_move_rot_dis;
+            this.btndisable_Rot_mov_switch.GlyphImage = PelnoZo.ResourceBitmap.mouse_move_rot_dis;
             this.btndisable_Rot_mov_switch.ImageChangeClick = true;
             this.btndisable_Rot_mov_switch.ImageChecked = false;
             this.btndisable_Rot_mov_switch.ImageFromTwoBitmap = false;

@@ -1,0 +1,35 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+
+namespace PelnoZo
+{
+    /// <summary>Saves a copy of the graph bitmap to a file in its own thread (GraphControl.Save).</summary>
+    public class FGraphSave
+    {
+        readonly Bitmap bitmap;
+        readonly string fileName;
+        readonly ImageFormat format;
+        public volatile bool WorkRun;
+
+        public FGraphSave(Bitmap bitmap, string fileName, ImageFormat format)
+        {
+            this.bitmap = bitmap;
+            this.fileName = fileName;
+            this.format = format;
+            WorkRun = true;
+        }
+
+        public void SaveThread()
+        {
+            try
+            {
+                bitmap.Save(fileName, format);
+            }
+            finally
+            {
+                bitmap.Dispose();
+                WorkRun = false;
+            }
+        }
+    }
+}
