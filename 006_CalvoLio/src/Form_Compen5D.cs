@@ -30,8 +30,8 @@ namespace CalvoLio
           this.captionBar.MoveBtnVisible = true;
           SetMultiChannel = false;
           AutoDrawCaption = false;
-          while (this.mainMenuNCT.MenuItems.Count < 9)
-             this.mainMenuNCT.MenuItems.Add(new VelretorMenuItem());
+          while (this.mainMenuVELRETOR.MenuItems.Count < 9)
+             this.mainMenuVELRETOR.MenuItems.Add(new VelretorMenuItem());
           Text = CalvoLio_Resource.WindowCompen5DText;
           captionBar.Text = CalvoLio_Resource.WindowCompen5DText;
           CloseReally = true;
@@ -215,8 +215,8 @@ namespace CalvoLio
           // 
           // mainMenuNCT
           // 
-          this.mainMenuNCT.MenuItems.Add(this.menu_Item1);
-          this.mainMenuNCT.MenuItems.Add(this.menu_Export);
+          this.mainMenuVELRETOR.MenuItems.Add(this.menu_Item1);
+          this.mainMenuVELRETOR.MenuItems.Add(this.menu_Export);
           // 
           // menu_Item1
           // 

@@ -71,6 +71,12 @@ namespace CalvoLio
 			webBrowser1.ForeColor = ForeColor;
 			ResumeLayout();
 		}
+		/// <summary>Places the help window (Param_Form1 puts it beside the parameter grid).</summary>
+		public System.Drawing.Point SetLocation
+		{
+			set { Location = value; }
+		}
+
 		public void ShowUrl(string url)
 		{
 			try

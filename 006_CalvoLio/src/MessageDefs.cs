@@ -6,3 +6,12 @@ namespace CalvoLio
 
     static class NCMessageType { public const int Err = 3; }
 }
+
+namespace CalvoLio
+{
+    // The parameter screen's messages to the message line (.par import/export done, config file error): type 0,
+    // group 9 as the other HMI messages. Their numbers are not known: free numbers of group 9 (after 73).
+    enum NCTprog { PAR = 0 }
+    enum NCTdisp { MESSAGE_LINE = 9 }
+    enum DiMsg { IMPORT_PAR_NC = 74, EXPORT_PAR_NC = 75, OPEN_CFG_ERR = 76 }
+}

@@ -1138,8 +1138,8 @@ namespace CalvoLio {
                     bDisposed = ((TouchRealFormBase)sender).DisposedForm;
                 } else if(sender is TouchFormBase) {
                     bDisposed = ((TouchFormBase)sender).DisposedForm;
-                } else if(sender is TouchFormPanelBase) {
-                    bDisposed = ((TouchFormPanelBase)sender).DisposedForm;
+                } else if(sender is TouchFormBase) {
+                    bDisposed = ((TouchFormBase)sender).DisposedForm;
                 }
             }
             if (!bDisposed) {
@@ -1413,7 +1413,7 @@ namespace CalvoLio {
                 if (_axis < AlnoTo.Parameters.Params.Axis.Length && _axis >= 0) _axisName = AlnoTo.Parameters.Params.Axis[_axis].DispName1;
                 if (VELRETORMessageBox.Show(this, CalvoLio_Resource.Param_Change + "\r\nA" + (_axis + 1) + "-" + _axisName + " ?",
                     CalvoLio_Resource.Error_menuRepair, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes) {
-                    if (Convert.ToBoolean(Measure.Axes.GetNDatPos(ref lTmp, _axis))) {
+                    if (Convert.ToBoolean(AlnoTo.Direct.Measure.Axes.GetNDatPos(ref lTmp, _axis))) {
                         paramData.SetString(Convert.ToString(lTmp, new System.Globalization.NumberFormatInfo()));
                     }
                 }

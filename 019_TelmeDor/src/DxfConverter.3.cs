@@ -796,7 +796,19 @@ namespace TelmeDor
         /// <summary>
         /// Enum opisujący typ pliku DXF
         /// </summary>
-        public enum DxfConverterVersion { V15X = 0, V16 = 1, V16Blocks = 2 }
+        public enum DxfConverterVersion { V15X = 0, V16 = 1, V16Blocks = 2,
+            /// <summary>The reading of the DXF screen: the reader's default (V16); CAD20200512 is it too, Before20200512 the older reading (V15X).</summary>
+            DxfConverterVersionDr = V16, CAD20200512 = V16, Before20200512 = V15X,
+        }
+
+        /// <summary>
+        /// The item types of the spline objects (DXFSpline .. DXFSpline_2013): the ones that carry a spline definition.
+        /// </summary>
+        public static class ObjectType
+        {
+            public const DxfItemType DXFSpline = DxfItemType.Spline;
+            public const DxfItemType DXFSpline_2013 = DxfItemType.SplineArc;
+        }
 
         /// <summary>
         /// AutoCAD color index (ACI) of the colors that the reader names; 7 is white (or black on a white background).
@@ -819,6 +831,11 @@ namespace TelmeDor
             Point = 1,
 
             /// <summary>
+            /// The POINT entity: the reader makes it a Point
+            /// </summary>
+            PointEntity = Point,
+
+            /// <summary>
             /// Linia
             /// </summary>
             Line = 2,
@@ -837,6 +854,11 @@ namespace TelmeDor
             /// Polyline
             /// </summary>
             Polyline = 5,
+
+            /// <summary>
+            /// LWPOLYLINE: the reader makes it a Polyline
+            /// </summary>
+            Lwpline = Polyline,
 
             /// <summary>
             /// Polyarc
@@ -882,6 +904,11 @@ namespace TelmeDor
             /// Tekst
             /// </summary>
             Text = 20,
+
+            /// <summary>
+            /// MTEXT: the reader makes it a Text (named "MTEXT")
+            /// </summary>
+            MText = Text,
 
             /// <summary>
             /// Hatch

@@ -83,6 +83,10 @@ namespace TelmeDor
         Text, TextBox, ComboBox, CheckBox, CheckLabel,
         /// <summary>The cell shows the text of its column's ComboList entry (a list of named values).</summary>
         ComboList,
+        /// <summary>A layer name: shown as text. A whole number: edited in the text box (the screen validates it).</summary>
+        LatheLayerName = Text, IntegerNumeric = TextBox,
+        /// <summary>The pallet screens' names (008): a validated value and a number are edited in the text box.</summary>
+        TextBoxValidate = TextBox, Number = TextBox,
     }
 
     public enum DataButtonState

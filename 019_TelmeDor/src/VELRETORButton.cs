@@ -45,6 +45,10 @@ namespace TelmeDor
             Double = 3,
             /// <summary>The raised (three-dimensional) border: the double one.</summary>
             Raised = Double,
+            /// <summary>Only a line under the button.</summary>
+            BottomLine = 4,
+            /// <summary>The flat border: the once one. Button: the raised (double) one.</summary>
+            bsFlat = Once, Button = Double,
         }
 
         /// <summary>
@@ -58,6 +62,12 @@ namespace TelmeDor
             StayDown = 3,
             /// <summary>The normal (released) state.</summary>
             Normal = Up,
+            /// <summary>Pressed and staying down.</summary>
+            Stay = StayDown,
+            /// <summary>Pressed for the moment (while touched).</summary>
+            Point = Down,
+            /// <summary>Released (up), under the older names.</summary>
+            bsUp = Up, Inactiv = Up,
         }
 
 
@@ -674,7 +684,7 @@ namespace TelmeDor
         {
             fBorderPen.Width = 1; fBorderPen.DashStyle = DashStyle.Solid;
             tBorderStyle BorderStyle2 = fBorderStyle;
-            if (VELRETORColors.bStyleFlat && (int)BorderStyle2 > 1) BorderStyle2 = tBorderStyle.Once;
+            if (VELRETORColors.bStyleFlat && (int)BorderStyle2 > 1 && BorderStyle2 != tBorderStyle.BottomLine) BorderStyle2 = tBorderStyle.Once;
             if (BorderStyle2 == tBorderStyle.Double)
             { // 3D, mindkét fele lenyom
                 fBorderPen.Color = c3;
@@ -711,6 +721,11 @@ namespace TelmeDor
                 gr.DrawLine(fBorderPen, 0, 0, Width - 1, 0); gr.DrawLine(fBorderPen, 0, 0, 0, Height - 1);
                 fBorderPen.Color = c3;
                 gr.DrawLine(fBorderPen, Width - 1, 0, Width - 1, Height - 1); gr.DrawLine(fBorderPen, 0, Height - 1, Width - 1, Height - 1);
+            }
+            else if (BorderStyle2 == tBorderStyle.BottomLine)
+            { // only the bottom line
+                fBorderPen.Color = c3;
+                gr.DrawLine(fBorderPen, 0, Height - 1, Width - 1, Height - 1);
             }
 
             if (Focused && visibleFocus)

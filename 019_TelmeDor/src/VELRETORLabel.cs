@@ -30,7 +30,11 @@ namespace TelmeDor
             Raised = 2,
             Lowered = 3,
             RaisedSingle = 4,
-            LoweredSingle = 5
+            LoweredSingle = 5,
+            /// <summary>The sunken (three-dimensional) border: the lowered one.</summary>
+            Fixed3D = Lowered,
+            /// <summary>The single-line border.</summary>
+            FixedSingle = Single,
         }
 
         public enum tTextAlign
@@ -43,7 +47,9 @@ namespace TelmeDor
             MiddleRight = 5,
             BottomLeft = 6,
             BottomCenter = 7,
-            BottomRight = 8
+            BottomRight = 8,
+            /// <summary>Right aligned, in the middle.</summary>
+            Right = MiddleRight,
         }
 
         public static bool ShowIcon = true;

@@ -12,7 +12,9 @@ namespace TelmeDor
         public enum tBorderStyle
         {
             None, Single, FixedSingle,
-            Solid = Single,
+            Solid = Single, Fixed = FixedSingle, NoBorder = None,
+            // The pallet edit screens' names (008): the flat border is the single line, the fixed-3D one the fixed line.
+            FlatBorder = Single, Flat_Fixed3D = FixedSingle,
         }
 
         private tBorderStyle borderStyle = tBorderStyle.None;

@@ -20,6 +20,11 @@ namespace TelmeDor
             // are commands, State is a check, MENU opens the sub-menu (a normal item).
             COMMAND = Command, RADIO = Radio, State = Check, MENU = Normal,
             CONTROL = Command, Action = Command, MOMENT = Command, SINGLE_CHECK = Command, FORM_SINGLE = Command,
+            // The soft-key names: an item fires, a check item is one of a group (the DXF tolerances, views),
+            // a multi-check item toggles on its own, a folder opens its sub-menu.
+            SoftkeyItem = Command, SoftkeyCheck = Radio, SoftkeyMultiCheck = Check, Folder = Normal,
+            // The pallet table's names (008): an update item fires, a choice (a column shown or hidden) toggles on its own.
+            Update = Command, Choice = Check,
         }
 
         public delegate void tCommand();

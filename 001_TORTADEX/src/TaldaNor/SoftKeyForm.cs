@@ -46,6 +46,12 @@ namespace TaldaNor
             SofkeyPanel.CheckFormResize();
 
             initSuccess = VELRETORInternal.Interface.Init();
+            if (initSuccess)
+            {
+                // the base data that AlnoTo's AutoRefresh.LoadBaseData sets up and the screens read (parameters, channel states)
+                AlnoTo.Parameters.Params.InitVariablesOnly();
+                AlnoTo.Channel.State.Init();
+            }
 
             TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
             CreateSoftKeys();
@@ -71,17 +77,19 @@ namespace TaldaNor
         private void CreateSoftKeys()
         {
             AddSoftKey("Editor", delegate { OpenScreen(FormClassEnum.Editor, "", -1, -1, true); });   // 012_CalraDor
+            AddSoftKey("Files", delegate { OpenScreen<FileManagerForm>(); });                           // 012_CalraDor
             AddSoftKey("Settings", delegate { OpenScreen<StyleForm>(); });                              // 012_CalraDor
             AddSoftKey("Log", delegate { OpenScreen<FLog>(); });                                        // 020_MiriRel
             SetMenu();
         }
         #endregion
 
-        private void AddSoftKey(string text, EventHandler click)
+        private void AddSoftKey(string text, VelretorMenuItem.tCommand command)
         {
             VelretorMenuItem item = new VelretorMenuItem();
             item.Text = text;
-            item.Click += click;
+            item.Type = VelretorMenuItem.tItemMode.Command;
+            item.Command += command;
             mainMenuVELRETOR.MenuItems.Add(item);
         }
 

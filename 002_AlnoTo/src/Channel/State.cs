@@ -10,6 +10,12 @@ namespace AlnoTo.Channel
 {
     public class State
     {
+        /// <summary>Index into Common.State.NCAccessProtect; scount = 7 inferred from the AccessPlc07_TRCTR message FCount shows.</summary>
+        public enum _access { scount = 7 }
+
+        /// <summary>Mode column of Programs.ChProgLevelMdiAut (0 = MDI, 1 = automatic, as FVarCommon and FPos use them).</summary>
+        public enum ChannelState { Mdi = 0, Automatic = 1 }
+
         #region definice struktur 
         private static AlnoTo.Direct.Channel.State.tChState ChState = new AlnoTo.Direct.Channel.State.tChState();
 

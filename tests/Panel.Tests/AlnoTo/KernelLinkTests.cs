@@ -8,7 +8,7 @@ using AlnoTo.Direct.Parameters;
 using VELRETORInternal;
 using Xunit;
 
-namespace Panel.Tests.AlnoTo
+namespace Panel.Tests.AlnoToTests
 {
     /// <summary>
     /// AlnoTo's transfer layer against the kernel stand-in (stubs/kernel/libNCTpthreadIO.so beside the

@@ -8,7 +8,7 @@ using Microsoft.Win32;
 using TelmeDor;
 using Xunit;
 
-namespace Panel.Tests.CalraDor
+namespace Panel.Tests.CalraDorTests
 {
     [CollectionDefinition("CalraDor", DisableParallelization = true)]
     public class CalraDorCollection { }

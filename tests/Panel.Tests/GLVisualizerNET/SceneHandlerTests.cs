@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using GLVisualizerNET;
 using Xunit;
 
-namespace Panel.Tests.GLVisualizerNET
+namespace Panel.Tests.GLVisualizerNETTests
 {
     /// <summary>The visualizer keeps one scene per process, so these tests run one after another.</summary>
     [CollectionDefinition("GLVisualizerNET scene", DisableParallelization = true)]

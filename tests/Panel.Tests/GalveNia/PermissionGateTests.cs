@@ -7,7 +7,7 @@ using GalveNia;
 using TelmeDor;
 using Xunit;
 
-namespace Panel.Tests.GalveNia
+namespace Panel.Tests.GalveNiaTests
 {
     /// <summary>Windows on their own threads: run apart from other tests that open windows.</summary>
     [CollectionDefinition("GalveNia", DisableParallelization = true)]

@@ -5,7 +5,7 @@ using AlnoTo.Direct.Channel;
 using VELRETORInternal;
 using Xunit;
 
-namespace Panel.Tests.Kernel
+namespace Panel.Tests.KernelTests
 {
     public class KernelTests
     {

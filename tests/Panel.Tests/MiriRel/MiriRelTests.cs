@@ -9,7 +9,7 @@ using MiriRel;
 using VELRETORInternal;
 using Xunit;
 
-namespace Panel.Tests.MiriRel
+namespace Panel.Tests.MiriRelTests
 {
     /// <summary>
     /// MiriRel: the message service (CMessages) and the log viewer (FLog, LogViewerControl).

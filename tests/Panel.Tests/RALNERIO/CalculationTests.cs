@@ -7,7 +7,7 @@ using System.Threading;
 using RALNERIO;
 using Xunit;
 
-namespace Panel.Tests.RALNERIO
+namespace Panel.Tests.RALNERIOTests
 {
     /// <summary>
     /// The calculations write their NC text into the current directory and OffsetCalc leaves the

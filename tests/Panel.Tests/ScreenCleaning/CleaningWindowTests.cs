@@ -7,7 +7,7 @@ using ScreenCleaning;
 using TelmeDor;
 using Xunit;
 
-namespace Panel.Tests.ScreenCleaning
+namespace Panel.Tests.ScreenCleaningTests
 {
     /// <summary>Windows on their own threads: run apart from other tests that open windows.</summary>
     [CollectionDefinition("ScreenCleaning", DisableParallelization = true)]

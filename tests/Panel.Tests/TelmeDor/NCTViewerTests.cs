@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using TelmeDor;
 using Xunit;
 
-namespace Panel.Tests.TelmeDor
+namespace Panel.Tests.TelmeDorTests
 {
     /// <summary>The NC viewer: its reader thread fills it from a program file, its search finds a text (in the lines read, and in the file for a big one read as a window); a missing file.</summary>
     public class NCTViewerTests

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using TelmeDor;
 using Xunit;
 
-namespace Panel.Tests.TelmeDor
+namespace Panel.Tests.TelmeDorTests
 {
     /// <summary>TelmeDor jobs: message box, pop-up input, DXF reading, ini reading.</summary>
     public class TelmeDorTests

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using VellaNex;
 using Xunit;
 
-namespace Panel.Tests.VellaNex
+namespace Panel.Tests.VellaNexTests
 {
     /// <summary>
     /// The share tool against the WMI stand-in (stubs/wmi), whose store is a fresh folder named by

@@ -2,7 +2,7 @@ using System;
 using WelvoNia;
 using Xunit;
 
-namespace Panel.Tests.WelvoNia
+namespace Panel.Tests.WelvoNiaTests
 {
     public class WelvoNiaTests
     {

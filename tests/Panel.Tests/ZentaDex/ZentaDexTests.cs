@@ -13,7 +13,7 @@ using VELRETORInternal;
 using Xunit;
 using ZentaDex;
 
-namespace Panel.Tests.ZentaDex
+namespace Panel.Tests.ZentaDexTests
 {
     /// <summary>
     /// ZentaDex's service screens, created under Xvfb and driven through their own handlers

@@ -25,7 +25,9 @@ namespace AlnoTo.Direct.Parameters {
             Machine = 2,
             // CalvoLio's words (006): other spellings, then its own sources
             OUT_SRC_INIT = User, WorkDirectory = User, FILE = User, OUT_SRC_RT = Machine, ACT = Machine, PRM_CURR = Machine,
-            ReadFromBuffer = 3, CPP = 4, prmVELRETOR = 5
+            ReadFromBuffer = 3, CPP = 4, prmVELRETOR = 5,
+            // SeldeDex's word (008): the value set in force, the machine one (1402 is read so elsewhere)
+            Set = Machine
         };
 
         public enum ePrmCaller : sbyte {

@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using CalraDor;
+using TelmeDor;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.ShellTests
+{
+    /// <summary>
+    /// The program's main window (TORTADEX.SoftKeyForm over the shell TaldaNor.SoftKeyForm) against the
+    /// kernel stand-in (stubs/kernel, beside the assemblies).
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class ShellTests : IDisposable
+    {
+        /// <summary>Where the test's mail server listens: a setting of the test.</summary>
+        static readonly string SmtpHost = Environment.GetEnvironmentVariable("SHELL_TEST_SMTP_HOST") ?? "127.0.0.1";
+
+        /// <summary>The program's main window, with its protected jobs reachable.</summary>
+        class MainWindow : TORTADEX.SoftKeyForm
+        {
+            public bool Unpack(string dir, string pack) { return CreateZipFile(dir, pack); }
+
+            public bool Send(string from, string to, string attachment, string subject, string body, string smtp, int port, ref string errortext)
+            {
+                return SendMailAndFile(from, to, "", attachment, subject, body, smtp, port, null, null, false, ref errortext);
+            }
+        }
+
+        readonly string tmp = Path.Combine(Path.GetTempPath(), "shell_" + Guid.NewGuid().ToString("N"));
+        readonly string log;
+        readonly MainWindow shell;
+
+        public ShellTests()
+        {
+            Directory.CreateDirectory(tmp);
+            log = Path.Combine(tmp, "kernel.log");
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+            shell = new MainWindow();
+        }
+
+        public void Dispose()
+        {
+            shell.CloseReally();
+            shell.Dispose();
+            Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            try { Directory.Delete(tmp, true); } catch { }
+        }
+
+        [Fact]
+        public void ComesUpConnectedToTheKernel()
+        {
+            Assert.True(shell.InitSuccess);
+            Assert.True(Interface.Connected);
+            Assert.Contains(File.ReadAllLines(log), l => l.Split(' ')[0] == "9901001"); // the process registered
+        }
+
+        [Fact]
+        public void AScreensRequestOpensTheScreenItNames()
+        {
+            shell.Show();
+            using (TouchForm asking = new TouchForm())
+                asking.EventNewWindowFire(FormClassEnum.Editor, "", -1, -1, asking, true);
+
+            Control found = null;
+            Assert.True(shell.GetSearchWindow(FormClassEnum.Editor, "", -1, -1, 0, ref found));
+            Assert.IsType<EditorWnd>(found);
+            Assert.Contains(found, shell.Controls.Cast<Control>());
+
+            // asked again, the open screen is reused
+            Assert.Same(found, shell.OpenScreen(FormClassEnum.Editor, "", -1, -1, true));
+            Assert.Single(shell.Controls.OfType<EditorWnd>());
+        }
+
+        static void PackEntry(Stream zip, string name, byte[] content)
+        {
+            zip.Write(BitConverter.GetBytes(name.Length), 0, 4);
+            foreach (char c in name)
+                zip.Write(BitConverter.GetBytes(c), 0, 2);
+            zip.Write(BitConverter.GetBytes(content.Length), 0, 4);
+            zip.Write(content, 0, content.Length);
+        }
+
+        [Fact]
+        public void CreateZipFileUnpacksAPackButNothingOutsideItsFolder()
+        {
+            string pack = Path.Combine(tmp, "backup.pack");
+            using (FileStream file = File.Create(pack))
+            using (GZipStream zip = new GZipStream(file, CompressionMode.Compress))
+            {
+                PackEntry(zip, "PROG.nc", Encoding.ASCII.GetBytes("N10 G0 X0\r\n"));
+                PackEntry(zip, "sub/TOOLS.txt", Encoding.ASCII.GetBytes("T1 D10\r\n"));
+                PackEntry(zip, "../outside.txt", Encoding.ASCII.GetBytes("no"));
+            }
+            string dir = Path.Combine(tmp, "out");
+
+            Assert.True(shell.Unpack(dir, pack));
+
+            Assert.Equal("N10 G0 X0\r\n", File.ReadAllText(Path.Combine(dir, "PROG.nc")));
+            Assert.Equal("T1 D10\r\n", File.ReadAllText(Path.Combine(dir, "sub", "TOOLS.txt")));
+            Assert.False(File.Exists(Path.Combine(tmp, "outside.txt")));
+        }
+
+        [Fact]
+        public void SendMailRefusesAnEmptyRecipient()
+        {
+            string errortext = "";
+            Assert.False(shell.Send("panel@example.com", "", null, "s", "b", SmtpHost, 25, ref errortext));
+            Assert.Equal(CommonText.TextIncorrectData + ": Send to", errortext);
+        }
+
+        [Fact]
+        public void SendMailDeliversTheMailAndItsFile()
+        {
+            TcpListener server = new TcpListener(IPAddress.Parse(SmtpHost), 0);
+            server.Start();
+            string received = null;
+            Thread serve = new Thread(() => received = ServeOneMail(server));
+            serve.Start();
+            string attachment = Path.Combine(tmp, "report.txt");
+            File.WriteAllText(attachment, "cycle time 12 s");
+
+            string errortext = "";
+            bool sent = shell.Send("panel@example.com", "service@example.com", attachment, "Panel report", "see file",
+                SmtpHost, ((IPEndPoint)server.LocalEndpoint).Port, ref errortext);
+            serve.Join(10000);
+            server.Stop();
+
+            Assert.True(sent, errortext);
+            Assert.Contains("RCPT TO:<service@example.com>", received);
+            Assert.Contains("Subject: Panel report", received);
+            Assert.Contains("report.txt", received);
+        }
+
+        /// <summary>A minimal SMTP server: takes one mail and returns the whole dialogue from the client.</summary>
+        static string ServeOneMail(TcpListener server)
+        {
+            StringBuilder got = new StringBuilder();
+            using (TcpClient client = server.AcceptTcpClient())
+            using (NetworkStream net = client.GetStream())
+            using (StreamReader reader = new StreamReader(net, Encoding.ASCII))
+            using (StreamWriter writer = new StreamWriter(net, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
+            {
+                writer.WriteLine("220 localhost");
+                bool data = false;
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    got.AppendLine(line);
+                    if (data)
+                    {
+                        if (line == ".")
+                        {
+                            data = false;
+                            writer.WriteLine("250 OK");
+                        }
+                        continue;
+                    }
+                    string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpperInvariant() : line;
+                    if (cmd == "DATA")
+                    {
+                        data = true;
+                        writer.WriteLine("354 go on");
+                    }
+                    else if (cmd == "QUIT")
+                    {
+                        writer.WriteLine("221 bye");
+                        break;
+                    }
+                    else
+                        writer.WriteLine("250 OK");
+                }
+            }
+            return got.ToString();
+        }
+    }
+}
