@@ -20,8 +20,18 @@ namespace Panel.Tests.GalveNiaTests
     /// runs inside their modal loops.
     /// </summary>
     [Collection("GalveNia")]
-    public class PermissionGateTests
+    public class PermissionGateTests : IDisposable
     {
+        readonly CUser.usersProp userBefore = CUser.CurrentUser;
+        readonly bool permisBefore = CUser.CurrentPermis;
+
+        /// <summary>The session state is global: give it back as it was, for the tests that follow.</summary>
+        public void Dispose()
+        {
+            CUser.CurrentUser = userBefore;
+            CUser.CurrentPermis = permisBefore;
+        }
+
         /// <summary>Texts of the message boxes that opened, in order.</summary>
         readonly List<string> boxes = new List<string>();
 
