@@ -12,7 +12,10 @@ using System.Windows.Forms;
 
 using TelmeDor;
 using MiriRel;
+using CalvoLio;
 using CalraDor;
+using SoldeRen;
+using SyroNex;
 
 namespace TaldaNor
 {
@@ -68,9 +71,35 @@ namespace TaldaNor
             {
                 case FormClassEnum.Editor:
                     return new EditorWnd();                 // 012_CalraDor
+                case FormClassEnum.FTTimers:
+                    return new FTTimer();                   // 004_SoldeRen
+                case FormClassEnum.FCount:
+                    return new FCount(0, 0, formClass, "", ParamClass);                 // 004_SoldeRen
+                case FormClassEnum.FormVarPla:
+                    return new FVar33(Variables, 0, 0, formClass, "");                  // 018_SyroNex
+                case FormClassEnum.NCTFormClass16:
+                    return new FVar100(Variables, 0, 0, formClass, "");                 // 018_SyroNex
+                case FormClassEnum.R500:
+                    return new FVar500(Variables, 0, 0, formClass, "");                 // 018_SyroNex
+                case FormClassEnum.VarArbitrary:
+                    return new FVarAll(Variables, 0, 0, formClass, "");                 // 018_SyroNex
                 default:
                     return null;
             }
+        }
+
+        private ParamClass paramClass;
+        /// <summary>The parameter model that the counters and the axis scale screens write through (006_CalvoLio).</summary>
+        private ParamClass ParamClass
+        {
+            get { return paramClass ?? (paramClass = new ParamClass()); }
+        }
+
+        private CVariable variables;
+        /// <summary>The macro-variable service that the variable pages share (018_SyroNex).</summary>
+        private CVariable Variables
+        {
+            get { return variables ?? (variables = new CVariable(this)); }
         }
 
         /// <summary>The soft keys: each opens a part's main screen.</summary>
@@ -80,6 +109,9 @@ namespace TaldaNor
             AddSoftKey("Files", delegate { OpenScreen<FileManagerForm>(); });                           // 012_CalraDor
             AddSoftKey("Settings", delegate { OpenScreen<StyleForm>(); });                              // 012_CalraDor
             AddSoftKey("Log", delegate { OpenScreen<FLog>(); });                                        // 020_MiriRel
+            AddSoftKey("Timers", delegate { OpenScreen(FormClassEnum.FTTimers, "", -1, -1, true); });  // 004_SoldeRen
+            AddSoftKey("Axis scale", delegate { OpenScreen(delegate { return new FMulDiv(ParamClass); }); }); // 004_SoldeRen
+            AddSoftKey("Variables", delegate { OpenScreen(FormClassEnum.NCTFormClass16, "", -1, -1, true); }); // 018_SyroNex
             SetMenu();
         }
         #endregion
@@ -124,9 +156,14 @@ namespace TaldaNor
         /// <summary>A part's main screen that no FormClassEnum names: the open one, else a new one.</summary>
         private void OpenScreen<T>() where T : Control, new()
         {
+            OpenScreen<T>(delegate { return new T(); });
+        }
+
+        private void OpenScreen<T>(Func<T> create) where T : Control
+        {
             Control screen = screens.Find(delegate (Control s) { return s is T && !s.IsDisposed; });
             if (screen == null)
-                screen = new T();
+                screen = create();
             AddScreen(screen);
             ShowScreen(screen);
         }
@@ -315,6 +352,8 @@ namespace TaldaNor
                 TouchForm.EventNewWindow -= new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
                 foreach (Control screen in screens.ToArray())
                     screen.Dispose();
+                if (paramClass != null)
+                    paramClass.Dispose();
             }
             base.Dispose(disposing);
         }
