@@ -161,6 +161,8 @@ namespace GalveNia
 		public enum tPermissions { Writing = 2 }
 		public enum Permission { ToolOffsetEditDelete = 2 }
 		public enum AccessType { WRITE = 2 }
+		/// <summary>Editing the EtherCAT machine settings needs the OEM level 1.</summary>
+		public enum iUt { EditOemLevelMachineParameter = 1 }
 		/// <summary>
 		/// GetPermissions for a level given as one of the enums above or an unsigned number.
 		/// </summary>

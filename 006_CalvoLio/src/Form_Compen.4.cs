@@ -149,7 +149,7 @@ namespace CalvoLio
 
                     bool fileExists = new FileInfo(dirFileName).Exists;                    // file exist?
 
-                    if (fileExists && AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.Access.DIR])
+                    if (fileExists && AlnoTo.Common.State.NCAccessProtect[(int)eAccessPlc.Dir])
                     {
                         Msg.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR); //AccessPlc00_DIR
                         return;
@@ -552,7 +552,7 @@ namespace CalvoLio
                             string dirFileName = Config.PathProgramPrimaryName + "MEAS\\" + "OFFAXIS_" + comboBox_MeasPrg_Linear.Text + "_" + comboBox_MeasPrg_Rotary.Text + ".VELRETOR";
                             bool fileExists = new FileInfo(dirFileName).Exists;                    // file exist?
 
-                            if (fileExists && AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.Access.DIR])
+                            if (fileExists && AlnoTo.Common.State.NCAccessProtect[(int)eAccessPlc.Dir])
                             {
                                 Msg.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                                 return;

@@ -51,10 +51,10 @@ namespace CynoNex
                 if (chInd > -1)
                 { // Axis must be valid
                     LocChInd = AxInd;
-                    glaxi = Channel.Positions.CalGlobalAxisIndex(LocChInd, chInd);
+                    glaxi = AlnoTo.Channel.Positions.CalGlobalAxisIndex(LocChInd, chInd);
                 }
 
-                int gloOrInd = Channel.Positions.CalGlobalAxisOriginIndex(LocChInd, chInd);
+                int gloOrInd = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(LocChInd, chInd);
                 string strOrgName = "xx";
                 if (gloOrInd > -1)
                 {
@@ -93,7 +93,7 @@ namespace CynoNex
                     {
                         double macrVarValue = 0;
                         byte macrVarSetByte = 0;
-                        if (Direct.Channel.MacroVariables.GetMacroGlobalVar(macrVarNum,
+                        if (AlnoTo.Direct.Channel.MacroVariables.GetMacroGlobalVar(macrVarNum,
                                                 chInd, ref macrVarValue, ref macrVarSetByte) == 1)
                         {
                             CMath.IntBits bits;
@@ -112,7 +112,7 @@ namespace CynoNex
                     {
                         double macrVarValue = 0;
                         byte macrVarSetByte = 0;
-                        if (Direct.Channel.MacroVariables.GetMacroGlobalVar(macrVarNum, chInd, ref macrVarValue, ref macrVarSetByte) == 1)
+                        if (AlnoTo.Direct.Channel.MacroVariables.GetMacroGlobalVar(macrVarNum, chInd, ref macrVarValue, ref macrVarSetByte) == 1)
                         {
                             CMath.IntBits bits;
                             bits.IntNumber = macrVarSetByte;
@@ -189,7 +189,7 @@ namespace CynoNex
                 double EFFfactDef = 1;
                 double dZPosCommon = 0;
 
-                if ((glaxi > -1) && Measure.Axes.AxData[glaxi].Diam)
+                if ((glaxi > -1) && AlnoTo.Measure.Axes.AxData[glaxi].Diam)
                 {
                     EFFfactor = 2;
                 }
@@ -228,15 +228,15 @@ namespace CynoNex
 
                 if (Axi1Base > -1)
                 {
-                    Ax1BaseLoc = Channel.Positions.CalLocalAxisIndexFromGlobal(Axi1Base, chInd);
+                    Ax1BaseLoc = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(Axi1Base, chInd);
                 }
                 if (Axi2Base > -1)
                 {
-                    Ax2BaseLoc = Channel.Positions.CalLocalAxisIndexFromGlobal(Axi2Base, chInd);
+                    Ax2BaseLoc = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(Axi2Base, chInd);
                 }
                 if (Axi3Base > -1)
                 {
-                    Ax3BaseLoc = Channel.Positions.CalLocalAxisIndexFromGlobal(Axi3Base, chInd);
+                    Ax3BaseLoc = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(Axi3Base, chInd);
                 }
                 int Axis1Rot = Params.Channel[chInd].AxRot1;
                 int Axis2Rot = Params.Channel[chInd].AxRot2;
@@ -309,7 +309,7 @@ namespace CynoNex
                         /* for the user, '/angle / '*/
                         strOneLineArgs += " /" + angle.ToString().Replace(",", ".") + "°/";
                     }
-                    SecglaxiGlob = Channel.Positions.CalGlobalAxisOriginIndex(Secglaxi, chInd);
+                    SecglaxiGlob = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(Secglaxi, chInd);
                 }
                 string secAxOr = "xx";
                 if (SecglaxiGlob > -1)
@@ -317,7 +317,7 @@ namespace CynoNex
                     secAxOr = Params.Axis[SecglaxiGlob].DispName1;
                 }
 
-                if ((AxAnCor > -1) && Measure.Axes.AxData[AxAnCor].Diam)
+                if ((AxAnCor > -1) && AlnoTo.Measure.Axes.AxData[AxAnCor].Diam)
                 {
                     EFFfactDef = 2;
                 }
@@ -343,22 +343,22 @@ namespace CynoNex
                 /* Value in mm or inch ? */
                 if ((glaxi > -1) && (offCurr != 0))
                 {
-                    if (Measure.Axes.AxData[glaxi].Rotary)
+                    if (AlnoTo.Measure.Axes.AxData[glaxi].Rotary)
                     {
                         strYUnit = "°";
                     }
                     else
                     {
-                        offCurr = Channel.Positions.InchDetCalculatorIn(offCurr * EFFfactor, chInd,
-                                                    !Measure.Axes.AxData[glaxi].Rotary);
-                        if ((Channel.ModalInfo.Ggroup[chInd, 6] == 20)
-                                    || (Channel.ModalInfo.Ggroup[chInd, 6] == 70))
+                        offCurr = AlnoTo.Channel.Positions.InchDetCalculatorIn(offCurr * EFFfactor, chInd,
+                                                    !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
+                        if ((AlnoTo.Channel.ModalInfo.Ggroup[chInd, 6] == 20)
+                                    || (AlnoTo.Channel.ModalInfo.Ggroup[chInd, 6] == 70))
                         { /* G20 / G70: inch */
-                            strYUnit = CommonText.TextUnitInch;
+                            strYUnit = TelmeDor.CommonText.TextUnitInch;
                         }
                         else
                         {
-                            strYUnit = CommonText.TextUnitMm;
+                            strYUnit = TelmeDor.CommonText.TextUnitMm;
                         }
                     }
                     strPrintOffPos1 = offCurr.ToString("F" + nkomma).Replace(",", ".");
@@ -377,22 +377,22 @@ namespace CynoNex
 
                 if ((AxAnCor > -1) && (offCurr != 0))
                 {
-                    if (Measure.Axes.AxData[AxAnCor].Rotary)
+                    if (AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary)
                     {
                         strYUnit = "°";
                     }
                     else
                     {
-                        offCurr = Channel.Positions.InchDetCalculatorIn(offCurr * EFFfactDef, chInd,
-                                                    !Measure.Axes.AxData[AxAnCor].Rotary);
-                        if ((Channel.ModalInfo.Ggroup[chInd, 6] == 20)
-                                    || (Channel.ModalInfo.Ggroup[chInd, 6] == 70))
+                        offCurr = AlnoTo.Channel.Positions.InchDetCalculatorIn(offCurr * EFFfactDef, chInd,
+                                                    !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
+                        if ((AlnoTo.Channel.ModalInfo.Ggroup[chInd, 6] == 20)
+                                    || (AlnoTo.Channel.ModalInfo.Ggroup[chInd, 6] == 70))
                         { /* G20 / G70: inch */
-                            strYUnit = CommonText.TextUnitInch;
+                            strYUnit = TelmeDor.CommonText.TextUnitInch;
                         }
                         else
                         {
-                            strYUnit = CommonText.TextUnitMm;
+                            strYUnit = TelmeDor.CommonText.TextUnitMm;
                         }
                     }
                     strPrintOffPos2 = offCurr.ToString("F" + nkomma).Replace(",", ".");
@@ -413,7 +413,7 @@ namespace CynoNex
                 string strQ114 = "";
                 try
                 {
-                    if ((glaxi   > -1) && (Measure.Axes.AxData[glaxi].Status == PhysAxStates.LOOP_OPEN))
+                    if ((glaxi   > -1) && (AlnoTo.Measure.Axes.AxData[glaxi].Status == PhysAxStates.AxLoopOpen))
                     {
                         strQ114 = "(LOOP OPEN)";
                     }
@@ -425,8 +425,8 @@ namespace CynoNex
                 double CommonValue = 0;
                 if (bWithCommon && (glaxi > -1))
                 {
-                    CommonValue = Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, glaxi],
-                                                    chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                    CommonValue = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, glaxi],
+                                                    chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                 }
 
                 // Manual user offset:
@@ -463,15 +463,15 @@ namespace CynoNex
                         double fri2Ist = 0;      // actual position of second friction wheel
                         double be2KompOfs = 0;   //second back wheel (base) angle value
                         double be2Ist = 0;       // actual position of second back wheel (base)
-                        if (Axis1Rot >= 0 && Axis1Rot < Direct.Config.NumberOfAxes)
+                        if (Axis1Rot >= 0 && Axis1Rot < AlnoTo.Direct.Config.NumberOfAxes)
                         {
-                            axMFri = Channel.Positions.CalLocalAxisIndexFromGlobal(Axis1Rot, chInd);
+                            axMFri = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(Axis1Rot, chInd);
                             if (axMFri > -1)
                             {
-                                fri1Ist = Channel.Positions.AxPosAllData[Axis1Rot].Machine_ActPos;
+                                fri1Ist = AlnoTo.Channel.Positions.AxPosAllData[Axis1Rot].Machine_ActPos;
                                 fri1KompOfs = CalcAbsValue(chInd, Axis1Rot, workInd, fType, (toolOffsNr + 1) * NoSign
                                                                           , (toolOffsNrWear + 1) * NoSign, bWithActToolLength, RefAxis);
-                                int frglaxi = Channel.Positions.CalGlobalAxisOriginIndex(axMFri, chInd);
+                                int frglaxi = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(axMFri, chInd);
                                 friBez = "xx";
                                 if (frglaxi > -1)
                                 {
@@ -493,15 +493,15 @@ namespace CynoNex
                             }
                         }
 
-                        if (Axis2Rot >= 0 && Axis2Rot < Direct.Config.NumberOfAxes)
+                        if (Axis2Rot >= 0 && Axis2Rot < AlnoTo.Direct.Config.NumberOfAxes)
                         {
-                            axBfri = Channel.Positions.CalLocalAxisIndexFromGlobal(Axis2Rot, chInd);
+                            axBfri = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(Axis2Rot, chInd);
                             if (axBfri > -1)
                             {
-                                be1Ist = Channel.Positions.AxPosAllData[Axis2Rot].Machine_ActPos;
+                                be1Ist = AlnoTo.Channel.Positions.AxPosAllData[Axis2Rot].Machine_ActPos;
                                 be1KompOfs = CalcAbsValue(chInd, Axis2Rot, workInd, fType, (toolOffsNr + 1) * NoSign
                                                                          , (toolOffsNrWear + 1) * NoSign, bWithActToolLength, RefAxis);
-                                int bfglaxi = Channel.Positions.CalGlobalAxisOriginIndex(axBfri, chInd);
+                                int bfglaxi = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(axBfri, chInd);
                                 bfriBez = "xx";
                                 if (bfglaxi > -1)
                                 {
@@ -549,7 +549,7 @@ namespace CynoNex
                             double dblParamView = 0;
 
                             /* Work.offset includes Dynam.Machine Work offsets*/
-                            if (GetInt64(3200u, (uint)chInd, ePrmSrc.CH_AK, ref u64TechStdV, ref prmFoundResult) >= 0)
+                            if (GetInt64(3200u, (uint)chInd, ePrmSrc.Machine, ref u64TechStdV, ref prmFoundResult) >= 0)
                             {
                                 if (u64TechStdV == 1)
                                 {
@@ -565,9 +565,9 @@ namespace CynoNex
                                 }
                             }
 
-                            GetInt64(3201u, (uint)chInd, ePrmSrc.CH_AK, ref u64TechStdV, ref prmFoundResult);
+                            GetInt64(3201u, (uint)chInd, ePrmSrc.Machine, ref u64TechStdV, ref prmFoundResult);
 
-                            if (GetInt64(3205u, (uint)chInd, ePrmSrc.CH_AK, ref u64TechStdV, ref prmFoundResult) >= 0)
+                            if (GetInt64(3205u, (uint)chInd, ePrmSrc.Machine, ref u64TechStdV, ref prmFoundResult) >= 0)
                             {
                                 friKompIndexAct = (int)u64TechStdV;
                             }
@@ -581,7 +581,7 @@ namespace CynoNex
                                 Axis1Rot = -1;
                             }
 
-                            if (GetInt64(3209u, (uint)chInd, ePrmSrc.CH_AK, ref u64TechStdV, ref prmFoundResult) >= 0)
+                            if (GetInt64(3209u, (uint)chInd, ePrmSrc.Machine, ref u64TechStdV, ref prmFoundResult) >= 0)
                             {
                                 beKompIndexAct = (int)u64TechStdV;
                             }
@@ -590,7 +590,7 @@ namespace CynoNex
                                 beKompIndexAct = 0;
                             }
 
-                            if (GetDouble(3206u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3206u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 friKompAngleAct = (dblParamView / 180) * PIvalue;
                             }
@@ -599,11 +599,11 @@ namespace CynoNex
                                 friKompAngleAct = 0;
                             }
 
-                            if (GetDouble(3207u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3207u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 double AngRad = (dblParamView / 180);
                             }
-                            if (GetDouble(3210u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3210u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 beKompAngleAct = (dblParamView / 180) * PIvalue;
                             }
@@ -611,16 +611,16 @@ namespace CynoNex
                             {
                                 beKompAngleAct = 0;
                             }
-                            if (GetDouble(3211u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3211u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 double AngRad = (dblParamView / 180);
                             }
-                            if (GetInt64(3212u, (uint)chInd, ePrmSrc.CH_AK, ref u64TechStdV, ref prmFoundResult) >= 0)
+                            if (GetInt64(3212u, (uint)chInd, ePrmSrc.Machine, ref u64TechStdV, ref prmFoundResult) >= 0)
                             {
                                 KompEditableAc = ((u64TechStdV & 0x4) != 0);
                                 driEditAct = ((u64TechStdV & 0x8) != 0);
                             }
-                            if (GetDouble(3213u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3213u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 KompX = dblParamView;
                             }
@@ -629,7 +629,7 @@ namespace CynoNex
                                 KompX = 0;
                             }
 
-                            if (GetDouble(3214u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3214u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 KompY = dblParamView;
                             }
@@ -638,7 +638,7 @@ namespace CynoNex
                                 KompY = 0;
                             }
 
-                            if (GetDouble(3215u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3215u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 KompZ = dblParamView;
                             }
@@ -647,7 +647,7 @@ namespace CynoNex
                                 KompZ = 0;
                             }
 
-                            if (GetDouble(3216u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3216u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 PartMacZO_X = dblParamView;
                             }
@@ -656,7 +656,7 @@ namespace CynoNex
                                 PartMacZO_X = 0;
                             }
 
-                            if (GetDouble(3217u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3217u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 PartMacZO_Y = dblParamView;
                             }
@@ -665,7 +665,7 @@ namespace CynoNex
                                 PartMacZO_Y = 0;
                             }
 
-                            if (GetDouble(3218u, (uint)chInd, ePrmSrc.CH_AK, ref dblParamView) >= 0)
+                            if (GetDouble(3218u, (uint)chInd, ePrmSrc.Machine, ref dblParamView) >= 0)
                             {
                                 PartMacZO_Z = dblParamView;
                             }
@@ -682,12 +682,12 @@ namespace CynoNex
 
                             if (Axis1Rot >= 0)
                             {
-                                if (Axis1Rot >= Direct.Config.NumberOfAxes)
+                                if (Axis1Rot >= AlnoTo.Direct.Config.NumberOfAxes)
                                 {
                                     messText = COffset_Language.Novalidaxis + "\r\n1st. Rot = A" + (Axis1Rot + 1) + "_ax";
                                     return bCalcValid;
                                 }
-                                else if (!Measure.Axes.AxData[Axis1Rot].RefOk)
+                                else if (!AlnoTo.Measure.Axes.AxData[Axis1Rot].RefOk)
                                 {
                                     messText = COffset_Language.NoRef + "\r\n'" + friBez + "' " + COffset_Language.Axis + " (A" + (Axis1Rot + 1) + "-axis)";
                                     return bCalcValid;
@@ -705,12 +705,12 @@ namespace CynoNex
 
                             if (Axis2Rot >= 0)
                             {
-                                if (Axis2Rot >= Direct.Config.NumberOfAxes)
+                                if (Axis2Rot >= AlnoTo.Direct.Config.NumberOfAxes)
                                 {
                                     messText = COffset_Language.Novalidaxis + "\r\n2nd. Rot = A" + (Axis2Rot + 1) + "_ax";
                                     return bCalcValid;
                                 }
-                                else if (!Measure.Axes.AxData[Axis2Rot].RefOk)
+                                else if (!AlnoTo.Measure.Axes.AxData[Axis2Rot].RefOk)
                                 {
                                     messText = COffset_Language.NoRef + "\r\n'" + bfriBez + "' " + COffset_Language.Axis + " (A" + (Axis2Rot + 1) + "-axis)";
                                     return bCalcValid;
@@ -722,7 +722,7 @@ namespace CynoNex
                             }
 
 
-                            if ((Axis1Rot >= 0) && (Axis1Rot < Direct.Config.NumberOfAxes))
+                            if ((Axis1Rot >= 0) && (Axis1Rot < AlnoTo.Direct.Config.NumberOfAxes))
                             {
                                 PartBaseZO_X = COffsetInterface.WorkOffset.Offset[workInd, Axis1Rot];
                                 PartBaseZO_X = PartBaseZO_X + COffsetInterface.WorkOffset.Offset[-1, Axis1Rot];
@@ -732,7 +732,7 @@ namespace CynoNex
                                 PartBaseZO_X = 0;
                             }
 
-                            if ((Axis2Rot >= 0) && (Axis2Rot < Direct.Config.NumberOfAxes))
+                            if ((Axis2Rot >= 0) && (Axis2Rot < AlnoTo.Direct.Config.NumberOfAxes))
                             {
                                 PartBaseZO_Y = COffsetInterface.WorkOffset.Offset[workInd, Axis2Rot];
                                 PartBaseZO_Y = PartBaseZO_Y + COffsetInterface.WorkOffset.Offset[-1, Axis2Rot];
@@ -750,12 +750,12 @@ namespace CynoNex
                         {
                             if (Axis1Rot >= 0)
                             {
-                                if (Axis1Rot >= Direct.Config.NumberOfAxes)
+                                if (Axis1Rot >= AlnoTo.Direct.Config.NumberOfAxes)
                                 {
                                     messText = COffset_Language.Novalidaxis + "\r\n1st. Rot = A" + (Axis1Rot + 1) + "_ax";
                                     return bCalcValid;
                                 }
-                                else if (!Measure.Axes.AxData[Axis1Rot].RefOk)
+                                else if (!AlnoTo.Measure.Axes.AxData[Axis1Rot].RefOk)
                                 {
                                     messText = COffset_Language.NoRef + "\r\n'" + friBez + "' " + COffset_Language.Axis + " (A" + (Axis1Rot + 1) + "-axis)";
                                     return bCalcValid;
@@ -778,12 +778,12 @@ namespace CynoNex
 
                             if (Axis2Rot >= 0)
                             {
-                                if (Axis2Rot >= Direct.Config.NumberOfAxes)
+                                if (Axis2Rot >= AlnoTo.Direct.Config.NumberOfAxes)
                                 {
                                     messText = COffset_Language.Novalidaxis + "\r\n2nd. Rot = A" + (Axis2Rot + 1) + "_ax";
                                     return bCalcValid;
                                 }
-                                else if (!Measure.Axes.AxData[Axis2Rot].RefOk)
+                                else if (!AlnoTo.Measure.Axes.AxData[Axis2Rot].RefOk)
                                 {
                                     messText = COffset_Language.NoRef + "\r\n'" + bfriBez + "' " + COffset_Language.Axis + " (A" + (Axis2Rot + 1) + "-axis)";
                                     return bCalcValid;
@@ -796,7 +796,7 @@ namespace CynoNex
 
                             CMatrixVector comTest1 = new CMatrixVector(KompX, KompY, KompZ);
 
-                            if ((Axis2Rot >= 0) && (Axis2Rot < Direct.Config.NumberOfAxes))
+                            if ((Axis2Rot >= 0) && (Axis2Rot < AlnoTo.Direct.Config.NumberOfAxes))
                             {
                                 PartBaseZO_Y = COffsetInterface.WorkOffset.Offset[workInd, Axis2Rot];
                                 PartBaseZO_Y = PartBaseZO_Y + COffsetInterface.WorkOffset.Offset[-1, Axis2Rot];
@@ -848,19 +848,19 @@ namespace CynoNex
 
                 bool bFixedTNo = false;
                 bool bFixedTNoW = false;
-                if ((fType == Params.FormTypeEnum.TURNING)
-                        && (GetInt64(1414u, (uint)chInd, ePrmSrc.CH_AK, ref u64TechStdV, ref prmFoundResult) >= 0))
+                if ((fType == Params.FormTypeEnum.Lathe)
+                        && (GetInt64(1414u, (uint)chInd, ePrmSrc.Machine, ref u64TechStdV, ref prmFoundResult) >= 0))
                 {
                     bFixedTNo = ((u64TechStdV & 0x80) != 0);
                 }
-                if ((fType == Params.FormTypeEnum.MILLING)
-                        && (GetInt64(1416u, (uint)chInd, ePrmSrc.CH_AK, ref u64TechStdV, ref prmFoundResult) >= 0))
+                if ((fType == Params.FormTypeEnum.Mill)
+                        && (GetInt64(1416u, (uint)chInd, ePrmSrc.Machine, ref u64TechStdV, ref prmFoundResult) >= 0))
                 {
                     bFixedTNoW = ((u64TechStdV & 0x08) != 0);
                 }
 
 
-                if (fType == Params.FormTypeEnum.MILLING)
+                if (fType == Params.FormTypeEnum.Mill)
                 {
                     if (glaxi == -1)
                     {
@@ -882,15 +882,15 @@ namespace CynoNex
 
                         if (TelmeDor.Config.NewSaveToFram)
                         { /* tools are new and Channel based... */
-                            dZPosCommon = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetMill.LGeom[chInd, toolOffsNr] +
+                            dZPosCommon = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetMill.LGeom[chInd, toolOffsNr] +
                                                             COffsetInterface.ToolOffsetMill.LWear[chInd, toolOffsNr],
-                                                            chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                                                            chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                         }
                         else
                         { /* using tool offset */
-                            dZPosCommon = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetMill.LGeom[-1, toolIndGlGeom] +
+                            dZPosCommon = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetMill.LGeom[-1, toolIndGlGeom] +
                                                             COffsetInterface.ToolOffsetMill.LWear[-1, toolIndGlGeom],
-                                                            chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                                                            chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                         }
 
                         if (bAbsToolNo)
@@ -903,21 +903,21 @@ namespace CynoNex
                     {
                         if (glaxi > -1)
                         {
-                            dZPosCommon = Channel.Positions.AxPosAllData[glaxi].DynLengthCorr / EFFfactor;
+                            dZPosCommon = AlnoTo.Channel.Positions.AxPosAllData[glaxi].DynLengthCorr / EFFfactor;
                         }
                         else
                         {
                             dZPosCommon = 0;
                         }
                         int actTool = 0;
-                        actTool = Channel.Positions.AxPosAllData[glaxi].LengthCellNr;
+                        actTool = AlnoTo.Channel.Positions.AxPosAllData[glaxi].LengthCellNr;
                         usrToolNAkt = "(N" + actTool + " akt.) ";
                     }
 
                     CalcOffVal = (usrVarPos / EFFfactor) + dZPosCommon;
 
                     /* Calc. abs. pos. without MCS WOffset in Machinecoordinate system */
-                    double absPosMCS = Channel.Positions.AxPosAllData[glaxi].Machine_ActPos;
+                    double absPosMCS = AlnoTo.Channel.Positions.AxPosAllData[glaxi].Machine_ActPos;
 
                     if ((Secglaxi > -1) && (AxAnCor > -1))
                     {
@@ -928,7 +928,7 @@ namespace CynoNex
                         string strQ114C = "";
                         try
                         {
-                            if (Measure.Axes.AxData[AxAnCor].Status == PhysAxStates.LOOP_OPEN)
+                            if (AlnoTo.Measure.Axes.AxData[AxAnCor].Status == PhysAxStates.AxLoopOpen)
                             {
                                 strQ114C = "(LOOP OPEN)";
                             }
@@ -936,8 +936,8 @@ namespace CynoNex
                         catch { }
                         if (bWithCommon && (AxAnCor > -1))
                         {
-                            geoCalC = Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, AxAnCor],
-                                                          chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                            geoCalC = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, AxAnCor],
+                                                          chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                         }
 
 
@@ -965,22 +965,22 @@ namespace CynoNex
                         double dCOParVal = CalcAbsValue(chInd, AxAnCor, workInd, fType, (toolOffsNr + 1) * NoSign
                                                                             , (toolOffsNrWear + 1) * NoSign, bWithActToolLength, RefAxis);
 
-                        double absPosMCSC = Channel.Positions.AxPosAllData[AxAnCor].Machine_ActPos;
+                        double absPosMCSC = AlnoTo.Channel.Positions.AxPosAllData[AxAnCor].Machine_ActPos;
 
                         double douProgrDelT = 0;
                         if ((Secglaxi == RefAxis) && (toolIndGlGeom > -1))
                         {
                             if (TelmeDor.Config.NewSaveToFram)
                             {
-                                douProgrDelT = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetMill.LGeom[chInd, toolOffsNr] +
+                                douProgrDelT = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetMill.LGeom[chInd, toolOffsNr] +
                                                                    COffsetInterface.ToolOffsetMill.LWear[chInd, toolOffsNr],
-                                                                   chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                                                                   chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                             }
                             else
                             {
-                                douProgrDelT = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetMill.LGeom[-1, toolIndGlGeom] +
+                                douProgrDelT = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetMill.LGeom[-1, toolIndGlGeom] +
                                                                    COffsetInterface.ToolOffsetMill.LWear[-1, toolIndGlGeom],
-                                                                   chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                                                                   chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                             }
                             if (bAbsToolNo)
                             {
@@ -991,7 +991,7 @@ namespace CynoNex
                         {
                             if (AxAnCor > -1)
                             {
-                                douProgrDelT = Channel.Positions.AxPosAllData[AxAnCor].DynLengthCorr / EFFfactDef;
+                                douProgrDelT = AlnoTo.Channel.Positions.AxPosAllData[AxAnCor].DynLengthCorr / EFFfactDef;
                             }
                             else
                             {
@@ -1037,8 +1037,8 @@ namespace CynoNex
                         {
                             singleFirstWoffsChange.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workInd, AxAnCor];
                         }
-                        dCalcSecOffs = Channel.Positions.InchDetCalculatorOut(((absPosMCSC - calcedOffDynWorkC) / EFFfactDef) - geoCalC - geoCalOffset,
-                                                                              chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                        dCalcSecOffs = AlnoTo.Channel.Positions.InchDetCalculatorOut(((absPosMCSC - calcedOffDynWorkC) / EFFfactDef) - geoCalC - geoCalOffset,
+                                                                              chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
 
                         if (BWoffsUndoList)
                         {
@@ -1073,8 +1073,8 @@ namespace CynoNex
                         singleFirstWoffsChange.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workInd, glaxi];
                     }
 
-                    dCalcOffs = Channel.Positions.InchDetCalculatorOut((absPosMCS - calcedOffDynWork) / EFFfactor - CommonValue - CalcOffVal,
-                                                                      chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                    dCalcOffs = AlnoTo.Channel.Positions.InchDetCalculatorOut((absPosMCS - calcedOffDynWork) / EFFfactor - CommonValue - CalcOffVal,
+                                                                      chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                     if (BWoffsUndoList)
                     {
                         COffsetInterface.WorkOffset.Offset[workInd, glaxi] = dCalcOffs;
@@ -1105,7 +1105,7 @@ namespace CynoNex
                         {
                             CMessages.SetMsgFromCSharp(0, 9, 128, NumTextID, 1 + chInd, 0, 0, strTextCmdIn);
                         }
-                        Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(chInd, true, false);
+                        AlnoTo.Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(chInd, true, false);
                     }
 
                     bCalcValid = true;
@@ -1114,7 +1114,7 @@ namespace CynoNex
                 /*-------------------------------------------*/
                 /* ------- Turning --------------------------*/
                 /*-------------------------------------------*/
-                if (fType == Params.FormTypeEnum.TURNING)
+                if (fType == Params.FormTypeEnum.Lathe)
                 {
                     int turnAxis = GetCorrectionAxis(glaxi);
                     if (turnAxis > 2)
@@ -1128,8 +1128,8 @@ namespace CynoNex
                     if (glaxi > -1)
                     {
                         /* to display value in mm / inch */
-                        SecondCorrectU = Channel.Positions.InchDetCalculatorIn(SecondCorrectU, chInd,
-                                                                    !Measure.Axes.AxData[glaxi].Rotary);
+                        SecondCorrectU = AlnoTo.Channel.Positions.InchDetCalculatorIn(SecondCorrectU, chInd,
+                                                                    !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                     }
 
                     if (workInd < 0)
@@ -1143,7 +1143,7 @@ namespace CynoNex
                     }
 
                     /* Calc. abs. pos. without MCS WOffset in Machinecoordinate system */
-                    double absPosMCS = Channel.Positions.AxPosAllData[glaxi].Machine_ActPos;
+                    double absPosMCS = AlnoTo.Channel.Positions.AxPosAllData[glaxi].Machine_ActPos;
 
                     if (BWoffsUndoList)
                     {
@@ -1162,13 +1162,13 @@ namespace CynoNex
                             turnCurrToolN = "(N" + (toolOffsNr + 1) + ") ";
                             if (TelmeDor.Config.NewSaveToFram)
                             {
-                                progrDelTGeom = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Geom[chInd, toolOffsNr, turnAxis, true]
-                                                                    , chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                                progrDelTGeom = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Geom[chInd, toolOffsNr, turnAxis, true]
+                                                                    , chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                             }
                             else
                             {
-                                progrDelTGeom = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Geom[-1, toolIndGlGeom, turnAxis, true]
-                                                                    , chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                                progrDelTGeom = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Geom[-1, toolIndGlGeom, turnAxis, true]
+                                                                    , chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                             }
                         }
                         if (toolIndGlWear != -1)
@@ -1179,13 +1179,13 @@ namespace CynoNex
                             }
                             if (TelmeDor.Config.NewSaveToFram)
                             {
-                                progrDelTWear = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Wear[chInd, toolOffsNrWear, turnAxis, true]
-                                                                    , chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                                progrDelTWear = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Wear[chInd, toolOffsNrWear, turnAxis, true]
+                                                                    , chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                             }
                             else
                             {
-                                progrDelTWear = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Wear[-1, toolIndGlWear, turnAxis, true]
-                                                                    , chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                                progrDelTWear = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Wear[-1, toolIndGlWear, turnAxis, true]
+                                                                    , chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
                             }
                         }
                     }
@@ -1196,7 +1196,7 @@ namespace CynoNex
                     {
                         if (glaxi > -1)
                         {
-                            turnMCorAdd = Channel.Positions.AxPosAllData[glaxi].DynLengthCorr / EFFfactor;
+                            turnMCorAdd = AlnoTo.Channel.Positions.AxPosAllData[glaxi].DynLengthCorr / EFFfactor;
                         }
                         else
                         {
@@ -1219,7 +1219,7 @@ namespace CynoNex
 
                         try
                         {
-                            if (Measure.Axes.AxData[AxAnCor].Status == PhysAxStates.LOOP_OPEN)
+                            if (AlnoTo.Measure.Axes.AxData[AxAnCor].Status == PhysAxStates.AxLoopOpen)
                             {
                                 strQ114C = "(LOOP OPEN)";
                             }
@@ -1228,13 +1228,13 @@ namespace CynoNex
 
                         if (bWithCommon && (AxAnCor > -1))
                         {
-                            geoCalC = Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, AxAnCor],
-                                                          chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                            geoCalC = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, AxAnCor],
+                                                          chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                         }
 
                         double dCOParVal = CalcAbsValue(chInd, AxAnCor, workInd, fType, (toolOffsNr + 1) * NoSign
                                                                                         , (toolOffsNrWear + 1) * NoSign, bWithActToolLength, RefAxis);
-                        double absPosMCSC = Channel.Positions.AxPosAllData[AxAnCor].Machine_ActPos;
+                        double absPosMCSC = AlnoTo.Channel.Positions.AxPosAllData[AxAnCor].Machine_ActPos;
 
 
                         /* Set the correct axis indes: */
@@ -1253,8 +1253,8 @@ namespace CynoNex
                                                                            ref diameterfactor2);
                         if (AxAnCor > -1)
                         {
-                            SecondCorrectU2 = Channel.Positions.InchDetCalculatorIn(SecondCorrectU2, chInd,
-                                                                        !Measure.Axes.AxData[AxAnCor].Rotary);
+                            SecondCorrectU2 = AlnoTo.Channel.Positions.InchDetCalculatorIn(SecondCorrectU2, chInd,
+                                                                        !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                         }
 
                         double turnMCorAdd2 = 0;
@@ -1265,26 +1265,26 @@ namespace CynoNex
                             {
                                 if (TelmeDor.Config.NewSaveToFram)
                                 {
-                                    progrDelTGeom2 = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Geom[chInd, toolOffsNr, turnAxisC, true]
-                                                                        , chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                                    progrDelTGeom2 = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Geom[chInd, toolOffsNr, turnAxisC, true]
+                                                                        , chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                                 }
                                 else
                                 {
-                                    progrDelTGeom2 = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Geom[-1, toolIndGlGeom, turnAxisC, true]
-                                                                        , chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                                    progrDelTGeom2 = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Geom[-1, toolIndGlGeom, turnAxisC, true]
+                                                                        , chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                                 }
                             }
                             if (toolIndGlWear != -1)
                             {
                                 if (TelmeDor.Config.NewSaveToFram)
                                 {
-                                    progrDelTWear2 = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Wear[chInd, toolOffsNrWear, turnAxisC, true]
-                                                                        , chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                                    progrDelTWear2 = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Wear[chInd, toolOffsNrWear, turnAxisC, true]
+                                                                        , chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                                 }
                                 else
                                 {
-                                    progrDelTWear2 = Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Wear[-1, toolIndGlWear, turnAxisC, true]
-                                                                        , chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                                    progrDelTWear2 = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.ToolOffsetTurn.Wear[-1, toolIndGlWear, turnAxisC, true]
+                                                                        , chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
                                 }
                             }
                         }
@@ -1294,7 +1294,7 @@ namespace CynoNex
                         {
                             if (AxAnCor > -1)
                             {
-                                turnMCorAdd2 = Channel.Positions.AxPosAllData[AxAnCor].DynLengthCorr / EFFfactDef;
+                                turnMCorAdd2 = AlnoTo.Channel.Positions.AxPosAllData[AxAnCor].DynLengthCorr / EFFfactDef;
                             }
                             else
                             {
@@ -1336,8 +1336,8 @@ namespace CynoNex
                             singleFirstWoffsChange.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workInd, AxAnCor];
                         }
 
-                        dCalcSecOffs = Channel.Positions.InchDetCalculatorOut((absPosMCSC / EFFfactDef) - geoCalC - geoCalOffset,
-                                                                              chInd, !Measure.Axes.AxData[AxAnCor].Rotary);
+                        dCalcSecOffs = AlnoTo.Channel.Positions.InchDetCalculatorOut((absPosMCSC / EFFfactDef) - geoCalC - geoCalOffset,
+                                                                              chInd, !AlnoTo.Measure.Axes.AxData[AxAnCor].Rotary);
 
                         if (BWoffsUndoList)
                         {
@@ -1372,8 +1372,8 @@ namespace CynoNex
                     {
                         singleFirstWoffsChange.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workInd, glaxi];
                     }
-                    dCalcOffs = Channel.Positions.InchDetCalculatorOut(((absPosMCS - calcedOffDynWork) / EFFfactor) - CommonValue - CalcOffVal,
-                                                                        chInd, !Measure.Axes.AxData[glaxi].Rotary);
+                    dCalcOffs = AlnoTo.Channel.Positions.InchDetCalculatorOut(((absPosMCS - calcedOffDynWork) / EFFfactor) - CommonValue - CalcOffVal,
+                                                                        chInd, !AlnoTo.Measure.Axes.AxData[glaxi].Rotary);
 
                     if (BWoffsUndoList)
                     {
@@ -1405,7 +1405,7 @@ namespace CynoNex
                         {
                             CMessages.SetMsgFromCSharp(0, 9, 128, NumTextID, 1 + chInd, 0, 0, strTextCmdIn);
                         }
-                        Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(chInd, true, false);
+                        AlnoTo.Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(chInd, true, false);
                     }
                     bCalcValid = true;
                 }

@@ -15,16 +15,16 @@ namespace CynoNex
         /// <param name="toolOffsNr">Tool offset that should be used in the calculation</param>
         /// <returns>Absolute value of given global axis</returns>
 
-        private static double CalcAbsValue(int chInd, int globalAxis, int workNr, Parameters.Params.FormTypeEnum fType, int toolOffsNr, int toolOffsNrWear, bool bWithActToolLength, int RefAxis)
+        private static double CalcAbsValue(int chInd, int globalAxis, int workNr, AlnoTo.Parameters.Params.FormTypeEnum fType, int toolOffsNr, int toolOffsNrWear, bool bWithActToolLength, int RefAxis)
         {
             double absVal = 0.0;
 
-            if (globalAxis < 0 || globalAxis > Direct.Config.NumberOfAxes)
+            if (globalAxis < 0 || globalAxis > AlnoTo.Direct.Config.NumberOfAxes)
             {
                 return absVal;
             }
 
-            if (Measure.Axes.AxData[globalAxis].Rotary)
+            if (AlnoTo.Measure.Axes.AxData[globalAxis].Rotary)
             {
                 double Offset = 0;
 
@@ -75,9 +75,9 @@ namespace CynoNex
             AxInd1 = -1;
             AxInd2 = -1;
 
-            iAxH1 = Parameters.Params.Channel[chInd].AxBaseX;      // 1. Geraden-Hauptachse            (i_X)
-            iAxH2 = Parameters.Params.Channel[chInd].AxBaseY;    // 2. Geraden-Hauptachse            (i_Y)
-            iAxH3 = Parameters.Params.Channel[chInd].AxBaseZ;      // 3. Geraden-Hauptachse            (i_Z)
+            iAxH1 = AlnoTo.Parameters.Params.Channel[chInd].AxBaseX;      // 1. Geraden-Hauptachse            (i_X)
+            iAxH2 = AlnoTo.Parameters.Params.Channel[chInd].AxBaseY;    // 2. Geraden-Hauptachse            (i_Y)
+            iAxH3 = AlnoTo.Parameters.Params.Channel[chInd].AxBaseZ;      // 3. Geraden-Hauptachse            (i_Z)
 
             if (iAxH1 > -1)
             {
@@ -92,8 +92,8 @@ namespace CynoNex
                 AX3Source = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(iAxH3, chInd);
             }
 
-            iAxRot1 = Parameters.Params.Channel[chInd].AxRot1;
-            iAxRot2 = Parameters.Params.Channel[chInd].AxRot2;
+            iAxRot1 = AlnoTo.Parameters.Params.Channel[chInd].AxRot1;
+            iAxRot2 = AlnoTo.Parameters.Params.Channel[chInd].AxRot2;
 
             bool bToolState = false;
             int iToolLenVersel = 1;
@@ -178,13 +178,13 @@ namespace CynoNex
 
                 long val = 0;
                 System.TypeCode typecode = TypeCode.Empty;
-                if (fType == Parameters.Params.FormTypeEnum.Turning4003 &&
-                    Direct.Parameters.Params.GetInt64(1414, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref val, ref typecode) >= 0)
+                if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Lathe &&
+                    AlnoTo.Direct.Parameters.Params.GetInt64(1414, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref typecode) >= 0)
                 {
                     bType = (val & (1 << 7)) != 0;
                 }
-                if (fType == Parameters.Params.FormTypeEnum.Milling4002 &&
-                    Direct.Parameters.Params.GetInt64(1416, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref val, ref typecode) >= 0)
+                if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Mill &&
+                    AlnoTo.Direct.Parameters.Params.GetInt64(1416, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref typecode) >= 0)
                 {
                     bCorrSumOffset = (val & (1 << 3)) != 0;
                 }
@@ -197,13 +197,13 @@ namespace CynoNex
             if (bCondition)
             {
                 double AbsValAX1ToRot = 0, AbsValAX2ToRot = 0;
-                if ((iAxRot1 >= 0) && (iAxRot1 < Direct.Config.NumberOfAxes))
+                if ((iAxRot1 >= 0) && (iAxRot1 < AlnoTo.Direct.Config.NumberOfAxes))
                 {
                     if (AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(iAxRot1, chInd) > -1)
                     {
                         if (!bMachinePos)
                         {
-                            if (Measure.Axes.AxData[iAxRot1].Rotary)
+                            if (AlnoTo.Measure.Axes.AxData[iAxRot1].Rotary)
                             {
                                 AbsValAX1ToRot = CalcAbsValue(chInd, iAxRot1, workNr, fType, (toolOffsNr + 1) * iToolLenVersel, (toolOffsNrWear + 1) * iToolLenVersel, bWithActToolLength, RefAxis);
                             }
@@ -222,13 +222,13 @@ namespace CynoNex
                         }
                     }
                 }
-                if ((iAxRot2 >= 0) && (iAxRot2 < Direct.Config.NumberOfAxes))
+                if ((iAxRot2 >= 0) && (iAxRot2 < AlnoTo.Direct.Config.NumberOfAxes))
                 {
                     if (AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(iAxRot2, chInd) > -1)
                     {
                         if (!bMachinePos)
                         {
-                            if (Measure.Axes.AxData[iAxRot2].Rotary)
+                            if (AlnoTo.Measure.Axes.AxData[iAxRot2].Rotary)
                             {
                                 AbsValAX2ToRot = CalcAbsValue(chInd, iAxRot2, workNr, fType, (toolOffsNr + 1) * iToolLenVersel, (toolOffsNrWear + 1) * iToolLenVersel, bWithActToolLength, RefAxis);
                             }
@@ -275,7 +275,7 @@ namespace CynoNex
                     long val = 0;
                     System.TypeCode typecode = TypeCode.Empty;
                     double valD = 0;
-                    if (Direct.Parameters.Params.GetInt64(3200, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref val, ref typecode) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(3200, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref typecode) >= 0)
                     {
                         if (val == 1)
                         {
@@ -292,8 +292,8 @@ namespace CynoNex
                     }
                     //DM1: this flag determines the reference system
                     int sysDataInd = 0;
-                    Direct.Parameters.Params.GetInt64(3201, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref val, ref typecode);
-                    if (Direct.Parameters.Params.GetInt64(3205, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref val, ref typecode) >= 0)
+                    AlnoTo.Direct.Parameters.Params.GetInt64(3201, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref typecode);
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(3205, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref typecode) >= 0)
                     {
                         sysMasterAx = (int)val;
                     }
@@ -305,78 +305,78 @@ namespace CynoNex
                         iAxRot1 = -1;
                     }
 
-                    if (Direct.Parameters.Params.GetInt64(3209, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref val, ref typecode) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(3209, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref typecode) >= 0)
                     {
                         toolMasterAx = (int)val;
                     }
                     else
                         toolMasterAx = 0;
 
-                    if (Direct.Parameters.Params.GetDouble(3206, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3206, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         sysMasterAxPos = valD / 180.0 * PIvalue;
                     }
                     else
                         sysMasterAxPos = 0;
 
-                    if (Direct.Parameters.Params.GetDouble(3207, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3207, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         CorrectorValueAbsRot2 = valD / 180.0;
                     }
 
-                    if (Direct.Parameters.Params.GetDouble(3210, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3210, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         toolMasterAxPos = valD / 180.0 * PIvalue;
                     }
                     else
                         toolMasterAxPos = 0;
 
-                    if (Direct.Parameters.Params.GetDouble(3211, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3211, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         CorrectorValueAbsRot2Tool = valD / 180.0;
                     }
-                    if (Direct.Parameters.Params.GetInt64(3212, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref val, ref typecode) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(3212, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref typecode) >= 0)
                     {
                         nonLinearCorrSys = ((val & (1 << 2)) != 0);
                         nonLinearCorrTool = ((val & (1 << 3)) != 0);
                     }
 
-                    if (Direct.Parameters.Params.GetDouble(3213, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3213, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         CorrectorValueAbsRot3 = valD;
                     }
                     else
                         CorrectorValueAbsRot3 = 0;
 
-                    if (Direct.Parameters.Params.GetDouble(3214, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3214, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         CorrectorValueAbsRot1 = valD;
                     }
                     else
                         CorrectorValueAbsRot1 = 0;
 
-                    if (Direct.Parameters.Params.GetDouble(3215, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3215, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         CorrectorValueAbsRot2 = valD;
                     }
                     else
                         CorrectorValueAbsRot2 = 0;
 
-                    if (Direct.Parameters.Params.GetDouble(3216, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3216, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         CorrectorValueAbsRot3Tool = valD;
                     }
                     else
                         CorrectorValueAbsRot3Tool = 0;
 
-                    if (Direct.Parameters.Params.GetDouble(3217, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3217, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         CorrectorValueAbsRot1Tool = valD;
                     }
                     else
                         CorrectorValueAbsRot1Tool = 0;
 
-                    if (Direct.Parameters.Params.GetDouble(3218, (uint)chInd, Direct.Parameters.Params.ePrmSrc.IsForm, ref valD) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetDouble(3218, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valD) >= 0)
                     {
                         CorrectorValueAbsRot2Tool = valD;
                     }
@@ -388,7 +388,7 @@ namespace CynoNex
                 {
                     CMatrixVector task = new CMatrixVector(CorrectorValueAbsRot3, CorrectorValueAbsRot1, CorrectorValueAbsRot2);
                     CMatrixVector tool = new CMatrixVector(CorrectorValueAbsRot3Tool, CorrectorValueAbsRot1Tool, CorrectorValueAbsRot2Tool);
-                    if ((iAxRot1 >= 0) && (iAxRot1 < Direct.Config.NumberOfAxes))
+                    if ((iAxRot1 >= 0) && (iAxRot1 < AlnoTo.Direct.Config.NumberOfAxes))
                     {
                         CorectorValueAbsRot1 = COffsetInterface.WorkOffset.Offset[workNr, iAxRot1];
                         CorectorValueAbsRot1 += COffsetInterface.WorkOffset.Offset[-1, iAxRot1];
@@ -397,7 +397,7 @@ namespace CynoNex
                     {
                         CorectorValueAbsRot1 = 0;
                     }
-                    if ((iAxRot2 >= 0) && (iAxRot2 < Direct.Config.NumberOfAxes))
+                    if ((iAxRot2 >= 0) && (iAxRot2 < AlnoTo.Direct.Config.NumberOfAxes))
                     {
                         CorectorValueAbsRot2 = COffsetInterface.WorkOffset.Offset[workNr, iAxRot2];
                         CorectorValueAbsRot2 += COffsetInterface.WorkOffset.Offset[-1, iAxRot2];
@@ -417,7 +417,7 @@ namespace CynoNex
                 {
                     CMatrixVector task = new CMatrixVector(CorrectorValueAbsRot3, CorrectorValueAbsRot1, CorrectorValueAbsRot2);
 
-                    if ((iAxRot2 >= 0) && (iAxRot2 < Direct.Config.NumberOfAxes))
+                    if ((iAxRot2 >= 0) && (iAxRot2 < AlnoTo.Direct.Config.NumberOfAxes))
                     {
                         CorectorValueAbsRot2 = COffsetInterface.WorkOffset.Offset[workNr, iAxRot2];
                         CorectorValueAbsRot2 += COffsetInterface.WorkOffset.Offset[-1, iAxRot2];
@@ -452,7 +452,7 @@ namespace CynoNex
 
             toolOffsetMill = 0;
             toolOffsetTurn = 0;
-            if (fType == Parameters.Params.FormTypeEnum.Milling4002)
+            if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
             {
                 if (globalAxis == -1)
                 {
@@ -494,7 +494,7 @@ namespace CynoNex
                 WorkOffsetAbs += COffsetInterface.WorkOffset.Offset[-1, globalAxis];
             }
             else
-            if (fType == Parameters.Params.FormTypeEnum.Turning4003)
+            if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
             {
 
                 int AxCorInd = GetCorrectionAxis(globalAxis);
@@ -546,7 +546,7 @@ namespace CynoNex
                 CalcCorrection += (Geom + toolOffsetTurn + Wear) * iToolLenVersel2;
 
             }
-            if ((globalAxis > -1) && (Measure.Axes.AxData[globalAxis].Diam))
+            if ((globalAxis > -1) && (AlnoTo.Measure.Axes.AxData[globalAxis].Diam))
             {
                 CalcCorrection *= 2.0;
             }
@@ -555,7 +555,7 @@ namespace CynoNex
             {
                 if (globalAxis > -1)
                 {
-                    CalcCorrection = Channel.Positions.AxPosAllData[globalAxis].DynLengthCorr;
+                    CalcCorrection = AlnoTo.Channel.Positions.AxPosAllData[globalAxis].DynLengthCorr;
                 }
                 else
                 {
@@ -563,16 +563,16 @@ namespace CynoNex
                 }
             }
 
-            if (Measure.Axes.AxData[globalAxis].Diam)
+            if (AlnoTo.Measure.Axes.AxData[globalAxis].Diam)
             {
                 WorkOffsetAbs *= 2.0;
             }
-            if ((globalAxis > -1) && (Measure.Axes.AxData[globalAxis].Diam))
+            if ((globalAxis > -1) && (AlnoTo.Measure.Axes.AxData[globalAxis].Diam))
             {
                 toolOffsetTurn *= 2.0;
             }
-            absVal = AlnoTo.Channel.Positions.AxPosAllData[globalAxis].Machine_ActPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(WorkOffsetAbs + WorkOffsetSumOffs + CalcCorrection, chInd, !Measure.Axes.AxData[globalAxis].Rotary);
-            CalcCorrectionTol = AlnoTo.Channel.Positions.AxPosAllData[globalAxis].Machine_ActPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(WorkOffsetAbs + WorkOffsetSumOffs, chInd, !Measure.Axes.AxData[globalAxis].Rotary);
+            absVal = AlnoTo.Channel.Positions.AxPosAllData[globalAxis].Machine_ActPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(WorkOffsetAbs + WorkOffsetSumOffs + CalcCorrection, chInd, !AlnoTo.Measure.Axes.AxData[globalAxis].Rotary);
+            CalcCorrectionTol = AlnoTo.Channel.Positions.AxPosAllData[globalAxis].Machine_ActPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(WorkOffsetAbs + WorkOffsetSumOffs, chInd, !AlnoTo.Measure.Axes.AxData[globalAxis].Rotary);
             if ((((globalAxis == AxInd1) || (globalAxis == AxInd2)) && (DomPosOffs != 0)) && bPosOffset)
             {
                 double NextValPos = 0, NextValStepOffset = 0, SecorrectT = 0;
@@ -583,7 +583,7 @@ namespace CynoNex
                     if (AxInd2 > -1)
                     {
                         double WorkOffsetAbs2 = 0;
-                        if (fType == Parameters.Params.FormTypeEnum.Milling4002)
+                        if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
                         {
                             if (bCorrSumOffset) absValtemp -= CalcCorrection;
 
@@ -622,7 +622,7 @@ namespace CynoNex
                             WorkOffsetAbs2 += COffsetInterface.WorkOffset.Offset[-1, AxInd2];
                         }
                         else
-                        if (fType == Parameters.Params.FormTypeEnum.Turning4003)
+                        if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                         {
                             if (bType) absValtemp -= CalcCorrection;
 
@@ -674,7 +674,7 @@ namespace CynoNex
                             NextValStepOffset += (Geom + SecorrectT + Wear) * iToolLenVersel2;
 
                         }
-                        if ((AxInd2 > -1) && (Measure.Axes.AxData[AxInd2].Diam))
+                        if ((AxInd2 > -1) && (AlnoTo.Measure.Axes.AxData[AxInd2].Diam))
                         {
                             NextValStepOffset *= 2.0;
                         }
@@ -682,29 +682,29 @@ namespace CynoNex
                         {
                             if (AxInd2 > -1)
                             {
-                                NextValStepOffset = Channel.Positions.AxPosAllData[AxInd2].DynLengthCorr;
+                                NextValStepOffset = AlnoTo.Channel.Positions.AxPosAllData[AxInd2].DynLengthCorr;
                             }
                             else
                             {
                                 NextValStepOffset = 0;
                             }
                         }
-                        if (Measure.Axes.AxData[AxInd2].Diam)
+                        if (AlnoTo.Measure.Axes.AxData[AxInd2].Diam)
                         {
                             WorkOffsetAbs2 *= 2.0;
                         }
-                        if ((AxInd2 > -1) && (Measure.Axes.AxData[AxInd2].Diam))
+                        if ((AxInd2 > -1) && (AlnoTo.Measure.Axes.AxData[AxInd2].Diam))
                         {
                             SecorrectT *= 2.0;
                         }
-                        NextValPos = AlnoTo.Channel.Positions.AxPosAllData[AxInd2].Machine_ActPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(WorkOffsetAbs2, chInd, !Measure.Axes.AxData[AxInd2].Rotary);
-                        if (Measure.Axes.AxData[AxInd2].Diam)
+                        NextValPos = AlnoTo.Channel.Positions.AxPosAllData[AxInd2].Machine_ActPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(WorkOffsetAbs2, chInd, !AlnoTo.Measure.Axes.AxData[AxInd2].Rotary);
+                        if (AlnoTo.Measure.Axes.AxData[AxInd2].Diam)
                         {
                             NextValPos /= 2.0;
                         }
                         if (bType)
                         {
-                            if (Measure.Axes.AxData[AxInd2].Diam)
+                            if (AlnoTo.Measure.Axes.AxData[AxInd2].Diam)
                             {
                                 NextValPos -= NextValStepOffset / 2.0;
                             }
@@ -714,35 +714,35 @@ namespace CynoNex
                             }
                         }
                     }
-                    if (Measure.Axes.AxData[globalAxis].Diam)
+                    if (AlnoTo.Measure.Axes.AxData[globalAxis].Diam)
                     {
                         absValtemp /= 2.0;
                     }
 
                     absValtemp = (absValtemp * Math.Cos(DomPosOffs)) + (NextValPos * Math.Sin(DomPosOffs));
-                    if (Measure.Axes.AxData[globalAxis].Diam)
+                    if (AlnoTo.Measure.Axes.AxData[globalAxis].Diam)
                     {
                         absValtemp *= 2.0;
                     }
 
-                    absValtemp -= Channel.Positions.AxPosAllData[globalAxis].NullShift + Channel.Positions.AxPosAllData[globalAxis].NullSet;
+                    absValtemp -= AlnoTo.Channel.Positions.AxPosAllData[globalAxis].NullShift + AlnoTo.Channel.Positions.AxPosAllData[globalAxis].NullSet;
                     if (bType == false)
                     {
-                        if (fType == Parameters.Params.FormTypeEnum.Turning4003)
+                        if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                         {
                             absValtemp -= CalcCorrection;
                         }
                     }
                     if (bCorrSumOffset == false)
                     {
-                        if (fType == Parameters.Params.FormTypeEnum.Milling4002)
+                        if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
                         {
-                            if ((Measure.Axes.AxData[globalAxis].Diam) && (AxInd2 > -1) && !(Measure.Axes.AxData[AxInd2].Diam))
+                            if ((AlnoTo.Measure.Axes.AxData[globalAxis].Diam) && (AxInd2 > -1) && !(AlnoTo.Measure.Axes.AxData[AxInd2].Diam))
                             {
                                 absValtemp = absValtemp - (CalcCorrection * Math.Cos(DomPosOffs)) - (NextValStepOffset * 2 * Math.Sin(DomPosOffs));
                             }
                             else
-                            if (!(Measure.Axes.AxData[globalAxis].Diam) && (AxInd2 > -1) && (Measure.Axes.AxData[AxInd2].Diam))
+                            if (!(AlnoTo.Measure.Axes.AxData[globalAxis].Diam) && (AxInd2 > -1) && (AlnoTo.Measure.Axes.AxData[AxInd2].Diam))
                             {
                                 absValtemp = absValtemp - (CalcCorrection * Math.Cos(DomPosOffs)) - (NextValStepOffset / 2 * Math.Sin(DomPosOffs));
                             }
@@ -759,7 +759,7 @@ namespace CynoNex
                     if (AxInd1 > -1)
                     {
                         double WorkOffsetAbs2 = 0;
-                        if (fType == Parameters.Params.FormTypeEnum.Milling4002)
+                        if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
                         {
                             if (bCorrSumOffset) absValtemp -= CalcCorrection;
                             if (AX1ToRot == RefAxis)
@@ -798,7 +798,7 @@ namespace CynoNex
                             WorkOffsetAbs2 += COffsetInterface.WorkOffset.Offset[-1, AxInd1];
                         }
                         else
-                        if (fType == Parameters.Params.FormTypeEnum.Turning4003)
+                        if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                         {
                             if (bType) absValtemp -= CalcCorrection;
                             int AxCorInd = GetCorrectionAxis(AxInd1);
@@ -849,7 +849,7 @@ namespace CynoNex
                             NextValStepOffset += (Geom + SecorrectT + Wear) * iToolLenVersel2;
 
                         }
-                        if ((AxInd1 > -1) && (Measure.Axes.AxData[AxInd1].Diam))
+                        if ((AxInd1 > -1) && (AlnoTo.Measure.Axes.AxData[AxInd1].Diam))
                         {
                             NextValStepOffset *= 2.0;
                         }
@@ -857,29 +857,29 @@ namespace CynoNex
                         {
                             if (AxInd1 > -1)
                             {
-                                NextValStepOffset = Channel.Positions.AxPosAllData[AxInd1].DynLengthCorr;
+                                NextValStepOffset = AlnoTo.Channel.Positions.AxPosAllData[AxInd1].DynLengthCorr;
                             }
                             else
                             {
                                 NextValStepOffset = 0;
                             }
                         }
-                        if (Measure.Axes.AxData[AxInd1].Diam)
+                        if (AlnoTo.Measure.Axes.AxData[AxInd1].Diam)
                         {
                             WorkOffsetAbs2 *= 2.0;
                         }
-                        if ((AxInd1 > -1) && (Measure.Axes.AxData[AxInd1].Diam))
+                        if ((AxInd1 > -1) && (AlnoTo.Measure.Axes.AxData[AxInd1].Diam))
                         {
                             SecorrectT *= 2.0;
                         }
-                        NextValPos = AlnoTo.Channel.Positions.AxPosAllData[AxInd1].Machine_ActPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(WorkOffsetAbs2, chInd, !Measure.Axes.AxData[AxInd1].Rotary);
-                        if (Measure.Axes.AxData[AxInd1].Diam)
+                        NextValPos = AlnoTo.Channel.Positions.AxPosAllData[AxInd1].Machine_ActPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(WorkOffsetAbs2, chInd, !AlnoTo.Measure.Axes.AxData[AxInd1].Rotary);
+                        if (AlnoTo.Measure.Axes.AxData[AxInd1].Diam)
                         {
                             NextValPos /= 2.0;
                         }
                         if (bType)
                         {
-                            if (Measure.Axes.AxData[AxInd1].Diam)
+                            if (AlnoTo.Measure.Axes.AxData[AxInd1].Diam)
                             {
                                 NextValPos -= NextValStepOffset / 2.0;
                             }
@@ -889,35 +889,35 @@ namespace CynoNex
                             }
                         }
                     }
-                    if (Measure.Axes.AxData[globalAxis].Diam)
+                    if (AlnoTo.Measure.Axes.AxData[globalAxis].Diam)
                     {
                         absValtemp /= 2.0;
                     }
 
                     absValtemp = (absValtemp * Math.Cos(DomPosOffs)) - (NextValPos * Math.Sin(DomPosOffs));
-                    if (Measure.Axes.AxData[globalAxis].Diam)
+                    if (AlnoTo.Measure.Axes.AxData[globalAxis].Diam)
                     {
                         absValtemp *= 2.0;
                     }
 
-                    absValtemp -= Channel.Positions.AxPosAllData[globalAxis].NullShift + Channel.Positions.AxPosAllData[globalAxis].NullSet;
+                    absValtemp -= AlnoTo.Channel.Positions.AxPosAllData[globalAxis].NullShift + AlnoTo.Channel.Positions.AxPosAllData[globalAxis].NullSet;
                     if (bType == false)
                     {
-                        if (fType == Parameters.Params.FormTypeEnum.Turning4003)
+                        if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                         {
                             absValtemp -= CalcCorrection;
                         }
                     }
                     if (bCorrSumOffset == false)
                     {
-                        if (fType == Parameters.Params.FormTypeEnum.Milling4002)
+                        if (fType == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
                         {
-                            if ((Measure.Axes.AxData[globalAxis].Diam) && (AxInd1 > -1) && !(Measure.Axes.AxData[AxInd1].Diam))
+                            if ((AlnoTo.Measure.Axes.AxData[globalAxis].Diam) && (AxInd1 > -1) && !(AlnoTo.Measure.Axes.AxData[AxInd1].Diam))
                             {
                                 absValtemp = absValtemp - (CalcCorrection * Math.Cos(DomPosOffs)) + (NextValStepOffset * 2 * Math.Sin(DomPosOffs));
                             }
                             else
-                            if (!(Measure.Axes.AxData[globalAxis].Diam) && (AxInd1 > -1) && (Measure.Axes.AxData[AxInd1].Diam))
+                            if (!(AlnoTo.Measure.Axes.AxData[globalAxis].Diam) && (AxInd1 > -1) && (AlnoTo.Measure.Axes.AxData[AxInd1].Diam))
                             {
                                 absValtemp = absValtemp - (CalcCorrection * Math.Cos(DomPosOffs)) + (NextValStepOffset / 2 * Math.Sin(DomPosOffs));
                             }
@@ -931,7 +931,7 @@ namespace CynoNex
                 }
             }
 
-            double conversionFactor = Measure.Axes.AxData[globalAxis].CircVal;
+            double conversionFactor = AlnoTo.Measure.Axes.AxData[globalAxis].CircVal;
             if (conversionFactor > 0)
             {
 

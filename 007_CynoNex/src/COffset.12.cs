@@ -16,6 +16,7 @@ namespace CynoNex
     /// <summary>
     /// if true the init function is already called
     /// </summary>
+    private const double PIvalue = Math.PI;    // pi for the angle conversions (as FPos has it)
     private static bool bIsInit = false;
 
     /// <summary>

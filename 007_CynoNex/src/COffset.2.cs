@@ -1,7 +1,6 @@
 using System;
 using TelmeDor;
 using MiriRel;
-using COffsetInterface = AlnoTo.Direct.WorkOffsetAndToolComp.COffset;
 
 namespace CynoNex
 {
@@ -42,7 +41,7 @@ namespace CynoNex
 				string msgOpen = "";
 				try
 				{
-					if (localX > -1 && AlnoTo.Measure.Axes.AxData[localX].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.OPEN)
+					if (localX > -1 && AlnoTo.Measure.Axes.AxData[localX].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopOpen)
 					{
 						msgOpen = "(LOOP OPEN)";
 					}
@@ -69,7 +68,7 @@ namespace CynoNex
 				}
 
 
-				if (formType == AlnoTo.Parameters.Params.FormTypeEnum.WORK)
+				if (formType == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
 				{
 					if (bMeasNp)
 					{
@@ -178,7 +177,7 @@ namespace CynoNex
 							string msgOpen2 = "";
 							try
 							{
-								if (AlnoTo.Measure.Axes.AxData[axRot2].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.OPEN)
+								if (AlnoTo.Measure.Axes.AxData[axRot2].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopOpen)
 								{
 									msgOpen2 = "(LOOP OPEN)";
 								}
@@ -322,7 +321,7 @@ namespace CynoNex
 						long param1402 = 0;
 						TypeCode typeCode1402 = TypeCode.Empty;
 						double dlMultiF = 1;
-						if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(1402, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.MACHINE, ref param1402, ref typeCode1402))
+						if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(1402, (uint)chInd, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref param1402, ref typeCode1402))
 						{
 							if ((param1402 & 2) != 0) dlMultiF = -1;
 						}
@@ -452,7 +451,7 @@ namespace CynoNex
 					}
 				}
 
-				if (formType == AlnoTo.Parameters.Params.FormTypeEnum.INCREM)
+				if (formType == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
 				{
 
 
@@ -567,7 +566,7 @@ namespace CynoNex
 							string msgOpen2 = "";
 							try
 							{
-								if (AlnoTo.Measure.Axes.AxData[axRot2].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.OPEN)
+								if (AlnoTo.Measure.Axes.AxData[axRot2].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopOpen)
 								{
 									msgOpen2 = "(LOOP OPEN)";
 								}

@@ -1,10 +1,7 @@
 using TelmeDor;
 using AlnoTo;
-using AlnoTo.Geometrics;
 using AlnoTo.Parameters;
-using AlnoTo.Transformations;
 using MiriRel;
-using NCTowWFolder;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -17,7 +14,7 @@ namespace CynoNex
             int iOriginAxis = -1;
             long iRetinAxisConstant = 0;
             System.TypeCode iRetinTypeCode = TypeCode.Empty;
-            if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(103, (uint)globalAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.standard, ref iRetinAxisConstant, ref iRetinTypeCode))
+            if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(103, (uint)globalAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref iRetinAxisConstant, ref iRetinTypeCode))
             {
                 switch (iRetinAxisConstant - 1)
                 {
@@ -75,9 +72,9 @@ namespace CynoNex
 
             int globalToolOffsetNumber = 0;
             int totOffsetTool = 0;
-            if (fType == Params.FormTypeEnum.M)
+            if (fType == Params.FormTypeEnum.Mill)
                 totOffsetTool = COffsetInterface.ToolOffsetCommonM;
-            if (fType == Params.FormTypeEnum.T)
+            if (fType == Params.FormTypeEnum.Lathe)
                 totOffsetTool = COffsetInterface.ToolOffsetCommonT;
             if (LocalTooloffsetNumber < totOffsetTool) //Does the ToolOffsetNumber refer to the common correction?
             {
@@ -110,9 +107,9 @@ namespace CynoNex
 
             int globalToolOffsetNumber = 0;
             int totOffsetTool = 0;
-            if (fType == Params.FormTypeEnum.M)
+            if (fType == Params.FormTypeEnum.Mill)
                 totOffsetTool = COffsetInterface.ToolOffsetCommonM;
-            if (fType == Params.FormTypeEnum.T)
+            if (fType == Params.FormTypeEnum.Lathe)
                 totOffsetTool = COffsetInterface.ToolOffsetCommonT;
             if (LocalTooloffsetNumber < totOffsetTool) //Does the ToolOffsetNumber refer to the common correction?
             {
@@ -144,7 +141,7 @@ namespace CynoNex
             for (int i = 0; i < nr_axis; i++)
             {
                 globalIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, channel);
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(103, (uint)globalIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.standard, ref iRetinAxisConstant, ref iRetinTypeCode))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(103, (uint)globalIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref iRetinAxisConstant, ref iRetinTypeCode))
                 {
                     switch (iRetinAxisConstant - 1)
                     {

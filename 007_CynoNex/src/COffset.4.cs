@@ -18,7 +18,7 @@ namespace CynoNex {
             try {
                 Global_Tool_AxisIndex = Undovalue.LocalAxisNumber;
                 Global_Tool_ChannelIndex = Undovalue.ChannelIndex;
-                Int32 i = Channel.Positions.CalGlobalAxisIndex(Global_Tool_AxisIndex, Global_Tool_ChannelIndex);
+                Int32 i = AlnoTo.Channel.Positions.CalGlobalAxisIndex(Global_Tool_AxisIndex, Global_Tool_ChannelIndex);
 
                 String Infotxt = COffset_Language.Undo_Redo + " ";
                 if (Undo) {
@@ -60,8 +60,8 @@ namespace CynoNex {
                 }
 
                 Int32 K2_Icheckerror = 0;
-                Direct.Channel.ToolSolid.eToolSolidType K2_SolidToolType = (Direct.Channel.ToolSolid.eToolSolidType)0;
-                Direct.Channel.ToolSolidLathe.eSolidToolDir K2_ToolDir = (Direct.Channel.ToolSolidLathe.eSolidToolDir)0;
+                AlnoTo.Direct.Channel.ToolSolid.eToolSolidType K2_SolidToolType = (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)0;
+                AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir K2_ToolDir = (AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir)0;
 
                 Int32 K2_TempToolOffs_ChannelIndex = -1;            // für WriteArray K2_TempToolOffs_ChannelIndex=globaloffsetindex (offsetdaten) =ChannelIndex (tooldaten)
                 Int32 K2_TempToolOffsNumber = 0;                    // tool global offset number für toolein axis anzahl und atn file
@@ -88,30 +88,30 @@ namespace CynoNex {
                             Double OffsetValue = Undovalue.NewOffsetValue;
 
                             Double divval = 1;
-                            if (i > -1 && Measure.Axes.AxData[i].Diam) {
+                            if (i > -1 && AlnoTo.Measure.Axes.AxData[i].Diam) {
                                 divval = 2;
                             }
                             if (Undovalue.OffsetNumber == -2) {
-                                Undovalue.OldOffsetValue = Channel.Positions.AxPosAllData[i].NullShift / divval;
+                                Undovalue.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[i].NullShift / divval;
 
                             }
                             else if (Undovalue.OffsetNumber == -3) {
-                                Undovalue.OldOffsetValue = Channel.Positions.AxPosAllData[i].NullSet / divval;
+                                Undovalue.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[i].NullSet / divval;
                                 OffsetValue -= Undovalue.OldOffsetValue;
 
                             }
                             else {
-                                Undovalue.OldOffsetValue = Channel.Positions.AxPosAllData[i].NullHndl / divval;
+                                Undovalue.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[i].NullHndl / divval;
 
                             }
-                            Direct.Channel.ActiveToolComp.SetWorkShiftSet((SByte)N, i, OffsetValue);
+                            AlnoTo.Direct.Channel.ActiveToolComp.SetWorkShiftSet((SByte)N, i, OffsetValue);
                         }
                         else {
                             Undovalue.OldOffsetValue = COffsetInterface.WorkOffset.Offset[Undovalue.OffsetNumber, i];
                             COffsetInterface.WorkOffset.Offset[Undovalue.OffsetNumber, i] = Undovalue.NewOffsetValue;
                         }
                         // For interpolation active offset MC2 we need to write ATN (also for rtcp pos change)
-                        Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(Undovalue.ChannelIndex, true, false);
+                        AlnoTo.Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(Undovalue.ChannelIndex, true, false);
                         msgtext = Infotxt + Params.Axis[i].DispName1 + " =" + Undovalue.OldOffsetValue.ToString().Replace(",", ".") + " -> " + Undovalue.NewOffsetValue.ToString().Replace(",", ".");
                         CMessages.SetMsgFromCSharp(0, 9, 121, CommandFkey, 1 + Undovalue.ChannelIndex, 0, 0, msgtext);
                         break;
@@ -121,7 +121,7 @@ namespace CynoNex {
                         Undovalue.OldOffsetValue = COffsetInterface.WorkOffset.Rotate[Undovalue.ChannelIndex, Undovalue.OffsetNumber, Undovalue.PlaneNumber];
                         COffsetInterface.WorkOffset.Rotate[Undovalue.ChannelIndex, Undovalue.OffsetNumber, Undovalue.PlaneNumber] = Undovalue.NewOffsetValue;
                         // For interpolation active offset MC2 we need to write ATN
-                        Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(Undovalue.ChannelIndex, true, false);
+                        AlnoTo.Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(Undovalue.ChannelIndex, true, false);
                         msgtext = Infotxt + "G" + (17 + Undovalue.PlaneNumber).ToString().PadLeft(2, '0') + " =" + Undovalue.OldOffsetValue.ToString().Replace(",", ".") + " -> " + Undovalue.NewOffsetValue.ToString().Replace(",", ".");
                         CMessages.SetMsgFromCSharp(0, 9, 131, CommandFkey, 1 + Undovalue.ChannelIndex, 0, 0, msgtext);
                         break;
@@ -510,14 +510,14 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Mill);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolid.GetToolSolidMill_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_SolidToolType);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.GetToolSolidMill_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_SolidToolType);
                         if (ErrorCode == 0) {
                             Undovalue.OldOffsetValue = (Double)K2_SolidToolType;
                         }
                         else {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 19 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolid.SetToolSolidMill_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Direct.Channel.ToolSolid.eToolSolidType)(Int32)Undovalue.NewOffsetValue);     // setting data to MC2 sram
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetToolSolidMill_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)(Int32)Undovalue.NewOffsetValue);     // setting data to MC2 sram
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 20 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -531,11 +531,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Mill);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolid.GetToolSolidMill_NoseRad(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.GetToolSolidMill_NoseRad(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 21 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolid.SetToolSolidMill_NoseRad(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetToolSolidMill_NoseRad(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 22 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -549,11 +549,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Mill);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolid.GetNoseRadWear(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.GetNoseRadWear(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 23 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolid.SetNoseRadWear(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetNoseRadWear(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 24 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -567,11 +567,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Mill);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolid.GetDrillAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.GetDrillAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 25 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolid.SetDrillAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetDrillAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 26 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -585,11 +585,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Mill);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolid.GetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.GetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 27 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolid.SetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 28 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -603,12 +603,12 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Mill);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolid.GetNumbOfCuttingEdges(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_Icheckerror);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.GetNumbOfCuttingEdges(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_Icheckerror);
                         Undovalue.OldOffsetValue = K2_Icheckerror;
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 29 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolid.SetNumbOfCuttingEdges(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Int32)Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetNumbOfCuttingEdges(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Int32)Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 30 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -622,11 +622,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Mill);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolid.GetShankDiam(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.GetShankDiam(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 31 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolid.SetShankDiam(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetShankDiam(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 32 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -641,14 +641,14 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetToolSolidLathe_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_SolidToolType);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolSolidLathe_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_SolidToolType);
                         if (ErrorCode == 0) {
                             Undovalue.OldOffsetValue = (Double)K2_SolidToolType;
                         }
                         else {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 53 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetToolSolidLathe_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Direct.Channel.ToolSolid.eToolSolidType)(Int32)Undovalue.NewOffsetValue);     // setting data to MC2 sram
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolSolidLathe_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)(Int32)Undovalue.NewOffsetValue);     // setting data to MC2 sram
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 54 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -657,7 +657,7 @@ namespace CynoNex {
                         CMessages.SetMsgFromCSharp(0, 9, 122, CommandFkey, 1 + Undovalue.ChannelIndex, 0, 0, msgtext);
 
                         if (COffsetInterface.EnabledMillLatheCorr[Undovalue.ChannelIndex]) {
-                            ErrorCode = Direct.Channel.ToolSolid.SetToolSolidMill_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Direct.Channel.ToolSolid.eToolSolidType)(Int32)Undovalue.NewOffsetValue);     // setting data to MC2 sram
+                            ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetToolSolidMill_Type(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)(Int32)Undovalue.NewOffsetValue);     // setting data to MC2 sram
                             if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                                 CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 20 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                             }
@@ -669,14 +669,14 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetToolDir(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_ToolDir);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolDir(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_ToolDir);
                         if (ErrorCode == 0) {
                             Undovalue.OldOffsetValue = (Double)K2_ToolDir;
                         }
                         else {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 51 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetToolDir(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Direct.Channel.ToolSolidLathe.eSolidToolDir)(Int32)Undovalue.NewOffsetValue);     // setting data to MC2 sram
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolDir(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir)(Int32)Undovalue.NewOffsetValue);     // setting data to MC2 sram
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 52 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -690,14 +690,14 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetToolTypeSub(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_Icheckerror);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolTypeSub(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref K2_Icheckerror);
                         if (ErrorCode == 0) {
                             Undovalue.OldOffsetValue = K2_Icheckerror;
                         }
                         else {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 55 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetToolTypeSub(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Int32)Undovalue.NewOffsetValue);        // setting data to MC2 sram
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolTypeSub(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Int32)Undovalue.NewOffsetValue);        // setting data to MC2 sram
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 56 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -711,11 +711,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetThickness(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetThickness(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 65 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetThickness(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetThickness(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 66 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -724,7 +724,7 @@ namespace CynoNex {
                         CMessages.SetMsgFromCSharp(0, 9, 122, CommandFkey, 1 + Undovalue.ChannelIndex, 0, 0, msgtext);
 
                         if (COffsetInterface.EnabledMillLatheCorr[Undovalue.ChannelIndex]) {
-                            ErrorCode = Direct.Channel.ToolSolid.SetShankDiam(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                            ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetShankDiam(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                             if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                                 CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 32 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                             }
@@ -736,11 +736,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetFormAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetFormAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 59 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetFormAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetFormAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 60 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -749,7 +749,7 @@ namespace CynoNex {
                         CMessages.SetMsgFromCSharp(0, 9, 122, CommandFkey, 1 + Undovalue.ChannelIndex, 0, 0, msgtext);
 
                         if (COffsetInterface.EnabledMillLatheCorr[Undovalue.ChannelIndex]) {
-                            ErrorCode = Direct.Channel.ToolSolid.SetDrillAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                            ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetDrillAngle(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                             if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                                 CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 26 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                             }
@@ -761,11 +761,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 63 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 64 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -774,7 +774,7 @@ namespace CynoNex {
                         CMessages.SetMsgFromCSharp(0, 9, 122, CommandFkey, 1 + Undovalue.ChannelIndex, 0, 0, msgtext);
 
                         if (COffsetInterface.EnabledMillLatheCorr[Undovalue.ChannelIndex]) {
-                            ErrorCode = Direct.Channel.ToolSolid.SetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                            ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetCutLength(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                             if (ErrorCode != 0) {                                        // wenn fehler beim schreiben dann testmeldung
                                 CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 28 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                             }
@@ -786,11 +786,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetCutWidth(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetCutWidth(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 61 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetCutWidth(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetCutWidth(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 62 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -804,11 +804,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetLengthExtraC(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraC(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 67 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetLengthExtraC(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetLengthExtraC(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 68 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -817,7 +817,7 @@ namespace CynoNex {
                         CMessages.SetMsgFromCSharp(0, 9, 122, CommandFkey, 1 + Undovalue.ChannelIndex, 0, 0, msgtext);
 
                         if (COffsetInterface.EnabledMillLatheCorr[Undovalue.ChannelIndex]) {
-                            ErrorCode = Direct.Channel.ToolSolid.SetNumbOfCuttingEdges(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Int32)Undovalue.NewOffsetValue);
+                            ErrorCode = AlnoTo.Direct.Channel.ToolSolid.SetNumbOfCuttingEdges(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, (Int32)Undovalue.NewOffsetValue);
                             if (ErrorCode != 0) {
                                 CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 30 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                             }
@@ -829,11 +829,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetLengthExtraD(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraD(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 69 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetLengthExtraD(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetLengthExtraD(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 70 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
@@ -847,11 +847,11 @@ namespace CynoNex {
                             K2_TempToolOffsNumber = CalGlobalToolOffsetNumber(Undovalue.ChannelIndex, Undovalue.OffsetNumber, Params.FormTypeEnum.Lathe);
                         }
                         Undovalue.NewOffsetValue = Undovalue.OldOffsetValue;
-                        ErrorCode = Direct.Channel.ToolSolidLathe.GetLengthExtraE(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraE(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, ref Undovalue.OldOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 71 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }
-                        ErrorCode = Direct.Channel.ToolSolidLathe.SetLengthExtraE(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
+                        ErrorCode = AlnoTo.Direct.Channel.ToolSolidLathe.SetLengthExtraE(K2_TempToolOffs_ChannelIndex, K2_TempToolOffsNumber, Undovalue.NewOffsetValue);
                         if (ErrorCode != 0) {
                             CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 72 I:" + K2_TempToolOffsNumber.ToString() + " ch:" + K2_TempToolOffs_ChannelIndex.ToString() + " ret" + (ErrorCode).ToString());
                         }

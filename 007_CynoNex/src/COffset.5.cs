@@ -13,7 +13,7 @@ namespace CynoNex {
     public static partial class COffset {
 
         public static void WoffUndoRedoListShow(VELRETORFormPanel sender, int chInd, bool Undo) {
-            if (!CUser.GetPermissions(sender, OPERATING_GROUP.OG_OFFSET))
+            if (!CUser.GetPermissions(sender, 2))
                 return;
 
             List<WoffUndoVal> woffun;
@@ -41,7 +41,7 @@ namespace CynoNex {
                         string[] valus = new string[7];
                         valus[0] = (i + 1).ToString();
                         valus[1] = (woffun[i].ChannelIndex + 1).ToString();
-                        if (woffun[i].Type == UndoType.WoffGeom || woffun[i].Type == UndoType.WoffRotate || woffun[i].Type == UndoType.WoffComment) {
+                        if (woffun[i].Type == UndoType.Woffoffset || woffun[i].Type == UndoType.WoffRotate || woffun[i].Type == UndoType.WoffComment) {
                             if (woffun[i].OffsetNumber < 6) {
                                 if (woffun[i].OffsetNumber < 0) {
                                     if (woffun[i].OffsetNumber == -3)
@@ -61,8 +61,8 @@ namespace CynoNex {
                                     valus[2] = "G54.1 P" + (woffun[i].OffsetNumber - 5).ToString().PadLeft(2, '0');
                             }
 
-                            if (woffun[i].Type == UndoType.WoffGeom) {
-                                int axnr = Channel.Positions.CalGlobalAxisIndex(woffun[i].LocalAxisNumber, woffun[i].ChannelIndex);
+                            if (woffun[i].Type == UndoType.Woffoffset) {
+                                int axnr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(woffun[i].LocalAxisNumber, woffun[i].ChannelIndex);
                                 valus[3] = Params.Axis[axnr].DispName1; 
                             }
                             if (woffun[i].Type == UndoType.WoffRotate)
@@ -230,7 +230,7 @@ namespace CynoNex {
         private static void fwoffundoredo_Call() {
             if (fwoffundoredo == null || fwoffundoredo.DisposedForm) {
                 fwoffundoredo = new FWoffUndoRedo();
-                Fatherform.AddNctForm(fwoffundoredo);
+                TelmeDor.Config.MainForm.AddNctForm(fwoffundoredo);
                 fwoffundoredo.KeyUp += fwoffundoredo_KeyUp;
                 fwoffundoredo.mifirst.Command += mifirst_Command;
                 fwoffundoredo.ListView1.ItemActivate += ListView1_ItemActivate;
@@ -383,9 +383,9 @@ namespace CynoNex {
                 // Ограничение доступа
                 if (fwoffundoredo.Comment == "Undo") {
                     WoffUndoVal woffval = COffset.WoffUndoList[num];
-                    if (woffval.Type == UndoType.WoffRotate || woffval.Type == UndoType.WoffGeom) {
+                    if (woffval.Type == UndoType.WoffRotate || woffval.Type == UndoType.Woffoffset) {
                         if (State.NCAccessProtect[2]) {
-                            VELRETORMessageBox.Show(fwoffundoredo, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+                            VELRETORMessageBox.Show(fwoffundoredo, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                             return;
                         }
                     } else if (woffval.Type == UndoType.MillLGeom 
@@ -404,7 +404,7 @@ namespace CynoNex {
                         || woffval.Type == UndoType.RobotBGeom 
                         || woffval.Type == UndoType.RobotCGeom) {
                         if (State.NCAccessProtect[3]) {
-                            VELRETORMessageBox.Show(fwoffundoredo, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG);
+                            VELRETORMessageBox.Show(fwoffundoredo, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
                             return;
                         }
                         } else if (woffval.Type == UndoType.MillLWear 
@@ -414,7 +414,7 @@ namespace CynoNex {
                         || woffval.Type == UndoType.TurnIRWear 
                         || woffval.Type == UndoType.TurnIWear) {
                         if (State.NCAccessProtect[4]) {
-                            VELRETORMessageBox.Show(fwoffundoredo, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW);
+                            VELRETORMessageBox.Show(fwoffundoredo, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
                             return;
                         }
                     }
@@ -422,9 +422,9 @@ namespace CynoNex {
                 }
                 if (fwoffundoredo.Comment == "Redo") {
                     WoffUndoVal woffval = COffset.WoffRedoList[num];
-                    if (woffval.Type == UndoType.WoffRotate || woffval.Type == UndoType.WoffGeom) {
+                    if (woffval.Type == UndoType.WoffRotate || woffval.Type == UndoType.Woffoffset) {
                         if (State.NCAccessProtect[2]) {
-                            VELRETORMessageBox.Show(fwoffundoredo, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+                            VELRETORMessageBox.Show(fwoffundoredo, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                             return;
                         }
                     } else if (woffval.Type == UndoType.MillLGeom
@@ -443,7 +443,7 @@ namespace CynoNex {
                         || woffval.Type == UndoType.RobotBGeom
                         || woffval.Type == UndoType.RobotCGeom) {
                         if (State.NCAccessProtect[3]) {
-                            VELRETORMessageBox.Show(fwoffundoredo, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG);
+                            VELRETORMessageBox.Show(fwoffundoredo, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
                             return;
                         }
                     } else if (woffval.Type == UndoType.MillLWear
@@ -453,7 +453,7 @@ namespace CynoNex {
                         || woffval.Type == UndoType.TurnIRWear
                         || woffval.Type == UndoType.TurnIWear) {
                         if (State.NCAccessProtect[4]) {
-                            VELRETORMessageBox.Show(fwoffundoredo, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW);
+                            VELRETORMessageBox.Show(fwoffundoredo, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
                             return;
                         }
                     }

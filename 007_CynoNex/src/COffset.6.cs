@@ -93,7 +93,7 @@ namespace CynoNex
                             {
                                 sr.Close();
                                 VELRETORMessageBox.Show(sendForm,
-                                    (CommonText.TextAskValueNotCorrect + "\r\n" + CommonText.TextChannelIndex) + " CH" +
+                                    (TelmeDor.CommonText.TextAskValueNotCorrect + "\r\n" + TelmeDor.CommonText.TextChannelIndex) + " CH" +
                                     chIndex1 + " <> (CH1 -> " + AlnoTo.Direct.Config.NumberOfChannels + ")", null);
                                 return;
                             }
@@ -472,8 +472,8 @@ namespace CynoNex
                 if (chIndex1 != chIndex)
                 {
                     if (VELRETORMessageBox.Show(sendForm,
-                            CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" + (chIndex1 + 1) +
-                            "<>CH" + (chIndex + 1) + ")\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
+                            TelmeDor.CommonText.TextAskDontMatch + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " (CH" + (chIndex1 + 1) +
+                            "<>CH" + (chIndex + 1) + ")\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
                             VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                     {
                         return;
@@ -543,7 +543,7 @@ namespace CynoNex
                     {
                         if (VELRETORMessageBox.Show(sendForm,
                                 COffset_Language.ReadMoreCell + " (N" + (maxIndex + 1) + " > N" + iCount + ")\r\n" +
-                                CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
+                                TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
                                 VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                         {
                             return;
@@ -551,7 +551,7 @@ namespace CynoNex
                     }
                     else
                     {
-                        if (VELRETORMessageBox.Show(sendForm, COffset_Language.ReadLessCell + " (N" + (maxIndex + 1) + " < N" + iCount + ")\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
+                        if (VELRETORMessageBox.Show(sendForm, COffset_Language.ReadLessCell + " (N" + (maxIndex + 1) + " < N" + iCount + ")\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                         {
                             return;
                         }
@@ -560,7 +560,7 @@ namespace CynoNex
 
                 if (commonMill != ToolOffsetCommonM)
                 {
-                    if (VELRETORMessageBox.Show(sendForm, CommonText.TextAskDontMatch + "\r\n" + COffset_Language.Offset_common + " " + COffset_Language.miwoffmix2_2.Replace("!", "") + " (" + commonMill + " <> " + ToolOffsetCommonM + ")\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
+                    if (VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + COffset_Language.Offset_common + " " + COffset_Language.miwoffmix2_2.Replace("!", "") + " (" + commonMill + " <> " + ToolOffsetCommonM + ")\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                     {
                         return;
                     }
@@ -568,16 +568,16 @@ namespace CynoNex
 
                 if (Config.NewSaveToFram)
                 {
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.Mill, false);
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.MillSolidT, false);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, false);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, false);
                 }
 
-                if ((sendForm != null) && (!tmp) && FWoffTableCommon.DeleteAllBeforeImport && (VELRETORMessageBox.Show(sendForm, CommonText.TextAskDelAll + "\r\nN1 - N" + iCount, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes))
+                if ((sendForm != null) && (!tmp) && OffsetTableBase.DeleteAllBeforeImport && (VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskDelAll + "\r\nN1 - N" + iCount, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes))
                 {
                     ((FWoffTable)sendForm).DeleteAll(false, chIndex);
                 }
 
-                if (!State.NCAccessProtect[3])
+                if (!AlnoTo.Common.State.NCAccessProtect[3])
                 {
                     for (int i = 0; i < rcG.Count; i++)
                     {
@@ -616,7 +616,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[4])
+                if (!AlnoTo.Common.State.NCAccessProtect[4])
                 {
                     for (int i = 0; i < rcW.Count; i++)
                     {
@@ -655,7 +655,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[3])
+                if (!AlnoTo.Common.State.NCAccessProtect[3])
                 {
                     for (int i = 0; i < rzPrez.Count; i++)
                     {
@@ -694,7 +694,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[3])
+                if (!AlnoTo.Common.State.NCAccessProtect[3])
                 {
                     for (int i = 0; i < rcGcor.Count; i++)
                     {
@@ -721,7 +721,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[4])
+                if (!AlnoTo.Common.State.NCAccessProtect[4])
                 {
                     for (int i = 0; i < rcWcor.Count; i++)
                     {
@@ -749,7 +749,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[3])
+                if (!AlnoTo.Common.State.NCAccessProtect[3])
                 {
                     for (int i = 0; i < mToolType.Count; i++)
                     {
@@ -774,7 +774,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[3])
+                if (!AlnoTo.Common.State.NCAccessProtect[3])
                 {
                     for (int i = 0; i < mToolDrillAngle.Count; i++)
                     {
@@ -799,7 +799,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[3])
+                if (!AlnoTo.Common.State.NCAccessProtect[3])
                 {
                     for (int i = 0; i < mToolCutLen.Count; i++)
                     {
@@ -824,7 +824,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[3])
+                if (!AlnoTo.Common.State.NCAccessProtect[3])
                 {
                     for (int i = 0; i < mToolNumberOfEdges.Count; i++)
                     {
@@ -849,7 +849,7 @@ namespace CynoNex
                     }
                 }
 
-                if (!State.NCAccessProtect[3])
+                if (!AlnoTo.Common.State.NCAccessProtect[3])
                 {
                     for (int i = 0; i < mToolShankDiameter.Count; i++)
                     {
@@ -876,16 +876,16 @@ namespace CynoNex
 
                 if (Config.NewSaveToFram)
                 {
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.Mill, true);
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.MillSolidT, true);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, true);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
                 }
             }
             else
             {
-                VELRETORMessageBox.Show(sendForm, CommonText.TextNotFound + "\r\n" + COffset_Language.Tool_offset_Mill_table);
+                VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextNotFound + "\r\n" + COffset_Language.Tool_offset_Mill_table);
             }
 
-            s = CommonText.MenuImport + " <- '" + filename + "'";
+            s = TelmeDor.CommonText.MenuImport + " <- '" + filename + "'";
             CMessages.SetMsgFromCSharp((int)mtnEMessageTree.mtnMessTreeActChan, (int)mtnEMessageTitles.Chan, (int)mtnMessTitleChan.miaImportResult, repeatError, 1 + chIndex, 0, 0, s);
         }
     }

@@ -220,7 +220,7 @@ namespace CynoNex
                                     try
                                     {
                                         t = Convert.ToInt32(str2.Substring(5)) - 1;
-                                        fa = CalGlobalToolOffsetNumber(chIndex, t, Params.FormTypeEnum.Turn);
+                                        fa = CalGlobalToolOffsetNumber(chIndex, t, Params.FormTypeEnum.Lathe);
                                     }
                                     catch
                                     {
@@ -268,7 +268,7 @@ namespace CynoNex
                             try
                             {
                                 t = Convert.ToInt32(str3) - 1;
-                                fa = CalGlobalToolOffsetNumber(chIndex, t, Params.FormTypeEnum.Turn);
+                                fa = CalGlobalToolOffsetNumber(chIndex, t, Params.FormTypeEnum.Lathe);
                             }
                             catch
                             {
@@ -457,7 +457,7 @@ namespace CynoNex
                 int m = 0;
                 if (Config.NewSaveToFram) ft = chIndex;
                 int imaxoffsetsch = COffsetInterface.ToolOffsetOfChannels[chIndex]; //Current Lathe count
-                if (Params.Channel[chIndex].Type != Params.FormTypeEnum.Turn)  // pro ostatní ch se nebude používat
+                if (Params.Channel[chIndex].Type != Params.FormTypeEnum.Lathe)  // pro ostatní ch se nebude používat
                 {
                     if (Params.Channel[chIndex].Type != Params.FormTypeEnum.Mill || !COffsetInterface.EnabledMillLatheCorr[chIndex])
                     {
@@ -524,18 +524,18 @@ namespace CynoNex
                 {
                     if (firsttable)
                     {
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ToolGeomT, false);
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ToolWearT, false);
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ToolTLifeT, false);
+                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ID_TURNOFF, false);
+                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, false);
+                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, false);
                     }
                     else
                     {
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ToolDat68Wear, false);
+                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ID_TURN2OFF, false);
                     }
                 }
                 if (sendForm != null)
                 {
-                    if ((!lsetok) && (FWoffTableCommon.DeleteAllBeforeImport))
+                    if ((!lsetok) && (OffsetTableBase.DeleteAllBeforeImport))
                     {
                         if (TelmeDor.VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskDelAll + "\r\nN1 - N" + imaxoffsetsch,
                                 null,
@@ -552,7 +552,7 @@ namespace CynoNex
                 {
                     for (int i4 = 0; i4 < listTurnGeom_X.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_X[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_X[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnGeom_X[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnGeom_X[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -568,7 +568,7 @@ namespace CynoNex
                     {
                         for (int i4 = 0; i4 < listTurnGeom_R.Count; i4++)
                         {
-                            i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_R[i4].index, Params.FormTypeEnum.Turn);
+                            i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_R[i4].index, Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram) i5 = listTurnGeom_R[i4].index; else i5 = i;
                             if ((i > -1) && (listTurnGeom_R[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                             {
@@ -584,7 +584,7 @@ namespace CynoNex
                     {
                         for (int i4 = 0; i4 < listTurnWear_X.Count; i4++)
                         {
-                            i = CalGlobalToolOffsetNumber(chIndex, listTurnWear_X[i4].index, Params.FormTypeEnum.Turn);
+                            i = CalGlobalToolOffsetNumber(chIndex, listTurnWear_X[i4].index, Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram) i5 = listTurnWear_X[i4].index; else i5 = i;
                             if ((i > -1) && (listTurnWear_X[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                             {
@@ -601,7 +601,7 @@ namespace CynoNex
                     {
                         for (int i4 = 0; i4 < listTurnWear_R.Count; i4++)
                         {
-                            i = CalGlobalToolOffsetNumber(chIndex, listTurnWear_R[i4].index, Params.FormTypeEnum.Turn);
+                            i = CalGlobalToolOffsetNumber(chIndex, listTurnWear_R[i4].index, Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram) i5 = listTurnWear_R[i4].index; else i5 = i;
                             if ((i > -1) && (listTurnWear_R[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                             {
@@ -617,7 +617,7 @@ namespace CynoNex
                     {
                         for (int i4 = 0; i4 < listTurnGeom_T.Count; i4++)
                         {
-                            i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_T[i4].index, Params.FormTypeEnum.Turn);
+                            i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_T[i4].index, Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram) i5 = listTurnGeom_T[i4].index; else i5 = i;
                             if ((i > -1) && (listTurnGeom_T[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                             {
@@ -628,7 +628,7 @@ namespace CynoNex
                 }
                 for (int i4 = 0; i4 < listTurnComment.Count; i4++)
                 {
-                    i = CalGlobalToolOffsetNumber(chIndex, listTurnComment[i4].index, Params.FormTypeEnum.Turn);
+                    i = CalGlobalToolOffsetNumber(chIndex, listTurnComment[i4].index, Params.FormTypeEnum.Lathe);
                     if (Config.NewSaveToFram) i5 = listTurnComment[i4].index; else i5 = i;
                     if ((i > -1) && (listTurnComment[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                     {
@@ -643,7 +643,7 @@ namespace CynoNex
                     WoffUndoVal UndoValue_offset = default(WoffUndoVal);
                     for (int i4 = 0; i4 < listTurnTType.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnTType[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnTType[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnTType[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnTType[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -676,7 +676,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnTSubType.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnTSubType[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnTSubType[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnTSubType[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnTSubType[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -709,7 +709,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnTDirType.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnTDirType[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnTDirType[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnTDirType[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnTDirType[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -743,7 +743,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnFormAngle.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnFormAngle[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnFormAngle[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnFormAngle[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnFormAngle[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -753,7 +753,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnFormAngleB.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnFormAngleB[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnFormAngleB[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnFormAngleB[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnFormAngleB[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -763,7 +763,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnThick.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnThick[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnThick[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnThick[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnThick[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -773,7 +773,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnCutL.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnCutL[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnCutL[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnCutL[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnCutL[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -783,7 +783,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnCutW.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnCutW[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnCutW[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnCutW[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnCutW[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -793,7 +793,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnLExtraC.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnLExtraC[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnLExtraC[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnLExtraC[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnLExtraC[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -803,7 +803,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < listTurnLExtraD.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, listTurnLExtraD[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnLExtraD[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = listTurnLExtraD[i4].index; else i5 = i;
                         if ((i > -1) && (listTurnLExtraD[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -813,7 +813,7 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < list_Turn_Type.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Type[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Type[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_Type[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_Type[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
@@ -823,111 +823,111 @@ namespace CynoNex
                     }
                     for (int i4 = 0; i4 < list_Turn_Height.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Height[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Height[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_Height[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_Height[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 103;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Height, list_Turn_Height[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.HolderHeight, list_Turn_Height[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_Length.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Length[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Length[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_Length[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_Length[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 105;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Length, list_Turn_Length[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftLength, list_Turn_Length[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_WidthShaft.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthShaft[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthShaft[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_WidthShaft[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_WidthShaft[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 107;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthShaft, list_Turn_WidthShaft[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftWidth, list_Turn_WidthShaft[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_LengthArbor.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthArbor[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthArbor[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_LengthArbor[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_LengthArbor[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 109;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthArbor, list_Turn_LengthArbor[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborLength, list_Turn_LengthArbor[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_WidthArbor.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthArbor[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthArbor[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_WidthArbor[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_WidthArbor[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 111;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthArbor, list_Turn_WidthArbor[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborWidth, list_Turn_WidthArbor[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_LengthChamfer.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthChamfer[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthChamfer[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_LengthChamfer[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_LengthChamfer[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 113;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthChamfer, list_Turn_LengthChamfer[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferLength, list_Turn_LengthChamfer[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_WidthChamfer.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthChamfer[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthChamfer[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_WidthChamfer[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_WidthChamfer[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 115;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthChamfer, list_Turn_WidthChamfer[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferWidth, list_Turn_WidthChamfer[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_Angle.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Angle[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Angle[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_Angle[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_Angle[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 117;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Angle, list_Turn_Angle[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborAngle, list_Turn_Angle[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_LengthOver.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthOver[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthOver[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_LengthOver[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_LengthOver[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 119;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthOver, list_Turn_LengthOver[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverLength, list_Turn_LengthOver[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_WidthOver.Count; i4++)
                     {
-                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthOver[i4].index, Params.FormTypeEnum.Turn);
+                        i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthOver[i4].index, Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram) i5 = list_Turn_WidthOver[i4].index; else i5 = i;
                         if ((i > -1) && (list_Turn_WidthOver[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             int i6 = 121;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthOver, list_Turn_WidthOver[i4].Value);
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverWidth, list_Turn_WidthOver[i4].Value);
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
                         }
                     }
@@ -936,13 +936,13 @@ namespace CynoNex
                 {
                     if (firsttable)
                     {
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ToolGeomT, true);
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ToolWearT, true);
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ToolTLifeT, true);
+                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ID_TURNOFF, true);
+                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, true);
+                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, true);
                     }
                     else
                     {
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ToolDat68Wear, true);
+                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.ID_TURN2OFF, true);
                     }
                 }
             }

@@ -75,20 +75,20 @@ namespace CynoNex
                             else
                             {
                                 reader.Close();
-                                TelmeDor.VELRETORMessageBox.Show(sendForm, CommonText.TextAskValueNotCorrect + "\r\nVersion: V2 <> (V -> " + dum2 + ")");
+                                TelmeDor.VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\nVersion: V2 <> (V -> " + dum2 + ")");
                                 return;
                             }
                         }
                         try
                         {
                             lastChannelInFile = System.Convert.ToInt32(dum);
-                            if (lastChannelInFile > 0 && lastChannelInFile <= Direct.Config.NumberOfChannels) // parameter valid from CHX or registry if maschine comment is corrupt
+                            if (lastChannelInFile > 0 && lastChannelInFile <= AlnoTo.Direct.Config.NumberOfChannels) // parameter valid from CHX or registry if maschine comment is corrupt
                                 lastChannelInFile--; // ok, now for internal index
                             else
                             {
                                 reader.Close();
-                                TelmeDor.VELRETORMessageBox.Show(sendForm, CommonText.TextAskValueNotCorrect + "\r\n" + CommonText.TextChannelIndex + " CH" +
-                                    lastChannelInFile + " <> (CH1 -> " + Direct.Config.NumberOfChannels + ")");
+                                TelmeDor.VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " CH" +
+                                    lastChannelInFile + " <> (CH1 -> " + AlnoTo.Direct.Config.NumberOfChannels + ")");
                                 return;
                             }
                         }
@@ -117,14 +117,14 @@ namespace CynoNex
                             use_chInd = lastChannelInFile; // here we need that
                         if (axisString[0] == '0')
                         {
-                            if (!Parameters.Params.Channel[use_chInd].Inch) // G20
+                            if (!AlnoTo.Parameters.Params.Channel[use_chInd].Inch) // G20
                                 subVal = 25.4; // Metric
                             else
                                 subVal = 1.0; // Inch
                         }
                         if (axisString[0] == '1')
                         {
-                            if (Parameters.Params.Channel[use_chInd].Inch) // G21
+                            if (AlnoTo.Parameters.Params.Channel[use_chInd].Inch) // G21
                                 subVal = 1 / 25.4; // Inch
                             else
                                 subVal = 1.0; // Metric
@@ -356,9 +356,9 @@ namespace CynoNex
                 if (lastChannelInFile != chInd)
                 {
                     // only continous if file is not destructive for actual Channel
-                    if (TelmeDor.VELRETORMessageBox.Show(sendForm, CommonText.TextAskDontMatch + "\r\n"
-                        + CommonText.TextChannelIndex + " (CH" + (lastChannelInFile + 1) + "<>CH" + (chInd + 1) + ")\r\n" + CommonText.TextContinue,
-                        null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.DefaultButton2) != TelmeDor.VELRETORDialogResult.Yes)
+                    if (TelmeDor.VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskDontMatch + "\r\n"
+                        + TelmeDor.CommonText.TextChannelIndex + " (CH" + (lastChannelInFile + 1) + "<>CH" + (chInd + 1) + ")\r\n" + TelmeDor.CommonText.TextContinue,
+                        null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
                         return;
                     if (isV2Format) // selected from _V2 => lastChannelInFile = use local file channel
                         chInd = lastChannelInFile;
@@ -369,13 +369,13 @@ namespace CynoNex
                     if ((oldAxis + 1) > oldAxisCount)
                     {
                         if (TelmeDor.VELRETORMessageBox.Show(sendForm, COffset_Language.ReadMoreAxis + " (" + (oldAxis + 1) + " > " + oldAxisCount + ")\r\n"
-                            + CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.DefaultButton2) != TelmeDor.VELRETORDialogResult.Yes)
+                            + TelmeDor.CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
                             return;
                     }
                     else
                     {
                         if (TelmeDor.VELRETORMessageBox.Show(sendForm, COffset_Language.ReadLessAxis + " (" + (oldAxis + 1) + " < " + oldAxisCount + ")\r\n"
-                            + CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.DefaultButton2) != TelmeDor.VELRETORDialogResult.Yes)
+                            + TelmeDor.CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
                             return;
                     }
                 }
@@ -387,23 +387,23 @@ namespace CynoNex
 
                 if (commentV2.Count > 0 || offsetV2.Count > 0 || cordRotV2.Count > 0)
                 {
-                    if (_subNr == 0 && TelmeDor.VELRETORMessageBox.Show(sendForm, CommonText.TextNotFound +
-                        " G54.2 P1..P8 in Table!\r\n" + CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo,
-                        TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.DefaultButton2) != TelmeDor.VELRETORDialogResult.Yes)
+                    if (_subNr == 0 && TelmeDor.VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextNotFound +
+                        " G54.2 P1..P8 in Table!\r\n" + TelmeDor.CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo,
+                        TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
                         return;
                 }
-                else if (_subNr > 0 && TelmeDor.VELRETORMessageBox.Show(sendForm, CommonText.TextNotFound +
-                        " G54.2 P1..P8 in File!\r\n" + CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo,
-                        TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.DefaultButton2) != TelmeDor.VELRETORDialogResult.Yes)
+                else if (_subNr > 0 && TelmeDor.VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextNotFound +
+                        " G54.2 P1..P8 in File!\r\n" + TelmeDor.CommonText.TextContinue, null, TelmeDor.VELRETORMessageBoxButtons.YesNo,
+                        TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) != TelmeDor.VELRETORDialogResult.Yes)
                     return;
                 if (TelmeDor.Config.NewSaveToFram)
-                    Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, false); // start fram load
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, false); // start fram load
 
                 dum = "";
-                if (Parameters.Params.NumbOfUsedChannels > 1)
-                    dum = "\r\n" + CommonText.TextChannelIndex + " CH" + (chInd + 1);
-                if (sendForm != null && TelmeDor.VELRETORMessageBox.Show(sendForm, CommonText.TextAskDelAll + dum, null,
-                    TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.DefaultButton2) == TelmeDor.VELRETORDialogResult.Yes)
+                if (AlnoTo.Parameters.Params.NumbOfUsedChannels > 1)
+                    dum = "\r\n" + TelmeDor.CommonText.TextChannelIndex + " CH" + (chInd + 1);
+                if (sendForm != null && TelmeDor.VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskDelAll + dum, null,
+                    TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) == TelmeDor.VELRETORDialogResult.Yes)
                     ((FToffMillTable)sendForm).DeleteAll(false, chInd);
 
                 // Outstanding offset and rotate values to pass parameter, first read as it is in the file info, later one channel and axis transform is done...
@@ -435,13 +435,13 @@ namespace CynoNex
                     COffsetInterface.WorkOffset.Comment[chInd, commentV2[i].index] = commentV2[i].Text;
 
                 if (TelmeDor.Config.NewSaveToFram)
-                    Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, true); // stop fram load
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true); // stop fram load
             }
             else
-                TelmeDor.VELRETORMessageBox.Show(sendForm, CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);
+                TelmeDor.VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);
 
             // set last go
-            dum = CommonText.MenuImport + " <- '" + filename + "'";
+            dum = TelmeDor.CommonText.MenuImport + " <- '" + filename + "'";
             CMessages.SetMsgFromCSharp(CMessages.MessagesIndex.MSG_VRTUAL_INFO, CMessages.MessagesState.MSG_STATE_OPERATOR, 
                 CMessages.AlarmsIndex.operatorAskExitProgram, MsgParValue, 1 + chInd, 0, 0, dum);
         }
@@ -465,7 +465,7 @@ namespace CynoNex
             valueData = valueData + COffset_Language.Offset_Ch + "  " + strDate + ")";
             textOut.WriteLine(valueData);
 
-            valueData = Parameters.Params.Channel[chIndex].Inch ? "G20" : "G21";
+            valueData = AlnoTo.Parameters.Params.Channel[chIndex].Inch ? "G20" : "G21";
             textOut.WriteLine(valueData);
 
             string valueFormat = "{0:F" + offsetNr + "}";
@@ -483,13 +483,13 @@ namespace CynoNex
             }
 
             // [Zero Point Offset] [Rotation] [Comment]
-            for (int i = -4; i < Direct.Config.NumberOfSubWorkOffset + 6 + _subNr; i++)
+            for (int i = -4; i < AlnoTo.Direct.Config.NumberOfSubWorkOffset + 6 + _subNr; i++)
             {
                 // values
                 for (int j = 0; j < maxAxisNr; j++)
                 {
                     subDataIndex = viewAxisLocalToGlobal[j];
-                    if (subDataIndex > -1 && Measure.Axes.AxData[subDataIndex].Diam) // only used channel axis
+                    if (subDataIndex > -1 && AlnoTo.Measure.Axes.AxData[subDataIndex].Diam) // only used channel axis
                     {
                         dum = "D";
                         unit = 2.0;
@@ -520,13 +520,13 @@ namespace CynoNex
                         else
                             valueData = "#_WZG" + (i + 54).ToString() + "[" + (subDataIndex + 1).ToString() + "] ="; // +(53+5) <54-63>
                     }
-                    else if(i < (Direct.Config.NumberOfSubWorkOffset + 6)) // else if offset sub values
+                    else if(i < (AlnoTo.Direct.Config.NumberOfSubWorkOffset + 6)) // else if offset sub values
                     {
                         valueData = "#_WZP" + (i - 5).ToString() + "[" + (subDataIndex + 1).ToString() + "] ="; // G54.1P1..8
                     }
                     else // if plane offset values
                     {
-                        valueData = "#_FOFS" + (i - (Direct.Config.NumberOfSubWorkOffset + 5)).ToString() + "[" + (subDataIndex + 1).ToString() + "] =";
+                        valueData = "#_FOFS" + (i - (AlnoTo.Direct.Config.NumberOfSubWorkOffset + 5)).ToString() + "[" + (subDataIndex + 1).ToString() + "] =";
                     }
                     //
                     if (i < -1)
@@ -546,12 +546,12 @@ namespace CynoNex
                     // write info
                     if (subDataIndex > -1)
                     {
-                        valueData = valueData + " (" + dum + Parameters.Params.Axis[subDataIndex].DispName1 + " / ";
-                        if (Measure.Axes.AxData[subDataIndex].Rotary)
+                        valueData = valueData + " (" + dum + AlnoTo.Parameters.Params.Axis[subDataIndex].DispName1 + " / ";
+                        if (AlnoTo.Measure.Axes.AxData[subDataIndex].Rotary)
                         {
                             valueData += "°)";
                         }
-                        else if (Parameters.Params.Channel[chIndex].Inch)
+                        else if (AlnoTo.Parameters.Params.Channel[chIndex].Inch)
                             valueData = valueData + TelmeDor.CommonText.TextUnitInch + ")";
                         else
                             valueData = valueData + TelmeDor.CommonText.TextUnitMm + ")";
@@ -570,13 +570,13 @@ namespace CynoNex
                             else
                                 valueData = "#_WRG" + (i + 54).ToString() + "[" + (j + 1) + "] ="; // +(53+5) <54-63>
                         }
-                        else if(i < (Direct.Config.NumberOfSubWorkOffset + 6)) // else if offset sub values
+                        else if(i < (AlnoTo.Direct.Config.NumberOfSubWorkOffset + 6)) // else if offset sub values
                             valueData = "#_WRP" + (i - 5).ToString() + "[" + (j + 1) + "] ="; // G54.1P1..8
                         else // if plane offset values
-                            valueData = "#_FOFR" + (i - (Direct.Config.NumberOfSubWorkOffset + 5)).ToString() + "[" + (j + 1) + "] =";
+                            valueData = "#_FOFR" + (i - (AlnoTo.Direct.Config.NumberOfSubWorkOffset + 5)).ToString() + "[" + (j + 1) + "] =";
                         //
                         val = COffsetInterface.WorkOffset.Rotate[chIndex, i, j];
-                        valueData = valueData + " " + string.Format("{0:F" + Parameters.Params.ChIncrement[chIndex] + "}", val).Replace(",", ".");
+                        valueData = valueData + " " + string.Format("{0:F" + AlnoTo.Parameters.Params.ChIncrement[chIndex] + "}", val).Replace(",", ".");
                         if (j == 1) // xy
                             valueData += " (G18 ROT.)";
                         else if (j == 2) // yz
@@ -600,10 +600,10 @@ namespace CynoNex
                         else
                             valueData = "(COMMENT[#_WZG" + (i + 54).ToString() + "] ="; // +(53+5) <54...63>
                     }
-                    else if(i < (Direct.Config.NumberOfSubWorkOffset + 6))
+                    else if(i < (AlnoTo.Direct.Config.NumberOfSubWorkOffset + 6))
                         valueData = "(COMMENT[#_WZP" + (i - 5).ToString() + "] ="; // G54.1P1..8
                     else
-                        valueData = "(COMMENT[#_FOFS" + (i - (Direct.Config.NumberOfSubWorkOffset + 5)).ToString() + "] ="; // G54.2P1..8
+                        valueData = "(COMMENT[#_FOFS" + (i - (AlnoTo.Direct.Config.NumberOfSubWorkOffset + 5)).ToString() + "] ="; // G54.2P1..8
                     // write info
                     valueData = valueData + COffsetInterface.WorkOffset.Comment[chIndex, i] + ")";
                     textOut.WriteLine(valueData);

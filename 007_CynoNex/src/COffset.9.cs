@@ -116,7 +116,7 @@ namespace CynoNex
 
             for (int ii = 0; ii < count; ii++)
             {
-                idx = CalGlobalToolOffsetNumber(chIndex, ii, Parameters.Params.FormTypeEnum.MILL);
+                idx = CalGlobalToolOffsetNumber(chIndex, ii, Parameters.Params.FormTypeEnum.Mill);
                 if (Config.NewSaveToFram)
                     idxOff = ii;
                 else
@@ -124,14 +124,14 @@ namespace CynoNex
 
                 if (idx > -1)
                 {
-                    retVal = Direct.Channel.ToolCompMill.GetAll(chNumber, idxOff, out lengthGeom, out lengthWear, out radiusGeom, out radiusWear, out rValue);
+                    retVal = Direct.Channel.ToolCompMill.GetAll(chNumber, idxOff, ref lengthGeom, ref lengthWear, ref radiusGeom, ref radiusWear, ref rValue);
                     if (retVal != 0)
                         CMessages.SetMsgFromCSharp(0, 9, EC_PosOffset.PosOffset_01_ErrorGen, ErrorNumPar.PO_InternalError, 0, 0, 0, "Offsetindex All I:" + idxOff + " ch:" + chNumber + " ret" + retVal);
 
                     if (COffsetInterface.EnabledMillLatheCorr[chIndex]) 
                     {
-                        retVal2 = Direct.Channel.ToolCompTurn.GetAllDataFirst(chNumber, idxOff, out turnXGeom, out turnXWear, 
-                            out turnYGeom, out turnYWear, out turnZGeom, out turnZWear, out turnRGeom, out turnRWear, out qValue);
+                        retVal2 = Direct.Channel.ToolCompTurn.GetAllDataFirst(chNumber, idxOff, ref turnXGeom, ref turnXWear, 
+                            ref turnYGeom, ref turnYWear, ref turnZGeom, ref turnZWear, ref turnRGeom, ref turnRWear, ref qValue);
                         if (retVal2 != 0)
                             CMessages.SetMsgFromCSharp(0, 9, EC_PosOffset.PosOffset_01_ErrorGen, ErrorNumPar.PO_InternalError, 0, 0, 0, "Offsetindex All(T) I:" + idxOff + " ch:" + chNumber + " ret" + retVal2);
                     }
@@ -188,7 +188,7 @@ namespace CynoNex
                     sFile = sFile + " " + String.Format(fmtStr, radiusWear).Replace(",", ".");
                     writer.WriteLine(sFile);
 
-                    retVal = Direct.Channel.ToolSolid.GetAllData(chNumber, idxOff, out solidType, out corrGeom, out cutLength, out edgeCount, out angle, out corrWear, out shank);
+                    retVal = Direct.Channel.ToolSolid.GetAllData(chNumber, idxOff, ref solidType, ref corrGeom, ref cutLength, ref edgeCount, ref angle, ref corrWear, ref shank);
                     if (retVal != 0)
                     {
                         CMessages.SetMsgFromCSharp(0, 9, EC_PosOffset.PosOffset_01_ErrorGen, ErrorNumPar.PO_InternalError, 0, 0, 0, "Offsetindex All3D I:" + idxOff + " ch:" + chNumber + " ret" + retVal);
@@ -200,8 +200,8 @@ namespace CynoNex
                     // Lathe Correction
                     if (COffsetInterface.EnabledMillLatheCorr[chIndex])
                     {
-                        retVal2 = Direct.Channel.ToolSolidLathe.GetAllData(chNumber, idxOff, out latheType, out latheDir, out toolSubType, out thickness, 
-                            out toolRadius, out latheAngle, out latheCutWidth, out latheCutLength, out extraC, out extraD, out angleB);
+                        retVal2 = Direct.Channel.ToolSolidLathe.GetAllData(chNumber, idxOff, ref latheType, ref latheDir, ref toolSubType, ref thickness, 
+                            ref toolRadius, ref latheAngle, ref latheCutWidth, ref latheCutLength, ref extraC, ref extraD, ref angleB);
                         if (retVal2 != 0)
                         {
                             CMessages.SetMsgFromCSharp(0, 9, EC_PosOffset.PosOffset_01_ErrorGen, ErrorNumPar.PO_InternalError, 0, 0, 0, "Offsetindex All3D(T) I:" + idxOff + " ch:" + chNumber + " ret" + retVal2);
@@ -355,7 +355,7 @@ namespace CynoNex
 
             for (int ii = 0; ii < count; ii++)
             {
-                idx = CalGlobalToolOffsetNumber(chIndex, ii, Parameters.Params.FormTypeEnum.LATHE);
+                idx = CalGlobalToolOffsetNumber(chIndex, ii, Parameters.Params.FormTypeEnum.Lathe);
                 if (Config.NewSaveToFram)
                     idxOffset = ii;
                 else
@@ -460,7 +460,7 @@ namespace CynoNex
                     if (firsttable)
                     {
                         retVal = Direct.Channel.ToolSolidLathe.GetAllData(chNumber, idxOffset,
-                        out toolInstype, out plaDir, out toolSubType, out imThickForm, out toolRadius, out toolAngle, out cutWidth, out cutLength, out extraC, out extraD, out angleB);
+                        ref toolInstype, ref plaDir, ref toolSubType, ref imThickForm, ref toolRadius, ref toolAngle, ref cutWidth, ref cutLength, ref extraC, ref extraD, ref angleB);
                         if (retVal != 0)
                         {
                             CMessages.SetMsgFromCSharp(0, 9, EC_PosOffset.PosOffset_01_ErrorGen, ErrorNumPar.PO_InternalError, 0, 0, 0, "Offsetindex All3D I:" + idxOffset + " ch:" + chNumber + " ret" + retVal);
@@ -512,8 +512,8 @@ namespace CynoNex
                         double overlengthC = 0;
                         double overwidthC = 0;
                         retVal = Direct.Channel.ToolHolderLathe.GetAllData(chNumber, idxOffset,
-                        out holderShape, out height, out lengthSpindle, out widthSpindle, out lengthArbor, out widthArbor, out lengthChamfer, out widthChamfer,
-                        out angleC, out overlengthC, out overwidthC);
+                        ref holderShape, ref height, ref lengthSpindle, ref widthSpindle, ref lengthArbor, ref widthArbor, ref lengthChamfer, ref widthChamfer,
+                        ref angleC, ref overlengthC, ref overwidthC);
                         if (retVal != 0)
                         {
                             CMessages.SetMsgFromCSharp(0, 9, EC_PosOffset.PosOffset_01_ErrorGen, ErrorNumPar.PO_InternalError, 0, 0, 0, "Offsetindex Holder3D I:" + idxOffset + " ch:" + chNumber + " ret" + retVal);
@@ -592,10 +592,10 @@ namespace CynoNex
                         rkeyChan = String.Format("{0:D2}", ii + 1);
                         FWoffTable.ColumnWidthArr[ii] = (string)rkey.GetValue("Work" + rkeyChan, "");
 
-                        if (Parameters.Params.Channel[ii].Type == Parameters.Params.FormTypeEnum.LATHE)
+                        if (Parameters.Params.Channel[ii].Type == Parameters.Params.FormTypeEnum.Lathe)
                             FToffTurnTable.ColumnWidthArr[ii] = (string)rkey.GetValue("Corr" + rkeyChan, "");
 
-                        if (Parameters.Params.Channel[ii].Type == Parameters.Params.FormTypeEnum.MILL)
+                        if (Parameters.Params.Channel[ii].Type == Parameters.Params.FormTypeEnum.Mill)
                             FToffMillTable.ColumnWidthArr[ii] = (string)rkey.GetValue("Corr" + rkeyChan, "");
                     }
                 }
@@ -642,7 +642,7 @@ namespace CynoNex
                                 rkey.DeleteValue("Work" + rkeyChan);
                         }
 
-                        if (Parameters.Params.Channel[ii].Type == Parameters.Params.FormTypeEnum.LATHE)
+                        if (Parameters.Params.Channel[ii].Type == Parameters.Params.FormTypeEnum.Lathe)
                         {
                             if ((FToffTurnTable.ColumnWidthArr[ii] != null) && (FToffTurnTable.ColumnWidthArr[ii].Length > 0))
                                 rkey.SetValue("Corr" + rkeyChan, FToffTurnTable.ColumnWidthArr[ii]);
@@ -653,7 +653,7 @@ namespace CynoNex
                             }
                         }
 
-                        if (Parameters.Params.Channel[ii].Type == Parameters.Params.FormTypeEnum.MILL)
+                        if (Parameters.Params.Channel[ii].Type == Parameters.Params.FormTypeEnum.Mill)
                         {
                             if ((FToffMillTable.ColumnWidthArr[ii] != null) && (FToffMillTable.ColumnWidthArr[ii].Length > 0))
                                 rkey.SetValue("Corr" + rkeyChan, FToffMillTable.ColumnWidthArr[ii]);

@@ -5,7 +5,6 @@ using TelmeDor;
 using MiriRel;
 using CalvoLio;
 using AlnoTo;
-using COffsetInterface;
 
 
 namespace CynoNex
@@ -29,10 +28,10 @@ namespace CynoNex
 					MiriRel.CMessages.GetMsgFromRT();       // get "messages" generated from CHandleLimits class of RT thread later!
 					if ((errorCode & 0x02)/*  OldSaveToFram 'worktOffset.ini' in file to import */ != 0)  // duplicate checking when creating
 					{
-						ulong[] wdataError = new ulong[6 + Direct.Config.NumberOfSubWorkOffset + 1];
-						ulong[] wcommentError = new ulong[6 + Direct.Config.NumberOfSubWorkOffset + 1];
-						ulong[] wdataCRC = new ulong[6 + Direct.Config.NumberOfSubWorkOffset + 1];
-						ulong[] wcommentCRC = new ulong[6 + Direct.Config.NumberOfSubWorkOffset + 1];
+						ulong[] wdataError = new ulong[6 + AlnoTo.Direct.Config.NumberOfSubWorkOffset + 1];
+						ulong[] wcommentError = new ulong[6 + AlnoTo.Direct.Config.NumberOfSubWorkOffset + 1];
+						ulong[] wdataCRC = new ulong[6 + AlnoTo.Direct.Config.NumberOfSubWorkOffset + 1];
+						ulong[] wcommentCRC = new ulong[6 + AlnoTo.Direct.Config.NumberOfSubWorkOffset + 1];
 						AlnoTo.Direct.Channel.WorkOffsets.Get_LoadErrors(ref wdataError, ref wcommentError, ref wdataCRC, ref wcommentCRC, 106);       // nResID -> 106
 					}
 				}// else  no far-files - they will be delete
@@ -67,11 +66,11 @@ namespace CynoNex
 
 				if ((errorCode & 0xFFFFFFFF80000000) /* if necessary for import -> get from files */ != 0)
 				{
-                    if (Config.NewSaveToFram) AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.WorkOffset, false);
+                    if (Config.NewSaveToFram) AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, false);
 					FileInfo FileInfo1 = new System.IO.FileInfo(OffsConfigPathName + "WorkOffset.ini");
 					if (FileInfo1.Exists)
 					{
-						Wr1 = "'WorkOffset.ini' (" + FileInfo1.LastWriteTime.ToString(Language.GetDateTimeFormat) + ")";
+						Wr1 = "'WorkOffset.ini' (" + FileInfo1.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat) + ")";
 						FileInfo1.CopyTo(TelmeDor.Config.PathNameMemConfig + "WorkOffset.ini", true);
 						BinaryReader Inic = new BinaryReader(File.Open(TelmeDor.Config.PathNameMemConfig + "WorkOffset.ini", FileMode.Open));
 						LoadWoff(Inic, true);
@@ -90,13 +89,13 @@ namespace CynoNex
 							MiriRel.CMessages.GetMsgFromRT();       // get "messages" generated from CHandleLimits class of RT thread later!
 							MiriRel.CMessages.GetMsgFromRT();       // get "messages" generated from CHandleLimits class of RT thread later!
 						}
-						MiriRel.CMessages.SetMsgFromCSharp(MsgType, (byte)MessageType.Welcome, 41, 0, 0, 0, 0, CommonText.TextFileNotFound + " : 'WorkOffset.ini'");
+						MiriRel.CMessages.SetMsgFromCSharp(MsgType, (byte)MessageType.Welcome, 41, 0, 0, 0, 0, TelmeDor.CommonText.TextFileNotFound + " : 'WorkOffset.ini'");
 						TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff1);
 						FileInfo1 = new System.IO.FileInfo(OffsConfigPathName + "WorkOffset.old");
 
 						if (FileInfo1.Exists)
 						{
-							Wr1 = "'WorkOffset.old' (" + FileInfo1.LastWriteTime.ToString(Language.GetDateTimeFormat) + ")";
+							Wr1 = "'WorkOffset.old' (" + FileInfo1.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat) + ")";
 							FileInfo1.CopyTo(TelmeDor.Config.PathNameMemConfig + "WorkOffset.old", true);
 							BinaryReader Inic = new BinaryReader(File.Open(TelmeDor.Config.PathNameMemConfig + "WorkOffset.old", FileMode.Open));
 							LoadWoff(Inic, false);
@@ -105,7 +104,7 @@ namespace CynoNex
 						}
 						else
 						{
-							MiriRel.CMessages.SetMsgFromCSharp(MsgType, (byte)MessageType.Welcome, 53, 0, 0, 0, 0, CommonText.TextFileNotFound + " : 'WorkOffset.old'");
+							MiriRel.CMessages.SetMsgFromCSharp(MsgType, (byte)MessageType.Welcome, 53, 0, 0, 0, 0, TelmeDor.CommonText.TextFileNotFound + " : 'WorkOffset.old'");
 							TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff1_Error);
 							TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff2_Error);
 							LoadWoff(null, false);
@@ -125,7 +124,7 @@ namespace CynoNex
 					FileInfo FileInfo1 = new System.IO.FileInfo(OffsConfigPathName + "WorkOffset.old");
 					if (FileInfo1.Exists)
 					{
-						Wr1 = "'WorkOffset.old' (" + FileInfo1.LastWriteTime.ToString(Language.GetDateTimeFormat) + ")";
+						Wr1 = "'WorkOffset.old' (" + FileInfo1.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat) + ")";
 						FileInfo1.CopyTo(TelmeDor.Config.PathNameMemConfig + "WorkOffset.old", true);
 						BinaryReader Inic = new BinaryReader(File.Open(TelmeDor.Config.PathNameMemConfig + "WorkOffset.old", FileMode.Open));
 						LoadWoff(Inic, false);
@@ -134,7 +133,7 @@ namespace CynoNex
 					}
 					else
 					{
-						MiriRel.CMessages.SetMsgFromCSharp(MsgType, (byte)MessageType.Welcome, 53, 1, 0, 0, 0, CommonText.TextFileNotFound + " : 'WorkOffset.old'");
+						MiriRel.CMessages.SetMsgFromCSharp(MsgType, (byte)MessageType.Welcome, 53, 1, 0, 0, 0, TelmeDor.CommonText.TextFileNotFound + " : 'WorkOffset.old'");
 						TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff1_Error);
 						TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff2_Error);
 						LoadWoff(null, false);
@@ -150,7 +149,7 @@ namespace CynoNex
 					TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 20, COffset_Language.Offset_Loading_Woff2);
 				}
 			}
-			if (TelmeDor.Config.NewSaveToFram) AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.WorkOffset, true);
+			if (TelmeDor.Config.NewSaveToFram) AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true);
 		}
 
 		private static void LoadWoff(BinaryReader InicFromFile, bool First)
@@ -175,21 +174,21 @@ namespace CynoNex
 
 			if (VersionFile == 1.1)   //varianta bez definovane WorkOffsetMIni   ------------
 			{ 
-				for (int j = 0; j < Direct.Config.NumberOfSubWorkOffset + 6; j++)   //WorkOffsetMIni
+				for (int j = 0; j < AlnoTo.Direct.Config.NumberOfSubWorkOffset + 6; j++)   //WorkOffsetMIni
 				{	//namapuji array pro ijk a ijkp
-					for (int i = 0; i < Direct.Config.NumberOfAxes; i++)
+					for (int i = 0; i < AlnoTo.Direct.Config.NumberOfAxes; i++)
 					{
 						if (InicFromFile != null)
-							WorkOffset.Offset[j, i] = InicFromFile.ReadDouble();
-						else WorkOffset.Offset[j, i] = 0;
+							COffsetInterface.WorkOffset.Offset[j, i] = InicFromFile.ReadDouble();
+						else COffsetInterface.WorkOffset.Offset[j, i] = 0;
 					}
 					for (int i = 0; i < 3; i++)
 					{
-						if (InicFromFile != null) WorkOffset.Rotate[0, j, i] = InicFromFile.ReadDouble();
-						else WorkOffset.Rotate[0, j, i] = 0;
+						if (InicFromFile != null) COffsetInterface.WorkOffset.Rotate[0, j, i] = InicFromFile.ReadDouble();
+						else COffsetInterface.WorkOffset.Rotate[0, j, i] = 0;
 					}
-					if (InicFromFile != null) WorkOffset.Comment[0, j] = InicFromFile.ReadString();
-					else WorkOffset.Comment[0, j] = COffset_Language.No_Comment;
+					if (InicFromFile != null) COffsetInterface.WorkOffset.Comment[0, j] = InicFromFile.ReadString();
+					else COffsetInterface.WorkOffset.Comment[0, j] = COffset_Language.No_Comment;
 				}//for
 			}//if  Verze = 1.1
 
@@ -200,39 +199,39 @@ namespace CynoNex
 				{
 					MaxWoffTmp = InicFromFile.ReadInt32();
 				}
-				for (int j = -1; j < Direct.Config.NumberOfSubWorkOffset + 6; j++)   //WorkOffsetMIni
+				for (int j = -1; j < AlnoTo.Direct.Config.NumberOfSubWorkOffset + 6; j++)   //WorkOffsetMIni
 				{	//namapuji array pro ijk a ijkp
 				    if (j == -1 && VersionFile < 1.4) j++;   // v1.3 a 1.2 just after PREV G54 position, 
 
-					for (int i = 0; i < Direct.Config.NumberOfAxes; i++)
+					for (int i = 0; i < AlnoTo.Direct.Config.NumberOfAxes; i++)
 					{
 						if (InicFromFile != null && j < MaxWoffTmp) 
-							WorkOffset.Offset[j, i] = InicFromFile.ReadDouble();
-						else WorkOffset.Offset[j, i] = 0;
+							COffsetInterface.WorkOffset.Offset[j, i] = InicFromFile.ReadDouble();
+						else COffsetInterface.WorkOffset.Offset[j, i] = 0;
 					}
-					for (int k = 0; k < Direct.Config.NumberOfChannels; k++)
+					for (int k = 0; k < AlnoTo.Direct.Config.NumberOfChannels; k++)
 					{
 						for (int i = 0; i < 3; i++)
 						{
-							if (InicFromFile != null && j < MaxWoffTmp) WorkOffset.Rotate[k, j, i] = InicFromFile.ReadDouble();
-							else WorkOffset.Rotate[k, j, i] = 0;
+							if (InicFromFile != null && j < MaxWoffTmp) COffsetInterface.WorkOffset.Rotate[k, j, i] = InicFromFile.ReadDouble();
+							else COffsetInterface.WorkOffset.Rotate[k, j, i] = 0;
 						}
-						if (InicFromFile != null && j < MaxWoffTmp) WorkOffset.Comment[k, j] = InicFromFile.ReadString();
-						else WorkOffset.Comment[k, j] = COffset_Language.No_Comment;
+						if (InicFromFile != null && j < MaxWoffTmp) COffsetInterface.WorkOffset.Comment[k, j] = InicFromFile.ReadString();
+						else COffsetInterface.WorkOffset.Comment[k, j] = COffset_Language.No_Comment;
 					}
 				}//for
 
-				for (int j = MaxWoffTmp; j < Direct.Config.NumberOfSubWorkOffset + 6; j++)   //v file is smaller than config
+				for (int j = MaxWoffTmp; j < AlnoTo.Direct.Config.NumberOfSubWorkOffset + 6; j++)   //v file is smaller than config
 				{
-					for (int i = 0; i < Direct.Config.NumberOfAxes; i++)
-					{ WorkOffset.Offset[j, i] = 0; }
-					for (int k = 0; k < Direct.Config.NumberOfChannels; k++)
+					for (int i = 0; i < AlnoTo.Direct.Config.NumberOfAxes; i++)
+					{ COffsetInterface.WorkOffset.Offset[j, i] = 0; }
+					for (int k = 0; k < AlnoTo.Direct.Config.NumberOfChannels; k++)
 					{
 						for (int i = 0; i < 3; i++)
 						{
-						    WorkOffset.Rotate[k, j, i] = 0;
+						    COffsetInterface.WorkOffset.Rotate[k, j, i] = 0;
 						}
-						WorkOffset.Comment[k, j] = COffset_Language.No_Comment;
+						COffsetInterface.WorkOffset.Comment[k, j] = COffset_Language.No_Comment;
 					}
 				}
 			}//if

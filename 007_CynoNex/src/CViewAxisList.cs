@@ -45,18 +45,18 @@ namespace CynoNex
 		}
 		public	static		void			FillViewAxisList				(VELRETORFormPanel SenderForm, int chIndex)		
 		{
-			if (Channel.Positions.ChannelAxisList.Count <= chIndex) return;
+			if (AlnoTo.Channel.Positions.ChannelAxisList.Count <= chIndex) return;
 
 			ViewAxisListInit(chIndex);
 
 			if (GetViewAxisListCount(chIndex) > 0)		// other object already visited and materializated ViewAxis-list
 			{
-				for (int axIndex = 0; axIndex < Channel.Positions.ChannelAxisList[chIndex].Count; axIndex++)
+				for (int axIndex = 0; axIndex < AlnoTo.Channel.Positions.ChannelAxisList[chIndex].Count; axIndex++)
 					SenderForm.SetFormProperties(10 + axIndex, Convert.ToString(GetViewAxisListItem(chIndex, axIndex)));		
 			}
 			else
 			{
-				for (int axIndex = 0; axIndex < Channel.Positions.ChannelAxisList[chIndex].Count; axIndex++)
+				for (int axIndex = 0; axIndex < AlnoTo.Channel.Positions.ChannelAxisList[chIndex].Count; axIndex++)
 				{
 					try
 					{

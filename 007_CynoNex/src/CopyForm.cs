@@ -56,8 +56,8 @@ namespace CynoNex
 			btnReplace.Text = @" ->";	// copy data with direction
 			Text = COffset_Language.WindowCommonCopygrp.Replace("!", "") + " / " + COffset_Language.Replace;
 
-			labelFrom.Text = CommonText.TextCopyFrom + ":";
-			labelTo.Text = CommonText.TextCopyTo + ":";
+			labelFrom.Text = TelmeDor.CommonText.TextCopyFrom + ":";
+			labelTo.Text = TelmeDor.CommonText.TextCopyTo + ":";
 
 			this.velretorButtonCancel.Text = TelmeDor.CommonText.TextMenuCancel;
 			this.velretorButtonOk.Text = TelmeDor.CommonText.TextMenuOk;
@@ -425,7 +425,7 @@ namespace CynoNex
 			this.velretorButtonOk.BackColor = System.Drawing.SystemColors.ControlLight;
 			this.velretorButtonOk.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.velretorButtonOk.BorderRounded = true;
-			this.velretorButtonOk.BorderStyle = CalraDor.Btn.tBorderStyle.Surround;
+			this.velretorButtonOk.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
 			this.velretorButtonOk.ButtonImage = null;
 			this.velretorButtonOk.ButtonImageFit = true;
 			this.velretorButtonOk.ButtonSecondImage = null;
@@ -449,7 +449,7 @@ namespace CynoNex
 			this.velretorButtonCancel.BackColor = System.Drawing.SystemColors.ControlLight;
 			this.velretorButtonCancel.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.velretorButtonCancel.BorderRounded = true;
-			this.velretorButtonCancel.BorderStyle = CalraDor.Btn.tBorderStyle.Surround;
+			this.velretorButtonCancel.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
 			this.velretorButtonCancel.ButtonImage = null;
 			this.velretorButtonCancel.ButtonImageFit = true;
 			this.velretorButtonCancel.ButtonSecondImage = null;
@@ -514,7 +514,7 @@ namespace CynoNex
 			this.btnCopy.BackColor = System.Drawing.SystemColors.ControlLight;
 			this.btnCopy.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.btnCopy.BorderRounded = true;
-			this.btnCopy.BorderStyle = CalraDor.Btn.tBorderStyle.Surround;
+			this.btnCopy.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
 			this.btnCopy.ButtonImage = null;
 			this.btnCopy.ButtonImageFit = true;
 			this.btnCopy.ButtonSecondImage = null;
@@ -541,7 +541,7 @@ namespace CynoNex
 			this.btnReplace.BackColor = System.Drawing.SystemColors.ControlLight;
 			this.btnReplace.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.btnReplace.BorderRounded = true;
-			this.btnReplace.BorderStyle = CalraDor.Btn.tBorderStyle.Surround;
+			this.btnReplace.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
 			this.btnReplace.ButtonImage = null;
 			this.btnReplace.ButtonImageFit = true;
 			this.btnReplace.ButtonSecondImage = null;

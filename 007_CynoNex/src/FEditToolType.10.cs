@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using CalraDor;
-using CalraDor.Legacy;
 using AlnoTo.Direct.Channel;
 using TelmeDor;
 using MiriRel;
@@ -47,23 +46,23 @@ namespace CynoNex
                             textRwear.Enabled = true;
                             if (!bsetTtype && e != null) textTipAngle.Text = "0";
                             break;
-                        case (int)ToolSolid.eToolSolidType.ThreadMill:          //  Gewindefraeswerkzeug
+                        case (int)ToolSolid.eToolSolidType.Threadmill:          //  Gewindefraeswerkzeug
                             pictureBoxT.Image = ResourceBitmap.ToolM02;
                             if (!bsetTtype && e != null) textTipAngle.Text = "0";
                             break;
-                        case (int)ToolSolid.eToolSolidType.Drill_Conical_Flat:  //  Bohrer mit konischer Spitze und flachem Auslauf
+                        case (int)ToolSolid.eToolSolidType.Drilltap:  //  Bohrer mit konischer Spitze und flachem Auslauf
                             strAngleUnit = sLabelAngleUnit;
                             pictureBoxT.Image = ResourceBitmap.ToolM03;
                             textTipAngle.Enabled = true;
                             if (!bsetTtype && e != null) textTipAngle.Text = "118";
                             break;
-                        case (int)ToolSolid.eToolSolidType.Drill_Conical_Round: //  Bohrer mit konischer gerundeter Spitze 
+                        case (int)ToolSolid.eToolSolidType.Ballnose: //  Bohrer mit konischer gerundeter Spitze 
                             strAngleUnit = sLabelAngleUnit;
                             pictureBoxT.Image = ResourceBitmap.ToolM04;
                             textTipAngle.Enabled = true;
                             if (!bsetTtype && e != null) textTipAngle.Text = "118";
                             break;
-                        case (int)ToolSolid.eToolSolidType.Drill_Conical:       //  Konischer Fraeser
+                        case (int)ToolSolid.eToolSolidType.TaperMill:       //  Konischer Fraeser
                             bEnMinMaxChange = true;
                             textTipAngle.Enabled = true;
                             textRgeo.Enabled = true;
@@ -99,15 +98,15 @@ namespace CynoNex
                             textRwear.Enabled = true;
                             if (!bsetTtype && e != null) textTipAngle.Text = "0";
                             break;
-                        case (int)ToolSolid.eToolSolidType.Drill_Conical_Uneven:       // Drill conical uneven
+                        case (int)ToolSolid.eToolSolidType.Lollipop:       // Drill conical uneven
                             pictureBoxT.Image = ResourceBitmap.ToolM07;
                             if (!bsetTtype && e != null) textTipAngle.Text = "0";
                             break;
-                        case (int)ToolSolid.eToolSolidType.Drill_Centering:      //  Zentrierbohrer
+                        case (int)ToolSolid.eToolSolidType.Probe:      //  Zentrierbohrer
                             pictureBoxT.Image = ResourceBitmap.ToolM08;
                             if (!bsetTtype && e != null) textTipAngle.Text = "0";
                             break;
-                        case (int)ToolSolid.eToolSolidType.SideMill:             //  Scheibenfraeser            
+                        case (int)ToolSolid.eToolSolidType.TSlot:             //  Scheibenfraeser            
                             pictureBoxT.Image = ResourceBitmap.ToolM09;
                             textRgeo.Enabled = true;
                             textRwear.Enabled = true;
@@ -124,7 +123,7 @@ namespace CynoNex
                                 labelDmax.Left = textDwear.Left;
                             }
                             break;
-                        case (int)ToolSolid.eToolSolidType.Cutter:             //  SchaftFraeser               
+                        case (int)ToolSolid.eToolSolidType.FaceMill:             //  SchaftFraeser               
                             strAngleUnit = " /1°...179°/";
                             bEnMinMaxChange = true;
                             pictureBoxT.Image = ResourceBitmap.ToolM10;
@@ -139,7 +138,7 @@ namespace CynoNex
                             }
                             labelCutLength.Text = COffset_Language.MillPitch + " (Lc):";
                             break;
-                        case (int)ToolSolid.eToolSolidType.Other:             //  andere
+                        case (int)ToolSolid.eToolSolidType.CornerRounder:             //  andere
                             strAngleUnit = " /90°/";
                             pictureBoxT.Image = ResourceBitmap.ToolM11;
                             textRgeo.Enabled = true;

@@ -13,20 +13,20 @@ namespace CynoNex
     {
       try
       {
-ModalInfo_EventGCode(this.ChannelIndex, 6, -1, (string) null);
+ModalInfo_EventGCode(this.ChannelIndex, 6, -1, (EventArgs) null);
 this.GetLimitWearValue();
-if (FEditToolType.modCellNr == FEditToolType.modCellNrWear)
-  this.Text = this.Caption + " N" + (object) (FEditToolType.modCellNr + 1).ToString("D3");
+if (this.modCellNr == this.modCellNrWear)
+  this.Text = this.Caption + " N" + (object) (this.modCellNr + 1).ToString("D3");
 else
-  this.Text = this.Caption + " N" + (object) (FEditToolType.modCellNr + 1).ToString("D3") + " (" + COffset_Language.wear + " N" + (object) (FEditToolType.modCellNrWear + 1).ToString("D3") + ")";
-int modCellNr = FEditToolType.modCellNr;
+  this.Text = this.Caption + " N" + (object) (this.modCellNr + 1).ToString("D3") + " (" + COffset_Language.wear + " N" + (object) (this.modCellNrWear + 1).ToString("D3") + ")";
+int modCellNr = this.modCellNr;
 int channelIndex = this.ChannelIndex;
 int resultSolid = -1;
 int result = -1;
 byte toolCounter = 0;
 string comment = "";
 AlnoTo.Direct.Channel.ToolSolid.eToolSolidType toolSolidType = default(AlnoTo.Direct.Channel.ToolSolid.eToolSolidType);
-if (FEditToolType.modMill)
+if (this.modMill)
 {
   double cornerRadiusGeo = 0.0;
   double cornerRadiusWear = 0.0;
@@ -80,10 +80,10 @@ if (FEditToolType.modMill)
   double holderHeight = 0.0;
   if (COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex])
   {
-    FEditToolType.modMill = false;
-    this.panelMill.Visible = FEditToolType.modMill;
-    this.panelLathe.Visible = !FEditToolType.modMill;
-    this.SetVisibleMillLathe(FEditToolType.modMill);
+    this.modMill = false;
+    this.panelMill.Visible = this.modMill;
+    this.panelLathe.Visible = !this.modMill;
+    this.SetVisibleMillLathe(this.modMill);
     this.panelLathe.Bounds = this.panelMill.Bounds;
     this.labelHolderError.Visible = false;
     this.labelHolderError.ForeColor = Color.Red;
@@ -237,7 +237,7 @@ if (FEditToolType.modMill)
     zWear = lengthWear;
   }
   else
-    this.SetVisibleMillLathe(FEditToolType.modMill);
+    this.SetVisibleMillLathe(this.modMill);
   this.comboType.Items.Clear();
   this.comboType.Items.Add((object) COffset_Language.MillTypeNone);
   this.comboType.Items.Add((object) COffset_Language.MillType1);
@@ -294,7 +294,7 @@ if (FEditToolType.modMill)
   int counterIndex = (int) toolCounter;
   if (counterIndex < this.comboQ.Items.Count)
     this.comboQ.SelectedIndex = counterIndex;
-  if (!FEditToolType.modMill && counterIndex < this.comboQT.Items.Count)
+  if (!this.modMill && counterIndex < this.comboQT.Items.Count)
     this.comboQT.SelectedIndex = counterIndex;
   this.textComment.Text = comment;
   double value = AlnoTo.Channel.Positions.InchDetCalculatorIn(lengthGeo, this.ChannelIndex, true);
@@ -334,13 +334,13 @@ if (FEditToolType.modMill)
   this.dActLc = value;
   text = string.Format(this.FormatString, (object) value).Replace(",", ".");
   this.textCutlength.Text = text;
-  if (value < 0.0 && (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.cone || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.parabolo || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.toric))
+  if (value < 0.0 && (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Lollipop || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.CornerRounder))
     this.ComboTypeT_SelectedIndexChanged((object) null, (EventArgs) null);
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(tipAngle, this.ChannelIndex, false);
   this.dActAngle = value;
   text = string.Format(this.FormatString, (object) value).Replace(",", ".");
   this.textTipAngle.Text = text;
-  if (value < 0.0 && toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.cone)
+  if (value < 0.0 && toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill)
     this.ComboTypeT_SelectedIndexChanged((object) null, (EventArgs) null);
   if ((Decimal) teethNumber >= this.numTeeth.Minimum && (Decimal) teethNumber <= this.numTeeth.Maximum)
     this.numTeeth.Value = (Decimal) teethNumber;
@@ -355,12 +355,12 @@ if (FEditToolType.modMill)
     this.bsetTtype = true;
     this.comboSubtype.Items.Clear();
     int subtypeOffset = 0;
-    if (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.ball_lathe || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.ball_lathe45)
+    if (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Groove || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.GrooveInner)
     {
       subtypeOffset = 1;
       this.FillComboSubTypeItems(toolSolidType);
     }
-    else if (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.tip)
+    else if (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Thread)
       this.FillComboSubTypeItems(toolSolidType);
     int handIndex = (int) holderType / 20;
     if (handIndex < this.comboHandType.Items.Count)
@@ -523,13 +523,13 @@ if (FEditToolType.modMill)
 }
 else
 {
-  if (FEditToolType.modCellNr != FEditToolType.modCellNrWear)
+  if (this.modCellNr != this.modCellNrWear)
   {
     bool bitWear = false;
     bool bitNoWear = false;
     long Val = 0;
     TypeCode Type = TypeCode.Empty;
-    if (AlnoTo.Direct.Parameters.Params.GetInt64(1414U, (uint) this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Channel, ref Val, ref Type) >= 0)
+    if (AlnoTo.Direct.Parameters.Params.GetInt64(1414U, (uint) this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref Val, ref Type) >= 0)
     {
       if ((Val & 2L) != 0L)
         bitWear = true;
@@ -623,9 +623,9 @@ else
   }
   if (resultSolid != 0)
     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex AllHolder I:" + (object) modCellNr + " ch:" + (object) channelIndex + " ret" + (object) resultSolid);
-  if (FEditToolType.modCellNr != FEditToolType.modCellNrWear)
+  if (this.modCellNr != this.modCellNrWear)
   {
-    int modCellNrWear = FEditToolType.modCellNrWear;
+    int modCellNrWear = this.modCellNrWear;
     byte wearToolCounter = 0;
     double wearXGeo = 0.0;
     double wearXWear = 0.0;
@@ -681,12 +681,12 @@ else
   this.bsetTtype = true;
   this.comboSubtype.Items.Clear();
   int subtypeOffset = 0;
-  if (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.ball_lathe || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.ball_lathe45)
+  if (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Groove || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.GrooveInner)
   {
     subtypeOffset = 1;
     this.FillComboSubTypeItems(toolSolidType);
   }
-  else if (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.tip)
+  else if (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Thread)
     this.FillComboSubTypeItems(toolSolidType);
   int subtypeIndex = subType - subtypeOffset;
   if (subtypeIndex < this.comboSubtype.Items.Count)
@@ -852,9 +852,9 @@ else
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborOverWidth, this.ChannelIndex, true);
   text = string.Format(this.FormatString, (object) value).Replace(",", ".");
   this.textboxArborOverWidth.Text = text;
-  if (this.dActLc < 0.0 && (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.cone || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.parabolo || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.toric))
+  if (this.dActLc < 0.0 && (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Lollipop || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.CornerRounder))
     this.ComboTypeT_SelectedIndexChanged((object) null, (EventArgs) null);
-  if (this.dActAngle < 0.0 && toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.cone)
+  if (this.dActAngle < 0.0 && toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill)
     this.ComboTypeT_SelectedIndexChanged((object) null, (EventArgs) null);
 }
       }

@@ -19,16 +19,6 @@ namespace CynoNex
     {
         #region Fields
 
-        /// <summary>
-        /// When true, and the channel allows it, milling fields are laid out on a single page
-        /// instead of in tabs.
-        /// </summary>
-        private bool onepageMill = false;
-        /// <summary>
-        /// Milling-mode flag; it, not the method parameter, picks which tab and layout branch
-        /// SetVisibleMillLathe runs.
-        /// </summary>
-        private bool modMill = false;
 
         #endregion  // Fields
 

@@ -1636,7 +1636,7 @@ namespace CynoNex
 			btnOk.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
 			btnOk.BorderColor = SystemColors.ControlLight;
 			btnOk.BorderRounded = true;
-			btnOk.BorderStyle = CalraDor.Btn.tBorderStyle.Rounded;
+			btnOk.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
 			btnOk.ButtonImage = null;
 			btnOk.ButtonSecondImage = null;
 			btnOk.InactiveBackColor = SystemColors.ControlLight;
@@ -1660,7 +1660,7 @@ namespace CynoNex
 			btnCancel.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
 			btnCancel.BorderColor = SystemColors.ControlLight;
 			btnCancel.BorderRounded = true;
-			btnCancel.BorderStyle = CalraDor.Btn.tBorderStyle.Rounded;
+			btnCancel.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
 			btnCancel.ButtonImage = null;
 			btnCancel.ButtonSecondImage = null;
 			btnCancel.InactiveBackColor = SystemColors.ControlLight;

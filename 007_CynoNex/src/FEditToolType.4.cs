@@ -9,16 +9,13 @@ using static AlnoTo.Direct.Channel.ToolSolidLathe;
 using static AlnoTo.Direct.Channel.ToolCompMill;
 using static AlnoTo.Direct.Channel.ToolCompTurn;
 using static AlnoTo.Direct.Channel.ToolHolderLathe;
-using static AlnoTo.Direct.Channel.ToolHolderMill;
 using static AlnoTo.Channel.Positions;
 using AlnoTo;
 using AlnoTo.Direct.Channel;
 using AlnoTo.Measure;
-using AlnoTo.MotionData;
 using AlnoTo.Parameters;
 using GalveNia;
 using CalvoLio;
-using AlnoTo.TouchReal.Style;
 using System.Threading;
 
 namespace CynoNex
@@ -31,14 +28,14 @@ namespace CynoNex
             bool mFoundTable = false;
             try
             {
-                if(Common.State.NCAccessProtect[(int)Common.State.eAccessProtect.PlcGeom])
+                if(AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                 {
-                    VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG);
+                    VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
                     return mWriteOffset;
                 }
-                if(Common.State.NCAccessProtect[(int)Common.State.eAccessProtect.PlcWear])
+                if(AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolWearProtect])
                 {
-                    VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW);
+                    VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
                     return mWriteOffset;
                 }
                 int CellNrGeom = modCellNr;
@@ -47,8 +44,8 @@ namespace CynoNex
                 int iRC = -1;
                 byte newQvalue = 0x00;
                 string newComment = "";
-                ToolSolid.eToolSolidType oldType = ToolSolid.eToolSolidType.DrillBase;
-                ToolSolid.eToolSolidType newType = ToolSolid.eToolSolidType.DrillBase;
+                ToolSolid.eToolSolidType oldType = ToolSolid.eToolSolidType.NotDefined;
+                ToolSolid.eToolSolidType newType = ToolSolid.eToolSolidType.NotDefined;
                 bool m_MillPlusTurn = false;
                 bool m_DataFromMillOnly = false;
                 if (modMillLoad)
@@ -75,12 +72,12 @@ namespace CynoNex
                         textShaftDia.Text = textThink.Text;
                         if (newType != (ToolSolid.eToolSolidType)9999)
                         {
-                            if (newType >= ToolSolid.eToolSolidType.BallCutter)
+                            if (newType >= ToolSolid.eToolSolidType.Turn)
                             {
                                 textRgeo.Text = textRgeoT.Text;
                                 textRwear.Text = textRwearT.Text;
                             }
-                            else if (newType > ToolSolid.eToolSolidType.DrillBase)
+                            else if (newType > ToolSolid.eToolSolidType.NotDefined)
                             {
                                 textRgeo.Text = textExtraD.Text;
                                 textRwear.Text = "0";
@@ -222,7 +219,7 @@ namespace CynoNex
                     if (!textTipAngle.Enabled)
                     {
                         mTAngle = 0;
-                        if (newType == eToolSolidType.CenterDrill)
+                        if (newType == eToolSolidType.Drill)
                             mTAngle = 90;
                         bInch[8] = false;
                     }
@@ -231,30 +228,30 @@ namespace CynoNex
                     newComment = textComment.Text;
                     if (Config.NewSaveToFram)
                     {
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.MillComp, false);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.General, false);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, false);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, false);
                     }
                     mFoundTable = true;
                     double mChangeValue = 0; double mNewRelValue = 0;
-                    int lDispResult = (int)Common.AppClass.AppCreateObject;
+                    int lDispResult = 9;
                     COffset.WoffUndoVal WoffUndoValMillManualLGeom = default(COffset.WoffUndoVal);
                     iRC = GetLGeom(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.OldOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 07 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 07 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[0]) mChangeValue = WoffUndoValMillManualLGeom.OldOffsetValue; else mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mLgeo, ChannelIndex, true);
                     if (SetLGeom(lCh, CellNrGeom, mNewRelValue + mChangeValue) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 08 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 08 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = GetLGeom(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 07 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 07 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -272,7 +269,7 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 09 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 09 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[1]) mChangeValue = WoffUndoValMillManualLGeom.OldOffsetValue; else mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mLwear, ChannelIndex, true);
@@ -284,13 +281,13 @@ namespace CynoNex
 
                     if (SetLWear(lCh, CellNrGeom, mNewRelValue + mChangeValue) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 10 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 10 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = GetLWear(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 09 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 09 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -308,7 +305,7 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 11 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 11 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[2]) mChangeValue = WoffUndoValMillManualLGeom.OldOffsetValue; else mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mDgeo, ChannelIndex, true);
@@ -316,13 +313,13 @@ namespace CynoNex
                     mDgeo = mNewRelValue + mChangeValue;
                     if (mRetVal != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 12 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 12 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = ToolCompMill.GetRGeom(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 11 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 11 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -340,7 +337,7 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 13 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 13 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[3]) mChangeValue = WoffUndoValMillManualLGeom.OldOffsetValue; else mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mDwear, ChannelIndex, true);
@@ -353,13 +350,13 @@ namespace CynoNex
                     mDwear = mNewRelValue + mChangeValue;
                     if (mRetVal1 != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 14 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 14 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = ToolCompMill.GetRWear(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 13 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 13 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -378,25 +375,25 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 21 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 21 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[4]) {
                         mChangeValue = WoffUndoValMillManualLGeom.OldOffsetValue;
                     } else
                         mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mRgeo, ChannelIndex, true);
-                    if (newType == ToolSolid.eToolSolidType.CornerModule)
+                    if (newType == ToolSolid.eToolSolidType.CornerRounder)
                         mNewRelValue = mDgeo;
 
                     if (SetToolSolidMill_NoseRad(lCh, CellNrGeom, mNewRelValue + mChangeValue) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 22 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 22 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = GetToolSolidMill_NoseRad(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 21 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 21 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -414,7 +411,7 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 23 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 23 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[5])
                     {
@@ -423,7 +420,7 @@ namespace CynoNex
                     else
                         mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mRwear, ChannelIndex, true);
-                    if (newType == ToolSolid.eToolSolidType.CornerModule)
+                    if (newType == ToolSolid.eToolSolidType.CornerRounder)
                         mNewRelValue = mDwear;
 
                     if ((mChangeValue + mNewRelValue > LimitWearMax) || (mChangeValue + mNewRelValue < LimitWearMin))
@@ -433,13 +430,13 @@ namespace CynoNex
 
                     if (SetNoseRadWear(lCh, CellNrGeom, mNewRelValue + mChangeValue) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 24 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 24 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = GetNoseRadWear(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 23 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 23 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -457,19 +454,19 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 15 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 15 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     else
                         WoffUndoValMillManualLGeom.OldOffsetValue = WoffUndoValMillManualLGeom.PlaneNumber; 
                     if (ToolCompMill.SetQValue(lCh, CellNrGeom, newQvalue) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 16 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 16 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = ToolCompMill.GetQValue(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.PlaneNumber);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 15 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 15 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     else
                         WoffUndoValMillManualLGeom.NewOffsetValue = WoffUndoValMillManualLGeom.PlaneNumber;
@@ -488,17 +485,17 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldCommentValue = "";
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 17 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 17 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (ToolCompMill.SetComment(lCh, CellNrGeom, newComment) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 18 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 18 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = ToolCompMill.GetComment(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewCommentValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewCommentValue = "";
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 17 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 17 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -515,19 +512,19 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 19 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 19 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     else
                         WoffUndoValMillManualLGeom.OldOffsetValue = (int)oldType;
                     if (SetToolSolidMill_Type(lCh, CellNrGeom, newType) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 20 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 20 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = GetToolSolidMill_Type(lCh, CellNrGeom, ref oldType);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 19 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 19 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     else
                         WoffUndoValMillManualLGeom.NewOffsetValue = (int)oldType;
@@ -550,19 +547,19 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 29 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 29 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     else
                         WoffUndoValMillManualLGeom.OldOffsetValue = WoffUndoValMillManualLGeom.PlaneNumber;
                     if (SetNumbOfCuttingEdges(lCh, CellNrGeom, NrOfTeeth) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 30 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 30 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = GetNumbOfCuttingEdges(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.PlaneNumber);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 29 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 29 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     else
                         WoffUndoValMillManualLGeom.NewOffsetValue = WoffUndoValMillManualLGeom.PlaneNumber;
@@ -584,19 +581,19 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 27 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 27 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[7]) mChangeValue = WoffUndoValMillManualLGeom.OldOffsetValue; else mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mCutLength, ChannelIndex, true);
                     if (ToolSolid.SetCutLength(lCh, CellNrGeom, mNewRelValue + mChangeValue) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 28 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 28 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = ToolSolid.GetCutLength(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 27 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 27 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -617,19 +614,19 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 25 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 25 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[8]) mChangeValue = WoffUndoValMillManualLGeom.OldOffsetValue; else mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mTAngle, ChannelIndex,false);
                     if (SetDrillAngle(lCh, CellNrGeom, mNewRelValue + mChangeValue) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 26 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 26 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = GetDrillAngle(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 25 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 25 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -650,19 +647,19 @@ namespace CynoNex
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.OldOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 31 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 31 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     if (bInch[6]) mChangeValue = WoffUndoValMillManualLGeom.OldOffsetValue; else mChangeValue = 0;
                     mNewRelValue = InchDetCalculatorOut(mThink, ChannelIndex, true);
                     if (SetShankDiam(lCh, CellNrGeom, mNewRelValue + mChangeValue) != VELRETOR_RES_NO_ERROR)
                     {
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 32 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 32 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     iRC = GetShankDiam(lCh, CellNrGeom, ref WoffUndoValMillManualLGeom.NewOffsetValue);
                     if (iRC != VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValMillManualLGeom.NewOffsetValue = 0.0d;
-                        CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, 0, 0, 0.0d, "Offsetindex 31 I:" + CellNrGeom + " ch:" + lCh);
+                        CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0d, "Offsetindex 31 I:" + CellNrGeom + " ch:" + lCh);
                     }
                     WoffUndoValMillManualLGeom.ChannelIndex = lCh;
                     WoffUndoValMillManualLGeom.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit;
@@ -680,8 +677,8 @@ namespace CynoNex
                     }
                     if (Config.NewSaveToFram)
                     {
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.MillComp, true);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.General, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
                     }
                 }
                 if (!(modMillLoad) || (m_MillPlusTurn))
@@ -865,7 +862,7 @@ namespace CynoNex
                         else
                             mTwidth = Convert.ToDouble((sText), nfi);
                     }
-                    if ((newType == ToolSolid.eToolSolidType.tTurning) || (newType == ToolSolid.eToolSolidType.tBallTurning))
+                    if ((newType == ToolSolid.eToolSolidType.Turn) || (newType == ToolSolid.eToolSolidType.TurnInner))
                     {
                         if ((superT == 6) || (superT == 21)) mTwidth = 2 * (mNewRgeoT + mNewRwearT);
                         if (!textTlength.Enabled) mNewTlength = mTwidth;
@@ -885,8 +882,8 @@ namespace CynoNex
                     if (!textTAngle.Enabled)
                     {
                         mNewTAngle = 0;
-                        if (newType == ToolSolid.eToolSolidType.tCenter) mNewTAngle = 90;
-                        if ((newType == ToolSolid.eToolSolidType.tTurning) || (newType == ToolSolid.eToolSolidType.tBallTurning))
+                        if (newType == ToolSolid.eToolSolidType.Drill) mNewTAngle = 90;
+                        if ((newType == ToolSolid.eToolSolidType.Turn) || (newType == ToolSolid.eToolSolidType.TurnInner))
                         {
                             if ((superT == 01) || (superT == 23)) mNewTAngle = 60;
                             if ((superT == 04) || (superT == 22) || (superT == 17)) mNewTAngle = 90;
@@ -931,7 +928,7 @@ namespace CynoNex
                         bInch[13] = false;
                         extraD = 0;
                     }
-                    if (newType == ToolSolid.eToolSolidType.tLimit)
+                    if (newType == ToolSolid.eToolSolidType.Parting)
                     {
                         bInch[13] = false;
                         extraD = mNewRgeoT + mNewRwearT;
@@ -1086,13 +1083,13 @@ namespace CynoNex
                     }
                     if (Config.NewSaveToFram)
                     {
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheComp, false);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheHolder, false);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheSolid, false);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, false);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNHOLDEROFF, false);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, false);
                     }
                     mFoundTable = true;
                     double mChangeValue = 0; double mNewRelValue = 0;
-                    int lDispResult = (int)Common.AppClass.AppCreateObject;
+                    int lDispResult = 9;
                     COffset.WoffUndoVal WoffUndoValManual = default(COffset.WoffUndoVal);
                     //1. X
                     for (int j = 0; j < 3; j++)
@@ -1423,7 +1420,7 @@ namespace CynoNex
                         CMessages.SetMsgFromCSharp(0, lDispResult, 123, lDispResult, 1 + lCh, 0, 0, sOldNewString);
                     }
                     WoffUndoValManual = default(COffset.WoffUndoVal);
-                    iRC = GetToolDir(lCh, CellNrGeom, ref soliddDirFound);
+                    iRC = ToolSolidLathe.GetToolDir(lCh, CellNrGeom, ref soliddDirFound);
                     if (iRC == VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValManual.OldOffsetValue = (int)soliddDirFound;
@@ -1438,7 +1435,7 @@ namespace CynoNex
                     {
                         CMessages.SetMsgFromCSharp(0, lDispResult, 902, 0, 0, 0, 0.0d, "Offsetindex 52 I:" + CellNrGeom + " ch:" + lCh + " ret" + iRC);
                     }
-                    iRC = GetToolDir(lCh, CellNrGeom, ref soliddDirFound);
+                    iRC = ToolSolidLathe.GetToolDir(lCh, CellNrGeom, ref soliddDirFound);
                     if (iRC == VELRETOR_RES_NO_ERROR)
                     {
                         WoffUndoValManual.NewOffsetValue = (int)soliddDirFound;
@@ -2080,9 +2077,9 @@ namespace CynoNex
                     }
                     if (Config.NewSaveToFram)
                     {
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheComp, true);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheHolder, true);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheSolid, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNHOLDEROFF, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, true);
                     }
                 }
                 mWriteOffset = true;
@@ -2093,14 +2090,14 @@ namespace CynoNex
                 {
                     if ((Config.NewSaveToFram) && (mFoundTable))
                     {
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.MillComp, true);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheComp, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, true);
                         if (modMillLoad)
-                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.General, true);
+                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
                         else
                         {
-                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheHolder, true);
-                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.LatheSolid, true);
+                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNHOLDEROFF, true);
+                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, true);
                         }
                     }
                 }
@@ -2111,7 +2108,7 @@ namespace CynoNex
                 {
                     string sHelpErr = er.Message;
                     VELRETORMessageBox.Show(this, "Error:" + sHelpErr);
-                    CMessages.SetMsgFromCSharp(0, (int)Common.AppClass.AppCreateObject, 902, 0, this.ChannelIndex, 0, 0.0d, "Edit Data: " +
+                    CMessages.SetMsgFromCSharp(0, 9, 902, 0, this.ChannelIndex, 0, 0.0d, "Edit Data: " +
                         sHelpErr);
                 }
                 catch

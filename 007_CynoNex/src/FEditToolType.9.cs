@@ -243,8 +243,8 @@ namespace CynoNex
             ((ComboBox)comboSubtype).Items.Clear();
             switch (tType)
             {
-                case ToolSolid.eToolSolidType.Insert_ISO:
-                case ToolSolid.eToolSolidType.Insert_MakinoM:
+                case ToolSolid.eToolSolidType.Turn:
+                case ToolSolid.eToolSolidType.TurnInner:
                     ((ComboBox)comboSubtype).Items.Add("Custom");
                     ((ComboBox)comboSubtype).Items.Add("Triangle");
                     ((ComboBox)comboSubtype).Items.Add("Diamond");
@@ -273,9 +273,9 @@ namespace CynoNex
                     ((ComboBox)comboSubtype).Items.Add("W-80° Hexagonal");
                     return;
 
-                case ToolSolid.eToolSolidType.Turn_ISO:
-                case ToolSolid.eToolSolidType.Turn_MakinoD:
-                case ToolSolid.eToolSolidType.Turn_ANSI:
+                case ToolSolid.eToolSolidType.Groove:
+                case ToolSolid.eToolSolidType.GrooveInner:
+                case ToolSolid.eToolSolidType.Parting:
                     ((ComboBox)comboSubtype).Items.Add(COffset_Language.WindowPhaseNType + " - A");
                     ((ComboBox)comboSubtype).Items.Add(COffset_Language.WindowPhaseNType + " - B");
                     ((ComboBox)comboSubtype).Items.Add(COffset_Language.WindowPhaseNType + " - C");

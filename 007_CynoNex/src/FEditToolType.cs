@@ -425,11 +425,11 @@ namespace CynoNex
 			labelComment.Text = COffset_Language.Comment + ":";
 			labelCommT.Text = COffset_Language.Comment + ":";
 
-			btnOk.Text = CommonText.TextMenuOk;
-			btnCancel.Text = CommonText.TextMenuCancel;
+			btnOk.Text = TelmeDor.CommonText.TextMenuOk;
+			btnCancel.Text = TelmeDor.CommonText.TextMenuCancel;
 
-			Channel.ModalInfo.EventGCode += new Channel.ModalInfo.EventGCodeDelegate(ModalInfo_EventGCode); // is there a change in modal values ?
-			Parameters.Params.EventParModified += new Parameters.Params.EventParModifiedDelegate(Params_EventParModified);
+			AlnoTo.Channel.ModalInfo.EventGCode += new AlnoTo.Channel.ModalInfo.EventGCodeDelegate(ModalInfo_EventGCode); // is there a change in modal values ?
+			AlnoTo.Parameters.Params.EventParModified += new AlnoTo.Parameters.Params.EventParModifiedDelegate(Params_EventParModified);
 			
 			pDminMaxRepl.Click += new EventHandler(PDminMaxRepl_Click);
 			pDminMaxRepl.SizeMode = PictureBoxSizeMode.StretchImage;

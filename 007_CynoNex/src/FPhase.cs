@@ -89,7 +89,7 @@ namespace CynoNex
             dataListViewCalc.Columns.Add(COffset_Language.Ref);								// 4
 			dataListViewCalc.Columns[4].Width = 40;
 			dataListViewCalc.Columns[4].CellType = CellType.CheckBox;
-            dataListViewCalc.Columns.Add(CommonText.TextCh);								// 5
+            dataListViewCalc.Columns.Add(TelmeDor.CommonText.TextCh);								// 5
 			dataListViewCalc.Columns[5].Width = 34;
 			dataListViewCalc.Columns[5].TextAlign = TextAlignH.Right;
             dataListViewCalc.Columns.Add("M11-18");											// 6
@@ -178,7 +178,7 @@ namespace CynoNex
                     dataListViewCalc.Columns[0].Text = COffset_Language.PhaseSpindle;
                     dataListViewCalc.Columns[2].Text = COffset_Language.PhaseStatus;
                     dataListViewCalc.Columns[4].Text = COffset_Language.Ref;
-                    dataListViewCalc.Columns[5].Text = CommonText.TextCh;
+                    dataListViewCalc.Columns[5].Text = TelmeDor.CommonText.TextCh;
                     dataListViewCalc.Columns[7].Text = COffset_Language.PhaseAngle;
                     if (bOrient == 0)
 					{
@@ -457,7 +457,7 @@ namespace CynoNex
 					}
 					try
 					{
-						if (Params.GetInt64(684+bOrient, (uint)iSp[i], Params.ePrmSrc.Task,  ref lval, ref tc) >= 0)
+						if (Params.GetInt64(684+bOrient, (uint)iSp[i], Params.ePrmSrc.Machine,  ref lval, ref tc) >= 0)
 						{
 							dAngleRef = lval;
 						}
@@ -540,11 +540,11 @@ namespace CynoNex
 
 						dValue = -1.0 * dImpM;
 						//
-						if (Params.GetInt64(608, (uint)iSp[0], Params.ePrmSrc.Task,  ref lNull, ref tc) >= 0)
+						if (Params.GetInt64(608, (uint)iSp[0], Params.ePrmSrc.Machine,  ref lNull, ref tc) >= 0)
 						{
 							dEncS = lNull;
 						}
-						if (Params.GetInt64(684+bOrient, (uint)iSp[0], Params.ePrmSrc.Task,  ref lNull, ref tc) >= 0)
+						if (Params.GetInt64(684+bOrient, (uint)iSp[0], Params.ePrmSrc.Machine,  ref lNull, ref tc) >= 0)
 						{
 							dValue += lNull;
 							//
@@ -578,17 +578,17 @@ namespace CynoNex
                         UInt32 range = System.Convert.ToUInt32(dataListViewCalc.Items[0].SubItems[6].Text);
                         range -= 11;
                         //
-                        if (Params.GetInt64(608, (uint)iSp[0], Params.ePrmSrc.Task,  ref lNull, ref tc) >= 0)
+                        if (Params.GetInt64(608, (uint)iSp[0], Params.ePrmSrc.Machine,  ref lNull, ref tc) >= 0)
                         {
                             dEncM = lNull;
                         }
                         if (range >= 0 && range < 8)
                         {
-                            if (Params.GetInt64((uint)(611+range), (uint)iSp[0], Params.ePrmSrc.Task,  ref lNull, ref tc) >= 0)
+                            if (Params.GetInt64((uint)(611+range), (uint)iSp[0], Params.ePrmSrc.Machine,  ref lNull, ref tc) >= 0)
                             {
                                 dMulM = lNull;
                             }
-                            if (Params.GetInt64((uint)(619+range), (uint)iSp[0], Params.ePrmSrc.Task,  ref lNull, ref tc) >= 0)
+                            if (Params.GetInt64((uint)(619+range), (uint)iSp[0], Params.ePrmSrc.Machine,  ref lNull, ref tc) >= 0)
                             {
                                 dDivM = lNull;
                             }
@@ -601,17 +601,17 @@ namespace CynoNex
                         //
                         range = System.Convert.ToUInt32(dataListViewCalc.Items[1].SubItems[6].Text);
                         range -= 11;
-                        if (Params.GetInt64(608, (uint)iSp[1], Params.ePrmSrc.Task,  ref lNull, ref tc) >= 0)
+                        if (Params.GetInt64(608, (uint)iSp[1], Params.ePrmSrc.Machine,  ref lNull, ref tc) >= 0)
                         {
                             dEncS = lNull;
                         }
                         if (range >= 0 && range < 8)
                         {
-                            if (Params.GetInt64((uint)(611+range), (uint)iSp[1], Params.ePrmSrc.Task,  ref lNull, ref tc) >= 0)
+                            if (Params.GetInt64((uint)(611+range), (uint)iSp[1], Params.ePrmSrc.Machine,  ref lNull, ref tc) >= 0)
                             {
                                 dMulS = lNull;
                             }
-                            if (Params.GetInt64((uint)(619+range), (uint)iSp[1], Params.ePrmSrc.Task,  ref lNull, ref tc) >= 0)
+                            if (Params.GetInt64((uint)(619+range), (uint)iSp[1], Params.ePrmSrc.Machine,  ref lNull, ref tc) >= 0)
                             {
                                 dDivS = lNull;
                             }
@@ -699,7 +699,7 @@ namespace CynoNex
 				}
                 if (AlnoTo.Parameters.Params.Channel[0] != null && comboBoxType.Items.Count > 1)
                 {
-                    if (AlnoTo.Parameters.Params.Channel[0].Type == AlnoTo.Parameters.Params.FormTypeEnum.Milling)
+                    if (AlnoTo.Parameters.Params.Channel[0].Type == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
 			        {
                         comboBoxType.SelectedIndex = 0;
 			        }
@@ -790,7 +790,7 @@ namespace CynoNex
 				}
 				numericTextBox1.Text = "0";
 				//
-				int ret = Params.SetInt64((uint)(684+bOrient), (uint)iSp[1], TypeCode.Int32, Params.ePrmCaller.KeyBoard, (long)(dValue + dVal));
+				int ret = Params.SetInt64((uint)(684+bOrient), (uint)iSp[1], TypeCode.Int32, Params.ePrmCaller.HMI, (long)(dValue + dVal));
 				//
 				if (ret != 0)
 				{
@@ -822,7 +822,7 @@ namespace CynoNex
 					long aktWert = 0;
 					TypeCode tc = TypeCode.Empty;
 
-					if (Params.GetInt64(684+bOrient, (uint)iSp[1], Params.ePrmSrc.Task,  ref aktWert, ref tc) < 0)
+					if (Params.GetInt64(684+bOrient, (uint)iSp[1], Params.ePrmSrc.Machine,  ref aktWert, ref tc) < 0)
 					{
 						aktWert = 0;
 					}
@@ -852,7 +852,7 @@ namespace CynoNex
 					{
 						Double setWert = (Double)aktWert;
 					
-						int ret = Params.SetInt64((uint)(684+bOrient), (uint)iSp[1], TypeCode.Int32, Params.ePrmCaller.KeyBoard, (long)(setWert + dVal));
+						int ret = Params.SetInt64((uint)(684+bOrient), (uint)iSp[1], TypeCode.Int32, Params.ePrmCaller.HMI, (long)(setWert + dVal));
 						//
 						if (ret != 0)
 						{
@@ -884,7 +884,7 @@ namespace CynoNex
                     VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
                     VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                 {
-                    int ret = Params.SetInt64((uint)(684+bOrient), (uint)iSp[0], TypeCode.Int32, Params.ePrmCaller.KeyBoard, 0);
+                    int ret = Params.SetInt64((uint)(684+bOrient), (uint)iSp[0], TypeCode.Int32, Params.ePrmCaller.HMI, 0);
 					//
 					if (ret != 0)
 					{
@@ -904,7 +904,7 @@ namespace CynoNex
                         VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
                         VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                     {
-                        int ret = Params.SetInt64((uint)(684+bOrient), (uint)iSp[1], TypeCode.Int32, Params.ePrmCaller.KeyBoard, 0);
+                        int ret = Params.SetInt64((uint)(684+bOrient), (uint)iSp[1], TypeCode.Int32, Params.ePrmCaller.HMI, 0);
 						//
 						if (ret != 0)
 						{
@@ -1032,8 +1032,8 @@ namespace CynoNex
             resources.ApplyResources(this.buttonSet, "buttonSet");
             this.buttonSet.BorderColor = System.Drawing.SystemColors.GrayText;
             this.buttonSet.BorderRounded = true;
-            this.buttonSet.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundBevel;
-            this.buttonSet.ButtonState = TelmeDor.VELRETORButton.tButtonState.DrawAll;
+            this.buttonSet.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.buttonSet.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.buttonSet.CaptureFocus = true;
             this.buttonSet.EnableBeepByDown = false;
             this.buttonSet.EnableStay = false;
@@ -1063,8 +1063,8 @@ namespace CynoNex
             resources.ApplyResources(this.buttonCalc, "buttonCalc");
             this.buttonCalc.BorderColor = System.Drawing.SystemColors.GrayText;
             this.buttonCalc.BorderRounded = true;
-            this.buttonCalc.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundBevel;
-            this.buttonCalc.ButtonState = TelmeDor.VELRETORButton.tButtonState.DrawAll;
+            this.buttonCalc.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.buttonCalc.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.buttonCalc.CaptureFocus = true;
             this.buttonCalc.EnableBeepByDown = false;
             this.buttonCalc.EnableStay = false;
@@ -1135,7 +1135,7 @@ namespace CynoNex
             this.miCalc.Index = -1;
             this.miCalc.MenuImage = null;
             resources.ApplyResources(this.miCalc, "miCalc");
-            this.miCalc.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miCalc.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             this.miCalc.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miCalc_Command);
             // 
             // miSet
@@ -1144,7 +1144,7 @@ namespace CynoNex
             this.miSet.Index = -1;
             this.miSet.MenuImage = null;
             resources.ApplyResources(this.miSet, "miSet");
-            this.miSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             this.miSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miSet_Command);
             // 
             // miNullFirst
@@ -1153,7 +1153,7 @@ namespace CynoNex
             this.miNullFirst.Index = -1;
             this.miNullFirst.MenuImage = null;
             resources.ApplyResources(this.miNullFirst, "miNullFirst");
-            this.miNullFirst.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miNullFirst.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             this.miNullFirst.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miNullFirst_Command);
             // 
             // miNullSecond
@@ -1162,7 +1162,7 @@ namespace CynoNex
             this.miNullSecond.Index = -1;
             this.miNullSecond.MenuImage = null;
             resources.ApplyResources(this.miNullSecond, "miNullSecond");
-            this.miNullSecond.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miNullSecond.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             this.miNullSecond.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miNullSecond_Command);
             // 
             // miPhase5
@@ -1171,7 +1171,7 @@ namespace CynoNex
             this.miPhase5.Index = -1;
             this.miPhase5.MenuImage = null;
             resources.ApplyResources(this.miPhase5, "miPhase5");
-            this.miPhase5.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miPhase5.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // miPhase6
             // 
@@ -1179,7 +1179,7 @@ namespace CynoNex
             this.miPhase6.Index = -1;
             this.miPhase6.MenuImage = null;
             resources.ApplyResources(this.miPhase6, "miPhase6");
-            this.miPhase6.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miPhase6.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // miPhase7
             // 
@@ -1187,7 +1187,7 @@ namespace CynoNex
             this.miPhase7.Index = -1;
             this.miPhase7.MenuImage = null;
             resources.ApplyResources(this.miPhase7, "miPhase7");
-            this.miPhase7.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miPhase7.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // miPhase8
             // 
@@ -1195,7 +1195,7 @@ namespace CynoNex
             this.miPhase8.Index = -1;
             this.miPhase8.MenuImage = null;
             resources.ApplyResources(this.miPhase8, "miPhase8");
-            this.miPhase8.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miPhase8.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // miPhase9
             // 
@@ -1203,7 +1203,7 @@ namespace CynoNex
             this.miPhase9.Index = -1;
             this.miPhase9.MenuImage = null;
             resources.ApplyResources(this.miPhase9, "miPhase9");
-            this.miPhase9.Type = TelmeDor.VelretorMenuItem.tItemMode.Menu;
+            this.miPhase9.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // labelType
             // 

@@ -17,32 +17,32 @@ namespace CynoNex
         private void RtInterface_EventOperationModes(int chIndex, int chModes, EventArgs e)
         {
             if (chIndex != ChannelIndex) return;
-            comboWorkNr.Enabled = (Channel.State.ChMemState[ChannelIndex].Jog != 0 ||
-                Channel.State.ChMemState[ChannelIndex].Incr != 0 || Channel.State.ChMemState[ChannelIndex].Hndl != 0) &&
-                Channel.State.ChMemState[ChannelIndex].Sbex == 0;
-            if (Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Sbex)) return;
+            comboWorkNr.Enabled = (AlnoTo.Channel.State.ChMemState[ChannelIndex].Jog != 0 ||
+                AlnoTo.Channel.State.ChMemState[ChannelIndex].Incr != 0 || AlnoTo.Channel.State.ChMemState[ChannelIndex].Hndl != 0) &&
+                AlnoTo.Channel.State.ChMemState[ChannelIndex].Sbex == 0;
+            if (Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Sbex)) return;
             int value = IntPosValue;
             if (Config.EnabledWindowIsChange)
             {
-                if (Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Jog) ||
-                    Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Incr) ||
-                    Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Hndl))
+                if (Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Jog) ||
+                    Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Incr) ||
+                    Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Hndl))
                 {
                     IntPosValue = 0;
                 }
-                if (Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Ref))
+                if (Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Ref))
                 {
                     IntPosValue = 1;
                 }
-                if (Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Edit))
+                if (Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Edit))
                 {
                     IntPosValue = 2;
                 }
-                if (Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Aut))
+                if (Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Aut))
                 {
                     IntPosValue = 3;
                 }
-                if (Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Mdi))
+                if (Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Mdi))
                 {
                     IntPosValue = 4;
                 }
@@ -53,12 +53,12 @@ namespace CynoNex
             }
             if (value != IntPosValue) SetIntPostype();
             int AxIndexGlobal = 0;
-            for (int n = 0; n < Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
+            for (int n = 0; n < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
             {
-                AxIndexGlobal = Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
+                AxIndexGlobal = AlnoTo.Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
                 SetAxisTextBoxEnable(AxIndexGlobal, n);
             }
-            if (FormType != Params.FormTypeEnum.Offset)
+            if (FormType != Params.FormTypeEnum.Robot)
             {
                 IntPostype[IntPosValue][1] = false;
             }
@@ -75,9 +75,9 @@ namespace CynoNex
         private void RtInterface_EventRefOk(int AxIndex, EventArgs e)
         {
             int AxIndexGlobal = 0;
-            for (int n = 0; n < Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
+            for (int n = 0; n < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
             {
-                AxIndexGlobal = Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
+                AxIndexGlobal = AlnoTo.Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
                 if (AxIndexGlobal == AxIndex)
                 {
                     this.SetAxisRefOk(AxIndexGlobal, n);
@@ -90,9 +90,9 @@ namespace CynoNex
         {
             if (!bLoad)
                 return;
-            comboWorkNr.Enabled = (Channel.State.ChMemState[ChannelIndex].Jog == 1 ||
-                Channel.State.ChMemState[ChannelIndex].Incr == 1 || Channel.State.ChMemState[ChannelIndex].Hndl == 1) &&
-                Channel.State.ChMemState[ChannelIndex].Sbex == 0;
+            comboWorkNr.Enabled = (AlnoTo.Channel.State.ChMemState[ChannelIndex].Jog == 1 ||
+                AlnoTo.Channel.State.ChMemState[ChannelIndex].Incr == 1 || AlnoTo.Channel.State.ChMemState[ChannelIndex].Hndl == 1) &&
+                AlnoTo.Channel.State.ChMemState[ChannelIndex].Sbex == 0;
             {
                 var tmpCount = misubposonoff.MenuItems.Count;
                 for (int i = 0; i < tmpCount; i++)
@@ -104,14 +104,14 @@ namespace CynoNex
             GetBaseAxisPhysLog();
             int AxIndexGlobal = 0;
             int axorigindx = 0;
-            for (int n = 0; n < Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
+            for (int n = 0; n < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
             {
                 string tmp = "xx";
-                AxIndexGlobal = Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
-				axorigindx = Channel.Positions.CalGlobalAxisOriginIndex(n, ChannelIndex);
+                AxIndexGlobal = AlnoTo.Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
+				axorigindx = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(n, ChannelIndex);
                 VelretorMenuItem subposonoff = new VelretorMenuItem();
                 subposonoff.MenuImage = null;
-                subposonoff.Type = VelretorMenuItem.tItemMode.Activated;
+                subposonoff.Type = VelretorMenuItem.tItemMode.Command;
                 if(axorigindx > -1)
                     tmp = Params.Axis[axorigindx].DispName1;
                 subposonoff.Text = tmp + " " + COffset_Language.WindowPosVisOnOff;
@@ -153,17 +153,17 @@ namespace CynoNex
                 {
                     if (AxIndexGlobal > -1)
                     {
-                        bIsAxData = Measure.Axes.AxData[AxIndexGlobal].AxFullID != "A0";
+                        bIsAxData = AlnoTo.Measure.Axes.AxData[AxIndexGlobal].AxFullID != "A0";
                     }
                 }
-                PosAbs.SetLinear(n, !Measure.Axes.AxData[AxIndexGlobal].Rotary);
-                PosRemaind.SetLinear(n, !Measure.Axes.AxData[AxIndexGlobal].Rotary);
-                PosEnd.SetLinear(n, !Measure.Axes.AxData[AxIndexGlobal].Rotary);
+                PosAbs.SetLinear(n, !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Rotary);
+                PosRemaind.SetLinear(n, !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Rotary);
+                PosEnd.SetLinear(n, !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Rotary);
                 SetAxisTextBoxEnable(AxIndexGlobal, n);
                 SetAxisDiam(AxIndexGlobal, n);
                 GetAxisLimitValue(AxIndexGlobal, n);
             }
-            EventChange5AxFixAngleProperty(ChannelIndex);
+            COffset.EventChange5AxFixAnglePropertyFire(ChannelIndex);
             if (PosAbs.TextBoxSize.Width > 0) PosAbsText.Width = PosAbs.TextBoxSize.Width + PosAbs.TextBoxSize.Left;
             int speich = 0;
             if (miposend.Checked || misubposrest.Checked)
@@ -204,9 +204,9 @@ namespace CynoNex
         private void RtInterface_EventStatus(int AxIndex, EventArgs e)
         {
             int AxIndexLocal = -1;
-            for (int n = 0; n < Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
+            for (int n = 0; n < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
             {
-                if (Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex) == AxIndex)
+                if (AlnoTo.Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex) == AxIndex)
                 {
                     AxIndexLocal = n;
                     break;
@@ -234,17 +234,17 @@ namespace CynoNex
         #region SET
         private void SetAxisMtnDis(int AxIndexGlobal, int AxIndexLocal)
         {
-            PosAbs.SetPropertyBraked(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].MtnDis);
+            PosAbs.SetPropertyBraked(AxIndexLocal, AlnoTo.Measure.Axes.AxData[AxIndexGlobal].MtnDis);
             this.SetAxisTextBoxEnable(AxIndexGlobal, AxIndexLocal);
         }
         private void SetAxisLock(int AxIndexGlobal, int AxIndexLocal)
         {
-            PosAbs.SetPropertyAny(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Lock);
+            PosAbs.SetPropertyAny(AxIndexLocal, AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Lock);
             this.SetAxisTextBoxEnable(AxIndexGlobal, AxIndexLocal);
         }
         private void SetAxisRefOk(int AxIndexGlobal, int AxIndexLocal)
         {
-            PosAbs.SetPropertyRefOK(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].RefOk);
+            PosAbs.SetPropertyRefOK(AxIndexLocal, AlnoTo.Measure.Axes.AxData[AxIndexGlobal].RefOk);
             this.SetAxisTextBoxEnable(AxIndexGlobal, AxIndexLocal);
         }
 
@@ -258,7 +258,7 @@ namespace CynoNex
                 #region AXISVISIBLE
                 if (misubposonoff.MenuItems.Count > 0 && AxIndexLocal < misubposonoff.MenuItems.Count && AxIndexLocal >= 0)
                 {
-                    if (!Measure.Axes.AxData[AxIndexGlobal].Visible)
+                    if (!AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Visible)
                     {
                         misubposonoff.MenuItems[AxIndexLocal].Enabled = false;
                         SetVisible(AxIndexLocal, false);
@@ -298,7 +298,7 @@ namespace CynoNex
 
         private void SetAxisLengthFrac(int AxIndexGlobal, int AxIndexLocal) 
         {
-            if (Measure.Axes.AxData[AxIndexGlobal].Rotary == false && (Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 || Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70))
+            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Rotary == false && (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 || AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70))
             {
                 PosAbs.SetLengthFrac(AxIndexLocal, Params.ChIncrement[ChannelIndex] + 1);
                 PosRemaind.SetLengthFrac(AxIndexLocal, Params.ChIncrement[ChannelIndex] + 1);
@@ -314,18 +314,18 @@ namespace CynoNex
         {
             if (AxIndexGlobal < 0)
             {
-                PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                PosAbs.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitMm);
             }
             else if (IntPostype[IntPosValue][1])
             {
                 bool degree = false;
-                if (Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.Offset)
+                if (Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.Robot)
                 {
-                    degree = Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.WorkpIsDeg && IntPostype[IntPosValue][1];
+                    degree = AlnoTo.Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.WorkpIsDeg && IntPostype[IntPosValue][1];
                 }
                 else
                 {
-                    degree = Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.MachIsDeg && IntPostype[IntPosValue][1];
+                    degree = AlnoTo.Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.MachIsDeg && IntPostype[IntPosValue][1];
                 }
                 if (degree)
                 {
@@ -333,29 +333,29 @@ namespace CynoNex
                 }
                 else
                 {
-                    if (Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.IsInch)
+                    if (AlnoTo.Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.IsInch)
                     {
-                        PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
+                        PosAbs.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
                     }
                     else
                     {
-                        PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                        PosAbs.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitMm);
                     }
                 }
             }
-            else if ((Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.MachIsDeg && bMachSelect)
-                || ((Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.ProgIsDeg && IntPostype[IntPosValue][6])
-                || (Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.WorkpIsDeg && IntPostype[IntPosValue][5])))
+            else if ((AlnoTo.Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.MachIsDeg && bMachSelect)
+                || ((AlnoTo.Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.ProgIsDeg && IntPostype[IntPosValue][6])
+                || (AlnoTo.Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.WorkpIsDeg && IntPostype[IntPosValue][5])))
             {
                 PosAbs.SetTextUnit(AxIndexLocal, COffset_Language.degree);
             }
-            else if (Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.IsInch)
+            else if (AlnoTo.Channel.Positions.AxPosAllData[AxIndexGlobal].AxPosSt.IsInch)
             {
-                PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
+                PosAbs.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
             }
             else
             {
-                PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                PosAbs.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitMm);
             }
             PosRemaind.SetTextUnit(AxIndexLocal, "");
             PosEnd.SetTextUnit(AxIndexLocal, "");
@@ -364,7 +364,7 @@ namespace CynoNex
         private void SetAxisLabelColor(int AxIndexGlobal, int AxIndexLocal)
         {
             //FehlerFarbe
-            if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.Disabled)
+            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled)
             {
                 PosAbs.SetPropertyNoloop(AxIndexLocal, true);
             }
@@ -372,8 +372,8 @@ namespace CynoNex
             {
                 PosAbs.SetPropertyNoloop(AxIndexLocal, false);
             }
-            if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.Error ||
-                Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.PLC_ERROR)
+            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm ||
+                AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm)
             {
                 PosAbs.SetForeColor(AxIndexLocal, Display.ColorError);
                 PosRemaind.SetForeColor(AxIndexLocal, Display.ColorError);
@@ -382,13 +382,13 @@ namespace CynoNex
                 PosRemaind.SetTextBoxWriteEnable(AxIndexLocal, false);
                 PosEnd.SetTextBoxWriteEnable(AxIndexLocal, false);
             }
-            else if (Measure.Axes.AxData[AxIndexGlobal].PLCAxis)
+            else if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].PLCAxis)
             {
                 PosAbs.SetForeColor(AxIndexLocal, Display.ColorEditText);
                 PosRemaind.SetForeColor(AxIndexLocal, Display.ColorEditText);
                 PosEnd.SetForeColor(AxIndexLocal, Display.ColorEditText);
             }
-            else if (Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.Disabled)
+            else if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled)
             {
                 PosAbs.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
                 PosRemaind.SetForeColor(AxIndexLocal, Display.ColorActiveText);
@@ -400,14 +400,14 @@ namespace CynoNex
                 PosRemaind.SetForeColor(AxIndexLocal, Display.ColorActiveText);
                 PosEnd.SetForeColor(AxIndexLocal, Display.ColorActiveText);
             }
-            if (Measure.Axes.AxData[AxIndexGlobal].Status > Direct.Measure.Axes.PhysAxStates.Disabled)
+            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status > AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled)
             {
                 PosAbs.SetTextBoxWriteEnable(AxIndexLocal, false);
                 PosRemaind.SetTextBoxWriteEnable(AxIndexLocal, false);
                 PosEnd.SetTextBoxWriteEnable(AxIndexLocal, false);
                 return;
             }
-            if (IntPostype[IntPosValue][2] && (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Offset))
+            if (IntPostype[IntPosValue][2] && (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Robot))
             {
                 PosAbs.SetTextBoxWriteEnable(AxIndexLocal, true);
             }
@@ -419,20 +419,20 @@ namespace CynoNex
         }
         private void SetAxisDiam(int AxIndexGlobal, int AxIndexLocal)
         {
-            PosAbs.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, bDiam);
+            PosAbs.SetVisibleDiam(AxIndexLocal, AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Diam, bDiam);
         }
         private void SetAxisTextBoxEnable(int AxIndexGlobal, int AxIndexLocal)
         {
-            if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.Error ||
-                Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.PLC_ERROR)
+            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm ||
+                AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm)
             {
                 PosAbs.SetTextBoxWriteEnable(AxIndexLocal, false);
                 PosEnd.SetTextBoxWriteEnable(AxIndexLocal, false);
                 return;
             }
-            if (Measure.Axes.AxData[AxIndexGlobal].Status > Direct.Measure.Axes.PhysAxStates.Disabled)
+            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status > AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled)
             {
-                if (IntPostype[IntPosValue][2] && (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Offset))
+                if (IntPostype[IntPosValue][2] && (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Robot))
                 {
                     PosAbs.SetTextBoxWriteEnable(AxIndexLocal, true);
                 }
@@ -443,15 +443,15 @@ namespace CynoNex
                 PosEnd.SetTextBoxWriteEnable(AxIndexLocal, false);
                 return;
             }
-            if (Channel.State.ChMemState[ChannelIndex].Jog != 1 &&
-                Channel.State.ChMemState[ChannelIndex].Hndl != 1 &&
-                Channel.State.ChMemState[ChannelIndex].Incr != 1)
+            if (AlnoTo.Channel.State.ChMemState[ChannelIndex].Jog != 1 &&
+                AlnoTo.Channel.State.ChMemState[ChannelIndex].Hndl != 1 &&
+                AlnoTo.Channel.State.ChMemState[ChannelIndex].Incr != 1)
             {
                 PosEnd.SetTextBoxWriteEnable(AxIndexLocal, false);
             }
             else
             {
-                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Offset)
+                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Robot)
                 {
                     PosEnd.SetTextBoxWriteEnable(AxIndexLocal, true);
                 }
@@ -459,7 +459,7 @@ namespace CynoNex
             bool posmach = IntPostype[IntPosValue][0] | IntPostype[IntPosValue][2];
             if (IntPostype[IntPosValue][2] || !posmach)
             {
-                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Offset)
+                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Robot)
                 {
                     PosAbs.SetTextBoxWriteEnable(AxIndexLocal, true);
                     return;
@@ -546,7 +546,7 @@ namespace CynoNex
                 if (!bsetWork && comboWorkNr.Visible)
                 {
                     string errorString = "";
-                    if (Channel.Programs.SetNewBlock(comboWorkNr.SelectedItem.ToString(), ChannelIndex, ref errorString) < 0)
+                    if (AlnoTo.Channel.Programs.SetNewBlock(comboWorkNr.SelectedItem.ToString(), ChannelIndex, ref errorString) < 0)
                     {
                         VELRETORMessageBox.Show(this, errorString);
                     }

@@ -12,26 +12,26 @@ namespace CynoNex
 		{
 			CViewAxisList.FillViewAxisList(this,this.ChannelIndex);
 			if(ChannelIndex>=0 && ChannelIndex<Config.NumberOfChannels){
-				comboWorkNr.Enabled=(Channel.State.ChMemState[ChannelIndex].Jog!=0||Channel.State.ChMemState[ChannelIndex].Incr!=0||Channel.State.ChMemState[ChannelIndex].Hndl!=0)&&Channel.State.ChMemState[ChannelIndex].Sbex==0;
+				comboWorkNr.Enabled=(AlnoTo.Channel.State.ChMemState[ChannelIndex].Jog!=0||AlnoTo.Channel.State.ChMemState[ChannelIndex].Incr!=0||AlnoTo.Channel.State.ChMemState[ChannelIndex].Hndl!=0)&&AlnoTo.Channel.State.ChMemState[ChannelIndex].Sbex==0;
 				if(Config.EnabledWindowIsChange){
-          if (Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Jog)
+          if (Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Jog)
             ||
-            Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Incr)
+            Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Incr)
             ||
-            Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Hndl)
+            Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Hndl)
             ) {
               IntPosValue=0;
           }
-					if(Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Ref)){
+					if(Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Ref)){
 						IntPosValue=1;
 					}
-					if(Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Edit)){
+					if(Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Edit)){
 						IntPosValue=2;
 					}
-					if(Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Aut)){
+					if(Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Aut)){
 						IntPosValue=3;
 					}
-					if(Convert.ToBoolean(Channel.State.ChMemState[ChannelIndex].Mdi)){
+					if(Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[ChannelIndex].Mdi)){
 						IntPosValue=4;
 					}
 				}
@@ -72,7 +72,7 @@ namespace CynoNex
 				}
 			}
 			catch{}
-			if (this.FormType !=Parameters.Params.FormTypeEnum.NCK_G03)
+			if (this.FormType !=AlnoTo.Parameters.Params.FormTypeEnum.Robot)
 				IntPostype[IntPosValue][(int)IntPostype_Index.Workpiece]=false;
 			miposmach.Checked=IntPostype[IntPosValue][(int)FPos.IntPostype_Index.Machine];
 			miposcar.Checked=IntPostype[IntPosValue][(int)FPos.IntPostype_Index.Workpiece];
@@ -121,21 +121,21 @@ namespace CynoNex
 		}
 		private void GetBaseAxisPhysLog(){
 			int idx=-1;
-			axX=Parameters.Params.Channel[ChannelIndex].AxBaseX;
-			axY=Parameters.Params.Channel[ChannelIndex].AxBaseY;
-			axZ=Parameters.Params.Channel[ChannelIndex].AxBaseZ;
-      axLocX=Channel.Positions.CalcLocalAxisIndexFromGlobalOrigin(axX,ChannelIndex);
-			axLocY=Channel.Positions.CalcLocalAxisIndexFromGlobalOrigin(axY,ChannelIndex);
-			axLocZ=Channel.Positions.CalcLocalAxisIndexFromGlobalOrigin(axZ,ChannelIndex);
-			idx=Channel.Positions.CalGlobalAxisIndex(axLocX,ChannelIndex);
+			axX=AlnoTo.Parameters.Params.Channel[ChannelIndex].AxBaseX;
+			axY=AlnoTo.Parameters.Params.Channel[ChannelIndex].AxBaseY;
+			axZ=AlnoTo.Parameters.Params.Channel[ChannelIndex].AxBaseZ;
+      axLocX=AlnoTo.Channel.Positions.CalcLocalAxisIndexFromGlobalOrigin(axX,ChannelIndex);
+			axLocY=AlnoTo.Channel.Positions.CalcLocalAxisIndexFromGlobalOrigin(axY,ChannelIndex);
+			axLocZ=AlnoTo.Channel.Positions.CalcLocalAxisIndexFromGlobalOrigin(axZ,ChannelIndex);
+			idx=AlnoTo.Channel.Positions.CalGlobalAxisIndex(axLocX,ChannelIndex);
 			if (idx !=axX){
 				axX=idx;
 			}
-			idx=Channel.Positions.CalGlobalAxisIndex(axLocY,ChannelIndex);
+			idx=AlnoTo.Channel.Positions.CalGlobalAxisIndex(axLocY,ChannelIndex);
 			if (idx !=axY){
 				axY=idx;
 			}
-			idx=Channel.Positions.CalGlobalAxisIndex(axLocZ,ChannelIndex);
+			idx=AlnoTo.Channel.Positions.CalGlobalAxisIndex(axLocZ,ChannelIndex);
 			if (idx !=axZ){
 				axZ=idx;
 			}
@@ -144,12 +144,12 @@ namespace CynoNex
 		{
 			if (this.Opened==false)
 				return;
-			dRot=Channel.Positions.BasicRotInfo[ChannelIndex].RotAng;
-			axLoc1=Channel.Positions.BasicRotInfo[ChannelIndex].AxLog1;
-			axLoc2=Channel.Positions.BasicRotInfo[ChannelIndex].AxLog2;
-			ax1=Channel.Positions.BasicRotInfo[ChannelIndex].Ax1;
-			ax2=Channel.Positions.BasicRotInfo[ChannelIndex].Ax2;
-			strPlane=" "+Channel.Positions.PlaneInfo[ChannelIndex];
+			dRot=AlnoTo.Channel.Positions.BasicRotInfo[ChannelIndex].RotAng;
+			axLoc1=AlnoTo.Channel.Positions.BasicRotInfo[ChannelIndex].AxLog1;
+			axLoc2=AlnoTo.Channel.Positions.BasicRotInfo[ChannelIndex].AxLog2;
+			ax1=AlnoTo.Channel.Positions.BasicRotInfo[ChannelIndex].Ax1;
+			ax2=AlnoTo.Channel.Positions.BasicRotInfo[ChannelIndex].Ax2;
+			strPlane=" "+AlnoTo.Channel.Positions.PlaneInfo[ChannelIndex];
 			this.Caption=strCap+strPlane;
 			double Machine_ActPos=0,Meas_ComPos=0,Circval=0,Meas_ComVel=0,AbsPos_ActPos=0,DistToGo=0,EndPos=0;
 			bool bDiff=false;
@@ -160,24 +160,24 @@ namespace CynoNex
 			int LocLengthAx=0;
 			int StLengthCorrCnt=0;
 			int StartCalC=0;
-			if (Parameters.Params.Channel[ChannelIndex].MechanicalType !=Parameters.Params.Mach5DType.FiveAxStandard){
-				if (axZ > -1 && Channel.Positions.AxPosAllData[axZ].LengthCellNr!=0)
-					StartCalC=Channel.Positions.AxPosAllData[axZ].LengthCellNr;
-				if (StartCalC == 0 && axY > -1 && Channel.Positions.AxPosAllData[axY].LengthCellNr!=0)
-					StartCalC=Channel.Positions.AxPosAllData[axY].LengthCellNr;
-				if (StartCalC == 0 && axX > -1 && Channel.Positions.AxPosAllData[axX].LengthCellNr!=0)
-					StartCalC=Channel.Positions.AxPosAllData[axX].LengthCellNr;
+			if (AlnoTo.Parameters.Params.Channel[ChannelIndex].MechanicalType !=AlnoTo.Parameters.Params.Mach5DType.None){
+				if (axZ > -1 && AlnoTo.Channel.Positions.AxPosAllData[axZ].LengthCellNr!=0)
+					StartCalC=AlnoTo.Channel.Positions.AxPosAllData[axZ].LengthCellNr;
+				if (StartCalC == 0 && axY > -1 && AlnoTo.Channel.Positions.AxPosAllData[axY].LengthCellNr!=0)
+					StartCalC=AlnoTo.Channel.Positions.AxPosAllData[axY].LengthCellNr;
+				if (StartCalC == 0 && axX > -1 && AlnoTo.Channel.Positions.AxPosAllData[axX].LengthCellNr!=0)
+					StartCalC=AlnoTo.Channel.Positions.AxPosAllData[axX].LengthCellNr;
 			}
-			for(int i=0; i<Channel.Positions.ChannelAxisList[ChannelIndex].Count;i++){
+			for(int i=0; i<AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count;i++){
 				Machine_ActPos=0;
 				Meas_ComPos=0;
 				Circval=0;
 				Meas_ComVel=0.001;
 				bIgnoreDiff=false;
-				LocLengthAx=Channel.Positions.CalGlobalAxisIndex(i,ChannelIndex);
+				LocLengthAx=AlnoTo.Channel.Positions.CalGlobalAxisIndex(i,ChannelIndex);
 				if(bIsAxData==false && i==0){
 					if (LocLengthAx >-1){
-						bIsAxData=Measure.Axes.AxData[LocLengthAx].AxFullID!="A0";
+						bIsAxData=AlnoTo.Measure.Axes.AxData[LocLengthAx].AxFullID!="A0";
 						if (bIsAxData)
 							SetAxRotary();
 					}
@@ -185,27 +185,27 @@ namespace CynoNex
 				if (LocLengthAx > -1){
 					double strokeLimit=-10,strokeLimitMin=-10;
           if (ShowLimit
-            && Channel.Positions.AxPosAllData[LocLengthAx].LimitPos != Channel.Positions.AxPosAllData[LocLengthAx].LimitNeg
+            && AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].LimitPos != AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].LimitNeg
             ) {
-							PosAbs.SetLimit(i,double.PositiveInfinity,Channel.Positions.AxPosAllData[LocLengthAx].LimitNeg,Channel.Positions.AxPosAllData[LocLengthAx].LimitPos);
+							PosAbs.SetLimit(i,double.PositiveInfinity,AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].LimitNeg,AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].LimitPos);
 					}
 					if (lastMachine_ChangeByMouse==true && i==lastMachine_AxisLocal){
 						Machine_ActPos=lastMachine_ActPos;
 					}
 					else{
-						Machine_ActPos=Channel.Positions.AxPosAllData[LocLengthAx].Machine_ActPos;
+						Machine_ActPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Machine_ActPos;
 					}
 					if (ShowLimit)
 						PosAbs.SetLimit(i,Machine_ActPos,strokeLimitMin,strokeLimit);
-					if (Measure.Axes.AxData[LocLengthAx].Diam)
+					if (AlnoTo.Measure.Axes.AxData[LocLengthAx].Diam)
 						Machine_ActPos/=(double)2;
-					Meas_ComPos=Channel.Positions.AxPosAllData[LocLengthAx].Meas_ComPos;
-					if(Measure.Axes.AxData[LocLengthAx].Diam)
+					Meas_ComPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Meas_ComPos;
+					if(AlnoTo.Measure.Axes.AxData[LocLengthAx].Diam)
 						Meas_ComPos/=(double)2;
-					if (Measure.Axes.AxData[LocLengthAx].Rotary && Measure.Axes.AxData[LocLengthAx].CircVal>0)
-						Circval=Measure.Axes.AxData[LocLengthAx].CircVal;
-					if (Channel.Positions.AxPosAllData[LocLengthAx].Meas_ComVel!=0)
-						Meas_ComVel=Math.Abs(Channel.Positions.AxPosAllData[LocLengthAx].Meas_ComVel/(double)1000);
+					if (AlnoTo.Measure.Axes.AxData[LocLengthAx].Rotary && AlnoTo.Measure.Axes.AxData[LocLengthAx].CircVal>0)
+						Circval=AlnoTo.Measure.Axes.AxData[LocLengthAx].CircVal;
+					if (AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Meas_ComVel!=0)
+						Meas_ComVel=Math.Abs(AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Meas_ComVel/(double)1000);
 					if (Meas_ComVel<0.001)
 						Meas_ComVel=0.001;
 					else
@@ -220,15 +220,15 @@ namespace CynoNex
 					}
 					bDiff=Math.Abs(Machine_ActPos-Meas_ComPos)%Circval > Meas_ComVel;
 				}
-				if (Channel.State.ChMemState[ChannelIndex].TEST==1
-					|| Channel.State.ChMemState[ChannelIndex].MLOCK==1
-					|| Channel.State.ChMemState[ChannelIndex].BlockSrchState!=Direct.Channel.BlockSearch.BlockSearchState.None){
+				if (AlnoTo.Channel.State.ChMemState[ChannelIndex].TEST==1
+					|| AlnoTo.Channel.State.ChMemState[ChannelIndex].MLOCK==1
+					|| AlnoTo.Channel.State.ChMemState[ChannelIndex].BlockSrchState!=AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.NoSearch){
 					bDiff=false;
 				}
 				if (bDiff && LocLengthAx > -1){
 					if (lastMachine_ChangeByMouse==false || i!=lastMachine_AxisLocal){
-						if (ShowMachPosDiff && Measure.Axes.AxData[LocLengthAx].Visible)
-							TelmeDor.Config.Debug.Write("PosDiff A"+(LocLengthAx+1)+" : "+(Machine_ActPos-Meas_ComPos)+"/"+Meas_ComVel+" "+Meas_ComPos+" "+Measure.Axes.AxData[LocLengthAx].ComVel+"/"+Channel.Positions.AxPosAllData[LocLengthAx].Meas_ComVel+" "+Measure.Axes.AxInfo[LocLengthAx].Position+" "+Measure.Axes.AxInfo[LocLengthAx].Lag+" "+Measure.Axes.AxInfo[LocLengthAx].Destination);
+						if (ShowMachPosDiff && AlnoTo.Measure.Axes.AxData[LocLengthAx].Visible)
+							TelmeDor.Config.Debug.Write("PosDiff A"+(LocLengthAx+1)+" : "+(Machine_ActPos-Meas_ComPos)+"/"+Meas_ComVel+" "+Meas_ComPos+" "+AlnoTo.Measure.Axes.AxData[LocLengthAx].ComVel+"/"+AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Meas_ComVel+" "+AlnoTo.Measure.Axes.AxInfo[LocLengthAx].Position+" "+AlnoTo.Measure.Axes.AxInfo[LocLengthAx].Lag+" "+AlnoTo.Measure.Axes.AxInfo[LocLengthAx].Destination);
 					}
 				}
 				if (ShowMachPosDiff==true && bDiff==true && bIgnoreDiff==false){
@@ -237,12 +237,12 @@ namespace CynoNex
 				else{
 					PosAbs.SetBackColor(i,System.Drawing.Color.Empty);
 				}
-				if(LocLengthAx >-1 && LocLengthAx<Channel.Positions.AxPosAllData.Length){
-					if (Channel.Positions.AxPosAllData[LocLengthAx].RotAx >0){
-						PosAbs.SetRotValue(i,(byte)(20-Channel.Positions.AxPosAllData[LocLengthAx].RotAx),Channel.Positions.AxPosAllData[LocLengthAx].RotAngle);
+				if(LocLengthAx >-1 && LocLengthAx<AlnoTo.Channel.Positions.AxPosAllData.Length){
+					if (AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].RotAx >0){
+						PosAbs.SetRotValue(i,(byte)(20-AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].RotAx),AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].RotAngle);
 					}
 					else{
-						PosAbs.SetRotValue(i,0,Channel.Positions.AxPosAllData[LocLengthAx].RotAngle);
+						PosAbs.SetRotValue(i,0,AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].RotAngle);
 					}
 				}
 				else{
@@ -251,7 +251,7 @@ namespace CynoNex
                 //Slant axis
                 byte slantMode = 0;
                 double slantAngle = 0.0;
-                if (COffsetInterface.SlantAngleValues[base.ChannelIndex].Enabled && LocLengthAx > -1 && LocLengthAx < Channel.Positions.AxPosAllData.Length){
+                if (COffsetInterface.SlantAngleValues[base.ChannelIndex].Enabled && LocLengthAx > -1 && LocLengthAx < AlnoTo.Channel.Positions.AxPosAllData.Length){
 
                     if (LocLengthAx == COffsetInterface.SlantAngleValues[base.ChannelIndex].AxisNrSlant){
                         slantMode = 1;
@@ -262,7 +262,7 @@ namespace CynoNex
                         slantAngle = COffsetInterface.SlantAngleValues[base.ChannelIndex].AngleValue;
                     }                    
                     
-                    if (slantMode > 0 && (Channel.State.ChMemState[base.ChannelIndex].CN_2 & 0x00010000) == 0x00000000){
+                    if (slantMode > 0 && ((uint)AlnoTo.Channel.State.ChMemState[base.ChannelIndex].CN_2 & 0x00010000) == 0x00000000){
                     slantMode = (byte)(slantMode + 2);
                     }
 
@@ -271,76 +271,76 @@ namespace CynoNex
                 PosAbs.SetSlantValue(i, slantMode, slantAngle);
 
 
-                sbyte CylPolState=Channel.State.ChMemState[ChannelIndex].CylPolState;
+                sbyte CylPolState=AlnoTo.Channel.State.ChMemState[ChannelIndex].CylPolState;
 				if (miposWrkpc.Checked){
-					AbsPos_ActPos=Channel.Positions.AxPosAllData[LocLengthAx].Iptr_ActPos;
-					DistToGo=Channel.Positions.AxPosAllData[LocLengthAx].Iptr_DistToGo;
-					EndPos=Channel.Positions.AxPosAllData[LocLengthAx].Iptr_EndPos;
-          ToolRadCorr = Channel.Positions.AxPosAllData[LocLengthAx].Iptr_ToolRadCorr;
+					AbsPos_ActPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Iptr_ActPos;
+					DistToGo=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Iptr_DistToGo;
+					EndPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Iptr_EndPos;
+          ToolRadCorr = AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Iptr_ToolRadCorr;
 				}
 				else{
-					AbsPos_ActPos=Channel.Positions.AxPosAllData[LocLengthAx].WorkPiece_ActPos;
-					DistToGo=Channel.Positions.AxPosAllData[LocLengthAx].WorkPiece_DistToGo;
-					EndPos= Channel.Positions.AxPosAllData[LocLengthAx].WorkPiece_EndPos;
-					ToolRadCorr=Channel.Positions.AxPosAllData[LocLengthAx].WorkPiece_ToolRadCorr;
+					AbsPos_ActPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].WorkPiece_ActPos;
+					DistToGo=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].WorkPiece_DistToGo;
+					EndPos= AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].WorkPiece_EndPos;
+					ToolRadCorr=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].WorkPiece_ToolRadCorr;
 				}
-				if (Measure.Axes.AxData[LocLengthAx].Rotary){
-					if (Channel.Positions.CylindricalInfo[ChannelIndex].CylSize==0){
+				if (AlnoTo.Measure.Axes.AxData[LocLengthAx].Rotary){
+					if (AlnoTo.Channel.Positions.CylindricalInfo[ChannelIndex].CylSize==0){
 						ToolRadCorr=0;
 					}
 					else{
-						if ((CylPolState==1 && Channel.Positions.CylindricalInfo[ChannelIndex].Ax1==LocLengthAx) 
-							||(CylPolState==2 && Channel.Positions.CylindricalInfo[ChannelIndex].Ax2==LocLengthAx) 
+						if ((CylPolState==1 && AlnoTo.Channel.Positions.CylindricalInfo[ChannelIndex].Ax1==LocLengthAx) 
+							||(CylPolState==2 && AlnoTo.Channel.Positions.CylindricalInfo[ChannelIndex].Ax2==LocLengthAx) 
 							){
-									ToolRadCorr/=Channel.Positions.CylindricalInfo[ChannelIndex].CylSize;
+									ToolRadCorr/=AlnoTo.Channel.Positions.CylindricalInfo[ChannelIndex].CylSize;
 						}
 					}
 				}
 				if(this.miposmach.Checked){
-					AbsPos_ActPos=Channel.Positions.AxPosAllData[LocLengthAx].Machine_ActPos;
-					DistToGo=Channel.Positions.AxPosAllData[LocLengthAx].Machine_DistToGo;
-					EndPos=Channel.Positions.AxPosAllData[LocLengthAx].Machine_EndPos;
+					AbsPos_ActPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Machine_ActPos;
+					DistToGo=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Machine_DistToGo;
+					EndPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Machine_EndPos;
 					ToolRadCorr=0;
 				}
 				else if(this.miposcar.Checked){
-					AbsPos_ActPos=Channel.Positions.AxPosAllData[LocLengthAx].AbsPos_ActPos;
-					DistToGo=Channel.Positions.AxPosAllData[LocLengthAx].AbsPos_DistToGo;
-					EndPos=Channel.Positions.AxPosAllData[LocLengthAx].AbsPos_EndPos;
-          ToolRadCorr = Channel.Positions.AxPosAllData[LocLengthAx].Iptr_ToolRadCorr;
-					if (Channel.Positions.CylindricalInfo[ChannelIndex].CylSize!=0){
+					AbsPos_ActPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].AbsPos_ActPos;
+					DistToGo=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].AbsPos_DistToGo;
+					EndPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].AbsPos_EndPos;
+          ToolRadCorr = AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Iptr_ToolRadCorr;
+					if (AlnoTo.Channel.Positions.CylindricalInfo[ChannelIndex].CylSize!=0){
 						if (
-							(CylPolState==1 && Channel.Positions.CylindricalInfo[ChannelIndex].Ax1==LocLengthAx) 
-							||(CylPolState==2 && Channel.Positions.CylindricalInfo[ChannelIndex].Ax2==LocLengthAx) 
+							(CylPolState==1 && AlnoTo.Channel.Positions.CylindricalInfo[ChannelIndex].Ax1==LocLengthAx) 
+							||(CylPolState==2 && AlnoTo.Channel.Positions.CylindricalInfo[ChannelIndex].Ax2==LocLengthAx) 
 							){
-							ToolRadCorr/=Channel.Positions.CylindricalInfo[ChannelIndex].CylSize;
+							ToolRadCorr/=AlnoTo.Channel.Positions.CylindricalInfo[ChannelIndex].CylSize;
 						}
 					}
 					if (miposWrkpc.Checked ==false && dRot!=0){
 						if (LocLengthAx==ax1 || LocLengthAx==ax2){
 							double Ax1Pos=0,Ax2Pos=0,Ax1PosLoc=0,Ax2PosLoc=0,Ax1PosEnd=0,Ax2PosEnd=0,Ax1Off=0,Ax2Off=0,Cos=System.Math.Cos(dRot/180*PIvalue),Sin=System.Math.Sin(dRot/180*PIvalue);
 							if (ax1 > -1){
-								Ax1Pos = Channel.Positions.AxPosAllData[ax1].AbsPos_ActPos;
+								Ax1Pos = AlnoTo.Channel.Positions.AxPosAllData[ax1].AbsPos_ActPos;
 								if (LocLengthAx == ax1)
-									Ax1Off = Channel.Positions.AxPosAllData[ax1].NullShift + Channel.Positions.AxPosAllData[ax1].NullSet;
+									Ax1Off = AlnoTo.Channel.Positions.AxPosAllData[ax1].NullShift + AlnoTo.Channel.Positions.AxPosAllData[ax1].NullSet;
 								else
-									Ax1Off = Channel.Positions.AxPosAllData[ax1].NullShift+Channel.Positions.AxPosAllData[ax1].NullSet;
+									Ax1Off = AlnoTo.Channel.Positions.AxPosAllData[ax1].NullShift+AlnoTo.Channel.Positions.AxPosAllData[ax1].NullSet;
 								Ax1Pos+=Ax1Off;
-								Ax1PosEnd = Channel.Positions.AxPosAllData[ax1].AbsPos_EndPos + Ax1Off;
-								if (Measure.Axes.AxData[ax1].Diam){
+								Ax1PosEnd = AlnoTo.Channel.Positions.AxPosAllData[ax1].AbsPos_EndPos + Ax1Off;
+								if (AlnoTo.Measure.Axes.AxData[ax1].Diam){
 									Ax1Pos /=2;
 									Ax1PosEnd /=2;
 									Ax1Off /= 2;
 								}
 							}
 							if (ax2 > -1){
-								Ax2Pos = Channel.Positions.AxPosAllData[ax2].AbsPos_ActPos;
+								Ax2Pos = AlnoTo.Channel.Positions.AxPosAllData[ax2].AbsPos_ActPos;
 								if (LocLengthAx == ax2)
-									Ax2Off = Channel.Positions.AxPosAllData[ax2].NullShift + Channel.Positions.AxPosAllData[ax2].NullSet;
+									Ax2Off = AlnoTo.Channel.Positions.AxPosAllData[ax2].NullShift + AlnoTo.Channel.Positions.AxPosAllData[ax2].NullSet;
 								else
-									Ax2Off = Channel.Positions.AxPosAllData[ax2].NullShift+Channel.Positions.AxPosAllData[ax2].NullSet;
+									Ax2Off = AlnoTo.Channel.Positions.AxPosAllData[ax2].NullShift+AlnoTo.Channel.Positions.AxPosAllData[ax2].NullSet;
 								Ax2Pos+=Ax2Off;
-								Ax2PosEnd = Channel.Positions.AxPosAllData[ax2].AbsPos_EndPos + Ax2Off;
-								if (Measure.Axes.AxData[ax2].Diam){
+								Ax2PosEnd = AlnoTo.Channel.Positions.AxPosAllData[ax2].AbsPos_EndPos + Ax2Off;
+								if (AlnoTo.Measure.Axes.AxData[ax2].Diam){
 									Ax2Pos /=2;
 									Ax2PosEnd /=2;
 									Ax2Off /= 2;
@@ -365,7 +365,7 @@ namespace CynoNex
 							}
 							double ToCal=1;
 							if (LocLengthAx==ax1){
-								if (ax1 >-1 && Measure.Axes.AxData[ax1].Diam)
+								if (ax1 >-1 && AlnoTo.Measure.Axes.AxData[ax1].Diam)
 									ToCal=(double)2;
 
 								AbsPos_ActPos=(Ax1PosLoc-Ax1Off)*ToCal;
@@ -373,7 +373,7 @@ namespace CynoNex
 								DistToGo=(EndPos-AbsPos_ActPos);
 							}
 							if (LocLengthAx==ax2){
-								if (ax2 >-1 && Measure.Axes.AxData[ax2].Diam)
+								if (ax2 >-1 && AlnoTo.Measure.Axes.AxData[ax2].Diam)
 									ToCal=(double)2;
 								AbsPos_ActPos=(Ax2PosLoc-Ax2Off)*ToCal;
 								EndPos=(Ax2PosEndLoc-Ax2Off)*ToCal;
@@ -384,11 +384,11 @@ namespace CynoNex
 					}
 				}
 				if(this.miposrel.Checked){
-					AbsPos_ActPos=Channel.Positions.AxPosAllData[LocLengthAx].Machine_ActPos+RelPosOffset[LocLengthAx];
-					DistToGo=Channel.Positions.AxPosAllData[LocLengthAx].Machine_DistToGo;
-					EndPos=Channel.Positions.AxPosAllData[LocLengthAx].Machine_EndPos+RelPosOffset[LocLengthAx];
+					AbsPos_ActPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Machine_ActPos+RelPosOffset[LocLengthAx];
+					DistToGo=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Machine_DistToGo;
+					EndPos=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].Machine_EndPos+RelPosOffset[LocLengthAx];
 					try{
-						Circval=Measure.Axes.AxData[LocLengthAx].CircVal;
+						Circval=AlnoTo.Measure.Axes.AxData[LocLengthAx].CircVal;
 						if (Circval>0 && !IntPostype[IntPosValue][(int)IntPostype_Index.Workpiece]){
 							AbsPos_ActPos=AbsPos_ActPos%Circval;
 							if (AbsPos_ActPos <0)
@@ -405,13 +405,13 @@ namespace CynoNex
 				if (G40position==true)
 					EndPos-=ToolRadCorr;
 				PosAbs.SetValue(i,AbsPos_ActPos);
-				HLengthCorrection=Channel.Positions.AxPosAllData[LocLengthAx].ActLengthCorr;
+				HLengthCorrection=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].ActLengthCorr;
         if (miposWrkpc.Checked || miposcar.Checked)
-					  HLengthCorrection=Channel.Positions.AxPosAllData[LocLengthAx].DynLengthCorr;
-        if (FormType == Parameters.Params.FormTypeEnum.NCK_G02){
-					StLengthCorrCnt=Channel.Positions.AxPosAllData[LocLengthAx].LengthCellNr;
+					  HLengthCorrection=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].DynLengthCorr;
+        if (FormType == AlnoTo.Parameters.Params.FormTypeEnum.Mill){
+					StLengthCorrCnt=AlnoTo.Channel.Positions.AxPosAllData[LocLengthAx].LengthCellNr;
 					if (miposWrkpc.Checked || miposcar.Checked){
-						if (Parameters.Params.Channel[ChannelIndex].MechanicalType !=Parameters.Params.Mach5DType.FiveAxStandard){
+						if (AlnoTo.Parameters.Params.Channel[ChannelIndex].MechanicalType !=AlnoTo.Parameters.Params.Mach5DType.None){
 							if (i==axLocX || i==axLocY || i==axLocZ){
 								if (StLengthCorrCnt==0)
 									StLengthCorrCnt=StartCalC;
@@ -439,15 +439,15 @@ namespace CynoNex
 					AbsPos.Add(i,AbsPos_ActPos);
 				}
 
-				if (Direct.Config.NCplatformID == 3
+				if (AlnoTo.Direct.Config.NCplatformID == 3
                   || AlnoTo.Direct.Config.NCT300Mode
                   ){
-					PosAbs.SetCurrentValue(i,Measure.Axes.AxData[LocLengthAx].CurVal,Measure.Axes.AxData[LocLengthAx].TorqueLimit);
+					PosAbs.SetCurrentValue(i,AlnoTo.Measure.Axes.AxData[LocLengthAx].CurVal,AlnoTo.Measure.Axes.AxData[LocLengthAx].TorqueLimit);
 				}
 				else{
 					int Current=0;
-					if (Common.State.MchOn==true){
-						if(Measure.Axes.AxData[LocLengthAx].ComVel !=0){
+					if (AlnoTo.Common.State.MchOn==true){
+						if(AlnoTo.Measure.Axes.AxData[LocLengthAx].ComVel !=0){
 							Current=(int)rand.Next(200);
 						}
 						else{
@@ -471,11 +471,11 @@ namespace CynoNex
 			//Logic axis index
 			int LocLengthAx=-1;
 			try{
-				for(int i=0; i<Channel.Positions.ChannelAxisList[ChannelIndex].Count;i++){
-					LocLengthAx=Channel.Positions.CalGlobalAxisIndex(i,ChannelIndex);
-					PosAbs.SetLinear(i,Measure.Axes.AxData[LocLengthAx].Rotary==false);
-					PosRemaind.SetLinear(i,Measure.Axes.AxData[LocLengthAx].Rotary==false);
-					PosEnd.SetLinear(i,Measure.Axes.AxData[LocLengthAx].Rotary==false);
+				for(int i=0; i<AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count;i++){
+					LocLengthAx=AlnoTo.Channel.Positions.CalGlobalAxisIndex(i,ChannelIndex);
+					PosAbs.SetLinear(i,AlnoTo.Measure.Axes.AxData[LocLengthAx].Rotary==false);
+					PosRemaind.SetLinear(i,AlnoTo.Measure.Axes.AxData[LocLengthAx].Rotary==false);
+					PosEnd.SetLinear(i,AlnoTo.Measure.Axes.AxData[LocLengthAx].Rotary==false);
 				}
 			}
 			catch{}

@@ -203,7 +203,7 @@ namespace CynoNex
         {
             if (chIndex == this.ChannelIndex)
             {
-                int index = Channel.Positions.CalGlobalAxisIndex(localAxisIndex, this.ChannelIndex);
+                int index = AlnoTo.Channel.Positions.CalGlobalAxisIndex(localAxisIndex, this.ChannelIndex);
                 this.SetAxisStatus(index, localAxisIndex);
             }
         }
@@ -229,13 +229,13 @@ namespace CynoNex
             SetPosAbsText();
 
             string oldStr = this.miposcar.Text;
-            if (Parameters.Params.Channel[ChannelIndex].Type != Parameters.Params.FormTypeEnum.LatheRoot)
+            if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                 this.miposcar.Text = COffset_Language.Absolut_position;
             else this.miposcar.Text = COffset_Language.PosRoot + " " + COffset_Language.Position;
 
             if (IntPostype[IntPosValue][1])
             {
-                if (Parameters.Params.Channel[this.ChannelIndex].Type != Parameters.Params.FormTypeEnum.LatheRoot)
+                if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                     strCap = COffset_Language.Absolut_position;
                 else strCap = COffset_Language.PosRoot + " " + COffset_Language.Position;
             }
@@ -247,19 +247,19 @@ namespace CynoNex
             }
 
 
-            if (Direct.Config.RT_OK)
+            if (AlnoTo.Direct.Config.RT_OK)
             {
                 RtInterface_EventRTInit(null);
                 GetAxisDiamIs();
 
                 int index = 0;
-                for (int i = 0; i < Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
+                for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
                 {
-                    index = Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
+                    index = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
                     if (ShowLimit)
                     {
-                        if ((index > -1) && (Channel.Positions.AxPosAllData[index].LimitPos != Channel.Positions.AxPosAllData[index].LimitNeg))
-                            this.PosAbs.SetLimit(i, Double.PositiveInfinity, Channel.Positions.AxPosAllData[index].LimitNeg, Channel.Positions.AxPosAllData[index].LimitPos);
+                        if ((index > -1) && (AlnoTo.Channel.Positions.AxPosAllData[index].LimitPos != AlnoTo.Channel.Positions.AxPosAllData[index].LimitNeg))
+                            this.PosAbs.SetLimit(i, Double.PositiveInfinity, AlnoTo.Channel.Positions.AxPosAllData[index].LimitNeg, AlnoTo.Channel.Positions.AxPosAllData[index].LimitPos);
                         else
                             this.PosAbs.SetLimit(i, Double.PositiveInfinity, 0, 0);
                     }
@@ -283,10 +283,10 @@ namespace CynoNex
         private void GetAxisDiamIs()
         {
             int index = 0;
-            for (int i = 0; i < Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
+            for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
             {
-                index = Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
-                if (index > -1 && (Measure.Axes.AxData[index].Diam))
+                index = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
+                if (index > -1 && (AlnoTo.Measure.Axes.AxData[index].Diam))
                 {
                     bDiam = true;
                     return;
@@ -315,7 +315,7 @@ namespace CynoNex
                 !IntPostype[IntPosValue][2])
             {
                 bMachSelect = false;
-                bLastAbsG53 = (Channel.ModalInfo.Ggroup[ChannelIndex, 0] == 53 ? true : false);
+                bLastAbsG53 = (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 0] == 53 ? true : false);
 
                 if (IntPostype[IntPosValue][5])
                     strCap = COffset_Language.WindowPosWrkpc;
@@ -337,7 +337,7 @@ namespace CynoNex
 
             if (IntPostype[IntPosValue][1])
             {
-                if (Parameters.Params.Channel[this.ChannelIndex].Type != Parameters.Params.FormTypeEnum.LatheRoot)
+                if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                 {
                     strCap = COffset_Language.Absolut_position;
                 }
@@ -420,9 +420,9 @@ namespace CynoNex
         private void SetPosAbsTextOnly()
         {
             if (AutoChangeMachPos)
-                if (Parameters.Params.Channel[this.ChannelIndex].Type != Parameters.Params.FormTypeEnum.LatheRoot)
+                if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                 {
-                    bLastAbsG53 = (Channel.ModalInfo.Ggroup[ChannelIndex, 0] == 53 ? true : false);
+                    bLastAbsG53 = (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 0] == 53 ? true : false);
                     var change = false;
                     if (!IntPostype[IntPosValue][0] &&
                             !IntPostype[IntPosValue][2])
@@ -470,10 +470,10 @@ namespace CynoNex
             }
             if (IntPostype[IntPosValue][1])
             {
-                bLastAbsG53 = (Channel.ModalInfo.Ggroup[ChannelIndex, 0] == 53 ? true : false);
+                bLastAbsG53 = (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 0] == 53 ? true : false);
                 if (bLastAbsG53)
                 {
-                    if (Parameters.Params.Channel[this.ChannelIndex].Type != Parameters.Params.FormTypeEnum.LatheRoot)
+                    if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                     {
                         strCap = COffset_Language.Mach_position;
                     }
@@ -484,7 +484,7 @@ namespace CynoNex
                 }
                 else
                 {
-                    if (Parameters.Params.Channel[this.ChannelIndex].Type != Parameters.Params.FormTypeEnum.LatheRoot)
+                    if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                     {
                         strCap = COffset_Language.Absolut_position;
                     }
@@ -506,11 +506,11 @@ namespace CynoNex
         {
             this.PosAbsText.Text = strCap;
 
-            if ((Channel.ModalInfo.Ggroup[ChannelIndex, 14] < 100))
+            if ((AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 14] < 100))
             {
                 bNeedSmall = true;
-                workoffsetnumber = Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] - 54;
-                PosG54.Text = "G" + Channel.ModalInfo.Ggroup[this.ChannelIndex, 14];
+                workoffsetnumber = AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] - 54;
+                PosG54.Text = "G" + AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14];
                 PosG54.Visible = !IntPostype[IntPosValue][0] && !IntPostype[IntPosValue][2];
                 PosG54.Width = widthG54;
                 comboWorkNr.Width = widthG541 + 30;
@@ -529,27 +529,27 @@ namespace CynoNex
             else
             {
                 bNeedSmall = false;
-                string strG = "G" + (Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] % 100) + "." + (Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] / 100);
+                string strG = "G" + (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] % 100) + "." + (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] / 100);
 
                 workoffsetnumber = 5;
-                if (Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] != 154)
+                if (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] != 154)
                     workoffsetnumber += Config.NumberOfSubWorkOffset;
 
-                if (Channel.ModalInfo.Ggroup14_P[this.ChannelIndex] != -1)
+                if (AlnoTo.Channel.ModalInfo.Ggroup14_P[this.ChannelIndex] != -1)
                 {
-                    if (Channel.ModalInfo.Ggroup14_P[this.ChannelIndex] == 0)
+                    if (AlnoTo.Channel.ModalInfo.Ggroup14_P[this.ChannelIndex] == 0)
                     {
                         workoffsetnumber = 0;
                     }
                     else
-                        workoffsetnumber += Channel.ModalInfo.Ggroup14_P[this.ChannelIndex];
+                        workoffsetnumber += AlnoTo.Channel.ModalInfo.Ggroup14_P[this.ChannelIndex];
                 }
                 else
                 {
                     workoffsetnumber = 5 + Config.NumberOfSubWorkOffset;
                 }
 
-                PosG54.Text = strG + " P" + Channel.ModalInfo.Ggroup14_P[this.ChannelIndex];
+                PosG54.Text = strG + " P" + AlnoTo.Channel.ModalInfo.Ggroup14_P[this.ChannelIndex];
                 PosG54.Visible = !IntPostype[IntPosValue][0] && !IntPostype[IntPosValue][2];
                 PosG54.Width = widthG541;
                 comboWorkNr.Width = widthG541 + 30;
@@ -570,15 +570,15 @@ namespace CynoNex
         {
             try
             {
-                int index = Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, this.ChannelIndex);
+                int index = AlnoTo.Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, this.ChannelIndex);
                
-                double nowAbsPos = Measure.Axes.AxData[index].ComPos * Measure.Axes.AxData[index].MMI;
-                if (Measure.Axes.AxData[index].Diam)
+                double nowAbsPos = AlnoTo.Measure.Axes.AxData[index].ComPos * AlnoTo.Measure.Axes.AxData[index].MMI;
+                if (AlnoTo.Measure.Axes.AxData[index].Diam)
                     nowAbsPos *= 2; //Radius Diam.
-                Value = Channel.Positions.InchDetCalculatorOut(Value, ChannelIndex, !Measure.Axes.AxData[index].Rotary);
-                RelPosOffset[index] = Channel.Positions.InchDetCalculatorIn(Value - nowAbsPos, ChannelIndex, !Measure.Axes.AxData[index].Rotary);
+                Value = AlnoTo.Channel.Positions.InchDetCalculatorOut(Value, ChannelIndex, !AlnoTo.Measure.Axes.AxData[index].Rotary);
+                RelPosOffset[index] = AlnoTo.Channel.Positions.InchDetCalculatorIn(Value - nowAbsPos, ChannelIndex, !AlnoTo.Measure.Axes.AxData[index].Rotary);
                
-                var wert = Measure.Axes.AxData[index].CircVal;
+                var wert = AlnoTo.Measure.Axes.AxData[index].CircVal;
                 if (wert > 0)
                 {
                         RelPosOffset[index] = RelPosOffset[index] % wert;

@@ -18,7 +18,7 @@ namespace CynoNex
             int AxGlIndex = 0;
             int AxOrIndex = 0;
             bool toDeg=false;
-            if (ChannelIndex >= 0 && Parameters.Params.Channel[ChannelIndex].Type == Parameters.Params.FormTypeEnum.ROBOT)
+            if (ChannelIndex >= 0 && AlnoTo.Parameters.Params.Channel[ChannelIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.Robot)
             {
                 if (AlnoTo.Channel.Positions.ChannelAxisList.Count < 1)
                     return;
@@ -33,20 +33,20 @@ namespace CynoNex
                         if (AxOrIndex >= 0)
                         {
                             if (iRobotLogicalAxisName &&
-                                Parameters.Params.Axis[AxOrIndex].DispName2 != null &&
-                                Parameters.Params.Axis[AxOrIndex].DispName2.Length > 0)
+                                AlnoTo.Parameters.Params.Axis[AxOrIndex].DispName2 != null &&
+                                AlnoTo.Parameters.Params.Axis[AxOrIndex].DispName2.Length > 0)
                             {
-                                axName = Parameters.Params.Axis[AxOrIndex].DispName2;              // Anzeigeachse 2
-                                if (AxOrIndex == Parameters.Params.Channel[ChannelIndex].AxBaseX ||
-                                    AxOrIndex == Parameters.Params.Channel[ChannelIndex].AxBaseY ||
-                                    AxOrIndex == Parameters.Params.Channel[ChannelIndex].AxBaseZ)
+                                axName = AlnoTo.Parameters.Params.Axis[AxOrIndex].DispName2;              // Anzeigeachse 2
+                                if (AxOrIndex == AlnoTo.Parameters.Params.Channel[ChannelIndex].AxBaseX ||
+                                    AxOrIndex == AlnoTo.Parameters.Params.Channel[ChannelIndex].AxBaseY ||
+                                    AxOrIndex == AlnoTo.Parameters.Params.Channel[ChannelIndex].AxBaseZ)
                                 {
                                     toDeg = true;
                                 }
                             }
                             else
                             {
-                                axName = Parameters.Params.Axis[AxOrIndex].DispName1;             // Anzeigeachse 1
+                                axName = AlnoTo.Parameters.Params.Axis[AxOrIndex].DispName1;             // Anzeigeachse 1
                                 toDeg = !AlnoTo.Measure.Axes.AxData[AxGlIndex].Rotary;
                             }
                             PosAbs.SetTextAxis(i, axName);

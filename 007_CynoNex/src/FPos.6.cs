@@ -31,7 +31,7 @@ namespace CynoNex
     /// <param name="e">The <see cref="CancelEventArgs" /> instance containing the event data.</param>
     private void PosAbs_EventTextBoxEnter(int LocalAxisIndex, double ValueSet, string strValSet, CancelEventArgs e)
     {
-      if (Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.Tool)
+      if (Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.Robot)
       {
         e.Cancel = true;
         return;
@@ -66,9 +66,9 @@ namespace CynoNex
             return;
           }
 
-          if (Common.State.NCAccessProtect[10])
+          if (AlnoTo.Common.State.NCAccessProtect[10])
           {
-            VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc10_PAR);
+            VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc10_PAR);
             return;
           }
 
@@ -84,7 +84,7 @@ namespace CynoNex
         }
 
         // normal axes:
-        i = Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, ChannelIndex);
+        i = AlnoTo.Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, ChannelIndex);
 
         if (i < 0)
         {
@@ -92,7 +92,7 @@ namespace CynoNex
         }
 
         // world axis index
-        i0 = Channel.Positions.CalGlobalAxisOriginIndex(LocalAxisIndex, ChannelIndex);
+        i0 = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(LocalAxisIndex, ChannelIndex);
         strWoffName = "xx";
         if (i0 > -1)
         {
@@ -100,19 +100,19 @@ namespace CynoNex
         }
 
         // message box if Validation bit or Mlocked memory or mechanical lock is set in current channel
-        if (Channel.State.ChMemState[ChannelIndex].TEST > 0 || Channel.State.ChMemState[ChannelIndex].MLOCK > 0 ||
-            Measure.Axes.AxData[i].Lock)
+        if (AlnoTo.Channel.State.ChMemState[ChannelIndex].TEST > 0 || AlnoTo.Channel.State.ChMemState[ChannelIndex].MLOCK > 0 ||
+            AlnoTo.Measure.Axes.AxData[i].Lock)
         {
-          VELRETORMessageBox.Show(this, CommonText.TextError + ": " + COffset_Language.Undo_WoffEdit + "\r\n" +
+          VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextError + ": " + COffset_Language.Undo_WoffEdit + "\r\n" +
                                    COffset_Language.NoValidMessState);
           return;
         }
 
-        if (!Measure.Axes.AxData[i].RefOk)
+        if (!AlnoTo.Measure.Axes.AxData[i].RefOk)
         {
           // axis not referenced
 
-          VELRETORMessageBox.Show(this, CommonText.TextError + ": " + COffset_Language.Undo_WoffEdit + "\r\n" +
+          VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextError + ": " + COffset_Language.Undo_WoffEdit + "\r\n" +
                                    COffset_Language.NoRef);
           return;
         }
@@ -152,12 +152,12 @@ namespace CynoNex
         }
 
         // message line 4: 'contains G52/G92' if any of these nullpoints is valid
-        if (Channel.Positions.AxPosAllData[i].NullShift != 0.0)
+        if (AlnoTo.Channel.Positions.AxPosAllData[i].NullShift != 0.0)
         {
           strLine4 += "\r\n" + string.Format(COffset_Language.SetPosWithG5292, "G52");
         }
 
-        if (Channel.Positions.AxPosAllData[i].NullSet != 0.0)
+        if (AlnoTo.Channel.Positions.AxPosAllData[i].NullSet != 0.0)
         {
           strLine4 += "\r\n" + string.Format(COffset_Language.SetPosWithG5292, "G92");
         }
@@ -199,24 +199,24 @@ namespace CynoNex
             {
               if (i == ax1)
               {
-                if (Channel.Positions.AxPosAllData[ax2].NullShift != 0.0)
+                if (AlnoTo.Channel.Positions.AxPosAllData[ax2].NullShift != 0.0)
                 {
                   strLine4 += "\r\n" + string.Format(COffset_Language.SetPosWithG5292, "G52");
                 }
 
-                if (Channel.Positions.AxPosAllData[ax2].NullSet != 0.0)
+                if (AlnoTo.Channel.Positions.AxPosAllData[ax2].NullSet != 0.0)
                 {
                   strLine4 += "\r\n" + string.Format(COffset_Language.SetPosWithG5292, "G92");
                 }
               }
               else
               {
-                if (Channel.Positions.AxPosAllData[ax1].NullShift != 0.0)
+                if (AlnoTo.Channel.Positions.AxPosAllData[ax1].NullShift != 0.0)
                 {
                   strLine4 += "\r\n" + string.Format(COffset_Language.SetPosWithG5292, "G52");
                 }
 
-                if (Channel.Positions.AxPosAllData[ax1].NullSet != 0.0)
+                if (AlnoTo.Channel.Positions.AxPosAllData[ax1].NullSet != 0.0)
                 {
                   strLine4 += "\r\n" + string.Format(COffset_Language.SetPosWithG5292, "G92");
                 }
@@ -233,10 +233,10 @@ namespace CynoNex
               VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
         {
           // Permission Test
-          if (Common.State.NCAccessProtect[2])
+          if (AlnoTo.Common.State.NCAccessProtect[2])
           {
             VELRETORMessageBox.Show(this,
-              Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+              AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
             return;
           }
 
@@ -247,7 +247,7 @@ namespace CynoNex
 
           double diff = 1; // Factor if axis diam/radius
 
-          if (i > -1 && Measure.Axes.AxData[i].Diam)
+          if (i > -1 && AlnoTo.Measure.Axes.AxData[i].Diam)
           {
             diff = 2;
 
@@ -271,23 +271,23 @@ namespace CynoNex
 
           if (i > -1 && posOffsetValue != 0)
           {
-            if (Measure.Axes.AxData[i].Rotary)
+            if (AlnoTo.Measure.Axes.AxData[i].Rotary)
             {
               // Rotary Axes use degrees
               strUnitName = "°";
             }
             else
             {
-              posOffsetValue = Channel.Positions.InchDetCalculatorIn(posOffsetValue * diff, ChannelIndex, !Measure.Axes.AxData[i].Rotary); // for linear axes apply machine unit of current channel
+              posOffsetValue = AlnoTo.Channel.Positions.InchDetCalculatorIn(posOffsetValue * diff, ChannelIndex, !AlnoTo.Measure.Axes.AxData[i].Rotary); // for linear axes apply machine unit of current channel
               // Linear axes use mm or inch
-              if (Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 ||
-                  Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
+              if (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 ||
+                  AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
               {
-                strUnitName = CommonText.TextUnitInch; // Inch
+                strUnitName = TelmeDor.CommonText.TextUnitInch; // Inch
               }
               else
               {
-                strUnitName = CommonText.TextUnitMm; // mm
+                strUnitName = TelmeDor.CommonText.TextUnitMm; // mm
               }
             }
 
@@ -315,11 +315,11 @@ namespace CynoNex
                 ax = ax2;
               }
 
-              var i01 = Channel.Positions.CalGlobalAxisOriginIndex(axLoc1, ChannelIndex);
+              var i01 = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(axLoc1, ChannelIndex);
 
               if (i == ax1)
               {
-                i01 = Channel.Positions.CalGlobalAxisOriginIndex(axLoc2, ChannelIndex);
+                i01 = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(axLoc2, ChannelIndex);
               }
 
               var strWoffName1 = "xx";
@@ -334,7 +334,7 @@ namespace CynoNex
               }
 
               double diffAx = 1; // Factor of the other axis if diam/radius
-              if (ax > -1 && Measure.Axes.AxData[ax].Diam)
+              if (ax > -1 && AlnoTo.Measure.Axes.AxData[ax].Diam)
               {
                 diffAx = 2;
               }
@@ -347,23 +347,23 @@ namespace CynoNex
 
               if (ax > -1 && posOffsetValue != 0)
               {
-                if (Measure.Axes.AxData[ax].Rotary)
+                if (AlnoTo.Measure.Axes.AxData[ax].Rotary)
                 {
                   // Rotatorische Achsen haben Grad
                   strUnitName = "°";
                 }
                 else
                 {
-                  posOffsetValue = Channel.Positions.InchDetCalculatorIn(posOffsetValue * diffAx, ChannelIndex, !Measure.Axes.AxData[ax].Rotary); // für lineare Achsen DetMach - Wert der CNC anwenden
+                  posOffsetValue = AlnoTo.Channel.Positions.InchDetCalculatorIn(posOffsetValue * diffAx, ChannelIndex, !AlnoTo.Measure.Axes.AxData[ax].Rotary); // für lineare Achsen DetMach - Wert der CNC anwenden
                   // Lineare Achzen haben mm oder Inch
-                  if (Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 ||
-                      Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
+                  if (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 ||
+                      AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
                   {
-                    strUnitName = CommonText.TextUnitInch; // Inch
+                    strUnitName = TelmeDor.CommonText.TextUnitInch; // Inch
                   }
                   else
                   {
-                    strUnitName = CommonText.TextUnitMm; // mm
+                    strUnitName = TelmeDor.CommonText.TextUnitMm; // mm
                   }
                 }
 
@@ -404,7 +404,7 @@ namespace CynoNex
 
 
           // Immer vor dem Berechnen des WOFF-Offset die Speicher-Position ins Log Buffer tun!
-          Channel.Programs.SetMPosToLog(ChannelIndex);
+          AlnoTo.Channel.Programs.SetMPosToLog(ChannelIndex);
 
           COffset.WoffUndoVal undoVal = new COffset.WoffUndoVal();
 
@@ -414,7 +414,7 @@ namespace CynoNex
           double posMachine; // machine position without dynamic tool offsets
 
           // Achszahl Maschinenkoordinate = berechnen mit Hilfe der Ist-Position der Maschinenknoten und der Transformationsmatrizen
-          double machAxPos = Channel.Positions.AxPosAllData[i].Machine_ActPos; // Achsenposition in Maschinenkoordinaten
+          double machAxPos = AlnoTo.Channel.Positions.AxPosAllData[i].Machine_ActPos; // Achsenposition in Maschinenkoordinaten
 
           sbyte axLoc = 0;
           if (COffsetInterface.SlantAngleValues[ChannelIndex].Enabled)
@@ -437,15 +437,15 @@ namespace CynoNex
           }
 
           posMachine = machAxPos -
-                       Channel.Positions.AxPosAllData[i]
+                       AlnoTo.Channel.Positions.AxPosAllData[i]
                          .DynLengthCorr; // subtract dynamic tool offsets (DynLengthCorr) = Maschinenkoordinate
 
           double tableAxPos = machAxPos - posMachine; // wird für den Tisch benötigt -> machine
 
-          double nullShift = Channel.Positions.AxPosAllData[i].NullShift +
-                             Channel.Positions.AxPosAllData[i].NullSet;
+          double nullShift = AlnoTo.Channel.Positions.AxPosAllData[i].NullShift +
+                             AlnoTo.Channel.Positions.AxPosAllData[i].NullSet;
 
-          nullShift = Channel.Positions.InchDetCalculatorIn(nullShift, ChannelIndex, !Measure.Axes.AxData[i].Rotary);
+          nullShift = AlnoTo.Channel.Positions.InchDetCalculatorIn(nullShift, ChannelIndex, !AlnoTo.Measure.Axes.AxData[i].Rotary);
           tableAxPos += nullShift; // abzüglich G52/G92-Wert
 
           double posBefRkt = 0;
@@ -453,8 +453,8 @@ namespace CynoNex
           {
             // Motion Position just right of the G52/G92 and the WO and Slant
             posBefRkt = COffsetInterface.WorkOffset.Offset[-1, i];
-            posBefRkt = Channel.Positions.InchDetCalculatorIn(posBefRkt, ChannelIndex,
-              !Measure.Axes.AxData[i].Rotary);
+            posBefRkt = AlnoTo.Channel.Positions.InchDetCalculatorIn(posBefRkt, ChannelIndex,
+              !AlnoTo.Measure.Axes.AxData[i].Rotary);
           }
 
           // message and global index of the other workpiece axis
@@ -477,7 +477,7 @@ namespace CynoNex
                   return;
                 }
 
-                var i02 = Channel.Positions.CalGlobalAxisOriginIndex(axLoc2, ChannelIndex);
+                var i02 = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(axLoc2, ChannelIndex);
                 var strWoffName2 = "xx";
                 if (i02 > -1)
                 {
@@ -489,10 +489,10 @@ namespace CynoNex
                   strWoffName2 += " (" + Params.Axis[axOther].DispName1 + ")";
                 }
 
-                posAbsAx2 = Channel.Positions.InchDetCalculatorOut(posAbsAx2, ChannelIndex,
-                  !Measure.Axes.AxData[ax2].Rotary);
+                posAbsAx2 = AlnoTo.Channel.Positions.InchDetCalculatorOut(posAbsAx2, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax2].Rotary);
 
-                if (Measure.Axes.AxData[ax2].Diam)
+                if (AlnoTo.Measure.Axes.AxData[ax2].Diam)
                 {
                   posAbsAx2 /= 2;
                 }
@@ -500,14 +500,14 @@ namespace CynoNex
                 undoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, ax2];
 
                 double diff2 = 1; // Factor of the 2nd axis if diam/radius
-                if (ax2 > -1 && Measure.Axes.AxData[ax2].Diam)
+                if (ax2 > -1 && AlnoTo.Measure.Axes.AxData[ax2].Diam)
                 {
                   diff2 = 2;
                 }
                 // Wert der 2. Achse ZAws mit dynamischen WOffs berechnen
                 // Gets value of table position, if workpiece-digitizing,
                 // ValueSet becomes assigned a corrected value in the following query
-                var pos2Machine = Channel.Positions.AxPosAllData[ax2].Machine_ActPos; // Maschinenkoordinate
+                var pos2Machine = AlnoTo.Channel.Positions.AxPosAllData[ax2].Machine_ActPos; // Maschinenkoordinate
 
                 if (COffsetInterface.SlantAngleValues[ChannelIndex].Enabled)
                 {
@@ -516,16 +516,16 @@ namespace CynoNex
                 }
 
                 var pos2WithoutDyn = pos2Machine - // = Maschinenkoordinate
-                                     Channel.Positions.AxPosAllData[ax2].DynLengthCorr;
+                                     AlnoTo.Channel.Positions.AxPosAllData[ax2].DynLengthCorr;
 
                 var tableAxis2Pos = pos2Machine -
                                     pos2WithoutDyn; // See POSTOOL  float tischpos  = machpos - AxPosImDetMach[wkzachs].Mach_ActPos
 
-                var nullShift2 = Channel.Positions.AxPosAllData[ax2].NullShift +
-                                 Channel.Positions.AxPosAllData[ax2].NullSet;
+                var nullShift2 = AlnoTo.Channel.Positions.AxPosAllData[ax2].NullShift +
+                                 AlnoTo.Channel.Positions.AxPosAllData[ax2].NullSet;
 
-                nullShift2 = Channel.Positions.InchDetCalculatorIn(nullShift2, ChannelIndex,
-                  !Measure.Axes.AxData[ax2].Rotary);
+                nullShift2 = AlnoTo.Channel.Positions.InchDetCalculatorIn(nullShift2, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax2].Rotary);
                 tableAxis2Pos += nullShift2;
 
                 double posBefRkt2 = 0;
@@ -533,14 +533,14 @@ namespace CynoNex
                 {
                   // Motion Position just right of the G52/G92 and the WO and Slant
                   posBefRkt2 = COffsetInterface.WorkOffset.Offset[-1, ax2];
-                  posBefRkt2 = Channel.Positions.InchDetCalculatorIn(posBefRkt2, ChannelIndex,
-                    !Measure.Axes.AxData[ax2].Rotary);
+                  posBefRkt2 = AlnoTo.Channel.Positions.InchDetCalculatorIn(posBefRkt2, ChannelIndex,
+                    !AlnoTo.Measure.Axes.AxData[ax2].Rotary);
                 }
 
-                ValueSet = Channel.Positions.InchDetCalculatorOut(ValueSet, ChannelIndex,
-                  !Measure.Axes.AxData[ax1].Rotary);
+                ValueSet = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax1].Rotary);
 
-                if (Measure.Axes.AxData[ax1].Diam)
+                if (AlnoTo.Measure.Axes.AxData[ax1].Diam)
                 {
                   ValueSet /= 2;
                 }
@@ -553,28 +553,28 @@ namespace CynoNex
                 posAbsAx2 = posAbsAx2 * Math.Cos(dRot / 180 * PIvalue) +
                             ValueSet * Math.Sin(dRot / 180 * PIvalue);
 
-                if (Measure.Axes.AxData[ax2].Diam)
+                if (AlnoTo.Measure.Axes.AxData[ax2].Diam)
                 {
                   posAbsAx2 *= 2;
                 }
 
-                posAbsAx2 -= Channel.Positions.AxPosAllData[ax2].NullShift +
-                             Channel.Positions.AxPosAllData[ax2].NullSet;
+                posAbsAx2 -= AlnoTo.Channel.Positions.AxPosAllData[ax2].NullShift +
+                             AlnoTo.Channel.Positions.AxPosAllData[ax2].NullSet;
 
-                if (Measure.Axes.AxData[ax1].Diam)
+                if (AlnoTo.Measure.Axes.AxData[ax1].Diam)
                 {
                   machinePosition *= 2;
                 }
 
-                posAbsAx2 = Channel.Positions.InchDetCalculatorIn(posAbsAx2, ChannelIndex,
-                  !Measure.Axes.AxData[ax2].Rotary);
-                machinePosition = Channel.Positions.InchDetCalculatorIn(machinePosition, ChannelIndex,
-                  !Measure.Axes.AxData[ax1].Rotary);
+                posAbsAx2 = AlnoTo.Channel.Positions.InchDetCalculatorIn(posAbsAx2, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax2].Rotary);
+                machinePosition = AlnoTo.Channel.Positions.InchDetCalculatorIn(machinePosition, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax1].Rotary);
 
                 COffsetInterface.WorkOffset.Offset[workoffsetnumber, ax2] =
-                  Channel.Positions.InchDetCalculatorOut(
+                  AlnoTo.Channel.Positions.InchDetCalculatorOut(
                     (pos2Machine - tableAxis2Pos - posAbsAx2) / diff2 - posBefRkt2, ChannelIndex,
-                    !Measure.Axes.AxData[ax2].Rotary);
+                    !AlnoTo.Measure.Axes.AxData[ax2].Rotary);
 
                 var strWpcDig = "";
                 if (posBefRkt2 != 0.0)
@@ -627,7 +627,7 @@ namespace CynoNex
                   return;
                 }
 
-                var i01 = Channel.Positions.CalGlobalAxisOriginIndex(axLoc1, ChannelIndex);
+                var i01 = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(axLoc1, ChannelIndex);
                 var strWoffName1 = "xx";
                 if (i01 > -1)
                 {
@@ -639,10 +639,10 @@ namespace CynoNex
                   strWoffName1 += " (" + Params.Axis[axOther].DispName1 + ")";
                 }
 
-                posAbsAx1 = Channel.Positions.InchDetCalculatorOut(posAbsAx1, ChannelIndex,
-                  !Measure.Axes.AxData[ax1].Rotary);
+                posAbsAx1 = AlnoTo.Channel.Positions.InchDetCalculatorOut(posAbsAx1, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax1].Rotary);
 
-                if (Measure.Axes.AxData[ax1].Diam)
+                if (AlnoTo.Measure.Axes.AxData[ax1].Diam)
                 {
                   posAbsAx1 /= 2;
                 }
@@ -650,7 +650,7 @@ namespace CynoNex
                 undoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, ax1];
 
                 double diff1 = 1; // Factor of the 1st axis if diam/radius
-                if (ax1 > -1 && Measure.Axes.AxData[ax1].Diam)
+                if (ax1 > -1 && AlnoTo.Measure.Axes.AxData[ax1].Diam)
                 {
                   diff1 = 2;
                 }
@@ -658,7 +658,7 @@ namespace CynoNex
                 // Get value plus dynamic WOffs
                 // Gets value of table position, if workpiece-digitizing,
                 // ValueSet becomes assigned a corrected value in the following query
-                var pos1Machine = Channel.Positions.AxPosAllData[ax1].Machine_ActPos; // Maschinenkoordinate
+                var pos1Machine = AlnoTo.Channel.Positions.AxPosAllData[ax1].Machine_ActPos; // Maschinenkoordinate
 
                 if (COffsetInterface.SlantAngleValues[ChannelIndex].Enabled)
                 {
@@ -668,18 +668,18 @@ namespace CynoNex
                 }
 
                 var pos1WithoutDyn = pos1Machine - // = Maschinenkoordinate
-                                     Channel
+                                     AlnoTo.Channel
                                        .Positions.AxPosAllData[ax1]
                                        .DynLengthCorr;
 
                 var tableAxPos1 = pos1Machine -
                                   pos1WithoutDyn; // See POSTOOL  float tischpos  = machpos - AxPosImDetMach[wkzachs].Mach_ActPos
 
-                var nullShift1 = Channel.Positions.AxPosAllData[ax1].NullShift +
-                                 Channel.Positions.AxPosAllData[ax1].NullSet;
+                var nullShift1 = AlnoTo.Channel.Positions.AxPosAllData[ax1].NullShift +
+                                 AlnoTo.Channel.Positions.AxPosAllData[ax1].NullSet;
 
-                nullShift1 = Channel.Positions.InchDetCalculatorIn(nullShift1, ChannelIndex,
-                  !Measure.Axes.AxData[ax1].Rotary);
+                nullShift1 = AlnoTo.Channel.Positions.InchDetCalculatorIn(nullShift1, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax1].Rotary);
                 tableAxPos1 += nullShift1;
 
                 double posBefRkt1 = 0;
@@ -687,14 +687,14 @@ namespace CynoNex
                 {
                   // Motion Position just right of the G52/G92 and the WO and Slant
                   posBefRkt1 = COffsetInterface.WorkOffset.Offset[-1, ax1];
-                  posBefRkt1 = Channel.Positions.InchDetCalculatorIn(posBefRkt1, ChannelIndex,
-                    !Measure.Axes.AxData[ax1].Rotary);
+                  posBefRkt1 = AlnoTo.Channel.Positions.InchDetCalculatorIn(posBefRkt1, ChannelIndex,
+                    !AlnoTo.Measure.Axes.AxData[ax1].Rotary);
                 }
 
-                ValueSet = Channel.Positions.InchDetCalculatorOut(ValueSet, ChannelIndex,
-                  !Measure.Axes.AxData[ax2].Rotary);
+                ValueSet = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax2].Rotary);
 
-                if (Measure.Axes.AxData[ax2].Diam)
+                if (AlnoTo.Measure.Axes.AxData[ax2].Diam)
                 {
                   ValueSet /= 2;
                 }
@@ -706,28 +706,28 @@ namespace CynoNex
                 posAbsAx1 = posAbsAx1 * Math.Cos(dRot / 180 * PIvalue) -
                             ValueSet * Math.Sin(dRot / 180 * PIvalue);
 
-                if (Measure.Axes.AxData[ax1].Diam)
+                if (AlnoTo.Measure.Axes.AxData[ax1].Diam)
                 {
                   posAbsAx1 *= 2;
                 }
 
-                posAbsAx1 -= Channel.Positions.AxPosAllData[ax1].NullShift +
-                             Channel.Positions.AxPosAllData[ax1].NullSet;
+                posAbsAx1 -= AlnoTo.Channel.Positions.AxPosAllData[ax1].NullShift +
+                             AlnoTo.Channel.Positions.AxPosAllData[ax1].NullSet;
 
-                if (Measure.Axes.AxData[ax2].Diam)
+                if (AlnoTo.Measure.Axes.AxData[ax2].Diam)
                 {
                   machinePosition *= 2;
                 }
 
-                posAbsAx1 = Channel.Positions.InchDetCalculatorIn(posAbsAx1, ChannelIndex,
-                  !Measure.Axes.AxData[ax1].Rotary);
-                machinePosition = Channel.Positions.InchDetCalculatorIn(machinePosition, ChannelIndex,
-                  !Measure.Axes.AxData[ax2].Rotary);
+                posAbsAx1 = AlnoTo.Channel.Positions.InchDetCalculatorIn(posAbsAx1, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax1].Rotary);
+                machinePosition = AlnoTo.Channel.Positions.InchDetCalculatorIn(machinePosition, ChannelIndex,
+                  !AlnoTo.Measure.Axes.AxData[ax2].Rotary);
 
                 COffsetInterface.WorkOffset.Offset[workoffsetnumber, ax1] =
-                  Channel.Positions.InchDetCalculatorOut(
+                  AlnoTo.Channel.Positions.InchDetCalculatorOut(
                     (pos1Machine - tableAxPos1 - posAbsAx1) / diff1 - posBefRkt1, ChannelIndex,
-                    !Measure.Axes.AxData[ax1].Rotary);
+                    !AlnoTo.Measure.Axes.AxData[ax1].Rotary);
 
                 var strWpcDig = "";
                 if (posBefRkt1 != 0.0)
@@ -772,11 +772,11 @@ namespace CynoNex
           }
 
           undoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, i];
-          double newOffset = Channel.Positions.InchDetCalculatorOut(
+          double newOffset = AlnoTo.Channel.Positions.InchDetCalculatorOut(
                                (machAxPos - tableAxPos - machinePosition) / diff - posBefRkt,
-                               ChannelIndex, !Measure.Axes.AxData[i].Rotary);
+                               ChannelIndex, !AlnoTo.Measure.Axes.AxData[i].Rotary);
 
-          if (Measure.Axes.AxData[i].Rotary && newOffset != 0)
+          if (AlnoTo.Measure.Axes.AxData[i].Rotary && newOffset != 0)
           {
             // digits after decimal
             var iD = 3;
@@ -789,7 +789,7 @@ namespace CynoNex
             fAccur = Math.Pow(10, iD);
 
             // find circulated transformation of rotary axis
-            var axCirc = Measure.Axes.AxData[i].CircVal;
+            var axCirc = AlnoTo.Measure.Axes.AxData[i].CircVal;
 
             // is COMPARAM value valid?
             if (axCirc > 0)
@@ -863,7 +863,7 @@ namespace CynoNex
           }
 
           // recalculate changed World offsets
-          if (Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(ChannelIndex, true, false) != 0)
+          if (AlnoTo.Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(ChannelIndex, true, false) != 0)
           {
             VELRETORMessageBox.Show(this,
               COffset_Language.SetWPmessage1 + "\r\n" + COffset_Language.SetWPmessage2);

@@ -25,7 +25,7 @@ namespace CynoNex
         /// <param name="strValSet">der neuWert als Realtext</param>
 		private void PosEnd_EventTextBoxEnter(int LocalAxisIndex,double ValueSet,string strValSet,System.ComponentModel.CancelEventArgs e)// NC-B-Setup
 		{
-            if (Params.Channel[base.ChannelIndex].Type==Params.FormTypeEnum.FST_SETUP)
+            if (Params.Channel[base.ChannelIndex].Type==Params.FormTypeEnum.Robot)
             {
                 e.Cancel=true;
                 return;
@@ -161,7 +161,7 @@ namespace CynoNex
             this.miclearrelpos.Text = COffset_Language.WindowPosclearrelpos;
             this.miclearrelposnull.Text = COffset_Language.WindowPosrelposnull;
 
-            if (Params.Channel[base.ChannelIndex].Type!=Params.FormTypeEnum.FST_SETUP)
+            if (Params.Channel[base.ChannelIndex].Type!=Params.FormTypeEnum.Robot)
             {
                 this.miposcar.Text = COffset_Language.Absolut_position;
             }
@@ -221,7 +221,7 @@ namespace CynoNex
                 }
                 else if (this.IntPostype[this.IntPosValue][1] == true)
                 {
-                    if (Params.Channel[base.ChannelIndex].Type != Params.FormTypeEnum.FST_SETUP)
+                    if (Params.Channel[base.ChannelIndex].Type != Params.FormTypeEnum.Robot)
                     {
                         strCap = COffset_Language.Absolut_position;
                     }
@@ -352,9 +352,9 @@ namespace CynoNex
         /// <param name="e">EventArgs.</param> 
         protected override void OnActivated(EventArgs e)
         {
-            if (this.AutoChangeMachPos != (bool)this.miAutoChangeMach.Checked)
+            if (FPos.AutoChangeMachPos != (bool)this.miAutoChangeMach.Checked)
             {
-                this.miAutoChangeMach.Checked = this.AutoChangeMachPos;
+                this.miAutoChangeMach.Checked = FPos.AutoChangeMachPos;
                 if (this.softkeyForm!=null&&this.softkeyForm.softkey!=null)
                 {
                     if (this.softkeyForm.GetFirstMenuItem(this.misubposrest))
@@ -865,7 +865,7 @@ namespace CynoNex
         private void miAutoChangeMach_Command()
         {
             this.bSetMachinebyProg = false;
-            this.AutoChangeMachPos = (bool)this.miAutoChangeMach.Checked;
+            FPos.AutoChangeMachPos = (bool)this.miAutoChangeMach.Checked;
         }
 
 		#endregion 

@@ -96,123 +96,123 @@ namespace CynoNex
 			// 
 			this.miposnew.MenuImage = null;
 			resources.ApplyResources(this.miposnew, "miposnew");
-			this.miposnew.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.miposnew.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposnew.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposnew_Command);
 			// 
 			// miposmach
 			// 
 			this.miposmach.MenuImage = null;
 			resources.ApplyResources(this.miposmach, "miposmach");
-			this.miposmach.Type = TelmeDor.VelretorMenuItem.tItemMode.Selected;
+			this.miposmach.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposmach.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposmach_Command);
 			// 
 			// miposcar
 			// 
 			this.miposcar.MenuImage = null;
 			resources.ApplyResources(this.miposcar, "miposcar");
-			this.miposcar.Type = TelmeDor.VelretorMenuItem.tItemMode.Selected;
+			this.miposcar.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposcar.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposcar_Command);
 			// 
 			// miposrel
 			// 
 			this.miposrel.MenuImage = null;
 			resources.ApplyResources(this.miposrel, "miposrel");
-			this.miposrel.Type = TelmeDor.VelretorMenuItem.tItemMode.Selected;
+			this.miposrel.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposrel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposrel_Command);
 			// 
 			// miposdis
 			// 
 			this.miposdis.MenuImage = null;
 			resources.ApplyResources(this.miposdis, "miposdis");
-			this.miposdis.Type = TelmeDor.VelretorMenuItem.tItemMode.Unselected;
+			this.miposdis.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposdis.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposdis_Command);
 			// 
 			// miposend
 			// 
 			this.miposend.MenuImage = null;
 			resources.ApplyResources(this.miposend, "miposend");
-			this.miposend.Type = TelmeDor.VelretorMenuItem.tItemMode.Unselected;
+			this.miposend.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposend.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposend_Command);
 			// 
 			// miposset
 			// 
 			this.miposset.MenuImage = null;
 			resources.ApplyResources(this.miposset, "miposset");
-			this.miposset.Type = TelmeDor.VelretorMenuItem.tItemMode.Unselected;
+			this.miposset.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposset.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposset_Command);
 			// 
 			// miposG40
 			// 
 			this.miposG40.MenuImage = null;
 			resources.ApplyResources(this.miposG40, "miposG40");
-			this.miposG40.Type = TelmeDor.VelretorMenuItem.tItemMode.Unselected;
+			this.miposG40.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposG40.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposG40_Command);
 			// 
 			// miposWrkpc
 			// 
 			this.miposWrkpc.MenuImage = null;
 			resources.ApplyResources(this.miposWrkpc, "miposWrkpc");
-			this.miposWrkpc.Type = TelmeDor.VelretorMenuItem.tItemMode.Selected;
+			this.miposWrkpc.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposWrkpc.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposWrkpc_Command);
 			// 
 			// miposprog
 			// 
 			this.miposprog.MenuImage = null;
 			resources.ApplyResources(this.miposprog, "miposprog");
-			this.miposprog.Type = TelmeDor.VelretorMenuItem.tItemMode.Selected;
+			this.miposprog.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miposprog.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposprog_Command);
 			// 
 			// misubposrest
 			// 
 			this.misubposrest.MenuImage = null;
 			resources.ApplyResources(this.misubposrest, "misubposrest");
-			this.misubposrest.Type = TelmeDor.VelretorMenuItem.tItemMode.Unselected;
+			this.misubposrest.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.misubposrest.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubposrest_Command);
 			// 
 			// misubposcurr
 			// 
 			this.misubposcurr.MenuImage = null;
 			resources.ApplyResources(this.misubposcurr, "misubposcurr");
-			this.misubposcurr.Type = TelmeDor.VelretorMenuItem.tItemMode.Unselected;
+			this.misubposcurr.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.misubposcurr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubposcurr_Command);
 			// 
 			// misubposonoff
 			// 
 			this.misubposonoff.MenuImage = null;
 			resources.ApplyResources(this.misubposonoff, "misubposonoff");
-			this.misubposonoff.Type = TelmeDor.VelretorMenuItem.tItemMode.Enabled;
+			this.misubposonoff.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// miclearrelpos
 			// 
 			this.miclearrelpos.MenuImage = null;
 			resources.ApplyResources(this.miclearrelpos, "miclearrelpos");
-			this.miclearrelpos.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.miclearrelpos.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miclearrelpos.Click += new System.EventHandler(this.miclearrelpos_Click);
 			// 
 			// miclearrelposnull
 			// 
 			this.miclearrelposnull.MenuImage = null;
 			resources.ApplyResources(this.miclearrelposnull, "miclearrelposnull");
-			this.miclearrelposnull.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.miclearrelposnull.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miclearrelposnull.Click += new System.EventHandler(this.miclearrelposnull_Click);
 			// 
 			// misubvisH
 			// 
 			this.misubvisH.MenuImage = null;
 			resources.ApplyResources(this.misubvisH, "misubvisH");
-			this.misubvisH.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.misubvisH.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			// 
 			// misubvisRot
 			// 
 			this.misubvisRot.MenuImage = null;
 			resources.ApplyResources(this.misubvisRot, "misubvisRot");
-			this.misubvisRot.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.misubvisRot.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			// 
 			// misubnoformat
 			// 
 			this.misubnoformat.MenuImage = null;
 			resources.ApplyResources(this.misubnoformat, "misubnoformat");
-			this.misubnoformat.Type = TelmeDor.VelretorMenuItem.tItemMode.Unselected;
+			this.misubnoformat.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.misubnoformat.Click += new System.EventHandler(this.misubnoformat_Click);
 			// 
 			// misubpossetfont
@@ -223,44 +223,44 @@ namespace CynoNex
 			this.misubpossetfont.MenuItems.Add(this.misubpossetblt);
 			this.misubpossetfont.MenuItems.Add(this.misubpossetclt);
 			resources.ApplyResources(this.misubpossetfont, "misubpossetfont");
-			this.misubpossetfont.Type = TelmeDor.VelretorMenuItem.tItemMode.Enabled;
+			this.misubpossetfont.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// misubpossetslt
 			// 
 			this.misubpossetslt.MenuImage = null;
 			resources.ApplyResources(this.misubpossetslt, "misubpossetslt");
-			this.misubpossetslt.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.misubpossetslt.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			// 
 			// misubpossetmlt
 			// 
 			this.misubpossetmlt.MenuImage = null;
 			resources.ApplyResources(this.misubpossetmlt, "misubpossetmlt");
-			this.misubpossetmlt.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.misubpossetmlt.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			// 
 			// misubpossetblt
 			// 
 			this.misubpossetblt.MenuImage = null;
 			resources.ApplyResources(this.misubpossetblt, "misubpossetblt");
-			this.misubpossetblt.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.misubpossetblt.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			// 
 			// misubpossetclt
 			// 
 			this.misubpossetclt.MenuImage = null;
 			resources.ApplyResources(this.misubpossetclt, "misubpossetclt");
-			this.misubpossetclt.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.misubpossetclt.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.misubpossetclt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubpossetclt_Command);
 			// 
 			// miAutoChangeMach
 			// 
 			this.miAutoChangeMach.MenuImage = null;
 			resources.ApplyResources(this.miAutoChangeMach, "miAutoChangeMach");
-			this.miAutoChangeMach.Type = TelmeDor.VelretorMenuItem.tItemMode.Unselected;
+			this.miAutoChangeMach.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			// 
 			// misubposhlp
 			// 
 			this.misubposhlp.MenuImage = null;
 			resources.ApplyResources(this.misubposhlp, "misubposhlp");
-			this.misubposhlp.Type = TelmeDor.VelretorMenuItem.tItemMode.Switch;
+			this.misubposhlp.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			// 
 			// PosAbs
 			// 
@@ -294,7 +294,7 @@ namespace CynoNex
 			this.PosAbsText.MultiLine = false;
 			this.PosAbsText.Name = "PosAbsText";
 			this.PosAbsText.ScrollEnable = false;
-			this.PosAbsText.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+			this.PosAbsText.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
 			this.PosAbsText.VisibleAllText = true;
 			// 
 			// PosRemaindText
@@ -305,7 +305,7 @@ namespace CynoNex
 			this.PosRemaindText.MultiLine = false;
 			this.PosRemaindText.Name = "PosRemaindText";
 			this.PosRemaindText.ScrollEnable = false;
-			this.PosRemaindText.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+			this.PosRemaindText.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
 			this.PosRemaindText.VisibleAllText = true;
 			// 
 			// PosEndText
@@ -316,7 +316,7 @@ namespace CynoNex
 			this.PosEndText.MultiLine = false;
 			this.PosEndText.Name = "PosEndText";
 			this.PosEndText.ScrollEnable = false;
-			this.PosEndText.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+			this.PosEndText.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
 			this.PosEndText.VisibleAllText = true;
 			// 
 			// PosG54
@@ -328,7 +328,7 @@ namespace CynoNex
 			this.PosG54.MultiLine = false;
 			this.PosG54.Name = "PosG54";
 			this.PosG54.ScrollEnable = false;
-			this.PosG54.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Left;
+			this.PosG54.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.PosG54.VisibleAllText = true;
 			// 
 			// PosRemaindAddDel
@@ -340,7 +340,7 @@ namespace CynoNex
 			this.PosRemaindAddDel.MultiLine = false;
 			this.PosRemaindAddDel.Name = "PosRemaindAddDel";
 			this.PosRemaindAddDel.ScrollEnable = false;
-			this.PosRemaindAddDel.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Left;
+			this.PosRemaindAddDel.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.PosRemaindAddDel.VisibleAllText = true;
 			// 
 			// comboWorkNr

@@ -211,9 +211,9 @@ namespace CynoNex
                 PosAbs.CurrentValueAlignH = TextAlignH.Right;
             else
                 PosAbs.CurrentValueAlignH = TextAlignH.Center;
-            PosRemaindText.TextAlign = VELRETORLabel.tTextAlign.Center;
-            PosAbsText.TextAlign = VELRETORLabel.tTextAlign.Center;
-            PosEndText.TextAlign = VELRETORLabel.tTextAlign.Center;
+            PosRemaindText.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
+            PosAbsText.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
+            PosEndText.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
 
             try
             {
@@ -562,7 +562,7 @@ namespace CynoNex
                     ifProgEn = CheckProgIsEnList(chIndex);
                 }
                 if (ifProgEn && ((Value == 53) != bLastAbsG53))
-                    if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Tool)
+                    if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Robot)
                         SetPosAbsTextOnly();
             }
             if (Group == 14) // Nullpunktverschiebung G54-G59
@@ -597,8 +597,8 @@ namespace CynoNex
                 else if (AlnoTo.Channel.State.ChMemState[chIndex].Jog == 1 || AlnoTo.Channel.State.ChMemState[chIndex].Incr == 1 ||
                          AlnoTo.Channel.State.ChMemState[chIndex].Hndl == 1)
                 {
-                    if (AlnoTo.Channel.BlockSearch.ChProgSearchState[chIndex].SearchState == AlnoTo.Channel.BlockSearch.SearchState.NotActive ||
-                        AlnoTo.Channel.BlockSearch.ChProgSearchState[chIndex].SearchState == AlnoTo.Channel.BlockSearch.SearchState.Complete)
+                    if (AlnoTo.Channel.BlockSearch.ChProgSearchState[chIndex].SearchState == AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.NoSearch ||
+                        AlnoTo.Channel.BlockSearch.ChProgSearchState[chIndex].SearchState == AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.SearchCancel)
                     {
                         PRGprogState = 2;
                     }

@@ -9,7 +9,7 @@ using MiriRel;
 
 namespace CynoNex
 {
-    public partial class FToffMillTable : FWoffTableCommon
+    public partial class FToffMillTable : OffsetTableBase
     {
         protected override void SetVisibleMenuItem(int type, bool visible)
         {
@@ -201,7 +201,7 @@ namespace CynoNex
                 else
                 {
                     LimitWearMax = Config.LimitWearValueMax;
-                    if (Parameters.Params.Channel[ChannelIndex].Inch)
+                    if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Inch)
                         LimitWearMax = Config.LimitWearValueMax / 25.4;
                     LimitWearMin = -1 * LimitWearMax;
                 }
@@ -224,7 +224,7 @@ namespace CynoNex
             base.OnClosed(e);
         }
 
-        protected override void miwofftblDim_Command()
+        protected override void miofftblDim_Command()
         {
             try
             {
@@ -241,7 +241,7 @@ namespace CynoNex
                 if (colIndex < dataListViewTable.Columns.Count - 1)
                 {
                     double valueTD = double.NaN;
-                    int offsIndex = COffset.CalGlobalToolOffsetNumber(ChannelIndex, dataListViewTable.CurrentRowIndex, Parameters.Params.FormTypeEnum.MILL);
+                    int offsIndex = COffset.CalGlobalToolOffsetNumber(ChannelIndex, dataListViewTable.CurrentRowIndex, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                     if (offsIndex > -1)
                     {
                         int offsIndex1 = offsIndex;
@@ -281,33 +281,33 @@ namespace CynoNex
                         }
                         else if (colIndex == 6)
                         {
-                            int axIndexX = Parameters.Params.Channel[base.ChannelIndex].AxBaseX;
+                            int axIndexX = AlnoTo.Parameters.Params.Channel[base.ChannelIndex].AxBaseX;
                             double d = 1;
-                            if ((axIndexX > -1) && (Measure.Axes.AxData[axIndexX].Diam))
+                            if ((axIndexX > -1) && (AlnoTo.Measure.Axes.AxData[axIndexX].Diam))
                                 d = 2;
                             valueTD = COffsetInterface.ToolOffsetTurn.Geom[ChIx, offsIndex1, 0, true] * d;
                         }
                         else if (colIndex == 7)
                         {
-                            int axIndexX = Parameters.Params.Channel[base.ChannelIndex].AxBaseX;
+                            int axIndexX = AlnoTo.Parameters.Params.Channel[base.ChannelIndex].AxBaseX;
                             double d = 1;
-                            if ((axIndexX > -1) && (Measure.Axes.AxData[axIndexX].Diam))
+                            if ((axIndexX > -1) && (AlnoTo.Measure.Axes.AxData[axIndexX].Diam))
                                 d = 2;
                             valueTD = COffsetInterface.ToolOffsetTurn.Wear[ChIx, offsIndex1, 0, true] * d;
                         }
                         else if (colIndex == 8)
                         {
-                            int axIndexY = Parameters.Params.Channel[base.ChannelIndex].AxBaseY;
+                            int axIndexY = AlnoTo.Parameters.Params.Channel[base.ChannelIndex].AxBaseY;
                             double d = 1;
-                            if ((axIndexY > -1) && (Measure.Axes.AxData[axIndexY].Diam))
+                            if ((axIndexY > -1) && (AlnoTo.Measure.Axes.AxData[axIndexY].Diam))
                                 d = 2;
                             valueTD = COffsetInterface.ToolOffsetTurn.Geom[ChIx, offsIndex1, 1, true] * d;
                         }
                         else if (colIndex == 9)
                         {
-                            int axIndexY = Parameters.Params.Channel[base.ChannelIndex].AxBaseY;
+                            int axIndexY = AlnoTo.Parameters.Params.Channel[base.ChannelIndex].AxBaseY;
                             double d = 1;
-                            if ((axIndexY > -1) && (Measure.Axes.AxData[axIndexY].Diam))
+                            if ((axIndexY > -1) && (AlnoTo.Measure.Axes.AxData[axIndexY].Diam))
                                 d = 2;
                             valueTD = COffsetInterface.ToolOffsetTurn.Wear[ChIx, offsIndex1, 1, true] * d;
                         }

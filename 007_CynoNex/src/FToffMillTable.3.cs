@@ -12,7 +12,7 @@ namespace CynoNex
 	using GalveNia;
 
 	/// <inheritdoc />
-	public partial class FToffMillTable : FWoffTableCommon
+	public partial class FToffMillTable : OffsetTableBase
 	{
 		private void dataListViewTable_ValidatingData(object sender, string value, int id, int row, int col, CancelEventArgs e)
 		{
@@ -42,9 +42,9 @@ namespace CynoNex
 				iReCol = col - PlusCol;
 			}
 
-			if (iReCol % 2 == 0 && Common.State.NCAccessProtect[3]) // Millcutter
+			if (iReCol % 2 == 0 && AlnoTo.Common.State.NCAccessProtect[3]) // Millcutter
 			{
-				VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG);
+				VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
 				return;
 			}
 
@@ -54,9 +54,9 @@ namespace CynoNex
 				case 3: // R Wear
 				case 5: // Corner R Wear
 				{
-					if (Common.State.NCAccessProtect[4]) // Millwear
+					if (AlnoTo.Common.State.NCAccessProtect[4]) // Millwear
 					{
-						VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW);
+						VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
 						return;
 					}
 				}
@@ -67,7 +67,7 @@ namespace CynoNex
 
 			int offsetnumber = row;
 			int CHANGE_TYPE = 3;
-			int globalNumber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, offsetnumber, global::AlnoTo.Parameters.Params.FormTypeEnum.MILL);
+			int globalNumber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, offsetnumber, global::AlnoTo.Parameters.Params.FormTypeEnum.Mill);
 			if (globalNumber < 0)
 			{
 				VELRETORMessageBox.Show(this, "Global cellnumber out of range [1-" + Config.NumberOfMaxToolOffsets + "]", "Error");
@@ -128,7 +128,7 @@ namespace CynoNex
 					int intData = 0;
 					ToolSolid.eToolSolidType toolSolidType = default(ToolSolid.eToolSolidType);
 
-					if (dataListViewTable.Columns[col].CellType != CellType.Int)
+					if (dataListViewTable.Columns[col].CellType != CellType.TextBox)
 					{
 						// let the I prefix to add the new value with the old one
 						if (value.ToUpper()[0] == 'I')
@@ -147,7 +147,7 @@ namespace CynoNex
 					if (iReCol == 0) // geometry length				 
 					{
 						// geometry length
-						offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 						curTab.OldOffsetValue = COffsetInterface.ToolOffsetMill.LGeom[indexAbs, arrayNumber];
 						if (addVal)
 						{
@@ -186,7 +186,7 @@ namespace CynoNex
 					else if (iReCol == 1) // geometry wear
 					{
 						// wear
-						offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 
 						curTab.OldOffsetValue = COffsetInterface.ToolOffsetMill.LWear[indexAbs, arrayNumber];
 						if (addVal)
@@ -238,7 +238,7 @@ namespace CynoNex
 					else if (iReCol == 2) // R geometry				 
 					{
 						// geometry R
-						offsetdat = Positions.InchDetCalculatorOut(data / diam, ChannelIndex, true);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data / diam, ChannelIndex, true);
 						curTab.OldOffsetValue = COffsetInterface.ToolOffsetMill.RGeom[indexAbs, arrayNumber];
 						if (addVal)
 						{
@@ -276,7 +276,7 @@ namespace CynoNex
 					}
 					else if (iReCol == 3) // R geometry wear
 					{
-						offsetdat = Positions.InchDetCalculatorOut(data / diam, ChannelIndex, true);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data / diam, ChannelIndex, true);
 						curTab.OldOffsetValue = COffsetInterface.ToolOffsetMill.RWear[indexAbs, arrayNumber];
 						if (addVal)
 						{
@@ -329,11 +329,11 @@ namespace CynoNex
 						ToolSolid.eToolSolidType toolSolidTypeRad = default(ToolSolid.eToolSolidType);
 						retVal = ToolSolid.GetToolSolidMill_Type(indexAbs, arrayNumber, ref toolSolidTypeRad);
 
-						bool bToolRad = toolSolidTypeRad == ToolSolid.eToolSolidType.MILL || toolSolidTypeRad == ToolSolid.eToolSolidType.THREADMILL || toolSolidTypeRad == ToolSolid.eToolSolidType.DRILLINGUNIT || toolSolidTypeRad == ToolSolid.eToolSolidType.DRILLINGUNIT_ASYM || toolSolidTypeRad == ToolSolid.eToolSolidType.BARREL || toolSolidTypeRad == ToolSolid.eToolSolidType.CUSTOMTOOL;
+						bool bToolRad = toolSolidTypeRad == ToolSolid.eToolSolidType.EndMill || toolSolidTypeRad == ToolSolid.eToolSolidType.Threadmill || toolSolidTypeRad == ToolSolid.eToolSolidType.Drill || toolSolidTypeRad == ToolSolid.eToolSolidType.Drill || toolSolidTypeRad == ToolSolid.eToolSolidType.Lollipop || toolSolidTypeRad == ToolSolid.eToolSolidType.Unknown;
 
 						if (bToolRad || !bMoreCell)
 						{
-							offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+							offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 						}
 						else
 						{
@@ -386,11 +386,11 @@ namespace CynoNex
 						ToolSolid.eToolSolidType toolSolidTypeRip = default(ToolSolid.eToolSolidType);
 						retVal = ToolSolid.GetToolSolidMill_Type(indexAbs, arrayNumber, ref toolSolidTypeRip);
 
-						bool bToolRip = toolSolidTypeRip == ToolSolid.eToolSolidType.MILL || toolSolidTypeRip == ToolSolid.eToolSolidType.THREADMILL || toolSolidTypeRip == ToolSolid.eToolSolidType.DRILLINGUNIT || toolSolidTypeRip == ToolSolid.eToolSolidType.DRILLINGUNIT_ASYM || toolSolidTypeRip == ToolSolid.eToolSolidType.BARREL || toolSolidTypeRip == ToolSolid.eToolSolidType.CUSTOMTOOL;
+						bool bToolRip = toolSolidTypeRip == ToolSolid.eToolSolidType.EndMill || toolSolidTypeRip == ToolSolid.eToolSolidType.Threadmill || toolSolidTypeRip == ToolSolid.eToolSolidType.Drill || toolSolidTypeRip == ToolSolid.eToolSolidType.Drill || toolSolidTypeRip == ToolSolid.eToolSolidType.Lollipop || toolSolidTypeRip == ToolSolid.eToolSolidType.Unknown;
 
 						if (bToolRip || !bMoreCell)
 						{
-							offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+							offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 						}
 						else
 						{
@@ -464,7 +464,7 @@ namespace CynoNex
 						}
 
 						curTab.OldOffsetValue = COffsetInterface.ToolOffsetTurn.Geom[indexAbs, arrayNumber, 0, true];
-						offsetdat = Positions.InchDetCalculatorOut(data / diamX, ChannelIndex, global::AlnoTo.Measure.Axes.AxData[curBaseX].Rotary == false);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data / diamX, ChannelIndex, global::AlnoTo.Measure.Axes.AxData[curBaseX].Rotary == false);
 						if (addVal)
 						{
 							val = curTab.OldOffsetValue;
@@ -511,7 +511,7 @@ namespace CynoNex
 							diamX = 2;
 						}
 
-						offsetdat = Positions.InchDetCalculatorOut(data / diamX, ChannelIndex, global::AlnoTo.Measure.Axes.AxData[curBaseX].Rotary == false);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data / diamX, ChannelIndex, global::AlnoTo.Measure.Axes.AxData[curBaseX].Rotary == false);
 
 						curTab.OldOffsetValue = COffsetInterface.ToolOffsetTurn.Wear[indexAbs, arrayNumber, 0, true];
 						if (addVal)
@@ -572,7 +572,7 @@ namespace CynoNex
 						}
 
 						curTab.OldOffsetValue = COffsetInterface.ToolOffsetTurn.Geom[indexAbs, arrayNumber, 1, true];
-						offsetdat = Positions.InchDetCalculatorOut(data / diamY, ChannelIndex, global::AlnoTo.Measure.Axes.AxData[curBaseY].Rotary == false);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data / diamY, ChannelIndex, global::AlnoTo.Measure.Axes.AxData[curBaseY].Rotary == false);
 						if (addVal)
 						{
 							val = curTab.OldOffsetValue;
@@ -619,7 +619,7 @@ namespace CynoNex
 							diamY = 2;
 						}
 
-						offsetdat = Positions.InchDetCalculatorOut(data / diamY, ChannelIndex, global::AlnoTo.Measure.Axes.AxData[curBaseY].Rotary == false);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data / diamY, ChannelIndex, global::AlnoTo.Measure.Axes.AxData[curBaseY].Rotary == false);
 
 						curTab.OldOffsetValue = COffsetInterface.ToolOffsetTurn.Wear[indexAbs, arrayNumber, 1, true];
 						if (addVal)
@@ -877,7 +877,7 @@ namespace CynoNex
 							val = curTab.OldOffsetValue;
 						}
 
-						offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 
 						retVal = ToolSolidLathe.SetCutWidth(indexAbs, arrayNumber, offsetdat + val);
 						if (retVal != 0)
@@ -927,7 +927,7 @@ namespace CynoNex
 								val = curTab.OldOffsetValue;
 							}
 
-							offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+							offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 
 							retVal = ToolSolidLathe.SetCutLength(indexAbs, arrayNumber, offsetdat + val);
 							if (retVal != 0)
@@ -961,7 +961,7 @@ namespace CynoNex
 						}
 						else
 						{
-							offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+							offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 							retVal = ToolSolid.GetCutLength(indexAbs, arrayNumber, ref curTab.OldOffsetValue);
 							if (retVal != 0)
 							{
@@ -1054,7 +1054,7 @@ namespace CynoNex
 						{
 							retVal = ToolSolid.GetToolSolidMill_Type(indexAbs, arrayNumber, ref cutterType);
 
-							bool bToolAngle = cutterType == ToolSolid.eToolSolidType.DRILL || cutterType == ToolSolid.eToolSolidType.DRILLUNIT || cutterType == ToolSolid.eToolSolidType.DRILLINGUNIT || cutterType == ToolSolid.eToolSolidType.DRILLSHANKBODY;
+							bool bToolAngle = cutterType == ToolSolid.eToolSolidType.Drill || cutterType == ToolSolid.eToolSolidType.Drill || cutterType == ToolSolid.eToolSolidType.Drill || cutterType == ToolSolid.eToolSolidType.Drill;
 							if (bToolAngle)
 							{
 								offsetdat = data;
@@ -1120,7 +1120,7 @@ namespace CynoNex
 							val = curTab.OldOffsetValue;
 						}
 
-						offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, false);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, false);
 
 						retVal = ToolSolidLathe.SetLengthExtraE(indexAbs, arrayNumber, offsetdat + val);
 						if (retVal != 0)
@@ -1163,7 +1163,7 @@ namespace CynoNex
 								val = curTab.OldOffsetValue;
 							}
 
-							offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+							offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 
 							retVal = ToolSolidLathe.SetThickness(indexAbs, arrayNumber, offsetdat + val);
 							if (retVal != 0)
@@ -1194,7 +1194,7 @@ namespace CynoNex
 						}
 						else
 						{
-							offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+							offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 							retVal = ToolSolid.GetShankDiam(indexAbs, arrayNumber, ref curTab.OldOffsetValue);
 							if (retVal != 0)
 							{
@@ -1252,7 +1252,7 @@ namespace CynoNex
 								val = curTab.OldOffsetValue;
 							}
 
-							offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+							offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 
 							retVal = ToolSolidLathe.SetLengthExtraC(indexAbs, arrayNumber, offsetdat + val);
 							if (retVal != 0)
@@ -1347,7 +1347,7 @@ namespace CynoNex
 							val = curTab.OldOffsetValue;
 						}
 
-						offsetdat = Positions.InchDetCalculatorOut(data, ChannelIndex, true);
+						offsetdat = AlnoTo.Channel.Positions.InchDetCalculatorOut(data, ChannelIndex, true);
 
 						retVal = ToolSolidLathe.SetLengthExtraD(indexAbs, arrayNumber, offsetdat + val);
 						if (retVal != 0)

@@ -18,7 +18,7 @@ using Positions = AlnoTo.Channel.Positions;
 using Axes = AlnoTo.Measure.Axes;
 
 namespace CynoNex {
-    public partial class FToffMillTable : FWoffTableCommon {
+    public partial class FToffMillTable : OffsetTableBase {
 
         private const int FirstLatheToolType = 21;
 
@@ -38,10 +38,10 @@ namespace CynoNex {
             string format;
             if (ModalInfo.Ggroup[panel.ChannelIndex, 6] == 20 || ModalInfo.Ggroup[panel.ChannelIndex, 6] == 70) {
                 format = "{0:F" + (Params.ChIncrement[panel.ChannelIndex] + 1).ToString() + "}";
-                dataListViewTable.RowHeadersText = "[" + CommonText.TextUnitInch + "]";
+                dataListViewTable.RowHeadersText = "[" + TelmeDor.CommonText.TextUnitInch + "]";
             } else {
                 format = "{0:F" + Params.ChIncrement[panel.ChannelIndex].ToString() + "}";
-                dataListViewTable.RowHeadersText = "[" + CommonText.TextUnitMm + "]";
+                dataListViewTable.RowHeadersText = "[" + TelmeDor.CommonText.TextUnitMm + "]";
             }
 
             Func<double, string> formatValue = value => string.Format(format, value).Replace(",", ".");
@@ -76,12 +76,12 @@ namespace CynoNex {
             double turnYWear = 0d;
             double turnZGeom = 0d;
             double turnZWear = 0d;
-            ToolSolid.eToolSolidType toolType = ToolSolid.eToolSolidType.None;
-            ToolSolid.eToolSolidType displayToolType = ToolSolid.eToolSolidType.None;
+            ToolSolid.eToolSolidType toolType = ToolSolid.eToolSolidType.NotDefined;
+            ToolSolid.eToolSolidType displayToolType = ToolSolid.eToolSolidType.NotDefined;
             byte millQValue = 0;
             byte turnQValue = 0;
             string text = "";
-            ToolSolidLathe.eSolidToolDir toolDir = ToolSolidLathe.eSolidToolDir.None;
+            ToolSolidLathe.eSolidToolDir toolDir = ToolSolidLathe.eSolidToolDir.Axial;
             int latheToolCode = 0;
             double latheValueA = 0d;
             double latheValueB = 0d;
@@ -91,19 +91,19 @@ namespace CynoNex {
             double latheAngle = 0d;
 
             Func<bool> showsNoseRadius = () =>
-                displayToolType == ToolSolid.eToolSolidType.None
+                displayToolType == ToolSolid.eToolSolidType.NotDefined
                 || displayToolType == ToolSolid.eToolSolidType.EndMill
-                || displayToolType == ToolSolid.eToolSolidType.SpotDrill
-                || displayToolType == ToolSolid.eToolSolidType.BallMill
-                || displayToolType == ToolSolid.eToolSolidType.ChamferMill
-                || displayToolType == ToolSolid.eToolSolidType.TorusMill
+                || displayToolType == ToolSolid.eToolSolidType.Drill
+                || displayToolType == ToolSolid.eToolSolidType.Ballnose
+                || displayToolType == ToolSolid.eToolSolidType.TaperMill
+                || displayToolType == ToolSolid.eToolSolidType.CornerRounder
                 || (int)displayToolType >= FirstLatheToolType && COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex];
 
             try {
                 int dataColumn = 0;
                 int imageIndex = -1;
                 for (int row = dataListViewTable.VisibleItemsMin; row < dataListViewTable.Items.Count; row++) {
-                    displayToolType = ToolSolid.eToolSolidType.None;
+                    displayToolType = ToolSolid.eToolSolidType.NotDefined;
                     if (row > dataListViewTable.VisibleItemsMax) {
                         break;
                     }
@@ -129,7 +129,7 @@ namespace CynoNex {
                         }
                         if (solidResult != 0 || compResult != 0) {
                             int errorCode = compResult != 0 ? 32 : 31;
-                            toolType = ToolSolid.eToolSolidType.None;
+                            toolType = ToolSolid.eToolSolidType.NotDefined;
                             solidCount = 0;
                             solidLength = 0d;
                             noseRadius = 0d;
@@ -138,7 +138,7 @@ namespace CynoNex {
                             solidValue = 0d;
                             turnNoseRadius = 0d;
                             turnNoseRadiusWear = 0d;
-                            toolDir = ToolSolidLathe.eSolidToolDir.None;
+                            toolDir = ToolSolidLathe.eSolidToolDir.Axial;
                             latheToolCode = 0;
                             latheValueA = 0d;
                             latheValueB = 0d;
@@ -171,8 +171,8 @@ namespace CynoNex {
                                 turnNoseRadiusWear = 0d;
                             }
                             if (compResult != 0) {
-                                toolType = ToolSolid.eToolSolidType.None;
-                                toolDir = ToolSolidLathe.eSolidToolDir.None;
+                                toolType = ToolSolid.eToolSolidType.NotDefined;
+                                toolDir = ToolSolidLathe.eSolidToolDir.Axial;
                                 latheToolCode = 0;
                                 latheValueA = 0d;
                                 latheValueB = 0d;
@@ -276,9 +276,9 @@ namespace CynoNex {
                             break;
                         case 16:
                             if (displayToolType == ToolSolid.eToolSolidType.Drill
-                                || displayToolType == ToolSolid.eToolSolidType.Countersink
-                                || displayToolType == ToolSolid.eToolSolidType.SpotDrill
-                                || displayToolType == ToolSolid.eToolSolidType.CenterDrill
+                                || displayToolType == ToolSolid.eToolSolidType.Drill
+                                || displayToolType == ToolSolid.eToolSolidType.Drill
+                                || displayToolType == ToolSolid.eToolSolidType.Drill
                                 || (int)displayToolType >= FirstLatheToolType) {
                                 text = formatValue(pointAngle);
                             } else {

@@ -7,19 +7,10 @@ using System.ComponentModel.Design;
 
 using COL_Lng = CynoNex.COffset_Language;
 using Params = AlnoTo.Parameters.Params;
-using CynoNex.Properties;
 namespace CynoNex
 {
-    public class FToffMillTable : FWoffTableCommon
+    public partial class FToffMillTable : OffsetTableBase
     {
-        private bool bDiam;
-        private int defWidth;
-        private double LimitWearMax, LimitWearMin;
-        private int iLastCell;
-        private double diam;
-        private Image[] imTDir;
-        private static bool bMoreCell;
-        public override int ChannelIndex { get; set; }
 
 
 
@@ -41,9 +32,9 @@ namespace CynoNex
             }
             int curToolOffsetCount = COffsetInterface.ToolOffsetOfChannels[ChannelIndex];
             if (Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Mill &&
-                Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Turn)
+                Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Lathe)
             {
-                if (Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Free || COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex] != true)
+                if (Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.MillTurn || COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex] != true)
                 {
                     curToolOffsetCount = 0;
                 }
@@ -53,10 +44,10 @@ namespace CynoNex
             bDiam = (diam == 2d);
             dataListViewTable.Items.Clear();
             dataListViewTable.Columns.Clear();
-            if (Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 || Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70) //INCH
-                dataListViewTable.RowHeadersText = "[" + CommonText.TextUnitInch + "]";
+            if (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 || AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70) //INCH
+                dataListViewTable.RowHeadersText = "[" + TelmeDor.CommonText.TextUnitInch + "]";
             else //METRIC
-                dataListViewTable.RowHeadersText = "[" + CommonText.TextUnitMm + "]";
+                dataListViewTable.RowHeadersText = "[" + TelmeDor.CommonText.TextUnitMm + "]";
             int axisCount = CViewAxisList.GetViewAxisListCount(this.ChannelIndex);
             int colCount = 7;
             if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
@@ -78,17 +69,17 @@ namespace CynoNex
             string basYDiam = "";
             if (basX > -1)
             {
-                if (Measure.Axes.AxData[basX].Diam) basXDiam = "Ø";
+                if (AlnoTo.Measure.Axes.AxData[basX].Diam) basXDiam = "Ø";
             }
             if (basY > -1)
             {
-                if (Measure.Axes.AxData[basY].Diam) basYDiam = "Ø";
+                if (AlnoTo.Measure.Axes.AxData[basY].Diam) basYDiam = "Ø";
             }
 
             for (int i = 0; i < colCount; i++)
             {
                 dataListViewTable.Columns.Add(new DataListView.DataColumnItem());
-                dataListViewTable.Columns[i].CellType = CellType.Edit;
+                dataListViewTable.Columns[i].CellType = CellType.TextBox;
                 dataListViewTable.Columns[i].TextAlign = TextAlignH.Center;
                 dataListViewTable.Columns[i].Width = defWidth;
                 dataListViewTable.Columns[i].ComboList = new DataListView.DataComboList();
@@ -102,7 +93,7 @@ namespace CynoNex
                     dataListViewTable.Columns[i].ComboList[0].Text = "True";
                     dataListViewTable.Columns[i].Text = COL_Lng.Comment;
                     dataListViewTable.Columns[i].Width = (int)(defWidth * 2);
-                    dataListViewTable.Columns[i].Visible = FWoffTableCommon.bitsVisibleColumnsM[3] & FWoffTableCommon.VisibleCommentFront;
+                    dataListViewTable.Columns[i].Visible = OffsetTableBase.bitsVisibleColumnsM[3] & VisibleCommentFront;
                 }
                 string sLG = "L ";
                 if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
@@ -140,7 +131,7 @@ namespace CynoNex
                     dataListViewTable.Columns[i].ComboList[0].Text = "True";
                     dataListViewTable.Columns[i].Text = COL_Lng.Comment;
                     dataListViewTable.Columns[i].Width = (int)(defWidth * 2);
-                    dataListViewTable.Columns[i].Visible = FWoffTableCommon.bitsVisibleColumnsM[3] & !FWoffTableCommon.VisibleCommentFront;
+                    dataListViewTable.Columns[i].Visible = OffsetTableBase.bitsVisibleColumnsM[3] & !VisibleCommentFront;
                 }
                 else
                     if (bMoreCell)
@@ -172,7 +163,7 @@ namespace CynoNex
                         if (i == PlusCol + 10)
                     {
                         dataListViewTable.Columns[i].Text = COL_Lng.Q_value;
-                        dataListViewTable.Columns[i].CellType = CellType.Combo;
+                        dataListViewTable.Columns[i].CellType = CellType.ComboBox;
                         if (dataListViewTable.Columns[i].ComboList == null)
                             dataListViewTable.Columns[i].ComboList = new DataListView.DataComboList();
                         else dataListViewTable.Columns[i].ComboList.Clear();
@@ -185,7 +176,7 @@ namespace CynoNex
                     {
                         dataListViewTable.Columns[i].Visible = COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex];
                         dataListViewTable.Columns[i].Text = COL_Lng.LatheDir;
-                        dataListViewTable.Columns[i].CellType = CellType.Combo;
+                        dataListViewTable.Columns[i].CellType = CellType.ComboBox;
                         if (dataListViewTable.Columns[i].ComboList == null)
                             dataListViewTable.Columns[i].ComboList = new DataListView.DataComboList();
                         else dataListViewTable.Columns[i].ComboList.Clear();
@@ -200,7 +191,7 @@ namespace CynoNex
                     {
                         dataListViewTable.Columns[i].Text = COL_Lng.WindowPhaseNType;
                         dataListViewTable.Columns[i].Width = defWidth + 30;
-                        dataListViewTable.Columns[i].CellType = CellType.Combo;
+                        dataListViewTable.Columns[i].CellType = CellType.ComboBox;
                         if (dataListViewTable.Columns[i].ComboList == null)
                             dataListViewTable.Columns[i].ComboList = new DataListView.DataComboList();
                         else dataListViewTable.Columns[i].ComboList.Clear();
@@ -232,7 +223,7 @@ namespace CynoNex
                     {
                         dataListViewTable.Columns[i].Visible = COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex];
                         dataListViewTable.Columns[i].Text = COL_Lng.LatheTypeSub;
-                        dataListViewTable.Columns[i].CellType = CellType.Edit;
+                        dataListViewTable.Columns[i].CellType = CellType.TextBox;
                     }
                     else
                                     if (i == PlusCol + 14)
@@ -314,7 +305,7 @@ namespace CynoNex
                         if (i == PlusCol + 10)
                     {
                         dataListViewTable.Columns[i].Text = COL_Lng.Q_value;
-                        dataListViewTable.Columns[i].CellType = CellType.Combo;
+                        dataListViewTable.Columns[i].CellType = CellType.ComboBox;
                         if (dataListViewTable.Columns[i].ComboList == null)
                             dataListViewTable.Columns[i].ComboList = new DataListView.DataComboList();
                         else dataListViewTable.Columns[i].ComboList.Clear();
@@ -365,11 +356,11 @@ namespace CynoNex
                 string basYDiam = "";
                 if (basX > -1)
                 {
-                    if (Measure.Axes.AxData[basX].Diam) basXDiam = "Ø";
+                    if (AlnoTo.Measure.Axes.AxData[basX].Diam) basXDiam = "Ø";
                 }
                 if (basY > -1)
                 {
-                    if (Measure.Axes.AxData[basY].Diam) basYDiam = "Ø";
+                    if (AlnoTo.Measure.Axes.AxData[basY].Diam) basYDiam = "Ø";
                 }
                 for (int i = 0; i < colCount; i++)
                 {
@@ -415,9 +406,9 @@ namespace CynoNex
             }
             int curToolOffsetCount = COffsetInterface.ToolOffsetOfChannels[ChannelIndex];
             if (Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Mill &&
-                Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Turn)
+                Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Lathe)
             {
-                if (Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Free || COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex] != true)
+                if (Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.MillTurn || COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex] != true)
                 {
                     curToolOffsetCount = 0;
                 }

@@ -17,15 +17,10 @@ using ToolSolidLathe = AlnoTo.Direct.Channel.ToolSolidLathe;
 
 namespace CynoNex
 {
-    public class FToffMillTable : FWoffTableCommon
+    public partial class FToffMillTable : OffsetTableBase
     {
-        private int defWidth;
-        private double diam;
-        public static string[] ColumnWidthArr;
+        public static string[] ColumnWidthArr = new string[Config.NumberOfChannels];
         private static bool bMoreCell = false;
-
-        public override int ChannelIndex
-        { get; set; }
 
         protected override void ColWidthsSet()
         {
@@ -155,37 +150,37 @@ namespace CynoNex
             if (!CUser.GetPermissions(this, 2))
             { return; }
             int noOfDefinedOff = COffsetInterface.ToolOffsetOfChannels[chIndex];
-            if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.MILL && AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.PP)
+            if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Mill && AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.MillTurn)
             {
-                if (!(AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type == Params.FormTypeEnum.TURN && COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex]))
+                if (!(AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type == Params.FormTypeEnum.Lathe && COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex]))
                 {
                     noOfDefinedOff = 0;
                 }
             }
             if (bStartstop && Config.NewSaveToFram)
             {
-                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.MILLTABLE, false);
-                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.SOLIDMILL, false);
+                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, false);
+                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, false);
 
                 if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                 {
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TURNTABLE, false);
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.SOLIDTURN, false);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, false);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, false);
                 }
             }
             for (int j = 0; j < noOfDefinedOff; j++)
             {
-                DelThisGroup(COffset.CalGlobalToolOffsetNumber(chIndex, j, Params.FormTypeEnum.MILL), j);
+                DelThisGroup(COffset.CalGlobalToolOffsetNumber(chIndex, j, Params.FormTypeEnum.Mill), j);
             }
             if (bStartstop && Config.NewSaveToFram)
             {
-                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.MILLTABLE, true);
-                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.SOLIDMILL, true);
+                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, true);
+                Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
 
                 if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                 {
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TURNTABLE, true);
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.SOLIDTURN, true);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, true);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, true);
                 }
             }
 
@@ -264,9 +259,9 @@ namespace CynoNex
                     int statustt = 0;
                     int subType = 0;
                     int subTypet = 0;
-                    ToolSolid.eToolSolidType solidType = ToolSolid.eToolSolidType.UNKNOWN;
-                    ToolSolid.eToolSolidType solidTypet = ToolSolid.eToolSolidType.UNKNOWN;
-                    ToolSolidLathe.eSolidToolDir dirt = ToolSolidLathe.eSolidToolDir.UNKNOWN;
+                    ToolSolid.eToolSolidType solidType = ToolSolid.eToolSolidType.Unknown;
+                    ToolSolid.eToolSolidType solidTypet = ToolSolid.eToolSolidType.Unknown;
+                    ToolSolidLathe.eSolidToolDir dirt = ToolSolidLathe.eSolidToolDir.Axial;
                     byte qValue = 0;
                     byte qValuet = 0;
                     double LGeom = 0;
@@ -319,7 +314,7 @@ namespace CynoNex
 
                     for (int j = 0; j < iCnt; j++)
                     {
-                        globInd = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, j, Params.FormTypeEnum.MILL);
+                        globInd = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, j, Params.FormTypeEnum.Mill);
                         if (Config.NewSaveToFram)
                         {
                             status = j;

@@ -12,28 +12,28 @@ using System.Globalization;
 
 namespace CynoNex
 {
-    public partial class FToffMillTable : FWoffTableCommon
+    public partial class FToffMillTable : OffsetTableBase
     {
         protected override void ImportNCfiles(string filename)
         {
             try
             {
                 #region Senza test
-                if (VELRETORMessageBox.Show(this, CommonText.TextImportThisFile + "\r\n" + filename,
+                if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename,
                                 COffset_Language.WindowCommonImp, VELRETORMessageBoxButtons.YesNo,
                                 VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                 if (CUser.CurrentPermis || Config.DemoMode)
                 {
-                    VELRETORMessageBox.Show(this, CommonText.TextDemoNoSave);
+                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
                     return;
                 }
-                if (State.NCAccessProtect[3] && VELRETORMessageBox.Show(this, 
-                                    Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue,
-                                    CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo,
+                if (AlnoTo.Common.State.NCAccessProtect[3] && VELRETORMessageBox.Show(this, 
+                                    AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG + "\r\n" + TelmeDor.CommonText.TextContinue,
+                                    TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo,
                                     VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
-                if (State.NCAccessProtect[4] && VELRETORMessageBox.Show(this, 
-                                    Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue,
-                                    CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo,
+                if (AlnoTo.Common.State.NCAccessProtect[4] && VELRETORMessageBox.Show(this, 
+                                    AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW + "\r\n" + TelmeDor.CommonText.TextContinue,
+                                    TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo,
                                     VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
                 if (!CUser.GetPermissions(this, 2)) return;
                 #endregion
@@ -116,7 +116,7 @@ namespace CynoNex
                                 else
                                 {
                                     SR.Close();
-                                    VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + CommonText.TextChannelIndex + " CH" + ChannelIndex +
+                                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " CH" + ChannelIndex +
                                                                     " <> (CH1 -> " + Config.NumberOfChannels + ")", null);
                                     return;
                                 }
@@ -194,9 +194,9 @@ namespace CynoNex
                         if (TextTemp.Length > 0)
                         {
                             if (TextTemp[0] == '0')
-                                ConvInchMm = !Parameters.Params.Channel[base.ChannelIndex].Inch ? 25.4 : 1;
+                                ConvInchMm = !AlnoTo.Parameters.Params.Channel[base.ChannelIndex].Inch ? 25.4 : 1;
                             if (TextTemp[0] == '1')
-                                ConvInchMm = Parameters.Params.Channel[base.ChannelIndex].Inch ? (1 / 25.4) : 1;
+                                ConvInchMm = AlnoTo.Parameters.Params.Channel[base.ChannelIndex].Inch ? (1 / 25.4) : 1;
                         }
                     }
 
@@ -263,7 +263,7 @@ namespace CynoNex
                                     try
                                     {
                                         lastOffsetIndex = Convert.ToInt32(GStr.Substring(5)) - 1;
-                                        GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, lastOffsetIndex, Parameters.Params.FormTypeEnum.WEAR);
+                                        GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, lastOffsetIndex, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                                     }
                                     catch
                                     {
@@ -279,7 +279,7 @@ namespace CynoNex
                                 try
                                 {
                                     lastOffsetIndex = Convert.ToInt32(secondHStr) - 1;
-                                    GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, lastOffsetIndex, Parameters.Params.FormTypeEnum.WEAR);
+                                    GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, lastOffsetIndex, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                                 }
                                 catch
                                 {
@@ -510,18 +510,18 @@ namespace CynoNex
                     TableCornerRgeo.Count > 0 || TableCornerRwear.Count > 0)
                 {
                     if (ChannelIndex != base.ChannelIndex)
-                        if (VELRETORMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" + (ChannelIndex + 1) + "<>CH" + (base.ChannelIndex + 1) +
-                                                       ")\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
+                        if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " (CH" + (ChannelIndex + 1) + "<>CH" + (base.ChannelIndex + 1) +
+                                                       ")\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
                                                        VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                     ///  -------------------------
                     if (isAKind != COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                         if (isAKind)
                             // mi arrivano dati tornio mi aspetto dati fresa
-                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadMixDataMill + "\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
+                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadMixDataMill + "\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
                                                            VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                     if (TableG.Count == 0 && TableW.Count == 0)
                         if (TableIG.Count > 0 || TableIW.Count > 0)
-                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadOnlyLathe + "\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
+                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadOnlyLathe + "\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
                                                            VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
 
                     bool TransferAtOffChange = false;
@@ -577,46 +577,46 @@ namespace CynoNex
                         if (maxOfOffsetIndex + 1 > dataListViewTable.Items.Count)
                         {
                             if (VELRETORMessageBox.Show(this, COffset_Language.ReadMoreCell + " (N" + (maxOfOffsetIndex + 1) + " > N" + dataListViewTable.Items.Count + ")" +
-                                    "\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
+                                    "\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
                                     VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                         }
                         else
                         {
                             if (VELRETORMessageBox.Show(this, COffset_Language.ReadLessCell + " (N" + (maxOfOffsetIndex + 1) + " < N" + dataListViewTable.Items.Count + ")" +
-                                "\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
+                                "\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
                                 VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                         }
                     }
                     // Controllo parte comune
                     if (ToolOffsetCommonMIn != COffsetInterface.ToolOffsetCommonM)
-                        if (VELRETORMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + COffset_Language.Offset_common + " " +
+                        if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + COffset_Language.Offset_common + " " +
                                     COffset_Language.miwoffmix2_2.Replace("!", "") + " (" + ToolOffsetCommonMIn + " <> " + COffsetInterface.ToolOffsetCommonM + ")" +
-                                    "\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
+                                    "\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo,
                                     VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
 
                     if (Config.NewSaveToFram)
                     {
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.WEAR, false);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.CORRECTION, false);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, false);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, false);
                         if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                         {
-                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TURNGEOREAL, false);
-                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TURNWEAR, false);
+                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, false);
+                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, false);
                         }
                     }
                     #endregion
                     // Chiedo se cancellare il testo duro dello prima della lettura del file
                     #region 002
                     if (!TransferAtOffChange && DeleteAllBeforeImport)
-                        if (VELRETORMessageBox.Show(this, CommonText.TextAskDelAll + DeleteArrayText, null, VELRETORMessageBoxButtons.YesNo,
+                        if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDelAll + DeleteArrayText, null, VELRETORMessageBoxButtons.YesNo,
                                         VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                             DeleteAll(false, base.ChannelIndex);
                     #endregion
                     #region 21
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableG.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableG[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableG[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableG[i].index;
                             else
@@ -645,10 +645,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 22
-                    if (!State.NCAccessProtect[4])
+                    if (!AlnoTo.Common.State.NCAccessProtect[4])
                         for (int i = 0; i < TableW.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableW[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableW[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableW[i].index;
                             else
@@ -677,10 +677,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 23
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableDG.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableDG[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableDG[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableDG[i].index;
                             else
@@ -709,10 +709,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 24
-                    if (!State.NCAccessProtect[4])
+                    if (!AlnoTo.Common.State.NCAccessProtect[4])
                         for (int i = 0; i < TableDW.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableDW[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableDW[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableDW[i].index;
                             else
@@ -741,10 +741,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 25
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableQ.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableQ[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableQ[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableQ[i].index;
                             else
@@ -775,7 +775,7 @@ namespace CynoNex
                     #region 26
                     for (int i = 0; i < TableComment.Count; i++)
                     {
-                        GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableComment[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                        GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableComment[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                         if (Config.NewSaveToFram)
                             ColumnIndex = TableComment[i].index;
                         else
@@ -805,10 +805,10 @@ namespace CynoNex
                     }
                     #endregion
                     #region 27
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableCornerRgeo.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableCornerRgeo[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableCornerRgeo[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableCornerRgeo[i].index;
                             else
@@ -841,10 +841,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 28
-                    if (!State.NCAccessProtect[4])
+                    if (!AlnoTo.Common.State.NCAccessProtect[4])
                         for (int i = 0; i < TableCornerRwear.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableCornerRwear[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableCornerRwear[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableCornerRwear[i].index;
                             else
@@ -878,17 +878,17 @@ namespace CynoNex
                         }
                     #endregion                                                              
                     #region 29
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableType.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableType[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableType[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableType[i].index;
                             else
                                 ColumnIndex = GlobalOffsetIndex;
                             if ((GlobalOffsetIndex > -1) && (TableType[i].index < COffsetInterface.ToolOffsetOfChannels[base.ChannelIndex]))
                             {
-                                AlnoTo.Direct.Channel.ToolSolid.eToolSolidType tp = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Default;
+                                AlnoTo.Direct.Channel.ToolSolid.eToolSolidType tp = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.NotDefined;
                                 if (TransferAtOffChange)
                                 {
                                     CorUndoVal = new COffset.WoffUndoVal();
@@ -923,10 +923,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 30
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableAngle.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableAngle[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableAngle[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableAngle[i].index;
                             else
@@ -965,10 +965,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 31
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableCutLength.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableCutLength[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableCutLength[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableCutLength[i].index;
                             else
@@ -1007,10 +1007,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 32
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableCutEdge.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableCutEdge[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableCutEdge[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableCutEdge[i].index;
                             else
@@ -1052,10 +1052,10 @@ namespace CynoNex
                         }
                     #endregion
                     #region 33
-                    if (!State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                         for (int i = 0; i < TableShankDia.Count; i++)
                         {
-                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableShankDia[i].index, Parameters.Params.FormTypeEnum.WEAR);
+                            GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableShankDia[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                             if (Config.NewSaveToFram)
                                 ColumnIndex = TableShankDia[i].index;
                             else
@@ -1096,10 +1096,10 @@ namespace CynoNex
                     if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                     {
                         #region 34
-                        if (!State.NCAccessProtect[3])
+                        if (!AlnoTo.Common.State.NCAccessProtect[3])
                             for (int i = 0; i < TableIG.Count; i++)
                             {
-                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIG[i].index, Parameters.Params.FormTypeEnum.GEOM);
+                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIG[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                                 if (Config.NewSaveToFram)
                                     ColumnIndex = TableIG[i].index;
                                 else
@@ -1132,10 +1132,10 @@ namespace CynoNex
                             }
                         #endregion  
                         #region 35
-                        if (!State.NCAccessProtect[3])
+                        if (!AlnoTo.Common.State.NCAccessProtect[3])
                             for (int i = 0; i < TableIDG.Count; i++)
                             {
-                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIDG[i].index, Parameters.Params.FormTypeEnum.GEOM);
+                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIDG[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                                 if (Config.NewSaveToFram)
                                     ColumnIndex = TableIDG[i].index;
                                 else
@@ -1164,10 +1164,10 @@ namespace CynoNex
                             }
                         #endregion
                         #region 36
-                        if (!State.NCAccessProtect[3])
+                        if (!AlnoTo.Common.State.NCAccessProtect[3])
                             for (int i = 0; i < TableIT.Count; i++)
                             {
-                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIT[i].index, Parameters.Params.FormTypeEnum.GEOM);
+                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIT[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                                 if (Config.NewSaveToFram)
                                     ColumnIndex = TableIT[i].index;
                                 else
@@ -1196,10 +1196,10 @@ namespace CynoNex
                             }
                         #endregion
                         #region 37
-                        if (!State.NCAccessProtect[4])
+                        if (!AlnoTo.Common.State.NCAccessProtect[4])
                             for (int i = 0; i < TableIW.Count; i++)
                             {
-                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIW[i].index, Parameters.Params.FormTypeEnum.GEOM);
+                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIW[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                                 if (Config.NewSaveToFram)
                                     ColumnIndex = TableIW[i].index;
                                 else
@@ -1232,10 +1232,10 @@ namespace CynoNex
                             }
                         #endregion
                         #region 38
-                        if (!State.NCAccessProtect[4])
+                        if (!AlnoTo.Common.State.NCAccessProtect[4])
                             for (int i = 0; i < TableIDW.Count; i++)
                             {
-                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIDW[i].index, Parameters.Params.FormTypeEnum.GEOM);
+                                GlobalOffsetIndex = COffset.CalGlobalToolOffsetNumber(base.ChannelIndex, TableIDW[i].index, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
                                 if (Config.NewSaveToFram)
                                     ColumnIndex = TableIDW[i].index;
                                 else
@@ -1268,17 +1268,17 @@ namespace CynoNex
 
                     if (Config.NewSaveToFram)
                     {
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.WEAR, true);
-                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.CORRECTION, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, true);
                         if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                         {
-                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TURNGEOREAL, true);
-                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TURNWEAR, true);
+                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, true);
+                            Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, true);
                         }
                     }
                 }
                 else
-                    VELRETORMessageBox.Show(this, CommonText.TextNotFound + "\r\n" +
+                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + "\r\n" +
                             COffset_Language.Tool_offset_Mill_table);
 
                 string temp = COffset_Language.WindowCommonImp + " <- '" + filename + "'";
@@ -1297,8 +1297,8 @@ namespace CynoNex
 
                 if (Config.NewSaveToFram)
                 {
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.WEAR, true);
-                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.CORRECTION, true);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
+                    Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, true);
                 }
             }
             

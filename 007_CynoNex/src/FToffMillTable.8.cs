@@ -5,14 +5,13 @@ using GalveNia;
 using System;
 using System.Windows.Forms;
 using AlnoTo;
-using static AlnoTo.Parameters;
+using AlnoTo.Parameters;
 using CalraDor;
 
 namespace CynoNex
 {
-    public class FToffMillTable : FWoffTableCommon
+    public partial class FToffMillTable : OffsetTableBase
     {
-        public override int ChannelIndex { get; set; }
 
         protected override void ScrollJump(int value, bool bFirstLine)
         {
@@ -26,32 +25,32 @@ namespace CynoNex
                 return;
 
             int OffsetNumber = COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex];
-            if (Params.Channel[ChannelIndex].Type != Parameters.Params.FormTypeEnum.Mill &&
-                Params.Channel[ChannelIndex].Type != Parameters.Params.FormTypeEnum.Combi)
+            if (Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Mill &&
+                Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.MillTurn)
             {
-                if (Params.Channel[ChannelIndex].Type != Parameters.Params.FormTypeEnum.Lathe ||
+                if (Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe ||
                     COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex] == false)
                     OffsetNumber = 0;
             }
             if (p > OffsetNumber)
                 return;
 
-            if (Common.State.NCAccessProtect[3])
+            if (AlnoTo.Common.State.NCAccessProtect[3])
             {
                 if (TelmeDor.VELRETORMessageBox.Show(this,
                 AlnoTo.Language.AccessPlc + "\r\n" +
                 AlnoTo.Language.AccessPlc03_COMPG + "\r\n" +
-                CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo,
+                TelmeDor.CommonText.TextContinue, TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo,
                 VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
                     return;
             }
 
-            if (Common.State.NCAccessProtect[4])
+            if (AlnoTo.Common.State.NCAccessProtect[4])
             {
                 if (TelmeDor.VELRETORMessageBox.Show(this,
                 AlnoTo.Language.AccessPlc + "\r\n" +
                 AlnoTo.Language.AccessPlc04_COMPW + "\r\n" +
-                CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo,
+                TelmeDor.CommonText.TextContinue, TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo,
                 VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
                     return;
             }
@@ -65,16 +64,16 @@ namespace CynoNex
                 VELRETORMessageBoxButtons.YesNo,
                 VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
             {
-                if (Config.NewSaveToFram)
+                if (TelmeDor.Config.NewSaveToFram)
                 {
-                    Channel.Tables.SetToolOffset_ImportStartStop(Channel.Tables.TablesType.WorkpieceGeometry, false);
-                    Channel.Tables.SetToolOffset_ImportStartStop(Channel.Tables.TablesType.WorkpieceOffset, false);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_MILLOFF, false);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_MILLSOLIDOFF, false);
                 }
-                DelThisGroup(COffset.CalGlobalToolOffsetNumber(ChannelIndex, p, Parameters.Params.FormTypeEnum.Mill), p);
-                if (Config.NewSaveToFram)
+                DelThisGroup(COffset.CalGlobalToolOffsetNumber(ChannelIndex, p, AlnoTo.Parameters.Params.FormTypeEnum.Mill), p);
+                if (TelmeDor.Config.NewSaveToFram)
                 {
-                    Channel.Tables.SetToolOffset_ImportStartStop(Channel.Tables.TablesType.WorkpieceGeometry, true);
-                    Channel.Tables.SetToolOffset_ImportStartStop(Channel.Tables.TablesType.WorkpieceOffset, true);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_MILLOFF, true);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_MILLSOLIDOFF, true);
                 }
                 CMessages.SetMsgFromCSharp(0, 9, 122, 3, 1 + ChannelIndex, 0, 0, COffset_Language.WindowCommonClrgrp + ": N" + (p + 1).ToString().PadLeft(3, '0'));
             }

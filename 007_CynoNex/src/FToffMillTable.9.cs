@@ -13,20 +13,20 @@ using GalveNia;
 
 namespace CynoNex
 {
-    public partial class FToffMillTable: FWoffTableCommon
+    public partial class FToffMillTable: OffsetTableBase
     {
 		private void CopyGroup(int iFrom, int iTo, bool bReplace)
 		{
 			try
 			{
-				if (Common.State.NCAccessProtect[(int)AccessProtectState.COMPG] && VELRETORMessageBox.Show(this,
-					Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue,
-					CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question,
+				if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect] && VELRETORMessageBox.Show(this,
+					AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG + "\r\n" + TelmeDor.CommonText.TextContinue,
+					TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question,
 					VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
 		
-				if (Common.State.NCAccessProtect[(int)AccessProtectState.COMPW] && VELRETORMessageBox.Show(this,
-					Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue,
-					CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question,
+				if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolWearProtect] && VELRETORMessageBox.Show(this,
+					AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW + "\r\n" + TelmeDor.CommonText.TextContinue,
+					TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question,
 					VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
 		
 				if (!CUser.GetPermissions(this, 2)) return;
@@ -43,9 +43,9 @@ namespace CynoNex
 				int MillNumOfCuttingEdges_to = 0;
 				int MillSolidNumCut = 0;
 				
-				ToolSolid.eToolSolidType typefrom = ToolSolid.eToolSolidType.MillEndmill;
-				ToolSolid.eToolSolidType typeto = ToolSolid.eToolSolidType.MillEndmill;
-				ToolSolid.eToolSolidType typesub = ToolSolid.eToolSolidType.MillEndmill;
+				ToolSolid.eToolSolidType typefrom = ToolSolid.eToolSolidType.EndMill;
+				ToolSolid.eToolSolidType typeto = ToolSolid.eToolSolidType.EndMill;
+				ToolSolid.eToolSolidType typesub = ToolSolid.eToolSolidType.EndMill;
 				if (Config.NewSaveToFram)
 				{
 					iCH = ChannelIndex;
@@ -214,11 +214,11 @@ namespace CynoNex
 				double MillWERKVL_from = 0, MillTPVL_from = 0, MillTopoLength1_from = 0, MillTopoLength2_from = 0, MillTopoLength3_from = 0, MillDZVL_from = 0, MillPLACEVL_from = 0, MillDXVL_from = 0;
 				double MillWERKVL_to = 0, MillTPVL_to = 0, MillTopoLength1_to = 0, MillTopoLength2_to = 0, MillTopoLength3_to = 0, MillDZVL_to = 0, MillPLACEVL_to = 0, MillDXVL_to = 0;
 				double MillWERKVL_new = 0, MillTPVL_new = 0, MillTopoLength1_new = 0, MillTopoLength2_new = 0, MillTopoLength3_new = 0, MillDZVL_new = 0, MillPLACEVL_new = 0, MillDXVL_new = 0;
-				ToolSolidLathe.eSolidToolDir SolidToolDir_from = ToolSolidLathe.eSolidToolDir.CCW;
-				ToolSolidLathe.eSolidToolDir SolidToolDir_to = ToolSolidLathe.eSolidToolDir.CCW;
-				ToolSolidLathe.eSolidToolDir SolidToolDir_toSub = ToolSolidLathe.eSolidToolDir.CCW;
-				ToolHolderLathe.eToolHolder ToolHolderType_from = ToolHolderLathe.eToolHolder.Holder00;
-				ToolHolderLathe.eToolHolder ToolHolderType_to = ToolHolderLathe.eToolHolder.Holder00;
+				ToolSolidLathe.eSolidToolDir SolidToolDir_from = ToolSolidLathe.eSolidToolDir.Axial;
+				ToolSolidLathe.eSolidToolDir SolidToolDir_to = ToolSolidLathe.eSolidToolDir.Axial;
+				ToolSolidLathe.eSolidToolDir SolidToolDir_toSub = ToolSolidLathe.eSolidToolDir.Axial;
+				ToolHolderLathe.eToolHolder ToolHolderType_from = ToolHolderLathe.eToolHolder.None;
+				ToolHolderLathe.eToolHolder ToolHolderType_to = ToolHolderLathe.eToolHolder.None;
 				double MillTPSP_from = 0, MillTPSPVL_from = 0, MillTPSPVLW_from = 0, MillKIND_from = 0, MillPLACE_from = 0, MillTPVLW_from = 0, MillKINDVLW_from = 0, MillPLACEVLW_from = 0, MillTPVLWacalc_from = 0, MillKINDVLWacalc_from = 0;
 				double MillTPSP_to = 0, MillTPSPVL_to = 0, MillTPSPVLW_to = 0, MillKIND_to = 0, MillPLACE_to = 0, MillTPVLW_to = 0, MillKINDVLW_to = 0, MillPLACEVLW_to = 0, MillTPVLWacalc_to = 0, MillKINDVLWacalc_to = 0;
 		

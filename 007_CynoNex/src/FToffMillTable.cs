@@ -10,7 +10,7 @@ using AlnoTo.Parameters;
 
 namespace CynoNex
 {
-    public partial class FToffMillTable : FWoffTableCommon
+    public partial class FToffMillTable : OffsetTableBase
     {
         #region Instance variables
         private System.ComponentModel.IContainer components;
@@ -44,7 +44,7 @@ namespace CynoNex
             this.Index = initIndex;
             this.FormClass = initFormclass;
             if (initChIndex == 0)
-                initChIndex = GetChannelIndexFromParam(initChIndex, Params.FormTypeEnum.fWoffMilTable);
+                initChIndex = GetChannelIndexFromParam(initChIndex, Params.FormTypeEnum.Mill);
             ChannelIndex = initChIndex;
             this.Comment = initComment;
             HelpId = "720";
@@ -53,7 +53,7 @@ namespace CynoNex
             if (bMoreCell)
             {
                 SetVisibleMenuText(true, 10);
-                string on = CommonText.OnOff;
+                string on = TelmeDor.CommonText.OnOff;
                 SetVisibleMenuTextItem(5, COffset_Language.WindowPhaseNType + "\r\n" + on);
                 SetVisibleMenuTextItem(6, COffset_Language.MillCornerR + "\r\n" + on);
                 SetVisibleMenuTextItem(7, COffset_Language.MillCutLength + "\r\n" + on);
@@ -79,7 +79,7 @@ namespace CynoNex
             {
                 if (base.ChannelIndex != value)
                 {
-                    value = GetChannelIndexFromParam(value, Params.FormTypeEnum.fWoffMilTable);
+                    value = GetChannelIndexFromParam(value, Params.FormTypeEnum.Mill);
                     base.ChannelIndex = value;
                     this.GetParamValue();
                     SetControlColumn();
@@ -313,7 +313,7 @@ namespace CynoNex
 
             if (GetAfterLoad() && bMoreCell)
             {
-                string on = CommonText.OnOff;
+                string on = TelmeDor.CommonText.OnOff;
                 SetVisibleMenuTextItem(5, COffset_Language.WindowPhaseNType + "\r\n" + on);
                 SetVisibleMenuTextItem(6, COffset_Language.MillCornerR + "\r\n" + on);
                 SetVisibleMenuTextItem(7, COffset_Language.MillCutLength + "\r\n" + on);

@@ -10,7 +10,7 @@ using AlnoTo.Direct.Parameters;
 
 namespace CynoNex
 {
-    public partial class FToffTurnTable : FWoffTableCommon
+    public partial class FToffTurnTable : OffsetTableBase
     {
         #region Events
         protected override void DataReFresh()
@@ -82,7 +82,7 @@ namespace CynoNex
                     break;
                 }
 
-                offsetindex = COffset.CalGlobalToolOffsetNumber(ChannelIndex, index, ncInterface.Parameters.Params.FormTypeEnum.TOFF_TURN);
+                offsetindex = COffset.CalGlobalToolOffsetNumber(ChannelIndex, index, ncInterface.Parameters.Params.FormTypeEnum.Lathe);
                 int offsetindex2 = offsetindex;
                 int channelOfTool = -1;
                 int rvalQ = -1;
@@ -299,7 +299,7 @@ namespace CynoNex
                                 rstrval = COffsetInterface.ToolOffsetTurn.Comment[channelOfTool, offsetindex2, FirstTable];
                             }
 
-                            if (this.dataListViewTable.Columns[col].CellType == TelmeDor.CellType.COMBOBOX)
+                            if (this.dataListViewTable.Columns[col].CellType == TelmeDor.CellType.ComboBox)
                             {
                                 if (this.dataListViewTable.Columns[col].ComboList != null)
                                 {
@@ -328,7 +328,7 @@ namespace CynoNex
                                     }
                                 }
                             }
-                            else if (this.dataListViewTable.Columns[col].CellType == TelmeDor.CellType.CHECKBOX)
+                            else if (this.dataListViewTable.Columns[col].CellType == TelmeDor.CellType.CheckBox)
                             {
                                 if (this.dataListViewTable.Items[index].Visible)
                                     rstrval = "1";
@@ -367,12 +367,12 @@ namespace CynoNex
             {
                 if (this.ChannelIndex != value)
                 {
-                    value = GetChannelIndexFromParam(value, ncInterface.Parameters.Params.FormTypeEnum.TOFF_TURN);
+                    value = GetChannelIndexFromParam(value, ncInterface.Parameters.Params.FormTypeEnum.Lathe);
                     if (!FirstTable)
                     {
                         Int64 i64Val = 0;
                         System.TypeCode typeCode = System.TypeCode.Empty;
-                        if (0 <= Params.GetInt64(1414u, (uint)value, Params.ePrmSrc.ACTUAL, ref i64Val, ref typeCode))
+                        if (0 <= Params.GetInt64(1414u, (uint)value, Params.ePrmSrc.Machine, ref i64Val, ref typeCode))
                         {
                             if ((i64Val & 0x10) != 0)
                                 dataListViewTable.ReadOnly = false;
@@ -414,7 +414,7 @@ namespace CynoNex
                     int channelIndex = ChannelIndex;
                     Int64 i64Val = 0;
                     System.TypeCode typeCode = System.TypeCode.Empty;
-                    if (0 <= Params.GetInt64(1414u, (uint)channelIndex, Params.ePrmSrc.ACTUAL, ref i64Val, ref typeCode))
+                    if (0 <= Params.GetInt64(1414u, (uint)channelIndex, Params.ePrmSrc.Machine, ref i64Val, ref typeCode))
                     {
                         if ((i64Val & 0x10) != 0)
                             dataListViewTable.ReadOnly = false;

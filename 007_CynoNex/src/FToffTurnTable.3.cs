@@ -12,7 +12,7 @@ using static TelmeDor.CMath;
 
 namespace CynoNex
 {
-	public partial class FToffTurnTable : FWoffTableCommon
+	public partial class FToffTurnTable : OffsetTableBase
 	{
         public override void SetControlProperties()
 		{
@@ -37,7 +37,7 @@ namespace CynoNex
                 {
                     long rr = 0;
                     TypeCode tc = TypeCode.Empty;
-                    if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(1414, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.DSP, ref rr, ref tc))
+                    if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(1414, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref rr, ref tc))
                     {
                         if ((rr & 0x10) != 0)
                         {
@@ -60,9 +60,9 @@ namespace CynoNex
 
 
             int toolOffsetCount = COffsetInterface.ToolOffsetOfChannels[ChannelIndex];
-            if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.LATHE)
+            if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Lathe)
             {
-                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.MILL || !COffsetInterface.EnabledMillLatheCorr[ChannelIndex])
+                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Mill || !COffsetInterface.EnabledMillLatheCorr[ChannelIndex])
                     toolOffsetCount = 0;
             }
             DeleteArrayText = "\r\nN1 - N" + toolOffsetCount;
@@ -71,7 +71,7 @@ namespace CynoNex
             if (columnVisibleItem == null)
             {
                 columnVisibleItem = new DataColumnItem();
-                columnVisibleItem.Text = CommonText.TextVisible;
+                columnVisibleItem.Text = TelmeDor.CommonText.TextVisible;
                 columnVisibleItem.Visible = false;
                 columnVisibleItem.CellType = TelmeDor.CellType.CheckBox;
                 columnVisibleItem.TextAlign = TelmeDor.TextAlignH.Center;
@@ -82,9 +82,9 @@ namespace CynoNex
 			dataListViewTable.Columns.Clear();
 
             if (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 || AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
-                dataListViewTable.RowHeadersText = '[' + CommonText.TextUnitInch + ']';
+                dataListViewTable.RowHeadersText = '[' + TelmeDor.CommonText.TextUnitInch + ']';
             else
-                dataListViewTable.RowHeadersText = '[' + CommonText.TextUnitMm + ']';
+                dataListViewTable.RowHeadersText = '[' + TelmeDor.CommonText.TextUnitMm + ']';
 
 
 			int colCount = 10;
@@ -105,7 +105,7 @@ namespace CynoNex
                     cInd = i - PlusCol;
 
 				dataListViewTable.Columns.Add(new DataColumnItem());
-				dataListViewTable.Columns[i].CellType = TelmeDor.CellType.Numeric;
+				dataListViewTable.Columns[i].CellType = TelmeDor.CellType.TextBox;
                 dataListViewTable.Columns[i].TextAlign = TelmeDor.TextAlignH.Center;
                 dataListViewTable.Columns[i].Width = defWidth;
 
@@ -231,7 +231,7 @@ namespace CynoNex
 							{
 								dataListViewTable.Columns[i].Text = COffset_Language.LatheTypeSub;		
 						
-								dataListViewTable.Columns[i].CellType = TelmeDor.CellType.Numeric;
+								dataListViewTable.Columns[i].CellType = TelmeDor.CellType.TextBox;
 																
 								if(dataListViewTable.Columns[i].ComboList == null)
 									dataListViewTable.Columns[i].ComboList = new DataComboList();
@@ -531,20 +531,20 @@ namespace CynoNex
             {
                 if (FirstTable)
                 {
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.Turn, false);
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.MillAdditionTurn, false);
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.TurnDirection, false);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, false);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, false);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, false);
                 }
                 else
                 {
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.LatheAdditionTurn, false);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURN2OFF, false);
                 }
             }
 
 			int toolOffsetCount = COffsetInterface.ToolOffsetOfChannels[chIndex];
-			if(Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.LATHE)
+			if(Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Lathe)
 			{
-                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.MILL || !COffsetInterface.EnabledMillLatheCorr[ChannelIndex])
+                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Mill || !COffsetInterface.EnabledMillLatheCorr[ChannelIndex])
                     toolOffsetCount = 0;
 			}
 			
@@ -557,13 +557,13 @@ namespace CynoNex
             {
                 if (FirstTable)
                 {
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.Turn, true);
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.MillAdditionTurn, true);
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.TurnDirection, true);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, true);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, true);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, true);
                 }
                 else
                 {
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.LatheAdditionTurn, true);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURN2OFF, true);
                 }
             }
 

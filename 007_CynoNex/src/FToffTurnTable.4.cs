@@ -8,17 +8,14 @@ namespace CynoNex
   using TelmeDor;
   using MiriRel;
 
-  public class FToffTurnTable : FWoffTableCommon
+  public partial class FToffTurnTable : OffsetTableBase
   {
-    private bool FirstTable;
-
-    public override int ChannelIndex { get; set; }
 
     public override void ExportAll(ref CalraDor.FileDialogSaveNew velretorSaveFileDialog)
     {
       try
       {
-        velretorSaveFileDialog.Filter = CommonText.TextFilesFilterVelretor;
+        velretorSaveFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterVelretor;
 
         string file = string.Empty;
         if (MultiChannel)
@@ -51,7 +48,7 @@ namespace CynoNex
         {
           bool fileAlreadyExisted = new FileInfo(velretorSaveFileDialog.FileName).Exists;
           
-          if (fileAlreadyExisted && Common.State.NCAccessProtect[0])
+          if (fileAlreadyExisted && AlnoTo.Common.State.NCAccessProtect[0])
           {
             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR + " - felülírás");
             return;
@@ -75,8 +72,8 @@ namespace CynoNex
             ch = this.ChannelIndex;
           }
 
-          Direct.Channel.ToolSolid.eToolSolidType lperToolType = (Direct.Channel.ToolSolid.eToolSolidType)0;
-          Direct.Channel.ToolSolidLathe.eSolidToolDir loutToolDir = (Direct.Channel.ToolSolidLathe.eSolidToolDir)0;
+          AlnoTo.Direct.Channel.ToolSolid.eToolSolidType lperToolType = (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)0;
+          AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir loutToolDir = (AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir)0;
           double loutCutLength = 0;
           double loutCutWidth = 0;
           double loutThickness = 0;
@@ -117,7 +114,7 @@ namespace CynoNex
 
           writer.WriteLine("(Version 1.1)");
           data = "G21";
-          if (Parameters.Params.Channel[this.ChannelIndex].Inch)
+          if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Inch)
           {
             data = "G20";
           }
@@ -128,7 +125,7 @@ namespace CynoNex
           int indexG;
           for (int k = 0; k < count; k++)
           {
-            indexG = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, k, Parameters.Params.FormTypeEnum.TableTurning);
+            indexG = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, k, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
             if (Config.NewSaveToFram)
             {
               nI = k;
@@ -145,18 +142,18 @@ namespace CynoNex
                 axU = COffsetInterface.TurnBaseAxisGlobal[this.ChannelIndex][n];
                 if ((axU > -1) && !Axes.AxData[axU].Rotary)
                 {
-                  if ((Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20) || (Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70))
+                  if ((AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20) || (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70))
                   {
-                    index = Parameters.Params.ChIncrement[this.ChannelIndex] + 2;
+                    index = AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex] + 2;
                   }
                   else
                   {
-                    index = Parameters.Params.ChIncrement[this.ChannelIndex] + 1;
+                    index = AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex] + 1;
                   }
                 }
                 else
                 {
-                  index = Parameters.Params.ChIncrement[this.ChannelIndex] + 1;
+                  index = AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex] + 1;
                 }
 
                 if (axU > -1)
@@ -215,13 +212,13 @@ namespace CynoNex
 
               if (this.FirstTable)
               {
-                if ((Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20) || (Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70))
+                if ((AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20) || (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70))
                 {
-                  index = Parameters.Params.ChIncrement[this.ChannelIndex] + 2;
+                  index = AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex] + 2;
                 }
                 else
                 {
-                  index = Parameters.Params.ChIncrement[this.ChannelIndex] + 1;
+                  index = AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex] + 1;
                 }
 
                 format = "{0:F" + index + "}";
@@ -278,7 +275,7 @@ namespace CynoNex
 
               writer.WriteLine(data);
 
-              ret = Direct.Channel.ToolSolidLathe.GetAllData(ch, nI, ref lperToolType, ref loutToolDir, ref lout23Type, ref loutThickness, ref loutSpare, ref loutAngleSideA, ref loutCutWidth, ref loutCutLength, ref loutExtraLOutToolDir, ref loutExtraWOutToolDir, ref loutAngleSideB);
+              ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetAllData(ch, nI, ref lperToolType, ref loutToolDir, ref lout23Type, ref loutThickness, ref loutSpare, ref loutAngleSideA, ref loutCutWidth, ref loutCutLength, ref loutExtraLOutToolDir, ref loutExtraWOutToolDir, ref loutAngleSideB);
               if (0 != ret)
               {
                 CMessages.SetMsgFromCSharp(0, (int)NcMessageGroup.Protections, 902, 0, 0, 0, 0.0d, "Offsetindex All3D I:" + nI + " ch:" + ch + " ret" + ret);
@@ -329,7 +326,7 @@ namespace CynoNex
               data = data + sInvalid + string.Format(format, loutExtraWOutToolDir).Replace(",", ".") + ")";
               writer.WriteLine(data);
 
-              Direct.Channel.ToolHolderLathe.eToolHolder ret_HolderType = (Direct.Channel.ToolHolderLathe.eToolHolder)0;
+              AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolder ret_HolderType = (AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolder)0;
 
               double retHolderHeight = 0;
               double retHolderLength = 0;
@@ -342,7 +339,7 @@ namespace CynoNex
               double retHolderLengthOver = 0;
               double retHolderWidthOver = 0;
 
-              ret = Direct.Channel.ToolHolderLathe.GetAllData(ch, nI, ref ret_HolderType, ref retHolderHeight, ref retHolderLength, ref retHolderWidthShaft, ref retHolderLengthArbor, ref retHolderWidthArbor, ref retHolderLengthChamfer, ref retHolderWidthChamfer, ref retHolderAngle, ref retHolderLengthOver, ref retHolderWidthOver);
+              ret = AlnoTo.Direct.Channel.ToolHolderLathe.GetAllData(ch, nI, ref ret_HolderType, ref retHolderHeight, ref retHolderLength, ref retHolderWidthShaft, ref retHolderLengthArbor, ref retHolderWidthArbor, ref retHolderLengthChamfer, ref retHolderWidthChamfer, ref retHolderAngle, ref retHolderLengthOver, ref retHolderWidthOver);
               if (0 != ret)
               {
                 CMessages.SetMsgFromCSharp(0, (int)NcMessageGroup.Protections, 902, 0, 0, 0, 0.0d, "Offsetindex Holder3D I:" + nI + " ch:" + ch + " ret" + ret);

@@ -10,7 +10,7 @@ namespace CynoNex
     /// <summary>
     /// Позиционное смещение для токарного станка, tool_offset_turn.nc.
     /// </summary>
-    public partial class FToffTurnTable : FWoffTableCommon
+    public partial class FToffTurnTable : OffsetTableBase
     {
         /// <summary>
         /// Import from specific nc-file.
@@ -20,14 +20,14 @@ namespace CynoNex
         {
             try
             {
-                if (VELRETORMessageBox.Show(this, CommonText.TextImportThisFile + "\r\n" + filename, COffset_Language.WindowCommonImp, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
+                if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename, COffset_Language.WindowCommonImp, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                 if (GalveNia.CUser.CurrentPermis || Config.DemoMode)
                 {
-                    VELRETORMessageBox.Show(this, CommonText.TextDemoNoSave);
+                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
                     return;
                 }
-                if (Common.State.NCAccessProtect[3] && VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
-                if (Common.State.NCAccessProtect[4] && VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
+                if (AlnoTo.Common.State.NCAccessProtect[3] && VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG + "\r\n" + TelmeDor.CommonText.TextContinue, TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
+                if (AlnoTo.Common.State.NCAccessProtect[4] && VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW + "\r\n" + TelmeDor.CommonText.TextContinue, TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
                 int iErrorCode = 11;
                 StreamReader sr = new StreamReader(filename, Config.EncodingDefault, true, 512);
                 string strBuf = "";
@@ -109,8 +109,8 @@ namespace CynoNex
                                 else
                                 {
                                     sr.Close();
-                                    VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect +
-                                        "\r\n" + CommonText.TextChannelIndex + " CH" + iChannel + " <> (CH1 -> " + Config.NumberOfChannels + ")", null);
+                                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskValueNotCorrect +
+                                        "\r\n" + TelmeDor.CommonText.TextChannelIndex + " CH" + iChannel + " <> (CH1 -> " + Config.NumberOfChannels + ")", null);
                                     return;
                                 }
                             }
@@ -175,14 +175,14 @@ namespace CynoNex
                         {
                             if (strCommon[0] == '0')
                             { // G20
-                                if (!Parameters.Params.Channel[ChannelIndex].Inch)
+                                if (!AlnoTo.Parameters.Params.Channel[ChannelIndex].Inch)
                                     doScaleG = 25.4; // Анализируемые данные даны в дюймах, приводим к мм
                                 else
                                     doScaleG = 1; // Данные и система измерений в одинаковых единицах и приводить не нужно.
                             }
                             if (strCommon[0] == '1')
                             { // G21
-                                if (Parameters.Params.Channel[ChannelIndex].Inch)
+                                if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Inch)
                                     doScaleG = 1 / 25.4; // Анализируемые данные даны в мм, приводим их к дюймам
                                 else
                                     doScaleG = 1; // Данные и система измерений в одинаковых единицах и приводить не нужно.
@@ -216,7 +216,7 @@ namespace CynoNex
                                         try
                                         {
                                             comNomber = Convert.ToInt32(strCHCount.Substring(5)) - 1;
-                                            iGlobalNumber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, comNomber, Parameters.Params.FormTypeEnum.TurnForm);
+                                            iGlobalNumber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, comNomber, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                                         }
                                         catch { iGlobalNumber = -1; }
                             }
@@ -260,7 +260,7 @@ namespace CynoNex
                                 try
                                 {
                                     comNomber = Convert.ToInt32(strIs) - 1;
-                                    iGlobalNumber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, comNomber, Parameters.Params.FormTypeEnum.TurnForm);
+                                    iGlobalNumber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, comNomber, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                                 }
                                 catch
                                 {
@@ -429,12 +429,12 @@ namespace CynoNex
                 if (comment_List.Count + tOffGeomAxis_List.Count + tOffWearAxis_List.Count + tOffGeomR_List.Count + tOffWearR_List.Count + tOffQ_List.Count > 0)
                 {
                     if (iChannel != ChannelIndex)
-                        if (VELRETORMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex +
-                            " (CH" + (iChannel + 1) + "<>CH" + (ChannelIndex + 1) + ")" + "\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
+                        if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + TelmeDor.CommonText.TextChannelIndex +
+                            " (CH" + (iChannel + 1) + "<>CH" + (ChannelIndex + 1) + ")" + "\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                     if (FirstTable == toRtable)
                     {
                         if (toRtable) strCommon = COffset_Language.Offset_Loading_ToffTurnB; else strCommon = COffset_Language.Offset_Loading_ToffTurnA;
-                        if (VELRETORMessageBox.Show(this, strCommon + "\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
+                        if (VELRETORMessageBox.Show(this, strCommon + "\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                     }
                     bool isEqualChannel = false;
                     int iChannelDB = -1;
@@ -465,41 +465,41 @@ namespace CynoNex
                     {
                         if (maxIndex + 1 > dataListViewTable.Items.Count)
                         {
-                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadMoreCell + " (N" + (maxIndex + 1) + " > N" + dataListViewTable.Items.Count + ")\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
+                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadMoreCell + " (N" + (maxIndex + 1) + " > N" + dataListViewTable.Items.Count + ")\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                         }
                         else
-                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadLessCell + " (N" + (maxIndex + 1) + " < N" + dataListViewTable.Items.Count + ")\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
+                            if (VELRETORMessageBox.Show(this, COffset_Language.ReadLessCell + " (N" + (maxIndex + 1) + " < N" + dataListViewTable.Items.Count + ")\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                     }
                     if (comCommon != COffsetInterface.ToolOffsetCommonT)
                     {
-                        if (VELRETORMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + COffset_Language.Offset_common + " " + COffset_Language.miwoffmix2_2.Replace("!", "") +
-                            " (" + comCommon + " <> " + COffsetInterface.ToolOffsetCommonT + ")" + "\r\n" + CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
+                        if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + COffset_Language.Offset_common + " " + COffset_Language.miwoffmix2_2.Replace("!", "") +
+                            " (" + comCommon + " <> " + COffsetInterface.ToolOffsetCommonT + ")" + "\r\n" + TelmeDor.CommonText.TextContinue, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
                     }
 
                     if (Config.NewSaveToFram) // Беспределение и размещение по номеру столбца. Здесь устанавливаем запрос на обработку данных.
                     {
                         if (FirstTable == true)
                         {
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetTurnI, false);
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolSolidLathe, false);
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolHolderLathe, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, false);
                         }
                         else
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetTurnII, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURN2OFF, false);
                     }
                     // Удаление всех старых данных
-                    if (!isEqualChannel && DeleteAllBeforeImport && VELRETORMessageBox.Show(this, CommonText.TextAskDelAll + DeleteArrayText, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
+                    if (!isEqualChannel && DeleteAllBeforeImport && VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDelAll + DeleteArrayText, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                         DeleteAll(false, ChannelIndex);
 
                     // Заполнение новыми данными
                     sBuf = " I. ";
                     if (FirstTable == false) sBuf = " II. ";
-                    if (!Common.State.NCAccessProtect[3])
+                    if (!AlnoTo.Common.State.NCAccessProtect[3])
                     {
                         for (iBuf = 0; iBuf < tOffGeomAxis_List.Count; iBuf++)
                         {
                             // Общее смещение не учитывается, так как входные данные прочитаны и приведены с учетом смещения.
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffGeomAxis_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffGeomAxis_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = tOffGeomAxis_List[iBuf].index;
                             else
@@ -532,7 +532,7 @@ namespace CynoNex
                         if (FirstTable)
                             for (iBuf = 0; iBuf < tOffGeomR_List.Count; iBuf++)
                             {
-                                comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffGeomR_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                                comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffGeomR_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                                 if (Config.NewSaveToFram)
                                     posSetDataForDB = tOffGeomR_List[iBuf].index;
                                 else
@@ -563,12 +563,12 @@ namespace CynoNex
                                     }
                             }
                     }
-                    if (!Common.State.NCAccessProtect[4])
+                    if (!AlnoTo.Common.State.NCAccessProtect[4])
                     {
                         if (FirstTable)
                             for (iBuf = 0; iBuf < tOffWearAxis_List.Count; iBuf++)
                             {
-                                comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffWearAxis_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                                comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffWearAxis_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                                 if (Config.NewSaveToFram)
                                     posSetDataForDB = tOffWearAxis_List[iBuf].index;
                                 else
@@ -601,7 +601,7 @@ namespace CynoNex
                         if (FirstTable)
                             for (iBuf = 0; iBuf < tOffWearR_List.Count; iBuf++)
                             {
-                                comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffWearR_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                                comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffWearR_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                                 if (Config.NewSaveToFram)
                                     posSetDataForDB = tOffWearR_List[iBuf].index;
                                 else
@@ -632,10 +632,10 @@ namespace CynoNex
                                     }
                             }
                     }
-                    if (!Common.State.NCAccessProtect[3] && FirstTable)
+                    if (!AlnoTo.Common.State.NCAccessProtect[3] && FirstTable)
                         for (iBuf = 0; iBuf < tOffQ_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffQ_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tOffQ_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = tOffQ_List[iBuf].index;
                             else
@@ -667,7 +667,7 @@ namespace CynoNex
                         }
                     for (iBuf = 0; iBuf < comment_List.Count; iBuf++)
                     {
-                        comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, comment_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                        comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, comment_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                         if (Config.NewSaveToFram)
                             posSetDataForDB = comment_List[iBuf].index;
                         else
@@ -698,14 +698,14 @@ namespace CynoNex
                     }
 
                     //----------- 4.7 Tool Include (Tool data for solid) -----------
-                    if (!Common.State.NCAccessProtect[3] && FirstTable)
+                    if (!AlnoTo.Common.State.NCAccessProtect[3] && FirstTable)
                     {
                         AlnoTo.Direct.Channel.ToolSolid.eToolSolidType toolSolidType = 0;
                         AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir toolSolidDir = 0;
                         int iBuf2 = 0;
                         for (iBuf = 0; iBuf < toolSolidType_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidType_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidType_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolSolidType_List[iBuf].index;
                             else
@@ -743,7 +743,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolSolidTypeSub_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidTypeSub_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidTypeSub_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolSolidTypeSub_List[iBuf].index;
                             else
@@ -781,7 +781,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolSolidDir_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidDir_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidDir_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolSolidDir_List[iBuf].index;
                             else
@@ -819,7 +819,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolSolidAngle_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidAngle_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidAngle_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolSolidAngle_List[iBuf].index;
                             else
@@ -853,7 +853,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolSolidAngleB_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidAngleB_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidAngleB_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolSolidAngleB_List[iBuf].index;
                             else
@@ -887,7 +887,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolSolidThickness_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidThickness_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidThickness_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolSolidThickness_List[iBuf].index;
                             else
@@ -921,7 +921,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolSolidCutLength_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidCutLength_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidCutLength_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolSolidCutLength_List[iBuf].index;
                             else
@@ -955,7 +955,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolSolidCutWidth_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidCutWidth_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidCutWidth_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolSolidCutWidth_List[iBuf].index;
                             else
@@ -989,7 +989,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < extraCorrectionC_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, extraCorrectionC_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, extraCorrectionC_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = extraCorrectionC_List[iBuf].index;
                             else
@@ -1023,7 +1023,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < extraCorrectionD_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, extraCorrectionD_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, extraCorrectionD_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = extraCorrectionD_List[iBuf].index;
                             else
@@ -1060,7 +1060,7 @@ namespace CynoNex
                         toolSolidHolder = AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolder.None;
                         for (iBuf = 0; iBuf < toolHolderType_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderType_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderType_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderType_List[iBuf].index;
                             else
@@ -1103,7 +1103,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderHeight_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderHeight_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderHeight_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderHeight_List[iBuf].index;
                             else
@@ -1119,16 +1119,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHHeigtht;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderHeight_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Height, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.HolderHeight, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Height, toolHolderHeight_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.HolderHeight, toolHolderHeight_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Height, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.HolderHeight, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1138,7 +1138,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderLength_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderLength_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderLength_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderLength_List[iBuf].index;
                             else
@@ -1154,16 +1154,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHLength;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderLength_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Length, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftLength, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Length, toolHolderLength_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftLength, toolHolderLength_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Length, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftLength, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1173,7 +1173,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderWidthShaft_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderWidthShaft_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderWidthShaft_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderWidthShaft_List[iBuf].index;
                             else
@@ -1189,16 +1189,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHWidth;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderWidthShaft_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthShaft, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftWidth, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthShaft, toolHolderWidthShaft_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftWidth, toolHolderWidthShaft_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthShaft, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftWidth, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1208,7 +1208,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderLengthArbor_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderLengthArbor_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderLengthArbor_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderLengthArbor_List[iBuf].index;
                             else
@@ -1224,16 +1224,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHArbLength;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderLengthArbor_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthArbor, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborLength, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthArbor, toolHolderLengthArbor_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborLength, toolHolderLengthArbor_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthArbor, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborLength, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1243,7 +1243,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderWidthArbor_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderWidthArbor_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderWidthArbor_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderWidthArbor_List[iBuf].index;
                             else
@@ -1259,16 +1259,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHArbWidth;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderWidthArbor_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthArbor, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborWidth, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthArbor, toolHolderWidthArbor_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborWidth, toolHolderWidthArbor_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthArbor, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborWidth, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1278,7 +1278,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderLengthChamfer_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderLengthChamfer_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderLengthChamfer_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderLengthChamfer_List[iBuf].index;
                             else
@@ -1294,16 +1294,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHArbChLength;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderLengthChamfer_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthChamfer, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferLength, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthChamfer, toolHolderLengthChamfer_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferLength, toolHolderLengthChamfer_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthChamfer, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferLength, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1313,7 +1313,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderWidthChamfer_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderWidthChamfer_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderWidthChamfer_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderWidthChamfer_List[iBuf].index;
                             else
@@ -1329,16 +1329,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHArbChWidth;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderWidthChamfer_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthChamfer, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferWidth, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthChamfer, toolHolderWidthChamfer_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferWidth, toolHolderWidthChamfer_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthChamfer, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferWidth, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1348,7 +1348,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderAngle_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderAngle_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderAngle_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderAngle_List[iBuf].index;
                             else
@@ -1364,16 +1364,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHArbAngle;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderAngle_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Angle, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborAngle, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Angle, toolHolderAngle_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborAngle, toolHolderAngle_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.Angle, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborAngle, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1383,7 +1383,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderLengthOver_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderLengthOver_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderLengthOver_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderLengthOver_List[iBuf].index;
                             else
@@ -1399,16 +1399,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHArbOverLength;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderLengthOver_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthOver, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverLength, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthOver, toolHolderLengthOver_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverLength, toolHolderLengthOver_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.LengthOver, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverLength, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1418,7 +1418,7 @@ namespace CynoNex
                         }
                         for (iBuf = 0; iBuf < toolHolderWidthOver_List.Count; iBuf++)
                         {
-                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderWidthOver_List[iBuf].index, Parameters.Params.FormTypeEnum.TurnForm);
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolHolderWidthOver_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                             if (Config.NewSaveToFram)
                                 posSetDataForDB = toolHolderWidthOver_List[iBuf].index;
                             else
@@ -1434,16 +1434,16 @@ namespace CynoNex
                                         tUndoValItem.Type = COffset.UndoType.TurnHArbOverWidth;
                                         tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
                                         tUndoValItem.OffsetNumber = toolHolderWidthOver_List[iBuf].index;
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthOver, ref tUndoValItem.OldOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverWidth, ref tUndoValItem.OldOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     }
-                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthOver, toolHolderWidthOver_List[iBuf].Value);
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.SetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverWidth, toolHolderWidthOver_List[iBuf].Value);
                                     if (iErrLocal != 0)
                                         MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (iBufERR + 1) + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                     if (isEqualChannel)
                                     {
-                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.WidthOver, ref tUndoValItem.NewOffsetValue);
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolHolderLathe.GetLathePartData(iChannelDB, posSetDataForDB, AlnoTo.Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverWidth, ref tUndoValItem.NewOffsetValue);
                                         if (iErrLocal != 0)
                                             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + iBufERR + " I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
                                         if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
@@ -1456,20 +1456,20 @@ namespace CynoNex
                     {
                         if (FirstTable == true)
                         {
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetTurnI, true);
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolSolidLathe, true);
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolHolderLathe, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, true);
                         }
                         else
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetTurnII, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURN2OFF, true);
                     }
                 }
                 else
                 {
                     if (FirstTable)
-                        VELRETORMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + COffset_Language.Tool_offset_Turn_tableA);
+                        VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + "\r\n" + COffset_Language.Tool_offset_Turn_tableA);
                     else
-                        VELRETORMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + COffset_Language.Tool_offset_Turn_tableB);
+                        VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + "\r\n" + COffset_Language.Tool_offset_Turn_tableB);
                 }
                 strIs = COffset_Language.WindowCommonImp + " <- '" + filename + "'";
                 if (FirstTable)
@@ -1487,12 +1487,12 @@ namespace CynoNex
                 if (Config.NewSaveToFram)// Беспределение и размещение по номеру столбца. Здесь убираем запрос на обработку данных.
                     if (FirstTable == true)
                     {
-                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetTurnI, true);
-                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolSolidLathe, true);
-                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolHolderLathe, true);
+                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, true);
+                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, true);
+                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, true);
                     }
                     else
-                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetTurnII, true);
+                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURN2OFF, true);
             }
             base.ImportNCfiles(filename);
         }

@@ -8,17 +8,17 @@ using MiriRel;
 
 namespace CynoNex
 {
-    public partial class FToffTurnTable : FWoffTableCommon
+    public partial class FToffTurnTable : OffsetTableBase
     {
         #region Methoden
 
-        public override void miwofftblmodify_Command()
+        public override void miofftblmodify_Command()
         {
             try
             {
                 if (!FirstTable)            // über Spaltenmenü editieren
                 {
-                    miwofftblcpy_Command();
+                    miofftblcpy_Command();
                     return;
                 }
                 if (bMoreCell)              // mehrere Zellen ausgewählt
@@ -56,11 +56,11 @@ namespace CynoNex
 
         protected override void dataListViewTable_EventDoubleClick(object sender, EventArgs e)
         {
-            if (!misubwofftbl7.Checked)
+            if (!misubofftbl7.Checked)
             {
                 if (dataListViewTable.CurrentRowIndex >= 0 && dataListViewTable.CurrentColIndex == -1)
                 {
-                    miwofftblmodify_Command();
+                    miofftblmodify_Command();
                 }
             }
             else
@@ -83,17 +83,17 @@ namespace CynoNex
             dataListViewTable.ScrollAuto(value - 1, bFirstLine);
             base.ScrollJump(value, bFirstLine);
         }
-        protected override void misubwofftblsetDef_Command()
+        protected override void misubofftblsetDef_Command()
         {
             if (ColumnWidthArr[this.ChannelIndex] == null || ColumnWidthArr[this.ChannelIndex].Length > 0)
             {
                 ColumnWidthArr[this.ChannelIndex] = "";
             }
             ColWidthsGet();
-            base.misubwofftblsetDef_Command();
+            base.misubofftblsetDef_Command();
         }
 
-        private void miwofftblcpy_Command()
+        private void miofftblcpy_Command()
         {
             try
             {
@@ -113,13 +113,13 @@ namespace CynoNex
                     }
                     //AccessPlc03_COMPG
                     if (AlnoTo.Common.State.NCAccessProtect[3]
-                        && VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
+                        && VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG + "\r\n" + TelmeDor.CommonText.TextContinue, TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
                     {
                         return;
                     }
                     //AccessPlc04_COMPW
                     if (AlnoTo.Common.State.NCAccessProtect[4]
-                        && VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW + "\r\n" + CommonText.TextContinue, CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
+                        && VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW + "\r\n" + TelmeDor.CommonText.TextContinue, TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No)
                     {
                         return;
                     }
@@ -177,18 +177,18 @@ namespace CynoNex
                     {
                         if (FirstTable == true)
                         {
-                            Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolCompZT, false);
-                            Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolCompVU, false);
-                            Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolCompRH, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, false);
                         }
                         else
                         {
-                            Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolC, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURN2OFF, false);
                         }
                     }
                     for (int i = 0; i < GlobOffsOfCH; i++)
                     {
-                        offsI = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, i);
+                        offsI = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, i, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
                         if (offsI > -1)         // noch im Bereich vorhanden
                         {
                             if (Config.NewSaveToFram)
@@ -201,11 +201,11 @@ namespace CynoNex
                             }
                             if (FirstTable)
                             {
-                                ret = Direct.Channel.ToolCompTurn.GetAllDataFirst(chIndex, ind1, ref gXt1, ref gRt1, ref gZt1, ref gHt1, ref gYt1, ref gUt1, ref gVt1, ref gVWt1, ref toolCorInd1);
+                                ret = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataFirst(chIndex, ind1, ref gXt1, ref gRt1, ref gZt1, ref gHt1, ref gYt1, ref gUt1, ref gVt1, ref gVWt1, ref toolCorInd1);
                             }
                             else
                             {
-                                ret = Direct.Channel.ToolCompTurn.GetAllDataSec(chIndex, ind1, ref gXt1, ref gZt1, ref gYt1);
+                                ret = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataSec(chIndex, ind1, ref gXt1, ref gZt1, ref gYt1);
                             }
                             if (ret != 0)
                             {
@@ -215,11 +215,11 @@ namespace CynoNex
                             {
                                 if (!FirstTable)
                                 {
-                                    ret = Direct.Channel.ToolCompTurn.GetAllDataFirst(chIndex, ind1, ref gXt2, ref gRt2, ref gZt2, ref gHt2, ref gYt2, ref gUt2, ref gVt2, ref gVWt2, ref iQIII);
+                                    ret = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataFirst(chIndex, ind1, ref gXt2, ref gRt2, ref gZt2, ref gHt2, ref gYt2, ref gUt2, ref gVt2, ref gVWt2, ref iQIII);
                                 }
                                 else
                                 {
-                                    ret = Direct.Channel.ToolCompTurn.GetAllDataSec(chIndex, ind1, ref gXt2, ref gZt2, ref gYt2);
+                                    ret = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataSec(chIndex, ind1, ref gXt2, ref gZt2, ref gYt2);
                                 }
                                 if (ret != 0)
                                 {
@@ -242,7 +242,7 @@ namespace CynoNex
                                             gUt2 = COffsetInterface.ToolOffsetTurn.Wear[chIndex, ind1, 2, FirstTable];
                                         }
                                     }
-                                    ret2 = Direct.Channel.ToolCompTurn.SetAllDataFirst(chIndex, ind1, gXt2, gRt2, gZt2, gHt2, gYt2, gUt2, gVt2, gVWt2, iQIII);
+                                    ret2 = AlnoTo.Direct.Channel.ToolCompTurn.SetAllDataFirst(chIndex, ind1, gXt2, gRt2, gZt2, gHt2, gYt2, gUt2, gVt2, gVWt2, iQIII);
                                     if (ret2 != 0)
                                     {
                                         CMessages.SetMsgFromCSharp(0, (int)NC_Start.AllDialogs.FToffTurnTable, 902, 0, 0, 0, 0, "Offsetindex All set I:" + ind1 + " ch:" + chIndex + " ret" + ret2);
@@ -250,7 +250,7 @@ namespace CynoNex
                                 }
                                 else                // geom & wear
                                 {
-                                    ret2 = Direct.Channel.ToolCompTurn.SetAllDataSec(chIndex, ind1, gXt2, gZt2, gYt2);
+                                    ret2 = AlnoTo.Direct.Channel.ToolCompTurn.SetAllDataSec(chIndex, ind1, gXt2, gZt2, gYt2);
                                     if (ret2 != 0)
                                     {
                                         CMessages.SetMsgFromCSharp(0, (int)NC_Start.AllDialogs.FToffTurnTable, 902, 0, 0, 0, 0, "Offsetindex All set I:" + ind1 + " ch:" + chIndex + " ret" + ret2);
@@ -258,11 +258,11 @@ namespace CynoNex
                                 }
                                 if (FirstTable)
                                 {
-                                    ret = Direct.Channel.ToolCompTurn.GetAllDataFirst(chIndex, ind1, ref gXt2, ref gRt2, ref gZt2, ref gHt2, ref gYt2, ref gUt2, ref gVt2, ref gVWt2, ref iQIII);
+                                    ret = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataFirst(chIndex, ind1, ref gXt2, ref gRt2, ref gZt2, ref gHt2, ref gYt2, ref gUt2, ref gVt2, ref gVWt2, ref iQIII);
                                 }
                                 else
                                 {
-                                    ret = Direct.Channel.ToolCompTurn.GetAllDataSec(chIndex, ind1, ref gXt2, ref gZt2, ref gYt2);
+                                    ret = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataSec(chIndex, ind1, ref gXt2, ref gZt2, ref gYt2);
                                 }
                                 if (ret != 0)
                                 {
@@ -330,13 +330,13 @@ namespace CynoNex
                     {
                         if (FirstTable == true)
                         {
-                            Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolCompZT, true);
-                            Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolCompVU, true);
-                            Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolCompRH, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNHOLDEROFF, true);
                         }
                         else
                         {
-                            Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolC, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURN2OFF, true);
                         }
                     }
                     #region Anzeigen
@@ -374,7 +374,7 @@ namespace CynoNex
         }
 
 
-        protected override void miwofftblcpygrp_Command()
+        protected override void miofftblcpygrp_Command()
         {
                 try
             {
@@ -400,7 +400,7 @@ namespace CynoNex
                     }
                     else
                     {
-                        doit = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + "N" + copyIndexFrom + " -> N" + copyIndexTo + "\n" + string.Format(COffset_Language.ReallyRewrite, "N" + copyIndexTo), CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
+                        doit = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + "N" + copyIndexFrom + " -> N" + copyIndexTo + "\n" + string.Format(COffset_Language.ReallyRewrite, "N" + copyIndexTo), TelmeDor.CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
                     }
                     if (doit == VELRETORDialogResult.Yes)
                     {
@@ -432,8 +432,8 @@ namespace CynoNex
                         }
                         else
                         {
-                            VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!" + "\r\n"
-                                + COffset_Language.miwoffmix2_2.Replace("!", "") + " [1 - " + COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex] + "]", CommonText.TextError);
+                            VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!" + "\r\n"
+                                + COffset_Language.miwoffmix2_2.Replace("!", "") + " [1 - " + COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex] + "]", TelmeDor.CommonText.TextError);
                         }
                     }
                 }

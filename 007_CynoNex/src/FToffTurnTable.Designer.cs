@@ -10,7 +10,7 @@ using CalraDor;
 
 namespace CynoNex
 {
-    public partial class FToffTurnTable : FWoffTableCommon
+    public partial class FToffTurnTable : OffsetTableBase
     {
         /// <summary>
         /// Shows or hides all rows when the visibility column header is double-clicked.
@@ -99,7 +99,7 @@ namespace CynoNex
                     iPos = i - PlusCol;
 
                 dataListViewTable.Columns.Add(new DataColumnItem());
-                dataListViewTable.Columns[i].CellType = CellType.Textbox;
+                dataListViewTable.Columns[i].CellType = CellType.TextBox;
                 dataListViewTable.Columns[i].TextAlign = TextAlignH.Center;
                 dataListViewTable.Columns[i].Width = defWidth;
                 dataListViewTable.Columns[i].ComboList = new DataComboList();
@@ -213,7 +213,7 @@ namespace CynoNex
                             else if (ipos == 3)
                             {
                                 dataListViewTable.Columns[i].Text = COffset_Language.LatheTypeSub;
-                                dataListViewTable.Columns[i].CellType = CellType.Textbox;
+                                dataListViewTable.Columns[i].CellType = CellType.TextBox;
                                 if (dataListViewTable.Columns[i].ComboList == null)
                                     dataListViewTable.Columns[i].ComboList = new DataComboList();
                                 else

@@ -16,7 +16,7 @@ using GalveNia;
 
 namespace CynoNex
 {
-	public partial class FToffTurnTable : FWoffTableCommon
+	public partial class FToffTurnTable : OffsetTableBase
 	{
 		private int actColInd = -1;    // muss initialisiert werden !!!
 		private int defWidth = 70;    // standard Spaltenbreite (m)
@@ -48,13 +48,13 @@ namespace CynoNex
 				new CancelDataEventHandler(this.dataListViewTable_ValidatingData);
 			FirstTable = initFirstTable;
 			if (!FirstTable) {
-				this.miwofftblmodify.Text = COffset_Language.WindowCommonCpy;
+				this.miofftblmodify.Text = COffset_Language.WindowCommonCpy;
 			}
 
 			this.Index = initIndex;
 			this.FormClass = initFormclass;
 			if (initChIndex == 0) {
-				initChIndex = GetChannelIndexFromParam(initChIndex, Params.FormTypeEnum.tool);
+				initChIndex = GetChannelIndexFromParam(initChIndex, Params.FormTypeEnum.Lathe);
 			}
 			this.ChannelIndex = initChIndex;
 			this.Comment = initComment;
@@ -63,7 +63,7 @@ namespace CynoNex
 
 			if (bMoreCell && FirstTable) {
 				SetVisibleMenuText(true, 7);
-				string strOnOff = CommonText.OnOff;
+				string strOnOff = TelmeDor.CommonText.OnOff;
 				SetVisibleMenuTextItem(5, COffset_Language.LatheDir + "\r\n" + strOnOff);
 				SetVisibleMenuTextItem(6, COffset_Language.WindowPhaseNType + "\r\n" + strOnOff);
 				SetVisibleMenuTextItem(7, COffset_Language.LatheTExtra + "\r\n" + strOnOff);
@@ -71,14 +71,14 @@ namespace CynoNex
 				SetVisibleMenuText(true, -1);
 			}
 
-			misubwofftbl6.Text = COffset_Language.WindowCommonVisAll;
-			misubwofftbl6.Type = VelretorMenuItem.tItemMode.radio;
-			misubwofftbl6.Command += new VelretorMenuItem.tCommand(miVisAllLines_Command);
-			misubwofftbl6.Checked = dataListViewTable.EnableVisibleAllItem;
+			misubofftbl6.Text = COffset_Language.WindowCommonVisAll;
+			misubofftbl6.Type = VelretorMenuItem.tItemMode.Radio;
+			misubofftbl6.Command += new VelretorMenuItem.tCommand(miVisAllLines_Command);
+			misubofftbl6.Checked = dataListViewTable.EnableVisibleAllItem;
 
-			misubwofftbl7.Text = COffset_Language.WindowCommonVisSet;
-			misubwofftbl7.Type = VelretorMenuItem.tItemMode.radio;
-			misubwofftbl7.Command += new VelretorMenuItem.tCommand(miVisSetLines_Command);
+			misubofftbl7.Text = COffset_Language.WindowCommonVisSet;
+			misubofftbl7.Type = VelretorMenuItem.tItemMode.Radio;
+			misubofftbl7.Command += new VelretorMenuItem.tCommand(miVisSetLines_Command);
 
 			if (FirstTable) {
 				GetToolNoseImage(true);
@@ -160,8 +160,8 @@ namespace CynoNex
 		// Spaltenweises Sichtbarschalten
 		private void miVisSetLines_Command()
 		{
-			columnVisibleItem.Visible = misubwofftbl7.Checked;
-			if (misubwofftbl7.Checked) {
+			columnVisibleItem.Visible = misubofftbl7.Checked;
+			if (misubofftbl7.Checked) {
 				dataListViewTable.ShowOnlyOneColumn(columnVisibleItem);
 			} else {
 				dataListViewTable.ShowOnlyOneColumn(null);
@@ -333,8 +333,8 @@ namespace CynoNex
 		}
 		private void SetVisAllLines()
 		{
-			misubwofftbl6.Checked = AllLinesVisible;
-			dataListViewTable.EnableVisibleAllItem = misubwofftbl6.Checked;
+			misubofftbl6.Checked = AllLinesVisible;
+			dataListViewTable.EnableVisibleAllItem = misubofftbl6.Checked;
 		}
 
 		private void FToffTurnTable_EventFirstActivated(Control sender)
@@ -364,26 +364,26 @@ namespace CynoNex
 			base.SetLanguageModified();
 			if (GetAfterLoad()) {
 				if (!FirstTable) {
-					this.miwofftblmodify.Text = COffset_Language.WindowCommonCpy;
+					this.miofftblmodify.Text = COffset_Language.WindowCommonCpy;
 				}
-				var strOnOff = CommonText.OnOff;
+				var strOnOff = TelmeDor.CommonText.OnOff;
 				if (bMoreCell && FirstTable) {
 					SetVisibleMenuTextItem(5, COffset_Language.LatheDir + "\r\n" + strOnOff);
 					SetVisibleMenuTextItem(6, COffset_Language.WindowPhaseNType + "\r\n" + strOnOff);
 					SetVisibleMenuTextItem(7, COffset_Language.LatheTExtra + "\r\n" + strOnOff);
 				}
 				if (columnVisibleItem != null) {
-					columnVisibleItem.Text = CommonText.TextVisible;
+					columnVisibleItem.Text = TelmeDor.CommonText.TextVisible;
 				}
-				misubwofftbl6.Text = COffset_Language.WindowCommonVisAll;
-				misubwofftbl7.Text = COffset_Language.WindowCommonVisSet;
+				misubofftbl6.Text = COffset_Language.WindowCommonVisAll;
+				misubofftbl7.Text = COffset_Language.WindowCommonVisSet;
 			}
 		}
 
 		protected override void OnActivated(EventArgs e)
 		{
 			try {
-				if (misubwofftbl6.Enabled && AllLinesVisible != misubwofftbl6.Checked) {
+				if (misubofftbl6.Enabled && AllLinesVisible != misubofftbl6.Checked) {
 					SetVisAllLines();
 				}
 			}
@@ -573,7 +573,7 @@ namespace CynoNex
 		}
 
 		// Funktionsaufruf bei Momentanwert-/Eingabespalte verdoppeln/zu halbieren
-		protected override void miwofftblDim_Command() {
+		protected override void miofftblDim_Command() {
 
             try
             {
@@ -582,7 +582,7 @@ namespace CynoNex
 					return;
 				}
 
-				int col = ((TelmeDor.DataListView.DataListView)dataListViewTable).CurrentColIndex;
+				int col = dataListViewTable.CurrentColIndex;
 
 				if (PlusCol > 0 && col == 0)
 				{
@@ -611,11 +611,11 @@ namespace CynoNex
 
 						int indMax = 3;
 
-						int toolNoGeom = COffset.CalGlobalToolOffsetNumber(ChannelIndex, ((TelmeDor.DataListView.DataListView)dataListViewTable).CurrentRowIndex, Params.FormTypeEnum.tool);
+						int toolNoGeom = COffset.CalGlobalToolOffsetNumber(ChannelIndex, dataListViewTable.CurrentRowIndex, Params.FormTypeEnum.Lathe);
 						int chIndex = -1;
 						if (Config.NewSaveToFram)
 						{
-							toolNoGeom = ((TelmeDor.DataListView.DataListView)dataListViewTable).CurrentRowIndex;
+							toolNoGeom = dataListViewTable.CurrentRowIndex;
 							chIndex = ChannelIndex;
 						}
 						if (ind < indMax)

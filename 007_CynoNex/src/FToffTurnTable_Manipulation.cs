@@ -13,11 +13,10 @@ using AlnoTo.Parameters;
 using AlnoTo.Measure;
 using MiriRel;
 using GalveNia;
-using DataMatrix;
 
 namespace CynoNex
 {
-    public partial class FToffTurnTable : FWoffTableCommon
+    public partial class FToffTurnTable : OffsetTableBase
     {
         #region Manipulation
 
@@ -45,17 +44,17 @@ namespace CynoNex
             int NrVirtualAxis = 3;
 
             int ToolGlobalCorrNumber =
-                COffset.CalGlobalToolOffsetNumber(ChannelIndex, row, Params.FormTypeEnum.Turn);
+                COffset.CalGlobalToolOffsetNumber(ChannelIndex, row, Params.FormTypeEnum.Lathe);
 
             if(ToolGlobalCorrNumber < 0)
             {
-                VELRETORMessageBox.Show(this, "Global cellnumber out of range [1-" + Config.NumberOfMaxToolOffsets + "]", "Error");
+                VELRETORMessageBox.Show(this, "Global cellnumber out of range [1-" + AlnoTo.Direct.Config.NumberOfMaxToolOffsets + "]", "Error");
                 return;
             }
 
             int ToolGlobalCorrNumberNew = ToolGlobalCorrNumber;
             int ChannelNewIndex = -1;
-            if (Config.NewSaveToFram)
+            if (TelmeDor.Config.NewSaveToFram)
             {
                 ToolGlobalCorrNumberNew = row;
                 ChannelNewIndex = ChannelIndex;
@@ -112,7 +111,7 @@ namespace CynoNex
                 {
                     double ToSetValue = 0;
                     bool IValueSet = false;
-                    if (dataListViewTable.Columns[col].CellType != CellType.CheckBoxCell)
+                    if (dataListViewTable.Columns[col].CellType != CellType.CheckBox)
                     {
                         if (value.ToUpper()[0] == 'I') // incremental
                         {
@@ -144,7 +143,7 @@ namespace CynoNex
 
                         if (IntCol % divider == 0) // Geom
                         {
-                            if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                            if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                             {
                                 VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                     + AlnoTo.Language.AccessPlc03_COMPG);
@@ -198,7 +197,7 @@ namespace CynoNex
                         }
                         else // Wear
                         {
-                            if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompWear])
+                            if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolWearProtect])
                             {
                                 VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                     + AlnoTo.Language.AccessPlc04_COMPW);
@@ -281,7 +280,7 @@ namespace CynoNex
 
                         if ((IntCol - NrVirtualAxis * 2) == 0) // Geom_r
                         {
-                            if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                            if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                             {
                                 VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                     + AlnoTo.Language.AccessPlc03_COMPG);
@@ -330,7 +329,7 @@ namespace CynoNex
                         else
                             if ((IntCol - NrVirtualAxis * 2) == 1) // Wear_R
                             {
-                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompWear])
+                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolWearProtect])
                                 {
                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                         + AlnoTo.Language.AccessPlc04_COMPW);
@@ -396,7 +395,7 @@ namespace CynoNex
                             else
                                 if ((IntCol - NrVirtualAxis * 2) == 2) // Q value
                                 {
-                                    if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                    if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                     {
                                         VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                             + AlnoTo.Language.AccessPlc03_COMPG);
@@ -448,25 +447,25 @@ namespace CynoNex
                                         switch (IntCol - NrVirtualAxis * 2)
                                         {
                                             case 3:         //Direction
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
 
-                                                Channel.ToolSolidLathe.eSolidToolDir currDir = (Channel.ToolSolidLathe.eSolidToolDir)0;
-                                                Ret = Channel.ToolSolidLathe.GetToolDir(ChannelNewIndex, ToolGlobalCorrNumberNew, ref currDir);
+                                                AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir currDir = (AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir)0;
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolDir(ChannelNewIndex, ToolGlobalCorrNumberNew, ref currDir);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = (int)currDir;
                                                 else
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 51 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.SetToolDir(ChannelNewIndex, ToolGlobalCorrNumberNew, (Channel.ToolSolidLathe.eSolidToolDir)id);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolDir(ChannelNewIndex, ToolGlobalCorrNumberNew, (AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir)id);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 52 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetToolDir(ChannelNewIndex, ToolGlobalCorrNumberNew, ref currDir);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolDir(ChannelNewIndex, ToolGlobalCorrNumberNew, ref currDir);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = (int)currDir;
                                                 else
@@ -489,25 +488,25 @@ namespace CynoNex
 
                                                 break;
                                             case 4:         //ToolSolidType
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
 
-                                                Channel.ToolSolid.eToolSolidType currType = (Channel.ToolSolid.eToolSolidType)0;
-                                                Ret = Channel.ToolSolidLathe.GetToolSolidLathe_Type(ChannelNewIndex, ToolGlobalCorrNumberNew, ref currType);
+                                                AlnoTo.Direct.Channel.ToolSolid.eToolSolidType currType = (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)0;
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolSolidLathe_Type(ChannelNewIndex, ToolGlobalCorrNumberNew, ref currType);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = (int)currType;
                                                 else
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 53 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.SetToolSolidLathe_Type(ChannelNewIndex, ToolGlobalCorrNumberNew, (Channel.ToolSolid.eToolSolidType)id);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolSolidLathe_Type(ChannelNewIndex, ToolGlobalCorrNumberNew, (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)id);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 54 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetToolSolidLathe_Type(ChannelNewIndex, ToolGlobalCorrNumberNew, ref currType);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolSolidLathe_Type(ChannelNewIndex, ToolGlobalCorrNumberNew, ref currType);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = (int)currType;
                                                 else
@@ -530,25 +529,25 @@ namespace CynoNex
                                                 break;
 
                                             case 5:         // ToolSolidTypeSub
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
 
-                                                Ret = Channel.ToolSolidLathe.GetToolTypeSub(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpInt);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolTypeSub(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpInt);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = TmpInt;
                                                 else
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 55 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
                                                 TmpInt = (int)ToSetValue;
-                                                Ret = Channel.ToolSolidLathe.SetToolTypeSub(ChannelNewIndex, ToolGlobalCorrNumberNew, TmpInt);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolTypeSub(ChannelNewIndex, ToolGlobalCorrNumberNew, TmpInt);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 56 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetToolTypeSub(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpInt);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetToolTypeSub(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpInt);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = TmpInt;
                                                 else
@@ -571,14 +570,14 @@ namespace CynoNex
                                                 break;
 
                                             case 6:         // CutWidth
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
                                                 double TmpDouble = 0;
-                                                Ret = Channel.ToolSolidLathe.GetCutWidth(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetCutWidth(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = TmpDouble;
                                                 else
@@ -587,11 +586,11 @@ namespace CynoNex
                                                 if (IValueSet) UndoValue = WoffToUndoBuf.OldOffsetValue;
                                                 OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue, ChannelIndex, true);
 
-                                                Ret = Channel.ToolSolidLathe.SetCutWidth(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetCutWidth(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 62 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetCutWidth(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetCutWidth(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = TmpDouble;
                                                 else
@@ -614,14 +613,14 @@ namespace CynoNex
                                                 break;
 
                                             case 7:         // CutLength
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
                                                 TmpDouble = 0;
-                                                Ret = Channel.ToolSolidLathe.GetCutLength(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetCutLength(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = TmpDouble;
                                                 else
@@ -630,11 +629,11 @@ namespace CynoNex
                                                 if (IValueSet) UndoValue = WoffToUndoBuf.OldOffsetValue;
                                                 OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue, ChannelIndex, true);
 
-                                                Ret = Channel.ToolSolidLathe.SetCutLength(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetCutLength(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 64 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetCutLength(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetCutLength(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = TmpDouble;
                                                 else
@@ -657,14 +656,14 @@ namespace CynoNex
                                                 break;
 
                                             case 8:         // Form Angle
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
                                                 TmpDouble = 0;
-                                                Ret = Channel.ToolSolidLathe.GetFormAngle(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetFormAngle(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = TmpDouble;
                                                 else
@@ -673,11 +672,11 @@ namespace CynoNex
                                                 if (IValueSet) UndoValue = WoffToUndoBuf.OldOffsetValue;
                                                 OffsetGeomDw = ToSetValue;
 
-                                                Ret = Channel.ToolSolidLathe.SetFormAngle(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetFormAngle(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 60 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetFormAngle(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetFormAngle(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = TmpDouble;
                                                 else
@@ -700,14 +699,14 @@ namespace CynoNex
                                                 break;
 
                                             case 9:     // AngleB
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
                                                 TmpDouble = 0;
-                                                Ret = Channel.ToolSolidLathe.GetLengthExtraE(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraE(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = TmpDouble;
                                                 else
@@ -716,11 +715,11 @@ namespace CynoNex
                                                 if (IValueSet) UndoValue = WoffToUndoBuf.OldOffsetValue;
                                                 OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue, ChannelIndex, false);
 
-                                                Ret = Channel.ToolSolidLathe.SetLengthExtraE(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetLengthExtraE(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 72 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetLengthExtraE(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraE(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = TmpDouble;
                                                 else
@@ -743,14 +742,14 @@ namespace CynoNex
                                                 break;
 
                                             case 10: // Tool Thickness
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
                                                 TmpDouble = 0;
-                                                Ret = Channel.ToolSolidLathe.GetThickness(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetThickness(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = TmpDouble;
                                                 else
@@ -759,11 +758,11 @@ namespace CynoNex
                                                 if (IValueSet) UndoValue = WoffToUndoBuf.OldOffsetValue;
                                                 OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue, ChannelIndex, true);
 
-                                                Ret = Channel.ToolSolidLathe.SetThickness(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetThickness(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 66 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetThickness(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetThickness(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = TmpDouble;
                                                 else
@@ -786,14 +785,14 @@ namespace CynoNex
                                                 break;
 
                                             case 11: // Extra C
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
                                                 TmpDouble = 0;
-                                                Ret = Channel.ToolSolidLathe.GetLengthExtraC(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraC(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = TmpDouble;
                                                 else
@@ -802,11 +801,11 @@ namespace CynoNex
                                                 if (IValueSet) UndoValue = WoffToUndoBuf.OldOffsetValue;
                                                 OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue, ChannelIndex, true);
 
-                                                Ret = Channel.ToolSolidLathe.SetLengthExtraC(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetLengthExtraC(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 68 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetLengthExtraC(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraC(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = TmpDouble;
                                                 else
@@ -829,14 +828,14 @@ namespace CynoNex
                                                 break;
 
                                             case 12: // Extra D
-                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.State.AccessProtectSet.CompGeo])
+                                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                                                 {
                                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + Environment.NewLine
                                                         + AlnoTo.Language.AccessPlc03_COMPG);
                                                     return;
                                                 }
                                                 TmpDouble = 0;
-                                                Ret = Channel.ToolSolidLathe.GetLengthExtraD(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraD(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.OldOffsetValue = TmpDouble;
                                                 else
@@ -845,11 +844,11 @@ namespace CynoNex
                                                 if (IValueSet) UndoValue = WoffToUndoBuf.OldOffsetValue;
                                                 OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue, ChannelIndex, true);
 
-                                                Ret = Channel.ToolSolidLathe.SetLengthExtraD(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.SetLengthExtraD(ChannelNewIndex, ToolGlobalCorrNumberNew, OffsetGeomDw + UndoValue);
                                                 if (Ret != 0)
                                                     CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex 70 I:" + ToolGlobalCorrNumberNew + " ch:" + ChannelNewIndex + " ret" + Ret);
 
-                                                Ret = Channel.ToolSolidLathe.GetLengthExtraD(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
+                                                Ret = AlnoTo.Direct.Channel.ToolSolidLathe.GetLengthExtraD(ChannelNewIndex, ToolGlobalCorrNumberNew, ref TmpDouble);
                                                 if (Ret == 0)
                                                     WoffToUndoBuf.NewOffsetValue = TmpDouble;
                                                 else

@@ -60,7 +60,7 @@ namespace CynoNex
                         SetRefAxisNameFromParam();
                         GetMillLatheModeForMenu();
 
-                        if (this.formTypeActive == Params.FormTypeEnum.Turn)
+                        if (this.formTypeActive == Params.FormTypeEnum.Lathe)
                         {
                             this.LRefaxis.Text = COffset_Language.WearCorr;
                             GetGeoWearValue(true);
@@ -210,7 +210,7 @@ namespace CynoNex
                                 if (this.tooloffsetnumber >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex])
                                 {
                                     this.textBoxRValue.Visible = false;
-                                    VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
+                                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
                                     return;
                                 }
                                 int calculmachoff = COffset.CalGlobalToolOffsetNumber(ChannelIndex, this.tooloffsetnumber, this.formTypeActive);
@@ -240,7 +240,7 @@ namespace CynoNex
                                         COffsetInterface.ToolOffsetTurn.Comment[tlChannel, calcTlo, true] = text;
                                     }
                                 }
-                                else if (this.formTypeActive == Params.FormTypeEnum.Turn)
+                                else if (this.formTypeActive == Params.FormTypeEnum.Lathe)
                                 {
                                     undo.OldCommentValue = COffsetInterface.ToolOffsetTurn.Comment[tlChannel, calcTlo, true];
                                     COffsetInterface.ToolOffsetTurn.Comment[tlChannel, calcTlo, true] = text;
@@ -288,14 +288,14 @@ namespace CynoNex
                             }
                             res = AlnoTo.Channel.Positions.InchDetCalculatorOut(rvalue / valor_dividir, ChannelIndex, true);
                             int calc_toff = this.tooloffsetnumber;
-                            if (this.typeRQ == 1 && this.formTypeActive == Params.FormTypeEnum.Turn)
+                            if (this.typeRQ == 1 && this.formTypeActive == Params.FormTypeEnum.Lathe)
                             {
                                 calc_toff = this.tooloffsetnumberwear;
                             }
                             if (calc_toff >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex])
                             {
                                 this.textBoxRValue.Visible = false;
-                                VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
+                                VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
                                 return;
                             }
                             int calculmachoff = COffset.CalGlobalToolOffsetNumber(ChannelIndex, calc_toff, this.formTypeActive);
@@ -388,7 +388,7 @@ namespace CynoNex
                                 }
                                 CMessages.SetMsgFromCSharp(0u, 9, 122, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
                             }
-                            else if (this.formTypeActive == Params.FormTypeEnum.Turn)
+                            else if (this.formTypeActive == Params.FormTypeEnum.Lathe)
                             {
                                 COffset.WoffUndoVal undo = default(COffset.WoffUndoVal);
                                 if (this.typeRQ == 1)
@@ -550,7 +550,7 @@ namespace CynoNex
                                     long valToff = 0L;
                                     TypeCode tc = TypeCode.Empty;
                                     char toffCharlw = '0';
-                                    if (this.formTypeActive == Params.FormTypeEnum.Turn && AlnoTo.Direct.Parameters.Params.GetInt64(1414u, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.ePrmSrcNC, ref valToff, ref tc) >= 0)
+                                    if (this.formTypeActive == Params.FormTypeEnum.Lathe && AlnoTo.Direct.Parameters.Params.GetInt64(1414u, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.ePrmSrcNC, ref valToff, ref tc) >= 0)
                                     {
                                         if ((valToff & 1L) != 0L)
                                         {
@@ -574,7 +574,7 @@ namespace CynoNex
                                     if (toffCharlw == '0')
                                     {
                                         this.tooloffsetnumberwear = this.tooloffsetnumber;
-                                        if (this.formTypeActive == Params.FormTypeEnum.Turn)
+                                        if (this.formTypeActive == Params.FormTypeEnum.Lathe)
                                         {
                                             this.LRefaxisTb.Text = (this.tooloffsetnumberwear + 1).ToString();
                                             if (this.tooloffsetnumberwear > COffsetInterface.ToolOffsetOfChannels[ChannelIndex] - 1)

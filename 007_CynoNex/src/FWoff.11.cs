@@ -5,7 +5,6 @@ using AlnoTo.Parameters;
 using AlnoTo;
 using CalraDor;
 using System.ComponentModel;
-using CalraDor.Softkeys;
 using MiriRel;
 using TelmeDor;
 using GalveNia;
@@ -14,10 +13,6 @@ namespace CynoNex
 {
     public partial class FWoff
     {
-        public static bool oldG7_1Call;
-        public static bool NoChangeTWpNr;
-        public static bool NeedMachPos;
-        public static bool NeedCommonAngle;
 
         #region *** Events ***
 
@@ -101,7 +96,7 @@ namespace CynoNex
 
                         SetMenuWorkCoords(true);
                     }
-                    else if (formTypeActive == Params.FormTypeEnum.M)//t state
+                    else if (formTypeActive == Params.FormTypeEnum.Mill)//t state
                     {
                         string s = comboWorkNr.Items[comboWorkNr.SelectedIndex].ToString();
                         int i = s.IndexOf(" ");
@@ -114,7 +109,7 @@ namespace CynoNex
                         if (RefAxis != listID[comboWorkNr.SelectedIndex])
                         {
                             RefAxis = listID[comboWorkNr.SelectedIndex];
-                            if (Channel.Positions.CalGlobalAxisIndex(RefAxis, ChannelIndex) > -1) LRefaxisTb.BackColor = colorbackWork;
+                            if (AlnoTo.Channel.Positions.CalGlobalAxisIndex(RefAxis, ChannelIndex) > -1) LRefaxisTb.BackColor = colorbackWork;
                             else LRefaxisTb.BackColor = Display.ColorWarning;
                             MoveControls();
                         }
@@ -289,7 +284,7 @@ namespace CynoNex
             {
                 GetMillLatheModeForMenu();
                 this.LRefaxis.Text = COffset_Language.Ref_axis;
-                if (formTypeActive == Params.FormTypeEnum.T) this.LRefaxis.Text = COffset_Language.WearCorr;
+                if (formTypeActive == Params.FormTypeEnum.Lathe) this.LRefaxis.Text = COffset_Language.WearCorr;
             }
             miwoffmes5.Text = "Calc Abs pos.";
             miwoffmes6.Text = "Calc with common angle";
@@ -304,7 +299,7 @@ namespace CynoNex
             {
                 if (!bTouchT && !bTouchWP)
                 {
-                    if (Common.State.PLC_SetMode)
+                    if (AlnoTo.Common.State.PLC_SetMode)
                     {
                         miwoffmest.Enabled = CUser.CurrentUser.VisibleWinMD1[10];
                         miwoffmesw.Enabled = CUser.CurrentUser.VisibleWinMD1[11];
@@ -394,17 +389,17 @@ namespace CynoNex
         protected override void OnClosed(EventArgs e)
         {
             CViewAxisList.EventViewAxisList -= new CViewAxisList.EventViewAxisListDelegate(CViewAxisList_EventViewAxisList);
-            Measure.Axes.EventStatus -= RtInterface_EventStatus;
-            Channel.State.EventOperationModes -= RtInterface_EventOperationModes;
-            Channel.State.EventOperationTest -= RtInterface_EventOperationTest;
-            Measure.Axes.EventAxisLock -= RtInterface_EventAxisLock;
-            Channel.ModalInfo.EventGCode -= RtInterface_EventGCode;
-            Common.State.EventRTInit -= RtInterface_EventRTInit;
-            Channel.State.EventLengthCorrCell -= RtInterface_EventLengthCorrCell;
-            Channel.State.EventToolNumber -= RtInterface_EventToolNumber;
-            Measure.Axes.EventAxisDiam -= RtInterface_EventAxisDiam;
-            Channel.State.EventTouchTlWpChange -= RtInterface_EventTouchTlWpChange;
-            Channel.Positions.EventAxisChange -= RtInterface_EventAxisChange;
+            AlnoTo.Measure.Axes.EventStatus -= RtInterface_EventStatus;
+            AlnoTo.Channel.State.EventOperationModes -= RtInterface_EventOperationModes;
+            AlnoTo.Channel.State.EventOperationTest -= RtInterface_EventOperationTest;
+            AlnoTo.Measure.Axes.EventAxisLock -= RtInterface_EventAxisLock;
+            AlnoTo.Channel.ModalInfo.EventGCode -= RtInterface_EventGCode;
+            AlnoTo.Common.State.EventRTInit -= RtInterface_EventRTInit;
+            AlnoTo.Channel.State.EventLengthCorrCell -= RtInterface_EventLengthCorrCell;
+            AlnoTo.Channel.State.EventToolNumber -= RtInterface_EventToolNumber;
+            AlnoTo.Measure.Axes.EventAxisDiam -= RtInterface_EventAxisDiam;
+            AlnoTo.Channel.State.EventTouchTlWpChange -= RtInterface_EventTouchTlWpChange;
+            AlnoTo.Channel.Positions.EventAxisChange -= RtInterface_EventAxisChange;
             Params.EventParModified -= NCTEventClass_EventParModified;
             if (pictMode != null) pictMode.DoubleClick -= PictMode_DoubleClick;
             VELRETOREventClass.EventToolNoseHandModified -= NCTEventClass_EventToolNoseHandModified;
@@ -489,31 +484,31 @@ namespace CynoNex
             {
                 if (axisNumber < 1 || axisNumber > AlnoTo.Direct.Config.NumberOfAxes) return false;
                 axisNumber--;
-                int channelOfAlign = Channel.Positions.GetChannelFromGlobalAxis(axisNumber);
-                int localAxis = Channel.Positions.CalLocalAxisIndexFromGlobal(axisNumber, channelOfAlign);
+                int channelOfAlign = AlnoTo.Channel.Positions.GetChannelFromGlobalAxis(axisNumber);
+                int localAxis = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(axisNumber, channelOfAlign);
                 if (channelOfAlign != this.ChannelIndex) return false;
 
                 double jumpTarget = 0.0;
                 string target = "0";
                 if (axisCoding == 2)
                 {
-                    jumpTarget = Channel.Positions.AxPosAllData[axisNumber].WorkPiece_ActPos;
+                    jumpTarget = AlnoTo.Channel.Positions.AxPosAllData[axisNumber].WorkPiece_ActPos;
                     target = jumpTarget.ToString().Replace(",", ".") + " /2";
                     jumpTarget = jumpTarget / 2.0;
 
                 }
                 if (axisCoding == 4)
                 {
-                    jumpTarget = Channel.Positions.AxPosAllData[axisNumber].AbsPos_ActPos;
+                    jumpTarget = AlnoTo.Channel.Positions.AxPosAllData[axisNumber].AbsPos_ActPos;
                     target = jumpTarget.ToString().Replace(",", ".") + " /2";
                     jumpTarget = jumpTarget / 2.0;
                 }
-                int iwo = Channel.ModalInfo.Ggroup[ChannelIndex, (int)ModGInput.WorkOffset];
+                int iwo = AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, (int)ModGInput.WorkOffset];
                 int iwoOld = iwo - 54;
                 if (iwo > 59)
                 {
-                    if (iwo == 154) iwoOld = 5 + Channel.ModalInfo.Ggroup14_P[ChannelIndex];
-                    else if (iwo == 254) iwoOld = 5 + (int)nrSubWork + Channel.ModalInfo.Ggroup14_P[ChannelIndex];
+                    if (iwo == 154) iwoOld = 5 + AlnoTo.Channel.ModalInfo.Ggroup14_P[ChannelIndex];
+                    else if (iwo == 254) iwoOld = 5 + (int)nrSubWork + AlnoTo.Channel.ModalInfo.Ggroup14_P[ChannelIndex];
                     else iwoOld = workoffsetnumber;
                 }
                 if ((workoffsetnumber) != iwoOld)
@@ -541,7 +536,7 @@ namespace CynoNex
 
                 if (retval)
                 {
-                    Channel.Programs.SetMPosToLog(ChannelIndex);
+                    AlnoTo.Channel.Programs.SetMPosToLog(ChannelIndex);
 
                     int woN;
                     woN = workoffsetnumber;
@@ -549,9 +544,9 @@ namespace CynoNex
                     woffUndoVal = new COffset.WoffUndoVal();
                     if (bAskG92)
                     {
-                        iG92Axis = Channel.Positions.CalGlobalAxisIndex(iG92Axis, ChannelIndex);
+                        iG92Axis = AlnoTo.Channel.Positions.CalGlobalAxisIndex(iG92Axis, ChannelIndex);
                         woffUndoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[woN, iG92Axis];
-                        COffsetInterface.WorkOffset.Offset[woN, iG92Axis] = Channel.Positions.InchDetCalculatorOut(woffValue, ((VELRETORFormPanelBase)this).ChannelIndex, !Measure.Axes.AxData[iG92Axis].Rotary);
+                        COffsetInterface.WorkOffset.Offset[woN, iG92Axis] = AlnoTo.Channel.Positions.InchDetCalculatorOut(woffValue, ((VELRETORFormPanelBase)this).ChannelIndex, !AlnoTo.Measure.Axes.AxData[iG92Axis].Rotary);
                         woffUndoVal.NewOffsetValue = COffsetInterface.WorkOffset.Offset[woN, iG92Axis];
                         woffUndoVal.ChannelIndex = ((VELRETORFormPanelBase)this).ChannelIndex;
                         woffUndoVal.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffMeas + " (2.)";
@@ -566,7 +561,7 @@ namespace CynoNex
                     else theCommand2 = "";
 
                     woffUndoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[woN, axisNumber];
-                    COffsetInterface.WorkOffset.Offset[woN, axisNumber] = Channel.Positions.InchDetCalculatorOut(result, ((VELRETORFormPanelBase)this).ChannelIndex, !Measure.Axes.AxData[axisNumber].Rotary);
+                    COffsetInterface.WorkOffset.Offset[woN, axisNumber] = AlnoTo.Channel.Positions.InchDetCalculatorOut(result, ((VELRETORFormPanelBase)this).ChannelIndex, !AlnoTo.Measure.Axes.AxData[axisNumber].Rotary);
                     woffUndoVal.NewOffsetValue = COffsetInterface.WorkOffset.Offset[woN, axisNumber];
                     woffUndoVal.ChannelIndex = ((VELRETORFormPanelBase)this).ChannelIndex;
                     woffUndoVal.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffMeas;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using TelmeDor;
 using AlnoTo;
-using AlnoTo.Actions;
 using AlnoTo.Parameters;
 using AlnoTo.Channel;
 using CalraDor;
@@ -36,13 +35,13 @@ namespace CynoNex
                 miwoffmix3.Checked=false;
 
                 miwoffmix1.Text = COffset_Language.miwoffmix1_1;
-                miwoffmix1.Type=VelretorMenuItem.tItemMode.checkShort;
+                miwoffmix1.Type=VelretorMenuItem.tItemMode.Check;
                 miwoffmix2.Text = COffset_Language.miwoffmix2_1;
-                miwoffmix2.Type=VelretorMenuItem.tItemMode.checkShort;
+                miwoffmix2.Type=VelretorMenuItem.tItemMode.Check;
 
                 miwoffmix3.Enabled=true;
                 miwoffmix3.Text = COffset_Language.miwoffmix3_1;
-                miwoffmix3.Type = VelretorMenuItem.tItemMode.checkShort;
+                miwoffmix3.Type = VelretorMenuItem.tItemMode.Check;
 
                 miwoffmix1_Command();
             }
@@ -116,12 +115,12 @@ namespace CynoNex
             if (!bStateWork)
             {
                 if (CalraDor.Display.CurrentStyle.StyleFlat > CalraDor.TStyle.TFlatType.Light)
-                    if (formTypeActive == FormTypeEnum.FormTypeMill)
+                    if (formTypeActive == FormTypeEnum.Mill)
                         pictMode.GlyphImage = ResourceBitmap.Tool;
                     else
                         pictMode.GlyphImage = ResourceBitmap.ToolL;
                 else
-                    if (formTypeActive == FormTypeEnum.FormTypeMill)
+                    if (formTypeActive == FormTypeEnum.Mill)
                         pictMode.GlyphImage = ResourceBitmap.ToolMill;
                     else
                         pictMode.GlyphImage = ResourceBitmap.ToolLathe;
@@ -172,21 +171,21 @@ namespace CynoNex
             miwoffmix3.Checked = false;
 
             miwoffmix1.Text = COffset_Language.miwoffmix1_2;
-            miwoffmix1.Type = VelretorMenuItem.tItemMode.check;
+            miwoffmix1.Type = VelretorMenuItem.tItemMode.Check;
             miwoffmix2.Text = COffset_Language.miwoffmix2_2;
-            miwoffmix2.Type = VelretorMenuItem.tItemMode.checkCheckedRclk;
+            miwoffmix2.Type = VelretorMenuItem.tItemMode.Check;
 
-            if (formTypeActive == FormTypeEnum.FormTypeMill)
+            if (formTypeActive == FormTypeEnum.Mill)
             {
                 miwoffmix3.Enabled = true;
                 miwoffmix3.Text = COffset_Language.miwoffmix3_2;
-                miwoffmix3.Type = VelretorMenuItem.tItemMode.check;
+                miwoffmix3.Type = VelretorMenuItem.tItemMode.Check;
             }
-            else if (formTypeActive == FormTypeEnum.FormTypeLathe)
+            else if (formTypeActive == FormTypeEnum.Lathe)
             {
                 miwoffmix3.Enabled = false;
                 miwoffmix3.Text = string.Empty;
-                miwoffmix3.Type = VelretorMenuItem.tItemMode.checkShort;
+                miwoffmix3.Type = VelretorMenuItem.tItemMode.Check;
             }
 
             if (Positions.ChannelAxisList.Count > ChannelIndex)
@@ -203,7 +202,7 @@ namespace CynoNex
 
         private void SetRadiusLabelColor()
         {
-            if (Common.State.MchOn)
+            if (AlnoTo.Common.State.MchOn)
             {
                 if (bStateWork)
                 {
@@ -253,17 +252,17 @@ namespace CynoNex
 
                 if (tooloffsetnumber >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex] || tooloffsetnumber < min - 1)
                 {
-                    TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [" + min + " - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
+                    TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [" + min + " - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
                     return;
                 }
 
                 if (tooloffsetnumberwear >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex] || tooloffsetnumberwear < min - 1)
                 {
-                    TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [" + min + " - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
+                    TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [" + min + " - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]");
                     return;
                 }
 
-                FEditToolType FEdit = new FEditToolType(ChannelIndex, tooloffsetnumber, tooloffsetnumberwear, formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.FormTypeMill);                
+                FEditToolType FEdit = new FEditToolType(ChannelIndex, tooloffsetnumber, tooloffsetnumberwear, formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill);                
                 FEdit.ChannelIndex = ChannelIndex;
                 FEdit.ParentPanel = this;
                 FEdit.ShowDialog();
@@ -327,7 +326,7 @@ namespace CynoNex
         {
             if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
             {
-                if (formTypeActive == FormTypeEnum.FormTypeMill)
+                if (formTypeActive == FormTypeEnum.Mill)
                     miwoffMillLathe.Text = COffset_Language.LatheType1 + "/ " + COffset_Language.MillType;
                 else
                     miwoffMillLathe.Text = COffset_Language.MillType + "/ " + COffset_Language.LatheType1;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Screen = System.Windows.Forms.Screen;
-using TrackBar = CalraDor.TrackBar;
 using GalveNia;
 using TelmeDor;
 using AlnoTo;
@@ -14,10 +13,6 @@ namespace CynoNex
 {
     public partial class FWoff : TouchForm
     {
-        public static bool oldG7_1Call = false;
-        public static bool NoChangeTWpNr = false;
-        public static bool NeedMachPos = false;
-        public static bool NeedCommonAngle = false;
 
         private void misubwoffkrd55_Command()
         {

@@ -250,7 +250,7 @@ namespace CynoNex
                 string str_loopopen = "";
                 try
                 {
-                    if ((GlobalIndex > -1) && (AlnoTo.Measure.Axes.AxData[GlobalIndex].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.LOOP_NOT_CLOSED))
+                    if ((GlobalIndex > -1) && (AlnoTo.Measure.Axes.AxData[GlobalIndex].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopOpen))
                     {
                         str_loopopen = "(LOOP OPEN)";
                     }
@@ -281,7 +281,7 @@ namespace CynoNex
                 double alpha_rad = sinus_alpha / 180 * PIvalue;
 
                 //---------- Mill –------------------
-                if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.F_MILLING)
+                if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
                 {
                     if (!miwoffmest.Checked)
                     {
@@ -658,7 +658,7 @@ namespace CynoNex
                             string HelpVarName = "";
                             try
                             {
-                                if (AlnoTo.Measure.Axes.AxData[CorrectionAxisIndex].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.LOOP_NOT_CLOSED)
+                                if (AlnoTo.Measure.Axes.AxData[CorrectionAxisIndex].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopOpen)
                                 {
                                     HelpVarName = "(LOOP OPEN)";
                                 }
@@ -1036,7 +1036,7 @@ namespace CynoNex
                     }
                 }
                 //Rate calculation lathe
-                if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.F_LATHE)
+                if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                 {
                     //Lathe with tool
                     int diar = GetCorrectionAxis(GlobalIndex);
@@ -1418,7 +1418,7 @@ namespace CynoNex
                             string HelpVarName = "";
                             try
                             {
-                                if (AlnoTo.Measure.Axes.AxData[CorrectionAxisIndex].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.LOOP_NOT_CLOSED)
+                                if (AlnoTo.Measure.Axes.AxData[CorrectionAxisIndex].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopOpen)
                                 {
                                     HelpVarName = "(LOOP OPEN)";
                                 }
@@ -1693,7 +1693,7 @@ namespace CynoNex
                             string HelpVarName = "";
                             try
                             {
-                                if (AlnoTo.Measure.Axes.AxData[CorrectionAxisIndex].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.LOOP_NOT_CLOSED)
+                                if (AlnoTo.Measure.Axes.AxData[CorrectionAxisIndex].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopOpen)
                                 {
                                     HelpVarName = "(LOOP OPEN)";
                                 }

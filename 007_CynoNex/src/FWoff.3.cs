@@ -29,7 +29,7 @@ namespace CynoNex
         }
         private void PosMach_EventFontReSize(Font FontSize, object sender)
         {
-            if (Channel.Positions.ChannelAxisList != null && Channel.Positions.ChannelAxisList.Count > 0)
+            if (AlnoTo.Channel.Positions.ChannelAxisList != null && AlnoTo.Channel.Positions.ChannelAxisList.Count > 0)
             {
                 PosAbs.SetTextFont(FontSize);
             }
@@ -41,23 +41,23 @@ namespace CynoNex
         {
             try
             {
-                if (Common.State.NCAccessProtect[3]) // ToolTabel position COMP G
+                if (AlnoTo.Common.State.NCAccessProtect[3]) // ToolTabel position COMP G
                 {
-                    VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG); return;
+                    VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG); return;
                 }
                 if (tooloffsetnumber >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex])     // false configuration
                 {
-                    VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "")
+                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "")
                         + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]"); return;
                 }
 
                 // check user permissions
                 if (!GalveNia.CUser.GetPermissions(this, 2)) { return; }
 
-                int pos = Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, ChannelIndex); // from local to global axis index
+                int pos = AlnoTo.Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, ChannelIndex); // from local to global axis index
                 int tooloffsetnumberglobal = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tooloffsetnumber, formTypeActive);    // gloable channel offset offset
                 if (tooloffsetnumberglobal < 0) { return; }
-                int axisorigin = Channel.Positions.CalGlobalAxisOriginIndex(LocalAxisIndex, ChannelIndex);    // from local to global axis-servo index
+                int axisorigin = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(LocalAxisIndex, ChannelIndex);    // from local to global axis-servo index
                 string axisoriginstr = "xx";
                 if (axisorigin > -1){axisoriginstr = Params.Axis[axisorigin].DispName1;}   // DispName1 from Axis for output
 
@@ -72,7 +72,7 @@ namespace CynoNex
                 }
 
                 double displayDiameterFactor = 1;
-                if (pos > -1 && Measure.Axes.AxData[pos].Diam == true)
+                if (pos > -1 && AlnoTo.Measure.Axes.AxData[pos].Diam == true)
                 {
                     displayDiameterFactor = 2;
                     strValSet = "Ø" + strValSet;    // Diameter
@@ -95,7 +95,7 @@ namespace CynoNex
                                 undoval.LocalAxisNumber = LocalAxisIndex;
                                 undoval.Type = COffset.UndoType.MillLGeom;
                                 undoval.OldOffsetValue = COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex];
-                                COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex] = Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(Measure.Axes.AxData[pos].Rotary == true));
+                                COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex] = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(AlnoTo.Measure.Axes.AxData[pos].Rotary == true));
                                 undoval.NewOffsetValue = COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex];
                             }
                             else
@@ -103,7 +103,7 @@ namespace CynoNex
                                 undoval.Type = COffset.UndoType.TurnIGeom;
                                 undoval.LocalAxisNumber = refAxis;
                                 undoval.OldOffsetValue = COffsetInterface.ToolOffsetTurn.Geom[ox, toffindex, refAxis, true];
-                                COffsetInterface.ToolOffsetTurn.Geom[ox, toffindex, refAxis, true] = Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(Measure.Axes.AxData[pos].Rotary == true));
+                                COffsetInterface.ToolOffsetTurn.Geom[ox, toffindex, refAxis, true] = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(AlnoTo.Measure.Axes.AxData[pos].Rotary == true));
                                 undoval.NewOffsetValue = COffsetInterface.ToolOffsetTurn.Geom[ox, toffindex, refAxis, true];
                             }
                         }
@@ -112,7 +112,7 @@ namespace CynoNex
                             undoval.LocalAxisNumber = LocalAxisIndex;
                             undoval.Type = COffset.UndoType.MillLGeom;
                             undoval.OldOffsetValue = COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex];
-                            COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex] = Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(Measure.Axes.AxData[pos].Rotary == true));
+                            COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex] = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(AlnoTo.Measure.Axes.AxData[pos].Rotary == true));
                             undoval.NewOffsetValue = COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex];
                         }
                     }
@@ -121,7 +121,7 @@ namespace CynoNex
                         undoval.LocalAxisNumber = LocalAxisIndex;
                         undoval.Type = COffset.UndoType.MillLGeom;
                         undoval.OldOffsetValue = COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex];
-                        COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex] = Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(Measure.Axes.AxData[pos].Rotary == true));
+                        COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex] = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(AlnoTo.Measure.Axes.AxData[pos].Rotary == true));
                         undoval.NewOffsetValue = COffsetInterface.ToolOffsetMill.LGeom[ox, toffindex];
                     }
 
@@ -150,7 +150,7 @@ namespace CynoNex
 
 
                 // Geometry
-                if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.Turn) // Lathe
+                if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.Lathe) // Lathe
                 {
                     int refAxisPos = GetCorrectionAxis(pos);
                     if (refAxisPos > 2) { refAxisPos = -1; }
@@ -158,7 +158,7 @@ namespace CynoNex
                     // edit offset to Undo
                     COffset.WoffUndoVal undoval = new COffset.WoffUndoVal();
                     undoval.OldOffsetValue = COffsetInterface.ToolOffsetTurn.Geom[ox, toffindex, refAxisPos, true];
-                    COffsetInterface.ToolOffsetTurn.Geom[ox, toffindex, refAxisPos, true] = Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(Measure.Axes.AxData[pos].Rotary == true));
+                    COffsetInterface.ToolOffsetTurn.Geom[ox, toffindex, refAxisPos, true] = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(AlnoTo.Measure.Axes.AxData[pos].Rotary == true));
                     undoval.NewOffsetValue = COffsetInterface.ToolOffsetTurn.Geom[ox, toffindex, refAxisPos, true];
                     undoval.ChannelIndex = ChannelIndex;
                     undoval.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffTurnIEdit;
@@ -252,16 +252,16 @@ namespace CynoNex
         {
             try
             {
-                if (Common.State.NCAccessProtect[4]) // ToolTabel position COMP W
+                if (AlnoTo.Common.State.NCAccessProtect[4]) // ToolTabel position COMP W
                 {
-                    VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW); return;
+                    VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW); return;
                 }
 
                 // check user permissions
                 if (!GalveNia.CUser.GetPermissions(this, 2)) { return; }
 
-                int pos = Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, ChannelIndex); // from local to global axis index
-                int axisorigin = Channel.Positions.CalGlobalAxisOriginIndex(LocalAxisIndex, ChannelIndex);    // from local to global axis-servo index
+                int pos = AlnoTo.Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, ChannelIndex); // from local to global axis index
+                int axisorigin = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(LocalAxisIndex, ChannelIndex);    // from local to global axis-servo index
                 string axisoriginstr = "xx";
                 if (axisorigin > -1) { axisoriginstr = Params.Axis[axisorigin].DispName1; }   // DispName1 from Axis for output
 
@@ -269,13 +269,13 @@ namespace CynoNex
                 int tooloffsetnumberglobal = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tooloffsetnumber, formTypeActive);
 
                 double displayDiameterFactor = 1;
-                if (pos > -1 && Measure.Axes.AxData[pos].Diam == true)
+                if (pos > -1 && AlnoTo.Measure.Axes.AxData[pos].Diam == true)
                 {
                     displayDiameterFactor = 2;
                     strValSet = "Ø" + strValSet;    // Diameter
                 }
 
-                double MachineValue = Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(Measure.Axes.AxData[pos].Rotary == true));
+                double MachineValue = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(AlnoTo.Measure.Axes.AxData[pos].Rotary == true));
                 double unitFactor = 1;
                 if (Params.Channel[ChannelIndex].Inch == true) { unitFactor = 0.03937007874015748; }
                 if (MachineValue > LimitWearMax * unitFactor || MachineValue < LimitWearMin * unitFactor) { e.Cancel = true; return; }
@@ -294,7 +294,7 @@ namespace CynoNex
                 {
                     if (tooloffsetnumber >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex])     // false configuration
                     {
-                        VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "")
+                        VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "")
                             + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]"); return;
                     }
 
@@ -372,11 +372,11 @@ namespace CynoNex
 
 
                 // wear
-                if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.Turn)
+                if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.Lathe)
                 {
                     if (tooloffsetnumberwear >= COffsetInterface.ToolOffsetOfChannels[ChannelIndex])     // false configuration
                     {
-                        VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "")
+                        VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "")
                             + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]"); return;
                     }
                     tooloffsetnumberglobal = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tooloffsetnumberwear, formTypeActive);
@@ -421,7 +421,7 @@ namespace CynoNex
         }
         void PosWoff_EventFontReSize(Font FontSize, object sender)
         {
-            if (Channel.Positions.ChannelAxisList != null && Channel.Positions.ChannelAxisList.Count > 0)
+            if (AlnoTo.Channel.Positions.ChannelAxisList != null && AlnoTo.Channel.Positions.ChannelAxisList.Count > 0)
             {
                 PosToffg.SetTextFont(FontSize);
                 PosToffw.SetTextFont(FontSize);
@@ -440,23 +440,23 @@ namespace CynoNex
         {
             try
             {
-                int pos = Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, ChannelIndex); // from local to global axis index
+                int pos = AlnoTo.Channel.Positions.CalGlobalAxisIndex(LocalAxisIndex, ChannelIndex); // from local to global axis index
                 if (pos == -1 || workoffsetnumber < -1) { return; }
 
-                int axisorigin = Channel.Positions.CalGlobalAxisOriginIndex(LocalAxisIndex, ChannelIndex);    // from local to global axis-servo index
+                int axisorigin = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(LocalAxisIndex, ChannelIndex);    // from local to global axis-servo index
                 string axisoriginstr = "xx";
                 if (axisorigin > -1){axisoriginstr = Params.Axis[axisorigin].DispName1;}   // DispName1 from Axis for output
    
-                if (Common.State.NCAccessProtect[2]) // WorkOffset position
+                if (AlnoTo.Common.State.NCAccessProtect[2]) // WorkOffset position
                 {
-                    VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS); return;
+                    VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS); return;
                 }
 
                 // check user permissions
                 if (!GalveNia.CUser.GetPermissions(this, 2)) { return; }
 
                 double displayDiameterFactor = 1;
-                if (pos > -1 && Measure.Axes.AxData[pos].Diam == true)
+                if (pos > -1 && AlnoTo.Measure.Axes.AxData[pos].Diam == true)
                 {
                     displayDiameterFactor = 2;
                     strValSet = "Ø" + strValSet;    // Diameter
@@ -465,7 +465,7 @@ namespace CynoNex
                 // edit offset to Undo
                 COffset.WoffUndoVal undoval = new COffset.WoffUndoVal();
                 undoval.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, pos];
-                COffsetInterface.WorkOffset.Offset[workoffsetnumber, pos] = Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(Measure.Axes.AxData[pos].Rotary == true));
+                COffsetInterface.WorkOffset.Offset[workoffsetnumber, pos] = AlnoTo.Channel.Positions.InchDetCalculatorOut(ValueSet / displayDiameterFactor, ChannelIndex, !(AlnoTo.Measure.Axes.AxData[pos].Rotary == true));
                 undoval.NewOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, pos];
                 undoval.ChannelIndex = ChannelIndex;
                 undoval.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffEdit;
@@ -515,11 +515,11 @@ namespace CynoNex
             { formTypeActive = Params.Channel[ChannelIndex].Type; }
 
             if (gcodevalue < 0) // not set
-            { gcodevalue = Channel.ModalInfo.Ggroup[ChannelIndex, 8]; } // 8: G43, G44
+            { gcodevalue = AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 8]; } // 8: G43, G44
 
             if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.Mill)
             { /* all right */ }
-            else if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.Turn)
+            else if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.Lathe)
             {
                 if (gcodevalue == 43 || gcodevalue == 44) // 43, 44, 43.2, 44.2
                 { formTypeActive = VELRETORParameters.Params.FormTypeEnum.Mill; }

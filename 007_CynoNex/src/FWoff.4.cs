@@ -2,13 +2,11 @@ using System;
 using System.Windows.Forms;
 //-------------
 using TelmeDor;
-using Tool;
 using CalraDor;
 using static CalraDor.Display;
 using AlnoTo;
 using AlnoTo.Parameters;
 using MiriRel;
-using TelmeDor.AlarmMesg;
 
 namespace CynoNex
 {
@@ -77,7 +75,7 @@ namespace CynoNex
         {
           if (RefAxis > -1)
           {
-            int KGlobalAxisOriginIndex = Channel.Positions.CalGlobalAxisOriginIndex(RefAxis, ChannelIndex);
+            int KGlobalAxisOriginIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(RefAxis, ChannelIndex);
             string DispName = "xx";
 
             if (KGlobalAxisOriginIndex > -1)
@@ -88,9 +86,9 @@ namespace CynoNex
         }
         else
         {
-          KIndex = Channel.Positions.CalGlobalAxisIndex(RefAxis, ChannelIndex);
+          KIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(RefAxis, ChannelIndex);
 
-          int KGlobalAxisOriginIndex = Channel.Positions.CalGlobalAxisOriginIndex(RefAxis,
+          int KGlobalAxisOriginIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(RefAxis,
                                                                ChannelIndex);
           string DispName = "xx";
           if (KGlobalAxisOriginIndex > -1)
@@ -110,9 +108,9 @@ namespace CynoNex
           }
         }
 
-        for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+        for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
         {
-          KIndex = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+          KIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
 
           SetAxisText(KIndex, i);
         }
@@ -136,9 +134,9 @@ namespace CynoNex
       {
         int GlobalIndex = 0;
 
-        for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+        for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
         {
-          GlobalIndex = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+          GlobalIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
           SetAxisStatus(GlobalIndex, i);
           SetAxisDiam(GlobalIndex, i);
         }
@@ -148,8 +146,8 @@ namespace CynoNex
     //.......................
     private void RtInterface_EventAxisDiam(int AxIndex, EventArgs e)
     {
-      if ((Measure.Axes.AxData[AxIndex].Diam == true && bDiam == false ||
-        Measure.Axes.AxData[AxIndex].Diam == false && bDiam == true))
+      if ((AlnoTo.Measure.Axes.AxData[AxIndex].Diam == true && bDiam == false ||
+        AlnoTo.Measure.Axes.AxData[AxIndex].Diam == false && bDiam == true))
       {
         bool OldDiam = bDiam;
 
@@ -159,18 +157,18 @@ namespace CynoNex
         {
           int GlobalIndex = 0;
 
-          for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+          for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
           {
-            GlobalIndex = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+            GlobalIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
             SetAxisDiam(GlobalIndex, i);
           }
           return;
         }
       }
 
-      for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count;
+      for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count;
           i++)
-        if (Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex) == AxIndex)
+        if (AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex) == AxIndex)
         {
           SetAxisDiam(AxIndex, i);
           return;
@@ -186,15 +184,15 @@ namespace CynoNex
         if (Group == 6)
         {
           int GlobalIndex=-1;
-          bool winch = ((Channel.ModalInfo.Ggroup[ChannelIndex,
+          bool winch = ((AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex,
                                                   6] == 20) || 
-                        (Channel.ModalInfo.Ggroup[ChannelIndex,
+                        (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex,
                                                   6] == 70));
 
-          for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+          for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
           {
-            GlobalIndex = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
-            if (!Measure.Axes.AxData[GlobalIndex].Rotary && winch)
+            GlobalIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+            if (!AlnoTo.Measure.Axes.AxData[GlobalIndex].Rotary && winch)
               SetLengthFrac(i, Params.ChIncrement[ChannelIndex] + 1);
             else
               SetLengthFrac(i, Params.ChIncrement[ChannelIndex]);
@@ -205,15 +203,15 @@ namespace CynoNex
           {
             posRGeo.LengthFrac = Params.ChIncrement[ChannelIndex] + 1;
             posRWear.LengthFrac = Params.ChIncrement[ChannelIndex] + 1;
-            posRGeo.TextUnit = CommonText.TextUnitInch;
-            posRWear.TextUnit = CommonText.TextUnitInch;
+            posRGeo.TextUnit = TelmeDor.CommonText.TextUnitInch;
+            posRWear.TextUnit = TelmeDor.CommonText.TextUnitInch;
           }
           else
           {
             posRGeo.LengthFrac = Params.ChIncrement[ChannelIndex];
             posRWear.LengthFrac = Params.ChIncrement[ChannelIndex];
-            posRGeo.TextUnit = CommonText.TextUnitMm;
-            posRWear.TextUnit = CommonText.TextUnitMm;
+            posRGeo.TextUnit = TelmeDor.CommonText.TextUnitMm;
+            posRWear.TextUnit = TelmeDor.CommonText.TextUnitMm;
           }
         }
         else
@@ -250,11 +248,11 @@ namespace CynoNex
       miwoffmix3.MenuItems.Clear();
       int KIndex = -1;
 
-      for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+      for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
       {
-        KIndex = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+        KIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
 
-        int KGlobalAxisOriginIndex = Channel.Positions.CalGlobalAxisOriginIndex(i, ChannelIndex);
+        int KGlobalAxisOriginIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(i, ChannelIndex);
         string DispName = "xx";
 
         if (KGlobalAxisOriginIndex > -1)
@@ -277,28 +275,28 @@ namespace CynoNex
         mi3.Text = DispName;
         mi3.ItemIndex = i;
         if (KIndex > -1)
-          mi3.Enabled = Measure.Axes.AxData[KIndex].Visible &&
-                        !Measure.Axes.AxData[KIndex].Rotary;
-        mi3.Type = VelretorMenuItem.tItemMode.Menu;
+          mi3.Enabled = AlnoTo.Measure.Axes.AxData[KIndex].Visible &&
+                        !AlnoTo.Measure.Axes.AxData[KIndex].Rotary;
+        mi3.Type = VelretorMenuItem.tItemMode.Normal;
         mi3.EventUp += new VelretorMenuItem.EventUpDelegate(Mi_EventUp);
         miwoffmix3.MenuItems.Add(mi3);
         SetAxisText(KIndex, i);
 
-        PosMach.SetLinear(i, !Measure.Axes.AxData[KIndex].Rotary);
-        PosAbs.SetLinear(i, !Measure.Axes.AxData[KIndex].Rotary);
-        PosWoff.SetLinear(i, !Measure.Axes.AxData[KIndex].Rotary);
-        PosToffg.SetLinear(i, !Measure.Axes.AxData[KIndex].Rotary);
-        PosToffw.SetLinear(i, !Measure.Axes.AxData[KIndex].Rotary);
+        PosMach.SetLinear(i, !AlnoTo.Measure.Axes.AxData[KIndex].Rotary);
+        PosAbs.SetLinear(i, !AlnoTo.Measure.Axes.AxData[KIndex].Rotary);
+        PosWoff.SetLinear(i, !AlnoTo.Measure.Axes.AxData[KIndex].Rotary);
+        PosToffg.SetLinear(i, !AlnoTo.Measure.Axes.AxData[KIndex].Rotary);
+        PosToffw.SetLinear(i, !AlnoTo.Measure.Axes.AxData[KIndex].Rotary);
       }
       GetAxisDiamIs();
-      bool winch = ((Channel.ModalInfo.Ggroup[ChannelIndex,
+      bool winch = ((AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex,
                                                   6] == 20) ||
-                        (Channel.ModalInfo.Ggroup[ChannelIndex,
+                        (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex,
                                                   6] == 70));
 
-      for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+      for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
       {
-        KIndex = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+        KIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
 
         {
           AddnewControl(i);
@@ -307,7 +305,7 @@ namespace CynoNex
           SetAxisDiam(KIndex, i);
           SetAxisTextUnit(KIndex, i);
           SetAxisText(KIndex, i);
-          if (!Measure.Axes.AxData[KIndex].Rotary && winch)
+          if (!AlnoTo.Measure.Axes.AxData[KIndex].Rotary && winch)
             SetLengthFrac(i, Params.ChIncrement[ChannelIndex] + 1);
           else
             SetLengthFrac(i, Params.ChIncrement[ChannelIndex]);
@@ -317,15 +315,15 @@ namespace CynoNex
       {
         posRGeo.LengthFrac = Params.ChIncrement[ChannelIndex] + 1;
         posRWear.LengthFrac = Params.ChIncrement[ChannelIndex] + 1;
-        posRGeo.TextUnit = CommonText.TextUnitInch;
-        posRWear.TextUnit = CommonText.TextUnitInch;
+        posRGeo.TextUnit = TelmeDor.CommonText.TextUnitInch;
+        posRWear.TextUnit = TelmeDor.CommonText.TextUnitInch;
       }
       else
       {
         posRGeo.LengthFrac = Params.ChIncrement[ChannelIndex];
         posRWear.LengthFrac = Params.ChIncrement[ChannelIndex];
-        posRGeo.TextUnit = CommonText.TextUnitMm;
-        posRWear.TextUnit = CommonText.TextUnitMm;
+        posRGeo.TextUnit = TelmeDor.CommonText.TextUnitMm;
+        posRWear.TextUnit = TelmeDor.CommonText.TextUnitMm;
       }
     }//RtInterface_EventRTInit
 

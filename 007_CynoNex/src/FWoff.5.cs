@@ -14,10 +14,6 @@ namespace CynoNex
 {
     public partial class FWoff : TouchForm
     {
-        public static bool NoChangeTWpNr;
-        public static List<int> ListOfWorkForT;
-        public static List<int> ListOfWorkForWP;
-        private static bool bEnCommonCalc;
 
         void RtInterface_EventTouchTlWpChange(int chIndex, bool touch, EventArgs e)
         {
@@ -27,14 +23,14 @@ namespace CynoNex
             bool changeMessage = false;
             bool lastbTouchT = bTouchT;
 
-            if (bTouchT != Channel.State.ChMemState[chIndex].TLCalibrate)
+            if (bTouchT != AlnoTo.Channel.State.ChMemState[chIndex].TLCalibrate)
             {
-                bTouchT = Channel.State.ChMemState[chIndex].TLCalibrate;
+                bTouchT = AlnoTo.Channel.State.ChMemState[chIndex].TLCalibrate;
                 changeMessage = true;
             }
-            if (bTouchWP != Channel.State.ChMemState[chIndex].WPCalibrate)
+            if (bTouchWP != AlnoTo.Channel.State.ChMemState[chIndex].WPCalibrate)
             {
-                bTouchWP = Channel.State.ChMemState[chIndex].WPCalibrate;
+                bTouchWP = AlnoTo.Channel.State.ChMemState[chIndex].WPCalibrate;
                 changeMessage = true;
             }
 
@@ -58,7 +54,7 @@ namespace CynoNex
             }
             if (!bTouchT && !bTouchWP)
             {
-                if (Common.State.PLC_SetMode)
+                if (AlnoTo.Common.State.PLC_SetMode)
                 {
                     miwoffmest.Enabled = CUser.CurrentUser.VisibleWinMD1[10];
                     miwoffmesw.Enabled = CUser.CurrentUser.VisibleWinMD1[11];
@@ -147,7 +143,7 @@ namespace CynoNex
             {
                 if (bTouchWP || bTouchT)
                 {
-                    Channel.Programs.SetMPosToLog(ChannelIndex);
+                    AlnoTo.Channel.Programs.SetMPosToLog(ChannelIndex);
                 }
                 bool bEOffsetNr = false;
                 long ndataL = 0;
@@ -158,7 +154,7 @@ namespace CynoNex
                 if (bTouchWP)
                 {
                     bool bEnProgErr = false;
-                    if (Direct.Parameters.Params.GetInt64(3016, (uint)chIndex, Direct.Parameters.Params.ePrmSrc.UP_DATA, ref ndataL, ref typecode) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(3016, (uint)chIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref ndataL, ref typecode) >= 0)
                     {
                         if ((ndataL & 0x02) != 0)       //Programmfehler aktiv
                         {
@@ -169,12 +165,12 @@ namespace CynoNex
                     if (bEnProgErr)
                     {
                         uint prmioff = 0;        //1.Spindel
-                        if (Channel.State.ChMemState[chIndex].WPSpSel == 1)   //2.Spindel
+                        if (AlnoTo.Channel.State.ChMemState[chIndex].WPSpSel == 1)   //2.Spindel
                         {
                             prmioff = 1;
                         }
 
-                        if (Direct.Parameters.Params.GetInt64(3017 + prmioff, (uint)chIndex, Direct.Parameters.Params.ePrmSrc.UP_DATA, ref ndataL, ref typecode) >= 0)
+                        if (AlnoTo.Direct.Parameters.Params.GetInt64(3017 + prmioff, (uint)chIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref ndataL, ref typecode) >= 0)
                         {
                             //wenn kleiner 54 oder G54 dann G54
                             val = 0;
@@ -241,7 +237,7 @@ namespace CynoNex
                 }
 
 
-                if (Direct.Parameters.Params.GetInt64(3016, (uint)chIndex, Direct.Parameters.Params.ePrmSrc.UP_DATA, ref ndataL, ref typecode) >= 0)
+                if (AlnoTo.Direct.Parameters.Params.GetInt64(3016, (uint)chIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref ndataL, ref typecode) >= 0)
                 {
                     if ((ndataL & 0x01) != 0)       //Programmfehler aktiv
                     {
@@ -252,15 +248,15 @@ namespace CynoNex
 
                 if (bEOffsetNr)
                 {
-                    tooloffsetnumberwear = Channel.State.ChMemState[chIndex].OffsetNo - 1;	//0 Startwert
-                    tooloffsetnumber = Channel.State.ChMemState[chIndex].OffsetNo - 1;	//0 Startwert
-                    if (Channel.State.ChMemState[chIndex].OffsetNo < 0)     //G43 HW setzt keine Korrektur
+                    tooloffsetnumberwear = AlnoTo.Channel.State.ChMemState[chIndex].OffsetNo - 1;	//0 Startwert
+                    tooloffsetnumber = AlnoTo.Channel.State.ChMemState[chIndex].OffsetNo - 1;	//0 Startwert
+                    if (AlnoTo.Channel.State.ChMemState[chIndex].OffsetNo < 0)     //G43 HW setzt keine Korrektur
                     {
-                        tooloffsetnumberwear = Channel.State.ChMemState[chIndex].iLengthCorrCell - 1;			//Geomtriespeicher als Wear !!!
+                        tooloffsetnumberwear = AlnoTo.Channel.State.ChMemState[chIndex].iLengthCorrCell - 1;			//Geomtriespeicher als Wear !!!
                         tooloffsetnumber = tooloffsetnumberwear;
                     }
                     LTooloffsetTb.Text = (tooloffsetnumber + 1).ToString();
-                    if (formTypeActive == Parameters.Params.FormTypeEnum.TURNING)
+                    if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                     {
                         LRefaxisTb.Text = (tooloffsetnumber + 1).ToString();
                         if (tooloffsetnumber > COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex] - 1)		//Transfer noch nicht da			
@@ -342,9 +338,9 @@ namespace CynoNex
 
             if (touch)
             {
-                if (Channel.State.ChMemState[chIndex].TEST > 0 || Channel.State.ChMemState[chIndex].MLOCK > 0)
+                if (AlnoTo.Channel.State.ChMemState[chIndex].TEST > 0 || AlnoTo.Channel.State.ChMemState[chIndex].MLOCK > 0)
                 {
-                    VELRETORMessageBox.Show(this, CommonText.TextError + ": " + COffset_Language.TouchInvalid + "\r\n" + COffset_Language.NoValidMessState);
+                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextError + ": " + COffset_Language.TouchInvalid + "\r\n" + COffset_Language.NoValidMessState);
                     return;
                 }
 
@@ -354,14 +350,14 @@ namespace CynoNex
                 bool plus = false;
                 int locAxi = -1;
 
-                intbits.IntNumber = Channel.State.ChMemState[chIndex].TouchMask;
+                intbits.IntNumber = AlnoTo.Channel.State.ChMemState[chIndex].TouchMask;
                 for (int n = 0; n < Config.NumberOfIptAxes; n++)
                 {
                     if (intbits[n] == true)
                     {
-                        if (Direct.Channel.Positions.GetTouchPosition(chIndex, n, true, ref plus, ref tval))	//bLock=true auch require GP, lesen einmalig damit Sperrflag in PLC
+                        if (AlnoTo.Direct.Channel.Positions.GetTouchPosition(chIndex, n, true, ref plus, ref tval))	//bLock=true auch require GP, lesen einmalig damit Sperrflag in PLC
                         {
-                            locAxi = Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
+                            locAxi = AlnoTo.Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
                             int originIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(n, ChannelIndex);
                             string name = "xx";
                             if (originIndex > -1)
@@ -376,7 +372,7 @@ namespace CynoNex
                                 {
                                     ss = name + " ";
                                 }
-                                VELRETORMessageBox.Show(this, COffset_Language.TouchInvalid + "\r\n" + ss + COffset_Language.Axis, CommonText.TextError);
+                                VELRETORMessageBox.Show(this, COffset_Language.TouchInvalid + "\r\n" + ss + COffset_Language.Axis, TelmeDor.CommonText.TextError);
                                 return;
                             }
                             if (locAxi <= -1)
@@ -387,11 +383,11 @@ namespace CynoNex
                             double tvalcomm = 0.0;
                             if (bEnCommonCalc)
                             {
-                                tvalcomm = Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, locAxi], ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);		//Werte sind intern mm oder Grad
+                                tvalcomm = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, locAxi], ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);		//Werte sind intern mm oder Grad
                             }
-                            tval = Channel.Positions.InchDetCalculatorIn(tval, ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);
+                            tval = AlnoTo.Channel.Positions.InchDetCalculatorIn(tval, ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);
                             string sscomment = "";
-                            if (formTypeActive == Parameters.Params.FormTypeEnum.TURNING)
+                            if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                             {
                                 int saxis = GetCorrectionAxis(locAxi);		//Achsnr auf T X Z 1 2 3
                                 if (saxis > 2)
@@ -402,7 +398,7 @@ namespace CynoNex
                                 double tsecondgeo = GetSecondCorrection(saxis, gaxis, tooloffsetnumber, ref signan);	//immer G-Nr
                                 if (locAxi > -1)
                                 {
-                                    tsecondgeo = Channel.Positions.InchDetCalculatorIn(tsecondgeo, ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);
+                                    tsecondgeo = AlnoTo.Channel.Positions.InchDetCalculatorIn(tsecondgeo, ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);
                                 }
                                 int gaxiswear = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tooloffsetnumberwear, formTypeActive);
 
@@ -412,9 +408,9 @@ namespace CynoNex
                                     {
                                         return;
                                     }
-                                    if (Common.State.NCAccessProtect[2])
+                                    if (AlnoTo.Common.State.NCAccessProtect[2])
                                     {
-                                        VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
+                                        VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                                         return;
                                     }
                                     if (!CUser.GetPermissions(this, (int)(CUser.eSecurityAccess.NCKANAL_WRITE)))
@@ -458,10 +454,10 @@ namespace CynoNex
                                     }
                                     if (locAxi != -1)
                                     {
-                                        geogeo = Channel.Positions.InchDetCalculatorIn(geogeo, ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);
-                                        geowear = Channel.Positions.InchDetCalculatorIn(geowear, ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);
+                                        geogeo = AlnoTo.Channel.Positions.InchDetCalculatorIn(geogeo, ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);
+                                        geowear = AlnoTo.Channel.Positions.InchDetCalculatorIn(geowear, ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);
                                     }
-                                    COffsetInterface.WorkOffset.Offset[workoffsetnumber, locAxi] = Channel.Positions.InchDetCalculatorOut(tval - tvalcomm - signan * (geogeo + geowear + tsecondgeo), ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);		//Werte sind intern mm oder Grad
+                                    COffsetInterface.WorkOffset.Offset[workoffsetnumber, locAxi] = AlnoTo.Channel.Positions.InchDetCalculatorOut(tval - tvalcomm - signan * (geogeo + geowear + tsecondgeo), ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);		//Werte sind intern mm oder Grad
                                     undoval.NewOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, locAxi];		//beim Retanstieg merken
                                     undoval.ChannelIndex = ChannelIndex;
                                     undoval.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffMeas + " AUTO_WP";
@@ -478,7 +474,7 @@ namespace CynoNex
                                         addcom = " /" + COffset_Language.Offset_common + "=" + tvalcomm.ToString().Replace(",", ".") + "/";
                                     }
                                     sscomment = "AUTO_WP ";
-                                    if (Channel.State.ChMemState[chIndex].WPSpSel == 1)
+                                    if (AlnoTo.Channel.State.ChMemState[chIndex].WPSpSel == 1)
                                     {
                                         sscomment = sscomment + "S2 ";
                                     }
@@ -518,9 +514,9 @@ namespace CynoNex
                                     {
                                         return;
                                     }
-                                    if (Common.State.NCAccessProtect[3])
+                                    if (AlnoTo.Common.State.NCAccessProtect[3])
                                     {
-                                        VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc03_COMPG);
+                                        VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
                                         return;
                                     }
                                     if (!CUser.GetPermissions(this, (int)(CUser.eSecurityAccess.NCKANAL_WRITE)))
@@ -533,11 +529,11 @@ namespace CynoNex
                                     {
                                         ppam++;
                                     }
-                                    if (Channel.State.ChMemState[chIndex].TLSpSel == 1)	//2.Spindel
+                                    if (AlnoTo.Channel.State.ChMemState[chIndex].TLSpSel == 1)	//2.Spindel
                                     {
                                         ppam = ppam + 6;
                                     }
-                                    Direct.Parameters.Params.GetDouble(ppam, (uint)chIndex, Direct.Parameters.Params.ePrmSrc.UP_DATA, ref geoval);
+                                    AlnoTo.Direct.Parameters.Params.GetDouble(ppam, (uint)chIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref geoval);
 
                                     COffset.WoffUndoVal undoval = new COffset.WoffUndoVal();
                                     if (Config.NewSaveToFram)
@@ -550,11 +546,11 @@ namespace CynoNex
                                     }
                                     if (Config.NewSaveToFram)
                                     {
-                                        COffsetInterface.ToolOffsetTurn.Geom[ChannelIndex, tooloffsetnumber, saxis, true] = Channel.Positions.InchDetCalculatorOut(signan * (tval - geoval), ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);		//Wert ist in mm oder Grad
+                                        COffsetInterface.ToolOffsetTurn.Geom[ChannelIndex, tooloffsetnumber, saxis, true] = AlnoTo.Channel.Positions.InchDetCalculatorOut(signan * (tval - geoval), ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);		//Wert ist in mm oder Grad
                                     }
                                     else
                                     {
-                                        COffsetInterface.ToolOffsetTurn.Geom[-1, gaxis, saxis, true] = Channel.Positions.InchDetCalculatorOut(signan * (tval - geoval), ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);		//Wert ist in mm oder Grad
+                                        COffsetInterface.ToolOffsetTurn.Geom[-1, gaxis, saxis, true] = AlnoTo.Channel.Positions.InchDetCalculatorOut(signan * (tval - geoval), ChannelIndex, !AlnoTo.Measure.Axes.AxData[locAxi].Rotary);		//Wert ist in mm oder Grad
                                     }
                                     if (Config.NewSaveToFram)
                                     {
@@ -576,9 +572,9 @@ namespace CynoNex
                                     char conwear = '0';	//Verschleiß löschen
                                     if (tooloffsetnumberwear > -1 && conwear == '0')		//auf NDS-Wert würde G43 Refresh machen
                                     {
-                                        if (Common.State.NCAccessProtect[4])
+                                        if (AlnoTo.Common.State.NCAccessProtect[4])
                                         {
-                                            VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc04_COMPW);
+                                            VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
                                         }
                                         else
                                         {
@@ -620,7 +616,7 @@ namespace CynoNex
                                         }
                                     }
                                     sscomment = "AUTO_TOOL N" + (tooloffsetnumber + 1).ToString().PadLeft(3, '0');
-                                    if (Channel.State.ChMemState[chIndex].TLSpSel == 1)	//2.Spindel
+                                    if (AlnoTo.Channel.State.ChMemState[chIndex].TLSpSel == 1)	//2.Spindel
                                     {
                                         sscomment = "AUTO_TOOL S2 N" + (tooloffsetnumber + 1).ToString().PadLeft(3, '0');
                                     }
@@ -788,7 +784,7 @@ namespace CynoNex
             workoffsetnumberWP = 0;
             ListOfWorkForT.Clear();
             ListOfWorkForWP.Clear();
-            for (int ic = 0; ic < Direct.Config.NumberOfChannels; ic++)
+            for (int ic = 0; ic < AlnoTo.Direct.Config.NumberOfChannels; ic++)
             {
                 ListOfWorkForT.Add(-2);
                 ListOfWorkForWP.Add(0);

@@ -13,8 +13,6 @@ namespace CynoNex
 {
     public partial class FWoff : TouchForm
 	{
-		private static bool NewEnReplaceLoc;
-		private static bool bEnCommonCalc;
 
         private void CalcMatrix(double fi1, double fi2)
 		{
@@ -184,10 +182,10 @@ namespace CynoNex
 		private void GetAxisDiamIs()
 		{
 			int num = 0;
-			for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+			for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
 			{
-				num = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
-				if (Measure.Axes.AxData[num].Diam)
+				num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+				if (AlnoTo.Measure.Axes.AxData[num].Diam)
 				{
 					bDiam = true;
 					return;
@@ -311,9 +309,9 @@ namespace CynoNex
 				PosWoff.SetChannelIndex(ChannelIndex, false);
 			}
 			int num = -1;
-			for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+			for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
 			{
-				num = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+				num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
 				SetAxisText(num, i);
 			}
 		}
@@ -408,9 +406,9 @@ namespace CynoNex
 		private void SetPosLabelColor()
 		{
 			int num = -1;
-			for (int i = 0; i < Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
+			for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
 			{
-				num = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+				num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
 				SetAxisLabelColor(num, i);
 			}
 		}

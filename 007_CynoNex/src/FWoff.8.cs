@@ -11,13 +11,12 @@ namespace CynoNex
 {
 	public partial class FWoff : TouchForm
 	{
-        private static bool NewEnReplaceLoc;
 
         private void SetAxisLabelColor(int AxIndexGlobal, int AxIndexLocal)
         {
             try
             {
-                if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.BlockBrake)
+                if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.BlockBrake)
                 {
                     this.PosAbs.SetPropertyNoloop(AxIndexLocal, true);
                 }
@@ -25,7 +24,7 @@ namespace CynoNex
                 {
                     this.PosAbs.SetPropertyNoloop(AxIndexLocal, false);
                 }
-                if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.Err || Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.ErrCrit)
+                if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm)
                 {
                     this.PosAbs.SetForeColor(AxIndexLocal, Display.ColorError);
                     this.PosMach.SetForeColor(AxIndexLocal, Display.ColorError);
@@ -35,7 +34,7 @@ namespace CynoNex
                 }
                 else
                 {
-                    if (Measure.Axes.AxData[AxIndexGlobal].Status > Direct.Measure.Axes.PhysAxStates.OpOff)
+                    if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status > AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled)
                     {
                         this.PosAbs.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
                         this.PosMach.SetForeColor(AxIndexLocal, Display.ColorInactiveText);
@@ -73,7 +72,7 @@ namespace CynoNex
         }
         private void SetAxisText(int AxIndexGlobal, int AxIndexLocal)
         {
-            if (this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero)
+            if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero)
             {
                 if (!COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                 {
@@ -114,12 +113,12 @@ namespace CynoNex
             }
             else
             {
-                if (this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_Record)
+                if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_Record)
                 {
                     long num = 0L;
                     TypeCode typeCode = TypeCode.Empty;
                     bool flag2 = true;
-                    if (Direct.Parameters.Params.GetInt64(103u, (uint)AxIndexGlobal, Direct.Parameters.Params.ePrmSrc.Operatives, ref num, ref typeCode) >= 0L)
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(103u, (uint)AxIndexGlobal, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref num, ref typeCode) >= 0L)
                     {
                         long num2 = num - 1L;
                         if (num2 >= 0L && num2 <= 2L)
@@ -159,7 +158,7 @@ namespace CynoNex
                     this.PosWoff.ClearControls(1);
                     this.PosToffg.ClearControls(1);
                     this.PosToffw.ClearControls(1);
-                    if (Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.Deactivated || !Measure.Axes.AxData[AxIndexGlobal].Visible)
+                    if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled || !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Visible)
                     {
                         this.SetVisible(AxIndexLocal, AxIndexGlobal, false);
                     }
@@ -176,15 +175,15 @@ namespace CynoNex
                     }
                     if (this.miwoffmix3.MenuItems.Count > AxIndexLocal)
                     {
-                        if (!Measure.Axes.AxData[AxIndexGlobal].Rotary)
+                        if (!AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Rotary)
                         {
-                            if (Measure.Axes.AxData[AxIndexGlobal].Status == Direct.Measure.Axes.PhysAxStates.Deactivated)
+                            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status == AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled)
                             {
                                 this.miwoffmix3.MenuItems[AxIndexLocal].Enabled = false;
                             }
                             else
                             {
-                                this.miwoffmix3.MenuItems[AxIndexLocal].Enabled = Measure.Axes.AxData[AxIndexGlobal].Visible;
+                                this.miwoffmix3.MenuItems[AxIndexLocal].Enabled = AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Visible;
                             }
                         }
                         else
@@ -217,23 +216,23 @@ namespace CynoNex
 
             try
             {
-                if (!Measure.Axes.AxData[AxIndexGlobal].Rotary)
+                if (!AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Rotary)
                 {
-                    if (Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == (short)20 || Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == (short)70)
+                    if (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == (short)20 || AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == (short)70)
                     {
-                        this.PosMach.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
-                        this.PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
-                        this.PosWoff.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
-                        this.PosToffw.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
-                        this.PosToffg.SetTextUnit(AxIndexLocal, CommonText.TextUnitInch);
+                        this.PosMach.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
+                        this.PosAbs.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
+                        this.PosWoff.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
+                        this.PosToffw.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
+                        this.PosToffg.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
                     }
                     else
                     {
-                        this.PosMach.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
-                        this.PosAbs.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
-                        this.PosWoff.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
-                        this.PosToffw.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
-                        this.PosToffg.SetTextUnit(AxIndexLocal, CommonText.TextUnitMm);
+                        this.PosMach.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitMm);
+                        this.PosAbs.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitMm);
+                        this.PosWoff.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitMm);
+                        this.PosToffw.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitMm);
+                        this.PosToffg.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitMm);
                     }
                 }
                 else
@@ -258,10 +257,10 @@ namespace CynoNex
         {
             try
             {
-                this.PosAbs.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
-                this.PosMach.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
-                this.PosWoff.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
-                this.PosToffg.SetVisibleDiam(AxIndexLocal, Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
+                this.PosAbs.SetVisibleDiam(AxIndexLocal, AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
+                this.PosMach.SetVisibleDiam(AxIndexLocal, AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
+                this.PosWoff.SetVisibleDiam(AxIndexLocal, AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
+                this.PosToffg.SetVisibleDiam(AxIndexLocal, AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Diam, this.bDiam);
             }
             catch (Exception ex)
             {
@@ -274,16 +273,16 @@ namespace CynoNex
         }
         private void SetTextBoxEnable()
         {
-            bool flag = Convert.ToBoolean((int)(Channel.State.ChMemState[this.ChannelIndex].Jog + Channel.State.ChMemState[this.ChannelIndex].Incr + Channel.State.ChMemState[this.ChannelIndex].Hndl));
+            bool flag = Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Jog + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Incr + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Hndl));
             if (flag)
             {
-                flag = !Convert.ToBoolean((int)(Channel.State.ChMemState[this.ChannelIndex].TEST + Channel.State.ChMemState[this.ChannelIndex].MLOCK));
+                flag = !Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].TEST + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].MLOCK));
             }
             int num = -1;
-            for (int i = 0; i < Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
+            for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
             {
-                num = Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
-                if (flag && Measure.Axes.AxData[num].Status < Direct.Measure.Axes.PhysAxStates.Err && Measure.Axes.AxData[num].Status != Direct.Measure.Axes.PhysAxStates.ErrCrit && Measure.Axes.AxData[num].Status <= Direct.Measure.Axes.PhysAxStates.Preparation && Measure.Axes.AxData[num].RefOk && Measure.Axes.AxData[num].Status != Direct.Measure.Axes.PhysAxStates.Deactivated && !Measure.Axes.AxData[num].Lock)
+                num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
+                if (flag && AlnoTo.Measure.Axes.AxData[num].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[num].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[num].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.Preparation && AlnoTo.Measure.Axes.AxData[num].RefOk && AlnoTo.Measure.Axes.AxData[num].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[num].Lock)
                 {
                     this.PosAbs.SetTextBoxWriteEnable(i, true);
                 }
@@ -292,10 +291,10 @@ namespace CynoNex
                     this.PosAbs.SetTextBoxWriteEnable(i, false);
                 }
                 this.PosWoff.SetTextBoxWriteEnable(i, this.bStateWork);
-                if (Measure.Axes.AxData[num].Status >= Direct.Measure.Axes.PhysAxStates.Err || (this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero && i != this.RefAxis))
+                if (AlnoTo.Measure.Axes.AxData[num].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero && i != this.RefAxis))
                 {
                     bool flag2 = false;
-                    if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero && (i == this.axLocX || i == this.axLocY || i == this.axLocZ))
+                    if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero && (i == this.axLocX || i == this.axLocY || i == this.axLocZ))
                     {
                         flag2 = !this.bStateWork;
                     }
@@ -315,12 +314,12 @@ namespace CynoNex
             {
                 return false;
             }
-            bool flag = Convert.ToBoolean((int)(Channel.State.ChMemState[this.ChannelIndex].Jog + Channel.State.ChMemState[this.ChannelIndex].Incr + Channel.State.ChMemState[this.ChannelIndex].Hndl));
+            bool flag = Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Jog + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Incr + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Hndl));
             if (flag)
             {
-                flag = !Convert.ToBoolean((int)(Channel.State.ChMemState[this.ChannelIndex].TEST + Channel.State.ChMemState[this.ChannelIndex].MLOCK));
+                flag = !Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].TEST + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].MLOCK));
             }
-            if (flag && Measure.Axes.AxData[AxIndexGlobal].Status < Direct.Measure.Axes.PhysAxStates.Err && Measure.Axes.AxData[AxIndexGlobal].Status != Direct.Measure.Axes.PhysAxStates.ErrCrit && Measure.Axes.AxData[AxIndexGlobal].Status <= Direct.Measure.Axes.PhysAxStates.Preparation && Measure.Axes.AxData[AxIndexGlobal].RefOk && Measure.Axes.AxData[AxIndexGlobal].Status != Direct.Measure.Axes.PhysAxStates.Deactivated && !Measure.Axes.AxData[AxIndexGlobal].Lock)
+            if (flag && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.Preparation && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].RefOk && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Lock)
             {
                 this.PosAbs.SetTextBoxWriteEnable(AxIndexLocal, true);
             }
@@ -329,12 +328,12 @@ namespace CynoNex
                 this.PosAbs.SetTextBoxWriteEnable(AxIndexLocal, false);
             }
             this.PosWoff.SetTextBoxWriteEnable(AxIndexLocal, this.bStateWork);
-            if (Measure.Axes.AxData[AxIndexGlobal].Status >= Direct.Measure.Axes.PhysAxStates.Err || ((this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero || this.formTypeActive == Parameters.Params.FormTypeEnum.Monitor_Abs) && AxIndexLocal != this.RefAxis))
+            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || ((this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero || this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Monitor_Abs) && AxIndexLocal != this.RefAxis))
             {
                 bool flag2 = false;
                 if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                 {
-                    if (this.formTypeActive == Parameters.Params.FormTypeEnum.Measure_SetZero && (AxIndexLocal == this.axLocX || AxIndexLocal == this.axLocY || AxIndexLocal == this.axLocZ))
+                    if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero && (AxIndexLocal == this.axLocX || AxIndexLocal == this.axLocY || AxIndexLocal == this.axLocZ))
                     {
                         flag2 = !this.bStateWork;
                     }
@@ -355,14 +354,14 @@ namespace CynoNex
         }
         private void SetTextUnit()
         {
-            if (Channel.Positions.ChannelAxisList.Count <= this.ChannelIndex)
+            if (AlnoTo.Channel.Positions.ChannelAxisList.Count <= this.ChannelIndex)
             {
                 return;
             }
             int num = -1;
-            for (int i = 0; i < Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
+            for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
             {
-                num = Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
+                num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
                 this.SetAxisTextUnit(num, i);
             }
         }

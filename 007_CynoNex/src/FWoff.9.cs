@@ -6,8 +6,6 @@ namespace CynoNex
 {
     public partial class FWoff : CalraDor.TouchForm
     {
-        public static bool NeedMachPos;
-        public static bool NeedCommonAngle;
 
         private void PoslabelRefresh()
         {
@@ -631,7 +629,7 @@ namespace CynoNex
             long num = 0;
             TypeCode typeCode = TypeCode.Empty;
             int correctionAxis = -1;
-            if (AlnoTo.Direct.Parameters.Params.GetInt64(103U, (uint)globalAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.Channel, ref num, ref typeCode) >= 0 && !((long)(num - 1L) > 6L))
+            if (AlnoTo.Direct.Parameters.Params.GetInt64(103U, (uint)globalAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref num, ref typeCode) >= 0 && !((long)(num - 1L) > 6L))
             {
                 switch (num - 1L)
                 {

@@ -145,39 +145,39 @@ namespace CynoNex
             // miwoffmes5
             // 
     resources.ApplyResources(this.miwoffmes5, "miwoffmes5");
-    this.miwoffmes5.Type = VelretorMenuItem.tItemMode.item;
+    this.miwoffmes5.Type = VelretorMenuItem.tItemMode.Command;
             // miwoffmes6 
             resources.ApplyResources(this.miwoffmes6, "miwoffmes6");
-            this.miwoffmes6.Type = VelretorMenuItem.tItemMode.item;
+            this.miwoffmes6.Type = VelretorMenuItem.tItemMode.Command;
 
             // miwoffmes7 
             resources.ApplyResources(this.miwoffmes7, "miwoffmes7");
-            this.miwoffmes7.Type = VelretorMenuItem.tItemMode.item;
+            this.miwoffmes7.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // miwoffmes8
             // 
             resources.ApplyResources(this.miwoffmes8, "miwoffmes8");
-            this.miwoffmes8.Type = VelretorMenuItem.tItemMode.item;
+            this.miwoffmes8.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // misubwoff5
             // 
             resources.ApplyResources(this.misubwoff5, "misubwoff5");
-            this.misubwoff5.Type = VelretorMenuItem.tItemMode.item;
+            this.misubwoff5.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // misubwoff6
             // 
             resources.ApplyResources(this.misubwoff6, "misubwoff6");
-            this.misubwoff6.Type = VelretorMenuItem.tItemMode.item;
+            this.misubwoff6.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // misubwoff7
             // 
             resources.ApplyResources(this.misubwoff7, "misubwoff7");
-            this.misubwoff7.Type = VelretorMenuItem.tItemMode.item;
+            this.misubwoff7.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // misubwoff8
             // 
             resources.ApplyResources(this.misubwoff8, "misubwoff8");
-            this.misubwoff8.Type = VelretorMenuItem.tItemMode.item;
+            this.misubwoff8.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // misubwoffset
             // 
@@ -193,68 +193,68 @@ namespace CynoNex
                         this.misubwoffset9,
             this.misubwoffset0});
       resources.ApplyResources(this.misubwoffset, "misubwoffset");
-      this.misubwoffset.Type = VelretorMenuItem.tItemMode.submenu;
+      this.misubwoffset.Type = VelretorMenuItem.tItemMode.Normal;
             // 
             // misubwoffsetslt
             // 
       this.misubwoffsetslt.Checked = true;
       resources.ApplyResources(this.misubwoffsetslt, "misubwoffsetslt");
-      this.misubwoffsetslt.Type = VelretorMenuItem.tItemMode.radiobutton;
+      this.misubwoffsetslt.Type = VelretorMenuItem.tItemMode.Radio;
       this.misubwoffsetslt.Command += new VelretorMenuItem.tCommand(misubwoffsetslt_Command);
       // 
       // misubwoffsetmlt
       // 
       resources.ApplyResources(this.misubwoffsetmlt, "misubwoffsetmlt");
-      this.misubwoffsetmlt.Type = VelretorMenuItem.tItemMode.radiobutton;
+      this.misubwoffsetmlt.Type = VelretorMenuItem.tItemMode.Radio;
       this.misubwoffsetmlt.Command += new VelretorMenuItem.tCommand(misubwoffsetmlt_Command);
       // 
       // misubwoffsetblt
       // 
       resources.ApplyResources(this.misubwoffsetblt, "misubwoffsetblt");
-      this.misubwoffsetblt.Type = VelretorMenuItem.tItemMode.radiobutton;
+      this.misubwoffsetblt.Type = VelretorMenuItem.tItemMode.Radio;
       this.misubwoffsetblt.Command += new VelretorMenuItem.tCommand(misubwoffsetblt_Command);
       // 
       // misubwoffsetikr
       // 
       resources.ApplyResources(this.misubwoffsetikr, "misubwoffsetikr");
-      this.misubwoffsetikr.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffsetikr.Type = VelretorMenuItem.tItemMode.Command;
       // misubwoffsetdkr 
       resources.ApplyResources(this.misubwoffsetdkr, "misubwoffsetdkr");
-      this.misubwoffsetdkr.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffsetdkr.Type = VelretorMenuItem.tItemMode.Command;
       // 
       // misubwoffsetari
       // 
       this.misubwoffsetari.Checked = true;
       resources.ApplyResources(this.misubwoffsetari, "misubwoffsetari");
-      this.misubwoffsetari.Type = VelretorMenuItem.tItemMode.check;
+      this.misubwoffsetari.Type = VelretorMenuItem.tItemMode.Check;
       this.misubwoffsetari.Command += new VelretorMenuItem.tCommand(misubwoffsetari_Command);
       // 
       // misubwoffsettah
       // 
       resources.ApplyResources(this.misubwoffsettah, "misubwoffsettah");
-      this.misubwoffsettah.Type = VelretorMenuItem.tItemMode.check;
+      this.misubwoffsettah.Type = VelretorMenuItem.tItemMode.Check;
       this.misubwoffsettah.Command += new VelretorMenuItem.tCommand(misubwoffsettah_Command);
       // 
       // misubwoffsetmon
       // 
       resources.ApplyResources(this.misubwoffsetmon, "misubwoffsetmon");
-      this.misubwoffsetmon.Type = VelretorMenuItem.tItemMode.check;
+      this.misubwoffsetmon.Type = VelretorMenuItem.tItemMode.Check;
       this.misubwoffsetmon.Command += new VelretorMenuItem.tCommand(misubwoffsetmon_Command);
             // 
             // misubwoffset9
             // 
             resources.ApplyResources(this.misubwoffset9, "misubwoffset9");
-            this.misubwoffset9.Type = VelretorMenuItem.tItemMode.item;
+            this.misubwoffset9.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // misubwoffset0
             // 
             resources.ApplyResources(this.misubwoffset0, "misubwoffset0");
-            this.misubwoffset0.Type = VelretorMenuItem.tItemMode.item;
+            this.misubwoffset0.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // misubwoffhlp
             // 
             resources.ApplyResources(this.misubwoffhlp, "misubwoffhlp");
-            this.misubwoffhlp.Type = VelretorMenuItem.tItemMode.item;
+            this.misubwoffhlp.Type = VelretorMenuItem.tItemMode.Command;
             // 
             // LGeom
             // 
@@ -264,7 +264,7 @@ namespace CynoNex
             this.LGeom.MultiLine = false;
             this.LGeom.Name = "LGeom";
             this.LGeom.ScrollEnable = false;
-            this.LGeom.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LGeom.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LGeom.VisibleAllText = true;
             // 
             // LWear
@@ -275,7 +275,7 @@ namespace CynoNex
             this.LWear.MultiLine = false;
             this.LWear.Name = "LWear";
             this.LWear.ScrollEnable = false;
-            this.LWear.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LWear.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LWear.VisibleAllText = true;
             // 
             // LWorkoffset
@@ -286,7 +286,7 @@ namespace CynoNex
             this.LWorkoffset.MultiLine = false;
             this.LWorkoffset.Name = "LWorkoffset";
             this.LWorkoffset.ScrollEnable = false;
-            this.LWorkoffset.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LWorkoffset.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LWorkoffset.VisibleAllText = true;
             // 
             // LWorkoffsetTb
@@ -297,7 +297,7 @@ namespace CynoNex
             this.LWorkoffsetTb.MultiLine = false;
             this.LWorkoffsetTb.Name = "LWorkoffsetTb";
             this.LWorkoffsetTb.ScrollEnable = false;
-            this.LWorkoffsetTb.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LWorkoffsetTb.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LWorkoffsetTb.VisibleAllText = true;
             // 
             // LTooloffset
@@ -308,7 +308,7 @@ namespace CynoNex
             this.LTooloffset.MultiLine = false;
             this.LTooloffset.Name = "LTooloffset";
             this.LTooloffset.ScrollEnable = false;
-            this.LTooloffset.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LTooloffset.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LTooloffset.VisibleAllText = true;
             // 
             // LTooloffsetTb
@@ -319,7 +319,7 @@ namespace CynoNex
             this.LTooloffsetTb.MultiLine = false;
             this.LTooloffsetTb.Name = "LTooloffsetTb";
             this.LTooloffsetTb.ScrollEnable = false;
-            this.LTooloffsetTb.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LTooloffsetTb.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LTooloffsetTb.VisibleAllText = true;
             // 
             // LRefaxisTb
@@ -330,7 +330,7 @@ namespace CynoNex
             this.LRefaxisTb.MultiLine = false;
             this.LRefaxisTb.Name = "LRefaxisTb";
             this.LRefaxisTb.ScrollEnable = false;
-            this.LRefaxisTb.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LRefaxisTb.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LRefaxisTb.VisibleAllText = true;
             // 
             // LRefaxis
@@ -341,7 +341,7 @@ namespace CynoNex
             this.LRefaxis.MultiLine = false;
             this.LRefaxis.Name = "LRefaxis";
             this.LRefaxis.ScrollEnable = false;
-            this.LRefaxis.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LRefaxis.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LRefaxis.VisibleAllText = true;
             // 
             // LMachpos
@@ -352,7 +352,7 @@ namespace CynoNex
             this.LMachpos.MultiLine = false;
             this.LMachpos.Name = "LMachpos";
             this.LMachpos.ScrollEnable = false;
-            this.LMachpos.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LMachpos.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
             this.LMachpos.VisibleAllText = true;
             // 
             // LAbspos
@@ -363,7 +363,7 @@ namespace CynoNex
             this.LAbspos.MultiLine = false;
             this.LAbspos.Name = "LAbspos";
             this.LAbspos.ScrollEnable = false;
-            this.LAbspos.TextAlign = VELRETORLabel.tTextAlign.Center;
+            this.LAbspos.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
       this.LAbspos.VisibleAllText = true;
             // 
             // pictMode
@@ -390,18 +390,18 @@ namespace CynoNex
             this.miwoffundo,
                                                               this.miwoffredo});
       resources.ApplyResources(this.miwoffundoredo, "miwoffundoredo");
-      this.miwoffundoredo.Type = VelretorMenuItem.tItemMode.submenu;
+      this.miwoffundoredo.Type = VelretorMenuItem.tItemMode.Normal;
             // 
             // miwoffundo
             // 
       resources.ApplyResources(this.miwoffundo, "miwoffundo");
-      this.miwoffundo.Type = VelretorMenuItem.tItemMode.item;
+      this.miwoffundo.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffundo.Command +=new VelretorMenuItem.tCommand(miwoffundo_Command);
             // 
             // miwoffredo
             // 
       resources.ApplyResources(this.miwoffredo, "miwoffredo");
-      this.miwoffredo.Type = VelretorMenuItem.tItemMode.item;
+      this.miwoffredo.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffredo.Command +=new VelretorMenuItem.tCommand(miwoffredo_Command);
             // 
             // PosMach
@@ -450,31 +450,31 @@ namespace CynoNex
             // miwoffTmodify
             // 
             resources.ApplyResources(this.miwoffTmodify, "miwoffTmodify");
-            this.miwoffTmodify.Type = VelretorMenuItem.tItemMode.item;
+            this.miwoffTmodify.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffTmodify.Command += new VelretorMenuItem.tCommand(miwoffTmodify_Command);      
             // 
             // miwoffCom
             // 
             resources.ApplyResources(this.miwoffCom, "miwoffCom");
-            this.miwoffCom.Type = VelretorMenuItem.tItemMode.check;
+            this.miwoffCom.Type = VelretorMenuItem.tItemMode.Check;
       this.miwoffCom.Command += new VelretorMenuItem.tCommand(miwoffCom_Command);
             // 
             // miwoffoe
             // 
             resources.ApplyResources(this.miwoffoe, "miwoffoe");
-            this.miwoffoe.Type = VelretorMenuItem.tItemMode.radiobutton;
+            this.miwoffoe.Type = VelretorMenuItem.tItemMode.Radio;
       this.miwoffoe.Command += new VelretorMenuItem.tCommand(miwoffoe_Command);
             // 
             // miwoffmesw
             // 
             resources.ApplyResources(this.miwoffmesw, "miwoffmesw");
-            this.miwoffmesw.Type = VelretorMenuItem.tItemMode.radiobutton;
+            this.miwoffmesw.Type = VelretorMenuItem.tItemMode.Radio;
       this.miwoffmesw.Command += new VelretorMenuItem.tCommand(miwoffmesw_Command);
             // 
             // miwoffmest
             // 
             resources.ApplyResources(this.miwoffmest, "miwoffmest");
-            this.miwoffmest.Type = VelretorMenuItem.tItemMode.radiobutton;
+            this.miwoffmest.Type = VelretorMenuItem.tItemMode.Radio;
       this.miwoffmest.Command += new VelretorMenuItem.tCommand(miwoffmest_Command);
             // 
             // miwoffNoRot
@@ -486,7 +486,7 @@ namespace CynoNex
       // miwoffMillLathe
       // 
       resources.ApplyResources(this.miwoffMillLathe, "miwoffMillLathe");
-      this.miwoffMillLathe.Type = VelretorMenuItem.tItemMode.item;
+      this.miwoffMillLathe.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffMillLathe.Command += new VelretorMenuItem.tCommand(miwoffMillLathe_Command);
             //
       // miwoffupdown
@@ -495,19 +495,19 @@ namespace CynoNex
             this.miwoffup,
                                                               this.miwoffdown});
       resources.ApplyResources(this.miwoffupdown, "miwoffupdown");
-      this.miwoffupdown.Type = VelretorMenuItem.tItemMode.submenu;
+      this.miwoffupdown.Type = VelretorMenuItem.tItemMode.Normal;
       resources.ApplyResources(this.miwoffup, "miwoffup");
-      this.miwoffup.Type = VelretorMenuItem.tItemMode.item;
+      this.miwoffup.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffup.Command += new VelretorMenuItem.tCommand(miwoffup_Command);
       resources.ApplyResources(this.miwoffdown, "miwoffdown");
-      this.miwoffdown.Type = VelretorMenuItem.tItemMode.item;
+      this.miwoffdown.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffdown.Command += new VelretorMenuItem.tCommand(miwoffdown_Command);
 
             // 
             // miwoffCorrAct
             // 
             resources.ApplyResources(this.miwoffCorrAct, "miwoffCorrAct");
-            this.miwoffCorrAct.Type = VelretorMenuItem.tItemMode.check;
+            this.miwoffCorrAct.Type = VelretorMenuItem.tItemMode.Check;
             this.miwoffCorrAct.Command += new VelretorMenuItem.tCommand(miwoffCorrAct_Command);
             // 
             // miwoffmix1
@@ -523,7 +523,7 @@ namespace CynoNex
             this.misubwoffkrd541,
                                                           this.misubwoffkrd542});
       resources.ApplyResources(this.miwoffmix1, "miwoffmix1");
-      this.miwoffmix1.Type = VelretorMenuItem.tItemMode.submenu;
+      this.miwoffmix1.Type = VelretorMenuItem.tItemMode.Normal;
       this.miwoffmix1.Command += new VelretorMenuItem.tCommand(miwoffmix1_Command);
       this.miwoffmix1.EscapePressed += new VelretorMenuItem.tCommand(miwoffmix1_EscapePressed);
       
@@ -531,73 +531,73 @@ namespace CynoNex
       // misubwoffkrd53 
       // 
       resources.ApplyResources(this.misubwoffkrd53, "misubwoffkrd53");
-      this.misubwoffkrd53.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd53.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd53.Command += new VelretorMenuItem.tCommand(misubwoffkrd53_Command);
       // 
       // misubwoffkrd54 
       // 
       resources.ApplyResources(this.misubwoffkrd54, "misubwoffkrd54");
-      this.misubwoffkrd54.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd54.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd54.Command += new VelretorMenuItem.tCommand(misubwoffkrd54_Command);
       // 
       // misubwoffkrd55 
       // 
       resources.ApplyResources(this.misubwoffkrd55, "misubwoffkrd55");
-      this.misubwoffkrd55.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd55.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd55.Command += new VelretorMenuItem.tCommand(misubwoffkrd55_Command);
       // 
       // misubwoffkrd56 
       // 
       resources.ApplyResources(this.misubwoffkrd56, "misubwoffkrd56");
-      this.misubwoffkrd56.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd56.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd56.Command += new VelretorMenuItem.tCommand(misubwoffkrd56_Command);
       // 
       // misubwoffkrd57 
       // 
       resources.ApplyResources(this.misubwoffkrd57, "misubwoffkrd57");
-      this.misubwoffkrd57.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd57.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd57.Command += new VelretorMenuItem.tCommand(misubwoffkrd57_Command);
       // 
       // misubwoffkrd58 
       // 
       resources.ApplyResources(this.misubwoffkrd58, "misubwoffkrd58");
-      this.misubwoffkrd58.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd58.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd58.Command += new VelretorMenuItem.tCommand(misubwoffkrd58_Command);
       // 
       // misubwoffkrd59 
       // 
       resources.ApplyResources(this.misubwoffkrd59, "misubwoffkrd59");
-      this.misubwoffkrd59.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd59.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd59.Command += new VelretorMenuItem.tCommand(misubwoffkrd59_Command);
       // 
       // misubwoffkrd541 
       // 
       resources.ApplyResources(this.misubwoffkrd541, "misubwoffkrd541");
-      this.misubwoffkrd541.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd541.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd541.Command += new VelretorMenuItem.tCommand(misubwoffkrd541_Command);
       // 
       // misubwoffkrd542 
       // 
       resources.ApplyResources(this.misubwoffkrd542, "misubwoffkrd542");
-      this.misubwoffkrd542.Type = VelretorMenuItem.tItemMode.item;
+      this.misubwoffkrd542.Type = VelretorMenuItem.tItemMode.Command;
       this.misubwoffkrd542.Command += new VelretorMenuItem.tCommand(misubwoffkrd542_Command);
       // 
       // miwoffmix2 
       // 
       resources.ApplyResources(this.miwoffmix2, "miwoffmix2");
-      this.miwoffmix2.Type = VelretorMenuItem.tItemMode.item;
+      this.miwoffmix2.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffmix2.Command += new VelretorMenuItem.tCommand(miwoffmix2_Command);
       // 
       // miwoffmix3
       // 
       resources.ApplyResources(this.miwoffmix3, "miwoffmix3");
-      this.miwoffmix3.Type = VelretorMenuItem.tItemMode.item;
+      this.miwoffmix3.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffmix3.Command += new VelretorMenuItem.tCommand(miwoffmix3_Command);
       // 
       // miwoffpto
       // 
       resources.ApplyResources(this.miwoffpto, "miwoffpto");
-      this.miwoffpto.Type = VelretorMenuItem.tItemMode.item;
+      this.miwoffpto.Type = VelretorMenuItem.tItemMode.Command;
       this.miwoffpto.Command += new VelretorMenuItem.tCommand(miwoffpto_Command);
             // 
             // comboWorkNr
@@ -626,7 +626,7 @@ namespace CynoNex
       this.labelQValue.MultiLine = false;
       this.labelQValue.Name = "labelQValue";
       this.labelQValue.ScrollEnable = false;
-      this.labelQValue.TextAlign = VELRETORLabel.tTextAlign.Left;
+      this.labelQValue.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
       this.labelQValue.VisibleAllText = true;
       // 
       // labelR
@@ -637,7 +637,7 @@ namespace CynoNex
       this.labelR.MultiLine = false;
       this.labelR.Name = "labelR";
       this.labelR.ScrollEnable = false;
-      this.labelR.TextAlign = VELRETORLabel.tTextAlign.Left;
+      this.labelR.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
       this.labelR.VisibleAllText = true;
             // 
             // comboQValue

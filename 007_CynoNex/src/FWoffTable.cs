@@ -19,7 +19,7 @@ using GalveNia;
 namespace CynoNex
 {
 	/// <summary>Description of FWoffTable.</summary>
-	public class FWoffTable : FWoffTableCommon
+	public class FWoffTable : OffsetTableBase
 	{
         public static string[] ColumnWidthArr = new string[Config.NumberOfChannels];
         int defWidth = 70;
@@ -42,9 +42,9 @@ namespace CynoNex
 			//
 			InitializeComponent();
             dataListViewTable.ValidatingData += new TelmeDor.DataListView.CancelDataEventHandler(dataListViewTable_ValidatingData);
-            misubwofftbl1.Text = COffset_Language.ShowAllAxis;
-            misubwofftbl1.Type = VelretorMenuItem.tItemMode.Context;
-            misubwofftbl1.Command += new VelretorMenuItem.tCommand(miSubWOffOperatorMenu_Command);
+            misubofftbl1.Text = COffset_Language.ShowAllAxis;
+            misubofftbl1.Type = VelretorMenuItem.tItemMode.Normal;
+            misubofftbl1.Command += new VelretorMenuItem.tCommand(miSubWOffOperatorMenu_Command);
 
             Index = initIndex;
 
@@ -57,7 +57,7 @@ namespace CynoNex
 
             HelpId = "700";
 
-            this.dataListViewTable.RowGotoText = CommonText.TextJumpRow + " (P):";
+            this.dataListViewTable.RowGotoText = TelmeDor.CommonText.TextJumpRow + " (P):";
             SetCaption();
 		}
         public override int ChannelIndex
@@ -97,8 +97,8 @@ namespace CynoNex
                     if (colIndex < viewaxisCount)
                     {
                         visible = true;
-                        int axisIndex = Positions.CalGlobalAxisIndex(colIndex, ChannelIndex);
-                        int axisOriginIndex = Positions.CalGlobalAxisOriginIndex(colIndex, ChannelIndex);
+                        int axisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(colIndex, ChannelIndex);
+                        int axisOriginIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(colIndex, ChannelIndex);
                         string axNameWt = "xx";
                         if (axisOriginIndex > -1)
                         {
@@ -240,7 +240,7 @@ namespace CynoNex
             }
             base.ColWidthsGet();
         }
-        protected override void miwofftblDim_Command()
+        protected override void miofftblDim_Command()
         {
             if (CUser.GetPermissions(this, CUser.Type.Setup) == false)
             {
@@ -278,7 +278,7 @@ namespace CynoNex
                     int viewaxisCount = CViewAxisList.GetViewAxisListCount(ChannelIndex);
                     if (viewAxisInd < viewaxisCount)
                     {
-                        int axisIndex = Positions.CalGlobalAxisIndex(viewAxisInd, ChannelIndex);
+                        int axisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(viewAxisInd, ChannelIndex);
                         if (axisIndex < 0)
                         {
                             return;
@@ -289,17 +289,17 @@ namespace CynoNex
                         }
                         if (sheetIndex == -3)
                         {
-                            divider = Positions.AxPosAllData[axisIndex].NullSet;
+                            divider = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullSet;
                             multi = 1.0f;
                         }
                         else if (sheetIndex == -2)
                         {
-                            divider = Positions.AxPosAllData[axisIndex].NullShift;
+                            divider = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullShift;
                             multi = 1.0f;
                         }
                         else if (sheetIndex == -4)
                         {
-                            divider = Positions.AxPosAllData[axisIndex].NullHndl;
+                            divider = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullHndl;
                             multi = 1.0f;
                         }
                         else
@@ -336,7 +336,7 @@ namespace CynoNex
                     ce = new System.ComponentModel.CancelEventArgs();
                 }
             }
-            if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
+            if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Channel.State._access.WriteWorkOffsetsTableProtect)] == true)
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                 return;
@@ -463,12 +463,12 @@ namespace CynoNex
                     int viewaxisCount = CViewAxisList.GetViewAxisListCount(ChannelIndex);
                     if (viewAxisInd < viewaxisCount)
                     {
-                        int axisIndex = Positions.CalGlobalAxisIndex(viewAxisInd, ChannelIndex);
+                        int axisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(viewAxisInd, ChannelIndex);
                         if (axisIndex > -1 && Axes.AxData[axisIndex].Diam)
                         {
                             multi = 2.0f;
                         }
-                        int axisOriginIndex = Positions.CalGlobalAxisOriginIndex(viewAxisInd, ChannelIndex);
+                        int axisOriginIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(viewAxisInd, ChannelIndex);
                         string axNameWt = "xx";
                         if (axisOriginIndex > -1)
                         {
@@ -486,15 +486,15 @@ namespace CynoNex
                         }
                         if (sheetIndex == -3)
                         {
-                            undo.OldOffsetValue = Positions.AxPosAllData[axisIndex].NullSet / multi;
+                            undo.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullSet / multi;
                         }
                         else if (sheetIndex == -2)
                         {
-                            undo.OldOffsetValue = Positions.AxPosAllData[axisIndex].NullShift / multi;
+                            undo.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullShift / multi;
                         }
                         else if (sheetIndex == -4)
                         {
-                            undo.OldOffsetValue = Positions.AxPosAllData[axisIndex].NullHndl / multi;
+                            undo.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullHndl / multi;
                         }
                         else
                         {
@@ -503,11 +503,11 @@ namespace CynoNex
                         int act = -2 - sheetIndex;
                         if (axisIndex > -1)
                         {
-                            doubleValueNew = Positions.InchDetCalculatorOut(doubleValue / multi, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
+                            doubleValueNew = AlnoTo.Channel.Positions.InchDetCalculatorOut(doubleValue / multi, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
                         }
                         else
                         {
-                            doubleValueNew = Positions.InchDetCalculatorOut(doubleValue / multi, ChannelIndex, true);
+                            doubleValueNew = AlnoTo.Channel.Positions.InchDetCalculatorOut(doubleValue / multi, ChannelIndex, true);
                         }
                         if (additionalValue)
                         {
@@ -742,8 +742,8 @@ namespace CynoNex
                 else if (colIndex < viewaxisCount)
                 {
                     visible = true;
-                    int axisIndex = Positions.CalGlobalAxisIndex(colIndex, ChannelIndex);
-                    int axisOriginIndex = Positions.CalGlobalAxisOriginIndex(colIndex, ChannelIndex);
+                    int axisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(colIndex, ChannelIndex);
+                    int axisOriginIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(colIndex, ChannelIndex);
                     string axNameWt = "xx";
                     if (axisOriginIndex > -1)
                     {
@@ -814,10 +814,10 @@ namespace CynoNex
         }
         private void  miSubWOffOperatorMenu_Command()
         {
-            bShowAllAxis = misubwofftbl1.Checked;
+            bShowAllAxis = misubofftbl1.Checked;
             SetControlColumn();
         }
-        protected override void miwofftblcpygrp_Command()
+        protected override void miofftblcpygrp_Command()
         {
             CopyForm copyForm = new CopyForm();
             int indexFrom = dataListViewTable.CurrentRowIndex + 1;
@@ -846,7 +846,7 @@ namespace CynoNex
                 }
                 else
                 {
-                    res = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + nameFrom + " -> " + nameTo + "\n" + string.Format(COffset_Language.ReallyRewrite, nameTo), CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
+                    res = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + nameFrom + " -> " + nameTo + "\n" + string.Format(COffset_Language.ReallyRewrite, nameTo), TelmeDor.CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
                 }
                 if (res == VELRETORDialogResult.Yes)
                 {
@@ -861,7 +861,7 @@ namespace CynoNex
                         CopyGroup(indFrom, indTo, bReplace);
                         return;
                     }
-                    VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.WindowWoffaLWorkoffset.Replace(":", ""), CommonText.TextError);
+                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.WindowWoffaLWorkoffset.Replace(":", ""), TelmeDor.CommonText.TextError);
                 }
             }
         }
@@ -870,7 +870,7 @@ namespace CynoNex
         {
             try
             {
-                if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
+                if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Channel.State._access.WriteWorkOffsetsTableProtect)] == true)
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                     return;
@@ -1024,7 +1024,7 @@ namespace CynoNex
             {
                 return;
             }
-            misubwofftbl1.Text = COffset_Language.ShowAllAxis;
+            misubofftbl1.Text = COffset_Language.ShowAllAxis;
 
             if (dataListViewTable.Items.Count > 2)
             {
@@ -1101,7 +1101,7 @@ namespace CynoNex
                 {
                     visible = true;
                     int axIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(colNr, ChannelIndex);
-                    int axOriginIndex = Positions.CalGlobalAxisOriginIndex(colNr, ChannelIndex);
+                    int axOriginIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(colNr, ChannelIndex);
                     string axNameWt = "xx";
                     if (axOriginIndex > -1)
                     {
@@ -1224,7 +1224,7 @@ namespace CynoNex
                 axisIndex = -1;
                 if (col < viewaxisCount)
                 {
-                    axisIndex = Positions.CalGlobalAxisIndex(col, ChannelIndex);
+                    axisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(col, ChannelIndex);
                     int incre=0;
                     if ( axisIndex != -1 && inch && !Axes.AxData[axisIndex].Rotary )
                     {
@@ -1281,7 +1281,7 @@ namespace CynoNex
                             {
                                 if (axisIndex != -1)
                                 {
-                                    actPos = Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, axisIndex] * multi, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
+                                    actPos = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[-1, axisIndex] * multi, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
                                     dataListViewTable.Items[rowIndex].SubItems[colIndex].Text = ((String.Format(numberFormat, actPos)).Replace(",", "."));
                                 }
                                 else
@@ -1301,7 +1301,7 @@ namespace CynoNex
                                 if (axisIndex != -1)
                                 {
                                     actPos = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullHndl;
-                                    actPos = Positions.InchDetCalculatorIn(actPos, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
+                                    actPos = AlnoTo.Channel.Positions.InchDetCalculatorIn(actPos, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
                                     dataListViewTable.Items[rowIndex].SubItems[colIndex].Text = ((String.Format(numberFormat, actPos)).Replace(",", "."));
                                 }
                                 else
@@ -1314,7 +1314,7 @@ namespace CynoNex
                                 if (axisIndex != -1)
                                 {
                                     actPos = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullShift;
-                                    actPos = Positions.InchDetCalculatorIn(actPos, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
+                                    actPos = AlnoTo.Channel.Positions.InchDetCalculatorIn(actPos, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
                                     dataListViewTable.Items[rowIndex].SubItems[colIndex].Text = ((String.Format(numberFormat, actPos)).Replace(",", "."));
                                 }
                                 else
@@ -1327,7 +1327,7 @@ namespace CynoNex
                                 if (axisIndex != -1)
                                 {
                                     actPos = AlnoTo.Channel.Positions.AxPosAllData[axisIndex].NullSet;
-                                    actPos = Positions.InchDetCalculatorIn(actPos, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
+                                    actPos = AlnoTo.Channel.Positions.InchDetCalculatorIn(actPos, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
                                     dataListViewTable.Items[rowIndex].SubItems[colIndex].Text = ((String.Format(numberFormat, actPos)).Replace(",", "."));
                                 }
                                 else
@@ -1353,7 +1353,7 @@ namespace CynoNex
                         {
                             if (axisIndex != -1)
                             {
-                                actPos = Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[row, axisIndex] * multi, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
+                                actPos = AlnoTo.Channel.Positions.InchDetCalculatorIn(COffsetInterface.WorkOffset.Offset[row, axisIndex] * multi, ChannelIndex, !Axes.AxData[axisIndex].Rotary);
                                 dataListViewTable.Items[rowIndex].SubItems[colIndex].Text = ((String.Format(numberFormat, actPos)).Replace(",", "."));
                             }
                             else
@@ -1383,7 +1383,7 @@ namespace CynoNex
         /// </summary>
         public override void DeleteAll(bool bStartstop, int chIndex)
         {
-            if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
+            if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Channel.State._access.WriteWorkOffsetsTableProtect)] == true)
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                 return;
@@ -1399,7 +1399,7 @@ namespace CynoNex
             }
             if (bStartstop && Config.NewSaveToFram)
             {
-                AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.oft, false);
+                AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, false);
             }
             for (int allWorkOffsets = 0; allWorkOffsets < nrSubWork + 6 + 2 + 1 + 1 + n; ++allWorkOffsets)
             {
@@ -1407,7 +1407,7 @@ namespace CynoNex
             }
             if (bStartstop && Config.NewSaveToFram)
             {
-                AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.oft, true);
+                AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true);
             }
             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 135,
                 6, 1 + ChannelIndex, 0, 0.0f, (chIndex + 1).ToString());
@@ -1436,7 +1436,7 @@ namespace CynoNex
                 try
                 {
                     bool bNewFile = (new System.IO.FileInfo(nctSaveFileDialog.FileName).Exists);
-                    if (bNewFile && AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.CreateOverwriteFolderFilesProtect)] == true)
+                    if (bNewFile && AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Channel.State._access.CreateOverwriteFolderFilesProtect)] == true)
                     {
                         TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;
@@ -1461,14 +1461,14 @@ namespace CynoNex
         {
             try
             {
-                if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextImportThisFile +"\r\n" + filename, COffset_Language.WindowCommonImp, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
+                if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile +"\r\n" + filename, COffset_Language.WindowCommonImp, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                 {
                     if (CUser.CurrentPermis || Config.DemoMode)
                     {
                         TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
                         return;
                     }
-                    if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
+                    if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Channel.State._access.WriteWorkOffsetsTableProtect)] == true)
                     {
                         TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                         return;
@@ -1539,7 +1539,7 @@ namespace CynoNex
                                     else
                                     {
                                         
-                                        TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\nVersion: V2 <> (V -> " + tmpFile + ")", null);
+                                        TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\nVersion: V2 <> (V -> " + tmpFile + ")", null);
                                         return;
                                     }
                                 }
@@ -1554,7 +1554,7 @@ namespace CynoNex
                                     else
                                     {
                                         rd.Close();
-                                        TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + CommonText.TextChannelIndex + " CH" + chIndexFile +" <> (CH1 -> "+ Config.NumberOfChannels + ")", null);
+                                        TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " CH" + chIndexFile +" <> (CH1 -> "+ Config.NumberOfChannels + ")", null);
                                         return;
                                     }
                                 }
@@ -1696,12 +1696,12 @@ namespace CynoNex
                                         if (isV2)
                                         {
                                             axisIndex = Convert.ToInt32(fktArg) - 1;
-                                            axisNr = Positions.CalLocalAxisIndexFromGlobal(axisIndex, chIndexFile);
+                                            axisNr = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(axisIndex, chIndexFile);
                                         }
                                         else
                                         {
                                             axisNr = Convert.ToInt32(fktArg) - 1;
-                                            axisIndex = Positions.CalGlobalAxisIndex(axisNr, chIndex);
+                                            axisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(axisNr, chIndex);
                                         }
                                     }
                                     catch
@@ -1877,7 +1877,7 @@ namespace CynoNex
                         if (chIndex != chIndexFile)
                         {
                             
-                            if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" +(chIndexFile+1) + "<>CH" + (chIndex+1) + ")\r\n"+CommonText.TextContinue
+                            if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " (CH" +(chIndexFile+1) + "<>CH" + (chIndex+1) + ")\r\n"+TelmeDor.CommonText.TextContinue
                                 , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                             {
                                 return;
@@ -1894,7 +1894,7 @@ namespace CynoNex
                             
                             if (maxPlaneNr + 1 > axisNr)
                             {
-                                if (TelmeDor.VELRETORMessageBox.Show(this, COffset_Language.ReadMoreAxis + " (" + (maxPlaneNr + 1) + " > " + axisNr + ")\r\n" + CommonText.TextContinue
+                                if (TelmeDor.VELRETORMessageBox.Show(this, COffset_Language.ReadMoreAxis + " (" + (maxPlaneNr + 1) + " > " + axisNr + ")\r\n" + TelmeDor.CommonText.TextContinue
                                     , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 {
                                     return;
@@ -1902,7 +1902,7 @@ namespace CynoNex
                             }
                             else
                             {
-                                if (TelmeDor.VELRETORMessageBox.Show(this, COffset_Language.ReadLessAxis + " (" + (maxPlaneNr + 1) + " < " + axisNr + ")\r\n" + CommonText.TextContinue
+                                if (TelmeDor.VELRETORMessageBox.Show(this, COffset_Language.ReadLessAxis + " (" + (maxPlaneNr + 1) + " < " + axisNr + ")\r\n" + TelmeDor.CommonText.TextContinue
                                     , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 {
                                     return;
@@ -1919,7 +1919,7 @@ namespace CynoNex
                         {
                             if (n2 == 0)
                             {
-                                if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextNotFound +" G54.2 P1..P8 in Table!\r\n" + CommonText.TextContinue
+                                if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound +" G54.2 P1..P8 in Table!\r\n" + TelmeDor.CommonText.TextContinue
                                     , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 {
                                     return;
@@ -1930,7 +1930,7 @@ namespace CynoNex
                         {
                             if (n2 > 0)
                             {
-                                if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in File!\r\n" + CommonText.TextContinue
+                                if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + " G54.2 P1..P8 in File!\r\n" + TelmeDor.CommonText.TextContinue
                                     , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 {
                                     return;
@@ -1940,14 +1940,14 @@ namespace CynoNex
 
                         if (Config.NewSaveToFram)
                         {
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.oft, false);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, false);
                         }
                         string plusChannelStr = "";
                         if(MultiChannel)
                         {
-                            plusChannelStr = "\r\n" + CommonText.TextChannelIndex + " CH" + (chIndex + 1);
+                            plusChannelStr = "\r\n" + TelmeDor.CommonText.TextChannelIndex + " CH" + (chIndex + 1);
                         }
-                        if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextAskDelAll + plusChannelStr
+                        if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDelAll + plusChannelStr
                             , null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                         {
                             DeleteAll(false, chIndex);
@@ -1955,7 +1955,7 @@ namespace CynoNex
                         for (int i = 0; i < itemOffsetCorValueList1.Count; i++)
                         {
                             // CNC-Achse
-                            axisIndex = Positions.CalGlobalAxisIndex(itemOffsetCorValueList1[i].axisOrPlane, chIndex);
+                            axisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(itemOffsetCorValueList1[i].axisOrPlane, chIndex);
                             if (axisIndex > -1 && itemOffsetCorValueList1[i].axisOrPlane<axisNr)
                             {
                                 COffsetInterface.WorkOffset.Offset[itemOffsetCorValueList1[i].index, axisIndex] = itemOffsetCorValueList1[i].Value;
@@ -1974,7 +1974,7 @@ namespace CynoNex
                         for (int i = 0; i < itemAdOffsetCorValueList1.Count; i++)
                         {
                             // CNC-Achse
-                            axisIndex = Positions.CalGlobalAxisIndex(itemAdOffsetCorValueList1[i].axisOrPlane, chIndex);
+                            axisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(itemAdOffsetCorValueList1[i].axisOrPlane, chIndex);
                             if (axisIndex > -1 && itemAdOffsetCorValueList1[i].axisOrPlane < axisNr)
                             {
                                 COffsetInterface.WorkOffset.Offset[itemAdOffsetCorValueList1[i].index, axisIndex] = itemAdOffsetCorValueList1[i].Value;
@@ -1991,12 +1991,12 @@ namespace CynoNex
 
                         if (Config.NewSaveToFram)
                         {
-                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.oft, true);
+                            AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true);
                         }
                     }
                     else
                     {
-                        TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);
+                        TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);
                     }
                     string dispString = COffset_Language.WindowCommonImp + " <- '" + filename + "'";
                     CMessages.SetMsgFromCSharp(0, 9, 121, error, 1 + chIndex, 0, 0.0f, dispString);
@@ -2016,7 +2016,7 @@ namespace CynoNex
                 }
                 if (Config.NewSaveToFram)
                 {
-                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.oft, true);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true);
                 }
             }
             base.ImportNCfiles(filename);
@@ -2041,7 +2041,7 @@ namespace CynoNex
         /// <param name="p">Offset number</param>
         protected override void DelGroup(int p)
         {
-            if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Common.State.NCAccessProtectItems.WriteWorkOffsetsTableProtect)] == true)
+            if (AlnoTo.Common.State.NCAccessProtect[(int)(AlnoTo.Channel.State._access.WriteWorkOffsetsTableProtect)] == true)
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                 return;

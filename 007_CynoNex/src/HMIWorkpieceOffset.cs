@@ -4,6 +4,8 @@ using System.Drawing;
 
 using System.Windows.Forms;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
+using VELRETORInternal;
 
 namespace CynoNex
 {
@@ -100,40 +102,40 @@ namespace CynoNex
             Bitmap bitmap = (Bitmap) null;
             switch (type)
             {
-                case Direct.Channel.ToolSolid.eToolSolidType.ToolEmpty:
+                case Direct.Channel.ToolSolid.eToolSolidType.NotDefined:
                     bitmap = ResourceBitmap.TType0;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.Cylinder:
+                case Direct.Channel.ToolSolid.eToolSolidType.EndMill:
                     bitmap = ResourceBitmap.TType1;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.Cone:
+                case Direct.Channel.ToolSolid.eToolSolidType.Ballnose:
                     bitmap = ResourceBitmap.TType2;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.Sphere:
+                case Direct.Channel.ToolSolid.eToolSolidType.Drill:
                     bitmap = ResourceBitmap.TType3;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.Torus:
+                case Direct.Channel.ToolSolid.eToolSolidType.Drilltap:
                     bitmap = ResourceBitmap.TType4;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.Polysphere:
+                case Direct.Channel.ToolSolid.eToolSolidType.TaperMill:
                     bitmap = ResourceBitmap.TType5;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.CylinderThreaded:
+                case Direct.Channel.ToolSolid.eToolSolidType.TSlot:
                     bitmap = ResourceBitmap.TType6;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.CylinderReducedThreaded:
+                case Direct.Channel.ToolSolid.eToolSolidType.Lollipop:
                     bitmap = ResourceBitmap.TType7;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.Ball:
+                case Direct.Channel.ToolSolid.eToolSolidType.Probe:
                     bitmap = ResourceBitmap.TType8;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.BallConeMix:
+                case Direct.Channel.ToolSolid.eToolSolidType.CornerRounder:
                     bitmap = ResourceBitmap.TType9;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.Polycylinder:
+                case Direct.Channel.ToolSolid.eToolSolidType.Threadmill:
                     bitmap = ResourceBitmap.TType10;
                     break;
-                case Direct.Channel.ToolSolid.eToolSolidType.ReducedCone:
+                case Direct.Channel.ToolSolid.eToolSolidType.FaceMill:
                     bitmap = ResourceBitmap.TType11;
                     break;
             }

@@ -513,12 +513,12 @@ namespace CynoNex
                         UIindex = (UInt32)iIndex; 
                     }
 
-                    Int32 retval = AlnoTo.Direct.Parameters.Params.GetInt64((UInt32)this.SysParNum, UIindex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Access, ref iVal, ref code);
+                    Int32 retval = AlnoTo.Direct.Parameters.Params.GetInt64((UInt32)this.SysParNum, UIindex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref iVal, ref code);
                     if (retval == -2)
                     {
                         // probably is double
                         Double dVal = 0;
-                        retval = AlnoTo.Direct.Parameters.Params.GetDouble((UInt32)this.SysParNum, UIindex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Access, ref dVal);
+                        retval = AlnoTo.Direct.Parameters.Params.GetDouble((UInt32)this.SysParNum, UIindex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dVal);
                         if (retval == 0)
                         {
                             // Successful
@@ -1105,7 +1105,7 @@ namespace CynoNex
 
             Int64 iNumbOfToolOffsetData = 0;
             TypeCode code = TypeCode.Empty;
-            if (AlnoTo.Direct.Parameters.Params.GetInt64(1400u, (UInt32)iChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Access, ref iNumbOfToolOffsetData, ref code) >= 0)
+            if (AlnoTo.Direct.Parameters.Params.GetInt64(1400u, (UInt32)iChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref iNumbOfToolOffsetData, ref code) >= 0)
             {
                 this.NumbOfCorrections = (Int32)iNumbOfToolOffsetData;
             }
@@ -1229,15 +1229,15 @@ namespace CynoNex
         {
             get
             {
-                if (Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20 || Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70)
+                if (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20 || AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70)
                 {
                     this.IsInchMode = true;
-                    return "F" + (Parameters.Params.ChIncrement[this.ChannelIndex] + 1).ToString();
+                    return "F" + (AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex] + 1).ToString();
                 }
                 else
                 {
                     this.IsInchMode = false;
-                    return "F" + Parameters.Params.ChIncrement[this.ChannelIndex].ToString();
+                    return "F" + AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex].ToString();
                 }
             }
         }
@@ -1252,7 +1252,7 @@ namespace CynoNex
         {
             if (this.DisplayData[iFieldIndex].InchMetricAllowed && this.DisplayData[iFieldIndex].Visible)
             {
-                dVal = (NCdouble)Channel.Positions.InchDetCalculatorIn((double)(NCdouble)dVal, this.ChannelIndex, this.DisplayData[iFieldIndex].InchMetricAllowed);
+                dVal = (NCdouble)AlnoTo.Channel.Positions.InchDetCalculatorIn((double)(NCdouble)dVal, this.ChannelIndex, this.DisplayData[iFieldIndex].InchMetricAllowed);
             }
 
             return dVal;
@@ -1338,7 +1338,7 @@ namespace CynoNex
                 {
                     dVal = (double)(NCdouble)iNewValue.Remove(0, 1);
 
-                    dVal = Channel.Positions.InchDetCalculatorOut(dVal, this.ChannelIndex, this.DisplayData[iFieldIndex].InchMetricAllowed);
+                    dVal = AlnoTo.Channel.Positions.InchDetCalculatorOut(dVal, this.ChannelIndex, this.DisplayData[iFieldIndex].InchMetricAllowed);
 
                     // Need to convert the radial data back to diameter data.
                     dVal = (double)NCdouble.FromObject(this.DiamCalculatorOut(dVal, iFieldIndex));
@@ -1349,7 +1349,7 @@ namespace CynoNex
                     dVal = (double)(NCdouble)iNewValue;
                     
                     // Let's convert the value to double, to avoid some funny comparisons
-                    dVal = Channel.Positions.InchDetCalculatorOut(dVal, this.ChannelIndex, this.DisplayData[iFieldIndex].InchMetricAllowed);
+                    dVal = AlnoTo.Channel.Positions.InchDetCalculatorOut(dVal, this.ChannelIndex, this.DisplayData[iFieldIndex].InchMetricAllowed);
 
                     // Need to convert the radial data back to diameter data.
                     dVal = (double)NCdouble.FromObject(this.DiamCalculatorOut(dVal, iFieldIndex));
@@ -1382,7 +1382,7 @@ namespace CynoNex
             }
 
             this.LimitWearMax = Config.LimitWearValueMax;
-            if (Parameters.Params.Channel[this.ChannelIndex].Inch)
+            if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Inch)
             {
                 this.LimitWearMax = Config.LimitWearValueMax / 25.4;
             }
@@ -1407,13 +1407,13 @@ namespace CynoNex
                 allowwear = this.DisplayData[iFieldIndex].IsWear;
             }
 
-            if (allowgeo && Common.State.NCAccessProtect[3])
+            if (allowgeo && AlnoTo.Common.State.NCAccessProtect[3])
             {
                     // Edit denied, if Program is running on this channel.
                     VELRETORMessageBox.Show(null, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
                     return false;
             }
-            else if (allowwear && Common.State.NCAccessProtect[4])
+            else if (allowwear && AlnoTo.Common.State.NCAccessProtect[4])
             {
                     // Edit denied, if Program is running on this channel.
                     VELRETORMessageBox.Show(null, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
@@ -1923,7 +1923,7 @@ namespace CynoNex
             {
                 FileInfo fle = new FileInfo(velretorSaveFileDialog.FileName);
                 bool isExist = fle.Exists;
-                if (isExist && Common.State.NCAccessProtect[0])
+                if (isExist && AlnoTo.Common.State.NCAccessProtect[0])
                 {
                     VELRETORMessageBox.Show(null, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                     return false;
@@ -1969,7 +1969,7 @@ namespace CynoNex
 
                     // Export inch in/out mode
                     tstr = "G21";
-                    if (Parameters.Params.Channel[this.ChannelIndex].Inch)
+                    if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Inch)
                     {
                         tstr = "G20";
                     }
@@ -2006,13 +2006,13 @@ namespace CynoNex
         {
             int numOfItem = this.NumbOfCorrections + this.FirstCorrectionIndex;
             int numAfterDigitMM = 0;
-            if (Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20 || Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70)
+            if (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20 || AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70)
             {
-                numAfterDigitMM = Parameters.Params.ChIncrement[this.ChannelIndex] + 2;
+                numAfterDigitMM = AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex] + 2;
             }
             else
             {
-                numAfterDigitMM = Parameters.Params.ChIncrement[this.ChannelIndex] + 1;
+                numAfterDigitMM = AlnoTo.Parameters.Params.ChIncrement[this.ChannelIndex] + 1;
             }
 
             string ffm = "{0:F" + numAfterDigitMM.ToString() + "}";
@@ -2310,14 +2310,14 @@ namespace CynoNex
                         if (tstr[0] == '0')
                         {
                             // inch
-                            if (!Parameters.Params.Channel[chIndex].Inch)
+                            if (!AlnoTo.Parameters.Params.Channel[chIndex].Inch)
                             {
                             }
                         }
                         else if (tstr[0] == '1')
                         {
                             // metric
-                            if (Parameters.Params.Channel[chIndex].Inch)
+                            if (AlnoTo.Parameters.Params.Channel[chIndex].Inch)
                             {
                             }
                         }

@@ -46,7 +46,7 @@ namespace CynoNex
         {
             long lCommonOffsets     = 0;
             TypeCode eReadTC        = TypeCode.Empty;
-            int iResult = Params.GetInt64(1412u, (uint)iChannelIndex, Params.ePrmSrc.U_CFG_CURR, ref lCommonOffsets, ref eReadTC);
+            int iResult = Params.GetInt64(1412u, (uint)iChannelIndex, Params.ePrmSrc.Machine, ref lCommonOffsets, ref eReadTC);
             if (iResult >= 0)
             {
                 NoOfCommonOffsets = (int)lCommonOffsets;
@@ -312,7 +312,7 @@ namespace CynoNex
 
             // get old values
             eOffsetResult eResult = GetFieldsValue(iRelOffsetIndex, ref oOldData, true);
-            if (eResult != eOffsetResult.OK)
+            if (eResult != eOffsetResult.Success)
             {
                 return eResult;
             }
@@ -331,7 +331,7 @@ namespace CynoNex
                 }
 
                 eResult = CalcNewValue(iFieldIndex, oOldValue, ref tmpNewVal, out dNewValue);
-                if (eResult != eOffsetResult.OK)
+                if (eResult != eOffsetResult.Success)
                 {
                     return eResult;
                 }
@@ -546,16 +546,16 @@ namespace CynoNex
 
         protected override Boolean EnterImportMode()
         {
-            return Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TableBase, false) &
-                   Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TableTurnExpanded, false) &
-                   Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TableTurnPre, false);
+            return Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, false) &
+                   Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, false) &
+                   Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNHOLDEROFF, false);
         }
 
         protected override Boolean ExitImportMode()
         {
-            return Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TableBase, true) &
-                   Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TableTurnExpanded, true) &
-                   Tables.SetToolOffset_ImportStartStop(Tables.TablesType.TableTurnPre, true);
+            return Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, true) &
+                   Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, true) &
+                   Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNHOLDEROFF, true);
         }
         #endregion
 

@@ -40,15 +40,15 @@ namespace CynoNex
             Int64 valInt64 = 0;
             TypeCode valType = TypeCode.Empty;
             if (AlnoTo.Direct.Parameters.Params.GetInt64(1401
-                                                              , (UInt32)(iChannelIndex), AlnoTo.Direct.Parameters.Params.ePrmSrc.Local, ref valInt64, ref valType) >= 0)
+                                                              , (UInt32)(iChannelIndex), AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valInt64, ref valType) >= 0)
             {
                 NoOfCommonOffsets = (int)valInt64;
             }
 
             InitDisplayColumns();
             InitImpExParams();
-            MsgNr = (int)MiriRel.Enums.VELRETORMessageBase.InitChannel;
-            MsgIdx = (int)MiriRel.Enums.MiriRel_InitChannel.CreateObjectsForPosOffset;
+            MsgNr = 123;
+            MsgIdx = 4;
         }
         public OffsetDataMill(int iChannelIndex, int iNumbofCorrections) : this(iChannelIndex, iNumbofCorrections, null)
         {
@@ -59,7 +59,7 @@ namespace CynoNex
             // update properties from Parameters
             Int64 valInt64 = 0;
             TypeCode valType = TypeCode.Empty;
-            if (AlnoTo.Direct.Parameters.Params.GetInt64(1401, (uint)(iChannelIndex), AlnoTo.Direct.Parameters.Params.ePrmSrc.Local, ref valInt64, ref valType) >= 0)
+            if (AlnoTo.Direct.Parameters.Params.GetInt64(1401, (uint)(iChannelIndex), AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valInt64, ref valType) >= 0)
             {
                 NoOfCommonOffsets = (int)valInt64;
             }
@@ -69,8 +69,8 @@ namespace CynoNex
 
             InitDisplayColumns();
             InitImpExParams();
-            MsgNr = (int)MiriRel.Enums.VELRETORMessageBase.InitChannel;
-            MsgIdx = (int)MiriRel.Enums.MiriRel_InitChannel.CreateObjectsForPosOffset;
+            MsgNr = 123;
+            MsgIdx = 4;
         }
 
 
@@ -347,7 +347,7 @@ namespace CynoNex
             // read all values:
             Object[] oExCurVal_all = new Object[DisplayData.Count];
             eOffsetResult eRetVal_all = GetFieldsValue(iRelOffsetIndex, ref oExCurVal_all, true);
-            if (eRetVal_all != eOffsetResult.Ok)
+            if (eRetVal_all != eOffsetResult.Success)
             {
                 return eRetVal_all;
             }
@@ -364,7 +364,7 @@ namespace CynoNex
                 if (tNewStr == "")
                 { return eOffsetResult.ValueChangeIsTooSmall; }
                 eOffsetResult tRetVal = CalcNewValue(iFieldIndex, iExistingVal, ref tNewStr, out iCalcResult);
-                if (tRetVal != eOffsetResult.Ok)
+                if (tRetVal != eOffsetResult.Success)
                 { return tRetVal; }
                 iCorrVal = (Double)AlnoTo.NCdouble.FromObject(iExistingVal);    // actual value (cast to real double(type) can be rounded! use NCdouble)
                 if (tNewStr != null)
@@ -560,25 +560,25 @@ namespace CynoNex
 
         protected override Boolean EnterImportMode()
         {
-            Boolean tRet = AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetMillLGeomWear, false) ;
-            tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetMillDiaNoseRZ, false);
+            Boolean tRet = AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_MILLOFF, false) ;
+            tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_MILLSOLIDOFF, false);
 
             if (COffsetInterface.EnabledMillLatheCorr[ChannelIndex])
             {
-                tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetCutPointLatheXY, false);
-                tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetFreeContour, false);
+                tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, false);
+                tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, false);
             }
             return tRet;
         }
         protected override Boolean ExitImportMode()
         {
-            Boolean tRet = AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetMillLGeomWear, true);
-            tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetMillDiaNoseRZ, true);
+            Boolean tRet = AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_MILLOFF, true);
+            tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_MILLSOLIDOFF, true);
 
             if (COffsetInterface.EnabledMillLatheCorr[ChannelIndex])
             {
-                tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetCutPointLatheXY, true);
-                tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ToolOffsetFreeContour, true);
+                tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNOFF, true);
+                tRet &= AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_TURNSOLIDOFF, true);
             }
             return tRet;
         }

@@ -43,19 +43,19 @@ namespace CynoNex
 			long iData = 0L;
 			int digitCount = 0;
 			int groupCount = 0;
-			if (Params.GetInt64(1417u, (uint)iChannelIndex, Params.ePrmSrc.eDisplayValue, ref iData, ref iDataType) >= 0)
+			if (Params.GetInt64(1417u, (uint)iChannelIndex, Params.ePrmSrc.Machine, ref iData, ref iDataType) >= 0)
 			{
 				millToolCount = (int)iData;
 			}
-			if (Params.GetInt64(1418u, (uint)iChannelIndex, Params.ePrmSrc.eDisplayValue, ref iData, ref iDataType) >= 0)
+			if (Params.GetInt64(1418u, (uint)iChannelIndex, Params.ePrmSrc.Machine, ref iData, ref iDataType) >= 0)
 			{
 				groupCount = (int)iData;
 			}
-			if (Params.GetInt64(1419u, (uint)iChannelIndex, Params.ePrmSrc.eDisplayValue, ref iData, ref iDataType) >= 0)
+			if (Params.GetInt64(1419u, (uint)iChannelIndex, Params.ePrmSrc.Machine, ref iData, ref iDataType) >= 0)
 			{
 				digitCount = (int)iData;
 			}
-			if (Params.GetInt64(1420u, (uint)iChannelIndex, Params.ePrmSrc.eDisplayValue, ref iData, ref iDataType) >= 0)
+			if (Params.GetInt64(1420u, (uint)iChannelIndex, Params.ePrmSrc.Machine, ref iData, ref iDataType) >= 0)
 			{
 				NoOfCommonOffsets = (int)iData;
 			}
@@ -130,7 +130,7 @@ namespace CynoNex
 			}
 			else if (iFieldIndex == 6)
 			{
-				AlnoTo.Direct.Channel.ToolSolid.eToolSolidType oType = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.None;
+				AlnoTo.Direct.Channel.ToolSolid.eToolSolidType oType = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.NotDefined;
 				result = AlnoTo.Direct.Channel.ToolSolid.GetToolSolidMill_Type(ChannelIndex, iRelOffsetIndex, ref oType);
 				oData = oType;
 			}
@@ -157,7 +157,7 @@ namespace CynoNex
 			double[] oGeoData = new double[3];
 			double[] oRotData = new double[3];
 			string comment = "";
-			AlnoTo.Direct.Channel.ToolSolid.eToolSolidType oType = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.None;
+			AlnoTo.Direct.Channel.ToolSolid.eToolSolidType oType = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.NotDefined;
 			int result = AlnoTo.Direct.Channel.ToolCompRobot.GetAll(ChannelIndex, iRelOffsetIndex, ref oGeoData, ref oRotData);
 			if (result < 0)
 			{
@@ -273,7 +273,7 @@ namespace CynoNex
 			case 6:
 			{
 				int typeNumber = 0;
-				AlnoTo.Direct.Channel.ToolSolid.eToolSolidType parsedType = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.None;
+				AlnoTo.Direct.Channel.ToolSolid.eToolSolidType parsedType = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.NotDefined;
 				if (int.TryParse(iString, out typeNumber))
 				{
 					return (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)typeNumber;
@@ -293,12 +293,12 @@ namespace CynoNex
 
 		protected override bool EnterImportMode()
 		{
-			return Tables.SetToolOffset_ImportStartStop(Tables.TablesType.eMillToolCompensation, false) & Tables.SetToolOffset_ImportStartStop(Tables.TablesType.eToolMagazine, false);
+			return Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, false) & Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, false);
 		}
 
 		protected override bool ExitImportMode()
 		{
-			return Tables.SetToolOffset_ImportStartStop(Tables.TablesType.eMillToolCompensation, true) & Tables.SetToolOffset_ImportStartStop(Tables.TablesType.eToolMagazine, true);
+			return Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, true) & Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
 		}
 	}
 }

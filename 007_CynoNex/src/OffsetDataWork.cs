@@ -62,12 +62,12 @@ namespace CynoNex
 
 		protected override bool EnterImportMode()
 		{
-			return AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.eWorkOffset, false);
+			return AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, false);
 		}
 
 		protected override bool ExitImportMode()
 		{
-			return AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.eWorkOffset, true);
+			return AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true);
 		}
 	}
 }

@@ -9,7 +9,7 @@ using CalraDor;
 
 namespace CynoNex
 {
-    public class OffsetTableBase: System.Windows.Forms.UserControl, TelmeDor.INCTMenuWF
+    public class OffsetTableBase: CalraDor.TouchForm, TelmeDor.INCTMenuWF
     {
         //////////////////////////////////////////////////////////////////////
         // Constructor
@@ -67,7 +67,7 @@ namespace CynoNex
             miofftblundo.Text = COffset_Language.WindowCommonUndo;
             miofftblmodify.Text = COffset_Language.WindowCommonModTData1;
 
-            dataListViewTable.RowGotoText = CommonText.TextJumpRow + " (N):";
+            dataListViewTable.RowGotoText = TelmeDor.CommonText.TextJumpRow + " (N):";
             dataListViewTable.EnableRowGoto = true;
             dataListViewTable.EnableRowGotoAutoVisible = true;
             dataListViewTable.EventRowGotoChanging += dataListViewTable_EventRowGotoChanging;
@@ -200,7 +200,7 @@ namespace CynoNex
                     }
                 case OffsetDataBase.tDisplayData.eCellType.Label:
                     {
-                        return TelmeDor.CellType.Label;
+                        return TelmeDor.CellType.Text;
                     }
                 case OffsetDataBase.tDisplayData.eCellType.TextBox:
                     {
@@ -211,6 +211,17 @@ namespace CynoNex
                         return (TelmeDor.CellType)(-1);
                     }
             }
+        }
+
+        /// <summary>
+        /// Shows the column items of the operation menu whose index (as SetVisibleMenuTextItem numbers them,
+        /// 5..13) is up to lastIndex, and hides the others; -1 hides them all.
+        /// </summary>
+        protected void SetVisibleMenuText(bool visible, int lastIndex)
+        {
+            TelmeDor.VelretorMenuItem[] items = { misubprop1, misubprop2, misubprop3, misubprop4, misubprop5, misubprop6, misubprop7, misubprop8, misubprop9 };
+            for (int i = 0; i < items.Length; i++)
+                items[i].Visible = visible && (i + 5) <= lastIndex;
         }
 
         protected void SetVisibleMenuTextItem(int ind, string settext)
@@ -551,7 +562,7 @@ namespace CynoNex
             base.OnResize(e);
         }
 
-        protected void OnActivated(EventArgs e)
+        protected override void OnActivated(EventArgs e)
         {
             try
             {
@@ -570,7 +581,7 @@ namespace CynoNex
             base.OnLoad(e);
         }
 
-        protected void OnClosed(EventArgs e)
+        protected override void OnClosed(EventArgs e)
         {
             CViewAxisList.EventViewAxisList -= new CViewAxisList.EventViewAxisListDelegate(CViewAxisList_EventViewAxisList);
             AlnoTo.Measure.Axes.EventStatus -= new AlnoTo.Measure.Axes.EventStatusDelegate(RtInterface_EventStatus);
@@ -674,27 +685,27 @@ namespace CynoNex
         protected int GetChannelIndexFromParam(int initChIndex, AlnoTo.Parameters.Params.FormTypeEnum formTypeNeed)
         {
             int iChIndex = initChIndex;
-            if ((formTypeNeed == Parameters.Params.FormTypeEnum.Lathe && Parameters.Params.HasChLathe) ||
-                    (formTypeNeed == Parameters.Params.FormTypeEnum.Mill && Parameters.Params.HasChMill))
+            if ((formTypeNeed == AlnoTo.Parameters.Params.FormTypeEnum.Lathe && AlnoTo.Parameters.Params.HasChLathe) ||
+                    (formTypeNeed == AlnoTo.Parameters.Params.FormTypeEnum.Mill && AlnoTo.Parameters.Params.HasChMill))
             {
                 if (iChIndex < 0 || iChIndex >= Config.NumberOfChannels)
                     iChIndex = 0;
-                if (Parameters.Params.Channel[iChIndex] != null && Parameters.Params.Channel[iChIndex].Type != formTypeNeed &&
+                if (AlnoTo.Parameters.Params.Channel[iChIndex] != null && AlnoTo.Parameters.Params.Channel[iChIndex].Type != formTypeNeed &&
                     !CynoNex.COffsetInterface.EnabledMillLatheCorr[iChIndex])
                 {
                     for (int iIndex = iChIndex; iIndex < Config.NumberOfChannels; ++iIndex)
                     {
-                        if (Parameters.Params.Channel[iIndex].Type == formTypeNeed || CynoNex.COffsetInterface.EnabledMillLatheCorr[iIndex])
+                        if (AlnoTo.Parameters.Params.Channel[iIndex].Type == formTypeNeed || CynoNex.COffsetInterface.EnabledMillLatheCorr[iIndex])
                         {
                             iChIndex = iIndex;
                             break;
                         }
                     }
-                    if (Parameters.Params.Channel[iChIndex].Type != formTypeNeed)
+                    if (AlnoTo.Parameters.Params.Channel[iChIndex].Type != formTypeNeed)
                     {
                         for (int iIndex = 0; iIndex < iChIndex; ++iIndex)
                         {
-                            if (Parameters.Params.Channel[iIndex].Type == formTypeNeed || CynoNex.COffsetInterface.EnabledMillLatheCorr[iIndex])
+                            if (AlnoTo.Parameters.Params.Channel[iIndex].Type == formTypeNeed || CynoNex.COffsetInterface.EnabledMillLatheCorr[iIndex])
                             {
                                 iChIndex = iIndex;
                                 break;
@@ -755,7 +766,7 @@ namespace CynoNex
                     {
                         return;	// to avoid the error message below
                     }
-                    else if (eResult != OffsetDataBase.eOffsetResult.Ok)
+                    else if (eResult != OffsetDataBase.eOffsetResult.Success)
                     {
                         VELRETORMessageBox.Show(this, "Set Offset error: " + eResult, "Offset mod");
                     }
@@ -816,7 +827,7 @@ namespace CynoNex
             }
         }
 
-        public void DataReFresh()
+        protected virtual void DataReFresh()
         {
             try
             {
@@ -831,7 +842,7 @@ namespace CynoNex
                     {
                         string text = dataListViewTable.Items[iRow].Text;
                         object[] displayValues = new object[numColumns];
-                        if (OffsetData.GetFieldsValue(OffsetData.GetOffsetIndexFromRowID(Convert.ToInt32(text.Substring(1, text.Length - 1))), ref displayValues) == OffsetDataBase.eOffsetResult.Ok)
+                        if (OffsetData.GetFieldsValue(OffsetData.GetOffsetIndexFromRowID(Convert.ToInt32(text.Substring(1, text.Length - 1))), ref displayValues) == OffsetDataBase.eOffsetResult.Success)
                         {
                             for (int iCol = 0; iCol < numColumns; ++iCol)
                             {
@@ -997,7 +1008,7 @@ namespace CynoNex
 
             if (GalveNia.CUser.CurrentPermis || Config.DemoMode)
             {
-                VELRETORMessageBox.Show(this, CommonText.TextDemoNoSave);
+                VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
             }
             else
             {
@@ -1021,7 +1032,7 @@ namespace CynoNex
 
         public virtual void ExportAll(ref FileDialogSaveNew nctSaveFileDialog)
         {
-            nctSaveFileDialog.Filter = CommonText.TextFilesFilterNct;	// reset filter after Config files dialog
+            nctSaveFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterNct;	// reset filter after Config files dialog
             nctSaveFileDialog.FileName = "";
             if (OffsetData != null)
                 OffsetData.Export(ref nctSaveFileDialog1);
@@ -1029,12 +1040,20 @@ namespace CynoNex
 
         public void ImportAll(ref FileDialogOpenNew nctOpenFileDialog)
         {
-            nctOpenFileDialog.Filter = CommonText.TextFilesFilterNct;	// reset filter after Config files dialog
+            nctOpenFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterNct;	// reset filter after Config files dialog
             nctOpenFileDialog.FileName = "";
             if (nctOpenFileDialog.ShowDialog() == DialogResult.OK)
             {
                 ImportNCfiles(nctOpenFileDialog.FileName);
             }
+        }
+
+        protected override void SetLanguageModified()
+        {
+        }
+
+        protected virtual void misubofftblsetDef_Command()
+        {
         }
 
         protected virtual void miofftblcpygrp_Command()
@@ -1195,8 +1214,16 @@ namespace CynoNex
         private TelmeDor.VelretorMenuItem misubofftbl3;
         private TelmeDor.VelretorMenuItem misubofftbl4;
         private TelmeDor.VelretorMenuItem misubofftbl5;
+        /// <summary>Operation item 6: the turning table shows all lines or only the chosen ones.</summary>
+        protected TelmeDor.VelretorMenuItem misubofftbl6;
         protected TelmeDor.VelretorMenuItem misubofftblclr;
         protected TelmeDor.VelretorMenuItem misubofftbl7;
+        /// <summary>Settings item: the comment column shown in front (its state is read by the old tables).</summary>
+        protected TelmeDor.VelretorMenuItem miCommFront;
+        /// <summary>Ask whether to clear the whole table before an import.</summary>
+        public static bool DeleteAllBeforeImport = false;
+        /// <summary>The screen depends on the channel type (mill, lathe): set by the tool tables.</summary>
+        protected bool FormTypeDepend;
         private TelmeDor.VelretorMenuItem misubprop1;
         private TelmeDor.VelretorMenuItem misubprop2;
         private TelmeDor.VelretorMenuItem misubprop3;
@@ -1252,10 +1279,10 @@ namespace CynoNex
         /// Required method for Designer support - do not modify 
         /// the contents of this method with the code editor.
         /// </summary>
-        private void InitializeComponent()
+        protected void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FWoffTableCommon));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OffsetTableBase));
             this.mainMenu = new System.Windows.Forms.ContextMenu();
             this.miofftblexp = new TelmeDor.VelretorMenuItem();
             this.miofftblimp = new TelmeDor.VelretorMenuItem();
@@ -1272,6 +1299,7 @@ namespace CynoNex
             this.misubofftbl3 = new TelmeDor.VelretorMenuItem();
             this.misubofftbl4 = new TelmeDor.VelretorMenuItem();
             this.misubofftbl5 = new TelmeDor.VelretorMenuItem();
+            this.misubofftbl6 = new TelmeDor.VelretorMenuItem();
             this.misubofftblclr = new TelmeDor.VelretorMenuItem();
             this.misubofftbl7 = new TelmeDor.VelretorMenuItem();
             this.misubprop1 = new TelmeDor.VelretorMenuItem();
@@ -1295,6 +1323,7 @@ namespace CynoNex
             this.misubofftblset9 = new TelmeDor.VelretorMenuItem();
             this.misubofftblset0 = new TelmeDor.VelretorMenuItem();
             this.misubofftblhlp = new TelmeDor.VelretorMenuItem();
+            this.miCommFront = new TelmeDor.VelretorMenuItem();
             this.timer = new System.Windows.Forms.Timer();
             this.nctSaveFileDialog1 = new CalraDor.FileDialogSaveNew(this.components);
             this.dataListViewTable = new TelmeDor.DataListView();
@@ -1320,6 +1349,7 @@ namespace CynoNex
             this.mainMenuOperation.MenuItems.Add(this.misubofftbl3);
             this.mainMenuOperation.MenuItems.Add(this.misubofftbl4);
             this.mainMenuOperation.MenuItems.Add(this.misubofftbl5);
+            this.mainMenuOperation.MenuItems.Add(this.misubofftbl6);
             this.mainMenuOperation.MenuItems.Add(this.misubofftblclr);
             this.mainMenuOperation.MenuItems.Add(this.misubofftbl7);
             this.mainMenuOperation.MenuItems.Add(this.misubofftblset);
@@ -1328,101 +1358,101 @@ namespace CynoNex
             // miofftblexp
             // 
             resources.ApplyResources(this.miofftblexp, "miofftblexp");
-            this.miofftblexp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblexp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblexp.Text = "Export";
             this.miofftblexp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblexp_Command);
             // 
             // miofftblimp
             // 
             resources.ApplyResources(this.miofftblimp, "miofftblimp");
-            this.miofftblimp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblimp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblimp.Text = "Import";
             this.miofftblimp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblimp_Command);
             // 
             // miofftblmodify
             // 
             resources.ApplyResources(this.miofftblmodify, "miofftblmodify");
-            this.miofftblmodify.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblmodify.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblmodify.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblmodify_Command);
             // 
             // miofftblundo
             // 
             resources.ApplyResources(this.miofftblundo, "miofftblundo");
-            this.miofftblundo.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblundo.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblundo.Text = "Undo";
             this.miofftblundo.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblundo_Command);
             // 
             // miofftblredo
             // 
             resources.ApplyResources(this.miofftblredo, "miofftblredo");
-            this.miofftblredo.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblredo.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblredo.Text = "Redo";
             this.miofftblredo.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblredo_Command);
             // 
             // miofftblswitch
             // 
             resources.ApplyResources(this.miofftblswitch, "miofftblswitch");
-            this.miofftblswitch.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblswitch.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblswitch.Text = "Second table";
             this.miofftblswitch.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblswitch_Command);
             // 
             // miofftblcpygrp
             // 
             resources.ApplyResources(this.miofftblcpygrp, "miofftblcpygrp");
-            this.miofftblcpygrp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblcpygrp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblcpygrp.Text = "Copy Group";
             this.miofftblcpygrp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblcpygrp_Command);
             // 
             // miofftblclrgrp
             // 
             resources.ApplyResources(this.miofftblclrgrp, "miofftblclrgrp");
-            this.miofftblclrgrp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblclrgrp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblclrgrp.Text = "Clear group";
             this.miofftblclrgrp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblclrgrp_Command);
             // 
             // miofftblDim
             // 
             resources.ApplyResources(this.miofftblDim, "miofftblDim");
-            this.miofftblDim.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.miofftblDim.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miofftblDim.Text = "/2";
             this.miofftblDim.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miofftblDim_Command);
             // 
             // misubofftbl1
             // 
             resources.ApplyResources(this.misubofftbl1, "misubwofftbl1");
-            this.misubofftbl1.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl1.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftbl2
             // 
             resources.ApplyResources(this.misubofftbl2, "misubwofftbl2");
-            this.misubofftbl2.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl2.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftbl3
             // 
             resources.ApplyResources(this.misubofftbl3, "misubwofftbl3");
-            this.misubofftbl3.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl3.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftbl4
             // 
             resources.ApplyResources(this.misubofftbl4, "misubofftbl4");
-            this.misubofftbl4.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl4.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftbl5
             // 
             resources.ApplyResources(this.misubofftbl5, "misubwofftbl5");
-            this.misubofftbl5.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl5.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftblclr
             // 
             resources.ApplyResources(this.misubofftblclr, "misubwofftblclr");
-            this.misubofftblclr.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblclr.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.misubofftblclr.Text = "Clear all";
             this.misubofftblclr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblclr_Command);
             // 
             // misubofftbl7
             // 
             resources.ApplyResources(this.misubofftbl7, "misubwofftbl7");
-            this.misubofftbl7.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftbl7.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftblset
             // 
@@ -1436,71 +1466,76 @@ namespace CynoNex
             this.misubofftblset.MenuItems.Add(this.misubofftblsetmon);
             this.misubofftblset.MenuItems.Add(this.misubofftblset9);
             this.misubofftblset.MenuItems.Add(this.misubofftblset0);
+            this.misubofftblset.MenuItems.Add(this.miCommFront);
+            this.miCommFront.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
+            this.miCommFront.Text = "Comment in front";
+            this.miCommFront.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miShowCommFront_Command);
             resources.ApplyResources(this.misubofftblset, "misubwofftblset");
-            this.misubofftblset.Type = TelmeDor.VelretorMenuItem.tItemMode.ListMode;
+            this.misubofftblset.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
             // 
             // misubofftblsetslt
             // 
             this.misubofftblsetslt.Checked = true;
             resources.ApplyResources(this.misubofftblsetslt, "misubwofftblsetslt");
-            this.misubofftblsetslt.Type = TelmeDor.VelretorMenuItem.tItemMode.RadioMode;
+            this.misubofftblsetslt.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
             this.misubofftblsetslt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetslt_Command);
             // 
             // misubofftblsetmlt
             // 
             resources.ApplyResources(this.misubofftblsetmlt, "misubwofftblsetmlt");
-            this.misubofftblsetmlt.Type = TelmeDor.VelretorMenuItem.tItemMode.RadioMode;
+            this.misubofftblsetmlt.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
             this.misubofftblsetmlt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetmlt_Command);
             // 
             // misubofftblsetblt
             // 
             resources.ApplyResources(this.misubofftblsetblt, "misubofftblsetblt");
-            this.misubofftblsetblt.Type = TelmeDor.VelretorMenuItem.tItemMode.RadioMode;
+            this.misubofftblsetblt.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
             this.misubofftblsetblt.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetblt_Command);
             // 
             // misubofftblset4
             // 
             resources.ApplyResources(this.misubofftblset4, "misubofftblset4");
-            this.misubofftblset4.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblset4.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftblsetDef
             // 
             resources.ApplyResources(this.misubofftblsetDef, "misubofftblsetDef");
-            this.misubofftblsetDef.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblsetDef.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
+            this.misubofftblsetDef.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetDef_Command);
             // 
             // misubofftblsetari
             // 
             this.misubofftblsetari.Checked = true;
             resources.ApplyResources(this.misubofftblsetari, "misubofftblsetari");
-            this.misubofftblsetari.Type = TelmeDor.VelretorMenuItem.tItemMode.CheckMode;
+            this.misubofftblsetari.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.misubofftblsetari.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetari_Command);
             // 
             // misubofftblsettah
             // 
             resources.ApplyResources(this.misubofftblsettah, "misubofftblsettah");
-            this.misubofftblsettah.Type = TelmeDor.VelretorMenuItem.tItemMode.CheckMode;
+            this.misubofftblsettah.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.misubofftblsettah.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsettah_Command);
             // 
             // misubofftblsetmon
             // 
             resources.ApplyResources(this.misubofftblsetmon, "misubofftblsetmon");
-            this.misubofftblsetmon.Type = TelmeDor.VelretorMenuItem.tItemMode.CheckMode;
+            this.misubofftblsetmon.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
             this.misubofftblsetmon.Command += new TelmeDor.VelretorMenuItem.tCommand(this.misubofftblsetmon_Command);
             // 
             // misubofftblset9
             // 
             resources.ApplyResources(this.misubofftblset9, "misubofftblset9");
-            this.misubofftblset9.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblset9.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftblset0
             // 
             resources.ApplyResources(this.misubofftblset0, "misubofftblset0");
-            this.misubofftblset0.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblset0.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // misubofftblhlp
             // 
             resources.ApplyResources(this.misubofftblhlp, "misubofftblhlp");
-            this.misubofftblhlp.Type = TelmeDor.VelretorMenuItem.tItemMode.EmbeddedMode;
+            this.misubofftblhlp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // nctSaveFileDialog1
             // 

@@ -44,7 +44,7 @@ namespace CynoNex
 			SetCaption();
 			if (bMoreCell)
 			{
-				string onOff = CommonText.OnOff;
+				string onOff = TelmeDor.CommonText.OnOff;
 				SetVisibleMenuTextItem(5, COffset_Language.WindowPhaseNType + "\r\n" + onOff);
 				SetVisibleMenuTextItem(6, COffset_Language.MillCornerR + "\r\n" + onOff);
 				SetVisibleMenuTextItem(7, COffset_Language.PhaseAngle + "\r\n" + onOff);
@@ -149,15 +149,15 @@ namespace CynoNex
 					OffsetDataBase.eOffsetResult eOffsetResult = OffsetDataBase.eOffsetResult.NotImplemented;
 					switch (dataListViewTable.Columns[col].CellType)
 					{
-					case CellType.Combo:
+					case CellType.ComboBox:
 						eOffsetResult = OffsetData.SetFieldValue(num, ColumnOrderDisp[col], id, OffsetDataBase.eSetFiledCaller.Normal, null);
 						break;
-					case CellType.Check:
+					case CellType.CheckBox:
 						break;
 					default:
 						eOffsetResult = OffsetData.SetFieldValue(num, ColumnOrderDisp[col], value, OffsetDataBase.eSetFiledCaller.Normal, null);
 						break;
-					case CellType.Button:
+					case CellType.CheckLabel:
 						break;
 					}
 					if (eOffsetResult == OffsetDataBase.eOffsetResult.NewValueIsTooHigh)
@@ -231,10 +231,10 @@ namespace CynoNex
 					int copyIndexTo = copyForm.CopyIndexTo;
 					bool copyReplaceData = copyForm.CopyReplaceData;
 					VELRETORDialogResult velreTorDialogResult = VELRETORDialogResult.Cancel;
-					velreTorDialogResult = ((!copyReplaceData) ? VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + "N" + copyIndexFrom + " -> N" + copyIndexTo + "\n" + string.Format(COffset_Language.ReallyRewrite, copyIndexTo), CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo) : VELRETORMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + "N" + copyIndexFrom + " <-> N" + copyIndexTo, COffset_Language.Replace, VELRETORMessageBoxButtons.YesNo));
+					velreTorDialogResult = ((!copyReplaceData) ? VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + "N" + copyIndexFrom + " -> N" + copyIndexTo + "\n" + string.Format(COffset_Language.ReallyRewrite, copyIndexTo), TelmeDor.CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo) : VELRETORMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + "N" + copyIndexFrom + " <-> N" + copyIndexTo, COffset_Language.Replace, VELRETORMessageBoxButtons.YesNo));
 					if (velreTorDialogResult == VELRETORDialogResult.Yes && !OffsetData.CopyGroup(copyIndexFrom, copyIndexTo, copyReplaceData))
 					{
-						VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [1 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]", CommonText.TextError);
+						VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" + COffset_Language.miwoffmix2_2.Replace("!", "") + " [1 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]", TelmeDor.CommonText.TextError);
 					}
 				}
 			}

@@ -35,7 +35,7 @@ namespace CynoNex
             EnabledCommentFront(false);
             ChannelIndex = initChIndex;
             AutoScroll = false;
-            dataListViewTable.RowGotoText = CommonText.TextJumpRow + " (P):";
+            dataListViewTable.RowGotoText = TelmeDor.CommonText.TextJumpRow + " (P):";
             SetCaption();
         }
 
@@ -96,26 +96,26 @@ namespace CynoNex
                 if (idx != maxCol - 1 && idx < nr)               // Achsen
                 {
                     sch = true;
-                    int axnr = Channel.Positions.CalGlobalAxisIndex(idx, ChannelIndex);
-                    int axnrOr = Channel.Positions.CalGlobalAxisOriginIndex(idx, ChannelIndex);
+                    int axnr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(idx, ChannelIndex);
+                    int axnrOr = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(idx, ChannelIndex);
                     string name = "xx";
                     if (axnrOr > -1) // muss nicht immer vorhanden sein
                     {
-                        if (Parameters.Params.Channel[ChannelIndex].Type == Parameters.Params.FormTypeEnum.Turning &&
-                            Parameters.Params.Axis[axnrOr].DispName2 != null && Parameters.Params.Axis[axnrOr].DispName2.Length > 0)
+                        if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.Lathe &&
+                            AlnoTo.Parameters.Params.Axis[axnrOr].DispName2 != null && AlnoTo.Parameters.Params.Axis[axnrOr].DispName2.Length > 0)
                         {
-                            name = Parameters.Params.Axis[axnrOr].DispName2;
+                            name = AlnoTo.Parameters.Params.Axis[axnrOr].DispName2;
                         }
                         else
                         {
-                            name = Parameters.Params.Axis[axnrOr].DispName1;
+                            name = AlnoTo.Parameters.Params.Axis[axnrOr].DispName1;
                         }
                     }
                     string col = "";
                     if (axnr > -1)
                     {
-                        sch = bShowAllAxis || (!COffsetInterface.DualposAxisNrList.Contains(axnr + 1) && Measure.Axes.AxData[axnr].Visible);
-                        if (Measure.Axes.AxData[axnr].Diam) col = "Ø";
+                        sch = bShowAllAxis || (!COffsetInterface.DualposAxisNrList.Contains(axnr + 1) && AlnoTo.Measure.Axes.AxData[axnr].Visible);
+                        if (AlnoTo.Measure.Axes.AxData[axnr].Diam) col = "Ø";
                         col = col + name + " " + COffset_Language.offset;
                     }
                     else
@@ -234,13 +234,13 @@ namespace CynoNex
                     int FirstRotCol = CViewAxisList.GetViewAxisListCount(ChannelIndex);
                     if (col < FirstRotCol)
                     {
-                        int nr = Channel.Positions.CalGlobalAxisIndex(col, ChannelIndex);
+                        int nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(col, ChannelIndex);
                         if (nr < 0) return;
-                        if (nr > -1 && Measure.Axes.AxData[nr].Diam) Halving = 2;
+                        if (nr > -1 && AlnoTo.Measure.Axes.AxData[nr].Diam) Halving = 2;
 
-                        if (row == -3) value = Channel.Positions.AxPosAllData[nr].NullSet; // Prüfung von -3 u. -4 davor
-                        else if (row == -2) value = Channel.Positions.AxPosAllData[nr].NullShift;
-                        else if (row == -4) value = Channel.Positions.AxPosAllData[nr].NullHndl;
+                        if (row == -3) value = AlnoTo.Channel.Positions.AxPosAllData[nr].NullSet; // Prüfung von -3 u. -4 davor
+                        else if (row == -2) value = AlnoTo.Channel.Positions.AxPosAllData[nr].NullShift;
+                        else if (row == -4) value = AlnoTo.Channel.Positions.AxPosAllData[nr].NullHndl;
                         else value = COffsetInterface.WorkOffset.Offset[row, nr];
                     }
                     else
@@ -258,7 +258,7 @@ namespace CynoNex
 
         private void dataListViewTable_ValidatingData(object sender, string value, int id, int row, int col, System.ComponentModel.CancelEventArgs e)
         {
-            if (Common.State.NCAccessProtect[2])
+            if (AlnoTo.Common.State.NCAccessProtect[2])
             {
                 VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                 return;
@@ -347,34 +347,34 @@ namespace CynoNex
                 }
                 if (col < axCh)
                 {
-                    int nr = Channel.Positions.CalGlobalAxisIndex(col, ChannelIndex);
-                    if (nr > -1 && Measure.Axes.AxData[nr].Diam) colHof = 2;
-                    int axnrOr = Channel.Positions.CalGlobalAxisOriginIndex(col, ChannelIndex);
+                    int nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(col, ChannelIndex);
+                    if (nr > -1 && AlnoTo.Measure.Axes.AxData[nr].Diam) colHof = 2;
+                    int axnrOr = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(col, ChannelIndex);
                     string name = "xx";
                     if (axnrOr > -1) // muss nicht immer vorhanden sein
                     {
-                        if (Parameters.Params.Channel[ChannelIndex].Type == Parameters.Params.FormTypeEnum.Turning &&
-                            Parameters.Params.Axis[axnrOr].DispName2 != null && Parameters.Params.Axis[axnrOr].DispName2.Length > 0)
+                        if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.Lathe &&
+                            AlnoTo.Parameters.Params.Axis[axnrOr].DispName2 != null && AlnoTo.Parameters.Params.Axis[axnrOr].DispName2.Length > 0)
                         {
-                            name = Parameters.Params.Axis[axnrOr].DispName2;
+                            name = AlnoTo.Parameters.Params.Axis[axnrOr].DispName2;
                         }
                         else
                         {
-                            name = Parameters.Params.Axis[axnrOr].DispName1;
+                            name = AlnoTo.Parameters.Params.Axis[axnrOr].DispName1;
                         }
                     }
 
-                    if (rowNo == -3) val.OldOffsetValue = Channel.Positions.AxPosAllData[nr].NullSet;  // G92 aktuellen Wert holen
-                    else if (rowNo == -2) val.OldOffsetValue = Channel.Positions.AxPosAllData[nr].NullShift;    // G52 aktuellen Wert holen
-                    else if (rowNo == -4) val.OldOffsetValue = Channel.Positions.AxPosAllData[nr].NullHndl;      // Handradoffset
+                    if (rowNo == -3) val.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[nr].NullSet;  // G92 aktuellen Wert holen
+                    else if (rowNo == -2) val.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[nr].NullShift;    // G52 aktuellen Wert holen
+                    else if (rowNo == -4) val.OldOffsetValue = AlnoTo.Channel.Positions.AxPosAllData[nr].NullHndl;      // Handradoffset
                     else val.OldOffsetValue = COffsetInterface.WorkOffset.Offset[rowNo, nr];            // unveränderten alten Wert holen
 
                     // Wert und Index feststellen 
                     int rowWidx = -2 - rowNo;
 
-                    if (nr > -1) newV = Channel.Positions.InchDetCalculatorOut(newV / colHof,
-                        ChannelIndex, !Measure.Axes.AxData[nr].Rotary);                    // inch formel anders G91 diff[0] -> [1] addiert/subtr             
-                    else newV = Channel.Positions.InchDetCalculatorOut(newV / colHof, ChannelIndex, true);
+                    if (nr > -1) newV = AlnoTo.Channel.Positions.InchDetCalculatorOut(newV / colHof,
+                        ChannelIndex, !AlnoTo.Measure.Axes.AxData[nr].Rotary);                    // inch formel anders G91 diff[0] -> [1] addiert/subtr             
+                    else newV = AlnoTo.Channel.Positions.InchDetCalculatorOut(newV / colHof, ChannelIndex, true);
 
                     {
                         if (addVal)  // Nicht mit else vertauschen, da sonst die Nachkommastellen bei neuen Wert welche addiert werden wegfallen
@@ -385,7 +385,7 @@ namespace CynoNex
                                 {
                                     newV = newV + val.OldOffsetValue;
                                 }
-                                Direct.Channel.ActiveToolComp.SetWorkShiftSet((sbyte)rowWidx, nr, newV); // rowWidx = 1 (0=Setting[G52],  1= G92, 2= Manuel)
+                                AlnoTo.Direct.Channel.ActiveToolComp.SetWorkShiftSet((sbyte)rowWidx, nr, newV); // rowWidx = 1 (0=Setting[G52],  1= G92, 2= Manuel)
                             }
                             else
                                 COffsetInterface.WorkOffset.Offset[rowNo, nr] += newV;
@@ -395,7 +395,7 @@ namespace CynoNex
                             if (rowNo == -2 || rowNo == -3 || rowNo == -4)
                             {
                                 if (rowNo == -3) newV -= val.OldOffsetValue;
-                                Direct.Channel.ActiveToolComp.SetWorkShiftSet((sbyte)rowWidx, nr, newV); // rowWidx = 1 (0=Setting[G52],  1= G92, 2= Manuel)
+                                AlnoTo.Direct.Channel.ActiveToolComp.SetWorkShiftSet((sbyte)rowWidx, nr, newV); // rowWidx = 1 (0=Setting[G52],  1= G92, 2= Manuel)
                             }
                             else
                                 COffsetInterface.WorkOffset.Offset[rowNo, nr] = newV;
@@ -404,17 +404,17 @@ namespace CynoNex
 
                     if (rowNo == -3)
                     {
-                        if (Direct.Channel.ActiveToolComp.GetWorkShiftSet((sbyte)1, nr, ref oldV) != 1) return;     // 0 = G52, 1 = G92, 2 = Manuel
+                        if (AlnoTo.Direct.Channel.ActiveToolComp.GetWorkShiftSet((sbyte)1, nr, ref oldV) != 1) return;     // 0 = G52, 1 = G92, 2 = Manuel
                         val.NewOffsetValue = oldV;
                     }
                     else if (rowNo == -2)
                     {
-                        if (Direct.Channel.ActiveToolComp.GetWorkShiftSet((sbyte)0, nr, ref oldV) != 1) return;     // 0 = G52, 1 = G92, 2 = Manuel
+                        if (AlnoTo.Direct.Channel.ActiveToolComp.GetWorkShiftSet((sbyte)0, nr, ref oldV) != 1) return;     // 0 = G52, 1 = G92, 2 = Manuel
                         val.NewOffsetValue = oldV;
                     }
                     else if (rowNo == -4)
                     {
-                        if (Direct.Channel.ActiveToolComp.GetWorkShiftSet((sbyte)2, nr, ref oldV) != 1) return;     // 0 = G52, 1 = G92, 2 = Manuel
+                        if (AlnoTo.Direct.Channel.ActiveToolComp.GetWorkShiftSet((sbyte)2, nr, ref oldV) != 1) return;     // 0 = G52, 1 = G92, 2 = Manuel
                         val.NewOffsetValue = oldV;
                     }
                     else
@@ -449,14 +449,14 @@ namespace CynoNex
                     }
                     if (nr != axnrOr && nr > -1)
                     {
-                        if (Parameters.Params.Channel[ChannelIndex].Type == Parameters.Params.FormTypeEnum.Turning &&
-                            Parameters.Params.Axis[nr].DispName2 != null && Parameters.Params.Axis[nr].DispName2.Length > 0)
+                        if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.Lathe &&
+                            AlnoTo.Parameters.Params.Axis[nr].DispName2 != null && AlnoTo.Parameters.Params.Axis[nr].DispName2.Length > 0)
                         {
-                            name = name + " (" + Parameters.Params.Axis[nr].DispName2 + ")";
+                            name = name + " (" + AlnoTo.Parameters.Params.Axis[nr].DispName2 + ")";
                         }
                         else
                         {
-                            name = name + " (" + Parameters.Params.Axis[nr].DispName1 + ")";
+                            name = name + " (" + AlnoTo.Parameters.Params.Axis[nr].DispName1 + ")";
                         }
                     }
                     rowstr = rowstr + name + " =" + val.OldOffsetValue.ToString().Replace(",", ".")
@@ -541,26 +541,26 @@ namespace CynoNex
                 else if (PosNr < axPosnr)
                 {
                     sch = true;
-                    int nr = Channel.Positions.CalGlobalAxisIndex(PosNr, ChannelIndex);
-                    int axnrOr = Channel.Positions.CalGlobalAxisOriginIndex(PosNr, ChannelIndex);
+                    int nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(PosNr, ChannelIndex);
+                    int axnrOr = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(PosNr, ChannelIndex);
                     string name = "xx";
                     if (axnrOr > -1) // muss nicht immer vorhanden sein
                     {
-                        if (Parameters.Params.Channel[ChannelIndex].Type == Parameters.Params.FormTypeEnum.Turning &&
-                            Parameters.Params.Axis[axnrOr].DispName2 != null && Parameters.Params.Axis[axnrOr].DispName2.Length > 0)
+                        if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.Lathe &&
+                            AlnoTo.Parameters.Params.Axis[axnrOr].DispName2 != null && AlnoTo.Parameters.Params.Axis[axnrOr].DispName2.Length > 0)
                         {
-                            name = Parameters.Params.Axis[axnrOr].DispName2;
+                            name = AlnoTo.Parameters.Params.Axis[axnrOr].DispName2;
                         }
                         else
                         {
-                            name = Parameters.Params.Axis[axnrOr].DispName1;
+                            name = AlnoTo.Parameters.Params.Axis[axnrOr].DispName1;
                         }
                     }
                     string col = null;
                     if (nr > -1)
                     {
-                        sch = bShowAllAxis || (!COffsetInterface.DualposAxisNrList.Contains(nr + 1) && Measure.Axes.AxData[nr].Visible);
-                        if (Measure.Axes.AxData[nr].Diam) col = "Ø";
+                        sch = bShowAllAxis || (!COffsetInterface.DualposAxisNrList.Contains(nr + 1) && AlnoTo.Measure.Axes.AxData[nr].Visible);
+                        if (AlnoTo.Measure.Axes.AxData[nr].Diam) col = "Ø";
                         col = col + name + " " + COffset_Language.offset;
                     }
                     else col = COffset_Language.offset;
@@ -570,7 +570,7 @@ namespace CynoNex
                 else
                 {
                     dataListViewTable.Columns[i].Text = "G" + (17 + PosNr - axPosnr).ToString() + " " + COffset_Language.rotate;    // "Rotate ";
-                    dataListViewTable.Columns[i].Visible = Parameters.Params.Channel[ChannelIndex].Type != Parameters.Params.FormTypeEnum.Turning;
+                    dataListViewTable.Columns[i].Visible = AlnoTo.Parameters.Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe;
                 }
             }
             ColWidthsGet();
@@ -623,7 +623,7 @@ namespace CynoNex
                 VELRETORDialogResult result = VELRETORDialogResult.Cancel;
                 if (bReplace) result = VELRETORMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + fName + " <-> " + tName, COffset_Language.Replace, VELRETORMessageBoxButtons.YesNo);
                 else result = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + fName + " -> " + tName + "\n" 
-                    + string.Format(COffset_Language.ReallyRewrite, tName), CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
+                    + string.Format(COffset_Language.ReallyRewrite, tName), TelmeDor.CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
                 if (result == VELRETORDialogResult.Yes)
                 {
                     int add = 0;
@@ -638,8 +638,8 @@ namespace CynoNex
                     }
                     else
                     {
-                        VELRETORMessageBox.Show(this, CommonText.TextDataInputError + "!\r\n" 
-                            + COffset_Language.WindowWoffaLWorkoffset.Replace(":", ""), CommonText.TextError);
+                        VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!\r\n" 
+                            + COffset_Language.WindowWoffaLWorkoffset.Replace(":", ""), TelmeDor.CommonText.TextError);
                     }
                 }
             }
@@ -649,7 +649,7 @@ namespace CynoNex
         {
             try
             {
-                if (Common.State.NCAccessProtect[2])
+                if (AlnoTo.Common.State.NCAccessProtect[2])
                 {
                     VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                     return;
@@ -680,7 +680,7 @@ namespace CynoNex
                 // Offset
                 for (int i = 0; i < axnr; i++)
                 {
-                    nr = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+                    nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
                     if (nr > -1) 
                     {
                         if (iRTo > -1)
@@ -690,7 +690,7 @@ namespace CynoNex
                             Values[i] = NewValue;                                   
                             COffsetInterface.WorkOffset.Offset[iRTo, nr] = OValue;
                             SendUndoList(ChannelIndex, iRTo, i, -1, NewValue, OValue, "", "", COffset.UndoType.Woffoffset,
-                                ": " + CommonText.MenuImport + " <- " + sfrom);
+                                ": " + TelmeDor.CommonText.MenuImport + " <- " + sfrom);
                         }
                         else OValue = 0;
                     }
@@ -706,7 +706,7 @@ namespace CynoNex
                         Values[i + axnr] = NewValue;
                         COffsetInterface.WorkOffset.Rotate[ChannelIndex, iRTo, i] = OValue;
                         SendUndoList(ChannelIndex, iRTo, 0, i, NewValue, OValue, "", "",
-                            COffset.UndoType.WoffRotate, ": " + CommonText.MenuImport + " <- " + sfrom);
+                            COffset.UndoType.WoffRotate, ": " + TelmeDor.CommonText.MenuImport + " <- " + sfrom);
                     }
                     else OValue = 0;
                 }
@@ -716,14 +716,14 @@ namespace CynoNex
                 NComment = COffsetInterface.WorkOffset.Comment[ChannelIndex, iRTo];
                 COffsetInterface.WorkOffset.Comment[ChannelIndex, iRTo] = OComment;
                 SendUndoList(ChannelIndex, iRTo, 0, -1, 0, 0, NComment, OComment, COffset.UndoType.WoffComment, 
-                    ": " + CommonText.MenuImport + " <- " + sfrom);
+                    ": " + TelmeDor.CommonText.MenuImport + " <- " + sfrom);
 
                 if (bReplace) // zurückschalten auf To
                 {
                     // Offset
                     for (int i = 0; i < axnr; i++)
                     {
-                        nr = Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+                        nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
                         if (nr > -1) 
                         {
                             if (iRFrom > -1)
@@ -732,7 +732,7 @@ namespace CynoNex
                                 NewValue = Values[i];
                                 COffsetInterface.WorkOffset.Offset[iRFrom, nr] = NewValue; 
                                 SendUndoList(ChannelIndex, iRFrom, i, -1, OValue, NewValue, "", "",
-                                    COffset.UndoType.Woffoffset, ": " + CommonText.MenuImport + " <- " + sto);
+                                    COffset.UndoType.Woffoffset, ": " + TelmeDor.CommonText.MenuImport + " <- " + sto);
                             }
                             else NewValue = 0;
                         }
@@ -747,7 +747,7 @@ namespace CynoNex
                             NewValue = Values[i + axnr];
                             COffsetInterface.WorkOffset.Rotate[ChannelIndex, iRFrom, i] = NewValue;
                             SendUndoList(ChannelIndex, iRFrom, 0, i, OValue, NewValue, "", "",
-                                COffset.UndoType.WoffRotate, ": " + CommonText.MenuImport + " <- " + sto);
+                                COffset.UndoType.WoffRotate, ": " + TelmeDor.CommonText.MenuImport + " <- " + sto);
                         }
                         else NewValue = 0;
                     }
@@ -757,7 +757,7 @@ namespace CynoNex
                     NComment = COffsetInterface.WorkOffset.Comment[ChannelIndex, iRFrom];
                     COffsetInterface.WorkOffset.Comment[ChannelIndex, iRFrom] = OComment;
                     SendUndoList(ChannelIndex, iRFrom, 0, -1, 0, 0, NComment, OComment,
-                        COffset.UndoType.WoffComment, ": " + CommonText.MenuImport + " <- " + sto);
+                        COffset.UndoType.WoffComment, ": " + TelmeDor.CommonText.MenuImport + " <- " + sto);
                 }
                 if (bReplace)
                 {
@@ -796,11 +796,11 @@ namespace CynoNex
             g.Dispose();
             if (w2 > w1) dataListViewTable.RowHeadersTextMax = COffset_Language.Offset_common;
 
-            if (Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 ||
-                Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
-                dataListViewTable.RowHeadersText = "[" + CommonText.TextUnitInch + "]";
+            if (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 ||
+                AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
+                dataListViewTable.RowHeadersText = "[" + TelmeDor.CommonText.TextUnitInch + "]";
             else
-                dataListViewTable.RowHeadersText = "[" + CommonText.TextUnitMm + "]";
+                dataListViewTable.RowHeadersText = "[" + TelmeDor.CommonText.TextUnitMm + "]";
 
             int colNr = CViewAxisList.GetViewAxisListCount(ChannelIndex);           // Anzahl der Achsspalten
             bool sch = true;
@@ -833,27 +833,27 @@ namespace CynoNex
                 else if (PosNr < colNr)
                 {
                     sch = true;
-                    int nr = Channel.Positions.CalGlobalAxisIndex(PosNr, ChannelIndex);
-                    int axnrOr = Channel.Positions.CalGlobalAxisOriginIndex(PosNr, ChannelIndex);
+                    int nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(PosNr, ChannelIndex);
+                    int axnrOr = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(PosNr, ChannelIndex);
                     string name = "xx";
                     if (axnrOr > -1) // muss nicht immer vorhanden sein
                     {
-                        if (Parameters.Params.Channel[ChannelIndex].Type == Parameters.Params.FormTypeEnum.Turning &&
-                            Parameters.Params.Axis[axnrOr].DispName2 != null && Parameters.Params.Axis[axnrOr].DispName2.Length > 0)
+                        if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type == AlnoTo.Parameters.Params.FormTypeEnum.Lathe &&
+                            AlnoTo.Parameters.Params.Axis[axnrOr].DispName2 != null && AlnoTo.Parameters.Params.Axis[axnrOr].DispName2.Length > 0)
                         {
-                            name = Parameters.Params.Axis[axnrOr].DispName2;
+                            name = AlnoTo.Parameters.Params.Axis[axnrOr].DispName2;
                         }
                         else
                         {
-                            name = Parameters.Params.Axis[axnrOr].DispName1;
+                            name = AlnoTo.Parameters.Params.Axis[axnrOr].DispName1;
                         }
                     }
 
                     string col = null;
                     if (nr > -1)
                     {
-                        sch = bShowAllAxis || (!COffsetInterface.DualposAxisNrList.Contains(nr + 1) && Measure.Axes.AxData[nr].Visible);
-                        if (Measure.Axes.AxData[nr].Diam) col = "Ø";
+                        sch = bShowAllAxis || (!COffsetInterface.DualposAxisNrList.Contains(nr + 1) && AlnoTo.Measure.Axes.AxData[nr].Visible);
+                        if (AlnoTo.Measure.Axes.AxData[nr].Diam) col = "Ø";
                         col = col + name + " " + COffset_Language.offset;
                     }
                     else col = COffset_Language.offset;
@@ -863,7 +863,7 @@ namespace CynoNex
                 else
                 {
                     dataListViewTable.Columns[i].Text = "G" + (17 + PosNr - colNr).ToString() + " " + COffset_Language.rotate;   // "Rotate ";
-                    dataListViewTable.Columns[i].Visible = Parameters.Params.Channel[ChannelIndex].Type != Parameters.Params.FormTypeEnum.Turning;
+                    dataListViewTable.Columns[i].Visible = AlnoTo.Parameters.Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe;
                 }
             }
             ColWidthsGet();
@@ -909,18 +909,18 @@ namespace CynoNex
             int axCh = CViewAxisList.GetViewAxisListCount(ChannelIndex);
             int nr = 0;
             double val = 0.0;               // Offset Bereits geteilt
-            string format = "{0:F" + Parameters.Params.ChIncrement[ChannelIndex] + "}";
+            string format = "{0:F" + AlnoTo.Parameters.Params.ChIncrement[ChannelIndex] + "}";
             double Halving = 1;             // Halbierung für Durchmesser
             bool isInch = false;
 
-            if (Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 || Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
+            if (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 20 || AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 6] == 70)
             {
                 isInch = true;
-                dataListViewTable.RowHeadersText = "[" + CommonText.TextUnitInch + "]";
+                dataListViewTable.RowHeadersText = "[" + TelmeDor.CommonText.TextUnitInch + "]";
             }
             else
             {
-                dataListViewTable.RowHeadersText = "[" + CommonText.TextUnitMm + "]";
+                dataListViewTable.RowHeadersText = "[" + TelmeDor.CommonText.TextUnitMm + "]";
             }
 
             int index = 0;
@@ -931,15 +931,15 @@ namespace CynoNex
                 nr = -1;
                 if (index < axCh)              // zeigt den Wert für die anzuzeigenden Achsen
                 {
-                    nr = Channel.Positions.CalGlobalAxisIndex(index, ChannelIndex);   // Nummer der anzuzeigender Spalten -> wird vom NC vorgegeben
+                    nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(index, ChannelIndex);   // Nummer der anzuzeigender Spalten -> wird vom NC vorgegeben
                     int sizeFormat = 0;
-                    if (nr != -1 && !Measure.Axes.AxData[nr].Rotary && isInch)
-                        sizeFormat = Parameters.Params.ChIncrement[ChannelIndex] + 1;
+                    if (nr != -1 && !AlnoTo.Measure.Axes.AxData[nr].Rotary && isInch)
+                        sizeFormat = AlnoTo.Parameters.Params.ChIncrement[ChannelIndex] + 1;
                     else
-                        sizeFormat = Parameters.Params.ChIncrement[ChannelIndex];
+                        sizeFormat = AlnoTo.Parameters.Params.ChIncrement[ChannelIndex];
                     format = "{0:F" + sizeFormat + "}";
                 }
-                if (nr != -1 && Measure.Axes.AxData[nr].Diam) Halving = 2;
+                if (nr != -1 && AlnoTo.Measure.Axes.AxData[nr].Diam) Halving = 2;
                 else Halving = 1;
                 for (int row = dataListViewTable.VisibleItemsMin; row < dataListViewTable.Items.Count; row++)
                 {
@@ -959,9 +959,9 @@ namespace CynoNex
                         {
                             if (nr != -1)
                             {
-                                val = Channel.Positions.InchDetCalculatorIn(
+                                val = AlnoTo.Channel.Positions.InchDetCalculatorIn(
                                     COffsetInterface.WorkOffset.Offset[-1, nr] * Halving, ChannelIndex,
-                                    !Measure.Axes.AxData[nr].Rotary);          // Common Shift
+                                    !AlnoTo.Measure.Axes.AxData[nr].Rotary);          // Common Shift
 
                                 dataListViewTable.Items[row].SubItems[col].Text = string.Format(format, val).Replace(",", ".");
                             }
@@ -973,8 +973,8 @@ namespace CynoNex
                         {
                             if (nr != -1)
                             {
-                                val = Channel.Positions.AxPosAllData[nr].NullHndl;
-                                val = Channel.Positions.InchDetCalculatorIn(val, ChannelIndex, !Measure.Axes.AxData[nr].Rotary);
+                                val = AlnoTo.Channel.Positions.AxPosAllData[nr].NullHndl;
+                                val = AlnoTo.Channel.Positions.InchDetCalculatorIn(val, ChannelIndex, !AlnoTo.Measure.Axes.AxData[nr].Rotary);
                                 dataListViewTable.Items[row].SubItems[col].Text = string.Format(format, val).Replace(",", ".");
                             }
                             else dataListViewTable.Items[row].SubItems[col].Text = "---";
@@ -983,8 +983,8 @@ namespace CynoNex
                         {
                             if (nr != -1)
                             {
-                                val = Channel.Positions.AxPosAllData[nr].NullShift; // G52 Wert
-                                val = Channel.Positions.InchDetCalculatorIn(val, ChannelIndex, !Measure.Axes.AxData[nr].Rotary);
+                                val = AlnoTo.Channel.Positions.AxPosAllData[nr].NullShift; // G52 Wert
+                                val = AlnoTo.Channel.Positions.InchDetCalculatorIn(val, ChannelIndex, !AlnoTo.Measure.Axes.AxData[nr].Rotary);
                                 dataListViewTable.Items[row].SubItems[col].Text = string.Format(format, val).Replace(",", ".");
                             }
                             else dataListViewTable.Items[row].SubItems[col].Text = "---";
@@ -993,8 +993,8 @@ namespace CynoNex
                         {
                             if (nr != -1)        // Rest G92
                             {
-                                val = Channel.Positions.AxPosAllData[nr].NullSet;     // G92 Wert
-                                val = Channel.Positions.InchDetCalculatorIn(val, ChannelIndex, !Measure.Axes.AxData[nr].Rotary);
+                                val = AlnoTo.Channel.Positions.AxPosAllData[nr].NullSet;     // G92 Wert
+                                val = AlnoTo.Channel.Positions.InchDetCalculatorIn(val, ChannelIndex, !AlnoTo.Measure.Axes.AxData[nr].Rotary);
                                 dataListViewTable.Items[row].SubItems[col].Text = string.Format(format, val).Replace(",", ".");
                             }
                             else dataListViewTable.Items[row].SubItems[col].Text = "---";
@@ -1012,9 +1012,9 @@ namespace CynoNex
                         }
                         else if (nr != -1)
                         {
-                            val = Channel.Positions.InchDetCalculatorIn(
+                            val = AlnoTo.Channel.Positions.InchDetCalculatorIn(
                                 COffsetInterface.WorkOffset.Offset[dI, nr] * Halving, ChannelIndex,
-                                !Measure.Axes.AxData[nr].Rotary);    // dI-> Row, ich-> KoordinatenTyp Xsp
+                                !AlnoTo.Measure.Axes.AxData[nr].Rotary);    // dI-> Row, ich-> KoordinatenTyp Xsp
                             dataListViewTable.Items[row].SubItems[col].Text = string.Format(format, val).Replace(",", ".");
                         }
                         else dataListViewTable.Items[row].SubItems[col].Text = string.Format(format, COffsetInterface.WorkOffset.Rotate[ChannelIndex, dI, index - axCh]).Replace(",", ".");
@@ -1034,7 +1034,7 @@ namespace CynoNex
 
         public override void DeleteAll(bool bStartstop, int chIndex) // Alles löschen 
         {
-            if (Common.State.NCAccessProtect[2])
+            if (AlnoTo.Common.State.NCAccessProtect[2])
             {
                 VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                 return;
@@ -1044,7 +1044,7 @@ namespace CynoNex
             if (COffsetInterface.EnabledDynamicWorkOffset[ChannelIndex]) add = 8;
             if (bStartstop && NCTConfig.NewSaveToFram)
             {
-                Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, false);
+                AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, false);
             }
             for (int i = 0; i < (nrSubWork + 6) + 2 + 1 + 1 + add; i++) // Anzahl der Tabellenzeilen
             {
@@ -1052,14 +1052,14 @@ namespace CynoNex
             }
             if (bStartstop && NCTConfig.NewSaveToFram)
             {
-                Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, true);
+                AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true);
             }
             CMessages.SetMsgFromCSharp(0, 9, 135, 6, ChannelIndex + 1, 0, 0d, (chIndex + 1).ToString());
         }
 
         public override void ExportAll(ref FileDialogSaveNew nctSaveFileDialog)     // WOff datei exportieren
         {
-            nctSaveFileDialog.Filter = CommonText.TextFilesFilterNct;
+            nctSaveFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterNct;
             string filename = "";
             //  Filename Ch1_W_YEAR_MONTH_DAY.nct
             string strDate = DateTime.Now.ToString(TelmeDor.Language.GetDateFormat);
@@ -1075,7 +1075,7 @@ namespace CynoNex
                 {
                     bool existFile = new FileInfo(nctSaveFileDialog.FileName).Exists;
 
-                    if (existFile && Common.State.NCAccessProtect[0])
+                    if (existFile && AlnoTo.Common.State.NCAccessProtect[0])
                     {
                         VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc00_DIR);
                         return;
@@ -1099,16 +1099,16 @@ namespace CynoNex
         {
             try
             {
-                if (VELRETORMessageBox.Show(this, CommonText.TextImportThisFile + "\r\n" + filename, COffset_Language.WindowCommonImp,
+                if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename, COffset_Language.WindowCommonImp,
                     VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                     return;
 
                 if (CUser.CurrentPermis || NCTConfig.DemoMode)
                 {
-                    VELRETORMessageBox.Show(this, CommonText.TextDemoNoSave);
+                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDemoNoSave);
                     return;
                 }
-                if (Common.State.NCAccessProtect[2])
+                if (AlnoTo.Common.State.NCAccessProtect[2])
                 {
                     VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                     return;
@@ -1164,7 +1164,7 @@ namespace CynoNex
                                 else
                                 {
                                     sr.Close();
-                                    VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" + "Version: V2 <> (V -> " + sText2 + ")",
+                                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\n" + "Version: V2 <> (V -> " + sText2 + ")",
                                         null);
                                     return;
                                 }
@@ -1177,8 +1177,8 @@ namespace CynoNex
                                 {
                                     sr.Close();
                                     string tx = nctCh.ToString();
-                                    VELRETORMessageBox.Show(this, CommonText.TextAskValueNotCorrect + "\r\n" +
-                                        CommonText.TextChannelIndex + " CH" + tx + " <> (CH1 -> " + NCTConfig.NumberOfChannels + ")",
+                                    VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskValueNotCorrect + "\r\n" +
+                                        TelmeDor.CommonText.TextChannelIndex + " CH" + tx + " <> (CH1 -> " + NCTConfig.NumberOfChannels + ")",
                                         null);
                                     return;
                                 }
@@ -1205,12 +1205,12 @@ namespace CynoNex
                             if (isNct2) unitCh = nctCh;
                             if (sUnit[0] == '0')
                             {
-                                if (!Parameters.Params.Channel[unitCh].Inch) factorInch = 25.4;
+                                if (!AlnoTo.Parameters.Params.Channel[unitCh].Inch) factorInch = 25.4;
                                 else factorInch = 1;
                             }
                             if (sUnit[0] == '1')
                             {
-                                if (Parameters.Params.Channel[unitCh].Inch) factorInch = 1 / 25.4;
+                                if (AlnoTo.Parameters.Params.Channel[unitCh].Inch) factorInch = 1 / 25.4;
                                 else factorInch = 1;
                             }
                         }
@@ -1281,12 +1281,12 @@ namespace CynoNex
                                     if (isNct2)                     // ggf einen Kanalindex drauf addieren
                                     {
                                         nr = Convert.ToInt32(para) - 1;
-                                        Index = Channel.Positions.CalLocalAxisIndexFromGlobal(nr, nctCh);
+                                        Index = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(nr, nctCh);
                                     }
                                     else
                                     {
                                         Index = Convert.ToInt32(para) - 1;
-                                        nr = Channel.Positions.CalGlobalAxisIndex(Index, ch); // nur für darstellung
+                                        nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(Index, ch); // nur für darstellung
                                     }
                                 }
                                 catch
@@ -1420,8 +1420,8 @@ namespace CynoNex
                     // Nc Import prüft anzahl in offset und drehung, Commentar auf vorhandene Offseteinträge
                     if (nctCh != ch)
                     {
-                        if (VELRETORMessageBox.Show(this, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" +
-                            (nctCh + 1) + "<>CH" + (ch + 1) + ")" + "\r\n" + CommonText.TextContinue, null,
+                        if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDontMatch + "\r\n" + TelmeDor.CommonText.TextChannelIndex + " (CH" +
+                            (nctCh + 1) + "<>CH" + (ch + 1) + ")" + "\r\n" + TelmeDor.CommonText.TextContinue, null,
                             VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                             return;
                         if (isNct2) ch = nctCh;
@@ -1433,14 +1433,14 @@ namespace CynoNex
                         if (maxIndex + 1 > axMax)
                         {
                             if (VELRETORMessageBox.Show(this, COffset_Language.ReadMoreAxis + " (" + (maxIndex + 1) + " > " + axMax + ")\r\n"
-                                + CommonText.TextContinue, null,
+                                + TelmeDor.CommonText.TextContinue, null,
                                 VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 return;
                         }
                         else
                         {
                             if (VELRETORMessageBox.Show(this, COffset_Language.ReadLessAxis + " (" + (maxIndex + 1) + " < " + axMax + ")\r\n"
-                                + CommonText.TextContinue, null,
+                                + TelmeDor.CommonText.TextContinue, null,
                                 VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                                 return;
                         }
@@ -1453,28 +1453,28 @@ namespace CynoNex
                     }
                     if (rotaValuesFof.Count > 0 || commValuesFof.Count > 0 || woffValuesFof.Count > 0)
                     {
-                        if (add == 0 && VELRETORMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in Table!\r\n" + CommonText.TextContinue, null,
+                        if (add == 0 && VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + " G54.2 P1..P8 in Table!\r\n" + TelmeDor.CommonText.TextContinue, null,
                             VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
                             VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                             return;
                     }
-                    else if (add > 0 && VELRETORMessageBox.Show(this, CommonText.TextNotFound + " G54.2 P1..P8 in File!\r\n" + CommonText.TextContinue, null,
+                    else if (add > 0 && VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + " G54.2 P1..P8 in File!\r\n" + TelmeDor.CommonText.TextContinue, null,
                         VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
                         VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)
                         return;
 
                     if (NCTConfig.NewSaveToFram)
                     {
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, false);
+                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, false);
                     }
                     string quest = "";
-                    if (VELRETORMessageBox.Show(this, CommonText.TextAskDelAll + quest, null,
+                    if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextAskDelAll + quest, null,
                         VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
                     { DeleteAll(false, ch); }
 
                     for (int i = 0; i < woffValues.Count; i++)
                     {
-                        nr = Channel.Positions.CalGlobalAxisIndex(woffValues[i].axisOrPlane, ch);
+                        nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(woffValues[i].axisOrPlane, ch);
                         if (nr > -1 && woffValues[i].axisOrPlane < axMax) COffsetInterface.WorkOffset.Offset[woffValues[i].index, nr] = woffValues[i].Value;
                     }
                     for (int i = 0; i < rotaValues.Count; i++)
@@ -1490,7 +1490,7 @@ namespace CynoNex
 
                     for (int i = 0; i < woffValuesFof.Count; i++)
                     {
-                        nr = Channel.Positions.CalGlobalAxisIndex(woffValuesFof[i].axisOrPlane, ch);
+                        nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(woffValuesFof[i].axisOrPlane, ch);
                         if (nr > -1 && woffValuesFof[i].axisOrPlane < axMax) COffsetInterface.WorkOffset.Offset[woffValuesFof[i].index, nr] = woffValuesFof[i].Value;
                     }
                     for (int i = 0; i < rotaValuesFof.Count; i++)
@@ -1507,10 +1507,10 @@ namespace CynoNex
 
                     if (NCTConfig.NewSaveToFram)
                     {
-                        Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, true);
+                        AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true);
                     }
                 }
-                else VELRETORMessageBox.Show(this, CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);       // keine Import Tabelle vorhanden
+                else VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextNotFound + "\r\n" + COffset_Language.Work_offset_table);       // keine Import Tabelle vorhanden
 
                 string msg2 = "Import  <- '" + filename + "'";
                 CMessages.SetMsgFromCSharp(0, 9, 121, msgGroup, 1 + ch, 0, 0d, msg2);
@@ -1529,7 +1529,7 @@ namespace CynoNex
                 }
                 if (NCTConfig.NewSaveToFram)
                 {
-                    Direct.Channel.Tables.SetToolOffset_ImportStartStop(Direct.Channel.Tables.TablesType.WorkOffset, true);
+                    AlnoTo.Direct.Channel.Tables.SetToolOffset_ImportStartStop(AlnoTo.Direct.Channel.Tables.TablesType.ID_WORKOFF, true);
                 }
             }
             base.ImportNCfiles(filename);
@@ -1545,7 +1545,7 @@ namespace CynoNex
 
         protected override void DelGroup(int p)
         {
-            if (Common.State.NCAccessProtect[2])
+            if (AlnoTo.Common.State.NCAccessProtect[2])
             {
                 VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc02_WOFFS);
                 return;
@@ -1589,7 +1589,7 @@ namespace CynoNex
             int widx = -2 - kor;
             for (int ax = 0; ax < axnr; ax++)
             {
-                nr = Channel.Positions.CalGlobalAxisIndex(ax, chIndex);
+                nr = AlnoTo.Channel.Positions.CalGlobalAxisIndex(ax, chIndex);
                 if (nr > -1)
                 {
                     if (kor >= -1) // -3G92  -1G53 usw...
@@ -1604,10 +1604,10 @@ namespace CynoNex
                         value2 = 0;
                         if (kor == -3) // G92
                         {
-                            if (Direct.Channel.ActiveToolComp.GetWorkShiftSet((sbyte)widx, nr, ref value2) != 1) value2 = 0;
+                            if (AlnoTo.Direct.Channel.ActiveToolComp.GetWorkShiftSet((sbyte)widx, nr, ref value2) != 1) value2 = 0;
                             else value2 = -value2;
                         }
-                        Direct.Channel.ActiveToolComp.SetWorkShiftSet((sbyte)widx, nr, value2);
+                        AlnoTo.Direct.Channel.ActiveToolComp.SetWorkShiftSet((sbyte)widx, nr, value2);
                     }
                 }
             }

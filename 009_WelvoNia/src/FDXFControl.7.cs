@@ -447,6 +447,8 @@ namespace WelvoNia
                         }
                         else
                         {
+                            ptStart = new Point(e.X, e.Y); // the select rectangle starts here (SelectRectangleEnd)
+                            ptAct = ptStart;
                             mousePoint.Clear();
                             MinMax[0] = e.X;
                             MinMax[1] = e.X;
@@ -624,6 +626,8 @@ namespace WelvoNia
                         }
                         else
                         {
+                            ptStart = new Point(e.X, e.Y); // the select rectangle starts here (SelectRectangleEnd)
+                            ptAct = ptStart;
                             mousePoint.Clear();
                             MinMax[0] = e.X;
                             MinMax[1] = e.X;

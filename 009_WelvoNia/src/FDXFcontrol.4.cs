@@ -488,7 +488,7 @@ namespace WelvoNia
             }
             catch (Exception e)
             {
-                TelmeDor.VELRETOREventClass.EventSetMsgFromCSharpFire(0, EventLevel.UrgentAlarm, 902, "DxfControl SetClickNextPoint: " + e.Message);
+                TelmeDor.VELRETOREventClass.EventSetMsgFromCSharpFire(0, TelmeDor.VELRETOREventClass.LogLevel.Error, 902, "DxfControl SetClickNextPoint: " + e.Message);
             }
             return false;
         }

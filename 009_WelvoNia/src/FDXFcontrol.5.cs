@@ -335,8 +335,8 @@ namespace WelvoNia
 					if (_eZP != null) _eZP(this, new EventArgs());
 					DxfWPSet = false;
                     DxfWPSetArc = false;
-                    EnabledCheckedChangeFire(false, (int)OPERATIONTOP.EnabledButtonDXFSetWP, false);
-					EnabledCheckedChangeFire(false, (int)OPERATIONTOP.EnabledButtonDXFSetArcWP, false);
+                    EnabledCheckedChangeFire(false, (int)EnabledMenu.MiDxfWPSet, false);
+					EnabledCheckedChangeFire(false, (int)EnabledMenu.MiDxfWPSetArc, false);
 					EventPositionFreezingFire(false);
 				}
 

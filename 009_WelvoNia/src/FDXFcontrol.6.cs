@@ -67,7 +67,7 @@ namespace WelvoNia
 			catch (Exception ex)
 			{
 				string sEr = ex.Message;
-				VELRETOREventClass.EventSetMsgFromCSharpFire((uint)EEventSender.DXF, (uint)EEvent.ERR_INFO, (uint)ECodeErrInfo.Other,
+				VELRETOREventClass.EventSetMsgFromCSharpFire((int)EEventSender.DXF, (int)EEvent.ERR_INFO, (int)ECodeErrInfo.Other,
 				  "Dxfcontrol RemoveAll:" + sEr);
 				return ;
 			}
@@ -735,7 +735,7 @@ namespace WelvoNia
 		{
 		   typeMod = SelectTypeProperty.Select;
 		    string strEr = "SelectError: " + Config.GetMemoryException(ex);
-        VELRETOREventClass.EventSetMsgFromCSharpFire((uint)EEventSender.DXF, (uint)EEvent.ERR_INFO, (uint)ECodeErrInfo.Other,
+        VELRETOREventClass.EventSetMsgFromCSharpFire((int)EEventSender.DXF, (int)EEvent.ERR_INFO, (int)ECodeErrInfo.Other,
 		  "Dxfcontrol: " + strEr);
 		  VELRETORMessageBox.Show(this, strEr);
 		}
@@ -750,7 +750,7 @@ namespace WelvoNia
 		catch(Exception ex)
 		{
 		    string strEr = "SelectError: " + Config.GetMemoryException(ex);
-        VELRETOREventClass.EventSetMsgFromCSharpFire((uint)EEventSender.DXF, (uint)EEvent.ERR_INFO, (uint)ECodeErrInfo.Other,
+        VELRETOREventClass.EventSetMsgFromCSharpFire((int)EEventSender.DXF, (int)EEvent.ERR_INFO, (int)ECodeErrInfo.Other,
 		  "Dxfcontrol: " + strEr);
 		  VELRETORMessageBox.Show(this, strEr);
 		}
@@ -962,7 +962,7 @@ namespace WelvoNia
 			catch(Exception ex)
 			{
 			    string strEr = "WPReset: " + Config.GetMemoryException(ex);
-        VELRETOREventClass.EventSetMsgFromCSharpFire((uint)EEventSender.DXF, (uint)EEvent.ERR_INFO, (uint)ECodeErrInfo.Other,
+        VELRETOREventClass.EventSetMsgFromCSharpFire((int)EEventSender.DXF, (int)EEvent.ERR_INFO, (int)ECodeErrInfo.Other,
 		  "Dxfcontrol: " + strEr);
 		  VELRETORMessageBox.Show(this, strEr);
 			}
@@ -990,7 +990,7 @@ namespace WelvoNia
 	  }catch(Exception E)
 	  {
 
- VELRETOREventClass.EventSetMsgFromCSharpFire((uint)EEventSender.DXF, (uint)EEvent.ERR_INFO, (uint)ECodeErrInfo.Other,
+ VELRETOREventClass.EventSetMsgFromCSharpFire((int)EEventSender.DXF, (int)EEvent.ERR_INFO, (int)ECodeErrInfo.Other,
         "Dxfcontrol undo error:" + E.Message);
 	       VELRETORMessageBox.Show(this,"Dxf undo error:\r\n" + E.Message);
 	  }

@@ -395,6 +395,18 @@ namespace WelvoNia
         public FDxfLoadReadyDelegate LoadReady;
         #endregion LoadReady Event
 
+        /// <summary>
+        /// The workers hand their results (LoadReady, TextGraphReady) to the window thread: through this control,
+        /// or while it has no window yet (hidden in its screen) through its first parent that has one.
+        /// </summary>
+        internal object InvokeReady(Delegate method, params object[] args)
+        {
+            Control marshal = this;
+            while (!marshal.IsHandleCreated && marshal.Parent != null)
+                marshal = marshal.Parent;
+            return marshal.Invoke(method, args);
+        }
+
         #region EventClickFinished Event
 
         public ClickFinishedDelegate ClickFinished;
@@ -752,7 +764,7 @@ namespace WelvoNia
                     return;
 
                 if (AlnoTo.Direct.Parameters.Params.GetInt64(1337, channel,
-                        AlnoTo.Direct.Parameters.Params.ePrmSrc.MDI_DATA, ref param, ref vtype) >= 0)
+                        AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref param, ref vtype) >= 0)
                 {
                     bCCabsValue = ((param & 4L) != 0);
                 }

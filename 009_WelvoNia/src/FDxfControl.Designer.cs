@@ -56,7 +56,20 @@ namespace WelvoNia
       SelectOneNext = 11,
       SelectOneBack = 12,
       SelectOneAnother = 13,
-      FreeHand = 14
+      FreeHand = 14,
+      // names of the ranges the mouse code tests: the select (hand) mode, the modes that change
+      // the work zero (P0, X/Y, spin axis) from ChangeWP on, and the chain / step modes from SelectChain on
+      Hand = Select,
+      ChangeP0 = ChangeWP,
+      ChangeWPX = ChangeWP,
+      ChangeSpinAxis = ChangeWP,
+      selectTypeFix = SelectChain
+    }
+    /// <summary>Menu items whose state the control changes (EventMenuEnabledCheckedChange MenuIndex).</summary>
+    public enum EnabledMenu
+    {
+      MiDxfWPSet = 10,
+      MiDxfWPSetArc = 11
     }
     public enum PlaneProperty
     {

@@ -3,6 +3,8 @@ using TelmeDor;
 using static TelmeDor.DxfConverter;
 using AlnoTo;
 using AlnoTo.Parameters;
+using Channel = AlnoTo.Channel;
+using Measure = AlnoTo.Measure;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -857,7 +859,7 @@ namespace WelvoNia
                         }
                     }
                 }
-                else if (LoadIndex == FDXFcontrol.ChangeIndex.MainChanged)
+                else if (LoadIndex == FDXFcontrol.ChangeIndex.DxfChange)
                 {
                     if (LoadStart && !Finished)
                     {
@@ -1136,6 +1138,7 @@ namespace WelvoNia
             }
             labelProperty = null;
 
+            ProgressBarBoxTimer.Enabled = false; // it reads dxfControl (a load that never finished leaves it on)
             DXFfile = null;
             if (nfi != null)
             {
@@ -3048,15 +3051,15 @@ namespace WelvoNia
             // 
             // mainMenuNCT
             // 
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfIn);
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfSet);
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfGraph);
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfText);
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfSave);
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfCopy);
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfMultiSel);
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfUndo);
-            this.mainMenuNCT.MenuItems.Add(this.MiDxfWay);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfIn);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfSet);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfGraph);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfText);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfSave);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfCopy);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfMultiSel);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfUndo);
+            this.mainMenuVELRETOR.MenuItems.Add(this.MiDxfWay);
             // 
             // mainMenuOperation
             // 
@@ -3474,7 +3477,7 @@ namespace WelvoNia
             // 
             this.LyrButton.BorderColor = System.Drawing.SystemColors.GrayText;
             this.LyrButton.BorderRounded = true;
-            this.LyrButton.BorderStyle = CalraDor.Btn.tBorderStyle.Button;
+            this.LyrButton.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
             resources.ApplyResources(this.LyrButton, "LyrButton");
             this.LyrButton.Name = "LyrButton";
             this.LyrButton.StayDown = false;

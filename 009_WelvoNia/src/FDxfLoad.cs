@@ -47,7 +47,7 @@ namespace WelvoNia
             fRun = false;
             if (filename == "" && !dxfConvert.DisposedForm)
             {
-                dxfConvert.Invoke(dxfConvert.LoadReady, false, Unit_mm, LayerList, encoding);
+                dxfConvert.InvokeReady(dxfConvert.LoadReady, false, Unit_mm, LayerList, encoding);
                 return;
             }
 
@@ -72,7 +72,7 @@ namespace WelvoNia
                 }
 
             fRun = false;
-            if (!fBreak && !dxfConvert.DisposedForm) dxfConvert.Invoke(dxfConvert.LoadReady, true, Unit_mm, LayerList, encoding);
+            if (!fBreak && !dxfConvert.DisposedForm) dxfConvert.InvokeReady(dxfConvert.LoadReady, true, Unit_mm, LayerList, encoding);
         }
 
         // subroutines

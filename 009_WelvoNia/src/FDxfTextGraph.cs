@@ -209,6 +209,7 @@ namespace WelvoNia
             fRun = true;
             fBreak = false;
             List<string> programList = null;
+            bool finished = true;
             try
             {
                 if (!string.IsNullOrEmpty(fileName) && (!bLoaded || ReadOnlyDxfFile) && File.Exists(fileName))
@@ -222,22 +223,26 @@ namespace WelvoNia
                     bLoaded = true;
                     ClearAllList();
                 }
+                // a file without items holds no drawing (no DXF; the reader then gives only its default layer "0"): not finished
+                if (!string.IsNullOrEmpty(fileName) && GraphObjectList.Count == 0) finished = false;
                 if (fBreak) return;
                 CalcVisibleAndMinMax();
-                if (!OnlyText) DrawGraph();
+                // OnlyGraph: no program; OnlyText: no drawing; both (after a click): the drawing with the selection, no program
+                if (!OnlyText || OnlyGraph) DrawGraph();
                 if (fBreak) return;
                 if (!OnlyGraph && !ReadOnlyDxfFile) programList = GenerateProgram();
             }
             catch (Exception ex)
             {
                 VELRETOREventClass.EventSetMsgFromCSharpFire(12, 9, 902, "Dxf textgraph error:" + ex.Message);
+                finished = false;
             }
             finally
             {
                 fRun = false;
             }
-            if (!fBreak && !dxfControl.DisposedForm && dxfControl.IsHandleCreated)
-                dxfControl.Invoke(dxfControl.TextGraphReady, true, graphics, bitmap, programList,
+            if (!fBreak && !dxfControl.DisposedForm)
+                dxfControl.InvokeReady(dxfControl.TextGraphReady, finished, graphics, bitmap, programList,
                     GraphSelectListIndex.ConvertAll(i => GraphObjectList[i]), new List<int>(GraphSelectListIndex));
         }
 
@@ -271,13 +276,37 @@ namespace WelvoNia
             ratio = Math.Min(Math.Max(sizeMain.Width, 1) / w, Math.Max(sizeMain.Height, 1) / h) * fZoom;
         }
 
+        /// <summary>Arcs and circles: the reader's CIRCLE/ARC (Circle), the control's Arc and the polyline's arc segment (Polyarc).</summary>
+        private static bool IsArc(GraphObject o)
+        {
+            return (o.Type == DxfItemType.Arc || o.Type == DxfItemType.Circle || o.Type == DxfItemType.Polyarc) && o.Radius > 0;
+        }
+        private static bool IsFullCircle(GraphObject o) { return Math.Abs(o.DeltaAngle) >= 360.0 - 1e-9; }
+        private static bool IsSpline(GraphObject o) { return o.Type >= ObjectType.DXFSpline && o.Type <= ObjectType.DXFSpline_2013; }
+
+        /// <summary>The line points of a spline (DxfSplineConvert through the control), null when it gives none.</summary>
+        private List<DoublePoint> SplineLine(GraphObject o)
+        {
+            int len = 4000;
+            DxfSplineConvert.t_xyz[] buf = new DxfSplineConvert.t_xyz[len + 1];
+            int n = dxfControl.GetLinesFromSpline(o, Math.Max(minValueDiff, 0.001), ref len, ref buf);
+            if (n < 2 || n > buf.Length) return null;
+            List<DoublePoint> pts = new List<DoublePoint>();
+            for (int i = 0; i < n; i++) pts.Add(new DoublePoint(buf[i].x, buf[i].y));
+            return pts;
+        }
+
         /// <summary>End points of an item, and for an arc or circle the box of the full circle.</summary>
         private static IEnumerable<DoublePoint> ItemPoints(GraphObject o)
         {
-            if (o.Type == DxfItemType.Arc || o.Type == DxfItemType.Circle)
+            if (IsArc(o))
             {
                 yield return new DoublePoint(o.CenterPoint.X - o.Radius, o.CenterPoint.Y - o.Radius);
                 yield return new DoublePoint(o.CenterPoint.X + o.Radius, o.CenterPoint.Y + o.Radius);
+            }
+            else if (IsSpline(o) && o.SplinePoints != null)
+            {
+                foreach (SplinePointsItem p in o.SplinePoints) yield return new DoublePoint(p.PointX, p.PointY);
             }
             else
             {
@@ -311,15 +340,25 @@ namespace WelvoNia
                     c = GraphSelectListIndex.Contains(i) ? Color.Magenta : ColorList[Math.Abs(o.ColorIndex) % ColorList.Length];
                 using (Pen pen = new Pen(c))
                 {
-                    if (o.Type == DxfItemType.Line)
-                        graphics.DrawLine(pen, ToScreen(o.StartPoint.X, o.StartPoint.Y), ToScreen(o.EndPoint.X, o.EndPoint.Y));
-                    else if (o.Type == DxfItemType.Arc || o.Type == DxfItemType.Circle)
+                    if (IsArc(o))
                     {
                         PointF tl = ToScreen(o.CenterPoint.X - o.Radius, o.CenterPoint.Y + o.Radius);
                         float d = (float)(2 * o.Radius * ratio);
                         if (d < 1) continue;
-                        if (o.Type == DxfItemType.Circle) graphics.DrawEllipse(pen, tl.X, tl.Y, d, d);
-                        else graphics.DrawArc(pen, tl.X, tl.Y, d, d, (float)-o.StartAngle, (float)-ArcSweep(o));
+                        if (IsFullCircle(o)) graphics.DrawEllipse(pen, tl.X, tl.Y, d, d);
+                        else graphics.DrawArc(pen, tl.X, tl.Y, d, d, (float)-o.StartAngle, (float)-o.DeltaAngle);
+                    }
+                    else if (o.Type == DxfItemType.Line || o.Type == DxfItemType.Polyline)
+                        graphics.DrawLine(pen, ToScreen(o.StartPoint.X, o.StartPoint.Y), ToScreen(o.EndPoint.X, o.EndPoint.Y));
+                    else if (IsSpline(o))
+                    {
+                        List<DoublePoint> pts = SplineLine(o);
+                        if (pts != null) graphics.DrawLines(pen, pts.ConvertAll(p => ToScreen(p.X, p.Y)).ToArray());
+                    }
+                    else if (o.Type == DxfItemType.Point)
+                    {
+                        PointF pt = ToScreen(o.StartPoint.X, o.StartPoint.Y);
+                        graphics.DrawRectangle(pen, pt.X - 1, pt.Y - 1, 2, 2);
                     }
                 }
             }
@@ -336,18 +375,16 @@ namespace WelvoNia
             }
         }
 
-        private static double ArcSweep(GraphObject o)
-        {
-            double sweep = o.EndAngle - o.StartAngle;
-            while (sweep <= 0) sweep += 360.0;
-            return sweep;
-        }
-
+        /// <summary>
+        /// Tool values of an item, as the screen keeps them: without Z moves one set for all (ValueDefTool),
+        /// else the set of its layer and colour (the layer's first when its colour has none, the default when its layer has none).
+        /// </summary>
         private FDXFcontrol.ValuesOfToolsStruckt ToolValues(GraphObject o)
         {
+            if (DisableMovementZ) return dxfControl.ValueDefTool;
             List<List<FDXFcontrol.ValuesOfToolsStruckt>> tools = dxfControl.ValuesOfTools;
             int li = dxfControl.LayerList_IndexOfKey(o.Layer);
-            if (tools == null || li < 0 || li >= tools.Count || tools[li].Count == 0) return dxfControl.ValueDefTool;
+            if (tools == null || li < 0 || li >= tools.Count || tools[li].Count == 0) return FDXFcontrol.GetDefaultValue();
             int ci = o.ColorIndex >= 0 && o.ColorIndex < tools[li].Count ? o.ColorIndex : 0;
             return tools[li][ci];
         }
@@ -355,8 +392,11 @@ namespace WelvoNia
         private string F(double v) { return Math.Round(v, 4).ToString("0.0###", nfi); }
 
         /// <summary>
-        /// NC program of the visible items (the screen puts the plane / work offset line before it), relative to the work zero: each item that does not start where the last
-        /// ended: retract to safe distance, rapid to its start, plunge to the work depth; lines G1, arcs G3 (G2 when run from their end) with I/J.
+        /// NC program (the screen puts its head before it) of the selected items in their order and direction,
+        /// or of every visible item when none is selected, relative to the work zero. An item that does not start
+        /// where the last ended: retract to the safe distance, rapid to its start, plunge to the work depth.
+        /// Lines and polyline segments G1, arcs G3 counter-clockwise / G2 clockwise with I/J from their start.
+        /// GraphSelectList holds for each selected item true when it runs from its start to its end.
         /// </summary>
         private List<string> GenerateProgram()
         {
@@ -364,12 +404,12 @@ namespace WelvoNia
             DoublePoint? last = null;
             FDXFcontrol.ValuesOfToolsStruckt lastTool = new FDXFcontrol.ValuesOfToolsStruckt(false);
             bool first = true;
-            // the selection in its order and direction when there is one, else every visible item
-            List<int> order = GraphSelectListIndex.Count > 0 ? new List<int>(GraphSelectListIndex) : new List<int>(GraphVisibleList);
+            bool selected = GraphSelectListIndex.Count > 0;
+            List<int> order = selected ? new List<int>(GraphSelectListIndex) : new List<int>(GraphVisibleList);
             List<bool> reverse = new List<bool>();
             for (int k = 0; k < order.Count; k++)
-                reverse.Add(GraphSelectListIndex.Count > 0 && k < GraphSelectList.Count && GraphSelectList[k]);
-            if (GraphSelectListIndex.Count > 0 && GraphSelectListReverse)
+                reverse.Add(selected && k < GraphSelectList.Count && !GraphSelectList[k]);
+            if (selected && GraphSelectListReverse)
             {
                 order.Reverse();
                 reverse.Reverse();
@@ -380,20 +420,16 @@ namespace WelvoNia
                 if (fBreak) return null;
                 GraphObject o = GetTransformObject(GraphObjectList[order[k]], 1);
                 bool rev = reverse[k];
+                bool isArc = IsArc(o);
+                List<DoublePoint> spline = IsSpline(o) ? SplineLine(o) : null;
+                if (spline != null) { o.StartPoint = spline[0]; o.EndPoint = spline[spline.Count - 1]; }
+                else if (!isArc && o.Type != DxfItemType.Line && o.Type != DxfItemType.Polyline && o.Type != DxfItemType.Point) continue;
+                // circles chosen by their diameter (CircleOnlyCenter): their centres, as points
+                bool isPoint = o.Type == DxfItemType.Point || (CircleOnlyCenter && isArc && IsFullCircle(o));
+                if (isPoint) { o.StartPoint = isArc ? o.CenterPoint : o.StartPoint; isArc = false; }
                 FDXFcontrol.ValuesOfToolsStruckt t = ToolValues(o);
                 bool noZ = DisableMovementZ || t.NoAxis3;
-                DoublePoint s, e;
-                bool isArc = o.Type == DxfItemType.Arc || o.Type == DxfItemType.Circle;
-                if (o.Type == DxfItemType.Line) { s = o.StartPoint; e = o.EndPoint; }
-                else if (isArc)
-                {
-                    double sa = o.Type == DxfItemType.Circle ? 0 : o.StartAngle * Math.PI / 180.0;
-                    double ea = o.Type == DxfItemType.Circle ? sa : (o.StartAngle + ArcSweep(o)) * Math.PI / 180.0;
-                    s = new DoublePoint(o.CenterPoint.X + o.Radius * Math.Cos(sa), o.CenterPoint.Y + o.Radius * Math.Sin(sa));
-                    e = new DoublePoint(o.CenterPoint.X + o.Radius * Math.Cos(ea), o.CenterPoint.Y + o.Radius * Math.Sin(ea));
-                }
-                else if (o.Type == DxfItemType.Point) { s = o.StartPoint; e = s; }
-                else continue;
+                DoublePoint s = o.StartPoint, e = isPoint || (isArc && IsFullCircle(o)) ? o.StartPoint : o.EndPoint;
                 if (rev) { DoublePoint x = s; s = e; e = x; }
                 s = new DoublePoint(s.X - OrigoPoint.X, s.Y - OrigoPoint.Y);
                 e = new DoublePoint(e.X - OrigoPoint.X, e.Y - OrigoPoint.Y);
@@ -401,22 +437,26 @@ namespace WelvoNia
                 bool connected = last.HasValue && Math.Abs(last.Value.X - s.X) <= minValueDiff && Math.Abs(last.Value.Y - s.Y) <= minValueDiff;
                 if (!connected && !first && !(DisableMovementZ || lastTool.NoAxis3))
                     prog.Add("G1 Z" + F(lastTool.SafeDistance) + " F" + F(lastTool.RetractFeed));
-                if (first || !t.Equals(lastTool))
-                {
+                if (first || t.Revolution != lastTool.Revolution || t.SpindleDirection != lastTool.SpindleDirection)
                     prog.Add("S" + F(t.Revolution) + " M" + t.SpindleDirection);
-                    lastTool = t;
-                }
+                lastTool = t;
                 if (!connected)
                 {
                     prog.Add("G0 X" + F(s.X) + " Y" + F(s.Y) + (noZ ? "" : " Z" + F(t.SafeDistance)));
                     if (!noZ) prog.Add("G1 Z" + F(t.WorkDepth) + " F" + F(t.PlungeFeed));
                 }
                 first = false;
-                if (o.Type == DxfItemType.Line)
-                    prog.Add("G1 X" + F(e.X) + " Y" + F(e.Y) + " F" + F(t.Feed));
-                else if (isArc)
-                    prog.Add((rev ? "G2 X" : "G3 X") + F(e.X) + " Y" + F(e.Y) + " I" + F(o.CenterPoint.X - OrigoPoint.X - s.X)
+                if (isArc)
+                    prog.Add(((o.DeltaAngle >= 0) != rev ? "G3 X" : "G2 X") + F(e.X) + " Y" + F(e.Y) + " I" + F(o.CenterPoint.X - OrigoPoint.X - s.X)
                         + " J" + F(o.CenterPoint.Y - OrigoPoint.Y - s.Y) + " F" + F(t.Feed));
+                else if (spline != null)
+                {
+                    if (rev) spline.Reverse();
+                    for (int i = 1; i < spline.Count; i++)
+                        prog.Add("G1 X" + F(spline[i].X - OrigoPoint.X) + " Y" + F(spline[i].Y - OrigoPoint.Y) + " F" + F(t.Feed));
+                }
+                else if (!isPoint)
+                    prog.Add("G1 X" + F(e.X) + " Y" + F(e.Y) + " F" + F(t.Feed));
                 last = e;
             }
             if (!first && !(DisableMovementZ || lastTool.NoAxis3))

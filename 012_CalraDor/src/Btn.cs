@@ -189,8 +189,9 @@ namespace CalraDor
         /// <par></par>
         /// <par>Single: button framed with single color</par>
         /// <par>Double: button framed with line in line</par>
+        /// <par>None: no frame. The older names: RoundedLowProfile and FlatBorder frame with a single line, Flat_Fixed3D and UserDraw with line in line.</par>
         /// </summary>
-        public enum tBorderStyle { Single, Double }
+        public enum tBorderStyle { Single, Double, None, RoundedLowProfile = Single, FlatBorder = Single, Flat_Fixed3D = Double, UserDraw = Double }
         /// <summary> Default button border style  = Double </summary>
         protected tBorderStyle fBorderStyle = tBorderStyle.Double;
         /// <summary> Default button top/left corners style. 2 = rounded corners. 0 = non-cornered. </summary>
@@ -400,6 +401,15 @@ namespace CalraDor
                 }
             }
         }
+        /// <summary>
+        /// The second image holds two pictures side by side: the left one is drawn while the button is enabled, the right one while it is disabled.
+        /// </summary>
+        public bool ButtonSecondImageTwoPartForDis
+        {
+            get { return fSecTwoPart; }
+            set { fSecTwoPart = value; Invalidate(); }
+        }
+        private bool fSecTwoPart;
         /// <summary>
         /// true = stretch image size to border size ( size of the button )
         /// </summary>
@@ -669,6 +679,8 @@ namespace CalraDor
         /// <param name="graphicsBuffer"></param>
         protected virtual void DrawFrame(Graphics graphicsBuffer, Color parenBackColor)
         {
+            if (fBorderStyle == tBorderStyle.None)
+                return;
             fBorderPen.Width = 1;
             fBorderPen.DashStyle = DashStyle.Solid;
             if (SameBorderColor)
@@ -840,6 +852,8 @@ namespace CalraDor
         {
             int ix = 0;
             Rectangle rect;
+            int sw = fSecTwoPart ? fButtonSecImage.Width / 2 : fButtonSecImage.Width;
+            int sx = (fSecTwoPart && !Enabled) ? sw : 0;
             if (Display.CurrentStyle.StyleFlat > 0)
             {
                 if (down || fStayDown)
@@ -864,25 +878,25 @@ namespace CalraDor
                         ix = 1;
                 }
             }
-            if (Width - ix * 2 > fButtonSecImage.Width && Height - ix * 2 > fButtonSecImage.Height)
+            if (Width - ix * 2 > sw && Height - ix * 2 > fButtonSecImage.Height)
             {
-                rect = new Rectangle(ix + ((Width - ix * 2 - fButtonSecImage.Width) / 2), ix + ((Height - ix * 2 - fButtonSecImage.Height) / 2), fButtonSecImage.Width, fButtonSecImage.Height);
+                rect = new Rectangle(ix + ((Width - ix * 2 - sw) / 2), ix + ((Height - ix * 2 - fButtonSecImage.Height) / 2), sw, fButtonSecImage.Height);
 
             }
             else
             {
-                float fkw = (float)(Width - ix * 2) / fButtonSecImage.Width;
+                float fkw = (float)(Width - ix * 2) / sw;
                 float fkh = (float)(Height - ix * 2) / fButtonSecImage.Height;
                 if (fkh < fkw)
                     fkw = fkh;
-                int w = Convert.ToInt32(fButtonSecImage.Width * fkw);
+                int w = Convert.ToInt32(sw * fkw);
                 int h = Convert.ToInt32(fButtonSecImage.Height * fkw);
                 rect = new Rectangle(ix + ((Width - ix * 2 - w) / 2), ix + ((Height - ix * 2 - h) / 2), w, h);
             }
 
             if (imageAttrBS != null)
             {
-                gr.DrawImage(fButtonSecImage, rect, 0, 0, fButtonSecImage.Width, fButtonSecImage.Height, GraphicsUnit.Pixel, imageAttrBS);
+                gr.DrawImage(fButtonSecImage, rect, sx, 0, sw, fButtonSecImage.Height, GraphicsUnit.Pixel, imageAttrBS);
             }
             else
             {
@@ -891,7 +905,7 @@ namespace CalraDor
                 Color key = bm.GetPixel(0, 0);
                 ia.SetColorKey(key, key);
                 bm.Dispose();
-                gr.DrawImage(fButtonSecImage, rect, 0, 0, fButtonSecImage.Width, fButtonSecImage.Height, GraphicsUnit.Pixel, ia);
+                gr.DrawImage(fButtonSecImage, rect, sx, 0, sw, fButtonSecImage.Height, GraphicsUnit.Pixel, ia);
             }
         }
         /// <summary>

@@ -254,6 +254,12 @@ namespace CalraDor
             }
           }
         }
+        if (saveForm != null)
+        {
+          saveForm.FileName = strFileName;
+          if (strInitDir != null)
+            saveForm.InitialDirectory = strInitDir;
+        }
       }
     }
 

@@ -92,7 +92,10 @@ namespace CalraDor
                         if (fFolder.Length > 0 && fFolder[fFolder.Length - 1] != '\\')
                             fFolder += "\\";
                         if (lastFolderName == fFolder)
+                        {
                             fFolder = "\\";
+                            bMain = true;
+                        }
                         FillListView();
                         return;
                     }

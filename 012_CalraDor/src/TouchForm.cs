@@ -107,6 +107,58 @@ namespace CalraDor
             set { captionBar.MoveBtnVisible = value; }
         }
 
+        /// <summary>The window's location is examined for the active hotkey section (false for dialogs).</summary>
+        public bool XPLocationExamine { get; set; } = true;
+
+        /// <summary>False: the window does not resize its controls (DoResizeControls) when it is resized.</summary>
+        public bool ResizeControls { get; set; } = true;
+
+        /// <summary>A window that stored its original sizes resizes its controls with it.</summary>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (ResizeControls && OriginalClientSize.Width > 0)
+                DoResizeControls();
+        }
+
+        /// <summary>A caption text too long for the bar is cut off.</summary>
+        public bool EnableCaptionTextCutoff
+        {
+            set { captionBar.EnableCaptionTextCutoff = value; }
+        }
+
+        /// <summary>Colours of the caption bar: its text when active, the bar and its border when inactive.</summary>
+        public Color ActiveCaptionTextColor
+        {
+            get { return captionBar.ForeColor; }
+            set { captionBar.ForeColor = value; }
+        }
+
+        public Color InactiveCaptionColor
+        {
+            get { return captionBar.InactiveBackColor; }
+            set { captionBar.InactiveBackColor = value; }
+        }
+
+        public Color InactiveBorderColor
+        {
+            get { return captionBar.InactiveBorderColor; }
+            set { captionBar.InactiveBorderColor = value; }
+        }
+
+        /// <summary>A key on the window's controls: handed on to the soft-key form.</summary>
+        protected virtual void OnKeyDown(object sender, KeyEventArgs e)
+        {
+            if (softkeyForm != null)
+                softkeyForm.OnKeyDown(sender, e);
+        }
+
+        protected virtual void OnKeyUp(object sender, KeyEventArgs e)
+        {
+            if (softkeyForm != null)
+                softkeyForm.OnKeyUp(sender, e);
+        }
+
         public override void ShowWindow()
         {
             base.ShowWindow();

@@ -13,7 +13,6 @@ namespace CalraDor
     {
         protected CaptionBar captionBar;
         public Panel ClientPanel;
-        private bool closeReally = true;
         protected Size OriginalClientSize;
 
         public TouchRealForm()
@@ -41,28 +40,14 @@ namespace CalraDor
             set { ClientSize = new Size(value.Width, value.Height + captionBar.Height); }
         }
 
-        /// <summary>False: closing only hides the window.</summary>
-        public bool CloseReally
-        {
-            get { return closeReally; }
-            set { closeReally = value; }
-        }
+        /// <summary>The window's location is examined for the active hotkey section (false for dialogs).</summary>
+        public bool XPLocationExamine { get; set; } = true;
 
-        /// <summary>Closes the window even when CloseReally is false.</summary>
-        public void CloseItReally()
+        /// <summary>The window may be moved with the move button of its caption.</summary>
+        public bool MoveEnabled
         {
-            closeReally = true;
-            Close();
-        }
-
-        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
-        {
-            base.OnClosing(e);
-            if (!closeReally && !e.Cancel)
-            {
-                e.Cancel = true;
-                HideWindow();
-            }
+            get { return captionBar.MoveBtnVisible; }
+            set { captionBar.MoveBtnVisible = value; }
         }
 
         /// <summary>Colours of the caption (active/inactive) and of the client area.</summary>

@@ -98,14 +98,14 @@ namespace JALDERIO
             this.nctL_FileName.MultiLine = false;
             this.nctL_FileName.Name = "nctL_FileName";
             this.nctL_FileName.ScrollEnable = false;
-            this.nctL_FileName.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CenterLeft;
+            this.nctL_FileName.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctL_FileName.VisibleAllText = true;
             // 
             // nctB_FileName
             // 
             this.nctB_FileName.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_FileName.BorderRounded = true;
-            this.nctB_FileName.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWhiteExeptBottom;
+            this.nctB_FileName.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctB_FileName.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctB_FileName.CaptureFocus = true;
             resources.ApplyResources(this.nctB_FileName, "nctB_FileName");
@@ -156,7 +156,7 @@ namespace JALDERIO
             this.nctLab_Timer.MultiLine = false;
             this.nctLab_Timer.Name = "nctLab_Timer";
             this.nctLab_Timer.ScrollEnable = false;
-            this.nctLab_Timer.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+            this.nctLab_Timer.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.nctLab_Timer.VisibleAllText = true;
             // 
             // numericUpDown_SaveTime
@@ -183,7 +183,7 @@ namespace JALDERIO
             // 
             this.nctB_Stop.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_Stop.BorderRounded = true;
-            this.nctB_Stop.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWhiteExeptBottom;
+            this.nctB_Stop.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctB_Stop.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctB_Stop.CaptureFocus = true;
             resources.ApplyResources(this.nctB_Stop, "nctB_Stop");
@@ -206,7 +206,7 @@ namespace JALDERIO
             // 
             this.nctB_Start.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_Start.BorderRounded = true;
-            this.nctB_Start.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWhiteExeptBottom;
+            this.nctB_Start.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctB_Start.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctB_Start.CaptureFocus = true;
             resources.ApplyResources(this.nctB_Start, "nctB_Start");
@@ -243,7 +243,7 @@ namespace JALDERIO
             this.nctLab_RemainTimeSec.MultiLine = false;
             this.nctLab_RemainTimeSec.Name = "nctLab_RemainTimeSec";
             this.nctLab_RemainTimeSec.ScrollEnable = false;
-            this.nctLab_RemainTimeSec.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+            this.nctLab_RemainTimeSec.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.nctLab_RemainTimeSec.VisibleAllText = true;
             // 
             // nctLab_RemainTimeData
@@ -254,7 +254,7 @@ namespace JALDERIO
             this.nctLab_RemainTimeData.MultiLine = false;
             this.nctLab_RemainTimeData.Name = "nctLab_RemainTimeData";
             this.nctLab_RemainTimeData.ScrollEnable = false;
-            this.nctLab_RemainTimeData.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+            this.nctLab_RemainTimeData.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.nctLab_RemainTimeData.VisibleAllText = true;
             // 
             // nctLab_RemainTime
@@ -265,7 +265,7 @@ namespace JALDERIO
             this.nctLab_RemainTime.MultiLine = false;
             this.nctLab_RemainTime.Name = "nctLab_RemainTime";
             this.nctLab_RemainTime.ScrollEnable = false;
-            this.nctLab_RemainTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+            this.nctLab_RemainTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.nctLab_RemainTime.VisibleAllText = true;
             // 
             // nctSaveFileDialog1

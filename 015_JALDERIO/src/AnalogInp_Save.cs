@@ -125,7 +125,7 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 			{
 				dListV_Data.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 				dListV_Data.Columns[i].Width = 100;
-				dListV_Data.Columns[i].CellType = TelmeDor.CellType.Normal;
+				dListV_Data.Columns[i].CellType = TelmeDor.CellType.Text;
 				dListV_Data.Columns[i].TextAlign = TelmeDor.TextAlignH.Center;
 				if (i == 0)
 				{
@@ -143,13 +143,13 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 				{
 					dListV_Data.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 					dListV_Data.Columns[i].Width = 100;
-					dListV_Data.Columns[i].CellType = TelmeDor.CellType.Normal;
+					dListV_Data.Columns[i].CellType = TelmeDor.CellType.Text;
 					dListV_Data.Columns[i].TextAlign = TelmeDor.TextAlignH.Center;
 					dListV_Data.Columns[i].Text = AlnoTo.Parameters.Params.Axis[axNumberm].DispName1 + " axis Pos";
 					i++;
 					dListV_Data.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 					dListV_Data.Columns[i].Width = 100;
-					dListV_Data.Columns[i].CellType = TelmeDor.CellType.Normal;
+					dListV_Data.Columns[i].CellType = TelmeDor.CellType.Text;
 					dListV_Data.Columns[i].TextAlign = TelmeDor.TextAlignH.Center;
 					dListV_Data.Columns[i].Text = AlnoTo.Parameters.Params.Axis[axNumberm].DispName1 + " motor I[%]";
 					i++;
@@ -161,13 +161,13 @@ public partial class AnalogInp_Save : CalraDor.TouchForm
 				{
 					dListV_Data.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 					dListV_Data.Columns[i].Width = 100;
-					dListV_Data.Columns[i].CellType = TelmeDor.CellType.Normal;
+					dListV_Data.Columns[i].CellType = TelmeDor.CellType.Text;
 					dListV_Data.Columns[i].TextAlign = TelmeDor.TextAlignH.Center;
 					dListV_Data.Columns[i].Text = AlnoTo.Parameters.Params.Spindle[axSpindlem].DispName1 + " spindle RPM";
 					i++;
 					dListV_Data.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 					dListV_Data.Columns[i].Width = 100;
-					dListV_Data.Columns[i].CellType = TelmeDor.CellType.Normal;
+					dListV_Data.Columns[i].CellType = TelmeDor.CellType.Text;
 					dListV_Data.Columns[i].TextAlign = TelmeDor.TextAlignH.Center;
 					dListV_Data.Columns[i].Text = AlnoTo.Parameters.Params.Spindle[axSpindlem].DispName1 + " motor I[%]";
 					i++;

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
 using System.Security.Cryptography;
-using LanguageLib;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using TelmeDor;
 using MiriRel;
 using GalveNia;
-using TelmeDor.NCTspecDialog_GetString;
-using TelmeDor.Forms;
 
 namespace JALDERIO
 {
@@ -44,13 +41,6 @@ namespace JALDERIO
                 stDoDownload,
                 stChkDownload,
                 stReady
-            }
-
-            [Flags]
-            public enum SettingFlags
-            {
-                readOnlyMode = 2,
-                exportLegacyTextFormat = 4
             }
 
             public bool stopConfigWin()
@@ -90,7 +80,7 @@ namespace JALDERIO
                         exportSlave.mailSoE.AddToErrorList(ZentaDex_Resource.PAR_MSG_EXPORTINPROGRESS);
                         while (uploadIsRunning == true)
                         {
-                            uploadIsRunning = exportSlave.mailSoE.uploadStateMachine(out lFiFoMailSoESendBufCount);
+                            uploadIsRunning = exportSlave.mailSoE.uploadStateMachine(ref lFiFoMailSoESendBufCount);
                             this.Invoke(new PBarDelegate(SetProgressBar), lFiFoMailSoESendBufCount);
                             Thread.Sleep(50);
                         }
@@ -399,14 +389,14 @@ namespace JALDERIO
                             {
                                 tPar.ChangeCommunicationState(commStat.Stat_Init);
                             }
-                            actualSlave.GetData(getParList[actParList], attrReq.Value, out tString, out actCommState);
+                            actualSlave.GetData(getParList[actParList], attrReq.Value, ref tString, ref actCommState);
                             stGetLists = GetLists.stWaitResp;
                             return true;
                         }
                         stGetLists = GetLists.stEnd;
                         return true;
                     case GetLists.stWaitResp:
-                        if(actualSlave.GetData(getParList[actParList], attrReq.Value, out tString, out actCommState))
+                        if(actualSlave.GetData(getParList[actParList], attrReq.Value, ref tString, ref actCommState))
                         {
                             stGetLists = GetLists.stGetNextList;
                         }
@@ -563,7 +553,7 @@ namespace JALDERIO
                     case ImportStates.stDoDownload:
                         importState = ImportStates.stNop;
                         timerStopped = true;
-                        if (PushSoEParamsToDevice(paramListFromImport, actualSlave, out checkParList))
+                        if (PushSoEParamsToDevice(paramListFromImport, actualSlave, ref checkParList))
                         {
                             configProgressBar1.Value = 0;
                             configProgressBar1.Visible = true;
@@ -646,7 +636,7 @@ namespace JALDERIO
                     return;
                 }
 
-                if (nctButton_Identify.Visible)
+                if (velretorButton_Identify.Visible)
                 {
                     if (actSlRef.vendId == 1326u)
                     {

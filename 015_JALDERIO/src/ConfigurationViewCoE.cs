@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using AlnoTo.Direct.EtherCAT;
 using TelmeDor;
 using MiriRel;
@@ -324,7 +324,7 @@ namespace JALDERIO
                                            (item.Access.WriteSafeOp == false && (actSlRef.ALstate & tALStatus.SafeOp) == tALStatus.SafeOp) ||
                                            (item.Access.WritePreOp == false && (actSlRef.ALstate & tALStatus.PreOp) == tALStatus.PreOp))
                                         {
-                                            switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.ECAT_SoEParProtected + "" + actSlRef.ALstate.ToString() + "\n" + ZentaDex_Resource.PAR_ASK_WRITEATTEMPT, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1))
+                                            switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.ECAT_SoEParProtected + "" + actSlRef.ALstate.ToString() + "\n" + ZentaDex_Resource.PAR_ASK_WRITEATTEMPT, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1))
                                             {
                                                 case VELRETORDialogResult.No:
                                                 case VELRETORDialogResult.NoToAll:
@@ -416,7 +416,7 @@ namespace JALDERIO
                                                 {
                                                     if (((0x1C10 <= iparIdx) && (iparIdx <= 0x1C2F)) || ((0x1600 <= iparIdx) && (iparIdx <= 0x17FF)) || (0x1A00 <= iparIdx) && (iparIdx <= 0x1BFF))
                                                     {
-                                                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + "\n" + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
+                                                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + "\n" + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                                                         {
                                                             case VELRETORDialogResult.No:
                                                             case VELRETORDialogResult.NoToAll:
@@ -438,7 +438,7 @@ namespace JALDERIO
                                                 iHeader.MailType = 0x03;
                                                 iHeader.ListIndex = 0x00;
 
-                                                if (!AlnoTo.EtherCAT.MailBox.AskReq(iHeader, valByte, (uint)valByte.Length, actSlRef.physNum, (MailTypes)iHeader.MailType, MailRequest.ReqToDeviceFlash, null))
+                                                if (!AlnoTo.EtherCAT.MailBox.AskReq(iHeader, valByte, (uint)valByte.Length, actSlRef.physNum, (MailTypes)iHeader.MailType, MailRequest.MailReq_SaveInitCmd, null))
                                                 {
                                                     VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC001", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                     break;
@@ -628,7 +628,7 @@ namespace JALDERIO
 
                                 header.MailType = 0x00;
                                 AlnoTo.EtherCAT.MailBox.MBCallBack cb = new AlnoTo.EtherCAT.MailBox.MBCallBack(MBInquireForListIndexCallBack);
-                                if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.ReqListSearch, cb))
+                                if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.MailReq_GetInitCmdListIndex, cb))
                                 {
                                     configDataListView.Items[i].SubItems[(int)Col.Startup].Text = "err";
                                 }
@@ -664,25 +664,25 @@ namespace JALDERIO
                     if (c == (int)Col.Index_txt)
                     {
                         configDataListView.Columns[c].Text = ZentaDex_Resource.COE_TXT_INDEX;
-                        configDataListView.Columns[c].CellType = CellType.TextBoxReadOnly;
+                        configDataListView.Columns[c].CellType = CellType.Text;
                         configDataListView.Columns[c].Width = 80;
                     }
                     if (c == (int)Col.Name)
                     {
                         configDataListView.Columns[c].Text = ZentaDex_Resource.SOE_TXT_NAME;
-                        configDataListView.Columns[c].CellType = CellType.TextBoxReadOnly;
+                        configDataListView.Columns[c].CellType = CellType.Text;
                         configDataListView.Columns[c].Width = 140;
                     }
                     if (c == (int)Col.Value)
                     {
                         configDataListView.Columns[c].Text = ZentaDex_Resource.SOE_WATCH_VALUE;
-                        configDataListView.Columns[c].CellType = CellType.TextBoxReadOnly;
+                        configDataListView.Columns[c].CellType = CellType.Text;
                         configDataListView.Columns[c].Width = 130;
                     }
                     if (c == (int)Col.Startup)
                     {
                         configDataListView.Columns[c].Text = ZentaDex_Resource.STARTUP;
-                        configDataListView.Columns[c].CellType = CellType.TextBoxReadOnly;
+                        configDataListView.Columns[c].CellType = CellType.Text;
                         configDataListView.Columns[c].TextAlign = TextAlignH.Center;
                         configDataListView.Columns[c].Width = 60;
                     }
@@ -690,14 +690,14 @@ namespace JALDERIO
                     if (c == (int)Col.Index)
                     {
                         configDataListView.Columns[c].Text = "IDX";
-                        configDataListView.Columns[c].CellType = CellType.TextBoxReadOnly;
+                        configDataListView.Columns[c].CellType = CellType.Text;
                         configDataListView.Columns[c].Width = 50;
                         configDataListView.Columns[c].Visible = false;
                     }
                     if (c == (int)Col.Subindex)
                     {
                         configDataListView.Columns[c].Text = "SDX";
-                        configDataListView.Columns[c].CellType = CellType.TextBoxReadOnly;
+                        configDataListView.Columns[c].CellType = CellType.Text;
                         configDataListView.Columns[c].Width = 50;
                         configDataListView.Columns[c].Visible = false;
                     }
@@ -952,12 +952,12 @@ namespace JALDERIO
 
                                             for (int i = 0; i < tInitCmdHeaderList.Count; i++)
                                             {
-                                                if (tInitCmdHeaderList[i].MailType != (byte)MailTypes.CoE)
+                                                if (tInitCmdHeaderList[i].MailType != (byte)MailTypes.ECT_MBXPROT_COE)
                                                 {
                                                     actualSlave.AddToErrorList(ZentaDex_Resource.STARTUP + ". Non-CoE InitCmd: " + tInitCmdHeaderList[i].MailType.ToString() + " (0x" + tInitCmdHeaderList[i].Index.ToString("X4") + ")");
                                                     if ((dResultInitCmdProtocol == VELRETORDialogResult.No) || (dResultInitCmdProtocol == VELRETORDialogResult.Yes))
                                                     {
-                                                        dResultInitCmdProtocol = VELRETORMessageBox.Show(null, "The file contains a non-CoE InitCmd: " + tInitCmdHeaderList[i].MailType.ToString() + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2);
+                                                        dResultInitCmdProtocol = VELRETORMessageBox.Show(null, "The file contains a non-CoE InitCmd: " + tInitCmdHeaderList[i].MailType.ToString() + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2);
                                                         if ((dResultInitCmdProtocol == VELRETORDialogResult.No) || (dResultInitCmdProtocol == VELRETORDialogResult.NoToAll))
                                                         {
                                                             continue;
@@ -969,7 +969,7 @@ namespace JALDERIO
                                                     }
                                                 }
 
-                                                if (tInitCmdHeaderList[i].MailType == (byte)MailTypes.CoE)
+                                                if (tInitCmdHeaderList[i].MailType == (byte)MailTypes.ECT_MBXPROT_COE)
                                                 {
                                                     if (actualSlave.ParamList != null)
                                                     {
@@ -978,7 +978,7 @@ namespace JALDERIO
                                                             actualSlave.AddToErrorList(ZentaDex_Resource.STARTUP + ". " + ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " 0x" + tInitCmdHeaderList[i].Index.ToString("X4") + ":" + tInitCmdHeaderList[i].SubIndex.ToString("X2"));
                                                             if ((dResultInitCmdExistence == VELRETORDialogResult.No) || (dResultInitCmdExistence == VELRETORDialogResult.Yes))
                                                             {
-                                                                dResultInitCmdExistence = VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " 0x" + tInitCmdHeaderList[i].Index.ToString("X4") + ":" + tInitCmdHeaderList[i].SubIndex.ToString("X2") + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2);
+                                                                dResultInitCmdExistence = VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " 0x" + tInitCmdHeaderList[i].Index.ToString("X4") + ":" + tInitCmdHeaderList[i].SubIndex.ToString("X2") + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2);
                                                                 if ((dResultInitCmdExistence == VELRETORDialogResult.No) || (dResultInitCmdExistence == VELRETORDialogResult.NoToAll))
                                                                 {
                                                                     continue;
@@ -1178,7 +1178,7 @@ namespace JALDERIO
             /// <param name="iSlaveIndex">Slave index</param>
             public void MBStartUpCallBack(MBDataHeader iHeader, Byte[] iData, uint iDataSize, uint iErrCode, MBDataState iMBState, MailRequest iLastReq, int iSlaveIndex)
             {
-                if (iMBState == MBDataState.Ready)
+                if (iMBState == MBDataState.MBDataSt_Rdy)
                 {
                     if (iHeader.ListIndex <= (listHeaders.Count - 1))
                     {
@@ -1211,8 +1211,8 @@ namespace JALDERIO
                 {
                     iHeader.ListIndex = (UInt16)i;
 
-                    iHeader.MailType = (byte)MailTypes.CoE;
-                    AlnoTo.EtherCAT.MailBox.AskReq(iHeader, null, 0, actSlRef.physNum, (MailTypes)iHeader.MailType, MailRequest.ReqStartupListSearch, iEnableCb);
+                    iHeader.MailType = (byte)MailTypes.ECT_MBXPROT_COE;
+                    AlnoTo.EtherCAT.MailBox.AskReq(iHeader, null, 0, actSlRef.physNum, (MailTypes)iHeader.MailType, MailRequest.MailReq_GetInitCmdListIndex, iEnableCb);
                 }
             }
             private void configDataListView_Click(object sender, EventArgs e)
@@ -1373,7 +1373,7 @@ namespace JALDERIO
                                         xrSW.WriteLine("\t<0x" + tdpt.ObjIndexString + ":" + tSubIndex.ToString("X2") + ">");
                                         xrSW.WriteLine("\t\tName: " + tde.Description);
                                         xrSW.WriteLine("\t\tBit length: " + tde.BitLength);
-                                        xrSW.WriteLine("\t\tData type: " + (Enum.IsDefined(typeof(CoEStandardTypes), tde.DataType) ? ((CoEStandardTypes)tde.DataType).ToString() : (((tde.DataType >= 0x0800) && (tde.DataType <= 0x0FFF)) ? "ENUM" : "UNKNOWN")) + " (0x" + tde.DataType.ToString("X4") + ")");
+                                        xrSW.WriteLine("\t\tData type: " + (Enum.IsDefined(typeof(tCoEEntry.CoeTypes), tde.DataType) ? ((tCoEEntry.CoeTypes)tde.DataType).ToString() : (((tde.DataType >= 0x0800) && (tde.DataType <= 0x0FFF)) ? "ENUM" : "UNKNOWN")) + " (0x" + tde.DataType.ToString("X4") + ")");
                                         if ((tde.DataRdy & CoEValueInfo.Min) == CoEValueInfo.Min)
                                         {
                                             if ((valByte = tde.GetValue(tCoEData.dataSw.Min)) != null)
@@ -1621,13 +1621,13 @@ namespace JALDERIO
                                     return ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC05D (InitCmd protocol invalid at line: " + (numOfReadLines) + ")";
                                 }
 
-                                if (tHeader.MailType == (byte)MailTypes.CoE)
+                                if (tHeader.MailType == (byte)MailTypes.ECT_MBXPROT_COE)
                                 {
                                     tHeader.Service = 0x02;
                                     tHeader.OpCode = 0x01;
                                     tHeader.Flag = 0x00;
                                 }
-                                else if (tHeader.MailType == (byte)MailTypes.SoE)
+                                else if (tHeader.MailType == (byte)MailTypes.ECT_MBXPROT_SOE)
                                 {
                                     tHeader.Service = 0x00;
                                     tHeader.OpCode = 0x03;
@@ -1788,7 +1788,7 @@ namespace JALDERIO
 
                                     if (tInitCmdDataState != 0x00)
                                     {
-                                        if (tHeader.MailType == (byte)MailTypes.CoE)
+                                        if (tHeader.MailType == (byte)MailTypes.ECT_MBXPROT_COE)
                                         {
                                             //Import from text or newer XML
                                             if (MailCoE.getSimpleValueFromText(0x00, 0x00, ref instVal, out tInitCmdDataLen, (UInt16)tInitCmdDataState, instList))
@@ -1801,7 +1801,7 @@ namespace JALDERIO
                                                 errList.Add(ZentaDex_Resource.SOE_TXT_IMPORT + ": " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC018 (InitCmd value error: 0x" + tHeader.Index.ToString("X4") + ":" + tHeader.SubIndex + ")");
                                             }
                                         }
-                                        else if (tHeader.MailType == (byte)MailTypes.SoE)
+                                        else if (tHeader.MailType == (byte)MailTypes.ECT_MBXPROT_SOE)
                                         {
                                             tSoEParam tempSoEParam = new tSoEParam((ushort)0x00);
                                             int wrLength = 0x00;
@@ -2019,7 +2019,7 @@ namespace JALDERIO
                         bool isRAWFormat = true;
                         UInt16 tIndex = iInitCmdHeaderList[i].Index;
                         byte tSubIndex = iInitCmdHeaderList[i].SubIndex;
-                        if (iInitCmdHeaderList[i].MailType == (byte)MailTypes.SoE)
+                        if (iInitCmdHeaderList[i].MailType == (byte)MailTypes.ECT_MBXPROT_SOE)
                         {
                             sW.WriteLine("\t<InitCmd " + new tIDN(tIndex).IDN_txt + ((tSubIndex > 0x00) ? " Ch:" + tSubIndex.ToString("X2") : "") + ">");
                         }
@@ -2039,13 +2039,13 @@ namespace JALDERIO
                             //COE device
                             if (actCoESDOList != null)
                             {
-                                if ((iInitCmdHeaderList[i].MailType == (byte)MailTypes.CoE) && (actCoESDOList.ContainsKey(iInitCmdHeaderList[i].Index)))
+                                if ((iInitCmdHeaderList[i].MailType == (byte)MailTypes.ECT_MBXPROT_COE) && (actCoESDOList.ContainsKey(iInitCmdHeaderList[i].Index)))
                                 {
                                     if (actCoESDOList[iInitCmdHeaderList[i].Index].GetEntry(tSubIndex, ref tempVar))
                                     {
                                         if (MailCoE.getSimpleTextFromValue(tIndex, tSubIndex, iInitCmdDataList[i], tempVar.DataType, ref instList))
                                         {
-                                            sW.WriteLine("\t\tData type: " + (Enum.IsDefined(typeof(CoEStandardTypes), tempVar.DataType) ? ((CoEStandardTypes)tempVar.DataType).ToString() : (((tempVar.DataType >= 0x0800) && (tempVar.DataType <= 0x0FFF)) ? "ENUM" : "UNKNOWN")) + " (0x" + tempVar.DataType.ToString("X4") + ")");
+                                            sW.WriteLine("\t\tData type: " + (Enum.IsDefined(typeof(tCoEEntry.CoeTypes), tempVar.DataType) ? ((tCoEEntry.CoeTypes)tempVar.DataType).ToString() : (((tempVar.DataType >= 0x0800) && (tempVar.DataType <= 0x0FFF)) ? "ENUM" : "UNKNOWN")) + " (0x" + tempVar.DataType.ToString("X4") + ")");
                                             sW.WriteLine("\t\t" + "<Data>");
                                             if (instList != null)
                                             {
@@ -2067,7 +2067,7 @@ namespace JALDERIO
                             //SOE device
                             else if (soeParamList != null)
                             {
-                                if ((iInitCmdHeaderList[i].MailType == (byte)MailTypes.SoE) && (soeParamList.ContainsKey(iInitCmdHeaderList[i].Index)) && ((soeParamList[iInitCmdHeaderList[i].Index].AttrRdy & attrReq.Attribute) == attrReq.Attribute))
+                                if ((iInitCmdHeaderList[i].MailType == (byte)MailTypes.ECT_MBXPROT_SOE) && (soeParamList.ContainsKey(iInitCmdHeaderList[i].Index)) && ((soeParamList[iInitCmdHeaderList[i].Index].AttrRdy & attrReq.Attribute) == attrReq.Attribute))
                                 {
                                     tempSoEParam = new tSoEParam((ushort)0x00);
                                     if (tempSoEParam.SetAttr(soeParamList[iInitCmdHeaderList[i].Index].Attr.GetsaveData(), 0x00, ref wrLength))
@@ -2154,7 +2154,7 @@ namespace JALDERIO
                 UInt16 tBitlength = 0x0000;
                 UInt16 tAccess = 0x0000;
                 AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader tHeader = new AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader();
-                tHeader.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.CoE;
+                tHeader.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_COE;
                 tHeader.ExtraFlag = 0;
                 tHeader.Flag = 0;
                 tHeader.Index = 0;
@@ -2674,7 +2674,7 @@ namespace JALDERIO
                             tHead.ListIndex = (UInt16)i;
                             callBackError = false;
                             AlnoTo.EtherCAT.MailBox.MBCallBack callback = new AlnoTo.EtherCAT.MailBox.MBCallBack(collectInitCmdsToExport);
-                            if (!AlnoTo.EtherCAT.MailBox.AskReq(tHead, null, 0, actSlRef.physNum, (MailTypes)tHead.MailType, MailRequest.ReqStartupListSearch, callback))
+                            if (!AlnoTo.EtherCAT.MailBox.AskReq(tHead, null, 0, actSlRef.physNum, (MailTypes)tHead.MailType, MailRequest.MailReq_GetInitCmdListIndex, callback))
                             {
                                 stExport = exportStatesCoE.stExpInitCmdErr;
                                 return;
@@ -3088,7 +3088,7 @@ namespace JALDERIO
                             {
                                 if (duplicatedInitCmdWarning)
                                 {
-                                    switch (TelmeDor.VELRETORMessageBox.Show(null, (ZentaDex_Resource.STARTUP_WARNING_CONTAINS + "\n" + TelmeDor.CommonText.TextContinue), TelmeDor.CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
+                                    switch (TelmeDor.VELRETORMessageBox.Show(null, (ZentaDex_Resource.STARTUP_WARNING_CONTAINS + "\n" + TelmeDor.CommonText.TextContinue), TelmeDor.CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                                     {
                                         case VELRETORDialogResult.No:
                                         case VELRETORDialogResult.NoToAll:
@@ -3106,7 +3106,7 @@ namespace JALDERIO
                         {
                             if (((0x1C10 <= tIndex) && (tIndex <= 0x1C2F)) || ((0x1600 <= tIndex) && (tIndex <= 0x17FF)) || (0x1A00 <= tIndex) && (tIndex <= 0x1BFF))
                             {
-                                switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + " " + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
+                                switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_CANBEUSEDASFIXED + " " + ZentaDex_Resource.STARTUP_WARNING_FIXED + "\n" + ZentaDex_Resource.STARTUP_ASK_SURETOADD, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                                 {
                                     case VELRETORDialogResult.No:
                                     case VELRETORDialogResult.NoToAll:
@@ -3134,7 +3134,7 @@ namespace JALDERIO
                             iHeader.MailType = 0x03;
                             iHeader.ListIndex = 0x00;
 
-                            if (!AlnoTo.EtherCAT.MailBox.AskReq(iHeader, actValue, (uint)actValue.Length, actSlRef.physNum, (MailTypes)iHeader.MailType, MailRequest.ReqToDeviceStartup, null))
+                            if (!AlnoTo.EtherCAT.MailBox.AskReq(iHeader, actValue, (uint)actValue.Length, actSlRef.physNum, (MailTypes)iHeader.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null))
                             {
                                 VELRETORMessageBox.Show(ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC030");
                             }
@@ -3165,7 +3165,7 @@ namespace JALDERIO
                 MBDataHeader header = new MBDataHeader();
                 header.MailType = 0x00;
                 byte[] pdoData = new byte[1];
-                AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.ReqStartupListClear, null);
+                AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.MailReq_DellAllInitCmd, null);
                 startUpNumbers = 0;
                 listHeaders.Clear();
                 listDatas.Clear();
@@ -3184,7 +3184,7 @@ namespace JALDERIO
                         header.MailType = 0x03;
                         header.ListIndex = 1000;
                         pdoData = new byte[1];
-                        AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 1, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.ReqToDeviceStartup, null);
+                        AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 1, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null);
                         startUpNumbers++;
 
                         byte pdoSubIndex = 0x01;
@@ -3195,14 +3195,14 @@ namespace JALDERIO
                             header.SubIndex = pdoSubIndex;
                             pdoData = new byte[2];
                             Array.Copy(BitConverter.GetBytes(pdo.index), 0x00, pdoData, 0x00, 0x02);
-                            AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 2, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.ReqToDeviceStartup, null);
+                            AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 2, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null);
                             startUpNumbers++;
 
                             //Clear the PDO mapping
                             header.Index = (UInt16)pdo.index;
                             header.SubIndex = 0x00;
                             pdoData = new byte[1];
-                            AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 1, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.ReqToDeviceStartup, null);
+                            AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 1, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null);
                             startUpNumbers++;
 
                             byte entrySubIndex = 0x01;
@@ -3214,7 +3214,7 @@ namespace JALDERIO
                                 pdoData[0] = (byte)entry.bitlen;
                                 pdoData[1] = (byte)entry.subindex;
                                 Array.Copy(BitConverter.GetBytes(entry.index), 0x00, pdoData, 0x02, 0x02);
-                                AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 4, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.ReqToDeviceStartup, null);
+                                AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 4, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null);
                                 entrySubIndex++;
                                 startUpNumbers++;
                             }
@@ -3227,7 +3227,7 @@ namespace JALDERIO
                                 entrySubIndex--;
                             }
                             pdoData[0] = entrySubIndex;
-                            AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 1, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.ReqToDeviceStartup, null);
+                            AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 1, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null);
                             startUpNumbers++;
                             pdoSubIndex++;
                         }
@@ -3241,7 +3241,7 @@ namespace JALDERIO
                             pdoSubIndex--;
                         }
                         pdoData[0] = pdoSubIndex;
-                        AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 1, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.ReqToDeviceStartup, null);
+                        AlnoTo.EtherCAT.MailBox.AskReq(header, pdoData, 1, actSlRef.physNum, (MailTypes)header.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null);
                         startUpNumbers++;
                     }
                 }
@@ -3270,9 +3270,9 @@ namespace JALDERIO
                     int i = configDataListView.Items.FindIndex(Itm => ((UInt16.Parse(Itm.SubItems[(int)Col.Index].Text) == (pHeader.Index)) && (Byte.Parse(Itm.SubItems[(int)Col.Subindex].Text) == (pHeader.SubIndex))));
                     if (i > -1)
                     {
-                        if ((pMBState == MBDataState.Ready) || (pMBState == MBDataState.CompleteAccessDisable))
+                        if ((pMBState == MBDataState.MBDataSt_Rdy) || (pMBState == MBDataState.MBDataSt_DataErr))
                         {
-                            if (pMBState == MBDataState.Ready)
+                            if (pMBState == MBDataState.MBDataSt_Rdy)
                             {
                                 configDataListView.Items[i].SubItems[(int)Col.Startup].Text = (((pHeader.ExtraFlag & 1) == 1) ? "F" : "S");
                             }
@@ -3495,8 +3495,8 @@ namespace JALDERIO
                 // 
                 this.nctButton_Advanced.BorderColor = System.Drawing.SystemColors.GrayText;
                 this.nctButton_Advanced.BorderRounded = true;
-                this.nctButton_Advanced.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThinSingle;
-                this.nctButton_Advanced.ButtonState = TelmeDor.VELRETORButton.tButtonState.ButtonMomentaryPrivate;
+                this.nctButton_Advanced.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Once;
+                this.nctButton_Advanced.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
                 this.nctButton_Advanced.CaptureFocus = true;
                 this.nctButton_Advanced.EnableBeepByDown = false;
                 this.nctButton_Advanced.EnableStay = false;
@@ -3538,8 +3538,8 @@ namespace JALDERIO
                 // 
                 this.nctButton_Export.BorderColor = System.Drawing.SystemColors.GrayText;
                 this.nctButton_Export.BorderRounded = true;
-                this.nctButton_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThinSingle;
-                this.nctButton_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.ButtonMomentaryPrivate;
+                this.nctButton_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Once;
+                this.nctButton_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
                 this.nctButton_Export.CaptureFocus = true;
                 this.nctButton_Export.EnableBeepByDown = false;
                 this.nctButton_Export.EnableStay = false;
@@ -3567,8 +3567,8 @@ namespace JALDERIO
                 // 
                 this.nctButton_Import.BorderColor = System.Drawing.SystemColors.GrayText;
                 this.nctButton_Import.BorderRounded = true;
-                this.nctButton_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThinSingle;
-                this.nctButton_Import.ButtonState = TelmeDor.VELRETORButton.tButtonState.ButtonMomentaryPrivate;
+                this.nctButton_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Once;
+                this.nctButton_Import.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
                 this.nctButton_Import.CaptureFocus = true;
                 this.nctButton_Import.EnableBeepByDown = false;
                 this.nctButton_Import.EnableStay = false;
@@ -3595,7 +3595,7 @@ namespace JALDERIO
                 // nctLabel1_Teszt
                 // 
                 this.nctLabel1_Teszt.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-                this.nctLabel1_Teszt.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+                this.nctLabel1_Teszt.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
                 this.nctLabel1_Teszt.Location = new System.Drawing.Point(0, 0);
                 this.nctLabel1_Teszt.MultiLine = false;
                 this.nctLabel1_Teszt.Name = "nctLabel1_Teszt";
@@ -3620,8 +3620,8 @@ namespace JALDERIO
                 // 
                 this.nctButton_AddToStartup.BorderColor = System.Drawing.SystemColors.GrayText;
                 this.nctButton_AddToStartup.BorderRounded = true;
-                this.nctButton_AddToStartup.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThinSingle;
-                this.nctButton_AddToStartup.ButtonState = TelmeDor.VELRETORButton.tButtonState.ButtonMomentaryPrivate;
+                this.nctButton_AddToStartup.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Once;
+                this.nctButton_AddToStartup.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
                 this.nctButton_AddToStartup.CaptureFocus = true;
                 this.nctButton_AddToStartup.EnableBeepByDown = false;
                 this.nctButton_AddToStartup.EnableStay = false;

@@ -50,8 +50,8 @@ namespace JALDERIO
 			for (int i = 0; i < 4; i++)
 			{
 				dList_Text.Columns.Add(new DataListView.DataColumnItem());
-				dList_Text.Columns[i].CellType = CellType.CELL_TEXT;
-				dList_Text.Columns[i].TextAlign = TextAlignH.LEFT;
+				dList_Text.Columns[i].CellType = CellType.Text;
+				dList_Text.Columns[i].TextAlign = TextAlignH.Left;
 				if (i == 0) { dList_Text.Columns[i].Width = 100; dList_Text.Columns[i].Text = "Name"; }
 				if (i == 1) { dList_Text.Columns[i].Width = 200; dList_Text.Columns[i].Text = "Info"; }
 				if (i == 2) { dList_Text.Columns[i].Width = 50; dList_Text.Columns[i].Text = "%"; }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using VELRETOR_Interface;
 using System.Text;
 
 namespace JALDERIO
@@ -98,11 +97,11 @@ namespace JALDERIO
                     TelmeDor.VELRETORButton btn = (TelmeDor.VELRETORButton)con;
                     if (btn == iButton)
                     {
-                        btn.ButtonState = TelmeDor.VELRETORButton.tButtonState.ON;
+                        btn.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
                     }
                     else
                     {
-                        btn.ButtonState = TelmeDor.VELRETORButton.tButtonState.OFF;
+                        btn.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
                     }
                 }
                 catch { }
@@ -118,17 +117,17 @@ namespace JALDERIO
             string value = textB_data.Text;
             if (iButton == button_Bin)
             {
-                if (button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                if (button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     return textB_data.Text;
                 }
                 else
                 {
-                    if (button_Dec.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                    if (button_Dec.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                     {
                         type = CoEDataType.Decimal;
                     }
-                    else if (button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                    else if (button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                     {
                         type = CoEDataType.HexaDec;
                     }
@@ -142,17 +141,17 @@ namespace JALDERIO
             }
             else if(iButton == button_Hex)
             {
-                if (button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                if (button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     return textB_data.Text;
                 }
                 else
                 {
-                    if (button_Dec.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                    if (button_Dec.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                     {
                         type = CoEDataType.Decimal;
                     }
-                    else if (button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                    else if (button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                     {
                         type = CoEDataType.Binary;
                     }
@@ -166,17 +165,17 @@ namespace JALDERIO
             }
             else if (iButton == button_Dec)
             {
-                if (button_Dec.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                if (button_Dec.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     return textB_data.Text;
                 }
                 else
                 {
-                    if (button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                    if (button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                     {
                         type = CoEDataType.Binary;
                     }
-                    else if (button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                    else if (button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                     {
                         type = CoEDataType.HexaDec;
                     }
@@ -249,13 +248,13 @@ namespace JALDERIO
 
                     if (parData[0] == 0)
                     {
-                        button_False.ButtonState = TelmeDor.VELRETORButton.tButtonState.ON;
-                        button_True.ButtonState = TelmeDor.VELRETORButton.tButtonState.OFF;
+                        button_False.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
+                        button_True.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
                     }
                     else
                     {
-                        button_False.ButtonState = TelmeDor.VELRETORButton.tButtonState.OFF;
-                        button_True.ButtonState = TelmeDor.VELRETORButton.tButtonState.ON;
+                        button_False.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
+                        button_True.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
                     }
 
                     this.velretorB_Save.Enabled = true;
@@ -273,7 +272,7 @@ namespace JALDERIO
 
                     if (par.DataType == (UInt16)tCoEEntry.CoeTypes.REAL32 || par.DataType == (UInt16)tCoEEntry.CoeTypes.REAL64)
                     {
-                        button_Flo.ButtonState = TelmeDor.VELRETORButton.tButtonState.ON;
+                        button_Flo.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
                         button_Dec.Enabled = false;
                         button_Hex.Enabled = false;
                         button_Str.Enabled = false;
@@ -281,7 +280,7 @@ namespace JALDERIO
                     }
                     else if (par.DataType >= (UInt16)tCoEEntry.CoeTypes.STRING && par.DataType <= (UInt16)tCoEEntry.CoeTypes.WSTRING)
                     {
-                        button_Str.ButtonState = TelmeDor.VELRETORButton.tButtonState.ON;
+                        button_Str.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
                         button_Dec.Enabled = false;
                         button_Hex.Enabled = false;
                         button_Flo.Enabled = false;
@@ -290,7 +289,7 @@ namespace JALDERIO
                     }
                     else
                     {
-                        button_Dec.ButtonState = TelmeDor.VELRETORButton.tButtonState.ON;
+                        button_Dec.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
                         button_Flo.Enabled = false;
                         button_Str.Enabled = false;
                     }
@@ -491,7 +490,7 @@ namespace JALDERIO
             else if (Panel_Boolean.Visible == true) 
             {
                 String valueForConvert = "0";
-                if (button_True.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                if (button_True.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     valueForConvert = "1";
                 }
@@ -500,11 +499,11 @@ namespace JALDERIO
             else if (Panel_TextBox.Visible == true)
             {
                 CoEDataType type = CoEDataType.Decimal;
-                if(button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                if(button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     type = CoEDataType.Binary;
                 }
-                else if(button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                else if(button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     type = CoEDataType.HexaDec;
                 }
@@ -528,19 +527,19 @@ namespace JALDERIO
             if (Panel_TextBox.Visible)
             {
                 CoEDataType type = CoEDataType.Decimal;
-                if(button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                if(button_Bin.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     type = CoEDataType.Binary;
                 }
-                else if(button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                else if(button_Hex.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     type = CoEDataType.HexaDec;
                 }
-                else if(button_Str.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                else if(button_Str.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     type = CoEDataType.Text;
                 }
-                else if(button_Flo.ButtonState == TelmeDor.VELRETORButton.tButtonState.ON)
+                else if(button_Flo.ButtonState == TelmeDor.VELRETORButton.tButtonState.StayDown)
                 {
                     type = CoEDataType.Float;
                 }
@@ -595,19 +594,19 @@ namespace JALDERIO
 
         private void button_False_Click(object sender, EventArgs e)
         {
-            if (button_False.ButtonState == TelmeDor.VELRETORButton.tButtonState.OFF)
+            if (button_False.ButtonState == TelmeDor.VELRETORButton.tButtonState.Up)
             {
-                button_False.ButtonState = TelmeDor.VELRETORButton.tButtonState.ON;
-                button_True.ButtonState = TelmeDor.VELRETORButton.tButtonState.OFF;
+                button_False.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
+                button_True.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             }
         }
 
         private void button_True_Click(object sender, EventArgs e)
         {
-            if(button_True.ButtonState == TelmeDor.VELRETORButton.tButtonState.OFF)
+            if(button_True.ButtonState == TelmeDor.VELRETORButton.tButtonState.Up)
             {
-                button_True.ButtonState = TelmeDor.VELRETORButton.tButtonState.ON;
-                button_False.ButtonState = TelmeDor.VELRETORButton.tButtonState.OFF;
+                button_True.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
+                button_False.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             }
         }
 

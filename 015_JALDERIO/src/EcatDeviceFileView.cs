@@ -324,8 +324,8 @@ namespace JALDERIO
             this.nctB_Delete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.nctB_Delete.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_Delete.BorderRounded = true;
-            this.nctB_Delete.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Bottom;
-            this.nctB_Delete.ButtonState = TelmeDor.VELRETORButton.tButtonState.Enable;
+            this.nctB_Delete.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.BottomLine;
+            this.nctB_Delete.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_Delete.CaptureFocus = true;
             this.nctB_Delete.EnableBeepByDown = false;
             this.nctB_Delete.EnableStay = false;
@@ -361,8 +361,8 @@ namespace JALDERIO
             // 
             this.nctB_FileOpen.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_FileOpen.BorderRounded = true;
-            this.nctB_FileOpen.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Bottom;
-            this.nctB_FileOpen.ButtonState = TelmeDor.VELRETORButton.tButtonState.Enable;
+            this.nctB_FileOpen.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.BottomLine;
+            this.nctB_FileOpen.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_FileOpen.CaptureFocus = true;
             this.nctB_FileOpen.EnableBeepByDown = false;
             this.nctB_FileOpen.EnableStay = false;
@@ -390,8 +390,8 @@ namespace JALDERIO
             // 
             this.nctB_SetAct.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_SetAct.BorderRounded = true;
-            this.nctB_SetAct.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Bottom;
-            this.nctB_SetAct.ButtonState = TelmeDor.VELRETORButton.tButtonState.Enable;
+            this.nctB_SetAct.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.BottomLine;
+            this.nctB_SetAct.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_SetAct.CaptureFocus = true;
             this.nctB_SetAct.Dock = System.Windows.Forms.DockStyle.Left;
             this.nctB_SetAct.EnableBeepByDown = false;
@@ -448,8 +448,8 @@ namespace JALDERIO
             // 
             this.nctB_Export.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_Export.BorderRounded = true;
-            this.nctB_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Bottom;
-            this.nctB_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Enable;
+            this.nctB_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.BottomLine;
+            this.nctB_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_Export.CaptureFocus = true;
             this.nctB_Export.EnableBeepByDown = false;
             this.nctB_Export.EnableStay = false;

@@ -139,7 +139,7 @@ namespace JALDERIO
     #region Event Handling
     private void velretorB_Save_Click(object sender, EventArgs e)
       {
-      if (par.Attr.DataLen <= 4)
+      if ((int)par.Attr.DataLen <= 4)
         {
         if (par.SetValue(textB_data.Text))
           {

@@ -475,7 +475,7 @@ namespace JALDERIO
             resources.ApplyResources(this.velretorB_Cancel, "velretorB_Cancel");
             this.velretorB_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Cancel.BorderRounded = true;
-            this.velretorB_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundedNotRectangular;
+            this.velretorB_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorB_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorB_Cancel.CaptureFocus = true;
             this.velretorB_Cancel.EnableBeepByDown = false;
@@ -501,7 +501,7 @@ namespace JALDERIO
             resources.ApplyResources(this.velretorB_Save, "velretorB_Save");
             this.velretorB_Save.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Save.BorderRounded = true;
-            this.velretorB_Save.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundedNotRectangular;
+            this.velretorB_Save.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorB_Save.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorB_Save.CaptureFocus = true;
             this.velretorB_Save.EnableBeepByDown = false;
@@ -527,7 +527,7 @@ namespace JALDERIO
             resources.ApplyResources(this.velretorB_Edit, "velretorB_Edit");
             this.velretorB_Edit.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Edit.BorderRounded = true;
-            this.velretorB_Edit.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundedNotRectangular;
+            this.velretorB_Edit.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorB_Edit.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorB_Edit.CaptureFocus = true;
             this.velretorB_Edit.EnableBeepByDown = false;
@@ -553,7 +553,7 @@ namespace JALDERIO
             resources.ApplyResources(this.velretorB_Delete, "velretorB_Delete");
             this.velretorB_Delete.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Delete.BorderRounded = true;
-            this.velretorB_Delete.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundedNotRectangular;
+            this.velretorB_Delete.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorB_Delete.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorB_Delete.CaptureFocus = true;
             this.velretorB_Delete.EnableBeepByDown = false;
@@ -579,7 +579,7 @@ namespace JALDERIO
             resources.ApplyResources(this.velretorB_Insert, "velretorB_Insert");
             this.velretorB_Insert.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Insert.BorderRounded = true;
-            this.velretorB_Insert.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundedNotRectangular;
+            this.velretorB_Insert.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorB_Insert.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorB_Insert.CaptureFocus = true;
             this.velretorB_Insert.EnableBeepByDown = false;
@@ -605,7 +605,7 @@ namespace JALDERIO
             resources.ApplyResources(this.velretorB_Add, "velretorB_Add");
             this.velretorB_Add.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Add.BorderRounded = true;
-            this.velretorB_Add.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundedNotRectangular;
+            this.velretorB_Add.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorB_Add.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorB_Add.CaptureFocus = true;
             this.velretorB_Add.EnableBeepByDown = false;
@@ -669,7 +669,7 @@ namespace JALDERIO
             resources.ApplyResources(this.velretorB_FileSave, "velretorB_FileSave");
             this.velretorB_FileSave.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_FileSave.BorderRounded = true;
-            this.velretorB_FileSave.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundedNotRectangular;
+            this.velretorB_FileSave.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorB_FileSave.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorB_FileSave.CaptureFocus = true;
             this.velretorB_FileSave.EnableBeepByDown = false;

@@ -1,5 +1,6 @@
+using AlnoTo;
 using CalraDor;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using TelmeDor;
 using MiriRel;
 using System;
@@ -4310,7 +4311,7 @@ namespace JALDERIO
 																break;
 														}
 
-														if (!AlnoTo.EtherCAT.MailBox.AskReq(hdr, xmlInitCmdDataList[i], (uint)xmlInitCmdDataList[i].Length, sx.physNum, (MailTypes)hdr.MailType, MailRequest.Write, null))
+														if (!AlnoTo.EtherCAT.MailBox.AskReq(hdr, xmlInitCmdDataList[i], (uint)xmlInitCmdDataList[i].Length, sx.physNum, (MailTypes)hdr.MailType, MailRequest.MailReq_Normal, null))
 														{
 															if (callForm != null && !callForm.DisposedForm)
 															{

@@ -314,26 +314,6 @@ namespace JALDERIO
 
         private delegate VELRETORDialogResult MBoxDelegateResult(string Mtext);
 
-        private enum xmlPdoReaderStates       // The states of the xml reader specially for the PDO
-        {
-            Init,
-            TRxPDO_Children,
-
-            TRxPDO_Index,
-            TRxPDO_Name,
-
-            TRxPDO_ExcludedPDO,
-            TRxPDO_ExcludedSM,
-
-            TRxPDO_List,
-
-            TRxPDO_Entry_Init,
-            TRxPDO_Entry_Children,
-            TRxPDO_Entry_Index,
-            TRxPDO_Entry_Name,
-
-            TRxPDO_Entry_List,
-        }
 
         private enum xmlReaderStates        // The states of the xml reader
         {

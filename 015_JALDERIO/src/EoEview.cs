@@ -164,7 +164,7 @@ namespace JALDERIO
         {
             try
             {
-                List<String> errMsgList = sl.GetNewErrMsgList(AlnoTo.Direct.EtherCAT.MailBox.MailTypes.EoE.ToString());
+                List<String> errMsgList = sl.GetNewErrMsgList(AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_EOE.ToString());
 
                 if (errMsgList != null)
                 {
@@ -191,7 +191,7 @@ namespace JALDERIO
                 if (errMsgList != null)
                 {
                     foreach (var row in errMsgList)
-                        if (row.Contains(AlnoTo.Direct.EtherCAT.MailBox.MailTypes.EoE.ToString()))
+                        if (row.Contains(AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_EOE.ToString()))
                             listB_Err.Items.Add(row);
 
                     listB_Err.TopIndex = listB_Err.Items.Count - 1;

@@ -269,8 +269,8 @@ namespace JALDERIO
 
 						//Set Default MailBox Header
 						AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader head = new AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader();
-						head.MailType = (uint)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.DEFAULT;
-						AlnoTo.EtherCAT.MailBox.AskReq(head, null, 0, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MBWRITERD, null);
+						head.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_NOTSUP;
+						AlnoTo.EtherCAT.MailBox.AskReq(head, null, 0, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 						//COE
 						if ((sl.mailProt & MailProt.COE) == MailProt.COE)
 						{
@@ -291,10 +291,10 @@ namespace JALDERIO
 										head.Service = 0x02;
 										head.OpCode = 0x00;
 										head.Flag = 0x00;
-										head.MailType = (uint)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.COE;
+										head.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_COE;
 										head.ListIndex = 1000;
 										data = new byte[1];
-										AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND, null);
+										AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 										byte nPDO = 1;
 										foreach (var pdo in sm.pdos)
 										{
@@ -303,14 +303,14 @@ namespace JALDERIO
 											head.SubIndex = nPDO;
 											data = new byte[2];
 											Array.Copy(BitConverter.GetBytes(pdo.index), 0, data, 0, 2);
-											AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND, null);
+											AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 											if (sl.PDOConfig && !pdo.fix)
 											{
 												//Reset MAP
 												head.Index = (ushort)pdo.index;
 												head.SubIndex = 0;
 												data = new byte[1];
-												AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND, null);
+												AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 
 												//Re-write MAP
 												byte nMap = 1;
@@ -321,7 +321,7 @@ namespace JALDERIO
 													data[0] = (byte)entry.bitlen;
 													data[1] = (byte)entry.subindex;
 													Array.Copy(BitConverter.GetBytes(entry.index), 0, data, 2, 2);
-													AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND, null);
+													AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 													nMap++;
 												}
 
@@ -329,7 +329,7 @@ namespace JALDERIO
 												data = new byte[1];
 												if (nMap > 0) nMap--;
 												data[0] = nMap;
-												AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND, null);
+												AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 											}
 											nPDO++;
 										}
@@ -338,7 +338,7 @@ namespace JALDERIO
 										data = new byte[1];
 										if (nPDO > 0) nPDO--;
 										data[0] = nPDO;
-										AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND, null);
+										AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 									}
 								}
 							}
@@ -360,11 +360,11 @@ namespace JALDERIO
 									head.Service = 0x0;
 									head.OpCode = 3;
 									head.Flag = 64;
-									head.MailType = (uint)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.SOE;
+									head.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_SOE;
 									head.ExtraFlag = 13;
 									byte[] data = new byte[2];
 									Array.Copy(BitConverter.GetBytes((ushort)7), 0, data, 0, 2);
-									AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND, null);
+									AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 								}
 
 
@@ -393,7 +393,7 @@ namespace JALDERIO
 											head.Service = 0x0;
 											head.OpCode = 3;
 											head.Flag = 64;
-											head.MailType = (uint)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.SOE;
+											head.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_SOE;
 											head.ExtraFlag = 13;
 											mainList = pdo.input ? inModList : outModList;
 											byte[] data = new byte[2 * mainList.Count + 4];
@@ -403,7 +403,7 @@ namespace JALDERIO
 											data[3] = 0;
 											for (int i = 0; i < mainList.Count; i++)
 												Array.Copy(BitConverter.GetBytes(mainList[i]), 0, data, 2 * i + 4, 2);
-											AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND, null);
+											AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null);
 										}
 									}
 								}
@@ -421,7 +421,7 @@ namespace JALDERIO
 							head.Service = 0x02;
 							head.OpCode = 0x00;
 							head.Flag = 0x00;
-							head.MailType = (uint)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.EOE;
+							head.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_EOE;
 							head.ListIndex = 1000;
 							byte[] data;
 							if (sl.eoeData.IPpar == 1)
@@ -500,7 +500,7 @@ namespace JALDERIO
 								{
 								}
 							}
-							AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.COECOMMAND,null);
+							AlnoTo.EtherCAT.MailBox.AskReq(head, data, (uint)data.Length, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal,null);
 						}
 					}
 					i1++;
@@ -521,7 +521,7 @@ namespace JALDERIO
 
 					AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader head = new AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader();
 					head.ListIndex = 55555;
-					head.MailType = (uint)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.EOE;
+					head.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_EOE;
 					head.ExtraFlag = 0x21;
 					head.Service = 0x02;
 					head.Index = 0;
@@ -530,7 +530,7 @@ namespace JALDERIO
 					{
 						AlnoTo.EtherCAT.MailBox.MBCallBack extMailboxCB = new AlnoTo.EtherCAT.MailBox.MBCallBack(MBStartUpCallBack);
 						{
-							AlnoTo.EtherCAT.MailBox.AskReq(head, null, 0, (uint)sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MBREAD, extMailboxCB);
+							AlnoTo.EtherCAT.MailBox.AskReq(head, null, 0, sl.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)head.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, extMailboxCB);
 						}
 					}
 					catch
@@ -567,7 +567,7 @@ namespace JALDERIO
 			else
 				slaves[iSlaveIndex].eoeData.IPpar = 1;
 
-			if (iMBState == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.RECEIVE && iHeader.MailType == (uint)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.EOE && iHeader.Service == 0x02)
+			if (iMBState == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_Rdy && iHeader.MailType == (uint)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_EOE && iHeader.Service == 0x02)
 			{
 				byte Office = 4;
 				slaves[iSlaveIndex].eoeData.IPpar = iData[0];

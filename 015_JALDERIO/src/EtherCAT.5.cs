@@ -215,7 +215,7 @@ namespace JALDERIO
 				}
 				if (!sl.Disabled)
 				{
-					if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.PREOP)  //Startup protocols make sense only if PREOP or greater is reached
+					if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp)  //Startup protocols make sense only if PREOP or greater is reached
 					{
 						if ((sl.mailProt & MailProt.SOE) == MailProt.SOE || (sl.mailProt & MailProt.COE) == MailProt.COE)
 						{
@@ -241,7 +241,7 @@ namespace JALDERIO
                             this.tabMem.Visible = true;  //moved buttons to ecatMemoryView
                         }
 					}
-					if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.SAFEOP || this.bOnlySim)
+					if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_SafeOp || this.bOnlySim)
 					{
 						if (security < 1 && (sl.dcOpt != null && sl.dcOpt.Count > 0))
 						{
@@ -252,11 +252,11 @@ namespace JALDERIO
 				}
 				if (!sl.Disabled && sl.Connected)
 				{
-					if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.PREOP) //Online protocols make sense only if PREOP or greater is reached
+					if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp) //Online protocols make sense only if PREOP or greater is reached
 					{
 						this.tabOnline.Visible = true;
 					}
-					if (actState > AlnoTo.Direct.EtherCAT.State.EcatStates.SAFEOP && security < 1)
+					if (actState > AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_SafeOp && security < 1)
 					{
 						if ((sl.mailProt & MailProt.FOE) == MailProt.FOE)
 						{
@@ -269,7 +269,7 @@ namespace JALDERIO
 							this.eoEview1.Init(sl);
 						}
 					}
-					if (actState > AlnoTo.Direct.EtherCAT.State.EcatStates.SAFEOP && security < 1)
+					if (actState > AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_SafeOp && security < 1)
 					{
 						if ((sl.mailProt & MailProt.SOE) == MailProt.SOE || (sl.mailProt & MailProt.COE) == MailProt.COE)
 						{
@@ -982,7 +982,7 @@ namespace JALDERIO
 			{
 				SlaveSettings.FileHndlStatus err = new SlaveSettings.FileHndlStatus();
 
-				byte res = AlnoTo.Direct.EtherCAT.SlaveSettings.FileHndlReq(ref err, SlaveSettings.FileCmd.SAVE);
+				byte res = AlnoTo.Direct.EtherCAT.SlaveSettings.FileHndlReq(ref err, SlaveSettings.FileCmd.ECATDefSave);
 				if (res == 1)
 				{
 					savingSl = true; //Save new settings
@@ -1013,7 +1013,7 @@ namespace JALDERIO
 				bool r = SendData2();
 				r = r & StartDataCommunication();
 
-				reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.BOOT;
+				reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Boot;
 				fillTVSlave();
 				menu_Restart_Command();
 

@@ -104,8 +104,6 @@ namespace JALDERIO
             }
         }
 
-        delegate void GeneralVoidDelegate();
-        delegate void ThreadDelegate();
         delegate void ThreadDelegateWithStringParameter(string param);
 
         private void EcatDeviceComments_Save(List<Slave> slList)
@@ -302,10 +300,10 @@ namespace JALDERIO
             if (!AlnoTo.Common.State.MchOn && !menuAutoScan.Checked && !menuSet.Checked)
             {
                 menuAutoScan.Checked = true;
-                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ScanSlaves;
+                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Scan;
                 AlnoTo.Direct.EtherCAT.State.SetStatus(reqState, true);
                 lastState = reqState;
-                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.INIT;
+                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Init;
                 reScan = true;
 
                 if (ecatWork_Window != null)
@@ -351,7 +349,7 @@ namespace JALDERIO
             if (!AlnoTo.Common.State.MchOn)
             {
                 restart = true;
-                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.INIT;
+                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Init;
             }
         }
         /// <summary> read status information from slaves e.g.: Data Link status  
@@ -437,9 +435,9 @@ namespace JALDERIO
                     tNodImage(ref nd, sl);
                     setTabVisible(sl);
                     if (disableState)
-                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)tSlaveSetModes.SlaveDisable);
+                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)SlaveSettings.SlaveMode.SlaveDisable);
                     else
-                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)tSlaveSetModes.SlaveEnable);
+                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)SlaveSettings.SlaveMode.SlaveEnable);
                 }
             }
             catch { }
@@ -459,9 +457,9 @@ namespace JALDERIO
                     tNodImage(ref nd, sl);
                     setTabVisible(sl);
                     if (detachState)
-                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)tSlaveSetModes.SlaveDetach);
+                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)SlaveSettings.SlaveMode.SlaveDetach);
                     else
-                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)tSlaveSetModes.SlaveAttach);
+                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)SlaveSettings.SlaveMode.SlaveAttach);
                 }
             }
             catch { }
@@ -479,16 +477,16 @@ namespace JALDERIO
                     return;
 
                 }
-                VELRETORDialogResult ret = VELRETORMessageBox.Show(this, ZentaDex_Resource.ECAT_SLDel + sl.name, "DELETE", VELRETORMessageBoxButtons.YesNoAll, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
+                VELRETORDialogResult ret = VELRETORMessageBox.Show(this, ZentaDex_Resource.ECAT_SLDel + sl.name, "DELETE", VELRETORMessageBoxButtons.YesNoAllCancel, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
                 switch (ret)
                 {
                     case VELRETORDialogResult.Yes:
                         sl.Deleted = true;
                         sl.Close();
-                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)tSlaveSetModes.SlaveDelete);
+                        SlaveSettings.SetSlaveMode(sl.physNum, (byte)SlaveSettings.SlaveMode.SlaveDelete);
                         fillTVSlave();
                         return;
-                    case VELRETORDialogResult.All:
+                    case VELRETORDialogResult.YesToAll:
                         break;
                     default:
                         return;
@@ -505,7 +503,7 @@ namespace JALDERIO
                 {
                     l_sl.Deleted = true;
                     l_sl.Close();
-                    SlaveSettings.SetSlaveMode((byte)(l_sl.physNum), (byte)tSlaveSetModes.SlaveDelete);
+                    SlaveSettings.SetSlaveMode((byte)(l_sl.physNum), (byte)SlaveSettings.SlaveMode.SlaveDelete);
                 }
                 fillTVSlave();
             }
@@ -665,21 +663,21 @@ namespace JALDERIO
         {
             if (!GalveNia.CUser.GetPermissions(this, 0)) return;
             if (!checkMachineSwitchedOn("Init")) return;
-            reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.INIT;
+            reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Init;
         }
 
         private void nctB_PreOp_Click()
         {
             if (!GalveNia.CUser.GetPermissions(this, 0)) return;
             if (!checkMachineSwitchedOn("PreOp")) return;
-            reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.PreOp;
+            reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp;
         }
 
         private void nctB_SafeOp_Click()
         {
             if (!GalveNia.CUser.GetPermissions(this, 0)) return;
             if (!checkMachineSwitchedOn("SafeOp")) return;
-            reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.SafeOP;
+            reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_SafeOp;
         }
 
         private void nctB_Boot_Click()
@@ -692,8 +690,8 @@ namespace JALDERIO
 
                 if ((sl.ALstate & tALStatus.Init) == tALStatus.Init)
                 {
-                    SlaveSettings.SetSlaveMode((byte)sl.physNum, (byte)tSlaveSetModes.SlaveBootPos);
-                    reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.BOOTSTRAP;
+                    SlaveSettings.SetSlaveMode((byte)sl.physNum, (byte)SlaveSettings.SlaveMode.SlaveBootPos);
+                    reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Boot;
                 }
             }
         }
@@ -702,7 +700,7 @@ namespace JALDERIO
         {
             if (!GalveNia.CUser.GetPermissions(this, 0)) return;
             if (!checkMachineSwitchedOn("Op")) return;
-            reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.Operational;
+            reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Op;
         }
 
         /// <summary> Reset the Initialisation error if you are the state PREOP, SAFEOP, OP</summary>
@@ -731,13 +729,13 @@ namespace JALDERIO
                         switch (sl.ALstate & tALStatus.AllStates)
                         {
                             case tALStatus.Init:
-                                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.INIT;
+                                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Init;
                                 break;
                             case tALStatus.PreOp:
-                                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.PreOp;
+                                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp;
                                 break;
                             case tALStatus.SafeOp:
-                                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.SafeOP;
+                                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_SafeOp;
                                 break;
                             default: 
                                 return;
@@ -755,11 +753,11 @@ namespace JALDERIO
             {
                 if (AlnoTo.Common.State.MchOn)
                 {
-                    VELRETORDialogResult ret = VELRETORMessageBox.Show(this, ZentaDex_Resource.MACHINE_IS_SWITCHEDON + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
+                    VELRETORDialogResult ret = VELRETORMessageBox.Show(this, ZentaDex_Resource.MACHINE_IS_SWITCHEDON + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoAllCancel, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                     CMessages.SetMsgFromCSharp(MiriRel.CMessages.NCCMD.NCCMD_EVENT, MiriRel.CMessages.NCTOOL.NCEOL_SWITCH, 166, 0, 0, 0, 0.0, "ReqState: " + iReqState + "! " + ZentaDex_Resource.MACHINE_IS_SWITCHEDON + " -> " + ret.ToString());
-                    if (ret == VELRETORDialogResult.Yes || ret == VELRETORDialogResult.All)
+                    if (ret == VELRETORDialogResult.Yes || ret == VELRETORDialogResult.YesToAll)
                     {
-                        showMachOnWarning = !(ret == VELRETORDialogResult.All);
+                        showMachOnWarning = !(ret == VELRETORDialogResult.YesToAll);
                         return true;
                     }
                     else

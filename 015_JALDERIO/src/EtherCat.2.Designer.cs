@@ -66,8 +66,8 @@ namespace JALDERIO {
             tabDrv.BackColor = this.BackColor;
             tabDrv.ForeColor = this.ForeColor;
 
-            velretorPanel1.BackColor = this.BackColor;
-            velretorPanel1.ForeColor = this.ForeColor;
+            nctPanel1.BackColor = this.BackColor;
+            nctPanel1.ForeColor = this.ForeColor;
 
             //MailBox
             mailBoxWin1.ForeColor = this.ForeColor;
@@ -155,7 +155,7 @@ namespace JALDERIO {
                     }
                 }//AlnoTo.Common.State.MchOn
                 
-                if (!this.reScan && !this.treeV_edit && !this.xmlReaderRunning && this.actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.init) {
+                if (!this.reScan && !this.treeV_edit && !this.xmlReaderRunning && this.actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial) {
 
                     foreach (TreeNode tn1 in tVSlaves.Nodes) {
                         chkTnSlave(tn1);
@@ -181,7 +181,7 @@ namespace JALDERIO {
                         else
                             this.TimerDataRef.Enabled = false;
                     }//end selectedIndex
-                    if (this.actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.outp) { this.TimerMailBox.Enabled = true; }
+                    if (this.actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Op) { this.TimerMailBox.Enabled = true; }
                     else { this.TimerMailBox.Enabled = false; }
                 } else { 
                     this.TimerDataRef.Enabled = bOnlySim; this.TimerMailBox.Enabled = false;
@@ -189,7 +189,7 @@ namespace JALDERIO {
                 
                 if (this.reScan) {
                     int numberOfSl = -1;
-                    hwtype = AlnoTo.Direct.EtherCAT.State.HwTypes.NOT_INIT;
+                    hwtype = AlnoTo.Direct.EtherCAT.State.HwTypes.Hw_NotUsed;
                     Byte EtherCAT_diagnosisReasons = 0;
                     Int32 w=AlnoTo.Direct.EtherCAT.State.GetSlaveNum(ref numberOfSl, ref hwtype, ref EtherCAT_diagnosisReasons);
                     if (w == 1) {
@@ -200,14 +200,14 @@ namespace JALDERIO {
 
                 if (this.savingSl) {
                     AlnoTo.Direct.EtherCAT.SlaveSettings.FileHndlStatus dts = new AlnoTo.Direct.EtherCAT.SlaveSettings.FileHndlStatus();
-                    int servRet = AlnoTo.Direct.EtherCAT.SlaveSettings.FileHndlReq(ref dts, AlnoTo.Direct.EtherCAT.SlaveSettings.FileCmd.request_write);
+                    int servRet = AlnoTo.Direct.EtherCAT.SlaveSettings.FileHndlReq(ref dts, AlnoTo.Direct.EtherCAT.SlaveSettings.FileCmd.ECATDefSave);
                     if (servRet == 1) {
-                        if (dts.State == AlnoTo.Direct.EtherCAT.SlaveSettings.FileState.write_finished) {
+                        if (dts.State == AlnoTo.Direct.EtherCAT.SlaveSettings.FileState.Ready) {
                             this.savingSl = false;
                             this.pBarVisible(false);
                             if (!textParamSavingStart()) TelmeDor.VELRETORMessageBox.Show(this, "Save complete");
                         } else
-                        if (dts.State == AlnoTo.Direct.EtherCAT.SlaveSettings.FileState.writing) {
+                        if (dts.State == AlnoTo.Direct.EtherCAT.SlaveSettings.FileState.Work) {
                             pBarVisible(true); pBarValue(dts.StatePer);
                         } else {
                             this.savingSl = false;
@@ -374,7 +374,7 @@ namespace JALDERIO {
                     if (!this.readSlParamsFromRealTime()) TelmeDor.VELRETORMessageBox.Show(this, "ReadSlParams from RealTime error!");
                     this.openingXml(true);
                     AlnoTo.Direct.EtherCAT.State.GetStatus(ref this.actState, ref this.errStateChange);
-                    if (actState > AlnoTo.Direct.EtherCAT.State.EcatStates.closing && actState<=AlnoTo.Direct.EtherCAT.State.EcatStates.oper_fail) actState = AlnoTo.Direct.EtherCAT.State.EcatStates.closing;
+                    if (actState > AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial && actState<=AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_ERR) actState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial;
                     this.reqState = this.actState;
                 }
             } else { this.tabVend.Enabled = false; this.tVSlaves.Enabled = false; }//numSlave
@@ -394,7 +394,7 @@ namespace JALDERIO {
                 this.needOldFileLoad = false;
                 if (readSlParams() && StartDataCommunication()) {
                     this.SendData2();
-                    this.reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.closing;
+                    this.reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial;
                     AlnoTo.Direct.EtherCAT.State.SetStatus(reqState, this.errStChAck);
                     this.lastState = this.reqState;
                     TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(TelmeDor.WelcomeProcIndex.Param, 100, ZentaDex_Resource.ECAT_Ready);

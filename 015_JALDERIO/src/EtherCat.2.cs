@@ -8,8 +8,7 @@ using AlnoTo;
 using System.Collections.Generic;
 using System.IO;
 using AlnoTo.Direct.EtherCAT;
-using AlnoTo.Direct.EtherCAT.Init;
-using AlnoTo.Direct.EtherCAT.State;
+using static AlnoTo.Direct.EtherCAT.State;
 using ZentaDex;
 using System.Linq;
 using MiriRel;
@@ -124,9 +123,9 @@ namespace JALDERIO
                     Invoke((ThreadDelegate)delegate
                     {
                         StartDataCommunication();
-                        if (reqState < EcatStates.SAFE_OP)
+                        if (reqState < EcatStates.ECAT_SafeOp)
                         {
-                            reqState = EcatStates.SAFE_OP;
+                            reqState = EcatStates.ECAT_SafeOp;
                         }
                     });
                 }
@@ -148,7 +147,7 @@ namespace JALDERIO
         public static void xmlAskImport(TouchForm pForm)
         {
             // [TASK00052265] NCT-CSH-017 - Road Map N5
-            if (!GalveNia.CUser.GetPermissions(pForm, iUt.EditOemLevelMachineParameter))
+            if (!GalveNia.CUser.GetPermissions(pForm, GalveNia.CUser.iUt.EditOemLevelMachineParameter))
             {
                 return;
             }
@@ -283,7 +282,7 @@ namespace JALDERIO
                                     if (ret == true)
                                     {
                                         // [TASK00035556]
-                                        CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NOTICED);
+                                        CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NOTICED);
                                         bool first = true;
 
                                         VELRETORDialogResult mbr = VELRETORDialogResult.None;
@@ -292,22 +291,22 @@ namespace JALDERIO
                                         for (index = 0; index < oldSlaves.Count; index++)
                                         {
                                             // [TASK00035556]
-                                            CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, oldSlaves[index].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " " + oldSlaves[index].name);
+                                            CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.StartLog, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, oldSlaves[index].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " " + oldSlaves[index].name);
                                             // [TASK00035556]
-                                            CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[index].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " " + newSlaves[index].name);
+                                            CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.StartLog, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[index].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " " + newSlaves[index].name);
 
                                             if (first == true)
                                             {
                                                 // [TASK00037218] 
                                                 // [TASK00048259] 
-                                                mbr = VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_NOTICED + " (" + oldSlaves.Count + "/" + (index + 1) + ")\n" + ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " " + oldSlaves[index].name + "\n" + ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " " + newSlaves[index].name + "\n" + ZentaDex_Resource.DEVICEREPLEACE_QUESTION, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
+                                                mbr = VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_NOTICED + " (" + oldSlaves.Count + "/" + (index + 1) + ")\n" + ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " " + oldSlaves[index].name + "\n" + ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " " + newSlaves[index].name + "\n" + ZentaDex_Resource.DEVICEREPLEACE_QUESTION, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
 
                                                 if (mbr == VELRETORDialogResult.Yes || mbr == VELRETORDialogResult.YesToAll)
                                                 {
                                                     //[TASK00035556]
-                                                    if (!GalveNia.CUser.GetPermissions(this, iUt.EditOemLevelMachineParameter))
+                                                    if (!GalveNia.CUser.GetPermissions(this, GalveNia.CUser.iUt.EditOemLevelMachineParameter))
                                                     {
-                                                        CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED + " (No Permissions!)");
+                                                        CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED + " (No Permissions!)");
                                                         return;
                                                     }
                                                 }
@@ -316,13 +315,13 @@ namespace JALDERIO
                                                 {
                                                     case VELRETORDialogResult.No:
                                                         // [TASK00035556]
-                                                        CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
+                                                        CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.StartLog, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
                                                         // [TASK00048259] 
                                                         permissionErrorOccured = true;
                                                         continue;
                                                     case VELRETORDialogResult.NoToAll:
                                                         // [TASK00035556]
-                                                        CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
+                                                        CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.StartLog, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
                                                         return;
                                                     case VELRETORDialogResult.YesToAll:
                                                         first = false;
@@ -334,16 +333,16 @@ namespace JALDERIO
                                             if (mbr == VELRETORDialogResult.Yes || mbr == VELRETORDialogResult.YesToAll)
                                             {
                                                 //[TASK00035556]
-                                                if (!GalveNia.CUser.GetPermissions(this, iUt.EditOemLevelMachineParameter))
+                                                if (!GalveNia.CUser.GetPermissions(this, GalveNia.CUser.iUt.EditOemLevelMachineParameter))
                                                 {
-                                                    CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED + " (No Permissions!)");
+                                                    CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED + " (No Permissions!)");
                                                     return;
                                                 }
 
                                                 if (copyDeviceSettings(oldSlaves[index], newSlaves[index]))
                                                 {
                                                     // [TASK00035556]
-                                                    CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, index + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_SUCCESSFUL + " (" + oldSlaves.Count + "/" + (index + 1) + ")");
+                                                    CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, index + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_SUCCESSFUL + " (" + oldSlaves.Count + "/" + (index + 1) + ")");
                                                     oldSlaves[index].Deleted = true;
                                                     oldSlaves[index].Close();
                                                     // [TASK00038023] Setup as a Deleted device
@@ -380,7 +379,7 @@ namespace JALDERIO
                                                     if (!SaveSlaveSettings(false))
                                                     {
                                                         //[TASK00035556]
-                                                        CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " Save error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C");
+                                                        CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " Save error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C");
                                                         VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n Save error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                         return;
                                                     }
@@ -388,7 +387,7 @@ namespace JALDERIO
                                                 else
                                                 {
                                                     // [TASK00035556]
-                                                    CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " SetConfig error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D");
+                                                    CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " SetConfig error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D");
                                                     VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n SetConfig error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                     return;
                                                 }
@@ -406,9 +405,9 @@ namespace JALDERIO
             catch (Exception Err)
             {
                 // [TASK00035556]
-                CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, Err.Message);
+                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, Err.Message);
                 // [TASK00035556]
-                CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119");
+                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119");
                 VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
@@ -520,29 +519,29 @@ namespace JALDERIO
                         if (oldSlaves1.Count == newSlaves1.Count && oldSlaves1.Count > 0)
                         {
                             // [TASK00035556]
-                            CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NOTICED);
+                            CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NOTICED);
                             bool first = true;
                             VELRETORDialogResult mbr = VELRETORDialogResult.None;
                             bool error = false;
                             for (int i = 0; i < oldSlaves1.Count; i++)
                             {
                                 // [TASK00035556]
-                                CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, oldSlaves1[i].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " (" + (oldSlaves1[i].savedPhysNum + 1).ToString() + ") " + oldSlaves1[i].name + " (Ser:" + oldSlaves1[i].serNum.ToString() + ")");
+                                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.StartLog, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, oldSlaves1[i].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " (" + (oldSlaves1[i].savedPhysNum + 1).ToString() + ") " + oldSlaves1[i].name + " (Ser:" + oldSlaves1[i].serNum.ToString() + ")");
                                 // [TASK00035556]
-                                CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[i].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " (" + (newSlaves1[i].physNum + 1).ToString() + ") " + newSlaves1[i].name + " (Ser:" + newSlaves1[i].serNum.ToString() + ")");
+                                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.StartLog, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[i].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " (" + (newSlaves1[i].physNum + 1).ToString() + ") " + newSlaves1[i].name + " (Ser:" + newSlaves1[i].serNum.ToString() + ")");
 
                                 if (first == true)
                                 {
                                     // [TASK00037218] 
                                     // [TASK00048259] 
-                                    mbr = VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_NOTICED + " (" + oldSlaves1.Count + "/" + (i + 1) + ")\n" + ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " (" + (oldSlaves1[i].savedPhysNum + 1).ToString() + ") " + oldSlaves1[i].name + " (Ser:" + oldSlaves1[i].serNum.ToString() + ")" + "\n" + ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " (" + (newSlaves1[i].physNum + 1).ToString() + ") " + newSlaves1[i].name + " (Ser:" + newSlaves1[i].serNum.ToString() + ")" + "\n" + ZentaDex_Resource.DEVICEREPLEACE_QUESTION, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
+                                    mbr = VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_NOTICED + " (" + oldSlaves1.Count + "/" + (i + 1) + ")\n" + ZentaDex_Resource.DEVICEREPLEACE_OLDDEVICE + " (" + (oldSlaves1[i].savedPhysNum + 1).ToString() + ") " + oldSlaves1[i].name + " (Ser:" + oldSlaves1[i].serNum.ToString() + ")" + "\n" + ZentaDex_Resource.DEVICEREPLEACE_NEWDEVICE + " (" + (newSlaves1[i].physNum + 1).ToString() + ") " + newSlaves1[i].name + " (Ser:" + newSlaves1[i].serNum.ToString() + ")" + "\n" + ZentaDex_Resource.DEVICEREPLEACE_QUESTION, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
 
                                     if (mbr == VELRETORDialogResult.Yes || mbr == VELRETORDialogResult.YesToAll)
                                     {
                                         //[TASK00035556]
-                                        if (!GalveNia.CUser.GetPermissions(this, iUt.EditOemLevelMachineParameter))
+                                        if (!GalveNia.CUser.GetPermissions(this, GalveNia.CUser.iUt.EditOemLevelMachineParameter))
                                         {
-                                            CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED + " (No Permissions!)");
+                                            CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED + " (No Permissions!)");
                                             return;
                                         }
                                     }
@@ -551,11 +550,11 @@ namespace JALDERIO
                                     {
                                         case VELRETORDialogResult.No:
                                             // [TASK00035556]
-                                            CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
+                                            CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.StartLog, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
                                             continue;
                                         case VELRETORDialogResult.NoToAll:
                                             // [TASK00035556]
-                                            CMessages.SetMsgFromCSharp((int)KMessage.Log, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
+                                            CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.StartLog, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_REJECTED);
 
                                             // [TASK00058514] 
                                             if (VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_ASKDISABLE, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
@@ -575,7 +574,7 @@ namespace JALDERIO
                                     if (copyDeviceSettings(oldSlaves1[i], newSlaves1[i]))
                                     {
                                         // [TASK00035556]
-                                        CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, i + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_SUCCESSFUL + " (" + oldSlaves1.Count + "/" + (i + 1) + ")");
+                                        CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, i + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_SUCCESSFUL + " (" + oldSlaves1.Count + "/" + (i + 1) + ")");
                                         oldSlaves1[i].Deleted = true;
                                         oldSlaves1[i].Close();
                                         // [TASK00038023] Setup as a Deleted device
@@ -611,7 +610,7 @@ namespace JALDERIO
                                             {
                                                 //e inserito messaggio su popup singolo e file messaggi
                                                 // [TASK00035556]
-                                                CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " Save error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C");
+                                                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " Save error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C");
                                                 VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n Save error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11C", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                                 return;
                                             }
@@ -619,7 +618,7 @@ namespace JALDERIO
                                         else
                                         {
                                             // [TASK00035556]
-                                            CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " SetConfig error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D");
+                                            CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, newSlaves1[0].physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " SetConfig error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D");
                                             VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n SetConfig error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11D", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                             return;
                                         }
@@ -627,14 +626,14 @@ namespace JALDERIO
                                     }
                                     else
                                     {
-                                        CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, "After device replacement remained devices which are unconnected or unconfigured.\nThe settings will not be saved, you should set and save the configuration manually!");
+                                        CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, "After device replacement remained devices which are unconnected or unconfigured.\nThe settings will not be saved, you should set and save the configuration manually!");
                                         VELRETORMessageBox.Show(this, "After device replacement remained devices which are unconnected or unconfigured.\nThe settings will not be saved, you should set and save the configuration manually!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                                         return;
                                     }
                                 }
                                 else
                                 {
-                                    CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, "Set and save config was refused (because of errors) by the user!");
+                                    CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, "Set and save config was refused (because of errors) by the user!");
                                 }
                             }
                         }
@@ -644,9 +643,9 @@ namespace JALDERIO
             catch (Exception Err)
             {
                 // [TASK00035556]
-                CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, Err.Message);
+                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, Err.Message);
                 // [TASK00035556]
-                CMessages.SetMsgFromCSharp((int)KMessage.Info, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119");
+                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, iFuncKey.DeviceSwapCheck, 0, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119");
                 VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC119", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }

@@ -1,5 +1,6 @@
 namespace JALDERIO
 {
+    using AlnoTo;
     using CalraDor;
     using TelmeDor;
 	using System;
@@ -126,15 +127,15 @@ namespace JALDERIO
             // 
             // mainMenuNCT
             // 
-            this.mainMenuNCT.MenuItems.Add(this.menuSave);
-            this.mainMenuNCT.MenuItems.Add(this.menuLoad);
-            this.mainMenuNCT.MenuItems.Add(this.menuSet);
-            this.mainMenuNCT.MenuItems.Add(this.menuAutoScan);
-            this.mainMenuNCT.MenuItems.Add(this.menu_Restart);
-            this.mainMenuNCT.MenuItems.Add(this.menuXmlImport);
-            this.mainMenuNCT.MenuItems.Add(this.menuViewConfig);
-            this.mainMenuNCT.MenuItems.Add(this.menu_Authorize);
-            this.mainMenuNCT.MenuItems.Add(this.menu9);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuSave);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuLoad);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuSet);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuAutoScan);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menu_Restart);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuXmlImport);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuViewConfig);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menu_Authorize);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menu9);
             // 
             // tVSlaves
             // 
@@ -163,7 +164,7 @@ namespace JALDERIO
             this.menuSave.ImageVerticalMiddle = true;
             this.menuSave.MenuImage = null;
             resources.ApplyResources(this.menuSave, "menuSave");
-            this.menuSave.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuSave.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menuSave.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuSave_Command);
             // 
             // menuLoad
@@ -171,7 +172,7 @@ namespace JALDERIO
             this.menuLoad.ImageVerticalMiddle = true;
             this.menuLoad.MenuImage = null;
             resources.ApplyResources(this.menuLoad, "menuLoad");
-            this.menuLoad.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuLoad.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menuLoad.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuLoad_Command);
             // 
             // menuSet
@@ -179,7 +180,7 @@ namespace JALDERIO
             this.menuSet.ImageVerticalMiddle = true;
             this.menuSet.MenuImage = null;
             resources.ApplyResources(this.menuSet, "menuSet");
-            this.menuSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menuSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuSet_Command);
             // 
             // menuViewConfig
@@ -187,7 +188,7 @@ namespace JALDERIO
             this.menuViewConfig.ImageVerticalMiddle = true;
             this.menuViewConfig.MenuImage = null;
             resources.ApplyResources(this.menuViewConfig, "menuViewConfig");
-            this.menuViewConfig.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuViewConfig.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menuViewConfig.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuViewConfig_Command);
             // 
             // menu9
@@ -195,7 +196,7 @@ namespace JALDERIO
             this.menu9.ImageVerticalMiddle = true;
             this.menu9.MenuImage = null;
             resources.ApplyResources(this.menu9, "menu9");
-            this.menu9.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menu9.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // pBarWork
             // 
@@ -207,7 +208,7 @@ namespace JALDERIO
             this.menuAutoScan.ImageVerticalMiddle = true;
             this.menuAutoScan.MenuImage = null;
             resources.ApplyResources(this.menuAutoScan, "menuAutoScan");
-            this.menuAutoScan.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuAutoScan.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menuAutoScan.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuAutoScan_Command);
             // 
             // menu_Restart
@@ -215,7 +216,7 @@ namespace JALDERIO
             this.menu_Restart.ImageVerticalMiddle = true;
             this.menu_Restart.MenuImage = null;
             resources.ApplyResources(this.menu_Restart, "menu_Restart");
-            this.menu_Restart.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menu_Restart.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menu_Restart.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menu_Restart_Command);
             // 
             // menu_Authorize
@@ -223,7 +224,7 @@ namespace JALDERIO
             this.menu_Authorize.ImageVerticalMiddle = true;
             this.menu_Authorize.MenuImage = null;
             resources.ApplyResources(this.menu_Authorize, "menu_Authorize");
-            this.menu_Authorize.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menu_Authorize.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menu_Authorize.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menu_Authorize_Command);
             // 
             // menuXmlImport
@@ -231,7 +232,7 @@ namespace JALDERIO
             this.menuXmlImport.ImageVerticalMiddle = true;
             this.menuXmlImport.MenuImage = null;
             resources.ApplyResources(this.menuXmlImport, "menuXmlImport");
-            this.menuXmlImport.Type = TelmeDor.VelretorMenuItem.tItemMode.Button;
+            this.menuXmlImport.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.menuXmlImport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.menuXmlImport_Command);
             // 
             // tabStartup

@@ -6,10 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CalraDor;
-using VELRETORProtocol;
 using AlnoTo.Direct.EtherCAT;
-using AlnoTo.Direct.EtherCAT.PacketRoutines;
-using AlnoTo.Direct.EtherCAT.State;
+using static AlnoTo.Direct.EtherCAT.State;
 
 
 namespace JALDERIO
@@ -207,7 +205,7 @@ namespace JALDERIO
 			pBarWork.Visible = false;
 			StartDataCommunication();
 			CallEoEIniCmdReq();
-			if ((int)reqState < (int)EcatStates.EC_STATE_INIT) reqState = EcatStates.EC_STATE_INIT;
+			if ((int)reqState < (int)EcatStates.ECAT_Init) reqState = EcatStates.ECAT_Init;
 		}
 
 		void pBarValue(int value)

@@ -1,4 +1,3 @@
-using ZentaDexFunctions.Properties;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,17 +6,12 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using static JALDERIO.CSharpAddition;
-using static JALDERIO.ServoMotorGains;
-using static JALDERIO.ServoMotorHistory;
-using static JALDERIO.ServoMotorSettings;
-using static AlnoTo.Direct.EtherCAT;
+using AlnoTo.Direct.EtherCAT;
 using static AlnoTo.Direct.EtherCAT.MailBox;
 using static MiriRel.CMessages;
 using CalraDor;
 using AlnoTo.Direct.EtherCAT;
 using TelmeDor;
-using ZentaDexFunctions;
 using System.Runtime.CompilerServices;
 
 namespace JALDERIO
@@ -150,7 +144,7 @@ namespace JALDERIO
                                     comment = ECAT.ConfigFiles.GenerateSoEFileInfo(s, drNo);
                                     List<tSoEParam> tSoEParList = new List<tSoEParam>();
                                     tSoEParam tSoEPar = null;
-                                    ushort[] iidnArray = s.mailSoE.GetIDNList();
+                                    ushort[] iidnArray = s.mailSoE.GetIDNList().ToArray();
                                     foreach (ushort iidn in iidnArray)
                                     {
                                         s.mailSoE.GetSoEPar(iidn, ref tSoEPar);
@@ -330,7 +324,7 @@ namespace JALDERIO
                 byte[] data = new byte[1];
                 string retStr = "";
                 string retStrBlock = "";
-                if (Convert.ToBoolean(SlaveInfo.GetSlData(ref data, 1, physIndex, (byte)SlaveInfo.Portion1OptionCfg)))
+                if (Convert.ToBoolean(SlaveInfo.GetSlData(ref data, 1, physIndex, (byte)SlaveInfo.SlData.Portion1OptionCfg)))
                 {
                     for (Int32 i = 0; i < 4; i++)
                     {

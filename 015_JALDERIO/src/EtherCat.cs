@@ -5,10 +5,8 @@ using System.Data;
 using System.Windows.Forms;
 using AlnoTo.Direct;
 using AlnoTo.Direct.EtherCAT;
-using AlnoTo.Direct.EtherCAT.Mailbox;
 
 using TelmeDor;
-using TelmeDor.GUI;
 using MiriRel;
 using CalraDor;
 
@@ -900,10 +898,10 @@ namespace JALDERIO
             bool slconn;
 
             numSlave = -1;
-            hwtype = State.HwTypes.EC_NONE;
+            hwtype = State.HwTypes.Hw_NotUsed;
 
             VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, currentstat, ZentaDex_Resource.ECAT_AutoScan);
-            while (State.GetSlaveNum(ref numSlave, ref hwtype, ref assured) != (uint)ErrorCode.MT_IOC_ERR_OK || numSlave < 0)
+            while (State.GetSlaveNum(ref numSlave, ref hwtype, ref assured) != (uint)ECAT.ErrorCode.MT_IOC_ERR_OK || numSlave < 0)
             {
                 currentstat++;
                 if (currentstat % 1000 == 0)
@@ -912,7 +910,7 @@ namespace JALDERIO
                     currentstat = 0;
             }
 
-            if (numSlave == 0 && hwtype != State.HwTypes.EC_MASTER)
+            if (numSlave == 0 && hwtype != State.HwTypes.Hw_EtxHw)
 	        {
                 VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, 99, ZentaDex_Resource.ECAT_NotFound);
 				needOldFileLoad = assured == 1? true : false;
@@ -942,7 +940,7 @@ namespace JALDERIO
 		        byte[] valStat = new byte[1];
 
                 valStat[0] = (byte)0;
-                SlaveInfo.GetSlData(ref valStat, 1, i, (int)SlaveDataControl.SLAVE_STATUS);
+                SlaveInfo.GetSlData(ref valStat, 1, i, (int)SlaveInfo.SlData.Connected);
                 if (valStat[0] == 1)
                     slconn = true;
                 else
@@ -964,7 +962,7 @@ namespace JALDERIO
 						sl.physNum = i;
 
 						valStat[0] = (byte) 0;
-						SlaveInfo.GetSlData(ref valStat, 1, sl.physNum, (int) SlaveDataControl.DEVICE_CONTROL);
+						SlaveInfo.GetSlData(ref valStat, 1, sl.physNum, (int)SlaveInfo.SlData.DeviceControl);
                         if ((valStat[0] & 0x1) == 0x1)
                             sl.Disabled = true;
                         else
@@ -976,7 +974,7 @@ namespace JALDERIO
                             sl.Detachable = false;
 
                         // initialize the eeprom value with the information from the config file
-                        if ((slave[i].mailProt & (int)MailBoxProtocol.SoE) == (int)MailBoxProtocol.SoE &&
+                        if ((slave[i].mailProt & (int)MailProt.SOE) == (int)MailProt.SOE &&
                             0 < slave[i].SoEChannel && slave[i].SoEChannel <= 8)
                         {
                             // check the number of drives from the eeprom with the number of drives 
@@ -998,7 +996,7 @@ namespace JALDERIO
 						sl.setMailBox(slave[i].mailProt);
 
 						// Check assigned bit, if not, set needOpenWindow
-						if (((int) slave[i].Config & (int) SlCfg.FILE_INFORMATION_READY) == (int) SlCfg.FILE_INFORMATION_READY)
+						if (((int) slave[i].Config & (int) SlaveInfo.InfoConfig.Configured) == (int) SlaveInfo.InfoConfig.Configured)
 							sl.fileInfoRdy = true;
 						else
 						{
@@ -1031,7 +1029,7 @@ namespace JALDERIO
                     newSlave.Connected = slconn;
 
                     valStat[0] = (byte) 0;
-                    SlaveInfo.GetSlData(ref valStat, 1, i, (int) SlaveDataControl.DEVICE_CONTROL);
+                    SlaveInfo.GetSlData(ref valStat, 1, i, (int)SlaveInfo.SlData.DeviceControl);
                     if ((valStat[0] & 0x1) == 0x1)
                         newSlave.Disabled = true;
                     else
@@ -1050,7 +1048,7 @@ namespace JALDERIO
                     GetDcSettings(newSlave);
 
                     // initialize the eeprom value with the information from the config file
-                    if ((slave[i].mailProt & (int)MailBoxProtocol.SoE) == (int)MailBoxProtocol.SoE)
+                    if ((slave[i].mailProt & (int)MailProt.SOE) == (int)MailProt.SOE)
                     {
                         if (0 < slave[i].SoEChannel && slave[i].SoEChannel <= 8 && newSlave.Connected == true)
                         {
@@ -1067,7 +1065,7 @@ namespace JALDERIO
 
 
 					// Check assigned bit
-					if (((int) slave[i].Config & (int) SlCfg.FILE_INFORMATION_READY) == (int) SlCfg.FILE_INFORMATION_READY)
+					if (((int) slave[i].Config & (int) SlaveInfo.InfoConfig.Configured) == (int) SlaveInfo.InfoConfig.Configured)
 						newSlave.fileInfoRdy = true;
 					else
 					{
@@ -1076,13 +1074,13 @@ namespace JALDERIO
 					}
 	
 					// PDO Assignment assigned or not
-					if (((int) slave[i].Config & (int) SlCfg.PDO_ASSIGN) == (int) SlCfg.PDO_ASSIGN)
+					if (((int) slave[i].Config & (int) SlaveInfo.InfoConfig.PDOAssign) == (int) SlaveInfo.InfoConfig.PDOAssign)
 						newSlave.PDOAssign = true;
 					else
 						newSlave.PDOAssign = false;
 
 					// PDO Configuration assigned or not
-					if (((int) slave[i].Config & (int) SlCfg.PDO_CONFIG) == (int) SlCfg.PDO_CONFIG)
+					if (((int) slave[i].Config & (int) SlaveInfo.InfoConfig.PDOConfig) == (int) SlaveInfo.InfoConfig.PDOConfig)
 						newSlave.PDOConfig = true;
 					else
 						newSlave.PDOConfig = false;
@@ -1112,7 +1110,7 @@ namespace JALDERIO
 			try
 			{
 				byte[]	toData = new byte[24];
-				bool	Ok = System.Convert.ToBoolean(SlaveInfo.GetSlData(ref toData, 24, sl.physNum, (int)SlaveDataControl.TIME_OPERATION));
+				bool	Ok = System.Convert.ToBoolean(SlaveInfo.GetSlData(ref toData, 24, sl.physNum, (int)SlaveInfo.SlData.TimeOuts));
 
 				if (Ok)
 				{
@@ -1142,7 +1140,7 @@ namespace JALDERIO
 			try
 			{
 				byte[]	toData = new byte[35];
-				bool	Ok = System.Convert.ToBoolean(SlaveInfo.GetSlData(ref toData, 35, sl.physNum, (int)SlaveDataControl.DISTRIBUTED_CLOCK));
+				bool	Ok = System.Convert.ToBoolean(SlaveInfo.GetSlData(ref toData, 35, sl.physNum, (int)SlaveInfo.SlData.DcSettings));
 
 				if (Ok)
 				{

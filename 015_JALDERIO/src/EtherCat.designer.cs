@@ -7,7 +7,6 @@ namespace JALDERIO
     using System.Windows.Forms;
     using CalraDor;
     using TelmeDor;
-    using TelmeDor.AlarmWatch;
     using MiriRel;
     using GalveNia;
     using global::JALDERIO.ECAT;
@@ -134,10 +133,10 @@ namespace JALDERIO
 
         private int sizeTVBMP = 16;
         private bool firstSt = true;
-        private AlnoTo.Direct.EtherCAT.State.EcatStates reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Disabled;
-        private AlnoTo.Direct.EtherCAT.State.EcatStates actState = AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Disabled;
-        private AlnoTo.Direct.EtherCAT.State.EcatStates lastState = AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Disabled;
-        private AlnoTo.Direct.EtherCAT.State.EcatStates prevState = AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Disabled;
+        private AlnoTo.Direct.EtherCAT.State.EcatStates reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial;
+        private AlnoTo.Direct.EtherCAT.State.EcatStates actState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial;
+        private AlnoTo.Direct.EtherCAT.State.EcatStates lastState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial;
+        private AlnoTo.Direct.EtherCAT.State.EcatStates prevState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial;
         private DataTable ncData = new DataTable("NC-Data");
         private List<Slave> slaves = new List<Slave>();
         private uint logOut = 16777216u;
@@ -448,28 +447,28 @@ namespace JALDERIO
         void TimerStatus_Tick(Object sender, EventArgs e)
         {
             AlnoTo.Direct.EtherCAT.State.GetStatus(ref actState, ref errStateChange);
-            if (actState > AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Working && actState <= AlnoTo.Direct.EtherCAT.State.EcatStates.Master_ReadyToWorkOP)
+            if (actState > AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Op && actState <= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Ready)
             {
-                actState = AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Working;
+                actState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Op;
             }
 
             if (prevState != actState && tVSlaves.SelectedNode != null &&
                 tabVend.TabPages != null &&
                 tVSlaves.SelectedNode.Tag != null &&
-                (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.Master_WorkingSavOP) ^
+                (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_SafeOp) ^
                 tabVend.TabPages.Contains(tabPDO2))
             {
                 setTabVisible((Slave)tVSlaves.SelectedNode.Tag);
             }
 
-            if (prevState != actState && prevState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_ReadyForFreerun && reqState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Disabled)
+            if (prevState != actState && prevState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreRdy && reqState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial)
             {
                 StartDataCommunication();
             }
 
             if (menuSet.Checked)
             {
-                if (actState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Working || actState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_ErrorState)
+                if (actState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Op || actState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_ERR)
                 {
                     menuSet.Checked = false;
                     if (softkeyForm != null && Activ)
@@ -480,7 +479,7 @@ namespace JALDERIO
             }
             if (menuAutoScan.Checked)
             {
-                if (!xmlReaderRunning && actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Disabled || actState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_ErrorState)
+                if (!xmlReaderRunning && actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial || actState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_ERR)
                 {
                     menuAutoScan.Checked = false;
                     if (softkeyForm != null && Activ)
@@ -491,7 +490,7 @@ namespace JALDERIO
             }
 
             // Meldung setzen falls erste Einstellungen im vorOP-Mode
-            if (firstSettingOk && actState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_AllInPreOP)
+            if (firstSettingOk && actState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp)
             {
                 if (!msgSetNeed)
                 {
@@ -508,10 +507,10 @@ namespace JALDERIO
                 }
             }
 
-            if (foEview1 != null && foEview1.RequestedStateFoE != AlnoTo.Direct.EtherCAT.State.EcatStates.Master_ReadyToWorkOP)
+            if (foEview1 != null && foEview1.RequestedStateFoE != AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Ready)
             {
                 reqState = foEview1.RequestedStateFoE;
-                if (reqState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_ReadyForFreerun &&
+                if (reqState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreRdy &&
                     tVSlaves.SelectedNode != tVSlaves.Nodes[0])
                 {
                     AlnoTo.Direct.EtherCAT.SlaveSettings.SetSlaveMode(((Slave)tVSlaves.SelectedNode.Tag).physNum, 4);
@@ -519,14 +518,14 @@ namespace JALDERIO
             }
             if (mailBoxWin1 != null && mailBoxWin1.PreOpRequest())
             {
-                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.Master_PreOP;
+                reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp;
             }
 
             MailBoxEnable();
             if (actState == reqState && reqState == lastState)
             {
                 errStChAck = false;
-                if (actState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Working)
+                if (actState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Op)
                 {
                     if (ecatWork_Window.Opened)
                     {
@@ -550,21 +549,21 @@ namespace JALDERIO
                 }
                 if (restart)
                 {
-                    reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Working;
+                    reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Op;
                     restart = false;
                     errStChAck = true;
                 }
             }
             else
             {
-                if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.Master_Disabled && reqState != lastState)
+                if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Initial && reqState != lastState)
                 {
                     bool allInReqState = true;
                     AlnoTo.Direct.EtherCAT.State.EcatStates compareState = reqState;
                     if (reqState > actState)
                     {
                         compareState = (AlnoTo.Direct.EtherCAT.State.EcatStates)(actState + 1);
-                        if (compareState == AlnoTo.Direct.EtherCAT.State.EcatStates.Master_ReadyForFreerun && compareState != reqState)
+                        if (compareState == AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreRdy && compareState != reqState)
                         {
                             compareState = (AlnoTo.Direct.EtherCAT.State.EcatStates)(compareState + 1);
                         }
@@ -629,9 +628,9 @@ namespace JALDERIO
 
         private void MailBoxEnable()
         {
-            if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.Master_AllInPreOP)
+            if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp)
             {
-                if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.Master_PreOP)
+                if (actState >= AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp)
                 {
                     TimerMailBox.Enabled = true;
                 }

@@ -15,8 +15,8 @@ namespace JALDERIO
     {
         private bootStates stateOfBoot;
         private changeStates stateOfChange;
-        private State.EcatStates actState = State.EcatStates.EcatStateInit;
-        private State.EcatStates reqEcatState = State.EcatStates.EcatStateNone;
+        private State.EcatStates actState = State.EcatStates.ECAT_Init;
+        private State.EcatStates reqEcatState = State.EcatStates.ECAT_Ready;
         private Slave sl;
         private string firmFileName;
         private int twiddlecntr = 1;
@@ -90,7 +90,7 @@ namespace JALDERIO
             {
                 this.velretorLabel_DeviceName.Text = (this.sl = _sl).name;
                 this.stateOfChange = changeStates.Idle;
-                this.reqEcatState = State.EcatStates.EcatStateNone;
+                this.reqEcatState = State.EcatStates.ECAT_Ready;
                 this.ActiveControl = null;
             }
         }
@@ -139,7 +139,7 @@ namespace JALDERIO
             this.velretorButton_BootRequest.BackColor = SystemColors.ControlLight;
             this.velretorButton_BootRequest.BorderColor = SystemColors.ControlLight;
             this.velretorButton_BootRequest.BorderRounded = true;
-            this.velretorButton_BootRequest.BorderStyle = Btn.tBorderStyle.Flat;
+            this.velretorButton_BootRequest.BorderStyle = Btn.tBorderStyle.FlatBorder;
             this.velretorButton_BootRequest.ButtonImage = null;
             this.velretorButton_BootRequest.ButtonImageFit = true;
             this.velretorButton_BootRequest.ButtonSecondImage = null;
@@ -160,7 +160,7 @@ namespace JALDERIO
             this.velretorButton_Download.BackColor = SystemColors.ControlLight;
             this.velretorButton_Download.BorderColor = SystemColors.ControlLight;
             this.velretorButton_Download.BorderRounded = true;
-            this.velretorButton_Download.BorderStyle = Btn.tBorderStyle.Flat;
+            this.velretorButton_Download.BorderStyle = Btn.tBorderStyle.FlatBorder;
             this.velretorButton_Download.ButtonImage = null;
             this.velretorButton_Download.ButtonImageFit = true;
             this.velretorButton_Download.ButtonSecondImage = null;
@@ -181,7 +181,7 @@ namespace JALDERIO
             this.velretorButton_OpenFile.BackColor = SystemColors.ControlLight;
             this.velretorButton_OpenFile.BorderColor = SystemColors.ControlLight;
             this.velretorButton_OpenFile.BorderRounded = true;
-            this.velretorButton_OpenFile.BorderStyle = Btn.tBorderStyle.Flat;
+            this.velretorButton_OpenFile.BorderStyle = Btn.tBorderStyle.FlatBorder;
             this.velretorButton_OpenFile.ButtonImage = null;
             this.velretorButton_OpenFile.ButtonImageFit = true;
             this.velretorButton_OpenFile.ButtonSecondImage = null;
@@ -301,7 +301,7 @@ namespace JALDERIO
             this.velretorButton_Abort.BackColor = SystemColors.ControlLight;
             this.velretorButton_Abort.BorderColor = SystemColors.ControlLight;
             this.velretorButton_Abort.BorderRounded = true;
-            this.velretorButton_Abort.BorderStyle = Btn.tBorderStyle.Flat;
+            this.velretorButton_Abort.BorderStyle = Btn.tBorderStyle.FlatBorder;
             this.velretorButton_Abort.ButtonImage = null;
             this.velretorButton_Abort.ButtonImageFit = true;
             this.velretorButton_Abort.ButtonSecondImage = null;
@@ -347,7 +347,7 @@ namespace JALDERIO
             this.button_ClearMessages.BackColor = SystemColors.ControlLight;
             this.button_ClearMessages.BorderColor = SystemColors.ControlLight;
             this.button_ClearMessages.BorderRounded = true;
-            this.button_ClearMessages.BorderStyle = Btn.tBorderStyle.Flat;
+            this.button_ClearMessages.BorderStyle = Btn.tBorderStyle.FlatBorder;
             this.button_ClearMessages.ButtonImage = null;
             this.button_ClearMessages.ButtonImageFit = true;
             this.button_ClearMessages.ButtonSecondImage = null;
@@ -454,7 +454,7 @@ namespace JALDERIO
                 if ((this.sl.ALstate & tALStatus.Error) != tALStatus.Error)
                 {
                     this.stateOfChange = changeStates.BootReq;
-                    this.reqEcatState = State.EcatStates.EcatStateInit;
+                    this.reqEcatState = State.EcatStates.ECAT_Init;
                 }
                 else
                 {
@@ -530,7 +530,7 @@ namespace JALDERIO
             }
             this.stateOfBoot = bootStates.Idle;
             this.stateOfChange = changeStates.Idle;
-            this.reqEcatState = State.EcatStates.EcatStateNone;
+            this.reqEcatState = State.EcatStates.ECAT_Ready;
             if (this.foeMail1 != null)
             {
                 this.foeMail1.Abort();
@@ -651,21 +651,21 @@ namespace JALDERIO
                         this.velretorLabel_BusyTextMessage.Text = "-";
                         this.progressBar_Busy.Value = 0;
                     }
-                    if ((this.foeMail1.StateDownload == MailFoE.downloadStates.Idle) || (this.foeMail1.StateDownload == MailFoE.downloadStates.Error))
+                    if ((this.foeMail1.StateDownload == MailFoE.downloadStates.Ready) || (this.foeMail1.StateDownload == MailFoE.downloadStates.Error))
                     {
                         this.velretorLabel_UpdateState.Text = "-";
                         this.progressBarFoE.Value = 0;
                         this.stateOfBoot = bootStates.Idle;
                         this.velretorLabel_BusyTextMessage.Text = "-";
                         this.progressBar_Busy.Value = 0;
-                        if (this.foeMail1.StateDownload == MailFoE.downloadStates.Idle)
+                        if (this.foeMail1.StateDownload == MailFoE.downloadStates.Ready)
                         {
                             this.listBox_Messages.Items.Add(ZentaDex_Resource.FOE_MSG_DOWNLOADSUCCESS);
                             this.listBox_Messages.Items.Add("Init state request was sent...");
                             this.listBox_Messages.Items.Add("Operation completed successfully!");
-                            this.reqEcatState = State.EcatStates.EcatStateInit;
+                            this.reqEcatState = State.EcatStates.ECAT_Init;
                             VELRETORMessageBox.Show(null, ZentaDex_Resource.FOE_MSG_DOWNLOADSUCCESS);
-                            this.reqEcatState = State.EcatStates.EcatStateNone;
+                            this.reqEcatState = State.EcatStates.ECAT_Ready;
                         }
                         if (this.foeMail1.StateDownload == MailFoE.downloadStates.Error)
                         {
@@ -685,32 +685,32 @@ namespace JALDERIO
             {
                 case changeStates.BootReq:
                     State.GetStatus(ref this.actState, ref this.errStateChange);
-                    if (this.actState != State.EcatStates.EcatRequestStateError)
+                    if (this.actState != State.EcatStates.ECAT_ERR)
                     {
                         if ((this.sl.ALstate & tALStatus.Init) == tALStatus.Init)
                         {
-                            this.reqEcatState = State.EcatStates.EcatStateBootstrap;
+                            this.reqEcatState = State.EcatStates.ECAT_Boot;
                             this.stateOfChange = changeStates.BootResp;
                         }
                     }
                     else
                     {
                         this.stateOfChange = changeStates.Idle;
-                        this.reqEcatState = State.EcatStates.EcatStateNone;
+                        this.reqEcatState = State.EcatStates.ECAT_Ready;
                     }
                     return;
 
                 case changeStates.BootResp:
                     State.GetStatus(ref this.actState, ref this.errStateChange);
-                    if (this.actState == State.EcatStates.EcatRequestStateError)
+                    if (this.actState == State.EcatStates.ECAT_ERR)
                     {
                         this.stateOfChange = changeStates.Idle;
-                        this.reqEcatState = State.EcatStates.EcatStateNone;
+                        this.reqEcatState = State.EcatStates.ECAT_Ready;
                     }
                     else if (this.sl.ALstate == tALStatus.Bootstrap)
                     {
                         this.stateOfChange = changeStates.Idle;
-                        this.reqEcatState = State.EcatStates.EcatStateNone;
+                        this.reqEcatState = State.EcatStates.ECAT_Ready;
                     }
                     return;
             }

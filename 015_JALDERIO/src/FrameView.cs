@@ -43,12 +43,12 @@ namespace JALDERIO
 				for(k = 0; k < 10; k ++)
 				{
 					dListData.Columns.Add(new DataListView.DataColumnItem());
-					dListData.Columns[k].CellType = CellType.LEFT0;
-					dListData.Columns[k].TextAlign =  TextAlignH.CENTER;
+					dListData.Columns[k].CellType = CellType.Text;
+					dListData.Columns[k].TextAlign =  TextAlignH.Center;
 					dListData.Columns[k].Width = 70;
 					dListData.Columns[k].Text = (k + 1).ToString();
-					dListData.Columns[k].CellType = CellType.LEFT;
-					dListData.Columns[k].TextAlign =  TextAlignH.CENTER;
+					dListData.Columns[k].CellType = CellType.Text;
+					dListData.Columns[k].TextAlign =  TextAlignH.Center;
 				}
 				dListData.RowHeadersTextMax = ZentaDex_Resource.FRAME_MAXTEL;
 				for(k = 0; k < 8; k++)
@@ -97,13 +97,13 @@ namespace JALDERIO
 
 		public void DataFill()
 		{
-			Direct.EtherCAT.State.FrameCounter cnt = new Direct.EtherCAT.State.FrameCounter();
+			AlnoTo.Direct.EtherCAT.State.FrameCounter cnt = new AlnoTo.Direct.EtherCAT.State.FrameCounter();
 
 			try
 			{
 				for(int k = 0; k < 10; k ++)
 				{
-					if(Direct.EtherCAT.State.GetFrameCnt(k, ref cnt))
+					if(AlnoTo.Direct.EtherCAT.State.GetFrameCnt(k, ref cnt))
 					{
 						dListData.Items[0].SubItems[k].Text = cnt.SendFrames.ToString();
 						dListData.Items[1].SubItems[k].Text = cnt.LostFrames.ToString();

@@ -1,11 +1,10 @@
 using System.Windows.Forms;
 using System;
 using TelmeDor;
-using TelmeDor.Grid;
 using CalraDor;
 using AlnoTo;
 using JALDERIO.ECAT;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 namespace JALDERIO
 {
@@ -85,8 +84,8 @@ namespace JALDERIO
             this.nctB_ErrClr.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.nctB_ErrClr.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_ErrClr.BorderRounded = true;
-            this.nctB_ErrClr.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.All;
-            this.nctB_ErrClr.ButtonState = TelmeDor.VELRETORButton.tButtonState.ReadyForSelect;
+            this.nctB_ErrClr.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
+            this.nctB_ErrClr.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_ErrClr.CaptureFocus = true;
             this.nctB_ErrClr.EnableBeepByDown = false;
             this.nctB_ErrClr.EnableStay = false;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using AlnoTo.Direct.EtherCAT.MailBox;
-using TelmeDor.Miscellaneous;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 
 namespace JALDERIO
@@ -215,14 +214,14 @@ namespace JALDERIO
         {
             try
             {
-                var mailProt = MailTypes.Error.ToString();
+                var mailProt = MailTypes.ECT_MBXPROT_NOTSUP.ToString();
                 if (supportCoE)
                 {
-                    mailProt = MailTypes.CoE.ToString();
+                    mailProt = MailTypes.ECT_MBXPROT_COE.ToString();
                 }
                 else
                 {
-                    mailProt = MailTypes.SoE.ToString();
+                    mailProt = MailTypes.ECT_MBXPROT_SOE.ToString();
                 }
                 var dateMb = actSl.GetNewErrMsgList(mailProt);
                 if (dateMb != null)
@@ -252,14 +251,14 @@ namespace JALDERIO
                 var dateMb = actSl.GetErrorList();
                 if (dateMb != null)
                 {
-                    var mailProt = MailTypes.Error.ToString();
+                    var mailProt = MailTypes.ECT_MBXPROT_NOTSUP.ToString();
                     if (supportCoE)
                     {
-                        mailProt = MailTypes.CoE.ToString();
+                        mailProt = MailTypes.ECT_MBXPROT_COE.ToString();
                     }
                     else
                     {
-                        mailProt = MailTypes.SoE.ToString();                            
+                        mailProt = MailTypes.ECT_MBXPROT_SOE.ToString();                            
                     }
 
                     foreach (var s in dateMb)

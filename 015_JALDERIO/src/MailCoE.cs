@@ -13,7 +13,7 @@ using System.Xml;
 using System.Globalization;
 using System.Text;
 using AlnoTo.EtherCAT;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 using JALDERIO.ECAT;
 using JALDERIO.Dict;
@@ -1421,7 +1421,7 @@ namespace JALDERIO
                 DirectoryInfo ECATXmlDir = new DirectoryInfo(Config.PathECATXml);
                 FileInfo[] fileI = ECATXmlDir.GetFiles("*.xml");
 
-                List<ECAT.Vendor> dummyListVendor = new List<ECAT.Vendor>();
+                List<Vendor> dummyListVendor = new List<Vendor>();
                 List<Slave> dummyListSlave = new List<Slave>();
                 dummyListSlave.Add(new Slave("", pSlave.prodCode, pSlave.revNum, pSlave.serNum, pSlave.vendId, 0, 0));
                 bool dummyBool = false;
@@ -1951,7 +1951,7 @@ namespace JALDERIO
 
             switch (iMBState)
             {
-                case MBDataState.RcvBodyRdy:
+                case MBDataState.MBDataSt_Rdy:
                     lock (stateChangeLock)
                     {
                         if (iData != null)
@@ -1965,12 +1965,12 @@ namespace JALDERIO
                     }
                     break;
 
-                case MBDataState.RcvHeaderRdy:
-                case MBDataState.SendRdy:
-                case MBDataState.Busy:
+                case MBDataState.MBDataSt_WaitForRead:
+                case MBDataState.MBDataSt_WaitForWrite:
+                case MBDataState.MBDataSt_Work:
                     break;
 
-                case MBDataState.RcvFail:
+                case MBDataState.MBDataSt_MBReadErr:
                 default:
                     try
                     {
@@ -2070,7 +2070,7 @@ namespace JALDERIO
                 ownCB = new AlnoTo.EtherCAT.MailBox.MBCallBack(MBCoECallBack);
                 lock (stateChangeLock)
                 {
-                    if (AlnoTo.EtherCAT.MailBox.AskReq(iHeader, iData, iLen, physIdx, MailTypes.CoE, MailRequest.Write, ownCB))
+                    if (AlnoTo.EtherCAT.MailBox.AskReq(iHeader, iData, iLen, physIdx, MailTypes.ECT_MBXPROT_COE, MailRequest.MailReq_Normal, ownCB))
                     {
                         if (iCommand == typeCoEQue.ODListReq)
                         {
@@ -2278,20 +2278,20 @@ namespace JALDERIO
                                             return true;
                                         }
                                     }
-                                    foreach (tCoEEntry entry in esdo.EntryList.Values)
+                                    foreach (tCoEEntry ent in esdo.EntryList.Values)
                                     {
-                                        if (entry != null)
+                                        if (ent != null)
                                         {
-                                            if ((entry.InfoReqState != InfoState.Init) && (entry.InfoReqState != InfoState.Rdy))
+                                            if ((ent.InfoReqState != InfoState.Init) && (ent.InfoReqState != InfoState.Rdy))
                                             {
-                                                if ((entry.InfoReqState == InfoState.Err) || (entry.InfoReqState == InfoState.NotExist))
+                                                if ((ent.InfoReqState == InfoState.Err) || (ent.InfoReqState == InfoState.NotExist))
                                                 {
-                                                    entry.InfoReqState = InfoState.Init;
+                                                    ent.InfoReqState = InfoState.Init;
                                                 }
                                                 else
                                                 {
                                                     objIdx = esdo.Index;
-                                                    byte subIdx = entry.SubIndex;
+                                                    byte subIdx = ent.SubIndex;
 
                                                     pdoInfoErrorString = ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC178" +
                                                                        "\n" + "Entry busy: 0x" + objIdx.ToString("X4") + ":" + subIdx.ToString("X2");

@@ -137,7 +137,7 @@ namespace JALDERIO
                     sendArray[1] = 0;
                     Array.Copy(BitConverter.GetBytes(password), 0, sendArray, 2, 4);
                     Array.Copy(binFileNameBytes, 0, sendArray, FOE_HEADER_BYTESIZE, binFileNameBytes.Length);
-                    if (Direct.EtherCAT.MailBox.ECatMailRq(ref sendArray, sl.physNum, (currentByteCount = binFileNameBytes.Length) + FOE_HEADER_BYTESIZE, 0x04) > 0)
+                    if (AlnoTo.Direct.EtherCAT.MailBox.ECatMailRq(ref sendArray, sl.physNum, (currentByteCount = binFileNameBytes.Length) + FOE_HEADER_BYTESIZE, 0x04) > 0)
                     {
                         stateDownload = downloadStates.AckInd;
                     }
@@ -147,11 +147,11 @@ namespace JALDERIO
                     }
                     break;
                 case downloadStates.AckInd:
-                    if (Convert.ToBoolean(Direct.EtherCAT.MailBox.ECatMailRead(ref respArray, ref respstate, (int)sl.mailInBoot.defSize, sl.physNum)))
+                    if (Convert.ToBoolean(AlnoTo.Direct.EtherCAT.MailBox.ECatMailRead(ref respArray, ref respstate, (int)sl.mailInBoot.defSize, sl.physNum)))
                     {
-                        switch ((MailStates)respstate)
+                        switch ((AlnoTo.Direct.EtherCAT.MailBox.MBDataState)respstate)
                         {
-                            case MailStates.Mail_Ready:
+                            case AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_Rdy:
                                 switch ((OpCodeFoE)respArray[6])
                                 {
                                     case OpCodeFoE.ACK:
@@ -192,10 +192,10 @@ namespace JALDERIO
                                 }
 
                                 break;
-                            case MailStates.Mail_SendTimeout:
+                            case AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_SendTimeout:
                                 EnterErrorState(1, ZentaDex_Resource.FOE_ERR_FROMMAILFOE_SENDTIMEOUT);
                                 break;
-                            case MailStates.Mail_ReadTimeout:
+                            case AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_ReadTimeout:
                                 EnterErrorState(1, ZentaDex_Resource.FOE_ERR_FROMMAILFOE_RESPTIMEOUT);
                                 break;
                         }
@@ -219,7 +219,7 @@ namespace JALDERIO
                     sendArray[1] = 0;
                     Array.Copy(BitConverter.GetBytes(++packetNumber), 0, sendArray, 2, 4);
 
-                    if (Direct.EtherCAT.MailBox.ECatMailRq(ref sendArray, sl.physNum, currentByteCount + 6, 0x04) > 0)
+                    if (AlnoTo.Direct.EtherCAT.MailBox.ECatMailRq(ref sendArray, sl.physNum, currentByteCount + 6, 0x04) > 0)
                     {
                         stateDownload = downloadStates.AckInd;
                     }
@@ -230,7 +230,7 @@ namespace JALDERIO
 
                     break;
                 case downloadStates.SlvBusy:
-                    if (Direct.EtherCAT.MailBox.ECatMailRq(ref sendArray, sl.physNum, currentByteCount + 6, 0x04) > 0)
+                    if (AlnoTo.Direct.EtherCAT.MailBox.ECatMailRq(ref sendArray, sl.physNum, currentByteCount + 6, 0x04) > 0)
                     {
                         string tempBusyMessage =
                             FOE_HEADER_BYTESIZE < GetMailboxLength() ? Encoding.ASCII.GetString(respArray, 12, GetMailboxLength() - FOE_HEADER_BYTESIZE & 0x3F) : "";

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using TelmeDor;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using static AlnoTo.EtherCAT.MailBox;
-using AlnoTo.Direct.EtherCAT.MailBox;
 using AlnoTo.Direct.EtherCAT;
 using GalveNia;
 
@@ -857,7 +857,7 @@ namespace JALDERIO
                 MBCallBack tCallback = new MBCallBack(MBSoECallBack);
                 lock (stateChangeLock)
                 {
-                    if (AskReq(tHead, writeData, writeDataSize, physIdx, (MailTypes)tHead.MailType, MailRequest.Normal, tCallback))
+                    if (AskReq(tHead, writeData, writeDataSize, physIdx, (MailTypes)tHead.MailType, MailRequest.MailReq_Normal, tCallback))
                     {
                         paramList[_idn].ChangeCommunicationState(_wr ? commStat.Stat_Writing : commStat.Stat_Reading);
                         return true;
@@ -934,7 +934,7 @@ namespace JALDERIO
                 MBCallBack tCallback = new MBCallBack(MBSoECallBack);
                 lock (stateChangeLock)
                 {
-                    if (AskReq(tHead, writeData, writeDataSize, physIdx, (MailTypes)tHead.MailType, MailRequest.Normal, tCallback))
+                    if (AskReq(tHead, writeData, writeDataSize, physIdx, (MailTypes)tHead.MailType, MailRequest.MailReq_Normal, tCallback))
                     {
                         tempParList[_idn].ChangeCommunicationState(_wr ? commStat.Stat_Writing : commStat.Stat_Reading);
                         return true;
@@ -1074,11 +1074,11 @@ namespace JALDERIO
                 MBCallBack tCallback = new MBCallBack(MBSoECallBack_S99);
                 if (reqS99Toggle)
                 {
-                    AskReq(s99Head, BitConverter.GetBytes((ushort)3), 2, physIdx, (MailTypes)s99Head.MailType, MailRequest.Normal, tCallback);
+                    AskReq(s99Head, BitConverter.GetBytes((ushort)3), 2, physIdx, (MailTypes)s99Head.MailType, MailRequest.MailReq_Normal, tCallback);
                     reqS99Toggle = false;
                     return true;
                 }
-                AskReq(s99Head, BitConverter.GetBytes((ushort)0), 2, physIdx, (MailTypes)s99Head.MailType, MailRequest.Normal, tCallback);
+                AskReq(s99Head, BitConverter.GetBytes((ushort)0), 2, physIdx, (MailTypes)s99Head.MailType, MailRequest.MailReq_Normal, tCallback);
                 reqS99Toggle = true;
                 return false;
             }
@@ -1188,7 +1188,7 @@ namespace JALDERIO
 
             switch (iMBState)
             {
-                case MBDataState.MBStReady:
+                case MBDataState.MBDataSt_Rdy:
                     lock (stateChangeLock)
                     {
                         if (iData != null)
@@ -1218,7 +1218,7 @@ namespace JALDERIO
                         }
                     }
                     break;
-                case MBDataState.MBStTimeOut:
+                case MBDataState.MBDataSt_ReadTimeout:
                     lock (stateChangeLock)
                     {
                         if (tempSoeParamList.ContainsKey(iHeader.Index))
@@ -1227,7 +1227,7 @@ namespace JALDERIO
                         }
                     }
                     break;
-                case MBDataState.MBStError:
+                case MBDataState.MBDataSt_DataErr:
                     lock (stateChangeLock)
                     {
                         if (tempSoeParamList.ContainsKey(iHeader.Index))
@@ -1249,9 +1249,9 @@ namespace JALDERIO
                         }
                     }
                     break;
-                case MBDataState.MBStTxRequest: break;
-                case MBDataState.MBStPendingRx: break;
-                case MBDataState.MBStDone: break;
+                case MBDataState.MBDataSt_WaitForWrite: break;
+                case MBDataState.MBDataSt_WaitForRead: break;
+                case MBDataState.MBDataSt_Work: break;
             }
             return;
         }
@@ -2019,7 +2019,7 @@ namespace JALDERIO
                         // to go to S_IP atState and to clear errors
                         MBDataHeader iHeader = new MBDataHeader();
                         iHeader.MailType = 0;
-                        AskReq(iHeader, null, 0, physNum, (MailTypes)iHeader.MailType, MailRequest.NullReq, null);
+                        AskReq(iHeader, null, 0, physNum, (MailTypes)iHeader.MailType, MailRequest.MailReq_Normal, null);
 
                         // PreOp
                         foreach (ushort rIDN in preOpIdn)
@@ -2040,7 +2040,7 @@ namespace JALDERIO
                                 iHeader.MailType = 5;
                                 iHeader.ListIndex = 0;
                                 byte[] oTempBufArray = tSoEPar.GetDataByte2(attrReq.Value);
-                                if (!AskReq(iHeader, oTempBufArray, (uint)oTempBufArray.Length, physNum, (MailTypes)iHeader.MailType, MailRequest.ECAT_Req_SET_REFERENCE, null))
+                                if (!AskReq(iHeader, oTempBufArray, (uint)oTempBufArray.Length, physNum, (MailTypes)iHeader.MailType, MailRequest.MailReq_Normal, null))
                                 {
                                     throw new System.IO.IOException();
                                 }
@@ -2065,7 +2065,7 @@ namespace JALDERIO
                                 iHeader.MailType = 5;
                                 iHeader.ListIndex = 0;
                                 byte[] oTempBufArray = tSoEPar.GetDataByte2(attrReq.Value);
-                                if (!AskReq(iHeader, oTempBufArray, (uint)oTempBufArray.Length, physNum, (MailTypes)iHeader.MailType, MailRequest.ECAT_Req_SET_REFERENCE, null))
+                                if (!AskReq(iHeader, oTempBufArray, (uint)oTempBufArray.Length, physNum, (MailTypes)iHeader.MailType, MailRequest.MailReq_Normal, null))
                                 {
                                     throw new System.IO.IOException();
                                 }
@@ -2318,7 +2318,7 @@ namespace JALDERIO
                     {
                         tHead.ListIndex = (ushort)i;
                         MBCallBack tCallback = new MBCallBack(collectInitCmds);
-                        if (!AskReq(tHead, null, 0, physIdx, (MailTypes)tHead.MailType, MailRequest.ECAT_Req_GET_INIT_DATA, tCallback))
+                        if (!AskReq(tHead, null, 0, physIdx, (MailTypes)tHead.MailType, MailRequest.MailReq_GetInitCmd, tCallback))
                         {
                             stUploadErrString = ZentaDex_Resource.STARTUP_READING_ERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC01D";
                             stUpload = uploadStates.stParGetErrorClear;

@@ -7,12 +7,10 @@ using System.Windows.Forms;
 using AlnoTo;
 using AlnoTo.Direct;
 using AlnoTo.Direct.EtherCAT;
-using AlnoTo.Direct.Types;
 using CalraDor;
 using TelmeDor;
 using System.Drawing.Printing;
 using MiriRel;
-using TelmeDor.Struct;
 using JALDERIO.ECAT;
 
 namespace JALDERIO
@@ -457,7 +455,7 @@ namespace JALDERIO
                 {
                     dListInp.Columns[i].Width = 120;
                     dListInp.Columns[i].Text = ZentaDex_Resource.XMLPDO_NAME;
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].TextAlign = TextAlignH.Left;
                 }
 
@@ -465,7 +463,7 @@ namespace JALDERIO
                 {
                     dListInp.Columns[i].Width = 80;
                     dListInp.Columns[i].Text = ZentaDex_Resource.COE_TXT_INDEX;
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].TextAlign = TextAlignH.Center;
                 }
 
@@ -482,35 +480,35 @@ namespace JALDERIO
                 if (i == (int)Col.FMMU)
                 {
                     dListInp.Columns[i].Text = "FMMU";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Visible = false;
                 }
 
                 if (i == (int)Col.SM)
                 {
                     dListInp.Columns[i].Text = "SM";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Visible = false;
                 }
 
                 if (i == (int)Col.PDOS)
                 {
                     dListInp.Columns[i].Text = "PDOS";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Visible = false;
                 }
 
                 if (i == (int)Col.ENTRY)
                 {
                     dListInp.Columns[i].Text = "EN";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Visible = false;
                 }
 
                 if (i == (int)Col.IO)
                 {
                     dListInp.Columns[i].Text = "I/O";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].ComboList = new DataListView.DataComboList();
                     dListInp.Columns[i].ComboList.Add("true");
                     dListInp.Columns[i].Visible = false;
@@ -520,7 +518,7 @@ namespace JALDERIO
                 if (i == (int)Col.Check)
                 {
                     dListInp.Columns[i].Text = ZentaDex_Resource.XMLPDO_CHECK;
-                    dListInp.Columns[i].CellType = CellType.BoolCheck;
+                    dListInp.Columns[i].CellType = CellType.CheckBox;
                     dListInp.Columns[i].ComboList = new DataListView.DataComboList();
                     dListInp.Columns[i].ComboList.Add("true");
                     dListInp.Columns[i].TextAlign = TextAlignH.Center;
@@ -529,7 +527,7 @@ namespace JALDERIO
                 if (i == (int)Col.HEX)
                 {
                     dListInp.Columns[i].Text = "HEX";
-                    dListInp.Columns[i].CellType = CellType.BoolCheck;
+                    dListInp.Columns[i].CellType = CellType.CheckBox;
                     dListInp.Columns[i].ComboList = new DataListView.DataComboList();
                     dListInp.Columns[i].ComboList.Add("true");
                     dListInp.Columns[i].Width = 40;
@@ -539,21 +537,21 @@ namespace JALDERIO
                 if (i == (int)Col.Index)
                 {
                     dListInp.Columns[i].Text = "INDEX";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Visible = false;
                 }
 
                 if (i == (int)Col.SIndex)
                 {
                     dListInp.Columns[i].Text = "SUBINDEX";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Visible = false;
                 }
 
                 if (i == (int)Col.DataType)
                 {
                     dListInp.Columns[i].Text = ZentaDex_Resource.PAR_TXT_DATATYPE;
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Width = 120;
                     dListInp.Columns[i].Visible = true;
                 }
@@ -561,7 +559,7 @@ namespace JALDERIO
                 if (i == (int)Col.Comment)
                 {
                     dListInp.Columns[i].Text = ZentaDex_Resource.COMMENT;
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Width = 130;
                     dListInp.Columns[i].Visible = true;
                 }
@@ -569,14 +567,14 @@ namespace JALDERIO
                 if (i == (int)Col.AskType)
                 {
                     dListInp.Columns[i].Text = "AskUnit";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Visible = false;
                 }
 
                 if (i == (int)Col.AskName)
                 {
                     dListInp.Columns[i].Text = "AskName";
-                    dListInp.Columns[i].CellType = CellType.ReadOnly;
+                    dListInp.Columns[i].CellType = CellType.Text;
                     dListInp.Columns[i].Visible = false;
                 }
             }
@@ -1225,9 +1223,9 @@ namespace JALDERIO
                 ushort idx = Convert.ToUInt16(dListInp.Items[_rRow].SubItems[(int)Col.Index].Text);
                 ushort dix = Convert.ToUInt16(dListInp.Items[_rRow].SubItems[(int)Col.SIndex].Text);
 
-                if (sl.mailSoE.GetSoEPar(idx, out par) && par != null)
+                if (sl.mailSoE.GetSoEPar(idx, ref par) && par != null)
                 {
-                    if (sl.mailSoE.GetData(par.GetIDNNum(), attrReq.Attribute, out data, out stat))
+                    if (sl.mailSoE.GetData(par.GetIDNNum(), attrReq.Attribute, ref data, ref stat))
                     {
                         if (stat == commStat.Stat_Error)
                         {
@@ -1289,12 +1287,12 @@ namespace JALDERIO
                 {
                     if ((infoRdy = sl.mailCoE.IsSDOInfoRdy(idx, dix)) == InfoState.Rdy)
                     {
-                        if (sl.mailCoE.GetEntry(idx, dix, out par))
+                        if (sl.mailCoE.GetEntry(idx, dix, ref par))
                         {
                             if (par != null)
                             {
                                 dListInp.Items[_rRow].SubItems[(int)Col.DataType].Text 
-                                    = ((CoEStandardTypes)par.DataType).ToString() +
+                                    = ((tCoEEntry.CoeTypes)par.DataType).ToString() +
                                       GetEntryBitLen(_rRow);
                                 dListInp.Items[_rRow].SubItems[(int)Col.Comment].Text =
                                     sl.mailCoE.ParamListFromXmlDictionary ? "Type from XML" : "";
@@ -1367,7 +1365,7 @@ namespace JALDERIO
                 ushort idx = Convert.ToUInt16(dListInp.Items[_rRow].SubItems[(int)Col.Index].Text);
                 int dix = Convert.ToUInt16(dListInp.Items[_rRow].SubItems[(int)Col.SIndex].Text);
 
-                if (sl.mailSoE.GetSoEPar(idx, (byte)dix, out par) && par != null)
+                if (sl.mailSoE.GetSoEPar(idx, (byte)dix, ref par) && par != null)
                 {
                     #region Get Name, Attribute, Value
 
@@ -1378,7 +1376,7 @@ namespace JALDERIO
                     }
                     else
                     {
-                        if (sl.mailSoE.GetData(par.GetIDNNum(), (byte)dix, attrReq.Name, out data, out stat) == false)
+                        if (sl.mailSoE.GetData(par.GetIDNNum(), (byte)dix, attrReq.Name, ref data, ref stat) == false)
                         {
                             if (stat == commStat.Stat_Error)
                             {
@@ -1421,7 +1419,7 @@ namespace JALDERIO
                     {
                         string name = "";
 
-                        if (sl.mailCoE.GetSDOInfo(idx, dix, MailCoE.SDOInfoSel.Name, out name))
+                        if (sl.mailCoE.GetSDOInfo(idx, dix, MailCoE.SDOInfoSel.Name, ref name))
                         {
                             dListInp.Items[_rRow].SubItems[(int)Col.Name].Text = name;
                             return true;
@@ -1495,7 +1493,7 @@ namespace JALDERIO
                             rbuf = new byte[lengthByte];
                         }
                         for (int i = 0; i < rbuf.Length; i++) { Buf[i] = 0x00; }
-                        PDO.GetSlaveSmData(slIndex, sl.fmmu[fmmuIdx].sm[smIdx].smid, ref Buf, 0, rbuf.Length);
+                        AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[fmmuIdx].sm[smIdx].smid, ref Buf, 0, rbuf.Length);
                         for (int i = 0; i < rbuf.Length; i++)
                         {
                             rbuf[i] = Buf[i];
@@ -1702,7 +1700,7 @@ namespace JALDERIO
                                         rbuf = new byte[1000];
 
                                         for (int i = 0; i < BitLen; i++) { rbuf[i] = 0x00; }
-                                        PDO.GetSlaveSmData(slIndex, sl.fmmu[fmmuIdx].sm[smIdx].smid, ref rbuf, 0, BitLen);
+                                        AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[fmmuIdx].sm[smIdx].smid, ref rbuf, 0, BitLen);
                                     }
 
                                     bool hexFormat = 
@@ -1783,7 +1781,7 @@ namespace JALDERIO
                             rbuf = new byte[lengthByte];
                         }
                         for (int i = 0; i < rbuf.Length; i++) { Buf[i] = 0x00; }
-                        PDO.GetSlaveSmData(slIndex, sl.fmmu[fmmuIdx].sm[smIdx].smid, ref Buf, 0, rbuf.Length);
+                        AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[fmmuIdx].sm[smIdx].smid, ref Buf, 0, rbuf.Length);
                         for (int i = 0; i < rbuf.Length; i++)
                         {
                             rbuf[i] = Buf[i];
@@ -1806,12 +1804,12 @@ namespace JALDERIO
 
                             if ((sl.mailProt & MailProt.COE) == MailProt.COE)
                             {
-                                crItemIdx = sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].index;
-                                crItemSIdx = sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].subindex;
+                                crItemIdx = (ushort)sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].index;
+                                crItemSIdx = (byte)sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].subindex;
                             }
                             else
                             {
-                                crItemIdx = sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].index;
+                                crItemIdx = (ushort)sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].index;
                                 crItemSIdx = (byte)(sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].index >> 12);
                             }
 
@@ -1833,9 +1831,9 @@ namespace JALDERIO
                                     {
                                         if ((((FlagRdy)dListInp.Items[cr].Tag) & FlagRdy.Attr) == FlagRdy.Attr)
                                         {                                            
-                                            if(sl.mailSoE.GetAttr(crItemIdx, crItemSIdx, out atribut))
+                                            if(sl.mailSoE.GetAttr(crItemIdx, crItemSIdx, ref atribut))
                                             {
-                                                if (atribut.DataLen > 4 || 
+                                                if ((int)atribut.DataLen > 4 || 
                                                     (sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bitlen/8) > byte.MaxValue) 
                                                 {
                                                     dListInp.Items[cr].SubItems[(int)Col.Data].Text = ZentaDex_Resource.SOE_TXT_LIST;
@@ -1870,7 +1868,7 @@ namespace JALDERIO
                                             {
                                                 if ((infoRdy = sl.mailCoE.IsSDOInfoRdy(crItemIdx, crItemSIdx)) == InfoState.Rdy)
                                                 {
-                                                    if (sl.mailCoE.GetEntry(crItemIdx, crItemSIdx, out par))
+                                                    if (sl.mailCoE.GetEntry(crItemIdx, crItemSIdx, ref par))
                                                     {
                                                         byte[] b = new byte[sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bitlen % 8 == 0 ?
                                                                             sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bitlen / 8 : 
@@ -1893,7 +1891,7 @@ namespace JALDERIO
                                                         List<string> Data = null;
 
                                                         if (MailCoE.getSimpleTextFromValue(crItemIdx, crItemSIdx,
-                                                            b, par.DataType, out Data))
+                                                            b, par.DataType, ref Data))
                                                         {
                                                             if (Data.Count == 1)
                                                             {
@@ -2070,7 +2068,7 @@ namespace JALDERIO
                     }
                     else { return false; };
 
-                    PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref b, (int)(en.bshift / 8), (int)(en.bitlen / 8));
+                    AlnoTo.Direct.EtherCAT.PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref b, (int)(en.bshift / 8), (int)(en.bitlen / 8));
                     return true;
                 }
                 else { return false; };
@@ -2145,7 +2143,7 @@ namespace JALDERIO
                 #region Get data by Text range
                 if (sl.mailCoE.IsListRdy())
                 {
-                    if (sl.mailCoE.GetEntry(iIndex, iSubIndex, out par))
+                    if (sl.mailCoE.GetEntry(iIndex, iSubIndex, ref par))
                     {
                         txtFormat = par.DataType;
                     }
@@ -2202,7 +2200,7 @@ namespace JALDERIO
                                 }
 
                                 byte[] ndata = new byte[smLen];
-                                PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref ndata, 0, smLen);
+                                AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref ndata, 0, smLen);
 
                                 rbuf = new byte[(currEn.bshift + currEn.bitlen - 1) / 8 - currEn.bshift / 8 + 1];
                                 Array.Copy(ndata, (int)(currEn.bshift / 8), rbuf, 0, rbuf.Length);
@@ -2214,7 +2212,7 @@ namespace JALDERIO
                                     return false;
                                 }
 
-                                PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, (int)(currEn.bshift / 8), rbuf.Length);
+                                AlnoTo.Direct.EtherCAT.PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, (int)(currEn.bshift / 8), rbuf.Length);
                                 return true;
                             }
                             else
@@ -2250,7 +2248,7 @@ namespace JALDERIO
                         #region Get rbuf for data edit and SM data
                         
                         byte[] Buf = new byte[1000];
-                        PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref Buf, 0, (int)sl.fmmu[crFMMU].sm[crSM].length / 8);  //Ziskame buffer
+                        AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref Buf, 0, (int)sl.fmmu[crFMMU].sm[crSM].length / 8);  //Ziskame buffer
                         // Je potreba vytahnout jen bity, protoze ostatni v pdo mohou obsahovat platna data
                         rbuf = new byte[(int)((currEn.bshift + currEn.bitlen - 1) / 8 - currEn.bshift / 8 + 1)];  //"Bitova maska"
                         Array.Copy(Buf, (int)(currEn.bshift / 8), rbuf, 0, rbuf.Length);
@@ -2299,7 +2297,7 @@ namespace JALDERIO
                             }
                         }
 
-                        PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, (int)(currEn.bshift / 8), rbuf.Length);
+                        AlnoTo.Direct.EtherCAT.PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, (int)(currEn.bshift / 8), rbuf.Length);
                         return true;
                     }
                     catch (Exception e)
@@ -2313,7 +2311,7 @@ namespace JALDERIO
                 }
                 else
                 {
-                    PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, (int)(currEn.bshift / 8), (int)(currEn.bitlen / 8));
+                    AlnoTo.Direct.EtherCAT.PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, (int)(currEn.bshift / 8), (int)(currEn.bitlen / 8));
                 }
 
             }
@@ -2387,11 +2385,11 @@ namespace JALDERIO
                 {
                     tSoEParam par = null;
 
-                    if (sl.mailSoE.GetSoEPar((ushort)currEn.index, (byte)iDet, out par) && par != null)
+                    if (sl.mailSoE.GetSoEPar((ushort)currEn.index, (byte)iDet, ref par) && par != null)
                     {
                         if ((par.AttrRdy & attrReq.Attribute) == attrReq.Attribute)
                         {
-                            if (par.Attr.DataLen <= 4)
+                            if ((int)par.Attr.DataLen <= 4)
                             {
                                 tSoEParam tpar = new tSoEParam(0);
 
@@ -2473,7 +2471,7 @@ namespace JALDERIO
 
                 #endregion
 
-                PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref buf, (int)(currEn.bshift / 8), (int)(currEn.bitlen / 8));
+                AlnoTo.Direct.EtherCAT.PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref buf, (int)(currEn.bshift / 8), (int)(currEn.bitlen / 8));
 
                 return true;
             }
@@ -2579,7 +2577,7 @@ namespace JALDERIO
                             if (sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].dataType == "BITARR16") { len = 2; }
                             if (sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].dataType == "BITARR32") { len = 4; }
 
-                            PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, (int)(sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bshift / 8), len);
+                            AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, (int)(sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bshift / 8), len);
 
                             if (value == "1")
                             {
@@ -2595,7 +2593,7 @@ namespace JALDERIO
                             // Staci pouze jeden
                             len = 1;
 
-                            PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, 
+                            AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref rbuf, 
                                 (int)(sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bshift / 8), len);
                             if (value == "1")
                             {
@@ -2646,7 +2644,7 @@ namespace JALDERIO
                             // Ostatni prvky pole se nesmi prepsat, proto je musime nejprve nacist
                             len = Convert.ToInt32(sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bitlen / 8);
                             wbuff = new byte[len];
-                            PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref wbuff,
+                            AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref wbuff,
                                 (int)(sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bshift / 8), len);
 
                             #region formatovani HEX => ARRAY BYTE
@@ -2724,7 +2722,7 @@ namespace JALDERIO
                                 if (sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].dataType.IndexOf("BIT") == 0 && sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].dataType.Length == 4) // bit appended with XML root XPDO_MEMBASE
                                 {
                                     len = 2;
-                                    PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref wbuff, (int)sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bshift / 8, len);
+                                    AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref wbuff, (int)sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bshift / 8, len);
                                 }
                                 else
                                 {
@@ -2752,7 +2750,7 @@ namespace JALDERIO
                     }
 
                     // prepsani dat na SM
-                    PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref wbuff,
+                    AlnoTo.Direct.EtherCAT.PDO.SetSlaveSmData(slIndex, sl.fmmu[crFMMU].sm[crSM].smid, ref wbuff,
                         (int)(sl.fmmu[crFMMU].sm[crSM].pdos[crPDO].entries[crENTRY].bshift / 8), len);
 
                 }
@@ -2792,7 +2790,7 @@ namespace JALDERIO
                 int fmmu = Convert.ToInt32(dListInp.Items[indexRadku].SubItems[(int)Col.FMMU].Text);
                 int sm = Convert.ToInt32(dListInp.Items[indexRadku].SubItems[(int)Col.SM].Text);
                 byte[] data = new byte[4];
-                PDO.GetSlaveSmData(slIndex, sl.fmmu[fmmu].sm[sm].smid, ref data, 0, data.Length);
+                AlnoTo.Direct.EtherCAT.PDO.GetSlaveSmData(slIndex, sl.fmmu[fmmu].sm[sm].smid, ref data, 0, data.Length);
                 string dataHex = "";
                 foreach (byte digit in data)
                 {

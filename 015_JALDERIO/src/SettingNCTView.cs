@@ -69,8 +69,8 @@ namespace JALDERIO
       for (int i = 0; i < 5; i++)
       {
         dataListV.Columns.Add(new DataListView.DataColumnItem());
-        dataListV.Columns[i].CellType = CellType.TEXT;
-        dataListV.Columns[i].TextAlign = TextAlignH.LEFT;
+        dataListV.Columns[i].CellType = CellType.Text;
+        dataListV.Columns[i].TextAlign = TextAlignH.Left;
         if (i == 0)
         {
           dataListV.Columns[i].Width = 120;
@@ -81,7 +81,7 @@ namespace JALDERIO
         if (i == 1)
         {
           dataListV.Columns[i].Text = ZentaDex_Resource.ADDR;
-          dataListV.Columns[i].CellType = CellType.COMBOBOX;
+          dataListV.Columns[i].CellType = CellType.ComboBox;
           dataListV.Columns[i].ComboList = new DataListView.DataComboList();
           dataListV.ValidatingData += dataListV_ValidatingData;
           fillNCCombo(1, sl.type);
@@ -1250,7 +1250,7 @@ namespace JALDERIO
       // nctPanel_Head
       // 
       nctPanel_Head.BorderColor = SystemColors.GrayText;
-      nctPanel_Head.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.TOP;
+      nctPanel_Head.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
       nctPanel_Head.Controls.Add(textB_Name);
       nctPanel_Head.Controls.Add(label1);
       nctPanel_Head.Dock = DockStyle.Top;
@@ -1276,7 +1276,7 @@ namespace JALDERIO
       // nctPanel_Body
       // 
       nctPanel_Body.BorderColor = SystemColors.GrayText;
-      nctPanel_Body.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.TOP;
+      nctPanel_Body.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
       nctPanel_Body.Controls.Add(dataListV);
       nctPanel_Body.Dock = DockStyle.Fill;
       nctPanel_Body.Location = new System.Drawing.Point(0, 43);

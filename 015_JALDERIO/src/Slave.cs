@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using JaldeRioTestMess = JALDERIO.ZentaDex_Resource;
+using JaldeRioTestMess = ZentaDex.ZentaDex_Resource;
 using AlnoTo;
 using MiriRel;
 using System.Collections;
@@ -1297,7 +1297,7 @@ namespace JALDERIO
                     bs += (physNum + 1) + ") ";
                     if (!connErrWr)
                     {
-                        CMessages.SetMsgFromCSharp((uint)MsgStatus.MSTATUS, (int)eDiagMessages.JALDERIO, 163, 0, 0, 0, 0, bs + name);
+                        CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, 163, 0, 0, 0, 0, bs + name);
                     }
                 }
                 else
@@ -1317,11 +1317,11 @@ namespace JALDERIO
             {
                 if (!Connected)
                 {
-                    CMessages.SetMsgFromCSharp((uint)MsgStatus.MSTATUS, (int)eDiagMessages.JALDERIO, 162, 0, 0, 0, 0, bs + name);
+                    CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, 162, 0, 0, 0, 0, bs + name);
                 }
                 else if (!conf)
                 {
-                    CMessages.SetMsgFromCSharp((uint)MsgStatus.MSTATUS, (int)eDiagMessages.JALDERIO, 164, 0, 0, 0, 0, bs + name);
+                    CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, 164, 0, 0, 0, 0, bs + name);
                 }
             }
             connErrWr = true;
@@ -1832,10 +1832,10 @@ namespace JALDERIO
                 string note = "";
                 string err = "";
 
-                if (iMBErr.MailType == AlnoTo.Direct.EtherCAT.MailBox.MailTypes.SoE)
+                if (iMBErr.MailType == AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_SOE)
                 {
                     dtm = (new tIDN(iMBErr.Index)).IDN_txt + (iMBErr.SubIndex == 0 ? "" : " Chn:" + iMBErr.SubIndex.ToString());
-                    if (iMBErr.Type == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataError)
+                    if (iMBErr.Type == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_DataErr)
                     {
                         if (iMBErr.OpCode == (byte)opCode.Notification)
                         {
@@ -1855,7 +1855,7 @@ namespace JALDERIO
                         err = " Error: 0x" + iMBErr.AbortCode.ToString("X4") + (iMBErr.AbortCode == 0 ? "" : "  (" + SoEerrMessage((uint)iMBErr.AbortCode) + ") ");
                     }
                 }
-                else if (iMBErr.MailType == AlnoTo.Direct.EtherCAT.MailBox.MailTypes.CoE)
+                else if (iMBErr.MailType == AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_COE)
                 {
                     dtm = iMBErr.Index.ToString("X") + ":" + iMBErr.SubIndex.ToString("X");
                     err = " Error: 0x" + iMBErr.AbortCode.ToString("X4") + (iMBErr.AbortCode == 0 ? "" : " (" + CoEerrMessage((uint)iMBErr.AbortCode) + ") ");
@@ -1893,7 +1893,7 @@ namespace JALDERIO
                         }
                     }
                 }
-                else if (iMBErr.MailType == AlnoTo.Direct.EtherCAT.MailBox.MailTypes.Mailbox)
+                else if (iMBErr.MailType == AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_NOTSUP)
                 {
                     if (iMBErr.Service == 11)
                     {
@@ -1983,9 +1983,9 @@ namespace JALDERIO
                 }
                 try
                 {
-                    if (iMBErr.MailType == AlnoTo.Direct.EtherCAT.MailBox.MailTypes.SoE)
+                    if (iMBErr.MailType == AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_SOE)
                     {
-                        if (iMBErr.Type == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataTx) // MBS
+                        if (iMBErr.Type == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_Work) // MBS
                         {
                             if ((iMBErr.Flag & 0x40) == 0x40 || (JALDERIO.ECAT.ConfigurationView.SettingFlag & JALDERIO.ECAT.SettingFlags.showAllCommunicationMessgages) == JALDERIO.ECAT.SettingFlags.showAllCommunicationMessgages)
                             {
@@ -1993,7 +1993,7 @@ namespace JALDERIO
                             }
                         }
                         else
-                         if (iMBErr.Type == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataError) // MBS
+                         if (iMBErr.Type == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_DataErr) // MBS
                         {
                             s = dmt.ToString("G") + " " + iMBErr.MailType.ToString() + err + dtm + note;
                         }
@@ -2143,7 +2143,7 @@ namespace JALDERIO
         public void AddToErrorList(string s)
         {
             errList.Add(s);
-            CMessages.SetMsgFromCSharp((uint)MsgStatus.MSTATUS, (int)eDiagMessages.JALDERIO, 167, this.physNum + 1, 0, 0, 0, s);
+            CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, 167, this.physNum + 1, 0, 0, 0, s);
             if (errList.Count > 100)
             {
                 errList.RemoveAt(0);

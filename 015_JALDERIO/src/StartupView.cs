@@ -5,8 +5,9 @@ using System.Windows.Forms;
 using CalraDor;
 using AlnoTo;
 using AlnoTo.Direct.EtherCAT;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using AlnoTo.EtherCAT;
+using MailBox = AlnoTo.EtherCAT.MailBox;
 using TelmeDor;
 using MiriRel;
 
@@ -495,7 +496,7 @@ namespace JALDERIO
             {
                 // Start a request. If any other request is already running, it returns with an error code
                 MailBox.MBCallBack callBackFunction = new MailBox.MBCallBack(MBStartUpCallBack);
-                if (!MailBox.AskReq(gHead, null, 0, actualSlave.physNum, (MailTypes)gHead.MailType, MailRequest.STARTUP_UPLOAD, callBackFunction))
+                if (!MailBox.AskReq(gHead, null, 0, actualSlave.physNum, (MailTypes)gHead.MailType, MailRequest.MailReq_GetInitCmd, callBackFunction))
                 {
                     stopTimer = MessageHalt("AskRequest error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC040", true); // Startup olvasási hiba
                     return false;
@@ -522,7 +523,7 @@ namespace JALDERIO
             for (int i = 0; i <= 8; i++)
             {
                 dListViewStartup.Columns.Add(new DataListView.DataColumnItem());
-                dListViewStartup.Columns[i].CellType = CellType.Normal;
+                dListViewStartup.Columns[i].CellType = CellType.Text;
                 dListViewStartup.Columns[i].TextAlign = TextAlignH.Center;
                 dListViewStartup.Columns[i].Width = 60;
                 if (i == (int)Col.Fix)
@@ -641,7 +642,7 @@ namespace JALDERIO
                     MBDataHeader gSendHead = new MBDataHeader();
                     gSendHead.ListIndex = (ushort)dListViewStartup.CurrentRowIndex;
                     gSendHead.MailType = 0;
-                    if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.STARTUP_UP, null))
+                    if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.MailReq_MovUpInitCmd, null))
                     {
                         // error occured
                         VELRETORMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
@@ -683,7 +684,7 @@ namespace JALDERIO
                     MBDataHeader gSendHead = new MBDataHeader();
                     gSendHead.ListIndex = (ushort)dListViewStartup.CurrentRowIndex;
                     gSendHead.MailType = 0;
-                    if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.STARTUP_DOWN, null))
+                    if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.MailReq_MovDwnInitCmd, null))
                     {
                         // error occured
                         VELRETORMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
@@ -715,14 +716,14 @@ namespace JALDERIO
         {
             switch (_mailType)
             {
-                case MailTypes.ERR: return "ERR";
-                case MailTypes.AoE: return "AoE";
-                case MailTypes.EoE: return "EoE";
-                case MailTypes.CoE: return "CoE";
-                case MailTypes.FoE: return "FoE";
-                case MailTypes.SoE: return "SoE";
-                case MailTypes.VoE: return "VoE";
-                case MailTypes.NCT: return "NCT";
+                case MailTypes.ECT_MBXPROT_NOTSUP: return "ERR";
+                case MailTypes.ECT_MBXPROT_AOE: return "AoE";
+                case MailTypes.ECT_MBXPROT_EOE: return "EoE";
+                case MailTypes.ECT_MBXPROT_COE: return "CoE";
+                case MailTypes.ECT_MBXPROT_FOE: return "FoE";
+                case MailTypes.ECT_MBXPROT_SOE: return "SoE";
+                case MailTypes.ECT_MBXPROT_VOE: return "VoE";
+                case MailTypes.ECT_MBXPROT_VELRETOR: return "NCT";
                 default: return "ERR";
             }
         }
@@ -735,15 +736,15 @@ namespace JALDERIO
         {
             switch (_mailTypeStr.ToUpper())
             {
-                case "ERR": return MailTypes.ERR;
-                case "AOE": return MailTypes.AoE;
-                case "EOE": return MailTypes.EoE;
-                case "COE": return MailTypes.CoE;
-                case "FOE": return MailTypes.FoE;
-                case "SOE": return MailTypes.SoE;
-                case "VOE": return MailTypes.VoE;
-                case "NCT": return MailTypes.NCT;
-                default: return MailTypes.ERR;
+                case "ERR": return MailTypes.ECT_MBXPROT_NOTSUP;
+                case "AOE": return MailTypes.ECT_MBXPROT_AOE;
+                case "EOE": return MailTypes.ECT_MBXPROT_EOE;
+                case "COE": return MailTypes.ECT_MBXPROT_COE;
+                case "FOE": return MailTypes.ECT_MBXPROT_FOE;
+                case "SOE": return MailTypes.ECT_MBXPROT_SOE;
+                case "VOE": return MailTypes.ECT_MBXPROT_VOE;
+                case "NCT": return MailTypes.ECT_MBXPROT_VELRETOR;
+                default: return MailTypes.ECT_MBXPROT_NOTSUP;
             }
         }
         /// <summary>
@@ -753,7 +754,7 @@ namespace JALDERIO
         /// <returns>Returns with ' / CA' if complete access used, ohterwise ''.</returns>
         private string checkCoECA(MBDataHeader mbxHead)
         {
-            if (mbxHead.MailType == (byte)MailTypes.CoE)
+            if (mbxHead.MailType == (byte)MailTypes.ECT_MBXPROT_COE)
             {
                 return (mbxHead.Flag == 0x01) ? " / CA" : "";
             }
@@ -835,7 +836,7 @@ namespace JALDERIO
                                 {                                    
                                     MBDataHeader tempListHead = listHeaders[row];
                                     tempListHead.ExtraFlag = (byte)((listHeaders[row].ExtraFlag & 0b1110_0001) | (byte)tranFromStr(value));
-                                    if (!MailBox.AskReq(tempListHead, listDatas[row], (uint)listDatas[row].Length, actualSlave.physNum, (MailTypes)tempListHead.MailType, MailRequest.STARTUP_SET_ATTR, null))
+                                    if (!MailBox.AskReq(tempListHead, listDatas[row], (uint)listDatas[row].Length, actualSlave.physNum, (MailTypes)tempListHead.MailType, MailRequest.MailReq_ModExistInitCmd, null))
                                     {
                                         // error occured
                                         VELRETORMessageBox.Show(ZentaDex_Resource.INITCMD_CHANGE_ERR); // Opcode hiba
@@ -928,7 +929,7 @@ namespace JALDERIO
                             // modify the data part of the selected row
                             switch ((MailTypes)listHeaders[index].MailType)
                             {
-                                case MailTypes.CoE:
+                                case MailTypes.ECT_MBXPROT_COE:
                                     if (listHeaders[index].Flag == 0)
                                     {
                                         // single access
@@ -940,7 +941,7 @@ namespace JALDERIO
                                         editRawData(index);
                                     }
                                     break;
-                                case MailTypes.SoE:
+                                case MailTypes.ECT_MBXPROT_SOE:
                                     editSoEData(index, out newData);
                                     break;
                                 default:
@@ -959,7 +960,7 @@ namespace JALDERIO
                             // try to modify data
                             AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader tempHead = listHeaders[index];
                             tempHead.ListIndex = (ushort)index;
-                            if (listHeaders[index].MailType == (byte)MailTypes.CoE)
+                            if (listHeaders[index].MailType == (byte)MailTypes.ECT_MBXPROT_COE)
                             {
                                 tempHead.Service = 2;
                                 tempHead.OpCode = 1;
@@ -971,7 +972,7 @@ namespace JALDERIO
                                 tempHead.OpCode = 3;
                                 tempHead.Flag = 0x40;
                             }
-                            if (!MailBox.AskReq(tempHead, newData, (uint)newData.Length, actualSlave.physNum, (MailTypes)tempHead.MailType, MailRequest.STARTUP_SET_ATTR, null))
+                            if (!MailBox.AskReq(tempHead, newData, (uint)newData.Length, actualSlave.physNum, (MailTypes)tempHead.MailType, MailRequest.MailReq_ModExistInitCmd, null))
                             {
                                 // error exit
                                 VELRETORMessageBox.Show(
@@ -1038,7 +1039,7 @@ namespace JALDERIO
                     // attribute missing
                     if (dataFormatWarning)
                     {
-                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
+                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                         {
                             case VELRETORDialogResult.YesToAll:
                                 dataFormatWarning = false;
@@ -1115,7 +1116,7 @@ namespace JALDERIO
                 // Attr data unknown error
                 if (dataFormatWarning)
                 {
-                    switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
+                    switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                     {
                         case VELRETORDialogResult.YesToAll:
                             dataFormatWarning = false;
@@ -1290,7 +1291,7 @@ namespace JALDERIO
                     // Attr data unknown
                     if (dataFormatWarning)
                     {
-                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
+                        switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_NODATATYPE + "\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNoYesToAllNoToAll, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1))
                         {
                             case VELRETORDialogResult.YesToAll:
                                 dataFormatWarning = false;
@@ -1503,14 +1504,14 @@ namespace JALDERIO
                     // if OK, erase all old items in the list. 
                     MBDataHeader gSendHead = new MBDataHeader();
                     gSendHead.MailType = 0;
-                    if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.STARTUP_NEW, null))
+                    if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null))
                     {
                         // error occured
                         VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_DELETINGERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         return;
                     }
                     // add the new items
-                    MailRequest addRequest = MailRequest.INITCMD_ADD_NEW;
+                    MailRequest addRequest = MailRequest.MailReq_NewAlwaysInitCmd;
                     for (int i = 0; i < addableListHeaders.Count; i++)
                     {
                         if ((addableListHeaders[i].ExtraFlag & 0b0000_0001) != 0x01)
@@ -1524,7 +1525,7 @@ namespace JALDERIO
                                         null,
                                         ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + CommonText.TextContinue, 
                                         CommonText.TextError, 
-                                        VELRETORMessageBoxButtons.YesNoToAll,
+                                        VELRETORMessageBoxButtons.YesNoYesToAllNoToAll,
                                         VELRETORMessageBoxIcon.Error,
                                         VELRETORMessageBoxDefaultButton.Button1))
                                     {
@@ -1567,7 +1568,7 @@ namespace JALDERIO
                         MBDataHeader gSendHead = new MBDataHeader();
                         gSendHead.ListIndex = (ushort)dListViewStartup.CurrentRowIndex;
                         gSendHead.MailType = 0;
-                        if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.INITCMD_ERASE, null))
+                        if (!MailBox.AskReq(gSendHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gSendHead.MailType, MailRequest.MailReq_DelInitCmd, null))
                         {
                             // error occured
                             VELRETORMessageBox.Show(null, "InitCmd erase error!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
@@ -1758,7 +1759,7 @@ namespace JALDERIO
                 return; // not for this device
             }
 
-            if (iMBState == MBDataState.DataReady)
+            if (iMBState == MBDataState.MBDataSt_Rdy)
             {
                 if (iHeader.ListIndex <= listHeaders.Count - 1)
                 {
@@ -1785,16 +1786,16 @@ namespace JALDERIO
                     dListViewStartup.Items[_row].SubItems[(int)Col.Tran].Text = strFromTran((ExtraFlags)listHeaders[_row].ExtraFlag);
                     dListViewStartup.Items[_row].SubItems[(int)Col.Size].Text = listDatas[_row].Length.ToString();
 
-                    if (listHeaders[_row].MailType == (byte)MailTypes.CoE)
+                    if (listHeaders[_row].MailType == (byte)MailTypes.ECT_MBXPROT_COE)
                     {
                         dListViewStartup.Items[_row].SubItems[(int)Col.Idx].Text = "0x" + listHeaders[_row].Index.ToString("X4") + ":" + listHeaders[_row].SubIndex.ToString("X2");
                     }
-                    else if (listHeaders[_row].MailType == (byte)MailTypes.SoE)
+                    else if (listHeaders[_row].MailType == (byte)MailTypes.ECT_MBXPROT_SOE)
                     {
                         dListViewStartup.Items[_row].SubItems[(int)Col.Idx].Text = new tIDN(listHeaders[_row].Index).IDN_txt;
                         dListViewStartup.Items[_row].SubItems[(int)Col.Chn].Text = (listHeaders[_row].SubIndex < 8) ? ((Char)(65 + listHeaders[_row].SubIndex)).ToString() : listHeaders[_row].SubIndex.ToString();
                     }
-                    else if (listHeaders[_row].MailType == (byte)MailTypes.AoE || listHeaders[_row].MailType == (byte)MailTypes.EoE || listHeaders[_row].MailType == (byte)MailTypes.VoE)
+                    else if (listHeaders[_row].MailType == (byte)MailTypes.ECT_MBXPROT_AOE || listHeaders[_row].MailType == (byte)MailTypes.ECT_MBXPROT_EOE || listHeaders[_row].MailType == (byte)MailTypes.ECT_MBXPROT_VOE)
                     {
                         dListViewStartup.Items[_row].SubItems[(int)Col.Idx].Text = "0x" + listHeaders[_row].Index.ToString("X4") ;
                         dListViewStartup.Items[_row].SubItems[(int)Col.Chn].Text = "-";
@@ -1825,11 +1826,11 @@ namespace JALDERIO
         {
             try
             {
-                if (listHeaders[row].MailType == (byte)MailTypes.CoE) // CoE
+                if (listHeaders[row].MailType == (byte)MailTypes.ECT_MBXPROT_COE) // CoE
                 {
                     return Get_CoE_ParDataFormat(row);
                 }
-                else if (listHeaders[row].MailType == (byte)MailTypes.SoE) // SoE
+                else if (listHeaders[row].MailType == (byte)MailTypes.ECT_MBXPROT_SOE) // SoE
                 {
                     return Get_SoE_ParDataFormat(row);
                 }
@@ -1850,15 +1851,15 @@ namespace JALDERIO
         {
             try
             {
-                if (listHeaders[row].MailType == (byte)MailTypes.CoE) // CoE
+                if (listHeaders[row].MailType == (byte)MailTypes.ECT_MBXPROT_COE) // CoE
                 {
                     return Get_CoE_ParName(row);
                 }
-                else if (listHeaders[row].MailType == (byte)MailTypes.SoE) // SoE
+                else if (listHeaders[row].MailType == (byte)MailTypes.ECT_MBXPROT_SOE) // SoE
                 {
                     return Get_SoE_ParName(row);
                 }
-                else if (listHeaders[row].MailType == (byte)MailTypes.EoE) // EoE
+                else if (listHeaders[row].MailType == (byte)MailTypes.ECT_MBXPROT_EOE) // EoE
                 {
                     if (listHeaders[row].Service == 0x2)
                     {
@@ -2232,11 +2233,11 @@ namespace JALDERIO
         {
             try
             {
-                if (listHeaders[listIndex].MailType == (byte)MailTypes.CoE) // CoE
+                if (listHeaders[listIndex].MailType == (byte)MailTypes.ECT_MBXPROT_COE) // CoE
                 {
                     eraseCoE_StatError(listIndex);
                 }
-                else if (listHeaders[listIndex].MailType == (byte)MailTypes.SoE) // SoE
+                else if (listHeaders[listIndex].MailType == (byte)MailTypes.ECT_MBXPROT_SOE) // SoE
                 {
                     eraseSoE_StatError(listIndex);
                 }
@@ -2637,7 +2638,7 @@ namespace JALDERIO
                         {
                             gHead.Index = iIndex;
                             gHead.SubIndex = checkChannelNo;
-                            if (!MailBox.AskReq(gHead, null, 0, actualSlave.physNum, (MailTypes)gHead.MailType, MailRequest.STARTUP_CHECK, callBackFunction))
+                            if (!MailBox.AskReq(gHead, null, 0, actualSlave.physNum, (MailTypes)gHead.MailType, MailRequest.MailReq_GetInitCmdListIndex, callBackFunction))
                             {
                                 // AskReq error
                                 callbackError = true;
@@ -2813,7 +2814,7 @@ namespace JALDERIO
                         MBDataHeader gDelHead = new MBDataHeader();
                         gDelHead.SubIndex = checkChannelNo;
                         gDelHead.MailType = 0; // ERR
-                        MailBox.AskReq(gDelHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gDelHead.MailType, MailRequest.STARTUP_ERASE_CHANNEL, null);
+                        MailBox.AskReq(gDelHead, new byte[0], 0, actualSlave.physNum, (MailTypes)gDelHead.MailType, MailRequest.MailReq_DelInitCmd, null);
                         if (listMissingIDNs.Count > 0)
                         {
                             stStartupCheck = stStChk.GetAttrReq;
@@ -3021,7 +3022,7 @@ namespace JALDERIO
                         gSCheckHead.Service = 0;
                         gSCheckHead.OpCode = 3;
                         gSCheckHead.Flag = 0x40;
-                        gSCheckHead.MailType = (byte)MailTypes.SoE;
+                        gSCheckHead.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                         byte[] newData;
                         foreach (ushort iMissingIDN in listMissingIDNs)
                         {
@@ -3046,7 +3047,7 @@ namespace JALDERIO
                                         case StartupValueSource.Actual:
                                             break;
                                     }
-                                    if (!MailBox.AskReq(gSCheckHead, newData, (uint)newData.Length, actualSlave.physNum, (MailTypes)gSCheckHead.MailType, MailRequest.INITCMD_ADD_NEW, callBackFunction))
+                                    if (!MailBox.AskReq(gSCheckHead, newData, (uint)newData.Length, actualSlave.physNum, (MailTypes)gSCheckHead.MailType, MailRequest.MailReq_NewAlwaysInitCmd, callBackFunction))
                                     {
                                         // AskReq error
                                         callbackError = true;
@@ -3143,7 +3144,7 @@ namespace JALDERIO
             }
             if (stStartupCheck == stStChk.StListIdle)
             {
-                if (iMBState == MBDataState.DataReady || iMBState == MBDataState.ERRTimeOut)
+                if (iMBState == MBDataState.MBDataSt_Rdy || iMBState == MBDataState.MBDataSt_ReadTimeout)
                 {
                     actCallCounter++;
                     if (iHeader.Flag > 1)
@@ -3151,7 +3152,7 @@ namespace JALDERIO
                         // multi array item;
                         listMultipleIDNs.Add(iHeader.Index);
                     }
-                    if (iMBState != MBDataState.DataReady)
+                    if (iMBState != MBDataState.MBDataSt_Rdy)
                     {
                         // writable parameter list items
                         if (listS18S19Req != null && listS18S19Req.Contains(iHeader.Index))
@@ -3216,7 +3217,7 @@ namespace JALDERIO
             }
             if (stStartupCheck == stStChk.SendValResp)
             {
-                if (iMBState == MBDataState.DataReady)
+                if (iMBState == MBDataState.MBDataSt_Rdy)
                 {
                      actCallCounter++;
                     if (actCallCounter == sentCallCount)
@@ -3298,7 +3299,7 @@ namespace JALDERIO
                                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,                                   
                                    (char)((int)actualSlave.physNum + 1), 0, 0, 0,
-                                   "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", Prot: SoE, " + indexToStr((byte)MailTypes.SoE, iPar.GetIDNNum(), iCh) +
+                                   "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", Prot: SoE, " + indexToStr((byte)MailTypes.ECT_MBXPROT_SOE, iPar.GetIDNNum(), iCh) +
                                    ((iName != "") ? " '"+ iName +"' " : "") +
                                    ZentaDex_Resource.PARLOG_MSG_WRITING +
                                    ", (" + ((oldValue == null) ? "NULL" : oldValue) +
@@ -3310,7 +3311,7 @@ namespace JALDERIO
                                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,
                                    (char)((int)actualSlave.physNum + 1), 0, 0, 0,
-                                   "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", Prot: SoE, " + indexToStr((byte)MailTypes.SoE, iPar.GetIDNNum(), iCh) +
+                                   "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", Prot: SoE, " + indexToStr((byte)MailTypes.ECT_MBXPROT_SOE, iPar.GetIDNNum(), iCh) +
                                    ((iName != "") ? " '" + iName + "' " : "") +
                                    ZentaDex_Resource.PARLOG_MSG_WRITING +
                                    ", (" + ZentaDex_Resource.SOE_TXT_LIST +")");
@@ -3378,7 +3379,7 @@ namespace JALDERIO
         {
             try
             {
-                if (iMailType == (byte)MailTypes.SoE)
+                if (iMailType == (byte)MailTypes.ECT_MBXPROT_SOE)
                 {
                     return (new tIDN(index).IDN_txt) + ((subindex != 0) ? "(" + ((subindex < 8) ? ((char)(65 + subindex)).ToString() : subindex.ToString()) + ")" : "");
                 }
@@ -3422,7 +3423,7 @@ namespace JALDERIO
         {
             try
             {
-                if (initCmdType == MailTypes.CoE || initCmdType == MailTypes.SoE)
+                if (initCmdType == MailTypes.ECT_MBXPROT_COE || initCmdType == MailTypes.ECT_MBXPROT_SOE)
                 {
                     int CommentIndex = -1;
                     int CommentSubindex = -1;
@@ -3438,7 +3439,7 @@ namespace JALDERIO
                                 actComment = item.Trim().ToUpper();
                                 if (actComment.Length > 3)
                                 {
-                                    if (initCmdType == MailTypes.SoE)
+                                    if (initCmdType == MailTypes.ECT_MBXPROT_SOE)
                                     {
                                         if (actComment.StartsWith("*P-") || actComment.StartsWith("*S-"))
                                         {
@@ -3446,7 +3447,7 @@ namespace JALDERIO
                                             CommentSubindex = actComment.Substring(10, 1)[0] - 65;
                                         }
                                     }
-                                    else if (initCmdType == MailTypes.CoE)
+                                    else if (initCmdType == MailTypes.ECT_MBXPROT_COE)
                                     {
                                         if (actComment.StartsWith("*0x") || actComment.StartsWith("*0X"))
                                         {
@@ -3522,7 +3523,7 @@ namespace JALDERIO
             // 
             this.nctButton_DelInitCmd.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DelInitCmd.BorderRounded = true;
-            this.nctButton_DelInitCmd.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_DelInitCmd.BorderStyle = VELRETORButton.tBorderStyle.Double;
             this.nctButton_DelInitCmd.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_DelInitCmd.CaptureFocus = true;
             this.nctButton_DelInitCmd.EnableBeepByDown = false;
@@ -3550,7 +3551,7 @@ namespace JALDERIO
             // 
             this.nctButton_AddInitCmd.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddInitCmd.BorderRounded = true;
-            this.nctButton_AddInitCmd.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_AddInitCmd.BorderStyle = VELRETORButton.tBorderStyle.Double;
             this.nctButton_AddInitCmd.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_AddInitCmd.CaptureFocus = true;
             this.nctButton_AddInitCmd.EnableBeepByDown = false;
@@ -3578,7 +3579,7 @@ namespace JALDERIO
             // 
             this.nctButton_Advanced.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Advanced.BorderRounded = true;
-            this.nctButton_Advanced.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_Advanced.BorderStyle = VELRETORButton.tBorderStyle.Double;
             this.nctButton_Advanced.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_Advanced.CaptureFocus = true;
             this.nctButton_Advanced.EnableBeepByDown = false;
@@ -3606,7 +3607,7 @@ namespace JALDERIO
             // 
             this.nctButton_Down.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Down.BorderRounded = true;
-            this.nctButton_Down.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_Down.BorderStyle = VELRETORButton.tBorderStyle.Double;
             this.nctButton_Down.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_Down.CaptureFocus = true;
             this.nctButton_Down.EnableBeepByDown = false;
@@ -3634,7 +3635,7 @@ namespace JALDERIO
             // 
             this.nctButton_Up.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Up.BorderRounded = true;
-            this.nctButton_Up.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_Up.BorderStyle = VELRETORButton.tBorderStyle.Double;
             this.nctButton_Up.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_Up.CaptureFocus = true;
             this.nctButton_Up.EnableBeepByDown = false;
@@ -3688,7 +3689,7 @@ namespace JALDERIO
             // 
             this.nctButton_ListOperations.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ListOperations.BorderRounded = true;
-            this.nctButton_ListOperations.BorderStyle = VELRETORButton.tBorderStyle.Rounded;
+            this.nctButton_ListOperations.BorderStyle = VELRETORButton.tBorderStyle.Double;
             this.nctButton_ListOperations.ButtonState = VELRETORButton.tButtonState.Normal;
             this.nctButton_ListOperations.CaptureFocus = true;
             this.nctButton_ListOperations.EnableBeepByDown = false;

@@ -790,6 +790,15 @@ namespace JALDERIO
 
     public class tCoEEntry
     {
+        /// <summary>CoE data types (ETG.1000.6 codes) of an entry.</summary>
+        public enum CoeTypes : ushort
+        {
+            BOOL = 0x0001, INT8 = 0x0002, INT16 = 0x0003, INT32 = 0x0004, UINT8 = 0x0005, UINT16 = 0x0006, UINT32 = 0x0007,
+            REAL32 = 0x0008, STRING = 0x0009, BYTE_ARR = 0x000A, WSTRING = 0x000B, TIME_OF_DAY = 0x000C, TIME_DIFF = 0x000D,
+            INT24 = 0x0010, REAL64 = 0x0011, INT40 = 0x0012, INT48 = 0x0013, INT56 = 0x0014, INT64 = 0x0015,
+            UINT24 = 0x0016, UINT40 = 0x0018, UINT48 = 0x0019, UINT56 = 0x001A, UINT64 = 0x001B,
+            BIT16 = 0x002E, BIT1 = 0x0030, BIT2 = 0x0031, BIT3 = 0x0032, BIT4 = 0x0033, BIT5 = 0x0034, BIT6 = 0x0035, BIT7 = 0x0036, BIT8 = 0x0037
+        }
         private byte subIndex;
         private tCoEObjAccess objAcc;
         private ushort bitLength;

@@ -188,7 +188,7 @@ namespace JALDERIO
         {
             try
             {
-                if (attr.DataLen >= DataLen.BYTE4)
+                if (attr.DataLen >= attrDataLen.Bit8List)
                 {
                     return false;
                 }
@@ -221,7 +221,7 @@ namespace JALDERIO
         {
             try
             {
-                if (attr.DataLen >= DataLen.BYTE4)
+                if (attr.DataLen >= attrDataLen.Bit8List)
                 {
                     return false;
                 }
@@ -248,7 +248,7 @@ namespace JALDERIO
             try
             {
 
-                if (attr.DataLen >= DataLen.BYTE4)
+                if (attr.DataLen >= attrDataLen.Bit8List)
 	            {
 		            value = new tData(_data, startidx, ref ulen);
 	            }
@@ -273,7 +273,7 @@ namespace JALDERIO
         {
             try
             {
-                if (attr.DataLen >= DataLen.BYTE4)
+                if (attr.DataLen >= attrDataLen.Bit8List)
                 {
                     return false;
                 }
@@ -609,7 +609,7 @@ namespace JALDERIO
             if ((attreq & attrReq.Value) == attrReq.Value)
             {
                 if(rtList.Count > 0) idx = rtList.Count - 1;
-                rtList.InsertRange(idx, this.value.GetData((attr.DataLen >= DataLen.BYTE4)));
+                rtList.InsertRange(idx, this.value.GetData((attr.DataLen >= attrDataLen.Bit8List)));
             }
 
             if ((attreq & attrReq.DataState) == attrReq.DataState)
@@ -681,7 +681,7 @@ namespace JALDERIO
             if ((attreq & attrReq.Value) == attrReq.Value)
             {
                 if (rtList.Count > 0) idx = rtList.Count - 1;
-                rtList.InsertRange(idx, this.value.GetData((attr.DataLen >= DataLen.BYTE4)));
+                rtList.InsertRange(idx, this.value.GetData((attr.DataLen >= attrDataLen.Bit8List)));
             }
 
             if ((attreq & attrReq.Min) == attrReq.Min)
@@ -801,12 +801,12 @@ namespace JALDERIO
                 rt.name = org.name;
                 rt.unit = org.unit;
                 rt.attr = new tAttr(org.Attr.GetsaveData(), 0, ref ulen);
-                rt.SetValue(org.value.GetData((org.Attr.DataLen >= DataLen.BYTE4)), 0, ref ulen);
+                rt.SetValue(org.value.GetData((org.Attr.DataLen >= attrDataLen.Bit8List)), 0, ref ulen);
 
                 try
                 {
-                    rt.min = (org.min == null) ? null : new tData(org.min.GetData((org.Attr.DataLen >= DataLen.BYTE4)), 0, ref ulen);
-                    rt.max = (org.max == null) ? null : new tData(org.max.GetData((org.Attr.DataLen >= DataLen.BYTE4)), 0, ref ulen);
+                    rt.min = (org.min == null) ? null : new tData(org.min.GetData((org.Attr.DataLen >= attrDataLen.Bit8List)), 0, ref ulen);
+                    rt.max = (org.max == null) ? null : new tData(org.max.GetData((org.Attr.DataLen >= attrDataLen.Bit8List)), 0, ref ulen);
                 }
                 catch
                 {

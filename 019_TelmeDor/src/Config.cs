@@ -12,6 +12,12 @@ namespace TelmeDor
     {
         public const int NumberOfGroupG = 35;
 
+        /// <summary>Bit numbers of the mill tool table's visible columns (OffsetTableBase.bitsVisibleColumnsM).</summary>
+        public enum ColVisibles { LGeom = 0, LWear = 1, RGeomWear = 2, Commento = 3, RGeom = 4, Compensazione = 5, RWear = 6, RSum = 7, RCompCur = 8, RCompTot = 9 }
+
+        /// <summary>Message groups of the log (VELRETOREventClass.EventSetMsgFromCSharpFire): the graphics log in the panel's own group 9.</summary>
+        public enum LogAreas { GRAPH = 9 }
+
 
         //------------------
         public static Rectangle DialogDefInitSize = new Rectangle();
@@ -570,6 +576,9 @@ namespace TelmeDor
             /// </summary>
             public static bool DebugTest = false;
 
+            /// <summary>One-shot: debug the NC now (the debug info window sets it).</summary>
+            public static bool DebugNCTnow = false;
+
             public static void Write(string line) 
             {
                 lock (theLock)
@@ -876,8 +885,15 @@ namespace TelmeDor
         /// The array sizes are taken from NumberOfChannels when the class is initialised; changing
         /// NumberOfChannels later does not resize these arrays. The elements start as null.
         /// </summary>
-        public static List<double>[] GraphicValueList = new List<double>[NumberOfChannels];
-        public static int GraphicValueListCount = 14;
+        public static int GraphicValueListCount = 15;
+        /// <summary>The graph window's values per channel (0 Fi, 1 Theta, 2 OX, 3 OY, 4 scale, 5 mirror X, 6 mirror Y, 7 axis change,
+        /// 8 channels shown (bits), 9 auto clear, 10 G40, 11 G53, 12 view, 13 parallel, 14 graph state bits): 0, the scale 1.</summary>
+        public static List<double>[] GraphicValueList = Array.ConvertAll(new List<double>[NumberOfChannels], l =>
+        {
+            List<double> v = new List<double>(new double[GraphicValueListCount]);
+            v[4] = 1;
+            return v;
+        });
         public static List<string>[] SingleBlockList = new List<string>[NumberOfChannels];
 
         /// <summary>

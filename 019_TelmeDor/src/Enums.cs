@@ -70,7 +70,11 @@ namespace TelmeDor
     public enum TextAlignH
     {
         Left, Center, Right,
+        Middle = Center,
     }
+
+    /// <summary>The drawing planes of the graphics, by their G code: G17 XY, G18 XZ, G19 YZ.</summary>
+    public enum TGrPlane { XY = 17, XZ = 18, YZ = 19 }
 
     public enum VerticalAlignment
     {

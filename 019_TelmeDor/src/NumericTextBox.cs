@@ -26,6 +26,8 @@ namespace TelmeDor
         public bool VisibleIncrement { get; set; }
         public bool VisibleHashMark { get; set; }
         public bool AutoBackColor { get; set; }
+        /// <summary>The number of the value the box edits (the form reads it back in its handlers).</summary>
+        public int IndexItemNr { get; set; }
         /// <summary>The box takes a tolerance (upper/lower deviation) instead of one number.</summary>
         public bool ToleranceInput { get; set; }
 

@@ -1,6 +1,17 @@
 using System;
 namespace TelmeDor
 {
+    public delegate void ObjectEventHandler(object sender, ObjectEvenArgs e);
+
+    /// <summary>A screen with its own soft-key menus: the main and the operation menu, and requests to update them or the caption.</summary>
+    public interface INCTMenuWF
+    {
+        System.Windows.Forms.ContextMenu mainMenu { get; }
+        System.Windows.Forms.ContextMenu mainMenuOperation { get; }
+        event EventHandler MenuUpdateReqest;
+        event ObjectEventHandler CaptionChangeRequest;
+    }
+
     /// <summary>
     /// ハンディ値を発行するEventテンプレート
     /// </summary>

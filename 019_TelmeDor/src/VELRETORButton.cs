@@ -49,6 +49,8 @@ namespace TelmeDor
             BottomLine = 4,
             /// <summary>The flat border: the once one. Button: the raised (double) one.</summary>
             bsFlat = Once, Button = Double,
+            /// <summary>A plain flat border: the once one. The rounded (semi-)gloss looks: the double one.</summary>
+            plain = Once, RoundedSemiGloss = Double, RoundedGlossyDown = Double,
         }
 
         /// <summary>
@@ -68,6 +70,8 @@ namespace TelmeDor
             Point = Down,
             /// <summary>Released (up), under the older names.</summary>
             bsUp = Up, Inactiv = Up,
+            /// <summary>Other names: focused, released and norm are up; pushed and active stay down.</summary>
+            focused = Up, Released = Up, norm = Up, Pushed = StayDown, active = StayDown,
         }
 
 

@@ -86,11 +86,66 @@ namespace TelmeDor
 
     public class VELRETORForm : VELRETORFormBase
     {
+        public delegate void TimerEvent(object sender, EventArgs e);
         public delegate void EventFirstActivatedDelegate(Control sender);
 
+        public event TimerEvent TimerTick;
         public event EventFirstActivatedDelegate EventFirstActivated;
 
+        private readonly Timer screenTimer = new Timer();
         private bool bFirstActivated = true;
+        private bool closeReally = true;
+
+        public VELRETORForm()
+        {
+            screenTimer.Interval = 200;
+            screenTimer.Tick += delegate (object sender, EventArgs e) { TimerTick?.Invoke(this, e); };
+        }
+
+        /// <summary>Refresh period of TimerTick in ms.</summary>
+        public int TimerInterval
+        {
+            get { return screenTimer.Interval; }
+            set { screenTimer.Interval = value; }
+        }
+
+        /// <summary>Runs the refresh timer (TimerTick); it starts off.</summary>
+        public bool TimerEnabled
+        {
+            get { return screenTimer.Enabled; }
+            set { screenTimer.Enabled = value; }
+        }
+
+        /// <summary>False: closing only hides the window.</summary>
+        public bool CloseReally
+        {
+            get { return closeReally; }
+            set { closeReally = value; }
+        }
+
+        /// <summary>Closes the window even when CloseReally is false.</summary>
+        public void CloseItReally()
+        {
+            closeReally = true;
+            Close();
+        }
+
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            if (!closeReally && !e.Cancel)
+            {
+                e.Cancel = true;
+                HideWindow();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                screenTimer.Dispose();
+            base.Dispose(disposing);
+        }
 
         protected override void OnActivated(EventArgs e)
         {

@@ -50,6 +50,8 @@ namespace TelmeDor
             BottomRight = 8,
             /// <summary>Right aligned, in the middle.</summary>
             Right = MiddleRight,
+            /// <summary>Centered, in the middle.</summary>
+            MC = MiddleCenter,
         }
 
         public static bool ShowIcon = true;

@@ -138,6 +138,11 @@ namespace TelmeDor
             }
         }
 
+        public static VELRETORDialogResult Show(Control owner, string text, string caption, VELRETORMessageBoxButtons buttons, VELRETORMessageBoxIcon icon)
+        {
+            return Show(owner, text, caption, buttons, icon, VELRETORMessageBoxDefaultButton.Button1);
+        }
+
         public static VELRETORDialogResult Show(Control owner, string text, string caption, VELRETORMessageBoxButtons buttons)
         {
             if (owner == null)

@@ -25,6 +25,9 @@ namespace TelmeDor
             SoftkeyItem = Command, SoftkeyCheck = Radio, SoftkeyMultiCheck = Check, Folder = Normal,
             // The pallet table's names (008): an update item fires, a choice (a column shown or hidden) toggles on its own.
             Update = Command, Choice = Check,
+            // The graphics screens' names (021): a leaf fires, a simple item holds a sub-menu, the check kinds toggle
+            // on their own, a radio button is one of a group; a separator is a plain (normal) item.
+            Leaf = Command, Simple = Normal, CheckBox = Check, CheckItem = Check, ShortCutCheckable = Check, RadioButton = Radio, Separator = Normal,
         }
 
         public delegate void tCommand();

@@ -17,6 +17,8 @@ namespace TelmeDor
     {
         /// <summary>The reader catches a ThreadAbortException, so the viewer may abort it rather than wait for WorkBreak.</summary>
         public static bool bViewEnCatch = true;
+        /// <summary>Reader runs started, ended, left at WorkBreak, ended by a ThreadAbortException, ended by another exception.</summary>
+        public static int iNrStart, iNrEnd, iNrBreak, iNrCatch, iNrCatch1;
 
         private const int partLines = 2000;
 
@@ -90,6 +92,7 @@ namespace TelmeDor
         public void DoWork()
         {
             workRun = true;
+            iNrStart++;
             try
             {
                 List<ViewerStruct> part = new List<ViewerStruct>();
@@ -122,6 +125,7 @@ namespace TelmeDor
                 {
                     if (workBreak)
                     {
+                        iNrBreak++;
                         return;
                     }
                     long select = Interlocked.Read(ref readPosSelect);
@@ -154,13 +158,16 @@ namespace TelmeDor
                 }
                 if (workBreak)
                 {
+                    iNrBreak++;
                     return;
                 }
                 HandOver(part, first, refrInd);
                 Post(parent.ReadReady, "", indexMax, pos, linePos, dncMode ? 1 : 0, openCt, readCallNr, fileName);
+                iNrEnd++;
             }
             catch (ThreadAbortException)
             {
+                iNrCatch++;
                 if (bViewEnCatch)
                 {
                     Thread.ResetAbort();
@@ -168,6 +175,7 @@ namespace TelmeDor
             }
             catch (Exception ex)
             {
+                iNrCatch1++;
                 try
                 {
                     Post(parent.SetErrorMess, "Viewer read: " + ex.Message, 0, readPos, readPos, 0, openCt, readCallNr, fileName);

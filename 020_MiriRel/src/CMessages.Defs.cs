@@ -39,6 +39,9 @@ namespace MiriRel
         public enum COMM_TYPE { NP3DATEN = 0 }
         public enum NP9_COMM_ID { WOFFMPOS = 128, TOFFMPOS = 129 }
 
+        // Tool offset table messages (007), group 9: 0 offset reading error, 123 / 136 copy in the first / second table
+        public enum MsgWk { OfsReadingError = 0, Replace = 123, Replace2nd = 136 }
+
         public static class MessagesIndex { public const int MSG_VRTUAL_INFO = 0; }
         public static class MessagesState { public const int MSG_STATE_OPERATOR = 9; }
         public static class AlarmsIndex { public const int operatorAskExitProgram = 123; }

@@ -1,3 +1,5 @@
+using Channel = AlnoTo.Channel;
+using Direct = AlnoTo.Direct;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -47,6 +49,7 @@ namespace PelnoZo
             public int iJanet, iSpindle;
             public int iTool;
             public int iDrAxX, iDrAxY, iDrAxZ;
+            public List<int> X, Y, Z;   // the channel axes that move along X, Y and Z (first: the one drawn)
 
         }
         private DescartesAxisStruct[] DescartesAxis = new DescartesAxisStruct[Config.NumberOfChannels];
@@ -65,7 +68,7 @@ namespace PelnoZo
             captionBar.MoveBtnVisible = true;
             if (FirstLangCall) {
                 FirstLangCall = false;
-                Graphic_Language.Culture = Language.Culture;
+                Graphic_Language.Culture = AlnoTo.Language.Culture;
             }
             saveFileDialog1.SetParentForm(this);
             saveFileDialog1.Filter = CommonText.TextFilesFilterBmp + "|" + CommonText.TextFilesFilterJpg + "|" + CommonText.TextFilesFilterGif + "|" + CommonText.TextFilesFilterPng;

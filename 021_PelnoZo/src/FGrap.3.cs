@@ -1,3 +1,5 @@
+using Channel = AlnoTo.Channel;
+using Direct = AlnoTo.Direct;
 using System;
 using System.Numerics;
 using System.Windows.Forms;
@@ -13,7 +15,7 @@ namespace PelnoZo
     {
         protected override void SetLanguageModified ()
         {
-            Graphic_Language.Culture = Language.Culture;
+            Graphic_Language.Culture = AlnoTo.Language.Culture;
 
             Caption = Graphic_Language.GraphCaption;
 
@@ -139,7 +141,7 @@ namespace PelnoZo
         {
             bool ch = false;
             bool b;
-            b = Channel.State.ArrayTest[ChannelIndex] && Channel.Programs[ChannelIndex, Level.MDI, OpMode.Automatic].ProgramRun == 0;
+            b = Channel.State.ArrayTest[ChannelIndex] && Channel.Programs.ChProgLevelMdiAut[ChannelIndex, 1].ProgramRun == 0;
             if (migraphG40.Enabled != b)
             {
                 ch = true;
@@ -156,7 +158,7 @@ namespace PelnoZo
                 misubIntErr.Enabled = migraphG40.Enabled;
             }
             
-            b = (Channel.Programs[ChannelIndex, Level.MDI, OpMode.Automatic].ProgramRun == 0);
+            b = (Channel.Programs.ChProgLevelMdiAut[ChannelIndex, 1].ProgramRun == 0);
             if (migraphG53.Enabled != b)
             {
                 ch = true;

@@ -1,3 +1,5 @@
+using Measure = AlnoTo.Measure;
+using Parameters = AlnoTo.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,6 +11,8 @@ using AlnoTo;
 using AlnoTo.Channel;
 using AlnoTo.Direct.Channel;
 using TelmeDor;
+using GraphicsLine = AlnoTo.Direct.Channel.GraphicsLine;
+using Positions = AlnoTo.Channel.Positions;
 
 namespace PelnoZo
 {

@@ -1,3 +1,6 @@
+using Channel = AlnoTo.Channel;
+using Direct = AlnoTo.Direct;
+using Parameters = AlnoTo.Parameters;
 #pragma warning disable 108
 
 namespace PelnoZo
@@ -62,7 +65,7 @@ namespace PelnoZo
                     if (graphControl.ChannelsChecked[chnum])
                     { 
                         #region Set all parameter
-                        if (Channel.GraphicsLine.GraphActPos[chnum] != null)
+                        if (Channel.GraphicsLine.GraphActPos != null)
                         {
                             getcrosspoint = Channel.GraphicsLine.GraphActPos[chnum];
                             x = getcrosspoint.X;
@@ -77,7 +80,7 @@ namespace PelnoZo
                                 Math.Abs(lengthZ - lastCrossLength[chnum].Z) > minStepValue)
                             {
                                 lastCrossLength[chnum] = new GraphicTestVector(lengthX, lengthY, lengthZ, Color.Empty);
-                                graphControl.SetTooldata(chnum, Channel.ModalInfo.Ggroup[ChannelIndex, (int)ModalGroup.DrawingPlane], Channel.State.ChMemState[ChannelIndex].ToolRadius, 0, Channel.State.ChMemState[ChannelIndex].QValue);
+                                graphControl.SetTooldata(chnum, Channel.ModalInfo.Ggroup[ChannelIndex, (int)Channel.GGroup.Plane], Channel.State.ChMemState[ChannelIndex].ToolRadius, 0, Channel.State.ChMemState[ChannelIndex].QValue);
                                 graphControl.SetToolLength(chnum, lengthX, lengthY, lengthZ);
                                 try
                                 {
@@ -85,7 +88,7 @@ namespace PelnoZo
                                     {
                                         for (int i = 0; i < graphSplit.Length; i++)
                                         {
-                                            graphSplit[i].SetTooldata(chnum, Channel.ModalInfo.Ggroup[ChannelIndex, (int)ModalGroup.DrawingPlane], Channel.State.ChMemState[ChannelIndex].ToolRadius, 0, Channel.State.ChMemState[ChannelIndex].QValue);
+                                            graphSplit[i].SetTooldata(chnum, Channel.ModalInfo.Ggroup[ChannelIndex, (int)Channel.GGroup.Plane], Channel.State.ChMemState[ChannelIndex].ToolRadius, 0, Channel.State.ChMemState[ChannelIndex].QValue);
                                             graphSplit[i].SetToolLength(chnum, lengthX, lengthY, lengthZ);
                                         }
                                     }
@@ -272,7 +275,7 @@ namespace PelnoZo
             }
             catch (Exception ex)
             {
-                string the_Ex = ("d:" + (DisposedForm).ToString() + " k:" + (killed).ToString() + " " + ex.GetMemoryException());
+                string the_Ex = ("d:" + (DisposedForm).ToString() + " k:" + (killed).ToString() + " " + Config.GetMemoryException(ex));
                 the_Ex += " - " + ex.StackTrace;
                 VELRETOREventClass.EventSetMsgFromCSharpFire(0, (int)Config.LogAreas.GRAPH, 902, "FgrapEventNewVector: " + the_Ex);
             }
@@ -476,25 +479,25 @@ namespace PelnoZo
             bool bTmp = false;
             int iCntCh = 0;
             // OEM
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.institutionScope, ref bTmp) > 0 && bNeedScopePos != bTmp)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.institutionScope, ref bTmp) > 0 && bNeedScopePos != bTmp)
             {
                 iCntCh++;
                 misubScopePos.Checked = bTmp;          //--->ItemEvent-->migraphOEMSet(true);
                 bNeedScopePos = misubScopePos.Checked;
             }
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.manufacturerScope, ref bTmp) > 0 && bNeedScopeCom != bTmp)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.manufacturerScope, ref bTmp) > 0 && bNeedScopeCom != bTmp)
             {
                 iCntCh++;
                 misubScopeCom.Checked = bTmp;          //--->ItemEvent-->migraphOEMSet(true);
                 bNeedScopeCom = misubScopeCom.Checked;
             }
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.doubleDisplay, ref bTmp) > 0 && misubScopeDual.Checked != bTmp)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.doubleDisplay, ref bTmp) > 0 && misubScopeDual.Checked != bTmp)
             {
                 iCntCh++;
                 misubScopeDual.Checked = bTmp;          //--->ItemEvent-->migraphOEMSet(true);
             }
 
-            graphControl.SetGraphMode(Channel.GraphicsLine.enumGraphState.institutionScope, bNeedScopeCom || bNeedScopePos);            
+            graphControl.SetGraphMode(Direct.Channel.GraphicsLine.enumGraphState.institutionScope, bNeedScopeCom || bNeedScopePos);            
             if (iCntCh > 0 &&                           // if any OEM-item is changed
                 softkeyForm != null && Activ && softkeyForm.softkey.Menu.ActiveMenu != null
               && softkeyForm.softkey.Menu.ActiveMenu == mainMenuOperation  // if Main-Graph-Menu
@@ -502,7 +505,7 @@ namespace PelnoZo
             
             iCntCh = 0; // counter for changed-buttons
             int pxChanges, pyChanges, pzChanges; // bit-mask for axis
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.timeClearView, ref bTmp) > 0)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.timeClearView, ref bTmp) > 0)
             {
                 bitsGraphState[0] = bTmp;
                 if (migraphAutoClear.Checked != bTmp)
@@ -516,7 +519,7 @@ namespace PelnoZo
                             graphSplit[i].SetGraphAutoClear(bTmp);
                 }
             }
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.equal0Calculation, ref bTmp) > 0)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.equal0Calculation, ref bTmp) > 0)
             {
                 bitsGraphState[1] = bTmp;
                 if (migraphG40.Checked != bTmp)
@@ -530,7 +533,7 @@ namespace PelnoZo
                             graphSplit[i].SetGraphG40(bTmp);
                 }
             }
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.calculationG53, ref bTmp) > 0)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.calculationG53, ref bTmp) > 0)
             {
                 bitsGraphState[2] = bTmp;
                 if (migraphG53.Checked != bTmp)
@@ -544,7 +547,7 @@ namespace PelnoZo
                             graphSplit[i].SetGraphG53(bTmp);
                 }
             }
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.parallelProjection, ref bTmp) > 0)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.parallelProjection, ref bTmp) > 0)
             {
                 bitsGraphState[3] = bTmp;
                 if (bShowParallel != bTmp)
@@ -562,30 +565,30 @@ namespace PelnoZo
                         ) softkeyForm.softkey.ChangeText(); // refresh softkey if submenu is open
                 }
             }
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.unscrollTool, ref bTmp) > 0 && misubUnwrap.Checked != bTmp)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.unscrollTool, ref bTmp) > 0 && misubUnwrap.Checked != bTmp)
             {
                 iCntCh++;
                 misubUnwrap.Checked = bTmp;
                 bitsGraphState.IntNumber = Convert.ToInt32(Config.GraphicValueList[ChannelIndex][(int)VelretorGraphPosition.G53]);
                 bitsGraphState[5] = bTmp;
-                graphControl.SetGraphMode(Channel.GraphicsLine.enumGraphState.unscrollTool, bTmp);
+                graphControl.SetGraphMode(Direct.Channel.GraphicsLine.enumGraphState.unscrollTool, bTmp);
                 if (bSplit)
                     for (int i = 0; i < graphSplit.Length; i++)
-                        graphSplit[i].SetGraphMode(Channel.GraphicsLine.enumGraphState.unscrollTool, bTmp);
+                        graphSplit[i].SetGraphMode(Direct.Channel.GraphicsLine.enumGraphState.unscrollTool, bTmp);
             }
-            if (Channel.GraphicsLine.GetGraphStates(ChannelIndex, Channel.GraphicsLine.enumGraphState.toolRelativeDeviation, ref bTmp) > 0 && misubIntErr.Checked != bTmp)
+            if (Direct.Channel.GraphicsLine.GetGraphStates(ChannelIndex, Direct.Channel.GraphicsLine.enumGraphState.toolRelativeDeviation, ref bTmp) > 0 && misubIntErr.Checked != bTmp)
             {
                 iCntCh++;
                 misubIntErr.Checked = bTmp;
                 bitsGraphState.IntNumber = Convert.ToInt32(Config.GraphicValueList[ChannelIndex][(int)VelretorGraphPosition.G53]);
                 bitsGraphState[4] = bTmp;
-                graphControl.SetGraphMode(Channel.GraphicsLine.enumGraphState.toolRelativeDeviation, bTmp);
+                graphControl.SetGraphMode(Direct.Channel.GraphicsLine.enumGraphState.toolRelativeDeviation, bTmp);
                 if (bSplit)
                     for (int i = 0; i < graphSplit.Length; i++)
-                        graphSplit[i].SetGraphMode(Channel.GraphicsLine.enumGraphState.toolRelativeDeviation, bTmp);
+                        graphSplit[i].SetGraphMode(Direct.Channel.GraphicsLine.enumGraphState.toolRelativeDeviation, bTmp);
             }
             pxChanges = pyChanges = pzChanges = 0;
-            if (Channel.GraphicsLine.GetGraphAxisMask(ChannelIndex, ref pxChanges, ref pyChanges, ref pzChanges) > 0)
+            if (Direct.Channel.GraphicsLine.GetGraphAxisMask(ChannelIndex, ref pxChanges, ref pyChanges, ref pzChanges) > 0)
             {
                 if (pxChanges != listAxisParallel[ChannelIndex, 0] || pyChanges != listAxisParallel[ChannelIndex, 1] || pzChanges != listAxisParallel[ChannelIndex, 2])
                 {
@@ -657,7 +660,7 @@ namespace PelnoZo
             }
             catch (Exception eofr)
             {
-                string the_ex = eofr.GetMemoryException();
+                string the_ex = Config.GetMemoryException(eofr);
                 VELRETOREventClass.EventSetMsgFromCSharpFire(0, (int)Config.LogAreas.GRAPH, 902, the_ex);
                 try { VELRETORMessageBox.Show(this, the_ex); }
                 catch { }

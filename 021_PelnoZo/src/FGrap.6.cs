@@ -21,6 +21,7 @@ namespace PelnoZo
 	using global::CalvoLio;
 	using global::TelmeDor;
 	using global::GalveNia;
+	using Config = global::TelmeDor.Config;
 	public partial class FGrap : TouchForm { 
 		protected override void OnClosing(CancelEventArgs e)
 		{
@@ -48,7 +49,7 @@ namespace PelnoZo
 			AlnoTo.Channel.GraphicsLine.EventGraphData -= RtInterface_EventGraphData;
 			AlnoTo.Measure.Axes.EventAxisDiam -= RtInterface_EventAxisDiam;
 			AlnoTo.AutoRefresh.EventFirstRefreshDataRun -= AutoRefresh_EventFirstRefreshRun;
-			AlnoTo.Parameters.Params.EventParModified -= NCTEventClass_EventParModified;
+			AlnoTo.Parameters.Params.EventParModified -= VELRETOREventClass_EventParModified;
 			GalveNia.GetSetRegistry.EventUserNameChange -= GetSetRegistry_EventUserNameChange;
 			base.OnClosed(e);
 		}

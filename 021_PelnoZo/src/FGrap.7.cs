@@ -1,3 +1,7 @@
+using Channel = AlnoTo.Channel;
+using Measure = AlnoTo.Measure;
+using Direct = AlnoTo.Direct;
+using Parameters = AlnoTo.Parameters;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -116,7 +120,7 @@ namespace PelnoZo
                 killed = false;
               if (killed == false)
                 break;
-              Direct.Channel.GraphicsLine.CGraphVector? pVovn = GraphReadFromRt.getListItem(id, nr, true);
+              Direct.Channel.GraphicsLine.CGraphVector? pVovn = GraphReadFromRt.GetGraphData(id).getListItem(nr, true);
               if (pVovn.HasValue)
               {
                 pVct = pVovn.Value;

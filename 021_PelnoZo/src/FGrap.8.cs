@@ -561,7 +561,7 @@ namespace PelnoZo
                     {
                         if (State.NCAccessProtect[0])
                         {
-                            VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc00_DIR);
+                            VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                             return;
                         }
                     }

@@ -4,7 +4,8 @@
  * through shared memory, two events and a mutex. Here the "kernel" lives in the same process:
  * SetSendEvent answers the request in the shared buffer at once, as the kernel would
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
- * with its d_ret value 0 and every other value as it came), then signals the ready event.
+ * with its d_ret value 0 and every other value as it came; the oscilloscope answers its 4 channels),
+ * then signals the ready event.
  * Buffer layout (InterfaceConfig.cs): @0 sInternalHead {i32 Connected, u16 DataLen, u16 ErrorCode},
  * @8 sIDHead {u16 MethodLen, u16 MethodOutLen, i32 ResponseTimeout, u16 ReqID0, u8 ReqID1,
  * i8 HMI_ID, i32 HMISubID}, @24 payload: sBuffData {u32 MethodID, u8 NumOfParams} (8 bytes), then
@@ -204,6 +205,7 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
                     : best.clean ? len : align(p->value + (p->length ? p->length : 1), 4);
             if (end > len) end = len;
             memset(b + p->value, 0, (size_t)(end - p->value));
+            if (id == 90123 && p->length == 4) { int32_t four = 4; memcpy(b + p->value, &four, 4); } /* the scope has 4 channels (Oscilloscope.GetNumberOfChannels) */
         } else if (log && (p->dir == D_IN || p->dir == D_INOUT))
             log_value(log, b + p->value, p->length);
     }

@@ -24,9 +24,14 @@ intptr_t SendMessage(HWND h, unsigned msg, intptr_t w, intptr_t l) { return 0; }
 BOOL PostMessage(HWND h, unsigned msg, intptr_t w, intptr_t l) { return 1; }
 int GetWindowLong(HWND h, int index) { return 0; }
 int SetWindowLong(HWND h, int index, int value) { return 0; }
+intptr_t GetWindowLongPtrW(HWND h, int index) { return 0; }
+intptr_t SetWindowLongPtrW(HWND h, int index, intptr_t value) { return 0; }
+intptr_t CallWindowProcW(void *proc, HWND h, unsigned msg, intptr_t w, intptr_t l) { return 0; }
+HWND FindWindowExW(HWND parent, HWND after, const uint16_t *cls, const uint16_t *name) { return 0; }
 HWND GetFocus(void) { return 0; }
 void *LoadCursor(void *instance, intptr_t name) { return 0; }
 void *SetCursor(void *cursor) { return 0; }
+void *LoadCursorFromFileW(const void *name) { return 0; }
 BOOL GetScrollInfo(HWND h, int bar, void *info) { return 0; }
 int SetScrollPos(HWND h, int bar, int pos, BOOL redraw) { return 0; }
 unsigned GetGuiResources(void *process, unsigned flags) { return 0; }

@@ -16,6 +16,9 @@ using CalvoLio;
 using CalraDor;
 using SoldeRen;
 using SyroNex;
+using WelvoNia;
+using PelnoZo;
+using PelnoZo.Solid;
 
 namespace TaldaNor
 {
@@ -83,6 +86,10 @@ namespace TaldaNor
                     return new FVar500(Variables, 0, 0, formClass, "");                 // 018_SyroNex
                 case FormClassEnum.VarArbitrary:
                     return new FVarAll(Variables, 0, 0, formClass, "");                 // 018_SyroNex
+                case FormClassEnum.LazerConverter:
+                    return new FDXFConvert();               // 009_WelvoNia
+                case FormClassEnum.Graphic:
+                    return new FGrap(0, 0, formClass, "", ParamClass);                  // 021_PelnoZo
                 default:
                     return null;
             }
@@ -112,6 +119,9 @@ namespace TaldaNor
             AddSoftKey("Timers", delegate { OpenScreen(FormClassEnum.FTTimers, "", -1, -1, true); });  // 004_SoldeRen
             AddSoftKey("Axis scale", delegate { OpenScreen(delegate { return new FMulDiv(ParamClass); }); }); // 004_SoldeRen
             AddSoftKey("Variables", delegate { OpenScreen(FormClassEnum.NCTFormClass16, "", -1, -1, true); }); // 018_SyroNex
+            AddSoftKey("DXF", delegate { OpenScreen(FormClassEnum.LazerConverter, "", -1, -1, true); });     // 009_WelvoNia
+            AddSoftKey("Graphics", delegate { OpenScreen(FormClassEnum.Graphic, "", -1, -1, true); });       // 021_PelnoZo
+            AddSoftKey("Solid", delegate { OpenScreen(delegate { return new FSolidGrap(0, 0, FormClassEnum.None, ""); }); }); // 021_PelnoZo
             SetMenu();
         }
         #endregion

@@ -11,7 +11,13 @@ namespace AlnoTo.Channel
     public class State
     {
         /// <summary>Index into Common.State.NCAccessProtect; scount = 7 inferred from the AccessPlc07_TRCTR message FCount shows.</summary>
-        public enum _access { scount = 7 }
+        public enum _access
+        {
+            scount = 7,
+            // the other protected items (their texts: Language.AccessPlc00_DIR, 02_WOFFS, 03_COMPG, 04_COMPW, 11_PLC, 12_SVRC)
+            CreateOverwriteFolderFilesProtect = 0, ncdisk = 0, WriteWorkOffsetsTableProtect = 2, WriteToolGeometryProtect = 3, WriteToolWearProtect = 4,
+            PLC = 11, plum = 12,
+        }
 
         /// <summary>Mode column of Programs.ChProgLevelMdiAut (0 = MDI, 1 = automatic, as FVarCommon and FPos use them).</summary>
         public enum ChannelState { Mdi = 0, Automatic = 1 }

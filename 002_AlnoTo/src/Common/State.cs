@@ -4,6 +4,10 @@ using AlnoTo.Direct.Common;
 
 namespace AlnoTo.Common
 {
+    /// <summary>Option groups for State.CheckOption. The turning group's number is not known: 21, one of the groups that
+    /// CheckOption checks against the kernel's option bits (so the check stays in force).</summary>
+    public enum eOption { OP_TURN = 21 }
+
     public class State
     {
         #region Option allocation (App/VELRETOR and go into EB2)

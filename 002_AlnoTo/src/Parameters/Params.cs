@@ -33,7 +33,8 @@ namespace AlnoTo.Parameters {
             Lathe = 1,
             Mill = 2,
             Robot = 3,
-            generic = 4, MillTurn = 5 // CalvoLio (006): a used channel of no set type; the default of a new channel
+            generic = 4, MillTurn = 5, // CalvoLio (006): a used channel of no set type; the default of a new channel
+            Makro = 6, RLS = 7 // PelnoZo (021): the macro channel; CalvoLio (006): the laser machine
         }
 
         public enum Mach5DType

@@ -684,7 +684,7 @@ namespace MelbeDor
             // 
             this.ApplyBtn.BorderColor = System.Drawing.SystemColors.GrayText;
             this.ApplyBtn.BorderRounded = true;
-            this.ApplyBtn.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Frame;
+            this.ApplyBtn.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.ApplyBtn.ButtonState = TelmeDor.VELRETORButton.tButtonState.Inactiv;
             this.ApplyBtn.CaptureFocus = true;
             this.ApplyBtn.EnableBeepByDown = false;

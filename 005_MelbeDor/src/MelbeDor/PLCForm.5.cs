@@ -6,6 +6,8 @@ using PlcSymb;
 using System.Drawing;
 using System.Windows.Forms;
 using TelmeDor;
+using Direct = AlnoTo.Direct;
+using Common = AlnoTo.Common;
 using MelbeDor.Elements;
 using MelbeDor.Undo;
 
@@ -215,7 +217,7 @@ namespace MelbeDor
             if (!PCVersion)
                 if (Common.State.NCAccessProtect[11])
                 {
-                    VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc11_PLC);
+                    VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc11_PLC);
                     return;
                 }
 

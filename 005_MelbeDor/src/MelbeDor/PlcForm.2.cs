@@ -1,14 +1,11 @@
 using MelbeDor.Elements;
 using MelbeDor.PlcInterpreter;
 using MelbeDor.Icons;
-using NCTdefinition;
 using TelmeDor;
 using RaldeRex;
 using AlnoTo;
 using AlnoTo.Parameters;
 using AlnoTo.Common;
-using PLCdefinitions;
-using MelbeDor.SymbolControl;
 using ScrollableControl;
 using Microsoft.Win32;
 using System;
@@ -18,7 +15,6 @@ using System.Drawing;
 using System.IO;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using MultiColumnListBoxSpace;
 
 #pragma warning disable CS0108
 namespace MelbeDor
@@ -66,7 +62,7 @@ namespace MelbeDor
       for (int i = 0; i < Config.LanguageStrings.Length; ++i)
       {
         VelretorMenuItem mi = new VelretorMenuItem();
-        mi.Type = VelretorMenuItem.tItemMode.jMiRadio;
+        mi.Type = VelretorMenuItem.tItemMode.Radio;
         if (id == i)
           mi.Checked = true;
         mi.Command += miLangSub_Command;
@@ -132,7 +128,7 @@ namespace MelbeDor
             knt = key.ValueCount;
           }
           if (knt > 0)
-            miRecent.Type = VelretorMenuItem.tItemMode.jMiPopup;
+            miRecent.Type = VelretorMenuItem.tItemMode.MENU;
           string[] ValueNames = key.GetValueNames();
           for (int i = 0; i < knt; ++i)
           {
@@ -563,13 +559,13 @@ namespace MelbeDor
         Control parentControl = Parent;
         if (parentControl != null)
         {
-          while (!parentControl.Parent.IsNull())
+          while (parentControl.Parent != null)
           {
             p = new Point(p.X + parentControl.Left, p.Y + parentControl.Top);
             parentControl = parentControl.Parent;
           }
         }
-        if (!parentControl.IsNull())
+        if (parentControl != null)
         {
           int x = p.X + parentControl.Location.X;
           int y = p.Y + parentControl.Location.Y + parentControl.Height - parentControl.ClientSize.Height;

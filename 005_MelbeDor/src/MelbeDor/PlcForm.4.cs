@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using TelmeDor;
 using CalraDor;
 using MelbeDor.Undo;
-using MelbeDor.Access;
 using MelbeDor.Elements;
 
 
@@ -299,7 +298,7 @@ namespace MelbeDor
 
 						VELRETORDialogResult dr = AskForSave();
 
-						if ((dr == VELRETORDialogResult.Yes) || (dr == VELRETORDialogResult.Ok) )
+						if ((dr == VELRETORDialogResult.Yes) || (dr == VELRETORDialogResult.OK) )
 						{
 								if (PCVersion == false) 
 										if (AlnoTo.Common.State.NCAccessProtect[11])
@@ -390,7 +389,7 @@ namespace MelbeDor
 
 						VELRETORDialogResult dr = AskForSave();
 
-						if ((dr == VELRETORDialogResult.Yes) || (dr == VELRETORDialogResult.Ok) )
+						if ((dr == VELRETORDialogResult.Yes) || (dr == VELRETORDialogResult.OK) )
 						{
 
 								if (PCVersion == false)  

@@ -10,13 +10,10 @@ using CalraDor;
 using TelmeDor;
 using RaldeRex;
 using MelbeDor;
-using RalbeNix.ActiveLadder;
 using MelbeDor.Elements;
-using MelbeDor.Translation;
 using MelbeDor.Undo;
 using AlnoTo;
 using AlnoTo.Common;
-using AlnoTo.PlcSymb;
 
 namespace MelbeDor
 {
@@ -446,7 +443,7 @@ namespace MelbeDor
                     var fileOk = new FileInfo(myFileDialogSaveNew.FileName).Exists;
                     if (PCVersion == false && fileOk && State.NCAccessProtect[0])
                     {
-                        VELRETORMessageBox.Show(this, Language.AccessPlc + "\r\n" + Language.AccessPlc00_DIR);
+                        VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;
                     }
                     using (var sw = new StreamWriter(File.Open(myFileDialogSaveNew.FileName, FileMode.Create)))

@@ -548,7 +548,7 @@ namespace MelbeDor
                 }
 				LadderImages.Dispose();
 				MelbeDor.Elements.LadderElement.StaticDispose();
-				CalraDor.ScrollableControl.ScrClientArea.StaticDispose();
+				ScrollableControl.ScrClientArea.StaticDispose();
 				System.GC.Collect();
 			}//if(disposing == true)
 			base.Dispose( disposing );

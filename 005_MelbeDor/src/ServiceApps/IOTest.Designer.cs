@@ -87,8 +87,8 @@ namespace ServiceApps {
 
 
 			this.HexaSetButton.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.HexaSetButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.FlatBorder;
-			this.HexaSetButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Standard;
+			this.HexaSetButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.bsFlat;
+			this.HexaSetButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			this.HexaSetButton.ImageChangeClick = true;
 			this.HexaSetButton.ImageChecked = false;
 			this.HexaSetButton.ImageFromTwoBitmap = false;
@@ -106,8 +106,8 @@ namespace ServiceApps {
 			// JumpButton
 			// 
 			this.JumpButton.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.JumpButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.FlatBorder;
-			this.JumpButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Standard;
+			this.JumpButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.bsFlat;
+			this.JumpButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			this.JumpButton.ImageChangeClick = true;
 			this.JumpButton.ImageChecked = false;
 			this.JumpButton.ImageFromTwoBitmap = false;
@@ -124,54 +124,54 @@ namespace ServiceApps {
 
 			// micLnDn 
 			this.miLnDn.Text = "LnDn";
-			this.miLnDn.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.miLnDn.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miLnDn.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miLnDn_Command);
 			// micLnUp 
 			this.miLnUp.Text = "LnUp";
-			this.miLnUp.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.miLnUp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miLnUp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miLnUp_Command);
 			// micBitRight 
 			this.miBitRight.Text = "BitRight";
-			this.miBitRight.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.miBitRight.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miBitRight.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miBitRight_Command);
 			// micBitLeft 
 			this.miBitLeft.Text = "BitLeft";
-			this.miBitLeft.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.miBitLeft.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miBitLeft.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miBitLeft_Command);
 			// micBitSet 
 			this.miBitSet.Text = "BitSet";
-			this.miBitSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.miBitSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miBitSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miBitSet_Command);
 			// micBitReset 
 			this.miBitReset.Text = "BitReset";
-			this.miBitReset.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.miBitReset.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miBitReset.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miBitReset_Command);
 			// micHexaSet 
 			this.miHexaSet.Text = "HexaSet";
-			this.miHexaSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.miHexaSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miHexaSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miHexaSet_Command);
 			// micJump 
 			this.miJump.Text = "Jump";
-			this.miJump.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.miJump.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miJump.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miJump_Command);
 			
 			// miTimeRefresh1 
 			this.miTimeRefresh1.Text = "Time: 1";
-			this.miTimeRefresh1.Type = TelmeDor.VelretorMenuItem.tItemMode.Cross;
+			this.miTimeRefresh1.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miTimeRefresh1.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miTimeRefresh1_Command);
 			// miTimeRefresh2 
 			this.miTimeRefresh2.Text = "Time: 2";
-			this.miTimeRefresh2.Type = TelmeDor.VelretorMenuItem.tItemMode.Cross;
+			this.miTimeRefresh2.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miTimeRefresh2.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miTimeRefresh2_Command);
 			// miTimeRefresh3 
 			this.miTimeRefresh3.Text = "Time: 3";
-			this.miTimeRefresh3.Type = TelmeDor.VelretorMenuItem.tItemMode.Cross;
+			this.miTimeRefresh3.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
 			this.miTimeRefresh3.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miTimeRefresh3_Command);
 			// 
 			// NameLab
 			// 
 			this.NameLab.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.NameLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.NameLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.NameLab.Location = new System.Drawing.Point(15, 322);
 			this.NameLab.MultiLine = false;
 			this.NameLab.Name = "NameLab";
@@ -179,26 +179,26 @@ namespace ServiceApps {
 			this.NameLab.Size = new System.Drawing.Size(68, 20);
 			this.NameLab.TabIndex = 101;
 			this.NameLab.Text = "Name:";
-			this.NameLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumLeft;
+			this.NameLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.NameLab.VisibleAllText = true;
 			// 
 			// NameValueLab
 			// 
 			this.NameValueLab.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.NameValueLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.NameValueLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.NameValueLab.Location = new System.Drawing.Point(82, 322);
 			this.NameValueLab.MultiLine = false;
 			this.NameValueLab.Name = "NameValueLab";
 			this.NameValueLab.ScrollEnable = false;
 			this.NameValueLab.Size = new System.Drawing.Size(330, 20);
 			this.NameValueLab.TabIndex = 102;
-			this.NameValueLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumLeft;
+			this.NameValueLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.NameValueLab.VisibleAllText = true;
 			// 
 			// label3
 			// 
 			this.label3.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.label3.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.label3.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.label3.Location = new System.Drawing.Point(15, 346);
 			this.label3.MultiLine = false;
 			this.label3.Name = "label3";
@@ -206,26 +206,26 @@ namespace ServiceApps {
 			this.label3.Size = new System.Drawing.Size(68, 20);
 			this.label3.TabIndex = 31;
 			this.label3.Text = "Signed:";
-			this.label3.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumLeft;
+			this.label3.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.label3.VisibleAllText = true;
 			// 
 			// SignedValueLab
 			// 
 			this.SignedValueLab.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.SignedValueLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.SignedValueLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.SignedValueLab.Location = new System.Drawing.Point(82, 346);
 			this.SignedValueLab.MultiLine = false;
 			this.SignedValueLab.Name = "SignedValueLab";
 			this.SignedValueLab.ScrollEnable = false;
 			this.SignedValueLab.Size = new System.Drawing.Size(120, 20);
 			this.SignedValueLab.TabIndex = 28;
-			this.SignedValueLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumRight;
+			this.SignedValueLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleRight;
 			this.SignedValueLab.VisibleAllText = true;
 			// 
 			// label4
 			// 
 			this.label4.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.label4.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.label4.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.label4.Location = new System.Drawing.Point(204, 346);
 			this.label4.MultiLine = false;
 			this.label4.Name = "label4";
@@ -233,26 +233,26 @@ namespace ServiceApps {
 			this.label4.Size = new System.Drawing.Size(88, 20);
 			this.label4.TabIndex = 30;
 			this.label4.Text = "Hexa:";
-			this.label4.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumLeft;
+			this.label4.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.label4.VisibleAllText = true;
 			// 
 			// HexaValueLab
 			// 
 			this.HexaValueLab.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.HexaValueLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.HexaValueLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.HexaValueLab.Location = new System.Drawing.Point(292, 346);
 			this.HexaValueLab.MultiLine = false;
 			this.HexaValueLab.Name = "HexaValueLab";
 			this.HexaValueLab.ScrollEnable = false;
 			this.HexaValueLab.Size = new System.Drawing.Size(120, 20);
 			this.HexaValueLab.TabIndex = 27;
-			this.HexaValueLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumRight;
+			this.HexaValueLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleRight;
 			this.HexaValueLab.VisibleAllText = true;
 			// 
 			// label5
 			// 
 			this.label5.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.label5.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.label5.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.label5.Location = new System.Drawing.Point(204, 370);
 			this.label5.MultiLine = false;
 			this.label5.Name = "label5";
@@ -260,26 +260,26 @@ namespace ServiceApps {
 			this.label5.Size = new System.Drawing.Size(88, 20);
 			this.label5.TabIndex = 29;
 			this.label5.Text = "DoubleFloat:";
-			this.label5.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumLeft;
+			this.label5.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.label5.VisibleAllText = true;
 			// 
 			// DoubleFloatValueLab
 			// 
 			this.DoubleFloatValueLab.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.DoubleFloatValueLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.DoubleFloatValueLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.DoubleFloatValueLab.Location = new System.Drawing.Point(292, 370);
 			this.DoubleFloatValueLab.MultiLine = false;
 			this.DoubleFloatValueLab.Name = "DoubleFloatValueLab";
 			this.DoubleFloatValueLab.ScrollEnable = false;
 			this.DoubleFloatValueLab.Size = new System.Drawing.Size(120, 20);
 			this.DoubleFloatValueLab.TabIndex = 26;
-			this.DoubleFloatValueLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumRight;
+			this.DoubleFloatValueLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleRight;
 			this.DoubleFloatValueLab.VisibleAllText = true;
 			// 
 			// label6
 			// 
 			this.label6.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.label6.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.label6.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.label6.Location = new System.Drawing.Point(15, 370);
 			this.label6.MultiLine = false;
 			this.label6.Name = "label6";
@@ -287,32 +287,32 @@ namespace ServiceApps {
 			this.label6.Size = new System.Drawing.Size(68, 20);
 			this.label6.TabIndex = 25;
 			this.label6.Text = "Unsigned:";
-			this.label6.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumLeft;
+			this.label6.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.label6.VisibleAllText = true;
 			// 
 			// UnsignedLab
 			// 
 			this.UnsignedLab.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.UnsignedLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.UnsignedLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.UnsignedLab.Location = new System.Drawing.Point(82, 370);
 			this.UnsignedLab.MultiLine = false;
 			this.UnsignedLab.Name = "UnsignedLab";
 			this.UnsignedLab.ScrollEnable = false;
 			this.UnsignedLab.Size = new System.Drawing.Size(120, 20);
 			this.UnsignedLab.TabIndex = 24;
-			this.UnsignedLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumRight;
+			this.UnsignedLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleRight;
 			this.UnsignedLab.VisibleAllText = true;
 
 			// newwindow 
 			this.newwindow.Text = "New window";
-			this.newwindow.Type = TelmeDor.VelretorMenuItem.tItemMode.Shortcut;
+			this.newwindow.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.newwindow.Command += new TelmeDor.VelretorMenuItem.tCommand(this.newwindow_Command);
 			// 
 			// pickButton
 			// 
 			this.pickButton.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.pickButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.FlatBorder;
-			this.pickButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Standard;
+			this.pickButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.bsFlat;
+			this.pickButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			this.pickButton.ImageChangeClick = true;
 			this.pickButton.ImageChecked = false;
 			this.pickButton.ImageFromTwoBitmap = false;
@@ -330,8 +330,8 @@ namespace ServiceApps {
 			// translateButton
 			// 
 			this.translateButton.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.translateButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.FlatBorder;
-			this.translateButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Standard;
+			this.translateButton.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.bsFlat;
+			this.translateButton.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			this.translateButton.ImageChangeClick = true;
 			this.translateButton.ImageChecked = false;
 			this.translateButton.ImageFromTwoBitmap = false;
@@ -349,7 +349,7 @@ namespace ServiceApps {
 			// SymbolicLab
 			// 
 			this.SymbolicLab.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.SymbolicLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NoBorder;
+			this.SymbolicLab.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.SymbolicLab.Location = new System.Drawing.Point(220, 400);
 			this.SymbolicLab.MultiLine = false;
 			this.SymbolicLab.Name = "SymbolicLab";
@@ -357,7 +357,7 @@ namespace ServiceApps {
 			this.SymbolicLab.Size = new System.Drawing.Size(120, 23);
 			this.SymbolicLab.TabIndex = 22;
 			this.SymbolicLab.Text = "-";
-			this.SymbolicLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MediumCenter;
+			this.SymbolicLab.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
 			this.SymbolicLab.VisibleAllText = true;
 			// 
 			// SetBitBox

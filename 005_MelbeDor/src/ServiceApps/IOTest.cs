@@ -8,6 +8,7 @@ using ServiceApps;
 using AlnoTo;
 using AlnoTo.Common;
 using AlnoTo.PLC;
+using Direct = AlnoTo.Direct;
 using System.Drawing;
 using System.ComponentModel;
 

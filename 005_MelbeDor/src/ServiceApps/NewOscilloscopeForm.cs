@@ -2069,15 +2069,15 @@ namespace ServiceApps
       //
       // mainMenuNCT
       //
-      this.mainMenuNCT.MenuItems.Add(this.miNew);
-      this.mainMenuNCT.MenuItems.Add(this.miOpenSet);
-      this.mainMenuNCT.MenuItems.Add(this.miSaveSet);
-      this.mainMenuNCT.MenuItems.Add(this.miStart);
-      this.mainMenuNCT.MenuItems.Add(this.miStop);
-      this.mainMenuNCT.MenuItems.Add(this.miMarkMain);
-      this.mainMenuNCT.MenuItems.Add(this.miFit);
-      this.mainMenuNCT.MenuItems.Add(this.miClrScr);
-      this.mainMenuNCT.MenuItems.Add(this.miSaveDataBmp);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miNew);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miOpenSet);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miSaveSet);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miStart);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miStop);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miMarkMain);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miFit);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miClrScr);
+      this.mainMenuVELRETOR.MenuItems.Add(this.miSaveDataBmp);
 
       //
       // hScrollBar1
@@ -2673,43 +2673,43 @@ namespace ServiceApps
       // miOpenSet
       //
       this.miOpenSet.Text = "Open Set.";
-      this.miOpenSet.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miOpenSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miOpenSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miOpenSet_Command);
       //
       // miSaveSet
       //
       this.miSaveSet.Text = "Save Set.";
-      this.miSaveSet.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miSaveSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miSaveSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miSaveSet_Command);
       //
       // miStart
       //
       this.miStart.Text = "Start";
-      this.miStart.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miStart.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miStart.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miStart_Command);
       //
       // miStop
       //
       this.miStop.Text = "Stop";
-      this.miStop.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miStop.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miStop.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miStop_Command);
       //
       // miSaveBmp
       //
       this.miSaveBmp.Text = "Save Bmp";
-      this.miSaveBmp.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miSaveBmp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miSaveBmp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miSaveBmp_Command);
       //
       // miFit
       //
       this.miFit.Text = "Fit";
-      this.miFit.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miFit.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miFit.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miFit_Command);
       //
       // miNew
       //
       this.miNew.Text = "New";
-      this.miNew.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miNew.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miNew.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miNew_Command);
       //
       // timer1
@@ -2733,7 +2733,7 @@ namespace ServiceApps
       // miClrScr
       //
       this.miClrScr.Text = "Clear Screen";
-      this.miClrScr.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miClrScr.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miClrScr.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miClrScr_Command);
       //
       // miMarkMain
@@ -2746,62 +2746,62 @@ namespace ServiceApps
       this.miMarkMain.MenuItems.Add(this.miMark10px);
       this.miMarkMain.MenuItems.Add(this.miMark25px);
       this.miMarkMain.Text = "Marker";
-      this.miMarkMain.Type = TelmeDor.VelretorMenuItem.tItemMode.popup;
+      this.miMarkMain.Type = TelmeDor.VelretorMenuItem.tItemMode.MENU;
       //
       // miMarkVer
       //
       this.miMarkVer.Text = "Marker!Vertical";
-      this.miMarkVer.Type = TelmeDor.VelretorMenuItem.tItemMode.checkbox;
+      this.miMarkVer.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
       this.miMarkVer.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMarkVer_Command);
       //
       // miMarkHor
       //
       this.miMarkHor.Text = "Marker!Horizont";
-      this.miMarkHor.Type = TelmeDor.VelretorMenuItem.tItemMode.checkbox;
+      this.miMarkHor.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
       this.miMarkHor.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMarkHor_Command);
       //
       // miMarkHorSet
       //
       this.miMarkHorSet.Enabled = false;
       this.miMarkHorSet.Text = "Set HMarker";
-      this.miMarkHorSet.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miMarkHorSet.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miMarkHorSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMarkHorSet_Command);
       //
       // miMark1px
       //
       this.miMark1px.Checked = true;
       this.miMark1px.Text = "1 px";
-      this.miMark1px.Type = TelmeDor.VelretorMenuItem.tItemMode.radiobutton;
+      this.miMark1px.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
       this.miMark1px.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMark1px_Command);
       //
       // miMark5px
       //
       this.miMark5px.Text = "5 px";
-      this.miMark5px.Type = TelmeDor.VelretorMenuItem.tItemMode.radiobutton;
+      this.miMark5px.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
       this.miMark5px.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMark5px_Command);
       //
       // miMark10px
       //
       this.miMark10px.Text = "10 px";
-      this.miMark10px.Type = TelmeDor.VelretorMenuItem.tItemMode.radiobutton;
+      this.miMark10px.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
       this.miMark10px.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMark10px_Command);
       //
       // miMark25px
       //
       this.miMark25px.Text = "25 px";
-      this.miMark25px.Type = TelmeDor.VelretorMenuItem.tItemMode.radiobutton;
+      this.miMark25px.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
       this.miMark25px.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMark25px_Command);
       //
       // miSaveData
       //
       this.miSaveData.Text = "Save Data";
-      this.miSaveData.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miSaveData.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miSaveData.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miSaveData_Command);
       //
       // miOpenData
       //
       this.miOpenData.Text = "Open Data";
-      this.miOpenData.Type = TelmeDor.VelretorMenuItem.tItemMode.command;
+      this.miOpenData.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
       this.miOpenData.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miOpenData_Command);
       //
       // miSaveDataBmp
@@ -2810,7 +2810,7 @@ namespace ServiceApps
       this.miSaveDataBmp.MenuItems.Add(this.miSaveData);
       this.miSaveDataBmp.MenuItems.Add(this.miOpenData);
       this.miSaveDataBmp.Text = "Save Data/Bmp";
-      this.miSaveDataBmp.Type = TelmeDor.VelretorMenuItem.tItemMode.popup;
+      this.miSaveDataBmp.Type = TelmeDor.VelretorMenuItem.tItemMode.MENU;
 
       //
       // NewOscilloscopeForm

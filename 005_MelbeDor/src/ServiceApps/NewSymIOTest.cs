@@ -8,6 +8,8 @@ using Microsoft.Win32;
 using TelmeDor;
 using CalraDor;
 using AlnoTo;
+using Direct = AlnoTo.Direct;
+using Common = AlnoTo.Common;
 
 namespace ServiceApps
 {
@@ -834,15 +836,15 @@ namespace ServiceApps
             this.ofd = new CalraDor.FileDialogOpenNew( this.components );
             this.sfd = new CalraDor.FileDialogSaveNew( this.components );
             this.SuspendLayout();
-            this.mainMenuNCT.MenuItems.Add( this.miNew );
-            this.mainMenuNCT.MenuItems.Add( this.miOpen );
-            this.mainMenuNCT.MenuItems.Add( this.miSave );
-            this.mainMenuNCT.MenuItems.Add( this.miSym5 );
-            this.mainMenuNCT.MenuItems.Add( this.miSym6 );
-            this.mainMenuNCT.MenuItems.Add( this.miFullSym );
-            this.mainMenuNCT.MenuItems.Add( this.miSym7 );
-            this.mainMenuNCT.MenuItems.Add( this.miSym8 );
-            this.mainMenuNCT.MenuItems.Add( this.miSym9 );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miNew );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miOpen );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miSave );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miSym5 );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miSym6 );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miFullSym );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miSym7 );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miSym8 );
+            this.mainMenuVELRETOR.MenuItems.Add( this.miSym9 );
             // 
             // miNew
             // 

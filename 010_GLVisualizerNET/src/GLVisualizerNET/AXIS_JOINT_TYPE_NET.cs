@@ -22,5 +22,8 @@ namespace GLVisualizerNET
         RelativFixed,
         Subtree,
         NotDefJoint,
+        // Axis kinds GarviNia names that this scene does not build (a NURBS path axis, a geometry axis).
+        Nurbs,
+        GeometryAxis,
     }
 }

@@ -24,5 +24,7 @@ namespace GLVisualizerNET
         PrevView,
         FitScene,
         Select,
+        // No manipulation mode chosen (GarviNia resets to it when the motor stops).
+        Undefined,
     }
 }

@@ -60,6 +60,15 @@ namespace GLVisualizerNET
 			SceneXml.Load(S, doc, S.Root, fileName, true);
 		}
 
+		/// <summary>Writes the branch below the node (the scene's root: the whole model) as a scene file.</summary>
+		public bool SaveXML(string fileName, int rootID)
+		{
+			SceneNode n = S.Get(rootID);
+			if (n == null) return false;
+			SceneXml.Save(n, fileName);
+			return true;
+		}
+
 		/// <summary>X3D scenes are read by the native visualizer only: not available here.</summary>
 		public void LoadX3D(string fileName, string configFileName)
 		{

@@ -9,6 +9,7 @@
  *   <ViewPoint name="Iso" projection="Perspective|Orthographic" dir="-1 -1 -1" up="0 0 1"/>
  * pos is in mm, rot the angles A, B, C in degrees about x, y, z (applied x first). A Subtree joint
  * loads the scene file of its path (relative to the working directory) below itself.
+ * Save writes a branch back in the same form (the editor's Save / Save as).
  */
 using System;
 using System.Globalization;
@@ -87,6 +88,52 @@ namespace GLVisualizerNET
 			g.STL_Mx = Placement(c);
 			SceneNode s = scene.Add(parent, new SceneNode { Name = Path.GetFileNameWithoutExtension(g.STL_Path), NType = NodeTypeNET.ntShape, Geom = g });
 			g.STL_Shape_ID = s.ID;
+		}
+
+		/// <summary>Writes what hangs below the node as a scene file that Load reads back (frames left out).</summary>
+		public static void Save(SceneNode root, string fileName)
+		{
+			XElement e = new XElement("Scene");
+			foreach (SceneNode c in root.Children) if (c.TrType != TrNodeTypeNet.trPlacementType) e.Add(Element(c));
+			new XDocument(e).Save(fileName);
+		}
+
+		private static XElement Element(SceneNode n)
+		{
+			XElement e;
+			if (n.Geom != null)
+			{
+				e = new XElement("STL", new XAttribute("file", n.Geom.STL_Path ?? ""),
+					new XAttribute("color", System.Drawing.ColorTranslator.ToHtml(n.Geom.STL_Color)), Attr("transparency", n.Geom.STL_Transparency));
+				Place(e, n.Geom.STL_Mx);
+				return e;
+			}
+			if (n.IsJoint)
+				e = new XElement("Joint", new XAttribute("id", n.XmlID), new XAttribute("name", n.Name), new XAttribute("type", n.JointType.ToString()),
+					new XAttribute("label", n.Label), Attr("axis", n.Orientation), Attr("center", n.Center), Attr("value", n.Value), Attr("offset", n.Offset),
+					Attr("order", n.Order), Attr("min", n.Limits[0]), Attr("max", n.Limits[1]), new XAttribute("path", n.SubtreePath));
+			else
+				e = new XElement("Link", new XAttribute("id", n.XmlID), new XAttribute("name", n.Name),
+					new XAttribute("type", n.TrType == TrNodeTypeNet.trToolTrafoType ? "Tool" : n.TrType == TrNodeTypeNet.trStockType ? "Stock" : "Link"));
+			Place(e, n.Trafo);
+			// A subtree's content stays in its own file.
+			if (!(n.JointType == AXIS_JOINT_TYPE_NET.Subtree && n.SubtreePath != ""))
+				foreach (SceneNode c in n.Children) if (c.TrType != TrNodeTypeNet.trPlacementType) e.Add(Element(c));
+			return e;
+		}
+
+		private static XAttribute Attr(string name, params double[] v)
+		{
+			return new XAttribute(name, string.Join(" ", v.Select(d => d.ToString("R", CultureInfo.InvariantCulture))));
+		}
+
+		/// <summary>pos and rot of the placement: the inverse of Placement (T * Rz(c) * Ry(b) * Rx(a)).</summary>
+		private static void Place(XElement e, matH4 m)
+		{
+			if (m is null) return;
+			double b = Math.Asin(Math.Max(-1, Math.Min(1, -m.x.Z)));
+			double a = Math.Atan2(m.y.Z, m.z.Z), c = Math.Atan2(m.x.Y, m.x.X);
+			e.Add(Attr("pos", m.w.X, m.w.Y, m.w.Z), Attr("rot", a / vcalc.Degree, b / vcalc.Degree, c / vcalc.Degree));
 		}
 
 		private static string Str(XElement c, string name, string def)

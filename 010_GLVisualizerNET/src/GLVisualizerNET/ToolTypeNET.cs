@@ -27,5 +27,8 @@ namespace GLVisualizerNET
         Solid_CornerRounder = 9,
         Solid_Threadmill = 10,
         Solid_FaceMill = 11,
+        // No tool, and the rectangular tube GarviNia draws for an edited tool.
+        None = 0,
+        RectangularToolTube = 12,
     }
 }

@@ -21,5 +21,7 @@ namespace GLVisualizerNET
         vTrace,
         vFrame,
         vAll,
+        // Nothing visible.
+        vNone,
     }
 }

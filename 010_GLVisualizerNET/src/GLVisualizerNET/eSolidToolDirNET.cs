@@ -20,5 +20,12 @@ namespace GLVisualizerNET
         Solid_DirAxRev,
         Solid_DirRadBack,
         Solid_DirAxBi,
+        // Main directions of a lathe tool (GarviNia), numbered as AlnoTo's ToolSolidLathe.eSolidToolDir:
+        // along Z is axial, +X radial, -X back radial, +Y / -Y 5 / 6.
+        Solid_DirTurnZ = Solid_DirAxial,
+        Solid_DirXPos = Solid_DirRadial,
+        Solid_DirXNeg = Solid_DirRadBack,
+        Solid_DirYPos = 5,
+        Solid_DirYNeg = 6,
     }
 }

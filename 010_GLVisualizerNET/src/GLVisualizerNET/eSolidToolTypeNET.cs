@@ -36,5 +36,8 @@ namespace GLVisualizerNET
         Solid_RobotToolBase = 1002,
         Solid_RobotToolOnly = 1003,
         Solid_Unknown = 9999,
+        // GarviNia's tool kinds that have no solid of their own: a 90 degree tap, a custom drill.
+        Solid_Drilltap90 = 15, // as AlnoTo's ToolSolid.eToolSolidType.eTapTool90
+        Solid_CustDrill = 1005,
     }
 }

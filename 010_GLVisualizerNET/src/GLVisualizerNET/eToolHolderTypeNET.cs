@@ -41,5 +41,10 @@ namespace GLVisualizerNET
         Holder_BoreALeft = 31,
         Holder_BoreBLeft = 32,
         Holder_BoreCLeft = 33,
+        // Holder kinds GarviNia names: drill, side, tapping, upwards.
+        Holder_Drill = 40,
+        Holder_Side = 41,
+        Holder_Tapping = 42,
+        Holder_Up = 43,
     }
 }

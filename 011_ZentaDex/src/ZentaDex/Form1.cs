@@ -366,50 +366,50 @@ namespace ZentaDex
 		private void Form1_TimerTick(object sender, System.EventArgs e)
 		{
 			HmiCount++;
-			RtPerHmi = Common.State.RtInfo.CycleCount - OldRtCount;
+			RtPerHmi = AlnoTo.Common.State.RtInfo.CycleCount - OldRtCount;
 			if (HmiCount > 1)
 			{
 				if (RtPerHmi > RtPerHmiMax)
 					RtPerHmiMax = RtPerHmi;
 
-				if (maxTest1 < Common.State.RtInfo.Test1)
-					maxTest1 = Common.State.RtInfo.Test1;
-				if (maxTest2 < Common.State.RtInfo.Test2)
-					maxTest2 = Common.State.RtInfo.Test2;
+				if (maxTest1 < AlnoTo.Common.State.RtInfo.Test1)
+					maxTest1 = AlnoTo.Common.State.RtInfo.Test1;
+				if (maxTest2 < AlnoTo.Common.State.RtInfo.Test2)
+					maxTest2 = AlnoTo.Common.State.RtInfo.Test2;
 
-				if (maxTest3 < Common.State.RtInfo.Test3)
-					maxTest3 = Common.State.RtInfo.Test3;
-				if (maxTest4 < Common.State.RtInfo.Test4)
-					maxTest4 = Common.State.RtInfo.Test4;
+				if (maxTest3 < AlnoTo.Common.State.RtInfo.Test3)
+					maxTest3 = AlnoTo.Common.State.RtInfo.Test3;
+				if (maxTest4 < AlnoTo.Common.State.RtInfo.Test4)
+					maxTest4 = AlnoTo.Common.State.RtInfo.Test4;
 
                 if (RtPerHmi < RtPerHmiMin)
                     RtPerHmiMin = RtPerHmi;
 
-                if (minTest1 > Common.State.RtInfo.Test1)
-                    minTest1 = Common.State.RtInfo.Test1;
-                if (minTest2 > Common.State.RtInfo.Test2)
-                    minTest2 = Common.State.RtInfo.Test2;
+                if (minTest1 > AlnoTo.Common.State.RtInfo.Test1)
+                    minTest1 = AlnoTo.Common.State.RtInfo.Test1;
+                if (minTest2 > AlnoTo.Common.State.RtInfo.Test2)
+                    minTest2 = AlnoTo.Common.State.RtInfo.Test2;
 
-                if (minTest3 > Common.State.RtInfo.Test3)
-                    minTest3 = Common.State.RtInfo.Test3;
-                if (minTest4 > Common.State.RtInfo.Test4)
-                    minTest4 = Common.State.RtInfo.Test4;
+                if (minTest3 > AlnoTo.Common.State.RtInfo.Test3)
+                    minTest3 = AlnoTo.Common.State.RtInfo.Test3;
+                if (minTest4 > AlnoTo.Common.State.RtInfo.Test4)
+                    minTest4 = AlnoTo.Common.State.RtInfo.Test4;
             }
-			OldRtCount = Common.State.RtInfo.CycleCount;
+			OldRtCount = AlnoTo.Common.State.RtInfo.CycleCount;
 			int row = 0;
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.EmType.ToString();
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.EmType.ToString();
 			RtStatusList.Items[row].SubItems[2].Text = "----";
 			RtStatusList.Items[row++].SubItems[3].Text = "----";
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.Status.ToString();
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.Status.ToString();
 			RtStatusList.Items[row].SubItems[2].Text = "----";
 			RtStatusList.Items[row++].SubItems[3].Text = "----";
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.StatusPlc.ToString();
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.StatusPlc.ToString();
 			RtStatusList.Items[row].SubItems[2].Text = "----";
 			RtStatusList.Items[row++].SubItems[3].Text = "----";
 			RtStatusList.Items[row].SubItems[1].Text = HmiCount.ToString();
 			RtStatusList.Items[row].SubItems[2].Text = "----";
 			RtStatusList.Items[row++].SubItems[3].Text = "----";
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.CycleCount.ToString();
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.CycleCount.ToString();
 			RtStatusList.Items[row].SubItems[2].Text = "----";
 			RtStatusList.Items[row++].SubItems[3].Text = "----";
 			RtStatusList.Items[row].SubItems[1].Text = RtPerHmi.ToString();
@@ -418,88 +418,88 @@ namespace ZentaDex
 			RtStatusList.Items[row].SubItems[1].Text = Direct.Config.RT_TimeSlice.ToString();
 			RtStatusList.Items[row].SubItems[2].Text = "----";
 			RtStatusList.Items[row++].SubItems[3].Text = "----";
-			if(Common.State.RtInfo.CPU0usage >= 0)
+			if(AlnoTo.Common.State.RtInfo.CPU0usage >= 0)
 			{
-			    RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.CPU0usage.ToString("F0").Replace(",",".");
-			    if(Common.State.RtInfo.CPU1usage >= 0)
+			    RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.CPU0usage.ToString("F0").Replace(",",".");
+			    if(AlnoTo.Common.State.RtInfo.CPU1usage >= 0)
 				{
 					RtStatusList.Items[row].SubItems[1].Text += " | ";
- 				    RtStatusList.Items[row].SubItems[1].Text += Common.State.RtInfo.CPU1usage.ToString("F0").Replace(",",".");
+ 				    RtStatusList.Items[row].SubItems[1].Text += AlnoTo.Common.State.RtInfo.CPU1usage.ToString("F0").Replace(",",".");
 				
-					if(Common.State.RtInfo.CPU2usage >= 0)
+					if(AlnoTo.Common.State.RtInfo.CPU2usage >= 0)
 					{
 						RtStatusList.Items[row].SubItems[1].Text += " | ";
-						RtStatusList.Items[row].SubItems[1].Text += Common.State.RtInfo.CPU2usage.ToString("F0").Replace(",",".");
+						RtStatusList.Items[row].SubItems[1].Text += AlnoTo.Common.State.RtInfo.CPU2usage.ToString("F0").Replace(",",".");
 					
-						if(Common.State.RtInfo.CPU3usage >= 0)
+						if(AlnoTo.Common.State.RtInfo.CPU3usage >= 0)
 						{
 							RtStatusList.Items[row].SubItems[1].Text += " | ";
-							RtStatusList.Items[row].SubItems[1].Text += Common.State.RtInfo.CPU3usage.ToString("F0").Replace(",",".");
+							RtStatusList.Items[row].SubItems[1].Text += AlnoTo.Common.State.RtInfo.CPU3usage.ToString("F0").Replace(",",".");
 						}
 					}				
 				}
 			}
 			
-			if(Common.State.RtInfo.CPU0usageMax >= 0)
+			if(AlnoTo.Common.State.RtInfo.CPU0usageMax >= 0)
 			{
-			    RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.CPU0usageMax.ToString("F0").Replace(",",".");
-			    if(Common.State.RtInfo.CPU1usageMax >= 0)
+			    RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.CPU0usageMax.ToString("F0").Replace(",",".");
+			    if(AlnoTo.Common.State.RtInfo.CPU1usageMax >= 0)
 				{
 					RtStatusList.Items[row].SubItems[2].Text += " | ";
- 				    RtStatusList.Items[row].SubItems[2].Text += Common.State.RtInfo.CPU1usageMax.ToString("F0").Replace(",",".");
+ 				    RtStatusList.Items[row].SubItems[2].Text += AlnoTo.Common.State.RtInfo.CPU1usageMax.ToString("F0").Replace(",",".");
 				
-					if(Common.State.RtInfo.CPU2usageMax >= 0)
+					if(AlnoTo.Common.State.RtInfo.CPU2usageMax >= 0)
 					{
 						RtStatusList.Items[row].SubItems[2].Text += " | ";
-						RtStatusList.Items[row].SubItems[2].Text += Common.State.RtInfo.CPU2usageMax.ToString("F0").Replace(",",".");
+						RtStatusList.Items[row].SubItems[2].Text += AlnoTo.Common.State.RtInfo.CPU2usageMax.ToString("F0").Replace(",",".");
 					
-						if(Common.State.RtInfo.CPU3usageMax >= 0)
+						if(AlnoTo.Common.State.RtInfo.CPU3usageMax >= 0)
 						{
 							RtStatusList.Items[row].SubItems[2].Text += " | ";
-							RtStatusList.Items[row].SubItems[2].Text += Common.State.RtInfo.CPU3usageMax.ToString("F0").Replace(",",".");
+							RtStatusList.Items[row].SubItems[2].Text += AlnoTo.Common.State.RtInfo.CPU3usageMax.ToString("F0").Replace(",",".");
 						}
 					}				
 				}
 			}
 			row++;
 			
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.FrameSentTime.ToString().Replace(",",".");
-			RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.FrameSentTMax.ToString().Replace(",",".");
-            RtStatusList.Items[row++].SubItems[3].Text = Common.State.RtInfo.FrameSentTMin.ToString().Replace(",", ".");
-            RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.TimeUsed.ToString();
-			RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.TimeUsedMax.ToString();
-            RtStatusList.Items[row++].SubItems[3].Text = Common.State.RtInfo.TimeUsedMin.ToString();
-            RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.HwTimeUsed.ToString();
-			RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.HwTimeMax.ToString();
-            RtStatusList.Items[row++].SubItems[3].Text = Common.State.RtInfo.HwTimeMin.ToString();
-            RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.ChTimeUsed.ToString();
-			RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.ChTimeMax.ToString();
-            RtStatusList.Items[row++].SubItems[3].Text = Common.State.RtInfo.ChTimeMin.ToString();
-            RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.PhyTimeUsed.ToString();
-			RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.PhyTimeMax.ToString();
-            RtStatusList.Items[row++].SubItems[3].Text = Common.State.RtInfo.PhyTimeMin.ToString();
-            RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.RtCycleTime.ToString();
-			RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.RtCycleTimeMax.ToString();
-            RtStatusList.Items[row++].SubItems[3].Text = Common.State.RtInfo.RtCycleTimeMin.ToString();
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.FrameSentTime.ToString().Replace(",",".");
+			RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.FrameSentTMax.ToString().Replace(",",".");
+            RtStatusList.Items[row++].SubItems[3].Text = AlnoTo.Common.State.RtInfo.FrameSentTMin.ToString().Replace(",", ".");
+            RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.TimeUsed.ToString();
+			RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.TimeUsedMax.ToString();
+            RtStatusList.Items[row++].SubItems[3].Text = AlnoTo.Common.State.RtInfo.TimeUsedMin.ToString();
+            RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.HwTimeUsed.ToString();
+			RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.HwTimeMax.ToString();
+            RtStatusList.Items[row++].SubItems[3].Text = AlnoTo.Common.State.RtInfo.HwTimeMin.ToString();
+            RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.ChTimeUsed.ToString();
+			RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.ChTimeMax.ToString();
+            RtStatusList.Items[row++].SubItems[3].Text = AlnoTo.Common.State.RtInfo.ChTimeMin.ToString();
+            RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.PhyTimeUsed.ToString();
+			RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.PhyTimeMax.ToString();
+            RtStatusList.Items[row++].SubItems[3].Text = AlnoTo.Common.State.RtInfo.PhyTimeMin.ToString();
+            RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.RtCycleTime.ToString();
+			RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.RtCycleTimeMax.ToString();
+            RtStatusList.Items[row++].SubItems[3].Text = AlnoTo.Common.State.RtInfo.RtCycleTimeMin.ToString();
             RtStatusList.Items[row].SubItems[1].Text = Direct.Config.RT_PlcPeriod.ToString();
 			RtStatusList.Items[row].SubItems[2].Text = "----";
 			RtStatusList.Items[row++].SubItems[3].Text = "----";
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.PlcTimeUsed.ToString();
-			RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.PlcTimeMax.ToString();
-            RtStatusList.Items[row++].SubItems[3].Text = Common.State.RtInfo.PlcTimeMin.ToString();
-            RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.PlcCycle.ToString();
-			RtStatusList.Items[row].SubItems[2].Text = Common.State.RtInfo.PlcCycleMax.ToString();
-            RtStatusList.Items[row++].SubItems[3].Text = Common.State.RtInfo.PlcCycleMin.ToString();
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.Test1.ToString().Replace(",",".");
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.PlcTimeUsed.ToString();
+			RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.PlcTimeMax.ToString();
+            RtStatusList.Items[row++].SubItems[3].Text = AlnoTo.Common.State.RtInfo.PlcTimeMin.ToString();
+            RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.PlcCycle.ToString();
+			RtStatusList.Items[row].SubItems[2].Text = AlnoTo.Common.State.RtInfo.PlcCycleMax.ToString();
+            RtStatusList.Items[row++].SubItems[3].Text = AlnoTo.Common.State.RtInfo.PlcCycleMin.ToString();
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.Test1.ToString().Replace(",",".");
 			RtStatusList.Items[row].SubItems[2].Text = maxTest1.ToString().Replace(",",".");
 			RtStatusList.Items[row++].SubItems[3].Text = minTest1.ToString().Replace(",", ".");
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.Test2.ToString().Replace(",",".");
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.Test2.ToString().Replace(",",".");
 			RtStatusList.Items[row].SubItems[2].Text = maxTest2.ToString().Replace(",",".");
 			RtStatusList.Items[row++].SubItems[3].Text = minTest2.ToString().Replace(",", ".");
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.Test3.ToString().Replace(",",".");
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.Test3.ToString().Replace(",",".");
 			RtStatusList.Items[row].SubItems[2].Text = maxTest3.ToString().Replace(",",".");
 			RtStatusList.Items[row++].SubItems[3].Text = minTest3.ToString().Replace(",",".");
-			RtStatusList.Items[row].SubItems[1].Text = Common.State.RtInfo.Test4.ToString().Replace(",",".");
+			RtStatusList.Items[row].SubItems[1].Text = AlnoTo.Common.State.RtInfo.Test4.ToString().Replace(",",".");
 			RtStatusList.Items[row].SubItems[2].Text = maxTest4.ToString().Replace(",",".");
 			RtStatusList.Items[row++].SubItems[3].Text = minTest4.ToString().Replace(",", ".");
 

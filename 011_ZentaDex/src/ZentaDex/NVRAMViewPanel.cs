@@ -60,7 +60,7 @@ namespace ZentaDex
 
         public NVRAMViewPanel()
         {
-            NVRAMState = Service.NVRAM.eNVHMISt.stNone;
+            NVRAMState = Service.NVRAM.eNVHMISt.NoReq;
             InitializeComponent();
 
             Type TRAM = typeof(Service.NVRAM.eNVDataType);
@@ -112,16 +112,16 @@ namespace ZentaDex
             Common.State.eResultVal res = 0;
             NVRAMState = Service.NVRAM.GetRequestState(NVRAMReqestID, ref res);
             label_NVStatus2.Text = "ReqestState: " + NVRAMState.ToString() + "\r\n";
-            if (NVRAMState > Service.NVRAM.eNVHMISt.stBusy)
+            if (NVRAMState > Service.NVRAM.eNVHMISt.ReqRun)
             {
                 label_NVStatus2.Text += "Result: " + res.ToString();
             }
-            if (NVRAMState > Service.NVRAM.eNVHMISt.stBusy || NVRAMState == Service.NVRAM.eNVHMISt.stNone)
+            if (NVRAMState > Service.NVRAM.eNVHMISt.ReqRun || NVRAMState == Service.NVRAM.eNVHMISt.NoReq)
             {
                 if (res >= 0)
                 {
                     timer1.Enabled = false;
-                    if (NVRAMState == Service.NVRAM.eNVHMISt.stDone)
+                    if (NVRAMState == Service.NVRAM.eNVHMISt.ReadFinish)
                     {
                         label_NVStatus1.Text = label_NVStatus2.Text;
                         ReadDataToTable();
@@ -151,7 +151,7 @@ namespace ZentaDex
                         case TypeCode.Object:
                             switch (dType)
                             {
-                                case Service.NVRAM.eNVDataType.macroA:
+                                case Service.NVRAM.eNVDataType.Macro500:
                                     {
                                         NVMacroData = new Service.NVRAM.sMACROVAR[iNofData];
                                         res = Service.NVRAM.GetData<Service.NVRAM.sMACROVAR>(NVRAMReqestID, iStartIndex, iNofData, ref NVMacroData, ref NVRAMCRC);
@@ -163,7 +163,7 @@ namespace ZentaDex
                                         }
                                     }
                                     break;
-                                case Service.NVRAM.eNVDataType.turning:
+                                case Service.NVRAM.eNVDataType.ChActTurnCorr:
                                     {
                                         NVTurnCorrData = new Service.NVRAM.sCorrTurn[iNofData];
                                         res = Service.NVRAM.GetData<Service.NVRAM.sCorrTurn>(NVRAMReqestID, iStartIndex, iNofData, ref NVTurnCorrData, ref NVRAMCRC);
@@ -175,8 +175,8 @@ namespace ZentaDex
                                         }
                                     }
                                     break;
-                                case Service.NVRAM.eNVDataType.INTD:
-                                case Service.NVRAM.eNVDataType.ref_nocut:
+                                case Service.NVRAM.eNVDataType.INTDProgDat:
+                                case Service.NVRAM.eNVDataType.INTDProgToolDat:
                                     {
                                         NVINTDProgData = new Service.NVRAM.sINTDdata[iNofData];
                                         res = Service.NVRAM.GetData<Service.NVRAM.sINTDdata>(NVRAMReqestID, iStartIndex, iNofData, ref NVINTDProgData, ref NVRAMCRC);
@@ -188,7 +188,7 @@ namespace ZentaDex
                                         }
                                     }
                                     break;
-                                case Service.NVRAM.eNVDataType.RigidTapping:
+                                case Service.NVRAM.eNVDataType.RTAPData:
                                     {
                                         NVRTAPData = new Service.NVRAM.sRTAPdata[iNofData];
                                         res = Service.NVRAM.GetData<Service.NVRAM.sRTAPdata>(NVRAMReqestID, iStartIndex, iNofData, ref NVRTAPData, ref NVRAMCRC);
@@ -333,22 +333,22 @@ namespace ZentaDex
                         case TypeCode.Object:
                             switch (dType)
                             {
-                                case Service.NVRAM.eNVDataType.macroA:
+                                case Service.NVRAM.eNVDataType.Macro500:
                                     {
                                         ReadDataList(ref NVMacroData, iStartIndex);
                                         res = Service.NVRAM.SetData<Service.NVRAM.sMACROVAR>(ref reqq, (Service.NVRAM.eNVDataType)(cb_NVRAM.SelectedIndex), iStartIndex, iArrIndex, NVMacroData);
                                         label_NVStatus2.Text = "SetDataRes :" + res.ToString();
                                     }
                                     break;
-                                case Service.NVRAM.eNVDataType.turning:
+                                case Service.NVRAM.eNVDataType.ChActTurnCorr:
                                     {
                                         ReadDataList(ref NVTurnCorrData, iStartIndex);
                                         res = Service.NVRAM.SetData<Service.NVRAM.sCorrTurn>(ref reqq, ((NVRAMItem)cb_NVRAM.SelectedItem).DataType, iStartIndex, iArrIndex, NVTurnCorrData);
                                         label_NVStatus2.Text = "SetDataRes :" + res.ToString();
                                     }
                                     break;
-                                case Service.NVRAM.eNVDataType.INTD:
-                                case Service.NVRAM.eNVDataType.ref_nocut:
+                                case Service.NVRAM.eNVDataType.INTDProgDat:
+                                case Service.NVRAM.eNVDataType.INTDProgToolDat:
                                     {
                                         ReadDataList(ref NVINTDProgData, iStartIndex);
                                         res = Service.NVRAM.SetData<Service.NVRAM.sINTDdata>(ref reqq, ((NVRAMItem)cb_NVRAM.SelectedItem).DataType, iStartIndex, iArrIndex, NVINTDProgData);
@@ -695,27 +695,27 @@ namespace ZentaDex
 
             dataListView1.Columns[0].Text = "SPRG";
             dataListView1.Columns[0].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[0].CellType = CellType.None;
+            dataListView1.Columns[0].CellType = CellType.Text;
 
             dataListView1.Columns[1].Text = "FPRG";
             dataListView1.Columns[1].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[1].CellType = CellType.None;
+            dataListView1.Columns[1].CellType = CellType.Text;
 
             dataListView1.Columns[2].Text = "Rpoint";
             dataListView1.Columns[2].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[2].CellType = CellType.None;
+            dataListView1.Columns[2].CellType = CellType.Text;
 
             dataListView1.Columns[3].Text = "AX";
             dataListView1.Columns[3].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[3].CellType = CellType.None;
+            dataListView1.Columns[3].CellType = CellType.Text;
             dataListView1.Columns[3].Width = 35;
             dataListView1.Columns[4].Text = "SP";
             dataListView1.Columns[4].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[4].CellType = CellType.None;
+            dataListView1.Columns[4].CellType = CellType.Text;
             dataListView1.Columns[4].Width = 35;
             dataListView1.Columns[5].Text = "Rng";
             dataListView1.Columns[5].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[5].CellType = CellType.None;
+            dataListView1.Columns[5].CellType = CellType.Text;
             dataListView1.Columns[5].Width = 35;
 
             dataListView1.Columns[6].Text = "5D";

@@ -30,14 +30,14 @@ namespace JALDERIO.DiagPanels
 
             PhysAxisList.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
             PhysAxisList.Columns[0].CellType = TelmeDor.CellType.TextBox;
-            PhysAxisList.Columns[0].TextAlign = TelmeDor.TextAlignH.Centered;
+            PhysAxisList.Columns[0].TextAlign = TelmeDor.TextAlignH.Center;
             PhysAxisList.Columns[0].Width = 50;
             PhysAxisList.Columns[0].Text = "Axis";
             PhysAxisList.Columns[0].Visible = false;
 
             PhysAxisList.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
             PhysAxisList.Columns[1].CellType = TelmeDor.CellType.TextBox;
-            PhysAxisList.Columns[1].TextAlign = TelmeDor.TextAlignH.Centered;
+            PhysAxisList.Columns[1].TextAlign = TelmeDor.TextAlignH.Center;
             PhysAxisList.Columns[1].Width = 80;
             PhysAxisList.Columns[1].Text = "Status";
             PhysAxisList.Columns.Add("Position");					// [2]

@@ -56,7 +56,7 @@ namespace JALDERIO.DriveWizard
             // 
             this.velretorButton_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Settings.BorderRounded = true;
-            this.velretorButton_Settings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_Settings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Settings.CaptureFocus = true;
             this.velretorButton_Settings.EnableBeepByDown = false;
@@ -83,7 +83,7 @@ namespace JALDERIO.DriveWizard
             // velretorPanel_Settings
             // 
             this.velretorPanel_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.SingleBlack;
+            this.velretorPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.velretorPanel_Settings.Controls.Add(this.checkBox_ExportS15S16S24);
             this.velretorPanel_Settings.Controls.Add(this.velretorLabel_Settings);
             this.velretorPanel_Settings.Controls.Add(this.checkBox_ExportTwinCATFormat);
@@ -167,7 +167,7 @@ namespace JALDERIO.DriveWizard
             this.velretorButton_Copy_B_to_A.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.velretorButton_Copy_B_to_A.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Copy_B_to_A.BorderRounded = true;
-            this.velretorButton_Copy_B_to_A.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_Copy_B_to_A.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_Copy_B_to_A.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Copy_B_to_A.CaptureFocus = true;
             this.velretorButton_Copy_B_to_A.EnableBeepByDown = false;
@@ -196,7 +196,7 @@ namespace JALDERIO.DriveWizard
             this.velretorButton_Copy_A_to_B.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.velretorButton_Copy_A_to_B.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Copy_A_to_B.BorderRounded = true;
-            this.velretorButton_Copy_A_to_B.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_Copy_A_to_B.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_Copy_A_to_B.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Copy_A_to_B.CaptureFocus = true;
             this.velretorButton_Copy_A_to_B.EnableBeepByDown = false;
@@ -225,7 +225,7 @@ namespace JALDERIO.DriveWizard
             this.velretorButton_Export_A.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.velretorButton_Export_A.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Export_A.BorderRounded = true;
-            this.velretorButton_Export_A.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_Export_A.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_Export_A.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Export_A.CaptureFocus = true;
             this.velretorButton_Export_A.EnableBeepByDown = false;
@@ -254,7 +254,7 @@ namespace JALDERIO.DriveWizard
             this.velretorButton_Export_B.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.velretorButton_Export_B.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Export_B.BorderRounded = true;
-            this.velretorButton_Export_B.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_Export_B.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_Export_B.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Export_B.CaptureFocus = true;
             this.velretorButton_Export_B.EnableBeepByDown = false;
@@ -283,7 +283,7 @@ namespace JALDERIO.DriveWizard
             this.velretorButton_OpenB.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.velretorButton_OpenB.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_OpenB.BorderRounded = true;
-            this.velretorButton_OpenB.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_OpenB.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_OpenB.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_OpenB.CaptureFocus = true;
             this.velretorButton_OpenB.EnableBeepByDown = false;
@@ -312,7 +312,7 @@ namespace JALDERIO.DriveWizard
             this.velretorButton_ParFromDeviceB.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.velretorButton_ParFromDeviceB.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_ParFromDeviceB.BorderRounded = true;
-            this.velretorButton_ParFromDeviceB.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_ParFromDeviceB.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_ParFromDeviceB.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_ParFromDeviceB.CaptureFocus = true;
             this.velretorButton_ParFromDeviceB.EnableBeepByDown = false;
@@ -340,7 +340,7 @@ namespace JALDERIO.DriveWizard
             // 
             this.velretorButton_Compare.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Compare.BorderRounded = true;
-            this.velretorButton_Compare.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_Compare.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_Compare.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Compare.CaptureFocus = true;
             this.velretorButton_Compare.EnableBeepByDown = false;
@@ -369,7 +369,7 @@ namespace JALDERIO.DriveWizard
             this.velretorButton_ParFromDeviceA.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.velretorButton_ParFromDeviceA.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_ParFromDeviceA.BorderRounded = true;
-            this.velretorButton_ParFromDeviceA.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_ParFromDeviceA.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_ParFromDeviceA.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_ParFromDeviceA.CaptureFocus = true;
             this.velretorButton_ParFromDeviceA.EnableBeepByDown = false;
@@ -398,7 +398,7 @@ namespace JALDERIO.DriveWizard
             this.velretorButton_OpenA.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.velretorButton_OpenA.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_OpenA.BorderRounded = true;
-            this.velretorButton_OpenA.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.velretorButton_OpenA.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.velretorButton_OpenA.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_OpenA.CaptureFocus = true;
             this.velretorButton_OpenA.EnableBeepByDown = false;

@@ -118,7 +118,7 @@ namespace JALDERIO.DriveWizard
             treeView_B.BackColor = Color.White;
 
             velretorPanel_Settings.BorderColor = Color.Black;
-            velretorPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.SingleBlack;
+            velretorPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.ResumeLayout();
         }
 

@@ -337,8 +337,8 @@ namespace JALDERIO.ECAT
             this.nctButton_SaveComments.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.nctButton_SaveComments.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_SaveComments.BorderRounded = true;
-            this.nctButton_SaveComments.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded_;
-            this.nctButton_SaveComments.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
+            this.nctButton_SaveComments.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_SaveComments.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             this.nctButton_SaveComments.CaptureFocus = true;
             this.nctButton_SaveComments.EnableBeepByDown = false;
             this.nctButton_SaveComments.EnableStay = false;
@@ -367,8 +367,8 @@ namespace JALDERIO.ECAT
             this.nctButton_ClearComments.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.nctButton_ClearComments.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ClearComments.BorderRounded = true;
-            this.nctButton_ClearComments.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded_;
-            this.nctButton_ClearComments.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
+            this.nctButton_ClearComments.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_ClearComments.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             this.nctButton_ClearComments.CaptureFocus = true;
             this.nctButton_ClearComments.EnableBeepByDown = false;
             this.nctButton_ClearComments.EnableStay = false;

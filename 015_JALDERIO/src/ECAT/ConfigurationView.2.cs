@@ -205,7 +205,7 @@ namespace JALDERIO.ECAT
                             gHead.SubIndex = (byte)actualChannel;
                             gHead.MailType = 0;    // --> serv-cmd request
                             AlnoTo.EtherCAT.MailBox.MBCallBack ecb = new AlnoTo.EtherCAT.MailBox.MBCallBack(MBInquireForListIndexCallBack);
-                            if (!AlnoTo.EtherCAT.MailBox.AskReq(gHead, null, 0, actSlRef.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)gHead.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.SoE_IsInStartupList, ecb))
+                            if (!AlnoTo.EtherCAT.MailBox.AskReq(gHead, null, 0, actSlRef.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)gHead.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_GetInitCmdListIndex, ecb))
                             {
                                 configDataListView.Items[rInd].SubItems[4].Text = "err";
                             }
@@ -295,7 +295,7 @@ namespace JALDERIO.ECAT
             List<ushort> startupIdns = new List<ushort>();
             foreach (AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader mbHeader in exportInitCmdHeaderList)
             {
-                if (mbHeader.MailType == (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.SoE)
+                if (mbHeader.MailType == (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_SOE)
                     if (mbHeader.Index != 0x000F && mbHeader.Index != 0x0010 && mbHeader.Index != 0x0018)
                         if (actualSlave.GetIDNList().Contains(mbHeader.Index))
                             if (!startupIdns.Contains(mbHeader.Index)) startupIdns.Add(mbHeader.Index);
@@ -373,53 +373,53 @@ namespace JALDERIO.ECAT
             {
                 // create Columns
                 configDataListView.Columns.Add(new DataListView.DataColumnItem());
-                configDataListView.Columns[cInd].CellType = CellType.TextBoxRead;
+                configDataListView.Columns[cInd].CellType = CellType.Text;
                 configDataListView.Columns[cInd].TextAlign = TextAlignH.Left;
                 configDataListView.Columns[cInd].Width = 60;
 
                 if (cInd == 0)
                 {
                     configDataListView.Columns[cInd].Text = ZentaDex_Resource.SOE_TXT_IDN;
-                    configDataListView.Columns[cInd].CellType = CellType.TextBoxEdit;
+                    configDataListView.Columns[cInd].CellType = CellType.TextBox;
                     configDataListView.Columns[cInd].TextAlign = TextAlignH.Left;
                     configDataListView.Columns[cInd].Width = 60;
                 }
                 if (cInd == 1)
                 {
                     configDataListView.Columns[cInd].Text = ZentaDex_Resource.SOE_TXT_NAME;
-                    configDataListView.Columns[cInd].CellType = CellType.TextBoxEdit;
+                    configDataListView.Columns[cInd].CellType = CellType.TextBox;
                     configDataListView.Columns[cInd].Width = 200;
                 }
                 if (cInd == 2)
                 {
                     configDataListView.Columns[cInd].Text = ZentaDex_Resource.SOE_WATCH_VALUE;
-                    configDataListView.Columns[cInd].CellType = CellType.TextBoxEdit;
+                    configDataListView.Columns[cInd].CellType = CellType.TextBox;
                     configDataListView.Columns[cInd].Width = 130;
                 }
                 if (cInd == 3)
                 {
                     configDataListView.Columns[cInd].Text = ZentaDex_Resource.SOE_TXT_UNIT;
-                    configDataListView.Columns[cInd].CellType = CellType.TextBoxEdit;
+                    configDataListView.Columns[cInd].CellType = CellType.TextBox;
                     configDataListView.Columns[cInd].Width = 60;
                 }
                 if (cInd == 4)
                 {
                     configDataListView.Columns[cInd].Text = ZentaDex_Resource.STARTUP;
-                    configDataListView.Columns[cInd].CellType = CellType.TextBoxEdit;
+                    configDataListView.Columns[cInd].CellType = CellType.TextBox;
                     configDataListView.Columns[cInd].TextAlign = TextAlignH.Left;
                     configDataListView.Columns[cInd].Width = 60;
                 }
                 if (cInd == 5)
                 {
                     //invisible
-                    configDataListView.Columns[cInd].CellType = CellType.TextBoxEdit;
+                    configDataListView.Columns[cInd].CellType = CellType.TextBox;
                     configDataListView.Columns[cInd].Width = 50;
                     configDataListView.Columns[cInd].Visible = false;
                 }
                 if (cInd == 6)
                 {
                     configDataListView.Columns[cInd].Text = "    " + ZentaDex_Resource.COMMENT;
-                    configDataListView.Columns[cInd].CellType = CellType.TextBoxRead;
+                    configDataListView.Columns[cInd].CellType = CellType.Text;
                     configDataListView.Columns[cInd].TextAlign = TextAlignH.Center;
                     configDataListView.Columns[cInd].ComboList = new DataListView.DataComboList();
                     configDataListView.Columns[cInd].ComboList.Add("true");
@@ -518,17 +518,17 @@ namespace JALDERIO.ECAT
                 Display.ColorActiveCaptionText, Display.ColorActiveCaption, Display.ColorActiveBorder, Display.ColorHeaderBorder, Display.ColorHeaderText, Display.ColorHeaderBack, Display.ColorAltHeaderBack);
 
             //nctButton color
-            nctButton_Export.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            nctButton_Import.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            nctButton_AddToStartup.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            nctButton_Advanced.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            nctButton_Identify.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            velretorButton_Export.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            velretorButton_Import.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            velretorButton_AddToStartup.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            velretorButton_Advanced.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            velretorButton_Identify.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
 
             checkBox_AutoRefresh.ForeColor = this.ForeColor;
             checkBox_AutoRefresh.BackColor = this.BackColor;
 
-            nctLabel_FilteredList.ForeColor = this.ForeColor;
-            nctLabel_FilteredList.BackColor = this.BackColor;
+            velretorLabel_FilteredList.ForeColor = this.ForeColor;
+            velretorLabel_FilteredList.BackColor = this.BackColor;
             //Show used Channel
             comboBox_Channel.ForeColor = Display.ColorEditText;
             comboBox_Channel.BackColor = Display.ColorEditBack;

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TelmeDor;
-using AlnoTo.Direct.EtherCAT.Master;
-using AlnoTo.Direct.EtherCAT.MailBox;
-using AlnoTo.Direct.EtherCAT.ESM;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using AlnoTo.EtherCAT;
 using MiriRel;
 using GalveNia;
-using TelmeDor.Resources;
 
 namespace JALDERIO.ECAT
 {
@@ -94,7 +91,7 @@ namespace JALDERIO.ECAT
                             mbHeader.Flag = 0x40;
                             mbHeader.MailType = 5;
                             mbHeader.ExtraFlag = tParHelp.Attr.WrPrPOp ? (tParHelp.Attr.WrPrSOp ? (byte)0x1E : (byte)0x16) : (byte)0x0C;
-                            if (!MailBox.AskReq(mbHeader, readD, (uint)readD.Length, actSlRef.physNum, (MailTypes)mbHeader.MailType, MailRequest.SOE_startup, null))
+                            if (!MailBox.AskReq(mbHeader, readD, (uint)readD.Length, actSlRef.physNum, (MailTypes)mbHeader.MailType, MailRequest.MailReq_NewAlwaysInitCmd, null))
                             {
                                 VELRETORMessageBox.Show(ZentaDex_Resource.STARTUP_ADD_ERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC030");
                             }
@@ -304,7 +301,7 @@ namespace JALDERIO.ECAT
                     {
                         MBDataHeader mbHeader = new MBDataHeader();
                         mbHeader.MailType = 0;
-                        error = !MailBox.AskReq(mbHeader, new byte[0], 0, pSl.physNum, (MailTypes)mbHeader.MailType, MailRequest.DeleteAllInitCommands, null);
+                        error = !MailBox.AskReq(mbHeader, new byte[0], 0, pSl.physNum, (MailTypes)mbHeader.MailType, MailRequest.MailReq_DellAllInitCmd, null);
                         if (error)
                         {
                             VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_DELETINGERROR, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
@@ -317,7 +314,7 @@ namespace JALDERIO.ECAT
                     }
                 }
 
-                MailRequest opType = ((SettingFlag & SettingFlags.importInitCmdDeleteExisting) == SettingFlags.importInitCmdDeleteExisting ? MailRequest.SOE_startup : MailRequest.SOE_immediatelyApplyStartup);
+                MailRequest opType = ((SettingFlag & SettingFlags.importInitCmdDeleteExisting) == SettingFlags.importInitCmdDeleteExisting ? MailRequest.MailReq_NewAlwaysInitCmd : MailRequest.MailReq_NewAlwaysInitCmd);
                 for (int i = 0; i < iHeaderList.Count; i++)
                 {
                     if ((iHeaderList[i].ExtraFlag & 1) != 1)

@@ -8,10 +8,8 @@ using System.Linq;
 
 using TelmeDor;
 using CalraDor;
-using NCTdrivercontrol;
 using AlnoTo;
-using AlnoTo.ECatInterface;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 namespace JALDERIO.ECAT
 {

@@ -8,18 +8,13 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using JALDERIO.TwinCATStartup;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using TelmeDor;
-using AlnoTo.Direct.EtherCAT.MailBox.MailBoxService;
 using AlnoTo.Direct.EtherCAT;
 using AlnoTo;
 using MiriRel;
 using CalraDor;
 using System.Linq;
-using static AlnoTo.Utility.Utility;
-using static JALDERIO.Utility.Utility_SoE;
-using ZentaDex_Resource = MiriRel.MiriRel_Resource;
 
 namespace JALDERIO.ECAT
 {
@@ -66,7 +61,7 @@ namespace JALDERIO.ECAT
 										break;
 								}
 								byte[] array;
-								if (param.Attr.DataLen >= 4)
+								if ((int)param.Attr.DataLen >= 4)
 								{
 									dataLength = binaryReader.ReadUInt16();
 									array = new byte[dataLength + 4];

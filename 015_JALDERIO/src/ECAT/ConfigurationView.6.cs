@@ -9,15 +9,10 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using CalraDor;
 using AlnoTo;
-using AlnoTo.Direct.EtherCAT.Protocol;
 using AlnoTo.Common;
 using AlnoTo.Direct.EtherCAT;
-using AlnoTo.Direct.EtherCAT.MailBox;
-using AlnoTo.Parameter;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using MiriRel;
-using AlnoTo.Direct.EtherCAT.Analysis;
-using AlnoTo.Direct.EtherCAT.MailBox.CoE;
-using VELRETORController;
 
 namespace JALDERIO.ECAT
 {
@@ -52,7 +47,7 @@ namespace JALDERIO.ECAT
                     return;
 
                 if ((SettingFlag & SettingFlags.importAllowedOnlyInPreOpState) == SettingFlags.importAllowedOnlyInPreOpState
-                    && (actSlRef.ALstate & tALStatus.AllStates) != tALStatus.PreOp && State.MchOn)
+                    && (actSlRef.ALstate & tALStatus.AllStates) != tALStatus.PreOp && AlnoTo.Common.State.MchOn)
                     VELRETORMessageBox.Show(null, "Import is allowed only in PreOp state!", TelmeDor.CommonText.TextWarning, TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
 
                 // reset the initial directory to work directory if it is empty
@@ -217,7 +212,7 @@ namespace JALDERIO.ECAT
                         if (rImportHeaders.FindIndex(lHead => !((lHead.ExtraFlag & FixedInitCmdFlag) == FixedInitCmdFlag)) > -1)
                         {   // There is something that could be changed by a PushInitCmd
                             if ((SettingFlag & SettingFlags.askBeforeImportStartup) != SettingFlags.askBeforeImportStartup
-                            || VELRETORMessageBox.Show(null, JALDERIO.ZentaDex_Resource.PAR_IMPORT_ASK_STARTUPSETTING,
+                            || VELRETORMessageBox.Show(null, ZentaDex_Resource.PAR_IMPORT_ASK_STARTUPSETTING,
                                 CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1)
                                     == VELRETORDialogResult.Yes) // Or question is not needed asking this
                             {
@@ -232,7 +227,7 @@ namespace JALDERIO.ECAT
                                     }
                                     else
                                     {
-                                        actualSlave.AddToErrorList(JALDERIO.ZentaDex_Resource.STARTUP + ". " + JALDERIO.ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " " + new tIDN(rImportHeaders[i].Index).IDN_txt + " Ch:" + rImportHeaders[i].SubIndex);
+                                        actualSlave.AddToErrorList(ZentaDex_Resource.STARTUP + ". " + ZentaDex_Resource.SOE_ERR_NOSUCHPARAMETERINTHEDEVICE + " " + new tIDN(rImportHeaders[i].Index).IDN_txt + " Ch:" + rImportHeaders[i].SubIndex);
                                     }
                                 }
                                 PushInitCmdsToRT(actSlRef, -1, rStartupHeaders, rStartupDatas);
@@ -275,8 +270,8 @@ namespace JALDERIO.ECAT
                         {
                             if ((rErrorText = Push_SoE_PDOSettingsToSlave(actSlRef, rImportHeaders, rImportDatas, rImportParList, rChannel)) != "")
                             {
-                                VELRETORMessageBox.Show(null, "Error occured during importing PDO settings!\n" + JALDERIO.ZentaDex_Resource.SOE_ERR_ERRORCODE + " " + rErrorText, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
-                                actualSlave.AddToErrorList(JALDERIO.ZentaDex_Resource.SOE_TXT_IMPORT + ". " + JALDERIO.ZentaDex_Resource.SOE_ERR_ERRORCODE + " " + rErrorText);
+                                VELRETORMessageBox.Show(null, "Error occured during importing PDO settings!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " " + rErrorText, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                actualSlave.AddToErrorList(ZentaDex_Resource.SOE_TXT_IMPORT + ". " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " " + rErrorText);
                             }
                         }
                         else
@@ -304,10 +299,10 @@ namespace JALDERIO.ECAT
                         if ((SettingFlag & SettingFlags.importAllowedOnlyInPreOpState) == SettingFlags.importAllowedOnlyInPreOpState
                                 && (actSlRef.ALstate & tALStatus.AllStates) != tALStatus.PreOp)
                         {
-                            if (State.MchOn)
+                            if (AlnoTo.Common.State.MchOn)
                             {
                                 VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.PAR_MSG_IMPORTDENIEDMACHON + "\n" + ZentaDex_Resource.PAR_MSG_PRESSEMERGENCYBTN
-                                    + "\n" + JALDERIO.ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC14A");
+                                    + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC14A");
                                 MiriRel.CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0, 0, 0.0, ZentaDex_Resource.SOE_ERR_IMPORT +
                                     " " + ZentaDex_Resource.PAR_MSG_IMPORTDENIEDMACHON + " (0xC14A)");
                             }

@@ -314,7 +314,7 @@ namespace JALDERIO.ECAT
 
                   uint blen = (uint)bDataSrc.Length;
 
-                  if (AlnoTo.EtherCAT.MailBox.AskReq(mbHeader, bDataSrc, blen, actSlRef.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)mbHeader.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.Standard_R, null) == false)
+                  if (AlnoTo.EtherCAT.MailBox.AskReq(mbHeader, bDataSrc, blen, actSlRef.physNum, (AlnoTo.Direct.EtherCAT.MailBox.MailTypes)mbHeader.MailType, AlnoTo.Direct.EtherCAT.MailBox.MailRequest.MailReq_Normal, null) == false)
                   {
                     if (VELRETORMessageBox.Show(null, res.SOE_ERR_ERRORCODE + " 0xC0AA (" + srcPar.IDN + " -> " + trgPar.IDN + ")\n" + res.SOE_MSG_CONTINUE, CommonText.TextError, VELRETORMessageBoxButtons.AbortRetryIgnore, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Abort)
                     {
@@ -461,7 +461,7 @@ namespace JALDERIO.ECAT
 
     private void SetParamFilters(ParamFilter_Set parSet, ParamFilter_Type parType, int parGroup, bool parSortedByIdn)
     {
-      if (parSet >= ParamFilter_Set.All && parSet <= ParamFilter_Set.List7)
+      if (parSet >= ParamFilter_Set.All && parSet <= ParamFilter_Set.ParamSet7)
       {
         actualParamSet = parSet;
       }
@@ -567,7 +567,6 @@ namespace JALDERIO.ECAT
       Invoke(new FillStartupStatusDelegate(fillStartupStatus), new object[] { iMBState, iHeader });
     }
 
-    delegate void FillStartupStatusDelegate(AlnoTo.Direct.EtherCAT.MailBox.MBDataState pMBState, AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader pHeader);
 
     void fillStartupStatus(AlnoTo.Direct.EtherCAT.MailBox.MBDataState pMBState, AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader pHeader)
     {
@@ -586,9 +585,9 @@ namespace JALDERIO.ECAT
 
         if (scroller > -1)
         {
-          if (pMBState == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.Idle || pMBState == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.EndState)
+          if (pMBState == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_Rdy || pMBState == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_Rdy)
           {
-            if (pMBState == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.Idle)
+            if (pMBState == AlnoTo.Direct.EtherCAT.MailBox.MBDataState.MBDataSt_Rdy)
               configDataListView.Items[scroller].SubItems[4].Text = (pHeader.ExtraFlag & 1) == 1 ? "F" : "S";
             else
               configDataListView.Items[scroller].SubItems[4].Text = "";
@@ -600,12 +599,12 @@ namespace JALDERIO.ECAT
         }
         else
         {
-          VELRETORMessageBox.Show(null, res.SOE_ERR_ERRORCODE + " 0xC066", CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+          VELRETORMessageBox.Show(null, res.SOE_ERR_ERRORCODE + " 0xC066", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         }
       }
       catch (Exception e)
       {
-        VELRETORMessageBox.Show(null, res.SOE_ERR_ERRORCODE + " 0xC065\n" + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+        VELRETORMessageBox.Show(null, res.SOE_ERR_ERRORCODE + " 0xC065\n" + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
     }
     #endregion
@@ -663,7 +662,7 @@ namespace JALDERIO.ECAT
         }
         else
         {
-          VELRETORMessageBox.Show(null, "Invalid SoE channel index!", CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+          VELRETORMessageBox.Show(null, "Invalid SoE channel index!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         }
       }
     }
@@ -715,7 +714,7 @@ namespace JALDERIO.ECAT
       if (tryCount++ > 100)
       {
         timerStopped = true;
-        VELRETORMessageBox.Show(null, res.PAR_ERR_TIMEOUTLISTREQ + "\n" + res.SOE_ERR_ERRORCODE + " 0xC0C4", CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+        VELRETORMessageBox.Show(null, res.PAR_ERR_TIMEOUTLISTREQ + "\n" + res.SOE_ERR_ERRORCODE + " 0xC0C4", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         actualSlave.AddToErrorList(res.PAR_ERR_TIMEOUTLISTREQ + " " + res.SOE_ERR_ERRORCODE + " 0xC0C4");
       }
     }
@@ -741,13 +740,13 @@ namespace JALDERIO.ECAT
     {
       if (isError)
       {
-        VELRETORMessageBox.Show(null, msgString, CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+        VELRETORMessageBox.Show(null, msgString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         exportSlave.mailSoE.AddToErrorList(msgString);
         exportSlave.mailSoE.AddToErrorList(res.SOE_ERR_EXPORT);
       }
       else
       {
-        VELRETORMessageBox.Show(null, msgString, "Info", VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
+        VELRETORMessageBox.Show(null, msgString, "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
         exportSlave.mailSoE.AddToErrorList(res.SOE_MSG_EXPORT);
       }
     }

@@ -6,8 +6,7 @@ using MiriRel;
 using CalraDor;
 using AlnoTo;
 using GalveNia;
-using AlnoTo.Info;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 using JALDERIO.ECAT;
 using AlnoTo.Direct.EtherCAT;
@@ -86,7 +85,9 @@ namespace JALDERIO.ECAT
             Unit,
             Startup,
             IDN,
-            Comment
+            Comment,
+            // the refresh button column
+            Get
 		}
 
         [Flags]
@@ -98,7 +99,13 @@ namespace JALDERIO.ECAT
             Unit = 8,
             Value = 16,
             Startup = 32,
-            Ready = Minimum | Maximum | Name | Unit | Value | Startup
+            Ready = Minimum | Maximum | Name | Unit | Value | Startup,
+            // states of a row that the list shows
+            outOfRange = 64,
+            InitWarning = 128,
+            ParInList = 256,
+            RefreshVal = 512,
+            SetVal = 1024
         }
 
         private enum ImportFileReadStates

@@ -89,7 +89,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_AddToStartup.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_AddToStartup.BorderRounded = true;
-            this.velretorButton_AddToStartup.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton_AddToStartup.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton_AddToStartup.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_AddToStartup.CaptureFocus = true;
             this.velretorButton_AddToStartup.EnableBeepByDown = false;
@@ -112,13 +112,13 @@ namespace JALDERIO.ECAT
             this.velretorButton_AddToStartup.TabIndex = 6;
             this.velretorButton_AddToStartup.Text = "Add to Startup";
             this.velretorButton_AddToStartup.VisibleFocus = true;
-            this.velretorButton_AddToStartup.Click += new System.EventHandler(this.velretorButton_AddToStartup_Click);
+            this.velretorButton_AddToStartup.Click += new System.EventHandler(this.nctButton_AddToStartup_Click);
             // 
             // velretorButton1
             // 
             this.velretorButton1.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton1.BorderRounded = true;
-            this.velretorButton1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton1.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton1.CaptureFocus = true;
             this.velretorButton1.EnableBeepByDown = false;
@@ -146,7 +146,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton2.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton2.BorderRounded = true;
-            this.velretorButton2.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton2.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton2.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton2.CaptureFocus = true;
             this.velretorButton2.EnableBeepByDown = false;
@@ -174,7 +174,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton3.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton3.BorderRounded = true;
-            this.velretorButton3.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton3.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton3.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton3.CaptureFocus = true;
             this.velretorButton3.EnableBeepByDown = false;
@@ -202,7 +202,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton4.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton4.BorderRounded = true;
-            this.velretorButton4.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton4.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton4.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton4.CaptureFocus = true;
             this.velretorButton4.EnableBeepByDown = false;
@@ -230,7 +230,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton5.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton5.BorderRounded = true;
-            this.velretorButton5.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton5.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton5.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton5.CaptureFocus = true;
             this.velretorButton5.EnableBeepByDown = false;
@@ -272,7 +272,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_Export.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Export.BorderRounded = true;
-            this.velretorButton_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Export.CaptureFocus = true;
             this.velretorButton_Export.EnableBeepByDown = false;
@@ -301,7 +301,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton6.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton6.BorderRounded = true;
-            this.velretorButton6.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton6.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton6.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton6.CaptureFocus = true;
             this.velretorButton6.EnableBeepByDown = false;
@@ -329,7 +329,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_Import.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Import.BorderRounded = true;
-            this.velretorButton_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton_Import.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Import.CaptureFocus = true;
             this.velretorButton_Import.EnableBeepByDown = false;
@@ -358,7 +358,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton7.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton7.BorderRounded = true;
-            this.velretorButton7.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton7.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton7.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton7.CaptureFocus = true;
             this.velretorButton7.EnableBeepByDown = false;
@@ -386,7 +386,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton8.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton8.BorderRounded = true;
-            this.velretorButton8.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton8.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton8.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton8.CaptureFocus = true;
             this.velretorButton8.EnableBeepByDown = false;
@@ -478,7 +478,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_Advanced.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Advanced.BorderRounded = true;
-            this.velretorButton_Advanced.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton_Advanced.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton_Advanced.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Advanced.CaptureFocus = true;
             this.velretorButton_Advanced.EnableBeepByDown = false;
@@ -507,7 +507,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_ProcessData.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_ProcessData.BorderRounded = true;
-            this.velretorButton_ProcessData.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton_ProcessData.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton_ProcessData.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_ProcessData.CaptureFocus = true;
             this.velretorButton_ProcessData.EnableBeepByDown = false;
@@ -536,7 +536,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_SaveConfig.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_SaveConfig.BorderRounded = true;
-            this.velretorButton_SaveConfig.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton_SaveConfig.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton_SaveConfig.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_SaveConfig.CaptureFocus = true;
             this.velretorButton_SaveConfig.EnableBeepByDown = false;
@@ -559,7 +559,7 @@ namespace JALDERIO.ECAT
             this.velretorButton_SaveConfig.TabIndex = 6;
             this.velretorButton_SaveConfig.Text = "Save Params";
             this.velretorButton_SaveConfig.VisibleFocus = true;
-            this.velretorButton_SaveConfig.Click += new System.EventHandler(this.velretorButton_AddToStartup_Click);
+            this.velretorButton_SaveConfig.Click += new System.EventHandler(this.nctButton_AddToStartup_Click);
             // 
             // checkBox_refreshsetval
             // 
@@ -615,7 +615,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_Identify.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Identify.BorderRounded = true;
-            this.velretorButton_Identify.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rectangular;
+            this.velretorButton_Identify.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButton_Identify.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Identify.CaptureFocus = true;
             this.velretorButton_Identify.EnableBeepByDown = false;
@@ -638,7 +638,7 @@ namespace JALDERIO.ECAT
             this.velretorButton_Identify.TabIndex = 58;
             this.velretorButton_Identify.Text = "Identify";
             this.velretorButton_Identify.VisibleFocus = true;
-            this.velretorButton_Identify.Click += new System.EventHandler(this.velretorButton_Identify_Click);
+            this.velretorButton_Identify.Click += new System.EventHandler(this.nctButton_Identify_Click);
             // 
             // ConfigurationView
             // 
@@ -659,5 +659,28 @@ namespace JALDERIO.ECAT
             this.ResumeLayout(false);
 
         }
+    
+        // The designer's fields (their declarations were missing).
+        private TelmeDor.VELRETORButton velretorButton_AddToStartup;
+        private TelmeDor.VELRETORButton velretorButton1;
+        private TelmeDor.VELRETORButton velretorButton2;
+        private TelmeDor.VELRETORButton velretorButton3;
+        private TelmeDor.VELRETORButton velretorButton4;
+        private TelmeDor.VELRETORButton velretorButton5;
+        private CalraDor.FileDialogSaveNew velretorSaveFileDialog1;
+        private CalraDor.FileDialogOpenNew velretorOpenFileDialog1;
+        private TelmeDor.VELRETORButton velretorButton_Export;
+        private TelmeDor.VELRETORButton velretorButton6;
+        private TelmeDor.VELRETORButton velretorButton_Import;
+        private TelmeDor.VELRETORButton velretorButton7;
+        private TelmeDor.VELRETORButton velretorButton8;
+        private TelmeDor.VELRETORLabel velretorLabel1;
+        private TelmeDor.VELRETORLabel velretorLabel1_Teszt;
+        private TelmeDor.VELRETORLabel velretorLabel2;
+        private TelmeDor.VELRETORButton velretorButton_Advanced;
+        private TelmeDor.VELRETORButton velretorButton_ProcessData;
+        private TelmeDor.VELRETORButton velretorButton_SaveConfig;
+        private TelmeDor.VELRETORLabel velretorLabel_FilteredList;
+        private TelmeDor.VELRETORButton velretorButton_Identify;
     }
 }

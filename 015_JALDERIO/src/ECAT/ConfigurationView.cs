@@ -8,12 +8,11 @@ using System.Threading;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using AlnoTo.EtherCAT;
 using TelmeDor;
 using MiriRel;
 
-using ZentaDex_Resource = JALDERIO.Properties.Resources;
 
 #endregion
 
@@ -44,19 +43,9 @@ namespace JALDERIO.ECAT
         int parSetDest;
         bool parSetModStartup;
         
-        enum parSetCopyStates
-        {
-            start=0,
-            copyFirst,
-            paramApplyWrite,
-            paramDelete,
-            copyOther,
-            done,
-            error
-        };
         
         //ParameterSet
-        parSetCopyStates parSetCopyState = parSetCopyStates.start;
+        parSetCopyStates parSetCopyState = parSetCopyStates.ChkS219List;
         string errorStrCopy;
         List<tSoEParam> srcCopyList;
         List<tSoEParam> trgCopyList;
@@ -66,20 +55,7 @@ namespace JALDERIO.ECAT
         
         int actualChannel;
         
-        enum ParamFilter_Set
-        {
-            All =0,
-            Standard,
-            Profile
-        }
 
-        enum ParamFilter_Type
-        {
-            All =0,
-            NonArrays,
-            ActualStateDataOnly,
-            Procedure
-        }
         
         ParamFilter_Set actualParamSet = ParamFilter_Set.All;
         ParamFilter_Type actualParamType = ParamFilter_Type.All;
@@ -121,7 +97,9 @@ namespace JALDERIO.ECAT
             exportReq,
             writeToFile,
             done,
-            error
+            error,
+            stInitCmdWait,
+            stInitCmdCheck
         };
 
         exportStatesSoE stExport;
@@ -137,12 +115,6 @@ namespace JALDERIO.ECAT
 
         commStat actCommState;
 
-        enum GetS18S19
-        {
-            stChkS18S19 = 0,
-            stGetS18List,
-            stGetS19List
-        }
 
         GetS18S19 stGetS18S19;
         
@@ -157,28 +129,10 @@ namespace JALDERIO.ECAT
         GetS21S22 stGetS21S22;
         
         
-        enum GetLists
-        {
-            stChkLists = 0,
-            stGetReqList,
-            stGetExtChList,
-            stGetFailedStartList,
-            stGetStartupList
-        }
 
         GetLists stGetLists;
         int actParList;
 
-        enum ImportStates{
-            start = 0,
-            open,
-            check,
-            present,
-            done,
-            error,
-            parWrq,
-            startupWrt
-        }
 
         ImportStates importState;
         bool preOpRequest;
@@ -194,33 +148,12 @@ namespace JALDERIO.ECAT
         private System.ComponentModel.IContainer components;
         private DataListView configDataListView;
         private ProgressBar configProgressBar1;
-        private VELRETORButton nctButton_AddToStartup;
-        private VELRETORButton nctButton1;
-        private VELRETORButton nctButton2;
-        private VELRETORButton nctButton3;
-        private VELRETORButton nctButton4;
-        private VELRETORButton nctButton5;
-        private CalraDor.FileDialogSaveNew nctSaveFileDialog1;
-        private CalraDor.FileDialogOpenNew nctOpenFileDialog1;
-        private VELRETORButton nctButton_Export;
-        private VELRETORButton nctButton6;
-        private VELRETORButton nctButton_Import;
-        private VELRETORButton nctButton7;
-        private VELRETORButton nctButton8;
-        private VELRETORLabel nctLabel1;
-        private VELRETORLabel nctLabel1_Teszt;
         private CheckBox checkBox_AutoRefresh;
         private ComboBox comboBox1;
-        private VELRETORLabel nctLabel2;
-        private VELRETORButton nctButton_Advanced;
-        private VELRETORButton nctButton_ProcessData;
-        private VELRETORButton nctButton_SaveConfig;
         private CheckBox checkBox_refreshsetval;
         private CheckBox checkBox_AutoRefreshsetval;
         private ComboBox comboBox_Channel;
         private ComboBox comboBox2;
-        private VELRETORLabel nctLabel_FilteredList;
-        private VELRETORButton nctButton_Identify;
         #endregion
         #region Constructor
         public ConfigurationView()
@@ -228,20 +161,20 @@ namespace JALDERIO.ECAT
             // This call is required by the Windows Form Designer.
             InitializeComponent();
             
-            nctButton_AddToStartup.Text = ZentaDex_Resource.ADD_TO_STARTUP;
-            nctButton_Export.Text = ZentaDex_Resource.SOE_TXT_EXPORT;
-            nctButton_Import.Text = ZentaDex_Resource.SOE_TXT_IMPORT;
+            velretorButton_AddToStartup.Text = ZentaDex_Resource.ADD_TO_STARTUP;
+            velretorButton_Export.Text = ZentaDex_Resource.SOE_TXT_EXPORT;
+            velretorButton_Import.Text = ZentaDex_Resource.SOE_TXT_IMPORT;
             
-            nctButton_Advanced.Text = "Advanced";
-            nctButton_Advanced.Enabled = true;
+            velretorButton_Advanced.Text = "Advanced";
+            velretorButton_Advanced.Enabled = true;
 
-            nctLabel_FilteredList.Text = ZentaDex_Resource.PAR_TXT_DISPLAYEDLISTFILTERED;
+            velretorLabel_FilteredList.Text = ZentaDex_Resource.PAR_TXT_DISPLAYEDLISTFILTERED;
             
             checkBox_AutoRefresh.Text = ZentaDex_Resource.CONTINUOUS_REFRESH;
             checkBox_AutoRefresh.Checked = false;
             comboBox_Channel.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBox_Channel.Location = new Point(253, 48);
-            nctButton_Identify.Visible = false;
+            velretorButton_Identify.Visible = false;
             configDataListView_CreateColumns();
             configDataListView.EventDoubleClick += new EventHandler(configDataListView_EventDoubleClick);
             configDataListView.ValidatingData += new DataListView.CancelDataEventHandler(configDataListView_ValidatingData);
@@ -336,7 +269,7 @@ namespace JALDERIO.ECAT
                             }   
                         break;
                         
-                        case ((int)Col.Value)://Modification
+                        case ((int)Col.Data)://Modification
                             if (actualSlave.GetSoEPar(idn, ref par) && par != null)
                             {
                                 if ((par.AttrRdy & attrReq.Value) == attrReq.Value)
@@ -395,7 +328,7 @@ namespace JALDERIO.ECAT
                     (_par.Attr.WrPrSOp && (_slStat & tALStatus.SafeOp) == tALStatus.SafeOp) ||
                     (_par.Attr.WrPrOp && (_slStat & tALStatus.Op) == tALStatus.Op))
                 {
-                    if (_par.Attr.DataLen < 4)
+                    if ((int)_par.Attr.DataLen < 4)
                     {
                         switch (VELRETORMessageBox.Show(null, ZentaDex_Resource.ECAT_SoEParProtected + _slStat.ToString() +"\n"+ ZentaDex_Resource.PAR_ASK_WRITEATTEMPT, CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1))
                         {
@@ -563,7 +496,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                CMessages.SetMsgFromCSharp(eMsgLev.OK, eMsgDest.DLALL, eMsgSource.EcatMode, 0, 0, 0, 0.0, "SoE device comment displaying failed! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC153");
+                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, 166, 0, 0, 0, 0.0, "SoE device comment displaying failed! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC153");
             }
         }
         #endregion
@@ -575,7 +508,7 @@ namespace JALDERIO.ECAT
             string sMsg;
             try
             {
-                if (_par.Attr.DataLen <= 4)
+                if ((int)_par.Attr.DataLen <= 4)
                 {
                     if ((_par.AttrRdy & attrReq.Value) == attrReq.Value)
                     {
@@ -583,7 +516,7 @@ namespace JALDERIO.ECAT
                     }
                 }
 
-                if (_par.Attr.DataLen > 4)
+                if ((int)_par.Attr.DataLen > 4)
                 {
                     using (EcatSoEListDialog editListDiag = new EcatSoEListDialog())
                     {
@@ -672,21 +605,21 @@ namespace JALDERIO.ECAT
                         MBDataHeader head = new MBDataHeader();
                         head.Index = _par.GetIDNNum();
                         head.SubIndex = (byte)actualChannel;
-                        head.Service = (byte)eMBFunc.Write;
-                        head.OpCode = (byte)eEcatOpcode.SoE;
-                        head.Flag = (byte)eClSoEFlag.MbTrue;
-                        head.MailType = (byte)eMBoxType.Soe;
+                        head.Service = (byte)MBoxSoE.ServiceChannel.Parameter_Write_Request;
+                        head.OpCode = (byte)MBoxSoE.OpCodes.Parameter_Write;
+                        head.Flag = (byte)attrReq.Value;
+                        head.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                         head.ListIndex = 0;
                         head.ExtraFlag = exist ? (byte)eSoEFrameExtraFlag.ErrorCodeAndObjectReadWrite : (_par.Attr.WrPrOp ? (byte)eSoEFrameExtraFlag.ErrorCodeAndObjectWrite : (byte)eSoEFrameExtraFlag.ObjectWrite);
                         
-                        if (MailBox.AskReq(head, _par.GetDataByte2(attrReq.Value), (uint)_par.GetDataByte2(attrReq.Value).Length, actSlRef.physNum, (MailTypes)head.MailType, MailRequest.Write, null) != true)
+                        if (MailBox.AskReq(head, _par.GetDataByte2(attrReq.Value), (uint)_par.GetDataByte2(attrReq.Value).Length, actSlRef.physNum, (MailTypes)head.MailType, MailRequest.MailReq_Normal, null) != true)
                         {
                             VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INITCMDMODERROR + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC001", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                 }
                 sMsg = " (" + (actSlRef.physNum+1).ToString() + ") "+ZentaDex_Resource.DEVICE+", " + _par.IDN + " Ch:" + actualChannel.ToString() +" '"+_par.Name+"' "+ ZentaDex_Resource.PARLOG_MSG_WRITING +" (" + ((_par.GetData().Count > 1) ? (ZentaDex_Resource.SOE_TXT_LIST): (oldVal + " -> " + ((_par.GetIDNNum() == 267) ? "**********" : _par.GetData()[0]))) + ")";
-                CMessages.SetMsgFromCSharp(eMsgLev.OK, eMsgDest.DLALL, eMsgSource.EcatMode, actSlRef.physNum+1, 0, 0, 0.0, sMsg);
+                CMessages.SetMsgFromCSharp((int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, 166, actSlRef.physNum+1, 0, 0, 0.0, sMsg);
 
                 //save button
                 actSlRef.savedSuccesfully = false;

@@ -55,11 +55,11 @@ namespace JALDERIO.ECAT
                     col = new DataListView.DataColumnItem();
                     dListData.Columns.Add(col);
 
-                    col.CellType = TelmeDor.CellType.Data;
+                    col.CellType = TelmeDor.CellType.Text;
                     col.TextAlign = TextAlignH.Left;    // 部分に左寄せ
                     col.Width = 70;
 
-                    col.CellType = TelmeDor.CellType.Comment;
+                    col.CellType = TelmeDor.CellType.Text;
                     col.TextAlign = TextAlignH.Left;
 
                     // ヘッダ欄の文字を指定する場合は、ここで指定

@@ -1385,8 +1385,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ShowSettings.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ShowSettings.BorderRounded = true;
-            this.nctButton_ShowSettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-            this.nctButton_ShowSettings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Idle;
+            this.nctButton_ShowSettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_ShowSettings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_ShowSettings.CaptureFocus = true;
             this.nctButton_ShowSettings.EnableBeepByDown = false;
             this.nctButton_ShowSettings.EnableStay = false;
@@ -1414,8 +1414,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ShowDetails.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ShowDetails.BorderRounded = true;
-            this.nctButton_ShowDetails.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-            this.nctButton_ShowDetails.ButtonState = TelmeDor.VELRETORButton.tButtonState.Idle;
+            this.nctButton_ShowDetails.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_ShowDetails.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_ShowDetails.CaptureFocus = true;
             this.nctButton_ShowDetails.EnableBeepByDown = false;
             this.nctButton_ShowDetails.EnableStay = false;

@@ -392,7 +392,7 @@ namespace JALDERIO.ECAT
             {
                 checkBox_EcatLatch.Checked = false;
                 checkBox_PDILatch.Checked = false;
-                if (Convert.ToBoolean(SlaveInfo.GetSlData(ref getSlArray, 4, sl.physNum, (int)SlaveInfoAccess.ESC_MEMORY)))
+                if (Convert.ToBoolean(SlaveInfo.GetSlData(ref getSlArray, 4, sl.physNum, (int)SlaveInfo.SlData.EscMemory)))
                 {
                     if (getSlArray != null)
                     {
@@ -1013,7 +1013,7 @@ namespace JALDERIO.ECAT
                     nctLabel_DCAdvanced.Visible = true;
                     nctPanel_DCAdvanced.Visible = true;
                     nctButton_ShowDetails.Enabled = true;
-                    nctButton_ShowSettings.ButtonState = VELRETORButton.tButtonState.Pressed;
+                    nctButton_ShowSettings.ButtonState = VELRETORButton.tButtonState.StayDown;
 
                     GetDCUnitESCDetails();
                 }
@@ -1024,7 +1024,7 @@ namespace JALDERIO.ECAT
                     nctLabel_DCAdvanced.Visible = false;
                     nctPanel_DCAdvanced.Visible = false;
                     nctButton_ShowDetails.Enabled = false;
-                    nctButton_ShowDetails.ButtonState = VELRETORButton.tButtonState.Idle;
+                    nctButton_ShowDetails.ButtonState = VELRETORButton.tButtonState.Up;
                     nctLabel_DCFeatures.Visible = false;
                     nctPanel_DCFeatures.Visible = false;
 
@@ -1053,7 +1053,7 @@ namespace JALDERIO.ECAT
 
                         nctPanel_SyncLatchConfig.Visible = true;
                         nctLabel_SyncLatchConfig.Visible = true;
-                        nctButton_ShowDetails.ButtonState = VELRETORButton.tButtonState.Pressed;
+                        nctButton_ShowDetails.ButtonState = VELRETORButton.tButtonState.StayDown;
                     }
                     else
                     {

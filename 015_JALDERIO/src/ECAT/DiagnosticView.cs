@@ -381,33 +381,33 @@ namespace JALDERIO.ECAT
             for (int i = 0; i <= 3; i++)
             {
                 dListView_Diagnostic.Columns.Add (new DataListView.DataColumnItem());
-                dListView_Diagnostic.Columns[i].CellType  = CellType.READ;
-                dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.RIGHT;
+                dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
+                dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.Right;
                 dListView_Diagnostic.Columns[i].Width     = 60;
                 if (i == 0)
                 {
                    dListView_Diagnostic.Columns[i].Text      = "Error time";
-                   dListView_Diagnostic.Columns[i].CellType  = CellType.UNIT;
-                   dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.LEFT;
+                   dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
+                   dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.Left;
                    dListView_Diagnostic.Columns[i].Width     = 130;
                 }
                 if (i == 1)
                 {
                    dListView_Diagnostic.Columns[i].Text      = "Error code";
-                   dListView_Diagnostic.Columns[i].CellType  = CellType.UNIT;
+                   dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
                    dListView_Diagnostic.Columns[i].Width     = 80;
                 }
                 if (i == 2)
                 {
                    dListView_Diagnostic.Columns[i].Text      = "Type";
-                   dListView_Diagnostic.Columns[i].CellType  = CellType.UNIT;
+                   dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
                    dListView_Diagnostic.Columns[i].Width     = 80;
                 }
                 if (i == 3)
                 {
                    dListView_Diagnostic.Columns[i].Text      = "Message text";
-                   dListView_Diagnostic.Columns[i].CellType  = CellType.UNIT;
-                   dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.LEFT;
+                   dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
+                   dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.Left;
                    dListView_Diagnostic.Columns[i].Width     = 300;
                 }
             }
@@ -431,32 +431,32 @@ namespace JALDERIO.ECAT
             for (int i = 0; i <= 3; i++)
             {
                dListView_Diagnostic.Columns.Add (new DataListView.DataColumnItem());
-               dListView_Diagnostic.Columns[i].CellType  = CellType.READ;
-               dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.RIGHT;
+               dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
+               dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.Right;
                dListView_Diagnostic.Columns[i].Width     = 60;
                if (i == 0)
                {
                    dListView_Diagnostic.Columns[i].Text      = "Error time";
-                   dListView_Diagnostic.Columns[i].CellType  = CellType.UNIT;
-                   dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.RIGHT;
+                   dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
+                   dListView_Diagnostic.Columns[i].TextAlign = TextAlignH.Right;
                    dListView_Diagnostic.Columns[i].Width     = 60;
                }
                if (i == 1)
                {
                    dListView_Diagnostic.Columns[i].Text      = "Error code";
-                   dListView_Diagnostic.Columns[i].CellType  = CellType.UNIT;
+                   dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
                    dListView_Diagnostic.Columns[i].Width     = 200;
                }
                if (i == 2)
                {
                    dListView_Diagnostic.Columns[i].Text      = "Type";
-                   dListView_Diagnostic.Columns[i].CellType  = CellType.UNIT;
+                   dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
                    dListView_Diagnostic.Columns[i].Width     = 130;
                }
                if (i == 3)
                {
                    dListView_Diagnostic.Columns[i].Text      = "Message text";
-                   dListView_Diagnostic.Columns[i].CellType  = CellType.UNIT;
+                   dListView_Diagnostic.Columns[i].CellType  = CellType.Text;
                    dListView_Diagnostic.Columns[i].Width     = 60;
                }
             }
@@ -469,26 +469,26 @@ namespace JALDERIO.ECAT
            for (int j = 0; j <= 3; j++)
            {
               dListView_Diagnostic.Columns.Add (new DataListView.DataColumnItem());
-              dListView_Diagnostic.Columns[j].CellType = CellType.READ;
-              dListView_Diagnostic.Columns[j].TextAlign = TextAlignH.LEFT;
+              dListView_Diagnostic.Columns[j].CellType = CellType.Text;
+              dListView_Diagnostic.Columns[j].TextAlign = TextAlignH.Left;
               dListView_Diagnostic.Columns[j].Width = 60;
               if (j == 0)
               {
                   dListView_Diagnostic.Columns[j].Text      = "Error";
-                  dListView_Diagnostic.Columns[j].CellType  = CellType.UNIT;
-                  dListView_Diagnostic.Columns[j].TextAlign = TextAlignH.RIGHT;
+                  dListView_Diagnostic.Columns[j].CellType  = CellType.Text;
+                  dListView_Diagnostic.Columns[j].TextAlign = TextAlignH.Right;
                   dListView_Diagnostic.Columns[j].Width     = 60;
               }
               if (j == 1)
               {
                   dListView_Diagnostic.Columns[j].Text     = "Description";
-                  dListView_Diagnostic.Columns[j].CellType = CellType.UNIT;
+                  dListView_Diagnostic.Columns[j].CellType = CellType.Text;
                   dListView_Diagnostic.Columns[j].Width    = 240;
               }
               if (j == 2)
               {
                   dListView_Diagnostic.Columns[j].Text     = "Related IDNs";
-                  dListView_Diagnostic.Columns[j].CellType = CellType.UNIT;
+                  dListView_Diagnostic.Columns[j].CellType = CellType.Text;
                   dListView_Diagnostic.Columns[j].Width    = 130;
               }
            }
@@ -514,26 +514,26 @@ namespace JALDERIO.ECAT
             for (int j = 0; j <= 3; j++)
             {
                dListView_Diagnostic.Columns.Add (new DataListView.DataColumnItem());
-               dListView_Diagnostic.Columns[j].CellType  = CellType.READ;
-               dListView_Diagnostic.Columns[j].TextAlign = TextAlignH.LEFT;
+               dListView_Diagnostic.Columns[j].CellType  = CellType.Text;
+               dListView_Diagnostic.Columns[j].TextAlign = TextAlignH.Left;
                dListView_Diagnostic.Columns[j].Width     = 60;
                if (j == 0)
                {
                   dListView_Diagnostic.Columns[j].Text      = "Error";
-                  dListView_Diagnostic.Columns[j].CellType  = CellType.UNIT;
-                  dListView_Diagnostic.Columns[j].TextAlign = TextAlignH.RIGHT;
+                  dListView_Diagnostic.Columns[j].CellType  = CellType.Text;
+                  dListView_Diagnostic.Columns[j].TextAlign = TextAlignH.Right;
                   dListView_Diagnostic.Columns[j].Width     = 60;
                }
                if (j == 1)
                {
                   dListView_Diagnostic.Columns[j].Text     = "Description";
-                  dListView_Diagnostic.Columns[j].CellType = CellType.UNIT;
+                  dListView_Diagnostic.Columns[j].CellType = CellType.Text;
                   dListView_Diagnostic.Columns[j].Width    = 200;
                }
                if (j == 2)
                {
                   dListView_Diagnostic.Columns[j].Text     = "Related IDNs";
-                  dListView_Diagnostic.Columns[j].CellType = CellType.UNIT;
+                  dListView_Diagnostic.Columns[j].CellType = CellType.Text;
                   dListView_Diagnostic.Columns[j].Width    = 130;
                }
             }

@@ -211,9 +211,9 @@ namespace JALDERIO.ECAT {
       this.nctButton_ReDraw.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
       this.nctButton_ReDraw.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_ReDraw.BorderRounded = true;
-      this.nctButton_ReDraw.BorderStyle = ((TelmeDor.VELRETORButton.tBorderStyle)(((TelmeDor.VELRETORButton.tBorderStyle.BorderNormal | TelmeDor.VELRETORButton.tBorderStyle.BorderSelected) 
-            | TelmeDor.VELRETORButton.tBorderStyle.BorderInActive)));
-      this.nctButton_ReDraw.ButtonState = TelmeDor.VELRETORButton.tButtonState.BtnUp;
+      this.nctButton_ReDraw.BorderStyle = ((TelmeDor.VELRETORButton.tBorderStyle)(((TelmeDor.VELRETORButton.tBorderStyle.Single | TelmeDor.VELRETORButton.tBorderStyle.Double) 
+            | TelmeDor.VELRETORButton.tBorderStyle.Once)));
+      this.nctButton_ReDraw.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctButton_ReDraw.CaptureFocus = true;
       this.nctButton_ReDraw.EnableBeepByDown = false;
       this.nctButton_ReDraw.EnableStay = false;
@@ -275,7 +275,7 @@ namespace JALDERIO.ECAT {
       // nctLabel_Comment
       // 
       this.nctLabel_Comment.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_Comment.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.normal;
+      this.nctLabel_Comment.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
       this.nctLabel_Comment.Location = new System.Drawing.Point(3, 0);
       this.nctLabel_Comment.MultiLine = false;
       this.nctLabel_Comment.Name = "nctLabel_Comment";
@@ -283,7 +283,7 @@ namespace JALDERIO.ECAT {
       this.nctLabel_Comment.Size = new System.Drawing.Size(81, 15);
       this.nctLabel_Comment.TabIndex = 12;
       this.nctLabel_Comment.Text = "Parameter help";
-      this.nctLabel_Comment.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
+      this.nctLabel_Comment.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
       this.nctLabel_Comment.TextImage = null;
       this.nctLabel_Comment.TextMarquee = false;
       this.nctLabel_Comment.VisibleAllText = true;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using TelmeDor;
 using CalraDor;
 using AlnoTo.Direct.EtherCAT;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using MailBox = AlnoTo.EtherCAT.MailBox;
 
 namespace JALDERIO.ECAT
@@ -85,7 +85,7 @@ namespace JALDERIO.ECAT
       Location = CalraDor.Display.Center(this.Size);
       captionBar.MoveBtnVisible = false;
 
-      nctButton_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_DOWN;
+      nctButton_Settings.ButtonState = VELRETORButton.tButtonState.StayDown;
       nctButton_Settings_Click(null, null);
 
       SetMyFormStyle();
@@ -154,23 +154,23 @@ namespace JALDERIO.ECAT
 
     private void nctButton_Settings_Click(object sender, EventArgs e)
     {
-      if (nctButton_Settings.ButtonState == VELRETORButton.tButtonState.BUTTON_UP)
+      if (nctButton_Settings.ButtonState == VELRETORButton.tButtonState.Up)
       {
         int newHeight = 350;
         this.Size = new Size(this.Width, newHeight);
         ClientPanel.Size = new Size(ClientPanel.Size.Width, newHeight - 30);
         nctButton_Settings.Text = ZentaDex_Resource.PAR_TXT_SETTINGS + "   /\\";
 
-        nctButton_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_DOWN;
+        nctButton_Settings.ButtonState = VELRETORButton.tButtonState.StayDown;
       }
-      else if (nctButton_Settings.ButtonState == VELRETORButton.tButtonState.BUTTON_DOWN)
+      else if (nctButton_Settings.ButtonState == VELRETORButton.tButtonState.StayDown)
       {
         int newHeight = 160;
         this.Size = new Size(this.Width, newHeight);
         ClientPanel.Size = new Size(ClientPanel.Size.Width, newHeight - 30);
         nctButton_Settings.Text = ZentaDex_Resource.PAR_TXT_SETTINGS + "   \\/";
 
-        nctButton_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+        nctButton_Settings.ButtonState = VELRETORButton.tButtonState.Up;
       }
     }
 
@@ -193,7 +193,7 @@ namespace JALDERIO.ECAT
 
       ignoreAllError = false;
 
-      nctButton_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_DOWN;
+      nctButton_Settings.ButtonState = VELRETORButton.tButtonState.StayDown;
       nctButton_Settings_Click(null, null);
 
 
@@ -315,7 +315,7 @@ namespace JALDERIO.ECAT
                     mbHeader.SubIndex = sl.mailSoE.GetActDriveNo;
                     mbHeader.MailType = 0;
                     if (MailBox.AskReq(mbHeader, null, 0, sl.physNum,
-                        (MailTypes)mbHeader.MailType, MailRequest.Startup_List, cBack))
+                        (MailTypes)mbHeader.MailType, MailRequest.MailReq_GetInitCmd, cBack))
                     {
                       drvClickState = drvClkState.waitForCBIndex;
                       return true;
@@ -351,7 +351,7 @@ namespace JALDERIO.ECAT
               mbHeader.MailType = 0;
               callBackArrived = false;
               if (MailBox.AskReq(mbHeader, null, 0, sl.physNum,
-                  (MailTypes)mbHeader.MailType, MailRequest.List, cBack))
+                  (MailTypes)mbHeader.MailType, MailRequest.MailReq_GetInitCmd, cBack))
               {
                 drvClickState = drvClkState.waitForCBValue;
                 return true;
@@ -420,7 +420,7 @@ namespace JALDERIO.ECAT
             mbHeader = new MBDataHeader();
             mbHeader.MailType = 0;
             MailBox.AskReq(mbHeader, new Byte[0], 0, sl.physNum,
-                (MailTypes)mbHeader.MailType, MailRequest.Startup_Delete,
+                (MailTypes)mbHeader.MailType, MailRequest.MailReq_DelInitCmd,
                 null);
           }
           drvClickState = drvClkState.fillStartup;
@@ -430,7 +430,7 @@ namespace JALDERIO.ECAT
           try
           {
             timerStop = true;
-            MailRequest req = checkBox_DeleteExistingStartup.Checked ? MailRequest.Startup_Add : MailRequest.Startup_Add_B;
+            MailRequest req = checkBox_DeleteExistingStartup.Checked ? MailRequest.MailReq_NewAlwaysInitCmd : MailRequest.MailReq_NewAlwaysInitCmd;
             for (int j = 0; j < suggestedHeaders.Count; j++)
             {
               if ((suggestedHeaders[j].ExtraFlag & 0x1) == 0x1) continue;
@@ -451,7 +451,7 @@ namespace JALDERIO.ECAT
                       timerStop = false;
                       return false;
 
-                    case VELRETORDialogResult.YesAll:
+                    case VELRETORDialogResult.YesToAll:
                       ignoreAllError = true;
                       break;
                   }
@@ -502,7 +502,7 @@ namespace JALDERIO.ECAT
     {
       try
       {
-        if (sl.physNum == iSlaveIndex && iMBState == MBDataState.Ok)
+        if (sl.physNum == iSlaveIndex && iMBState == MBDataState.MBDataSt_Rdy)
         {
           startUpIndex = iHeader.ListIndex;
         }
@@ -518,7 +518,7 @@ namespace JALDERIO.ECAT
     {
       try
       {
-        if (sl.physNum == iSlaveIndex && iMBState == MBDataState.Ok)
+        if (sl.physNum == iSlaveIndex && iMBState == MBDataState.MBDataSt_Rdy)
         {
           if (iData != null && iData.Length > 4)
             storedID = Encoding.ASCII.GetString(iData, 4, iData[0]);
@@ -653,7 +653,7 @@ namespace JALDERIO.ECAT
       // nctLabel_DriveID
       // 
       this.nctLabel_DriveID.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_DriveID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+      this.nctLabel_DriveID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
       this.nctLabel_DriveID.Location = new System.Drawing.Point(3, 8);
       this.nctLabel_DriveID.MultiLine = false;
       this.nctLabel_DriveID.Name = "nctLabel_DriveID";
@@ -661,13 +661,13 @@ namespace JALDERIO.ECAT
       this.nctLabel_DriveID.Size = new System.Drawing.Size(99, 21);
       this.nctLabel_DriveID.TabIndex = 0;
       this.nctLabel_DriveID.Text = "Online DriveID";
-      this.nctLabel_DriveID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_DriveID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
       this.nctLabel_DriveID.VisibleAllText = true;
       // 
       // nctLabel_MotorID
       // 
       this.nctLabel_MotorID.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_MotorID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+      this.nctLabel_MotorID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
       this.nctLabel_MotorID.Location = new System.Drawing.Point(3, 39);
       this.nctLabel_MotorID.MultiLine = false;
       this.nctLabel_MotorID.Name = "nctLabel_MotorID";
@@ -675,13 +675,13 @@ namespace JALDERIO.ECAT
       this.nctLabel_MotorID.Size = new System.Drawing.Size(99, 21);
       this.nctLabel_MotorID.TabIndex = 1;
       this.nctLabel_MotorID.Text = "Online MotorID";
-      this.nctLabel_MotorID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_MotorID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
       this.nctLabel_MotorID.VisibleAllText = true;
       // 
       // nctLabel_StoredDriveID
       // 
       this.nctLabel_StoredDriveID.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_StoredDriveID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+      this.nctLabel_StoredDriveID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
       this.nctLabel_StoredDriveID.Location = new System.Drawing.Point(227, 8);
       this.nctLabel_StoredDriveID.MultiLine = false;
       this.nctLabel_StoredDriveID.Name = "nctLabel_StoredDriveID";
@@ -689,7 +689,7 @@ namespace JALDERIO.ECAT
       this.nctLabel_StoredDriveID.Size = new System.Drawing.Size(98, 21);
       this.nctLabel_StoredDriveID.TabIndex = 2;
       this.nctLabel_StoredDriveID.Text = "Stored DriveID";
-      this.nctLabel_StoredDriveID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_StoredDriveID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
       this.nctLabel_StoredDriveID.VisibleAllText = true;
       // 
       // numericTextBox_OnlineDriveID
@@ -719,7 +719,7 @@ namespace JALDERIO.ECAT
       // nctLabel_StoredMotorID
       // 
       this.nctLabel_StoredMotorID.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_StoredMotorID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+      this.nctLabel_StoredMotorID.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
       this.nctLabel_StoredMotorID.Location = new System.Drawing.Point(227, 39);
       this.nctLabel_StoredMotorID.MultiLine = false;
       this.nctLabel_StoredMotorID.Name = "nctLabel_StoredMotorID";
@@ -727,7 +727,7 @@ namespace JALDERIO.ECAT
       this.nctLabel_StoredMotorID.Size = new System.Drawing.Size(98, 21);
       this.nctLabel_StoredMotorID.TabIndex = 6;
       this.nctLabel_StoredMotorID.Text = "Stored MotorID";
-      this.nctLabel_StoredMotorID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_StoredMotorID.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
       this.nctLabel_StoredMotorID.VisibleAllText = true;
       // 
       // comboBox_SuggestedFile
@@ -740,7 +740,7 @@ namespace JALDERIO.ECAT
       // nctLabel_Message
       // 
       this.nctLabel_Message.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_Message.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+      this.nctLabel_Message.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
       this.nctLabel_Message.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
       this.nctLabel_Message.Location = new System.Drawing.Point(3, 4);
       this.nctLabel_Message.MultiLine = true;
@@ -749,15 +749,15 @@ namespace JALDERIO.ECAT
       this.nctLabel_Message.Size = new System.Drawing.Size(459, 49);
       this.nctLabel_Message.TabIndex = 8;
       this.nctLabel_Message.Text = "nctLabel_Message";
-      this.nctLabel_Message.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TOP_CENTER;
+      this.nctLabel_Message.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopCenter;
       this.nctLabel_Message.VisibleAllText = true;
       // 
       // nctButton_Accept
       // 
       this.nctButton_Accept.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_Accept.BorderRounded = true;
-      this.nctButton_Accept.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.H3;
-      this.nctButton_Accept.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON_UNABLE;
+      this.nctButton_Accept.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctButton_Accept.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctButton_Accept.CaptureFocus = true;
       this.nctButton_Accept.EnableBeepByDown = false;
       this.nctButton_Accept.EnableStay = false;
@@ -785,8 +785,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_Cancel.BorderRounded = true;
-      this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.H3;
-      this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON_UNABLE;
+      this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctButton_Cancel.CaptureFocus = true;
       this.nctButton_Cancel.EnableBeepByDown = false;
       this.nctButton_Cancel.EnableStay = false;
@@ -814,8 +814,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_Settings.BorderRounded = true;
-      this.nctButton_Settings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.H3;
-      this.nctButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON_UNABLE;
+      this.nctButton_Settings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctButton_Settings.CaptureFocus = true;
       this.nctButton_Settings.EnableBeepByDown = false;
       this.nctButton_Settings.EnableStay = false;
@@ -850,7 +850,7 @@ namespace JALDERIO.ECAT
       // nctPanel_IDs
       // 
       this.nctPanel_IDs.BorderColor = System.Drawing.SystemColors.GrayText;
-      this.nctPanel_IDs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.TOP_BOLD;
+      this.nctPanel_IDs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
       this.nctPanel_IDs.Controls.Add(this.nctLabel_SuggestedFile);
       this.nctPanel_IDs.Controls.Add(this.numericTextBox_StoredMotorID);
       this.nctPanel_IDs.Controls.Add(this.nctLabel_DriveID);
@@ -868,7 +868,7 @@ namespace JALDERIO.ECAT
       // nctLabel_SuggestedFile
       // 
       this.nctLabel_SuggestedFile.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-      this.nctLabel_SuggestedFile.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+      this.nctLabel_SuggestedFile.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
       this.nctLabel_SuggestedFile.Location = new System.Drawing.Point(3, 71);
       this.nctLabel_SuggestedFile.MultiLine = false;
       this.nctLabel_SuggestedFile.Name = "nctLabel_SuggestedFile";
@@ -876,7 +876,7 @@ namespace JALDERIO.ECAT
       this.nctLabel_SuggestedFile.Size = new System.Drawing.Size(99, 21);
       this.nctLabel_SuggestedFile.TabIndex = 8;
       this.nctLabel_SuggestedFile.Text = "Parameter file";
-      this.nctLabel_SuggestedFile.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MID_LEFT;
+      this.nctLabel_SuggestedFile.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
       this.nctLabel_SuggestedFile.VisibleAllText = true;
       // 
       // numericTextBox_StoredMotorID
@@ -890,7 +890,7 @@ namespace JALDERIO.ECAT
       // nctPanel_Settings
       // 
       this.nctPanel_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
-      this.nctPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.TOP_BOLD;
+      this.nctPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
       this.nctPanel_Settings.Controls.Add(this.checkBox_EnableManual);
       this.nctPanel_Settings.Controls.Add(this.checkBox_DeleteExistingStartup);
       this.nctPanel_Settings.Location = new System.Drawing.Point(9, 254);

@@ -1,4 +1,4 @@
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using TelmeDor;
 using AlnoTo.Direct.EtherCAT;
 
@@ -545,7 +545,7 @@ namespace JALDERIO.ECAT
             this.nctPanelDrv.Size = new System.Drawing.Size(486, 222);
             this.nctButton_Export.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Export.BorderRounded = true;
-            this.nctButton_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundRectangleSmall;
+            this.nctButton_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctButton_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Export.CaptureFocus = true;
             this.nctButton_Export.EnableBeepByDown = false;
@@ -616,7 +616,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Vendor.VisibleAllText = true;
             this.nctButton_OK.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_OK.BorderRounded = true;
-            this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundRectangleSmall;
+            this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_OK.CaptureFocus = true;
             this.nctButton_OK.EnableBeepByDown = false;
@@ -642,7 +642,7 @@ namespace JALDERIO.ECAT
             this.nctButton_OK.Click += new System.EventHandler(this.nctButton_OK_Click);
             this.nctButton_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Cancel.BorderRounded = true;
-            this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundRectangleSmall;
+            this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Cancel.CaptureFocus = true;
             this.nctButton_Cancel.EnableBeepByDown = false;
@@ -668,7 +668,7 @@ namespace JALDERIO.ECAT
             this.nctButton_Cancel.Click += new System.EventHandler(this.nctButton_Cancel_Click);
             this.nctButton_SeekInFileSystem.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_SeekInFileSystem.BorderRounded = true;
-            this.nctButton_SeekInFileSystem.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.RoundRectangleSmall;
+            this.nctButton_SeekInFileSystem.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctButton_SeekInFileSystem.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_SeekInFileSystem.CaptureFocus = true;
             this.nctButton_SeekInFileSystem.EnableBeepByDown = false;

@@ -198,8 +198,8 @@ namespace JALDERIO.ECAT
       // 
       this.drv_buttChannel.BorderColor = System.Drawing.SystemColors.GrayText;
       this.drv_buttChannel.BorderRounded = true;
-      this.drv_buttChannel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-      this.drv_buttChannel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
+      this.drv_buttChannel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.drv_buttChannel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.drv_buttChannel.CaptureFocus = true;
       this.drv_buttChannel.EnableBeepByDown = false;
       this.drv_buttChannel.EnableStay = false;
@@ -227,8 +227,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctB_DrvDown.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctB_DrvDown.BorderRounded = true;
-      this.nctB_DrvDown.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-      this.nctB_DrvDown.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
+      this.nctB_DrvDown.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctB_DrvDown.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctB_DrvDown.CaptureFocus = true;
       this.nctB_DrvDown.EnableBeepByDown = false;
       this.nctB_DrvDown.EnableStay = false;
@@ -320,8 +320,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctB_ErrClr.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctB_ErrClr.BorderRounded = true;
-      this.nctB_ErrClr.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-      this.nctB_ErrClr.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
+      this.nctB_ErrClr.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctB_ErrClr.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctB_ErrClr.CaptureFocus = true;
       this.nctB_ErrClr.EnableBeepByDown = false;
       this.nctB_ErrClr.EnableStay = false;
@@ -352,8 +352,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctB_DrvEna.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctB_DrvEna.BorderRounded = true;
-      this.nctB_DrvEna.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-      this.nctB_DrvEna.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
+      this.nctB_DrvEna.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctB_DrvEna.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctB_DrvEna.CaptureFocus = true;
       this.nctB_DrvEna.EnableBeepByDown = false;
       this.nctB_DrvEna.EnableStay = false;
@@ -382,8 +382,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctB_DrvUp.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctB_DrvUp.BorderRounded = true;
-      this.nctB_DrvUp.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-      this.nctB_DrvUp.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
+      this.nctB_DrvUp.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctB_DrvUp.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctB_DrvUp.CaptureFocus = true;
       this.nctB_DrvUp.EnableBeepByDown = false;
       this.nctB_DrvUp.EnableStay = false;
@@ -1294,8 +1294,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_ShowErrorStatus.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_ShowErrorStatus.BorderRounded = true;
-      this.nctButton_ShowErrorStatus.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-      this.nctButton_ShowErrorStatus.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
+      this.nctButton_ShowErrorStatus.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctButton_ShowErrorStatus.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctButton_ShowErrorStatus.CaptureFocus = true;
       this.nctButton_ShowErrorStatus.EnableBeepByDown = false;
       this.nctButton_ShowErrorStatus.EnableStay = false;
@@ -1542,8 +1542,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_SelectExtraData.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_SelectExtraData.BorderRounded = true;
-      this.nctButton_SelectExtraData.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-      this.nctButton_SelectExtraData.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
+      this.nctButton_SelectExtraData.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctButton_SelectExtraData.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctButton_SelectExtraData.CaptureFocus = true;
       this.nctButton_SelectExtraData.EnableBeepByDown = false;
       this.nctButton_SelectExtraData.EnableStay = false;
@@ -1572,8 +1572,8 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_DriveSettings.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_DriveSettings.BorderRounded = true;
-      this.nctButton_DriveSettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
-      this.nctButton_DriveSettings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Off;
+      this.nctButton_DriveSettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+      this.nctButton_DriveSettings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
       this.nctButton_DriveSettings.CaptureFocus = true;
       this.nctButton_DriveSettings.EnableBeepByDown = false;
       this.nctButton_DriveSettings.EnableStay = false;

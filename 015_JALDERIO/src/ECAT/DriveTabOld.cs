@@ -214,7 +214,7 @@ namespace JALDERIO.ECAT
           catch { }
           a = a * 2.0f;
 
-          if (nctB_DrvUp.ButtonState == VELRETORButton.tButtonState.Left)
+          if (nctB_DrvUp.ButtonState == VELRETORButton.tButtonState.Up)
           {
             if (drvSetSp > drvActSp)
             {
@@ -226,7 +226,7 @@ namespace JALDERIO.ECAT
               drvActSp = drvSetSp;
             }
           }
-          else if (nctB_DrvDown.ButtonState == VELRETORButton.tButtonState.Left)
+          else if (nctB_DrvDown.ButtonState == VELRETORButton.tButtonState.Up)
           {
             if (drvSetSp < drvActSp)
             {
@@ -261,7 +261,7 @@ namespace JALDERIO.ECAT
             int offSet = (int)(sl.fmmu[0].sm[0].bshift / 8);
             int dataLength = 0;
             int bitShift = 0;
-            if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
+            if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Up)
             {
               dataLength = speedLength;
               bitShift = speedShift; //ez többcsatornás
@@ -316,7 +316,7 @@ namespace JALDERIO.ECAT
         int offSet = (int)(sl.fmmu[0].sm[0].bshift / 8);
         int dataLength = 0;
         int bitShift = 0;
-        if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
+        if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Up)
         {
           dataLength = controlLength;
           bitShift = controlShift;  //=-1 ha nem talált ControlDword-re
@@ -361,10 +361,10 @@ namespace JALDERIO.ECAT
 
     private void drv_buttChannel_Click(object sender, EventArgs e)
     {
-      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
-        drv_buttChannel.ButtonState = VELRETORButton.tButtonState.In;
+      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Up)
+        drv_buttChannel.ButtonState = VELRETORButton.tButtonState.StayDown;
       else
-        drv_buttChannel.ButtonState = VELRETORButton.tButtonState.Out;
+        drv_buttChannel.ButtonState = VELRETORButton.tButtonState.Up;
     }
 
     private void nctB_DrvUp_MouseDown(object sender, MouseEventArgs e)
@@ -406,7 +406,7 @@ namespace JALDERIO.ECAT
       int offSet = (int)(sl.fmmu[0].sm[0].bshift / 8);
       int dataLength = 0;
       int bitShift = 0;
-      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
+      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Up)
       {
         dataLength = controlLength;
         bitShift = controlShift;
@@ -442,7 +442,7 @@ namespace JALDERIO.ECAT
       int offSet = (int)(sl.fmmu[0].sm[0].bshift / 8);
       int dataLength = 0;
       int bitShift = 0;
-      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out)
+      if (drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Up)
       {
         dataLength = controlLength;
         bitShift = controlShift;
@@ -490,7 +490,7 @@ namespace JALDERIO.ECAT
           {
             sl = nextSl;
             nextSl = null;
-            drv_buttChannel.ButtonState = VELRETORButton.tButtonState.Out;
+            drv_buttChannel.ButtonState = VELRETORButton.tButtonState.Up;
             drv_buttChannel.Visible = (sl.prodCode == 0x0000000D);
           }
         }
@@ -531,8 +531,8 @@ namespace JALDERIO.ECAT
                 {
                   foreach (Entry en in pdo.entries)
                   {
-                    if (((drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Out) && (pdo_pos == 0))
-                        || ((drv_buttChannel.ButtonState == VELRETORButton.tButtonState.In) && (pdo_pos == 1)))
+                    if (((drv_buttChannel.ButtonState == VELRETORButton.tButtonState.Up) && (pdo_pos == 0))
+                        || ((drv_buttChannel.ButtonState == VELRETORButton.tButtonState.StayDown) && (pdo_pos == 1)))
                     {
                       if (en.name.StartsWith("StatusDword") || en.name.StartsWith("Status Word"))
                       {
@@ -540,9 +540,9 @@ namespace JALDERIO.ECAT
                         {
                           int drvStatusWord = Convert.ToInt32(xmlDataType(en, drvBa));
                           if ((drvStatusWord & 1) == 1)
-                            nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.On;
+                            nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.StayDown;
                           else
-                            nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.Off;
+                            nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.Up;
 
                           if (nctButton_ShowErrorStatus.ButtonState == VELRETORButton.tButtonState.Down)
                           {
@@ -563,7 +563,7 @@ namespace JALDERIO.ECAT
                         }
                         catch
                         {
-                          nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.Off;
+                          nctB_DrvEna.ButtonState = VELRETORButton.tButtonState.Up;
                         }
                       }
 

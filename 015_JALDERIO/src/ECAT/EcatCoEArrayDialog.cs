@@ -50,7 +50,7 @@ namespace JALDERIO.ECAT
             this.nctB_InsertBefore.Enabled = false;
             this.nctB_InsertAfter.Enabled = false;
             this.nctB_Del.Enabled = false;
-            this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_CHECKED;
+            this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.StayDown;
             this.nctB_Settings_Click(null, null);
             this.DataListView_Create();
             this.SetMyFormStyle();
@@ -148,7 +148,7 @@ namespace JALDERIO.ECAT
                 if (i == 0)
                 {
                     column.Text = "Index";
-                    column.CellType = CellType.Label;
+                    column.CellType = CellType.Text;
                     column.TextAlign = TextAlignH.Center;
                     column.Width = 50;
                 }
@@ -408,8 +408,8 @@ namespace JALDERIO.ECAT
             this.ClientPanel.Size = new Size(0x143, 0x152);
             this.nctB_Cancel.BorderColor = SystemColors.GrayText;
             this.nctB_Cancel.BorderRounded = true;
-            this.nctB_Cancel.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Cancel.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctB_Cancel.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctB_Cancel.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctB_Cancel.CaptureFocus = true;
             this.nctB_Cancel.EnableBeepByDown = false;
             this.nctB_Cancel.EnableStay = false;
@@ -434,8 +434,8 @@ namespace JALDERIO.ECAT
             this.nctB_Cancel.Click += new EventHandler(this.nctB_Cancel_Click);
             this.nctB_Settings.BorderColor = SystemColors.GrayText;
             this.nctB_Settings.BorderRounded = true;
-            this.nctB_Settings.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctB_Settings.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctB_Settings.CaptureFocus = true;
             this.nctB_Settings.EnableBeepByDown = false;
             this.nctB_Settings.EnableStay = false;
@@ -460,8 +460,8 @@ namespace JALDERIO.ECAT
             this.nctB_Settings.Click += new EventHandler(this.nctB_Settings_Click);
             this.nctB_Save.BorderColor = SystemColors.GrayText;
             this.nctB_Save.BorderRounded = true;
-            this.nctB_Save.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Save.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctB_Save.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctB_Save.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctB_Save.CaptureFocus = true;
             this.nctB_Save.EnableBeepByDown = false;
             this.nctB_Save.EnableStay = false;
@@ -512,7 +512,7 @@ namespace JALDERIO.ECAT
             this.dataListView_Elements.TabIndex = 6;
             this.dataListView_Elements.ValidatingData += new DataListView.CancelDataEventHandler(this.dataListView_Elements_ValidatingData);
             this.nctLabel_Num.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_Num.BorderStyle = VELRETORLabel.tBorderStyle.NoBorder;
+            this.nctLabel_Num.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Num.Location = new Point(3, 0x138);
             this.nctLabel_Num.MultiLine = false;
             this.nctLabel_Num.Name = "nctLabel_Num";
@@ -520,12 +520,12 @@ namespace JALDERIO.ECAT
             this.nctLabel_Num.Size = new Size(40, 20);
             this.nctLabel_Num.TabIndex = 10;
             this.nctLabel_Num.Text = "Num:";
-            this.nctLabel_Num.TextAlign = VELRETORLabel.tTextAlign.MidLeft;
+            this.nctLabel_Num.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Num.TextImage = null;
             this.nctLabel_Num.TextMarquee = false;
             this.nctLabel_Num.VisibleAllText = true;
             this.nctLabel_Size.BorderColor = SystemColors.ControlDarkDark;
-            this.nctLabel_Size.BorderStyle = VELRETORLabel.tBorderStyle.NoBorder;
+            this.nctLabel_Size.BorderStyle = VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Size.Location = new Point(0x68, 0x138);
             this.nctLabel_Size.MultiLine = false;
             this.nctLabel_Size.Name = "nctLabel_Size";
@@ -533,7 +533,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Size.Size = new Size(0x26, 20);
             this.nctLabel_Size.TabIndex = 11;
             this.nctLabel_Size.Text = "Size:";
-            this.nctLabel_Size.TextAlign = VELRETORLabel.tTextAlign.MidLeft;
+            this.nctLabel_Size.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Size.TextImage = null;
             this.nctLabel_Size.TextMarquee = false;
             this.nctLabel_Size.VisibleAllText = true;
@@ -580,8 +580,8 @@ namespace JALDERIO.ECAT
             this.checkBox_Float32.CheckStateChanged += new EventHandler(this.checkBox_Float32_CheckStateChanged);
             this.nctB_InsertBefore.BorderColor = SystemColors.GrayText;
             this.nctB_InsertBefore.BorderRounded = true;
-            this.nctB_InsertBefore.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_InsertBefore.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctB_InsertBefore.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctB_InsertBefore.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctB_InsertBefore.CaptureFocus = true;
             this.nctB_InsertBefore.EnableBeepByDown = false;
             this.nctB_InsertBefore.EnableStay = false;
@@ -606,8 +606,8 @@ namespace JALDERIO.ECAT
             this.nctB_InsertBefore.Click += new EventHandler(this.nctB_InsertBefore_Click);
             this.nctB_Del.BorderColor = SystemColors.GrayText;
             this.nctB_Del.BorderRounded = true;
-            this.nctB_Del.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Del.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctB_Del.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctB_Del.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctB_Del.CaptureFocus = true;
             this.nctB_Del.EnableBeepByDown = false;
             this.nctB_Del.EnableStay = false;
@@ -631,8 +631,8 @@ namespace JALDERIO.ECAT
             this.nctB_Del.VisibleFocus = true;
             this.nctButton_Insert.BorderColor = SystemColors.GrayText;
             this.nctButton_Insert.BorderRounded = true;
-            this.nctButton_Insert.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctButton_Insert.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctButton_Insert.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctButton_Insert.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctButton_Insert.CaptureFocus = true;
             this.nctButton_Insert.EnableBeepByDown = false;
             this.nctButton_Insert.EnableStay = false;
@@ -656,8 +656,8 @@ namespace JALDERIO.ECAT
             this.nctButton_Insert.VisibleFocus = true;
             this.nctButton_DelElement.BorderColor = SystemColors.GrayText;
             this.nctButton_DelElement.BorderRounded = true;
-            this.nctButton_DelElement.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctButton_DelElement.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctButton_DelElement.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctButton_DelElement.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctButton_DelElement.CaptureFocus = true;
             this.nctButton_DelElement.EnableBeepByDown = false;
             this.nctButton_DelElement.EnableStay = false;
@@ -681,8 +681,8 @@ namespace JALDERIO.ECAT
             this.nctButton_DelElement.VisibleFocus = true;
             this.nctB_Insert.BorderColor = SystemColors.GrayText;
             this.nctB_Insert.BorderRounded = true;
-            this.nctB_Insert.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_Insert.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctB_Insert.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctB_Insert.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctB_Insert.CaptureFocus = true;
             this.nctB_Insert.EnableBeepByDown = false;
             this.nctB_Insert.EnableStay = false;
@@ -706,8 +706,8 @@ namespace JALDERIO.ECAT
             this.nctB_Insert.VisibleFocus = true;
             this.nctB_InsertAfter.BorderColor = SystemColors.GrayText;
             this.nctB_InsertAfter.BorderRounded = true;
-            this.nctB_InsertAfter.BorderStyle = VELRETORButton.tBorderStyle.CLEAR_ROUNDED;
-            this.nctB_InsertAfter.ButtonState = VELRETORButton.tButtonState.BUTTON_UP;
+            this.nctB_InsertAfter.BorderStyle = VELRETORButton.tBorderStyle.Double;
+            this.nctB_InsertAfter.ButtonState = VELRETORButton.tButtonState.Up;
             this.nctB_InsertAfter.CaptureFocus = true;
             this.nctB_InsertAfter.EnableBeepByDown = false;
             this.nctB_InsertAfter.EnableStay = false;
@@ -731,7 +731,7 @@ namespace JALDERIO.ECAT
             this.nctB_InsertAfter.VisibleFocus = true;
             this.nctB_InsertAfter.Click += new EventHandler(this.nctB_InsertAfter_Click);
             this.nctPanel1.BorderColor = SystemColors.GrayText;
-            this.nctPanel1.BorderStyle = VELRETORPanel.tBorderStyle.BORDER_ROUND_FIT;
+            this.nctPanel1.BorderStyle = VELRETORPanel.tBorderStyle.Single;
             this.nctPanel1.Location = new Point(2, 2);
             this.nctPanel1.Name = "nctPanel1";
             this.nctPanel1.Size = new Size(0xc5, 0x11c);
@@ -770,17 +770,17 @@ namespace JALDERIO.ECAT
 
         private void nctB_Settings_Click(object sender, EventArgs e)
         {
-            if (this.nctB_Settings.ButtonState == VELRETORButton.tButtonState.BUTTON_NONE)
+            if (this.nctB_Settings.ButtonState == VELRETORButton.tButtonState.Up)
             {
                 this.checkBox_HEX.Visible = true;
                 this.checkBox_Float32.Visible = true;
-                this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_CHECKED;
+                this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.StayDown;
             }
-            else if (this.nctB_Settings.ButtonState == VELRETORButton.tButtonState.BUTTON_CHECKED)
+            else if (this.nctB_Settings.ButtonState == VELRETORButton.tButtonState.StayDown)
             {
                 this.checkBox_HEX.Visible = false;
                 this.checkBox_Float32.Visible = false;
-                this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.BUTTON_NONE;
+                this.nctB_Settings.ButtonState = VELRETORButton.tButtonState.Up;
             }
         }
     }

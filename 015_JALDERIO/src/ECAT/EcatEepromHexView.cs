@@ -1043,7 +1043,7 @@ namespace JALDERIO.ECAT
                     }
                     if (i == 16)
                     {
-                        dListViewEeprom.Columns[i].CellType = CellType.Lable;
+                        dListViewEeprom.Columns[i].CellType = CellType.Text;
                         dListViewEeprom.Columns[i].TextAlign = TextAlignH.Center;
                         dListViewEeprom.Columns[i].Width = 180;
                         dListViewEeprom.Columns[i].Visible = true;
@@ -1051,7 +1051,7 @@ namespace JALDERIO.ECAT
                     }
                     if (i == 17)
                     {
-                        dListViewEeprom.Columns[i].CellType = CellType.Lable;
+                        dListViewEeprom.Columns[i].CellType = CellType.Text;
                         dListViewEeprom.Columns[i].TextAlign = TextAlignH.Center;
                         dListViewEeprom.Columns[i].Width = 60;
                         dListViewEeprom.Columns[i].Visible = false;

@@ -563,7 +563,7 @@ namespace JALDERIO.ECAT
             // nctPanel1
             // 
             this.nctPanel1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Flat;
+            this.nctPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel1.Controls.Add(this.textBox_PulseLength);
             this.nctPanel1.Controls.Add(this.textBox_PDIExtended);
             this.nctPanel1.Controls.Add(this.textBox_PDIConfiguration);
@@ -685,7 +685,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PDIExtended
             // 
             this.nctLabel_PDIExtended.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDIExtended.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_PDIExtended.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_PDIExtended.Location = new System.Drawing.Point(221, 64);
             this.nctLabel_PDIExtended.MultiLine = false;
             this.nctLabel_PDIExtended.Name = "nctLabel_PDIExtended";
@@ -701,7 +701,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PulseLength
             // 
             this.nctLabel_PulseLength.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PulseLength.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_PulseLength.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_PulseLength.Location = new System.Drawing.Point(221, 92);
             this.nctLabel_PulseLength.MultiLine = false;
             this.nctLabel_PulseLength.Name = "nctLabel_PulseLength";
@@ -717,7 +717,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PDIConfiguration
             // 
             this.nctLabel_PDIConfiguration.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDIConfiguration.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_PDIConfiguration.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_PDIConfiguration.Location = new System.Drawing.Point(221, 36);
             this.nctLabel_PDIConfiguration.MultiLine = false;
             this.nctLabel_PDIConfiguration.Name = "nctLabel_PDIConfiguration";
@@ -733,7 +733,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PDIControl
             // 
             this.nctLabel_PDIControl.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDIControl.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_PDIControl.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_PDIControl.Location = new System.Drawing.Point(221, 8);
             this.nctLabel_PDIControl.MultiLine = false;
             this.nctLabel_PDIControl.Name = "nctLabel_PDIControl";
@@ -781,7 +781,7 @@ namespace JALDERIO.ECAT
             // nctLabel_BootMbOutput
             // 
             this.nctLabel_BootMbOutput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_BootMbOutput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_BootMbOutput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_BootMbOutput.Location = new System.Drawing.Point(8, 220);
             this.nctLabel_BootMbOutput.MultiLine = false;
             this.nctLabel_BootMbOutput.Name = "nctLabel_BootMbOutput";
@@ -797,7 +797,7 @@ namespace JALDERIO.ECAT
             // nctLabel_BootMbInput
             // 
             this.nctLabel_BootMbInput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_BootMbInput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_BootMbInput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_BootMbInput.Location = new System.Drawing.Point(8, 191);
             this.nctLabel_BootMbInput.MultiLine = false;
             this.nctLabel_BootMbInput.Name = "nctLabel_BootMbInput";
@@ -1077,7 +1077,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Close.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Close.BorderRounded = true;
-            this.nctButton_Close.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Default;
+            this.nctButton_Close.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.nctButton_Close.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Close.CaptureFocus = true;
             this.nctButton_Close.EnableBeepByDown = false;
@@ -1106,7 +1106,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_WriteToEEPROM.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_WriteToEEPROM.BorderRounded = true;
-            this.nctButton_WriteToEEPROM.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Default;
+            this.nctButton_WriteToEEPROM.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.nctButton_WriteToEEPROM.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_WriteToEEPROM.CaptureFocus = true;
             this.nctButton_WriteToEEPROM.EnableBeepByDown = false;
@@ -1143,7 +1143,7 @@ namespace JALDERIO.ECAT
             // nctLabel_PDI
             // 
             this.nctLabel_PDI.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_PDI.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_PDI.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_PDI.Location = new System.Drawing.Point(8, 286);
             this.nctLabel_PDI.MultiLine = false;
             this.nctLabel_PDI.Name = "nctLabel_PDI";
@@ -1159,7 +1159,7 @@ namespace JALDERIO.ECAT
             // nctLabel_StationAlias
             // 
             this.nctLabel_StationAlias.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_StationAlias.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_StationAlias.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_StationAlias.Location = new System.Drawing.Point(8, 258);
             this.nctLabel_StationAlias.MultiLine = false;
             this.nctLabel_StationAlias.Name = "nctLabel_StationAlias";
@@ -1175,7 +1175,7 @@ namespace JALDERIO.ECAT
             // nctLabel_CRC
             // 
             this.nctLabel_CRC.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_CRC.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_CRC.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_CRC.Location = new System.Drawing.Point(8, 314);
             this.nctLabel_CRC.MultiLine = false;
             this.nctLabel_CRC.Name = "nctLabel_CRC";
@@ -1191,7 +1191,7 @@ namespace JALDERIO.ECAT
             // nctLabel_MailboxOutput
             // 
             this.nctLabel_MailboxOutput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_MailboxOutput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_MailboxOutput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_MailboxOutput.Location = new System.Drawing.Point(8, 162);
             this.nctLabel_MailboxOutput.MultiLine = false;
             this.nctLabel_MailboxOutput.Name = "nctLabel_MailboxOutput";
@@ -1207,7 +1207,7 @@ namespace JALDERIO.ECAT
             // nctLabel_MailboxInput
             // 
             this.nctLabel_MailboxInput.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_MailboxInput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_MailboxInput.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_MailboxInput.Location = new System.Drawing.Point(8, 133);
             this.nctLabel_MailboxInput.MultiLine = false;
             this.nctLabel_MailboxInput.Name = "nctLabel_MailboxInput";
@@ -1223,7 +1223,7 @@ namespace JALDERIO.ECAT
             // nctLabel_Protocols
             // 
             this.nctLabel_Protocols.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Protocols.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_Protocols.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_Protocols.Location = new System.Drawing.Point(8, 342);
             this.nctLabel_Protocols.MultiLine = false;
             this.nctLabel_Protocols.Name = "nctLabel_Protocols";
@@ -1239,7 +1239,7 @@ namespace JALDERIO.ECAT
             // nctLabel_Serial
             // 
             this.nctLabel_Serial.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Serial.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_Serial.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_Serial.Location = new System.Drawing.Point(8, 92);
             this.nctLabel_Serial.MultiLine = false;
             this.nctLabel_Serial.Name = "nctLabel_Serial";
@@ -1255,7 +1255,7 @@ namespace JALDERIO.ECAT
             // nctLabel_Revision
             // 
             this.nctLabel_Revision.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Revision.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_Revision.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_Revision.Location = new System.Drawing.Point(8, 64);
             this.nctLabel_Revision.MultiLine = false;
             this.nctLabel_Revision.Name = "nctLabel_Revision";
@@ -1271,7 +1271,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ProductCode
             // 
             this.nctLabel_ProductCode.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ProductCode.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_ProductCode.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_ProductCode.Location = new System.Drawing.Point(8, 36);
             this.nctLabel_ProductCode.MultiLine = false;
             this.nctLabel_ProductCode.Name = "nctLabel_ProductCode";
@@ -1287,7 +1287,7 @@ namespace JALDERIO.ECAT
             // nctLabel_VendorId
             // 
             this.nctLabel_VendorId.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_VendorId.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Flat;
+            this.nctLabel_VendorId.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.nctLabel_VendorId.Location = new System.Drawing.Point(8, 8);
             this.nctLabel_VendorId.MultiLine = false;
             this.nctLabel_VendorId.Name = "nctLabel_VendorId";

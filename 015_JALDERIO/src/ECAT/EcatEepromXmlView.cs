@@ -681,16 +681,16 @@ namespace JALDERIO.ECAT
 
                 if (j == 0)
                 {
-                    dataListViewCategory.Columns[j].CellType = CellType.STRING;
-                    dataListViewCategory.Columns[j].TextAlign = TextAlignH.CENTER;
+                    dataListViewCategory.Columns[j].CellType = CellType.Text;
+                    dataListViewCategory.Columns[j].TextAlign = TextAlignH.Center;
                     dataListViewCategory.Columns[j].Width = 28;
                     dataListViewCategory.Columns[j].Visible = true;
                 }
 
                 if (j == 1)
                 {
-                    dataListViewCategory.Columns[j].CellType = CellType.BUTTON;
-                    dataListViewCategory.Columns[j].TextAlign = TextAlignH.LEFT;
+                    dataListViewCategory.Columns[j].CellType = CellType.Text;
+                    dataListViewCategory.Columns[j].TextAlign = TextAlignH.Left;
                     dataListViewCategory.Columns[j].Width = 70;
                     dataListViewCategory.Columns[j].Visible = true;
                     dataListViewCategory.Columns[j].Text = "Category";

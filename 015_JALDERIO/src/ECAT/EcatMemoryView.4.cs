@@ -171,7 +171,7 @@ namespace JALDERIO.ECAT
             // nctPanel_ESCRegs
             // 
             this.nctPanel_ESCRegs.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_ESCRegs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Line;
+            this.nctPanel_ESCRegs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel_ESCRegs.Controls.Add(this.radioButton_REGESCWREN);
             this.nctPanel_ESCRegs.Controls.Add(this.radioButton_DCCONFIG);
             this.nctPanel_ESCRegs.Controls.Add(this.radioButton_DCTIME);
@@ -319,8 +319,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PanelClose.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PanelClose.BorderRounded = true;
-            this.nctButton_PanelClose.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
-            this.nctButton_PanelClose.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
+            this.nctButton_PanelClose.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_PanelClose.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_PanelClose.CaptureFocus = true;
             this.nctButton_PanelClose.EnableBeepByDown = false;
             this.nctButton_PanelClose.EnableStay = false;
@@ -348,8 +348,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PanelOk.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PanelOk.BorderRounded = true;
-            this.nctButton_PanelOk.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
-            this.nctButton_PanelOk.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
+            this.nctButton_PanelOk.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_PanelOk.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_PanelOk.CaptureFocus = true;
             this.nctButton_PanelOk.EnableBeepByDown = false;
             this.nctButton_PanelOk.EnableStay = false;
@@ -377,8 +377,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_HexEditor.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_HexEditor.BorderRounded = true;
-            this.nctButton_HexEditor.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
-            this.nctButton_HexEditor.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
+            this.nctButton_HexEditor.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_HexEditor.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_HexEditor.CaptureFocus = true;
             this.nctButton_HexEditor.EnableBeepByDown = false;
             this.nctButton_HexEditor.EnableStay = false;
@@ -406,8 +406,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ShowESCRegs.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ShowESCRegs.BorderRounded = true;
-            this.nctButton_ShowESCRegs.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
-            this.nctButton_ShowESCRegs.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
+            this.nctButton_ShowESCRegs.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_ShowESCRegs.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_ShowESCRegs.CaptureFocus = true;
             this.nctButton_ShowESCRegs.EnableBeepByDown = false;
             this.nctButton_ShowESCRegs.EnableStay = false;
@@ -470,8 +470,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Write.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Write.BorderRounded = true;
-            this.nctButton_Write.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
-            this.nctButton_Write.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
+            this.nctButton_Write.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_Write.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_Write.CaptureFocus = true;
             this.nctButton_Write.EnableBeepByDown = false;
             this.nctButton_Write.EnableStay = false;
@@ -565,8 +565,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Update.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Update.BorderRounded = true;
-            this.nctButton_Update.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Rounded;
-            this.nctButton_Update.ButtonState = TelmeDor.VELRETORButton.tButtonState.Usual;
+            this.nctButton_Update.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_Update.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_Update.CaptureFocus = true;
             this.nctButton_Update.EnableBeepByDown = false;
             this.nctButton_Update.EnableStay = false;

@@ -29,45 +29,6 @@ namespace JALDERIO.ECAT
 
         #region " Windows Form Designer generated code "
 
-        private IContainer components;
-        private CheckBox chBPhyRead;
-        private CheckBox chBAutoUpdate;
-        private Label labelLength;
-        private Label labelAddr;
-        private NumericTextBox tBMLen;
-        private NumericTextBox tBMAddr;
-        private VELRETORButton nctButton_Update;
-        private DataListView dataListVMem;
-        private DataListView dataListVRegDetails;
-        private TouchSplitter splitter1;
-        private VELRETORButton nctButton_Write;
-        private NumericTextBox tBMWriteAddress;
-        private NumericTextBox tBMWriteData;
-        private Label labelWriteAddr;
-        private Label labelWriteData;
-        private CheckBox chBWriteEnable;
-        private CheckBox chBRoundAddressEven;
-        private VELRETORButton nctButton_ShowESCRegs;
-        private VELRETORPanel nctPanel_ESCRegs;
-        private VELRETORButton nctButton_PanelClose;
-        private VELRETORButton nctButton_PanelOk;
-        private RadioButton radioButton_ERRORCNTR;
-        private RadioButton radioButton_WDTIME;
-        private RadioButton radioButton_DLCNTRL;
-        private RadioButton radioButton_ALEVENT;
-        private RadioButton radioButton_WDSMSTS;
-        private RadioButton radioButton_STADDESC;
-        private RadioButton radioButton_ALCNTRL;
-        private RadioButton radioButton_SMREGS;
-        private RadioButton radioButton_SIIEEPACC;
-        private Label labelPredefAddr;
-        private RadioButton radioButton_PDIWDSTS;
-        private RadioButton radioButton_USERRAM;
-        private RadioButton radioButton_DCTIME;
-        private RadioButton radioButton_DCCONFIG;
-        private VELRETORButton nctButton_HexEditor;
-        private RadioButton radioButton_REGESCWREN;
-        private SplitContainer splitContainer1;
 
         #endregion
 
@@ -408,7 +369,7 @@ namespace JALDERIO.ECAT
                     case memoStateEnum.queryEcat:   //Abfrage per ECAT
                         #region " queryEcat "
                         Array.Clear(data, 0, data.Length);
-                        switch (Direct.EtherCAT.Memory.GetECatMemory(actSl, memAddr, 2 * memLen, ref data))
+                        switch (AlnoTo.Direct.EtherCAT.Memory.GetECatMemory(actSl, (uint)memAddr, 2 * memLen, ref data))
                         {
                             case 0:   //läuft noch
                                 break;
@@ -473,7 +434,7 @@ namespace JALDERIO.ECAT
                                     data[1] = 0x01;   //Length
                                     data[2] = (byte)memAddr;
                                     data[3] = (byte)phyRegNames.Keys[memVar];
-                                    switch (Direct.EtherCAT.Memory.SetECatMemory(actSl, 0x510, 4, ref data))
+                                    switch (AlnoTo.Direct.EtherCAT.Memory.SetECatMemory(actSl, 0x510, 4, ref data))
                                     {
                                         case 0:   //läuft noch
                                             return;
@@ -486,7 +447,7 @@ namespace JALDERIO.ECAT
                                     }
                                 }
                                 Array.Clear(data, 0, data.Length);
-                                switch (Direct.EtherCAT.Memory.GetECatMemory(actSl, 0x510, 6, ref data))
+                                switch (AlnoTo.Direct.EtherCAT.Memory.GetECatMemory(actSl, 0x510, 6, ref data))
                                 {
                                     case 0:   //läuft noch
                                         return;
@@ -498,7 +459,7 @@ namespace JALDERIO.ECAT
                                         {
                                             //..............
                                             data[0] = 0x00;   //CMD Nop
-                                            Direct.EtherCAT.Memory.SetECatMemory(actSl, 0x510, 1, ref data);
+                                            AlnoTo.Direct.EtherCAT.Memory.SetECatMemory(actSl, 0x510, 1, ref data);
                                             //..............
                                             memStat = memoStateEnum.memoError;
                                         }
@@ -530,7 +491,7 @@ namespace JALDERIO.ECAT
                     case memoStateEnum.writeEcat:   //Write-Abfrage per ECAT mit Antwort
                         #region " writeEcat "
 
-                        switch (Direct.EtherCAT.Memory.SetECatMemory(actSl, writeAddr, writeArray.Length, ref writeArray))
+                        switch (AlnoTo.Direct.EtherCAT.Memory.SetECatMemory(actSl, (uint)writeAddr, writeArray.Length, ref writeArray))
                         {
                             case 0:   //läuft noch
                                 break;
@@ -568,7 +529,7 @@ namespace JALDERIO.ECAT
             memResp = false;
             //-----------------------
             runTimer = false;
-            Direct.EtherCAT.Memory.RstECatMemory();
+            AlnoTo.Direct.EtherCAT.Memory.RstECatMemory();
 
             if (s.Length == 0)
                 TelmeDor.VELRETORMessageBox.Show(null, ZentaDex_Resource.MEM_VIEW_ERROR);

@@ -50,7 +50,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_OK.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_OK.BorderRounded = true;
-            this.velretorButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+            this.velretorButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_OK.CaptureFocus = true;
             this.velretorButton_OK.EnableBeepByDown = false;
@@ -79,7 +79,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButton_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButton_Cancel.BorderRounded = true;
-            this.velretorButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+            this.velretorButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.velretorButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButton_Cancel.CaptureFocus = true;
             this.velretorButton_Cancel.EnableBeepByDown = false;

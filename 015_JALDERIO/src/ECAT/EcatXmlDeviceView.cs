@@ -209,7 +209,7 @@ namespace JALDERIO.ECAT
         {
             if ((treeView_XmlDevices.SelectedNode == null) || !(treeView_XmlDevices.SelectedNode.Tag is Slave)){
                 TelmeDor.VELRETORMessageBox.Show(null, "No device selected!", TelmeDor.CommonText.TextWarning,
-                    TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.First);
+                    TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Warning, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
             this.DialogResult = DialogResult.OK;

@@ -71,6 +71,8 @@ namespace JALDERIO.ECAT
 
     public enum ErrorCode : ushort
     {
+        /// <summary>No error (the kernel's answer of GetSlaveNum).</summary>
+        MT_IOC_ERR_OK = 0,
         /// <summary>
         /// Starting Command Mode stCmdBusy SRQ String Request 
         /// </summary>

@@ -157,7 +157,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButtonOK.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButtonOK.BorderRounded = true;
-            this.velretorButtonOK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Lowered;
+            this.velretorButtonOK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButtonOK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButtonOK.CaptureFocus = true;
             this.velretorButtonOK.EnableBeepByDown = false;
@@ -184,7 +184,7 @@ namespace JALDERIO.ECAT
             // 
             this.velretorButtonCancel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorButtonCancel.BorderRounded = true;
-            this.velretorButtonCancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Lowered;
+            this.velretorButtonCancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.velretorButtonCancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.velretorButtonCancel.CaptureFocus = true;
             this.velretorButtonCancel.EnableBeepByDown = false;

@@ -123,7 +123,7 @@ namespace JALDERIO.ECAT
             {
                 this.dataListView_OpModes.Columns.Add(new DataListView.DataColumnItem());
                 this.dataListView_OpModes.Columns[i].CellType = CellType.Text;
-                this.dataListView_OpModes.Columns[i].TextAlign = TextAlignH.LEFT;
+                this.dataListView_OpModes.Columns[i].TextAlign = TextAlignH.Left;
                 if (i == 0)
                 {
                     this.dataListView_OpModes.Columns[i].Width = 60;
@@ -136,9 +136,9 @@ namespace JALDERIO.ECAT
                 }
                 if (i == 2)
                 {
-                    this.dataListView_OpModes.Columns[i].CellType = CellType.ComboText;
+                    this.dataListView_OpModes.Columns[i].CellType = CellType.ComboBox;
                     this.dataListView_OpModes.Columns[i].ComboList = new DataListView.DataComboList();
-                    this.dataListView_OpModes.Columns[i].TextAlign = TextAlignH.LEFT;                    
+                    this.dataListView_OpModes.Columns[i].TextAlign = TextAlignH.Left;                    
                     this.dataListView_OpModes.Columns[i].Width = 210;
                     this.dataListView_OpModes.Columns[i].Text = ZentaDex_Resource.SOE_TXT_SETVAL;
                 }
@@ -1591,7 +1591,7 @@ namespace JALDERIO.ECAT
             // nctPanel_PData
             // 
             this.nctPanel_PData.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_PData.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.NONE;
+            this.nctPanel_PData.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.None;
             this.nctPanel_PData.Controls.Add(this.nctButton_Down);
             this.nctPanel_PData.Controls.Add(this.nctButton_Up);
             this.nctPanel_PData.Controls.Add(this.nctLabel_SelectedIDNs);
@@ -1617,8 +1617,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Down.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Down.BorderRounded = true;
-            this.nctButton_Down.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ROUNDED;
-            this.nctButton_Down.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON;
+            this.nctButton_Down.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_Down.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_Down.CaptureFocus = true;
             this.nctButton_Down.EnableBeepByDown = false;
             this.nctButton_Down.EnableStay = false;
@@ -1643,8 +1643,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Up.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Up.BorderRounded = true;
-            this.nctButton_Up.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ROUNDED;
-            this.nctButton_Up.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON;
+            this.nctButton_Up.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_Up.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_Up.CaptureFocus = true;
             this.nctButton_Up.EnableBeepByDown = false;
             this.nctButton_Up.EnableStay = false;
@@ -1668,7 +1668,7 @@ namespace JALDERIO.ECAT
             // nctLabel_SelectedIDNs
             // 
             this.nctLabel_SelectedIDNs.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_SelectedIDNs.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.nctLabel_SelectedIDNs.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_SelectedIDNs.Location = new System.Drawing.Point(247, 226);
             this.nctLabel_SelectedIDNs.MultiLine = false;
             this.nctLabel_SelectedIDNs.Name = "nctLabel_SelectedIDNs";
@@ -1676,13 +1676,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_SelectedIDNs.Size = new System.Drawing.Size(169, 16);
             this.nctLabel_SelectedIDNs.TabIndex = 13;
             this.nctLabel_SelectedIDNs.Text = "Selected IDNs:";
-            this.nctLabel_SelectedIDNs.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.nctLabel_SelectedIDNs.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_SelectedIDNs.VisibleAllText = true;
             // 
             // nctLabel_Available
             // 
             this.nctLabel_Available.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Available.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.nctLabel_Available.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Available.Location = new System.Drawing.Point(4, 226);
             this.nctLabel_Available.MultiLine = false;
             this.nctLabel_Available.Name = "nctLabel_Available";
@@ -1690,13 +1690,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_Available.Size = new System.Drawing.Size(157, 16);
             this.nctLabel_Available.TabIndex = 12;
             this.nctLabel_Available.Text = "Available IDNs:";
-            this.nctLabel_Available.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.nctLabel_Available.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_Available.VisibleAllText = true;
             // 
             // nctLabel_ATorMDT
             // 
             this.nctLabel_ATorMDT.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ATorMDT.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.nctLabel_ATorMDT.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_ATorMDT.Location = new System.Drawing.Point(247, 167);
             this.nctLabel_ATorMDT.MultiLine = false;
             this.nctLabel_ATorMDT.Name = "nctLabel_ATorMDT";
@@ -1704,13 +1704,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_ATorMDT.Size = new System.Drawing.Size(169, 21);
             this.nctLabel_ATorMDT.TabIndex = 11;
             this.nctLabel_ATorMDT.Text = "Configure process data:";
-            this.nctLabel_ATorMDT.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.nctLabel_ATorMDT.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_ATorMDT.VisibleAllText = true;
             // 
             // nctLabel_OpModes
             // 
             this.nctLabel_OpModes.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_OpModes.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.nctLabel_OpModes.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_OpModes.Location = new System.Drawing.Point(4, 3);
             this.nctLabel_OpModes.MultiLine = false;
             this.nctLabel_OpModes.Name = "nctLabel_OpModes";
@@ -1718,13 +1718,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_OpModes.Size = new System.Drawing.Size(201, 21);
             this.nctLabel_OpModes.TabIndex = 10;
             this.nctLabel_OpModes.Text = "Operating modes:";
-            this.nctLabel_OpModes.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.nctLabel_OpModes.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_OpModes.VisibleAllText = true;
             // 
             // nctLabel_TelegramType
             // 
             this.nctLabel_TelegramType.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_TelegramType.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.nctLabel_TelegramType.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_TelegramType.Location = new System.Drawing.Point(4, 167);
             this.nctLabel_TelegramType.MultiLine = false;
             this.nctLabel_TelegramType.Name = "nctLabel_TelegramType";
@@ -1732,15 +1732,15 @@ namespace JALDERIO.ECAT
             this.nctLabel_TelegramType.Size = new System.Drawing.Size(157, 21);
             this.nctLabel_TelegramType.TabIndex = 9;
             this.nctLabel_TelegramType.Text = "S-0-0015 Telegram type:";
-            this.nctLabel_TelegramType.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.nctLabel_TelegramType.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_TelegramType.VisibleAllText = true;
             // 
             // nctButton_Remove
             // 
             this.nctButton_Remove.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Remove.BorderRounded = true;
-            this.nctButton_Remove.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ROUNDED;
-            this.nctButton_Remove.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON;
+            this.nctButton_Remove.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_Remove.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_Remove.CaptureFocus = true;
             this.nctButton_Remove.EnableBeepByDown = false;
             this.nctButton_Remove.EnableStay = false;
@@ -1766,8 +1766,8 @@ namespace JALDERIO.ECAT
             this.nctButton_Add.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.nctButton_Add.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Add.BorderRounded = true;
-            this.nctButton_Add.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ROUNDED;
-            this.nctButton_Add.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON;
+            this.nctButton_Add.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_Add.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_Add.CaptureFocus = true;
             this.nctButton_Add.EnableBeepByDown = false;
             this.nctButton_Add.EnableStay = false;
@@ -1792,8 +1792,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Cancel.BorderRounded = true;
-            this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ROUNDED;
-            this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON;
+            this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_Cancel.CaptureFocus = true;
             this.nctButton_Cancel.EnableBeepByDown = false;
             this.nctButton_Cancel.EnableStay = false;
@@ -1818,8 +1818,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_OK.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_OK.BorderRounded = true;
-            this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ROUNDED;
-            this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.BUTTON;
+            this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_OK.CaptureFocus = true;
             this.nctButton_OK.EnableBeepByDown = false;
             this.nctButton_OK.EnableStay = false;

@@ -146,8 +146,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_decrCycTime.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_decrCycTime.BorderRounded = true;
-            this.nctButton_decrCycTime.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
-            this.nctButton_decrCycTime.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
+            this.nctButton_decrCycTime.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_decrCycTime.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_decrCycTime.CaptureFocus = true;
             this.nctButton_decrCycTime.EnableBeepByDown = false;
             this.nctButton_decrCycTime.EnableStay = false;
@@ -174,8 +174,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_incrCycTime.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_incrCycTime.BorderRounded = true;
-            this.nctButton_incrCycTime.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
-            this.nctButton_incrCycTime.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
+            this.nctButton_incrCycTime.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_incrCycTime.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_incrCycTime.CaptureFocus = true;
             this.nctButton_incrCycTime.EnableBeepByDown = false;
             this.nctButton_incrCycTime.EnableStay = false;
@@ -235,8 +235,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ENI_Convert.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ENI_Convert.BorderRounded = true;
-            this.nctButton_ENI_Convert.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
-            this.nctButton_ENI_Convert.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
+            this.nctButton_ENI_Convert.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_ENI_Convert.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_ENI_Convert.CaptureFocus = true;
             this.nctButton_ENI_Convert.EnableBeepByDown = false;
             this.nctButton_ENI_Convert.EnableStay = false;
@@ -264,8 +264,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ENI_View.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ENI_View.BorderRounded = true;
-            this.nctButton_ENI_View.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
-            this.nctButton_ENI_View.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
+            this.nctButton_ENI_View.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_ENI_View.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_ENI_View.CaptureFocus = true;
             this.nctButton_ENI_View.EnableBeepByDown = false;
             this.nctButton_ENI_View.EnableStay = false;
@@ -292,8 +292,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ENI_Import.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ENI_Import.BorderRounded = true;
-            this.nctButton_ENI_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
-            this.nctButton_ENI_Import.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
+            this.nctButton_ENI_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_ENI_Import.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_ENI_Import.CaptureFocus = true;
             this.nctButton_ENI_Import.EnableBeepByDown = false;
             this.nctButton_ENI_Import.EnableStay = false;
@@ -320,8 +320,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_ENI_Export.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ENI_Export.BorderRounded = true;
-            this.nctButton_ENI_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
-            this.nctButton_ENI_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
+            this.nctButton_ENI_Export.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_ENI_Export.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_ENI_Export.CaptureFocus = true;
             this.nctButton_ENI_Export.EnableBeepByDown = false;
             this.nctButton_ENI_Export.EnableStay = false;
@@ -371,8 +371,8 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_SelectDcClock.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_SelectDcClock.BorderRounded = true;
-            this.nctButton_SelectDcClock.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat3D;
-            this.nctButton_SelectDcClock.ButtonState = TelmeDor.VELRETORButton.tButtonState.Close;
+            this.nctButton_SelectDcClock.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
+            this.nctButton_SelectDcClock.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_SelectDcClock.CaptureFocus = true;
             this.nctButton_SelectDcClock.EnableBeepByDown = false;
             this.nctButton_SelectDcClock.EnableStay = false;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using TelmeDor;
 using MiriRel;
 using GalveNia;
-using MessageText = MiriRel.CommonText;   // common texts
+using MessageText = TelmeDor.CommonText;   // common texts
 using CommonText = TelmeDor.CommonText;         // common texts
 using Display = CalraDor.Display;          // common display things
 

@@ -168,7 +168,7 @@ namespace JALDERIO.ECAT
             this.velretorB_ClearError.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_ClearError.BorderRounded = true;
             this.velretorB_ClearError.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
-            this.velretorB_ClearError.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
+            this.velretorB_ClearError.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             this.velretorB_ClearError.CaptureFocus = true;
             this.velretorB_ClearError.EnableBeepByDown = false;
             this.velretorB_ClearError.EnableStay = false;
@@ -197,7 +197,7 @@ namespace JALDERIO.ECAT
             this.velretorB_Op.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Op.BorderRounded = true;
             this.velretorB_Op.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
-            this.velretorB_Op.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
+            this.velretorB_Op.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             this.velretorB_Op.CaptureFocus = true;
             this.velretorB_Op.EnableBeepByDown = false;
             this.velretorB_Op.EnableStay = false;
@@ -226,7 +226,7 @@ namespace JALDERIO.ECAT
             this.velretorB_SafeOp.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_SafeOp.BorderRounded = true;
             this.velretorB_SafeOp.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
-            this.velretorB_SafeOp.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
+            this.velretorB_SafeOp.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             this.velretorB_SafeOp.CaptureFocus = true;
             this.velretorB_SafeOp.EnableBeepByDown = false;
             this.velretorB_SafeOp.EnableStay = false;
@@ -255,7 +255,7 @@ namespace JALDERIO.ECAT
             this.velretorB_PreOp.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_PreOp.BorderRounded = true;
             this.velretorB_PreOp.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
-            this.velretorB_PreOp.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
+            this.velretorB_PreOp.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             this.velretorB_PreOp.CaptureFocus = true;
             this.velretorB_PreOp.EnableBeepByDown = false;
             this.velretorB_PreOp.EnableStay = false;
@@ -284,7 +284,7 @@ namespace JALDERIO.ECAT
             this.velretorB_Boot.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Boot.BorderRounded = true;
             this.velretorB_Boot.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
-            this.velretorB_Boot.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
+            this.velretorB_Boot.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             this.velretorB_Boot.CaptureFocus = true;
             this.velretorB_Boot.EnableBeepByDown = false;
             this.velretorB_Boot.EnableStay = false;
@@ -313,7 +313,7 @@ namespace JALDERIO.ECAT
             this.velretorB_Init.BorderColor = System.Drawing.SystemColors.GrayText;
             this.velretorB_Init.BorderRounded = true;
             this.velretorB_Init.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
-            this.velretorB_Init.ButtonState = TelmeDor.VELRETORButton.tButtonState.Active;
+            this.velretorB_Init.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             this.velretorB_Init.CaptureFocus = true;
             this.velretorB_Init.EnableBeepByDown = false;
             this.velretorB_Init.EnableStay = false;

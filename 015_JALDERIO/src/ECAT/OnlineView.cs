@@ -1,6 +1,6 @@
 #region Using directives
 
-using AlnoTo.Direct.EtherCAT.State;
+using static AlnoTo.Direct.EtherCAT.State;
 using CalraDor;
 using TelmeDor;
 using MiriRel;
@@ -435,7 +435,7 @@ namespace JALDERIO.ECAT
             {
                 this.dList_DllState.Columns.Add(new DataListView.DataColumnItem());
                 this.dList_DllState.Columns[clmn].Width = 50;
-                this.dList_DllState.Columns[clmn].CellType = CellType.Boolean;
+                this.dList_DllState.Columns[clmn].CellType = CellType.CheckBox;
                 this.dList_DllState.Columns[clmn].TextAlign = TextAlignH.Center;
 
                 if (clmn == 0) { this.dList_DllState.Columns[clmn].Text = "Link"; }
@@ -608,57 +608,57 @@ namespace JALDERIO.ECAT
         {
             if ((sl.ALstate & tALStatus.Bootstrap) == tALStatus.Bootstrap)
             {
-                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.Selected;
-                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.Active;
+                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.StayDown;
                 this.textB_CurrState.Text = tALStatus.Bootstrap.ToString();
             }
             else if ((sl.ALstate & tALStatus.Init) == tALStatus.Init)
             {
-                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.Selected;
-                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.Active;
+                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.StayDown;
                 this.textB_CurrState.Text = tALStatus.Init.ToString();
             }
             else if ((sl.ALstate & tALStatus.Op) == tALStatus.Op)
             {
-                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.Selected;
-                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.Active;
+                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.StayDown;
                 this.textB_CurrState.Text = tALStatus.Op.ToString();
             }
             else if ((sl.ALstate & tALStatus.PreOp) == tALStatus.PreOp)
             {
-                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.Selected;
-                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.Active;
+                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.StayDown;
                 this.textB_CurrState.Text = tALStatus.PreOp.ToString();
             }
             else if ((sl.ALstate & tALStatus.SafeOp) == tALStatus.SafeOp)
             {
-                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.Selected;
+                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.StayDown;
                 this.textB_CurrState.Text = tALStatus.SafeOp.ToString();
             }
 
             else
             {
-                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.Active;
-                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.Active;
+                this.velretorB_Init.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Boot.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_Op.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_PreOp.ButtonState = VELRETORButton.tButtonState.StayDown;
+                this.velretorB_SafeOp.ButtonState = VELRETORButton.tButtonState.StayDown;
                 this.textB_CurrState.Text = "?";
             }
 

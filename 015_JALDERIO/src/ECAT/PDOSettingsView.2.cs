@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using TelmeDor;
-using MComdef;
 namespace JALDERIO.ECAT{
 	/// <summary>
 	/// PDO beállítások nézet.
@@ -20,8 +19,8 @@ namespace JALDERIO.ECAT{
 			dataListView_PDOAvailable.SelectFullRow=true;		//Armelyik kijelölhető cellát kiválasztva a teljes sor kijelölődik-e
 			for(int i=0;i<6;i++){//Columns init
 				dataListView_PDOAvailable.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
-				dataListView_PDOAvailable.Columns[i].CellType=TelmeDor.CellType.TEXT;
-				dataListView_PDOAvailable.Columns[i].TextAlign=TelmeDor.TextAlignH.CENTER;
+				dataListView_PDOAvailable.Columns[i].CellType=TelmeDor.CellType.Text;
+				dataListView_PDOAvailable.Columns[i].TextAlign=TelmeDor.TextAlignH.Center;
 				if(i==0){
 					dataListView_PDOAvailable.Columns[i].Width=80;
 					dataListView_PDOAvailable.Columns[i].Text="Index";
@@ -57,8 +56,8 @@ namespace JALDERIO.ECAT{
 			dataListView_PDOAssign.SelectFullRow=true;		//Armelyik kijelölhető cellát kiválasztva a teljes sor kijelölődik-e
 			for(int i=0;i<5;i++){//Columns init
 				dataListView_PDOAssign.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
-				dataListView_PDOAssign.Columns[i].CellType=TelmeDor.CellType.TEXT;
-				dataListView_PDOAssign.Columns[i].TextAlign=TelmeDor.TextAlignH.CENTER;
+				dataListView_PDOAssign.Columns[i].CellType=TelmeDor.CellType.Text;
+				dataListView_PDOAssign.Columns[i].TextAlign=TelmeDor.TextAlignH.Center;
 				if(i==0){
 					dataListView_PDOAssign.Columns[i].Width=80;
 					dataListView_PDOAssign.Columns[i].Text="Index";
@@ -119,12 +118,12 @@ namespace JALDERIO.ECAT{
 		/// Read selected PDOs and fill them into the list.
 		/// </summary>
 		/// <param name="pList">PDO input object list.</param>
-		private void filldListView_PDOAssign(List<VELRETOR.ECAT.Slave.PDO> pList){
+		private void filldListView_PDOAssign(List<PDO> pList){
 			dataListView_PDOAssign.Items.Clear();
 			try{
 				int i=0;
 				if(pList!=null){
-					foreach(VELRETOR.ECAT.Slave.PDO x in pList){
+					foreach(PDO x in pList){
 						if(x!=null){
 							//Lista elem beszúrása
 							dataListView_PDOAssign.Items.Add(new TelmeDor.DataListViewItem());
@@ -163,7 +162,7 @@ namespace JALDERIO.ECAT{
 					//Lista elem beszúrása
 					int i=0;
 					int cnt=0;
-					foreach(VELRETOR.ECAT.Slave.PDO x in pList){
+					foreach(PDO x in pList){
 						if((input && x.input) || (!input && !x.input)){
 							dataListView_PDOAvailable.Items.Add(new TelmeDor.DataListViewItem());
 							dataListView_PDOAvailable.Items[i].Text=(i+1).ToString();//Sorok számozása
@@ -185,7 +184,7 @@ namespace JALDERIO.ECAT{
 			dataListView_PDOAvailable.InvalidateScrollbar(true);
 		}
 		
-		private string isExluded(VELRETOR.ECAT.Slave.PDO pPDO,List<VELRETOR.ECAT.Slave.PDO> actPDOList){
+		private string isExluded(PDO pPDO,List<PDO> actPDOList){
 			if(pPDO.excludedPDOs!=null && actPDOList.Find(x=>(x.index==pPDO.index))==null){
 				foreach(uint xPDOIndex in pPDO.excludedPDOs){
 					if(actPDOList.Find(x=>(x.index==xPDOIndex))!=null){
@@ -196,7 +195,7 @@ namespace JALDERIO.ECAT{
 			return "";
 		}
 		
-		private string isSmAssigned(VELRETOR.ECAT.Slave.PDO pPDO,List<SM> smList){
+		private string isSmAssigned(PDO pPDO,List<SM> smList){
 			try{
 				foreach(SM sm in smList){
 					foreach(PDO xpdo in sm.pdos){
@@ -290,7 +289,7 @@ namespace JALDERIO.ECAT{
 					dataListView_SyncManList.Items[cnt].SubItems[5].Text=(x.virtualSm)?"VIRTUAL":((x.controlByte & 0x02)==0)?"3buf":((x.controlByte & 0x02)==2)?"1buf":"Reserved";
 					dataListView_SyncManList.Items[cnt].SubItems[6].Text=GetFmmuName(slRef,x);
 					
-					if((x.name==SM.FMMUName.MBoxIn || x.name==SM.FMMUName.MBoxOut)){
+					if((x.name==FMMUName.MBoxIn || x.name==FMMUName.MBoxOut)){
 						dataListView_SyncManList.Items[cnt].SubItems[2].Text=x.defSize.ToString();
 					}
 					
@@ -310,13 +309,13 @@ namespace JALDERIO.ECAT{
 			try{
 				if((slRef.mailProt & MailProt.SOE)==MailProt.SOE){
 					if(slRef.SoEChannelCount>1 & isPdo){
-						string txt=new VELRETOR.ECAT.Slave.tIDN((ushort)(index & 0x8FFF)).IDN_txt;
+						string txt=new tIDN((ushort)(index & 0x8FFF)).IDN_txt;
 						string txt2="(";
 						txt2+=((char)(65+(((ushort)index & 0x7000)>>12))).ToString();
 						txt2+=")";
 						return txt+txt2;
 					}else{
-						return new VELRETOR.ECAT.Slave.tIDN((ushort)index).IDN_txt;
+						return new tIDN((ushort)index).IDN_txt;
 					}
 				}else{
 					return "0x"+index.ToString("X4");

@@ -291,7 +291,7 @@ namespace JALDERIO.ECAT
                     if (dataListView_SyncManList.CurrentRowIndex > -1)
                         pdolist = this.slaveSMList[dataListView_SyncManList.CurrentRowIndex].pdos;
                     else return;
-                    velretorButton_AddObjManually.Visible = pdolist[this.dataListView_PDOAssign.CurrentRowIndex].virtualPdo;
+                    nctButton_AddObjManually.Visible = pdolist[this.dataListView_PDOAssign.CurrentRowIndex].virtualPdo;
                     filldListView_PDOContent(pdolist[this.dataListView_PDOAssign.CurrentRowIndex]);
                     filldListView_ObjAvailable(pdolist[dataListView_PDOAssign.CurrentRowIndex].input, GetChannelFromPDOIndex(pdolist[this.dataListView_PDOAssign.CurrentRowIndex].index));
                 }

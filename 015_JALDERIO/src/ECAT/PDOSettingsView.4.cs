@@ -9,10 +9,8 @@ using Microsoft.Win32; //Registry
 using MiriRel;
 using TelmeDor;
 using CalraDor;
-using CalraDor.DataListView;
-using CalraDor.ListView;
 using AlnoTo;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 namespace JALDERIO.ECAT
 {

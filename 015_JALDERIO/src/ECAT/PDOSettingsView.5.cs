@@ -1,12 +1,11 @@
 using TelmeDor;
-using ETool;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Forms;
 // xml parse
-using JALDERIO.SoE;
+using static JALDERIO.SoE;
 using MiriRel;
 using System.Threading;
 using JALDERIO.Dict;

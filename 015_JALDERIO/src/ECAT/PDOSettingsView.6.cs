@@ -682,7 +682,7 @@ namespace JALDERIO.ECAT
                     }
                 default:
                     {                
-                        stErrString = "Statemachine has exited! Error code: " + MiriRel.EcatError.ToMessage(MiriRel.ErrorCode.PDOUPLOADSMHASEXITED);
+                        stErrString = "Statemachine has exited! Error code: " + ECAT.EcatError.ToMessage(ECAT.ErrorCode.PDOUPLOADSMHASEXITED);
                         retVal = false;
                         break;
                     }
@@ -723,7 +723,7 @@ namespace JALDERIO.ECAT
                         {
                             VELRETORMessageBox.Show(null, slRef.mailCoE.pdoInfoErrorString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
                             MiriRel.CMessages.SetMsgFromCSharp(
-                            MiriRel.MessageTypeEnum.Info, MiriRel.ErrorObjects.PrimitiveCouplerDevices, MiriRel.ErrorCode.ECMSYMBOLSFAILED, slRef.physNum + 1, 0, 0, 0,
+                            (int)AlnoTo.Direct.Common.Messages.tMsgT.Warning, (int)KMessInterface.ICMessages, 166, slRef.physNum + 1, 0, 0, 0,
                                 slRef.mailCoE.pdoInfoErrorString);
                         }
                     });

@@ -4,9 +4,6 @@ using GalveNia;
 using TelmeDor;
 using CalraDor;
 using MiriRel;
-using MiriRel.ED.AL.ABS;
-using MiriRel.ED.AL.COMP;
-using MiriRel.ED.AL.ED;
 
 namespace JALDERIO.ECAT
 {
@@ -52,7 +49,7 @@ namespace JALDERIO.ECAT
             objListAvailableInp.Clear();
             objListAvailableOut.Clear();
             refreshPdoSettingView(slRef);
-            VELRETORMessageBox.Show(null, "PDO upload was successful!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.No);
+            VELRETORMessageBox.Show(null, "PDO upload was successful!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button2);
         }
 
         /// <summary>
@@ -60,7 +57,7 @@ namespace JALDERIO.ECAT
         /// </summary>
         private void subErrorshow()
         {
-            VELRETORMessageBox.Show(null, "Error occured during PDO upload operation:\n" + stErrString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.No);
+            VELRETORMessageBox.Show(null, "Error occured during PDO upload operation:\n" + stErrString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button2);
         }
   }
 }

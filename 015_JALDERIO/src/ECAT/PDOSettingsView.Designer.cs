@@ -130,7 +130,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDOContent.Size = new System.Drawing.Size(170, 21);
             this.nctLabel_PDOContent.TabIndex = 2;
             this.nctLabel_PDOContent.Text = "PDO Content (mapping)";
-            this.nctLabel_PDOContent.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
+            this.nctLabel_PDOContent.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PDOContent.TextImage = null;
             this.nctLabel_PDOContent.TextMarquee = false;
             this.nctLabel_PDOContent.VisibleAllText = true;
@@ -181,7 +181,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDOAssignment.Size = new System.Drawing.Size(149, 19);
             this.nctLabel_PDOAssignment.TabIndex = 4;
             this.nctLabel_PDOAssignment.Text = "PDO Assignment";
-            this.nctLabel_PDOAssignment.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
+            this.nctLabel_PDOAssignment.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PDOAssignment.TextImage = null;
             this.nctLabel_PDOAssignment.TextMarquee = false;
             this.nctLabel_PDOAssignment.VisibleAllText = true;
@@ -198,7 +198,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_PDOAvailable.Size = new System.Drawing.Size(156, 19);
             this.nctLabel_PDOAvailable.TabIndex = 5;
             this.nctLabel_PDOAvailable.Text = "Available PDOs";
-            this.nctLabel_PDOAvailable.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
+            this.nctLabel_PDOAvailable.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_PDOAvailable.TextImage = null;
             this.nctLabel_PDOAvailable.TextMarquee = false;
             this.nctLabel_PDOAvailable.VisibleAllText = true;
@@ -207,7 +207,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PDOOverview.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PDOOverview.BorderRounded = true;
-            this.nctButton_PDOOverview.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_PDOOverview.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_PDOOverview.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PDOOverview.CaptureFocus = true;
             this.nctButton_PDOOverview.EnableBeepByDown = false;
@@ -230,7 +230,7 @@ namespace JALDERIO.ECAT
             this.nctButton_PDOOverview.TabIndex = 6;
             this.nctButton_PDOOverview.Text = "PDO Overview";
             this.nctButton_PDOOverview.VisibleFocus = true;
-            this.nctButton_PDOOverview.Click += new System.EventHandler(this.nctButton_PDOOverview_Click);
+            this.nctButton_PDOOverview.Click += new System.EventHandler(this.velretorButton_PDOOverview_Click);
             // 
             // nctLabel_SelectedSM
             // 
@@ -244,7 +244,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_SelectedSM.Size = new System.Drawing.Size(156, 23);
             this.nctLabel_SelectedSM.TabIndex = 8;
             this.nctLabel_SelectedSM.Text = "Device SM list:";
-            this.nctLabel_SelectedSM.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
+            this.nctLabel_SelectedSM.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_SelectedSM.TextImage = null;
             this.nctLabel_SelectedSM.TextMarquee = false;
             this.nctLabel_SelectedSM.VisibleAllText = true;
@@ -253,7 +253,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_AddPDO.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddPDO.BorderRounded = true;
-            this.nctButton_AddPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_AddPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_AddPDO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_AddPDO.CaptureFocus = true;
             this.nctButton_AddPDO.EnableBeepByDown = false;
@@ -276,13 +276,13 @@ namespace JALDERIO.ECAT
             this.nctButton_AddPDO.TabIndex = 9;
             this.nctButton_AddPDO.Text = ">>";
             this.nctButton_AddPDO.VisibleFocus = true;
-            this.nctButton_AddPDO.Click += new System.EventHandler(this.nctButton_AddPDO_Click);
+            this.nctButton_AddPDO.Click += new System.EventHandler(this.velretorButton_AddPDO_Click);
             // 
             // nctButton_DelPDO
             // 
             this.nctButton_DelPDO.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DelPDO.BorderRounded = true;
-            this.nctButton_DelPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_DelPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_DelPDO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DelPDO.CaptureFocus = true;
             this.nctButton_DelPDO.EnableBeepByDown = false;
@@ -305,7 +305,7 @@ namespace JALDERIO.ECAT
             this.nctButton_DelPDO.TabIndex = 10;
             this.nctButton_DelPDO.Text = "<<";
             this.nctButton_DelPDO.VisibleFocus = true;
-            this.nctButton_DelPDO.Click += new System.EventHandler(this.nctButton_DelPDO_Click);
+            this.nctButton_DelPDO.Click += new System.EventHandler(this.velretorButton_DelPDO_Click);
             // 
             // comboBox1
             // 
@@ -359,7 +359,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_ObjAvailable.Size = new System.Drawing.Size(200, 21);
             this.nctLabel_ObjAvailable.TabIndex = 14;
             this.nctLabel_ObjAvailable.Text = "Available Objects";
-            this.nctLabel_ObjAvailable.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
+            this.nctLabel_ObjAvailable.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_ObjAvailable.TextImage = null;
             this.nctLabel_ObjAvailable.TextMarquee = false;
             this.nctLabel_ObjAvailable.VisibleAllText = true;
@@ -368,7 +368,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_AddObj.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddObj.BorderRounded = true;
-            this.nctButton_AddObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_AddObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_AddObj.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_AddObj.CaptureFocus = true;
             this.nctButton_AddObj.EnableBeepByDown = false;
@@ -391,13 +391,13 @@ namespace JALDERIO.ECAT
             this.nctButton_AddObj.TabIndex = 15;
             this.nctButton_AddObj.Text = ">>";
             this.nctButton_AddObj.VisibleFocus = true;
-            this.nctButton_AddObj.Click += new System.EventHandler(this.nctButton_AddObj_Click);
+            this.nctButton_AddObj.Click += new System.EventHandler(this.velretorButton_AddObj_Click);
             // 
             // nctButton_DelObj
             // 
             this.nctButton_DelObj.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DelObj.BorderRounded = true;
-            this.nctButton_DelObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_DelObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_DelObj.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DelObj.CaptureFocus = true;
             this.nctButton_DelObj.EnableBeepByDown = false;
@@ -420,13 +420,13 @@ namespace JALDERIO.ECAT
             this.nctButton_DelObj.TabIndex = 16;
             this.nctButton_DelObj.Text = "<<";
             this.nctButton_DelObj.VisibleFocus = true;
-            this.nctButton_DelObj.Click += new System.EventHandler(this.nctButton_DelObj_Click);
+            this.nctButton_DelObj.Click += new System.EventHandler(this.velretorButton_DelObj_Click);
             // 
             // nctButton_UpPDO
             // 
             this.nctButton_UpPDO.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_UpPDO.BorderRounded = true;
-            this.nctButton_UpPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_UpPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_UpPDO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_UpPDO.CaptureFocus = true;
             this.nctButton_UpPDO.EnableBeepByDown = false;
@@ -449,13 +449,13 @@ namespace JALDERIO.ECAT
             this.nctButton_UpPDO.TabIndex = 17;
             this.nctButton_UpPDO.Text = "/\\";
             this.nctButton_UpPDO.VisibleFocus = true;
-            this.nctButton_UpPDO.Click += new System.EventHandler(this.nctButton_UpPDO_Click);
+            this.nctButton_UpPDO.Click += new System.EventHandler(this.velretorButton_UpPDO_Click);
             // 
             // nctButton_DownPDO
             // 
             this.nctButton_DownPDO.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DownPDO.BorderRounded = true;
-            this.nctButton_DownPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_DownPDO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_DownPDO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DownPDO.CaptureFocus = true;
             this.nctButton_DownPDO.EnableBeepByDown = false;
@@ -478,13 +478,13 @@ namespace JALDERIO.ECAT
             this.nctButton_DownPDO.TabIndex = 18;
             this.nctButton_DownPDO.Text = "\\/";
             this.nctButton_DownPDO.VisibleFocus = true;
-            this.nctButton_DownPDO.Click += new System.EventHandler(this.nctButton_DownPDO_Click);
+            this.nctButton_DownPDO.Click += new System.EventHandler(this.velretorButton_DownPDO_Click);
             // 
             // nctButton_UpObj
             // 
             this.nctButton_UpObj.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_UpObj.BorderRounded = true;
-            this.nctButton_UpObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_UpObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_UpObj.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_UpObj.CaptureFocus = true;
             this.nctButton_UpObj.EnableBeepByDown = false;
@@ -507,13 +507,13 @@ namespace JALDERIO.ECAT
             this.nctButton_UpObj.TabIndex = 19;
             this.nctButton_UpObj.Text = "/\\";
             this.nctButton_UpObj.VisibleFocus = true;
-            this.nctButton_UpObj.Click += new System.EventHandler(this.nctButton_UpObj_Click);
+            this.nctButton_UpObj.Click += new System.EventHandler(this.velretorButton_UpObj_Click);
             // 
             // nctButton_DownObj
             // 
             this.nctButton_DownObj.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_DownObj.BorderRounded = true;
-            this.nctButton_DownObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_DownObj.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_DownObj.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_DownObj.CaptureFocus = true;
             this.nctButton_DownObj.EnableBeepByDown = false;
@@ -536,13 +536,13 @@ namespace JALDERIO.ECAT
             this.nctButton_DownObj.TabIndex = 20;
             this.nctButton_DownObj.Text = "\\/";
             this.nctButton_DownObj.VisibleFocus = true;
-            this.nctButton_DownObj.Click += new System.EventHandler(this.nctButton_DownObj_Click);
+            this.nctButton_DownObj.Click += new System.EventHandler(this.velretorButton_DownObj_Click);
             // 
             // nctButton_ReadXmlDict
             // 
             this.nctButton_ReadXmlDict.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_ReadXmlDict.BorderRounded = true;
-            this.nctButton_ReadXmlDict.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_ReadXmlDict.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_ReadXmlDict.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_ReadXmlDict.CaptureFocus = true;
             this.nctButton_ReadXmlDict.EnableBeepByDown = false;
@@ -589,7 +589,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_AddPDOManually.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddPDOManually.BorderRounded = true;
-            this.nctButton_AddPDOManually.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_AddPDOManually.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_AddPDOManually.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_AddPDOManually.CaptureFocus = true;
             this.nctButton_AddPDOManually.EnableBeepByDown = false;
@@ -618,7 +618,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_AddObjManually.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_AddObjManually.BorderRounded = true;
-            this.nctButton_AddObjManually.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_AddObjManually.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_AddObjManually.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_AddObjManually.CaptureFocus = true;
             this.nctButton_AddObjManually.EnableBeepByDown = false;
@@ -724,7 +724,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PDOUpload.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PDOUpload.BorderRounded = true;
-            this.nctButton_PDOUpload.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_PDOUpload.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_PDOUpload.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PDOUpload.CaptureFocus = true;
             this.nctButton_PDOUpload.EnableBeepByDown = false;
@@ -753,7 +753,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PDODownload.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PDODownload.BorderRounded = true;
-            this.nctButton_PDODownload.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_PDODownload.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_PDODownload.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PDODownload.CaptureFocus = true;
             this.nctButton_PDODownload.EnableBeepByDown = false;
@@ -781,7 +781,7 @@ namespace JALDERIO.ECAT
             // nctPanel_AllPDOs
             // 
             this.nctPanel_AllPDOs.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel_AllPDOs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Three;
+            this.nctPanel_AllPDOs.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel_AllPDOs.Controls.Add(this.nctButton_HidePdoDetailsPanel);
             this.nctPanel_AllPDOs.Controls.Add(this.checkBox_PdoDetails);
             this.nctPanel_AllPDOs.Controls.Add(this.treeView_AllAvailablePDOs);
@@ -796,7 +796,7 @@ namespace JALDERIO.ECAT
             this.nctButton_HidePdoDetailsPanel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.nctButton_HidePdoDetailsPanel.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_HidePdoDetailsPanel.BorderRounded = true;
-            this.nctButton_HidePdoDetailsPanel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton_HidePdoDetailsPanel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton_HidePdoDetailsPanel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_HidePdoDetailsPanel.CaptureFocus = true;
             this.nctButton_HidePdoDetailsPanel.EnableBeepByDown = false;
@@ -819,7 +819,7 @@ namespace JALDERIO.ECAT
             this.nctButton_HidePdoDetailsPanel.TabIndex = 35;
             this.nctButton_HidePdoDetailsPanel.Text = "Close";
             this.nctButton_HidePdoDetailsPanel.VisibleFocus = true;
-            this.nctButton_HidePdoDetailsPanel.Click += new System.EventHandler(this.nctButton_HidePdoDetailsPanel_Click);
+            this.nctButton_HidePdoDetailsPanel.Click += new System.EventHandler(this.velretorButton_HidePdoDetailsPanel_Click);
             // 
             // checkBox_PdoDetails
             // 
@@ -854,7 +854,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_AllAvailablePDOs.Size = new System.Drawing.Size(197, 19);
             this.nctLabel_AllAvailablePDOs.TabIndex = 32;
             this.nctLabel_AllAvailablePDOs.Text = "All available PDOs from XML";
-            this.nctLabel_AllAvailablePDOs.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.middleleft;
+            this.nctLabel_AllAvailablePDOs.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.nctLabel_AllAvailablePDOs.TextImage = null;
             this.nctLabel_AllAvailablePDOs.TextMarquee = false;
             this.nctLabel_AllAvailablePDOs.VisibleAllText = true;
@@ -863,7 +863,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton1.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton1.BorderRounded = true;
-            this.nctButton1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.ThreeD;
+            this.nctButton1.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
             this.nctButton1.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton1.CaptureFocus = true;
             this.nctButton1.EnableBeepByDown = false;
@@ -945,5 +945,31 @@ namespace JALDERIO.ECAT
             this.PerformLayout();
 
         }
+    
+        // The designer's fields (their declarations were missing).
+        private TelmeDor.VELRETORLabel nctLabel_PDOContent;
+        private TelmeDor.VELRETORLabel nctLabel_PDOAssignment;
+        private TelmeDor.VELRETORLabel nctLabel_PDOAvailable;
+        private TelmeDor.VELRETORButton nctButton_PDOOverview;
+        private TelmeDor.VELRETORLabel nctLabel_SelectedSM;
+        private TelmeDor.VELRETORButton nctButton_AddPDO;
+        private TelmeDor.VELRETORButton nctButton_DelPDO;
+        private TelmeDor.VELRETORLabel nctLabel_ObjAvailable;
+        private TelmeDor.VELRETORButton nctButton_AddObj;
+        private TelmeDor.VELRETORButton nctButton_DelObj;
+        private TelmeDor.VELRETORButton nctButton_UpPDO;
+        private TelmeDor.VELRETORButton nctButton_DownPDO;
+        private TelmeDor.VELRETORButton nctButton_UpObj;
+        private TelmeDor.VELRETORButton nctButton_DownObj;
+        private TelmeDor.VELRETORButton nctButton_ReadXmlDict;
+        private TelmeDor.VELRETORButton nctButton_AddPDOManually;
+        private TelmeDor.VELRETORButton nctButton_AddObjManually;
+        private TelmeDor.VELRETORButton nctButton_PDOUpload;
+        private TelmeDor.VELRETORButton nctButton_PDODownload;
+        private TelmeDor.VELRETORPanel nctPanel_AllPDOs;
+        private TelmeDor.VELRETORButton nctButton_HidePdoDetailsPanel;
+        private TelmeDor.VELRETORLabel nctLabel_AllAvailablePDOs;
+        private TelmeDor.VELRETORButton nctButton1;
+        private System.Windows.Forms.Label nctLabel_PdoInfoState;
     }
 }

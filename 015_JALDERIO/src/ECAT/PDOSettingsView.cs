@@ -27,13 +27,6 @@ namespace JALDERIO.ECAT
         private bool modifyUnconnected ;
         private tSoEParam tPar ;
         private bool doNotCallEvent;
-        private enum pdoUploadStates
-        {
-            IDLE,
-            IN_PROGRESS,
-            READY,
-            ERROR
-        }
         private pdoUploadStates stPdoUpload; 
 
         
@@ -58,41 +51,17 @@ namespace JALDERIO.ECAT
         private IContainer components;
         private DataListView dataListView_PDOContent;
         private DataListView dataListView_PDOAssign;
-        private VELRETORLabel velretorLabel_PDOContent;
         private DataListView dataListView_PDOAvailable;
-        private VELRETORLabel velretorLabel_PDOAssignment;
-        private VELRETORLabel velretorLabel_PDOAvailable;
-        private VELRETORButton velretorButton_PDOOverview;
-        private VELRETORLabel velretorLabel_SelectedSM;
-        private VELRETORButton velretorButton_AddPDO;
-        private VELRETORButton velretorButton_DelPDO;
         private ComboBox comboBox1;
         private DataListView dataListView_ObjectsAvailable;
-        private VELRETORLabel velretorLabel_ObjAvailable;
-        private VELRETORButton velretorButton_AddObj;
-        private VELRETORButton velretorButton_DelObj;
-        private VELRETORButton velretorButton_UpPDO;
-        private VELRETORButton velretorButton_DownPDO;
-        private VELRETORButton velretorButton_UpObj;
-        private VELRETORButton velretorButton_DownObj;
-        private VELRETORButton velretorButton_ReadXmlDict;
         private CheckBox checkBox_PDOAssign;
         private CheckBox checkBox_PDOConfig;
-        private VELRETORButton velretorButton_AddPDOManually;
-        private VELRETORButton velretorButton_AddObjManually;
         private CheckBox checkBox_PDOMapping;
         private DataListView dataListView_SyncManList;
         private DataListView dataListView_PDOMapping;
-        private VELRETORButton velretorButton_PDOUpload;
-        private VELRETORButton velretorButton_PDODownload;
-        private VELRETORPanel velretorPanel_AllPDOs;
         private TreeView treeView_AllAvailablePDOs;
-        private VELRETORLabel velretorLabel_AllAvailablePDOs;
         private CheckBox checkBox_PdoDetails;
-        private VELRETORButton velretorButton_HidePdoDetailsPanel;
-        private VELRETORButton velretorButton1;
         private ProgressBar progressBar_PDOInfoUpload;
-        private Label velretorLabel_PdoInfoState;
         #endregion Controls ******************************************************************
         #region Construction ******************************************************************
         public PDOSettingsView()
@@ -107,18 +76,18 @@ namespace JALDERIO.ECAT
             dListCreate_ObjectsAvailable();
             dListCreate_SyncManList();
             modifyUnconnected = false;
-            velretorButton_PDOOverview.Text = ZentaDex_Resource.PDOSET_PDOOVERVIEW;
-            velretorButton_ReadXmlDict.Text = ZentaDex_Resource.PDOSET_READXMLDICTIONARY;
-            velretorButton_PDODownload.Text = ZentaDex_Resource.PDOSET_PDODOWNLOAD;
-            velretorButton_PDOUpload.Text = ZentaDex_Resource.PDOSET_PDOUPLOAD;
-            velretorLabel_ObjAvailable.Text = ZentaDex_Resource.PDOSET_AVAILABLEVARIABLES;
-            velretorLabel_PDOAvailable.Text = ZentaDex_Resource.PDOSET_AVAILABLEPDOS;
-            velretorPanel_AllPDOs.Visible = false;
-            velretorButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.ON;
+            nctButton_PDOOverview.Text = ZentaDex_Resource.PDOSET_PDOOVERVIEW;
+            nctButton_ReadXmlDict.Text = ZentaDex_Resource.PDOSET_READXMLDICTIONARY;
+            nctButton_PDODownload.Text = ZentaDex_Resource.PDOSET_PDODOWNLOAD;
+            nctButton_PDOUpload.Text = ZentaDex_Resource.PDOSET_PDOUPLOAD;
+            nctLabel_ObjAvailable.Text = ZentaDex_Resource.PDOSET_AVAILABLEVARIABLES;
+            nctLabel_PDOAvailable.Text = ZentaDex_Resource.PDOSET_AVAILABLEPDOS;
+            nctPanel_AllPDOs.Visible = false;
+            nctButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.StayDown;
             progressBar_PDOInfoUpload.Visible = false;
-            velretorButton_PDOOverview.Enabled = true;
-            velretorButton_PDODownload.Enabled = false;
-            velretorButton_PDOUpload.Enabled = true;
+            nctButton_PDOOverview.Enabled = true;
+            nctButton_PDODownload.Enabled = false;
+            nctButton_PDOUpload.Enabled = true;
             dataListView_SyncManList.DefaultLineHeight = 25;
             dataListView_ObjectsAvailable.DefaultLineHeight = 25;
             dataListView_PDOAvailable.DefaultLineHeight = 25;
@@ -145,32 +114,32 @@ namespace JALDERIO.ECAT
             dataListView_SyncManList.SetColors(Display.ColorActiveCaptionText, Display.ColorActiveCaption, Display.ColorInactiveBack, Display.ColorActiveText, Display.ColorActiveBack,
                Display.ColorAlternateBack, Display.ColorActiveForm, Display.ColorActiveCaptionText, Display.ColorActiveCaption, Display.ColorActiveBorder, Display.ColorHeaderBorder,
                 Display.ColorHeaderText, Display.ColorHeaderBack, Display.ColorAltHeaderBack);
-            velretorLabel_ObjAvailable.BackColor = BackColor; velretorLabel_ObjAvailable.ForeColor = ForeColor;
-            velretorLabel_PDOAssignment.BackColor = BackColor; velretorLabel_PDOAssignment.ForeColor = ForeColor;
-            velretorLabel_PDOAvailable.BackColor = BackColor; velretorLabel_PDOAvailable.ForeColor = ForeColor;
-            velretorLabel_PDOContent.BackColor = BackColor; velretorLabel_PDOContent.ForeColor = ForeColor;
-            velretorLabel_SelectedSM.BackColor = BackColor; velretorLabel_SelectedSM.ForeColor = ForeColor;
-            velretorLabel_PDOAssignment.BackColor = BackColor; velretorLabel_PDOAssignment.ForeColor = ForeColor;
-            velretorLabel_AllAvailablePDOs.BackColor = BackColor; velretorLabel_AllAvailablePDOs.ForeColor = ForeColor;
-            velretorPanel_AllPDOs.BackColor = BackColor; velretorPanel_AllPDOs.ForeColor = ForeColor;
+            nctLabel_ObjAvailable.BackColor = BackColor; nctLabel_ObjAvailable.ForeColor = ForeColor;
+            nctLabel_PDOAssignment.BackColor = BackColor; nctLabel_PDOAssignment.ForeColor = ForeColor;
+            nctLabel_PDOAvailable.BackColor = BackColor; nctLabel_PDOAvailable.ForeColor = ForeColor;
+            nctLabel_PDOContent.BackColor = BackColor; nctLabel_PDOContent.ForeColor = ForeColor;
+            nctLabel_SelectedSM.BackColor = BackColor; nctLabel_SelectedSM.ForeColor = ForeColor;
+            nctLabel_PDOAssignment.BackColor = BackColor; nctLabel_PDOAssignment.ForeColor = ForeColor;
+            nctLabel_AllAvailablePDOs.BackColor = BackColor; nctLabel_AllAvailablePDOs.ForeColor = ForeColor;
+            nctPanel_AllPDOs.BackColor = BackColor; nctPanel_AllPDOs.ForeColor = ForeColor;
             checkBox_PDOAssign.BackColor = BackColor; checkBox_PDOAssign.ForeColor = ForeColor;
             checkBox_PDOConfig.BackColor = BackColor; checkBox_PDOConfig.ForeColor = ForeColor;
             checkBox_PdoDetails.BackColor = BackColor; checkBox_PdoDetails.ForeColor = ForeColor;
-            velretorButton_AddObj.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_DelObj.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_AddPDO.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_DelPDO.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_UpObj.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_DownObj.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_UpPDO.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_DownPDO.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_ReadXmlDict.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_PDOOverview.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_AddPDOManually.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_AddObjManually.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_PDOUpload.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_PDODownload.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
-            velretorButton_HidePdoDetailsPanel.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_AddObj.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_DelObj.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_AddPDO.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_DelPDO.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_UpObj.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_DownObj.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_UpPDO.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_DownPDO.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_ReadXmlDict.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_PDOOverview.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_AddPDOManually.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_AddObjManually.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_PDOUpload.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_PDODownload.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
+            nctButton_HidePdoDetailsPanel.SetColors(Display.ColorActiveBack, Display.ColorActiveText, Display.ColorActiveBorder, Display.ColorSelectedText);
 
             ResumeLayout();
         }
@@ -211,8 +180,8 @@ namespace JALDERIO.ECAT
 
                 dataListView_ClearAll();
                 isSmartSlave = false;
-                velretorButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.ON;
-                velretorPanel_AllPDOs.Visible = false;
+                nctButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.StayDown;
+                nctPanel_AllPDOs.Visible = false;
                 // use SoE or CoE mailbox protocol for pdo uploads
                 if ((sl.mailProt & MailProt.SOE) == MailProt.SOE
                      || (sl.mailProt & MailProt.COE) == MailProt.COE)
@@ -230,11 +199,11 @@ namespace JALDERIO.ECAT
                              enableControls(false);
                              return;
                 }
-                velretorLabel_ObjAvailable.Text = ZentaDex_Resource.PDOSET_AVAILABLEVARIABLES;
-                velretorLabel_PDOAvailable.Text = ZentaDex_Resource.PDOSET_AVAILABLEPDOS + " (xml)";
-                velretorLabel_PdoInfoState.Visible = false;
-                velretorButton_AddObjManually.Visible = false;
-                velretorButton_AddPDOManually.Visible = false;
+                nctLabel_ObjAvailable.Text = ZentaDex_Resource.PDOSET_AVAILABLEVARIABLES;
+                nctLabel_PDOAvailable.Text = ZentaDex_Resource.PDOSET_AVAILABLEPDOS + " (xml)";
+                nctLabel_PdoInfoState.Visible = false;
+                nctButton_AddObjManually.Visible = false;
+                nctButton_AddPDOManually.Visible = false;
                 doNotCallEvent = true;
                 checkBox_PDOConfig.Checked = slRef.PDOConfig;
                 checkBox_PDOAssign.Checked = slRef.PDOAssign;
@@ -266,8 +235,8 @@ namespace JALDERIO.ECAT
                 objListAvailableOut.Clear();
                 if (((sl.mailProt & MailProt.COE) == MailProt.COE) && (sl.mailCoE != null))
                 {
-                    velretorLabel_PdoInfoState.Visible = true;
-                    velretorLabel_PdoInfoState.Text = "PDOInfo: Please wait...";
+                    nctLabel_PdoInfoState.Visible = true;
+                    nctLabel_PdoInfoState.Text = "PDOInfo: Please wait...";
                     GetCoEPDOInformation();
                 }
                 else if (((sl.mailProt & MailProt.SOE) == MailProt.SOE) && (sl.mailSoE != null))
@@ -316,8 +285,8 @@ namespace JALDERIO.ECAT
             for (int p = 0; p < clm; p++)
             {
                 dataListView_PDOContent.Columns.Add(new DataListView.DataColumnItem());
-                dataListView_PDOContent.Columns[p].CellType = CellType.TEXT;
-                dataListView_PDOContent.Columns[p].TextAlign = TextAlignH.CENTER;
+                dataListView_PDOContent.Columns[p].CellType = CellType.Text;
+                dataListView_PDOContent.Columns[p].TextAlign = TextAlignH.Center;
                 if (p == 0)
                 {
                     dataListView_PDOContent.Columns[p].Width = 60;
@@ -332,7 +301,7 @@ namespace JALDERIO.ECAT
                 {
                     dataListView_PDOContent.Columns[p].Width = 200;
                     dataListView_PDOContent.Columns[p].Text = ZentaDex_Resource.SOE_TXT_NAME;
-                    dataListView_PDOContent.Columns[p].TextAlign = TextAlignH.LEFT;
+                    dataListView_PDOContent.Columns[p].TextAlign = TextAlignH.Left;
                 }
                 if (p == 3)
                 {
@@ -363,8 +332,8 @@ namespace JALDERIO.ECAT
             for (int p = 0; p < clm; p++)
             {
                 dataListView_SyncManList.Columns.Add(new DataListView.DataColumnItem());
-                dataListView_SyncManList.Columns[p].CellType = CellType.TEXT;
-                dataListView_SyncManList.Columns[p].TextAlign = TextAlignH.CENTER;
+                dataListView_SyncManList.Columns[p].CellType = CellType.Text;
+                dataListView_SyncManList.Columns[p].TextAlign = TextAlignH.Center;
                 if (p == 0)
                 {
                     dataListView_SyncManList.Columns[p].Width = 25;
@@ -414,8 +383,8 @@ namespace JALDERIO.ECAT
             for (int p = 0; p < clm; p++)
             {
                 dataListView_ObjectsAvailable.Columns.Add(new DataListView.DataColumnItem());
-                dataListView_ObjectsAvailable.Columns[p].CellType = CellType.TEXT;
-                dataListView_ObjectsAvailable.Columns[p].TextAlign = TextAlignH.CENTER;
+                dataListView_ObjectsAvailable.Columns[p].CellType = CellType.Text;
+                dataListView_ObjectsAvailable.Columns[p].TextAlign = TextAlignH.Center;
                 if (p == 0)
                 {
                     dataListView_ObjectsAvailable.Columns[p].Width = 60;
@@ -430,7 +399,7 @@ namespace JALDERIO.ECAT
                 {
                     dataListView_ObjectsAvailable.Columns[p].Width = 200;
                     dataListView_ObjectsAvailable.Columns[p].Text = ZentaDex_Resource.SOE_TXT_NAME;
-                    dataListView_ObjectsAvailable.Columns[p].TextAlign = TextAlignH.LEFT;
+                    dataListView_ObjectsAvailable.Columns[p].TextAlign = TextAlignH.Left;
                 }
                 if (p == 3)
                 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using CalraDor;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using TelmeDor;
 using MiriRel;
 
@@ -97,7 +97,7 @@ namespace JALDERIO.ECAT
                                                     MBDataHeader head = new MBDataHeader();
                                                     head.Index = param.GetIDNNum();
                                                     head.SubIndex = 0;
-                                                    head.MailType = (byte)eMailBox.SOE;
+                                                    head.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                                                     head.ExtraFlag = 0x0C;
                                                     head.Service = 0x00;
                                                     head.OpCode = 0x03;
@@ -122,7 +122,7 @@ namespace JALDERIO.ECAT
                                                     head.Service = 0x00;
                                                     head.OpCode = 0x03;
                                                     head.Flag = 0x40;
-                                                    head.MailType = (byte)eMailBox.SOE;
+                                                    head.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                                                     head.ListIndex = 0x00;
 
 
@@ -241,7 +241,7 @@ namespace JALDERIO.ECAT
                                             head.Service = 0x00;
                                             head.OpCode = 0x03;
                                             head.Flag = 0x40;
-                                            head.MailType = (byte)eMailBox.SOE;
+                                            head.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                                             head.ListIndex = 0x00;
 
 
@@ -262,7 +262,7 @@ namespace JALDERIO.ECAT
                                             head.Service = 0x00;
                                             head.OpCode = 0x03;
                                             head.Flag = 0x40;
-                                            head.MailType = (byte)eMailBox.SOE;
+                                            head.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                                             head.ListIndex = 0x00;
 
                                             initCmdHeads_Temp.Add(head);

@@ -7,10 +7,7 @@ using System.Dynamic;
 
 using AlnoTo;
 using TelmeDor;
-using TelmeDor.Data;
-using AlnoTo.Direct.EtherCAT.SoE;
-using AlnoTo.Direct.EtherCAT.CoE;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using CalraDor;
 
 namespace JALDERIO.ECAT
@@ -310,7 +307,7 @@ namespace JALDERIO.ECAT
                                 if ((mailProt_A & MailProt.SOE) == MailProt.SOE && head_A.MailType == 5 && oParamList_A != null && oParamList_A.Count != 0)
                                 {
                                     object obj = oParamList_A.Find(rObj => ((tSoEParam)rObj).GetIDNNum() == head_A.Index);
-                                    if (obj != null && (obj as tSoEParam).Attr.DataLen >= 4)
+                                    if (obj != null && (int)(obj as tSoEParam).Attr.DataLen >= 4)
                                     {
                                         soeList = true;
                                     }
@@ -539,7 +536,7 @@ namespace JALDERIO.ECAT
                                     {
                                         byte[] valA = paramA.GetDataByte(attrReq.Value);
                                         byte[] valB = paramB.GetDataByte(attrReq.Value);
-                                        int ix = paramA.Attr.DataLen >= 4 ? 4 : 0;
+                                        int ix = (int)paramA.Attr.DataLen >= 4 ? 4 : 0;
                                         for (; ix < valA.Length && !(ix >= valB.Length || valA[ix] != valB[ix]); ix++)
                                         {
                                         }

@@ -5,9 +5,8 @@ using System.Collections.Generic;
 using AlnoTo;
 using CalraDor;
 using TelmeDor;
-using TelmeDor.Debugs;
 using GalveNia;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 namespace JALDERIO.ECAT
 {
@@ -63,7 +62,7 @@ namespace JALDERIO.ECAT
         private void treeNodeFromCoE(TreeNode _tN, tCoEEntry _tEntry)
         {
             List<string> _txtList = null;
-            _tN.Nodes.Add("DataType: " + (Enum.IsDefined(typeof(CoEStandardTypes), _tEntry.DataType) ? ((CoEStandardTypes)_tEntry.DataType).ToString() : ((_tEntry.DataType >= 2048 && _tEntry.DataType <= 4095) ? "ENUM" : "UNKNOWN")));
+            _tN.Nodes.Add("DataType: " + (Enum.IsDefined(typeof(tCoEEntry.CoeTypes), _tEntry.DataType) ? ((tCoEEntry.CoeTypes)_tEntry.DataType).ToString() : ((_tEntry.DataType >= 2048 && _tEntry.DataType <= 4095) ? "ENUM" : "UNKNOWN")));
             _tN.Nodes[0].Nodes.Add("TypeIndex: 0x" + _tEntry.DataType.ToString("X4"));
             _tN.Nodes[0].Nodes.Add("Access: PreOp:" + (_tEntry.Access.ReadPreOp ? "R" : "-") + (_tEntry.Access.WritePreOp ? "W" : "-") + " SafeOp:" + (_tEntry.Access.ReadSafeOp ? "R" : "-") + (_tEntry.Access.WriteSafeOp ? "W" : "-") + " Op:" + (_tEntry.Access.ReadOp ? "R" : "-") + (_tEntry.Access.WriteOp ? "W" : "-") + ((_tEntry.Access.MappingRxPDO || _tEntry.Access.MappingTxPDO) ? (" Mapping:" + (_tEntry.Access.MappingTxPDO ? "T" : "-") + (_tEntry.Access.MappingRxPDO ? "R" : "-")) : "") + (_tEntry.Access.Backup ? " BACKUP" : "") + (_tEntry.Access.Setting ? " SETTING" : ""));// Access: PreOp Op Mapping BACKUP SETTING // or R W RW - etc.
             _tN.Nodes.Add("Value");
@@ -124,7 +123,7 @@ namespace JALDERIO.ECAT
             {
                 if(_parList.Count!=0)
                 {
-                    if ((_prot & MailProt.SOE) == MailProt.SOE && initCmdHeader.MailType == (byte)MailTypes.SERVICE)//PreOperational if added to list
+                    if ((_prot & MailProt.SOE) == MailProt.SOE && initCmdHeader.MailType == (byte)MailTypes.ECT_MBXPROT_SOE)//PreOperational if added to list
                     {
                         if ((_paramObj = _parList.Find((rObj) => { return ((tSoEParam)rObj).GetIDNNum() == initCmdHeader.Index; })) != null)
                         {
@@ -166,7 +165,7 @@ namespace JALDERIO.ECAT
                             }
                         }
                     }
-                    if ((_prot & MailProt.COE) == MailProt.COE && initCmdHeader.MailType == (byte)MailTypes.COE)//PreOperational if added to list
+                    if ((_prot & MailProt.COE) == MailProt.COE && initCmdHeader.MailType == (byte)MailTypes.ECT_MBXPROT_COE)//PreOperational if added to list
                     {
                         if ((_paramObj = _parList.Find((rObj) => { return ((tCoESDO)rObj).Index == initCmdHeader.Index; })) != null)
                         {
@@ -181,7 +180,7 @@ namespace JALDERIO.ECAT
 
                                     _tN.Text = "0x" + initCmdHeader.Index.ToString("X4") + ":" + initCmdHeader.SubIndex.ToString("X2");
                                     _tN.Text += "  Value: ";
-                                    _tN.Nodes.Add("DataType: " + (Enum.IsDefined(typeof(CoEStandardTypes), (UInt16)_attrNum) ? ((CoEStandardTypes)(UInt16)_attrNum).ToString() : ((_attrNum >= 2048 && _attrNum <= 4095) ? "ENUM" : "UNKNOWN")));
+                                    _tN.Nodes.Add("DataType: " + (Enum.IsDefined(typeof(tCoEEntry.CoeTypes), (UInt16)_attrNum) ? ((tCoEEntry.CoeTypes)(UInt16)_attrNum).ToString() : ((_attrNum >= 2048 && _attrNum <= 4095) ? "ENUM" : "UNKNOWN")));
                                     _tN.Nodes[2].Nodes.Add("TypeIndex: 0x" + _attrNum.ToString("X4"));
                                     _tN.Nodes.Add("Value");
                                     if (MailCoE.getSimpleTextFromValue(0, 0, initCmdData, (UInt16)_attrNum, ref _txtList))
@@ -230,7 +229,7 @@ namespace JALDERIO.ECAT
             {
                 _tN.Nodes.Add("DataType: 0x" + _attrNum.ToString("X4"));
                 _tN.Nodes.Add("Value");
-                _tN.Text = initCmdHeader.MailType != (byte)MailTypes.SERVICE ? ("0x" + initCmdHeader.Index.ToString("X4") + ":" + initCmdHeader.SubIndex.ToString("X2")) : ((new tIDN(initCmdHeader.Index)).IDN_txt + " (" + (char)('A' + initCmdHeader.SubIndex) + ")");
+                _tN.Text = initCmdHeader.MailType != (byte)MailTypes.ECT_MBXPROT_SOE ? ("0x" + initCmdHeader.Index.ToString("X4") + ":" + initCmdHeader.SubIndex.ToString("X2")) : ((new tIDN(initCmdHeader.Index)).IDN_txt + " (" + (char)('A' + initCmdHeader.SubIndex) + ")");
                 _tN.Text += "  Value: ";
                 string _value = "";
                 if ((_value = StartupView.byteArrToString(initCmdData, true)) != "err")
@@ -407,7 +406,7 @@ namespace JALDERIO.ECAT
                 qData = initCmdDatas_B[(int)tN.Parent.Parent.Tag];
             }
 
-            if (qHead.MailType == (byte)MailTypes.SERVICE)
+            if (qHead.MailType == (byte)MailTypes.ECT_MBXPROT_SOE)
             {
                 if (pLetter == 'A')
                 {
@@ -515,7 +514,7 @@ namespace JALDERIO.ECAT
             UInt16 _dataType = 0;
             tCoEEntry _entry = new tCoEEntry(_subindex);
 
-            if (qHead.MailType == (byte)MailTypes.COE)
+            if (qHead.MailType == (byte)MailTypes.ECT_MBXPROT_COE)
             {
                 if (pLetter == 'A')
                 {

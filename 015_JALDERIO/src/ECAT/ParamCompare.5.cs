@@ -6,8 +6,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 
-using AlnoTo.Direct.EtherCAT.CANoe;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 using CalraDor;
 using TelmeDor;

@@ -12,8 +12,7 @@ using System.Threading;
 using TelmeDor;
 using CalraDor;
 
-using AlnoTo.Direct.EtherCAT.MailBox;
-using AlnoTo.Direct.EtherCAT.CANopen;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 
 namespace JALDERIO.ECAT
@@ -262,7 +261,7 @@ namespace JALDERIO.ECAT
             //Copy parameters
             foreach (ushort idn in checkedIDN_List)
             {
-                if (parDest[idn].SetData(parSource[idn].GetDataByte(attrReq.Value), (byte)(attrState.Res | attrState.Rdy)) == false)
+                if (parDest[idn].SetData(parSource[idn].GetDataByte(attrReq.Value), (byte)(attrReq.AllEmpty | attrReq.Value)) == false)
                     return "General parameter copy error!";
             }
 
@@ -318,7 +317,7 @@ namespace JALDERIO.ECAT
                 tData rDataSoE;
                 tAttr attrSoE = new tAttr(BitConverter.GetBytes(attrValue), 0, ref indxByte);
 
-                if (attrSoE.DataLen >= 4)
+                if ((int)attrSoE.DataLen >= 4)
                 {
                     rDataSoE = new tData(bArray, 0, ref indxByte);
                 }
@@ -337,13 +336,13 @@ namespace JALDERIO.ECAT
             try
             {
                 oHead = new MBDataHeader();
-                oHead.Index = (uint)iParam.GetIDNNum();
+                oHead.Index = (ushort)iParam.GetIDNNum();
                 oHead.SubIndex = 0x0000;
-                oHead.MailType = (byte)MailType.SOE;
+                oHead.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                 oHead.ExtraFlag = (byte)iTransiton;
                 oHead.Service = (byte)MBoxSoE.ServiceChannel.Parameter_Write_Request;
                 oHead.OpCode = (byte)MBoxSoE.OpCodes.Parameter_Write;
-                oHead.Flag = (byte)((byte)attrState.Rdy | 0x00);
+                oHead.Flag = (byte)((byte)attrReq.Value | 0x00);
                 oHead.ListIndex = 0x00;
 
                 oData = iParam.GetDataByte2(attrReq.Value);
@@ -827,16 +826,16 @@ namespace JALDERIO.ECAT
 
         private void velretorButton_Settings_Click(object sender, EventArgs e)
         {
-            if (velretorPanel_Settings.Visible)
+            if (nctPanel_Settings.Visible)
             {
-                velretorPanel_Settings.Visible = false;
-                velretorButton_Settings.ButtonState = VELRETORButton.tButtonState.Enabled;
+                nctPanel_Settings.Visible = false;
+                nctButton_Settings.ButtonState = VELRETORButton.tButtonState.Up;
             }
             else
             {
-                velretorPanel_Settings.Location = new Point((Width / 2) - (velretorPanel_Settings.Width / 2), (Height / 2) - (velretorPanel_Settings.Height / 2));
-                velretorPanel_Settings.Visible = true;
-                velretorButton_Settings.ButtonState = VELRETORButton.tButtonState.Pressed;
+                nctPanel_Settings.Location = new Point((Width / 2) - (nctPanel_Settings.Width / 2), (Height / 2) - (nctPanel_Settings.Height / 2));
+                nctPanel_Settings.Visible = true;
+                nctButton_Settings.ButtonState = VELRETORButton.tButtonState.StayDown;
             }
         }
 
@@ -896,8 +895,8 @@ namespace JALDERIO.ECAT
                                     beallMB.SubIndex = (byte)0x00;
                                     beallMB.Service = (byte)MBoxSoE.ServiceChannel.Parameter_Write_Request;
                                     beallMB.OpCode = (byte)MBoxSoE.OpCodes.Parameter_Write;
-                                    beallMB.Flag = (byte)((byte)attrState.Rdy | 0x00);
-                                    beallMB.MailType = (byte)MailType.SOE;
+                                    beallMB.Flag = (byte)((byte)attrReq.Value | 0x00);
+                                    beallMB.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                                     beallMB.ExtraFlag = 0x0C;
 
                                     initCmdHeads_Temp.Add(beallMB);

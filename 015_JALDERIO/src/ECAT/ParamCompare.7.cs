@@ -7,7 +7,7 @@ using TelmeDor;
 using CalraDor;
 using MiriRel;
 using AlnoTo;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 
 namespace JALDERIO.ECAT {
     public partial class ParamCompare : TouchRealForm {
@@ -34,7 +34,7 @@ namespace JALDERIO.ECAT {
                 List<UInt16> trStartIDNs = new List<UInt16>();
                 int intCnt = 0;
                 foreach (MBDataHeader rMB in initCmdHeads_Temp) {
-                    if ((rMB.MailType == (byte)nct_MBoxTypes.SoE) && (rMB.Index != 15) && (rMB.Index != 16) && (rMB.Index != 24)) {
+                    if ((rMB.MailType == (byte)MailTypes.ECT_MBXPROT_SOE) && (rMB.Index != 15) && (rMB.Index != 16) && (rMB.Index != 24)) {
                         if ((rMB.ExtraFlag & 30) == 12 ||
                             (rMB.ExtraFlag & 30) == 22) {
                             if ((tempParm = tempParms.Find(lPar => lPar.GetIDNNum() == rMB.Index && rMB.SubIndex == 0)) != null) {

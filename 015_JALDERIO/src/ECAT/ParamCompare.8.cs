@@ -98,7 +98,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Settings.BorderRounded = true;
 			this.nctButton_Settings.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_Settings.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_Settings.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_Settings.CaptureFocus = true;
 			this.nctButton_Settings.EnableBeepByDown = false;
 			this.nctButton_Settings.EnableStay = false;
@@ -120,12 +120,12 @@ namespace JALDERIO.ECAT
 			this.nctButton_Settings.TabIndex = 14;
 			this.nctButton_Settings.Text = "Settings";
 			this.nctButton_Settings.VisibleFocus = true;
-			this.nctButton_Settings.Click += new System.EventHandler(this.nctButton_Settings_Click);
+			this.nctButton_Settings.Click += new System.EventHandler(this.velretorButton_Settings_Click);
 			//
 			// nctPanel_Settings
 			//
 			this.nctPanel_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.nctPanel_Settings.BorderStyle = VELRETORPanel.tBorderStyle.Dot;
+			this.nctPanel_Settings.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 			this.nctPanel_Settings.Controls.Add(this.checkBox_ExportS15S16S24);
 			this.nctPanel_Settings.Controls.Add(this.nctLabel_Settings);
 			this.nctPanel_Settings.Controls.Add(this.checkBox_ExportTwinCATFormat);
@@ -210,7 +210,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_Copy_B_to_A.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Copy_B_to_A.BorderRounded = true;
 			this.nctButton_Copy_B_to_A.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_Copy_B_to_A.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_Copy_B_to_A.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_Copy_B_to_A.CaptureFocus = true;
 			this.nctButton_Copy_B_to_A.EnableBeepByDown = false;
 			this.nctButton_Copy_B_to_A.EnableStay = false;
@@ -240,7 +240,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_Copy_A_to_B.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Copy_A_to_B.BorderRounded = true;
 			this.nctButton_Copy_A_to_B.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_Copy_A_to_B.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_Copy_A_to_B.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_Copy_A_to_B.CaptureFocus = true;
 			this.nctButton_Copy_A_to_B.EnableBeepByDown = false;
 			this.nctButton_Copy_A_to_B.EnableStay = false;
@@ -270,7 +270,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_Export_A.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Export_A.BorderRounded = true;
 			this.nctButton_Export_A.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_Export_A.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_Export_A.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_Export_A.CaptureFocus = true;
 			this.nctButton_Export_A.EnableBeepByDown = false;
 			this.nctButton_Export_A.EnableStay = false;
@@ -300,7 +300,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_Export_B.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Export_B.BorderRounded = true;
 			this.nctButton_Export_B.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_Export_B.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_Export_B.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_Export_B.CaptureFocus = true;
 			this.nctButton_Export_B.EnableBeepByDown = false;
 			this.nctButton_Export_B.EnableStay = false;
@@ -330,7 +330,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_OpenB.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_OpenB.BorderRounded = true;
 			this.nctButton_OpenB.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_OpenB.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_OpenB.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_OpenB.CaptureFocus = true;
 			this.nctButton_OpenB.EnableBeepByDown = false;
 			this.nctButton_OpenB.EnableStay = false;
@@ -360,7 +360,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_ParFromDeviceB.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_ParFromDeviceB.BorderRounded = true;
 			this.nctButton_ParFromDeviceB.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_ParFromDeviceB.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_ParFromDeviceB.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_ParFromDeviceB.CaptureFocus = true;
 			this.nctButton_ParFromDeviceB.EnableBeepByDown = false;
 			this.nctButton_ParFromDeviceB.EnableStay = false;
@@ -389,7 +389,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_Compare.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_Compare.BorderRounded = true;
 			this.nctButton_Compare.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_Compare.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_Compare.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_Compare.CaptureFocus = true;
 			this.nctButton_Compare.EnableBeepByDown = false;
 			this.nctButton_Compare.EnableStay = false;
@@ -411,7 +411,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_Compare.TabIndex = 4;
 			this.nctButton_Compare.Text = "Compare";
 			this.nctButton_Compare.VisibleFocus = true;
-			this.nctButton_Compare.Click += new System.EventHandler(this.nctButton_Compare_Click);
+			this.nctButton_Compare.Click += new System.EventHandler(this.velretorButton_Compare_Click);
 			//
 			// nctButton_ParFromDeviceA
 			//
@@ -419,7 +419,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_ParFromDeviceA.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_ParFromDeviceA.BorderRounded = true;
 			this.nctButton_ParFromDeviceA.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_ParFromDeviceA.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_ParFromDeviceA.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_ParFromDeviceA.CaptureFocus = true;
 			this.nctButton_ParFromDeviceA.EnableBeepByDown = false;
 			this.nctButton_ParFromDeviceA.EnableStay = false;
@@ -449,7 +449,7 @@ namespace JALDERIO.ECAT
 			this.nctButton_OpenA.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.nctButton_OpenA.BorderRounded = true;
 			this.nctButton_OpenA.BorderStyle = VELRETORButton.tBorderStyle.Raised;
-			this.nctButton_OpenA.ButtonState = VELRETORButton.tButtonState.Active;
+			this.nctButton_OpenA.ButtonState = VELRETORButton.tButtonState.StayDown;
 			this.nctButton_OpenA.CaptureFocus = true;
 			this.nctButton_OpenA.EnableBeepByDown = false;
 			this.nctButton_OpenA.EnableStay = false;

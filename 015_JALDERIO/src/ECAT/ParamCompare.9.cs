@@ -43,7 +43,8 @@ namespace JALDERIO.ECAT
 			PARSOE,
 			PARCOE,
 			DEVICEBIN,
-			SLAVE
+			SLAVE,
+			sttProbe
 		}
 	}
 }

@@ -1,8 +1,6 @@
 using AlnoTo;
 using AlnoTo.Direct.EtherCAT;
-using AlnoTo.Direct.EtherCAT.MailBox;
-using AlnoTo.Direct.EtherCAT.SDO;
-using AlnoTo.Direct.EtherCAT.SII;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using TelmeDor;
 using GalveNia;
 using MiriRel;
@@ -284,7 +282,7 @@ namespace JALDERIO.ECAT
         {
             if (isRunning == true)
             {
-                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return;
             }
 
@@ -301,7 +299,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                VELRETORMessageBox.Show(this, "General " + CommonText.TextError + "!", CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(this, "General " + CommonText.TextError + "!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
 
@@ -309,7 +307,7 @@ namespace JALDERIO.ECAT
         {
             if (isRunning == true)
             {
-                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Warning);
+                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return;
             }
 
@@ -326,7 +324,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                VELRETORMessageBox.Show(this, "General " + CommonText.TextError + "!", CommonText.TextError, VELRETORMessageBoxButtons.Ok, VELRETORMessageBoxIcon.Error);
+                VELRETORMessageBox.Show(this, "General " + CommonText.TextError + "!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
     }

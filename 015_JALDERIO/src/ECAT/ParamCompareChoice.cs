@@ -54,7 +54,7 @@ namespace JALDERIO.ECAT
 			Text = CommonText.Copy;
 			velretorLabel_Question.Text = "Biztos átmásolja a paramétereket\nés a beállításokat?";
 			velretorLabel_CopyFollow.Text = "Copy following items:";
-			velretorButton_Advanced.ButtonState = VELRETORButton.tButtonState.Pressed;
+			velretorButton_Advanced.ButtonState = VELRETORButton.tButtonState.StayDown;
 			velretorButton_Advanced_Click(null,null);
 			SetMyFormStyle();
 		}
@@ -145,17 +145,17 @@ namespace JALDERIO.ECAT
 
 		private void velretorButton_Advanced_Click(object sender, EventArgs e)
 		{
-			if (velretorButton_Advanced.ButtonState == VELRETORButton.tButtonState.OnFocus)
+			if (velretorButton_Advanced.ButtonState == VELRETORButton.tButtonState.Up)
 			{
 				Size = new System.Drawing.Size(Width, 270);
 				ClientPanel.Size = new System.Drawing.Size(ClientPanel.Size.Width, 240);
-				velretorButton_Advanced.ButtonState = VELRETORButton.tButtonState.Pressed;
+				velretorButton_Advanced.ButtonState = VELRETORButton.tButtonState.StayDown;
 			}
-			else if (velretorButton_Advanced.ButtonState == VELRETORButton.tButtonState.Pressed)
+			else if (velretorButton_Advanced.ButtonState == VELRETORButton.tButtonState.StayDown)
 			{
 				Size = new System.Drawing.Size(Width, 115);
 				ClientPanel.Size = new System.Drawing.Size(ClientPanel.Size.Width, 85);
-				velretorButton_Advanced.ButtonState = VELRETORButton.tButtonState.OnFocus;
+				velretorButton_Advanced.ButtonState = VELRETORButton.tButtonState.Up;
 			}
 		}
 
@@ -212,8 +212,8 @@ namespace JALDERIO.ECAT
 			// 
 			this.velretorButton_CopyOK.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.velretorButton_CopyOK.BorderRounded = true;
-			this.velretorButton_CopyOK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Form;
-			this.velretorButton_CopyOK.ButtonState = TelmeDor.VELRETORButton.tButtonState.OffFocus;
+			this.velretorButton_CopyOK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
+			this.velretorButton_CopyOK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
 			this.velretorButton_CopyOK.CaptureFocus = true;
 			this.velretorButton_CopyOK.EnableBeepByDown = false;
 			this.velretorButton_CopyOK.EnableStay = false;
@@ -241,8 +241,8 @@ namespace JALDERIO.ECAT
 			// 
 			this.velretorButton_CopyCancel.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.velretorButton_CopyCancel.BorderRounded = true;
-			this.velretorButton_CopyCancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Form;
-			this.velretorButton_CopyCancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.OffFocus;
+			this.velretorButton_CopyCancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
+			this.velretorButton_CopyCancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
 			this.velretorButton_CopyCancel.CaptureFocus = true;
 			this.velretorButton_CopyCancel.EnableBeepByDown = false;
 			this.velretorButton_CopyCancel.EnableStay = false;
@@ -309,7 +309,7 @@ namespace JALDERIO.ECAT
 			this.velretorLabel_CopyFollow.Size = new System.Drawing.Size(306, 20);
 			this.velretorLabel_CopyFollow.TabIndex = 4;
 			this.velretorLabel_CopyFollow.Text = "Copy following items:";
-			this.velretorLabel_CopyFollow.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CenterLeft;
+			this.velretorLabel_CopyFollow.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
 			this.velretorLabel_CopyFollow.VisibleAllText = true;
 			// 
 			// checkBox_Timeouts
@@ -332,8 +332,8 @@ namespace JALDERIO.ECAT
 			// 
 			this.velretorButton_Advanced.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.velretorButton_Advanced.BorderRounded = true;
-			this.velretorButton_Advanced.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Form;
-			this.velretorButton_Advanced.ButtonState = TelmeDor.VELRETORButton.tButtonState.OffFocus;
+			this.velretorButton_Advanced.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
+			this.velretorButton_Advanced.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
 			this.velretorButton_Advanced.CaptureFocus = true;
 			this.velretorButton_Advanced.EnableBeepByDown = false;
 			this.velretorButton_Advanced.EnableStay = false;
@@ -369,7 +369,7 @@ namespace JALDERIO.ECAT
 			this.velretorLabel_Question.Size = new System.Drawing.Size(307, 37);
 			this.velretorLabel_Question.TabIndex = 12;
 			this.velretorLabel_Question.Text = "Are you sure to copy parameters?";
-			this.velretorLabel_Question.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.Center;
+			this.velretorLabel_Question.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
 			this.velretorLabel_Question.VisibleAllText = true;
 			// 
 			// ParamCompareChoice

@@ -63,7 +63,7 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_YES.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_YES.BorderRounded = true;
-      this.nctButton_YES.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctButton_YES.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.nctButton_YES.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.nctButton_YES.CaptureFocus = true;
       this.nctButton_YES.EnableBeepByDown = false;
@@ -92,7 +92,7 @@ namespace JALDERIO.ECAT
       // 
       this.nctButton_NO.BorderColor = System.Drawing.SystemColors.GrayText;
       this.nctButton_NO.BorderRounded = true;
-      this.nctButton_NO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.nctButton_NO.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.nctButton_NO.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.nctButton_NO.CaptureFocus = true;
       this.nctButton_NO.EnableBeepByDown = false;

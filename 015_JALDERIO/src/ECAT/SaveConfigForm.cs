@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using AlnoTo;
-using MiriRel.ECI;
 using TelmeDor;
 using GalveNia;
 using CalraDor;

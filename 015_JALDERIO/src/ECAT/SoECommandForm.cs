@@ -521,7 +521,7 @@ namespace JALDERIO.ECAT
             // nctPanel1
             // 
             this.nctPanel1.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.nctPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Full;
+            this.nctPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.nctPanel1.Controls.Add(this.nctButton_StopClear);
             this.nctPanel1.Controls.Add(this.nctLabel_ActualProcedureCommand);
             this.nctPanel1.Controls.Add(this.nctButton_PCC_bit11);
@@ -542,7 +542,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_StopClear.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_StopClear.BorderRounded = true;
-            this.nctButton_StopClear.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_StopClear.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.nctButton_StopClear.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_StopClear.CaptureFocus = true;
             this.nctButton_StopClear.EnableBeepByDown = false;
@@ -571,7 +571,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_Start.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_Start.BorderRounded = true;
-            this.nctButton_Start.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_Start.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.nctButton_Start.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_Start.CaptureFocus = true;
             this.nctButton_Start.EnableBeepByDown = false;
@@ -599,7 +599,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ActualProcedureCommand
             // 
             this.nctLabel_ActualProcedureCommand.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ActualProcedureCommand.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
+            this.nctLabel_ActualProcedureCommand.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_ActualProcedureCommand.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.nctLabel_ActualProcedureCommand.Location = new System.Drawing.Point(23, 24);
             this.nctLabel_ActualProcedureCommand.MultiLine = false;
@@ -608,14 +608,14 @@ namespace JALDERIO.ECAT
             this.nctLabel_ActualProcedureCommand.Size = new System.Drawing.Size(395, 20);
             this.nctLabel_ActualProcedureCommand.TabIndex = 14;
             this.nctLabel_ActualProcedureCommand.Text = "nctLabel1";
-            this.nctLabel_ActualProcedureCommand.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
+            this.nctLabel_ActualProcedureCommand.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopLeft;
             this.nctLabel_ActualProcedureCommand.VisibleAllText = true;
             // 
             // nctButton_PCC_bit11
             // 
             this.nctButton_PCC_bit11.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PCC_bit11.BorderRounded = true;
-            this.nctButton_PCC_bit11.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_PCC_bit11.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.nctButton_PCC_bit11.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PCC_bit11.CaptureFocus = true;
             this.nctButton_PCC_bit11.EnableBeepByDown = false;
@@ -644,7 +644,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PCC_bit10.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PCC_bit10.BorderRounded = true;
-            this.nctButton_PCC_bit10.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_PCC_bit10.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.nctButton_PCC_bit10.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PCC_bit10.CaptureFocus = true;
             this.nctButton_PCC_bit10.EnableBeepByDown = false;
@@ -673,7 +673,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PCC_bit01.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PCC_bit01.BorderRounded = true;
-            this.nctButton_PCC_bit01.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_PCC_bit01.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.nctButton_PCC_bit01.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PCC_bit01.CaptureFocus = true;
             this.nctButton_PCC_bit01.EnableBeepByDown = false;
@@ -702,7 +702,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_PCC_bit00.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_PCC_bit00.BorderRounded = true;
-            this.nctButton_PCC_bit00.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.AllWithPush;
+            this.nctButton_PCC_bit00.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
             this.nctButton_PCC_bit00.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
             this.nctButton_PCC_bit00.CaptureFocus = true;
             this.nctButton_PCC_bit00.EnableBeepByDown = false;
@@ -730,7 +730,7 @@ namespace JALDERIO.ECAT
             // nctLabel_ActualState
             // 
             this.nctLabel_ActualState.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_ActualState.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
+            this.nctLabel_ActualState.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_ActualState.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.nctLabel_ActualState.Location = new System.Drawing.Point(23, 67);
             this.nctLabel_ActualState.MultiLine = false;
@@ -739,13 +739,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_ActualState.Size = new System.Drawing.Size(395, 21);
             this.nctLabel_ActualState.TabIndex = 8;
             this.nctLabel_ActualState.Text = "-";
-            this.nctLabel_ActualState.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
+            this.nctLabel_ActualState.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopLeft;
             this.nctLabel_ActualState.VisibleAllText = true;
             // 
             // nctLabel_Operations
             // 
             this.nctLabel_Operations.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Operations.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
+            this.nctLabel_Operations.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Operations.Location = new System.Drawing.Point(4, 86);
             this.nctLabel_Operations.MultiLine = false;
             this.nctLabel_Operations.Name = "nctLabel_Operations";
@@ -753,13 +753,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_Operations.Size = new System.Drawing.Size(414, 22);
             this.nctLabel_Operations.TabIndex = 4;
             this.nctLabel_Operations.Text = "Procedure command operations (PCC):";
-            this.nctLabel_Operations.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
+            this.nctLabel_Operations.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopLeft;
             this.nctLabel_Operations.VisibleAllText = true;
             // 
             // nctLabel_StatusLabel
             // 
             this.nctLabel_StatusLabel.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_StatusLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
+            this.nctLabel_StatusLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_StatusLabel.Location = new System.Drawing.Point(3, 45);
             this.nctLabel_StatusLabel.MultiLine = false;
             this.nctLabel_StatusLabel.Name = "nctLabel_StatusLabel";
@@ -767,13 +767,13 @@ namespace JALDERIO.ECAT
             this.nctLabel_StatusLabel.Size = new System.Drawing.Size(415, 24);
             this.nctLabel_StatusLabel.TabIndex = 3;
             this.nctLabel_StatusLabel.Text = "Actual status of command (PCA):";
-            this.nctLabel_StatusLabel.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
+            this.nctLabel_StatusLabel.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopLeft;
             this.nctLabel_StatusLabel.VisibleAllText = true;
             // 
             // nctLabel_Selected
             // 
             this.nctLabel_Selected.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.nctLabel_Selected.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Off;
+            this.nctLabel_Selected.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.nctLabel_Selected.Location = new System.Drawing.Point(1, 1);
             this.nctLabel_Selected.MultiLine = false;
             this.nctLabel_Selected.Name = "nctLabel_Selected";
@@ -781,7 +781,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_Selected.Size = new System.Drawing.Size(417, 21);
             this.nctLabel_Selected.TabIndex = 2;
             this.nctLabel_Selected.Text = "Selected procedure command (PC):";
-            this.nctLabel_Selected.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TL;
+            this.nctLabel_Selected.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopLeft;
             this.nctLabel_Selected.VisibleAllText = true;
             // 
             // SoECommandForm

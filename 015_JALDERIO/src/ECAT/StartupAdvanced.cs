@@ -1,6 +1,6 @@
 using CalraDor;
 using TelmeDor;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using MiriRel;
 using System;
 using System.ComponentModel;
@@ -184,12 +184,12 @@ namespace JALDERIO.ECAT
 		private void ListOp_ChangeTranInitCmd()
 		{
 			MBDataHeader header = new MBDataHeader();
-			header.MailType = (byte)MailTypes.CoE;
+			header.MailType = (byte)MailTypes.ECT_MBXPROT_COE;
 			header.Index = 0x1000;
 			header.ExtraFlag = (byte)StartupView.tranFromStr(this.comboBox_Transition.Text.Trim());
-			if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEForceReloadInitCmdSrcFromAll))
+			if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.ECT_MBXPROT_COE, MailRequest.MailReq_LoadInitCmd))
 			{
-				VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK,  VELRETORMessageBoxIcon.Stop,  VELRETORMessageBoxDefaultButton.OK);
+				VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK,  VELRETORMessageBoxIcon.Stop,  VELRETORMessageBoxDefaultButton.Button1);
 			}
 			this.reloadRequest = true;
 		}
@@ -199,10 +199,10 @@ namespace JALDERIO.ECAT
 			try
 			{
 				MBDataHeader header = new MBDataHeader();
-				header.MailType = (byte)MailTypes.CoE;
-				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEDelInitCmdFixed))
+				header.MailType = (byte)MailTypes.ECT_MBXPROT_COE;
+				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.ECT_MBXPROT_COE, MailRequest.MailReq_DellAllFixInitCmd))
 				{
-					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.OK);
+					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.Button1);
 				}
 			}
 			catch { }
@@ -214,10 +214,10 @@ namespace JALDERIO.ECAT
 			try
 			{
 				MBDataHeader header = new MBDataHeader();
-				header.MailType = (byte)MailTypes.CoE;
-				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEDelInitCmdUser))
+				header.MailType = (byte)MailTypes.ECT_MBXPROT_COE;
+				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, null, 0, sl.physNum, MailTypes.ECT_MBXPROT_COE, MailRequest.MailReq_DelAllUserInitCmd))
 				{
-					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.OK);
+					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.Button1);
 				}
 			}
 			catch { }
@@ -229,11 +229,11 @@ namespace JALDERIO.ECAT
 			try
 			{
 				MBDataHeader header = new MBDataHeader();
-				header.MailType = (byte)MailTypes.CoE;
+				header.MailType = (byte)MailTypes.ECT_MBXPROT_COE;
 				byte[] rData = new byte[0];
-				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, rData, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEDelInitCmdAll))
+				if (!AlnoTo.EtherCAT.MailBox.AskReq(header, rData, 0, sl.physNum, MailTypes.ECT_MBXPROT_COE, MailRequest.MailReq_DellAllInitCmd))
 				{
-					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.OK);
+					VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.Button1);
 				}
 			}
 			catch { }
@@ -248,11 +248,11 @@ namespace JALDERIO.ECAT
 				{					
 					MBDataHeader header = new MBDataHeader();
 					header.SubIndex = (byte)ch;
-					header.MailType = (byte)MailTypes.CoE;
+					header.MailType = (byte)MailTypes.ECT_MBXPROT_COE;
 					byte[] rData = new byte[0];
-					if (!AlnoTo.EtherCAT.MailBox.AskReq(header, rData, 0, sl.physNum, MailTypes.CoE, MailRequest.CoEDelInitCmdSoE))
+					if (!AlnoTo.EtherCAT.MailBox.AskReq(header, rData, 0, sl.physNum, MailTypes.ECT_MBXPROT_COE, MailRequest.MailReq_DelAllSoEChInitCmd))
 					{
-						VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.OK);
+						VELRETORMessageBox.Show(null, "Error during execution!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Stop, VELRETORMessageBoxDefaultButton.Button1);
 					}
 				}
 			}
@@ -377,7 +377,7 @@ namespace JALDERIO.ECAT
 			// 
 			this.nctButton_Cancel.BorderColor = SystemColors.GrayText;
 			this.nctButton_Cancel.BorderRounded = true;
-			this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat;
+			this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.bsFlat;
 			this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			this.nctButton_Cancel.CaptureFocus = true;
 			this.nctButton_Cancel.EnableBeepByDown = false;
@@ -406,7 +406,7 @@ namespace JALDERIO.ECAT
 			// 
 			this.nctButton_OK.BorderColor = SystemColors.GrayText;
 			this.nctButton_OK.BorderRounded = true;
-			this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Flat;
+			this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.bsFlat;
 			this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
 			this.nctButton_OK.CaptureFocus = true;
 			this.nctButton_OK.EnableBeepByDown = false;

@@ -72,7 +72,7 @@ namespace JALDERIO.ECAT
          // 
          this.nctButton_OK.BorderColor = System.Drawing.SystemColors.GrayText;
          this.nctButton_OK.BorderRounded = true;
-         this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Outset;
+         this.nctButton_OK.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
          this.nctButton_OK.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
          this.nctButton_OK.CaptureFocus = true;
          this.nctButton_OK.EnableBeepByDown = false;
@@ -101,7 +101,7 @@ namespace JALDERIO.ECAT
          // 
          this.nctButton_Cancel.BorderColor = System.Drawing.SystemColors.GrayText;
          this.nctButton_Cancel.BorderRounded = true;
-         this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Outset;
+         this.nctButton_Cancel.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
          this.nctButton_Cancel.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
          this.nctButton_Cancel.CaptureFocus = true;
          this.nctButton_Cancel.EnableBeepByDown = false;
@@ -169,7 +169,7 @@ namespace JALDERIO.ECAT
          // nctPanel_Settings
          // 
          this.nctPanel_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
-         this.nctPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle3D;
+         this.nctPanel_Settings.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
          this.nctPanel_Settings.Controls.Add(this.comboBox_DelAtChannel);
          this.nctPanel_Settings.Controls.Add(this.comboBox_StartupValue);
          this.nctPanel_Settings.Controls.Add(this.checkBox_SkipS15S16S24);
@@ -201,7 +201,7 @@ namespace JALDERIO.ECAT
          // 
          this.nctButton_Settings.BorderColor = System.Drawing.SystemColors.GrayText;
          this.nctButton_Settings.BorderRounded = true;
-         this.nctButton_Settings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Outset;
+         this.nctButton_Settings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Raised;
          this.nctButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
          this.nctButton_Settings.CaptureFocus = true;
          this.nctButton_Settings.EnableBeepByDown = false;

@@ -46,7 +46,7 @@ namespace JALDERIO.ECAT
             listMulitpleIDN = iListMultiple != null ? iListMultiple : new System.Collections.Generic.List<ushort>();
             listMissingS18S19 = iListMissingS18S19 != null ? iListMissingS18S19 : new System.Collections.Generic.List<ushort>();
             listInvalidTransition = iListInvalidTransition != null ? iListInvalidTransition : new System.Collections.Generic.List<ushort>();
-            if ((iSl.mailProt & AlnoTo.Direct.EtherCAT.MailBox.MailProt.SOE) == AlnoTo.Direct.EtherCAT.MailBox.MailProt.SOE)//SOE?
+            if ((iSl.mailProt & MailProt.SOE) == MailProt.SOE)//SOE?
             {
                if (0 > checkChannel || checkChannel > 7)
                   throw new System.FormatException("Invalid SoE channel count!");
@@ -161,7 +161,7 @@ namespace JALDERIO.ECAT
             this.Size = new System.Drawing.Size(this.Width, iHeight);
             ClientPanel.Size = new System.Drawing.Size(ClientPanel.Size.Width, iHeight - 30);
             nctButton_Settings.Text = ZentaDex_Resource.PAR_TXT_SETTINGS + "   /\\";
-            nctButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.DownChecked;
+            nctButton_Settings.ButtonState = TelmeDor.VELRETORButton.tButtonState.StayDown;
             settingsVisible = true;
          }
       }
@@ -285,7 +285,7 @@ namespace JALDERIO.ECAT
          try
          {
             listBox_Message.Items.Clear();
-            AlnoTo.Direct.EtherCAT.MailBox.tSoEParam par;
+            tSoEParam par;
             if (listMissingS18S19.Count > 0)
             {
                par = null;
@@ -306,7 +306,7 @@ namespace JALDERIO.ECAT
             }
             if (listMulitpleIDN.Count > 0)
             {
-               AlnoTo.Direct.EtherCAT.MailBox.tSoEParam multipleSoEPar = null;
+               tSoEParam multipleSoEPar = null;
                listBox_Message.Items.Add(" Multiple parameters:");
                listBox_Message.Items.Add(" --------------------");
                listBox_Message.Items.Add("");
@@ -319,7 +319,7 @@ namespace JALDERIO.ECAT
             }
             if (listInvalidTransition.Count > 0)
             {
-               AlnoTo.Direct.EtherCAT.MailBox.tSoEParam incorrectSoEPar = null;
+               tSoEParam incorrectSoEPar = null;
                listBox_Message.Items.Add(" Invalid download states:");
                listBox_Message.Items.Add(" ------------------------");
                listBox_Message.Items.Add("");

@@ -88,7 +88,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_ESMTimeouts
             // 
             this.velretorLabel_ESMTimeouts.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_ESMTimeouts.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_ESMTimeouts.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_ESMTimeouts.Location = new System.Drawing.Point( 8, 3 );
             this.velretorLabel_ESMTimeouts.MultiLine = false;
             this.velretorLabel_ESMTimeouts.Name = "velretorLabel_ESMTimeouts";
@@ -104,7 +104,7 @@ namespace JALDERIO.ECAT
             // velretorPanel_ESMTimeouts
             // 
             this.velretorPanel_ESMTimeouts.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorPanel_ESMTimeouts.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.BorderSingle;
+            this.velretorPanel_ESMTimeouts.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.velretorPanel_ESMTimeouts.Controls.Add( this.velretorLabel_BackToSafeOp );
             this.velretorPanel_ESMTimeouts.Controls.Add( this.velretorLabel_BackToInit );
             this.velretorPanel_ESMTimeouts.Controls.Add( this.numTextB_BackToSafeOp );
@@ -121,7 +121,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_BackToSafeOp
             // 
             this.velretorLabel_BackToSafeOp.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_BackToSafeOp.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_BackToSafeOp.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_BackToSafeOp.Location = new System.Drawing.Point( 8, 114 );
             this.velretorLabel_BackToSafeOp.MultiLine = false;
             this.velretorLabel_BackToSafeOp.Name = "velretorLabel_BackToSafeOp";
@@ -137,7 +137,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_BackToInit
             // 
             this.velretorLabel_BackToInit.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_BackToInit.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_BackToInit.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_BackToInit.Location = new System.Drawing.Point( 8, 80 );
             this.velretorLabel_BackToInit.MultiLine = false;
             this.velretorLabel_BackToInit.Name = "velretorLabel_BackToInit";
@@ -191,7 +191,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_SafeOp
             // 
             this.velretorLabel_SafeOp.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_SafeOp.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_SafeOp.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_SafeOp.Location = new System.Drawing.Point( 8, 47 );
             this.velretorLabel_SafeOp.MultiLine = false;
             this.velretorLabel_SafeOp.Name = "velretorLabel_SafeOp";
@@ -207,7 +207,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_PreOp
             // 
             this.velretorLabel_PreOp.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_PreOp.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_PreOp.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_PreOp.Location = new System.Drawing.Point( 8, 13 );
             this.velretorLabel_PreOp.MultiLine = false;
             this.velretorLabel_PreOp.Name = "velretorLabel_PreOp";
@@ -261,7 +261,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_MailBoxTimeouts
             // 
             this.velretorLabel_MailBoxTimeouts.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_MailBoxTimeouts.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_MailBoxTimeouts.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_MailBoxTimeouts.Location = new System.Drawing.Point( 8, 183 );
             this.velretorLabel_MailBoxTimeouts.MultiLine = false;
             this.velretorLabel_MailBoxTimeouts.Name = "velretorLabel_MailBoxTimeouts";
@@ -277,7 +277,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_Watchdog
             // 
             this.velretorLabel_Watchdog.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_Watchdog.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_Watchdog.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_Watchdog.Location = new System.Drawing.Point( 8, 296 );
             this.velretorLabel_Watchdog.MultiLine = false;
             this.velretorLabel_Watchdog.Name = "velretorLabel_Watchdog";
@@ -293,7 +293,7 @@ namespace JALDERIO.ECAT
             // velretorPanel_MailBoxTimeouts
             // 
             this.velretorPanel_MailBoxTimeouts.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorPanel_MailBoxTimeouts.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.BorderSingle;
+            this.velretorPanel_MailBoxTimeouts.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.velretorPanel_MailBoxTimeouts.Controls.Add( this.velretorLabel_MbResponse );
             this.velretorPanel_MailBoxTimeouts.Controls.Add( this.velretorLabel_MbRequest );
             this.velretorPanel_MailBoxTimeouts.Controls.Add( this.numTextB_MBoxRes );
@@ -306,7 +306,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_MbResponse
             // 
             this.velretorLabel_MbResponse.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_MbResponse.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_MbResponse.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_MbResponse.Location = new System.Drawing.Point( 8, 48 );
             this.velretorLabel_MbResponse.MultiLine = false;
             this.velretorLabel_MbResponse.Name = "velretorLabel_MbResponse";
@@ -322,7 +322,7 @@ namespace JALDERIO.ECAT
             // velretorLabel_MbRequest
             // 
             this.velretorLabel_MbRequest.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.velretorLabel_MbRequest.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.BorderNone;
+            this.velretorLabel_MbRequest.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.velretorLabel_MbRequest.Location = new System.Drawing.Point( 8, 14 );
             this.velretorLabel_MbRequest.MultiLine = false;
             this.velretorLabel_MbRequest.Name = "velretorLabel_MbRequest";
@@ -376,7 +376,7 @@ namespace JALDERIO.ECAT
             // velretorPanel_Watchdog
             // 
             this.velretorPanel_Watchdog.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.velretorPanel_Watchdog.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.BorderSingle;
+            this.velretorPanel_Watchdog.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.velretorPanel_Watchdog.Controls.Add( this.numTextBox_SMWatchdog );
             this.velretorPanel_Watchdog.Controls.Add( this.numTextBox_PDIWatchdog );
             this.velretorPanel_Watchdog.Controls.Add( this.numTextBox_WDDivider );

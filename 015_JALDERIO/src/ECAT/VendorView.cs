@@ -7,7 +7,7 @@ using CalraDor;
 using AlnoTo;
 using GalveNia;
 using MiriRel;
-using AlnoTo.Direct.EtherCAT.MailBox;
+using static AlnoTo.Direct.EtherCAT.MailBox;
 using System.ComponentModel;
 
 
@@ -213,7 +213,7 @@ namespace JALDERIO.ECAT
         {
             try
             {
-                if (CUser.GetPermissions(this, UserAdministration.PrivilegedTasks.ECMChangeConfig))
+                if (CUser.GetPermissions(this, CUser.iUt.EditOemLevelMachineParameter))
                 {
                     if (!AlnoTo.Common.State.MchOn)
                     {   // Machine is in power off state
@@ -256,7 +256,7 @@ namespace JALDERIO.ECAT
                                     {   // Clear StartUpList
                                         MBDataHeader mh = new MBDataHeader();
                                         mh.MailType = 31;
-                                        AlnoTo.EtherCAT.MailBox.AskReq(mh, null, 0, sl.physNum, (MailTypes)mh.MailType, MailRequest.Clear, null);
+                                        AlnoTo.EtherCAT.MailBox.AskReq(mh, null, 0, sl.physNum, (MailTypes)mh.MailType, MailRequest.MailReq_Reset, null);
                                     }
                                 }
                                 CMessages.SetMsgFromCSharp(
@@ -679,7 +679,7 @@ namespace JALDERIO.ECAT
 
         private void nctButton_CopySettings_Click(object sender, EventArgs e)
         {
-            if (CUser.GetPermissions(this, UserAdministration.PrivilegedTasks.ECMChangeConfig))
+            if (CUser.GetPermissions(this, CUser.iUt.EditOemLevelMachineParameter))
             {
                 if (pEtherCAT != null)
                 {
@@ -805,7 +805,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctB_ReReadXml.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_ReReadXml.BorderRounded = true;
-            this.nctB_ReReadXml.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.All;
+            this.nctB_ReReadXml.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctB_ReReadXml.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_ReReadXml.CaptureFocus = true;
             this.nctB_ReReadXml.EnableBeepByDown = false;
@@ -971,7 +971,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctB_DelSl.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctB_DelSl.BorderRounded = true;
-            this.nctB_DelSl.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.All;
+            this.nctB_DelSl.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctB_DelSl.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctB_DelSl.CaptureFocus = true;
             this.nctB_DelSl.EnableBeepByDown = false;
@@ -1056,7 +1056,7 @@ namespace JALDERIO.ECAT
             // 
             this.nctButton_CopySettings.BorderColor = System.Drawing.SystemColors.GrayText;
             this.nctButton_CopySettings.BorderRounded = true;
-            this.nctButton_CopySettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.All;
+            this.nctButton_CopySettings.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Single;
             this.nctButton_CopySettings.ButtonState = TelmeDor.VELRETORButton.tButtonState.Up;
             this.nctButton_CopySettings.CaptureFocus = true;
             this.nctButton_CopySettings.EnableBeepByDown = false;

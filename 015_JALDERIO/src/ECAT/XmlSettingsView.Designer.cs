@@ -241,7 +241,7 @@ namespace JALDERIO.ECAT
       // 
       this.velretorButton_OpenXmlDirectory.BorderColor = System.Drawing.SystemColors.GrayText;
       this.velretorButton_OpenXmlDirectory.BorderRounded = true;
-      this.velretorButton_OpenXmlDirectory.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.velretorButton_OpenXmlDirectory.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.velretorButton_OpenXmlDirectory.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.velretorButton_OpenXmlDirectory.CaptureFocus = true;
       this.velretorButton_OpenXmlDirectory.EnableBeepByDown = false;
@@ -270,7 +270,7 @@ namespace JALDERIO.ECAT
       // 
       this.velretorButton_ShowDevicesFromFile.BorderColor = System.Drawing.SystemColors.GrayText;
       this.velretorButton_ShowDevicesFromFile.BorderRounded = true;
-      this.velretorButton_ShowDevicesFromFile.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.velretorButton_ShowDevicesFromFile.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.velretorButton_ShowDevicesFromFile.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.velretorButton_ShowDevicesFromFile.CaptureFocus = true;
       this.velretorButton_ShowDevicesFromFile.EnableBeepByDown = false;
@@ -299,7 +299,7 @@ namespace JALDERIO.ECAT
       // 
       this.velretorButton_OpenFile.BorderColor = System.Drawing.SystemColors.GrayText;
       this.velretorButton_OpenFile.BorderRounded = true;
-      this.velretorButton_OpenFile.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.velretorButton_OpenFile.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.velretorButton_OpenFile.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.velretorButton_OpenFile.CaptureFocus = true;
       this.velretorButton_OpenFile.EnableBeepByDown = false;
@@ -328,7 +328,7 @@ namespace JALDERIO.ECAT
       // 
       this.velretorButton_ShowAllDevices.BorderColor = System.Drawing.SystemColors.GrayText;
       this.velretorButton_ShowAllDevices.BorderRounded = true;
-      this.velretorButton_ShowAllDevices.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.velretorButton_ShowAllDevices.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.velretorButton_ShowAllDevices.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.velretorButton_ShowAllDevices.CaptureFocus = true;
       this.velretorButton_ShowAllDevices.EnableBeepByDown = false;
@@ -357,7 +357,7 @@ namespace JALDERIO.ECAT
       // 
       this.velretorButton_CheckXmlFile.BorderColor = System.Drawing.SystemColors.GrayText;
       this.velretorButton_CheckXmlFile.BorderRounded = true;
-      this.velretorButton_CheckXmlFile.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.velretorButton_CheckXmlFile.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.velretorButton_CheckXmlFile.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.velretorButton_CheckXmlFile.CaptureFocus = true;
       this.velretorButton_CheckXmlFile.EnableBeepByDown = false;
@@ -386,7 +386,7 @@ namespace JALDERIO.ECAT
       // 
       this.velretorButton_ShowDeviceFiles.BorderColor = System.Drawing.SystemColors.GrayText;
       this.velretorButton_ShowDeviceFiles.BorderRounded = true;
-      this.velretorButton_ShowDeviceFiles.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.velretorButton_ShowDeviceFiles.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.velretorButton_ShowDeviceFiles.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.velretorButton_ShowDeviceFiles.CaptureFocus = true;
       this.velretorButton_ShowDeviceFiles.EnableBeepByDown = false;
@@ -415,7 +415,7 @@ namespace JALDERIO.ECAT
       // 
       this.velretorButton_Import.BorderColor = System.Drawing.SystemColors.GrayText;
       this.velretorButton_Import.BorderRounded = true;
-      this.velretorButton_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.velretorButton_Import.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.velretorButton_Import.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.velretorButton_Import.CaptureFocus = true;
       this.velretorButton_Import.EnableBeepByDown = false;
@@ -444,7 +444,7 @@ namespace JALDERIO.ECAT
       // 
       this.velretorButton_Rename.BorderColor = System.Drawing.SystemColors.GrayText;
       this.velretorButton_Rename.BorderRounded = true;
-      this.velretorButton_Rename.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Fixed3D;
+      this.velretorButton_Rename.BorderStyle = TelmeDor.VELRETORButton.tBorderStyle.Double;
       this.velretorButton_Rename.ButtonState = TelmeDor.VELRETORButton.tButtonState.Normal;
       this.velretorButton_Rename.CaptureFocus = true;
       this.velretorButton_Rename.EnableBeepByDown = false;

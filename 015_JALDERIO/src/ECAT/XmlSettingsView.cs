@@ -69,20 +69,20 @@ namespace JALDERIO.ECAT
       this.checkBox_UseExternalXsd.Checked   = false;
       this.fromInit = true;
 
-      if (JALDERIO.ECAT.EtherCat.CurrentValdationMode == AlnoTo.ValidationMode.NecessaryValidation)
+      if (JALDERIO.EtherCat.CurrentValdationMode == AlnoTo.ValidationMode.NecessaryValidation)
       {
         this.radioButton_NecessaryValidation.Checked = true;
       }
-      if (JALDERIO.ECAT.EtherCat.CurrentValdationMode == AlnoTo.ValidationMode.AlwaysValidate)
+      if (JALDERIO.EtherCat.CurrentValdationMode == AlnoTo.ValidationMode.AlwaysValidate)
       {
         this.radioButton_AlwaysValidate.Checked = true;
       }
-      if (JALDERIO.ECAT.EtherCat.CurrentValdationMode == AlnoTo.ValidationMode.NeverValidate)
+      if (JALDERIO.EtherCat.CurrentValdationMode == AlnoTo.ValidationMode.NeverValidate)
       {
         this.radioButton_NeverValidate.Checked = true;
       }
 
-      this.checkBox_UseExternalXsd.Checked = JALDERIO.ECAT.EtherCat.validationExternalXsd;
+      this.checkBox_UseExternalXsd.Checked = JALDERIO.EtherCat.validationExternalXsd;
       
       this.fromInit = false;
 
@@ -317,7 +317,7 @@ namespace JALDERIO.ECAT
 
         if (xmlFilesInfoList == null || xmlFilesInfoList.Length == 0)
         {
-          VELRETORMessageBox.Show(null, "No selected file or file not found!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+          VELRETORMessageBox.Show(null, "No selected file or file not found!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
           return false;
         }
 
@@ -332,7 +332,7 @@ namespace JALDERIO.ECAT
         }
         else
         {
-          VELRETORMessageBox.Show(null, errString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+          VELRETORMessageBox.Show(null, errString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         }
       }
       catch 
@@ -393,20 +393,20 @@ namespace JALDERIO.ECAT
 
             if (this.noErrorFound)
             {
-              VELRETORMessageBox.Show(null, "No errors were found the selected file is valid!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.First);
+              VELRETORMessageBox.Show(null, "No errors were found the selected file is valid!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
             }
             else
             {
-              VELRETORMessageBox.Show(null, "Errors were found! First error:\n" + this.strErrmessge, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+              VELRETORMessageBox.Show(null, "Errors were found! First error:\n" + this.strErrmessge, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
             return;
           }
         }
-        VELRETORMessageBox.Show(null, "No selected file, file not found or the selected file\ndoes not contain slave devices!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+        VELRETORMessageBox.Show(null, "No selected file, file not found or the selected file\ndoes not contain slave devices!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
       catch (Exception ex)
       {
-        VELRETORMessageBox.Show(null, "Exception occured:\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+        VELRETORMessageBox.Show(null, "Exception occured:\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
     }
 
@@ -444,7 +444,7 @@ namespace JALDERIO.ECAT
           
             if ((errString = DeviceXMLLister.EcatDeviceLister(xmlFilesInfoList, ref ecatVendorList, ref ecatGroupList, ref ecatSlaveList)) != "")
             {
-              VELRETORMessageBox.Show(null, errString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+              VELRETORMessageBox.Show(null, errString, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
               return;
             }
 
@@ -480,7 +480,7 @@ namespace JALDERIO.ECAT
                     {
                       if (MailCoE.BuildCoEParamsFromDictionary(ecatSlave, out strErr) == false)
                       {
-                        VELRETORMessageBox.Show(null, ecatSlave.name + "\n" + ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + strErr, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+                        VELRETORMessageBox.Show(null, ecatSlave.name + "\n" + ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + strErr, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         xmlReadError = true;
                         break;
                       }
@@ -491,21 +491,21 @@ namespace JALDERIO.ECAT
 
               if (xmlReadError == false)
               {
-                VELRETORMessageBox.Show(null, "No errors were found!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.First);
+                VELRETORMessageBox.Show(null, "No errors were found!", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
               }
               else
               {
-                VELRETORMessageBox.Show(null, "Errors were found!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+                VELRETORMessageBox.Show(null, "Errors were found!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
               }
               return;
             }
           }
         }
-        VELRETORMessageBox.Show(null, "No selected file, file not found or the selected file\ndoes not contain slave devices!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+        VELRETORMessageBox.Show(null, "No selected file, file not found or the selected file\ndoes not contain slave devices!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
       catch (Exception ex)
       {
-        VELRETORMessageBox.Show(null, "Exception occured:\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+        VELRETORMessageBox.Show(null, "Exception occured:\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
     }
 
@@ -632,7 +632,7 @@ namespace JALDERIO.ECAT
         }
         else
         {
-          VELRETORMessageBox.Show(null, "No selected file, or file not found!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+          VELRETORMessageBox.Show(null, "No selected file, or file not found!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
         }
       }
       catch
@@ -660,12 +660,12 @@ namespace JALDERIO.ECAT
 
         if (this.checkBox_ShowXmlFilesOnly.Checked)
         {
-          VELRETORMessageBox.Show(null, "If XML extension has been changed the file will disappear from the XML file list!\nSwitch off the \"Show XML files only\" option to show it again.", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.First);
+          VELRETORMessageBox.Show(null, "If XML extension has been changed the file will disappear from the XML file list!\nSwitch off the \"Show XML files only\" option to show it again.", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
         }
       }
       catch(Exception ex)
       {
-        VELRETORMessageBox.Show(null, "Error occured!\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+        VELRETORMessageBox.Show(null, "Error occured!\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
     }
 
@@ -815,11 +815,11 @@ namespace JALDERIO.ECAT
           }
         }
 
-        VELRETORMessageBox.Show(null, "No selected file or device, or file not found!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+        VELRETORMessageBox.Show(null, "No selected file or device, or file not found!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
       catch (Exception ex)
       {
-        VELRETORMessageBox.Show(null, "Error occured!\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.First);
+        VELRETORMessageBox.Show(null, "Error occured!\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
       }
     }
 
@@ -827,7 +827,7 @@ namespace JALDERIO.ECAT
     {
       if (this.fromInit == false)
       {
-        JALDERIO.ECAT.EtherCat.validationExternalXsd = this.checkBox_UseExternalXsd.Checked;
+        JALDERIO.EtherCat.validationExternalXsd = this.checkBox_UseExternalXsd.Checked;
       }
     }
 
@@ -841,15 +841,15 @@ namespace JALDERIO.ECAT
       {
         if (radioButton_NecessaryValidation.Checked)
         {
-          JALDERIO.ECAT.EtherCat.CurrentValdationMode = AlnoTo.ValidationMode.NecessaryValidation;
+          JALDERIO.EtherCat.CurrentValdationMode = AlnoTo.ValidationMode.NecessaryValidation;
         }
         if (radioButton_AlwaysValidate.Checked)
         {
-          JALDERIO.ECAT.EtherCat.CurrentValdationMode = AlnoTo.ValidationMode.AlwaysValidate;
+          JALDERIO.EtherCat.CurrentValdationMode = AlnoTo.ValidationMode.AlwaysValidate;
         }
         if (radioButton_NeverValidate.Checked)
         {
-          JALDERIO.ECAT.EtherCat.CurrentValdationMode = AlnoTo.ValidationMode.NeverValidate;
+          JALDERIO.EtherCat.CurrentValdationMode = AlnoTo.ValidationMode.NeverValidate;
         }
       }
     }

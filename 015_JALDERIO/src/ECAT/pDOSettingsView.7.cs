@@ -23,37 +23,37 @@ namespace JALDERIO.ECAT
 				if (fillPanelPDOOverview(slRef))
 				{
 					//	Set position of Panel
-					velretorPanel_AllPDOs.Size = new System.Drawing.Size(400, 450);
-					velretorPanel_AllPDOs.Location = new System.Drawing.Point((this.dataListView_SyncManList.Width / 2) - (velretorPanel_AllPDOs.Width / 2), (this.Height / 2) - (velretorPanel_AllPDOs.Height / 2));
-					velretorLabel_AllAvailablePDOs.Text = "All available PDOs from XML";
-					velretorButton_HidePdoDetailsPanel.Visible = false;
+					nctPanel_AllPDOs.Size = new System.Drawing.Size(400, 450);
+					nctPanel_AllPDOs.Location = new System.Drawing.Point((this.dataListView_SyncManList.Width / 2) - (nctPanel_AllPDOs.Width / 2), (this.Height / 2) - (nctPanel_AllPDOs.Height / 2));
+					nctLabel_AllAvailablePDOs.Text = "All available PDOs from XML";
+					nctButton_HidePdoDetailsPanel.Visible = false;
 					checkBox_PdoDetails.Visible = true;
 					checkBox_PdoDetails.Checked = true; checkBox_PdoDetails.Enabled = false;
-					checkBox_PdoDetails.Location = new System.Drawing.Point(velretorPanel_AllPDOs.Width - checkBox_PdoDetails.Width - 1, checkBox_PdoDetails.Location.Y);
+					checkBox_PdoDetails.Location = new System.Drawing.Point(nctPanel_AllPDOs.Width - checkBox_PdoDetails.Width - 1, checkBox_PdoDetails.Location.Y);
 
                     //  Toggle visibility of panel
-					if (!velretorPanel_AllPDOs.Visible)
+					if (!nctPanel_AllPDOs.Visible)
 					{
-                        velretorButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.active;
-						velretorPanel_AllPDOs.Visible = true;
+                        nctButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.active;
+						nctPanel_AllPDOs.Visible = true;
 						Refresh();
 					}
-					else if (velretorPanel_AllPDOs.Visible)
+					else if (nctPanel_AllPDOs.Visible)
 					{
-                        velretorButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.normal;
-						velretorPanel_AllPDOs.Visible = false;
+                        nctButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.Up;
+						nctPanel_AllPDOs.Visible = false;
 						Refresh();
 					}
 				}
 				else
 				{
 					VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17A", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Exclamation , VELRETORMessageBoxDefaultButton.Button1);
-					velretorPanel_AllPDOs.Visible = false;
+					nctPanel_AllPDOs.Visible = false;
 				}
 			}
 			catch
 			{
-				velretorPanel_AllPDOs.Visible = false;
+				nctPanel_AllPDOs.Visible = false;
 			}
 		}
 
@@ -77,12 +77,12 @@ namespace JALDERIO.ECAT
 						if (fillPanelPdoDetails(pdoListAvailable[index]))
 						{
 							//	Set position of Panel
-							velretorPanel_AllPDOs.Size = new System.Drawing.Size(420, 250);
-							velretorPanel_AllPDOs.Location = new System.Drawing.Point((this.dataListView_SyncManList.Width / 2) - (velretorPanel_AllPDOs.Width / 2), (this.Height / 2) - (velretorPanel_AllPDOs.Height / 2));
-							velretorLabel_AllAvailablePDOs.Text = "PDO Details";
-							velretorButton_HidePdoDetailsPanel.Visible = true;
+							nctPanel_AllPDOs.Size = new System.Drawing.Size(420, 250);
+							nctPanel_AllPDOs.Location = new System.Drawing.Point((this.dataListView_SyncManList.Width / 2) - (nctPanel_AllPDOs.Width / 2), (this.Height / 2) - (nctPanel_AllPDOs.Height / 2));
+							nctLabel_AllAvailablePDOs.Text = "PDO Details";
+							nctButton_HidePdoDetailsPanel.Visible = true;
 							checkBox_PdoDetails.Visible = false;
-							velretorPanel_AllPDOs.Visible = true;
+							nctPanel_AllPDOs.Visible = true;
 							Refresh();
 						}
 						else
@@ -267,11 +267,11 @@ namespace JALDERIO.ECAT
 
 		private void velretorButton_HidePdoDetailsPanel_Click(object sender, EventArgs e)
 		{
-			velretorPanel_AllPDOs.Visible = false;
+			nctPanel_AllPDOs.Visible = false;
 			
-			if(velretorButton_PDOOverview.ButtonState == VELRETORButton.tButtonState.active)
+			if(nctButton_PDOOverview.ButtonState == VELRETORButton.tButtonState.active)
 			{
-                velretorButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.normal;
+                nctButton_PDOOverview.ButtonState = VELRETORButton.tButtonState.Up;
 			}
 		}
 

@@ -54,6 +54,9 @@ namespace PelnoZo
             /// <summary>All vectors the channel had since its last clear.</summary>
             public uint NumberOfAllVectors { get { lock (list) return removed + (uint)list.Count; } }
 
+            /// <summary>Vectors kept now.</summary>
+            public int CountNr { get { lock (list) return list.Count; } }
+
             /// <summary>The vector of number nr (counted since the clear); null if it is no longer kept.</summary>
             public CGraphVector? getListItem(uint nr, bool any)
             {
@@ -239,6 +242,89 @@ namespace PelnoZo
                 return (int)b.Counter;
             }
             return -1;
+        }
+
+        /// <summary>
+        /// Box of an STL file (ASCII or binary): its min/max in X, Y, Z, the number of triangles and, as text, how many
+        /// normals the file gives. false (values untouched) if the file can't be read.
+        /// </summary>
+        public static bool StlGetStockMinMaxFromFile(string fileName, ref int numTriangles, ref double minx, ref double maxx, ref double miny,
+                                                     ref double maxy, ref double minz, ref double maxz, ref string numTriangleNormal)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                return false;
+            List<float[]> vertices = new List<float[]>();
+            int triangles = 0, normals = 0;
+            byte[] bytes = File.ReadAllBytes(fileName);
+            if (bytes.Length >= 84 && 84 + 50L * BitConverter.ToUInt32(bytes, 80) == bytes.Length)
+            {
+                triangles = (int)BitConverter.ToUInt32(bytes, 80);
+                for (int t = 0; t < triangles; t++)
+                {
+                    int o = 84 + t * 50;
+                    if (BitConverter.ToSingle(bytes, o) != 0 || BitConverter.ToSingle(bytes, o + 4) != 0 || BitConverter.ToSingle(bytes, o + 8) != 0)
+                        normals++;
+                    for (int k = 0; k < 3; k++)
+                        vertices.Add(new[] { BitConverter.ToSingle(bytes, o + 12 + k * 12), BitConverter.ToSingle(bytes, o + 16 + k * 12), BitConverter.ToSingle(bytes, o + 20 + k * 12) });
+                }
+            }
+            else
+                foreach (string line in File.ReadAllLines(fileName))
+                {
+                    string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    float x, y, z;
+                    if (f.Length == 4 && f[0] == "vertex" && float.TryParse(f[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                        && float.TryParse(f[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y) && float.TryParse(f[3], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
+                        vertices.Add(new[] { x, y, z });
+                    else if (f.Length > 0 && f[0] == "facet")
+                    {
+                        triangles++;
+                        if (f.Length == 5 && (f[2] != "0" || f[3] != "0" || f[4] != "0"))
+                            normals++;
+                    }
+                }
+            if (vertices.Count == 0)
+                return false;
+            minx = miny = minz = double.MaxValue;
+            maxx = maxy = maxz = double.MinValue;
+            foreach (float[] v in vertices)
+            {
+                minx = Math.Min(minx, v[0]); maxx = Math.Max(maxx, v[0]);
+                miny = Math.Min(miny, v[1]); maxy = Math.Max(maxy, v[1]);
+                minz = Math.Min(minz, v[2]); maxz = Math.Max(maxz, v[2]);
+            }
+            numTriangles = triangles;
+            numTriangleNormal = normals.ToString();
+            return true;
+        }
+
+        /// <summary>Writes the box as an ASCII STL file of 12 triangles (2 a side), normals outwards.</summary>
+        public static void StlSaveBox(string fileName, double x0, double x1, double y0, double y1, double z0, double z1)
+        {
+            double[][] p = new double[8][];
+            for (int i = 0; i < 8; i++)
+                p[i] = new[] { (i & 1) == 0 ? x0 : x1, (i & 2) == 0 ? y0 : y1, (i & 4) == 0 ? z0 : z1 };
+            // each side: its normal and its corners counter-clockwise seen from outside
+            int[][] sides = { new[] { 0, 2, 3, 1 }, new[] { 4, 5, 7, 6 }, new[] { 0, 1, 5, 4 }, new[] { 2, 6, 7, 3 }, new[] { 0, 4, 6, 2 }, new[] { 1, 3, 7, 5 } };
+            string[] n = { "0 0 -1", "0 0 1", "0 -1 0", "0 1 0", "-1 0 0", "1 0 0" };
+            using (StreamWriter w = new StreamWriter(fileName))
+            {
+                w.WriteLine("solid stock");
+                for (int s = 0; s < 6; s++)
+                    foreach (int[] t in new[] { new[] { 0, 1, 2 }, new[] { 0, 2, 3 } })
+                    {
+                        w.WriteLine("facet normal " + n[s]);
+                        w.WriteLine("outer loop");
+                        foreach (int k in t)
+                        {
+                            double[] c = p[sides[s][k]];
+                            w.WriteLine(string.Format(CultureInfo.InvariantCulture, "vertex {0} {1} {2}", c[0], c[1], c[2]));
+                        }
+                        w.WriteLine("endloop");
+                        w.WriteLine("endfacet");
+                    }
+                w.WriteLine("endsolid stock");
+            }
         }
 
         /// <summary>true when the segment (x1,y1)-(x2,y2) touches the rectangle (minX,minY)-(maxX,maxY).</summary>

@@ -22,5 +22,10 @@ namespace PelnoZo
             Z = z;
             Color = color;
         }
+
+        public GraphicTestVector(double x, double y, double z, Color color, uint id) : this(x, y, z, color)
+        {
+            this.id = id;
+        }
     }
 }

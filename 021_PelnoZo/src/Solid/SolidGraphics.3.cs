@@ -4,6 +4,7 @@ using AlnoTo;
 using AlnoTo.Direct.Channel;
 using static AlnoTo.Direct.Channel.GraphicsLine;
 using TelmeDor;
+using static TelmeDor.PopUpCtrl;
 using GalveNia;
 using System;
 using System.Drawing;
@@ -255,7 +256,7 @@ namespace PelnoZo.Solid
         {
             if (iSelected != null)
             {
-                ChangeLS = iSelected.AdditionalData;
+                ChangeLS = (int)iSelected.AdditionalData;
                 BCcode = 0;
                 EnaBasiccontrolsolid = true;
             }

@@ -790,7 +790,7 @@ namespace PelnoZo.Solid
         {
             SolidGraphCtrl.usernumtextbox1 = 1;
 
-            SolidGraphCtrl.Resolution = CalraDor.Solid_Res.High;
+            SolidGraphCtrl.Resolution = Solid_Res.High;
             SolidGraphCtrl.MCTresholdangleTbox = 0.83f;
             SolidGraphCtrl.MinMoveBox = 0;
 

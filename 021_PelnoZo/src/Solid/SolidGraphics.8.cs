@@ -60,7 +60,8 @@ namespace PelnoZo.Solid
 			Solid_Turn = 21,//Lathe turning tool
 			Solid_Groove = 23,//Lathe grooving tool
 			Solid_Parting = 25,//Lathe parting tool
-			Solid_Thread = 26//Lathe threading tool
+			Solid_Thread = 26,//Lathe threading tool
+			Solid_InnerThread = 27//Lathe inner threading tool
 		}
 		private enum eMessage
 		{

@@ -150,6 +150,41 @@ namespace Panel.Tests.ZentaDexTests
         }
 
         [Fact]
+        public void MeasurementViewListsOnlyTheAxesInUseThatTheKernelReports()
+        {
+            Params.InitVariablesOnly();
+            bool[] used = Params.ArrayAxisUsed;
+            Params.Ax[] spindles = Params.Spindle;
+            Params.ArrayAxisUsed = new[] { true, false, true };
+            Params.Spindle = spindles.Select(sp => sp ?? new Params.Ax()).ToArray();
+            try
+            {
+                // axis 1: reported but not in use; axis 2: in use but reported "not used"
+                Axes.tAxData[] data = new Axes.tAxData[3];
+                Axes.PhysAxStates[] states = { Axes.PhysAxStates.AxLoopClosed, Axes.PhysAxStates.AxLoopClosed, Axes.PhysAxStates.AxNotUsed };
+                FieldInfo status = typeof(Axes.tAxData).GetField("status", BindingFlags.Instance | BindingFlags.NonPublic);
+                for (int i = 0; i < data.Length; i++)
+                {
+                    object axis = data[i];
+                    status.SetValue(axis, states[i]);
+                    data[i] = (Axes.tAxData)axis;
+                }
+                using (TestMes form = new TestMes())
+                {
+                    Call(form, "RefreshAx", new object[] { data });
+                    ArrayList list = Field<ArrayList>(form, "listAx");
+                    Assert.Single(list);
+                    Assert.Equal(data[0], list[0]);
+                }
+            }
+            finally
+            {
+                Params.ArrayAxisUsed = used;
+                Params.Spindle = spindles;
+            }
+        }
+
+        [Fact]
         public void VpnDialOfAMissingEntryReportsTheRasErrorAndStartsNoVnc()
         {
             using (VPNForm form = new VPNForm())

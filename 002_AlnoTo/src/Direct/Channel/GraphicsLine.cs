@@ -383,6 +383,14 @@ namespace AlnoTo.Direct.Channel
 			GrScopeModeAct = 11,
 			
 			GrScopeModeDual = 12,
+			// the graphics screens' names (021) for the same states, then the 45-degree prediction
+			AutoClear = GrClearAuto, enumGraphAutoClear = GrClearAuto, timeClearView = GrClearAuto,
+			G40Enable = GrG40, equal0Calculation = GrG40, enumGrapg2D0Clear = GrG40, ManualTransfReset = GrG40,
+			G53Enable = GrG53, calculationG53 = GrG53, Parallel = GrParallel, ParallelEnable = GrParallel, parallelProjection = GrParallel,
+			enumGraphSwitchNolimit = GrNoLimit, enumGraphSwitchUnfold = GrUnfold, unscrollTool = GrUnfold, toolRelativeDeviation = GrIENerr,
+			Scope_Position = GrScopeMode, institutionScope = GrScopeMode, Scope_Commanded = GrScopeModeAct, manufacturerScope = GrScopeModeAct,
+			Scope_Dual = GrScopeModeDual, doubleDisplay = GrScopeModeDual,
+			Pred45_Enabled = 8,
 		}
 	}
 }

@@ -34,7 +34,11 @@ namespace AlnoTo.Direct.Channel
             RobotToolFull = 1001,
             RobotToolBase = 1002,
             RobotToolOnly = 1003,
-            Unknown = 9999
+            Unknown = 9999,
+            // the 3D model's names (024): a tap, a cut-off tool and a robot tool holder are the kinds above; its shank
+            // tools, holder, radial tap and camera holder take free numbers
+            eTapTool = Drilltap, eCutoffTool = Parting, eRobotToolHolder = RobotToolBase,
+            eShankTool = 12, eShankTool90 = 13, eToolHolder = 14, eTapTool90 = 15, eCameraHolder = 1004,
         };
   
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]

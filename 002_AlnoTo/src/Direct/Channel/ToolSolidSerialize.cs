@@ -774,7 +774,7 @@ namespace AlnoTo.Direct.Channel
                     valueDir = InterfaceConfig.eDataDir.d_out;
                 }
 
-                MethodID.NumOfParams = 4;
+                MethodID.NumOfParams = 10;
 
                 chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 chIndex_Head.Length = 4;// sizeof(Int32);
@@ -797,8 +797,14 @@ namespace AlnoTo.Direct.Channel
                 DrillAngle_Head.Dir = valueDir;
                 DrillAngle_Head.Length = 8;// sizeof(double);
 
+                ToolNoseRadWear_Head.Dir = valueDir;
+                ToolNoseRadWear_Head.Length = 8;// sizeof(double);
+
+                ShankDiam_Head.Dir = valueDir;
+                ShankDiam_Head.Length = 8;// sizeof(double);
+
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length = 1; // sizeof(bool)
+                Return_Head.Length = 4;// sizeof(Int32)
                 Return_Data = -1;
             }
         }

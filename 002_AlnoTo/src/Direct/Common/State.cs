@@ -10,6 +10,7 @@ namespace AlnoTo.Direct.Common {
             EmulCE,
             EmulXP,
             EmulEth,
+            eAC840D, // the 3D model's (024) emulation of a foreign control, the last type after which probes keep their full length
         }
 
         public delegate void NVRAM_Callback_type(IntPtr Data, uint DataLen, eResultVal Result);

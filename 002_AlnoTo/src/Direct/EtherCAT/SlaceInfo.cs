@@ -40,6 +40,9 @@ namespace AlnoTo.Direct.EtherCAT
             DcDebug = 13,
             ErrorCounters = 14,
             EcatPortDesc = 15,
+            // the EtherCAT screens' data (015; the kernel's ids are not known: free ones): the device control byte
+            // (bit 0 = slave disabled), the option byte of portion 1, the slave's ESC memory
+            DeviceControl = 16, Portion1OptionCfg = 17, EscMemory = 18,
         }
         #endregion
 

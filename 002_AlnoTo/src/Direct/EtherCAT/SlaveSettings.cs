@@ -33,6 +33,13 @@ namespace AlnoTo.Direct.EtherCAT
             public int Sizeof { get { return 11; } }
         }
 
+        /// <summary>The modes that SetSlaveMode sends to a slave (the kernel's numbers are not known: these take free ones).</summary>
+        public enum SlaveMode : Byte
+        {
+            SlaveEnable = 0, SlaveDisable = 1, SlaveAttach = 2, SlaveDetach = 3, SlaveDelete = 4, SlaveBootPos = 5,
+            COE_FULL = 6, COE_NOPDOOP = 7, AUTO_OFF = 8,
+        }
+
         public enum FileCmd : Byte
         {
             Ready = 0,

@@ -27,7 +27,9 @@ namespace AlnoTo.Direct.Parameters {
             OUT_SRC_INIT = User, WorkDirectory = User, FILE = User, OUT_SRC_RT = Machine, ACT = Machine, PRM_CURR = Machine,
             ReadFromBuffer = 3, CPP = 4, prmVELRETOR = 5,
             // SeldeDex's word (008): the value set in force, the machine one (1402 is read so elsewhere)
-            Set = Machine
+            Set = Machine,
+            // PelnoZo's words (021): the user and machine sets, then the default value
+            dat = User, read = Machine, MCSP = Machine, DEF = 6, default1 = DEF
         };
 
         public enum ePrmCaller : sbyte {

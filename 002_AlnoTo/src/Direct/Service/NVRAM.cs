@@ -488,5 +488,80 @@ namespace AlnoTo.Direct.Service
 
             return res;
         }
+
+        /// <summary>
+        /// Writes every data type that the kernel describes (GetDataDetails) into one CSV file, each read whole:
+        /// one line a value, "type;array index;index;bytes of the value in hex".
+        /// </summary>
+        /// <returns>0, or the IEC error of the first read that failed</returns>
+        public static int ExportAllData(string iFileName)
+        {
+            int result = 0;
+            using (System.IO.StreamWriter sw = new System.IO.StreamWriter(iFileName, false))
+            {
+                foreach (eNVDataType type in Enum.GetValues(typeof(eNVDataType)))
+                {
+                    sNVHMIDataType det = new sNVHMIDataType();
+                    if (type == eNVDataType.None || GetDataDetails(type, ref det) != 0 || det.MaxLen <= 0 || det.OneDataLen <= 0)
+                        continue;
+                    for (int arr = 0; arr < System.Math.Max(det.MaxArrLen, 1); arr++)
+                    {
+                        int reqID = 0;
+                        byte[] data = new byte[det.MaxLen * det.OneDataLen];
+                        byte[] crc = new byte[det.MaxLen];
+                        int res = SetReadRequest(ref reqID, type, 0, arr, det.MaxLen);
+                        if (res == 0 && WaitForRequest(reqID) != eNVHMISt.ReadFinish)
+                            res = -1;
+                        if (res == 0)
+                            res = NVRAMSerialize.GetData(reqID, 0, det.MaxLen, det.OneDataLen, ref data, ref crc);
+                        if (res != 0)
+                        {
+                            if (result == 0)
+                                result = res;
+                            continue;
+                        }
+                        for (int i = 0; i < det.MaxLen; i++)
+                            sw.WriteLine(type + ";" + arr + ";" + i + ";" + BitConverter.ToString(data, i * det.OneDataLen, det.OneDataLen).Replace("-", ""));
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Writes the values of one data type back from a file that ExportAllData wrote (the lines of the other types are passed over).
+        /// </summary>
+        /// <returns>0, or the IEC error of the first write that failed</returns>
+        public static int ImportSelected(string iFileName, eNVDataType iDataType)
+        {
+            int result = 0;
+            foreach (string line in System.IO.File.ReadAllLines(iFileName))
+            {
+                string[] f = line.Split(';');
+                if (f.Length < 4 || f[0] != iDataType.ToString())
+                    continue;
+                byte[] data = new byte[f[3].Length / 2];
+                for (int i = 0; i < data.Length; i++)
+                    data[i] = Convert.ToByte(f[3].Substring(2 * i, 2), 16);
+                int reqID = 0;
+                int res = SetWriteRequest(ref reqID, iDataType, int.Parse(f[2]), int.Parse(f[1]), 1, data);
+                if (res != 0 && result == 0)
+                    result = res;
+            }
+            return result;
+        }
+
+        /// <summary>Waits (at most 2 s) until the kernel has done a request; its state then.</summary>
+        private static eNVHMISt WaitForRequest(int iReqID)
+        {
+            eResultVal r = new eResultVal();
+            eNVHMISt st = GetRequestState(iReqID, ref r);
+            for (int n = 0; n < 200 && (st == eNVHMISt.ReqRun || st == eNVHMISt.ReadRequest || st == eNVHMISt.WriteRequest); n++)
+            {
+                System.Threading.Thread.Sleep(10);
+                st = GetRequestState(iReqID, ref r);
+            }
+            return st;
+        }
     }
 }

@@ -1,6 +1,3 @@
-// PENDING: under Mono the copy/delete dialog (VELRETORCopyForm.ShowProcess -> ShowDialog) at times returns before its
-// CopyClass/DeleteClass thread is done (about 2 runs in 5; no FormClosing is raised), the thread then finds the form
-// disposed and skips the rest (the delete into the recycle folder never happens). Passes when the dialog waits.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,10 +5,11 @@ using System.Windows.Forms;
 using CalraDor;
 using Xunit;
 
-namespace Panel.Tests.CalraDor
+namespace Panel.Tests.CalraDorTests
 {
     /// <summary>
-    /// The file manager: two DirectoryWnd panes wired as the shell's file screen wires them; copy and delete
+    /// The file manager: two DirectoryWnd panes wired as a window of the program wires them (each knows its window:
+    /// GetThisForm, whose soft-key menu the copy dialog takes over); copy and delete
     /// run through VELRETORCopyForm and the CopyClass / DeleteClass threads. The free space comes from the
     /// kernel32 stand-in, the delete into the recycle folder goes through the shell32 stand-in, whose
     /// recycle folder the test points into its temp folder (SHELL32_STANDIN_RECYCLER).
@@ -51,13 +49,14 @@ namespace Panel.Tests.CalraDor
             string src = tmp + "src/", dst = tmp + "dst/";
             File.WriteAllText(src + "A.nc", "N10 G0 X1\r\n");
             File.WriteAllText(src + "B.nc", "N20 M30\r\n");
-            using (Form host = new Form())
+            using (TelmeDor.VELRETORForm host = new TelmeDor.VELRETORForm())
             {
                 DirectoryWnd left = new DirectoryWnd(), right = new DirectoryWnd();
                 left.Index = 0;
                 right.Index = 1;
                 foreach (DirectoryWnd pane in new[] { left, right })
                 {
+                    pane.GetThisForm = host;
                     pane.MainWndLeft = left;
                     pane.MainWndRight = right;
                     host.Controls.Add(pane);

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace GarviNia
+namespace TelmeDor
 {
     /// <summary>
     /// Picker that shows the selected item's image and, on mouse down, opens a grid of item panels

@@ -83,7 +83,7 @@ namespace Panel.Tests.SoldeRenTests
             return lines.Any(l => l.StartsWith("20107 2307 0 8 0"));
         }
 
-        [Fact(Skip = "FCount's constructor overflows the stack under Mono: TelmeDor.VELRETORTimeSpanControl.OnResize sets Height again and again (TelmeDor/SoldeRen to mend)")]
+        [Fact]
         public void APartCountResetReachesTheKernel()
         {
             using (FCount form = new FCount(0, 0, FormClassEnum.FCount, "", new ParamClass()))
@@ -94,7 +94,7 @@ namespace Panel.Tests.SoldeRenTests
             Assert.True(Sent(File.ReadAllLines(log)));
         }
 
-        [Fact(Skip = "FCount's constructor overflows the stack under Mono: TelmeDor.VELRETORTimeSpanControl.OnResize sets Height again and again (TelmeDor/SoldeRen to mend)")]
+        [Fact]
         public void NoResetWhileThePlcProtectsTheCounters()
         {
             int scount = (int)global::AlnoTo.Channel.State._access.scount;

@@ -6,9 +6,10 @@ using System.Windows.Forms;
 using PelnoZo;
 using Xunit;
 
-namespace Panel.Tests.PelnoZo
+namespace Panel.Tests.PelnoZoTests
 {
     /// <summary>GraphControl, the bitmap plotter of the 2D graph window: plotting a path, fitting and zooming it.</summary>
+    [Collection("AlnoTo kernel")]   // shares the path store of channel 0 (GraphReadFromRt) with FGrapTests
     public class GraphControlTests : IDisposable
     {
         static readonly double[][] Path = { new[] { 0.0, 0, 0 }, new[] { 40.0, 0, 0 }, new[] { 40.0, 20, 0 }, new[] { 10.0, 30, 0 } };
@@ -97,6 +98,41 @@ namespace Panel.Tests.PelnoZo
             Assert.NotEmpty(zoomed);
             Assert.InRange(zoomed.Max(p => p.X) - zoomed.Min(p => p.X), fw / 2 - 3, fw / 2 + 3);
             Assert.All(zoomed, p => Assert.True(p.X > 0 && p.Y > 0 && p.X < s.Width - 1 && p.Y < s.Height - 1, "outside: " + p));
+        }
+
+        [Fact]
+        public void AViewChangeIsToldOnceWithWhatChanged()
+        {
+            var told = new System.Collections.Generic.List<bool[]>();
+            graph.EventTransValueChange += (c, theta, fi, ox, oy, scaling, mx, my, ax, e) => told.Add(new[] { theta, fi, scaling, mx });
+            graph.Zoom(2, 50, 50);
+            bool[] zoom = Assert.Single(told);
+            Assert.Equal(new[] { false, false, true, false }, zoom);
+
+            told.Clear();
+            graph.SetViewXY(4);     // the XY view mirrored in X
+            Assert.Single(told);
+            Assert.True(told[0][3], "mirror X told");
+        }
+
+        [Fact]
+        public void UndoAndRedoStepThroughTheViewsShown()
+        {
+            Assert.False(graph.UndoView());     // one view kept: nothing to go back to
+            graph.SetUndoRedo();
+            graph.SetViewIso(1);
+            graph.SetUndoRedo();
+            double isoFi = graph.TransFi, isoTheta = graph.TransTheta;
+            Assert.True(isoFi != 0 || isoTheta != 0);
+
+            Assert.True(graph.UndoView());
+            Assert.Equal(0, graph.TransFi);
+            Assert.Equal(0, graph.TransTheta);
+            Assert.False(graph.UndoView());
+            Assert.True(graph.RedoView());
+            Assert.Equal(isoFi, graph.TransFi);
+            Assert.Equal(isoTheta, graph.TransTheta);
+            Assert.False(graph.RedoView());
         }
     }
 }

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using CynoNex;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.CynoNexTests
+{
+    /// <summary>
+    /// The mill tool offset table (OffsetDataMill, the data of OffsetTableTool): a value typed into a row goes
+    /// to the kernel; a text that is no number is refused before anything is sent; the table is exported as
+    /// .nct text and such a file is imported into the kernel.
+    /// (No export -> import of kernel values: the kernel stand-in hands every value back as 0.)
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class MillToolOffsetTests : IDisposable
+    {
+        [DllImport("libdl.so.2")]
+        static extern IntPtr dlopen(string file, int mode);
+
+        static MillToolOffsetTests()
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
+            dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102);
+        }
+
+        readonly string dir = Path.Combine(Path.GetTempPath(), "cynonex_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        readonly string log;
+
+        public MillToolOffsetTests()
+        {
+            Directory.CreateDirectory(dir);
+            log = dir + "kernel.log";
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+            Assert.True(Interface.Init());
+            AlnoTo.Parameters.Params.InitVariablesOnly();      // a mill channel 1
+            AlnoTo.Parameters.Params.ArrayChannelsUsed[0] = true;
+            AlnoTo.Parameters.Params.Channel[0] = AlnoTo.Parameters.Params.Channel[0] ?? new AlnoTo.Parameters.Params.Ch();
+            AlnoTo.Parameters.Params.Channel[0].Used = true;
+            AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+            AlnoTo.Channel.ModalInfo.Init();                      // the modal G codes the table reads (G21)
+        }
+
+        public void Dispose()
+        {
+            Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            Directory.Delete(dir, true);
+        }
+
+        string[] Log() => File.Exists(log) ? File.ReadAllLines(log) : new string[0];
+
+        [Fact]
+        public void ARowValueGoesToTheKernel()
+        {
+            OffsetDataMill mill = new OffsetDataMill(0, 10);
+            File.Delete(log);
+            OffsetDataBase.eOffsetResult r = mill.SetFieldValue(2, OffsetDataMill.ColIdx_LGeom, "12.5");
+            Assert.Equal(OffsetDataBase.eOffsetResult.Success, r);
+            // ToolCompMillSerialize.SetToolOffsetMill_LGeom (71202): channel, offset, value
+            Assert.Contains("71202 0 2 12.5", Log());
+        }
+
+        [Fact]
+        public void ATextThatIsNoNumberIsRefusedAndNotSent()
+        {
+            OffsetDataMill mill = new OffsetDataMill(0, 10);
+            File.Delete(log);
+            // the table's validating handler (OffsetTableTool) shows the error of the exception
+            Assert.Throws<FormatException>(() => mill.SetFieldValue(2, OffsetDataMill.ColIdx_LGeom, "abc"));
+            Assert.DoesNotContain(Log(), l => l.StartsWith("71202 "));
+        }
+    
+        [Fact]
+        public void TheTableIsExportedAsNcTextAndImportedIntoTheKernel()
+        {
+            OffsetDataMill mill = new OffsetDataMill(0, 3);
+            string file = dir + "toffmill.nct";
+            Assert.True(mill.Export(file, "2026-12-18"));
+            string[] lines = File.ReadAllLines(file);
+            Assert.EndsWith("(Ch1 Tool offset mill table  2026-12-18)", lines[0]);
+            Assert.Contains("G21", lines);
+            Assert.Contains("#_OFS[3] =  0.0", lines);                  // one block per tool offset N1..N3
+
+            // the same file with N2: length geometry 25.5, radius wear -0.1
+            File.WriteAllLines(file, lines.Select(l => l == "#_OFS[2] =  0.0" ? "#_OFS[2] =  25.5" :
+                                                       l == "#_OFSDW[2] =  0.0" ? "#_OFSDW[2] =  -0.1" : l));
+            File.Delete(log);
+            Exception error = null;
+            System.Threading.Thread t = new System.Threading.Thread(() =>
+            {
+                try { mill.Import(file, 0, null); } catch (Exception ex) { error = ex; }
+            });
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(60000), "the import did not return");
+            Assert.Null(error);
+
+            Assert.Contains("71202 0 1 25.5", Log());                  // SetToolOffsetMill_LGeom: channel, offset, value
+            Assert.Contains(Log(), l => l.StartsWith("712") && l.EndsWith(" 0 1 -0.1"));
+        }
+    }
+}

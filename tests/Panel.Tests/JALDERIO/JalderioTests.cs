@@ -1,0 +1,136 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using JALDERIO;
+using JALDERIO.ECAT;
+using Xunit;
+
+namespace Panel.Tests.JALDERIOTests
+{
+    public class JalderioTests
+    {
+        // The SoE attribute of a parameter (4 bytes as the drive sends it): conversion factor, length, type, decimals, write protection.
+        [Fact]
+        public void SoEAttribute_DecodesLengthTypeDecimalsAndProtection()
+        {
+            int used = 0;
+            // factor 1; length 2 (4 bytes), no command, type 2 (signed decimal); 3 decimals, write protected in PreOp and Op
+            tAttr a = new tAttr(new byte[] { 0xFF, 1, 0, 0x22, 0x53 }, 1, ref used);
+
+            Assert.Equal(4, used);
+            Assert.Equal(1, a.ConvFactor);
+            Assert.Equal(attrDataLen.Bit32, a.DataLen);
+            Assert.Equal(attrDataType.Decimal, a.DataType);
+            Assert.False(a.Command);
+            Assert.Equal(3, a.Decimals);
+            Assert.True(a.WrPrPOp);
+            Assert.False(a.WrPrSOp);
+            Assert.True(a.WrPrOp);
+        }
+
+        // An IDN number shown as the drive parameter texts name it (S-0-nnnn, P-0-nnnn, parameter sets).
+        [Fact]
+        public void Idn_TextOfStandardProductAndParameterSet()
+        {
+            Assert.Equal("S-0-0030", new tIDN(30).IDN_txt);
+            Assert.Equal("P-0-0020", new tIDN(SoE.IDN_PARAM_DRIVE_SERIAL).IDN_txt);
+            Assert.Equal("S-2-0100", new tIDN((ushort)((2 << 12) + 100)).IDN_txt);
+            Assert.True(tIDN.ChkVal("P-0-0085"));
+            Assert.False(tIDN.ChkVal("P-0-85"));
+        }
+
+        // A CoE value typed in hex goes to the device as the entry's little-endian bytes; bad text is refused.
+        [Fact]
+        public void CoEEntry_ConvertsHexTextAndRefusesBadText()
+        {
+            tCoEEntry e = new tCoEEntry(1);
+            e.SetDataType = (ushort)tCoEEntry.CoeTypes.UINT16;
+            e.SetBitLength = 16;
+
+            Assert.Equal(new byte[] { 0x34, 0x12 }, e.ConvertValue("0x1234", CoEDataType.HexaDec));
+            Assert.Equal(new byte[] { 0x05, 0x00 }, e.ConvertValue("0b101", CoEDataType.Binary));
+            Assert.False(e.CheckValue("0x12G4", CoEDataType.HexaDec));
+            Assert.False(e.CheckValue("70000", CoEDataType.Decimal));
+        }
+
+        // The diagnosis description of a device: its messages are found by their text id.
+        [Fact]
+        public void DiagXmlReader_ReadsMessagesAndRefusesOtherRoot()
+        {
+            Type reader = typeof(tAttr).Assembly.GetType("JALDERIO.DiagXMLReader");
+            MethodInfo read = reader.GetMethod("ReadXmlDiagnostic");
+            object r = Activator.CreateInstance(reader, true);
+
+            string xml = "<DiagMessages><DiagMessage><TextId>#x4711</TextId><MessageText LcId=\"1033\">Motor too hot</MessageText></DiagMessage></DiagMessages>";
+            XmlReader x = XmlReader.Create(new StringReader(xml));
+            x.MoveToContent();
+            object[] args = { x, null, null };
+            Assert.True((bool)read.Invoke(r, args));
+            tDiagMessage msg = (tDiagMessage)reader.GetMethod("FindErrorMessage").Invoke(null, new[] { args[2], (object)0x4711 });
+            Assert.NotNull(msg);
+            Assert.Equal(0x4711u, msg.TextId);
+            Assert.Null(reader.GetMethod("FindErrorMessage").Invoke(null, new[] { args[2], (object)0x4712 }));
+
+            XmlReader y = XmlReader.Create(new StringReader("<Other/>"));
+            y.MoveToContent();
+            object[] bad = { y, null, null };
+            Assert.False((bool)read.Invoke(Activator.CreateInstance(reader, true), bad));
+            Assert.Contains(((System.Collections.Generic.List<string>)bad[1]), s => s.Contains("<DiagMessages>"));
+        }
+
+        // The "save configuration" question: its check box sets and clears the setting that the parameters are saved too.
+        [Fact]
+        public void SaveConfigForm_CheckBoxSetsSaveParamsFlag()
+        {
+            SettingFlags before = ConfigurationView.SettingFlag;
+            try
+            {
+                ConfigurationView.SettingFlag &= ~SettingFlags.saveTextParamsAtEcatSaveConfig;
+                using (SaveConfigForm f = new SaveConfigForm())
+                {
+                    f.Init(null);
+                    CheckBox box = f.Controls.Find("checkBox_SaveParams", true).OfType<CheckBox>().Single();
+                    Assert.False(box.Checked);
+
+                    box.CheckState = CheckState.Checked;
+                    Assert.Equal(SettingFlags.saveTextParamsAtEcatSaveConfig, ConfigurationView.SettingFlag & SettingFlags.saveTextParamsAtEcatSaveConfig);
+                    box.CheckState = CheckState.Unchecked;
+                    Assert.Equal((SettingFlags)0, ConfigurationView.SettingFlag & SettingFlags.saveTextParamsAtEcatSaveConfig);
+                }
+            }
+            finally
+            {
+                ConfigurationView.SettingFlag = before;
+            }
+        }
+
+        // A drive's SoE answer (attribute and value elements, as the element flags of the request say) becomes the shown value.
+        [Fact]
+        public void SoEParam_AnswerWithAttributeAndValue_ShowsScaledValue()
+        {
+            tSoEParam p = new tSoEParam(30);
+            byte[] answer = new byte[8];
+            new byte[] { 1, 0, 0x22, 0x03 }.CopyTo(answer, 0);          // 4-byte signed decimal, 3 decimals
+            BitConverter.GetBytes(-12345).CopyTo(answer, 4);
+            Assert.True(p.SetData(answer, (byte)(attrReq.Attribute | attrReq.Value)));
+
+            Assert.Equal(attrReq.Attribute | attrReq.Value, p.AttrRdy);
+            Assert.Equal(new[] { "-12.345" }, p.GetData());
+        }
+
+        // The IDN list of a drive (S-0-0017: a list of 2-byte IDNs with its length head) gives the drive's parameters.
+        [Fact]
+        public void SoEParam_IdnListAnswer_GivesIdns()
+        {
+            tSoEParam p = new tSoEParam(17);
+            byte[] answer = { 0, 0, 0x55, 0,   6, 0, 6, 0,   30, 0, 31, 0, 0x14, 0x80 };
+            Assert.True(p.SetData(answer, (byte)(attrReq.Attribute | attrReq.Value)));
+
+            Assert.Equal(new ushort[] { 30, 31, SoE.IDN_PARAM_DRIVE_SERIAL }, p.GetIDNList());
+            Assert.Null(new tSoEParam(17).GetIDNList());   // no attribute read yet
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlnoTo.Parameters;
+using PelnoZo.Solid;
+using TelmeDor;
+using Xunit;
+
+namespace Panel.Tests.PelnoZoTests
+{
+    /// <summary>
+    /// The solid simulation keeps its stock (billet) definition in Config.PathNameConfig/SolidGraphPar.s3d:
+    /// SolidGraphCtrl.SaveTempOpglPar writes it, LoadPar opens it back and derives the body type for the renderer.
+    /// FSolidGrap, the window of the simulation, opens with its view under Xvfb over the renderer stand-in (stubs/opengl).
+    /// </summary>
+    [Collection("AlnoTo kernel")]   // sets the parameter model's channels, as the kernel tests do
+    public class SolidGraphicsTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "pelnozo_solid_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        readonly string configDir = Config.PathNameConfig;
+
+        public SolidGraphicsTests()
+        {
+            Directory.CreateDirectory(dir);
+            Config.PathNameConfig = dir;
+        }
+
+        public void Dispose()
+        {
+            Config.PathNameConfig = configDir;
+            Directory.Delete(dir, true);
+        }
+
+        static void Billet(string kind)
+        {
+            foreach (string k in new[] { "BilletCube", "BilletCyl", "BilletHexa" })
+                typeof(SolidGraphCtrl).GetField(k, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, k == kind);
+        }
+
+        [Fact]
+        public void ACylinderStockIsSavedAndOpenedBack()
+        {
+            Billet("BilletCyl");
+            SolidGraphCtrl.CubeMinSizeX = -30;
+            SolidGraphCtrl.CubeMaxSizeX = 50;
+            SolidGraphCtrl.CubeMinSizeZ = -80;
+            Assert.True(SolidGraphCtrl.SaveTempOpglPar());
+
+            Billet("BilletCube");
+            SolidGraphCtrl.CubeMinSizeX = SolidGraphCtrl.CubeMaxSizeX = SolidGraphCtrl.CubeMinSizeZ = 0;
+            Assert.True(SolidGraphCtrl.LoadPar());
+
+            Assert.Equal(-30f, SolidGraphCtrl.CubeMinSizeX);
+            Assert.Equal(50f, SolidGraphCtrl.CubeMaxSizeX);
+            Assert.Equal(-80f, SolidGraphCtrl.CubeMinSizeZ);
+            // a cylinder: body type 1, its Y range the mean radius round the axis
+            Assert.Equal(1, SolidGraphCtrl.PdiagBtype);
+            Assert.Equal(40f, SolidGraphCtrl.CubeMaxSizeY);
+            Assert.Equal(-40f, SolidGraphCtrl.CubeMinSizeY);
+        }
+
+        [Fact]
+        public void AStockFileOfANewerVersionIsNotRead()
+        {
+            SolidGraphCtrl.CubeMinSizeX = -30;
+            Assert.True(SolidGraphCtrl.SaveTempOpglPar());
+            string file = dir + "SolidGraphPar.s3d";
+            byte[] bytes = File.ReadAllBytes(file);
+            BitConverter.GetBytes(BitConverter.ToInt32(bytes, 0) + 1).CopyTo(bytes, 0);
+            File.WriteAllBytes(file, bytes);
+
+            SolidGraphCtrl.CubeMinSizeX = -7;
+            SolidGraphCtrl.LoadPar();
+            Assert.Equal(-7f, SolidGraphCtrl.CubeMinSizeX);
+        }
+
+        [Fact]
+        public void TheSimulationWindowOpensWithItsView()
+        {
+            Params.InitVariablesOnly();
+            for (int i = 0; i < Params.Channel.Length; i++)
+                Params.Channel[i] = Params.Channel[i] ?? new Params.Ch();
+            Params.ArrayChannelsUsed[0] = true;
+            using (Form host = new Form { ClientSize = new System.Drawing.Size(700, 500) })
+            {
+                FSolidGrap window = new FSolidGrap(0, 0, FormClassEnum.Graphic, "") { Dock = DockStyle.Fill };
+                host.Controls.Add(window);
+                host.Show();
+                window.ShowWindow();
+                Application.DoEvents();
+                SolidGraphics view = window.ClientPanel.Controls.OfType<SolidGraphics>().Single();
+                Assert.True(view.Visible && view.Width > 0);
+                window.CloseItReally();
+            }
+        }
+    }
+}
