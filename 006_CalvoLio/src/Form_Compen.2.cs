@@ -220,7 +220,7 @@ namespace CalvoLio
                                 {
                                     throw(new ArgumentException("Cellaszám hiba"));
                                 }
-                                if ((zero - small) != ((int)(pitchPar[2].values[movAx - 1]) - (int)(pitchPar[3].values[movAx - 1]))) 
+                                if ((zero - small) != ((int)(pitchPar[2].values[movAx - 1]) - (int)(uint)(pitchPar[3].values[movAx - 1]))) 
                                 {
                                     throw (new ArgumentException("Zero hiba"));
                                 }

@@ -128,7 +128,7 @@ namespace CynoNex
 					int intData = 0;
 					ToolSolid.eToolSolidType toolSolidType = default(ToolSolid.eToolSolidType);
 
-					if (dataListViewTable.Columns[col].CellType != CellType.TextBox)
+					if (dataListViewTable.Columns[col].CellType == CellType.TextBox)
 					{
 						// let the I prefix to add the new value with the old one
 						if (value.ToUpper()[0] == 'I')

@@ -26,5 +26,13 @@ namespace CynoNex
             COffsetInterface.ToolOffsetMill.QValue[-1, globalIndex] = 0;
             COffsetInterface.ToolOffsetMill.Comment[-1, globalIndex] = "";
         }
+
+        /// <summary>Its own designer part, as the sibling tables have it (the controls are the base's).</summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Text = "FToffMillTable";
+        }
     }
 }

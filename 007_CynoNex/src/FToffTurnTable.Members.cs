@@ -54,5 +54,13 @@ namespace CynoNex
             if (undo.OldOffsetValue != undo.NewOffsetValue || undo.OldCommentValue != undo.NewCommentValue)
                 COffset.WoffToUndoList(undo);
         }
+
+        /// <summary>Its own designer part, as the sibling tables have it (the controls are the base's).</summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Text = "FToffTurnTable";
+        }
     }
 }

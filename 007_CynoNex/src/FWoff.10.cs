@@ -203,7 +203,7 @@ namespace CynoNex
                                     textoff = textoff + "54.1 P" + (this.workoffsetnumber - 5).ToString().PadLeft(2, '0') + " ";
                                 }
                                 textoff = textoff + COffset_Language.Comment + " =" + undo.OldCommentValue + " -> " + undo.NewCommentValue;
-                                CMessages.SetMsgFromCSharp(0u, 9, 121, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
+                                CMessages.SetMsgFromCSharp(0, 9, 121, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
                             }
                             else
                             {
@@ -255,7 +255,7 @@ namespace CynoNex
                                     COffset.WoffToUndoList(undo);
                                 }
                                 string textoff = "N" + (this.tooloffsetnumber + 1).ToString().PadLeft(3, '0') + " " + COffset_Language.Comment + " =" + undo.OldCommentValue + " -> " + undo.NewCommentValue;
-                                CMessages.SetMsgFromCSharp(0u, 9, 122, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
+                                CMessages.SetMsgFromCSharp(0, 9, 122, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
                             }
                             this.textBoxRValue.Visible = false;
                         }
@@ -386,7 +386,7 @@ namespace CynoNex
                                 {
                                     textoff = textoff + " (" + text + ")";
                                 }
-                                CMessages.SetMsgFromCSharp(0u, 9, 122, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
+                                CMessages.SetMsgFromCSharp(0, 9, 122, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
                             }
                             else if (this.formTypeActive == Params.FormTypeEnum.Lathe)
                             {
@@ -445,7 +445,7 @@ namespace CynoNex
                                 {
                                     textoff = textoff + " (" + text + ")";
                                 }
-                                CMessages.SetMsgFromCSharp(0u, 9, 123, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
+                                CMessages.SetMsgFromCSharp(0, 9, 123, this.iMessIndex, 1 + ChannelIndex, 0, 0.0, textoff);
                             }
                         }
 
@@ -453,7 +453,7 @@ namespace CynoNex
                         {
                             string memoryException = Config.GetMemoryException(ex);
 
-                            CMessages.SetMsgFromCSharp(0u, 9, 902, 11, 0, 0, 0.0, "Offs5: " + memoryException);
+                            CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0, "Offs5: " + memoryException);
                             VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value + "\r\n" + memoryException);
                         }
                     }
@@ -466,7 +466,7 @@ namespace CynoNex
             catch (Exception ex)
             {
                 string memoryException = Config.GetMemoryException(ex);
-                CMessages.SetMsgFromCSharp(0u, 9, 902, 11, 0, 0, 0.0, "Offs6: " + memoryException);
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0, "Offs6: " + memoryException);
                 VELRETORMessageBox.Show(this, COffset_Language.Invalid_Value + "\r\n" + memoryException);
             }
         }
@@ -550,7 +550,7 @@ namespace CynoNex
                                     long valToff = 0L;
                                     TypeCode tc = TypeCode.Empty;
                                     char toffCharlw = '0';
-                                    if (this.formTypeActive == Params.FormTypeEnum.Lathe && AlnoTo.Direct.Parameters.Params.GetInt64(1414u, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.ePrmSrcNC, ref valToff, ref tc) >= 0)
+                                    if (this.formTypeActive == Params.FormTypeEnum.Lathe && AlnoTo.Direct.Parameters.Params.GetInt64(1414u, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref valToff, ref tc) >= 0)
                                     {
                                         if ((valToff & 1L) != 0L)
                                         {

@@ -234,11 +234,11 @@ namespace CynoNex
                 if (textBoxRValue != null && !bSendCalR) this.textBoxRValue.Visible = false;
                 bSendCalR = false;
                 if (comboQValue != null) this.comboQValue.Visible = false;
-                PosAbs.CloseTextBox();
-                PosMach.CloseTextBox();
-                PosWoff.CloseTextBox();
-                PosToffw.CloseTextBox();
-                PosToffg.CloseTextBox();
+                PosAbs.CloseTextBox(true);
+                PosMach.CloseTextBox(true);
+                PosWoff.CloseTextBox(true);
+                PosToffw.CloseTextBox(true);
+                PosToffg.CloseTextBox(true);
                 if (miwoffpto.Enabled)
                 {
                     miwoffpto.Enabled = false;
@@ -331,12 +331,12 @@ namespace CynoNex
             if (WoffPos != null) WoffPos.Clear();
             if (ToffgPos != null) ToffgPos.Clear();
             if (ToffwPos != null) ToffwPos.Clear();
-            if (Newfont1 != null) Newfont1.Dispose();
             PosAbs.DisposeControls();
             PosMach.DisposeControls();
             PosToffw.DisposeControls();
             PosToffg.DisposeControls();
             PosWoff.DisposeControls();
+            if (Newfont1 != null) Newfont1.Dispose();
             if (comboWorkNr != null) comboWorkNr.Dispose();
             if (comboWorkNr2 != null) comboWorkNr2.Dispose();
             if (comboQValue != null) comboQValue.Dispose();
@@ -503,7 +503,7 @@ namespace CynoNex
                     target = jumpTarget.ToString().Replace(",", ".") + " /2";
                     jumpTarget = jumpTarget / 2.0;
                 }
-                int iwo = AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, (int)ModGInput.WorkOffset];
+                int iwo = AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, (int)AlnoTo.Channel.GGroup.WorkOffset];
                 int iwoOld = iwo - 54;
                 if (iwo > 59)
                 {

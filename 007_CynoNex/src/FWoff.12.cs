@@ -241,7 +241,7 @@ namespace CynoNex
         {
             try
             {
-                if (formTypeActive == FormTypeEnum.FormTypeGroup)
+                if (formTypeActive == FormTypeEnum.Robot)
                     return;
                 if (bStateWork)
                     return;

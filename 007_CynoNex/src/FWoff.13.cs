@@ -112,10 +112,10 @@ namespace CynoNex
                 int kod = ((VelretorMenuItem)sender).ItemIndex;
                 switch (formTypeActive)
                 {
-                    case Params.FormTypeEnum.OFF_W_TYPE_EXT:
+                    case Params.FormTypeEnum.Mill:
                         LRefaxisTb.Text = ((MenuItem)sender).Text;
                         break;
-                    case Params.FormTypeEnum.OFF_W_TYPE_STD:
+                    case Params.FormTypeEnum.Lathe:
                         LRefaxisTb.Text = "";
                         break;
                     default:

@@ -300,7 +300,7 @@ namespace CynoNex
                             //no this axis for the destination
                             return;
                         }
-                        if (AlnoTo.Common.State.NCAccessProtect[(int)TelmeDor.Protect.PlcAcByOffsetSetting])
+                        if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteWorkOffsetsTableProtect])
                         {//NC access coordination with PLC
                             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                             return;
@@ -891,7 +891,7 @@ namespace CynoNex
                         {
                             return;
                         }
-                        if (AlnoTo.Common.State.NCAccessProtect[(int)TelmeDor.Protect.PlcAcByCompensationParam])
+                        if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                         {//NC access coordination with PLC
                             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
                             return;
@@ -908,7 +908,7 @@ namespace CynoNex
                         }
                         COffset.WoffUndoVal undoval = new COffset.WoffUndoVal();
                         AlnoTo.Channel.Programs.SetMPosToLog(ChannelIndex);
-                        if (AlnoTo.Common.State.NCAccessProtect[(int)TelmeDor.Protect.PlcAcByCompensationWear])
+                        if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolWearProtect])
                         {//NC access coordination with PLC
                             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
                         }
@@ -1065,7 +1065,7 @@ namespace CynoNex
                             //no this axis for the destination
                             return;
                         }
-                        if (AlnoTo.Common.State.NCAccessProtect[(int)TelmeDor.Protect.PlcAcByOffsetSetting])
+                        if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteWorkOffsetsTableProtect])
                         {//NC access coordination with PLC
                             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
                             return;
@@ -1660,7 +1660,7 @@ namespace CynoNex
                         {
                             return;
                         }
-                        if (AlnoTo.Common.State.NCAccessProtect[(int)TelmeDor.Protect.PlcAcByCompensationParam])
+                        if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolGeometryProtect])
                         { //NC access coordination with PLC
                             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG);
                             return;
@@ -1802,7 +1802,7 @@ namespace CynoNex
                             char val_correct_slope2 = '0';
                             if ((tooloffsetnumberwear > -1) && (val_correct_slope2 == '0'))
                             {
-                                if (AlnoTo.Common.State.NCAccessProtect[(int)TelmeDor.Protect.PlcAcByCompensationWear])
+                                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolWearProtect])
                                 {//NC access coordination with PLC
                                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
                                 }
@@ -1901,7 +1901,7 @@ namespace CynoNex
                         string msg3 = "";
                         if ((tooloffsetnumberwear > -1) && (val_correct_slope == '0'))
                         {
-                            if (AlnoTo.Common.State.NCAccessProtect[(int)TelmeDor.Protect.PlcAcByCompensationWear])
+                            if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.WriteToolWearProtect])
                             {//NC access coordination with PLC
                                 VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW);
                             }

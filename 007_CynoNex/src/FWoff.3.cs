@@ -511,7 +511,7 @@ namespace CynoNex
             VELRETORParameters.Params.FormTypeEnum oldFormTypeActive = formTypeActive;
 
             formTypeActive = this.FormType;
-            if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.Automatic) // evaluate it form Channelkonfiguration
+            if (formTypeActive == VELRETORParameters.Params.FormTypeEnum.None) // evaluate it form Channelkonfiguration
             { formTypeActive = Params.Channel[ChannelIndex].Type; }
 
             if (gcodevalue < 0) // not set

@@ -51,7 +51,7 @@ namespace CynoNex
         { // Work
           if (CurrentStyle.StyleFlat > 0) 
           {
-            if (CurrentStyle.StyleFlat > 1)
+            if ((int)CurrentStyle.StyleFlat > 1)
               pictMode.GlyphImage = ResourceBitmap.Woff2;
             else
               pictMode.GlyphImage = ResourceBitmap.WWoff;
@@ -63,7 +63,7 @@ namespace CynoNex
         }
         try
         {
-          VELRETOREventClass_EventParModified(1416, -1);
+          NCTEventClass_EventParModified(1416, -1);
         }
         catch { }
        

@@ -47,14 +47,14 @@ namespace CynoNex
             bool bTOFL = false;
             bool bRL = false;
 
-            if (AlnoTo.Direct.Parameters.Params.GetInt64(1402, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref lsbmask, ref typ) >= 0)
+            if (AlnoTo.Direct.Parameters.Params.GetInt64(1402, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref lsbmask, ref typ) >= 0)
             {
                 if ((lsbmask & 1 << 2) != 0)
                 {
                     bTOFL = true;
                 }
             }
-            if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.MACHINING)
+            if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
             {
                 if (bTOFL)
                 {
@@ -113,7 +113,7 @@ namespace CynoNex
                     }
                     bool bL2nomix = false;
                     bRTL = false;
-                    if (AlnoTo.Direct.Parameters.Params.GetInt64(1414, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref lsbmask, ref typ) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(1414, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref lsbmask, ref typ) >= 0)
                     {
                         if ((lsbmask & 1 << 1) != 0)
                         {
@@ -195,7 +195,7 @@ namespace CynoNex
                 else
                 {
                     bool bL2nomix = false;
-                    if (AlnoTo.Direct.Parameters.Params.GetInt64(1414, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref lsbmask, ref typ) >= 0)
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(1414, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref lsbmask, ref typ) >= 0)
                     {
                         if ((lsbmask & 1 << 1) != 0)
                         {
@@ -393,7 +393,7 @@ namespace CynoNex
             {
                 if (CalraDor.Display.CurrentStyle.StyleFlat > 0)
                 {
-                    if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.MACHINING)
+                    if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
                     {
                         pictMode.GlyphImage = ResourceBitmap.Tool;
                     }
@@ -404,7 +404,7 @@ namespace CynoNex
                 }
                 else
                 {
-                    if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.MACHINING)
+                    if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
                     {
                         pictMode.GlyphImage = ResourceBitmap.ToolMill;
                     }
@@ -418,7 +418,7 @@ namespace CynoNex
             {
                 if (CalraDor.Display.CurrentStyle.StyleFlat > 0)
                 {
-                    if (CalraDor.Display.CurrentStyle.StyleFlat > 1)
+                    if ((int)CalraDor.Display.CurrentStyle.StyleFlat > 1)
                     {
                         pictMode.GlyphImage = ResourceBitmap.Woff2;
                     }
@@ -503,7 +503,7 @@ namespace CynoNex
             GetXYZBaseAxis();
             GetListOfWork(true);
 
-            if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.MACHINING)
+            if (formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
             {
                 LRefaxisTb.Enabled = true;
                 AlnoTo.Channel.Positions.CalGlobalAxisIndex(RefAxis, ChannelIndex);
@@ -537,14 +537,14 @@ namespace CynoNex
                 Int64 sp = 0;
                 System.TypeCode typ = System.TypeCode.Empty;
                 bZaxAll = false;
-                if (AlnoTo.Direct.Parameters.Params.GetInt64(1416, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref sp, ref typ) >= 0)
+                if (AlnoTo.Direct.Parameters.Params.GetInt64(1416, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref sp, ref typ) >= 0)
                 {
                     if ((sp & (1 << 0)) != 0)
                     {
                         bZaxAll = true;
                     }
                 }
-                if (AlnoTo.Direct.Parameters.Params.GetInt64(1300, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref sp, ref typ) >= 0)
+                if (AlnoTo.Direct.Parameters.Params.GetInt64(1300, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref sp, ref typ) >= 0)
                 {
                     if (((sp & (1 << 1)) != 0) && ((sp & (1 << 2)) == 0))
                     {
@@ -574,7 +574,7 @@ namespace CynoNex
             double dT = 0;
             System.TypeCode tC = System.TypeCode.Empty;
 
-            if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3200, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
+            if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3200, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
             {
                 if (i64Parm == 1)
                 {
@@ -591,15 +591,15 @@ namespace CynoNex
             }
             if (c5DTyp != '0')
             {
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3201, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3201, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
                 {
                     axToolDir = (int)i64Parm;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3204, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3204, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
                 {
                     axRotFirst = (int)i64Parm - 1;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3205, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3205, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
                 {
                     axRotDirFirst = (int)i64Parm;
                 }
@@ -612,11 +612,11 @@ namespace CynoNex
                     // Achse ist disable bei 5D trafo mit TTRTL
                     axRotFirst = -1;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3208, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3208, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
                 {
                     axRotSec = (int)i64Parm - 1;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3209, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3209, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
                 {
                     axRotDirSec = (int)i64Parm;
                 }
@@ -624,7 +624,7 @@ namespace CynoNex
                 {
                     axRotDirSec = 0;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3206, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3206, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot1Angle = dT / 180 * PIvalue;
                 }
@@ -632,7 +632,7 @@ namespace CynoNex
                 {
                     dRot1Angle = 0;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3207, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3207, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot1FixAngle = dT / 180 * PIvalue;
                 }
@@ -641,7 +641,7 @@ namespace CynoNex
                     dRot1FixAngle = 0;
                 }
 
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3210, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3210, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot2Angle = dT / 180 * PIvalue;
                 }
@@ -649,7 +649,7 @@ namespace CynoNex
                 {
                     dRot2Angle = 0;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3211, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3211, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot2FixAngle = dT / 180 * PIvalue;
                 }
@@ -658,7 +658,7 @@ namespace CynoNex
                     dRot2FixAngle = 0;
                 }
 
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3212, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64(3212, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref i64Parm, ref tC))
                 {
                     IA1 = ((i64Parm & (1 << 0)) != 0);
                     IA2 = ((i64Parm & (1 << 1)) != 0);
@@ -666,7 +666,7 @@ namespace CynoNex
                     RD2 = ((i64Parm & (1 << 3)) != 0);
                 }
 
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3213, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3213, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot1X = dT;
                 }
@@ -674,7 +674,7 @@ namespace CynoNex
                 {
                     dRot1X = 0;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3214, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3214, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot1Y = dT;
                 }
@@ -682,7 +682,7 @@ namespace CynoNex
                 {
                     dRot1Y = 0;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3215, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3215, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot1Z = dT;
                 }
@@ -691,7 +691,7 @@ namespace CynoNex
                     dRot1Z = 0;
                 }
 
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3216, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3216, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot2X = dT;
                 }
@@ -699,7 +699,7 @@ namespace CynoNex
                 {
                     dRot2X = 0;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3217, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3217, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot2Y = dT;
                 }
@@ -707,7 +707,7 @@ namespace CynoNex
                 {
                     dRot2Y = 0;
                 }
-                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3218, ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
+                if (0 <= AlnoTo.Direct.Parameters.Params.GetDouble(3218, (uint)ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref dT))
                 {
                     dRot2Z = dT;
                 }

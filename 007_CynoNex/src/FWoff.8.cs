@@ -16,7 +16,7 @@ namespace CynoNex
         {
             try
             {
-                if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.BlockBrake)
+                if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopOpen)
                 {
                     this.PosAbs.SetPropertyNoloop(AxIndexLocal, true);
                 }
@@ -72,7 +72,7 @@ namespace CynoNex
         }
         private void SetAxisText(int AxIndexGlobal, int AxIndexLocal)
         {
-            if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero)
+            if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
             {
                 if (!COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                 {
@@ -113,7 +113,7 @@ namespace CynoNex
             }
             else
             {
-                if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_Record)
+                if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                 {
                     long num = 0L;
                     TypeCode typeCode = TypeCode.Empty;
@@ -282,7 +282,7 @@ namespace CynoNex
             for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
             {
                 num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
-                if (flag && AlnoTo.Measure.Axes.AxData[num].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[num].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[num].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.Preparation && AlnoTo.Measure.Axes.AxData[num].RefOk && AlnoTo.Measure.Axes.AxData[num].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[num].Lock)
+                if (flag && AlnoTo.Measure.Axes.AxData[num].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[num].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[num].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopClosed && AlnoTo.Measure.Axes.AxData[num].RefOk && AlnoTo.Measure.Axes.AxData[num].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[num].Lock)
                 {
                     this.PosAbs.SetTextBoxWriteEnable(i, true);
                 }
@@ -291,10 +291,10 @@ namespace CynoNex
                     this.PosAbs.SetTextBoxWriteEnable(i, false);
                 }
                 this.PosWoff.SetTextBoxWriteEnable(i, this.bStateWork);
-                if (AlnoTo.Measure.Axes.AxData[num].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero && i != this.RefAxis))
+                if (AlnoTo.Measure.Axes.AxData[num].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill && i != this.RefAxis))
                 {
                     bool flag2 = false;
-                    if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero && (i == this.axLocX || i == this.axLocY || i == this.axLocZ))
+                    if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill && (i == this.axLocX || i == this.axLocY || i == this.axLocZ))
                     {
                         flag2 = !this.bStateWork;
                     }
@@ -319,7 +319,7 @@ namespace CynoNex
             {
                 flag = !Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].TEST + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].MLOCK));
             }
-            if (flag && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.Preparation && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].RefOk && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Lock)
+            if (flag && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopClosed && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].RefOk && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Lock)
             {
                 this.PosAbs.SetTextBoxWriteEnable(AxIndexLocal, true);
             }
@@ -328,12 +328,12 @@ namespace CynoNex
                 this.PosAbs.SetTextBoxWriteEnable(AxIndexLocal, false);
             }
             this.PosWoff.SetTextBoxWriteEnable(AxIndexLocal, this.bStateWork);
-            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || ((this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero || this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Monitor_Abs) && AxIndexLocal != this.RefAxis))
+            if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || ((this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill || this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill2) && AxIndexLocal != this.RefAxis))
             {
                 bool flag2 = false;
                 if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                 {
-                    if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Measure_SetZero && (AxIndexLocal == this.axLocX || AxIndexLocal == this.axLocY || AxIndexLocal == this.axLocZ))
+                    if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill && (AxIndexLocal == this.axLocX || AxIndexLocal == this.axLocY || AxIndexLocal == this.axLocZ))
                     {
                         flag2 = !this.bStateWork;
                     }

@@ -10,7 +10,7 @@ public partial class FWoff : TouchForm
 {
     private void LRefaxisTb_DoubleClick(object sender, EventArgs e)
     {
-        if (this.formTypeActive != AlnoTo.Parameters.Params.FormTypeEnum.Work) {
+        if (this.formTypeActive != AlnoTo.Parameters.Params.FormTypeEnum.Mill) {
             return;
         }
         this.bWorkP = false;
@@ -270,7 +270,7 @@ public partial class FWoff : TouchForm
             this.SetTextUnit();
             this.SetChannelProp();
             this.SetWorkOffsetText(false);
-            this.VELRETOREventClass_EventParModified(-1, -1);
+            this.NCTEventClass_EventParModified(-1, -1);
             this.GetMillLatheModeForMenu();
             this.PosAbs.DrawControls(2);
             this.PosMach.DrawControls(2);

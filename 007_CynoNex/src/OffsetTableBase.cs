@@ -123,6 +123,7 @@ namespace CynoNex
         protected void EnabledCommentFront(bool enabled)
         {
             bCommentFront = enabled;
+            miCommFront.Enabled = enabled;
             if (enabled)
                 iPlusCol = 1;
             else
@@ -1218,7 +1219,7 @@ namespace CynoNex
         protected TelmeDor.VelretorMenuItem misubofftbl6;
         protected TelmeDor.VelretorMenuItem misubofftblclr;
         protected TelmeDor.VelretorMenuItem misubofftbl7;
-        /// <summary>Settings item: the comment column shown in front (its state is read by the old tables).</summary>
+        /// <summary>Settings item: the comment column shown in front; enabled while the table has that column (EnabledCommentFront).</summary>
         protected TelmeDor.VelretorMenuItem miCommFront;
         /// <summary>Ask whether to clear the whole table before an import.</summary>
         public static bool DeleteAllBeforeImport = false;
@@ -1279,7 +1280,7 @@ namespace CynoNex
         /// Required method for Designer support - do not modify 
         /// the contents of this method with the code editor.
         /// </summary>
-        protected void InitializeComponent()
+        private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OffsetTableBase));
@@ -1468,6 +1469,7 @@ namespace CynoNex
             this.misubofftblset.MenuItems.Add(this.misubofftblset0);
             this.misubofftblset.MenuItems.Add(this.miCommFront);
             this.miCommFront.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
+            this.miCommFront.Enabled = false;
             this.miCommFront.Text = "Comment in front";
             this.miCommFront.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miShowCommFront_Command);
             resources.ApplyResources(this.misubofftblset, "misubwofftblset");

@@ -20,6 +20,7 @@ namespace CalraDor
         private bool closeReally = true;
         private int offsetStatusHeight;
         private int offsetSoftkeyHeight;
+        private int offsetLeftWidth;
         private bool enableChWinAuto;
         private bool enableClickFocus = true;
         private bool formResizing;
@@ -68,6 +69,12 @@ namespace CalraDor
         {
             get { return offsetSoftkeyHeight; }
             set { offsetSoftkeyHeight = value; }
+        }
+
+        public int OffsetLeftWidth
+        {
+            get { return offsetLeftWidth; }
+            set { offsetLeftWidth = value; }
         }
 
         /// <summary>The window follows the channel chosen automatically.</summary>

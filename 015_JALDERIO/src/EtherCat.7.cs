@@ -203,6 +203,11 @@ namespace JALDERIO
             MiriRel.CMessages.SetMsgFromCSharp(0, 9, 166, 0, 0, 0, 0, mString);
         }
 
+        /// <summary>EtherCAT vendor id and product code of the T2 drive, which keeps its control software version in P-0-0030 (system report).
+        /// Their numbers are not named anywhere here: taken free, so that no slave matches until the real ones are set.</summary>
+        public const uint AtosVendorID = 0xFFFFFFFF;
+        public const uint T2ProductCode = 0xFFFFFFFF;
+
         public static string DescriptionCodeToDriveType(tSoEParam tPar)
         {
             if (tPar != null)

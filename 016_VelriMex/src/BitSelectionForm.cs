@@ -126,7 +126,7 @@ namespace VelriMex
 			else
 				Bit5_State0.Checked = true;
 
-			int CartId = Direct.ToolManagement.ToolTable.getToolRow_CartridgeId(iRowId);
+			int CartId = AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_CartridgeId(iRowId);
 			if (0 <= CartId && CartId <= 9)
 			{
 				Bit5.Enabled = false;
@@ -207,7 +207,7 @@ namespace VelriMex
 
             if (CurrentRowId != -1)
 			{
-				tRetValue = Direct.ToolManagement.ToolTable.setToolRow_Info(CurrentRowId, (int)outData, true);
+				tRetValue = AlnoTo.Direct.ToolManagement.ToolTable.setToolRow_Info(CurrentRowId, (int)outData, true);
 			}
             else
 			{
@@ -309,7 +309,7 @@ namespace VelriMex
 			// 
 			OK_button.BorderColor = SystemColors.ControlLight;
 			OK_button.BorderRounded = true;
-			OK_button.BorderStyle = Btn.tBorderStyle.FixedSingle;
+			OK_button.BorderStyle = Btn.tBorderStyle.Single;
 			OK_button.ButtonImage = null;
 			OK_button.ButtonImageFit = true;
 			OK_button.ButtonSecondImage = null;
@@ -331,7 +331,7 @@ namespace VelriMex
 			// 
 			Cancel_button.BorderColor = SystemColors.ControlLight;
 			Cancel_button.BorderRounded = true;
-			Cancel_button.BorderStyle = Btn.tBorderStyle.FixedSingle;
+			Cancel_button.BorderStyle = Btn.tBorderStyle.Single;
 			Cancel_button.ButtonImage = null;
 			Cancel_button.ButtonImageFit = true;
 			Cancel_button.ButtonSecondImage = null;

@@ -281,7 +281,7 @@ namespace VelriMex
                     }
 
                     MessageText = VelriMex_Language.toolimport_clearpatterntable + "...";
-                    if (PatternTable.setPattern_InitTable() == 0)
+                    if (AlnoTo.Direct.ToolManagement.PatternTable.setPattern_InitTable() == 0)
                     {
                         MessageText = VelriMex_Language.toolimport_OK + lineend;
                     }
@@ -295,7 +295,7 @@ namespace VelriMex
 
                     int MaxNumber = ToolTable.getToolTableLength();
                     int UsedUserData = ToolTable.getNumbUsedUserData();
-                    int patternTableLength = PatternTable.getPattern_TableLength();
+                    int patternTableLength = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_TableLength();
                     int cartridgeTableLength = CartridgeTable.getCartridgeTableLength();
 
                     string readLine;
@@ -631,7 +631,7 @@ namespace VelriMex
                     int val = Convert.ToInt32(LineData[UsedColumns[1]]);
                     if (0 <= val && val <= 4)
                     {
-                        PatternTable.setPattern_Left(PatternNumber, (byte)val, false);
+                        AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Left(PatternNumber, (byte)val, false);
                     }
                     else
                     {
@@ -651,7 +651,7 @@ namespace VelriMex
                     int val = Convert.ToInt32(LineData[UsedColumns[2]]);
                     if (0 <= val && val <= 4)
                     {
-                        PatternTable.setPattern_Right(PatternNumber, (byte)val, false);
+                        AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Right(PatternNumber, (byte)val, false);
                     }
                     else
                     {
@@ -671,7 +671,7 @@ namespace VelriMex
                     int val = Convert.ToInt32(LineData[UsedColumns[3]]);
                     if (0 <= val && val <= 4)
                     {
-                        PatternTable.setPattern_Upper(PatternNumber, (byte)val, false);
+                        AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Upper(PatternNumber, (byte)val, false);
                     }
                     else
                     {
@@ -691,7 +691,7 @@ namespace VelriMex
                     int val = Convert.ToInt32(LineData[UsedColumns[4]]);
                     if (0 <= val && val <= 4)
                     {
-                        PatternTable.setPattern_Lower(PatternNumber, (byte)val, false);
+                        AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Lower(PatternNumber, (byte)val, false);
                     }
                     else
                     {
@@ -708,11 +708,11 @@ namespace VelriMex
             {
                 if (LineData[UsedColumns[5]] == "A")
                 {
-                    PatternTable.setPattern_Figure(PatternNumber, 0, false);
+                    AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Figure(PatternNumber, 0, false);
                 }
                 else if (LineData[UsedColumns[5]] == "B")
                 {
-                    PatternTable.setPattern_Figure(PatternNumber, 1, false);
+                    AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Figure(PatternNumber, 1, false);
                 }
                 else
                 {
@@ -1110,11 +1110,11 @@ namespace VelriMex
         }
         private string CreateToolError_OutOfRange(string s_field, int i_field, List<string> LineData, byte[] UsedColumns)
         {
-            return "\"" + LineData[UsedColumns[i_field]] + "\" " + VelriMex_Language.toolimport_at + " " + s_field + " " + VelriMex_Language.toolimport_column + " RowId[" + LineData[UsedColumns[0]] + "] " + VelriMex_Language.toolimport_outofrange + lineend;
+            return "\"" + LineData[UsedColumns[i_field]] + "\" " + VelriMex_Language.toolimport_at + " " + s_field + " " + VelriMex_Language.toolimport_column + " RowId[" + LineData[UsedColumns[36]] + "] " + VelriMex_Language.toolimport_outofrange + lineend;
         }
         private string CreateToolError_Invalid(string s_field, int i_field, List<string> LineData, byte[] UsedColumns)
         {
-            return "\"" + LineData[UsedColumns[i_field]] + "\" " + VelriMex_Language.toolimport_at + " " + s_field + " " + VelriMex_Language.toolimport_column + " RowId[" + LineData[UsedColumns[0]] + "] " + VelriMex_Language.toolimport_invalid + lineend;
+            return "\"" + LineData[UsedColumns[i_field]] + "\" " + VelriMex_Language.toolimport_at + " " + s_field + " " + VelriMex_Language.toolimport_column + " RowId[" + LineData[UsedColumns[36]] + "] " + VelriMex_Language.toolimport_invalid + lineend;
         }
 
         private void OK_btn_Click(object sender, EventArgs e)

@@ -100,7 +100,7 @@ namespace VelriMex
 			//get the first and last indices for each magazine
             for (int MagazineIndex = 0; MagazineIndex < 4; MagazineIndex++)
 			{
-                TOOL.CartridgeTable.getCartridgeRow_CartIndex(MagazineIndex + 1, out Magazines[MagazineIndex].FirstIndex, out Magazines[MagazineIndex].LastIndex);
+                TOOL.CartridgeTable.getCartridgeRow_CartIndex(MagazineIndex + 1, ref Magazines[MagazineIndex].FirstIndex, ref Magazines[MagazineIndex].LastIndex);
 			}
 		
 			this.dataListViewMan.CaptionVisible = false;
@@ -532,7 +532,7 @@ namespace VelriMex
             if (Wid != 0 && Wid < AlnoTo.Direct.ToolManagement.ToolTable.getToolTableLength())
 			{
                 string NickName = "";
-                AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_NickName(Wid, out NickName);
+                AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_NickName(Wid, ref NickName);
 
 				if (SpSby)
 				{// nicht getestet
@@ -801,46 +801,46 @@ namespace VelriMex
 			// miImport
 			// 
 			resources.ApplyResources(this.miImport, "miImport");
-			this.miImport.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
+			this.miImport.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			this.miImport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miImport_Command);
 			// 
 			// miExport
 			// 
 			resources.ApplyResources(this.miExport, "miExport");
-			this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
+			this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			this.miExport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miExport_Command);
 			// 
 			// miChangeTool
 			// 
 			resources.ApplyResources(this.miChangeTool, "miChangeTool");
-			this.miChangeTool.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
+			this.miChangeTool.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			this.miChangeTool.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miChangeTool_Command);
 			// 
 			// miEditData
 			// 
 			resources.ApplyResources(this.miEditData, "miEditData");
-			this.miEditData.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
+			this.miEditData.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			this.miEditData.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miEditData_Command);
 			// 
 			// menuItem6
 			// 
 			resources.ApplyResources(this.menuItem6, "menuItem6");
-			this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
+			this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// menuItem7
 			// 
 			resources.ApplyResources(this.menuItem7, "menuItem7");
-			this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
+			this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// menuItem8
 			// 
 			resources.ApplyResources(this.menuItem8, "menuItem8");
-			this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
+			this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// menuItem9
 			// 
 			resources.ApplyResources(this.menuItem9, "menuItem9");
-			this.menuItem9.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
+			this.menuItem9.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
 			// 
 			// dataListViewMan
 			// 

@@ -175,7 +175,7 @@ namespace VelriMex
 				// velretorPanel1
 				//
 				velretorPanel1.BorderColor = SystemColors.ActiveCaptionText;
-				velretorPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FormStyle;
+				velretorPanel1.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
 				velretorPanel1.Dock = DockStyle.Fill;
 				velretorPanel1.Location = new Point(0, 0);
 				velretorPanel1.Name = "velretorPanel1";

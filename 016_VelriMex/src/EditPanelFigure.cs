@@ -90,7 +90,7 @@ namespace VelriMex
 				ToolWidth.ForeColor = CalraDor.Display.ColorEditText;
 
 				panel_toolwidth.BackColor = this.BackColor;
-				panel_toolwidth.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FormStyle;
+				panel_toolwidth.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FixedSingle;
 				panel_toolwidth.BorderColor = CalraDor.Display.ColorHeaderBorder;
 
 				//描画を開始する。
@@ -149,8 +149,8 @@ namespace VelriMex
 					int tExist = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tWidth, ToolWidth.SelectedIndex);
 
 					//ツール形状取得
-					pattern_left = PatternTable.getPattern_Left(ToolWidth.SelectedIndex);
-					pattern_right = PatternTable.getPattern_Right(ToolWidth.SelectedIndex);
+					pattern_left = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_Left(ToolWidth.SelectedIndex);
+					pattern_right = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_Right(ToolWidth.SelectedIndex);
 					if (tExist == 0)
 					{
 						PatternLeft.Text = pattern_left.ToString();
@@ -164,8 +164,8 @@ namespace VelriMex
 				}
 				else
 				{
-					pattern_left = PatternTable.getPattern_Left(ToolWidth.SelectedIndex);
-					pattern_right = PatternTable.getPattern_Right(ToolWidth.SelectedIndex);
+					pattern_left = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_Left(ToolWidth.SelectedIndex);
+					pattern_right = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_Right(ToolWidth.SelectedIndex);
 				}
 
 				if (ToolWidth_Writable[ToolWidth.SelectedIndex] == false || setTrouble)
@@ -245,8 +245,8 @@ namespace VelriMex
 					{
 						ToolWidth_Writable[iRow] = true;
 						ToolWidth_BackColor[iRow] = Color.White;
-						sbyte row_left = PatternTable.getPattern_Left(iRow);
-						sbyte row_right = PatternTable.getPattern_Right(iRow);
+						sbyte row_left = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_Left(iRow);
+						sbyte row_right = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_Right(iRow);
 						ToolWidth.Items.Add(iRow.ToString() + " [" + row_left.ToString() + ";" + row_right.ToString() + "]");
 						if (CheckToolWidthChain(CartAndPotNum.CartridgeId, CartAndPotNum.PotId, row_left, row_right))
 						{
@@ -381,7 +381,7 @@ namespace VelriMex
 					{
 					case "PatternLeft":
 						iPattern = Convert.ToInt32(structure_value);
-						if (PatternTable.getPattern_Left(ToolWidth.SelectedIndex) != iPattern) {
+						if (AlnoTo.Direct.ToolManagement.PatternTable.getPattern_Left(ToolWidth.SelectedIndex) != iPattern) {
 							isDiff = true;
 							check = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tPatternDir, iPattern);
 							isOverlap = !CheckToolWidthChain(CartAndPotNum.CartridgeId, CartAndPotNum.PotId, (sbyte)iPattern, Convert.ToSByte(PatternRight.Text));
@@ -389,7 +389,7 @@ namespace VelriMex
 						break;
 					case "PatternRight":
 						iPattern = Convert.ToInt32(structure_value);
-						if (PatternTable.getPattern_Right(ToolWidth.SelectedIndex) != iPattern) {
+						if (AlnoTo.Direct.ToolManagement.PatternTable.getPattern_Right(ToolWidth.SelectedIndex) != iPattern) {
 							isDiff = true;
 							check = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tPatternDir, iPattern);
 							isOverlap = !CheckToolWidthChain(CartAndPotNum.CartridgeId, CartAndPotNum.PotId, Convert.ToSByte(PatternLeft.Text), (sbyte)iPattern);
@@ -471,14 +471,14 @@ namespace VelriMex
 					if (ToolWidth.SelectedIndex != 0)
 					{
 						//工具パターン左方向値
-						check = PatternTable.setPattern_Left(ToolWidth.SelectedIndex, Convert.ToByte(PatternLeft.Text), true);
+						check = AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Left(ToolWidth.SelectedIndex, Convert.ToByte(PatternLeft.Text), true);
 						if (check != 0)
 						{
 							return VelriMex_Language.pattern_left_direction + " " + VelriMex_Language.value_out_of_range + ".";
 						}
 
 						//工具パターン右方向値
-						check = PatternTable.setPattern_Right(ToolWidth.SelectedIndex, Convert.ToByte(PatternRight.Text), true);
+						check = AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Right(ToolWidth.SelectedIndex, Convert.ToByte(PatternRight.Text), true);
 						if (check != 0)
 						{
 							return VelriMex_Language.pattern_right_direction + " " + VelriMex_Language.value_out_of_range + ".";

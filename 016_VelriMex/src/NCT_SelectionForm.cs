@@ -58,17 +58,17 @@ namespace VelriMex
 
             // Row 0 of the tool table is never offered. The scan runs from row 1 to the table
             // length minus one.
-            int toollength = Direct.ToolManagement.ToolTable.getToolTableLength();
+            int toollength = AlnoTo.Direct.ToolManagement.ToolTable.getToolTableLength();
             ToolListBox.Items.Add("[" + VelriMex_Language.toolselect_empty + "]");
             string st = "";
             for (int i = 1; i < toollength; i++)
             {
-                int id = Direct.ToolManagement.ToolTable.getToolRow_CartridgeId(i);
+                int id = AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_CartridgeId(i);
                 // A tool row is a candidate only if its cartridge id is 0 or 9 and its tool id is
                 // positive.
                 if (id == 0 || id == 9)
                 {
-                    int tid = Direct.ToolManagement.ToolTable.getToolRow_Id(i);
+                    int tid = AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_Id(i);
                     if (0 < tid)
                     {
                         // When Cartridge is greater than 9, every candidate is listed. Otherwise a
@@ -76,7 +76,7 @@ namespace VelriMex
                         // this cartridge, row and width.
                         if (9 < Cartridge)
                         {
-                            Direct.ToolManagement.ToolTable.getToolRow_NickName(i, out st);
+                            AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_NickName(i, ref st);
                             // Entries read e.g. "T12 [5] Drill" for tool id 12 in tool-table row
                             // 5. The selection handler relies on the row index being the first
                             // bracketed text.
@@ -84,13 +84,13 @@ namespace VelriMex
                         }
                         else
                         {
-                            int wd = Direct.ToolManagement.ToolTable.getToolRow_Width(i);
+                            int wd = AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_Width(i);
                             // The width passed to the place check is forced to 0 unless the bit
                             // with value 4 is set in the tool's info word.
-                            if ((Direct.ToolManagement.ToolTable.getToolRow_Info(i) & 4) == 0) wd = 0;
-                            if (Direct.ToolManagement.CartridgeTable.getCartridgeRow_OSizePlace(Cartridge, n, wd) == 1)
+                            if ((AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_Info(i) & 4) == 0) wd = 0;
+                            if (AlnoTo.Direct.ToolManagement.CartridgeTable.getCartridgeRow_OSizePlace(Cartridge, n, wd) == 1)
                             {
-                                Direct.ToolManagement.ToolTable.getToolRow_NickName(i, out st);
+                                AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_NickName(i, ref st);
                                 ToolListBox.Items.Add("T" + tid.ToString() + " [" + i.ToString() + "] " + st);
                             }
                         }
@@ -139,14 +139,14 @@ namespace VelriMex
         {
             try
             {
-                if (Parameters.Params.NumbOfUsedChannels > 0)
+                if (AlnoTo.Parameters.Params.NumbOfUsedChannels > 0)
                 {
                     // Editing is refused if any used channel is not in edit state 1, unless the
                     // PLC flag enables tool-table editing. The refusal path still raises
                     // refreshRowevent and closes without writing.
                     for (int ch = 0; ch < Config.NumberOfChannels; ch++)
                     {
-                        if (Parameters.Params.Channel[ch].Used && Channel.State.ChMemState[ch].Edit != 1 && !Common.State.RtStatus.PLC_ToolTableEditEnable)
+                        if (AlnoTo.Parameters.Params.Channel[ch].Used && AlnoTo.Channel.State.ChMemState[ch].Edit != 1 && !AlnoTo.Common.State.RtStatus.PLC_ToolTableEditEnable)
                         {
                             VELRETORMessageBox.Show(this, VelriMex_Language.warning_just_edit_mode);
                             refreshRowevent();
@@ -177,7 +177,7 @@ namespace VelriMex
                     Tool_Row = Convert.ToInt32(d[1]);
 
                 }
-                int res = Direct.ToolManagement.CartridgeTable.setCartridgeRow_ToolRowId(Row, Tool_Row, true);
+                int res = AlnoTo.Direct.ToolManagement.CartridgeTable.setCartridgeRow_ToolRowId(Row, Tool_Row, true);
                 // A negative result is shown as an error, but the owner is still refreshed and the
                 // form still closes.
                 if (res < 0)

@@ -38,7 +38,7 @@ namespace VelriMex
         {
             // The controller value is converted to bool, so any nonzero value shows the
             // matrix-only columns 2 to 4.
-            bool matrix = Convert.ToBoolean(Direct.ToolManagement.PatternTable.getMatrixCartridgeUsed());
+            bool matrix = Convert.ToBoolean(AlnoTo.Direct.ToolManagement.PatternTable.getMatrixCartridgeUsed());
             ChannelIndex = -1;
             InitializeComponent();
             captionBar.MoveBtnVisible = true;
@@ -149,7 +149,7 @@ namespace VelriMex
         {
             // Same length rule as OnLoad. Rows at or beyond it were never created, so the visible
             // range is clipped to it before GetData indexes the items.
-            int length = Direct.ToolManagement.PatternTable.getPattern_TableLength() - 1;
+            int length = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_TableLength() - 1;
             for (int i = dataListViewPattern.VisibleItemsMin; i < dataListViewPattern.VisibleItemsMax; i++)
             {
                 if (i < length)
@@ -203,7 +203,7 @@ namespace VelriMex
         {
             // When access protection flag 5 is set, only the message is shown, and nothing is
             // written or re-read.
-            if (Common.State.NCAccessProtect[5])
+            if (AlnoTo.Common.State.NCAccessProtect[5])
             {
                 VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
             }
@@ -214,27 +214,27 @@ namespace VelriMex
                     case 0:
                         // The pattern number comes from the row's header text, so grid row 0
                         // writes pattern 1. The combo text is converted to a byte before writing.
-                        Direct.ToolManagement.PatternTable.setPattern_Left(Convert.ToInt32(dataListViewPattern.Items[row].Text), Convert.ToByte(value), true);
+                        AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Left(Convert.ToInt32(dataListViewPattern.Items[row].Text), Convert.ToByte(value), true);
                         break;
                     case 1:
-                        Direct.ToolManagement.PatternTable.setPattern_Right(Convert.ToInt32(dataListViewPattern.Items[row].Text), Convert.ToByte(value), true);
+                        AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Right(Convert.ToInt32(dataListViewPattern.Items[row].Text), Convert.ToByte(value), true);
                         break;
                     case 2:
-                        Direct.ToolManagement.PatternTable.setPattern_Upper(Convert.ToInt32(dataListViewPattern.Items[row].Text), Convert.ToByte(value), true);
+                        AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Upper(Convert.ToInt32(dataListViewPattern.Items[row].Text), Convert.ToByte(value), true);
                         break;
                     case 3:
-                        Direct.ToolManagement.PatternTable.setPattern_Lower(Convert.ToInt32(dataListViewPattern.Items[row].Text), Convert.ToByte(value), true);
+                        AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Lower(Convert.ToInt32(dataListViewPattern.Items[row].Text), Convert.ToByte(value), true);
                         break;
                     case 4:
                         // Only A or B is written. Any other text leaves the stored figure
                         // unchanged.
                         if (value == "A")
                         {
-                            Direct.ToolManagement.PatternTable.setPattern_Figure(Convert.ToInt32(dataListViewPattern.Items[row].Text), 0, true);
+                            AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Figure(Convert.ToInt32(dataListViewPattern.Items[row].Text), 0, true);
                         }
                         else if (value == "B")
                         {
-                            Direct.ToolManagement.PatternTable.setPattern_Figure(Convert.ToInt32(dataListViewPattern.Items[row].Text), 1, true);
+                            AlnoTo.Direct.ToolManagement.PatternTable.setPattern_Figure(Convert.ToInt32(dataListViewPattern.Items[row].Text), 1, true);
                         }
                         break;
                 }
@@ -247,7 +247,7 @@ namespace VelriMex
         }
         private void GetRefreshData()
         {
-            int length = Direct.ToolManagement.PatternTable.getPattern_TableLength() - 1;
+            int length = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_TableLength() - 1;
 
             for (int i = 1; i < length; i++)
             {
@@ -278,7 +278,7 @@ namespace VelriMex
         {
             // One less than the reported table length is shown. For example, a length of 11
             // creates grid rows 0 to 9, labelled 1 to 10.
-            int length = Direct.ToolManagement.PatternTable.getPattern_TableLength() - 1;
+            int length = AlnoTo.Direct.ToolManagement.PatternTable.getPattern_TableLength() - 1;
             dataListViewPattern.Items.Clear();
             for (int i = 0; i < length; i++)
             {
@@ -321,7 +321,7 @@ namespace VelriMex
                 byte d5 = 0;
                 // A negative return leaves the row's cells as they were. A figure value other than
                 // 0 or 1 leaves the figure cell unchanged.
-                if (Direct.ToolManagement.PatternTable.getPattern_all(Convert.ToInt32(dataListViewPattern.Items[row].Text), out d1, out d2, out d3, out d4, out d5) >= 0)
+                if (AlnoTo.Direct.ToolManagement.PatternTable.getPattern_all(Convert.ToInt32(dataListViewPattern.Items[row].Text), ref d1, ref d2, ref d3, ref d4, ref d5) >= 0)
                 {
                     dataListViewPattern.Items[row].SubItems[0].Text = d1.ToString();
                     dataListViewPattern.Items[row].SubItems[1].Text = d2.ToString();
@@ -392,15 +392,15 @@ namespace VelriMex
             // 
             // mainMenuNCT
             // 
-            this.mainMenuNCT.MenuItems.Add(this.menuItem1);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem2);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem3);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem4);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem5);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem6);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem7);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem8);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem9);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem1);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem2);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem3);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem4);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem5);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem6);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem7);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem8);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem9);
             // 
             // dataListViewPattern
             // 

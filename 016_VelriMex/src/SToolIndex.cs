@@ -11,6 +11,9 @@ namespace VelriMex
     /// </summary>
     class CToolInfoType
     {
+        /// <summary>Info bits that the tool table reads: bit0 valid (a used row), bit1 life counted as time</summary>
+        public enum eToolInfoBit { NoMeasuring = 0x01, CoolingPressure = 0x02 }
+
         private int fValue = int.MaxValue;
         public int value { 
             get 

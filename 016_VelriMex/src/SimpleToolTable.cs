@@ -18,7 +18,7 @@ using CynoNex;
 using CalraDor;
 using VelriMex.SingleEditPanels;
 using AlnoTo.Direct.PLC;
-using AlnoTo.Direct.Channel.ToolSolid;
+using static AlnoTo.Direct.Channel.ToolSolid;
 
 namespace VelriMex
 {
@@ -357,7 +357,7 @@ namespace VelriMex
             {
                 Int64 val = 0;
                 TypeCode typ = TypeCode.Empty;
-                if (AlnoTo.Direct.Parameters.Params.GetInt64(2900, 0, AlnoTo.Direct.Parameters.Params.ePrmSrc.Message, ref val, ref typ) == 0)
+                if (AlnoTo.Direct.Parameters.Params.GetInt64(2900, 0, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref typ) == 0)
                 {
                     ToolCompRelEnabled = (val & 4) != 0;
                 }
@@ -429,7 +429,7 @@ namespace VelriMex
             dataListViewAll.Columns[ColID_LifeStateSimple].CellType = CellType.Text;
             dataListViewAll.Columns[ColID_LifeStateSimple].TextAlign = TextAlignH.Left;
 
-            dataListViewAll.Columns[ColID_ReplacementToolRowId].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_ReplacementToolRowId].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_ReplacementToolRowId].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_ReplacementToolRowId].Visible = ToolCompRelEnabled && ReplacementToolLifeMode;
 
@@ -442,15 +442,15 @@ namespace VelriMex
             dataListViewAll.Columns[ColID_LifeState].ComboList.Add(VelriMex_Language.tool_lifestatus_breakage, 4);
             dataListViewAll.Columns[ColID_LifeState].Visible = false;
 
-            dataListViewAll.Columns[ColID_LifeCount].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_LifeCount].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_LifeCount].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_LifeCount].Visible = false;
 
-            dataListViewAll.Columns[ColID_LifeMax].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_LifeMax].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_LifeMax].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_LifeMax].Visible = false;
 
-            dataListViewAll.Columns[ColID_LifeNotice].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_LifeNotice].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_LifeNotice].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_LifeNotice].Visible = false;
 
@@ -458,9 +458,9 @@ namespace VelriMex
             {
                 for (int l = 0; l < Config.NumberOfChannels; l++)
                 {
-                    if (Params.Channel[l].Used && Params.Channel[l].Type == Params.FormTypeEnum.FormLatheEurope)
+                    if (Params.Channel[l].Used && Params.Channel[l].Type == Params.FormTypeEnum.Lathe)
                         ChTypeLatheAvailable = true;
-                    if (Params.Channel[l].Used && Params.Channel[l].Type == Params.FormTypeEnum.FormMillEurope)
+                    if (Params.Channel[l].Used && Params.Channel[l].Type == Params.FormTypeEnum.Mill)
                         ChTypeMillAvailable = true;
                 }
             }
@@ -481,37 +481,37 @@ namespace VelriMex
             dataListViewAll.Columns[ColID_HDGW_index].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_HDGW_index].Visible = !ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_SpindleSpeed].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_SpindleSpeed].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_SpindleSpeed].TextAlign = TextAlignH.Left;
 
-            dataListViewAll.Columns[ColID_FeedRate].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_FeedRate].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_FeedRate].TextAlign = TextAlignH.Left;
 
             dataListViewAll.Columns[ColID_HDGW_value].CellType = CellType.Text;
             dataListViewAll.Columns[ColID_HDGW_value].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_HDGW_value].Visible = ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_MillHGeom].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_MillHGeom].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_MillHGeom].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_MillHGeom].Visible = ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_MillHWear].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_MillHWear].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_MillHWear].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_MillHWear].Visible = ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_MillDGeom].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_MillDGeom].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_MillDGeom].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_MillDGeom].Visible = ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_MillDWear].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_MillDWear].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_MillDWear].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_MillDWear].Visible = ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_MillrGeom].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_MillrGeom].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_MillrGeom].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_MillrGeom].Visible = ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_MillrWear].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_MillrWear].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_MillrWear].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_MillrWear].Visible = ToolCompRelEnabled;
 
@@ -520,16 +520,16 @@ namespace VelriMex
             dataListViewAll.Columns[ColID_GeomType].TextAlign = TextAlignH.Left;
             dataListViewAll.Columns[ColID_GeomType].Visible = ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_MillShankDiam].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_MillShankDiam].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_MillShankDiam].TextAlign = TextAlignH.Left;       //Enumberation shake diameter in figure
             dataListViewAll.Columns[ColID_MillShankDiam].Visible = ToolCompRelEnabled;
 
-            dataListViewAll.Columns[ColID_MillCutLength].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_MillCutLength].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_MillCutLength].TextAlign = TextAlignH.Left;       //Enumberation cutting diam in figure
             dataListViewAll.Columns[ColID_MillCutLength].Visible = ToolCompRelEnabled;
 
 
-            dataListViewAll.Columns[ColID_NickName].CellType = CellType.NullInt_TextBox;
+            dataListViewAll.Columns[ColID_NickName].CellType = CellType.TextBox;
             dataListViewAll.Columns[ColID_NickName].ComboList = new DataListView.DataComboList();
             dataListViewAll.Columns[ColID_NickName].ComboList.Add(Convert.ToString(true));
             dataListViewAll.Columns[ColID_NickName].TextAlign = TextAlignH.Left;
@@ -549,7 +549,7 @@ namespace VelriMex
             if (0 < numCustomCols)
             {
                 dataListViewAll.Columns.Add(new DataListView.DataColumnItem());
-                dataListViewAll.Columns[ColID_UserBit].CellType = CellType.NullInt_TextBox;
+                dataListViewAll.Columns[ColID_UserBit].CellType = CellType.TextBox;
                 dataListViewAll.Columns[ColID_UserBit].TextAlign = TextAlignH.Left;
                 dataListViewAll.Columns[ColID_UserBit].Visible = true;
 
@@ -559,8 +559,8 @@ namespace VelriMex
                 for (int i = 0; (i < numCustomCols) && (i < ColID_MillCutLength); i++)
                 {
                     dataListViewAll.Columns.Add(new DataListView.DataColumnItem());
-                    dataListViewAll.Columns[ColID_UserDouble + i].CellType = CellType.NullInt_TextBox;
-                    dataListViewAll.Columns[ColID_UserDouble + i].CellType = CellType.NullInt_TextBox;
+                    dataListViewAll.Columns[ColID_UserDouble + i].CellType = CellType.TextBox;
+                    dataListViewAll.Columns[ColID_UserDouble + i].CellType = CellType.TextBox;
                     dataListViewAll.Columns[ColID_UserDouble + i].TextAlign = TextAlignH.Left;
                     dataListViewAll.Columns[ColID_UserDouble + i].Visible = true;
 
@@ -866,7 +866,7 @@ namespace VelriMex
                                 if (ToolRowID == ReplId && ToolRowID > 0)
                                 {
                                     dataListViewManual.CurrentRowIndex = iIdx;
-                                    dataListViewManual.ScrollAuto(iIdx);
+                                    dataListViewManual.ScrollAuto(iIdx, false);
                                     dataListViewManual.InvalidateScrollbar(true);       //refresh scroll?
                                     break;
                                 }
@@ -902,7 +902,7 @@ namespace VelriMex
                             if (int.TryParse(dataListViewManual.Items[iIdx].SubItems[ColID_ToolRowId].Text, out ToolRowID) && ToolRowID == iToolRowID)
                             {
                                 dataListViewManual.CurrentRowIndex = iIdx;
-                                dataListViewManual.ScrollAuto(iIdx);
+                                dataListViewManual.ScrollAuto(iIdx, false);
                                 dataListViewManual.InvalidateScrollbar(true);       //refresh scroll?
                                 break;
                             }
@@ -1243,7 +1243,7 @@ namespace VelriMex
         }
         private void dataListViewMan_DoubleClick(object sender, EventArgs e)
         {
-            if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])
+            if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                 return;
@@ -1283,7 +1283,7 @@ namespace VelriMex
                             {
                                 if (didx < 0)
                                     didx = hidx;    // must be ok to open
-                                FEditToolType ToolEdit = new FEditToolType(ChannelIndex, hidx, didx, !(Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.FormLatheEurope));
+                                FEditToolType ToolEdit = new FEditToolType(ChannelIndex, hidx, didx, !(Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.Lathe));
 
                                 ToolEdit.ShowDialog(this);
                             }
@@ -1320,9 +1320,9 @@ namespace VelriMex
                     case ColID_HDGW_index:
                         {
                             SingleEditForm OffsetEdit = null;
-                            if (Params.Channel[ChannelIndex].Used && Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.FormLatheEurope)
+                            if (Params.Channel[ChannelIndex].Used && Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.Lathe)
                                 OffsetEdit = new SingleEditForm(iToolRowID, this, typeof(EditPanelOffsetTurn));
-                            else if (Params.Channel[ChannelIndex].Used && Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.FormMillEurope)
+                            else if (Params.Channel[ChannelIndex].Used && Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.Mill)
                                 OffsetEdit = new SingleEditForm(iToolRowID, this, typeof(EditPanelOffsetIndexMill));
                             if (OffsetEdit != null)
                             {
@@ -1365,7 +1365,7 @@ namespace VelriMex
             try
             {
                 bool ed = IsEditMode();
-                bool op = !State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable];
+                bool op = !State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable];
 
                 if (!(ed && op) && miMoveToolView.Checked)
                 {
@@ -1723,7 +1723,7 @@ namespace VelriMex
         {
             try
             {
-                if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])
+                if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                     return;
@@ -1823,7 +1823,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ColID_MillHGeom, Convert.ToDouble(value));
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.LGeom, Convert.ToDouble(value));
                             }
                             else
                                 e.Cancel = true;
@@ -1841,7 +1841,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ColID_MillHWear, Convert.ToDouble(value));
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.LWear, Convert.ToDouble(value));
                             }
                             else
                                 e.Cancel = true;
@@ -1859,7 +1859,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ColID_MillDGeom, Convert.ToDouble(value) / ToolMeasParDIAval);
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.RGeom, Convert.ToDouble(value) / ToolMeasParDIAval);
                             }
                             else
                                 e.Cancel = true;
@@ -1877,7 +1877,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ColID_MillDWear, Convert.ToDouble(value) / ToolMeasParDIAval);
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.RWear, Convert.ToDouble(value) / ToolMeasParDIAval);
                             }
                             else
                                 e.Cancel = true;
@@ -1895,7 +1895,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ColID_MillCutLength, Convert.ToDouble(value));
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.CutLength, Convert.ToDouble(value));
                             }
                             else
                                 e.Cancel = true;
@@ -2193,6 +2193,53 @@ namespace VelriMex
 
         }
 
+        /// <summary>
+        /// Fills one row from the kernel: the cartridge place that its key names ((index + OffsetOfCartPotIdx) * CuttingEdgeCartPotIdxMultiplier)
+        /// and the tool that stands there. The cutting-edge columns are left as they are.
+        /// </summary>
+        private void GetData(DataRow iRow)
+        {
+            if (iRow[ColID_CartridgeIdxKey] == DBNull.Value)
+                return;
+            int key = Convert.ToInt32(iRow[ColID_CartridgeIdxKey]);
+            CartridgeTable.sCartTransfer cart = new CartridgeTable.sCartTransfer();
+            ToolTable.sRowTransfer tool = new ToolTable.sRowTransfer();
+            byte wLeft = 0, wRight = 0;
+            int ret = CartridgeTable.get_AllToolData(key / CuttingEdgeCartPotIdxMultiplier - OffsetOfCartPotIdx, ref cart, ref tool, ref wLeft, ref wRight, true);
+            if (ret < 0)
+                return;
+            iRow[ColID_CartridgeID] = (uint)cart.CartId;
+            iRow[ColID_PotID] = (uint)cart.PotId;
+            iRow[ColID_ActCartridgePotId] = cart.CartId + " / " + cart.PotId;
+            bool used = tool.Id > 0 || (tool.Info & (int)CToolInfoType.eToolInfoBit.NoMeasuring) != 0;
+            iRow[ColID_NullEmptyCheckForSort] = used ? 0 : 1;
+            if (!used)
+            {
+                iRow[ColID_ToolTypeNumberText] = iRow[ColID_NickName] = "";
+                iRow[ColID_ToolRowId] = iRow[ColID_ToolTypeNumber] = DBNull.Value;
+                return;
+            }
+            iRow[ColID_ToolTypeNumberText] = tool.Id.ToString();
+            iRow[ColID_ToolTypeNumber] = tool.Id;
+            iRow[ColID_NickName] = tool.NickName ?? "";
+            iRow[ColID_ToolRowId] = cart.RowId;
+            iRow[ColID_ToolInfo] = (CToolInfoType)tool.Info;
+            iRow[ColID_WidthFigureNo] = tool.Width.ToString();
+            bool time = (tool.Info & ToolGlobal.counttype) != 0;
+            iRow[ColID_LifeState] = tool.LifeState.ToString();
+            iRow[ColID_LifeCount] = time ? ToolGlobal.ToTimeString(tool.LifeCount) : tool.LifeCount.ToString();
+            iRow[ColID_LifeMax] = time ? ToolGlobal.ToTimeString(tool.LifeMax) : tool.LifeMax.ToString();
+            iRow[ColID_LifeNotice] = time ? ToolGlobal.ToTimeString(tool.LifeNotice) : tool.LifeNotice.ToString();
+            iRow[ColID_LifeStateSimple] = iRow[ColID_LifeCount] + " / " + iRow[ColID_LifeMax];
+            iRow[ColID_LifeStateSimpleColor] = tool.LifeState == (byte)ToolTable.eLifeSt.LifeExpired || tool.LifeState == (byte)ToolTable.eLifeSt.ToolBreakage ? Color.Red : Color.Empty;
+            iRow[ColID_SpindleSpeed] = tool.SpindleSpeed;
+            iRow[ColID_FeedRate] = tool.FeedRate;
+            if (ColID_UserBit < ToolDataTable.Columns.Count)
+                iRow[ColID_UserBit] = ToolGlobal.Bin_ToString((uint)tool.UserBit);
+            for (int i = 0; ColID_UserDouble + i < ToolDataTable.Columns.Count && tool.UserDouble != null && i < tool.UserDouble.Length; i++)
+                iRow[ColID_UserDouble + i] = tool.UserDouble[i].ToString().Replace(",", ".");
+        }
+
         private void RefreshDataListViewRow(DataRowView iDataRowView, DataListViewItem iDataListViewItem)
         {
 
@@ -2275,14 +2322,14 @@ namespace VelriMex
 
         private void miImport_Command()
         {
-            if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])      //Danger of Cursor problems....!!!!!!
+            if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])      //Danger of Cursor problems....!!!!!!
             {                                                                                                               //No Import and Export if cursor (on Grid) would Changed or Deleted.
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                 return;
             }
             if (od.ShowDialog() == DialogResult.OK)
             {
-                if (TelmeDor.VELRETORMessageBox.Show(this, CommonText.TextImportThisFile + "\r\n" + od.FileName, miImport.Text.Replace("!", ""), TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Question, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) == TelmeDor.VELRETORDialogResult.Yes)
+                if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + od.FileName, miImport.Text.Replace("!", ""), TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Question, TelmeDor.VELRETORMessageBoxDefaultButton.Button2) == TelmeDor.VELRETORDialogResult.Yes)
                 {
                     string fn = od.FileName;
                     bool s = false;
@@ -2393,7 +2440,7 @@ namespace VelriMex
         {
             try
             {
-                if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])
+                if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                     return;
@@ -2432,7 +2479,7 @@ namespace VelriMex
         {
             try
             {
-                if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])      //SimpleTool: MAIN
+                if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])      //SimpleTool: MAIN
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                     return;
@@ -2453,7 +2500,7 @@ namespace VelriMex
         }
         private void miAddNewTool_Command()
         {
-            if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])
+            if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                 return;
@@ -2554,7 +2601,7 @@ namespace VelriMex
                         {
                             if (strIdx.Length > 0 && Convert.ToInt32(strIdx) == iToolRowID)
                             {
-                                dataListViewAll.ScrollAuto(iIdx);
+                                dataListViewAll.ScrollAuto(iIdx, false);
                                 dataListViewAll.CurrentRowIndex = iIdx;
                                 break;
                             }
@@ -2572,7 +2619,7 @@ namespace VelriMex
         {
             try
             {
-                if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])
+                if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                     return;
@@ -2642,7 +2689,7 @@ namespace VelriMex
                 return;
             try
             {
-                if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])
+                if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                     return;
@@ -2663,7 +2710,7 @@ namespace VelriMex
                 short eIdx = (short)((iCartTableIdx % 10) + 1);
                 if (eCount > 0)
                     eIdx++;
-                int ret = ToolTable.setToolRow_CuttingEdge(iToolRowID, ToolTable.eCuttingEdgeModCmd.AddCuttingEdge, eIdx, (short)(eIdx - 1), true);
+                int ret = ToolTable.setToolRow_CuttingEdge(iToolRowID, ToolTable.eCuttingEdgeModCmd.AddNew, eIdx, (short)(eIdx - 1), true);
 
             }
             catch (Exception dbgEx)
@@ -2678,7 +2725,7 @@ namespace VelriMex
                 return;
             try
             {
-                if (State.NCAccessProtect[(int)AlnoTo.Direct.UserManagement.eAccessLevelGroup.AccLGrpLifetimeTable])
+                if (State.NCAccessProtect[(int)AlnoTo.Channel.State._access.AccLGrpLifetimeTable])
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc05_TLTAB);
                     return;
@@ -2711,7 +2758,7 @@ namespace VelriMex
 
                     if (TelmeDor.VELRETORMessageBox.Show(this, question, VelriMex_Language.simpletool_miDeleteTool, TelmeDor.VELRETORMessageBoxButtons.YesNo) == TelmeDor.VELRETORDialogResult.Yes)
                     {
-                        int ret = ToolTable.setToolRow_CuttingEdge(iToolRowID, ToolTable.eCuttingEdgeModCmd.DelCuttingEdge, 0, ceIdx, true);
+                        int ret = ToolTable.setToolRow_CuttingEdge(iToolRowID, ToolTable.eCuttingEdgeModCmd.Delete, 0, ceIdx, true);
                     }
                 }
             }
@@ -2921,56 +2968,56 @@ namespace VelriMex
             // 
             resources.ApplyResources(this.miImport, "miImport");
 
-            this.miImport.Type = VelretorMenuItem.tItemMode.ButtonType;
+            this.miImport.Type = VelretorMenuItem.tItemMode.Command;
             this.miImport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miImport_Command);
             // 
             // miExport
             // 
             resources.ApplyResources(this.miExport, "miExport");
-            this.miExport.Type = VelretorMenuItem.tItemMode.ButtonType;
+            this.miExport.Type = VelretorMenuItem.tItemMode.Command;
             this.miExport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miExport_Command);
             // 
             // miMoveToolView
             // 
             resources.ApplyResources(this.miMoveToolView, "miMoveToolView");
-            this.miMoveToolView.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.miMoveToolView.Type = VelretorMenuItem.tItemMode.Check;
             this.miMoveToolView.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miMoveToolView_Command);
             // 
             // menuItem4
             // 
             resources.ApplyResources(this.menuItem4, "menuItem4");
-            this.menuItem4.Type = VelretorMenuItem.tItemMode.ButtonType;
+            this.menuItem4.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem4.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuItem4_Command);
             // 
             // miEditData
             // 
             resources.ApplyResources(this.miEditData, "miEditData");
 
-            this.miEditData.Type = VelretorMenuItem.tItemMode.ButtonType;
+            this.miEditData.Type = VelretorMenuItem.tItemMode.Command;
             this.miEditData.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miEditData_Command);
             // 
             // miAddNewTool
             // 
             resources.ApplyResources(this.miAddNewTool, "miAddNewTool");
-            this.miAddNewTool.Type = VelretorMenuItem.tItemMode.ButtonType;
+            this.miAddNewTool.Type = VelretorMenuItem.tItemMode.Command;
             this.miAddNewTool.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miAddNewTool_Command);
             // 
             // miDeleteTool
             // 
             resources.ApplyResources(this.miDeleteTool, "miDeleteTool");
-            this.miDeleteTool.Type = VelretorMenuItem.tItemMode.ButtonType;
+            this.miDeleteTool.Type = VelretorMenuItem.tItemMode.Command;
             this.miDeleteTool.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miDeleteTool_Command);
             // 
             // menuItem8
             // 
             resources.ApplyResources(this.menuItem8, "menuItem8");
-            this.menuItem8.Type = VelretorMenuItem.tItemMode.ButtonType;
+            this.menuItem8.Type = VelretorMenuItem.tItemMode.Command;
             this.menuItem8.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuItem8_Command);
             // 
             // miTotalLife
             // 
             resources.ApplyResources(this.miTotalLife, "miTotalLife");
-            this.miTotalLife.Type = VelretorMenuItem.tItemMode.ButtonType;
+            this.miTotalLife.Type = VelretorMenuItem.tItemMode.Command;
             this.miTotalLife.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiTotalLife_Command);
             // 
             // mainMenuOperation
@@ -2990,42 +3037,42 @@ namespace VelriMex
             // 
             resources.ApplyResources(this.menuOprColSHName, "menuOprColSHName");
 
-            this.menuOprColSHName.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprColSHName.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprColSHName.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprColSHName_Command);
             // 
             // menuOprColSHToolRowId
             // 
             resources.ApplyResources(this.menuOprColSHToolRowId, "menuOprColSHToolRowId");
 
-            this.menuOprColSHToolRowId.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprColSHToolRowId.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprColSHToolRowId.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprColSHToolRowId_Command);
             // 
             // menuOprColSHFigure
             // 
             resources.ApplyResources(this.menuOprColSHFigure, "menuOprColSHFigure");
 
-            this.menuOprColSHFigure.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprColSHFigure.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprColSHFigure.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprColSHFigure_Command);
             // 
             // menuOprColSHToolLife
             // 
             resources.ApplyResources(this.menuOprColSHToolLife, "menuOprColSHToolLife");
 
-            this.menuOprColSHToolLife.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprColSHToolLife.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprColSHToolLife.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprColSHToolLife_Command);
             // 
             // menuOprColSHHDGWIndex
             // 
             resources.ApplyResources(this.menuOprColSHHDGWIndex, "menuOprColSHHDGWIndex");
 
-            this.menuOprColSHHDGWIndex.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprColSHHDGWIndex.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprColSHHDGWIndex.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprColSHHDGWIndex_Command);
             // 
             // menuOprColSHHDGWValue
             // 
             resources.ApplyResources(this.menuOprColSHHDGWValue, "menuOprColSHHDGWValue");
 
-            this.menuOprColSHHDGWValue.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprColSHHDGWValue.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprColSHHDGWValue.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprColSHHDGWValue_Command);
             menuOprColSHHDGWValue.Visible = false;
             menuOprColSHHDGWValue.Enabled = false;
@@ -3033,25 +3080,25 @@ namespace VelriMex
             // menuOprColSHFeedSpindle
             // 
             resources.ApplyResources(this.menuOprColSHFeedSpindle, "menuOprColSHFeedSpindle");
-            this.menuOprColSHFeedSpindle.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprColSHFeedSpindle.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprColSHFeedSpindle.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprColSHFeedSpindle_Command);
             // 
             // menuOprColSHUserData
             // 
             resources.ApplyResources(this.menuOprColSHUserData, "menuOprColSHUserData");
-            this.menuOprColSHUserData.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprColSHUserData.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprColSHUserData.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprColSHUserData_Command);
             // 
             // menuOprViewSet
             // 
             resources.ApplyResources(this.menuOprViewSet, "menuOprViewSet");
-            this.menuOprViewSet.Type = VelretorMenuItem.tItemMode.FormSelection;
+            this.menuOprViewSet.Type = VelretorMenuItem.tItemMode.Command;
             this.menuOprViewSet.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprViewSet_Command);
             // 
             // menuOprHelp
             // 
             resources.ApplyResources(this.menuOprHelp, "menuOprHelp");
-            this.menuOprHelp.Type = VelretorMenuItem.tItemMode.CheckBoxType;
+            this.menuOprHelp.Type = VelretorMenuItem.tItemMode.Check;
             this.menuOprHelp.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MenuOprHelp_Command);
 
             // 

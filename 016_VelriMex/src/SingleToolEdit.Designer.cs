@@ -3,20 +3,14 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using TelmeDor;
-using TelmeDor.Controls;
 using CalraDor;
-using Touch = TelmeDor.Config.Touch;
 using Display = CalraDor.Display;
 
 using AlnoTo;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Parameters;
 using AlnoTo.Direct.Channel;
-using AlnoTo.Direct.File;
-using MDIGraphic;
-using CalraDor.TouchCamControl;
 
-using VELRETORMagazine;
 using CynoNex;
 using GalveNia;
 using VelriMex.SingleEditPanels;
@@ -254,7 +248,7 @@ namespace VelriMex
 			// panel_mill
 			// 
 			this.panel_mill.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.panel_mill.BorderStyle = VELRETORPanel.tBorderStyle.BlackLine;
+			this.panel_mill.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 			this.panel_mill.Location = new System.Drawing.Point(260, 6);
 			this.panel_mill.Name = "panel_mill";
 			this.panel_mill.Size = new System.Drawing.Size(248, 231);
@@ -264,7 +258,7 @@ namespace VelriMex
 			// 
 			this.panel_lathe.AutoScroll = true;
 			this.panel_lathe.BorderColor = System.Drawing.SystemColors.GrayText;
-			this.panel_lathe.BorderStyle = VELRETORPanel.tBorderStyle.BlackLine;
+			this.panel_lathe.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 			this.panel_lathe.Location = new System.Drawing.Point(260, 6);
 			this.panel_lathe.Name = "panel_lathe";
 			this.panel_lathe.Size = new System.Drawing.Size(248, 231);
@@ -302,7 +296,7 @@ namespace VelriMex
 			// 
 			this.OK_Button.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.OK_Button.BorderRounded = true;
-			this.OK_Button.BorderStyle = CalraDor.Btn.tBorderStyle.BlackLine;
+			this.OK_Button.BorderStyle = CalraDor.Btn.tBorderStyle.Single;
 			this.OK_Button.ButtonImage = null;
 			this.OK_Button.ButtonImageFit = false;
 			this.OK_Button.ButtonSecondImage = null;
@@ -324,7 +318,7 @@ namespace VelriMex
 			// 
 			this.Cancel_Button.BorderColor = System.Drawing.SystemColors.GrayText;
 			this.Cancel_Button.BorderRounded = true;
-			this.Cancel_Button.BorderStyle = CalraDor.Btn.tBorderStyle.BlackLine;
+			this.Cancel_Button.BorderStyle = CalraDor.Btn.tBorderStyle.Single;
 			this.Cancel_Button.ButtonImage = null;
 			this.Cancel_Button.ButtonImageFit = false;
 			this.Cancel_Button.ButtonSecondImage = null;
@@ -362,7 +356,7 @@ namespace VelriMex
 			// 
 			this.btn1.BorderColor = System.Drawing.SystemColors.ControlLight;
 			this.btn1.BorderRounded = true;
-			this.btn1.BorderStyle = CalraDor.Btn.tBorderStyle.BlackLine;
+			this.btn1.BorderStyle = CalraDor.Btn.tBorderStyle.Single;
 			this.btn1.ButtonImage = null;
 			this.btn1.ButtonImageFit = true;
 			this.btn1.ButtonSecondImage = null;
@@ -397,7 +391,7 @@ namespace VelriMex
 			// editPanelToolPot1
 			// 
 			this.editPanelToolPot1.BorderColor = System.Drawing.SystemColors.ActiveCaptionText;
-			this.editPanelToolPot1.BorderStyle = VELRETORPanel.tBorderStyle.BlackLine;
+			this.editPanelToolPot1.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 			this.editPanelToolPot1.CartAndPotNum = null;
 			this.editPanelToolPot1.Location = new System.Drawing.Point(6, 6);
 			this.editPanelToolPot1.Name = "editPanelToolPot1";
@@ -409,7 +403,7 @@ namespace VelriMex
 			// panel_toolwidth
 			// 
 			this.panel_toolwidth.BorderColor = System.Drawing.SystemColors.ActiveCaptionText;
-			this.panel_toolwidth.BorderStyle = VELRETORPanel.tBorderStyle.BlackLine;
+			this.panel_toolwidth.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 			this.panel_toolwidth.CartAndPotNum = null;
 			this.panel_toolwidth.Location = new System.Drawing.Point(6, 167);
 			this.panel_toolwidth.Name = "panel_toolwidth";
@@ -419,7 +413,7 @@ namespace VelriMex
 			// panel_life
 			// 
 			this.panel_life.BorderColor = System.Drawing.SystemColors.ActiveCaptionText;
-			this.panel_life.BorderStyle = VELRETORPanel.tBorderStyle.BlackLine;
+			this.panel_life.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 			this.panel_life.CartAndPotNum = null;
 			this.panel_life.LifeCountTimeBased = false;
 			this.panel_life.Location = new System.Drawing.Point(6, 243);

@@ -3,21 +3,15 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using TelmeDor;
-using TelmeDor.Controls;
 using CalraDor;
-using Touch = TelmeDor.Config.Touch;
 using Display = CalraDor.Display;
 
 using AlnoTo;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Parameters;
 using AlnoTo.Direct.Channel;
-using AlnoTo.Direct.File;
 using AlnoTo.Direct.ToolManagement;
-using MDIGraphic;
-using CalraDor.TouchCamControl;
 
-using VELRETORMagazine;
 using CynoNex;
 using GalveNia;
 
@@ -81,7 +75,7 @@ namespace VelriMex
 				{
 			dataListView1.Columns.Add(new DataListView.DataColumnItem());
 			dataListView1.Columns[0].Text = "Value";
-			dataListView1.Columns[0].CellType = CellType.Edit;
+			dataListView1.Columns[0].CellType = CellType.TextBox;
 			dataListView1.Columns[0].TextAlign = TextAlignH.Right;
 			dataListView1.Columns[0].Width = 85;
 			dataListView1.RowHeadersTextMax = VelriMex_Language.tool_userdata + " " + (20).ToString();
@@ -137,9 +131,9 @@ namespace VelriMex
 			EnabledTopMost = true;
 		}
 		int ToolRow = -1;
-		bool[] Measure_Inch = new bool[Config.NumberOfChannels];		//-> Messsystem	| true = inch
-		bool[] Input_Inch = new bool[Config.NumberOfChannels];
-		AlnoTo.Parameters.Params.FormTypeEnum formTypeActive = AlnoTo.Parameters.Params.FormTypeEnum.mill;
+		bool[] Measure_Inch = new bool[AlnoTo.Direct.Config.NumberOfChannels];		//-> Messsystem	| true = inch
+		bool[] Input_Inch = new bool[AlnoTo.Direct.Config.NumberOfChannels];
+		AlnoTo.Parameters.Params.FormTypeEnum formTypeActive = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
 
 
 		void ToolInfo_KeyPress(object sender, KeyPressEventArgs e)
@@ -171,7 +165,7 @@ namespace VelriMex
 			Cancel_Button.ButtonImage = Display.ButtonEscBmp;
 			panel_toolwidth.BackColor = panel_life.BackColor = panel_lathe.BackColor = panel_mill.BackColor = panel_FS.BackColor = panel_main.BackColor = editPanelToolPot1.BackColor = ClientPanel.BackColor;
 
-			panel_toolwidth.BorderStyle = panel_life.BorderStyle = panel_lathe.BorderStyle = panel_mill.BorderStyle = panel_FS.BorderStyle = panel_main.BorderStyle = editPanelToolPot1.BorderStyle = VELRETORPanel.tBorderStyle.BlackLine;
+			panel_toolwidth.BorderStyle = panel_life.BorderStyle = panel_lathe.BorderStyle = panel_mill.BorderStyle = panel_FS.BorderStyle = panel_main.BorderStyle = editPanelToolPot1.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 			panel_toolwidth.BorderColor = panel_life.BorderColor = panel_lathe.BorderColor = panel_mill.BorderColor = panel_FS.BorderColor = panel_main.BorderColor = editPanelToolPot1.BorderColor = Display.ColorHeaderBorder;
 
 			panel_toolwidth.SetMyFormStyle();
@@ -188,7 +182,7 @@ namespace VelriMex
 		{
 			Int64 iRadiusDiamMes = 0;
 			TypeCode tc = TypeCode.Empty;
-			if (Params.GetInt64(1402, (uint)ChannelIndex, Params.ePrmSrc.actual, ref iRadiusDiamMes, ref tc) >= 0)
+			if (Params.GetInt64(1402, (uint)ChannelIndex, Params.ePrmSrc.Machine, ref iRadiusDiamMes, ref tc) >= 0)
 			{
 				if ((iRadiusDiamMes & 0x01) != 0)
 					return 2;
@@ -208,12 +202,12 @@ namespace VelriMex
 			set
 			{
 				base.ChannelIndex = value;
-				if (FormType == AlnoTo.Parameters.Params.FormTypeEnum.lathe)
+				if (FormType == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
 				{
 					panel_lathe.Visible = true;
 					panel_mill.Visible = false;
 				}
-				if (FormType == AlnoTo.Parameters.Params.FormTypeEnum.mill)
+				if (FormType == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
 				{
 					panel_lathe.Visible = false;
 					panel_mill.Visible = true;
@@ -333,7 +327,7 @@ namespace VelriMex
 						if (ToolTable.getToolRow_Id(ToolRow) != tmpTool)                              
 						{
 							DataDirectAccept = true;
-							toolDataType = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.Id, tmpTool);
+							toolDataType = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tId, tmpTool);
 							if (toolDataType==0 && ToolGlobal.HIndexFillByTCode)
 								mustupdateHIndex=true;
 						}
@@ -341,10 +335,10 @@ namespace VelriMex
 							mustupdateHIndex=true;
 						if (mustupdateHIndex)
 						{
-							if (0==SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.Hindex, tmpTool))
-								panel_mill.SetData(SingleEditTool.eDataTypes.Hindex, tmpTool);
-							if (0==SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.Dindex, tmpTool))
-								panel_lathe.SetData(SingleEditTool.eDataTypes.Dindex, tmpTool);
+							if (0==SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tH_index, tmpTool))
+								panel_mill.SetData(SingleEditTool.eDataTypes.tH_index, tmpTool);
+							if (0==SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tD_index, tmpTool))
+								panel_lathe.SetData(SingleEditTool.eDataTypes.tD_index, tmpTool);
 						}
 						if (toolDataType==0 && tmpTool<=0)
 							toolDataType=-1;
@@ -355,7 +349,7 @@ namespace VelriMex
 						if (ToolTable.getToolRow_SpindleSpeed(ToolRow) != (uint)tmpSpindle)
 						{
 							DataDirectAccept = true;
-							toolDataType = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.SpindleSpeed, Convert.ToUInt32(tag));
+							toolDataType = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tSpindleSpeed, Convert.ToUInt32(tag));
 						}
 						break;
 					case "Feed":
@@ -388,7 +382,7 @@ namespace VelriMex
 							toolDataType=-1;
 							break;
 						}
-						toolDataType = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.UserBit, (int)bitFlagsNew);
+						toolDataType = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tUserBit, (int)bitFlagsNew);
 						break;	
 				}
 				ret = true;
@@ -430,20 +424,20 @@ namespace VelriMex
 				int ret = 0;
 				
 				int iInfo = ToolGlobal.String_ToToolInfo(ToolInfo.Text);
-				Config.Debug.Write("ToolType: '"+ToolType.Text+"'");
-				Config.Debug.Write("String_ToToolInfo: '"+ToolInfo.Text+"' ret:"+iInfo);
+				TelmeDor.Config.Debug.Write("ToolType: '"+ToolType.Text+"'");
+				TelmeDor.Config.Debug.Write("String_ToToolInfo: '"+ToolInfo.Text+"' ret:"+iInfo);
 
 				if (Convert.ToInt32(ToolType.Text) <= 0) return VelriMex_Language.simpletool_tooltype + " " + VelriMex_Language.value_out_of_range + ".";
 				int len=ToolTable.getToolTableLength();
 				int l=ret = ToolTable.setToolRow_Id(ToolRow, Convert.ToInt32(ToolType.Text), true);
-				Config.Debug.Write("setToolRow_Id: " + ToolRow + " " + Convert.ToInt32(ToolType.Text)+" length:"+len+" ret:"+l);
+				TelmeDor.Config.Debug.Write("setToolRow_Id: " + ToolRow + " " + Convert.ToInt32(ToolType.Text)+" length:"+len+" ret:"+l);
 				if (ret != 0) return VelriMex_Language.simpletool_tooltype + " " + VelriMex_Language.value_out_of_range + ".";
 
 				string ret2 = panel_toolwidth.SendData();
 				if (ret2 != "") return ret2;
 				string ret3 = panel_life.SendData();
 				if (ret3 != "") return ret3;
-				if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.lathe)
+				if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
 				{
 					string ret6 = panel_mill.SendData();
 					if (ret6 != "") return ret6;
@@ -583,7 +577,7 @@ namespace VelriMex
 		// convert the setting if the measure and the input
 		void SetInchDet()
 		{
-			for (int Ni = 0; Ni < Config.NumberOfChannels; Ni++)
+			for (int Ni = 0; Ni < AlnoTo.Direct.Config.NumberOfChannels; Ni++)
 			{
 				if (AlnoTo.Parameters.Params.Channel[Ni].Used)
 				{

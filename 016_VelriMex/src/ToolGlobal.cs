@@ -151,7 +151,7 @@ namespace VelriMex
                 fOneMagazineOnly=magazineCnt<=1;
                 TypeCode typeCode=TypeCode.Empty;
                 Int64 code=0; // Default értékkel való feltöltés
-                if(Params.GetInt64(2901, 0, Params.ePrmSrc.HEAD, ref code, ref typeCode)==0)
+                if(Params.GetInt64(2901, 0, Params.ePrmSrc.Machine, ref code, ref typeCode)==0)
                     ParNMM_CH0=(code&0x40)!=0;
             }
             return true;
@@ -310,7 +310,7 @@ namespace VelriMex
 
                     int toolTablelengthLocal=ToolTable.getToolTableLength();
                     int NumbOfBinUserData=ToolTable.getNumbUsedUserData();
-                    int patternTableLength=PatternTable.getPattern_TableLength();
+                    int patternTableLength=AlnoTo.Direct.ToolManagement.PatternTable.getPattern_TableLength();
                     int cartridgeTablelength=CartridgeTable.getCartridgeTableLength();
 
                     sSize=toolTablelengthLocal+patternTableLength+cartridgeTablelength;
@@ -327,9 +327,9 @@ namespace VelriMex
                     f.Write(sDown + delimiter);
                     f.Write(sFigure + delimiter);
                     f.Write(n);
-                    PatternTable.sPatternTrans[] Pattern=new PatternTable.sPatternTrans[patternTableLength];
+                    AlnoTo.Direct.ToolManagement.PatternTable.sPatternTrans[] Pattern=new AlnoTo.Direct.ToolManagement.PatternTable.sPatternTrans[patternTableLength];
                     int patternCount=patternTableLength-1;
-                    PatternTable.getPattern_allTable(1, ref patternCount, ref Pattern);
+                    AlnoTo.Direct.ToolManagement.PatternTable.getPattern_allTable(1, ref patternCount, ref Pattern);
                     for(int i=0; i<patternCount; i++)
                     {
                         f.Write(i+1);
@@ -524,7 +524,7 @@ namespace VelriMex
                 {
                     VELRETORMessageBox.Show(null, VelriMex_Language.bin_load_dataerr+"\r\n("+VelriMex_Language.pattern_window_title+")");
                 }
-                PatternTable.setPattern_InitTable();
+                AlnoTo.Direct.ToolManagement.PatternTable.setPattern_InitTable();
             }
             return Error;
         }

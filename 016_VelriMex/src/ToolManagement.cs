@@ -138,7 +138,7 @@ namespace VelriMex
 			dataListViewTool.Columns[4].Text = VelriMex_Language.tool_info;
 			dataListViewTool.Columns[4].TextAlign=TextAlignH.Left;
 			dataListViewTool.Columns[5].Text = VelriMex_Language.cartridge_oversizetool_figure_no;
-			dataListViewTool.Columns[5].CellType = CellType.Combo;
+			dataListViewTool.Columns[5].CellType = CellType.ComboBox;
 			dataListViewTool.Columns[5].ComboList = new DataListView.DataComboList();
 			// Offers the values 0 to 20; the item text and its value are the same number.
 			for (int i=0; i<=20; i++)
@@ -148,10 +148,10 @@ namespace VelriMex
 			// Column 6 is a read-only label that GetData fills with "count / max" and a status
 			// colour; it is edited only by double-clicking, which opens the tool-life panel.
 			dataListViewTool.Columns[6].Text = VelriMex_Language.tool_lifemax;
-			dataListViewTool.Columns[6].CellType = CellType.Label;
+			dataListViewTool.Columns[6].CellType = CellType.Text;
 			dataListViewTool.Columns[6].TextAlign=TextAlignH.Left;
 			dataListViewTool.Columns[7].Text = VelriMex_Language.tool_lifestatus;
-			dataListViewTool.Columns[7].CellType = CellType.Combo;
+			dataListViewTool.Columns[7].CellType = CellType.ComboBox;
 			dataListViewTool.Columns[7].ComboList = new DataListView.DataComboList();
 			// The position of each entry equals the life-state value, because GetData picks the
 			// displayed text with ComboList[LifeState] and validation passes the chosen ID
@@ -186,11 +186,11 @@ namespace VelriMex
 			{
 				for (int ChNo = 0; ChNo < Config.NumberOfChannels; ChNo++)
 				{
-					if (AlnoTo.Parameters.Params.Channel[ChNo].Used && AlnoTo.Parameters.Params.Channel[ChNo].Type == AlnoTo.Parameters.Params.FormTypeEnum.LatheType)
+					if (AlnoTo.Parameters.Params.Channel[ChNo].Used && AlnoTo.Parameters.Params.Channel[ChNo].Type == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
 					{ 
 						lathe = true;
 					}
-					if (AlnoTo.Parameters.Params.Channel[ChNo].Used && AlnoTo.Parameters.Params.Channel[ChNo].Type == AlnoTo.Parameters.Params.FormTypeEnum.MillType)
+					if (AlnoTo.Parameters.Params.Channel[ChNo].Used && AlnoTo.Parameters.Params.Channel[ChNo].Type == AlnoTo.Parameters.Params.FormTypeEnum.Mill)
 					{ 
 						millingMachine = true;
 					}
@@ -844,7 +844,7 @@ namespace VelriMex
 				}
 				// With the time info flag set, count, max and notice are shown as time strings;
 				// otherwise they are shown as plain numbers.
-				if((row.Info & (uint)ToolTable.Info.Time) != 0)
+				if((row.Info & (uint)ToolGlobal.counttype) != 0)
 				{
 					dataListViewTool.Items[RowCount].SubItems[8].Text=ToolGlobal.ToTimeString(row.LifeCount);
 
@@ -864,7 +864,7 @@ namespace VelriMex
 				// For states from Ok to Expired the colour depends on the values, not the state:
 				// red when count has reached max, orange when the remaining life is below a
 				// non-zero notice, and green otherwise.
-				if((row.LifeState>=(uint)ToolTable.ELifeStatus.Ok) && (row.LifeState<=(uint)ToolTable.ELifeStatus.Expired))
+				if((row.LifeState>=(uint)ToolTable.eLifeSt.ToolNotYetUsed) && (row.LifeState<=(uint)ToolTable.eLifeSt.LifeExpired))
 				{
 					if(row.LifeCount<row.LifeMax)
 					{
@@ -892,14 +892,14 @@ namespace VelriMex
 					dataListViewTool.Items[RowCount].SubItems[6].Text=dataListViewTool.Items[RowCount].SubItems[8].Text+" / "+
 						dataListViewTool.Items[RowCount].SubItems[9].Text;
 				}
-				else if(row.LifeState==(uint)ToolTable.ELifeStatus.Disabled)
+				else if(row.LifeState==(uint)ToolTable.eLifeSt.NotPerformed)
 				{
 					dataListViewTool.Items[RowCount].SubItems[6].BackColor=System.Drawing.Color.Empty;
                     dataListViewTool.Items[RowCount].SubItems[6].Text = VelriMex_Language.tool_lifestatus_disabled;
 
 				}
 
-				else if(row.LifeState==(uint)ToolTable.ELifeStatus.Defect)
+				else if(row.LifeState==(uint)ToolTable.eLifeSt.ToolBreakage)
 				{
 					dataListViewTool.Items[RowCount].SubItems[6].BackColor=System.Drawing.Color.Red;
                     dataListViewTool.Items[RowCount].SubItems[6].Text = VelriMex_Language.tool_lifestatus_breakage;

@@ -107,7 +107,7 @@ namespace VelriMex
 		{
 			// データ数合わせ
 			int count = this.dataListLife.Items.Count;
-			int d = Direct.ToolManagement.SumLifeTable.NumbUsedRow - count;
+			int d = AlnoTo.Direct.ToolManagement.SumLifeTable.get_NumbUsedRow() - count;
 			if( d != 0 )
 			{
 				if( d < 0 )
@@ -185,20 +185,20 @@ namespace VelriMex
             long LifeMax = -1;
             long LifeNotice = -1;
 
-			this.dataListLife.Items[row].SubItems[0].Text = Direct.ToolManagement.SumLifeTable.get_ToolTypeNumb( n ).ToString();//toolindex
-			this.dataListLife.Items[row].SubItems[1].Text = Direct.ToolManagement.SumLifeTable.get_NumbOfTools(n).ToString();//toolnumb
+			this.dataListLife.Items[row].SubItems[0].Text = AlnoTo.Direct.ToolManagement.SumLifeTable.get_ToolTypeNumb( n ).ToString();//toolindex
+			this.dataListLife.Items[row].SubItems[1].Text = AlnoTo.Direct.ToolManagement.SumLifeTable.get_NumbOfTools(n).ToString();//toolnumb
 
 			// 残り長さ
-			Direct.ToolManagement.SumLifeTable.get_LifeCount( n, ref i );
-			Direct.ToolManagement.SumLifeTable.get_LifeMax( n, ref LifeMax );
-			Direct.ToolManagement.SumLifeTable.get_LifeNotice( n, ref LifeNotice );
+			AlnoTo.Direct.ToolManagement.SumLifeTable.get_LifeCount( n, ref i );
+			AlnoTo.Direct.ToolManagement.SumLifeTable.get_LifeMax( n, ref LifeMax );
+			AlnoTo.Direct.ToolManagement.SumLifeTable.get_LifeNotice( n, ref LifeNotice );
 			this.dataListLife.Items[row].SubItems[2].Text = ( LifeMax - i ).ToString();
 			// トータル情報
 			// 回数
 			this.dataListLife.Items[row].SubItems[3].Text = i.ToString();
 			this.dataListLife.Items[row].SubItems[4].Text = LifeMax.ToString();
 			this.dataListLife.Items[row].SubItems[5].Text = LifeNotice.ToString();
-			this.dataListLife.Items[row].SubItems[6].Text = Direct.ToolManagement.SumLifeTable.get_LifeState( n ).ToString();
+			this.dataListLife.Items[row].SubItems[6].Text = AlnoTo.Direct.ToolManagement.SumLifeTable.get_LifeState( n ).ToString();
 		}
 		#endregion
 
@@ -247,15 +247,15 @@ namespace VelriMex
 			// 
 			// mainMenuNCT
 			// 
-			this.mainMenuNCT.MenuItems.Add(this.menuItem1);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem2);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem3);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem4);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem5);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem6);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem7);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem8);
-			this.mainMenuNCT.MenuItems.Add(this.menuItem9);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem1);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem2);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem3);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem4);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem5);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem6);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem7);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem8);
+			this.mainMenuVELRETOR.MenuItems.Add(this.menuItem9);
 			// 
 			// dataListLife
 			// 

@@ -830,6 +830,22 @@ namespace TelmeDor
         public static string PathNameConfig = PathNameSystem + "Config" + sep;
         public static string PathNameMemConfig = PathNameConfig + "Mem" + sep;
         public static string PathOffsConfig = PathNameConfig + "Offsets" + sep;
+
+        /// <summary>The panel's settings file (Settings.dat in the config folder), loaded on first use; empty when the file is absent.</summary>
+        public static IniParser SettingsDat
+        {
+            get
+            {
+                if (settingsDat == null)
+                {
+                    IniParser ini = new IniParser();
+                    ini.Load(PathNameConfig + "Settings.dat", IniParser.eReadMode.ReadAll, false);
+                    settingsDat = ini;
+                }
+                return settingsDat;
+            }
+        }
+        private static IniParser settingsDat;
         public static string PathVarConfig = PathNameConfig + "Variables" + sep;
         public static string PathParams = PathNameConfig + "Params" + sep;
         public static string PathToolDatabase = PathNameConfig + "Tools" + sep;

@@ -918,7 +918,14 @@ namespace TelmeDor
             /// <summary>
             /// Inny
             /// </summary>
-            Other = 99
+            Other = 99,
+
+            /// <summary>
+            /// The CAM part's (025) names: a polyline's arc, no kind, a hatch and an unknown entity are the kinds above;
+            /// a true (NURBS) spline, 3D face, image, insert, helix, trace and mesh are entities the reader does not make (free numbers)
+            /// </summary>
+            lwpolylinearc = Polyarc, undef = None, hatch = Hatch, unknown = Other,
+            truespline = 11, face3d = 12, image = 13, insert = 17, helix = 18, trace = 19, mesh = 21
         }
 
         /// <summary>

@@ -378,22 +378,22 @@ namespace GarviNia
             this.miEditModel = new TelmeDor.VelretorMenuItem();
             this.SuspendLayout();
             // 
-            // mainMenuNCT
+            // mainMenuVELRETOR
             // 
-            this.mainMenuNCT.MenuItems.Add(this.miExport);
-            this.mainMenuNCT.MenuItems.Add(this.mi_2);
-            this.mainMenuNCT.MenuItems.Add(this.mi_3);
-            this.mainMenuNCT.MenuItems.Add(this.mi_4);
-            this.mainMenuNCT.MenuItems.Add(this.mi_5);
-            this.mainMenuNCT.MenuItems.Add(this.mi_6);
-            this.mainMenuNCT.MenuItems.Add(this.mi_7);
-            this.mainMenuNCT.MenuItems.Add(this.mi_8);
-            this.mainMenuNCT.MenuItems.Add(this.miEditModel);
+            this.mainMenuVELRETOR.MenuItems.Add(this.miExport);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_2);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_3);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_4);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_5);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_6);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_7);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_8);
+            this.mainMenuVELRETOR.MenuItems.Add(this.miEditModel);
             // 
             // miExport
             // 
             resources.ApplyResources(this.miExport, "miExport");
-            this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miExport.Text = "Export Stock";
             this.miExport.Click += new System.EventHandler(this.MiExport_Click);
             this.miExport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiExport_Command);
@@ -401,49 +401,49 @@ namespace GarviNia
             // mi_2
             // 
             resources.ApplyResources(this.mi_2, "mi_2");
-            this.mi_2.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.mi_2.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mi_2.Text = "";
             // 
             // mi_3
             // 
             resources.ApplyResources(this.mi_3, "mi_3");
-            this.mi_3.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.mi_3.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mi_3.Text = "";
             // 
             // mi_4
             // 
             resources.ApplyResources(this.mi_4, "mi_4");
-            this.mi_4.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.mi_4.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mi_4.Text = "";
             // 
             // mi_5
             // 
             resources.ApplyResources(this.mi_5, "mi_5");
-            this.mi_5.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.mi_5.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mi_5.Text = "";
             // 
             // mi_6
             // 
             resources.ApplyResources(this.mi_6, "mi_6");
-            this.mi_6.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.mi_6.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mi_6.Text = "";
             // 
             // mi_7
             // 
             resources.ApplyResources(this.mi_7, "mi_7");
-            this.mi_7.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.mi_7.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mi_7.Text = "";
             // 
             // mi_8
             // 
             resources.ApplyResources(this.mi_8, "mi_8");
-            this.mi_8.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.mi_8.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.mi_8.Text = "";
             // 
             // miEditModel
             // 
             resources.ApplyResources(this.miEditModel, "miEditModel");
-            this.miEditModel.Type = TelmeDor.VelretorMenuItem.tItemMode.Text;
+            this.miEditModel.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miEditModel.Text = "";
             // 
             // CanvasForm

@@ -6,7 +6,6 @@ using CalraDor;
 using TelmeDor;
 using System.Diagnostics;
 using System.IO;
-using TelmeDor.Win32;
 using System.Runtime.InteropServices;
 using GLVisualizerNET;
 using System.Reflection;
@@ -207,7 +206,7 @@ namespace GarviNia {
             // to it. Reading Handle here forces the window to be created.
             prevWndProcF = WinCEAPI.APIGetWindowLongPtr(Handle, WinCEAPI.GWL_WNDPROC);
             IntPtr IntPtrWndProc = TelmeDor.WinCEAPI.APISetWindowLongPtr(Handle, WinCEAPI.GWL_WNDPROC, Marshal.GetFunctionPointerForDelegate(wndProc));
-            this.ContextMenu = mainMenuNCT;
+            this.ContextMenu = mainMenuVELRETOR;
             this.captionBar.MenuBtnVisible = true;
             this.captionBar.MoveBtnVisible = true;
             Rectangle Br = Bounds;

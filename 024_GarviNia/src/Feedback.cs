@@ -22,7 +22,7 @@ namespace GarviNia {
         /// Until Init supplies a target, the matching Invoke methods queue nothing.
         /// </summary>
         public void Init(tMsgBoxShow iMsgBoxShow, tSetMessage iSetMessage, tSetMessage iSetAlarm) { pMsgBoxShow = iMsgBoxShow; pSetMessage = iSetMessage; pSetAlarm = iSetAlarm; }
-        public void InvokeMsgBoxShow(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) {
+        public void InvokeMsgBoxShow(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.Button1) {
             // Dropped silently when there is no parent or no target. The argument order must match
             // the tMsgBoxShow parameters.
             if (ParentCtrl != null && pMsgBoxShow != null) ParentCtrl.AddRequest(new Request(pMsgBoxShow, text, caption, buttons, icon, defaultButton));

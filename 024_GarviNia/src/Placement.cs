@@ -428,17 +428,17 @@ namespace GarviNia
             this.mi_FullTree = new TelmeDor.VelretorMenuItem();
             this.SuspendLayout();
             // 
-            // mainMenuNCT
+            // mainMenuVELRETOR
             // 
-            this.mainMenuNCT.MenuItems.Add(this.mi_New);
-            this.mainMenuNCT.MenuItems.Add(this.mi_Open);
-            this.mainMenuNCT.MenuItems.Add(this.mi_Save);
-            this.mainMenuNCT.MenuItems.Add(this.mi_SaveAs);
-            this.mainMenuNCT.MenuItems.Add(this.mi_View);
-            this.mainMenuNCT.MenuItems.Add(this.mi_NewElem);
-            this.mainMenuNCT.MenuItems.Add(this.mi_Undo);
-            this.mainMenuNCT.MenuItems.Add(this.mi_Redo);
-            this.mainMenuNCT.MenuItems.Add(this.mi_Delete);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_New);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_Open);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_Save);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_SaveAs);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_View);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_NewElem);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_Undo);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_Redo);
+            this.mainMenuVELRETOR.MenuItems.Add(this.mi_Delete);
             // 
             // mainMenuOperation
             // 
@@ -448,35 +448,35 @@ namespace GarviNia
             // mi_New
             // 
             resources.ApplyResources(this.mi_New, "mi_New");
-            this.mi_New.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_New.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_New.Text = "New";
             this.mi_New.Click += new System.EventHandler(this.miNew_Click);
             // 
             // mi_Open
             // 
             resources.ApplyResources(this.mi_Open, "mi_Open");
-            this.mi_Open.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_Open.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_Open.Text = "Open";
             this.mi_Open.Click += new System.EventHandler(this.miOpen_Click);
             // 
             // mi_Save
             // 
             resources.ApplyResources(this.mi_Save, "mi_Save");
-            this.mi_Save.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_Save.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_Save.Text = "Save";
             this.mi_Save.Click += new System.EventHandler(this.miSave_Click);
             // 
             // mi_SaveAs
             // 
             resources.ApplyResources(this.mi_SaveAs, "mi_SaveAs");
-            this.mi_SaveAs.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_SaveAs.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_SaveAs.Text = "Save As";
             this.mi_SaveAs.Click += new System.EventHandler(this.miSaveAs_Click);
             // 
             // mi_View
             // 
             resources.ApplyResources(this.mi_View, "mi_View");
-            this.mi_View.Type = TelmeDor.VelretorMenuItem.tItemMode.Behavior;
+            this.mi_View.Type = TelmeDor.VelretorMenuItem.tItemMode.Folder;
             this.mi_View.Text = "View";
             this.mi_View.MenuItems.Add(this.mi_ChangeLayout);
             this.mi_View.MenuItems.Add(this.mi_IncrFontSize);
@@ -485,28 +485,28 @@ namespace GarviNia
             // mi_ChangeLayout
             // 
             resources.ApplyResources(this.mi_ChangeLayout, "mi_ChangeLayout");
-            this.mi_ChangeLayout.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_ChangeLayout.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_ChangeLayout.Text = "Change layout";
             this.mi_ChangeLayout.Click += new System.EventHandler(this.miChangeLayout_Click);
             // 
             // mi_IncrFontSize
             // 
             resources.ApplyResources(this.mi_IncrFontSize, "mi_IncrFontSize");
-            this.mi_IncrFontSize.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_IncrFontSize.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_IncrFontSize.Text = "Font+";
             this.mi_IncrFontSize.Click += new System.EventHandler(this.miIncrFontSize_Click);
             // 
             // mi_DecrFontSize
             // 
             resources.ApplyResources(this.mi_DecrFontSize, "mi_DecrFontSize");
-            this.mi_DecrFontSize.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_DecrFontSize.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_DecrFontSize.Text = "Font-";
             this.mi_DecrFontSize.Click += new System.EventHandler(this.miDecrFontSize_Click);
             // 
             // mi_NewElem
             // 
             resources.ApplyResources(this.mi_NewElem, "mi_AddNew");
-            this.mi_NewElem.Type = TelmeDor.VelretorMenuItem.tItemMode.Behavior;
+            this.mi_NewElem.Type = TelmeDor.VelretorMenuItem.tItemMode.Folder;
             this.mi_NewElem.Text = "Add new element";
             this.mi_NewElem.MenuItems.Add(this.mi_AddFixed);
             this.mi_NewElem.MenuItems.Add(this.mi_AddTrl);
@@ -520,84 +520,84 @@ namespace GarviNia
             // mi_AddFixed
             // 
             resources.ApplyResources(this.mi_AddFixed, "mi_AddFixed");
-            this.mi_AddFixed.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_AddFixed.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_AddFixed.Text = "Add fix";
             this.mi_AddFixed.Click += new System.EventHandler(this.miAddFixed_Click);
             // 
             // mi_AddTrl
             // 
             resources.ApplyResources(this.mi_AddTrl, "mi_AddTrl");
-            this.mi_AddTrl.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_AddTrl.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_AddTrl.Text = "Add translational";
             this.mi_AddTrl.Click += new System.EventHandler(this.miAddTrl_Click);
             // 
             // mi_AddRot
             // 
             resources.ApplyResources(this.mi_AddRot, "mi_AddRot");
-            this.mi_AddRot.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_AddRot.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_AddRot.Text = "Add rotational";
             this.mi_AddRot.Click += new System.EventHandler(this.miAddRot_Click);
             // 
             // mi_AddSubtree
             // 
             resources.ApplyResources(this.mi_AddSubtree, "mi_AddSubtree");
-            this.mi_AddSubtree.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_AddSubtree.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_AddSubtree.Text = "Add subtree";
             this.mi_AddSubtree.Click += new System.EventHandler(this.miAddSubtree_Click);
             // 
             // mi_AddSTL
             // 
             resources.ApplyResources(this.mi_AddSTL, "mi_AddSTL");
-            this.mi_AddSTL.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_AddSTL.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_AddSTL.Text = "Add STL";
             this.mi_AddSTL.Click += new System.EventHandler(this.miAddSTL_Click);
             // 
             // mi_InsertFixed
             // 
             resources.ApplyResources(this.mi_InsertFixed, "mi_InsertFixed");
-            this.mi_InsertFixed.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_InsertFixed.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_InsertFixed.Text = "Insert fix";
             this.mi_InsertFixed.Click += new System.EventHandler(this.miInsertFixed_Click);
             // 
             // mi_InsertTrl
             // 
             resources.ApplyResources(this.mi_InsertTrl, "mi_InsertTrl");
-            this.mi_InsertTrl.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_InsertTrl.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_InsertTrl.Text = "Insert translational";
             this.mi_InsertTrl.Click += new System.EventHandler(this.miInsertTrl_Click);
             // 
             // mi_InsertRot
             // 
             resources.ApplyResources(this.mi_InsertRot, "mi_InsertRot");
-            this.mi_InsertRot.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_InsertRot.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_InsertRot.Text = "Insert rotational";
             this.mi_InsertRot.Click += new System.EventHandler(this.miInsertRot_Click);
             // 
             // mi_Undo
             // 
             resources.ApplyResources(this.mi_Undo, "mi_Undo");
-            this.mi_Undo.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_Undo.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_Undo.Text = "Undo";
             this.mi_Undo.Click += new System.EventHandler(this.miUndo_Click);
             // 
             // mi_Redo
             // 
             resources.ApplyResources(this.mi_Redo, "mi_Redo");
-            this.mi_Redo.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_Redo.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_Redo.Text = "Redo";
             this.mi_Redo.Click += new System.EventHandler(this.miRedo_Click);
             // 
             // mi_Delete
             // 
             resources.ApplyResources(this.mi_Delete, "mi_Delete");
-            this.mi_Delete.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_Delete.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_Delete.Text = "Delete selected";
             this.mi_Delete.Click += new System.EventHandler(this.miDelete_Click);
             // 
             // mi_Extras
             // 
             resources.ApplyResources(this.mi_Extras, "mi_Extras");
-            this.mi_Extras.Type = TelmeDor.VelretorMenuItem.tItemMode.Behavior;
+            this.mi_Extras.Type = TelmeDor.VelretorMenuItem.tItemMode.Folder;
             this.mi_Extras.Text = "Permission";
             this.mi_Extras.MenuItems.Add(this.mi_FullVersion);
             this.mi_Extras.MenuItems.Add(this.mi_UserVersion);
@@ -605,21 +605,21 @@ namespace GarviNia
             // mi_FullVersion
             // 
             resources.ApplyResources(this.mi_FullVersion, "mi_FullVersion");
-            this.mi_FullVersion.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_FullVersion.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_FullVersion.Text = "Full version";
             this.mi_FullVersion.Click += new System.EventHandler(this.miFullVersion_Click);
             // 
             // mi_UserVersion
             // 
             resources.ApplyResources(this.mi_UserVersion, "mi_UserVersion");
-            this.mi_UserVersion.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_UserVersion.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_UserVersion.Text = "User version";
             this.mi_UserVersion.Click += new System.EventHandler(this.miUserVersion_Click);
             // 
             // mi_TreeView
             // 
             resources.ApplyResources(this.mi_TreeView, "mi_TreeView");
-            this.mi_TreeView.Type = TelmeDor.VelretorMenuItem.tItemMode.Behavior;
+            this.mi_TreeView.Type = TelmeDor.VelretorMenuItem.tItemMode.Folder;
             this.mi_TreeView.Text = "Tree View";
             this.mi_TreeView.MenuItems.Add(this.mi_NormalTree);
             this.mi_TreeView.MenuItems.Add(this.mi_FullTree);
@@ -627,14 +627,14 @@ namespace GarviNia
             // mi_NormalTree
             // 
             resources.ApplyResources(this.mi_NormalTree, "mi_NormalTree");
-            this.mi_NormalTree.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_NormalTree.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_NormalTree.Text = "Normal";
             this.mi_NormalTree.Click += new System.EventHandler(this.miNormalTree_Click);
             // 
             // mi_FullTree
             // 
             resources.ApplyResources(this.mi_FullTree, "mi_FullTree");
-            this.mi_FullTree.Type = TelmeDor.VelretorMenuItem.tItemMode.Softkey;
+            this.mi_FullTree.Type = TelmeDor.VelretorMenuItem.tItemMode.SoftkeyItem;
             this.mi_FullTree.Text = "Full";
             this.mi_FullTree.Click += new System.EventHandler(this.miFullTree_Click);
             // 

@@ -138,10 +138,10 @@ namespace GarviNia
                 {
                     // The window opens only after Init succeeds. Close runs after Run returns,
                     // that is after the window has closed.
-                    if (AlnoTo.Interface.Init())
+                    if (VELRETORInternal.Interface.Init())
                     {
                         Application.Run(new CanvasForm());
-                        AlnoTo.Interface.Close();
+                        VELRETORInternal.Interface.Close();
                     }
                     else
                     {

@@ -41,11 +41,11 @@ namespace GarviNia
         /// Conversion of "project" visible props to openGL visible props
         /// </summary>
         public readonly Dictionary<VisibilityFlags, GLVisualizerNET.VisibilityTypeNET> VisibleConv = new Dictionary<VisibilityFlags, GLVisualizerNET.VisibilityTypeNET>(){
-            {VisibilityFlags.vNone, GLVisualizerNET.VisibilityTypeNET.vNoVisiable},
+            {VisibilityFlags.vNone, GLVisualizerNET.VisibilityTypeNET.vNone},
             {VisibilityFlags.vMachine, GLVisualizerNET.VisibilityTypeNET.vMachine},
             {VisibilityFlags.vStock, GLVisualizerNET.VisibilityTypeNET.vStock},
             {VisibilityFlags.vTool, GLVisualizerNET.VisibilityTypeNET.vTool},
-            {VisibilityFlags.vTrace, GLVisualizerNET.VisibilityTypeNET.vToolPath}
+            {VisibilityFlags.vTrace, GLVisualizerNET.VisibilityTypeNET.vTrace}
         };
 
 

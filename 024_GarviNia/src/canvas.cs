@@ -19,7 +19,6 @@ using TelmeDor;
 using AlnoTo.Direct;
 using ToolSolid = AlnoTo.Direct.Channel.ToolSolid;
 
-using TelmeDor.CommonTools;
 
 namespace GarviNia
 {
@@ -261,31 +260,31 @@ namespace GarviNia
         {
           switch (iTType)
           {
-            case ToolSolid.eToolSolidType.cylball:
+            case ToolSolid.eToolSolidType.Ballnose:
               this.acttoolc.ButtonImage = Properties.Resources.ballnose;
               break;
-            case ToolSolid.eToolSolidType.cyldrill:
+            case ToolSolid.eToolSolidType.Drill:
               this.acttoolc.ButtonImage = Properties.Resources.drill;
               break;
-            case ToolSolid.eToolSolidType.cylmill:
+            case ToolSolid.eToolSolidType.EndMill:
               this.acttoolc.ButtonImage = Properties.Resources.endmill;
               break;
-            case ToolSolid.eToolSolidType.plate:
+            case ToolSolid.eToolSolidType.Turn:
               this.acttoolc.ButtonImage = Properties.Resources.turn;
               break;
-            case ToolSolid.eToolSolidType.plate_ccw:
+            case ToolSolid.eToolSolidType.TurnInner:
               this.acttoolc.ButtonImage = Properties.Resources.turn;
               break;
-            case ToolSolid.eToolSolidType.plate_cw:
+            case ToolSolid.eToolSolidType.Groove:
               this.acttoolc.ButtonImage = Properties.Resources.turn;
               break;
-            case ToolSolid.eToolSolidType.reusable_insert:
+            case ToolSolid.eToolSolidType.FaceMill:
               this.acttoolc.ButtonImage = Properties.Resources.endmill;
               break;
-            case ToolSolid.eToolSolidType.reusable_tap:
+            case ToolSolid.eToolSolidType.Drilltap:
               this.acttoolc.ButtonImage = Properties.Resources.drill2;
               break;
-            case ToolSolid.eToolSolidType.probe:
+            case ToolSolid.eToolSolidType.Probe:
               this.acttoolc.ButtonImage = Properties.Resources.Probe;
               break;
             default:
@@ -297,31 +296,31 @@ namespace GarviNia
         {
           switch (iTType)
           {
-            case ToolSolid.eToolSolidType.cylball:
+            case ToolSolid.eToolSolidType.Ballnose:
               this.acttoolc.ButtonImage = Properties.Resources.ballnoseactive;
               break;
-            case ToolSolid.eToolSolidType.cyldrill:
+            case ToolSolid.eToolSolidType.Drill:
               this.acttoolc.ButtonImage = Properties.Resources.drillactive;
               break;
-            case ToolSolid.eToolSolidType.cylmill:
+            case ToolSolid.eToolSolidType.EndMill:
               this.acttoolc.ButtonImage = Properties.Resources.endmillactive;
               break;
-            case ToolSolid.eToolSolidType.plate:
+            case ToolSolid.eToolSolidType.Turn:
               this.acttoolc.ButtonImage = Properties.Resources.turnactive;
               break;
-            case ToolSolid.eToolSolidType.plate_ccw:
+            case ToolSolid.eToolSolidType.TurnInner:
               this.acttoolc.ButtonImage = Properties.Resources.turnactive;
               break;
-            case ToolSolid.eToolSolidType.plate_cw:
+            case ToolSolid.eToolSolidType.Groove:
               this.acttoolc.ButtonImage = Properties.Resources.turnactive;
               break;
-            case ToolSolid.eToolSolidType.reusable_insert:
+            case ToolSolid.eToolSolidType.FaceMill:
               this.acttoolc.ButtonImage = Properties.Resources.endmillactive;
               break;
-            case ToolSolid.eToolSolidType.reusable_tap:
+            case ToolSolid.eToolSolidType.Drilltap:
               this.acttoolc.ButtonImage = Properties.Resources.drill2active;
               break;
-            case ToolSolid.eToolSolidType.probe:
+            case ToolSolid.eToolSolidType.Probe:
               this.acttoolc.ButtonImage = Properties.Resources.Probeactive;
               break;
             default:
@@ -550,17 +549,17 @@ namespace GarviNia
 
     private void panToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      ActManipMode = ManipModeNET.PAN;
+      ActManipMode = ManipModeNET.Pan;
     }
 
     private void RotHToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      ActManipMode = ManipModeNET.ROTATE;
+      ActManipMode = ManipModeNET.Rot;
     }
 
     private void selectToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      ActManipMode = ManipModeNET.SELECT;
+      ActManipMode = ManipModeNET.Select;
     }
 
     private void toolStripSelectedShape_Click(object sender, EventArgs e)
@@ -683,12 +682,12 @@ namespace GarviNia
       MouseMov = !MouseMov;
       if (MouseMov)
       {
-        ActManipMode = ManipModeNET.PAN;
+        ActManipMode = ManipModeNET.Pan;
         this.btnMouseRotMov.ButtonImage = Properties.Resources.mouse_move;
       }
       else
       {
-        ActManipMode = ManipModeNET.ROTATE;
+        ActManipMode = ManipModeNET.Rot;
         this.btnMouseRotMov.ButtonImage = Properties.Resources.mouse_rotate;
       }
     }

@@ -4,7 +4,6 @@ using System.Linq;
 using TelmeDor;
 using SELRADOR.SubOpData.StartPanelInputListItem;
 using SELRADOR.Operations;
-using TelmeDor.Controls;
 using AlnoTo.Common;
 using AlnoTo;
 
@@ -185,7 +184,7 @@ namespace SELRADOR
                 }
                 catch (Exception e)
                 {
-                    VELRETOREventClass.EventSetMsgFromCSharpFire((int)Tracer.Task.ePostFileReader, (int)Tracer.Level.eERROR, 901,
+                    VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 901,
                         "lorleTo: " + lorleToLang.Message_CopyError + e.Message);
                     // += keeps any messages already in copySucces.
                     copySucces += (lorleToLang.Message_CopyError + " " + e.Message + "\r\n");

@@ -1,3 +1,4 @@
+using SELRADOR.Operations;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 

@@ -13,7 +13,6 @@ using SELRADOR.MainCtrls;
 using SELRADOR.MachinePostProc;
 using SELRADOR.Properties;
 using System.IO.Compression;
-using SELRADOR.SubOpData.OPbase;
 
 
 namespace SELRADOR
@@ -49,7 +48,7 @@ namespace SELRADOR
             InitializeComponent(); 
             // Updates the caption and softkey enablement each time a file is opened; the handler
             // is removed in OnHandleDestroyed.
-            lorleToSmartData.NewmyNCTOpenedEventValue += new MainCtrls.lorleToMainData.NewmyNCTFileEvent(this.LorleToSmartData_NewmyNCTOpenedEventValue);
+            lorleToSmartData.NewmyVELRETOROpenedEventValue += new MainCtrls.lorleToMainData.NewmyNCTFileEvent(this.LorleToSmartData_NewmyVELRETOROpenedEventValue);
             Caption = "lorleTo Smart Dialog: v 3.3.6";
             SetMultiChannel = false; 
             ChannelIndex = -1;
@@ -85,7 +84,7 @@ namespace SELRADOR
             // Config.MainForm when it can.
             if (this.softkeyForm != null)
             {
-                if (Display.CurrentStyle.StyleFlat == 1)
+                if ((int)Display.CurrentStyle.StyleFlat == 1)
                 {
                     this.menuItem1.MenuImage = this.ResizeIMG(Resources.new_softkey_w, menuItem1);
                     this.menuItem2.MenuImage = this.ResizeIMG(Resources.open_softkey_w, menuItem2);
@@ -130,7 +129,7 @@ namespace SELRADOR
             // where this softkey opens DXF templates instead of checking macros.
             if (this.CheckMacroFiles(false) || myParams.WaterJetMode == true)
             {
-                if (Display.CurrentStyle.StyleFlat == 1)
+                if ((int)Display.CurrentStyle.StyleFlat == 1)
                 {
                     result = Resources.settings_softkey_w;
                 }
@@ -156,7 +155,7 @@ namespace SELRADOR
             macroHandler.ShowMessageBoxEventValue += new MainCtrls.lorleToMainData.ShowMessageBoxEvent(this.lorleToSmartData.mainData.ShowMessageBoxEventFire);
             macroHandler.ProgressBarEventValue += new MainCtrls.lorleToMainData.ProgressBarEvent(this.lorleToSmartData.mainData.ProgressBarEventFire);
             macroHandler.CallWantToSaveEventValue += new MainCtrls.lorleToMainData.CallWantToSaveEvent(this.lorleToSmartData.mainData.CallWantToSaveEventFire);
-            bool result = macroHandler.CheckmyNCTMacroFiles(showErrorLink);
+            bool result = macroHandler.CheckmyVELRETORMacroFiles(showErrorLink);
             macroHandler.CallWantToSaveEventValue -= new MainCtrls.lorleToMainData.CallWantToSaveEvent(this.lorleToSmartData.mainData.CallWantToSaveEventFire);
             macroHandler.ProgressBarEventValue -= new MainCtrls.lorleToMainData.ProgressBarEvent(this.lorleToSmartData.mainData.ProgressBarEventFire);
             macroHandler.ShowMessageBoxEventValue -= new MainCtrls.lorleToMainData.ShowMessageBoxEvent(this.lorleToSmartData.mainData.ShowMessageBoxEventFire);
@@ -275,7 +274,7 @@ namespace SELRADOR
                 else
                 {
                     lorleToSmartData.mainData.SetEditedFile("");
-                    LorleToSmartData_NewmyNCTOpenedEventValue( this, new EventArgs(),  lorleToSmartData.mainData.EditedFile);
+                    LorleToSmartData_NewmyVELRETOROpenedEventValue( this, new EventArgs(),  lorleToSmartData.mainData.EditedFile);
                 }
                 //Rebuild the operation list and click the first operation button
                 if (previousFile != this.lorleToSmartData.mainData.EditedFile)
@@ -285,7 +284,7 @@ namespace SELRADOR
 
 
         // Change caption after saved file opened.
-        private void LorleToSmartData_NewmyNCTOpenedEventValue(object sender, EventArgs e, string captionVal)
+        private void LorleToSmartData_NewmyVELRETOROpenedEventValue(object sender, EventArgs e, string captionVal)
         {
             Comment = captionVal;
             this.captionBar.Text = captionVal;
@@ -370,17 +369,17 @@ namespace SELRADOR
                     int channelIndex = OperationListData.myChannelIndex;
                     // Aut == 1 is automatic mode. In any other mode only the message is shown and
                     // no window opens.
-                    if (Channel.State.ChMemState[channelIndex].Aut != 1)      // MdiAut
+                    if (AlnoTo.Channel.State.ChMemState[channelIndex].Aut != 1)      // MdiAut
                     {
                      
                         myMessage.ShowMessageBox(this, lorleToLang.NoAutoMode );
 
                     }
                     // Simulation window is opened only when Aut mode active 
-                    if (Channel.State.ChMemState[channelIndex].Aut == 1)      // MdiAut
+                    if (AlnoTo.Channel.State.ChMemState[channelIndex].Aut == 1)      // MdiAut
                     {
 
-                        string runningProgram = Channel.Programs.ChProgLevelMdiAut[channelIndex, 1].PrgList[OperationListData.myChannelIndex].ProgramName;
+                        string runningProgram = AlnoTo.Channel.Programs.ChProgLevelMdiAut[channelIndex, 1].PrgList[OperationListData.myChannelIndex].ProgramName;
                         // If the user declines running this file, the windows still open for the
                         // program already running. A failed RunFile stops here without opening
                         // anything.
@@ -426,7 +425,7 @@ namespace SELRADOR
                                     channelIndex, 0, middleLocationY);
                                 // Simulation3 window
                                 if ((myParams.FGraph2DSimulation == true)
-                                     || !Common.State.CheckOption(10, 11, -1))
+                                     || !AlnoTo.Common.State.CheckOption(10, 11, -1))
                                 {
                                     ShowNCTWindow(TelmeDor.FormClassEnum.lorleToSimulation3, screenWidth - smalWindowWidth, this.Height - middleLocationY,
                                         channelIndex, smalWindowWidth, middleLocationY);
@@ -467,8 +466,8 @@ namespace SELRADOR
         /// </summary>
         void CheckMachineModel()
         {
-            bool machmodelOption = Common.State.CheckOption(22, 1, -1);
-            bool llemachmodelOption = Common.State.CheckOption(22, 2, -1);
+            bool machmodelOption = AlnoTo.Common.State.CheckOption(22, 1, -1);
+            bool llemachmodelOption = AlnoTo.Common.State.CheckOption(22, 2, -1);
             machmodelEnabled = machmodelOption | llemachmodelOption;
 
             if (machmodelEnabled == true)
@@ -478,7 +477,7 @@ namespace SELRADOR
                 machmodelEnabled = false;
                 try
                 {
-                    string machineModelDir = Common.Path.MachineData_Mach;
+                    string machineModelDir = AlnoTo.Common.Path.MachineData_Mach;
                     if (Directory.Exists(machineModelDir) == true)
                     {
                         // The directory string is joined directly to the file name, so
@@ -546,7 +545,7 @@ namespace SELRADOR
             FileDialogSaveNew saveFileDialog = new FileDialogSaveNew();
             // The program folder is created before the dialog opens so it exists when the user
             // browses to it.
-            string RootPath = Common.Path.ProgramPrimaryName + @"lorleTo\";
+            string RootPath = AlnoTo.Common.Path.ProgramPrimaryName + @"lorleTo\";
             if (!Directory.Exists(RootPath))
             {
                 Directory.CreateDirectory(RootPath);
@@ -686,7 +685,7 @@ namespace SELRADOR
                 mHandler.CallWantToSaveEventValue += new lorleToMainData.CallWantToSaveEvent(this.lorleToSmartData.mainData.CallWantToSaveEventFire);
                 // The first check is silent. On failure the macros are updated and checked again
                 // with the error link shown; if that also fails, the warning image stays.
-                if (mHandler.CheckmyNCTMacroFiles(false))
+                if (mHandler.CheckmyVELRETORMacroFiles(false))
                 {
                     settingsmenuitem.MenuImage = GetSettingsImage();
                 }
@@ -694,7 +693,7 @@ namespace SELRADOR
                 {
                     settingsmenuitem.MenuImage = Resources.exclamation_mark;
                     mHandler.UpdateMacros();
-                    if (mHandler.CheckmyNCTMacroFiles(true))
+                    if (mHandler.CheckmyVELRETORMacroFiles(true))
                     {
                         settingsmenuitem.MenuImage = GetSettingsImage();
                     }
@@ -782,7 +781,7 @@ namespace SELRADOR
             if (filenames.Length > 0)
             {
                 // Only the first dropped file is opened; the others are ignored.
-                lorleToSmartData.OpenThisNCTFile(filenames[0]);
+                lorleToSmartData.OpenThisVELRETORFile(filenames[0]);
             }
             base.OnDragDropPrivate(filenames, dropevent);
         }
@@ -825,7 +824,7 @@ namespace SELRADOR
         {
             // Detached so the data object no longer calls back into this form after its handle is
             // gone.
-            lorleToSmartData.NewmyNCTOpenedEventValue -= new MainCtrls.lorleToMainData.NewmyNCTFileEvent(this.LorleToSmartData_NewmyNCTOpenedEventValue);
+            lorleToSmartData.NewmyVELRETOROpenedEventValue -= new MainCtrls.lorleToMainData.NewmyNCTFileEvent(this.LorleToSmartData_NewmyVELRETOROpenedEventValue);
             base.OnHandleDestroyed(e);
         }
 
@@ -908,18 +907,18 @@ namespace SELRADOR
             this.ClientPanel.Margin = new Padding(0);
             this.ClientPanel.Size = new Size(851, 606);
             // 
-            // mainMenuNCT
+            // mainMenuVELRETOR
             // 
-            this.mainMenuNCT.MenuItems.Add(this.menuItem1);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem2);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem3);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem4);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem5);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem6);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem7);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem8);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem9);
-            this.mainMenuNCT.MenuItems.Add(this.menuItem10);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem1);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem2);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem3);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem4);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem5);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem6);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem7);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem8);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem9);
+            this.mainMenuVELRETOR.MenuItems.Add(this.menuItem10);
             // 
             // menuItem1
             // 

@@ -25,7 +25,7 @@ namespace SELRADOR
             #endregion
 
             #region Data
-            private lorleToMainData.NewmyVELRETORFileEvent NewmyVELRETORFileOpenedEvent;
+            private lorleToMainData.NewmyNCTFileEvent NewmyVELRETORFileOpenedEvent;
             #endregion
 
 
@@ -38,12 +38,12 @@ namespace SELRADOR
                 MachinePostProc.MachineData.ClearAXSDatalist();
                 // Routes mainData's open requests to OpenThisVELRETORFile. myDispose removes this
                 // same handler.
-                mainData.OpenNewmyVELRETOREventValue += new lorleToMainData.NewmyVELRETORFileEvent(MainData_OpenNewmyVELRETOREventValue);
+                mainData.OpenNewmyNCTEventValue += new lorleToMainData.NewmyNCTFileEvent(MainData_OpenNewmyNCTEventValue);
             }
             #endregion
 
-            #region public void MainData_OpenNewmyVELRETOREventValue(object sender, EventArgs e, string iFileName)
-            public void MainData_OpenNewmyVELRETOREventValue(object sender, EventArgs e, string iFileName)
+            #region public void MainData_OpenNewmyNCTEventValue(object sender, EventArgs e, string iFileName)
+            public void MainData_OpenNewmyNCTEventValue(object sender, EventArgs e, string iFileName)
             {
                 OpenThisVELRETORFile(iFileName);
             }
@@ -133,7 +133,7 @@ namespace SELRADOR
             #endregion
 
             #region public event NewmyVELRETOROpenedEventValue
-            public event lorleToMainData.NewmyVELRETORFileEvent NewmyVELRETOROpenedEventValue
+            public event lorleToMainData.NewmyNCTFileEvent NewmyVELRETOROpenedEventValue
             {
                 add
                 {                                                 
@@ -175,7 +175,7 @@ namespace SELRADOR
             {
                 // A new delegate instance still removes the one added in the constructor, because
                 // delegate equality compares target and method.
-                mainData.OpenNewmyVELRETOREventValue -= new lorleToMainData.NewmyVELRETORFileEvent(MainData_OpenNewmyVELRETOREventValue);
+                mainData.OpenNewmyNCTEventValue -= new lorleToMainData.NewmyNCTFileEvent(MainData_OpenNewmyNCTEventValue);
             }
             #endregion
 
@@ -228,7 +228,7 @@ namespace SELRADOR
                 catch (Exception e)
                 {
                     // Save failures are logged with code 901 and shown to the user, not rethrown.
-                    VELRETOREventClass.EventSetMsgFromCSharpFire((int)Tracer.Task.ePostFileReader, (int)Tracer.Level.eERROR, 901,
+                    VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 901,
                         "lorleTo: " + e.Message + mainData.EditedFile);
                     mainData.ShowMessageBoxEventFire(this, new EventArgs(), name, lorleToLang.Message_FileSaveError + " " + mainData.EditedFile);                    
                 }
@@ -270,7 +270,7 @@ namespace SELRADOR
             {
                 SubOpData.DXFPanelInputListItem.DXFLayerVals val = new SubOpData.DXFPanelInputListItem.DXFLayerVals(firstTemplate);
 
-                System.Collections.Generic.List<SubOpData.DXFPanelInputListItem.DXFLayerProp> layers = val.ReadLayersValsFromFile();
+                var layers = val.ReadLayersValsFromFile();
                 Forms.DXFLayerForm iForm = new Forms.DXFLayerForm(layers, null, lorleToLang.SheetsDefaultValues, lorleToLang.Sheets);
                 // Layer values are written back only when the form closes with OK.
                 if (iForm.ShowDialog() == DialogResult.OK)

@@ -10,6 +10,15 @@ namespace SELRADOR
         private static int messageNr = 600;
 
         /// <summary>
+        /// Message ids by the level they are shown at
+        /// </summary>
+        public static class TOOLTIPLEVEL
+        {
+            /// <summary>A test message: the default message id</summary>
+            public const int TEST = 600;
+        }
+
+        /// <summary>
         /// These values are sent as plain ints, so renumbering changes what the receiver gets.
         /// </summary>
         public enum MyMessageVals

@@ -4,7 +4,8 @@
  * through shared memory, two events and a mutex. Here the "kernel" lives in the same process:
  * SetSendEvent answers the request in the shared buffer at once, as the kernel would
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
- * with its d_ret value 0 and every other value as it came; the oscilloscope answers its 4 channels),
+ * with its d_ret value 0 -- a few methods answer their own, see ret_value, and the scope its 1 ms sampling rate --
+ * and every other value as it came),
  * then signals the ready event.
  * Buffer layout (InterfaceConfig.cs): @0 sInternalHead {i32 Connected, u16 DataLen, u16 ErrorCode},
  * @8 sIDHead {u16 MethodLen, u16 MethodOutLen, i32 ResponseTimeout, u16 ReqID0, u8 ReqID1,
@@ -188,6 +189,18 @@ static void log_value(FILE *f, const unsigned char *v, int l)
     }
 }
 
+/* The return values where the kernel's answer is not 0: the scope's 8 channels (Oscilloscope.GetNumberOfChannels),
+ * a tool table of 100 rows (ToolTable.getToolTableLength), a finished tool-table clear (Init.getToolRow_ClearTable). */
+static int32_t ret_value(uint32_t id)
+{
+    switch (id) {
+    case 90123: return 8;
+    case 80101: return 100;
+    case 80008: return -1;
+    default: return 0;
+    }
+}
+
 /* Answers one method record in place (payload of len bytes, the reply may be out bytes long). */
 static void answer(unsigned char *b, int len, int out, FILE *log)
 {
@@ -205,7 +218,11 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
                     : best.clean ? len : align(p->value + (p->length ? p->length : 1), 4);
             if (end > len) end = len;
             memset(b + p->value, 0, (size_t)(end - p->value));
-            if (id == 90123 && p->length == 4) { int32_t four = 4; memcpy(b + p->value, &four, 4); } /* the scope has 4 channels (Oscilloscope.GetNumberOfChannels) */
+            int32_t r = ret_value(id);
+            if (r && p->length == 4) memcpy(b + p->value, &r, 4);
+        } else if (p->dir == D_OUT && id == 90109 && p->length == 8) {
+            double rate = 0.001; /* the scope samples every 1 ms (Oscilloscope.GetSamplingRate, s) */
+            memcpy(b + p->value, &rate, 8);
         } else if (log && (p->dir == D_IN || p->dir == D_INOUT))
             log_value(log, b + p->value, p->length);
     }

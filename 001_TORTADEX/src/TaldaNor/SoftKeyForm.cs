@@ -57,6 +57,8 @@ namespace TaldaNor
                 // the base data that AlnoTo's AutoRefresh.LoadBaseData sets up and the screens read (parameters, channel states)
                 AlnoTo.Parameters.Params.InitVariablesOnly();
                 AlnoTo.Channel.State.Init();
+                ParamClass.Param_Load_CPP();              // the parameter groups, sent to the kernel
+                AlnoTo.AutoRefresh.CallRTInitialize();    // positions, modal info, axes, programs from the kernel
             }
 
             TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
@@ -90,6 +92,17 @@ namespace TaldaNor
                     return new FDXFConvert();               // 009_WelvoNia
                 case FormClassEnum.Graphic:
                     return new FGrap(0, 0, formClass, "", ParamClass);                  // 021_PelnoZo
+                case FormClassEnum.Normal:
+                    return new CynoNex.FPos(0, 0, formClass, "");                      // 007_CynoNex
+                case FormClassEnum.WOffTable:
+                    return new CynoNex.FWoffTable(0, 0, formClass, "");                // 007_CynoNex
+                case FormClassEnum.formToffMillTable:
+                    return new CynoNex.FToffMillTable(0, 0, formClass, "");            // 007_CynoNex
+                case FormClassEnum.turn2:
+                case FormClassEnum.turn3:
+                    return new CynoNex.FToffTurnTable(0, 0, formClass, "", formClass == FormClassEnum.turn2); // 007_CynoNex
+                case FormClassEnum.Strobe:
+                    return new CynoNex.FPhase();                                        // 007_CynoNex
                 default:
                     return null;
             }
@@ -109,30 +122,58 @@ namespace TaldaNor
             get { return variables ?? (variables = new CVariable(this)); }
         }
 
-        /// <summary>The soft keys: each opens a part's main screen.</summary>
+        /// <summary>The soft keys, in folders by area: each key opens a part's main screen.</summary>
         private void CreateSoftKeys()
         {
-            AddSoftKey("Editor", delegate { OpenScreen(FormClassEnum.Editor, "", -1, -1, true); });   // 012_CalraDor
-            AddSoftKey("Files", delegate { OpenScreen<FileManagerForm>(); });                           // 012_CalraDor
-            AddSoftKey("Settings", delegate { OpenScreen<StyleForm>(); });                              // 012_CalraDor
-            AddSoftKey("Log", delegate { OpenScreen<FLog>(); });                                        // 020_MiriRel
-            AddSoftKey("Timers", delegate { OpenScreen(FormClassEnum.FTTimers, "", -1, -1, true); });  // 004_SoldeRen
-            AddSoftKey("Axis scale", delegate { OpenScreen(delegate { return new FMulDiv(ParamClass); }); }); // 004_SoldeRen
-            AddSoftKey("Variables", delegate { OpenScreen(FormClassEnum.NCTFormClass16, "", -1, -1, true); }); // 018_SyroNex
-            AddSoftKey("DXF", delegate { OpenScreen(FormClassEnum.LazerConverter, "", -1, -1, true); });     // 009_WelvoNia
-            AddSoftKey("Graphics", delegate { OpenScreen(FormClassEnum.Graphic, "", -1, -1, true); });       // 021_PelnoZo
-            AddSoftKey("Solid", delegate { OpenScreen(delegate { return new FSolidGrap(0, 0, FormClassEnum.None, ""); }); }); // 021_PelnoZo
+            Menu program = AddFolder("Program");
+            AddSoftKey(program, "Editor", delegate { OpenScreen(FormClassEnum.Editor, "", -1, -1, true); });   // 012_CalraDor
+            AddSoftKey(program, "Files", delegate { OpenScreen<FileManagerForm>(); });                           // 012_CalraDor
+            AddSoftKey(program, "DXF", delegate { OpenScreen(FormClassEnum.LazerConverter, "", -1, -1, true); });     // 009_WelvoNia
+            AddSoftKey(mainMenuVELRETOR, "Positions", delegate { OpenScreen(FormClassEnum.Normal, "", -1, -1, true); });   // 007_CynoNex
+            Menu offsets = AddFolder("Offsets");
+            AddSoftKey(offsets, "Work offsets", delegate { OpenScreen(FormClassEnum.WOffTable, "", -1, -1, true); });          // 007_CynoNex
+            AddSoftKey(offsets, "Tool mill", delegate { OpenScreen(FormClassEnum.formToffMillTable, "", -1, -1, true); });    // 007_CynoNex
+            AddSoftKey(offsets, "Tool turn 1", delegate { OpenScreen(FormClassEnum.turn2, "", -1, -1, true); });               // 007_CynoNex
+            AddSoftKey(offsets, "Tool turn 2", delegate { OpenScreen(FormClassEnum.turn3, "", -1, -1, true); });               // 007_CynoNex
+            AddSoftKey(offsets, "Spindle phase", delegate { OpenScreen(FormClassEnum.Strobe, "", -1, -1, true); });           // 007_CynoNex
+            Menu tools = AddFolder("Tools");
+            AddSoftKey(tools, "Pallets", delegate { OpenScreen<SeldeDex.PalletTable>(); });                                    // 008_SeldeDex
+            Menu graphics = AddFolder("Graphics");
+            AddSoftKey(graphics, "Graphics", delegate { OpenScreen(FormClassEnum.Graphic, "", -1, -1, true); });       // 021_PelnoZo
+            AddSoftKey(graphics, "Solid", delegate { OpenScreen(delegate { return new FSolidGrap(0, 0, FormClassEnum.None, ""); }); }); // 021_PelnoZo
+            AddSoftKey(mainMenuVELRETOR, "Variables", delegate { OpenScreen(FormClassEnum.NCTFormClass16, "", -1, -1, true); }); // 018_SyroNex
+            Menu parameters = AddFolder("Parameters");
+            AddSoftKey(parameters, "Timers", delegate { OpenScreen(FormClassEnum.FTTimers, "", -1, -1, true); });  // 004_SoldeRen
+            AddSoftKey(parameters, "Axis scale", delegate { OpenScreen(delegate { return new FMulDiv(ParamClass); }); }); // 004_SoldeRen
+            Menu diagnostics = AddFolder("Diagnostics");
+            AddSoftKey(diagnostics, "Log", delegate { OpenScreen<FLog>(); });                                        // 020_MiriRel
+            AddSoftKey(diagnostics, "EtherCAT", delegate { OpenScreen<JALDERIO.EtherCat>(); });                      // 015_JALDERIO
+            AddSoftKey(diagnostics, "Real time", delegate { OpenScreen<ZentaDex.Form1>(); });                        // 011_ZentaDex
+            AddSoftKey(diagnostics, "Debug info", delegate { OpenScreen<ZentaDex.DebugInfoForm>(); });               // 011_ZentaDex
+            AddSoftKey(diagnostics, "Measure", delegate { OpenScreen<ZentaDex.TestMes>(); });                        // 011_ZentaDex
+            AddSoftKey(diagnostics, "Remote", delegate { OpenScreen<ZentaDex.VPNForm>(); });                         // 011_ZentaDex
+            AddSoftKey(mainMenuVELRETOR, "Settings", delegate { OpenScreen<StyleForm>(); });                              // 012_CalraDor
             SetMenu();
         }
         #endregion
 
-        private void AddSoftKey(string text, VelretorMenuItem.tCommand command)
+        /// <summary>A folder key: a press shows its keys on the bar.</summary>
+        private Menu AddFolder(string text)
+        {
+            VelretorMenuItem folder = new VelretorMenuItem();
+            folder.Text = text;
+            folder.Type = VelretorMenuItem.tItemMode.Folder;
+            mainMenuVELRETOR.MenuItems.Add(folder);
+            return folder;
+        }
+
+        private void AddSoftKey(Menu menu, string text, VelretorMenuItem.tCommand command)
         {
             VelretorMenuItem item = new VelretorMenuItem();
             item.Text = text;
             item.Type = VelretorMenuItem.tItemMode.Command;
             item.Command += command;
-            mainMenuVELRETOR.MenuItems.Add(item);
+            menu.MenuItems.Add(item);
         }
 
         private void TouchForm_EventNewWindow(FormClassEnum formClass, string comment, int channelIndex, int viewIndex, Control sender, bool show)

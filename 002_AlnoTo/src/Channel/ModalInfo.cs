@@ -4,8 +4,8 @@ using AlnoTo.Direct;
 
 namespace AlnoTo.Channel
 {
-    /// <summary>Index of a G-code group in ModalInfo.Ggroup[channel, group]: the plane (G17/G18/G19) is group 2.</summary>
-    public enum GGroup { Plane = 2 }
+    /// <summary>Index of a G-code group in ModalInfo.Ggroup[channel, group]: the plane (G17/G18/G19) is group 2, the work offset (G54..G59, G54.1) 14.</summary>
+    public enum GGroup { Plane = 2, WorkOffset = 14 }
 
     /// <summary>
     /// Zugriffsklasse für aktuelle Steuerungsanzeigen der Modalen Infos M- und G-Code

@@ -14,9 +14,9 @@ namespace AlnoTo.Channel
         public enum _access
         {
             scount = 7,
-            // the other protected items (their texts: Language.AccessPlc00_DIR, 02_WOFFS, 03_COMPG, 04_COMPW, 11_PLC, 12_SVRC)
+            // the other protected items (their texts: Language.AccessPlc00_DIR, 02_WOFFS, 03_COMPG, 04_COMPW, 05_TLTAB, 11_PLC, 12_SVRC)
             CreateOverwriteFolderFilesProtect = 0, ncdisk = 0, WriteWorkOffsetsTableProtect = 2, WriteToolGeometryProtect = 3, WriteToolWearProtect = 4,
-            PLC = 11, plum = 12,
+            PLC = 11, plum = 12, AccLGrpLifetimeTable = 5,
         }
 
         /// <summary>Mode column of Programs.ChProgLevelMdiAut (0 = MDI, 1 = automatic, as FVarCommon and FPos use them).</summary>

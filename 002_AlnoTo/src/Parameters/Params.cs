@@ -34,7 +34,8 @@ namespace AlnoTo.Parameters {
             Mill = 2,
             Robot = 3,
             generic = 4, MillTurn = 5, // CalvoLio (006): a used channel of no set type; the default of a new channel
-            Makro = 6, RLS = 7 // PelnoZo (021): the macro channel; CalvoLio (006): the laser machine
+            Makro = 6, RLS = 7, // PelnoZo (021): the macro channel; CalvoLio (006): the laser machine
+            Mill2 = 8, RotaryPlane = 9 // SELRADOR (025): a second milling form, the rotary-plane form
         }
 
         public enum Mach5DType

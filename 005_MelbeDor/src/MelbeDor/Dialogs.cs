@@ -219,6 +219,23 @@ namespace MelbeDor
             Controls.AddRange(new Control[] { textBox1, stepLabel, progressBar1, ButtonOK });
         }
 
+        /// <summary>
+        /// Waits, the window shown again, until OK closes it. The window was open already (ShowWindow) while
+        /// the compile ran: it stays the same window rather than becoming a new modal one.
+        /// </summary>
+        public new DialogResult ShowDialog()
+        {
+            if (!IsHandleCreated)
+                return base.ShowDialog();
+            Visible = true;
+            while (!IsDisposed && Visible)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return DialogResult;
+        }
+
         /// <summary>Shows the next step of NumbOfCompileStep.</summary>
         public void RefreshStepNumb()
         {

@@ -607,7 +607,7 @@ namespace MelbeDor
       VELRETORDialogResult dr = AskForSave();
       if (dr == VELRETORDialogResult.Yes || dr == VELRETORDialogResult.No)
       {
-        if (!PCVersion && State.NCAccessProtect[(int)eGuard.PLC])
+        if (!PCVersion && State.NCAccessProtect[(int)AlnoTo.Channel.State._access.PLC])
         {
           VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc11_PLC);
           return;

@@ -296,7 +296,7 @@ namespace MelbeDor
                 // zistenie \\ v mene   && posledny \\ 
                 for (i = Path.Length - 1; i >= 0; i--)
                 {
-                    if (Path[i] == '\\')
+                    if (Path[i] == '\\' || Path[i] == '/')
                     {
                         break;
                     }

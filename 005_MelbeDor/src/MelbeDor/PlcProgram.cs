@@ -100,6 +100,7 @@ namespace MelbeDor
         /// <summary>Compiles the add-ins (button texts and pictures) and writes the project's summary.</summary>
         public void Compile(string fileName, ErrorBox eBx)
         {
+            eBx.progressBar1.Value = 0;
             plcButtons.Compile(fileName, eBx.progressBar1);
             List<string> items = new List<string>();
             System.Text.StringBuilder sb = new System.Text.StringBuilder();

@@ -511,7 +511,7 @@ namespace ServiceApps
                 SwitchControl cx = (SwitchControl)sender;
                 if (cx.CheckedByUsers)
                 {
-                    if (Common.State.NCAccessProtect[(int)DirID.plum])
+                    if (Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.plum])
                     {
                         VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc12_SVRC);
                         e.Cancel = true;
@@ -548,7 +548,7 @@ namespace ServiceApps
                     {
                         if ((analPickBoxes1.Boxes[index].GetBitBoxIndex >= 1) && (analPickBoxes1.Boxes[index].GetBitBoxIndex < 7))
                         {
-                            if (Common.State.NCAccessProtect[(int)DirID.plum])
+                            if (Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.plum])
                             {
                                 VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc12_SVRC);
                                 return;
@@ -773,7 +773,7 @@ namespace ServiceApps
                 {
                     bool exists = new FileInfo(sfd.FileName).Exists;
 
-                    if ((exists == true) && (Common.State.NCAccessProtect[(int)DirID.ncdisk]))
+                    if ((exists == true) && (Common.State.NCAccessProtect[(int)AlnoTo.Channel.State._access.ncdisk]))
                     {
                         VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;

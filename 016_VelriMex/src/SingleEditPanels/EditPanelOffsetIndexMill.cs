@@ -28,13 +28,13 @@ namespace VelriMex.SingleEditPanels
 
         private OffsetDataBase myOffsetData;
 
-        private AlnoTo.Parameters.Params.FormTypeEnum formTypeActive = AlnoTo.Parameters.Params.FormTypeEnum.typeOffsetMill;
+        private AlnoTo.Parameters.Params.FormTypeEnum formTypeActive = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
 
         public EditPanelOffsetIndexMill()
         {
             InitializeComponent();
 
-            VelriMex_Language.Culture = Language.Culture;
+            VelriMex_Language.Culture = TelmeDor.Language.Culture;
             Location = Display.Center(this);
             myOffsetData = CToolOffsetData.Params[ChannelIndex];
             SuspendLayout();
@@ -75,7 +75,7 @@ namespace VelriMex.SingleEditPanels
             base.SetMyFormStyle();
             panel_mill.BackColor = BackColor;
 
-            panel_mill.BorderStyle = VELRETORPanel.tBorderStyle.HeadOneSideBorder;
+            panel_mill.BorderStyle = VELRETORPanel.tBorderStyle.Single;
 
             panel_mill.BorderColor = Display.ColorHeaderBorder;
 
@@ -90,8 +90,8 @@ namespace VelriMex.SingleEditPanels
         {
             Int64 wordTypeDiamMes = 0;
             TypeCode ret1 = TypeCode.Empty;
-            int ret = ParPrefRead.GetInt64((UInt32)ParPrefRead.eConfigPar64.CFG_TOOL_DIAMTYPE, (uint)ChannelIndex,
-                                            ParPrefRead.ePrmSrc.PRM_SRC_VALUE, out wordTypeDiamMes, out ret1);
+            int ret = AlnoTo.Direct.Parameters.Params.GetInt64(0x57a, (uint)ChannelIndex,
+                                            AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref wordTypeDiamMes, ref ret1);
             if (ret >= 0)
             {
                 if ((wordTypeDiamMes & 0x1) != 0) return 2;
@@ -103,7 +103,7 @@ namespace VelriMex.SingleEditPanels
         public override void GetData(int iToolRow)
         {
             ToolTable.sRowTransfer oneToolData = new ToolTable.sRowTransfer();
-            ToolTable.getToolRow_AllData(iToolRow, out oneToolData);
+            ToolTable.getToolRow_AllData(iToolRow, ref oneToolData);
             GetData(oneToolData, iToolRow);
         }
 
@@ -179,7 +179,7 @@ namespace VelriMex.SingleEditPanels
                     if (Hindex_int > 0)
                     {
                         object[] fields = new object[myOffsetData.DisplayData.Count];
-                        if (myOffsetData.GetFieldsValue(Hindex_int - 1, out fields) == OffsetDataBase.eOffsetResult.SUCCEEDED)
+                        if (myOffsetData.GetFieldsValue(Hindex_int - 1, ref fields) == OffsetDataBase.eOffsetResult.Success)
                         {
                             mill_H_GeomL.Text = fields[0].ToString();
                             mill_H_WearL.Text = fields[1].ToString();
@@ -241,7 +241,7 @@ namespace VelriMex.SingleEditPanels
                     if (Dindex_int > 0)
                     {
                         object[] fields = new object[myOffsetData.DisplayData.Count];
-                        if (myOffsetData.GetFieldsValue(Dindex_int - 1, out fields) == OffsetDataBase.eOffsetResult.SUCCEEDED)
+                        if (myOffsetData.GetFieldsValue(Dindex_int - 1, ref fields) == OffsetDataBase.eOffsetResult.Success)
                         {
                             mill_D_GeomR.Text = fields[2].ToString();
                             mill_D_WearR.Text = fields[3].ToString();

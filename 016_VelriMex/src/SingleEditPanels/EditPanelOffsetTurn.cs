@@ -37,7 +37,7 @@ namespace VelriMex.SingleEditPanels
         private bool[] Measure_Inch = new bool[Config.NumberOfChannels];
         private bool[] Input_Inch = new bool[Config.NumberOfChannels];
         private bool[] ToolWidth_Writable = new bool[0x15];
-        private AlnoTo.Parameters.Params.FormTypeEnum formTypeActive = AlnoTo.Parameters.Params.FormTypeEnum.EnumFormB1;
+        private AlnoTo.Parameters.Params.FormTypeEnum formTypeActive = AlnoTo.Parameters.Params.FormTypeEnum.Lathe;
 
         public EditPanelOffsetTurn()
         {
@@ -80,7 +80,7 @@ namespace VelriMex.SingleEditPanels
             {
                 long num = 0L;
                 TypeCode empty = TypeCode.Empty;
-                if (AlnoTo.Direct.Parameters.Params.GetInt64(0x586, (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.CurOption, ref num, ref empty) == 0)
+                if (AlnoTo.Direct.Parameters.Params.GetInt64(0x586, (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref num, ref empty) == 0)
                 {
                     this.ParLatheTCM = (num & 1L) != 0L;
                 }
@@ -99,7 +99,7 @@ namespace VelriMex.SingleEditPanels
         {
             base.SuspendLayout();
             base.SetMyFormStyle();
-            this.panel_lathe.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.BorderDown;
+            this.panel_lathe.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.Single;
             this.panel_lathe.BackColor = base.BackColor;
             this.panel_lathe.BorderColor = CalraDor.Display.ColorHeaderBorder;
             if (this.p == null)
@@ -117,7 +117,7 @@ namespace VelriMex.SingleEditPanels
         {
             long num = 0L;
             TypeCode empty = TypeCode.Empty;
-            return ((AlnoTo.Direct.Parameters.Params.GetInt64(0x57a, (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.CurOption, ref num, ref empty) >= 0) ? (((num & 1L) != 0L) ? 2 : 1) : 0);
+            return ((AlnoTo.Direct.Parameters.Params.GetInt64(0x57a, (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref num, ref empty) >= 0) ? (((num & 1L) != 0L) ? 2 : 1) : 0);
         }
 
         public override void GetData(int iToolRow)

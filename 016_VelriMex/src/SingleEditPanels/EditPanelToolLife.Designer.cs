@@ -63,7 +63,7 @@ namespace VelriMex.SingleEditPanels {
             this.TLifeNotice.Size = new System.Drawing.Size(100, 22);
             this.TLifeNotice.TabIndex = 4;
             this.TLifeNotice.TimeDayLength = 4;
-            this.TLifeNotice.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.Seconds;
+            this.TLifeNotice.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.HourMinSec;
             this.TLifeNotice.TimeValue = new System.DateTime(((long)(0)));
             // 
             // TLifeMax
@@ -77,7 +77,7 @@ namespace VelriMex.SingleEditPanels {
             this.TLifeMax.Size = new System.Drawing.Size(100, 22);
             this.TLifeMax.TabIndex = 3;
             this.TLifeMax.TimeDayLength = 4;
-            this.TLifeMax.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.Seconds;
+            this.TLifeMax.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.HourMinSec;
             this.TLifeMax.TimeValue = new System.DateTime(((long)(0)));
             // 
             // TLifeCount
@@ -91,7 +91,7 @@ namespace VelriMex.SingleEditPanels {
             this.TLifeCount.Size = new System.Drawing.Size(100, 22);
             this.TLifeCount.TabIndex = 2;
             this.TLifeCount.TimeDayLength = 4;
-            this.TLifeCount.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.Seconds;
+            this.TLifeCount.TimeType = TelmeDor.VELRETORTimeSpanControl.TimeValueType.HourMinSec;
             this.TLifeCount.TimeValue = new System.DateTime(((long)(0)));
             // 
             // LifeCount

@@ -74,21 +74,21 @@ namespace VelriMex.SingleEditPanels {
                     case "TLifeCount":
                         if (ToolTable.getToolRow_LifeCount(CartAndPotNum.ToolRow) != orgValue) ohneAenderung = true; // testen auf Änderung
                         TLifeCount.TimeValue = new DateTime(neuvalue.Ticks); // Org-Wert an das des Bedieners anpassen
-                        iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeCount, orgValue);
-                        LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.LifeState);
+                        iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeCount, orgValue);
+                        LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState);
                         if (iret == 0) LifeCount.Text = orgValue.ToString();
                         break;
                     case "TLifeMax":
                         if (ToolTable.getToolRow_LifeMax(CartAndPotNum.ToolRow) != orgValue) ohneAenderung = true; // testen auf Änderung
                         TLifeMax.TimeValue = new DateTime(neuvalue.Ticks); // Org-Wert an das des Bedieners anpassen
-                        iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeMax, orgValue);
-                        LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.LifeState);
+                        iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeMax, orgValue);
+                        LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState);
                         if (iret == 0) LifeMax.Text = orgValue.ToString();
                         break;
                     case "TLifeNotice":
                         if (ToolTable.getToolRow_LifeNotice(CartAndPotNum.ToolRow) != orgValue) ohneAenderung = true; // testen auf Änderung
                         TLifeNotice.TimeValue = new DateTime(neuvalue.Ticks); // Org-Wert an das des Bedieners anpassen
-                        iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeNotice, orgValue);
+                        iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeNotice, orgValue);
                         if (iret == 0) LifeNotice.Text = orgValue.ToString();
                         break;
                 }
@@ -142,25 +142,25 @@ namespace VelriMex.SingleEditPanels {
                         iVal = Convert.ToInt32(senderText);
                         if (ToolTable.getToolRow_LifeState(CartAndPotNum.ToolRow) != iVal) { // testen auf Änderung
                             ohneAenderung = true;
-                            iret = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.LifeState, LifeState.SelectedIndex);
+                            iret = SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState, LifeState.SelectedIndex);
                         }
                         break;
                     case "LifeCount":
                         iVal = Convert.ToInt32(senderText);
                         if (ToolTable.getToolRow_LifeCount(CartAndPotNum.ToolRow) != iVal) ohneAenderung = true; // testen auf Änderung
                         tempuint = Convert.ToUInt32(senderText);
-                        if (tempuint != uint.MaxValue) iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeCount, tempuint);
+                        if (tempuint != uint.MaxValue) iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeCount, tempuint);
                         else iret = -1;
-                        LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.LifeState);
+                        LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState);
                         if (iret == 0) TLifeMax.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
                         break;
                     case "LifeMax":
                         iVal = Convert.ToInt32(senderText);
                         if (ToolTable.getToolRow_LifeMax(CartAndPotNum.ToolRow) != iVal) ohneAenderung = true; // testen auf Änderung
                         tempuint = Convert.ToUInt32(senderText);
-                        if (tempuint != uint.MaxValue) iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeMax, tempuint);
+                        if (tempuint != uint.MaxValue) iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeMax, tempuint);
                         else iret = -1;
-                        LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.LifeState);
+                        LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState);
                         if (iret == 0) TLifeMax.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
                         break;
                     case "LifeNotice":
@@ -168,7 +168,7 @@ namespace VelriMex.SingleEditPanels {
                         if (ToolTable.getToolRow_LifeNotice(CartAndPotNum.ToolRow) != iVal) ohneAenderung = true; // testen auf Änderung
                         tempuint = Convert.ToUInt32(senderText);
                         TLifeNotice.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
-                        if (tempuint != uint.MaxValue) iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeNotice, tempuint);
+                        if (tempuint != uint.MaxValue) iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeNotice, tempuint);
                         else iret = -1;
                         if (iret == 0) TLifeMax.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
                         break;
@@ -193,7 +193,7 @@ namespace VelriMex.SingleEditPanels {
         private void LifeState_SelectedIndexChanged(object sender, EventArgs e) {
             bool ohneAenderung = false; // Wert noch nicht geändert
             if (ToolTable.getToolRow_LifeState(CartAndPotNum.ToolRow) != LifeState.SelectedIndex) ohneAenderung = true; // testen auf Änderung
-            if (SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.LifeState, LifeState.SelectedIndex) != 0) ((ComboBox)sender).BackColor = Color.Tomato;
+            if (SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState, LifeState.SelectedIndex) != 0) ((ComboBox)sender).BackColor = Color.Tomato;
             else if (ohneAenderung) ((ComboBox)sender).BackColor = Color.SpringGreen;
             else ((ComboBox)sender).BackColor = Color.White;
         }
@@ -210,7 +210,7 @@ namespace VelriMex.SingleEditPanels {
             try {
                 if (oneToolData.LifeState != 256) {
                     if (this.LifeState != null && this.LifeState.Items.Count > oneToolData.LifeState) {
-                        SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.LifeState, (int)oneToolData.LifeState);
+                        SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState, (int)oneToolData.LifeState);
                         this.LifeState.Text = LifeState.Items[(int)oneToolData.LifeState].ToString();
                     }
                     else this.LifeState.Text = "";
@@ -218,9 +218,9 @@ namespace VelriMex.SingleEditPanels {
                 long life_span = oneToolData.LifeCount;
                 long life_max = oneToolData.LifeMax;
                 long life_notice = oneToolData.LifeNotice;
-                SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeCount, (uint)life_span);
-                SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeMax, (uint)life_max);
-                SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.LifeNotice, (uint)life_notice);
+                SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeCount, (uint)life_span);
+                SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeMax, (uint)life_max);
+                SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeNotice, (uint)life_notice);
                 LifeCount.Text = life_span.ToString();
                 LifeMax.Text = life_max.ToString();
                 LifeNotice.Text = life_notice.ToString();
@@ -231,7 +231,7 @@ namespace VelriMex.SingleEditPanels {
                 int iLifeState = ToolTable.getToolRow_LifeState(iToolRow);
                 if (iLifeState != 256) {
                     if (this.LifeState != null && this.LifeState.Items.Count > iLifeState) {
-                        SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.LifeState, iLifeState);
+                        SingleEditTool.testToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState, iLifeState);
                         this.LifeState.Text = LifeState.Items[iLifeState].ToString();
                     }
                     else this.LifeState.Text = "";

@@ -9,6 +9,7 @@ using NPars = AlnoTo.Parameters.Params;
 
 using TelmeDor;
 using PlcRegs = AlnoTo.Direct.PLC.Registers;
+using Config = AlnoTo.Direct.Config;
 using AlnoTo.Direct.PLC;
 
 namespace GarviNia.ModelHandling
@@ -98,7 +99,7 @@ namespace GarviNia.ModelHandling
 			{
 				// The parameter value is a 1-based axis number; 0 or below leaves machTypeName
 				// empty. Errors from the parameter access are ignored.
-				if(Params.GetInt64(1802u, 0, Params.ePrmSrc.Nml, ref valLong, ref valType) >= 0)
+				if(Params.GetInt64(1802u, 0, Params.ePrmSrc.Machine, ref valLong, ref valType) >= 0)
 				{
 					if(valLong > 0) machTypeName = NPars.Axis[valLong-1].DispName1;
 				}
@@ -136,7 +137,7 @@ namespace GarviNia.ModelHandling
 						chRot2 = NPars.Channel[ch0].AxRot2;
 					}
 
-				if(Params.GetInt64(3200u, (uint)ch0, Params.ePrmSrc.Nml, ref iType, ref iVtp) >= 0)
+				if(Params.GetInt64(3200u, (uint)ch0, Params.ePrmSrc.Machine, ref iType, ref iVtp) >= 0)
 				{
 					// The values in the comment: 1==AP, 2==AB, 3==DC. Each type reads its C/B
 					// offsets from a different set of parameter numbers; any other value leaves
@@ -146,57 +147,57 @@ namespace GarviNia.ModelHandling
 
 					if(machType5D == 1)
 					{
-						if(Params.GetDouble(3219u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsXC
+						if(Params.GetDouble(3219u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsXC
 							chDecsXC = vDouble;
-						if(Params.GetDouble(3220u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsYC
+						if(Params.GetDouble(3220u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsYC
 							chDecsYC = vDouble;
-						if(Params.GetDouble(3221u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsZC
+						if(Params.GetDouble(3221u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsZC
 							chDecsZC = vDouble;
 						//set B rotation values
-						if(Params.GetDouble(3222u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsXB
+						if(Params.GetDouble(3222u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsXB
 							chDecsXB = vDouble;
-						if(Params.GetDouble(3223u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsYB
+						if(Params.GetDouble(3223u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsYB
 							chDecsYB = vDouble;
-						if(Params.GetDouble(3224u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsZB
+						if(Params.GetDouble(3224u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsZB
 							chDecsZB = vDouble;
 					}
 					if(machType5D == 2)
 					{
-						if(Params.GetDouble(3213u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsXC
+						if(Params.GetDouble(3213u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsXC
 							chDecsXC = vDouble;
-						if(Params.GetDouble(3214u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsYC
+						if(Params.GetDouble(3214u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsYC
 							chDecsYC = vDouble;
-						if(Params.GetDouble(3215u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsZC
+						if(Params.GetDouble(3215u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsZC
 							chDecsZC = vDouble;
 						//set B rotation values
-						if(Params.GetDouble(3216u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsXB
+						if(Params.GetDouble(3216u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsXB
 							chDecsXB = vDouble;
-						if(Params.GetDouble(3217u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsYB
+						if(Params.GetDouble(3217u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsYB
 							chDecsYB = vDouble;
-						if(Params.GetDouble(3218u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsZB
+						if(Params.GetDouble(3218u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsZB
 							chDecsZB = vDouble;
 					}
 					//DC
 					if(machType5D == 3)
 					{
-						if(Params.GetDouble(3213u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsXC
+						if(Params.GetDouble(3213u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsXC
 							chDecsXC = vDouble;
-						if(Params.GetDouble(3214u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsYC
+						if(Params.GetDouble(3214u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsYC
 							chDecsYC = vDouble;
-						if(Params.GetDouble(3215u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsZC
+						if(Params.GetDouble(3215u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsZC
 							chDecsZC = vDouble;
 						//set B rotation values
-						if(Params.GetDouble(3219u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsXB
+						if(Params.GetDouble(3219u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsXB
 							chDecsXB = vDouble;
-						if(Params.GetDouble(3220u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsYB
+						if(Params.GetDouble(3220u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsYB
 							chDecsYB = vDouble;
-						if(Params.GetDouble(3221u, (uint)ch0, Params.ePrmSrc.Nml, ref vDouble) >= 0)//ChDecsZB
+						if(Params.GetDouble(3221u, (uint)ch0, Params.ePrmSrc.Machine, ref vDouble) >= 0)//ChDecsZB
 							chDecsZB = vDouble;
 					}
 				}
 
 				// Check If Backtransformation is active (2. User 5D Kinematics enabled)
-				if(Params.GetInt64(3212u, (uint)ch0, Params.ePrmSrc.Nml, ref iType, ref iVtp) >= 0)
+				if(Params.GetInt64(3212u, (uint)ch0, Params.ePrmSrc.Machine, ref iType, ref iVtp) >= 0)
 				{
 					// Bit 2 (value 4) enables the user back transformation, and bit 3 (value 8)
 					// enables hybrid mode.
@@ -205,12 +206,12 @@ namespace GarviNia.ModelHandling
 				}
 
 				// Get index of CS defintion (zero based) for BCS,PCS
-				if(Params.GetInt64(3205u, (uint)ch0, Params.ePrmSrc.Nml, ref iType, ref iVtp) >= 0)
+				if(Params.GetInt64(3205u, (uint)ch0, Params.ePrmSrc.Machine, ref iType, ref iVtp) >= 0)
 				{
 					chDecsCSZero = (int)iType;//BCS/PCS, 6D-Repo
 				}
 				// Calculation type (ABC, ZXY, ZYX, ZXZ)
-				if(Params.GetInt64(3209u, (uint)ch0, Params.ePrmSrc.Nml, ref iType, ref iVtp) >= 0)
+				if(Params.GetInt64(3209u, (uint)ch0, Params.ePrmSrc.Machine, ref iType, ref iVtp) >= 0)
 				{
 					modelCalculationType = (int)iType;
 				}
@@ -340,12 +341,12 @@ namespace GarviNia.ModelHandling
 								maxPos = 0;
 								minPos = 0;
 								//======SIM
-								if(vLoader.GetAxisJoint(vHandler.AxesIDs[i]).JOINT_TYPE == AXIS_JOINT_TYPE_NET.ROTATIONAL)//Rotation axis B (converted from input mRot)
+								if(vLoader.GetAxisJoint(vHandler.AxesIDs[i]).JOINT_TYPE == AXIS_JOINT_TYPE_NET.Rotational)//Rotation axis B (converted from input mRot)
 								{
 									minPos = (float)((AXIS_ROTATIONAL_NET)(vLoader.GetAxisJoint(vHandler.AxesIDs[i]))).JOINT_LIMITS[0];
 									maxPos = (float)((AXIS_ROTATIONAL_NET)(vLoader.GetAxisJoint(vHandler.AxesIDs[i]))).JOINT_LIMITS[1];
 								}
-								else if(vLoader.GetAxisJoint(vHandler.AxesIDs[i]).JOINT_TYPE == AXIS_JOINT_TYPE_NET.TRANSLATIONAL)
+								else if(vLoader.GetAxisJoint(vHandler.AxesIDs[i]).JOINT_TYPE == AXIS_JOINT_TYPE_NET.Translational)
 								{
 									minPos = (float)((AXIS_TRANSLATIONAL_NET)(vLoader.GetAxisJoint(vHandler.AxesIDs[i]))).JOINT_LIMITS[0];
 									maxPos = (float)((AXIS_TRANSLATIONAL_NET)(vLoader.GetAxisJoint(vHandler.AxesIDs[i]))).JOINT_LIMITS[1];

@@ -9,6 +9,8 @@ using AlnoTo.Common;
 using AlnoTo.Direct.Common;
 using Config = AlnoTo.Direct.Config;
 using Channel = AlnoTo.Direct.Channel;
+using SwMachineKeyb = AlnoTo.Direct.Common.SwMachineKeyb;
+using Messages = AlnoTo.Common.Messages;
 
 namespace GarviNia.ModelHandling
 {
@@ -335,7 +337,7 @@ namespace GarviNia.ModelHandling
       Int64 val = 0;
       TypeCode tc = TypeCode.Empty;
       bool bCAE = false;
-      int ret = AlnoTo.Direct.Parameters.Params.GetInt64(1337, (UInt32)chi, AlnoTo.Direct.Parameters.Params.ePrmSrc.MEM_KEYB, ref val, ref tc);
+      int ret = AlnoTo.Direct.Parameters.Params.GetInt64(1337, (UInt32)chi, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref tc);
       if (ret == 0)
       {
         bCAE = ((val >> 6) & 1) != 0;
@@ -352,7 +354,7 @@ namespace GarviNia.ModelHandling
       {
         if (Params.Channel[chi].Used)
         {
-          ret = AlnoTo.Direct.Parameters.Params.GetInt64(1337, (UInt32)chi, AlnoTo.Direct.Parameters.Params.ePrmSrc.MEM_KEYB, ref val, ref tc);
+          ret = AlnoTo.Direct.Parameters.Params.GetInt64(1337, (UInt32)chi, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref tc);
           if (ret == 0)
           {
             if (iNewValue)
@@ -360,7 +362,7 @@ namespace GarviNia.ModelHandling
             else
               val &= ~(1 << 6);
             // The read uses the channel index chi and the write uses chi + 1.
-            ret = AlnoTo.Direct.Parameters.Params.SetInt64(1337, (UInt32)(chi + 1), tc, AlnoTo.Direct.Parameters.Params.ePrmCaller.MEM_KEYB, val);
+            ret = AlnoTo.Direct.Parameters.Params.SetInt64(1337, (UInt32)(chi + 1), tc, AlnoTo.Direct.Parameters.Params.ePrmCaller.HMI, val);
             if (ret == 0)
             {
               if (iNewValue)
@@ -421,7 +423,7 @@ namespace GarviNia.ModelHandling
       // Only basic bodies that carry STL geometry get an offset; other body types and bodies
       // without STL keep their clearance.
       var bNodeType = node.RB_Type;//normally we are okay for everything, but nominal elements (tcp, irf, ...) often are zero sphere diameter, which would unset the clearance
-      if (bNodeType != RIGID_BODY_TYPE.RB_BASIC_UNKNOWN) return false;
+      if (bNodeType != RIGID_BODY_TYPE.Link) return false;
 
       var countStl = node.RB_STLGeoms.Count();
       if (countStl <= 0) return false;//TCP_CHAIN_POINT and SPHERE_NOMINAL are often unset, but we don't need to bother
@@ -521,10 +523,10 @@ namespace GarviNia.ModelHandling
     private int GetAxisIdxFromNode(int iNodeID, int[] iPhysAxIdxxSceneID)
     {
       var NodeType = vHandler.GetNodeType(iNodeID);
-      var TrType = TrNodeTypeNet.TR_UNKNOWN;
-      if (NodeType == NodeTypeNET.NODE_TYPE_TRANSFORM)
+      var TrType = TrNodeTypeNet.trUnknownTrNode;
+      if (NodeType == NodeTypeNET.ntTransformation)
         TrType = vHandler.GetTrNodeType(iNodeID);
-      if ((TrType == TrNodeTypeNet.TR_ROTARY) || (TrType == TrNodeTypeNet.TR_LINEAR))
+      if ((TrType == TrNodeTypeNet.trJointTrafoTypeR) || (TrType == TrNodeTypeNet.trJointTrafoTypeT))
         for (int i = 0; i < iPhysAxIdxxSceneID.Length; i++)
         {
           if (iPhysAxIdxxSceneID[i] == iNodeID)

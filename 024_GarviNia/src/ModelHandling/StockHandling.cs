@@ -3,7 +3,6 @@ using static AlnoTo.Direct.Channel.GraphicsSolid;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using NCTImport;
 using System;
 using AlnoTo;
 using AlnoTo.Direct.Channel;
@@ -38,7 +37,7 @@ namespace GarviNia.ModelHandling
         ID = nodeId;
         // Every stock node starts as a nearly empty 0.001 cube, so it exists in the scene before
         // any NC command sizes it.
-        vHandler.AddStock(ID, StockTypeNET.Cube, new List<float>(6) { 0, 0, 0, 0.001f, 0.001f, 0.001f });
+        vHandler.AddStock(ID, StockTypeNET.eCubeSt, new List<float>(6) { 0, 0, 0, 0.001f, 0.001f, 0.001f });
         // The node's initial transformation is kept, and every later placement is applied on top
         // of it.
         OrigPlacement = vHandler.GetNodeTransformation(ID);
@@ -104,7 +103,7 @@ namespace GarviNia.ModelHandling
         {
           // The node is not deleted, only shrunk to a tiny cube, so its ID and frame stay valid
           // for the next stock command.
-          vHandler.SetStocktype(ID, StockTypeNET.Cube, new List<float>() { 0.0001f, 0.0001f, 0.0f });
+          vHandler.SetStocktype(ID, StockTypeNET.eCubeSt, new List<float>() { 0.0001f, 0.0001f, 0.0f });
           ok = true;
         }
         return ok;
@@ -127,7 +126,7 @@ namespace GarviNia.ModelHandling
         // CoordSysID is -1 only after DeleteStock succeeded, so the stock and its frame are
         // re-created only in that case.
         if (CoordSysID < 0)
-          vHandler.AddStock(ID, StockTypeNET.Cylinder, new List<float>() { 0.0f, 0.0f, 0.0f });
+          vHandler.AddStock(ID, StockTypeNET.eCylst, new List<float>() { 0.0f, 0.0f, 0.0f });
         if (CoordSysID < 0)
           CoordSysID = vNode.AddFrame(ID, 100);
         bool b = vNode.SetFramePlacement(CoordSysID, new matH4());
@@ -149,9 +148,9 @@ namespace GarviNia.ModelHandling
             // The frame origin is the work origin translation, followed by the back rotation that
             // undoes the stock rotation.
             matH4 m = new matH4();
-            m.w.x = iCoordSysPlacement.x;
-            m.w.y = iCoordSysPlacement.y;
-            m.w.z = iCoordSysPlacement.z;
+            m.w.X = iCoordSysPlacement.X;
+            m.w.Y = iCoordSysPlacement.Y;
+            m.w.Z = iCoordSysPlacement.Z;
             m = m * iRotBackCoord;
             b &= vNode.SetFramePlacement(CoordSysID, m);
           }
@@ -170,9 +169,9 @@ namespace GarviNia.ModelHandling
           if (CoordSysID >= 0)
           {
             matH4 m = new matH4();
-            m.w.x = iCoordSysPlacement.x;
-            m.w.y = iCoordSysPlacement.y;
-            m.w.z = iCoordSysPlacement.z;
+            m.w.X = iCoordSysPlacement.X;
+            m.w.Y = iCoordSysPlacement.Y;
+            m.w.Z = iCoordSysPlacement.Z;
             m = m * iRotBackCoord;
             b &= vNode.SetFramePlacement(CoordSysID, m);
           }
@@ -399,22 +398,22 @@ namespace GarviNia.ModelHandling
 
       //При загрузке непраленного СИ, настроечные параметры изначально равны нулю и не имеют значений NaN
       if (ToolAndWorkStruct.WorkOriginX.Equals(float.NaN))
-        cent.x = 0;
+        cent.X = 0;
       if (ToolAndWorkStruct.WorkOriginY.Equals(float.NaN))
-        cent.y = 0;
+        cent.Y = 0;
       if (ToolAndWorkStruct.WorkOriginZ.Equals(float.NaN))
-        cent.z = 0;
+        cent.Z = 0;
 
       // Only one bound given on X: the missing bound is rebuilt from the given one and the work
       // origin. Example: xBmax=100, xBmin=NaN, cent.x=0 gives xBmin=50, xBmax=150.
       if (xBmin.Equals(float.NaN) && !xBmax.Equals(float.NaN))
       {
-        xBmin = Math.Abs(xBmax) / 2 - (float)cent.x;
+        xBmin = Math.Abs(xBmax) / 2 - (float)cent.X;
         xBmax = xBmin + xBmax;
       }
       else if (xBmax.Equals(float.NaN) && !xBmin.Equals(float.NaN))
       {
-        float cc = Math.Abs(xBmin) / 2 - (float)cent.x;
+        float cc = Math.Abs(xBmin) / 2 - (float)cent.X;
         xBmax = cc - xBmin;
         xBmin = cc;
       }
@@ -424,12 +423,12 @@ namespace GarviNia.ModelHandling
       // irrelevant.
       if (yBmin.Equals(float.NaN) && !yBmax.Equals(float.NaN))
       {
-        yBmin = Math.Abs(yBmax) / 2 - (float)cent.y;
+        yBmin = Math.Abs(yBmax) / 2 - (float)cent.Y;
         yBmax = yBmin - yBmax;
       }
       else if (yBmax.Equals(float.NaN) && !yBmin.Equals(float.NaN))
       {
-        float cc = Math.Abs(yBmin) / 2 - (float)cent.y;
+        float cc = Math.Abs(yBmin) / 2 - (float)cent.Y;
         yBmax = cc - yBmin;
         yBmin = cc;
       }
@@ -438,12 +437,12 @@ namespace GarviNia.ModelHandling
       // from it.
       if (zBmin.Equals(float.NaN) && !zBmax.Equals(float.NaN))
       {
-        zBmin = 0 - (float)cent.z;
+        zBmin = 0 - (float)cent.Z;
         zBmax = zBmin - zBmax;
       }
       else if (zBmax.Equals(float.NaN) && !zBmin.Equals(float.NaN))
       {
-        zBmax = 0 - (float)cent.z;
+        zBmax = 0 - (float)cent.Z;
         zBmin = zBmax - zBmin;
       }
       try
@@ -492,7 +491,7 @@ namespace GarviNia.ModelHandling
               }
             }
             //add graphic rotation
-            if (Params.Channel[ch].Type == Params.FormTypeEnum.eMill)
+            if (Params.Channel[ch].Type == Params.FormTypeEnum.Mill)
             {
               double rRes1 = 0;
               double rRes2 = 0;
@@ -524,7 +523,7 @@ namespace GarviNia.ModelHandling
 
           // Non-mill channels take the rotation from Get_Rotate. The three angles go into RPY_xyz
           // in reverse order compared with the mill branch.
-          if (Params.Channel[ch].Type != Params.FormTypeEnum.eMill)
+          if (Params.Channel[ch].Type != Params.FormTypeEnum.Mill)
           {
             double rRes1 = 0;
             double rRes2 = 0;
@@ -624,12 +623,12 @@ namespace GarviNia.ModelHandling
             float y_center = -(y1 + y2) / 2;
             float z_center = -z2;
 
-            if (cent.x != x_center)
-              cent.x = x_center;
-            if (cent.y != y_center)
-              cent.y = y_center;
-            if (cent.z != z_center)
-              cent.z = z_center;
+            if (cent.X != x_center)
+              cent.X = x_center;
+            if (cent.Y != y_center)
+              cent.Y = y_center;
+            if (cent.Z != z_center)
+              cent.Z = z_center;
           }
 
           List<float> tmpDim = new List<float>() { Math.Abs(x1 - x2), Math.Abs(y1 - y2), Math.Abs(z1 - z2) };
@@ -643,10 +642,10 @@ namespace GarviNia.ModelHandling
             cent = coordSys * cent;
 
             if (0 <= iStockIndex && iStockIndex < StockNodes.Count)
-              StockNodes[iStockIndex].SetStockType(StockTypeNET.Cube,
+              StockNodes[iStockIndex].SetStockType(StockTypeNET.eCubeSt,
                 tmpDim,
                 /*Values in the Table are negative*/
-                vcalc.MatrixT(offX - cent.x, offY - cent.y, offZ - cent.z) * coordSys,
+                vcalc.MatrixT(offX - cent.X, offY - cent.Y, offZ - cent.Z) * coordSys,
                 cent2,
                 coordSys2);
           }
@@ -690,7 +689,7 @@ namespace GarviNia.ModelHandling
             // смещение согласно параметрам (y[])
             //грануть графику по плоскости чтоб совпадало с программой
             if (zBmin < 0)
-              cent.z -= Math.Abs(h);
+              cent.Z -= Math.Abs(h);
 
             coordSys *= rotCyl;
             vecH4 cent2 = cent;
@@ -709,10 +708,10 @@ namespace GarviNia.ModelHandling
               rotCyl *= vcalc.RPY_xyz(0, -Math.PI * 0.5 * xBmin, 0);
 
             if (0 <= iStockIndex && iStockIndex < StockNodes.Count)
-              StockNodes[iStockIndex].SetStockType(StockTypeNET.Cylinder,
+              StockNodes[iStockIndex].SetStockType(StockTypeNET.eCylst,
                /*We send negative values*/
                tmpDim,
-               vcalc.MatrixT(offX - cent.x, offY - cent.y, offZ - cent.z) * coordSys,
+               vcalc.MatrixT(offX - cent.X, offY - cent.Y, offZ - cent.Z) * coordSys,
                cent2,
                rotCyl);
           }
@@ -761,7 +760,7 @@ namespace GarviNia.ModelHandling
 
             if (0 <= iStockIndex && iStockIndex < StockNodes.Count)
               StockNodes[iStockIndex].SetStockType(tmpFilePath,
-                vcalc.MatrixT(offX - cent.x, offY - cent.y, offZ - cent.z) * coordSys,
+                vcalc.MatrixT(offX - cent.X, offY - cent.Y, offZ - cent.Z) * coordSys,
                 cent2,
                 rotCyl);
           }
@@ -820,7 +819,7 @@ namespace GarviNia.ModelHandling
       if (ClearStockReq)
       {
         fb.InvokeSetMessage("Reset stock processing...");
-        vHandler.SetGLManipMode(ManipModeNET.NewStock);
+        vHandler.SetGLManipMode(ManipModeNET.ResetMaterial);
         ClearStockReq = false;
         fb.InvokeSetMessage("");
       }

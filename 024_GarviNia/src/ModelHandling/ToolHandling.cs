@@ -243,7 +243,7 @@ namespace GarviNia.ModelHandling
         private List<int> ToolTipNodeIdx { get; set; } = new List<int>();
         public int ToolSTL_ID { get; private set; } = -1;
 
-        private ToolSolid.eToolSolidType fToolType = ToolSolid.eToolSolidType.eNoTool;
+        private ToolSolid.eToolSolidType fToolType = ToolSolid.eToolSolidType.NotDefined;
 
         /// <summary>
         /// -1 means no tool code or node is set yet for that channel.
@@ -291,7 +291,7 @@ namespace GarviNia.ModelHandling
             {
                 // Tool nodes are the nodes of type RT_SYSLIGHT; their indexes are used in all the
                 // arrays below.
-                ToolNodeId = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.RT_SYSLIGHT);
+                ToolNodeId = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.trToolTrafoType);
                 bool ModelToolChansInit = false;
 
                 // The maps are cleared on every lookup so a reloaded scene does not keep old node
@@ -345,7 +345,7 @@ namespace GarviNia.ModelHandling
                                         // Add throws when the same node id comes twice, and the
                                         // outer catch then ends the whole lookup.
                                         ToolNodeActTool.Add(ToolNodeId[i], null);
-                                        if (Params.Channel[tChIdx - 1].Type == Params.FormTypeEnum.eRobot)
+                                        if (Params.Channel[tChIdx - 1].Type == Params.FormTypeEnum.Robot)
                                         {
                                             // Robot channel tools always point along +Z in the
                                             // node.
@@ -378,7 +378,7 @@ namespace GarviNia.ModelHandling
                     {
                         // Node indexes are taken as node ids here; probes are nodes of type
                         // RT_SYSLIGHT_PTR_180DEG named "ToolMeasProbe" or "MeasProbe".
-                        if (vHandler.GetTrNodeType(i) == TrNodeTypeNet.RT_SYSLIGHT_PTR_180DEG)
+                        if (vHandler.GetTrNodeType(i) == TrNodeTypeNet.trPlacementType)
                         {
                             string ProbeName = nodeNames[i];
                             string[] ToolNameArr = ProbeName.Split('_');
@@ -453,7 +453,7 @@ namespace GarviNia.ModelHandling
             int tRet = -2;
             // type of machine
 
-            if (Params.Channel[iChIndex].Type == Params.FormTypeEnum.eTurn)
+            if (Params.Channel[iChIndex].Type == Params.FormTypeEnum.Lathe)
             {
                 // geometric = default part (e.g. 40mm for turned bar stock)
                 // Non-geometric = user defined variable offset (e.g. for setting optimizatino which moves the tool position due to random related lathe influnece
@@ -478,11 +478,11 @@ namespace GarviNia.ModelHandling
                 TypeCode tTC = TypeCode.Empty;
 
                 // stpParameterTurn
-                tRet = AlnoTo.Direct.Parameters.Params.GetInt64(1414u, (uint)iChIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.MEM, ref tSetType, ref tTC);
+                tRet = AlnoTo.Direct.Parameters.Params.GetInt64(1414u, (uint)iChIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref tSetType, ref tTC);
                 if (tRet >= 0)
                 {
                     bool tDir = (tSetType & (0x40)) != 0;
-                    if (oToolData.ToolType == eSolidToolTypeNET.eNoTool && tDir)
+                    if (oToolData.ToolType == eSolidToolTypeNET.Solid_NotDefined && tDir)
                     {
                         tRet = ReadToolDataMill(iChIndex, iToolNum, toolID, ref oToolData);
                     }
@@ -500,13 +500,13 @@ namespace GarviNia.ModelHandling
             }
             // This is a second, separate check, so a channel that is both kinds is read twice and
             // the last read wins.
-            if (Params.Channel[iChIndex].Type == Params.FormTypeEnum.eMill || Params.Channel[iChIndex].Type == Params.FormTypeEnum.eRobot)
+            if (Params.Channel[iChIndex].Type == Params.FormTypeEnum.Mill || Params.Channel[iChIndex].Type == Params.FormTypeEnum.Robot)
             {
                 long tSetType = 0;
                 TypeCode tTC = TypeCode.Empty;
 
                 // stpParameterMill
-                tRet = AlnoTo.Direct.Parameters.Params.GetInt64(1416u, (uint)iChIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.MEM, ref tSetType, ref tTC);
+                tRet = AlnoTo.Direct.Parameters.Params.GetInt64(1416u, (uint)iChIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref tSetType, ref tTC);
                 if (tRet >= 0)
                 {
                     bool tLathe = (tSetType & (0x04)) != 0;
@@ -621,7 +621,7 @@ namespace GarviNia.ModelHandling
 
         private int ReadToolDataMill(int iChIndex, int iToolNum, int iToolId, ref uToolDataNET oToolData)
         {
-            ToolSolid.eToolSolidType tToolType = ToolSolid.eToolSolidType.eNoTool;
+            ToolSolid.eToolSolidType tToolType = ToolSolid.eToolSolidType.NotDefined;
             byte tQval = 0; // Turrent position value
 
             int tRet;
@@ -647,7 +647,7 @@ namespace GarviNia.ModelHandling
             }
             ReadToolComment(iChIndex, iToolId, tRemark, oToolData);
 
-            oToolData.ToolType = tToolType;
+            oToolData.ToolType = (eSolidToolTypeNET)tToolType;
             if (oToolData.tdm.oShankDiam == 0)
             {
                 if (tToolType == ToolSolid.eToolSolidType.eShankTool || tToolType == ToolSolid.eToolSolidType.eShankTool90 || tToolType == ToolSolid.eToolSolidType.eToolHolder)
@@ -688,7 +688,7 @@ namespace GarviNia.ModelHandling
 
         private int ReadToolDataLathe(int iChIndex, int iToolNum, int iToolId, ref uToolDataNET oToolData)
         {
-            ToolSolid.eToolSolidType tToolType = ToolSolid.eToolSolidType.eNoTool;
+            ToolSolid.eToolSolidType tToolType = ToolSolid.eToolSolidType.NotDefined;
             ToolSolidLathe.eSolidToolDir tSolidToolDir = ToolSolidLathe.eSolidToolDir.eMainDirXPos;
             ToolHolderLathe.eToolHolder tHolderType = ToolHolderLathe.eToolHolder.eHolder0;
             byte tQval = 0; // Turrent position value
@@ -753,9 +753,9 @@ namespace GarviNia.ModelHandling
             }
             ReadToolComment(iChIndex, iToolId, tRemark, oToolData);
 
-            oToolData.ToolType = tToolType;
-            oToolData.tdl.oToolDir = tSolidToolDir;
-            oToolData.tdl.oHolderType = tHolderType;
+            oToolData.ToolType = (eSolidToolTypeNET)tToolType;
+            oToolData.tdl.oToolDir = (eSolidToolDirNET)tSolidToolDir;
+            oToolData.tdl.oHolderType = (eToolHolderTypeNET)tHolderType;
             oToolData.tdl.Qval = (sbyte)tQval;
 
             /// Convert from lathe to mill tool description
@@ -788,7 +788,7 @@ namespace GarviNia.ModelHandling
             }
             else
             {
-                if (oToolData.ToolType == eSolidToolTypeNET.eToolTurningInsertA)
+                if (oToolData.ToolType == eSolidToolTypeNET.Solid_Turn)
                 {
                     int oToolSubType = oToolData.tdl.oToolSubType;
 
@@ -799,7 +799,7 @@ namespace GarviNia.ModelHandling
                     {
                         case 1:
                         case 23:
-                            oToolData.tdl.Insert = eInsertNET.eRhombic35deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_DIAMOND;
                             if (oToolData.tdl.oFormAngle == 0) oToolData.tdl.oFormAngle = 60;
                             break;
                         case 2:
@@ -808,7 +808,7 @@ namespace GarviNia.ModelHandling
                         case 14:
                         case 18:
                         case 24:
-                            oToolData.tdl.Insert = eInsertNET.eRhombic55deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_DIAMOND;
                             if (oToolData.tdl.oFormAngle == 0)
                             {
                                 oToolData.tdl.oFormAngle = 80;
@@ -834,7 +834,7 @@ namespace GarviNia.ModelHandling
                         case 10:
                         case 11:
                         case 16:
-                            oToolData.tdl.Insert = eInsertNET.eRhombic80deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_DIAMOND;
                             if (oToolData.tdl.oFormAngle == 0)
                             {
                                 oToolData.tdl.oFormAngle = 85;
@@ -851,37 +851,37 @@ namespace GarviNia.ModelHandling
                         case 4:
                         case 17:
                         case 22:
-                            oToolData.tdl.Insert = eInsertNET.eTriangle60deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_TRIANGLE;
                             if (oToolData.tdl.oFormAngle == 0) oToolData.tdl.oFormAngle = 90;
                             break;
                         case 5:
                         case 20:
-                            oToolData.tdl.Insert = eInsertNET.ePentagon36deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_PENTAGONAL;
                             if (oToolData.tdl.oFormAngle == 0) oToolData.tdl.oFormAngle = 108;
                             break;
                         case 6:
                         case 21:
-                            oToolData.tdl.Insert = eInsertNET.eNegSquare45Deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_SQUARE;
                             break;
                         case 7:
                         case 15:
-                            oToolData.tdl.Insert = eInsertNET.eHexagon30deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_HEXAGONAL;
                             if (oToolData.tdl.oFormAngle == 0) oToolData.tdl.oFormAngle = 120;
                             break;
                         case 8:
                         case 19:
-                            oToolData.tdl.Insert = eInsertNET.eRound45deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_ROUND;
                             if (oToolData.tdl.oFormAngle == 0) oToolData.tdl.oFormAngle = 135;
                             break;
                         case 9:
                             break;
                         case 25:
-                            oToolData.tdl.Insert = eInsertNET.eRhombic80deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_DIAMOND;
                             oToolData.tdl.oExtraE = 95;
                             if (oToolData.tdl.oFormAngle == 0) oToolData.tdl.oFormAngle = 85;
                             break;
                         default:
-                            oToolData.tdl.Insert = eInsertNET.eRhombic35deg;
+                            oToolData.tdl.Insert = eInsertNET.IT_DIAMOND;
                             if (oToolData.tdl.oFormAngle == 0) oToolData.tdl.oFormAngle = 60;
                             break;
                     }
@@ -891,19 +891,19 @@ namespace GarviNia.ModelHandling
                     if (oToolData.tdl.oCutLength == 0) oToolData.tdl.oCutLength = 0.001;
                     if (oToolData.tdl.oCutWidth == 0) oToolData.tdl.oCutWidth = 0.001;
                 }
-                else if (oToolData.ToolType == eSolidToolTypeNET.eCutoffTool)
+                else if (oToolData.ToolType == eSolidToolTypeNET.Solid_Parting)
                 {
                     if (oToolData.tdl.oThickness == 0) oToolData.tdl.oThickness = 0.001;
                     if (oToolData.tdl.oCutLength == 0) oToolData.tdl.oCutLength = 0.001;
                     if (oToolData.tdl.oCutWidth == 0) oToolData.tdl.oCutWidth = 0.001;
                 }
-                else if (oToolData.ToolType == eSolidToolTypeNET.eCrowningTool)
+                else if (oToolData.ToolType == eSolidToolTypeNET.Solid_CornerRounder)
                 {
                     if (oToolData.tdl.oThickness == 0) oToolData.tdl.oThickness = 0.001;
                     if (oToolData.tdl.oCutLength == 0) oToolData.tdl.oCutLength = 0.001;
                     if (oToolData.tdl.oCutWidth == 0) oToolData.tdl.oCutWidth = 0.001;
                 }
-                else if (oToolData.ToolType == eSolidToolTypeNET.eGroovingTool)
+                else if (oToolData.ToolType == eSolidToolTypeNET.Solid_Groove)
                 {
                     if (oToolData.tdl.oThickness == 0) oToolData.tdl.oThickness = 0.001;
                     if (oToolData.tdl.oCutLength == 0) oToolData.tdl.oCutLength = 0.001;
@@ -949,7 +949,7 @@ namespace GarviNia.ModelHandling
 
             /// Get tool offset values if the command carries some
             /// valid if z direction is negative
-            if (Params.Channel[iCh].Type == Params.FormTypeEnum.eRobot)
+            if (Params.Channel[iCh].Type == Params.FormTypeEnum.Robot)
             {
                 // Only robot channels carry the free tool offset in the command; toolOffs then
                 // also flips the tool direction and drops the half turn below.
@@ -1002,7 +1002,7 @@ namespace GarviNia.ModelHandling
                 ChLastToolIdx[iCh] = tNewToolIdx;
             }
             if (tToolIdent >= 0)
-                ToolType = ToolSolid.eToolSolidType.eMillingFlat;
+                ToolType = ToolSolid.eToolSolidType.EndMill;
 
             double tRgeo = 0, tSpindle = 0, tTxGeo = 0;
             int tNumbOfCuttingEdges = 0;
@@ -1083,7 +1083,7 @@ namespace GarviNia.ModelHandling
             // Prepare tool node in system
             if (tToolIdent >= 0)
             {
-                toolData.ToolType = ToolType;
+                toolData.ToolType = (eSolidToolTypeNET)ToolType;
 
                 int tNodeID = -1;
 
@@ -1109,18 +1109,18 @@ namespace GarviNia.ModelHandling
                     if (0 < (int)toolData.ToolType && (int)toolData.ToolType < 21) // End of milling tools
                     {
                         // Standard offset for a tool is only in Z direction
-                        ChToolOffs.w.z = toolData.tdm.oLGeom + toolData.tdm.oLWear;
+                        ChToolOffs.w.Z = toolData.tdm.oLGeom + toolData.tdm.oLWear;
 
-                        if (Params.Channel[iCh].Type == Params.FormTypeEnum.eTurn)
+                        if (Params.Channel[iCh].Type == Params.FormTypeEnum.Lathe)
                         {
                             vNewTrans = new matH4(toolData.tdl.valXgeo + toolData.tdl.valXwr, toolData.tdl.valYgeo + toolData.tdl.valYwr, toolData.tdl.valZgeo + toolData.tdl.valZwr);
                         }
                     }
                     else if (21 <= (int)toolData.ToolType && (int)toolData.ToolType < 1001)
                     {
-                        ChToolOffs.w.x = toolData.tdl.valXgeo + toolData.tdl.valXwr;
-                        ChToolOffs.w.y = toolData.tdl.valYgeo + toolData.tdl.valYwr;
-                        ChToolOffs.w.z = toolData.tdl.valZgeo + toolData.tdl.valZwr;
+                        ChToolOffs.w.X = toolData.tdl.valXgeo + toolData.tdl.valXwr;
+                        ChToolOffs.w.Y = toolData.tdl.valYgeo + toolData.tdl.valYwr;
+                        ChToolOffs.w.Z = toolData.tdl.valZgeo + toolData.tdl.valZwr;
                     }
                 }
 
@@ -1133,21 +1133,21 @@ namespace GarviNia.ModelHandling
                     {
                         int tRet = Positions.GetAxisPosition(-1, Params.Channel[iCh].AxBaseX, ref tAd);
                         if (tRet == 1)
-                            ChToolOffs.w.x = tAd.ActLengthCorr;
+                            ChToolOffs.w.X = tAd.ActLengthCorr;
                     }
 
                     if (Params.Channel[iCh].AxBaseY >= 0) // => Shaft in y-Direction
                     {
                         int tRet = Positions.GetAxisPosition(-1, Params.Channel[iCh].AxBaseY, ref tAd);
                         if (tRet == 1)
-                            ChToolOffs.w.y = tAd.ActLengthCorr;
+                            ChToolOffs.w.Y = tAd.ActLengthCorr;
                     }
 
                     if (Params.Channel[iCh].AxBaseZ >= 0) // => Shaft in z-Direction
                     {
                         int tRet = Positions.GetAxisPosition(-1, Params.Channel[iCh].AxBaseZ, ref tAd);
                         if (tRet == 1)
-                            ChToolOffs.w.z = tAd.ActLengthCorr;
+                            ChToolOffs.w.Z = tAd.ActLengthCorr;
                     }
                 }
                 // A null direction, as for an unknown lathe direction, falls back to -Z.
@@ -1181,15 +1181,15 @@ namespace GarviNia.ModelHandling
                         {
                             vOrg = GetLatheToolTrafo(toolData);
                         }
-                        else if (Params.Channel[iCh].Type == Params.FormTypeEnum.eTurn) // combi => lathe
+                        else if (Params.Channel[iCh].Type == Params.FormTypeEnum.Lathe) // combi => lathe
                         {
                             // On a turning channel with a milling tool, the offset is applied
                             // against the tool direction along X or Z only; the sign comes from
                             // the direction and the size from the offset.
                             if (ChToolDir[0] != 0) // X dir
-                                vOrg.w.x = vOrg.w.x - Math.Sign(ChToolDir[0]) * Math.Abs(vNewTrans.w.x);
+                                vOrg.w.X = vOrg.w.X - Math.Sign(ChToolDir[0]) * Math.Abs(vNewTrans.w.X);
                             else if (ChToolDir[2] != 0) // Z dir
-                                vOrg.w.z = vOrg.w.z - Math.Sign(ChToolDir[2]) * Math.Abs(vNewTrans.w.z);
+                                vOrg.w.Z = vOrg.w.Z - Math.Sign(ChToolDir[2]) * Math.Abs(vNewTrans.w.Z);
                         }
                         vHandler.SetNodeTransformation(ToolNodeId[tNewToolIdx], tToolOffsM * vOrg);
                     }
@@ -1217,7 +1217,7 @@ namespace GarviNia.ModelHandling
                         first_to_last_mtx = new matH4();
 
                     matH4 last_to_first_mtx = first_to_last_mtx.Inverse();
-                    matH4 RotMtxUp2Down = new matH4(vecH4.V0(0, 1, 0), Math.PI);
+                    matH4 RotMtxUp2Down = new matH4(vecH4.Direction(0, 1, 0), Math.PI);
 
                     if (toolOffs)
                         RotMtxUp2Down = new matH4();
@@ -1229,7 +1229,7 @@ namespace GarviNia.ModelHandling
                     bool bSetNode = vNode.SetFramePlacement(ToolTipNodeIdx[tNewToolIdx], _vNewTrans);
                     //
                     // Set Tool Holder pos
-                    matH4 vOrgTr = vcalc.MatrixT(vOrg.w.x, vOrg.w.y, vOrg.w.z);
+                    matH4 vOrgTr = vcalc.MatrixT(vOrg.w.X, vOrg.w.Y, vOrg.w.Z);
                     SetToolHolderPos(tNewToolIdx, vOrgTr * first_to_last_mtx * RotMtxUp2Down, toolData.ToolType);
                 }
 
@@ -1239,7 +1239,7 @@ namespace GarviNia.ModelHandling
                     if ((uint)toolData.ToolType > 0)
                     {
                         // A spindle needs to be defined to prevent rounding errors in 3D view using a NT-FF tool
-                        if (toolData.ToolType == eSolidToolTypeNET.eProbe && AlnoTo.Common.State.RtInfo.EmType <= eEmType.eAC840D && toolData.tdm.oLGeom > toolData.tdm.oCutLength)
+                        if (toolData.ToolType == eSolidToolTypeNET.Solid_Probe && AlnoTo.Common.State.RtInfo.EmType <= AlnoTo.Direct.Common.State.EmTypes.eAC840D && toolData.tdm.oLGeom > toolData.tdm.oCutLength)
                             toolData.tdm.oLGeom -= toolData.tdm.oCutLength;
 
                         /// Check for tools with length null
@@ -1283,7 +1283,7 @@ namespace GarviNia.ModelHandling
                     {
                         // no tool defined by tool key
                         // if no tool length available the tool is nothing, this means default is pre-selected as room facility (ToolKey=0) 
-                        toolData.ToolType = eSolidToolTypeNET.eMillingFlat;
+                        toolData.ToolType = eSolidToolTypeNET.Solid_EndMill;
                         toolData.tdm.oCutLength = 0.001;
                         toolData.tdm.oLGeom = 0.001;
                         toolData.tdm.oRGeom = 0.001;
@@ -1307,13 +1307,13 @@ namespace GarviNia.ModelHandling
             if (tToolIdent >= 0)
             {
                 // Workpiece collisions are turned on only while a probe is loaded.
-                if (toolData.ToolType == eSolidToolTypeNET.eProbe)
+                if (toolData.ToolType == eSolidToolTypeNET.Solid_Probe)
                     vHandler.ActivateWorkpieceToolCollision = true;
                 else
                     vHandler.ActivateWorkpieceToolCollision = false;
                 // LastTisProbe has room for 8 channels; other channel indexes are skipped.
                 if (iCh >= 0 && iCh < LastTisProbe.Length)
-                    LastTisProbe[iCh] = toolData.ToolType == eSolidToolTypeNET.eProbe;
+                    LastTisProbe[iCh] = toolData.ToolType == eSolidToolTypeNET.Solid_Probe;
             }
             return bChangeToolOrigTransform;
         }
@@ -1514,15 +1514,15 @@ namespace GarviNia.ModelHandling
         {
             switch (iTool.tdl.oToolDir)
             {
-                case eSolidToolDirNET.eMainDirXPos:
+                case eSolidToolDirNET.Solid_DirXPos:
                     return new double[] { 0, 0, -1 };
-                case eSolidToolDirNET.eMainDirXNeg:
+                case eSolidToolDirNET.Solid_DirXNeg:
                     return new double[] { -1, 0, 0 };
-                case eSolidToolDirNET.eMainDirYPos:
+                case eSolidToolDirNET.Solid_DirYPos:
                     return new double[] { 0, 0, 1 };
-                case eSolidToolDirNET.eMainDirYNeg:
+                case eSolidToolDirNET.Solid_DirYNeg:
                     return new double[] { 1, 0, 0 };
-                case eSolidToolDirNET.eMainDirTurnZ:
+                case eSolidToolDirNET.Solid_DirTurnZ:
                     return new double[] { 0, 0, -1 };
                 default:
                     break;
@@ -1568,7 +1568,7 @@ namespace GarviNia.ModelHandling
             // by the switch below for all four main directions.
             if (23 <= (int)iTool.ToolType && (int)iTool.ToolType <= 26) // Grooving, crowning or cut-off
             {
-                DirToOrigin = new matH4(vecH4.V0(0, 1, 0), -Math.PI / 2) * new matH4(vecH4.V0(0, 0, 1), -Math.PI / 2);
+                DirToOrigin = new matH4(vecH4.Direction(0, 1, 0), -Math.PI / 2) * new matH4(vecH4.Direction(0, 0, 1), -Math.PI / 2);
 
                 QvalRotMat = GetGrooveRotMat(iTool.tdl.Qval, iTool.tdl.oToolDir);
             }
@@ -1578,17 +1578,17 @@ namespace GarviNia.ModelHandling
             }
             switch (iTool.tdl.oToolDir)
             {
-                case eSolidToolDirNET.eMainDirXPos:
-                    DirToOrigin = new matH4(vecH4.V0(0, 1, 0), -Math.PI / 2); 
+                case eSolidToolDirNET.Solid_DirXPos:
+                    DirToOrigin = new matH4(vecH4.Direction(0, 1, 0), -Math.PI / 2); 
                     break;
-                case eSolidToolDirNET.eMainDirXNeg:
+                case eSolidToolDirNET.Solid_DirXNeg:
                     // no change needed
                     break;
-                case eSolidToolDirNET.eMainDirYPos:
-                    DirToOrigin = new matH4(vecH4.V0(0, 1, 0), Math.PI / 2);
+                case eSolidToolDirNET.Solid_DirYPos:
+                    DirToOrigin = new matH4(vecH4.Direction(0, 1, 0), Math.PI / 2);
                     break;
-                case eSolidToolDirNET.eMainDirYNeg:
-                    DirToOrigin = new matH4(vecH4.V0(0, 1,0), Math.PI);
+                case eSolidToolDirNET.Solid_DirYNeg:
+                    DirToOrigin = new matH4(vecH4.Direction(0, 1,0), Math.PI);
                     break;
                 default:
                     break;
@@ -1614,21 +1614,21 @@ namespace GarviNia.ModelHandling
                 case 0: // Operator 0
                     return new matH4();
                 case 1: // Operator 1
-                    return new matH4(vecH4.V0(0, 1, 0), Math.PI);
+                    return new matH4(vecH4.Direction(0, 1, 0), Math.PI);
                 case 2: // Operator 2
-                    return new matH4(vecH4.V0(-1, 0, 0), vecH4.V0(0, 1, 0), vecH4.V0(0, 0, 1), vecH4.V1(0, 0, 0));
+                    return new matH4(vecH4.Direction(-1, 0, 0), vecH4.Direction(0, 1, 0), vecH4.Direction(0, 0, 1), vecH4.Position(0, 0, 0));
                 case 3: // Operator 3
                     return new matH4();
                 case 4: // Operator 4
-                    return new matH4(vecH4.V0(-1, 0, 0), vecH4.V0(0, 1, 0), vecH4.V0(0, 0, 1), vecH4.V1(0, 0, 0)) * new matH4(vecH4.V0(0, 1, 0), Math.PI);
+                    return new matH4(vecH4.Direction(-1, 0, 0), vecH4.Direction(0, 1, 0), vecH4.Direction(0, 0, 1), vecH4.Position(0, 0, 0)) * new matH4(vecH4.Direction(0, 1, 0), Math.PI);
                 case 5: // Operator 5 => Lathe turn tool "attached" but reverse
-                    return new matH4(vecH4.V0(0, 1, 0), (3.0 / 4.0 * Math.PI));
+                    return new matH4(vecH4.Direction(0, 1, 0), (3.0 / 4.0 * Math.PI));
                 case 6: // Operator 6 => Lathe turn tool "attached" but reverse
-                    return new matH4(vecH4.V0(0, 1, 0), (-3.0 / 4.0 * Math.PI));
+                    return new matH4(vecH4.Direction(0, 1, 0), (-3.0 / 4.0 * Math.PI));
                 case 7: // Operator 7 => Lathe turn tool "attached" but reverse
-                    return new matH4(vecH4.V0(0, 1, 0), -Math.PI / 4);
+                    return new matH4(vecH4.Direction(0, 1, 0), -Math.PI / 4);
                 case 8: // Operator 8 => Lathe turn tool "attached" but reverse
-                    return new matH4(vecH4.V0(0, 1, 0), Math.PI / 4);
+                    return new matH4(vecH4.Direction(0, 1, 0), Math.PI / 4);
                 case 9: // Operator 9
                     return new matH4();
                 default:
@@ -1645,22 +1645,22 @@ namespace GarviNia.ModelHandling
         {
             switch (toolVal.oHolderType)
             {
-                case eToolHolderTypeNET.eHolder0:
-                case eToolHolderTypeNET.eHolder1:
-                case eToolHolderTypeNET.eHolder2:
-                case eToolHolderTypeNET.eHolder3:
-                case eToolHolderTypeNET.eHolder4:
-                case eToolHolderTypeNET.eHolder5:
-                case eToolHolderTypeNET.eHolder6:
-                case eToolHolderTypeNET.eHolder7:
-                case eToolHolderTypeNET.eHolder8:
-                case eToolHolderTypeNET.eHolderDrill:
-                case eToolHolderTypeNET.eHolderSide:
-                case eToolHolderTypeNET.eHolderTapping:
+                case eToolHolderTypeNET.Holder_None:
+                case eToolHolderTypeNET.Holder_Default:
+                case eToolHolderTypeNET.Holder_GenericA:
+                case eToolHolderTypeNET.Holder_GenericB:
+                case eToolHolderTypeNET.Holder_GenericC:
+                case eToolHolderTypeNET.Holder_GenericD:
+                case eToolHolderTypeNET.Holder_GenericE:
+                case eToolHolderTypeNET.Holder_GenericF:
+                case eToolHolderTypeNET.Holder_GenericG:
+                case eToolHolderTypeNET.Holder_Drill:
+                case eToolHolderTypeNET.Holder_Side:
+                case eToolHolderTypeNET.Holder_Tapping:
                     // All fixed holders flip Y and Z; only the upper holder and unknown types keep
                     // the tool as it is.
-                    return new matH4(vecH4.V0(1, 0, 0), vecH4.V0(0, -1, 0), vecH4.V0(0, 0, -1), vecH4.V1(0, 0, 0));
-                case eToolHolderTypeNET.eHolderUp:
+                    return new matH4(vecH4.Direction(1, 0, 0), vecH4.Direction(0, -1, 0), vecH4.Direction(0, 0, -1), vecH4.Position(0, 0, 0));
+                case eToolHolderTypeNET.Holder_Up:
                     return new matH4();
                 default:
                     return new matH4();
@@ -1672,15 +1672,15 @@ namespace GarviNia.ModelHandling
             matH4 _qvalRotMat = GetQValRotMat(iQVal);
             switch (iToolDir)
             {
-                case eSolidToolDirNET.eMainDirXPos:
-                    return _qvalRotMat * new matH4(vecH4.V0(-1, 0, 0), vecH4.V0(0, 1, 0), vecH4.V0(0, 0, 1), vecH4.V1(0, 0, 0)) * new matH4(vecH4.V0(0, 1, 0), -Math.PI / 2);
-                case eSolidToolDirNET.eMainDirXNeg:
+                case eSolidToolDirNET.Solid_DirXPos:
+                    return _qvalRotMat * new matH4(vecH4.Direction(-1, 0, 0), vecH4.Direction(0, 1, 0), vecH4.Direction(0, 0, 1), vecH4.Position(0, 0, 0)) * new matH4(vecH4.Direction(0, 1, 0), -Math.PI / 2);
+                case eSolidToolDirNET.Solid_DirXNeg:
                     return _qvalRotMat;
-                case eSolidToolDirNET.eMainDirYPos:
-                    return _qvalRotMat * new matH4(vecH4.V0(-1, 0, 0), vecH4.V0(0, 1, 0), vecH4.V0(0, 0, 1), vecH4.V1(0, 0, 0)) * new matH4(vecH4.V0(0, 1, 0), -Math.PI / 2);
-                case eSolidToolDirNET.eMainDirYNeg:
+                case eSolidToolDirNET.Solid_DirYPos:
+                    return _qvalRotMat * new matH4(vecH4.Direction(-1, 0, 0), vecH4.Direction(0, 1, 0), vecH4.Direction(0, 0, 1), vecH4.Position(0, 0, 0)) * new matH4(vecH4.Direction(0, 1, 0), -Math.PI / 2);
+                case eSolidToolDirNET.Solid_DirYNeg:
                     return _qvalRotMat;
-                case eSolidToolDirNET.eMainDirTurnZ:
+                case eSolidToolDirNET.Solid_DirTurnZ:
                     // Z turning ignores the operator code and gives no rotation.
                     return new matH4();
                 default:
@@ -1778,15 +1778,15 @@ namespace GarviNia.ModelHandling
         {
             //
             // Some unknown tool checks taken care about
-            if (oToolData.ToolType == eSolidToolTypeNET.eTapTool90)
+            if (oToolData.ToolType == eSolidToolTypeNET.Solid_Drilltap90)
             {
-                oToolData.ToolType = eSolidToolTypeNET.eTapTool;
+                oToolData.ToolType = eSolidToolTypeNET.Solid_Drilltap;
                 // A 90-degree tap is drawn as a plain tap with twice the full radius as shank and
                 // the radius cut to 90 percent.
                 oToolData.tdm.oShankDiam = (oToolData.tdm.oRGeom + oToolData.tdm.oRWear) * 2;
                 oToolData.tdm.oRGeom = oToolData.tdm.oRGeom * 0.9;
             }
-            else if (oToolData.ToolType == eSolidToolTypeNET.eDrillTool) // Drilling tool
+            else if (oToolData.ToolType == eSolidToolTypeNET.Solid_Drill) // Drilling tool
             {
                 double tDia = (oToolData.tdm.oRGeom + oToolData.tdm.oRWear) * 2;
                 double oddDia = tDia;
@@ -1842,14 +1842,14 @@ namespace GarviNia.ModelHandling
                 oToolData.tdm.oCutLength = oToolData.tdm.oCutLength / 2;
 
             }
-            else if (oToolData.ToolType == eSolidToolTypeNET.eCustDrillTool) // Drilling tool
+            else if (oToolData.ToolType == eSolidToolTypeNET.Solid_CustDrill) // Drilling tool
             {
-                oToolData.ToolType = eSolidToolTypeNET.eMillingFlat;
+                oToolData.ToolType = eSolidToolTypeNET.Solid_EndMill;
                 oToolData.tdm.oShankDiam = oToolData.tdm.oRGeom * 0.9;
             }
-            else if (oToolData.ToolType == eSolidToolTypeNET.eCountersinkTool) // Countersink 
+            else if (oToolData.ToolType == eSolidToolTypeNET.Solid_TaperMill) // Countersink 
             {
-                oToolData.ToolType = eSolidToolTypeNET.eDrillTool;
+                oToolData.ToolType = eSolidToolTypeNET.Solid_Drill;
                 double tDia = (oToolData.tdm.oRGeom + oToolData.tdm.oRWear) * 2;
                 double oddAngle = Math.Abs(oToolData.tdm.oDrillAngle) / 2;
                 double oddDia = tDia;

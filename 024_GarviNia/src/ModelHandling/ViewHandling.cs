@@ -1,5 +1,6 @@
 using GLVisualizerNET;
-using PopUpCtrl;
+using TelmeDor;
+using static TelmeDor.PopUpCtrl;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -260,7 +261,7 @@ namespace GarviNia.ModelHandling
 
             // After loading, the toolpath trace is cleared, deactivated and hidden until stock or
             // trace visibility is changed.
-            vHandler.SetVisibility(VisibilityTypeNET.Trace, false);
+            vHandler.SetVisibility(VisibilityTypeNET.vTrace, false);
         }
 
         /// <summary>
@@ -291,7 +292,7 @@ namespace GarviNia.ModelHandling
         {
             // This is a no-op before Init, because vHandler is null until then.
             if (vHandler != null)
-                vHandler.SetGLManipMode(ManipModeNET.SelectCameraUp);
+                vHandler.SetGLManipMode(ManipModeNET.NextView);
         }
 
         /// <summary>
@@ -300,7 +301,7 @@ namespace GarviNia.ModelHandling
         public void Cmd_PreviousView()
         {
             if (vHandler != null)
-                vHandler.SetGLManipMode(ManipModeNET.SelectCameraDown);
+                vHandler.SetGLManipMode(ManipModeNET.PrevView);
         }
 
         /// <summary>
@@ -371,12 +372,12 @@ namespace GarviNia.ModelHandling
                 {
                     // vHandler and vNode are used without a null check here, so Init must have run
                     // first.
-                    vHandler.SetVisibility(VisibilityTypeNET.Stock, true);
+                    vHandler.SetVisibility(VisibilityTypeNET.vStock, true);
                     vis.SetVisibleItems(VisibleProps.VisibleItems | VisibleProps.VisibilityFlags.vStock);
                 }
                 else
                 {
-                    vHandler.SetVisibility(VisibilityTypeNET.Stock, false);
+                    vHandler.SetVisibility(VisibilityTypeNET.vStock, false);
                     vis.SetVisibleItems(VisibleProps.VisibleItems & ~VisibleProps.VisibilityFlags.vStock);
                 }
 
@@ -389,14 +390,14 @@ namespace GarviNia.ModelHandling
                             vNode.ActivateTraceNode(idx, true);
                         }
                     // The trace nodes are activated before the trace hierarchy is made visible.
-                    vHandler.SetVisibility(VisibilityTypeNET.Trace, true);
+                    vHandler.SetVisibility(VisibilityTypeNET.vTrace, true);
                     vis.SetVisibleItems(VisibleProps.VisibleItems | VisibleProps.VisibilityFlags.vTrace);
                 }
                 else
                 {
                     // On hiding, the trace is cleared as well as deactivated, so showing it again
                     // starts from an empty trace.
-                    vHandler.SetVisibility(VisibilityTypeNET.Trace, false);
+                    vHandler.SetVisibility(VisibilityTypeNET.vTrace, false);
                     vis.SetVisibleItems(VisibleProps.VisibleItems & ~VisibleProps.VisibilityFlags.vTrace);
                     int[] traceID = vNode.GetAllTraceLineID();
                     if (traceID != null)

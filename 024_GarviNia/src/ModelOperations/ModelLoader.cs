@@ -47,18 +47,18 @@ namespace GarviNia.ModelOperations
                 bool ProbeSimNeeded = false;
                 int Mode = 0;
                 LoaderNC load = new LoaderNC();
-                Direct.Config.HMILocalMode = true;
+                AlnoTo.Direct.Config.HMILocalMode = true;
                 if(AutoRefresh.LoadBaseData("", iParent) < 0)
                 {
                     load.Failed();
                     return load;
                 }
                 // Platform IDs 3 and 10 are the only ones that skip probe simulation.
-                ProbeSimNeeded = Direct.Config.NCplatformID != 3 && Direct.Config.NCplatformID != 10;
-                bool isTurn = Common.State.CheckOption((int)Common.eOption.OP_TURN, 1, -1);
+                ProbeSimNeeded = AlnoTo.Direct.Config.NCplatformID != 3 && AlnoTo.Direct.Config.NCplatformID != 10;
+                bool isTurn = AlnoTo.Common.State.CheckOption((int)AlnoTo.Common.eOption.OP_TURN, 1, -1);
                 // Both flags query the same option; value 1 means turning and 2 means turning plus
                 // milling.
-                bool isMill = Common.State.CheckOption((int)Common.eOption.OP_TURN, 2, -1);
+                bool isMill = AlnoTo.Common.State.CheckOption((int)AlnoTo.Common.eOption.OP_TURN, 2, -1);
                 // Mode is 1 for turning, 2 for turning with milling; without the turning bit the
                 // load fails with error -1.
                 if (isTurn)
@@ -84,7 +84,7 @@ namespace GarviNia.ModelOperations
                 // Refresh settings are set before the thread is started so its first pass uses
                 // them.
                 AutoRefresh.RunRefreshThread = true;
-                Common.Path.RefreshDirNamesFromRt();
+                AlnoTo.Common.Path.RefreshDirNamesFromRt();
                 // Blocks the caller, polling every 100 ms, until the refresh thread has completed
                 // its first data run, with no timeout.
                 if (AutoRefresh.RunRefreshThread)
@@ -137,10 +137,10 @@ namespace GarviNia.ModelOperations
             if (!LoadFromOptions)
             {
                 // The current folder is tried first and the legacy folder only if it is missing.
-                MachinePath = Common.Path.MachineData_Mach;
+                MachinePath = AlnoTo.Common.Path.MachineData_Mach;
                 if (!Directory.Exists(MachinePath))
                 {
-                    MachinePath = Common.Path.MachineDataLegacy_Mach;
+                    MachinePath = AlnoTo.Common.Path.MachineDataLegacy_Mach;
                 }
                 if (!Directory.Exists(MachinePath))
                 {
@@ -172,7 +172,7 @@ namespace GarviNia.ModelOperations
                 try
                 {
                     fb.InvokeSetMessage("Loading machine model...", FileInfo.Name);
-                    iHandler.LoadXML(FileInfo.FullName, Properties.Resources.NCTScene);
+                    iHandler.LoadXML(FileInfo.FullName, Properties.Resources.VELRETORScene);
                     // Restores the process working directory in case loading changed it; only done
                     // in search mode.
                     if (!LoadFromOptions) System.Environment.CurrentDirectory = CurrDir;
@@ -323,7 +323,7 @@ namespace GarviNia.ModelOperations
                 // text.
                 fb.InvokeSetMessage(null, "Loading default machine model...");
                 iHandler.UnloadScene();
-                iHandler.LoadXMLFromString(Properties.Resources.DefaultScene, Properties.Resources.NCTScene);
+                iHandler.LoadXMLFromString(Properties.Resources.DefaultScene, Properties.Resources.VELRETORScene);
                 fb.InvokeSetMessage(null, "Default scene loaded!");
             }
             catch (Exception exc)

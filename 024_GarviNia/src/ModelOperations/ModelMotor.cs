@@ -6,13 +6,14 @@ using System.Collections.Generic;
 using System.Linq;
 using AlnoTo;
 using AlnoTo.Parameters;
-using AlnoTo.Common.State;
+using static AlnoTo.Common.State;
 using GarviNia.ModelHandling;
 using GarviNia.ModelTree;
 using GarviNia.ModelTree.Command;
 using GLVisualizerNET;
 using GarviNia.ModelOperations;
-using PopUpCtrl;
+using TelmeDor;
+using static TelmeDor.PopUpCtrl;
 using System.Diagnostics;
 using static TelmeDor.Config;
 using Config = AlnoTo.Direct.Config;
@@ -245,7 +246,7 @@ namespace GarviNia.ModelOperations {
         // A failed NC load closes the interface and the application, then loads the default scene
         // so the view still has content until it closes.
         if (!ldNCRes.LoadSucceeded) {
-          Interface.Close();
+          VELRETORInternal.Interface.Close();
           WF.Application.Exit();
           mLoader.LoadDefaultGL(vHandler);
           return false;
@@ -261,7 +262,7 @@ namespace GarviNia.ModelOperations {
           if (ldGLRes.XMLLoaded)
             modelTreeAsyncCMD = new AsyncCMD(vHandler, vLoader, vNode, ldGLRes.XMLFile, false);
 
-          if (Parent is Canvas) ((Canvas)Parent).ActManipMode = ManipModeNET.UNDEFINED;
+          if (Parent is Canvas) ((Canvas)Parent).ActManipMode = ManipModeNET.Undefined;
 
           AlnoTo.Channel.ModalInfo.EventMCode += new AlnoTo.Channel.ModalInfo.EventMCodeDelegate(specOp.ModalInfo_EventMCode);
           // Beginning of collision surveillance states
@@ -286,7 +287,7 @@ namespace GarviNia.ModelOperations {
         // loop; the thread handle is cleared so Dispose does not wait forever.
         if (Mode <= 0 || !MainFuncRun || !iniSucceeded) {
           hMainFunc = null;
-          Interface.RemoveTransThrdCollision(Thread.CurrentThread.ManagedThreadId);
+          VELRETORInternal.Interface.RemoveTransThrdCollision(Thread.CurrentThread.ManagedThreadId);
           return;
         }
         // Axis nodes must be looked up before tools, stock, heads and probes, since they are
@@ -319,7 +320,7 @@ namespace GarviNia.ModelOperations {
         // building a command element from each used channel's current state.
         for (int ch = 0; ch < Config.NumberOfChannels; ch++) {
           if (Params.ArrayChannelsUsed[ch]) {
-            stockTool.Type = Channel.Collision.eCollBuffCmdType.Diameter;
+            stockTool.Type = Channel.Collision.eCollBuffCmdType.StockChange;
             // Stock data is 16 bytes, with the group-14 G code at offset 4 and its P value at
             // offset 8; offsets 0 to 3 stay zero.
             stockTool.Data = new byte[16];
@@ -340,7 +341,7 @@ namespace GarviNia.ModelOperations {
             int dr = Channel.Collision.GetLastToolID((byte)ch, ref t0, ref w0);
             // A tool command is built only when the last tool ID call returns zero.
             if (dr == 0) {
-              stockTool.Type = Channel.Collision.eCollBuffCmdType.Tool;
+              stockTool.Type = Channel.Collision.eCollBuffCmdType.ToolChange;
               // Tool data places 4-byte values at offsets 0, 4, 8 and 12 of a 63-byte array;
               // offset 8 receives the tool number t0 again, and offset 12 is zero.
               stockTool.Data = new byte[63];
@@ -462,7 +463,7 @@ namespace GarviNia.ModelOperations {
       }
       // The thread handle is cleared last; Dispose polls it to know the graphics context is no
       // longer in use.
-      Interface.RemoveTransThrdCollision(Thread.CurrentThread.ManagedThreadId);
+      VELRETORInternal.Interface.RemoveTransThrdCollision(Thread.CurrentThread.ManagedThreadId);
       hMainFunc = null;
     }
     /// <summary>
@@ -499,7 +500,7 @@ namespace GarviNia.ModelOperations {
           for (; j < collPointNum; j++) {/// requests, responses, messages
             int chIdx = -1;
             /// get first used channel with a command
-            for (int i = 0; i < Config.LimitOfChannels; i++) {
+            for (int i = 0; i < Config.NumberOfChannels; i++) {
               if (!(Params.Channel[i].Used)) continue;
               if (!(collBuff[j].Status[i].Cmd)) continue;
               chIdx = i;
@@ -512,7 +513,7 @@ namespace GarviNia.ModelOperations {
               // field then picks the tool or stock path and any other type just redraws.
               Channel.Collision.sCollBuffCmdMultiChElem stockTool = (Channel.Collision.sCollBuffCmdMultiChElem)collBuff[j];
               switch (stockTool.Type) {
-              case Channel.Collision.eCollBuffCmdType.Tool:
+              case Channel.Collision.eCollBuffCmdType.ToolChange:
                 bool toolChanged = toolHandler.ToolChangeCmd(stockTool, chIdx);
                 if (toolChanged) {
                   SetToolholderSafetyDist();
@@ -522,7 +523,7 @@ namespace GarviNia.ModelOperations {
                   Parent.Invoke(canvasFn.pRefreshToolIcon, toolHandler.ToolType);
                 if (toolChanged) fb.InvokeSetMessage("", "");
                 break;
-              case Channel.Collision.eCollBuffCmdType.Diameter:
+              case Channel.Collision.eCollBuffCmdType.StockChange:
                 /// use processed stock data for drawing
                 stockHandler.StockChangeCmd(stockTool, chIdx);
                 UpdateCollAfterStockChange(chIdx);
@@ -660,7 +661,7 @@ namespace GarviNia.ModelOperations {
               // Tool collision refresh runs only without separate collision values and only when
               // the simulation type is SU1 or higher.
               if ((!collHandler.PrmCAE) &&
-                   (!(RtInfo.EmType < RtInfo.eSimType.SU1))) {
+                   (!(RtInfo.EmType < AlnoTo.Direct.Common.State.EmTypes.EmulTimer))) {
                 toolHandler.RefreshMachMoved();
                 collHandler.RefreshToolColls(toolHandler.ProbeWpIndex);
               }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using static TelmeDor.Config;
 using static TelmeDor.CMath;
-using AlnoTo.Direct.Channel.GraphicsSolid;
+using static AlnoTo.Direct.Channel.GraphicsSolid;
 using PelnoZo;
 using AlnoTo.Direct.PLC;
 using GLVisualizerNET;
@@ -152,7 +152,7 @@ namespace GarviNia.ModelOperations
                 else
                     listNodeHousingID.Clear();
 
-                TrNodeTypeNet mType = TrNodeTypeNet.CLASS_ATTACH_POINT; //=8
+                TrNodeTypeNet mType = TrNodeTypeNet.trPlacementType; //=8
                 int nodeID = -1;
                 string s = "";
                 for (int i = 0; i < allNodeID.Length; i++)
@@ -162,7 +162,7 @@ namespace GarviNia.ModelOperations
                     if (s != null)
                     {
                         mType = vHandler.GetTrNodeType(nodeID);
-                        if (mType != TrNodeTypeNet.CLASS_ATTACH_POINT && mType != TrNodeTypeNet.UNKNOWN)
+                        if (mType != TrNodeTypeNet.trPlacementType && mType != TrNodeTypeNet.trUnknownTrNode)
                         {
                             if (s.Length > 9 && s.Substring(0, 10).ToLower() == "transmeas_") //Messtaster
                                 listNodeTemp.Add(nodeID);
@@ -174,7 +174,7 @@ namespace GarviNia.ModelOperations
                                 listShowHideTemp.Add(nodeID);
                             else if (s.Length > 7 && s.Substring(0, 8).ToLower() == "housing_")
                             {
-                                if (mType == TrNodeTypeNet.CLASS_RIGID_BODY)
+                                if (mType == TrNodeTypeNet.trLinkTrafoType)
                                     listNodeHousingID.Add(nodeID);
                             }
                         }
@@ -236,7 +236,7 @@ namespace GarviNia.ModelOperations
                         for (int chCnt = 0; chCnt < linkListTemp.Count; chCnt++)
                         {
                             mParamType = vHandler.GetTrNodeType(linkListTemp[chCnt]);
-                            if (mParamType == TrNodeTypeNet.CLASS_RIGID_BODY)
+                            if (mParamType == TrNodeTypeNet.trLinkTrafoType)
                             {
                                 s2 = vHandler.GetNodeName(linkListTemp[chCnt]);
                                 rigTemp = vLoader.GetRigidBody(linkListTemp[chCnt]);
@@ -406,14 +406,14 @@ namespace GarviNia.ModelOperations
                             nodeIndexFound = -1;
 
 
-                            if (mParamType == TrNodeTypeNet.CLASS_STL_MESH)
+                            if (mParamType == TrNodeTypeNet.trUnknownTrNode)
                             {
                                 // Stock meshes are recorded with axis index -1.
                                 // ChuckStateChangeCmd uses the first of them as the stock whose
                                 // size sets the closed jaw position.
                                 listTemp.Add(new ChuckJawItem(linkListTemp[chCnt], nodeIndexFound, ChuckJawItemType.StockNode));
                             }
-                            else if (mParamType == TrNodeTypeNet.CLASS_AXIS_TRANSLATIONAL)
+                            else if (mParamType == TrNodeTypeNet.trJointTrafoTypeT)
                             {
                                 // The position in AxesIDs is the joint index into the joint and
                                 // collision value arrays. It stays -1 when the axis is not a scene
@@ -429,7 +429,7 @@ namespace GarviNia.ModelOperations
 
                                 listTemp.Add(new ChuckJawItem(linkListTemp[chCnt], nodeIndexFound, ChuckJawItemType.AxisLinear));
                             }
-                            else if (mParamType == TrNodeTypeNet.CLASS_AXIS_ROTATIONAL)
+                            else if (mParamType == TrNodeTypeNet.trJointTrafoTypeR)
                             {
                                 for (int axisCnt = 0; axisCnt < vHandler.AxesIDs.Length; axisCnt++)
                                 {
@@ -518,11 +518,11 @@ namespace GarviNia.ModelOperations
                         for (int chCnt = 0; chCnt < linkListTemp.Count; chCnt++)
                         {
                             TrNodeTypeNet mParamType = vHandler.GetTrNodeType(linkListTemp[chCnt]);
-                            if (mParamType == TrNodeTypeNet.CLASS_STL_MESH)
+                            if (mParamType == TrNodeTypeNet.trUnknownTrNode)
                             {
                                 listHideStl.Add(new HideSTLitem(linkListTemp[chCnt], null, HideSTLitemType.StockItem));
                             }
-                            else if (mParamType == TrNodeTypeNet.CLASS_RIGID_BODY)
+                            else if (mParamType == TrNodeTypeNet.trLinkTrafoType)
                             {
                                 RIGID_BODY_NET_2 rigTemp = vLoader.GetRigidBody(linkListTemp[chCnt]);
                                 if (rigTemp.RB_STLGeoms.Length != 0)
@@ -588,7 +588,7 @@ namespace GarviNia.ModelOperations
                 List<int> listTempHeadLastLinkID = new List<int>();
                 List<string> listTempHeadLastLinkName = new List<string>();
 
-                TrNodeTypeNet mType = TrNodeTypeNet.CLASS_ATTACH_POINT; //=8
+                TrNodeTypeNet mType = TrNodeTypeNet.trPlacementType; //=8
                 int nodeID = -1;
                 string s = "";
                 for (int i = 0; i < allNodeID.Length; i++)
@@ -598,13 +598,13 @@ namespace GarviNia.ModelOperations
                     if (s != null)
                     {
                         mType = vHandler.GetTrNodeType(nodeID);
-                        if (mType != TrNodeTypeNet.CLASS_ATTACH_POINT && mType != TrNodeTypeNet.UNKNOWN)
+                        if (mType != TrNodeTypeNet.trPlacementType && mType != TrNodeTypeNet.trUnknownTrNode)
                         {
                             if (s.Length > 10 && s.Substring(0, 11).ToLower() == "toolholder_")
                                 listToolHolderID.Add(nodeID);
                             else if (s.Length > 9 && s.Substring(0, 10).ToLower() == "transhead_")
                                 listTempTransHeadID.Add(nodeID);
-                            else if (mType == TrNodeTypeNet.CLASS_RIGID_BODY && s.Length > 6 && s.Substring(0, 5).ToLower() == "head_")
+                            else if (mType == TrNodeTypeNet.trLinkTrafoType && s.Length > 6 && s.Substring(0, 5).ToLower() == "head_")
                                 listTempHeadRigID.Add(nodeID);
                             else if (s.Length > 14 && s.Substring(0, 13).ToLower() == "headlastlink_") //Workaround: last-Node-Link als Dummy-Node anfügen zum umhängen!
                             {
@@ -829,7 +829,7 @@ namespace GarviNia.ModelOperations
                         nodeID = rig.ID;
                         mType = vHandler.GetTrNodeType(nodeID);
 
-                        if (mType == TrNodeTypeNet.CLASS_RIGID_BODY)
+                        if (mType == TrNodeTypeNet.trLinkTrafoType)
                         {
                             rigTemp = vLoader.GetRigidBody(nodeID);
 
@@ -1106,7 +1106,7 @@ namespace GarviNia.ModelOperations
                         // Bits are only taken over while the NC reports ready. Otherwise
                         // actVisStateValue keeps its previous contents, so no change is seen and
                         // nothing is dispatched.
-                        if (State.NcReady)
+                        if (AlnoTo.Common.State.NcReady)
                         {
                             bitPattern.IntNumber = value;
                             if (visBit >= 0)
@@ -1172,7 +1172,7 @@ namespace GarviNia.ModelOperations
                             nodeID = rig.ID;
                             mType = vHandler.GetTrNodeType(nodeID);
 
-                            if (mType == TrNodeTypeNet.CLASS_RIGID_BODY)
+                            if (mType == TrNodeTypeNet.trLinkTrafoType)
                             {
                                 rigTemp = vLoader.GetRigidBody(nodeID);
 
@@ -1777,7 +1777,7 @@ namespace GarviNia.ModelOperations
                         }
 
                         lastRegPara = regAddr;
-                        if (State.NcReady)
+                        if (AlnoTo.Common.State.NcReady)
                         {
                             bitPattern.IntNumber = value;
                             if (visBit >= 0)
@@ -1843,7 +1843,7 @@ namespace GarviNia.ModelOperations
                             nodeID = rig.ID;
                             mType = vHandler.GetTrNodeType(nodeID);
 
-                            if (mType == TrNodeTypeNet.CLASS_RIGID_BODY)
+                            if (mType == TrNodeTypeNet.trLinkTrafoType)
                             {
                                 rigTemp = vLoader.GetRigidBody(nodeID);
 
@@ -1889,7 +1889,7 @@ namespace GarviNia.ModelOperations
                                     }
                                 }
                             }
-                            else if (mType == TrNodeTypeNet.CLASS_STL_MESH) //Stock-Items..., nicht immer so einfach, stattdessen auf interne NC-Par setzen...
+                            else if (mType == TrNodeTypeNet.trUnknownTrNode) //Stock-Items..., nicht immer so einfach, stattdessen auf interne NC-Par setzen...
                             {
                                 // Stock meshes are switched through the stock handler and not
                                 // through the rigid body geometry.

@@ -548,7 +548,7 @@ namespace GarviNia.ModelTree
         private void SetVisuals()
         {
             // The editor tabs are shown only at Standard parameter level or above.
-            if (aCMD.PrmLvl >= AsyncCMD.ParameterLevels.Standard)
+            if (aCMD.PrmLvl >= TreeEditorInterface.ePermission.FullAccess)
                 TabItemVis = System.Windows.Visibility.Visible;
             else
             {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using GarviNia.ModelHandling;
 using GarviNia.ModelTree.Command;
 using GarviNia.ModelTree.DataHandling;
-using GarviNia.ModelTree.DataHandling.EditorData;
+using static GarviNia.ModelTree.DataHandling.EditorData;
 using GarviNia.ModelTree.ItemManipulationWizard;
 using GarviNia.ModelTree.ItemManipulation;
 using GarviNia.ModelTree.ItemManipulation.Panels;
@@ -142,9 +142,9 @@ namespace GarviNia.ModelTree
 
 
             //We'll create Command Collection here
-            _cmd = new CMDCollection(iCMD,new EditorCMD(),this);
+            _cmd = new CMDCollection(iCMD,new EditorCMD(),(NeutralMethods)this);
             // Needs _cmd.UndoMethods, so it must follow the creation of _cmd.
-            EMeths = new EditorMethods(this, _cmd.UndoMethods);
+            EMeths = new EditorMethods((NeutralMethods)this, _cmd.UndoMethods);
 
             // Called last; calling it earlier would silently skip _cmd, which is still null until
             // the line above.
@@ -157,7 +157,7 @@ namespace GarviNia.ModelTree
         public void Init(ModellingData iModelData)
         {
             //Init Cmd collection
-            _cmd.Init(iModelData, this);
+            _cmd.Init(iModelData, (EditorHandlers)this);
             //Init Data handlers
             TreeH.Init(iModelData, EMeths.Ask);
             EdOpH.Init(iModelData, EMeths.Ask);
@@ -445,7 +445,7 @@ namespace GarviNia.ModelTree
         /// </summary>
         private void CmdHandler_CmdExecuted(ModelCMDHandler.CmdInfo iInfo)
         {
-            if (iInfo.Type != eNodeType.Undefined && !iInfo.Added) //Deleted Node
+            if (iInfo.Type != eNodeType.None && !iInfo.Added) //Deleted Node
             {
                 AxisReorder();
                 // While a SaveAs is running, deletions keep their reference and measure points and

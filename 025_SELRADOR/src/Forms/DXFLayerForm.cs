@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using TelmeDor;
 using static TelmeDor.DataListView;
 using CalraDor;
-using SELRADOR.SubOpData.MillContourPanelInputlitItem;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
 
 
@@ -94,7 +93,7 @@ namespace SELRADOR.Forms
             this.AddBtn.BackColor = System.Drawing.Color.White;
             this.AddBtn.BorderColor = System.Drawing.SystemColors.ActiveBorder;
             this.AddBtn.BorderRounded = true;
-            this.AddBtn.BorderStyle = CalraDor.Btn.tBorderStyle.PictureBorder;
+            this.AddBtn.BorderStyle = CalraDor.Btn.tBorderStyle.None;
             this.AddBtn.ButtonImageFit = false;
             this.AddBtn.BackgroundImage = Resources.addBtn_gray;
             this.AddBtn.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -116,7 +115,7 @@ namespace SELRADOR.Forms
             this.DelBtn.BackColor = System.Drawing.Color.White;
             this.DelBtn.BorderColor = System.Drawing.SystemColors.ActiveBorder;
             this.DelBtn.BorderRounded = true;
-            this.DelBtn.BorderStyle = CalraDor.Btn.tBorderStyle.PictureBorder;
+            this.DelBtn.BorderStyle = CalraDor.Btn.tBorderStyle.None;
             this.DelBtn.ButtonImageFit = false;
             this.DelBtn.BackgroundImage = Resources.delete_gray;
             this.DelBtn.ForeColor = System.Drawing.SystemColors.WindowText;

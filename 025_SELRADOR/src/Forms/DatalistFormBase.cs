@@ -7,7 +7,7 @@ using SELRADOR.SubOpData;
 using SELRADOR.SubOpData.Patterns;
 using System.ComponentModel;
 using System.Drawing;
-using static SELRADOR.SubOpData.DXFPanelInputListItem;
+using SELRADOR.SubOpData.DXFPanelInputListItem;
 namespace SELRADOR.Forms
 {
     public class DatalistFormBase : lorleToFormBase
@@ -497,7 +497,7 @@ namespace SELRADOR.Forms
             item3.Visible = visible;
             item3.Text = text;
             item3.Width = width;
-            item3.TextAlign = TextAlignH.LEFT;
+            item3.TextAlign = TextAlignH.Left;
             listViewVELRETOR.Columns.Add(item3);
         }
         public void AddColumnsCheckBox(string text, int width)
@@ -505,7 +505,7 @@ namespace SELRADOR.Forms
             DataListView.DataColumnItem item3 = new DataListView.DataColumnItem();
             item3.Text = text;
             item3.Width = width;
-            item3.TextAlign = TextAlignH.LEFT;
+            item3.TextAlign = TextAlignH.Left;
             item3.CellType = CellType.CheckBox;
             listViewVELRETOR.Columns.Add(item3);
         }
@@ -562,7 +562,7 @@ namespace SELRADOR.Forms
             this.OkBtn.BackColor = System.Drawing.SystemColors.ControlLight;
             this.OkBtn.BorderColor = System.Drawing.SystemColors.ActiveBorder;
             this.OkBtn.BorderRounded = true;
-            this.OkBtn.BorderStyle = CalraDor.Btn.tBorderStyle.BorderEtched;
+            this.OkBtn.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
             this.OkBtn.ButtonImage = null;
             this.OkBtn.ButtonImageFit = true;
             this.OkBtn.ButtonSecondImage = null;
@@ -586,7 +586,7 @@ namespace SELRADOR.Forms
             this.CancelBtn.BackColor = System.Drawing.SystemColors.ControlLight;
             this.CancelBtn.BorderColor = System.Drawing.SystemColors.ActiveBorder;
             this.CancelBtn.BorderRounded = true;
-            this.CancelBtn.BorderStyle = CalraDor.Btn.tBorderStyle.BorderEtched;
+            this.CancelBtn.BorderStyle = CalraDor.Btn.tBorderStyle.Double;
             this.CancelBtn.ButtonImage = null;
             this.CancelBtn.ButtonImageFit = true;
             this.CancelBtn.ButtonSecondImage = null;

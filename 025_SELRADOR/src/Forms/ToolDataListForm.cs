@@ -89,7 +89,7 @@ namespace SELRADOR.Forms
                     AddColumns("T", ColWidth, !VisibleToolIcon, false);                        
                 AddColumns(lorleToLang.Name, ColWidth * 4, true, false);
                 // Only the mill path applies the cartridge filter. The lathe path ignores it.
-                if (MainCtrls.OperationListData.GetControlType() == Params.FormTypeEnum.LatheForm)
+                if (MainCtrls.OperationListData.GetControlType() == Params.FormTypeEnum.Lathe)
                     GetLatheTools(chInd, defaultToolType); //all
                 else
                     GetMillTools(chInd, defaultToolType, -1); //all
@@ -176,11 +176,11 @@ namespace SELRADOR.Forms
                     double L = 0;
                     ToolSolidLathe.eSolidToolDir Sx = default(ToolSolidLathe.eSolidToolDir);
                     double D2 = 0, qvalue = 0, noserad = 0, groove_width = 0, tool_angle = 0;
-                    ToolSolid.eToolSolidType actType = ToolSolid.eToolSolidType._NULL_;
+                    ToolSolid.eToolSolidType actType = ToolSolid.eToolSolidType.NotDefined;
                     ToolSolidLathe.GetToolSolidLathe_Type(chInd, row.D_index, ref actType);
                     ToolSolidLathe.GetAllData(chInd, row.D_index, ref actType, ref Sx, ref Z, ref L, ref D1, ref tool_angle, ref groove_width, ref cut_length, ref D2, ref qvalue, ref noserad);
                     // A selected type of _NULL_ means no type filter is applied.
-                    if (selectedToolType == actType || selectedToolType == ToolSolid.eToolSolidType._NULL_)
+                    if (selectedToolType == actType || selectedToolType == ToolSolid.eToolSolidType.NotDefined)
                     {
                         DataListViewItem item = new DataListViewItem();
                         // The lathe T code repeats the id, so tool 5 becomes 505 and tool 12
@@ -257,7 +257,7 @@ namespace SELRADOR.Forms
             // These are declared once, outside the loop, so they are not reset between rows.
             double cut_length = 0, groove_width = 0, tool_angle = 0, qvalue = 0, edgecorner2 = 0, innerHeight = 0, outerDiameter = 0;
             int qVal = 0, Z = 0;
-            ToolSolid.eToolSolidType actType = ToolSolid.eToolSolidType._NULL_;
+            ToolSolid.eToolSolidType actType = ToolSolid.eToolSolidType.NotDefined;
             ToolSolidLathe.eSolidToolDir Sx = default(ToolSolidLathe.eSolidToolDir);
             double L = 0, D1 = 0, D2 = 0, noserad = 0, throw_off3 = 0;
             for (int i = 0; i <= Max; i++)
@@ -300,7 +300,7 @@ namespace SELRADOR.Forms
                             toolLength = out_outerHeight + out_innerHeight;
                             cutterLength = out_outerDiameter + out_throw_off;
                             SetMillDrillDiam(out_qVal, ref cutterLength);
-                            if (((int)actType) < (int)ToolSolid.eToolSolidType.Grooving && ((int)actType) > (int)ToolSolid.eToolSolidType._NULL_)
+                            if (((int)actType) < (int)ToolSolid.eToolSolidType.Grooving && ((int)actType) > (int)ToolSolid.eToolSolidType.NotDefined)
                             {
                                 qVal = (int)qvalue;
                                 outerDiameter = L;
@@ -336,7 +336,7 @@ namespace SELRADOR.Forms
                     // Unless all cartridges are enabled, tools whose cartridge is _UNUSED_ are
                     // hidden.
                     if (allCartrideEnabled || row.CartridgeId != (int)AlnoTo.Direct.Channel.ToolPos._UNUSED_)
-                        if ((selectedToolType == actType || selectedToolType == ToolSolid.eToolSolidType._NULL_) && isTool)
+                        if ((selectedToolType == actType || selectedToolType == ToolSolid.eToolSolidType.NotDefined) && isTool)
                         {
                             DataListViewItem item = new DataListViewItem();
                             // Mill rows show the plain id, unlike the lathe's id*100+id.
@@ -352,7 +352,7 @@ namespace SELRADOR.Forms
                             item.SubItems.Add(cutterLength.ToString(nfi));
                             // Only these four types show an angle. The empty cell keeps the later
                             // columns aligned.
-                            if (actType == ToolSolid.eToolSolidType.Handmill || actType == ToolSolid.eToolSolidType.Countersinking || actType == ToolSolid.eToolSolidType.HandmillPole || actType == ToolSolid.eToolSolidType.Adjustable)
+                            if (actType == ToolSolid.eToolSolidType.Handmill || actType == ToolSolid.eToolSolidType.TaperMill || actType == ToolSolid.eToolSolidType.HandmillPole || actType == ToolSolid.eToolSolidType.Adjustable)
                                 item.SubItems.Add(tool_angle.ToString(nfi));
                             else
                                 item.SubItems.Add("");
@@ -417,7 +417,7 @@ namespace SELRADOR.Forms
             // Items and columns are both cleared because GetToolsData adds the columns again.
             listViewVELRETOR.Items.Clear();
             listViewVELRETOR.Columns.Clear();
-            ToolSolid.eToolSolidType selectedType = ToolSolid.eToolSolidType._NULL_;
+            ToolSolid.eToolSolidType selectedType = ToolSolid.eToolSolidType.NotDefined;
             if(!alltoolTypeEnabled)
                 selectedType = defaultToolType;
             GetToolsData(selectedType);

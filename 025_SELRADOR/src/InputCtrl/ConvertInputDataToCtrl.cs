@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using SELRADOR.InputData;
 using System.Windows.Forms;
-using VELRETOR_Riferimenti;
-using DrawGraph;
 using SELRADOR.MachinePostProc;
 
 namespace SELRADOR.InputCtrl

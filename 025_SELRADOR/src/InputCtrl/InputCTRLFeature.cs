@@ -7,13 +7,9 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Xml.Linq;
 using TelmeDor;
-using TelmeDor.Lib;
 using SELRADOR.InputData;
-using SELRADOR.FormCTRL;
 using static TelmeDor.DxfConverter;
-using DXFConvert = SELRADOR.Dxf.DXFConvertFromNC;
 using SELRADOR.MainCtrls;
-using SELRADOR.UserSettings;
 #endregion
 
 namespace SELRADOR.InputCtrl

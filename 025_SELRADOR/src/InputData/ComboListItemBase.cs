@@ -16,6 +16,23 @@ namespace SELRADOR.InputData
         /// <param name="iIsMainGcode"></param>
         /// <param name="iHelpImg"></param>
         /// <param name="iHelpText"></param>
+        /// <summary>
+        /// An item without help whose value is its NC word (main G code), so the choice is saved
+        /// and read back with the operation
+        /// </summary>
+        /// <summary>
+        /// An item with a help image and no help text
+        /// </summary>
+        public ComboListItemBase(string iText, object iNCVal, bool iIsMainGcode, string iHelpImg)
+            : this(iText, iNCVal, iIsMainGcode, iHelpImg, "")
+        {
+        }
+
+        public ComboListItemBase(string iText, object iNCVal)
+            : this(iText, iNCVal, true, "", "")
+        {
+        }
+
         public ComboListItemBase(string iText, object iNCVal, bool iIsMainGcode, string iHelpImg, string iHelpText)
         {
             // Val and IsMainGcode are fixed here. Only the text and help entries can change later.

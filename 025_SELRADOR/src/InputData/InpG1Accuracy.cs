@@ -1,6 +1,5 @@
 using SELRADOR.InputData;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;
-using SELRADOR.NCCodeComponents;
 
 namespace SELRADOR.InputData
 {

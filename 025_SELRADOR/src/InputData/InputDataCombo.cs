@@ -1,8 +1,6 @@
 using System;
-using GeneralListItems;
 using System.Windows.Forms;
 using SELRADOR.SubOpData;
-using SELRADOR.CommonUtils;
 using SELRADOR.InputData;
 
 namespace SELRADOR.InputData

@@ -4,12 +4,10 @@ using System;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
 using SELRADOR.InputCtrl;
 using SELRADOR.SubOpData;
-using SELRADOR.NCclasses;
 using Graph = TelmeDor.DxfConverter.GraphObject;
-using GraphType = TelmeDor.DxfConverter.GraphObject.GraphicObjectType;
 using PostPro = SELRADOR.MachinePostProc.myParams;
 using Color = System.Drawing.Color;
-using SELRADOR.MainCtrls.DialogresultData;
+using static SELRADOR.MainCtrls.DialogresultData;
 using SELRADOR.MainCtrls;
 using TelmeDor;
 
@@ -609,6 +607,7 @@ namespace SELRADOR.InputData
 			, Track
 			, Arc
 			, RechTangleWithRounder
+			, Contour
 		}
 		#endregion geoemtry types
 

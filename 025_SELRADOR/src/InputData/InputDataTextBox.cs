@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using TelmeDor;
+using SELRADOR.MachinePostProc;
 
 namespace SELRADOR.InputData
 {
@@ -180,6 +181,30 @@ namespace SELRADOR.InputData
         /// <param name="isToleranceInput"></param>
         public InputDataTextBox(string iNC_Address, eLinkType iLinkType, bool isFullscreen, bool isToleranceInput)
             : this(iNC_Address, "", false, false, false, iLinkType, eTagType.None, "", "", true, isFullscreen, eValueType.All, eMaxValueType.All, false, isToleranceInput, true)
+        {
+        }
+
+        /// <summary>
+        /// An optional value box of the given value type, without picture and help text
+        /// </summary>
+        public InputDataTextBox(string iNC_Address, string iNameText, eLinkType iLinkType, eTagType iTagType, eValueType iValueType)
+            : this(iNC_Address, iNameText, iLinkType, iTagType, iValueType, "")
+        {
+        }
+
+        /// <summary>
+        /// An optional value box of the given value type with its help picture
+        /// </summary>
+        public InputDataTextBox(string iNC_Address, string iNameText, eLinkType iLinkType, eTagType iTagType, eValueType iValueType, string iPicture)
+            : this(iNC_Address, iNameText, iLinkType, iTagType, false, false, false, false, false, iPicture, "", iValueType)
+        {
+        }
+
+        /// <summary>
+        /// A box that takes any value (eValueType.All)
+        /// </summary>
+        public InputDataTextBox(string iNC_Address, string iNameText, eLinkType iLinkType, eTagType iTagType, bool iShowNCAddrBeforeText, bool iShowNCAddrAfterText, bool isRequired, bool isAllEnabled, bool isMultiLine, string iPicture, string iHelpText)
+            : this(iNC_Address, iNameText, iLinkType, iTagType, iShowNCAddrBeforeText, iShowNCAddrAfterText, isRequired, isAllEnabled, isMultiLine, iPicture, iHelpText, eValueType.All)
         {
         }
 

@@ -13,16 +13,16 @@ namespace SELRADOR.MachinePostProc
         /// <summary>
         /// Creates a clone of a list read from NC-code contour block 
         /// </summary>
-        public List<ContourPanelInputlistItem.ContourLine> GetListClonePanel(List<ContourPanelInputlistItem.ContourLine> convertedPocketNCCodeList)
+        public List<SubOpData.ContourPanelInputlistItem.ContourLine> GetListClonePanel(List<SubOpData.ContourPanelInputlistItem.ContourLine> convertedPocketNCCodeList)
         {
             // Each line gets its own new SortedList, filled key by key, so editing a value in the
             // copy leaves the source line unchanged. An empty input gives an empty list.
-            List<ContourPanelInputlistItem.ContourLine> clonedList = new List<ContourPanelInputlistItem.ContourLine>();
+            List<SubOpData.ContourPanelInputlistItem.ContourLine> clonedList = new List<SubOpData.ContourPanelInputlistItem.ContourLine>();
 
-            foreach (ContourPanelInputlistItem.ContourLine tmpLine in convertedPocketNCCodeList)
+            foreach (SubOpData.ContourPanelInputlistItem.ContourLine tmpLine in convertedPocketNCCodeList)
             {
                 // Every copy is made as LineType.Default, whatever type the source line had.
-                ContourPanelInputlistItem.ContourLine tmpCloneLine = new ContourPanelInputlistItem.ContourLine(new SortedList<string, double>(), ContourPanelInputlistItem.ContourLine.LineType.Default);
+                SubOpData.ContourPanelInputlistItem.ContourLine tmpCloneLine = new SubOpData.ContourPanelInputlistItem.ContourLine(new SortedList<string, double>(), SubOpData.ContourPanelInputlistItem.ContourLine.LineType.Default);
 
                 foreach (string s in tmpLine.CurrentContour.Keys)
                     tmpCloneLine.CurrentContour.Add(s, tmpLine.CurrentContour[s]);
@@ -38,13 +38,13 @@ namespace SELRADOR.MachinePostProc
         /// Works like GetListClonePanel. Each line's values go into a new SortedList, and every
         /// copy is typed LineType.Default.
         /// </summary>
-        public List<ContourPanelInputlistItem.ContourLine> GetListClone(List<ContourPanelInputlistItem.ContourLine> convertedPocketNCCodeList)
+        public List<SubOpData.ContourPanelInputlistItem.ContourLine> GetListClone(List<SubOpData.ContourPanelInputlistItem.ContourLine> convertedPocketNCCodeList)
         {
-            List<ContourPanelInputlistItem.ContourLine> clonedList = new List<ContourPanelInputlistItem.ContourLine>();
+            List<SubOpData.ContourPanelInputlistItem.ContourLine> clonedList = new List<SubOpData.ContourPanelInputlistItem.ContourLine>();
 
-            foreach (ContourPanelInputlistItem.ContourLine tmpLine in convertedPocketNCCodeList)
+            foreach (SubOpData.ContourPanelInputlistItem.ContourLine tmpLine in convertedPocketNCCodeList)
             {
-                ContourPanelInputlistItem.ContourLine tmpCloneLine = new ContourPanelInputlistItem.ContourLine(new SortedList<string, double>(),ContourPanelInputlistItem.ContourLine.LineType.Default );
+                SubOpData.ContourPanelInputlistItem.ContourLine tmpCloneLine = new SubOpData.ContourPanelInputlistItem.ContourLine(new SortedList<string, double>(),SubOpData.ContourPanelInputlistItem.ContourLine.LineType.Default );
 
                 foreach (string s in tmpLine.CurrentContour.Keys)
                     tmpCloneLine.CurrentContour.Add(s, tmpLine.CurrentContour[s]);
@@ -112,7 +112,7 @@ namespace SELRADOR.MachinePostProc
         /// I, and J or K. A missing key leaves its field at 0.0. The axis keys must match the names
         /// MachineData read from the controller.
         /// </summary>
-        public List<List<RALNERIO.NC_input>> ToObjectListPanel(List<List<ContourPanelInputlistItem.ContourLine>> contour, AxesSpindles iAxes)
+        public List<List<RALNERIO.NC_input>> ToObjectListPanel(List<List<SubOpData.ContourPanelInputlistItem.ContourLine>> contour, AxesSpindles iAxes)
         {
             List<List<RALNERIO.NC_input>> tmpK = new List<List<RALNERIO.NC_input>>();
       
@@ -122,7 +122,7 @@ namespace SELRADOR.MachinePostProc
             {
                 for (int pp = 0; pp < contour.Count; pp++)
                 {
-                    List<ContourPanelInputlistItem.ContourLine> convertedPocketNCCodeList = contour[pp];
+                    List<SubOpData.ContourPanelInputlistItem.ContourLine> convertedPocketNCCodeList = contour[pp];
 
                     List<RALNERIO.NC_input> ncInp = new List<RALNERIO.NC_input>();
 
@@ -171,7 +171,7 @@ namespace SELRADOR.MachinePostProc
         /// Uses the same mapping as ToObjectListPanel. A missing key gives 0.0, and an exception
         /// returns the contours already finished.
         /// </summary>
-        public List<List<RALNERIO.NC_input>> ToObjectList(List<List<ContourPanelInputlistItem.ContourLine>> contour, AxesSpindles iAxes)
+        public List<List<RALNERIO.NC_input>> ToObjectList(List<List<SubOpData.ContourPanelInputlistItem.ContourLine>> contour, AxesSpindles iAxes)
         {
             List<List<RALNERIO.NC_input>> tmpK = new List<List<RALNERIO.NC_input>>();
 
@@ -179,7 +179,7 @@ namespace SELRADOR.MachinePostProc
             {
                 for (int pp = 0; pp < contour.Count; pp++)
                 {
-                    List<ContourPanelInputlistItem.ContourLine> convertedPocketNCCodeList = contour[pp];
+                    List<SubOpData.ContourPanelInputlistItem.ContourLine> convertedPocketNCCodeList = contour[pp];
 
                     List<RALNERIO.NC_input> ncInp = new List<RALNERIO.NC_input>();
 
@@ -285,18 +285,18 @@ namespace SELRADOR.MachinePostProc
         /// A null from ToStringDoubleList gives an empty list, so callers see a failed conversion
         /// the same as an empty input.
         /// </summary>
-        public List<ContourPanelInputlistItem.ContourLine> ToContourLineListPanel(List<RALNERIO.NC_input> convertedPocketNCCodeList)
+        public List<SubOpData.ContourPanelInputlistItem.ContourLine> ToContourLineListPanel(List<RALNERIO.NC_input> convertedPocketNCCodeList)
         {
             List<SortedList<string, double>> tmpList =  ToStringDoubleList(convertedPocketNCCodeList);
 
-            List<ContourPanelInputlistItem.ContourLine> parts = new List<ContourPanelInputlistItem.ContourLine>();
+            List<SubOpData.ContourPanelInputlistItem.ContourLine> parts = new List<SubOpData.ContourPanelInputlistItem.ContourLine>();
          
 
             if (tmpList != null)
             {
                 for (int j = 0; j < tmpList.Count; j++)
                 {
-                    parts.Add(new ContourPanelInputlistItem.ContourLine(tmpList[j], ContourPanelInputlistItem.ContourLine.LineType.Default));
+                    parts.Add(new SubOpData.ContourPanelInputlistItem.ContourLine(tmpList[j], SubOpData.ContourPanelInputlistItem.ContourLine.LineType.Default));
                 }
             }
 
@@ -306,18 +306,18 @@ namespace SELRADOR.MachinePostProc
         /// <summary>
         /// Same as ToContourLineListPanel: a null conversion result gives an empty list.
         /// </summary>
-        public List<ContourPanelInputlistItem.ContourLine> ToContourLineList(List<RALNERIO.NC_input> convertedPocketNCCodeList)
+        public List<SubOpData.ContourPanelInputlistItem.ContourLine> ToContourLineList(List<RALNERIO.NC_input> convertedPocketNCCodeList)
         {
             List<SortedList<string, double>> tmpList = ToStringDoubleList(convertedPocketNCCodeList);
 
-            List<ContourPanelInputlistItem.ContourLine> parts = new List<ContourPanelInputlistItem.ContourLine>();
+            List<SubOpData.ContourPanelInputlistItem.ContourLine> parts = new List<SubOpData.ContourPanelInputlistItem.ContourLine>();
 
 
             if (tmpList != null)
             {
                 for (int j = 0; j < tmpList.Count; j++)
                 {
-                    parts.Add(new ContourPanelInputlistItem.ContourLine(tmpList[j],ContourPanelInputlistItem.ContourLine.LineType.Default ));
+                    parts.Add(new SubOpData.ContourPanelInputlistItem.ContourLine(tmpList[j],SubOpData.ContourPanelInputlistItem.ContourLine.LineType.Default ));
                 }
             }
 

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using AlnoTo.Channel;
-using AlnoTo.CLib.Reg;
-using AlnoTo.Lang;
 using AlnoTo.Measure;
 using AlnoTo.Parameters;
 using TelmeDor;
 using MiriRel;
 using SELRADOR.MainCtrls;
-using lorleToLang = MiriRel.Strings.eCStr;
 
 
 namespace SELRADOR.MachinePostProc
@@ -464,7 +461,7 @@ namespace SELRADOR.MachinePostProc
                 {
                     return "G17";
                 }
-                else if (OperationListData.GetControlType() == Params.FormTypeEnum.Turn)
+                else if (OperationListData.GetControlType() == Params.FormTypeEnum.Lathe)
                 {
                     return "G18";
                 }
@@ -561,7 +558,7 @@ namespace SELRADOR.MachinePostProc
 
         public static bool GetControlisTurn()
         {
-            if (GetControlType() == Params.FormTypeEnum.Turn)
+            if (GetControlType() == Params.FormTypeEnum.Lathe)
             {
                 return true;
             }

@@ -29,11 +29,11 @@ namespace SELRADOR.MachinePostProc
             return Params.Channel[SELRADOR.MainCtrls.OperationListData.myChannelIndex].MechanicalType;
         }
 
-        public static bool IsHeadHeadMachine() { return (Get5AxType() == Params.Mach5DType.trHead); }
+        public static bool IsHeadHeadMachine() { return (Get5AxType() == Params.Mach5DType.HeadHead); }
 
-        public static bool IsHeadTableMachine() { return (Get5AxType() == Params.Mach5DType.trhth); }
+        public static bool IsHeadTableMachine() { return (Get5AxType() == Params.Mach5DType.HeadTable); }
 
-        public static bool IsTableTableMachine() { return (Get5AxType() == Params.Mach5DType.trTable); }
+        public static bool IsTableTableMachine() { return (Get5AxType() == Params.Mach5DType.TableTable); }
 
        
         #endregion Public functions

@@ -1,4 +1,4 @@
-using SELRADOR.MainCtrls.DialogresultData;
+using static SELRADOR.MainCtrls.DialogresultData;
 
 namespace SELRADOR.MachinePostProc
 {

@@ -1,5 +1,4 @@
 using System;
-using SELRADOR.EntityData;
 using SELRADOR.Macro;
 
 namespace SELRADOR.MachinePostProc

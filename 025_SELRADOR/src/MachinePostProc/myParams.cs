@@ -19,6 +19,10 @@ namespace SELRADOR.MachinePostProc
         /// Loaded from the key mynctsdtester2023, not from a key that matches the field name.
         /// </summary>
         public static bool mySELRADORTester = false;
+        /// <summary>Version of the CAM part written into the program header</summary>
+        public static string ProductVersionNr = "3.3.6";
+        /// <summary>Build date of the CAM part (its assembly file date)</summary>
+        public static string ProductBuildTime = System.IO.File.GetLastWriteTime(typeof(myParams).Assembly.Location).ToString("yyyy.MM.dd");
         public static bool DXFAutoHoles = false;
         public static bool DXFFeatures = true;
         public static bool FeatureMarker = false;

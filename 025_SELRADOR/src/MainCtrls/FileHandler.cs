@@ -182,7 +182,7 @@ namespace SELRADOR.MainCtrls
                     // Preset to Yes, so with no subscriber an existing file is overwritten without
                     // asking.
                     DialogresultData.VELRETORDialogResultData myres = DialogresultData.VELRETORDialogResultData.Yes;
-                    CallWantToSaveEventFire(ref myres, lorleToLang.File_IsAlreadyCreated + "\r\n" + Filepath + "\r\n" + lorleToLang.OverWriteExistingFile, lorleToLang.Overwrite, TelmeDor.VELRETORMessageBoxButtons.Yes_No);
+                    CallWantToSaveEventFire(ref myres, lorleToLang.File_IsAlreadyCreated + "\r\n" + Filepath + "\r\n" + lorleToLang.OverWriteExistingFile, lorleToLang.Overwrite, TelmeDor.VELRETORMessageBoxButtons.YesNo);
                     if(myres == DialogresultData.VELRETORDialogResultData.Yes)
                     {
                         using (System.IO.FileStream myfileStream = new FileStream(Filepath, System.IO.FileMode.Create))
@@ -269,7 +269,7 @@ namespace SELRADOR.MainCtrls
             DateTime dateActStart = new DateTime(d.Year, d.Month, d.Day);
             if (System.IO.File.Exists(filepath))
             {
-                IntPtr fileHandle = WinCEAPI.CreateFile(filepath, 0xC0000000, 0, 0, 3, 0, 0);
+                IntPtr fileHandle = WinCEAPI.CreateFile(filepath, 0xC0000000, 0, 0, 3, 0, IntPtr.Zero);
                 // ToFileTime converts local time to a UTC FILETIME.
                 long macrosOKDate = dateActStart.ToFileTime();
                 long macrosOKDate2 = dateActStart.ToFileTime();

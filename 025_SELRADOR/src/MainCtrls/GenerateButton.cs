@@ -1,4 +1,3 @@
-using SELRADOR.VELRETORFunctions;
 using System;
 using System.Windows.Forms;
 
@@ -430,7 +429,7 @@ namespace SELRADOR.MainCtrls
 
 		public void BtnData_ShowMessageBoxEventValue(object sender, EventArgs e, string iSenderName, string iMSGBOXmsg)
 		{
-			VELRETORFunctions.myMessage.ShowMessageBox(this, iMSGBOXmsg, iSenderName);
+			myMessage.ShowMessageBox(this, iMSGBOXmsg, iSenderName);
 		}
 
 		public delegate void BtnOnMouseHover(object sender, EventArgs e);

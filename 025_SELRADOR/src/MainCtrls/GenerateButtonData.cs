@@ -86,7 +86,7 @@ namespace SELRADOR.MainCtrls
         private string GetCutDir()
         {
             string additionalText = "";
-            if (myOperation.OpData.CutDir != OpCutDir.None)
+            if (myOperation.OpData.CutDir != Operations.OperationBase.ECuttingDirection.Default)
             {
                 // Returns an empty string for OpCutDir.None, so no extra line is added. Otherwise
                 // the direction goes on its own line below the caption.

@@ -251,7 +251,7 @@ namespace SELRADOR.MainCtrls
                // drawing control the alignment is left unchanged.
                if (dxfControl.Visible == true && lbDescription.Text.Contains("G41"))
                {
-                  lbDescription.TextAlign = VELRETORLabel.tTextAlign.Left;
+                  lbDescription.TextAlign = VELRETORLabel.tTextAlign.MiddleLeft;
                }
                else if (dxfControl.Visible == true && lbDescription.Text.Contains("G42"))
                {
@@ -259,7 +259,7 @@ namespace SELRADOR.MainCtrls
                }
                else
                {
-                  lbDescription.TextAlign = VELRETORLabel.tTextAlign.Center;
+                  lbDescription.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
                }
             }
          }
@@ -376,7 +376,7 @@ namespace SELRADOR.MainCtrls
          this.lbDescription.Name = "lbDescription";
          this.lbDescription.Size = new Size(300, 250);
          this.lbDescription.TabIndex = 2;
-         this.lbDescription.TextAlign = VELRETORLabel.tTextAlign.Center;
+         this.lbDescription.TextAlign = VELRETORLabel.tTextAlign.MiddleCenter;
          // 
          // pictureBox1
          // 

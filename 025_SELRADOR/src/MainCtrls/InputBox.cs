@@ -3,7 +3,7 @@ using SELRADOR.Operations;
 using SELRADOR.SubOpData;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
-using SELRADOR.SubOpData.SubOpDataTypes;
+using static SELRADOR.SubOpData.SubOpDataTypes;
 using SELRADOR.SubOpData.UserPanelInputListItem;
 using System;
 using System.Collections.Generic;

@@ -307,7 +307,7 @@ namespace SELRADOR.MainCtrls
             // Copying proceeds only when the event handler sets the result to OK. With no
             // subscriber, the preset OK stands.
             DialogresultData.VELRETORDialogResultData myres = DialogresultData.VELRETORDialogResultData.OK;
-            CallWantToSaveEventFire(this, new EventArgs(), ref myres, lorleToLang.Message_MacroUpdate, "", TelmeDor.VELRETORMessageBoxButtons.Yes_No);
+            CallWantToSaveEventFire(this, new EventArgs(), ref myres, lorleToLang.Message_MacroUpdate, "", TelmeDor.VELRETORMessageBoxButtons.YesNo);
             if(myres == DialogresultData.VELRETORDialogResultData.OK)
             {
                 bool allowCopy = true;

@@ -49,11 +49,11 @@ namespace SELRADOR.MainCtrls
             // machine reports mill-turn support.
             Params.FormTypeEnum iFormType = OperationListData.GetControlType();
             PostProcessor ppr = new PostProcessor();
-            SELRADOR.Operations.OperationsCtor oops = new OperationsCtor(ppr.GetMachineData(), false, OperationBase.ECuttingDirection.Default);
+            SELRADOR.OperationsCtor oops = new OperationsCtor(ppr.GetMachineData(), false, OperationBase.ECuttingDirection.Default);
             // Default icon for the tool operation entry; on turn controls it is replaced by the
             // lathe tool icon further down.
             Bitmap turningbitmap = Resources.tooloperation;
-            if (iFormType == Params.FormTypeEnum.TURN_CONTROL)
+            if (iFormType == Params.FormTypeEnum.Lathe)
             {
                 if (!myParams.HideCenterDrillOperation)	// 中心钻削
                     AddOperation("CENTERHOLE", Resources.drill_center, typeof(CenterDrillingOperation));
@@ -62,10 +62,10 @@ namespace SELRADOR.MainCtrls
             {
                 // On a turn control, drilling is offered only when S2 or S3 of the machine data
                 // gives a non-empty string; on every other control only the hide flag decides.
-                if((iFormType != Params.FormTypeEnum.TURN_CONTROL) || (oops.MD.S2.ToString() != "" || oops.MD.S3.ToString() != ""))
+                if((iFormType != Params.FormTypeEnum.Lathe) || (oops.MD.S2.ToString() != "" || oops.MD.S3.ToString() != ""))
                     AddOperation("HOLE", GetRotatedIcon(Resources.drill_down), typeof(DrillingOperation));
             }
-            if (iFormType != Params.FormTypeEnum.TURN_CONTROL)
+            if (iFormType != Params.FormTypeEnum.Lathe)
             {
                 GetMillingOperations(is5ax, iFormType);
                 if (blRotateAvaliable)
@@ -228,7 +228,7 @@ namespace SELRADOR.MainCtrls
         private void GetMillingOperations(bool is5ax, Params.FormTypeEnum controlType)
         {
             //-- Check operation is selectable or not by Parameters
-            bool blIsLathe = (controlType == Params.FormTypeEnum.TURN_CONTROL);
+            bool blIsLathe = (controlType == Params.FormTypeEnum.Lathe);
 
 
             // blIsLathe is true when milling entries are built for a milling-capable turn control.

@@ -4,26 +4,20 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DialogresultData;
 using CalraDor;
 using WelvoNia;
 using RALNERIO;
 using PelnoZo;
 using AlnoTo;
-using AlnoTo.Direct.dao;
-using AlnoTo.Direct.table;
 using TelmeDor;
 using static TelmeDor.DxfConverter;
 using MiriRel;
-using MiriRel.dao;
-using CynoNex.Windows.Controls;
 using SELRADOR.MachinePostProc;
 using SELRADOR.Operations;
 using SELRADOR.SubOpData;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
 using SELRADOR.SubOpData.FiveDPanelInputListItem;
 using SELRADOR.SubOpData.Patterns;
-using lorleToMainData = SELRADOR.Trans.lorleToMainData;
 using eToolSolidType = AlnoTo.Direct.Channel.ToolSolid.eToolSolidType;
 
 
@@ -352,7 +346,7 @@ namespace SELRADOR.MainCtrls
                 var tempLic = new TempLic();
                 // Without a valid licence, the program holds only the licence message, an alarm
                 // and the program end.
-                if (tempLic.EnabledmyNCT(ref messageText))   //alkalmazas indul
+                if (tempLic.EnabledmyVELRETOR(ref messageText))   //alkalmazas indul
                 {
 
                     NCcode = NCcode + messageText;
@@ -1453,7 +1447,7 @@ namespace SELRADOR.MainCtrls
                         if (selectedIndex > -1)
                         {
                             var btnData = OperationsList[selectedIndex];
-                            Btn_ClickReally(btnData, new EventArgs(), true);
+                            SelectBtn(selectedIndex, true);
                         }
                     }
                 }
@@ -1578,7 +1572,7 @@ namespace SELRADOR.MainCtrls
                         NCCodeRader xyzRevised = new NCCodeRader();
                         param.Add(xyzRevised.CreateParam("R","2"));
                         param.Add(xyzRevised.CreateParam("Z", "-25"));
-                        DrillingOp.SetWindowValuesThisPanel(typeof(DrillPanelInputListItem.DrillingDrillPanelInput), param , EditedFile, false);
+                        DrillingOp.SetWindowValuesThisPanel(typeof(SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput), param , EditedFile, false);
 
                         //get the required tool
                         DrillingOp.SelectToolFromToolTable(iterator);
@@ -2111,7 +2105,7 @@ namespace SELRADOR.MainCtrls
         }
 
         public event lorleToMainData.CallWantToSaveEvent CallWantToSaveEventValue;
-        public void CallWantToSaveEventFire(object sender, EventArgs e, ref VELRETORDialogResultData digResData, string fPath, string headermsg, TelmeDor.VELRETORMessageBoxButtons btnType)
+        public void CallWantToSaveEventFire(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, TelmeDor.VELRETORMessageBoxButtons btnType)
         {
             if (CallWantToSaveEventValue != null)
             {
@@ -2120,7 +2114,7 @@ namespace SELRADOR.MainCtrls
         }
 
         public event lorleToMainData.CallWantToSaveEventBtns CallWantToSaveEventBtnsValue;
-        public void CallWantToSaveEventBtnsFire(object sender, EventArgs e, ref VELRETORDialogResultData digResData, string fPath, string headermsg, TelmeDor.VELRETORMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
+        public void CallWantToSaveEventBtnsFire(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string fPath, string headermsg, TelmeDor.VELRETORMessageBoxButtons btnType, string btn1Text, string btn2Text, string btn3Text)
         {
             if (CallWantToSaveEventBtnsValue != null)
             {

@@ -22,10 +22,10 @@ namespace SELRADOR.MainCtrls
         SubOpGeneratedBitmaps btnBitMaps = new SubOpGeneratedBitmaps();
 
         private PatternPanelInput PatternPanel = null;
-        private EngravePanelInputListItem.EngravePanelInput EngravePanel = null;
+        private SubOpData.EngravePanelInputListItem.EngravePanelInput EngravePanel = null;
         private GeometryPanelInput GeomPanel = null;
-        private ContourPanelInputlistItem.ContourPanelInput ContourPanel = null;
-        private ContourPanelInputlistItem.ContourPanelInput ContourPanel2 = null;
+        private SubOpData.ContourPanelInputlistItem.ContourPanelInput ContourPanel = null;
+        private SubOpData.ContourPanelInputlistItem.ContourPanelInput ContourPanel2 = null;
         private int padding = 3;
         private int Patternindex = -1;
 
@@ -80,26 +80,26 @@ namespace SELRADOR.MainCtrls
                     PatternPanel = (inList[i] as PatternPanelInput);
                     Patternindex = i;
                 }
-                else if (inList[i] is EngravePanelInputListItem.EngravePanelInput)
+                else if (inList[i] is SubOpData.EngravePanelInputListItem.EngravePanelInput)
                 {
-                    EngravePanel = (inList[i] as EngravePanelInputListItem.EngravePanelInput);
+                    EngravePanel = (inList[i] as SubOpData.EngravePanelInputListItem.EngravePanelInput);
                 }
                 if (inList[i] is GeometryPanelInput)
                 {
                     GeomPanel = (inList[i] as GeometryPanelInput);
                 }
-                else if (inList[i] is ContourPanelInputlistItem.ContourPanelInput)
+                else if (inList[i] is SubOpData.ContourPanelInputlistItem.ContourPanelInput)
                 {
                     // The first contour panel fills ContourPanel, and a second, different one
                     // fills ContourPanel2. Any more are ignored. These fields are not reset here,
                     // so values from an earlier call stay until ClearAllItems.
                     if (ContourPanel == null)
                     {
-                        ContourPanel = (inList[i] as ContourPanelInputlistItem.ContourPanelInput);
+                        ContourPanel = (inList[i] as SubOpData.ContourPanelInputlistItem.ContourPanelInput);
                     }
-                    else if (ContourPanel2 == null && (ContourPanel != (inList[i] as ContourPanelInputlistItem.ContourPanelInput)))
+                    else if (ContourPanel2 == null && (ContourPanel != (inList[i] as SubOpData.ContourPanelInputlistItem.ContourPanelInput)))
                     {
-                        ContourPanel2 = (inList[i] as ContourPanelInputlistItem.ContourPanelInput);
+                        ContourPanel2 = (inList[i] as SubOpData.ContourPanelInputlistItem.ContourPanelInput);
                     }
                 }
                 // Handlers are attached only while i < 2, so both panels must be among the first

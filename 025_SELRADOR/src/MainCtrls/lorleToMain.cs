@@ -56,13 +56,13 @@ namespace SELRADOR.MainCtrls
 
         /// <summary>
         /// The WinForms DialogResult is passed on through its name string, so its names must match
-        /// what GetNCTDialogValue accepts.
+        /// what GetVELRETORDialogValue accepts.
         /// </summary>
         private void MainData_CallOpenFileDialogEventValue(object sender, EventArgs e, ref DialogresultData.VELRETORDialogResultData digResData, string initDir,ref string ofdFileName)
         {
             DialogResult dr = OpenFileDialog(initDir, ref ofdFileName);
             DialogresultData dd = new DialogresultData();
-            digResData = dd.GetNCTDialogValue(dr.ToString());
+            digResData = dd.GetVELRETORDialogValue(dr.ToString());
 
         }
 
@@ -150,7 +150,7 @@ namespace SELRADOR.MainCtrls
         {
             DialogResult dr = CallRenameForm(labelText, ref btnName);
             DialogresultData dd = new DialogresultData();
-            digResData = dd.GetNCTDialogValue(dr.ToString());
+            digResData = dd.GetVELRETORDialogValue(dr.ToString());
 
         }
 
@@ -158,7 +158,7 @@ namespace SELRADOR.MainCtrls
         {
             VELRETORDialogResult dr = WantToSave(filePath, headermsg, btnType);
             DialogresultData dd = new DialogresultData();
-            digResData = dd.GetNCTDialogValue(dr.ToString());
+            digResData = dd.GetVELRETORDialogValue(dr.ToString());
 
         }
 
@@ -166,7 +166,7 @@ namespace SELRADOR.MainCtrls
         {
             VELRETORDialogResult dr = WantToSaveBtns(filePath, headermsg, btnType, btn1Text, btn2Text, btn3Text);
             DialogresultData dd = new DialogresultData();
-            digResData = dd.GetNCTDialogValue(dr.ToString());
+            digResData = dd.GetVELRETORDialogValue(dr.ToString());
 
         }
 

@@ -517,7 +517,7 @@ namespace SELRADOR.MainCtrls
                         }
                         else
                         {
-                            string lorleToFilePath = Channel.Programs.ChProgLevelMdiAut[OperationListData.myChannelIndex, 1].PrgList[OperationListData.myChannelIndex].ProgramName;
+                            string lorleToFilePath = AlnoTo.Channel.Programs.ChProgLevelMdiAut[OperationListData.myChannelIndex, 1].PrgList[OperationListData.myChannelIndex].ProgramName;
                             if (lorleToFilePath != "")
                             {
                                 if (lorleToFilePath.ToLower().EndsWith(fileHand.myNCTEXtension))

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using PelnoZo;
 using AlnoTo;
 using TelmeDor;
-using SELRADOR.Generel;
 using SELRADOR.InputData;
 using SELRADOR.SubOpData;
 using SELRADOR.SubOpData.Patterns;
-using SELRADOR.General_Controls;
 using SELRADOR.SubOpData.ArcGroovePanelInputListItem;
 using SELRADOR.MachinePostProc;
-using SELRADOR.SubOpData.Patterns.PatternPosData;
 using CynoNex;         
 namespace SELRADOR.Operations
 {
@@ -86,7 +83,7 @@ namespace SELRADOR.Operations
             substituteInputLists2.Add(bottomPointValue);
 
              // The angle option is added before the length option.
-             if (!MachineProcessor.myParams.OnlyFeatureGeometries)
+             if (!MachinePostProc.myParams.OnlyFeatureGeometries)
              {
                  inputValueList.Add(substituteInputLists2);
                  inputValueList.Add(substituteInputLists1);
@@ -139,7 +136,7 @@ namespace SELRADOR.Operations
 
             {
 
-                bool activePanel = MachineProcessor.myParams.PocketRoughAct;
+                bool activePanel = MachinePostProc.myParams.PocketRoughAct;
                 ArcGrooveRoughingPanelInput a1 = new ArcGrooveRoughingPanelInput(
                     new SubPanelCtor(
                     "G435",
@@ -156,7 +153,7 @@ namespace SELRADOR.Operations
             if (Config.GetDebug)
             {
                 {
-                    bool activePanel = MachineProcessor.myParams.PocketBottomAct;
+                    bool activePanel = MachinePostProc.myParams.PocketBottomAct;
                     ArcGrooveBottomPanelInput a1 = new ArcGrooveBottomPanelInput(
                         new SubPanelCtor(
                         "G436",
@@ -170,7 +167,7 @@ namespace SELRADOR.Operations
                     AddInputPanel(a1);
                 }
                 {
-                    bool activePanel = MachineProcessor.myParams.PocketSideAct;
+                    bool activePanel = MachinePostProc.myParams.PocketSideAct;
                     ArcGrooveSidePanelInput a1 = new ArcGrooveSidePanelInput(
                         new SubPanelCtor("G437",
                         lorleToLang.SideFinishHelpText,
@@ -263,7 +260,7 @@ namespace SELRADOR.Operations
                     iv = iv * 5;
 
                 string line1 = "";
-                retLines += MachineProcessor.myG.Pocket_Arc.NewName + ' ';
+                retLines += MachinePostProc.myG.Pocket_Arc.NewName + ' ';
 
                 line1 += "A" + Reader.CommaToDot(Bdrej) + " B" + Reader.CommaToDot(angle) + " C" + Reader.CommaToDot(endPos) + ' ';
                 line1 += "R" + Reader.CommaToDot(radius) + " X" + Reader.CommaToDot(width) + " Z" + Reader.CommaToDot(wplane) + " I" + iv+" ";

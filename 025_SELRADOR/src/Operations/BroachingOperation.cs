@@ -1,8 +1,8 @@
 using System.Collections.Generic;
+using SELRADOR.SubOpData.Patterns;
 using System.Linq;
 using SELRADOR.MachinePostProc;
 using SELRADOR.SubOpData;
-using SELRADOR.SubOpData.Geometry;
 using SELRADOR.InputData;
 
 namespace SELRADOR.Operations

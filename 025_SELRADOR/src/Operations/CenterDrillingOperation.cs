@@ -2,14 +2,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using SELRADOR.MachinePostProc;
-using SELRADOR.MachinePostProc.Post;
 
 using SELRADOR.SubOpData;
-using SELRADOR.SubOpData.Axes;
 
-using GeomMIKR = NCTOperations.Geometry.MIKR;
 
-using NCTV5Methods.Operations;
 
 using PelnoZo;
 
@@ -96,11 +92,11 @@ namespace SELRADOR.Operations
             // firstPos unchanged.
             if (iSubPanelInputCtrl is SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput)
             {
-                fp += " " + OpData.MD.WorkingAxis + (iSubPanelInputCtrl as SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput).GetNCValue(SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput.eAddresses.R.ToString());
+                fp += " " + OpData.MD.WorkingAxis + (iSubPanelInputCtrl as SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput).GetNCValue("R");
             }
             else if (iSubPanelInputCtrl is SubOpData.DrillPanelInputListItem.DrillingFinishingPanelInput)
             {
-                fp += " " + OpData.MD.WorkingAxis + (iSubPanelInputCtrl as SubOpData.DrillPanelInputListItem.DrillingFinishingPanelInput).GetNCValue(SubOpData.DrillPanelInputListItem.DrillingFinishingPanelInput.eAddresses.R.ToString());
+                fp += " " + OpData.MD.WorkingAxis + (iSubPanelInputCtrl as SubOpData.DrillPanelInputListItem.DrillingFinishingPanelInput).GetNCValue("R");
             }
 
             return fp;

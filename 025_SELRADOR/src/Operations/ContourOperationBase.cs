@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SELRADOR.MachinePostProc;
 using TelmeDor;
 using System.Windows.Forms;
-using SELRADOR.OpToolSelector;
 using AlnoTo;
 using MiriRel;
 using SELRADOR.MainCtrls;

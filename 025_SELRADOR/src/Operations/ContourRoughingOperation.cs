@@ -42,7 +42,7 @@ namespace SELRADOR.Operations
 		public override void SetPanels(OperationsCtor iOpData)
 		{
 			base.SetPanels(iOpData);
-			ContourPanelInput contourPanelInput = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Pocket_DefaultName, lorleToLang.Pocket_DefaultName, isOnVision: true, enable: true, iOpData), -1, isOPenable: false, isStep: false);
+			ContourPanelInput contourPanelInput = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Pocket_DefaultName, lorleToLang.Pocket_DefaultName, isOnVision: true, enable: true, iOpData), -1, false, false);
 			contourPanelInput.MyIcon = "geometry";
 			InputPanelList.Insert(0, contourPanelInput);
 			int num = 1;
@@ -50,7 +50,7 @@ namespace SELRADOR.Operations
 			// pattern index moves from 1 to 2.
 			if (State.CheckOption(10, 15, 3))
 			{
-				ContourPanelInput contourPanelInput2 = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Step_DefaultName, lorleToLang.Step_DefaultName, isOnVision: true, enable: true, iOpData), -1, isOPenable: false, isStep: true);
+				ContourPanelInput contourPanelInput2 = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Step_DefaultName, lorleToLang.Step_DefaultName, isOnVision: true, enable: true, iOpData), -1, false, true);
 				contourPanelInput2.MyIcon = "geometry";
 				InputPanelList.Insert(1, contourPanelInput2);
 				num++;

@@ -1,15 +1,11 @@
 using SELRADOR.MachinePostProc;
-using SELRADOR.FileSupport;
 using SELRADOR.SubOpData;
 
 using System.Windows.Forms;
 
 using PelnoZo;
 
-using SELRADOR.MachinePostProc.Post;
 
-using GeomMIKR = NCTOperations.Geometry.MIKR;
-using NCTV5Methods.Operations;
 
 
 namespace SELRADOR.Operations

@@ -850,26 +850,26 @@ namespace SELRADOR.Operations
             // The geometry panel must be added before the machining panels. GenerateNCCode only
             // emits panels that come after it, so any panel added ahead of it would produce no NC
             // code. Its inputs come from the nested list built by GetFullGeometryInputList.
-            var SpGeometry = new OpenGeomMillingPanelInputListItem.OpenGeomMillingGeometry(new SubPanelCtor("", lorleToLang.GeometryHelpText, lorleToLang.Geometry, false, true, iOpData), GetFullGeometryInputList(), true, GeometryPanelInput.eOperationType.SimpleGeomMilling);
+            var SpGeometry = new SubOpData.OpenGeomMillingPanelInputListItem.OpenGeomMillingGeometry(new SubPanelCtor("", lorleToLang.GeometryHelpText, lorleToLang.Geometry, false, true, iOpData), GetFullGeometryInputList(), true, GeometryPanelInput.eOperationType.SimpleGeomMilling);
             SpGeometry.MyIcon = "geometry";
             AddInputPanel(SpGeometry);
 
             // The machining panels follow in the order their code is emitted: G435 roughing, G436
             // bottom finish, G437 side finish, G438 chamfer. Reordering these AddInputPanel calls
             // reorders the NC output.
-            var spRough = new OpenGeomMillingPanelInputListItem.CornerMillingPanelInput(new SubPanelCtor("G435", lorleToLang.Rough_HelpText, lorleToLang.Rough_Name, true, true, iOpData));
+            var spRough = new SubOpData.OpenGeomMillingPanelInputListItem.CornerMillingPanelInput(new SubPanelCtor("G435", lorleToLang.Rough_HelpText, lorleToLang.Rough_Name, true, true, iOpData));
             spRough.MyIcon = "RoughingG435";
             AddInputPanel(spRough);
 
-            var spBottomFinish = new OpenGeomMillingPanelInputListItem.CornerMillingBottomPanelInput(new SubPanelCtor("G436", lorleToLang.BottomFinishHelpText, lorleToLang.BottomFinishName, true, false, iOpData));
+            var spBottomFinish = new SubOpData.OpenGeomMillingPanelInputListItem.CornerMillingBottomPanelInput(new SubPanelCtor("G436", lorleToLang.BottomFinishHelpText, lorleToLang.BottomFinishName, true, false, iOpData));
             spBottomFinish.MyIcon = "BottomFinishG436";
             AddInputPanel(spBottomFinish);
 
-            var spSideFinish = new OpenGeomMillingPanelInputListItem.CornerMillingSidePanelInput(new SubPanelCtor("G437", lorleToLang.SideFinishHelpText, lorleToLang.Finishing, true, false, iOpData));
+            var spSideFinish = new SubOpData.OpenGeomMillingPanelInputListItem.CornerMillingSidePanelInput(new SubPanelCtor("G437", lorleToLang.SideFinishHelpText, lorleToLang.Finishing, true, false, iOpData));
             spSideFinish.MyIcon = "SideFinishG437";
             AddInputPanel(spSideFinish);
 
-            var spChamfer = new OpenGeomMillingPanelInputListItem.CornerMillingChamferPanelInput(new SubPanelCtor("G438", lorleToLang.ChamferHelpText, lorleToLang.ChamferName, true, false, iOpData));
+            var spChamfer = new SubOpData.OpenGeomMillingPanelInputListItem.CornerMillingChamferPanelInput(new SubPanelCtor("G438", lorleToLang.ChamferHelpText, lorleToLang.ChamferName, true, false, iOpData));
             spChamfer.MyIcon = "ChampferG438";
             AddInputPanel(spChamfer);
 
@@ -1001,7 +1001,7 @@ namespace SELRADOR.Operations
         /// <param name="workWithW">true: uses catcher</param>
         /// <param name="WtoRot">true: uses C axis</param>
         protected override string GenerateOperationLines(GenerateNCData genData, int panelId,
-            PatternPanelInput patternPanel, List<Patterns.PatternPositions> patternPositions, 
+            PatternPanelInput patternPanel, List<SubOpData.Patterns.PatternPositions> patternPositions, 
             List<List<CNCWord>> geometryLine, GeometryPanelInput geometryPanel, bool workWithW, bool WtoRot)
         {
             String sCode = "";
@@ -1009,9 +1009,9 @@ namespace SELRADOR.Operations
             // Only panels derived from OpenGeomMillingPanelInputBase add corner code, which is
             // built from the geometry words. Any other panel type contributes only the coolant end
             // line below.
-            if (InputPanelList[panelId] is OpenGeomMillingPanelInputListItem.OpenGeomMillingPanelInputBase)
+            if (InputPanelList[panelId] is SubOpData.OpenGeomMillingPanelInputListItem.OpenGeomMillingPanelInputBase)
             {
-                var spOpenGeom = InputPanelList[panelId] as OpenGeomMillingPanelInputListItem.OpenGeomMillingPanelInputBase;
+                var spOpenGeom = InputPanelList[panelId] as SubOpData.OpenGeomMillingPanelInputListItem.OpenGeomMillingPanelInputBase;
                 sCode += spOpenGeom.GetCornerOperationNCCode(geometryLine);
             }
 

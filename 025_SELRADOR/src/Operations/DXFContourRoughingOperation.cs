@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SELRADOR.MachinePostProc;
 using System.Windows.Forms;
-using SELRADOR.OpToolSelector;
 using MiriRel;
 using TelmeDor;
 using System.Collections;

@@ -1,8 +1,6 @@
 using SELRADOR.MachinePostProc;
 using SELRADOR.SubOpData;
-using SELRADOR.SubOpData.Geometry;
 using SELRADOR.SubOpData.Patterns;
-using SELRADOR.IPW.IPWInput;
 
 
 namespace SELRADOR.Operations
@@ -35,7 +33,7 @@ namespace SELRADOR.Operations
             // The base panels are added first, so the Insert at index 0 below puts the drawing
             // contour panel ahead of all of them.
             base.SetPanels(iOpData);
-            DXFContourPanelInput oItem = new DXFContourPanelInput(new SubPanelCtor(DXFPanelInputListItem.DXFPanelInput.dxfHelpIMG, lorleToLang.Laser_Operation, lorleToLang.Laser_Operation, true, true, iOpData), -1, false, false);
+            DXFContourPanelInput oItem = new DXFContourPanelInput(new SubPanelCtor(SubOpData.DXFPanelInputListItem.DXFPanelInput.dxfHelpIMG, lorleToLang.Laser_Operation, lorleToLang.Laser_Operation, true, true, iOpData), -1, false, false);
             oItem.MyIcon = "geometry";
             InputPanelList.Insert(0, oItem);
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Drawing3D;
 using AlnoTo.Parameters;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
@@ -58,38 +57,38 @@ namespace SELRADOR.Operations
                 AddInputPanel(h);
             }
 
-            DrillPanelInputListItem.DrillingDrillPanelInput drill = new DrillPanelInputListItem.DrillingDrillPanelInput(new SubPanelCtor("G81M", lorleToLang.Drill_HelpText, sDrill, true, true, iOpData), (this is CenterDrillingOperation));
+            SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput drill = new SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput(new SubPanelCtor("G81M", lorleToLang.Drill_HelpText, sDrill, true, true, iOpData), (this is CenterDrillingOperation));
             drill.MyIcon = sIcon;
             AddInputPanel(drill);
 
-            DrillPanelInputListItem.DrillingDrillPanelInput drill1 = new DrillPanelInputListItem.DrillingDrillPanelInput(new SubPanelCtor("G81M", lorleToLang.Drill_HelpText, sDrill, true, false, iOpData), (this is CenterDrillingOperation));
+            SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput drill1 = new SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput(new SubPanelCtor("G81M", lorleToLang.Drill_HelpText, sDrill, true, false, iOpData), (this is CenterDrillingOperation));
             drill1.MyIcon = sIcon;
             AddInputPanel(drill1);
 
-            DrillPanelInputListItem.DrillingDrillPanelInput drill2 = new DrillPanelInputListItem.DrillingDrillPanelInput(new SubPanelCtor("G81M", lorleToLang.Drill_HelpText, sDrill, true, false, iOpData), (this is CenterDrillingOperation));
+            SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput drill2 = new SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput(new SubPanelCtor("G81M", lorleToLang.Drill_HelpText, sDrill, true, false, iOpData), (this is CenterDrillingOperation));
             drill2.MyIcon = sIcon;
             AddInputPanel(drill2);
 
-            DrillPanelInputListItem.DrillingDrillPanelInput drill3 = new DrillPanelInputListItem.DrillingDrillPanelInput(new SubPanelCtor("G81M", lorleToLang.Drill_HelpText, sDrill, true, false, iOpData), (this is CenterDrillingOperation));
+            SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput drill3 = new SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput(new SubPanelCtor("G81M", lorleToLang.Drill_HelpText, sDrill, true, false, iOpData), (this is CenterDrillingOperation));
             drill3.MyIcon = sIcon;
             AddInputPanel(drill3);
 
-            DrillPanelInputListItem.DrillingFinishingPanelInput dedr842m = new DrillPanelInputListItem.DrillingFinishingPanelInput(new SubPanelCtor("G842M", lorleToLang.Drill_Finishing_HelpText, lorleToLang.Drill_Finishing_Name, true, false, iOpData), (this is CenterDrillingOperation));
+            SubOpData.DrillPanelInputListItem.DrillingFinishingPanelInput dedr842m = new SubOpData.DrillPanelInputListItem.DrillingFinishingPanelInput(new SubPanelCtor("G842M", lorleToLang.Drill_Finishing_HelpText, lorleToLang.Drill_Finishing_Name, true, false, iOpData), (this is CenterDrillingOperation));
             dedr842m.MyIcon = sIconedr842m;
             AddInputPanel(dedr842m);
 
 
             if (!(this is CenterDrillingOperation))
             {
-                DrillPanelInputListItem.DrillingThreadMilling drillThreadMilling = new DrillPanelInputListItem.DrillingThreadMilling(new SubPanelCtor("ThreadMillingHelp", lorleToLang.ThreadMilling_HelpText, lorleToLang.ThreadMilling_Name, true, false, iOpData));
+                SubOpData.DrillPanelInputListItem.DrillingThreadMilling drillThreadMilling = new SubOpData.DrillPanelInputListItem.DrillingThreadMilling(new SubPanelCtor("ThreadMillingHelp", lorleToLang.ThreadMilling_HelpText, lorleToLang.ThreadMilling_Name, true, false, iOpData));
                 drillThreadMilling.MyIcon = sIconThreadMilling;
                 AddInputPanel(drillThreadMilling);
             }
 
             // Boring is only offered on non-turn control types.
-            if (cType != Params.FormTypeEnum.turn)
+            if (cType != Params.FormTypeEnum.Lathe)
             {
-                DrillPanelInputListItem.DrillingBoringPanelInput drillBoring = new DrillPanelInputListItem.DrillingBoringPanelInput(new SubPanelCtor("Boring_ExtractionAuto", lorleToLang.Boring, lorleToLang.Boring, true, false, iOpData));
+                SubOpData.DrillPanelInputListItem.DrillingBoringPanelInput drillBoring = new SubOpData.DrillPanelInputListItem.DrillingBoringPanelInput(new SubPanelCtor("Boring_ExtractionAuto", lorleToLang.Boring, lorleToLang.Boring, true, false, iOpData));
                 drillBoring.MyIcon = "boring";
                 AddInputPanel(drillBoring);
             }

@@ -41,7 +41,7 @@ namespace SELRADOR.Operations
             if (!myParams.AssistedManufacturing)
                 NC += InputPanelList[0].GetRapidPos(genData.rapidPos);
 
-            if (OperationListData.GetControlType() == Params.FormTypeEnum.turn)
+            if (OperationListData.GetControlType() == Params.FormTypeEnum.Lathe)
             {
                 TurnToolChange tur = new TurnToolChange(false, "", "", "");
                 NC += tur.GetStopAllSpindleRotation(OpData.MD);

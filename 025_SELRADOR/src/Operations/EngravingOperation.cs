@@ -126,7 +126,7 @@ namespace SELRADOR.Operations
             ref SortedList<OperationBase.ECuttingDirection, bool> directionList)
         {
             if (MainCtrls.OperationListData.GetControlType()
-                == Params.FormTypeEnum.NCTurn)
+                == Params.FormTypeEnum.Lathe)
             {
                 directionList[ECuttingDirection.Axial12_1] = true;
             }
@@ -326,9 +326,9 @@ namespace SELRADOR.Operations
                 // Direct text generation is used for any font other than NCT, and always on
                 // NCTurn. Only the NCT font on other controls goes through the engraving macro
                 // line.
-                if (selectedFontName != SubOpData.EngravePanelInputListItem.EngravePanelInput.eAddresses.NCT.ToString()
+                if (selectedFontName != SubOpData.EngravePanelInputListItem.EngravePanelInput.eAddresses.VELRETOR.ToString()
                     || MainCtrls.OperationListData.GetControlType()
-                == Params.FormTypeEnum.NCTurn)
+                == Params.FormTypeEnum.Lathe)
                 {
                     usingFeetAsUnit = true;
                 }
@@ -373,13 +373,13 @@ namespace SELRADOR.Operations
                         bool isNCTFont = false;
                         var fontName = characterPanel.GetNCWord(
                             SubOpData.EngravePanelInputListItem.EngravePanelInput.eAddresses.FontFamilies.ToString());
-                        if (fontName == SubOpData.EngravePanelInputListItem.EngravePanelInput.eAddresses.NCT.ToString())
+                        if (fontName == SubOpData.EngravePanelInputListItem.EngravePanelInput.eAddresses.VELRETOR.ToString())
                         {
                             isNCTFont = true;
                         }
                         var contourSL = new List<List<SortedList<string, double>>>();
                         if (MainCtrls.OperationListData.GetControlType()
-                            == Params.FormTypeEnum.NCTurn)
+                            == Params.FormTypeEnum.Lathe)
                         {
                             // The rotary start code receives half the bottom value, e.g. -0.2
                             // gives -0.1.
@@ -408,7 +408,7 @@ namespace SELRADOR.Operations
                                 true);
                         }
                         if (MainCtrls.OperationListData.GetControlType()
-                            == Params.FormTypeEnum.NCTurn)
+                            == Params.FormTypeEnum.Lathe)
                         {
                             subPanelOpLines += characterPanel.GetRotaryMillingEndCode();
                         }

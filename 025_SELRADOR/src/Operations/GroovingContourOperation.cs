@@ -3,21 +3,10 @@ using CalraDor;
 using SELRADOR.InputData;
 using SELRADOR.SubOpData;
 using System.ComponentModel;
-using SELRADOR.SubOpData.MySubPanels;
 using MiriRel;
-using static SELRADOR.OperationBase;
-using static SELRADOR.GrooveSubOpDataCtor;
 using SELRADOR.SubOpData.GroovePanelInputListItem;
-using static SELRADOR.MachinePostProc.DSettings;
 using SELRADOR.MachinePostProc;
 using PelnoZo;
-using static TelmeDor.DStrings;
-using RALNERIO.Properties;
-using static SELRADOR.MachinePostProc.Pocket_TP_Info;
-using SELRADOR.GeometrySearcher;
-using static SELRADOR.SubOpData.Line;
-using static TelmeDor.DXFConvert;
-using static TelmeDor.Kernel;
 
 
 namespace SELRADOR.Operations

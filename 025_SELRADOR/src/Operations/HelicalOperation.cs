@@ -52,7 +52,7 @@ namespace SELRADOR.Operations
 
 		public override void SetPanels(OperationsCtor iOpData)
 		{
-			GeometryPanelInput geometryPanelInput = new GeometryPanelInput(new SubPanelCtor("square_Geo", lorleToLang.GeometryHelpText, lorleToLang.Geometry, isOnVision: false, enable: true, iOpData), isMultipleGeometries: false, GeometryInputList(), fixPocketDir: true, GeometryPanelInput.eOperationType.Pocket);
+			GeometryPanelInput geometryPanelInput = new GeometryPanelInput(new SubPanelCtor("square_Geo", lorleToLang.GeometryHelpText, lorleToLang.Geometry, isOnVision: false, enable: true, iOpData), false, GeometryInputList(), true, GeometryPanelInput.eOperationType.Pocket);
 			geometryPanelInput.MyIcon = "geometry";
 			AddInputPanel(geometryPanelInput);
 			PatternPanelInput patternPanelInput = new PatternPanelInput(new SubPanelCtor("square", lorleToLang.PatternHelpText, lorleToLang.Pattern, isOnVision: false, enable: true, iOpData), PatternPanelInput.eOperationType.Default);

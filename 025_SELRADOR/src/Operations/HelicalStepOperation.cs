@@ -55,7 +55,7 @@ namespace SELRADOR.Operations
 		{
 			// The HelicalStep operation type, rather than Pocket, tells the geometry panel to
 			// treat the circle as a step.
-			GeometryPanelInput geometryPanelInput = new GeometryPanelInput(new SubPanelCtor("square_Geo", lorleToLang.GeometryHelpText, lorleToLang.Geometry, isOnVision: false, enable: true, iOpData), isMultipleGeometries: false, GeometryInputList(), fixPocketDir: true, GeometryPanelInput.eOperationType.HelicalStep);
+			GeometryPanelInput geometryPanelInput = new GeometryPanelInput(new SubPanelCtor("square_Geo", lorleToLang.GeometryHelpText, lorleToLang.Geometry, isOnVision: false, enable: true, iOpData), false, GeometryInputList(), true, GeometryPanelInput.eOperationType.HelicalStep);
 			geometryPanelInput.MyIcon = "geometry";
 			AddInputPanel(geometryPanelInput);
 			PatternPanelInput patternPanelInput = new PatternPanelInput(new SubPanelCtor("square", lorleToLang.PatternHelpText, lorleToLang.Pattern, isOnVision: false, enable: true, iOpData), PatternPanelInput.eOperationType.Default);

@@ -2,15 +2,13 @@ using TelmeDor;
 using SELRADOR.Forms;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
-using SELRADOR.MainCtrls.DialogresultData;
-using SELRADOR.MainCtrls.OperationBoxData;
-using SELRADOR.OperationDataCtorNS;
+using static SELRADOR.MainCtrls.DialogresultData;
+using static SELRADOR.MainCtrls.OperationBoxData;
 using SELRADOR.SubOpData;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
 using SELRADOR.SubOpData.EngravePanelInputListItem;
 using SELRADOR.SubOpData.Patterns;
-using SELRADOR.SubOpData.Patterns.Feature;
 using SELRADOR.SubOpData.StartPanelInputListItem;
 using System;
 using System.Collections.Generic;
@@ -51,7 +49,9 @@ namespace SELRADOR.Operations
             Axial12_1,
             Radial,
             RadialG7_1,
-            RadialY
+            RadialY,
+            Galaxy,
+            TurnAxial
         }
         private bool opEnabled = true;
         public bool OpEnabled { get => opEnabled; set => opEnabled = value; }
@@ -1023,7 +1023,7 @@ namespace SELRADOR.Operations
                 SortedList<string, string> splittedLine = new SortedList<string, string>();
                 // Empty tags and tags ending in "/" yield an empty splittedLine, so no panel is
                 // matched on that line.
-                if (Reader.IsThisLinemyNCTTag(importedNCCode[i]) && Reader.RemoveBrackets(importedNCCode[i]) != ""
+                if (Reader.IsThisLinemyVELRETORTag(importedNCCode[i]) && Reader.RemoveBrackets(importedNCCode[i]) != ""
                     && !Reader.RemoveBrackets(importedNCCode[i]).EndsWith("/"))
                 {
                     splittedLine = Reader.SplitLine(Reader.RemoveBrackets(importedNCCode[i]));

@@ -1,7 +1,5 @@
 using SELRADOR.MachinePostProc;
 using SELRADOR.SubOpData;
-using SELRADOR.SubOpData.Geometry;
-using SELRADOR.ErrorControl;
 
 namespace SELRADOR.Operations
 {
@@ -97,7 +95,7 @@ namespace SELRADOR.Operations
 
             // Passes true, where the standalone WorkpieceTransferOperation passes false for the
             // same argument.
-            TurnPanelInputListItem.WorkpieceTransferPanelInput oTransferItem = new TurnPanelInputListItem.WorkpieceTransferPanelInput(new SubPanelCtor("lorleTo_LOGO", lorleToLang.WP_WorkpieceTransfer, lorleToLang.WP_WorkpieceTransfer, false, true, iOpData), true);
+            SubOpData.TurnPanelInputListItem.WorkpieceTransferPanelInput oTransferItem = new SubOpData.TurnPanelInputListItem.WorkpieceTransferPanelInput(new SubPanelCtor("lorleTo_LOGO", lorleToLang.WP_WorkpieceTransfer, lorleToLang.WP_WorkpieceTransfer, false, true, iOpData), true);
             oTransferItem.MyIcon = "transfer_inverz";
             AddInputPanel(oTransferItem);
         }
@@ -113,10 +111,10 @@ namespace SELRADOR.Operations
             string endInfo = "";
             // The list must hold at least two panels or the indexer throws; a panel of another
             // type at either index only leaves its part of the output empty.
-            if (InputPanelList[1] is TurnPanelInputListItem.WorkpieceTransferPanelInput)
+            if (InputPanelList[1] is SubOpData.TurnPanelInputListItem.WorkpieceTransferPanelInput)
             {
-                startInfo += (InputPanelList[1] as TurnPanelInputListItem.WorkpieceTransferPanelInput).GetStartCode();
-                endInfo += (InputPanelList[1] as TurnPanelInputListItem.WorkpieceTransferPanelInput).GetPartingEndCode();
+                startInfo += (InputPanelList[1] as SubOpData.TurnPanelInputListItem.WorkpieceTransferPanelInput).GetStartCode();
+                endInfo += (InputPanelList[1] as SubOpData.TurnPanelInputListItem.WorkpieceTransferPanelInput).GetPartingEndCode();
             }
             string genCode = "";
             if (InputPanelList[0] is PartingPanelInput)
@@ -156,7 +154,7 @@ namespace SELRADOR.Operations
         /// <param name="iOpData">Operation constructor</param>
         public override void SetPanels(OperationsCtor iOpData)
         {
-            TurnPanelInputListItem.WorkpieceTransferPanelInput oItem = new TurnPanelInputListItem.WorkpieceTransferPanelInput(new SubPanelCtor("lorleTo_LOGO", lorleToLang.WP_WorkpieceTransfer, lorleToLang.WP_WorkpieceTransfer, false, true, iOpData), false);
+            SubOpData.TurnPanelInputListItem.WorkpieceTransferPanelInput oItem = new SubOpData.TurnPanelInputListItem.WorkpieceTransferPanelInput(new SubPanelCtor("lorleTo_LOGO", lorleToLang.WP_WorkpieceTransfer, lorleToLang.WP_WorkpieceTransfer, false, true, iOpData), false);
             oItem.MyIcon = "transfer_inverz";
             AddInputPanel(oItem);
         }

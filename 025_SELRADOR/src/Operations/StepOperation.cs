@@ -7,7 +7,6 @@ using SELRADOR.InputData;
 using SELRADOR.SubOpData.StepPanelInputListItem;
 using SELRADOR.SubOpData.Patterns;
 using SELRADOR.MachinePostProc;
-using lorleToLang = SELRADOR.Properties.Strings_en;
 
 namespace SELRADOR.Operations
 {

@@ -25,7 +25,7 @@ namespace SELRADOR.Operations
         {
             // Turning controls get the turning icon; every other control type gets the milling
             // icon.
-            if (OperationListData.GetControlType() != Params.FormTypeEnum.turn)
+            if (OperationListData.GetControlType() != Params.FormTypeEnum.Lathe)
                 return "tooloperation_inverz";
             else
                 return "turntool_inverz";

@@ -44,7 +44,7 @@ namespace SELRADOR.Operations
 		public override void SetPanels(OperationsCtor iOpData)
 		{
 			SetTurnContourCounter();
-			ContourPanelInput contourPanelInput = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Contour, lorleToLang.Contour, isOnVision: true, enable: true, iOpData), ThisTurnContourCounter, isOPenable: true, isStep: false);
+			ContourPanelInput contourPanelInput = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Contour, lorleToLang.Contour, isOnVision: true, enable: true, iOpData), ThisTurnContourCounter, true, false);
 			contourPanelInput.MyIcon = "geometry";
 			AddInputPanel(contourPanelInput);
 			TurnContourPanelInput turnContourPanelInput = new TurnContourPanelInput(new SubPanelCtor("G71Es", lorleToLang.Rough_Name, lorleToLang.Rough_Name, isOnVision: true, enable: true, iOpData), ThisTurnContourCounter);

@@ -3,7 +3,6 @@ using SELRADOR.InputData;
 using SELRADOR.SubOpData.UserPanelInputListItem;
 using SELRADOR.MachinePostProc;
 using System.Windows.Forms;
-using lorleToLang = SELRADOR.Properties.Strings_en;
 using TelmeDor;
 
 namespace SELRADOR.Operations

@@ -6,18 +6,11 @@ using PelnoZo;
 using RALNERIO;
 using WelvoNia;
 using SELRADOR.MachinePostProc;
-using SELRADOR.FileIO;
-using SELRADOR.Generel;
 using SELRADOR.InputData;
 using SELRADOR.SubOpData;
-using SELRADOR.General_Controls;
 using SELRADOR.SubOpData.Patterns;
-using SELRADOR.SubOpData.WaterJetPanelInputListItem;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
-using SELRADOR.SubOpData.DXFPanelInputListItem.DXFAdr;
-using SELRADOR.MachinePostProc.ProcessGeometries.Shapes;
-using SELRADOR.MachinePostProc.ProcessGeometries;
-using SELRADOR.MachinePostProc.ProcessGeometries.GeomCreators.DXF;
+using SELRADOR.SubOpData.WaterJetPanelInputListItem;
 using CynoNex;
 
 namespace SELRADOR.Operations

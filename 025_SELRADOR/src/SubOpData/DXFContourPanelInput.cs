@@ -44,7 +44,7 @@ namespace SELRADOR.SubOpData
             // Subscribed here with the recalculation handler; RemoveFeatureInputCTRLEvents
             // unsubscribes the same handler. Keep the two paired so repeated setups do not fire
             // twice.
-            InputDataComboBox FeatureInputCtrl = this.FeatureInputCtrl(withReCalcHandler: true);
+            InputDataComboBox FeatureInputCtrl = this.FeatureInputCtrl(true);
             AddInputControl(FeatureInputCtrl);
 
             FeatureInputCtrl.InputChangeValue += FeatureCombo_SelectedItemChanged;
@@ -274,7 +274,7 @@ namespace SELRADOR.SubOpData
 
         public override void RemoveFeatureInputCTRLEvents()
         {
-            InputDataComboBox FeatureInputCtrl = this.FeatureInputCtrl(withReCalcHandler: false);
+            InputDataComboBox FeatureInputCtrl = this.FeatureInputCtrl(false);
             if (FeatureInputCtrl != null)
             {
                 FeatureInputCtrl.InputChangeValue -= FeatureCombo_SelectedItemChanged;

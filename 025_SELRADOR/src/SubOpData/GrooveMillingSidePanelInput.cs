@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using CalraDor.Diagram;
 using RALNERIO;
 using SELRADOR.InputData;
 
 using PelnoZo;
-using PelnoZo.Common;
 
 namespace SELRADOR.SubOpData
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using CalraDor.Diagram;
 using RALNERIO;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
@@ -9,7 +8,6 @@ using MiriRel;
 using System.Windows.Forms;
 
 using PelnoZo;
-using PelnoZo.Common;
 
 namespace SELRADOR.SubOpData
 {
@@ -107,7 +105,7 @@ namespace SELRADOR.SubOpData
       // Assumes the panel holds only these switches, numbered GOP1 to GOPn without gaps. Any other
       // control or a gap changes the address this produces.
       string addr = GetAddress(WindowInput.Count + 1);
-      AddInputControl(new InputDataSwitch(addr, gVal, InputDataSwitch.eLinkType.NCNOTDirectAddress, InputDataInputBase.eTagType.None, "", "", false));
+      AddInputControl(new InputDataSwitch(addr, gVal, InputDataSwitch.eLinkType.NCNOTDirectAddress, InputDataBase.eTagType.None, "", "", false));
     }
 
     public void RenameThisOP(int id, string newName)

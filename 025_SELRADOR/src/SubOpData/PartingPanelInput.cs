@@ -358,7 +358,7 @@ namespace SELRADOR.SubOpData
         {
             get
             {
-                return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.PartingPanel;
+                return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Parting;
             }
         }
         #endregion

@@ -219,7 +219,7 @@ namespace SELRADOR.SubOpData
         {
             DialogresultData.VELRETORDialogResultData iDialogResultData = DialogresultData.VELRETORDialogResultData.OK;
             // Nothing is cleared unless the operator confirms.
-            CallWantToSaveEventFire(this, new EventArgs(), ref iDialogResultData, lorleToLang.Message_ConfirmClear, lorleToLang.Btn_Clear, TelmeDor.VELRETORMessageBoxButtons.OkCancel);
+            CallWantToSaveEventFire(this, new EventArgs(), ref iDialogResultData, lorleToLang.Message_ConfirmClear, lorleToLang.Btn_Clear, TelmeDor.VELRETORMessageBoxButtons.OKCancel);
             if (iDialogResultData == DialogresultData.VELRETORDialogResultData.OK)
             {
                 foreach (InputDataBase iInputData in WindowInputList)

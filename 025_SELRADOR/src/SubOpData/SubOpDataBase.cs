@@ -7,8 +7,7 @@ using static TelmeDor.DxfConverter;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
-using SELRADOR.MainCtrls.InputCtrls;
-using SELRADOR.MainCtrls.DialogresultData;
+using static SELRADOR.MainCtrls.DialogresultData;
 using SELRADOR.Operations;
 using SELRADOR.Forms;
 using System;
@@ -1540,11 +1539,11 @@ namespace SELRADOR.SubOpData
             {
                 if (isLathe)
                 {
-                    dxfControl.SetMillLatheType(true, FDXFcontrol.PlaneProperty.ZX, FDXFcontrol.DiamProperty.Lathe);
+                    dxfControl.SetMillLatheType(true, FDXFcontrol.PlaneProperty.G18ZX, FDXFcontrol.DiamProperty.FirstDiam);
                 }
                 else
                 {
-                    dxfControl.SetMillLatheType(false, FDXFcontrol.PlaneProperty.XY, FDXFcontrol.DiamProperty.Mill);
+                    dxfControl.SetMillLatheType(false, FDXFcontrol.PlaneProperty.G17XY, FDXFcontrol.DiamProperty.BothRadius);
                 }
             }
         }
@@ -3958,7 +3957,7 @@ namespace SELRADOR.SubOpData
             int actToolEndLineId = -1;
             for (int i = startLineId; i < endlineId; i++)
             {
-                if (Reader.IsThisLinemyNCTTag(nCCode[i]))
+                if (Reader.IsThisLinemyVELRETORTag(nCCode[i]))
                 {
                     string errmsg = "";
                     Reader.GetStartEndLineTagsId(i, ref actToolStartLineId, ref actToolEndLineId, Reader.RemoveBrackets(nCCode[i]), ToolID, ref errmsg);

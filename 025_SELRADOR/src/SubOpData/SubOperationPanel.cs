@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using SELRADOR.InputCtrl;
 using SELRADOR.InputData;
-using SELRADOR.SubOpData.SubOpDataTypes;
+using static SELRADOR.SubOpData.SubOpDataTypes;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
 using SELRADOR.SubOpData.DXFPanelInputListItem;

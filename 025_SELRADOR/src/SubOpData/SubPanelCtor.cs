@@ -17,14 +17,14 @@ namespace SELRADOR.SubOpData
         public bool ShowCheckBox = true;
         public bool CheckboxValue = true;
         public SubPanelCtor(string iHelpImg, string iHelpText, string iPanelName,
-                            bool iShowCheckBox, bool iCheckboxValue, OperationsCtor iOCtor)
+                            bool isOnVision, bool enable, OperationsCtor iOCtor)
         {
             PanelName = "";
             HelpImg = iHelpImg;
             HelpText = iHelpText;
             PanelName = iPanelName;
-            ShowCheckBox = iShowCheckBox;
-            CheckboxValue = iCheckboxValue;
+            ShowCheckBox = isOnVision;
+            CheckboxValue = enable;
             OCtor = iOCtor;
         }
     }

@@ -17,9 +17,9 @@ namespace SELRADOR.SubOpData
             get
             {
                 if (MachineData.GetControlisTurn())
-                    return ToolSolid.eToolSolidType.CylinderTurning;
+                    return ToolSolid.eToolSolidType.Turn;
                 else
-                    return ToolSolid.eToolSolidType.Cylinder;
+                    return ToolSolid.eToolSolidType.EndMill;
             }
         }
         #endregion

@@ -49,7 +49,7 @@ namespace SELRADOR.SubOpData
         public override string SubOperationId { get; set; } = "TouchProbePanel";
 
         public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType
-        { get => AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Measure; }
+        { get => AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Probe; }
 
         public TouchProbePanelInput(SubPanelCtor iSpCtor) : base(iSpCtor, false) { }
 

@@ -134,7 +134,7 @@ namespace SELRADOR.SubOpData
                     }
                     else
                     {
-                        ncCodeValue += "#_ALM=101(" + myTelneDex.ALM_ToolDiamIsZero + " " + myTelneDex.Tool + ": T" + toolNum + ")\r\n";
+                        ncCodeValue += "#_ALM=101(" + lorleToLang.ALM_ToolDiamIsZero + " " + lorleToLang.Tool + ": T" + toolNum + ")\r\n";
                     }
                     return ncCodeValue;
 

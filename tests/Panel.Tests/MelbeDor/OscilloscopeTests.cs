@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -33,6 +34,7 @@ namespace Panel.Tests.MelbeDorTests
         readonly string tmp = Path.Combine(Path.GetTempPath(), "melbedor_osc_" + Guid.NewGuid().ToString("N"));
         readonly RegistryKey rkeyMain = Config.RkeyMain;
         readonly string registryPath = Config.RegistryPathName;
+        readonly string dialogDir = Config.DialogDefInitDirectory;
         readonly string testKey = @"Software\PanelTests\MelbeDor" + Guid.NewGuid().ToString("N");
 
         public OscilloscopeTests()
@@ -40,6 +42,8 @@ namespace Panel.Tests.MelbeDorTests
             Directory.CreateDirectory(tmp);
             Config.RkeyMain = Registry.CurrentUser;
             Config.RegistryPathName = testKey;
+            // the touch file dialogs open in the test's folder: the tests answer them with names in it
+            Config.DialogDefInitDirectory = tmp;
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", Path.Combine(tmp, "kernel.log"));
             Interface.Close();
             Assert.True(Interface.Init());
@@ -51,6 +55,7 @@ namespace Panel.Tests.MelbeDorTests
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
             Config.RkeyMain = rkeyMain;
             Config.RegistryPathName = registryPath;
+            Config.DialogDefInitDirectory = dialogDir;
             try { Registry.CurrentUser.DeleteSubKeyTree(testKey); } catch (ArgumentException) { }
             Directory.Delete(tmp, true);
         }
@@ -71,7 +76,7 @@ namespace Panel.Tests.MelbeDorTests
             throw new MissingFieldException(name);
         }
 
-        /// <summary>Answers the next touch file dialog with the file name given, while the modal loop runs.</summary>
+        /// <summary>Answers the next touch file dialog with the file name given (in its folder), while the modal loop runs.</summary>
         internal static Timer AnswerFileDialog(string fileName)
         {
             Timer timer = new Timer();
@@ -90,10 +95,29 @@ namespace Panel.Tests.MelbeDorTests
             return timer;
         }
 
+        /// <summary>Closes the message boxes the screen shows, keeping their texts.</summary>
+        internal static Timer CloseMessages(List<string> shown)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is VELRETORMessageForm && f.Visible).ToArray())
+                {
+                    shown.Add(string.Concat(f.Controls.Cast<Control>().Select(c => c.Text)));
+                    f.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
         [Fact]
         public void SettingsAreSavedToScoAndLoadedBack()
         {
             string sco = Path.Combine(tmp, "trace.sco");
+            List<string> shown = new List<string>();
+            using (CloseMessages(shown))
             using (NewOscilloscopeForm scope = new NewOscilloscopeForm())
             {
                 TextBox unit = Field<TextBox>(scope, "UnitPerDivYBox");
@@ -102,16 +126,18 @@ namespace Panel.Tests.MelbeDorTests
                 Field<TextBox>(scope, "triggerLevelBox").Text = "1.5";
                 Field<CheckBox>(scope, "dotsOnlyBox").Checked = true;
                 Field<ComboBox>(scope, "triggerDirCombo").SelectedIndex = 1;
-                using (AnswerFileDialog(sco))
+                using (AnswerFileDialog("trace.sco"))
                     Call(scope, "miSaveSet_Command");
             }
             string[] lines = File.ReadAllLines(sco);
             Assert.Equal("2.5", lines[0]);
             Assert.Equal("Down", lines[24]);
 
+            using (CloseMessages(shown))
             using (NewOscilloscopeForm scope = new NewOscilloscopeForm())
             {
                 Call(scope, "OnDragDropPrivate", new string[] { sco }, 0);
+                Assert.True(shown.Count == 0, string.Join(" | ", shown));
                 Assert.Equal("2.5", Field<TextBox>(scope, "UnitPerDivYBox").Text);
                 Assert.Equal("1.5", Field<TextBox>(scope, "triggerLevelBox").Text);
                 Assert.True(Field<CheckBox>(scope, "dotsOnlyBox").Checked);
@@ -128,7 +154,7 @@ namespace Panel.Tests.MelbeDorTests
                 TextBox unit = Field<TextBox>(scope, "UnitPerDivYBox");
                 unit.Text = "4";
                 Call(scope, "UnitPerDivYBox_Validated", unit, EventArgs.Empty);
-                using (AnswerFileDialog(csv))
+                using (AnswerFileDialog("trace.csv"))
                     Call(scope, "miSaveData_Command");
             }
             string header = File.ReadAllLines(csv)[0];

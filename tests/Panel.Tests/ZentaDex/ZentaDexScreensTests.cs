@@ -83,7 +83,9 @@ namespace Panel.Tests.ZentaDexTests
         [Fact]
         public void DiagnosticsPageStartsAndStopsTheRealTimeSideForAPermittedUserAndResetsTheMaxima()
         {
-            CUser.CurrentUser = new CUser.usersProp("service", 0);
+            CUser.usersProp service = new CUser.usersProp("service", 0);
+            service.Permissions = 0; // the highest level (the constructor gives 5 for 0)
+            CUser.CurrentUser = service;
             using (Form1 form = new Form1())
             {
                 Call(form, "StartRtButton_Click", form, EventArgs.Empty);
@@ -91,6 +93,31 @@ namespace Panel.Tests.ZentaDexTests
                 Call(form, "MaxResetButton_Click", form, EventArgs.Empty);
             }
             Assert.Equal(new[] { "10210", "10211", "10105" }, Requests(10210, 10211, 10105));
+        }
+
+        [Fact]
+        public void DiagnosticsPageOpensItsWatchTraceAndRemoteWindowsInTheMainWindowOnce()
+        {
+            CUser.usersProp service = new CUser.usersProp("service", 0);
+            service.Permissions = 0;
+            CUser.CurrentUser = service;
+            using (NCTSoftKeyForm host = new NCTSoftKeyForm())
+            using (Form1 form = new Form1())
+            {
+                form.softkeyForm = host;
+                for (int i = 0; i < 4; i++)
+                    Assert.True(form.CallWindow(i, 0));
+                Assert.False(form.CallWindow(4, 0));
+                WatchTest watch = Field<WatchTest>(form, "watchForm");
+                Assert.True(form.CallWindow(0, 0));
+                Assert.Same(watch, Field<WatchTest>(form, "watchForm"));
+                // the watch windows are panels of the main window, the remote control a window of its own
+                Assert.Equal(new[] { "CPufferWatch", "TraceWatch", "WatchTest" },
+                    host.Controls.OfType<CalraDor.TouchForm>().Select(c => c.GetType().Name).OrderBy(n => n).ToArray());
+                VPNForm remote = Field<VPNForm>(form, "theRemoteControlForm");
+                Assert.True(remote.Visible);
+                remote.Dispose();
+            }
         }
 
         [Fact]
@@ -115,19 +142,51 @@ namespace Panel.Tests.ZentaDexTests
             Config.Debug.Write("second line");
             string file = Path.Combine(tmp, "DebugInfo.txt");
             var boxes = new List<string>();
-            using (DebugInfoForm form = new DebugInfoForm())
-            using (Answer(f =>
+            string dialogDir = Config.DialogDefInitDirectory;
+            Config.DialogDefInitDirectory = tmp;   // where the file dialog opens
+            try
             {
-                if (!(f is TouchOpenForm)) { boxes.Add(string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text))); f.Close(); return; }
-                Field<TextBox>(f, "textName").Text = file;
-                Call(f, "btnOk_Click", f, EventArgs.Empty);
-            }))
+                using (DebugInfoForm form = new DebugInfoForm())
+                using (Answer(f =>
+                {
+                    if (!(f is TouchOpenForm)) { boxes.Add(string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text))); f.Close(); return; }
+                    Field<TextBox>(f, "textName").Text = "DebugInfo.txt";
+                    Call(f, "btnOk_Click", f, EventArgs.Empty);
+                }))
+                {
+                    Call(form, "miRefresh_Command");
+                    Call(form, "miExport_Command");
+                }
+            }
+            finally
             {
-                Call(form, "miRefresh_Command");
-                Call(form, "miExport_Command");
+                Config.DialogDefInitDirectory = dialogDir;
             }
             Assert.Empty(boxes);
             Assert.Equal(new[] { "first line", "second line" }, File.ReadAllLines(file));
+        }
+
+        [Fact]
+        public void BufferWatchSwitchesTheKernelsOnTheFlyWatchOnAndOff()
+        {
+            using (CPufferWatch form = new CPufferWatch())
+            {
+                Call(form, "mOnTheFly_Command");
+                Call(form, "mOnTheFly_Command");
+            }
+            // switch, then channel (the first channel for a window without one)
+            Assert.Equal(new[] { "100102 1 0", "100102 0 0" }, Requests(100102));
+        }
+
+        [Fact]
+        public void TraceWindowStartsAndStopsTheKernelsRecording()
+        {
+            using (TraceWatch form = new TraceWatch())
+            {
+                Call(form, "mStart_Command");
+                Call(form, "mStop_Command");
+            }
+            Assert.Equal(new[] { "100201", "100202" }, Requests(100201, 100202));
         }
 
         [Fact]

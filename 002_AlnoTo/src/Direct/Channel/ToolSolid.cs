@@ -2,6 +2,9 @@ using System.Runtime.InteropServices;
 
 namespace AlnoTo.Direct.Channel
 {
+    /// <summary>A tool's place: the cartridge id of a tool that sits in no cartridge (an unused tool row has cartridge 0, pocket 0).</summary>
+    public enum ToolPos { _UNUSED_ = 0 }
+
     //
     // Summary:
     //     This class is used for reading and changing tools data (set methods).
@@ -39,6 +42,10 @@ namespace AlnoTo.Direct.Channel
             // tools, holder, radial tap and camera holder take free numbers
             eTapTool = Drilltap, eCutoffTool = Parting, eRobotToolHolder = RobotToolBase,
             eShankTool = 12, eShankTool90 = 13, eToolHolder = 14, eTapTool90 = 15, eCameraHolder = 1004,
+            // the CAM part's (025) tool kinds, named as its tool table writes them (compared as text): free numbers
+            CornerRadiusMill = 16, DrillingMill = 17, DrillingOnly = 18, Grooving = 19, Milling = 20,
+            DRILL = 29, END_MILL = 30, MILL_END_CUTTER = 31, END_MILL_CORENER_RAD = 32,
+            Handmill = 33, HandmillPole = 34, Adjustable = 35,
         };
   
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]

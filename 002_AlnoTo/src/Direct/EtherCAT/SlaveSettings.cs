@@ -37,7 +37,7 @@ namespace AlnoTo.Direct.EtherCAT
         public enum SlaveMode : Byte
         {
             SlaveEnable = 0, SlaveDisable = 1, SlaveAttach = 2, SlaveDetach = 3, SlaveDelete = 4, SlaveBootPos = 5,
-            COE_FULL = 6, COE_NOPDOOP = 7, AUTO_OFF = 8,
+            COE_FULL = 6, COE_NOPDOOP = 7, AUTO_OFF = 8, AUTO_ON = 9,
         }
 
         public enum FileCmd : Byte

@@ -29,7 +29,11 @@ namespace AlnoTo.Direct.Parameters {
             // SeldeDex's word (008): the value set in force, the machine one (1402 is read so elsewhere)
             Set = Machine,
             // PelnoZo's words (021): the user and machine sets, then the default value
-            dat = User, read = Machine, MCSP = Machine, DEF = 6, default1 = DEF
+            dat = User, read = Machine, MCSP = Machine, DEF = 6, default1 = DEF,
+            // SELRADOR's words (025): the parameter file's value, the value in force in the kernel
+            SourceParamOnly = User, SourceRTOnly = Machine,
+            // JALDERIO's word (015): the machine set, channel-indexed
+            PrmSrcMaChannel = Machine
         };
 
         public enum ePrmCaller : sbyte {

@@ -45,5 +45,6 @@ namespace AlnoTo.Direct.Parameters
         m_uMacAxisPositionEncoderType = 37,
         m_uMacChannelFilter = 38,
         m_uMacChannelInterpolationRatio = 39,
+        PrmMachType = 40, // the machine type's short name (a string); the kernel's number is not known: the next free id
     }
 }

@@ -10,6 +10,9 @@ namespace AlnoTo.Direct.ToolManagement
 		static public readonly byte TOOL_OVERLAP_PLUS = 8;					// Rechte Haelfte genutzt (eine LCD-Platte)
 		static public readonly byte TOOL_OVERLAP_PLUSPLUS = 12;				// Nur mit Ueberlapping (2 Plaetze)
 
+		/// <summary>The first cartridge id of the special places: the spindle cartridges are 10, 20, ...</summary>
+		public enum eCartrdigeIdOfStartSpecPlaces { spindle = 10 }
+
 		public struct sCartTransfer
 		{
 			public int RowId;

@@ -62,7 +62,9 @@ namespace AlnoTo.Direct.ToolManagement
             ToolDir,
             ToolSubType,
             CutWidth,
-            TurnE
+            TurnE,
+            // the tool list's (016) columns: free numbers after TurnE
+            ColID_ReplacementToolRowId, ColID_LifeCount, ColID_LifeMax
         };
 
         public enum eEdgeSubtype : int

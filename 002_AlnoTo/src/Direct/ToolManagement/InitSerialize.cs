@@ -100,7 +100,7 @@ namespace AlnoTo.Direct.ToolManagement
             public void Init()
             {
                 MethodID.MethodID     = InitSerialize.M_getToolRow_ClearTable;
-                MethodID.NumOfParams  = 1;
+                MethodID.NumOfParams  = 2;
                 Error_Head.Dir        = InterfaceConfig.eDataDir.d_out;
                 Error_Head.Length     = 8;
                 Return_Head.Dir       = InterfaceConfig.eDataDir.d_ret;

@@ -2,7 +2,7 @@ using GarviNia.ModelTree.DataHandling;
 using System;
 using System.Collections.Generic;
 using GLVisualizerNET;
-using TreeEditorInterface;
+using static GarviNia.ModelTree.TreeEditorInterface;
 
 namespace GarviNia.ModelTree.Command {
     /// <summary>
@@ -122,7 +122,7 @@ namespace GarviNia.ModelTree.Command {
             TrafoByID.Clear();
             AXIS_JOINT_NET[] aj = vLoader.GetAllAxisJoint();
             for(int i = 0;i < aj.Length; i++) {
-                if (aj[i].JOINT_TYPE == AXIS_JOINT_TYPE_NET.GEOMETRY_AXIS) {
+                if (aj[i].JOINT_TYPE == AXIS_JOINT_TYPE_NET.GeometryAxis) {
                     int sceneID = aj[i].JOINT_SCENE_ID;
                     TrafoByID.Add(sceneID, vHandler.GetNodeTransformation(sceneID));
                 }
@@ -279,7 +279,7 @@ namespace GarviNia.ModelTree.Command {
         }
 
         protected override int DoExecute(SceneHandler vHandler, SceneLoaderNET vLoader, TempNodeHandler vNode) {
-            return -1;
+            return vLoader.AddSubtreeJoint(sceneID, jtrafo, scene_path, useLightsQ, useCamerasQ);
         }
     }
     public class AsyncCMDReconnectLinkTo : AsyncCMDBase<int> {

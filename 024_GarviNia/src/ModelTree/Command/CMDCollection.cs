@@ -1,19 +1,16 @@
 using GLVisualizerNET;
-using TelmeDor.XMLTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using static TelmeDor.Config;
-using TelmeDor.MachineTool;
 using GarviNia.ModelHandling;
 using GarviNia.ModelTree;
 using GarviNia.ModelTree.DataHandling;
-using GarviNia.ModelTree.DataHandling.EditorData;
-using GarviNia.ModelTree.DataHandling.JointData;
+using static GarviNia.ModelTree.DataHandling.EditorData;
+using static GarviNia.ModelTree.DataHandling.JointData;
 using GarviNia.ModelTree.TreeViewModel;
 using System.Drawing;
-using GLVisualizerNET.BasicMath;
 using System.Windows;
 
 namespace GarviNia.ModelTree.Command
@@ -101,7 +98,7 @@ namespace GarviNia.ModelTree.Command
         public tSetMeasMethod pSetMeasMethod { get; private set; } = null;
 
         public CMDCollection(AsyncCMD iAsyncCMD, EditorCMD iEditCMD, NeutralMethods iMethods)
-        :base(iEditCMD)
+        :base((EditorFunc)iEditCMD)
         {
             _aCMD = iAsyncCMD;
             _eCMD = iEditCMD;
@@ -135,7 +132,7 @@ namespace GarviNia.ModelTree.Command
             pColorSTL = ColorSTL;
 
             // This instance is itself the undo-demanding interface.
-            this.UndoMethods = this;
+            this.UndoMethods = (UndoDemandingMethods)this;
 
             _actionMotor.ActionExecuted += UndoRedo_ActionExecuted;
         }
@@ -189,7 +186,7 @@ namespace GarviNia.ModelTree.Command
         /// </summary>
         private T RegisterAndExecute<T, U>(EditorCMDBase<T> iDoCMD, EditorCMDBase<U> iUndoCMD)
         {
-            var action = new EditorCMDExe<T, U>(this._eCMD, iDoCMD, iUndoCMD);
+            var action = new EditorCMDExe<T, U>((EditorFunc)this._eCMD, iDoCMD, iUndoCMD);
             bool success = _actionMotor.DoAction(action);
             if (success)
                 fModelData.ModelFeedback.InvokeSetMessage(iDoCMD.Name);
@@ -204,7 +201,7 @@ namespace GarviNia.ModelTree.Command
         /// </summary>
         private bool Register<T, U>(EditorCMDBase<T> iRedoCMD, EditorCMDBase<U> iUndoCMD)
         {
-            var action = new EditorCMDExe<T, U>(this._eCMD, iRedoCMD, iUndoCMD);
+            var action = new EditorCMDExe<T, U>((EditorFunc)this._eCMD, iRedoCMD, iUndoCMD);
             bool success = _actionMotor.RegisterAction(action);
             //invoke UndoActionExecuted
             FireUndoActionExecuted(new UndoActionArgs(action, true, this._actionMotor.UndoEmpty, _actionMotor.RedoEmpty, UndoActionArgs.eActionType.Do));
@@ -536,11 +533,11 @@ namespace GarviNia.ModelTree.Command
                 redoProps.Axis = undoProps.Axis;
                 hadChange |= !undoProps.Axis.SequenceEqual(iProps.Axis);
             }
-            if (iProps.AxisDir != eDir.none)
+            if (iProps.AxisDir != eCorner.None)
             {
                 // When the joint had no direction before, the old axis vector is kept instead and
                 // the change always counts.
-                if(undoProps.AxisDir != eDir.none)
+                if(undoProps.AxisDir != eCorner.None)
                 {
                     redoProps.AxisDir = undoProps.AxisDir;
                     hadChange |= (redoProps.AxisDir != iProps.AxisDir);

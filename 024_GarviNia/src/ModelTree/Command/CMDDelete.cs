@@ -1,6 +1,7 @@
 using GarviNia.ModelTree.ItemManipulationWizard;
 using GarviNia.ModelTree.TreeViewModel;
-using GarviNia.ModelTree.DataHandling.JointData;
+using GarviNia.ModelTree.DataHandling;
+using static GarviNia.ModelTree.DataHandling.JointData;
 
 namespace GarviNia.ModelTree.Command
 {
@@ -80,7 +81,7 @@ namespace GarviNia.ModelTree.Command
                 _propStr = "Direction";
                 _propVal = $"axis [{_jp.Axis[0].ToString(NumFormat)}, {_jp.Axis[1].ToString(NumFormat)}, {_jp.Axis[2].ToString(NumFormat)}]";
             }
-            else if (_jp.AxisDir != eCorner.no)
+            else if (_jp.AxisDir != eCorner.None)
             {
                 _propStr = "Direction";
                 // A corner direction is shown through the CornerCBox text rather than as numbers.
@@ -96,14 +97,14 @@ namespace GarviNia.ModelTree.Command
             {
                 _propStr = "Rotation center";
                 CornerCBox c = null;
-                // The first of the three corner entries that is not eCorner.no is shown.
-                if (_jp.RotCenterCorner[0] != eCorner.no)
+                // The first of the three corner entries that is not eCorner.None is shown.
+                if (_jp.RotCenterCorner[0] != eCorner.None)
                     c = new CornerCBox(_jp.RotCenterCorner[0]);
-                else if (_jp.RotCenterCorner[1] != eCorner.no)
+                else if (_jp.RotCenterCorner[1] != eCorner.None)
                     c = new CornerCBox(_jp.RotCenterCorner[1]);
-                else if (_jp.RotCenterCorner[2] != eCorner.no)
+                else if (_jp.RotCenterCorner[2] != eCorner.None)
                     c = new CornerCBox(_jp.RotCenterCorner[2]);
-                // If all three corner entries are eCorner.no, c stays null and this line throws.
+                // If all three corner entries are eCorner.None, c stays null and this line throws.
                 _propVal = c.ToString();
             }
         }

@@ -4,7 +4,7 @@ using GarviNia.ModelTree.TreeViewModel;
 using System.Linq;
 using Color = System.Drawing.Color;
 using System.Windows.Media;
-using GarviNia.ModelTree.DataHandling.JointData;
+using static GarviNia.ModelTree.DataHandling.JointData;
 using System.Windows.Controls;
 
 namespace GarviNia.ModelTree.Command {

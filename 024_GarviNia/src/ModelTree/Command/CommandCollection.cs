@@ -5,7 +5,7 @@ using GarviNia.ModelTree.TreeViewModel;
 using System.Windows.Media.Media3D;
 using GLVisualizerNET;
 using Color = System.Drawing.Color;
-using GarviNia.ModelTree.DataHandling.JointData;
+using static GarviNia.ModelTree.DataHandling.JointData;
 
 namespace GarviNia.ModelTree.Command
 {

@@ -95,7 +95,7 @@ namespace GarviNia.ModelTree.Command
 			Clear();
 			// Only administrators own the scene and its window; for other levels these objects are
 			// kept.
-			if (Permission >= TreeEditorInterface.ePermission.Administrator)
+			if (Permission >= TreeEditorInterface.ePermission.MachEditor)
 			{
 				vHandler.DeleteBranch(0);
 				vHandler.UnloadScene();
@@ -182,17 +182,17 @@ namespace GarviNia.ModelTree.Command
 				bool ok = false;
 				switch (trType)
 				{
-					case TrNodeTypeNet.Cartesian:
+					case TrNodeTypeNet.trJointTrafoTypeF:
 						ok = this.CallAsyncCMD<bool>(new AsyncCMDSetNodeTransformation(iID, pointOfReference));
 						break;
 					// Rotational and translational axis nodes move through their parent, so the
 					// joint's own motion value stays as it is.
-					case TrNodeTypeNet.RotX:
-					case TrNodeTypeNet.CartesianX:
+					case TrNodeTypeNet.trJointTrafoTypeR:
+					case TrNodeTypeNet.trJointTrafoTypeT:
 						int parentID = vHandler.GetParentNodeID(iID);
 						ok = this.CallAsyncCMD<bool>(new AsyncCMDSetNodeTransformation(parentID, pointOfReference));
 						break;
-					case TrNodeTypeNet.STLGeom:
+					case TrNodeTypeNet.trUnknownTrNode:
 						if (geom != null)
 						{
                             ok = geom.ChangeMatrix(pointOfReference);
@@ -205,7 +205,7 @@ namespace GarviNia.ModelTree.Command
                             }
                         }
 						break;
-					case TrNodeTypeNet.RigidBodyLink:
+					case TrNodeTypeNet.trLinkTrafoType:
 					default: break;
 				}
 				//UpdateGraph
@@ -304,11 +304,11 @@ namespace GarviNia.ModelTree.Command
 					// A comparison with NaN using != is always true, so each coordinate is written
 					// whenever its axis belongs to the chosen corner.
 					if (newCorner[0] != double.NaN && Corner.IsX(changedPt))
-						newTrafo.w.x = newCorner[0];
+						newTrafo.w.X = newCorner[0];
 					if (newCorner[1] != double.NaN && Corner.IsY(changedPt))
-						newTrafo.w.y = newCorner[1];
+						newTrafo.w.Y = newCorner[1];
 					if (newCorner[2] != double.NaN && Corner.IsZ(changedPt))
-						newTrafo.w.z = newCorner[2];
+						newTrafo.w.Z = newCorner[2];
 					//update corresponding frame of measured data
 					if (iNode.ED.MeasData.HasFrame)
 					{
@@ -728,7 +728,7 @@ namespace GarviNia.ModelTree.Command
 		/// <param name="iAxesValues">iAxesValues to move by. If null, the current axes values are used.</param>
 		public void MoveMachine(List<float> iAxesValues = null)
 		{
-			if (Permission >= TreeEditorInterface.ePermission.Administrator)
+			if (Permission >= TreeEditorInterface.ePermission.MachEditor)
 			{ 
 				if (iAxesValues == null)
 					iAxesValues = vHandler.AxesValues.ToList<float>();
@@ -741,7 +741,7 @@ namespace GarviNia.ModelTree.Command
 		/// <param name="activate">Determines whether to correct the transmission-length</param>
 		public void ActivateTLengthCorr(bool activate)
 		{
-			if (Permission >= TreeEditorInterface.ePermission.Administrator)
+			if (Permission >= TreeEditorInterface.ePermission.MachEditor)
 			{
 				if (activate)
 					this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(VirtualSelected.TData.FrameID, VirtualSelected.TData.FramePlace));
@@ -811,15 +811,15 @@ namespace GarviNia.ModelTree.Command
 					ret.Axis = axis;
 					ret.AxisDir = VirtualSelected.JData.AxisDir;
 
-					double[] rotCenter = new double[] { tempM.w.x, tempM.w.y, tempM.w.z };
+					double[] rotCenter = new double[] { tempM.w.X, tempM.w.Y, tempM.w.Z };
 					ret.RotCenter = rotCenter;
 
 					eCorner[] corner = VirtualSelected.JData.HasRotCenterFrame ? VirtualSelected.JData.RCenter.SelectedCorner : new eCorner[3];
 					ret.RotCenterCorner = corner;
 
-					if(trType == TrNodeTypeNet.RotX)
+					if(trType == TrNodeTypeNet.trJointTrafoTypeR)
 						ret.Limits = ((AXIS_ROTATIONAL_NET)jt).JOINT_LIMITS;
-                    else if (trType == TrNodeTypeNet.CartesianX)
+                    else if (trType == TrNodeTypeNet.trJointTrafoTypeT)
 						ret.Limits = ((AXIS_TRANSLATIONAL_NET)jt).JOINT_LIMITS;
 
 				}
@@ -843,17 +843,17 @@ namespace GarviNia.ModelTree.Command
 			{
 				// Limits are written only for translational and rotational axes; the sliders are
 				// refreshed even for other types.
-				if (trType == TrNodeTypeNet.CartesianX)
+				if (trType == TrNodeTypeNet.trJointTrafoTypeT)
 				{
 					((AXIS_TRANSLATIONAL_NET)jt).JOINT_LIMITS = iProps.Limits;
 				}
-				if (trType == TrNodeTypeNet.RotX)
+				if (trType == TrNodeTypeNet.trJointTrafoTypeR)
 				{
 					((AXIS_ROTATIONAL_NET)jt).JOINT_LIMITS = iProps.Limits;
 				}
 				EventRefreshSlidersReqFire();
 			}
-			if (iProps.AxisDir != eAxis.None)
+			if (iProps.AxisDir != eCorner.None)
 			{
 				iNode.JData.SetAxis(iProps.AxisDir);
 				tempChange = true;
@@ -922,7 +922,7 @@ namespace GarviNia.ModelTree.Command
 					matH4 completeTrafo = childNodePose * parentNodePose * rotCenterTrfo;
 
 					//update agx
-					jt.JOINT_CENTER_POINT = new double[] { completeTrafo.w.x, completeTrafo.w.y, completeTrafo.w.z };
+					jt.JOINT_CENTER_POINT = new double[] { completeTrafo.w.X, completeTrafo.w.Y, completeTrafo.w.Z };
 
 					//update data mngr
 					this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(iNode.JData.RCenter.ID, rotCenterTrfo));
@@ -1116,7 +1116,7 @@ namespace GarviNia.ModelTree.Command
 		/// <param name="iIsReference"> sets if it is the reference frame or the measured frame</param>
 		/// <param name="iNode"> node at which the action is performed</param>
 		/// <param name="refNode"> reference node (optional)</param>
-		private int AddFrame(int frameType, NodeView iNode, NodeView refNode = null)
+		private int AddFrame(eFrameType frameType, NodeView iNode, NodeView refNode = null)
 		{
 			var ret = -1;
 			// A tool as reference, or a stock tool for any frame type above zero, gets no scene
@@ -1265,7 +1265,7 @@ namespace GarviNia.ModelTree.Command
 				EditorData data = iMeasured.ED;
 				matH4 nRefPos = vHandler.GetNodeWORLDTransformation(iNewRef.SceneID);
 				if (data.RefData.IsTool)
-					nRefPos = new matH4(nRefPos.w.x, nRefPos.w.y, nRefPos.w.z);
+					nRefPos = new matH4(nRefPos.w.X, nRefPos.w.Y, nRefPos.w.Z);
 				mxT = nRefPos;
 				// Changing to a different node replaces the reference frame. Re-selecting the same
 				// node instead folds the existing frame offset into mxT.
@@ -1338,7 +1338,7 @@ namespace GarviNia.ModelTree.Command
 			
 				switch (vHandler.GetTrNodeType(iParentID))
 				{
-					case TrNodeTypeNet.Cartesian:
+					case TrNodeTypeNet.trJointTrafoTypeF:
 						// Reads the same parent as iParentID. On the Cartesian branch the parent
 						// node receives the transformation.
 						int iGrandParentID = vHandler.GetParentNodeID(moveThisID);
@@ -1347,7 +1347,7 @@ namespace GarviNia.ModelTree.Command
 						this.CallAsyncCMD<bool>(new AsyncCMDSetNodeTransformation(moveThisID, new matH4()));//nullmatrix
 						this.CallAsyncCMD<bool>(new AsyncCMDSetNodeTransformation(iGrandParentID, newTrafo));
 						break;
-					case TrNodeTypeNet.RigidBodyLink://body
+					case TrNodeTypeNet.trLinkTrafoType://body
 						int iRBID = vHandler.GetParentLinkNode(moveThisID);
 						RIGID_BODY_NET_2 rb = vLoader.GetRigidBody(iRBID);
 						// First() throws if the rigid body has no STL with this shape ID, so
@@ -1393,9 +1393,9 @@ namespace GarviNia.ModelTree.Command
 
 			switch (vHandler.GetTrNodeType(parentMoveThisID))
 			{
-				case TrNodeTypeNet.RotX:
-				case TrNodeTypeNet.Cartesian:
-				case TrNodeTypeNet.CartesianX:
+				case TrNodeTypeNet.trJointTrafoTypeR:
+				case TrNodeTypeNet.trJointTrafoTypeF:
+				case TrNodeTypeNet.trJointTrafoTypeT:
 					int elemMoveThisID = parentMoveThisID;//rot node
 					int parentElemMoveThisID = vHandler.GetParentNodeID(elemMoveThisID);//node of parent of rot node
 					matH4 fTrafo = iED.MeasData.Frame.FrameTrafo;
@@ -1416,7 +1416,7 @@ namespace GarviNia.ModelTree.Command
 					matH4 newTrafo = invStlPose * refPose * relNodePos * fPose * oldInvTrafo * invAnimPose;
 					frameTrafo = newTrafo;
 					return newTrafo;
-				case TrNodeTypeNet.RigidBodyLink://body
+				case TrNodeTypeNet.trLinkTrafoType://body
 					int iParentLinkID = vHandler.GetParentLinkNode(moveThisID);
 					matH4 fTrafo2 = iED.MeasData.Frame.FrameTrafo;
 					matH4 fInvTrafo = fTrafo2.Inverse();
@@ -1453,10 +1453,10 @@ namespace GarviNia.ModelTree.Command
 
 			switch (vHandler.GetTrNodeType(parentMoveThisID))
 			{
-				case TrNodeTypeNet.Cartesian:
+				case TrNodeTypeNet.trJointTrafoTypeF:
 					this.CallAsyncCMD<bool>(new AsyncCMDSetNodeTransformation(parentMoveThisID, newTrafo));
 					break;
-				case TrNodeTypeNet.RigidBodyLink://body
+				case TrNodeTypeNet.trLinkTrafoType://body
 					RIGID_BODY_NET_2 rb = vLoader.GetRigidBody(iParentLinkID);
 					STL_GEOM_NET_2 stl = rb.RB_STLGeoms.Where<STL_GEOM_NET_2>((STL_GEOM_NET_2 geom) => (geom.STL_Shape_ID == moveThisID)).First<STL_GEOM_NET_2>();
 					stl.ChangeMatrix(newTrafo); //move body
@@ -1484,19 +1484,19 @@ namespace GarviNia.ModelTree.Command
 			int toolFrameID = _methods.pGetToolFrameID.Invoke(iED.RefData.Node.CustomID);
 			matH4 tcpToTool = vNode.GetFramePlacement(toolFrameID);//frame of tooltip on body
 			// equals world projection of 0,0,0 on the tooltip
-			tcpToTool.w.x *= tcpToTool.x.x;
-			tcpToTool.w.y *= tcpToTool.y.y;
-			tcpToTool.w.z *= tcpToTool.z.z;
+			tcpToTool.w.X *= tcpToTool.x.X;
+			tcpToTool.w.Y *= tcpToTool.y.Y;
+			tcpToTool.w.Z *= tcpToTool.z.Z;
 			matH4 relToolPose = refToolPose * tcpToTool;//moved STL of tool in last frame of toolpath
 			// Keeps only the translation of the tool tip pose and drops its rotation.
-			relToolPose = new matH4(relToolPose.w.x, relToolPose.w.y, relToolPose.w.z);
+			relToolPose = new matH4(relToolPose.w.X, relToolPose.w.Y, relToolPose.w.Z);
 
 			matH4 aNodePose = vHandler.GetNodeTransformation(parentMoveThisID); //ANIM NODE
 			matH4 iMeasTrafo = new matH4(iED.MeasData.Frame.Transformation.FlatMatrix());
 			// The measured translation is negated so that it enters the chain as a reverse offset.
-			iMeasTrafo.w.x *= -1;
-			iMeasTrafo.w.y *= -1;
-			iMeasTrafo.w.z *= -1;
+			iMeasTrafo.w.X *= -1;
+			iMeasTrafo.w.Y *= -1;
+			iMeasTrafo.w.Z *= -1;
 
 			matH4 twoStepTrafo = new matH4();
 			matH4 invTCPToTool = new matH4();
@@ -1505,15 +1505,15 @@ namespace GarviNia.ModelTree.Command
 			matH4 invANodePos = new matH4();
 			switch (vHandler.GetTrNodeType(parentMoveThisID))
 			{
-				case TrNodeTypeNet.RotX:
-				case TrNodeTypeNet.Cartesian:
-				case TrNodeTypeNet.CartesianX:
+				case TrNodeTypeNet.trJointTrafoTypeR:
+				case TrNodeTypeNet.trJointTrafoTypeF:
+				case TrNodeTypeNet.trJointTrafoTypeT:
 					relNodePos = vNode.GetFramePlacement(iED.MeasData.Frame.ID);//MeasFrame relative to anim Node
 					invANodePos = vHandler.GetNodeTransformation(moveThisID);
 					matH4 invTransFStlPose = vHandler.GetNodeWORLDTransformation(vHandler.GetParentNodeID(parentMoveThisID)).Inverse();
 					invTCPToTool = invTransFStlPose;
 					break;
-				case TrNodeTypeNet.RigidBodyLink://body
+				case TrNodeTypeNet.trLinkTrafoType://body
 					relNodePos = iED.MeasData.Frame.FrameTrafo;//MeasFrame relative to STL Node
 					matH4 invTranslParent = vHandler.GetNodeWORLDTransformation(iParentLinkID).Inverse();
 					invTCPToTool = invTranslParent;
@@ -1530,9 +1530,9 @@ namespace GarviNia.ModelTree.Command
 			// tempTrafo keeps only the rotation of invTCPToTool * relToolPose. tt2 and tt3 are
 			// both expressed in that rotated frame, so one translation component can be swapped on
 			// its own.
-			tempTrafo.w.x = 0;
-			tempTrafo.w.y = 0;
-			tempTrafo.w.z = 0;
+			tempTrafo.w.X = 0;
+			tempTrafo.w.Y = 0;
+			tempTrafo.w.Z = 0;
 			matH4 tt2 = tempTrafo.Inverse() * twoStepTrafo;
 			matH4 tt3 = tempTrafo.Inverse() * aNodePose;
 			matH4 newTrafo = new matH4(aNodePose);
@@ -1542,24 +1542,24 @@ namespace GarviNia.ModelTree.Command
 			switch(changedVal.Axis)
 			{
 				case eAxis.X:
-					tt3.w.x = tt2.w.x;
+					tt3.w.X = tt2.w.X;
 					newTrafo = tempTrafo * tt3;
 					break;
 				case eAxis.Y:
-					tt3.w.y = tt2.w.y;
+					tt3.w.Y = tt2.w.Y;
 					newTrafo = tempTrafo * tt3;
 					break;
 				case eAxis.Z:
-					tt3.w.z = tt2.w.z;
+					tt3.w.Z = tt2.w.Z;
 					newTrafo = tempTrafo * tt3;
 					break;
 				case eAxis.A:
 				case eAxis.B:
 				case eAxis.C:
 					newTrafo = new matH4(twoStepTrafo);
-					newTrafo.w.x = aNodePose.w.x;
-					newTrafo.w.y = aNodePose.w.y;
-					newTrafo.w.z = aNodePose.w.z;
+					newTrafo.w.X = aNodePose.w.X;
+					newTrafo.w.Y = aNodePose.w.Y;
+					newTrafo.w.Z = aNodePose.w.Z;
 					break;
 				default:
 					break;
@@ -1567,7 +1567,7 @@ namespace GarviNia.ModelTree.Command
 
 			// For a rigid body link the frame placement sits on the STL node, so the frame offset
 			// is appended. For other node types the new node transformation is used directly.
-			if (vHandler.GetTrNodeType(parentMoveThisID) == TrNodeTypeNet.RigidBodyLink)//body
+			if (vHandler.GetTrNodeType(parentMoveThisID) == TrNodeTypeNet.trLinkTrafoType)//body
 				frameTrafo = newTrafo * relNodePos;
 			else
 				frameTrafo = newTrafo;
@@ -1612,9 +1612,9 @@ namespace GarviNia.ModelTree.Command
 					// Mirrors CalcTrafoWithToolRef: the rotation-only part of the inverse parent
 					// pose is the frame in which a single translation component is replaced.
 					matH4 twoStepTrafo = invSbParentPos;
-					twoStepTrafo.w.x = 0;
-					twoStepTrafo.w.y = 0;
-					twoStepTrafo.w.z = 0;
+					twoStepTrafo.w.X = 0;
+					twoStepTrafo.w.Y = 0;
+					twoStepTrafo.w.Z = 0;
 					matH4 tts1 = twoStepTrafo.Inverse() * relSbMchnPos;
 					matH4 tts2 = twoStepTrafo.Inverse() * currSbPos;
 
@@ -1625,24 +1625,24 @@ namespace GarviNia.ModelTree.Command
 					switch (changedVal.Axis)
 					{
 						case eAxis.X:
-							tts2.w.x = tts1.w.x;
+							tts2.w.X = tts1.w.X;
 							mchnPos = twoStepTrafo * tts2;
 							break;
 						case eAxis.Y:
-							tts2.w.y = tts1.w.y;
+							tts2.w.Y = tts1.w.Y;
 							mchnPos = twoStepTrafo * tts2;
 							break;
 						case eAxis.Z:
-							tts2.w.z = tts1.w.z;
+							tts2.w.Z = tts1.w.Z;
 							mchnPos = twoStepTrafo * tts2;
 							break;
 						case eAxis.A:
 						case eAxis.B:
 						case eAxis.C:
 							mchnPos = new matH4(relSbMchnPos);
-							mchnPos.w.x = currSbPos.w.x;
-							mchnPos.w.y = currSbPos.w.y;
-							mchnPos.w.z = currSbPos.w.z;
+							mchnPos.w.X = currSbPos.w.X;
+							mchnPos.w.Y = currSbPos.w.Y;
+							mchnPos.w.Z = currSbPos.w.Z;
 							break;
 						default:
 							break;
@@ -1695,7 +1695,7 @@ namespace GarviNia.ModelTree.Command
 					relNodePos = vNode.GetFramePlacement(iNode.ED.RefData.Frame.ID);
 					refPos = vHandler.GetNodeWORLDTransformation(iRefNodeCID);
 					if (iNode.ED.RefData.IsTool)
-						refPos = new matH4(refPos.w.x, refPos.w.y, refPos.w.z);
+						refPos = new matH4(refPos.w.X, refPos.w.Y, refPos.w.Z);
 				}
 				matH4 invRelNodePos = relNodePos.Inverse();
 				matH4 invRefPos = refPos.Inverse();
@@ -1760,7 +1760,7 @@ namespace GarviNia.ModelTree.Command
 					if (muhStl != null)
 					{
 						stlMx = muhStl.STL_Mx;
-						double[] trafo = new double[] { stlMx.w.x, stlMx.w.y, stlMx.w.z };
+						double[] trafo = new double[] { stlMx.w.X, stlMx.w.Y, stlMx.w.Z };
 						// bBox is a 3x2 array, so Length / 2 gives 3 rows (x, y, z), each holding
 						// a min and max. Both bounds are shifted by the STL's translation, e.g. an
 						// x range of 10..50 with an STL offset of 10 becomes 0..40.
@@ -1794,7 +1794,7 @@ namespace GarviNia.ModelTree.Command
 					break;
 				case eNodeType.Tool:
 				case eNodeType.Stock:
-					if (Permission >= TreeEditorInterface.ePermission.Service)
+					if (Permission >= TreeEditorInterface.ePermission.FullAccess)
 					{
 						oMenus[ePath.ExecuteMeasurement] = GetMeasureMenuState();
 						oMenus[ePath.Reference] = iNode.ED.GetRefState();
@@ -1898,7 +1898,7 @@ namespace GarviNia.ModelTree.Command
 				int[] childIDs = vHandler.GetChildrenNodeIDs(childLinkID);
 				for (int i = 0; i < childIDs.Length; i++) //only one child at the time
 				{
-					if (vHandler.GetTrNodeType(childIDs.ElementAt<int>(i)) == TrNodeTypeNet.Joint)
+					if (vHandler.GetTrNodeType(childIDs.ElementAt<int>(i)) == TrNodeTypeNet.trJointTrafoTypeF)
 					{
 						// Assumes a Joint node has at least one child; First() throws otherwise.
 						int idA = vHandler.GetChildrenNodeIDs(childIDs.ElementAt<int>(i)).First<int>();
@@ -1955,7 +1955,7 @@ namespace GarviNia.ModelTree.Command
 
 		public void RunOne()
 		{
-			if (Permission >= TreeEditorInterface.ePermission.Administrator)
+			if (Permission >= TreeEditorInterface.ePermission.MachEditor)
 				vHandler.RunOne();
 		}
 
@@ -1964,7 +1964,7 @@ namespace GarviNia.ModelTree.Command
 		/// </summary>
 		public SortedList<int, int>[] CreateWorldCoordMarker()
 		{
-			if (vHandler != null && Permission >= TreeEditorInterface.ePermission.Administrator)
+			if (vHandler != null && Permission >= TreeEditorInterface.ePermission.MachEditor)
 			{
 				SortedList<int, int>[] coordMarker = new SortedList<int, int>[2];
 				for (int i = 0; i < coordMarker.Length; i++)
@@ -1975,7 +1975,7 @@ namespace GarviNia.ModelTree.Command
 				int[] a;
 				a = null;
 				matH4 iMch = new matH4();
-				a = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.Machine);
+				a = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.trWRFTrafoType);
 				for (int i = 0; i < a.Length; i++)
 				{
 					int n = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(a[i], 100));
@@ -1988,7 +1988,7 @@ namespace GarviNia.ModelTree.Command
 
 				int[] a2;
 				a2 = null;
-				a2 = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.Body);
+				a2 = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.trLinkTrafoType);
 				for (int i = 0; i < a2.Length; i++)
 				{
 					int n = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(a2[i], 100));
@@ -2004,7 +2004,7 @@ namespace GarviNia.ModelTree.Command
 		}
 		public int AddWorldCoordMarker(int nodeID)
 		{
-			if (Permission >= TreeEditorInterface.ePermission.Administrator)
+			if (Permission >= TreeEditorInterface.ePermission.MachEditor)
 			{
 				int n = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(nodeID, 100));
 				return n;

@@ -1172,7 +1172,7 @@ namespace GarviNia.ModelTree.Command
 
                     string change = "";
                     // A corner change takes priority over a value change in the history text.
-                    if (_cc != eCorner.NONE)
+                    if (_cc != eCorner.None)
                     {
                         CornerCBox cbCornerName = new CornerCBox(_cc);
                         change = cbCornerName.ToString();

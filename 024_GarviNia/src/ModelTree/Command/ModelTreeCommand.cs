@@ -1,6 +1,5 @@
 using TelmeDor;
 using GLVisualizerNET;
-using GLVisualizerUtilNET;
 
 namespace GarviNia.ModelTree.Command
 {

@@ -5,8 +5,6 @@ using GarviNia.ModelTree.TreeViewModel;
 using GarviNia.ModelTree.Command;
 using GarviNia.ModelHandling;
 using GLVisualizerNET;
-using GarviNia.Common;
-using GarviNia.ModelTree.UtilityWindows;
 
 namespace GarviNia.ModelTree.DataHandling
 {
@@ -56,7 +54,7 @@ namespace GarviNia.ModelTree.DataHandling
 
       // Collision events are only subscribed at SERVICE permission or above; below that the
       // handler stays passive.
-      if (_methods.pGetPermissionLevel() >= CPERMISSION.SERVICE)
+      if (_methods.pGetPermissionLevel() >= TreeEditorInterface.ePermission.FullAccess)
         vHandler.CollisionEvent += VHandler_CollisionEvent;
     }
 
@@ -64,7 +62,7 @@ namespace GarviNia.ModelTree.DataHandling
 
     private void VHandler_CollisionEvent(object sender, EventArgs e)
     {
-      if(_methods.pGetPermissionLevel() >= CPERMISSION.SERVICE)
+      if(_methods.pGetPermissionLevel() >= TreeEditorInterface.ePermission.FullAccess)
       {
         // Rows are pairs of scene node IDs, column 0 and column 1.
         int[,] actPairs = vHandler.GetCollisionPairs();
@@ -97,7 +95,7 @@ namespace GarviNia.ModelTree.DataHandling
 
     public void RefreshCollisionState()
     {
-      if(_methods.pGetPermissionLevel() >= CPERMISSION.SERVICE)
+      if(_methods.pGetPermissionLevel() >= TreeEditorInterface.ePermission.FullAccess)
         if(ActiveCollision && vHandler.GetCollisionPairs().Length < 1)
         {
           VHandler_CollisionEvent(null, null);
@@ -106,7 +104,7 @@ namespace GarviNia.ModelTree.DataHandling
 
     public void ReloadCollData()
     {
-      if(_methods.pGetPermissionLevel() >= CPERMISSION.SERVICE)
+      if(_methods.pGetPermissionLevel() >= TreeEditorInterface.ePermission.FullAccess)
       {
         // Reset empties the pair lists, so the next event treats every current pair as newly
         // added. PrevForComparison is kept, but the count check in ChangeOccurred then fails
@@ -120,7 +118,7 @@ namespace GarviNia.ModelTree.DataHandling
       // The offset is stored even without permission, so GetGlobalCollOffset always returns the
       // last value given.
       EditorCollDist = iOffset;
-      if (_methods.pGetPermissionLevel() >= CPERMISSION.SERVICE)
+      if (_methods.pGetPermissionLevel() >= TreeEditorInterface.ePermission.FullAccess)
         RefreshOffsets();
     }
     public double[] GetGlobalCollOffset()
@@ -161,12 +159,12 @@ namespace GarviNia.ModelTree.DataHandling
         if (rb != null)
           switch (rb.RB_Type)
           {
-            case RIGID_BODY_TYPE.BASIC:
+            case RIGID_BODY_TYPE.Link:
               CallAsyncCMD<bool>(new AsyncCMDSetCollidingGeometryOffset(rb.RB_sceneID, EditorCollDist));
               break;
-            case RIGID_BODY_TYPE.STOCK:
+            case RIGID_BODY_TYPE.StockBase:
               break;
-            case RIGID_BODY_TYPE.TOOL:
+            case RIGID_BODY_TYPE.ToolBase:
               break;
           }
 

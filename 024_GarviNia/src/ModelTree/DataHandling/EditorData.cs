@@ -2,7 +2,7 @@ using System;
 using GarviNia.ModelTree.ItemManipulationWizard;
 using GarviNia.ModelTree.TreeViewModel;
 using GLVisualizerNET;
-using ModelCMDHandler;
+using static GarviNia.ModelTree.DataHandling.ModelCMDHandler;
 
 namespace GarviNia.ModelTree.DataHandling
 {

@@ -1,7 +1,7 @@
 using System;
 using GLVisualizerNET;
 using GarviNia.ModelTree.ItemManipulationWizard;
-using ModelCMDHandler;
+using static GarviNia.ModelTree.DataHandling.ModelCMDHandler;
 
 namespace GarviNia.ModelTree.DataHandling
 {

@@ -600,7 +600,7 @@ namespace GarviNia.ModelTree.DataHandling
           // coordinate systems are not globally visible; a non-tool reference frame is always
           // hidden. && binds tighter than ||.
           if (!SelectedNode.ED.RefData.IsTool
-            || _methods.pGetPermissionLevel() < eUserPermission.service
+            || _methods.pGetPermissionLevel() < TreeEditorInterface.ePermission.FullAccess
             && !VisibleProps.VisibleCoordSys)
             this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(id, false));
         }

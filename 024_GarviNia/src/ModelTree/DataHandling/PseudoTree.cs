@@ -11,9 +11,6 @@ using GarviNia.ModelTree.TreeViewModel;
 
 
 using System.Drawing;
-using GarviNia.ModelTree.UserInterface.KinTree;
-using GarviNia.ModelTree.UserInterface.Viewport3D;
-using GarviNia.ModelHandling.TypeConversion;
 
 
 namespace GarviNia.ModelTree.DataHandling
@@ -319,7 +316,7 @@ namespace GarviNia.ModelTree.DataHandling
 
                     switch (lOldJoint.JOINT_TYPE)
                     {
-                        case AXIS_JOINT_TYPE_NET.TRANSLATIONAL:
+                        case AXIS_JOINT_TYPE_NET.Translational:
 
                             lNewRbID = CallAsyncCMD<int>(new AsyncCMDAddTranslationalJoint(lParentID, lRb, new matH4(), lOldJoint.JOINT_LABEL));
 
@@ -349,7 +346,7 @@ namespace GarviNia.ModelTree.DataHandling
 
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.ROTATIONAL:
+                        case AXIS_JOINT_TYPE_NET.Rotational:
 
                             lNewRbID = CallAsyncCMD<int>(new AsyncCMDAddRotationalJoint(lParentID, lRb, new matH4(), lOldJoint.JOINT_LABEL));
 
@@ -373,7 +370,7 @@ namespace GarviNia.ModelTree.DataHandling
 
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.FIXED:
+                        case AXIS_JOINT_TYPE_NET.Fixed:
 
                             lNewRbID = CallAsyncCMD<int>(new AsyncCMDAddFixedJoint(lParentID, lRb, new matH4(), false, null));
 
@@ -397,7 +394,7 @@ namespace GarviNia.ModelTree.DataHandling
 
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.NURBS:
+                        case AXIS_JOINT_TYPE_NET.Nurbs:
 
                             // A NURBS joint is added as a fixed joint with the extra flag and
                             // vector, then treated like a fixed joint.
@@ -421,7 +418,7 @@ namespace GarviNia.ModelTree.DataHandling
 
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.SUBTREE:
+                        case AXIS_JOINT_TYPE_NET.Subtree:
 
                             // A subtree joint loads its content from SUBTREE_PATH. The new joint
                             // is then located by searching the parent's grandchildren for a
@@ -443,7 +440,7 @@ namespace GarviNia.ModelTree.DataHandling
                                     {
                                         AXIS_JOINT_NET lChildJoint = vLoader.GetAxisJoint(lChildren[j]);
 
-                                        if (lChildJoint != null && lChildJoint.JOINT_TYPE == AXIS_JOINT_TYPE_NET.SUBTREE)
+                                        if (lChildJoint != null && lChildJoint.JOINT_TYPE == AXIS_JOINT_TYPE_NET.Subtree)
                                         {
                                             if (lChildJoint is AXIS_SUBTREE_NET && ((AXIS_SUBTREE_NET)lChildJoint).SUBTREE_PATH == lOldJoint.SUBTREE_PATH)
                                             {
@@ -484,7 +481,7 @@ namespace GarviNia.ModelTree.DataHandling
                             }
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.NOT_DEFINED:
+                        case AXIS_JOINT_TYPE_NET.NotDefJoint:
                             break;
                     }
 
@@ -710,7 +707,7 @@ namespace GarviNia.ModelTree.DataHandling
             {
                 // Every readonly field must be assigned in a struct constructor. These defaults
                 // also stand for a null joint: type NOT_DEFINED and all identifiers -1.
-                JOINT_TYPE = AXIS_JOINT_TYPE_NET.NOT_DEFINED;
+                JOINT_TYPE = AXIS_JOINT_TYPE_NET.NotDefJoint;
                 JOINT_CENTER_POINT = null;
                 JOINT_LABEL = "";
                 JOINT_LIMITS = null;
@@ -734,7 +731,7 @@ namespace GarviNia.ModelTree.DataHandling
 
                     switch (iJoint.JOINT_TYPE)
                     {
-                        case AXIS_JOINT_TYPE_NET.TRANSLATIONAL:
+                        case AXIS_JOINT_TYPE_NET.Translational:
 
                             JOINT_CENTER_POINT = iJoint.JOINT_CENTER_POINT;
                             JOINT_LABEL = ((AXIS_TRANSLATIONAL_NET)iJoint).JOINT_LABEL;
@@ -746,7 +743,7 @@ namespace GarviNia.ModelTree.DataHandling
                             JOINT_VALUE = ((AXIS_TRANSLATIONAL_NET)iJoint).JOINT_VALUE;
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.ROTATIONAL:
+                        case AXIS_JOINT_TYPE_NET.Rotational:
 
                             JOINT_CENTER_POINT = iJoint.JOINT_CENTER_POINT;
                             JOINT_LABEL = ((AXIS_ROTATIONAL_NET)iJoint).JOINT_LABEL;
@@ -758,20 +755,20 @@ namespace GarviNia.ModelTree.DataHandling
                             JOINT_VALUE = ((AXIS_ROTATIONAL_NET)iJoint).JOINT_VALUE;
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.FIXED:
+                        case AXIS_JOINT_TYPE_NET.Fixed:
                             JOINT_CENTER_POINT = iJoint.JOINT_CENTER_POINT;
                             JOINT_NAME = iJoint.JOINT_NAME;
                             JOINT_ORIENTATION = iJoint.JOINT_ORIENTATION;
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.NURBS:
+                        case AXIS_JOINT_TYPE_NET.Nurbs:
                             JOINT_CENTER_POINT = iJoint.JOINT_CENTER_POINT;
                             JOINT_NAME = iJoint.JOINT_NAME;
                             JOINT_ORIENTATION = iJoint.JOINT_ORIENTATION;
                             break;
 
 
-                        case AXIS_JOINT_TYPE_NET.SUBTREE:
+                        case AXIS_JOINT_TYPE_NET.Subtree:
 
                             JOINT_CENTER_POINT = iJoint.JOINT_CENTER_POINT;
                             JOINT_NAME = iJoint.JOINT_NAME;
@@ -782,7 +779,7 @@ namespace GarviNia.ModelTree.DataHandling
 
                             break;
 
-                        case AXIS_JOINT_TYPE_NET.NOT_DEFINED:
+                        case AXIS_JOINT_TYPE_NET.NotDefJoint:
                             break;
                     }
                 }
@@ -808,7 +805,7 @@ namespace GarviNia.ModelTree.DataHandling
             public RB(RIGID_BODY_NET_2 iLink)
             {
                 RB_collidePrevQ = iLink.RB_collidePrevQ;
-                RB_Collision_Offset = iLink.RB_Collision_Offset;
+                RB_Collision_Offset = new double[] { iLink.RB_Collision_Offset, iLink.RB_Collision_Offset, iLink.RB_Collision_Offset };
                 RB_Collision_Scale = iLink.RB_Collision_Scale;
                 RB_Geometry_Center = iLink.RB_Geometry_Center;
                 RB_Name = iLink.RB_Name;

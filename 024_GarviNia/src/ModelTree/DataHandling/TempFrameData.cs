@@ -8,7 +8,6 @@ namespace GarviNia.ModelTree.DataHandling
     /// Per axis: M is the bounding-box minimum, 0 the center, P the maximum, and Orig the
     /// coordinate 0. None marks an axis without a selection.
     /// </summary>
-    public enum eCorner { XM, X0, XP, XOrig, YM, Y0, YP, YOrig, ZM, Z0, ZP, ZOrig, None }
     public static class Corner
     {
         /// <summary>
@@ -161,11 +160,11 @@ namespace GarviNia.ModelTree.DataHandling
         {
             double[] pos = GetSelectedPt(iBBox);
 
-            if (FrameTrafo.w.x != pos[0])
+            if (FrameTrafo.w.X != pos[0])
                 SelectedCorner[0] = eCorner.None;
-            if (FrameTrafo.w.y != pos[1])
+            if (FrameTrafo.w.Y != pos[1])
                 SelectedCorner[1] = eCorner.None;
-            if (FrameTrafo.w.z != pos[2])
+            if (FrameTrafo.w.Z != pos[2])
                 SelectedCorner[2] = eCorner.None;
         }
         public void AttachNewTempFrame(int iNewID)

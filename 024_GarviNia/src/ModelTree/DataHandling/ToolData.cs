@@ -55,7 +55,7 @@ namespace GarviNia.ModelTree.DataHandling
 
         public void Init(int toolNodeID, int toolFrameID)
         {
-            Type = ToolTypeNET.End_Mill;
+            Type = ToolTypeNET.Solid_EndMill;
             D = 10;
             // Assigning L here also rebuilds FramePlace with the default direction (0, 0, -1),
             // putting the frame offset at z = 50.
@@ -106,9 +106,9 @@ namespace GarviNia.ModelTree.DataHandling
             if(Direction != null && Direction[2] < 0)
             {
                 FramePlace = new matH4();
-                FramePlace.w.z = L;
-                FramePlace.x.x *= Direction[2];
-                FramePlace.z.z *= Direction[2];
+                FramePlace.w.Z = L;
+                FramePlace.x.X *= Direction[2];
+                FramePlace.z.Z *= Direction[2];
             }
         }
     } //end class ToolData

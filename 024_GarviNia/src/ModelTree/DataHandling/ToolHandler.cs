@@ -43,7 +43,7 @@ namespace GarviNia.ModelTree.DataHandling
             ToolNodeXFrameID = iNodeIDXFrameID;
 
             //add main spindle
-            vHandler.AddToolData(0, ToolTypeNET.NONE, 0, 0, 0, 0, 0);
+            vHandler.AddToolData(0, ToolTypeNET.None, 0, 0, 0, 0, 0);
 
             //add previous tools
             for (int i = 0; i < vHandler.ToolNodeID.Length; i++)
@@ -68,7 +68,7 @@ namespace GarviNia.ModelTree.DataHandling
         {
             // Below Normal permission, no geometry is registered, but the frame mapping is still
             // recorded.
-            if (_methods.pGetPermissionLevel() >= PermissionLevel.Normal)
+            if (_methods.pGetPermissionLevel() >= TreeEditorInterface.ePermission.User)
             {
                 TreeViewModel.NodeView node = _methods.pGetNodeByID(nodeID);
                 if (node != null)
@@ -97,7 +97,7 @@ namespace GarviNia.ModelTree.DataHandling
         /// </summary>
         private void AddNewTool(int nodeID)
         {
-            if (_methods.pGetPermissionLevel() < PermissionLevel.Normal)
+            if (_methods.pGetPermissionLevel() < TreeEditorInterface.ePermission.User)
                 return;
 
             TreeViewModel.NodeView node = _methods.pGetNodeByID(nodeID);

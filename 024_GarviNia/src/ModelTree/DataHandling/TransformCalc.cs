@@ -44,7 +44,7 @@ namespace GarviNia.ModelTree.DataHandling
 
             if (m != null)
             {
-                double c31 = m.x.z, c23 = m.y.x, c22 = m.y.y, c21 = m.y.z, c11 = m.z.x, c12 = m.z.y, c13 = m.z.z, A, B, C;
+                double c31 = m.x.Z, c23 = m.y.X, c22 = m.y.Y, c21 = m.y.Z, c11 = m.z.X, c12 = m.z.Y, c13 = m.z.Z, A, B, C;
                 // The element is clamped to [-1, 1] so rounding just past ±1 cannot make Asin
                 // return NaN; B always lies in [-90, 90].
                 B = -Math.Asin(Math.Min(Math.Max(c31, -1.0), 1.0)) * 180.0 / Math.PI;
@@ -57,9 +57,9 @@ namespace GarviNia.ModelTree.DataHandling
                     C = Cycle360(Math.Atan2(-c12 - c23, -c11 + c22) * 180.0 / Math.PI - A);
 
                 TransformCalc tmp = new TransformCalc();
-                tmp.X = m.w.x;
-                tmp.Y = m.w.y;
-                tmp.Z = m.w.z;
+                tmp.X = m.w.X;
+                tmp.Y = m.w.Y;
+                tmp.Z = m.w.Z;
                 tmp.A = A;
                 tmp.B = B;
                 tmp.C = C;
@@ -74,14 +74,16 @@ namespace GarviNia.ModelTree.DataHandling
         /// Product order is C(Z), then B(Y), then A(X); swapping the factors gives a different
         /// rotation for the same angles.
         /// </summary>
+        /// <summary> A point (x, y, z) as a translation matrix. </summary>
+        public static matH4 AbcToMatr(double[] iXYZ) { return AbcToMatr(new TransformCalc(iXYZ[0], iXYZ[1], iXYZ[2], 0, 0, 0)); }
         public static matH4 AbcToMatr(TransformCalc tc)
         {
             matH4 m = Matr4x4(3, tc.C) * Matr4x4(2, tc.B) * Matr4x4(1, tc.A);
-            m.w.x = tc.X;
-            m.w.y = tc.Y;
-            m.w.z = tc.Z;
+            m.w.X = tc.X;
+            m.w.Y = tc.Y;
+            m.w.Z = tc.Z;
             // The translation comes from X, Y, Z, and w.w is set back to 1.
-            m.w.w = 1;
+            m.w.W = 1;
             return m;
         }
 
@@ -103,60 +105,60 @@ namespace GarviNia.ModelTree.DataHandling
             double c = Math.Cos(angle), s = Math.Sin(angle);
             if (axis == 1) // X
             {
-                m.x.x = 1;
-                m.y.x = 0;
-                m.z.x = 0;
-                m.w.x = 0;
-                m.x.y = 0;
-                m.y.y = c;
-                m.z.y = -s;
-                m.w.y = 0;
-                m.x.z = 0;
-                m.y.z = s;
-                m.z.z = c;
-                m.w.z = 0;
-                m.x.w = 0;
-                m.y.w = 0;
-                m.z.w = 0;
-                m.w.w = 1;
+                m.x.X = 1;
+                m.y.X = 0;
+                m.z.X = 0;
+                m.w.X = 0;
+                m.x.Y = 0;
+                m.y.Y = c;
+                m.z.Y = -s;
+                m.w.Y = 0;
+                m.x.Z = 0;
+                m.y.Z = s;
+                m.z.Z = c;
+                m.w.Z = 0;
+                m.x.W = 0;
+                m.y.W = 0;
+                m.z.W = 0;
+                m.w.W = 1;
             }
             else if (axis == 2) // Y
             {
-                m.x.x = c;
-                m.y.x = 0;
-                m.z.x = s;
-                m.w.x = 0;
-                m.x.y = 0;
-                m.y.y = 1;
-                m.z.y = 0;
-                m.w.y = 0;
-                m.x.z = -s;
-                m.y.z = 0;
-                m.z.z = c;
-                m.w.z = 0;
-                m.x.w = 0;
-                m.y.w = 0;
-                m.z.w = 0;
-                m.w.w = 1;
+                m.x.X = c;
+                m.y.X = 0;
+                m.z.X = s;
+                m.w.X = 0;
+                m.x.Y = 0;
+                m.y.Y = 1;
+                m.z.Y = 0;
+                m.w.Y = 0;
+                m.x.Z = -s;
+                m.y.Z = 0;
+                m.z.Z = c;
+                m.w.Z = 0;
+                m.x.W = 0;
+                m.y.W = 0;
+                m.z.W = 0;
+                m.w.W = 1;
             }
             else // Z
             {
-                m.x.x = c;
-                m.y.x = -s;
-                m.z.x = 0;
-                m.w.x = 0;
-                m.x.y = s;
-                m.y.y = c;
-                m.z.y = 0;
-                m.w.y = 0;
-                m.x.z = 0;
-                m.y.z = 0;
-                m.z.z = 1;
-                m.w.z = 0;
-                m.x.w = 0;
-                m.y.w = 0;
-                m.z.w = 0;
-                m.w.w = 1;
+                m.x.X = c;
+                m.y.X = -s;
+                m.z.X = 0;
+                m.w.X = 0;
+                m.x.Y = s;
+                m.y.Y = c;
+                m.z.Y = 0;
+                m.w.Y = 0;
+                m.x.Z = 0;
+                m.y.Z = 0;
+                m.z.Z = 1;
+                m.w.Z = 0;
+                m.x.W = 0;
+                m.y.W = 0;
+                m.z.W = 0;
+                m.w.W = 1;
             }
             return m;
         }
@@ -177,7 +179,7 @@ namespace GarviNia.ModelTree.DataHandling
         {
             matH4 m = Matr4x4(1, iTC.A) * Matr4x4(2, iTC.B) * Matr4x4(3, iTC.C);
             vecH4 p = m * new vecH4(0,0,1,1);
-            return new double[3] { p.x, p.y, p.z };
+            return new double[3] { p.X, p.Y, p.Z };
         }
 
         /// <summary>
@@ -200,11 +202,11 @@ namespace GarviNia.ModelTree.DataHandling
                 // Builds a basis from Z, a perpendicular vector and crossRes, so that the target
                 // axis can be expressed in it and its angle from Z measured.
                 vecH4 y_vec = Cross3D(crossRes,defAxis).Normalize();
-                matH4 matBRot = new matH4(defAxis,y_vec,crossRes, vecH4.V1(0,0,0));
+                matH4 matBRot = new matH4(defAxis,y_vec,crossRes, vecH4.Position(0,0,0));
                 vecH4 nAxis = matBRot.Inverse() * axis;
                 // rollAngle is in radians, as Atan2 returns it, and the rotation is about
                 // crossRes.
-                double rollAngle = Math.Atan2(nAxis.y, nAxis.x);
+                double rollAngle = Math.Atan2(nAxis.Y, nAxis.X);
                 mat = new matH4(crossRes, rollAngle);
             }
 
@@ -212,8 +214,8 @@ namespace GarviNia.ModelTree.DataHandling
             {
                 // For an antiparallel axis the sign is -1, and flipping y and z gives a half turn
                 // about X; for a parallel axis the matrix is left unchanged.
-                mat.z.z *= Math.Sign(dotRes);
-                mat.y.y *= Math.Sign(dotRes);
+                mat.z.Z *= Math.Sign(dotRes);
+                mat.y.Y *= Math.Sign(dotRes);
             }
 
             return mat;
@@ -274,9 +276,9 @@ namespace GarviNia.ModelTree.DataHandling
         private static vecH4 Cross3D(vecH4 lhs, vecH4 rhs)
         {
             return new vecH4(
-                lhs.y * rhs.z - lhs.z * rhs.y,
-                lhs.z * rhs.x - lhs.x * rhs.z,
-                lhs.x * rhs.y - lhs.y * rhs.x,
+                lhs.Y * rhs.Z - lhs.Z * rhs.Y,
+                lhs.Z * rhs.X - lhs.X * rhs.Z,
+                lhs.X * rhs.Y - lhs.Y * rhs.X,
                 0
             );
         }

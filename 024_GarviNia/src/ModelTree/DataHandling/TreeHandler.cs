@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using GLVisualizerNET;
-using GarviNia.Core.Geometry;
 using GarviNia.ModelHandling;
 using GarviNia.ModelTree.Command;
 using GarviNia.ModelTree.Fixture;
@@ -248,14 +247,14 @@ namespace GarviNia.ModelTree.DataHandling
         TransformCalc tc = new TransformCalc(0, 0, 0, act_joint.JOINT_ORIENTATION[0], act_joint.JOINT_ORIENTATION[1], act_joint.JOINT_ORIENTATION[2]);
         switch (act_joint.JOINT_TYPE)
         {
-          case (AXIS_JOINT_TYPE_NET.AXIS_TRAN):
+          case (AXIS_JOINT_TYPE_NET.Translational):
             {
               joint_node.NType = eNodeType.TranslationalJoint;
 
               joint_node.JData.SetOri(TransformCalc.RpyToAxis(tc));
               break;
             }
-          case (AXIS_JOINT_TYPE_NET.AXIS_ROT):
+          case (AXIS_JOINT_TYPE_NET.Rotational):
             {
               joint_node.NType = eNodeType.RotationalJoint;
 
@@ -263,20 +262,20 @@ namespace GarviNia.ModelTree.DataHandling
               // A rotational joint also stores the translation part (w) of its centre point matrix
               // as the local pivot.
               matH4 lc = TransformCalc.AbcToMatr(act_joint.JOINT_CENTER_POINT);
-              joint_node.JData.SetLocalCenter(new double[]{lc.w.x, lc.w.y, lc.w.z });
+              joint_node.JData.SetLocalCenter(new double[]{lc.w.X, lc.w.Y, lc.w.Z });
               break;
             }
-          case (AXIS_JOINT_TYPE_NET.AXIS_FIX):
+          case (AXIS_JOINT_TYPE_NET.Fixed):
             {
               joint_node.NType = eNodeType.FixedJoint;
               break;
             }
-          case (AXIS_JOINT_TYPE_NET.AXIS_RELFIX):
+          case (AXIS_JOINT_TYPE_NET.RelativFixed):
             {
               joint_node.NType = eNodeType.RelativeFixedJoint;
               break;
             }
-          case (AXIS_JOINT_TYPE_NET.AXIS_SUBTREE):
+          case (AXIS_JOINT_TYPE_NET.Subtree):
             {
               joint_node.NType = eNodeType.SubTreeJoint;
               // Any failure while building the subtree label is swallowed. The node keeps the
@@ -317,7 +316,7 @@ namespace GarviNia.ModelTree.DataHandling
 
           switch (sec_link.RB_Type)
           {
-            case (RIGID_BODY_TYPE.TYPE_NONE):
+            case (RIGID_BODY_TYPE.Link):
               {
                 if (sec_link.RB_STLGeoms != null && sec_link.RB_STLGeoms.Count() > 0)
                 {
@@ -342,12 +341,12 @@ namespace GarviNia.ModelTree.DataHandling
                 }
                 break;
               }
-            case (RIGID_BODY_TYPE.TYPE_TOOL):
+            case (RIGID_BODY_TYPE.ToolBase):
               {
                 main_link_node.NType = eNodeType.Tool;
                 break;
               }
-            case (RIGID_BODY_TYPE.TYPE_STOCK):
+            case (RIGID_BODY_TYPE.StockBase):
               {
                 main_link_node.NType = eNodeType.Stock;
                 break;
@@ -424,7 +423,7 @@ namespace GarviNia.ModelTree.DataHandling
         NodeView parent_node = rootDictionary[parent_id];
         // Geometry nodes are skipped along with their whole subtree, because their children are
         // never queued.
-        if (vHandler.GetNodeType(act_rigid) == NodeTypeNET.NODE_TYPE_RIGID_GEOM)
+        if (vHandler.GetNodeType(act_rigid) == NodeTypeNET.ntShape)
         {
           continue;
         }
@@ -433,7 +432,7 @@ namespace GarviNia.ModelTree.DataHandling
         {
           // pokud je to rigid ...
           #region Rigid
-          case (TrNodeTypeNet.TR_NODE_RIGID): // TR_NODE_TYPE.TR_NODE_RIGID
+          case (TrNodeTypeNet.trLinkTrafoType): // TR_NODE_TYPE.TR_NODE_RIGID
             {
               // pridej node do "stromu"
               NodeView child_node = new NodeView(parent_node)
@@ -450,7 +449,7 @@ namespace GarviNia.ModelTree.DataHandling
               break;
             }
           #endregion
-          case (TrNodeTypeNet.TR_NODE_TOOL): // TR_NODE_TYPE.TR_NODE_TOOL
+          case (TrNodeTypeNet.trToolTrafoType): // TR_NODE_TYPE.TR_NODE_TOOL
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -462,7 +461,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_STOCK): // TR_NODE_TYPE.TR_NODE_STOCK
+          case (TrNodeTypeNet.trStockType): // TR_NODE_TYPE.TR_NODE_STOCK
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -522,14 +521,14 @@ namespace GarviNia.ModelTree.DataHandling
           parent_id = vHandler.GetParentNodeID(parent_id);
         }
         NodeView parent_node = rootDictionary[parent_id];
-        if (vHandler.GetNodeType(act_rigid) == NodeTypeNET.NODE_TYPE_RIGID_GEOM)
+        if (vHandler.GetNodeType(act_rigid) == NodeTypeNET.ntShape)
         {
           continue;
         }
         #region Switch
         switch (vHandler.GetTrNodeType(act_rigid))
         {
-          case (TrNodeTypeNet.TR_NODE_RIGID): // TR_NODE_TYPE.TR_NODE_RIGID
+          case (TrNodeTypeNet.trLinkTrafoType): // TR_NODE_TYPE.TR_NODE_RIGID
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -544,7 +543,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_REV): // TR_NODE_TYPE.TR_NODE_REV
+          case (TrNodeTypeNet.trJointTrafoTypeR): // TR_NODE_TYPE.TR_NODE_REV
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -556,7 +555,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_PRI): // TR_NODE_TYPE.TR_NODE_PRI
+          case (TrNodeTypeNet.trJointTrafoTypeT): // TR_NODE_TYPE.TR_NODE_PRI
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -568,7 +567,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_TOOL): // TR_NODE_TYPE.TR_NODE_TOOL
+          case (TrNodeTypeNet.trToolTrafoType): // TR_NODE_TYPE.TR_NODE_TOOL
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -580,7 +579,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_STOCK): // TR_NODE_TYPE.TR_NODE_STOCK
+          case (TrNodeTypeNet.trStockType): // TR_NODE_TYPE.TR_NODE_STOCK
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -592,7 +591,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_TRR): // TR_NODE_TYPE.TR_NODE_TRR
+          case (TrNodeTypeNet.trJointPlacementType): // TR_NODE_TYPE.TR_NODE_TRR
             {
               break;// no machine    
             }
@@ -645,14 +644,14 @@ namespace GarviNia.ModelTree.DataHandling
         }
 
         NodeView parent_node = rootDictionary[parent_id];
-        if (vHandler.GetNodeType(act_rigid) == NodeTypeNET.NODE_TYPE_RIGID_GEOM)
+        if (vHandler.GetNodeType(act_rigid) == NodeTypeNET.ntShape)
         {
           continue;
         }
         #region Switch
         switch (vHandler.GetTrNodeType(act_rigid))
         {
-          case (TrNodeTypeNet.TR_NODE_RIGID): // TR_NODE_TYPE.TR_NODE_RIGID
+          case (TrNodeTypeNet.trLinkTrafoType): // TR_NODE_TYPE.TR_NODE_RIGID
             {
               // pokud neobsahuje geometrii, nevykreslovat
               if (vHandler.LinkNodeContainsGeomQ(act_rigid))
@@ -668,7 +667,7 @@ namespace GarviNia.ModelTree.DataHandling
               }
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_REV): // TR_NODE_TYPE.TR_NODE_REV
+          case (TrNodeTypeNet.trJointTrafoTypeR): // TR_NODE_TYPE.TR_NODE_REV
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -680,7 +679,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_PRI): // TR_NODE_TYPE.TR_NODE_PRI
+          case (TrNodeTypeNet.trJointTrafoTypeT): // TR_NODE_TYPE.TR_NODE_PRI
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -692,7 +691,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_TOOL): // TR_NODE_TYPE.TR_NODE_TOOL
+          case (TrNodeTypeNet.trToolTrafoType): // TR_NODE_TYPE.TR_NODE_TOOL
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -704,7 +703,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_STOCK): // TR_NODE_TYPE.TR_NODE_STOCK
+          case (TrNodeTypeNet.trStockType): // TR_NODE_TYPE.TR_NODE_STOCK
             {
               NodeView child_node = new NodeView(parent_node)
               {
@@ -716,7 +715,7 @@ namespace GarviNia.ModelTree.DataHandling
               rootDictionary.Add(child_node.CustomID, child_node);
               break;
             }
-          case (TrNodeTypeNet.TR_NODE_TRR): // TR_NODE_TYPE.TR_NODE_TRR
+          case (TrNodeTypeNet.trJointPlacementType): // TR_NODE_TYPE.TR_NODE_TRR
             {
               break;// no machine    
             }
@@ -765,7 +764,7 @@ namespace GarviNia.ModelTree.DataHandling
           parent_id = vHandler.GetParentNodeID(parent_id);
         }
         NodeView parent_node = rootDictionary[parent_id];
-        if (vHandler.GetNodeType(act_rigid) == NodeTypeNET.NODE_TYPE_RIGID_GEOM)
+        if (vHandler.GetNodeType(act_rigid) == NodeTypeNET.ntShape)
         {
           continue;
         }
@@ -778,7 +777,7 @@ namespace GarviNia.ModelTree.DataHandling
         {
           // pokud je to rigid ...
           #region Rigid
-          case (TrNodeTypeNet.TR_NODE_RIGID):
+          case (TrNodeTypeNet.trLinkTrafoType):
             {
               child_node = new NodeView(parent_node)
               {
@@ -795,7 +794,7 @@ namespace GarviNia.ModelTree.DataHandling
             }
           #endregion
           #region Tool
-          case (TrNodeTypeNet.TR_NODE_TOOL):
+          case (TrNodeTypeNet.trToolTrafoType):
             {
               child_node = new NodeView(parent_node)
               {
@@ -809,7 +808,7 @@ namespace GarviNia.ModelTree.DataHandling
             }
           #endregion
           #region Stock
-          case (TrNodeTypeNet.TR_NODE_STOCK):
+          case (TrNodeTypeNet.trStockType):
             {
               child_node = new NodeView(parent_node)
               {
@@ -892,7 +891,7 @@ namespace GarviNia.ModelTree.DataHandling
 
         RIGID_BODY_NET_2 sec_link = vLoader.GetRigidBody(act_joint.NEXT_LINK_ID);
         bool vise_versa = false;
-        if (sec_link != null && (sec_link.RB_Type == RIGID_BODY_TYPE.TYPE_TOOL || sec_link.RB_Type == RIGID_BODY_TYPE.TYPE_STOCK))
+        if (sec_link != null && (sec_link.RB_Type == RIGID_BODY_TYPE.ToolBase || sec_link.RB_Type == RIGID_BODY_TYPE.StockBase))
           vise_versa = true;
 
         NodeView main_joint_node = new NodeView(), main_link_node = new NodeView();
@@ -979,7 +978,7 @@ namespace GarviNia.ModelTree.DataHandling
         return null;
       // If current permissionlevel allows to change everything
       // in tree or if VTreeRoot is equal TreeRoot, return full tree.
-      if (visualTreeRootID == vHandler.RootNodeID || _methods.pGetPermissionLevel() >= ePermLvl.everything)
+      if (visualTreeRootID == vHandler.RootNodeID || _methods.pGetPermissionLevel() >= TreeEditorInterface.ePermission.MachEditor)
         return fullTreeV;
       
 
@@ -1099,7 +1098,7 @@ namespace GarviNia.ModelTree.DataHandling
     public NodeTreeView GetVisualTree(bool iWithMeasData = false)
     {
       NodeTreeView tree = LoadTree();
-      if (!vHandler.AllNodeID.Contains(VisualRootNodeID) || VisualRootNodeID == vHandler.RootNodeID || _methods.pGetPermissionLevel() >= ePermLvl.everything)
+      if (!vHandler.AllNodeID.Contains(VisualRootNodeID) || VisualRootNodeID == vHandler.RootNodeID || _methods.pGetPermissionLevel() >= TreeEditorInterface.ePermission.MachEditor)
       {
       }
       else
@@ -1334,7 +1333,7 @@ namespace GarviNia.ModelTree.DataHandling
     /// </summary>
     private void DeclareVisualTreeRoot(string nodePath)
     {
-      if (_methods.pGetPermissionLevel() < ePermLvl.everything)
+      if (_methods.pGetPermissionLevel() < TreeEditorInterface.ePermission.MachEditor)
       {
         VisualRootNodeID = GetVisualRoot(nodePath);
         if (VisualRootNodeID < 0)
@@ -1359,33 +1358,33 @@ namespace GarviNia.ModelTree.DataHandling
       TransformCalc tc = new TransformCalc(0, 0, 0, iJoint.JOINT_ORIENTATION[0], iJoint.JOINT_ORIENTATION[1], iJoint.JOINT_ORIENTATION[2]);
       switch (iJoint.JOINT_TYPE)
       {
-        case (AXIS_JOINT_TYPE_NET.AXIS_TRAN):
+        case (AXIS_JOINT_TYPE_NET.Translational):
           {
             iNode.NType = eNodeType.TranslationalJoint;
 
             iNode.JData.SetOri(TransformCalc.RpyToAxis(tc));
             break;
           }
-        case (AXIS_JOINT_TYPE_NET.AXIS_ROT):
+        case (AXIS_JOINT_TYPE_NET.Rotational):
           {
             iNode.NType = eNodeType.RotationalJoint;
 
             iNode.JData.SetOri(TransformCalc.RpyToAxis(tc));
             matH4 lc = TransformCalc.AbcToMatr(iJoint.JOINT_CENTER_POINT);
-            iNode.JData.SetLocalCenter(new double[] { lc.w.x, lc.w.y, lc.w.z });
+            iNode.JData.SetLocalCenter(new double[] { lc.w.X, lc.w.Y, lc.w.Z });
             break;
           }
-        case (AXIS_JOINT_TYPE_NET.AXIS_FIX):
+        case (AXIS_JOINT_TYPE_NET.Fixed):
           {
             iNode.NType = eNodeType.FixedJoint;
             break;
           }
-        case (AXIS_JOINT_TYPE_NET.AXIS_RELFIX):
+        case (AXIS_JOINT_TYPE_NET.RelativFixed):
           {
             iNode.NType = eNodeType.RelativeFixedJoint;
             break;
           }
-        case (AXIS_JOINT_TYPE_NET.AXIS_SUBTREE):
+        case (AXIS_JOINT_TYPE_NET.Subtree):
           {
             iNode.NType = eNodeType.SubTreeJoint;
             try
@@ -1414,7 +1413,7 @@ namespace GarviNia.ModelTree.DataHandling
     {
       switch (iRB.RB_Type)
       {
-        case (RIGID_BODY_TYPE.TYPE_NONE):
+        case (RIGID_BODY_TYPE.Link):
           {
             if (vHandler.LinkNodeContainsGeomQ(iNode.CustomID))
               iNode.NType = eNodeType.RigidBodyLink;
@@ -1427,12 +1426,12 @@ namespace GarviNia.ModelTree.DataHandling
             }
             break;
           }
-        case (RIGID_BODY_TYPE.TYPE_TOOL):
+        case (RIGID_BODY_TYPE.ToolBase):
           {
             iNode.NType = eNodeType.Tool;
             break;
           }
-        case (RIGID_BODY_TYPE.TYPE_STOCK):
+        case (RIGID_BODY_TYPE.StockBase):
           {
             iNode.NType = eNodeType.Stock;
             break;
@@ -1499,17 +1498,17 @@ namespace GarviNia.ModelTree.DataHandling
       for (int i = 0; i < allIDs.Length; i++)
       {
         TrNodeTypeNet iType = vHandler.GetTrNodeType(allIDs[i]);
-        if (iType == TrNodeTypeNet.TR_NODE_RIGID
-         || iType == TrNodeTypeNet.TR_NODE_PRI
-         || iType == TrNodeTypeNet.TR_NODE_REV
-         || iType == TrNodeTypeNet.TR_NODE_FIX
-         || iType == TrNodeTypeNet.TR_NODE_TOOL
-         || iType == TrNodeTypeNet.TR_NODE_STOCK)
+        if (iType == TrNodeTypeNet.trLinkTrafoType
+         || iType == TrNodeTypeNet.trJointTrafoTypeT
+         || iType == TrNodeTypeNet.trJointTrafoTypeR
+         || iType == TrNodeTypeNet.trJointTrafoTypeF
+         || iType == TrNodeTypeNet.trToolTrafoType
+         || iType == TrNodeTypeNet.trStockType)
           usableIDs.Add(allIDs[i]);
         else
         {
           NodeTypeNET iLinkType = vHandler.GetNodeType(allIDs[i]);
-          if (iLinkType == NodeTypeNET.JOINT_LINK)
+          if (iLinkType == NodeTypeNET.ntGroup)
             usableIDs.Add(allIDs[i]);
         }
       }

@@ -162,13 +162,13 @@ namespace GarviNia.ModelTree.DataHandling
             {
                 case ViewInfo.eViewType.ISO1:
                     mLen = Math.Min(lenX, lenY);
-                    return vecH4.V0(-mLen / 2 / lenX, -mLen / 2 / lenY, 1.5);
+                    return vecH4.Direction(-mLen / 2 / lenX, -mLen / 2 / lenY, 1.5);
                 case ViewInfo.eViewType.ISO2:
                     mLen = Math.Min(lenX, lenZ);
-                    return vecH4.V0(-mLen / 2 / lenX, 1.5, -mLen / 2 / lenZ);
+                    return vecH4.Direction(-mLen / 2 / lenX, 1.5, -mLen / 2 / lenZ);
                 case ViewInfo.eViewType.ISO3:
                     mLen = Math.Min(lenY, lenZ);
-                    return vecH4.V0(1.5, -mLen / 2 / lenY, -mLen / 2 / lenZ);
+                    return vecH4.Direction(1.5, -mLen / 2 / lenY, -mLen / 2 / lenZ);
                 default:
                     return null;
             }
@@ -182,11 +182,11 @@ namespace GarviNia.ModelTree.DataHandling
             switch (isoType)
             {
                 case ViewInfo.eViewType.ISO1:
-                    return vecH4.V0(0, 0, 1);
+                    return vecH4.Direction(0, 0, 1);
                 case ViewInfo.eViewType.ISO2:
-                    return vecH4.V0(0, 1, 0);
+                    return vecH4.Direction(0, 1, 0);
                 case ViewInfo.eViewType.ISO3:
-                    return vecH4.V0(1, 0, 0);
+                    return vecH4.Direction(1, 0, 0);
                 default:
                     return null;
             }

@@ -89,12 +89,12 @@ namespace GarviNia.ModelTree.DataHandling {
             public eViewSide ViewFrom() {
                 eViewSide vs = eViewSide.Undefined;
                 if (Name.StartsWith("Iso")) vs = eViewSide.ISO;
-                else if (Direction.x > 0.5) vs = eViewSide.XP;
-                else if (Direction.x < 0.5) vs = eViewSide.XN;
-                else if (Direction.y > 0.5) vs = eViewSide.YP;
-                else if (Direction.y < 0.5) vs = eViewSide.YN;
-                else if (Direction.z > 0.5) vs = eViewSide.ZP;
-                else if (Direction.z < 0.5) vs = eViewSide.ZN;
+                else if (Direction.X > 0.5) vs = eViewSide.XP;
+                else if (Direction.X < 0.5) vs = eViewSide.XN;
+                else if (Direction.Y > 0.5) vs = eViewSide.YP;
+                else if (Direction.Y < 0.5) vs = eViewSide.YN;
+                else if (Direction.Z > 0.5) vs = eViewSide.ZP;
+                else if (Direction.Z < 0.5) vs = eViewSide.ZN;
                 return vs;
             }
         }
@@ -117,35 +117,35 @@ namespace GarviNia.ModelTree.DataHandling {
         /// directly.
         /// </summary>
         private static readonly Dictionary<eViewType, ViewProps> AllViewData = new Dictionary<eViewType, ViewProps> {
-            { eViewType.Undefined, new ViewProps("Undef", vecH4.V0(0,0,0), vecH4.V0(0,0,0)) },
-            { eViewType.USER, new ViewProps("User", vecH4.V0(0,0,0), vecH4.V0(0,0,0)) },
-            { eViewType.ISO1, new ViewProps("Isometric 1", vecH4.V0(0,0,0), vecH4.V0(0,0,0)) },
-            { eViewType.ISO2, new ViewProps("Isometric 2", vecH4.V0(0,0,0), vecH4.V0(0,0,0)) },
-            { eViewType.ISO3, new ViewProps("Isometric 3", vecH4.V0(0,0,0), vecH4.V0(0,0,0)) },
-            { eViewType.XPYP, new ViewProps("YP-XP", vecH4.V0(.5, .5, -1), vecH4.V0(1,0,0)) },
-            { eViewType.XPZP, new ViewProps("ZP-XP", vecH4.V0(.5, 1, .5), vecH4.V0(1,0,0)) },
-            { eViewType.XPYN, new ViewProps("YN-XP", vecH4.V0(.5, .5, 1), vecH4.V0(1,0,0)) },
-            { eViewType.XPZN, new ViewProps("ZN-XP", vecH4.V0(.5, -1, .5), vecH4.V0(1,0,0)) },
-            { eViewType.XNYP, new ViewProps("YP-XN", vecH4.V0(.5, .5, 1), vecH4.V0(-1,0,0)) },
-            { eViewType.XNZN, new ViewProps("ZN-XN", vecH4.V0(.5, 1, .5), vecH4.V0(-1,0,0)) },
-            { eViewType.XNYN, new ViewProps("YN-XN", vecH4.V0(.5, .5, -1), vecH4.V0(-1,0,0)) },
-            { eViewType.XNZP, new ViewProps("ZP-XN", vecH4.V0(.5, -1, .5), vecH4.V0(-1,0,0)) },
-            { eViewType.YPXP, new ViewProps("XP-YP", vecH4.V0(.5, .5, 1), vecH4.V0(0,1,0)) },
-            { eViewType.YPZN, new ViewProps("ZN-YP", vecH4.V0(1, .5,.5), vecH4.V0(0,1,0)) },
-            { eViewType.YPXN, new ViewProps("XN-YP", vecH4.V0(.5, .5, -1), vecH4.V0(0,1,0)) },
-            { eViewType.YPZP, new ViewProps("ZP-YP", vecH4.V0(-1, .5, .5), vecH4.V0(0,1,0)) },
-            { eViewType.YNXP, new ViewProps("XP-YN", vecH4.V0(.5, .5, -1), vecH4.V0(0,-1,0)) },
-            { eViewType.YNZP, new ViewProps("ZP-YN", vecH4.V0(1, .5, .5), vecH4.V0(0,-1,0)) },
-            { eViewType.YNXN, new ViewProps("XN-YN", vecH4.V0(.5, .5, 1), vecH4.V0(0,-1,0)) },
-            { eViewType.YNZN, new ViewProps("ZN-YN", vecH4.V0(-1, .5, .5), vecH4.V0(0,-1,0)) },
-            { eViewType.ZPXP, new ViewProps("XP-ZP", vecH4.V0(.5, -1, .5), vecH4.V0(0,0,1)) },
-            { eViewType.ZPYP, new ViewProps("YP-ZP", vecH4.V0(1, .5, .5), vecH4.V0(0,0,1)) },
-            { eViewType.ZPXN, new ViewProps("XN-ZP", vecH4.V0(.5, 1, .5), vecH4.V0(0,0,1)) },
-            { eViewType.ZPYN, new ViewProps("YN-ZP", vecH4.V0(-1, .5, .5), vecH4.V0(0,0,1)) },
-            { eViewType.ZNXP, new ViewProps("XP-ZN", vecH4.V0(.5, 1, .5), vecH4.V0(0,0,-1)) },
-            { eViewType.ZNYN, new ViewProps("YN-ZN", vecH4.V0(1, .5, .5), vecH4.V0(0,0,-1)) },
-            { eViewType.ZNXN, new ViewProps("XN-ZN", vecH4.V0(.5, -1, .5), vecH4.V0(0,0,-1)) },
-            { eViewType.ZNYP, new ViewProps("YP-ZN", vecH4.V0(-1, .5, .5), vecH4.V0(0,0,-1)) }
+            { eViewType.Undefined, new ViewProps("Undef", vecH4.Direction(0,0,0), vecH4.Direction(0,0,0)) },
+            { eViewType.USER, new ViewProps("User", vecH4.Direction(0,0,0), vecH4.Direction(0,0,0)) },
+            { eViewType.ISO1, new ViewProps("Isometric 1", vecH4.Direction(0,0,0), vecH4.Direction(0,0,0)) },
+            { eViewType.ISO2, new ViewProps("Isometric 2", vecH4.Direction(0,0,0), vecH4.Direction(0,0,0)) },
+            { eViewType.ISO3, new ViewProps("Isometric 3", vecH4.Direction(0,0,0), vecH4.Direction(0,0,0)) },
+            { eViewType.XPYP, new ViewProps("YP-XP", vecH4.Direction(.5, .5, -1), vecH4.Direction(1,0,0)) },
+            { eViewType.XPZP, new ViewProps("ZP-XP", vecH4.Direction(.5, 1, .5), vecH4.Direction(1,0,0)) },
+            { eViewType.XPYN, new ViewProps("YN-XP", vecH4.Direction(.5, .5, 1), vecH4.Direction(1,0,0)) },
+            { eViewType.XPZN, new ViewProps("ZN-XP", vecH4.Direction(.5, -1, .5), vecH4.Direction(1,0,0)) },
+            { eViewType.XNYP, new ViewProps("YP-XN", vecH4.Direction(.5, .5, 1), vecH4.Direction(-1,0,0)) },
+            { eViewType.XNZN, new ViewProps("ZN-XN", vecH4.Direction(.5, 1, .5), vecH4.Direction(-1,0,0)) },
+            { eViewType.XNYN, new ViewProps("YN-XN", vecH4.Direction(.5, .5, -1), vecH4.Direction(-1,0,0)) },
+            { eViewType.XNZP, new ViewProps("ZP-XN", vecH4.Direction(.5, -1, .5), vecH4.Direction(-1,0,0)) },
+            { eViewType.YPXP, new ViewProps("XP-YP", vecH4.Direction(.5, .5, 1), vecH4.Direction(0,1,0)) },
+            { eViewType.YPZN, new ViewProps("ZN-YP", vecH4.Direction(1, .5,.5), vecH4.Direction(0,1,0)) },
+            { eViewType.YPXN, new ViewProps("XN-YP", vecH4.Direction(.5, .5, -1), vecH4.Direction(0,1,0)) },
+            { eViewType.YPZP, new ViewProps("ZP-YP", vecH4.Direction(-1, .5, .5), vecH4.Direction(0,1,0)) },
+            { eViewType.YNXP, new ViewProps("XP-YN", vecH4.Direction(.5, .5, -1), vecH4.Direction(0,-1,0)) },
+            { eViewType.YNZP, new ViewProps("ZP-YN", vecH4.Direction(1, .5, .5), vecH4.Direction(0,-1,0)) },
+            { eViewType.YNXN, new ViewProps("XN-YN", vecH4.Direction(.5, .5, 1), vecH4.Direction(0,-1,0)) },
+            { eViewType.YNZN, new ViewProps("ZN-YN", vecH4.Direction(-1, .5, .5), vecH4.Direction(0,-1,0)) },
+            { eViewType.ZPXP, new ViewProps("XP-ZP", vecH4.Direction(.5, -1, .5), vecH4.Direction(0,0,1)) },
+            { eViewType.ZPYP, new ViewProps("YP-ZP", vecH4.Direction(1, .5, .5), vecH4.Direction(0,0,1)) },
+            { eViewType.ZPXN, new ViewProps("XN-ZP", vecH4.Direction(.5, 1, .5), vecH4.Direction(0,0,1)) },
+            { eViewType.ZPYN, new ViewProps("YN-ZP", vecH4.Direction(-1, .5, .5), vecH4.Direction(0,0,1)) },
+            { eViewType.ZNXP, new ViewProps("XP-ZN", vecH4.Direction(.5, 1, .5), vecH4.Direction(0,0,-1)) },
+            { eViewType.ZNYN, new ViewProps("YN-ZN", vecH4.Direction(1, .5, .5), vecH4.Direction(0,0,-1)) },
+            { eViewType.ZNXN, new ViewProps("XN-ZN", vecH4.Direction(.5, -1, .5), vecH4.Direction(0,0,-1)) },
+            { eViewType.ZNYP, new ViewProps("YP-ZN", vecH4.Direction(-1, .5, .5), vecH4.Direction(0,0,-1)) }
         };
         /// <summary>
         /// Separator between the sections of an XML view name.

@@ -231,7 +231,7 @@ namespace GarviNia.ModelTree.ItemManipulation
                 // 4 and above, with the tool shown, pushes them into the scene.
                 if ((int)Func.Ask.pGetPermissionLevel() >= 4)
                     if (toolView.Shown)
-                    vHandler.SetToolData(ToolTypeNET.RECTANGULAR_TOOL_TUBE, (float)ActiveNode.TData.L, (float)ActiveNode.TData.D, (float)(ActiveNode.TData.L * 0.4), (float)ActiveNode.TData.D, 0, vHandler.ToolNodeID[vHandler.ToolNodeID.ToList().IndexOf(ActiveNode.TData.NodeID)]);
+                    vHandler.SetToolData(ToolTypeNET.RectangularToolTube, (float)ActiveNode.TData.L, (float)ActiveNode.TData.D, (float)(ActiveNode.TData.L * 0.4), (float)ActiveNode.TData.D, 0, vHandler.ToolNodeID[vHandler.ToolNodeID.ToList().IndexOf(ActiveNode.TData.NodeID)]);
             }
         }
 
@@ -250,7 +250,7 @@ namespace GarviNia.ModelTree.ItemManipulation
                 if (isChecked)
                 {
                     vHandler.ToolChange(ActiveNode.CustomID, vHandler.ToolNodeID[toolID]);
-                    vHandler.SetToolData(ToolTypeNET.RECTANGULAR_TOOL_TUBE, (float)ActiveNode.TData.L, (float)ActiveNode.TData.D, (float)(ActiveNode.TData.L * 0.4), (float)ActiveNode.TData.D, 0, vHandler.ToolNodeID[toolID]);
+                    vHandler.SetToolData(ToolTypeNET.RectangularToolTube, (float)ActiveNode.TData.L, (float)ActiveNode.TData.D, (float)(ActiveNode.TData.L * 0.4), (float)ActiveNode.TData.D, 0, vHandler.ToolNodeID[toolID]);
                     ActiveNode.TData.SetDirection(vHandler.GetToolDir(vHandler.ToolNodeID[toolID]));
                     Func.Ask.pActivateTLengthCorr(true);
                 }
@@ -259,7 +259,7 @@ namespace GarviNia.ModelTree.ItemManipulation
                     // Hiding the tool passes 0 instead of the node's CustomID and zeroes every
                     // size. Tool length correction is switched off as well.
                     vHandler.ToolChange(0, vHandler.ToolNodeID[toolID]);
-                    vHandler.SetToolData(ToolTypeNET.RECTANGULAR_TOOL_TUBE, 0.0f, 0.0f, 0.0f, 0.0f, 0, vHandler.ToolNodeID[toolID]);
+                    vHandler.SetToolData(ToolTypeNET.RectangularToolTube, 0.0f, 0.0f, 0.0f, 0.0f, 0, vHandler.ToolNodeID[toolID]);
                     Func.Ask.pActivateTLengthCorr(false);
                 }
             }

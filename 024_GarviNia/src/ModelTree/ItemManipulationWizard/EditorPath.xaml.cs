@@ -910,7 +910,7 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
                     // Tool and Stock nodes are editable only at Developer permission or above.
                     // This compares the enum's integer values, so it depends on the permission
                     // levels being declared in ascending order.
-                    return (int)Funcs.Ask.pGetPermissionLevel() >= (int)TreeEditorInterface.ePermission.Developer;
+                    return (int)Funcs.Ask.pGetPermissionLevel() >= (int)TreeEditorInterface.ePermission.MachEditor;
                 default:
                     return false;
             }

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GarviNia.ModelTree.Command;
 using GarviNia.ModelTree.DataHandling;
-using GarviNia.ModelTree.DataHandling.EditorData;
+using static GarviNia.ModelTree.DataHandling.EditorData;
 using GarviNia.ModelTree.ItemManipulation;
 
 namespace GarviNia.ModelTree.ItemManipulationWizard

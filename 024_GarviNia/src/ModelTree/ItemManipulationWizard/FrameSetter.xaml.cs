@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 using GLVisualizerNET;
 using GarviNia.ModelTree.DataHandling;
-using GarviNia.ModelTree.DataHandling.EditorData;
+using static GarviNia.ModelTree.DataHandling.EditorData;
 using GarviNia.ModelTree.ItemManipulation;
 using GarviNia.ModelTree.Command;
 using GarviNia.ModelTree.ItemManipulation.Panels;

@@ -132,7 +132,7 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
             var jact = FColl.Ask.pGetJointData();
             switch (JMode) {
                 case eJointMode.DirectionSet:
-                    if (jact.AxisDir != DataHandling.eCorner.NdA)
+                    if (jact.AxisDir != DataHandling.eCorner.None)
                     {
                         // First() throws if the stored direction is not in ComboBDirection, which
                         // holds only XM to ZP. A changed index raises Direction_SelectionChanged,
@@ -145,12 +145,12 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
 
                     // Assumes at least three elements, one each for X, Y and Z.
                     if (jact.Axis != null) {
-                        CustomDirView.SetValues(new DataHandling.TransformCalc(jact.Axis[0], jact.Axis[1], jact.Axis[2]));
+                        CustomDirView.SetValues(new DataHandling.TransformCalc(jact.Axis[0], jact.Axis[1], jact.Axis[2], 0, 0, 0));
                     }
                     break;
                 case eJointMode.RotCenterSet:
                     if (jact.RotCenter != null)
-                        CustomRCView.SetValues(new DataHandling.TransformCalc(jact.RotCenter[0], jact.RotCenter[1], jact.RotCenter[2]));
+                        CustomRCView.SetValues(new DataHandling.TransformCalc(jact.RotCenter[0], jact.RotCenter[1], jact.RotCenter[2], 0, 0, 0));
 
                     if (jact.RotCenterCorner != null)
                         CustomRCComboView.SetSelectedItems(jact.RotCenterCorner);
@@ -181,12 +181,12 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
             switch (JMode) {
                 case eJointMode.DirectionSet:
                     // With no stored direction (NdA), the combo selection is not checked.
-                    if (jact.AxisDir != DataHandling.eCorner.NdA)
+                    if (jact.AxisDir != DataHandling.eCorner.None)
                     {
                         if (DirComboView.SelectedItem == null || jact.AxisDir != ((CornerCBox)DirComboView.SelectedItem).SelectedCorner) return false;
                     }
                     if (jact.Axis != null && jact.Axis.Length == 3) {
-                        if (CustomDirView.GetValues() != new DataHandling.TransformCalc(jact.Axis[0], jact.Axis[1], jact.Axis[2]))
+                        if (CustomDirView.GetValues() != new DataHandling.TransformCalc(jact.Axis[0], jact.Axis[1], jact.Axis[2], 0, 0, 0))
                             return false;
                     }
                     else return false;
@@ -194,7 +194,7 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
                 case eJointMode.RotCenterSet:
                     if (jact.RotCenter != null && jact.RotCenter.Length == 3)
                         {
-                        if (CustomRCView.GetValues() != new DataHandling.TransformCalc(jact.RotCenter[0], jact.RotCenter[1], jact.RotCenter[2]))
+                        if (CustomRCView.GetValues() != new DataHandling.TransformCalc(jact.RotCenter[0], jact.RotCenter[1], jact.RotCenter[2], 0, 0, 0))
                             return false;
                     }
                     else return false;

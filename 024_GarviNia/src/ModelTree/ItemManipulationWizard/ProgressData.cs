@@ -2,20 +2,6 @@ using System.Windows;
 
 namespace GarviNia.ModelTree.ItemManipulationWizard
 {
-    #region Definitions
-    /// <summary> Status of the point</summary>
-    public enum eProgressState
-    {
-        /// <summary>
-        /// Unknown is the property default. The progress panel colours only Active (orange) and
-        /// Valid (green); the others stay grey.
-        /// </summary>
-        Unknown,
-        Active,
-        Valid,
-        Inactive
-    }
-    #endregion
 
     /// <summary>
     /// A DependencyObject, so the progress panel's bindings to Status and Text update when they

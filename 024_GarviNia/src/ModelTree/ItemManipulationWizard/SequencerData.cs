@@ -2,14 +2,6 @@ using System.Windows;
 
 namespace GarviNia.ModelTree.ItemManipulationWizard
 {
-    public enum eSeqState
-    {
-        Unknown,
-        Available,
-        Open,
-        Locked,
-        Completed
-    }
 
     class SequencerData : DependencyObject
     {

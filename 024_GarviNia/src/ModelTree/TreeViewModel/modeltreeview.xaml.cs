@@ -9,9 +9,7 @@ using GLVisualizerNET;
 using CalraDor;
 using GarviNia.ModelTree.DataHandling;
 using GarviNia.ModelHandling;
-using GarviNia.ModelTree.TreeStructure;
 using GarviNia.ModelTree.Command;
-using NCTind;
 
 namespace GarviNia.ModelTree.TreeViewModel
 {

@@ -19,7 +19,7 @@ namespace SELRADOR.SubOpData.ArcGroovePanelInputListItem
         public override string SubOperationId { get; set; } = "ArcGrooveBottomFinishing";
         public override ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return ToolSolid.eToolSolidType.Mill; }
+            get { return ToolSolid.eToolSolidType.EndMill; }
         }
 
         public ArcGrooveBottomPanelInput(SubPanelCtor iSpCTor)
@@ -138,7 +138,7 @@ namespace SELRADOR.SubOpData.ArcGroovePanelInputListItem
         public override string SubOperationId { get; set; } = "ArcGrooveRoughing";
         public override ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return ToolSolid.eToolSolidType.Mill; }
+            get { return ToolSolid.eToolSolidType.EndMill; }
         }
 
         public ArcGrooveRoughingPanelInput(SubPanelCtor iSpCTor)
@@ -277,7 +277,7 @@ namespace SELRADOR.SubOpData.ArcGroovePanelInputListItem
         public override string SubOperationId { get; set; } = "ArcGrooveSideFinishing";
         public override ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return ToolSolid.eToolSolidType.Mill; }
+            get { return ToolSolid.eToolSolidType.EndMill; }
         }
 
         public ArcGrooveSidePanelInput(SubPanelCtor iSpCTor)

@@ -1,6 +1,3 @@
-using InterfaceLib;
-using SELRADOR.SubOpData.DrillPanelInputlistItem;
-using SELRADOR.SubOpData.ManAutoPanelInputlistItem;
 using SELRADOR.MachinePostProc;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,4 @@
 using AlnoTo;
-using VELRETORProgram;
-using velretorGeometry;
-using velretorGeometry.CurveCandidate;
 
 using ProgToolSolid = AlnoTo.Direct.Channel.ToolSolid;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SELRADOR.MainCtrls.SubPanelNCCode;
+using static SELRADOR.MainCtrls.SubPanelNCCode;
 using SELRADOR.MachinePostProc;
 using SELRADOR.InputData;
 using RALNERIO;
@@ -50,11 +50,11 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
 
         #region Properties
 
-        public override Direct.Channel.ToolSolid.eToolSolidType DefaultToolType
+        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType
         {
             get
             {
-                return Direct.Channel.ToolSolid.eToolSolidType.Chamfer;
+                return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill;
             }
         }
 

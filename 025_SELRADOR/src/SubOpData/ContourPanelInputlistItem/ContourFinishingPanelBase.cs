@@ -81,6 +81,17 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         /// value hides it and fixes it to Open or Closed. Only OutSideClosed also fixes the
         /// approach type.
         /// </summary>
+        /// <summary>
+        /// How the finishing contour's offset is made (setting NCTOffset): by the control (0),
+        /// calculated here (1), calculated and converted (2)
+        /// </summary>
+        public enum eContourOffsetCalc
+        {
+            Internal = 0,
+            CalculateOffsetInside = 1,
+            CalculateAndConvertOffsetInside = 2,
+        }
+
         public enum EChamFPos
         {
             AllEnabled,

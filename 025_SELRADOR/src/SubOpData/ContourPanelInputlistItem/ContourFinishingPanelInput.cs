@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SELRADOR.InputData;
-using SELRADOR.InputData.Direct;
 using System.Resources;
-using SELRADOR.Panels;
-using math = CalraDor.math;
 using cxl = CalraDor;
 using AlnoTo.Direct.Channel;
 using RALNERIO;
@@ -34,7 +31,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         string firstPoint = "";
         public string GetFirstPoint => firstPoint;
         public override string SubOperationId { get; set; } = "ContourFinishingPanel";
-        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType => AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.ENDMILL;
+        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType => AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.EndMill;
 
         /// <summary>
         /// Radial / Plane finishing
@@ -56,11 +53,11 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             // whose value is 0, or none.
             if ( MachinePostProc.myParams.NCTOffset == 1)
             {
-                codeGenerationMode = (int)PanelBase.eContourOffsetCalc.CalculateOffsetInside;
+                codeGenerationMode = (int)ContourFinishingPanelBase.eContourOffsetCalc.CalculateOffsetInside;
             }
             else if (MachinePostProc.myParams.NCTOffset == 2)
             {
-                codeGenerationMode = (int)PanelBase.eContourOffsetCalc.CalculateAndConvertOffsetInside;
+                codeGenerationMode = (int)ContourFinishingPanelBase.eContourOffsetCalc.CalculateAndConvertOffsetInside;
             }
         }
 
@@ -168,7 +165,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
 
             // The correction slot input exists only in Internal mode, and
             // VisibleMoreRadialWindowinpts checks the same mode before touching it.
-            if (codeGenerationMode == (int)PanelBase.eContourOffsetCalc.Internal)
+            if (codeGenerationMode == (int)ContourFinishingPanelBase.eContourOffsetCalc.Internal)
             {
                 InputDataTextBox toolSlotno = new InputDataTextBox(EAddresses.toolSlotNumber.ToString(), lorleToLang.ToolCorrectionPosForMultipleCut, InputDataBase.eLinkType.NCDirectAddress, currentInfo,
                 false, false, true, false, false, "corrpos", lorleToLang.ToolCorrectionPosForMultipleCutHelpText, InputDataTextBox.eValueType.IntGT0);
@@ -210,7 +207,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             // The tolerance entry is read only by the offset generator of the
             // CalculateOffsetInside mode and is shown only when debug is configured.
             // GetOperationNCCode uses 0.1 when it is empty.
-            if (codeGenerationMode == (int)PanelBase.eContourOffsetCalc.CalculateOffsetInside)
+            if (codeGenerationMode == (int)ContourFinishingPanelBase.eContourOffsetCalc.CalculateOffsetInside)
             {
                 if (TelmeDor.Config.GetDebug)
                 {
@@ -441,7 +438,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         {
             WindowInput[EAddresses.CutRadial.ToString()].Visible = inpVisible;
             WindowInput[EAddresses.DepthOfCutRadial.ToString()].Visible = inpVisible;
-            if (codeGenerationMode == (int)PanelBase.eContourOffsetCalc.Internal)
+            if (codeGenerationMode == (int)ContourFinishingPanelBase.eContourOffsetCalc.Internal)
             {
                 WindowInput[EAddresses.toolSlotNumber.ToString()].Visible = inpVisible;
             }
@@ -641,7 +638,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
 
             switch (codeGenerationMode)
             {
-                case (int)PanelBase.eContourOffsetCalc.Internal:
+                case (int)ContourFinishingPanelBase.eContourOffsetCalc.Internal:
                     
                     try
                     {
@@ -919,7 +916,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         ShowMessageBoxEventFire(this, new EventArgs(), PanelName, err + "\r\n" + lorleToLang.Message_Contact);
                     }
                     break;
-                case (int)PanelBase.eContourOffsetCalc.CalculateOffsetInside:
+                case (int)ContourFinishingPanelBase.eContourOffsetCalc.CalculateOffsetInside:
 
                     try
                     {
@@ -1196,7 +1193,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                     }
                     break;
 
-                case (int)PanelBase.eContourOffsetCalc.CalculateAndConvertOffsetInside:
+                case (int)ContourFinishingPanelBase.eContourOffsetCalc.CalculateAndConvertOffsetInside:
 
                     try
                     {

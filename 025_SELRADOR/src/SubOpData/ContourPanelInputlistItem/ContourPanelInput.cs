@@ -1,10 +1,7 @@
-using CalraDor.InputControlUtility;
 using RALNERIO;
 using TelmeDor;
 using static TelmeDor.DxfConverter;
-using SELRADOR.ContourData;
 using SELRADOR.InputData;
-using SELRADOR.Machining.ComboListItems;
 using SELRADOR.MachinePostProc;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
 using System;
@@ -14,8 +11,7 @@ using System.Windows.Forms;
 using WelvoNia;
 using SELRADOR.Forms;
 using SELRADOR.MainCtrls;
-using SELRADOR.MainCtrls.DialogresultData;
-using SELRADOR.SubOperationCtrls;
+using static SELRADOR.MainCtrls.DialogresultData;
 
 namespace SELRADOR.SubOpData.ContourPanelInputlistItem
 {
@@ -72,12 +68,12 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             string x = "";
             string y = "";
             FDXFcontrol.PlaneProperty plane = dxfControl.SelectedIndexPlane;
-            if (plane == FDXFcontrol.PlaneProperty.XY)
+            if (plane == FDXFcontrol.PlaneProperty.G17XY)
             {
                 x = Reader.CommaToDot(Reader.Rounder(xcoor)).ToString();
                 y = Reader.CommaToDot(Reader.Rounder(ycoor)).ToString();
             }
-            else if (plane == FDXFcontrol.PlaneProperty.XZ)
+            else if (plane == FDXFcontrol.PlaneProperty.G18ZX)
             {
                 x = Reader.CommaToDot(Reader.Rounder(xcoor)).ToString();
                 y = Reader.CommaToDot(Reader.Rounder(zcoor)).ToString();
@@ -192,7 +188,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 {
                     selectableItems.Add(actFeature[i].Text.ToString());
                 }
-                DatalistFormBase showform = new DatalistFormBase(selectableItems, lorleToLang.Feature);
+                DatalistFormBase showform = new DatalistFormBase(selectableItems, lorleToLang.Feature, null);
                 if (showform.ShowDialog() == DialogResult.OK)
                 {
                     // Existing points are removed before the feature's lines are rebuilt.
@@ -240,7 +236,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         {
             VELRETORDialogResultData messResult = VELRETORDialogResultData.OK;
             CallWantToSaveEventBtnsFire(ref messResult, lorleToLang.DINType, lorleToLang.DINSelect,
-                TelmeDor.VELRETORMessageBoxButtons.NoCancel, "DIN509", "DIN76", lorleToLang.Cancel);
+                TelmeDor.VELRETORMessageBoxButtons.YesNoCancel, "DIN509", "DIN76", lorleToLang.Cancel);
 
             // OK runs DIN509 and No runs DIN76; Cancel only refreshes.
             if (messResult == VELRETORDialogResultData.OK)

@@ -1,4 +1,3 @@
-using SELRADOR.Error;
 namespace SELRADOR.SubOpData.ContourPanelInputlistItem
 {
     /// <summary>

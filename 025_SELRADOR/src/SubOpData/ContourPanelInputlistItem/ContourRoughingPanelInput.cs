@@ -10,8 +10,6 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
     using System.Windows.Forms;
     using RALNERIO;
     using SELRADOR.SubOpData.Patterns;
-    using SELRADOR.SubOpData.ToolsDataPanels;
-    using SELRADOR.Language;
     using AlnoTo.Direct.Channel;
 
     /// <summary>
@@ -120,7 +118,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
 
         public override ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return ToolSolid.eToolSolidType.Mill; }
+            get { return ToolSolid.eToolSolidType.EndMill; }
         }
 
         // class constructor
@@ -304,7 +302,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 false,
                 "G435_C",
                 lorleToLang.DepthOfCutRadialHelpText + "\r\n" +
-                lorleToLang.MaxValueOfToolDiameter + " " + 99 + " " + SELRADOR.SubOpDataBase.percent + "\r\n" +
+                lorleToLang.MaxValueOfToolDiameter + " " + 99 + " " + percent + "\r\n" +
                 lorleToLang.FCPM_MinimalRadialDOCPercent,
                 InputDataTextBox.eValueType.IntGT0,
                 InputDataTextBox.eMaxValueType.DoubleLT100);

@@ -52,7 +52,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 b0 = b1;
             }
             AbandonMethods am = new AbandonMethods(FirstAxis, SecondAxis);
-            am.GetShiftPoints(a0, b0, contourangle, approachOverlap, firstLine, out newX, out newY);
+            am.GetShiftPoints(a0, b0, contourangle, approachOverlap, firstLine, ref newX, ref newY);
             if (firstLine)
             {
                 temp[idOfVector - 1].CurrentContour[FirstAxis] = newX;
@@ -98,7 +98,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             double newX = 0;
             double newY = 0;
             AbandonMethods am = new AbandonMethods(FirstAxis, SecondAxis);
-            am.GetShiftPoints(a0, b0, contourangle, approachOverlap, firstLine, out newX, out newY);
+            am.GetShiftPoints(a0, b0, contourangle, approachOverlap, firstLine, ref newX, ref newY);
             // The arc is kept as it is. A G1 line to the shifted point is inserted before its
             // start point, and the first line becomes G1.
             if (firstLine)

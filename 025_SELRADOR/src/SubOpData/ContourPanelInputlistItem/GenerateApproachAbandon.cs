@@ -1,4 +1,3 @@
-using ContourFinishingPanelBase = SELRADOR.SubOpData.ContourPanelInputlistItem.ContourFinishingPanel.ContourFinishingPanel;
 using myParams = SELRADOR.MachinePostProc.myParams;
 
 namespace SELRADOR.SubOpData.ContourPanelInputlistItem

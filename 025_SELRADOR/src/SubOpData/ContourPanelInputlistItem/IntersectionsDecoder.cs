@@ -4,7 +4,6 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
     using System.Collections.Generic;
     using SELRADOR;
     using SELRADOR.MachinePostProc;
-    using SELRADOR.MSGHandling;
     using SELRADOR.SubOpData.Patterns;
 
     /// <summary>

@@ -939,7 +939,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         {
             SortedList<string, double> point = new SortedList<string, double>();
             intersects = false;
-            IntersectionsDecoder intersectionFinder = new IntersectionsDecoder(FirstAxis, SecondAxis);
+            IntersectionsDecoder intersectionFinder = new IntersectionsDecoder(FirstAxis, SecondAxis, "SimpleContour");
             bool isFirstLine = (firstEnd.CurrentContour["G"] == 1);
             bool isSecondLine = (secondEnd.CurrentContour["G"] == 1);
             double x = 0, y = 0;

@@ -1,8 +1,6 @@
-using SELRADOR.GraphicInput;
 using SELRADOR.InputData;
-using AlnoTo.Direct.Channel.ToolSolid;
+using static AlnoTo.Direct.Channel.ToolSolid;
 using SELRADOR.MachinePostProc;
-using SELRADOR.VELRETORExceptions;
 using AlnoTo.Direct.Channel;
 using CynoNex;
 using MiriRel;

@@ -349,21 +349,21 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                 GetNextPoint(grapObj, ref currPoint, ref lastPoint, dxfTolerance, ref error);
                 OffsetGraphObjPoint(ref currOffsetPoint, currPoint, OrigoPoint, iMarkerPoint, ref errText);
                 switch (grapObj.Type) {
-                    case DxfItemType.line:
+                    case DxfItemType.Line:
                         // A layer feed is appended only to line, arc, circle and polyline motions.
                         // Spline lines never get an F word.
                         sentence += GenerateLinINTSentence(currOffsetPoint) + GenerateLayerFeedCode(isLayerFeed, grapObj.Layer, dXFLayerFeeds);
                         break;
 
-                    case DxfItemType.circle:
+                    case DxfItemType.Circle:
                         sentence += GenerateCircleSentence(currPoint, currOffsetPoint, grapObj, item.Reverse) + GenerateLayerFeedCode(isLayerFeed, grapObj.Layer, dXFLayerFeeds);
                         break;
 
-                    case DxfItemType.arc:
+                    case DxfItemType.Arc:
                         sentence += GenerateCircleSentence(currPoint, currOffsetPoint, grapObj, item.Reverse) + GenerateLayerFeedCode(isLayerFeed, grapObj.Layer, dXFLayerFeeds);
                         break;
 
-                    case DxfItemType.lwpolyline:
+                    case DxfItemType.Lwpline:
                         sentence += GenerateLinINTSentence(currOffsetPoint) + GenerateLayerFeedCode(isLayerFeed, grapObj.Layer, dXFLayerFeeds);
                         break;
 
@@ -371,7 +371,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                         sentence += GenerateCircleSentence(currPoint, currOffsetPoint, grapObj, item.Reverse) + GenerateLayerFeedCode(isLayerFeed, grapObj.Layer, dXFLayerFeeds);
                         break;
 
-                    case DxfItemType.spline:
+                    case DxfItemType.Spline:
                         // Spline code goes straight into iList and leaves sentence empty, so
                         // nothing more is added below.
                         List<string> iSplinelist = GetSplineG1Code(grapObj.SplinePoints, currOffsetPoint);
@@ -390,7 +390,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                     case DxfItemType.face3d:
                         break;
 
-                    case DxfItemType.ellipse:
+                    case DxfItemType.Ellipse:
                         break;
 
                     case DxfItemType.image:
@@ -399,13 +399,13 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                     case DxfItemType.insert:
                         break;
 
-                    case DxfItemType.solid:
+                    case DxfItemType.Solid:
                         break;
 
                     case DxfItemType.helix:
                         break;
 
-                    case DxfItemType.point:
+                    case DxfItemType.Point:
                         break;
 
                     case DxfItemType.trace:
@@ -744,7 +744,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                 for (int j = 0; j < item.Count; j++) {
                     int Id = item[j].Id;
                     GraphObject grapObj = transOrigo.GetRotGrapObj(fullgraphList[Id]);
-                    if (grapObj.Type == DxfItemType.circle || grapObj.Type == DxfItemType.arc) {
+                    if (grapObj.Type == DxfItemType.Circle || grapObj.Type == DxfItemType.Arc) {
                         DoublePoint center = new DoublePoint();
                         OffsetGraphObjPoint(ref center, grapObj.CenterPoint, OrigoPoint, markerPoint, ref errText);
                         // In single-marker mode every position is the raw marker centre, not

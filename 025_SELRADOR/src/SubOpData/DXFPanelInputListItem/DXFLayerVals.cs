@@ -1,5 +1,5 @@
 using SELRADOR.MainCtrls;
-using SELRADOR.MainCtrls.DialogresultData;
+using static SELRADOR.MainCtrls.DialogresultData;
 using AlnoTo;
 using TelmeDor;
 using System.Collections.Generic;

@@ -498,7 +498,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                 {
                     // SheetSelect and SheetFeedRate are parallel ';'-separated lists. The layer at
                     // index i uses the feed at index i.
-                    layers = TelmeDor.Functions.Reader.SplitbyChar(res, ';');
+                    layers = Reader.SplitbyChar(res, ';');
                 }
             }
             catch (Exception)
@@ -516,8 +516,8 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                 string res = GetNCValue(eAddresses.SheetFeedRate.ToString());
                 if (res != "")
                 {
-                    List< string> valsInStringList = TelmeDor.Functions.Reader.SplitbyChar(res, ';');
-                    List<double> valsInDoubleList = TelmeDor.Functions.Reader.ToDoubleList(valsInStringList);
+                    List< string> valsInStringList = Reader.SplitbyChar(res, ';');
+                    List<double> valsInDoubleList = Reader.ToDoubleList(valsInStringList);
                     layersFeedvals = valsInDoubleList;
                 }
             }
@@ -595,7 +595,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                         AddLayerToNCValue(dizs[x].Name, "" + eAddresses.SheetSelect.ToString());
                         // The feed is written with a dot as the decimal mark, whatever the
                         // culture's decimal separator.
-                        AddLayerToNCValue(TelmeDor.Functions.Reader.CommaToDot(dizs[x].CuttingFeed.ToString()), "" + eAddresses.SheetFeedRate.ToString());
+                        AddLayerToNCValue(Reader.CommaToDot(dizs[x].CuttingFeed.ToString()), "" + eAddresses.SheetFeedRate.ToString());
                     }
                 }
                 frm.DataListViewChangedEventValue -= new Forms.DatalistFormBase.DataListViewChangedEvent(this.DataList_DataListViewChangedEventValue);
@@ -1056,7 +1056,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                     dxfControl.ResetDxfColorItems(color);
                     List<DXFGraphObjData> lst = null;
                     List<DXFGraphObjData> lst2 = null;
-                    Feature.GetGrapList(listAddress, out lst, out color, out lst2, out color2);
+                    Feature.GetGrapList(listAddress, ref lst, ref color, ref lst2, ref color2);
                     List<TelmeDor.DxfConverter.GraphObject> selectedDxfList = GetGraphObjListFromId(lst, FullDXFGraphObjList);
                     SetDXFColorItems(listColor, selectedDxfList, lst, dxfControl);
                     List<TelmeDor.DxfConverter.GraphObject> selectedDxfList2 = GetGraphObjListFromId(lst2, FullDXFGraphObjList);
@@ -1159,7 +1159,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             // An empty stored date skips the date check.
             if (importDXfDateString != "")
             {
-                DateTime importDXfDate = TelmeDor.Functions.Reader.GetDateFromString(importDXfDateString, '.');
+                DateTime importDXfDate = Reader.GetDateFromString(importDXfDateString, '.');
                 // Only the day part is compared, so a file saved again on the same day passes this
                 // check.
                 if (dxfDate.Date != importDXfDate.Date)
@@ -1286,17 +1286,17 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
         {
             // The first finished graph object list starts the 100 ms one-shot timer. The full
             // recalculation then runs after the load events have returned.
-            if (LoadIndex == WelvoNia.FDXFcontrol.ChangeIndex.Index_GraphObjectList)
+            if (LoadIndex == WelvoNia.FDXFcontrol.ChangeIndex.DxfChange)
             {
                 this.isDXFGraphListReady = iFinished;
             }
             if (iFinished)
             {
-                if (LoadIndex == WelvoNia.FDXFcontrol.ChangeIndex.Index_GraphObjectList)
+                if (LoadIndex == WelvoNia.FDXFcontrol.ChangeIndex.DxfChange)
                 {
                     this.timeRefResh.Enabled = true;
                 }
-                else if (LoadIndex == WelvoNia.FDXFcontrol.ChangeIndex.Index_GraphicList)
+                else if (LoadIndex == WelvoNia.FDXFcontrol.ChangeIndex.DrawChange)
                 {
                     // DXFLayers first resets the layer selection to the layers the file marks
                     // visible. SetSheets then overwrites it with the saved selection. Swapping the
@@ -1531,7 +1531,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                     SortedList<string, string> listFeatureVals = new SortedList<string, string>();
                     string err = "";
                     List<MachinePostProc.CNCWord> words = Reader.BuildNCWordList(nCCode, start + 1, end + 1, ref err);
-                    listFeatureVals = TelmeDor.Functions.Reader.GetNCWordsSortedListString(words);
+                    listFeatureVals = Reader.GetNCWordsSortedListString(words);
                     SendErrMsg(err);
                     string featureObjID = null;
                     SetFeatureVals(listFeatureVals, ref featureObjID);

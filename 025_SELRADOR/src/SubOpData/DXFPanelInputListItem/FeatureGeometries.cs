@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using static TelmeDor.DxfConverter;
-using SELRADOR.guiModel;
 using SELRADOR.MachinePostProc;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;
 using SELRADOR.SubOpData.Patterns;
 using static SELRADOR.InputData.InputDataFeature;
-using static SELRADOR.Language.LanguageHandler;
 
 namespace SELRADOR.SubOpData.DXFPanelInputListItem
 {
@@ -39,17 +37,17 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             List<FeatureListWithID> geometryDXFGraphObjList = GetOnlyTheseObjectSorted(fullDXFGraphObjList, geometryList);
             if (CheckSameItems(geometryDXFGraphObjList, ref geometryType) == true)
             {
-                if (geometryType == DxfItemType.CIRCLE)
+                if (geometryType == DxfItemType.Circle)
                 {
                     SeparateCircles(geometryDXFGraphObjList, ref iSeparatedGeometries);
                     retType = EGeometryTypes.Circle;
                 }
-                else if (geometryType == DxfItemType.ARC)
+                else if (geometryType == DxfItemType.Arc)
                 {
                     retType = EGeometryTypes.Arc;
                     iSeparatedGeometries = SeparateGeometries(geometryDXFGraphObjList, tolerance);
                 }
-                else if (geometryType == DxfItemType.LINE || geometryType == DxfItemType.POLYLINE)
+                else if (geometryType == DxfItemType.Line || geometryType == DxfItemType.Polyline)
                 {
                     // Each test rebuilds iSeparatedGeometries before deciding, so a failed test
                     // still leaves its contours behind. The final else rebuilds them once more.
@@ -163,7 +161,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             for (int j = 0; j < oneRechTangleGraphList.Count; j++)
             {
                 DxfItemType objType = oneRechTangleGraphList[j].graObj.Type;
-                if (objType == DxfItemType.LINE || objType == DxfItemType.POLYLINE)
+                if (objType == DxfItemType.Line || objType == DxfItemType.Polyline)
                     lineGraphList.Add(oneRechTangleGraphList[j]);
             }
             if (lineGraphList.Count != 4)
@@ -184,7 +182,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             for (int j = 0; j < oneRechTangleGraphList.Count; j++)
             {
                 DxfItemType objType = oneRechTangleGraphList[j].graObj.Type;
-                if (objType == DxfItemType.ARC || objType == DxfItemType.POLYARC)
+                if (objType == DxfItemType.Arc || objType == DxfItemType.Polyarc)
                     arcGraphList.Add(oneRechTangleGraphList[j]);
             }
             if (arcGraphList.Count != arcCount)
@@ -219,10 +217,10 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             {
                 DxfItemType currObjtype = oneRechTangleGraphList[i].graObj.Type;
                 DxfItemType prevObjtype = oneRechTangleGraphList[i - 1].graObj.Type;
-                bool currIsALine = currObjtype == DxfItemType.LINE || currObjtype == DxfItemType.POLYLINE;
-                bool currIsAnArc = currObjtype == DxfItemType.ARC || currObjtype == DxfItemType.POLYARC;
-                bool prevIsALine = prevObjtype == DxfItemType.LINE || prevObjtype == DxfItemType.POLYLINE;
-                bool prevIsAnArc = prevObjtype == DxfItemType.ARC || prevObjtype == DxfItemType.POLYARC;
+                bool currIsALine = currObjtype == DxfItemType.Line || currObjtype == DxfItemType.Polyline;
+                bool currIsAnArc = currObjtype == DxfItemType.Arc || currObjtype == DxfItemType.Polyarc;
+                bool prevIsALine = prevObjtype == DxfItemType.Line || prevObjtype == DxfItemType.Polyline;
+                bool prevIsAnArc = prevObjtype == DxfItemType.Arc || prevObjtype == DxfItemType.Polyarc;
                 if ((currIsALine && currIsAnArc) || (!currIsALine && !currIsAnArc))
                 {
                     retB = false;
@@ -616,7 +614,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                 grObj = tr.GetRotGrapObj(fullDXFGraphObjList[separatedGeometries[i].Id]);
                 // Only the straight sides set the box, since each lies on an outer edge. Arcs only
                 // supply the radius.
-                if (grObj.Type == DxfItemType.LINE || grObj.Type == DxfItemType.POLYLINE)
+                if (grObj.Type == DxfItemType.Line || grObj.Type == DxfItemType.Polyline)
                 {
                     if (grObj.StartPoint.X < min.X)
                         min.X = grObj.StartPoint.X;
@@ -627,7 +625,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                     if (grObj.StartPoint.Y > max.Y)
                         max.Y = grObj.StartPoint.Y;
                 }
-                else if (grObj.Type == DxfItemType.ARC || grObj.Type == DxfItemType.POLYARC)
+                else if (grObj.Type == DxfItemType.Arc || grObj.Type == DxfItemType.Polyarc)
                 {
                     // Keeps the radius of the last arc in the contour. If the contour has no arc,
                     // the caller's value is rounded and returned.
@@ -681,14 +679,14 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             for (int i = 0; i < separatedGeometries.Count; i++)
             {
                 grObjjJ = tr.GetRotGrapObj(fullDXFGraphObjList[separatedGeometries[i].Id]);
-                if (grObjjJ.Type == DxfItemType.LINE || grObjjJ.Type == DxfItemType.POLYLINE)
+                if (grObjjJ.Type == DxfItemType.Line || grObjjJ.Type == DxfItemType.Polyline)
                 {
                     CheckThisPointIsLower(grObjjJ.StartPoint, ref min);
                     CheckThisPointIsLower(grObjjJ.EndPoint, ref min);
                     CheckThisPointIsGreater(grObjjJ.StartPoint, ref max);
                     CheckThisPointIsGreater(grObjjJ.EndPoint, ref max);
                 }
-                else if (grObjjJ.Type == DxfItemType.ARC || grObjjJ.Type == DxfItemType.POLYARC)
+                else if (grObjjJ.Type == DxfItemType.Arc || grObjjJ.Type == DxfItemType.Polyarc)
                 {
                     double startAngle = grObjjJ.StartAngle;
                     double endAngle = grObjjJ.EndAngle;
@@ -704,7 +702,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                     CheckThisPointIsGreater(grObjjJ.EndPoint, ref max);
                     CheckArcCases(grObjjJ, startQuarter, endQuarter, ref min, ref max);
                 }
-                else if (grObjjJ.Type == DxfItemType.CIRCLE)
+                else if (grObjjJ.Type == DxfItemType.Circle)
                 {
                     // Circles add centre plus or minus radius on both axes. Example: centre
                     // (10,5), radius 3 gives X 7 to 13 and Y 2 to 8.

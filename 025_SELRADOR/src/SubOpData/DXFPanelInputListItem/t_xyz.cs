@@ -1,15 +1,8 @@
 using CalraDor;
-using TelmeDor.NCTXYZ;
 using MiriRel;
 using WelvoNia;
 using PelnoZo;
-using SELRADOR.MCDATA;
-using SELRADOR.SubOpData.FC_Point;
-using SELRADOR.SubOpData.FC_Pocket;
-using SELRADOR.SubOpData.FC_SurfaceShape;
-using SELRADOR.MCDATA.NCTKD137;
 using System.Windows.Forms;
-using TelmeDor.NCTfilesToolSetting;
 
 namespace SELRADOR.SubOpData.DXFPanelInputListItem {
     internal class t_xyz {

@@ -3,9 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SELRADOR.InputData;
-using SELRADOR.NCProgramData;
 using SELRADOR.Operations;
-using SELRADOR.SubOpData.Panels;
 #endregion
 #pragma warning disable 1570, 1591
 namespace SELRADOR.SubOpData.DrillPanelInputListItem
@@ -22,7 +20,7 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
     #region Constructors
     public override string SubOperationId { get; set; } = "Drilling";
 
-    public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType => AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.DRILL_WKSBKP;  
+    public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType => AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Drill;  
 
     /// <summary>
     /// iIsCenterdrilling decides whether the user can choose a driven or non-driven tool.

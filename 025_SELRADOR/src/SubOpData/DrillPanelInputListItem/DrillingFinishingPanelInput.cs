@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-using VELRETORLang;
-using VELRETORProgram;
 
 using AlnoTo;
-using velretorGeometry;
 
 namespace SELRADOR.SubOpData.DrillPanelInputListItem
 {
@@ -24,7 +21,7 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
         {
             get
             {
-                return Direct.Channel.ToolSolid.eToolSolidType.TAPTOOL;
+                return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Drilltap;
             }
         }
 

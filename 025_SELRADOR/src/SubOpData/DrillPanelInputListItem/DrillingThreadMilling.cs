@@ -33,7 +33,7 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
 
         public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.ThreadMill; }
+            get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Threadmill; }
         }
         public override string SubOperationId { get; set; } = "DrillThreadMill";
 

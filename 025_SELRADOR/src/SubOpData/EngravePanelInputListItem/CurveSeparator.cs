@@ -1,10 +1,10 @@
+using static SELRADOR.SubOpData.SubOpDataTypes;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using WelvoNia;
 using MiriRel;
 using SELRADOR.SubOpData.ContourPanelInputlistItem;
-using SubOpDataTypes;
 
 namespace SELRADOR.SubOpData.EngravePanelInputListItem
 {

@@ -1,15 +1,11 @@
-using CalraDor.ToolControl.DXFBox.View;
 using RALNERIO;
 using PelnoZo;
 using AlnoTo;
-using AlnoTo.Direct.Channel.ToolSolid;
+using static AlnoTo.Direct.Channel.ToolSolid;
 using MiriRel;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
-using SELRADOR.SubOpData.CDPanelInputListItem;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
-using SELRADOR.SubOpData.GeometriesData;
-using SELRADOR.SubOpData.GeometriesPanelDialog;
 using SELRADOR.SubOpData.Patterns;
 using System;
 using System.Collections.Generic;
@@ -71,7 +67,7 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
         {
             get
             {
-                return eToolSolidType.Tool_3;
+                return eToolSolidType.Drill;
             }
         }
 
@@ -435,7 +431,7 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
             if (patternPos != null)
             {
                 string errMsg = "";
-                List<NCValue> nCvalues = Reader.BuildNCWordList(patternPos, ref errMsg);
+                List<CNCWord> nCvalues = Reader.BuildNCWordList(patternPos, ref errMsg);
                 SortedList<string, double> nCvaluesSortedList = Reader.GetNCWordsSortedList(nCvalues);
 
                 SendErrMsg(errMsg);
@@ -876,7 +872,7 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
                 workingAxis = FirstAxis;
             }
 
-            VELRETORFont velreTorFont = new VELRETORFont(firstAxis, secondAxis, workingAxis, IsToolRadial(), MachineData.GetControlisTurn());
+            NCTFont velreTorFont = new NCTFont(firstAxis, secondAxis, workingAxis, IsToolRadial(), MachineData.GetControlisTurn());
 
             // The character pitch is 0.78 times the height. Example: height 10 gives 7.8.
             double charWidth = charHeight * 0.6 * 1.3;
@@ -898,7 +894,7 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
             if (GetNCWord(eAddresses.FontFamilies.ToString()) == eAddresses.VELRETOR.ToString())
             {
                 string errMsg = "";
-                List<NCValue> nCvalues = Reader.BuildNCWordList(patternPos.GetPosVal(), ref errMsg);
+                List<CNCWord> nCvalues = Reader.BuildNCWordList(patternPos.GetPosVal(), ref errMsg);
                 SortedList<string, double> returnSet = Reader.GetNCWordsSortedList(nCvalues);
                 SendErrMsg(errMsg);
                 // The pattern position must contain the first axis word, or this indexer throws.

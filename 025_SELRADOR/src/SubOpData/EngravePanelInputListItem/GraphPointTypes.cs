@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using NCTAPIV2;
 using PelnoZo;
 using AlnoTo;
 using WelvoNia;
@@ -15,6 +14,19 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
     /// </summary>
     class GraphPointTypes
     {
+        /// <summary>
+        /// The point types of a System.Drawing GraphicsPath (PathPointType): start, line, Bezier;
+        /// the marker and the close-subpath flags are added to them at the end of a figure.
+        /// </summary>
+        public enum enumPointtype
+        {
+            StartPoint = 0,
+            Line = 1,
+            Bezier = 3,
+            SubEndPointOffset = 0x20,
+            EndBezierPointOffset = 0x80,
+        }
+
         public int Type { get; set; }
         public PointF Point { get; set; }
 

@@ -1,7 +1,6 @@
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
-using SELRADOR.MainCtrls.OperationsTreeData;
 using static AlnoTo.Direct.Channel.Positions;
 
 namespace SELRADOR.SubOpData.FiveDPanelInputListItem

@@ -25,7 +25,7 @@ namespace SELRADOR.SubOpData.FiveDPanelInputListItem
         /// Read once when the panel is created from the current channel's machine type, and fixed
         /// for the panel's life.
         /// </summary>
-        private bool headheadmach = Params.Channel[OperationListData.myChannelIndex].MechanicalType == Params.Mach5DType.HH;
+        private bool headheadmach = Params.Channel[OperationListData.myChannelIndex].MechanicalType == Params.Mach5DType.HeadHead;
 
         public override MainCtrls.SubPanelNCCode.TechnologyType TechNologyType
         {
@@ -616,12 +616,12 @@ namespace SELRADOR.SubOpData.FiveDPanelInputListItem
         void UpdateJalralixVals()
         {
             double firstAxVal = 0, secondAxVal = 0, firstAxisErr = 0, secondAxisErr = 0;
-            Direct.Channel.Positions.sAngleCalcInp acNominalPos = new Direct.Channel.Positions.sAngleCalcInp();
-            Direct.Channel.Positions.sAngleCalcOut[] acRotPosInp = new Direct.Channel.Positions.sAngleCalcOut[2];
+            AlnoTo.Direct.Channel.Positions.sAngleCalcInp acNominalPos = new AlnoTo.Direct.Channel.Positions.sAngleCalcInp();
+            AlnoTo.Direct.Channel.Positions.sAngleCalcOut[] acRotPosInp = new AlnoTo.Direct.Channel.Positions.sAngleCalcOut[2];
 
             string g682P = GetNCWord(EWindowInputs.AxOfRot.ToString());
 
-            Direct.Channel.Positions.e5DCmd rotDir = GetRotDir();
+            AlnoTo.Direct.Channel.Positions.e5DCmd rotDir = GetRotDir();
             ConvertACValsFromAngle(ref acNominalPos,ref rotDir);
             RotaryAngleCalc rotCalc = new RotaryAngleCalc();
             string Errtxt = "";
@@ -665,19 +665,19 @@ namespace SELRADOR.SubOpData.FiveDPanelInputListItem
         /// <summary>
         /// Only the second axis gives HB5. The first and third axes both use H5.
         /// </summary>
-        private Direct.Channel.Positions.e5DCmd GetRotDir()
+        private AlnoTo.Direct.Channel.Positions.e5DCmd GetRotDir()
         {
-            Direct.Channel.Positions.e5DCmd rotDir = Direct.Channel.Positions.e5DCmd.H5;
+            AlnoTo.Direct.Channel.Positions.e5DCmd rotDir = AlnoTo.Direct.Channel.Positions.e5DCmd.cmd_RotCA_Angle;
             string axOfRot = GetNCWord(EWindowInputs.AxOfRot.ToString());
             if (axOfRot == EWindowInputs.Second.ToString())
-                rotDir = Direct.Channel.Positions.e5DCmd.HB5;
+                rotDir = AlnoTo.Direct.Channel.Positions.e5DCmd.cmd_RotCB_Angle;
             return rotDir;
         }
 
         /// <summary>
         /// Fi1 is always 0. Fi2 is the entered angle, or 0 when the text does not parse.
         /// </summary>
-        private void ConvertACValsFromAngle(ref Direct.Channel.Positions.sAngleCalcInp acNominalPos, ref Direct.Channel.Positions.e5DCmd rotDir)
+        private void ConvertACValsFromAngle(ref AlnoTo.Direct.Channel.Positions.sAngleCalcInp acNominalPos, ref AlnoTo.Direct.Channel.Positions.e5DCmd rotDir)
         {
 
             double acCalcFi1 = 0, acCalcFi2 = 0;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using NCTAPIV2;
 using PelnoZo;
 using AlnoTo;
 using WelvoNia;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
-using SELRADOR.SubOpData.ListInputData;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
-using SELRADOR.MainCtrls.OperationsTreeData;
 using static TelmeDor.DxfConverter;
 using AlnoTo.Direct.Channel;
 
@@ -98,7 +96,7 @@ namespace SELRADOR.SubOpData.GroovePanelInputListItem
     {
         public override ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return ToolSolid.eToolSolidType.CuttingLCA; }
+            get { return ToolSolid.eToolSolidType.Groove; }
         }
 
         public override string SubOperationId { get; set; } = "Groove_FinishingPanel";
@@ -148,7 +146,7 @@ namespace SELRADOR.SubOpData.GroovePanelInputListItem
     {
         public override ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return ToolSolid.eToolSolidType.CuttingLCA; }
+            get { return ToolSolid.eToolSolidType.Groove; }
         }
 
         public override string SubOperationId { get; set; } = "Groove_RoughingPanel";

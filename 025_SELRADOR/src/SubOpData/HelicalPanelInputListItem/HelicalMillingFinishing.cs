@@ -1,9 +1,8 @@
 using System.Windows.Forms;
-using AlnoTo.Direct.Channel.ToolSolid;
-using SELRADOR.MainCtrls.SubPanelNCCode;
+using static AlnoTo.Direct.Channel.ToolSolid;
+using static SELRADOR.MainCtrls.SubPanelNCCode;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
-using AlnoTo.Direct.Channel.Geometry;
 using System.ComponentModel;
 
 namespace SELRADOR.SubOpData.HelicalPanelInputListItem
@@ -23,7 +22,7 @@ namespace SELRADOR.SubOpData.HelicalPanelInputListItem
 
         public override eToolSolidType DefaultToolType
         {
-            get { return eToolSolidType.Endmill; }
+            get { return eToolSolidType.EndMill; }
         }
 
         /// <summary>
@@ -119,7 +118,7 @@ namespace SELRADOR.SubOpData.HelicalPanelInputListItem
 
         public override eToolSolidType DefaultToolType
         {
-            get { return eToolSolidType.Endmill; }
+            get { return eToolSolidType.EndMill; }
         }
 
         /// <summary>
@@ -200,7 +199,7 @@ namespace SELRADOR.SubOpData.HelicalPanelInputListItem
 
         public override eToolSolidType DefaultToolType
         {
-            get { return eToolSolidType.Endmill; }
+            get { return eToolSolidType.EndMill; }
         }
 
         public override void AddControls(bool iEnabled)

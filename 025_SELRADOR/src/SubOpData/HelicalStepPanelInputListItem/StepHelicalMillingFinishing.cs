@@ -1,7 +1,7 @@
 using System.Windows.Forms;
-using AlnoTo.Direct.Channel.ToolSolid;
+using static AlnoTo.Direct.Channel.ToolSolid;
 using SELRADOR.MachinePostProc;
-using SELRADOR.MainCtrls.SubPanelNCCode;
+using static SELRADOR.MainCtrls.SubPanelNCCode;
 using SELRADOR.InputData;
 
 namespace SELRADOR.SubOpData.HelicalStepPanelInputListItem
@@ -22,7 +22,7 @@ namespace SELRADOR.SubOpData.HelicalStepPanelInputListItem
 
         public override eToolSolidType DefaultToolType
         {
-            get { return eToolSolidType.Endmill; }
+            get { return eToolSolidType.EndMill; }
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace SELRADOR.SubOpData.HelicalStepPanelInputListItem
 
         public override eToolSolidType DefaultToolType
         {
-            get { return eToolSolidType.Endmill; }
+            get { return eToolSolidType.EndMill; }
         }
 
         public override void AddControls(bool iEnabled)
@@ -216,7 +216,7 @@ namespace SELRADOR.SubOpData.HelicalStepPanelInputListItem
 
         public override eToolSolidType DefaultToolType
         {
-            get { return eToolSolidType.Endmill; }
+            get { return eToolSolidType.EndMill; }
         }
 
         public override TechnologyType TechNologyType

@@ -5,7 +5,6 @@ using SELRADOR.MachinePostProc;
 using static TelmeDor.DxfConverter;
 using System.Collections.Generic;
 using SELRADOR.SubOpData.DXFPanelInputListItem;
-using SELRADOR.MainCtrls.OperationsTreeData;
 
 namespace SELRADOR.SubOpData.Marker
 {
@@ -225,7 +224,7 @@ namespace SELRADOR.SubOpData.Marker
                                 {
                                     for (int recNr = 0; recNr < feat.SeparatedGeometries.Count; recNr++)
                                     {
-                                        string recAddress = feat.SeparatedGeometries[recNr];
+                                        var recAddress = feat.SeparatedGeometries[recNr];
                                         DoublePoint recCenter = new DoublePoint(0, 0);
 
                                         marker2Center = calcGeo.GetOneRechTangleCenterPoint(feat.SeparatedGeometries[recNr], fullDXFGraphObjList, recCenter, ref errText);

@@ -1,5 +1,4 @@
 using SELRADOR.MachinePostProc;
-using SELRADOR.MainCtrls.OperationsTreeData;
 
 namespace SELRADOR.SubOpData.Marker
 {

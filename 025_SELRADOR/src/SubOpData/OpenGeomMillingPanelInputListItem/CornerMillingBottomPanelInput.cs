@@ -24,7 +24,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
 		}
         public override string SubOperationId { get ; set; } = "CornerMillingBottomPanelInput";
 
-        public override eToolSolidType DefaultToolType { get { return eToolSolidType.Cylinder; } }
+        public override eToolSolidType DefaultToolType { get { return eToolSolidType.EndMill; } }
 
         public override void AddControls(bool iEnabled)
 		{

@@ -30,7 +30,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
 
         public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.ChamferMill; }
+            get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill; }
         }
 
         public override string SubOperationId { get; set; } = "CornerMillingChamferPanelInput";

@@ -30,7 +30,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
 
         public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType
         {
-            get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.SimpleEndMill; }
+            get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.EndMill; }
         }
 
         public override string SubOperationId { get; set; } = "CornerMillingPanel";

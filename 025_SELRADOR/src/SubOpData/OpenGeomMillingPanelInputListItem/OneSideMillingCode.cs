@@ -47,7 +47,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
             CheckForWarnings(geometryLine, offset, bottomAllowance, ref err);
 
             string output = "";
-            if (err == OpenGeomMillingPanelInputBase.EErrors.NoError)
+            if (err == OpenGeomMillingPanelInputBase.EErrors.No)
             {
                 // The first word of the first block must be the side address. An empty list
                 // throws, and any address other than P1 to P4 yields an empty string.
@@ -83,7 +83,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
             // still raises BottomOffsetError.
             CheckForWarnings(geometryLine, offset, 0, ref err);
             string output = "";
-            if (err == OpenGeomMillingPanelInputBase.EErrors.NoError)
+            if (err == OpenGeomMillingPanelInputBase.EErrors.No)
             {
                 switch (geometryLine[0][0].Address)
                 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PelnoZo.Shapes;
 using SELRADOR.MachinePostProc;
 using SELRADOR.InputData;
 using System;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using SELRADOR.MachinePostProc;
-using VELRETORLang;
 using SELRADOR.InputData;
 namespace SELRADOR.SubOpData.Patterns
 {

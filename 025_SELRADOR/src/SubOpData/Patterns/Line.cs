@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SELRADOR.MachinePostProc;
-using VELRETORLang;
 using SELRADOR.InputData;
 namespace SELRADOR.SubOpData.Patterns
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SELRADOR.MachinePostProc;
 using System.Windows.Forms;
-using VELRETORLang;
 using SELRADOR.InputData;
 using MiriRel;
 namespace SELRADOR.SubOpData.Patterns

@@ -15,7 +15,7 @@ namespace SELRADOR.SubOpData.PocketPanelInputListItem
         /// line.
         /// </summary>
         public override string SubOperationId { get; set; } = "Chamfering";
-        public override ToolSolid.eToolSolidType DefaultToolType { get { return ToolSolid.eToolSolidType.Chamfer; } }
+        public override ToolSolid.eToolSolidType DefaultToolType { get { return ToolSolid.eToolSolidType.TaperMill; } }
         public override MainCtrls.SubPanelNCCode.TechnologyType TechNologyType { get { return MainCtrls.SubPanelNCCode.TechnologyType.Finish; } }
 
         public PocketChamferPanelInput(SubPanelCtor iSpCtor) : base(iSpCtor, false)

@@ -3,8 +3,7 @@ using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 using SELRADOR.Operations;
 using SELRADOR.SubOpData.Patterns;
-using PolygonTurning;
-using AlnoTo.Direct.Channel.ToolSolid;
+using static AlnoTo.Direct.Channel.ToolSolid;
 
 namespace SELRADOR.SubOpData.PolygonPanelInputListItem
 {
@@ -13,7 +12,7 @@ namespace SELRADOR.SubOpData.PolygonPanelInputListItem
     /// </summary>
     public class PolygonBottomPanelInput : SubOpDataBase
     {
-        public override eToolSolidType DefaultToolType { get { return eToolSolidType.MillSolid; } }
+        public override eToolSolidType DefaultToolType { get { return eToolSolidType.EndMill; } }
         public override void AddControls(bool iEnabled)
         {
             AddToolInputControls();

@@ -31,7 +31,7 @@ namespace SELRADOR.SubOpData.PolygonPanelInputListItem
             SideAllow,
         }
 
-        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType { get { return ToolSolid.eToolSolidType.FlatMilling; } }
+        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType { get { return ToolSolid.eToolSolidType.EndMill; } }
         public override string SubOperationId { get; set; } = "PolygonRoughing";
         public PolygonRoughingPanelInput(SubPanelCtor iSpCTor)
             : base(iSpCTor, false)

@@ -15,7 +15,7 @@ namespace SELRADOR.SubOpData.PolygonPanelInputListItem
     /// </summary>
     public class PolygonSidePanelInput : SubOpDataBase
     {
-        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType { get { return ToolSolid.eToolSolidType.FlatMilling; } }
+        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType { get { return ToolSolid.eToolSolidType.EndMill; } }
 
 
         /// <summary>

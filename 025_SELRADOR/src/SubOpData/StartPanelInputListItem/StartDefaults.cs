@@ -554,7 +554,7 @@ namespace SELRADOR.SubOpData.StartPanelInputListItem
                             DoublePoint endPoint = new DoublePoint() { X = 0, Y = 0 };
                             Parameters.Params.FormTypeEnum ctrlType = OperationListData.GetControlType();
 
-                            if (ctrlType != Parameters.Params.FormTypeEnum.LATHE)
+                            if (ctrlType != Parameters.Params.FormTypeEnum.Lathe)
                             {
                                 startPoint.X = -val;
                                 startPoint.Y = -valH;
@@ -574,7 +574,7 @@ namespace SELRADOR.SubOpData.StartPanelInputListItem
                             if (GetNCValue("K") != "" && WindowInput["K"].Validation)
                             {
                                 double workPieceZ = Reader.ToDoubleFromString(GetNCValue("K"));
-                                if (ctrlType != Parameters.Params.FormTypeEnum.LATHE)
+                                if (ctrlType != Parameters.Params.FormTypeEnum.Lathe)
                                 {
                                     startPoint.Y -= workPieceZ;
                                     endPoint.Y -= workPieceZ;
@@ -777,7 +777,7 @@ namespace SELRADOR.SubOpData.StartPanelInputListItem
         {
             string stockCode = GetSelectedStockCode();
             string errStr = "";
-            List<string> aNCWords = Reader.BuildNCWordList(stockCode, ref errStr);
+            var aNCWords = Reader.BuildNCWordList(stockCode, ref errStr);
             var nCWords = Reader.GetNCWordsSortedList(aNCWords);
             SendErrMsg(errStr);
 

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 using SELRADOR.MainCtrls;
-using MathS;
-using MachinePostProc;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 
@@ -22,7 +20,7 @@ namespace SELRADOR.SubOpData.StepPanelInputListItem
         #endregion
 
         #region Properties
-        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType { get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.MillingToolWithoutInserts; } }
+        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType { get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.EndMill; } }
         public override SubPanelNCCode.TechnologyType TechNologyType { get { return SubPanelNCCode.TechnologyType.Finish; } }
         public override string SubOperationId { get; set; } = "BottomFinishing";
         #endregion

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
 using SELRADOR.MainCtrls;
-using MathS;
-using MachinePostProc;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
 using SELRADOR;
@@ -25,7 +23,7 @@ namespace SELRADOR.SubOpData.StepPanelInputListItem
         #endregion
 
         #region Properties
-        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType { get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Countersinking; } }
+        public override AlnoTo.Direct.Channel.ToolSolid.eToolSolidType DefaultToolType { get { return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill; } }
         public override SubPanelNCCode.TechnologyType TechNologyType { get { return SubPanelNCCode.TechnologyType.Finish; } }
 
         public override string SubOperationId { get; set; } = "Chamfering";

@@ -1,14 +1,11 @@
 using System;
 
-using MessageBoxGui;
 
 using SELRADOR.InputData;
 
 using AlnoTo.Direct.Channel;
-using AlnoTo.Direct.Channel.ToolSolid;
-using AlnoTo.Base;
+using static AlnoTo.Direct.Channel.ToolSolid;
 
-using SELRADOR.DBListData;
 using SELRADOR.MachinePostProc;
 using PelnoZo;
 

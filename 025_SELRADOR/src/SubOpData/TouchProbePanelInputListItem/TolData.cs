@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using TelmeDor;
 using SELRADOR.InputData;
-using SELRADOR.MacroPostProc;
 using SELRADOR.MachinePostProc;
 
 

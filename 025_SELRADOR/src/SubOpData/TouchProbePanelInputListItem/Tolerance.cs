@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using VELRETORControl;
 
 namespace SELRADOR.SubOpData.TouchProbePanelInputListItem
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
-using AlnoTo.Direct.Channel.ToolSolid;
+using static AlnoTo.Direct.Channel.ToolSolid;
 
 namespace SELRADOR.SubOpData.TurnContourPanelInputlisItem
 {
@@ -114,7 +114,7 @@ namespace SELRADOR.SubOpData.TurnContourPanelInputlisItem
         /// </summary>
         private int thisContourNumber;
 
-        public override eToolSolidType DefaultToolType { get { return eToolSolidType.DXFSolid; } }
+        public override eToolSolidType DefaultToolType { get { return eToolSolidType.Turn; } }
         public override string SubOperationId
         { get; set; }
         = "TurnContourPanel";

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using AlnoTo.Direct.Channel.ToolSolid;
+using static AlnoTo.Direct.Channel.ToolSolid;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
-using SELRADOR.GraphicInput;
 
 namespace SELRADOR.SubOpData.TurnPanelInputListItem
 {
@@ -15,7 +14,7 @@ namespace SELRADOR.SubOpData.TurnPanelInputListItem
     {
         public override eToolSolidType DefaultToolType
         {
-            get { return eToolSolidType.TORZSZERSZAM; }
+            get { return eToolSolidType.Groove; }
         }
 
         public override string SubOperationId { get; set; } = "Grooving";

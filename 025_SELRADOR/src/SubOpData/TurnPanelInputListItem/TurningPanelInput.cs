@@ -25,7 +25,7 @@ namespace SELRADOR.SubOpData.TurnPanelInputListItem
         {
             get
             {
-                return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Turning;
+                return AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Turn;
             }
         }
         public override string SubOperationId

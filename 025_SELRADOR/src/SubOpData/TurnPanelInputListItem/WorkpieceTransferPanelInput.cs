@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using SELRADOR.InputData;
 using SELRADOR.MachinePostProc;
-using SELRADOR.GraphicInput;
 
 namespace SELRADOR.SubOpData.TurnPanelInputListItem
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using TelmeDor;
 using SELRADOR.InputData;
-using SELRADOR.MacroPostProc;
 using SELRADOR.MachinePostProc;
 
 

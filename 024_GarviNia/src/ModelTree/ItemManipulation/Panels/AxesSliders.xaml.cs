@@ -115,8 +115,8 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
                 {
                     // If several axes share a scene ID, only the first one gets a slider.
                     AXIS_JOINT_NET axis = fs.First();
-                    if (axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.ROTATIONAL ||
-                       axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.TRANSLATIONAL)
+                    if (axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.Rotational ||
+                       axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.Translational)
                         SliderList.Add(new SliderData(axis));
                 }
             } // end for
@@ -230,7 +230,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
                 double min = (double)e.NewValue;
                 // Any type other than rotational is cast as translational. Load only creates
                 // sliders for these two types.
-                if (SD.Axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.ROTATIONAL)
+                if (SD.Axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.Rotational)
                     ((AXIS_ROTATIONAL_NET)SD.Axis).JOINT_LIMITS = new double[2] { min, ((AXIS_ROTATIONAL_NET)SD.Axis).JOINT_LIMITS[1] };
                 else
                     ((AXIS_TRANSLATIONAL_NET)SD.Axis).JOINT_LIMITS = new double[2] { min, ((AXIS_TRANSLATIONAL_NET)SD.Axis).JOINT_LIMITS[1] };
@@ -257,7 +257,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             if (SD.Axis != null)
             {
                 double max = (double)e.NewValue;
-                if (SD.Axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.ROTATIONAL)
+                if (SD.Axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.Rotational)
                     ((AXIS_ROTATIONAL_NET)SD.Axis).JOINT_LIMITS = new double[2] { ((AXIS_ROTATIONAL_NET)SD.Axis).JOINT_LIMITS[0], max };
                 else
                     ((AXIS_TRANSLATIONAL_NET)SD.Axis).JOINT_LIMITS = new double[2] { ((AXIS_TRANSLATIONAL_NET)SD.Axis).JOINT_LIMITS[0], max };
@@ -291,7 +291,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
         public SliderData(AXIS_JOINT_NET iAxis)
         {
             Axis = iAxis;
-            if (Axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.ROTATIONAL)
+            if (Axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.Rotational)
             {
                 Name = ((AXIS_ROTATIONAL_NET)Axis).JOINT_LABEL;
                 Value = ((AXIS_ROTATIONAL_NET)Axis).JOINT_VALUE;
@@ -304,7 +304,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
                 Minimum = ((AXIS_ROTATIONAL_NET)Axis).JOINT_LIMITS[0];
                 Maximum = ((AXIS_ROTATIONAL_NET)Axis).JOINT_LIMITS[1];
             }
-            else if (Axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.TRANSLATIONAL)
+            else if (Axis.JOINT_TYPE == AXIS_JOINT_TYPE_NET.Translational)
             {
                 Name = ((AXIS_TRANSLATIONAL_NET)Axis).JOINT_LABEL;
                 Value = ((AXIS_TRANSLATIONAL_NET)Axis).JOINT_VALUE;

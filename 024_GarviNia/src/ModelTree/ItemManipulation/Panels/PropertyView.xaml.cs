@@ -1,5 +1,4 @@
-using ItemEditor;
-using CalraDor.MVVM;
+using static GarviNia.ModelTree.ItemManipulation.ItemEditor;
 using System;
 using System.ComponentModel;
 using System.Windows;

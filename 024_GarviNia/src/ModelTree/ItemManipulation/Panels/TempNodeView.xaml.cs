@@ -468,11 +468,11 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             // axis list, or First() throws InvalidOperationException. Undefined maps to -1 and
             // clears the box. Setting SelectedIndex raises SelectionChanged, so listeners get
             // SelectedItemChanged during this update for every non-null selection.
-            comboBoxX.SelectedIndex = iData.SelectedCorner[0] != eCorner.Undefined ? ComboBoxXPos.IndexOf(
+            comboBoxX.SelectedIndex = iData.SelectedCorner[0] != eCorner.None ? ComboBoxXPos.IndexOf(
                 ComboBoxXPos.Where(pos => pos.SelectedCorner == iData.SelectedCorner[0]).First()) : -1;
-            comboBoxY.SelectedIndex = iData.SelectedCorner[1] != eCorner.Undefined ? ComboBoxYPos.IndexOf(
+            comboBoxY.SelectedIndex = iData.SelectedCorner[1] != eCorner.None ? ComboBoxYPos.IndexOf(
                 ComboBoxYPos.Where(pos => pos.SelectedCorner == iData.SelectedCorner[1]).First()) : -1;
-            comboBoxZ.SelectedIndex = iData.SelectedCorner[2] != eCorner.Undefined ? ComboBoxZPos.IndexOf(
+            comboBoxZ.SelectedIndex = iData.SelectedCorner[2] != eCorner.None ? ComboBoxZPos.IndexOf(
                 ComboBoxZPos.Where(pos => pos.SelectedCorner == iData.SelectedCorner[2]).First()) : -1;
         }
 
@@ -488,7 +488,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             changeVisBtn.Visibility = IsRefPanel ? Visibility.Hidden : Visibility.Visible;
             // Optional nodes get only the position setter. The toggle is collapsed here,
             // overriding the value set just above, and a reference panel shows no inputs at all.
-            if (nodeType == GLVisualizerNET.TrNodeTypeNet.Optional)
+            if (nodeType == GLVisualizerNET.TrNodeTypeNet.trPlacementType)
             {
                 ComboBoxVisibility = Visibility.Collapsed;
                 textboxes.Visibility = IsRefPanel ? Visibility.Collapsed : Visibility.Visible;

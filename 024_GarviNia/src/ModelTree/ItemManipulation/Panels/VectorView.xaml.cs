@@ -55,10 +55,10 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             VectorView VectorView = source as VectorView;
             GLVisualizerNET.vecH4 MyVector = (GLVisualizerNET.vecH4)e.NewValue;
             VectorView.MyVector = MyVector;
-            VectorView.Xvalue = MyVector.x;
-            VectorView.Yvalue = MyVector.y;
-            VectorView.Zvalue = MyVector.z;
-            VectorView.Wvalue = MyVector.w;
+            VectorView.Xvalue = MyVector.X;
+            VectorView.Yvalue = MyVector.Y;
+            VectorView.Zvalue = MyVector.Z;
+            VectorView.Wvalue = MyVector.W;
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             VectorView.Xvalue = value;
             // Changes the object held in MyVector in place, so whoever supplied that vector sees
             // the new component. No change notification is raised for MyVector itself.
-            VectorView.MyVector.x = value;
+            VectorView.MyVector.X = value;
         }
 
         public static readonly DependencyProperty YvalueProperty = DependencyProperty.Register("Yvalue", typeof(double), typeof(
@@ -113,7 +113,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             VectorView VectorView = source as VectorView;
             double value = (double)e.NewValue;
             VectorView.Yvalue = value;
-            VectorView.MyVector.y = value;
+            VectorView.MyVector.Y = value;
         }
 
         public static readonly DependencyProperty ZvalueProperty = DependencyProperty.Register("Zvalue", typeof(double), typeof(
@@ -130,7 +130,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             VectorView VectorView = source as VectorView;
             double value = (double)e.NewValue;
             VectorView.Zvalue = value;
-            VectorView.MyVector.z = value;
+            VectorView.MyVector.Z = value;
         }
 
 
@@ -148,7 +148,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             VectorView VectorView = source as VectorView;
             double value = (double)e.NewValue;
             VectorView.Wvalue = value;
-            VectorView.MyVector.w = value;
+            VectorView.MyVector.W = value;
         }
 
 

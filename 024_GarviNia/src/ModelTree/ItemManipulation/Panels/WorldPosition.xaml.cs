@@ -96,9 +96,9 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
         {
             if (worldTrafo != null)
             {
-                Xvalue = worldTrafo.w.x;
-                Yvalue = worldTrafo.w.y;
-                Zvalue = worldTrafo.w.z;
+                Xvalue = worldTrafo.w.X;
+                Yvalue = worldTrafo.w.Y;
+                Zvalue = worldTrafo.w.Z;
             }
             else
             {

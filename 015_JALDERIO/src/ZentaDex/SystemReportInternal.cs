@@ -8,9 +8,7 @@ using JALDERIO;
 
 using AlnoTo;
 using AlnoTo.Direct.Parameters;
-using AlnoTo.Direct.OPI;
 using TelmeDor;
-using TelmeDor.IO;
 using MiriRel;
 
 namespace ZentaDex
@@ -56,7 +54,7 @@ namespace ZentaDex
 					bool ec_read_success = false;
 					ImageList locIList = null;
 					EcatXMLReader ecReader = new EcatXMLReader(xmlFiles_list.ToArray(), ref locIList);
-					ecReader.XmlValidation = ValidationMode.XMLParser;
+					ecReader.XmlValidation = ValidationMode.NeverValidate;
 					ecReader.xmlRead(locVendList, ec_slave_list, ref ec_read_success, null );
 
 					foreach (Slave sl in ec_slave_list)
@@ -78,7 +76,7 @@ namespace ZentaDex
 						}
 
 						// Slave type info
-						if((sl.mailProt & MailProtocol.SoE) == MailProtocol.SoE && sl.mailSoE != null)
+						if((sl.mailProt & MailProt.SOE) == MailProt.SOE && sl.mailSoE != null)
 							GetSoEDeviceInfo(sl, ec_properties, ec_values);
 
 						// Separator
@@ -89,7 +87,7 @@ namespace ZentaDex
 					string machine_type_short = "";
 					try
 					{
-						Params.GetString(PrmTable.PrmMachType, 0, Params.ePrmSrc.PrmSrcMaChannel, ref machine_type_short);
+						Params.GetString((uint)ePrmId.PrmMachType, 0, Params.ePrmSrc.PrmSrcMaChannel, ref machine_type_short);
 					}
 					catch { };
 
@@ -137,6 +135,7 @@ namespace ZentaDex
 					}
 
 					sw.Close();
+					CreateHtmlSystemReport(tDirectory, tCncVersionTypes, tCncVersionsValues, ec_properties, ec_values);
 					return "";
 				}
 				else return "";

@@ -16,17 +16,18 @@ using Params = AlnoTo.Parameters.Params;
 namespace Panel.Tests.CalvoLioTests
 {
     /// <summary>
+    /// The parameter editor (Param_Form1): a value entered in its list goes to the kernel.
     /// The compensation table editor (Form_Compen) as Param_Form1 opens it, on the parameter groups of a ParamClass:
     /// a pitch table read from a .txt file goes to the kernel on save, stays in Compensation.cmp and is written back out;
     /// a bad file is refused. The dialogs (file type, file, message boxes) are answered as a user would.
     /// </summary>
     [Collection("AlnoTo kernel")]
-    public class FormCompenTests : IDisposable
+    public class ParamScreensTests : IDisposable
     {
         [DllImport("libdl.so.2")]
         static extern IntPtr dlopen(string file, int mode);
 
-        static FormCompenTests()
+        static ParamScreensTests()
         {
             string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
             dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102);
@@ -36,7 +37,7 @@ namespace Panel.Tests.CalvoLioTests
         readonly string log;
         readonly List<string> messages = new List<string>();
 
-        public FormCompenTests()
+        public ParamScreensTests()
         {
             Directory.CreateDirectory(dir + "Mem");
             log = dir + "kernel.log";
@@ -54,12 +55,17 @@ namespace Panel.Tests.CalvoLioTests
                 Params.Channel[i] = new Params.Ch { Name = "Channel" + (i + 1), Used = i == 0 };
             Params.ArrayAxisUsed[0] = true;
             Params.ArrayChannelsUsed[0] = true;
+            global::TelmeDor.Config.MainForm = host;
         }
+
+        readonly NCTSoftKeyForm host = new NCTSoftKeyForm();
 
         public void Dispose()
         {
             Params.ArrayAxisUsed[0] = false;
             Params.ArrayChannelsUsed[0] = false;
+            global::TelmeDor.Config.MainForm = null;
+            host.Dispose();
             Interface.Close();
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
             Directory.Delete(dir, true);
@@ -88,15 +94,15 @@ namespace Panel.Tests.CalvoLioTests
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                File.AppendAllText("/tmp/calvo_dbg.txt", string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Visible)) + "\n");
+                // the file type dialog is a touch panel of the main window
+                foreach (Form_FileFormChoice c in host.Controls.OfType<Form_FileFormChoice>().Where(c => !c.IsDisposed).ToArray())
+                {
+                    All(c).OfType<ComboBox>().First().SelectedIndex = 0;
+                    Click(All(c).OfType<VELRETORButton>().First(b => b.Text == "OK"));
+                }
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
                 {
-                    if (f is Form_FileFormChoice)
-                    {
-                        All(f).OfType<ComboBox>().First().SelectedIndex = 0;
-                        Click(All(f).OfType<VELRETORButton>().First(b => b.Text == "OK"));
-                    }
-                    else if (f is TouchOpenForm)
+                    if (f is TouchOpenForm)
                     {
                         All(f).OfType<TextBox>().First(t => !t.ReadOnly).Text = fileName;
                         Click(All(f).OfType<Btn>().First(b => b.Text == "OK"));
@@ -112,17 +118,27 @@ namespace Panel.Tests.CalvoLioTests
             return timer;
         }
 
-        Form_Compen Open(ParamClass pc)
+        Form_Compen Open(ParamClass pc, Action setup = null)
         {
-            // as Param_Form1.menuComp_Command: primary pitch of X: cells 100..104, zero at 100, interval 10, EPC on
+            // as Param_Form1.menuComp_Command: the groups from the kernel, then primary pitch of X: cells 100..104,
+            // zero at 100, interval 10, EPC on
+            pc.PitchPar.GetValuesFromRt();
+            pc.StraPar.GetValuesFromRt();
+            pc.GradPar.GetValuesFromRt();
+            pc.AxLims.GetValuesFromRt();
+            pc.comp.LoadAllFromRt();
             pc.PitchPar.SetVal(0, 0, "1");
             pc.PitchPar.SetVal(1, 0, "10");
             pc.PitchPar.SetVal(2, 0, "100");
             pc.PitchPar.SetVal(3, 0, "100");
             pc.PitchPar.SetVal(4, 0, "104");
+            if (setup != null)
+                setup();
             Form_Compen form = new Form_Compen();
+            // Mono's DataGrid takes a data source only once it has its window handle (the page is shown first)
+            foreach (Control c in new Control[] { form }.Concat(All(form)))
+                c.Handle.ToString();
             form.Init(ref pc.comp, ref pc.PitchPar, ref pc.StraPar, ref pc.GradPar, new double[Params.Axis.Length], pc.AxLims);
-            form.CreateControl();
             return form;
         }
 
@@ -170,21 +186,114 @@ namespace Panel.Tests.CalvoLioTests
         }
 
         [Fact]
+        public void StraightnessTableImportedFromTxtIsExportedBack()
+        {
+            // channel 1: Y compensated along X, cells from 200 on, as long as the pitch table of X
+            Params.Axis[1] = new Params.Ax { Name = "Y", DispName1 = "Y", Ch = 1 };
+            Params.ArrayAxisUsed[1] = true;
+            string[] table = { "0.0000              0.001", "10.0000             -0.002", "20.0000             0.003", "30.0000             0.004", "40.0000             0.005" };
+            File.WriteAllLines(dir + "stra.txt", new[] { "L1-Channel1 Straightness Compensation", "[PARAM]", "-Stra SY: 0", "-Stra sm cn: 200",
+                "-Movax: 1", "-Compax: 2", "-Stra BD: 0", "[STRA]" }.Concat(table).Concat(new[] { "[END]" }));
+            ParamClass pc = new ParamClass();
+            using (Form_Compen form = Open(pc, () =>
+            {
+                pc.StraPar.SetVal(1, 0, "1");
+                pc.StraPar.SetVal(7, 0, "2");
+                pc.StraPar.SetVal(13, 0, "200");
+            }))
+            {
+                using (Answer(""))
+                {
+                    Field<TabControl>(form, "tabMain").SelectedIndex = 1;
+                    // the moving axis X, picked as a user would (Mono's DataView.Find does not match the row's UInt32 id
+                    // against the Int32 axis index, so the page shows "not used" first; its DataGrid.Select complains once)
+                    Field<ComboBox>(form, "comboMov").SelectedValue = 1;
+                }
+                using (Answer("stra.txt"))
+                    Fire(form, "menu_Import");
+                Assert.Equal(-0.002f, Convert.ToSingle(Field<SortedList>(form, "modList")[201]));
+                using (Answer("strb.txt"))
+                    Fire(form, "menu_Export");
+            }
+            Params.ArrayAxisUsed[1] = false;
+            string[] back = File.ReadAllLines(dir + "strb.txt");
+            Assert.Equal(table, back.SkipWhile(l => l != "[STRA]").Skip(1).TakeWhile(l => l != "[END]").ToArray());
+            Assert.Contains("-Compax: 2", back);
+        }
+
+        [Fact]
         public void ImportRefusesAValueOverTenMillimetresAndTakesNothing()
         {
             File.WriteAllLines(dir + "bad.txt", new[] { "A1-X Pitch Error Compensation", "[PRI]", "0.0000 0.001", "10.0000 12.5", "[END]" });
             ParamClass pc = new ParamClass();
-            new System.Threading.Thread(() => { System.Threading.Thread.Sleep(40000); File.AppendAllText("/tmp/calvo_dbg.txt", "TIMEOUT " + string.Join(";", messages) + "\n"); Environment.Exit(3); }) { IsBackground = true }.Start();
-            File.AppendAllText("/tmp/calvo_dbg.txt", "open\n");
-            Timer tt = Answer("x");
             using (Form_Compen form = Open(pc))
             {
-                File.AppendAllText("/tmp/calvo_dbg.txt", "opened\n");
                 using (Answer("bad.txt"))
                     Fire(form, "menu_Import");
                 Assert.Contains(messages, m => m.Contains("4"));     // the read error names line 4
                 Assert.Empty(Field<SortedList>(form, "modList"));
             }
+        }
+
+        [Fact]
+        public void ParamEditorSendsAnEnteredValueToTheKernel()
+        {
+            ParamClass pc = new ParamClass();
+            pc.PitchPar.GetValuesFromRt();
+            using (Param_Form1 form = new Param_Form1(pc))
+            {
+                foreach (Control c in new Control[] { form }.Concat(All(form)))
+                    c.Handle.ToString();
+                TreeView tree = Field<TreeView>(form, "treeView1");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text.StartsWith("N2502 "));
+                DataListView list = Field<DataListView>(form, "paramData");
+                Assert.Equal("A1-X", list.Items[0].SubItems[(int)DataListView.eDataColumns.name].Text);
+
+                File.Delete(log);
+                // the list raises ValidatingData for a value entered in the user column of row 0 (axis X)
+                bool taken = (bool)typeof(DataListView).GetMethod("DataCorrect", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                    new[] { typeof(string), typeof(int), typeof(int), typeof(int) }, null)
+                    .Invoke(list, new object[] { "7", 0, 0, (int)DataListView.eDataColumns.userValue });
+                Assert.True(taken);
+            }
+            Assert.Equal("7", pc.PitchPar[2].GetVal(0));
+            // ParamsSerialize.SetInt64 (20107): number, index, caller, value, type
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20107 2502 0 ") && l.Split(' ').Contains("7"));
+        }
+
+        [Fact]
+        public void DefaultsOfALaserMachineAreSetFromTheDefaultsDialog()
+        {
+            ParamClass pc = new ParamClass();
+            using (Param_Form1 form = new Param_Form1(pc))
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                // the defaults dialog (a touch panel of the main window): 2 axes a channel, channel 1 a laser machine
+                timer.Tick += delegate
+                {
+                    foreach (SelectDef d in host.Controls.OfType<SelectDef>().Where(d => !d.IsDisposed).ToArray())
+                    {
+                        ComboBox[] combos = All(d).OfType<ComboBox>().ToArray();
+                        combos[0].SelectedIndex = 0;
+                        combos[1].SelectedItem = Params.FormTypeEnum.RLS;
+                        Click(All(d).OfType<VELRETORButton>().First(b => b.Text == "OK"));
+                    }
+                };
+                timer.Start();
+                Field<VelretorMenuItem>(form, "miSetDef").Fire();
+            }
+            Assert.Equal("1", Par(pc, 0, 0));               // N0: channel 1 in use
+            Assert.Equal("0", Par(pc, 1, 0));               // N1: control type of the laser machine
+            Assert.Equal(new[] { "1", "1", "0" }, new[] { 0, 1, 2 }.Select(a => Par(pc, 2, a)).ToArray());    // N2: axes 1, 2 in channel 1
+            // a 2-axis laser machine has X and Z (N100 axis letter 88, 90); only X is a laser axis (N106)
+            Assert.Equal(new[] { "88", "90" }, new[] { 0, 1 }.Select(a => Par(pc, 100, a)).ToArray());
+            Assert.Equal(new[] { "1", "0" }, new[] { 0, 1 }.Select(a => Par(pc, 106, a)).ToArray());
+        }
+
+        static string Par(ParamClass pc, uint number, int idx)
+        {
+            GroupElements g = pc.ParamGroup.Cast<GroupElements>().First(x => x.SearchNumber(number) >= 0);
+            return g[g.SearchNumber(number)].GetValOnlyString(idx);
         }
     }
 }

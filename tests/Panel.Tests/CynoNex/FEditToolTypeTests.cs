@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using CynoNex;
+using GalveNia;
+using TelmeDor;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.CynoNexTests
+{
+    /// <summary>
+    /// The tool edit dialog (FEditToolType, opened from the tool tables): OK writes the tool only for a user
+    /// with the rights for it; a user without them is refused and nothing reaches the kernel.
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class FEditToolTypeTests : IDisposable
+    {
+        [DllImport("libdl.so.2")]
+        static extern IntPtr dlopen(string file, int mode);
+
+        static FEditToolTypeTests()
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
+            dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102);
+        }
+
+        readonly string log = Path.Combine(Path.GetTempPath(), "cynonex_" + Guid.NewGuid().ToString("N") + ".log");
+        readonly CUser.usersProp userBefore = CUser.CurrentUser;
+        readonly bool permisBefore = CUser.CurrentPermis;
+
+        public FEditToolTypeTests()
+        {
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+            Assert.True(Interface.Init());
+            AlnoTo.Parameters.Params.InitVariablesOnly();
+            AlnoTo.Parameters.Params.ArrayChannelsUsed[0] = true;
+            AlnoTo.Parameters.Params.Channel[0] = AlnoTo.Parameters.Params.Channel[0] ?? new AlnoTo.Parameters.Params.Ch();
+            AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+            AlnoTo.Channel.ModalInfo.Init();
+        }
+
+        public void Dispose()
+        {
+            CUser.CurrentUser = userBefore;
+            CUser.CurrentPermis = permisBefore;
+            Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            File.Delete(log);
+        }
+
+        [Fact]
+        public void OkIsRefusedForAUserWithoutRights()
+        {
+            List<string> boxes = new List<string>();
+            DialogResult result = DialogResult.None;
+            Exception error = null;
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    CUser.CurrentUser = new CUser.usersProp("operator", 5);   // level 5: editing tools needs 2
+                    CUser.CurrentPermis = true;                               // demo: refused with one box
+                    using (FEditToolType f = new FEditToolType(0, 2, 2, true))
+                    {
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                        timer.Interval = 100;
+                        timer.Tick += delegate
+                        {
+                            foreach (Form box in Application.OpenForms)
+                                if (box.Visible && box is VELRETORMessageForm) { boxes.Add(box.Controls[0].Text); box.Close(); break; }
+                        };
+                        timer.Start();
+                        File.Delete(log);
+                        typeof(FEditToolType).GetMethod("btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+                        timer.Stop();
+                        result = f.DialogResult;
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            Assert.True(t.Join(60000), "OK did not return");
+            if (error != null) throw new Exception(error.ToString());
+
+            Assert.NotEqual(DialogResult.OK, result);
+            Assert.Single(boxes);
+            Assert.Contains(TelmeDor.CommonText.TextDemo, boxes[0]);
+            Assert.False(File.Exists(log) && File.ReadAllLines(log).Any(l => l.StartsWith("712")));   // no tool value written
+        }
+    }
+}

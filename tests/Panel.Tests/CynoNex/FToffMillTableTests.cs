@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using CynoNex;
+using GalveNia;
+using TelmeDor;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.CynoNexTests
+{
+    /// <summary>
+    /// The mill tool offset table screen (FToffMillTable): a length typed into a row by a user with the rights
+    /// goes to the kernel's tool offset table.
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class FToffMillTableTests : IDisposable
+    {
+        [DllImport("libdl.so.2")]
+        static extern IntPtr dlopen(string file, int mode);
+
+        static FToffMillTableTests()
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
+            dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102);
+        }
+
+        readonly string log = Path.Combine(Path.GetTempPath(), "cynonex_" + Guid.NewGuid().ToString("N") + ".log");
+        readonly CUser.usersProp userBefore = CUser.CurrentUser;
+        readonly bool rtBefore = AlnoTo.Direct.Config.RT_OK;
+
+        public FToffMillTableTests()
+        {
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+            Assert.True(Interface.Init());
+            AlnoTo.Parameters.Params.InitVariablesOnly();                 // a mill channel 1 with X, Y, Z = axes 0, 1, 2
+            AlnoTo.Parameters.Params.ArrayChannelsUsed[0] = true;
+            AlnoTo.Parameters.Params.Channel[0] = AlnoTo.Parameters.Params.Channel[0] ?? new AlnoTo.Parameters.Params.Ch();
+            AlnoTo.Parameters.Params.Channel[0].Used = true;
+            AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+            string[] names = { "X", "Y", "Z" };
+            for (int i = 0; i < 3; i++)
+            {
+                AlnoTo.Parameters.Params.Axis[i] = AlnoTo.Parameters.Params.Axis[i] ?? new AlnoTo.Parameters.Params.Ax();
+                AlnoTo.Parameters.Params.Axis[i].DispName1 = names[i];
+            }
+            AlnoTo.Measure.Axes.InitVariablesOnly();
+            AlnoTo.Channel.Positions.InitVariablesOnly();
+            AlnoTo.Channel.ModalInfo.Init();
+            AlnoTo.Channel.Positions.ChannelAxisList.Clear();
+            AlnoTo.Channel.Positions.ChannelAxisList.Add(new List<int> { 0, 1, 2 });
+            for (int i = 0; i < 3; i++)
+                CViewAxisList.SetViewAxisListItem(0, i, true);
+            AlnoTo.Direct.Config.RT_OK = true;
+            COffsetInterface.ToolOffsetOfChannels[0] = 10;                            // the kernel runs: the table builds its axis columns
+        }
+
+        public void Dispose()
+        {
+            CUser.CurrentUser = userBefore;
+            AlnoTo.Direct.Config.RT_OK = rtBefore;
+            AlnoTo.Channel.Positions.ChannelAxisList.Clear();
+            Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            File.Delete(log);
+        }
+
+        [Fact]
+        public void ALengthTypedIntoARowGoesToTheKernel()
+        {
+            Exception error = null;
+            List<string> boxes = new List<string>();
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    CUser.CurrentUser = new CUser.usersProp("setter", 2);
+                    using (FToffMillTable f = new FToffMillTable(0, 0, FormClassEnum.formToffMillTable, ""))
+                    {
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                        timer.Interval = 100;
+                        timer.Tick += delegate
+                        {
+                            foreach (Form box in Application.OpenForms)
+                                if (box.Visible && box is VELRETORMessageForm) { boxes.Add(box.Controls[0].Text); box.Close(); break; }
+                        };
+                        timer.Start();
+                        DataListView list = (DataListView)typeof(OffsetTableBase).GetField("dataListViewTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        f.SetControlProperties();                          // the columns, as on opening: X, Y, Z, ..., comment
+                        File.Delete(log);
+                        // row 2 = N3, column 1 = length geometry (column 0: the comment in front)
+                        typeof(FToffMillTable).GetMethod("dataListViewTable_ValidatingData", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(f, new object[] { list, "12.5", 0, 2, 1, new CancelEventArgs() });
+                        timer.Stop();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(60000), "the table did not return");
+            if (error != null) throw new Exception(error.ToString());
+
+            string[] sets = File.ReadAllLines(log).Where(l => l.StartsWith("71202 ")).ToArray();
+            // ToolCompMillSerialize.SetToolOffsetMill_LGeom (71202): channel, offset, value
+            Assert.Contains("71202 -1 2 12.5", sets);                 // the global offset number 2 (no FRAM: channel -1)
+            Assert.Empty(boxes);
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using GarviNia;
+using GarviNia.ModelOperations;
+using GarviNia.ModelTree;
+using GLVisualizerNET;
+using Xunit;
+
+namespace Panel.Tests.GarviNiaTests
+{
+    /// <summary>The visualizer keeps one scene per process: with GLVisualizerNET's tests, one after another.</summary>
+    [Collection("GLVisualizerNET scene")]
+    public class ModelLoadingTests : IDisposable
+    {
+        readonly SceneHandler handler = new SceneHandler();
+        readonly SceneLoaderNET loader = new SceneLoaderNET();
+        readonly string dir = Path.Combine(Path.GetTempPath(), "garvinia_" + Guid.NewGuid().ToString("N"));
+
+        readonly string workDir;
+
+        public ModelLoadingTests() { workDir = handler.WorkingDirectory; handler.UnloadScene(); Directory.CreateDirectory(dir); }
+
+        public void Dispose()
+        {
+            handler.UnloadScene();
+            handler.WorkingDirectory = workDir;
+            loader.Dispose(); handler.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void MachineMainIsLoadedAndItsAxesMove()
+        {
+            // base --X (translational along x)--> slide --C (rotational about z)--> table
+            string file = Path.Combine(dir, "MachineMain.xml");
+            File.WriteAllText(file,
+                "<Machine><Link id='Base' name='Base'>" +
+                "<Joint id='X' name='X' type='Translational' label='X' axis='1 0 0' min='-500' max='500'>" +
+                "<Link id='Slide' name='Slide'>" +
+                "<Joint id='C' name='C' type='Rotational' label='C' axis='0 0 1' pos='0 0 50'><Link id='Table' name='Table'/></Joint>" +
+                "</Link></Joint></Link></Machine>");
+
+            ModelLoader.LoaderGL load = new ModelLoader(new Feedback(null)).StartModelGL(handler, file);
+
+            Assert.True(load.LoadSucceeded && load.XMLLoaded);
+            Assert.Equal(file, load.XMLFile);
+            Assert.Equal(dir, handler.WorkingDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            Assert.Equal(new[] { "X", "C" }, handler.AxesLabels);
+
+            // the motor hands the axis values to the scene: the table follows X and turns with C
+            handler.MoveMachine(new System.Collections.Generic.List<float> { 25, 90 }, false, false);
+            matH4 table = handler.GetNodeWORLDTransformation(handler.GetNodeID("Table"));
+            Assert.Equal(25, table.w.X, 9);
+            Assert.Equal(50, table.w.Z, 9);
+            Assert.Equal(1, (table * vecH4.Direction(1, 0, 0)).Y, 9);
+        }
+
+        [Fact]
+        public void MissingModelGivesTheDefaultScene()
+        {
+            ModelLoader.LoaderGL load = new ModelLoader(new Feedback(null)).StartModelGL(handler, Path.Combine(dir, "None.x3d"));
+            Assert.False(load.LoadSucceeded);
+            Assert.Equal(new[] { handler.RootNodeID }, handler.AllNodeID);
+        }
+    }
+
+    public class UndoMotorTests
+    {
+        class Step : IUndoAction
+        {
+            public int Value;
+            public string Name { get { return "step"; } }
+            public string ErrorMSG { get { return ""; } }
+            public bool Do() { Value++; return true; }
+            public bool Undo() { Value--; return true; }
+            public bool Update(object iUpdater) { return false; }
+        }
+
+        [Fact]
+        public void UndoneStepIsRedoneUntilANewStepComes()
+        {
+            UndoMotor motor = new UndoMotor();
+            Step a = new Step(), b = new Step();
+            motor.DoAction(a);
+            Assert.True(motor.UndoAction());
+            Assert.Equal(0, a.Value);
+            Assert.False(motor.RedoEmpty);
+            motor.RedoAction();
+            Assert.Equal(1, a.Value);
+
+            motor.UndoAction();
+            motor.DoAction(b);   // a new step ends the redo history
+            Assert.True(motor.RedoEmpty);
+            motor.RedoAction();
+            Assert.Equal(0, a.Value);
+            Assert.False(motor.UndoEmpty);
+        }
+    }
+}

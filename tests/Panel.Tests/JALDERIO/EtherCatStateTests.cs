@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using GalveNia;
+using JALDERIO;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.JALDERIOTests
+{
+    [Collection("AlnoTo kernel")]
+    public class EtherCatStateTests : IDisposable
+    {
+        [DllImport("libdl.so.2")]
+        static extern IntPtr dlopen(string file, int mode);
+
+        static EtherCatStateTests()
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
+            dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102);
+        }
+
+        readonly string log = Path.Combine(Path.GetTempPath(), "jalderio-kernel-" + Guid.NewGuid().ToString("N") + ".log");
+        readonly int permissions = CUser.CurrentUser.Permissions;
+
+        public EtherCatStateTests()
+        {
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+            Assert.True(Interface.Init());
+        }
+
+        public void Dispose()
+        {
+            CUser.CurrentUser.Permissions = permissions;
+            Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            File.Delete(log);
+        }
+
+        static void Call(object o, string method, params object[] args)
+        {
+            o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+        }
+
+        // The EtherCAT window opens; its PreOp button asks the kernel for the next state on the way (the state request, method 50104).
+        [Fact]
+        public void PreOpButton_SendsStateRequestToKernel()
+        {
+            CUser.CurrentUser.Permissions = 0;
+            using (EtherCat ec = new EtherCat())
+            {
+                Call(ec, "nctB_PreOp_Click");
+                Call(ec, "TimerStatus_Tick", null, EventArgs.Empty);
+            }
+            string[] lines = File.ReadAllLines(log);
+            int read = Array.FindIndex(lines, l => l.StartsWith("50103 "));
+            Assert.True(read >= 0);
+            Assert.Contains(lines.Skip(read), l => l.StartsWith("50104 "));
+        }
+
+        // While no state is requested the window only reads the master's state.
+        [Fact]
+        public void StatusTimer_WithoutRequest_OnlyReadsState()
+        {
+            using (EtherCat ec = new EtherCat())
+            {
+                Call(ec, "TimerStatus_Tick", null, EventArgs.Empty);
+            }
+            string[] lines = File.ReadAllLines(log);
+            Assert.Contains(lines, l => l.StartsWith("50103 "));
+            Assert.DoesNotContain(lines, l => l.StartsWith("50104 "));
+        }
+
+        // Saving the configuration writes the device list: each slave of the tree with its product, revision and serial number.
+        [Fact]
+        public void SaveDeviceList_WritesSlavesOfTree()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "jalderio_dev_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (EtherCat ec = new EtherCat())
+                {
+                    System.Windows.Forms.TreeView tree = (System.Windows.Forms.TreeView)typeof(EtherCat)
+                        .GetField("tVSlaves", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ec);
+                    Slave head = new Slave("Coupler", 0x64, 2, 11, 1326, 0, 0) { Connected = true };
+                    Slave drive = new Slave("Drive", 0x1234, 1, 7, 1326, 1, 0) { Connected = false };
+                    System.Windows.Forms.TreeNode n = tree.Nodes.Add("1: Coupler");
+                    n.Tag = head;
+                    n.Nodes.Add("2: Drive").Tag = drive;
+
+                    Call(ec, "SaveDeviceList", dir);
+                }
+                Assert.Equal(new[] { "1: Coupler  (P: 0x64, R: 0x2, S: 11)", "Not connected! \t2: Drive  (P: 0x1234, R: 0x1, S: 7)" },
+                    File.ReadAllLines(dir + "DeviceList.txt"));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // An SoE read of a drive's IDN list goes through the mailbox queue to the kernel (DispNewRequest, method 50601, slave 2).
+        [Fact]
+        public void SoEReadRequest_ReachesKernelMailbox()
+        {
+            AlnoTo.EtherCAT.MailBox.Init();
+            try
+            {
+                Slave drive = new Slave("Drive", 0x1234, 1, 7, 1326, 2, 0);
+                MailSoE soe = new MailSoE(2, drive);
+                Assert.True(soe.NewAskReq(17, attrReq.Attribute | attrReq.Value, false));
+                Assert.False(soe.NewAskReq(30, attrReq.Value, true));   // a write of a parameter that was never read is refused
+
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (DateTime.Now < end && !(File.Exists(log) && File.ReadAllLines(log).Any(l => l.StartsWith("50601 2 "))))
+                    System.Threading.Thread.Sleep(50);
+                Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("50601 2 "));
+            }
+            finally
+            {
+                AlnoTo.EtherCAT.MailBox.Close();
+            }
+        }
+    }
+}

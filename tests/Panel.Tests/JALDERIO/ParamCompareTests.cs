@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlnoTo.Direct.EtherCAT;
+using JALDERIO;
+using JALDERIO.ECAT;
+using Xunit;
+
+namespace Panel.Tests.JALDERIOTests
+{
+    public class ParamCompareTests : IDisposable
+    {
+        readonly string file = Path.Combine(Path.GetTempPath(), "jalderio_" + Guid.NewGuid().ToString("N") + ".par");
+
+        public void Dispose()
+        {
+            File.Delete(file);
+        }
+
+        // an SoE parameter with a 4-byte unsigned value, as the drive answers it
+        static tSoEParam Param(ushort idn, uint value)
+        {
+            tSoEParam p = new tSoEParam(idn);
+            byte[] answer = new byte[8];
+            new byte[] { 1, 0, 0x12, 0 }.CopyTo(answer, 0);
+            BitConverter.GetBytes(value).CopyTo(answer, 4);
+            p.SetData(answer, (byte)(attrReq.Attribute | attrReq.Value));
+            return p;
+        }
+
+        static void Set(string field, object value)
+        {
+            typeof(ParamCompare).GetField(field, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).SetValue(null, value);
+        }
+
+        static IEnumerable<string> AllTexts(Control c)
+        {
+            yield return c.Text;
+            foreach (Control child in c.Controls)
+                foreach (string s in AllTexts(child))
+                    yield return s;
+        }
+
+        // A drive parameter file, read back, is compared with the values read from the drive: the differing parameter is marked.
+        [Fact]
+        public void Compare_ParameterFileWithDriveValues_MarksDifference()
+        {
+            List<tSoEParam> saved = new List<tSoEParam> { Param(0x8000 + 20, 7), Param(0x8000 + 85, 100) };
+            Assert.True(MailSoE.TextFileSave_Legacy(file, new List<string> { "test drive" }, saved, new List<ushort>(), new List<ushort>(),
+                new SortedList<ushort, configParamInfo>(), new List<ushort>(), new List<ushort>()));
+
+            List<string> errors = null, info = null;
+            double version = 0;
+            List<tSoEParam> fromFile = new List<tSoEParam>();
+            SortedList<ushort, configParamInfo> aux = new SortedList<ushort, configParamInfo>();
+            List<ushort> startup = new List<ushort>(), startupChk = new List<ushort>();
+            Assert.Equal("", ConfigurationView.TextFileOpen_Legacy(file, ref errors, ref info, ref version, ref fromFile, ref aux, ref startup, ref startupChk));
+
+            List<tSoEParam> fromDrive = new List<tSoEParam> { Param(0x8000 + 20, 7), Param(0x8000 + 85, 101) };
+            using (ParamCompare pc = new ParamCompare())
+            {
+                foreach (string side in new[] { "A", "B" })
+                {
+                    Set("paramObjList_" + side, (side == "A" ? fromFile : fromDrive).Cast<object>().ToList());
+                    Set("initCmdDatas_" + side, new List<byte[]>());
+                    Set("initCmdHeads_" + side, new List<MailBox.MBDataHeader>());
+                    Set("fileComment_" + side, new List<string>());
+                    Set("fileInfo_" + side, new List<string>());
+                    Set("mailProt_" + side, MailProt.SOE);
+                    Set("listsOk_" + side, true);
+                }
+                Set("sourceType_A", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "PARSOEOLD"));
+                Set("sourceType_B", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "SLAVE"));
+
+                List<string> boxes = new List<string>();
+                using (Timer t = new Timer { Interval = 100 })
+                {
+                    // the result comes as a touch message box: note its text and close it, as the user would
+                    t.Tick += delegate
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible).ToArray())
+                        {
+                            boxes.Add(string.Join(" ", AllTexts(f)));
+                            f.Close();
+                        }
+                    };
+                    t.Start();
+                    typeof(ParamCompare).GetMethod("velretorButton_Compare_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pc, new object[] { null, EventArgs.Empty });
+                }
+                Assert.Contains(boxes, b => b.Contains("Differences were found!"));
+
+                TreeView tA = (TreeView)pc.Controls.Find("treeView_A", true).Single();
+                List<TreeNode> nodes = new List<TreeNode>();
+                Action<TreeNodeCollection> walk = null;
+                walk = c => { foreach (TreeNode n in c) { nodes.Add(n); walk(n.Nodes); } };
+                walk(tA.Nodes);
+                Assert.Contains(nodes, n => n.Text.StartsWith("P-0-0085") && n.BackColor == Color.DeepSkyBlue);
+                Assert.DoesNotContain(nodes, n => n.Text.StartsWith("P-0-0020") && n.BackColor == Color.DeepSkyBlue);
+            }
+        }
+    }
+}

@@ -1,0 +1,188 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using VelriMex;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.VelriMexTests
+{
+    /// <summary>
+    /// The tool management's jobs as its screens run them: the tool list exported as CSV and a tool CSV imported into
+    /// the kernel's table (CSV_ExportImport), an edit of one tool (SingleToolEdit), and the tool list refusing edits while
+    /// the kernel protects it. The kernel stand-in's log (KERNEL_STANDIN_LOG) shows the requests.
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class ToolManagementTests : IDisposable
+    {
+        [DllImport("libdl.so.2")]
+        static extern IntPtr dlopen(string file, int mode);
+
+        static ToolManagementTests()
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
+            dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102);
+        }
+
+        readonly string log = Path.Combine(Path.GetTempPath(), "tool_" + Guid.NewGuid().ToString("N") + ".log");
+        readonly string csv = Path.Combine(Path.GetTempPath(), "tool_" + Guid.NewGuid().ToString("N") + ".csv");
+
+        public ToolManagementTests()
+        {
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+            Assert.True(Interface.Init());
+        }
+
+        public void Dispose()
+        {
+            AlnoTo.Common.State.NCAccessProtect[5] = false;
+            Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            File.Delete(log);
+            File.Delete(csv);
+        }
+
+        string[] Log() { return File.Exists(log) ? File.ReadAllLines(log) : new string[0]; }
+
+        /// <summary>Closes the touch message boxes that a screen shows and keeps their texts.</summary>
+        static Timer CloseMessageBoxes(System.Collections.Generic.List<string> texts)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible).ToArray())
+                {
+                    texts.Add(string.Join("|", All(f).Select(c => c.Text)));
+                    f.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c))
+                    yield return d;
+            }
+        }
+
+        [Fact]
+        public void TheToolListIsExportedAsCsvWhileTheKernelHoldsIt()
+        {
+            Assert.Equal(0, ToolGlobal.ToolCSVExport(csv, true, false));
+            string[] rows = File.ReadAllLines(csv);
+            Assert.Equal("PATTERN_START,", rows[0]);
+            int tool = Array.IndexOf(rows, "TOOL_START,");
+            Assert.True(tool > 0);
+            Assert.StartsWith("RowId,T,Cartridge,Pot,Info,Width,LifeState,LifeCount,LifeMax,LifeNotice,", rows[tool + 1]);
+            Assert.Equal("TOOL_END,", rows.Last());
+            // the table is locked for saving (80001) before it is read and released (80002) after
+            string[] ids = Log().Select(l => l.Split(' ')[0]).ToArray();
+            Assert.True(Array.IndexOf(ids, "80001") >= 0 && Array.LastIndexOf(ids, "80002") > Array.IndexOf(ids, "80001"));
+        }
+
+        [Fact]
+        public void AnEditIsRefusedWhileTheKernelProtectsTheToolTable()
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            using (ToolManagement form = new ToolManagement())
+            using (Timer boxes = CloseMessageBoxes(texts))
+            {
+                AlnoTo.Common.State.NCAccessProtect[5] = true;
+                typeof(ToolManagement).GetMethod("dataListViewTool_ValidatingData", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { null, "12", 0, 0, 0, new CancelEventArgs() });
+            }
+            Assert.Contains(texts, t => t.Contains(AlnoTo.Language.AccessPlc05_TLTAB));
+            Assert.DoesNotContain(Log(), l => l.StartsWith("80121 "));
+        }
+    
+        [Fact]
+        public void AToolEditedInSingleToolEditReachesTheKernel()
+        {
+            AlnoTo.Parameters.Params.InitVariablesOnly();                 // a mill channel 1
+            AlnoTo.Parameters.Params.ArrayChannelsUsed[0] = true;
+            for (int i = 0; i < AlnoTo.Parameters.Params.Channel.Length; i++)
+                AlnoTo.Parameters.Params.Channel[i] = AlnoTo.Parameters.Params.Channel[i] ?? new AlnoTo.Parameters.Params.Ch();
+            AlnoTo.Parameters.Params.Channel[0].Used = true;
+            AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+            AlnoTo.Channel.ModalInfo.Init();
+            using (SingleToolEdit form = new SingleToolEdit(1, null))
+            {
+                Field<Control>(form, "ToolType").Text = "12";
+                Field<Control>(form, "Spindle").Text = "1500";
+                string ret = (string)typeof(SingleToolEdit).GetMethod("SendData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                Assert.Equal("", ret);
+            }
+            // setToolRow_Id (80121) and setToolRow_SpindleSpeed (80133) of row 1, with the mutex
+            Assert.Contains(Log(), l => l.StartsWith("80121 1 12"));
+            Assert.Contains(Log(), l => l.StartsWith("80133 1 1500"));
+        }
+
+        /// <summary>Runs the import of the tool CSV the way the import dialog does and gives back its result text.</summary>
+        string Import(string text, bool comma)
+        {
+            File.WriteAllText(csv, text);
+            Directory.CreateDirectory(TelmeDor.Config.PathNameConfig);          // the backup of the table goes there first
+            using (CSV_ExportImport dlg = new CSV_ExportImport(false, csv, comma))
+            {
+                IntPtr handle = dlg.Handle;
+                Assert.Equal(0, dlg.ToolCSVImport(csv, comma));
+                return dlg.GetResultText;
+            }
+        }
+
+        [Fact]
+        public void AToolCsvIsImportedIntoTheKernelsTable()
+        {
+            string result = Import("TOOL_START;\r\nRowId;T;Width;LifeState;LifeCount;LifeMax;Spindle;Feedrate;Comment\r\n"
+                + "1;12;3;1;5;100;1500;250,5;\"Drill\"\r\nTOOL_END;\r\n", false);
+            string[] lines = Log();
+            // setToolRow_Id, _Width, _LifeState, _LifeCount, _LifeMax, _SpindleSpeed of row 1, without the mutex
+            foreach (string l in new[] { "80121 1 12", "80128 1 3", "80126 1 1", "80123 1 5", "80124 1 100", "80133 1 1500" })
+                Assert.Contains(lines, x => x.StartsWith(l + " "));
+            Assert.Contains(lines, x => x.StartsWith("80122 1 \"Drill\""));
+            Assert.Contains(VelriMex_LanguageText("toolimport_numbofimportedtools") + ": 1", result);
+        }
+
+        [Fact]
+        public void AnImportLineWithABadValueIsRefusedWithItsMessage()
+        {
+            string result = Import("TOOL_START,\r\nRowId,T,Width\r\n4,12,x3\r\nTOOL_END,\r\n", true);
+            Assert.DoesNotContain(Log(), l => l.StartsWith("80128 "));
+            Assert.Contains("\"x3\" " + VelriMex_LanguageText("toolimport_at") + " Width " + VelriMex_LanguageText("toolimport_column") + " RowId[4] "
+                + VelriMex_LanguageText("toolimport_invalid"), result);
+        }
+
+        static string VelriMex_LanguageText(string name)
+        {
+            return (string)typeof(ToolGlobal).Assembly.GetType("VelriMex.VelriMex_Language")
+                .GetProperty(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
+        [Fact]
+        public void TheInfoBitsChosenInTheBitDialogReachTheKernel()
+        {
+            using (BitSelectionForm dlg = new BitSelectionForm(0x01, 3))        // row 3: valid, life counted
+            {
+                Field<RadioButton>(dlg, "Bit1_State1").Checked = true;          // life counted as time
+                typeof(BitSelectionForm).GetMethod("OK_button_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
+            }
+            // setToolRow_Info (80127) of row 3: bits 0 and 1, with the mutex
+            Assert.Contains(Log(), l => l.StartsWith("80127 3 3 "));
+        }
+
+        static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+    }
+}
