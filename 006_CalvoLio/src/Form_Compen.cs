@@ -808,7 +808,8 @@ namespace CalvoLio
 
                     dGrRelation();
                     
-                    dGr.Select(this.dGr.CurrentRowIndex);
+                    if (dlist.Count > 0)     // the straightness page may have no cells (yet): no row to select
+                        dGr.Select(this.dGr.CurrentRowIndex);
                     saved = true;
                 }
                 else

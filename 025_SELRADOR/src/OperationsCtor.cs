@@ -29,7 +29,8 @@ namespace SELRADOR
 		void SetMAchineData(AxesSpindles iMachineData)
 		{
 			// Galaxy keeps the caller's instance itself, so changes to it are shared. Radial
-			// checks come before RadialY. Directions with no matching branch leave MD as it was.
+			// checks come before RadialY. The other directions (Default, AxialY, TurnAxial) work on
+			// the machine's axes as they are (without this the new operation had no axes at all).
 			if (CutDir == OperationBase.ECuttingDirection.Galaxy)
 			{
 				MD = iMachineData;
@@ -45,6 +46,10 @@ namespace SELRADOR
 			else if (CutDir == OperationBase.ECuttingDirection.Axial12_1 || CutDir == OperationBase.ECuttingDirection.Axial)
 			{
 				MD = GetAxialG12_1Axes(iMachineData);
+			}
+			else
+			{
+				MD = iMachineData;
 			}
 
 		}

@@ -148,8 +148,11 @@ static void walk(const unsigned char *b, int len, int off, int i, int want, pars
         return;
     }
     int v = off + HEAD, tries[2], nt = 0;
+    /* a longer value that starts as UTF-16 text right after its head is a string (not padded): tried unpadded first */
+    int text = l > 8 && v + 2 <= len && b[v] >= 0x20 && b[v] <= 0x7e && b[v + 1] == 0;
+    if (text) tries[nt++] = v;
     if (l >= 8 && l % 8 == 0 && v % 8 == 4 && v + 4 + l <= len) tries[nt++] = v + 4;
-    tries[nt++] = v;
+    if (!text) tries[nt++] = v;
     for (int t = 0; t < nt && !best->clean; t++) {
         cur->p[i] = (param){ off, tries[t], l, dir };
         walk(b, len, tries[t] + l, i + 1, want, cur, best);

@@ -7,6 +7,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -59,9 +60,11 @@ namespace TaldaNor
                 AlnoTo.Channel.State.Init();
                 ParamClass.Param_Load_CPP();              // the parameter groups, sent to the kernel
                 AlnoTo.AutoRefresh.CallRTInitialize();    // positions, modal info, axes, programs from the kernel
+                Config.RT_OK = AlnoTo.Direct.Config.RT_OK; // the screens read the real-time state from TelmeDor's Config
             }
 
             TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
+            VelriMex.ToolGlobal.softkeyForm = this;       // the single tool edit opens its windows through the shell
             CreateSoftKeys();
         }
 
@@ -94,6 +97,10 @@ namespace TaldaNor
                     return new FGrap(0, 0, formClass, "", ParamClass);                  // 021_PelnoZo
                 case FormClassEnum.Normal:
                     return new CynoNex.FPos(0, 0, formClass, "");                      // 007_CynoNex
+                case FormClassEnum.Woffsets:
+                    return new CynoNex.FWoff(0, 0, formClass, "");                     // 007_CynoNex
+                case FormClassEnum.lorleTo:
+                    return new SELRADOR.lorleToSmartDialog();                           // 025_SELRADOR
                 case FormClassEnum.WOffTable:
                     return new CynoNex.FWoffTable(0, 0, formClass, "");                // 007_CynoNex
                 case FormClassEnum.formToffMillTable:
@@ -101,6 +108,15 @@ namespace TaldaNor
                 case FormClassEnum.turn2:
                 case FormClassEnum.turn3:
                     return new CynoNex.FToffTurnTable(0, 0, formClass, "", formClass == FormClassEnum.turn2); // 007_CynoNex
+                case FormClassEnum.SimpleToolTable:
+                    return new VelriMex.SimpleToolTable();                              // 016_VelriMex
+                case FormClassEnum.ToolCartridge:
+                case FormClassEnum.TOOL_CARTRIDGE_MANAGEMENT:
+                    return new VelriMex.CartridgeManagement();                          // 016_VelriMex
+                case FormClassEnum.ServiceIOTest:
+                    return new ServiceApps.IOTest(0, 0, formClass, "");                 // 005_MelbeDor
+                case FormClassEnum.SymIOTestFull:
+                    return new ServiceApps.NewSymIOTest();                              // 005_MelbeDor
                 case FormClassEnum.Strobe:
                     return new CynoNex.FPhase();                                        // 007_CynoNex
                 default:
@@ -129,22 +145,40 @@ namespace TaldaNor
             AddSoftKey(program, "Editor", delegate { OpenScreen(FormClassEnum.Editor, "", -1, -1, true); });   // 012_CalraDor
             AddSoftKey(program, "Files", delegate { OpenScreen<FileManagerForm>(); });                           // 012_CalraDor
             AddSoftKey(program, "DXF", delegate { OpenScreen(FormClassEnum.LazerConverter, "", -1, -1, true); });     // 009_WelvoNia
+            AddSoftKey(program, "CAM", delegate { OpenScreen(FormClassEnum.lorleTo, "", -1, -1, true); });            // 025_SELRADOR
             AddSoftKey(mainMenuVELRETOR, "Positions", delegate { OpenScreen(FormClassEnum.Normal, "", -1, -1, true); });   // 007_CynoNex
             Menu offsets = AddFolder("Offsets");
+            AddSoftKey(offsets, "Offsets", delegate { OpenScreen(FormClassEnum.Woffsets, "", -1, -1, true); });                // 007_CynoNex
             AddSoftKey(offsets, "Work offsets", delegate { OpenScreen(FormClassEnum.WOffTable, "", -1, -1, true); });          // 007_CynoNex
             AddSoftKey(offsets, "Tool mill", delegate { OpenScreen(FormClassEnum.formToffMillTable, "", -1, -1, true); });    // 007_CynoNex
             AddSoftKey(offsets, "Tool turn 1", delegate { OpenScreen(FormClassEnum.turn2, "", -1, -1, true); });               // 007_CynoNex
             AddSoftKey(offsets, "Tool turn 2", delegate { OpenScreen(FormClassEnum.turn3, "", -1, -1, true); });               // 007_CynoNex
             AddSoftKey(offsets, "Spindle phase", delegate { OpenScreen(FormClassEnum.Strobe, "", -1, -1, true); });           // 007_CynoNex
             Menu tools = AddFolder("Tools");
+            AddSoftKey(tools, "Tool list", delegate { OpenScreen<VelriMex.ToolManagement>(); });                               // 016_VelriMex
+            AddSoftKey(tools, "Tool table", delegate { OpenScreen(FormClassEnum.SimpleToolTable, "", -1, -1, true); });         // 016_VelriMex
+            AddSoftKey(tools, "Cartridge", delegate { OpenScreen(FormClassEnum.ToolCartridge, "", -1, -1, true); });            // 016_VelriMex
+            AddSoftKey(tools, "Patterns", delegate { OpenScreen<VelriMex.PatternTable>(); });                                  // 016_VelriMex
+            AddSoftKey(tools, "Total life", delegate { OpenScreen<VelriMex.TotalLifeTable>(); });                              // 016_VelriMex
             AddSoftKey(tools, "Pallets", delegate { OpenScreen<SeldeDex.PalletTable>(); });                                    // 008_SeldeDex
             Menu graphics = AddFolder("Graphics");
             AddSoftKey(graphics, "Graphics", delegate { OpenScreen(FormClassEnum.Graphic, "", -1, -1, true); });       // 021_PelnoZo
             AddSoftKey(graphics, "Solid", delegate { OpenScreen(delegate { return new FSolidGrap(0, 0, FormClassEnum.None, ""); }); }); // 021_PelnoZo
             AddSoftKey(mainMenuVELRETOR, "Variables", delegate { OpenScreen(FormClassEnum.NCTFormClass16, "", -1, -1, true); }); // 018_SyroNex
             Menu parameters = AddFolder("Parameters");
+            AddSoftKey(parameters, "Parameters", delegate { OpenScreen(delegate { return new Param_Form1(ParamClass); }); });    // 006_CalvoLio
+            AddSoftKey(parameters, "Compensation", delegate                                                                         // 006_CalvoLio
+            {
+                OpenScreen(delegate { return new Param_Form1(ParamClass); });
+                screens.OfType<Param_Form1>().First().CallWindow(0, 0);
+            });
             AddSoftKey(parameters, "Timers", delegate { OpenScreen(FormClassEnum.FTTimers, "", -1, -1, true); });  // 004_SoldeRen
             AddSoftKey(parameters, "Axis scale", delegate { OpenScreen(delegate { return new FMulDiv(ParamClass); }); }); // 004_SoldeRen
+            Menu plc = AddFolder("PLC");
+            AddSoftKey(plc, "PLC editor", delegate { OpenScreen<MelbeDor.PlcForm>(); });                                // 005_MelbeDor
+            AddSoftKey(plc, "IO test", delegate { OpenScreen(FormClassEnum.ServiceIOTest, "", -1, -1, true); });        // 005_MelbeDor
+            AddSoftKey(plc, "Symbolic IO", delegate { OpenScreen(FormClassEnum.SymIOTestFull, "", -1, -1, true); });    // 005_MelbeDor
+            AddSoftKey(plc, "Oscilloscope", delegate { OpenScreen<ServiceApps.NewOscilloscopeForm>(); });              // 005_MelbeDor
             Menu diagnostics = AddFolder("Diagnostics");
             AddSoftKey(diagnostics, "Log", delegate { OpenScreen<FLog>(); });                                        // 020_MiriRel
             AddSoftKey(diagnostics, "EtherCAT", delegate { OpenScreen<JALDERIO.EtherCat>(); });                      // 015_JALDERIO
@@ -402,7 +436,11 @@ namespace TaldaNor
             {
                 TouchForm.EventNewWindow -= new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
                 foreach (Control screen in screens.ToArray())
+                {
+                    if (screen is TouchForm)
+                        ((TouchForm)screen).CloseItReally();   // the screens' own clean-up (their static events)
                     screen.Dispose();
+                }
                 if (paramClass != null)
                     paramClass.Dispose();
             }

@@ -47,6 +47,7 @@ namespace MelbeDor
 
         public LadderDiagramCtrl()
         {
+            ContextMenu = new System.Windows.Forms.ContextMenu();    // the editor enables its items with the ladder (PlcForm.SetEnable)
             New();
             EventYellowFocusedChanged += delegate (SelectionControlItem item, EventArgs e)
             {

@@ -665,14 +665,14 @@ namespace GarviNia.ModelHandling
 
             // For taps the nose radius field carries the drill angle, 118 degrees when none is
             // set; shank and cut-off tools get none.
-            if (tToolType == ToolSolid.eToolSolidType.eTapTool || tToolType == ToolSolid.eToolSolidType.eTapTool90)
+            if (tToolType == ToolSolid.eToolSolidType.Drilltap || tToolType == ToolSolid.eToolSolidType.eTapTool90)
             {
                 oToolNoseRad = oToolData.tdm.oDrillAngle;
                 if (oToolNoseRad == 0) oToolNoseRad = 118;
             }
             else
             {
-                if (tToolType == ToolSolid.eToolSolidType.eShankTool || tToolType == ToolSolid.eToolSolidType.eShankTool90 || tToolType == ToolSolid.eToolSolidType.eCutoffTool)
+                if (tToolType == ToolSolid.eToolSolidType.eShankTool || tToolType == ToolSolid.eToolSolidType.eShankTool90 || tToolType == ToolSolid.eToolSolidType.Parting)
                 {
                     oToolNoseRad = 0;
                 }
@@ -689,8 +689,8 @@ namespace GarviNia.ModelHandling
         private int ReadToolDataLathe(int iChIndex, int iToolNum, int iToolId, ref uToolDataNET oToolData)
         {
             ToolSolid.eToolSolidType tToolType = ToolSolid.eToolSolidType.NotDefined;
-            ToolSolidLathe.eSolidToolDir tSolidToolDir = ToolSolidLathe.eSolidToolDir.eMainDirXPos;
-            ToolHolderLathe.eToolHolder tHolderType = ToolHolderLathe.eToolHolder.eHolder0;
+            ToolSolidLathe.eSolidToolDir tSolidToolDir = ToolSolidLathe.eSolidToolDir.Radial;
+            ToolHolderLathe.eToolHolder tHolderType = ToolHolderLathe.eToolHolder.None;
             byte tQval = 0; // Turrent position value
             double tOffsSecAxX = 0;
             double tOffsSecAxY = 0;
@@ -768,7 +768,7 @@ namespace GarviNia.ModelHandling
                 oToolData.tdm.oToolNoseRad = oToolData.tdl.oExtraD;
                 oToolData.tdm.oLGeom = Math.Abs(oToolData.tdl.valZgeo + oToolData.tdl.valZwr);
 
-                if (tSolidToolDir == ToolSolidLathe.eSolidToolDir.eMainDirXNeg || tSolidToolDir == ToolSolidLathe.eSolidToolDir.eMainDirYNeg)
+                if (tSolidToolDir == ToolSolidLathe.eSolidToolDir.RadialBack || tSolidToolDir == ToolSolidLathe.eSolidToolDir.eMainDirYNeg)
                 {
                     oToolData.tdm.oLGeom = Math.Abs(oToolData.tdl.valXgeo + oToolData.tdl.valXwr);
                 }
@@ -1060,7 +1060,7 @@ namespace GarviNia.ModelHandling
                 tRoboRet = ToolSolid.GetAllData(iCh, tToolIdent - 1, ref fToolType, ref tRgeo, ref tTxGeo, ref tNumbOfCuttingEdges,
                     ref tDrillAngle, ref tSpindle, ref tCleanLength);
 
-                if ((int)ToolType == (int)ToolSolid.eToolSolidType.eRobotToolHolder || (int)ToolType == (int)ToolSolid.eToolSolidType.eCameraHolder)
+                if ((int)ToolType == (int)ToolSolid.eToolSolidType.RobotToolBase || (int)ToolType == (int)ToolSolid.eToolSolidType.eCameraHolder)
                 {
                     double[] tPos = new double[3];
                     double[] tRot = new double[3];
@@ -1534,16 +1534,16 @@ namespace GarviNia.ModelHandling
         {
             switch (iToolDir)
             {
-                case ToolSolidLathe.eSolidToolDir.eMainDirXPos:
+                case ToolSolidLathe.eSolidToolDir.Radial:
                     return new double[] { 0, 0, -1 };
-                case ToolSolidLathe.eSolidToolDir.eMainDirXNeg:
+                case ToolSolidLathe.eSolidToolDir.RadialBack:
                     return new double[] { -1, 0, 0 };
                 case ToolSolidLathe.eSolidToolDir.eMainDirYPos:
                     return new double[] { 0, 0, 1 };
                 case ToolSolidLathe.eSolidToolDir.eMainDirYNeg:
                     return new double[] { 1, 0, 0 };
                 // This overload gives null for Z turning, unlike the one above, which gives -Z.
-                case ToolSolidLathe.eSolidToolDir.eMainDirTurnZ:
+                case ToolSolidLathe.eSolidToolDir.Axial:
                     break;
                 default:
                     break;

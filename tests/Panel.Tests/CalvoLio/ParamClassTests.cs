@@ -33,6 +33,8 @@ namespace Panel.Tests.CalvoLioTests
 
         readonly string dir = Path.Combine(Path.GetTempPath(), "calvolio_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         readonly string log;
+        readonly ModalWatch watch = new ModalWatch();
+        readonly string[] paths = { TelmeDor.Config.PathParams, TelmeDor.Config.PathNameMemConfig };
 
         public ParamClassTests()
         {
@@ -49,7 +51,10 @@ namespace Panel.Tests.CalvoLioTests
         {
             Interface.Close();
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            TelmeDor.Config.PathParams = paths[0];
+            TelmeDor.Config.PathNameMemConfig = paths[1];
             Directory.Delete(dir, true);
+            watch.Dispose();
         }
 
         string[] Requests(uint methodId)

@@ -36,9 +36,18 @@ namespace Panel.Tests.CalvoLioTests
         readonly string dir = Path.Combine(Path.GetTempPath(), "calvolio_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         readonly string log;
         readonly List<string> messages = new List<string>();
+        readonly ModalWatch watch = new ModalWatch();
+        // what the test sets in the static state, given back at the end
+        readonly string[] paths = { global::TelmeDor.Config.PathParams, global::TelmeDor.Config.PathNameMemConfig, global::TelmeDor.Config.DialogDefInitDirectory };
+        readonly NCTSoftKeyForm mainForm = global::TelmeDor.Config.MainForm;
+        readonly System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        Params.Ax[] axes;
+        Params.Ch[] channels;
+        bool[] axesUsed, channelsUsed;
 
         public ParamScreensTests()
         {
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             Directory.CreateDirectory(dir + "Mem");
             log = dir + "kernel.log";
             global::TelmeDor.Config.PathParams = dir;
@@ -49,6 +58,12 @@ namespace Panel.Tests.CalvoLioTests
             Assert.True(Interface.Init());
             // one used axis, X of channel 1
             Params.InitVariablesOnly();
+            axes = (Params.Ax[])Params.Axis.Clone();
+            channels = (Params.Ch[])Params.Channel.Clone();
+            axesUsed = (bool[])Params.ArrayAxisUsed.Clone();
+            channelsUsed = (bool[])Params.ArrayChannelsUsed.Clone();
+            Array.Clear(Params.ArrayAxisUsed, 0, Params.ArrayAxisUsed.Length);
+            Array.Clear(Params.ArrayChannelsUsed, 0, Params.ArrayChannelsUsed.Length);
             for (int i = 0; i < Params.Axis.Length; i++)
                 Params.Axis[i] = new Params.Ax { Name = i == 0 ? "X" : "", DispName1 = i == 0 ? "X" : "", Ch = i == 0 ? 1 : 0 };
             for (int i = 0; i < Params.Channel.Length; i++)
@@ -62,13 +77,26 @@ namespace Panel.Tests.CalvoLioTests
 
         public void Dispose()
         {
-            Params.ArrayAxisUsed[0] = false;
-            Params.ArrayChannelsUsed[0] = false;
-            global::TelmeDor.Config.MainForm = null;
-            host.Dispose();
-            Interface.Close();
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
-            Directory.Delete(dir, true);
+            try
+            {
+                host.Dispose();
+                Interface.Close();
+                Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+                Directory.Delete(dir, true);
+            }
+            finally
+            {
+                Array.Copy(axes, Params.Axis, axes.Length);
+                Array.Copy(channels, Params.Channel, channels.Length);
+                Array.Copy(axesUsed, Params.ArrayAxisUsed, axesUsed.Length);
+                Array.Copy(channelsUsed, Params.ArrayChannelsUsed, channelsUsed.Length);
+                global::TelmeDor.Config.PathParams = paths[0];
+                global::TelmeDor.Config.PathNameMemConfig = paths[1];
+                global::TelmeDor.Config.DialogDefInitDirectory = paths[2];
+                global::TelmeDor.Config.MainForm = mainForm;
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                watch.Dispose();    // fails the test when a message box was left unanswered
+            }
         }
 
         static void Click(Control c)
@@ -88,7 +116,7 @@ namespace Panel.Tests.CalvoLioTests
 
         /// <summary>Answers the dialogs: the file type (NCT file format), the file (the given name), the message boxes
         /// with their first button (OK / Yes); keeps the text of each message box.</summary>
-        Timer Answer(string fileName)
+        Timer Answer(string fileName, int fileType = 0)
         {
             Timer timer = new Timer();
             timer.Interval = 50;
@@ -97,7 +125,7 @@ namespace Panel.Tests.CalvoLioTests
                 // the file type dialog is a touch panel of the main window
                 foreach (Form_FileFormChoice c in host.Controls.OfType<Form_FileFormChoice>().Where(c => !c.IsDisposed).ToArray())
                 {
-                    All(c).OfType<ComboBox>().First().SelectedIndex = 0;
+                    All(c).OfType<ComboBox>().First().SelectedIndex = fileType;
                     Click(All(c).OfType<VELRETORButton>().First(b => b.Text == "OK"));
                 }
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
@@ -139,6 +167,27 @@ namespace Panel.Tests.CalvoLioTests
             foreach (Control c in new Control[] { form }.Concat(All(form)))
                 c.Handle.ToString();
             form.Init(ref pc.comp, ref pc.PitchPar, ref pc.StraPar, ref pc.GradPar, new double[Params.Axis.Length], pc.AxLims);
+            return form;
+        }
+
+        /// <summary>The straightness page of channel 1: Y compensated along X, cells from 200 on, as long as the pitch table of X.</summary>
+        Form_Compen OpenStraightness(ParamClass pc)
+        {
+            Params.Axis[1] = new Params.Ax { Name = "Y", DispName1 = "Y", Ch = 1 };
+            Params.ArrayAxisUsed[1] = true;
+            Form_Compen form = Open(pc, () =>
+            {
+                pc.StraPar.SetVal(1, 0, "1");
+                pc.StraPar.SetVal(7, 0, "2");
+                pc.StraPar.SetVal(13, 0, "200");
+            });
+            using (Answer(""))
+            {
+                Field<TabControl>(form, "tabMain").SelectedIndex = 1;
+                // the moving axis X, picked as a user would (the page first shows "not used", with no cells)
+                Field<ComboBox>(form, "comboMov").SelectedValue = 1;
+            }
+            Assert.Empty(messages);     // an empty cell grid has no row to select (it was an IndexOutOfRange box)
             return form;
         }
 
@@ -188,37 +237,37 @@ namespace Panel.Tests.CalvoLioTests
         [Fact]
         public void StraightnessTableImportedFromTxtIsExportedBack()
         {
-            // channel 1: Y compensated along X, cells from 200 on, as long as the pitch table of X
-            Params.Axis[1] = new Params.Ax { Name = "Y", DispName1 = "Y", Ch = 1 };
-            Params.ArrayAxisUsed[1] = true;
             string[] table = { "0.0000              0.001", "10.0000             -0.002", "20.0000             0.003", "30.0000             0.004", "40.0000             0.005" };
             File.WriteAllLines(dir + "stra.txt", new[] { "L1-Channel1 Straightness Compensation", "[PARAM]", "-Stra SY: 0", "-Stra sm cn: 200",
                 "-Movax: 1", "-Compax: 2", "-Stra BD: 0", "[STRA]" }.Concat(table).Concat(new[] { "[END]" }));
             ParamClass pc = new ParamClass();
-            using (Form_Compen form = Open(pc, () =>
+            using (Form_Compen form = OpenStraightness(pc))
             {
-                pc.StraPar.SetVal(1, 0, "1");
-                pc.StraPar.SetVal(7, 0, "2");
-                pc.StraPar.SetVal(13, 0, "200");
-            }))
-            {
-                using (Answer(""))
-                {
-                    Field<TabControl>(form, "tabMain").SelectedIndex = 1;
-                    // the moving axis X, picked as a user would (Mono's DataView.Find does not match the row's UInt32 id
-                    // against the Int32 axis index, so the page shows "not used" first; its DataGrid.Select complains once)
-                    Field<ComboBox>(form, "comboMov").SelectedValue = 1;
-                }
                 using (Answer("stra.txt"))
                     Fire(form, "menu_Import");
                 Assert.Equal(-0.002f, Convert.ToSingle(Field<SortedList>(form, "modList")[201]));
                 using (Answer("strb.txt"))
                     Fire(form, "menu_Export");
             }
-            Params.ArrayAxisUsed[1] = false;
             string[] back = File.ReadAllLines(dir + "strb.txt");
             Assert.Equal(table, back.SkipWhile(l => l != "[STRA]").Skip(1).TakeWhile(l => l != "[END]").ToArray());
             Assert.Contains("-Compax: 2", back);
+        }
+
+        [Fact]
+        public void RenishawStraightnessFileIsReadIntoTheCells()
+        {
+            // targets 0, 10, 20 mm; straightness errors in um
+            File.WriteAllLines(dir + "run.stx", new[] { "HEADER::", "STX", "Target-count: 3", "0 10 20", "Flags", "Run-count: 1",
+                "Run Target Data:", "0 1 2.0", "10 1 -3.0", "20 1 5.0" });
+            ParamClass pc = new ParamClass();
+            using (Form_Compen form = OpenStraightness(pc))
+            {
+                using (Answer("run.stx", 1))
+                    Fire(form, "menu_Import");
+                SortedList mod = Field<SortedList>(form, "modList");
+                Assert.Equal(new[] { 0.002f, -0.003f, 0.005f }, new[] { 200, 201, 202 }.Select(c => Convert.ToSingle(mod[c])).ToArray());
+            }
         }
 
         [Fact]

@@ -98,6 +98,7 @@ namespace Panel.Tests.CynoNexTests
                         typeof(FWoffTable).GetMethod("dataListViewTable_ValidatingData", BindingFlags.Instance | BindingFlags.NonPublic)
                             .Invoke(f, new object[] { list, "12.5", 0, 4, 0, new CancelEventArgs() });
                         timer.Stop();
+                        f.Close();                                         // closed: the screen leaves the kernel's static events
                     }
                 }
                 catch (Exception ex) { error = ex; }

@@ -10,6 +10,33 @@ using Xunit;
 
 namespace Panel.Tests.JALDERIOTests
 {
+    /// <summary>The EtherCAT window for one test. It is closed, not only disposed, when the test ends: closing takes its
+    /// handler off the static GetSetRegistry.EventUserNameChange (the later tests of the process would call a disposed window).
+    /// Outside the shell it has no soft-key bar, so it closes as a user of the operator level (5) would: its service keys
+    /// stay as they are.</summary>
+    static class EtherCatWindow
+    {
+        public static void Run(Action<EtherCat> test)
+        {
+            EtherCat ec = new EtherCat();
+            try
+            {
+                test(ec);
+            }
+            finally
+            {
+                int permissions = CUser.CurrentUser.Permissions;
+                CUser.CurrentUser.Permissions = 5;
+                try { ec.CloseItReally(); }
+                finally
+                {
+                    CUser.CurrentUser.Permissions = permissions;
+                    ec.Dispose();
+                }
+            }
+        }
+    }
+
     [Collection("AlnoTo kernel")]
     public class EtherCatStateTests : IDisposable
     {
@@ -50,11 +77,11 @@ namespace Panel.Tests.JALDERIOTests
         public void PreOpButton_SendsStateRequestToKernel()
         {
             CUser.CurrentUser.Permissions = 0;
-            using (EtherCat ec = new EtherCat())
+            EtherCatWindow.Run(ec =>
             {
                 Call(ec, "nctB_PreOp_Click");
                 Call(ec, "TimerStatus_Tick", null, EventArgs.Empty);
-            }
+            });
             string[] lines = File.ReadAllLines(log);
             int read = Array.FindIndex(lines, l => l.StartsWith("50103 "));
             Assert.True(read >= 0);
@@ -65,10 +92,7 @@ namespace Panel.Tests.JALDERIOTests
         [Fact]
         public void StatusTimer_WithoutRequest_OnlyReadsState()
         {
-            using (EtherCat ec = new EtherCat())
-            {
-                Call(ec, "TimerStatus_Tick", null, EventArgs.Empty);
-            }
+            EtherCatWindow.Run(ec => Call(ec, "TimerStatus_Tick", null, EventArgs.Empty));
             string[] lines = File.ReadAllLines(log);
             Assert.Contains(lines, l => l.StartsWith("50103 "));
             Assert.DoesNotContain(lines, l => l.StartsWith("50104 "));
@@ -82,7 +106,7 @@ namespace Panel.Tests.JALDERIOTests
             Directory.CreateDirectory(dir);
             try
             {
-                using (EtherCat ec = new EtherCat())
+                EtherCatWindow.Run(ec =>
                 {
                     System.Windows.Forms.TreeView tree = (System.Windows.Forms.TreeView)typeof(EtherCat)
                         .GetField("tVSlaves", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ec);
@@ -93,7 +117,7 @@ namespace Panel.Tests.JALDERIOTests
                     n.Nodes.Add("2: Drive").Tag = drive;
 
                     Call(ec, "SaveDeviceList", dir);
-                }
+                });
                 Assert.Equal(new[] { "1: Coupler  (P: 0x64, R: 0x2, S: 11)", "Not connected! \t2: Drive  (P: 0x1234, R: 0x1, S: 7)" },
                     File.ReadAllLines(dir + "DeviceList.txt"));
             }

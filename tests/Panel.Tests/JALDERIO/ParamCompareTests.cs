@@ -77,12 +77,13 @@ namespace Panel.Tests.JALDERIOTests
                 Set("sourceType_B", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "SLAVE"));
 
                 List<string> boxes = new List<string>();
+                Form[] before = Application.OpenForms.Cast<Form>().ToArray();   // windows other tests left open are not this one's
                 using (Timer t = new Timer { Interval = 100 })
                 {
                     // the result comes as a touch message box: note its text and close it, as the user would
                     t.Tick += delegate
                     {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible).ToArray())
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible && !before.Contains(f)).ToArray())
                         {
                             boxes.Add(string.Join(" ", AllTexts(f)));
                             f.Close();

@@ -52,13 +52,13 @@ namespace Panel.Tests.JALDERIOTests
                 "<Descriptions><Groups><Group><Type>Drives</Type><Name>Drives</Name></Group></Groups><Devices><Device Physics=\"YY\">" +
                 "<Type ProductCode=\"#x00001234\" RevisionNo=\"#x00000001\">TD1</Type><Name>Test drive</Name><GroupType>Drives</GroupType>" +
                 "</Device></Devices></Descriptions></EtherCATInfo>");
-            string result;
-            using (EtherCat ec = new EtherCat())
+            string result = null;
+            EtherCatWindow.Run(ec =>
             {
                 ec.GetSlaveList.Add(new Slave("", 0x1234, 1, 7, 0xABCD, 1, 0));
                 ec.GetSlaveList.Add(new Slave("Gone", 0x99, 1, 8, 0xABCD, 2, 0) { Deleted = true });
                 result = ZentaDex.SystemReport.GenerateSystemReport(ec, dir, new List<string> { "HMI", "" }, new List<string> { "1.2\r\n3", "" }, "job7");
-            }
+            });
 
             Assert.Equal("", result);
             string[] csv = File.ReadAllLines(dir + "SystemReport.csv");

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using MelbeDor;
@@ -14,25 +15,16 @@ namespace Panel.Tests.MelbeDorTests
     {
         static bool Apply(string name, string address, out string message)
         {
-            string shown = null;
-            using (Timer boxes = new Timer { Interval = 100 })
+            List<string> shown = new List<string>();
             using (SymbolicListView symbols = new SymbolicListView())
             using (AddSymbolForm dialog = new AddSymbolForm(symbols, 100, 100))
+            using (new OscilloscopeTests.Answerer(shown))
             {
-                boxes.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is VELRETORMessageForm && f.Visible).ToArray())
-                    {
-                        shown = string.Concat(f.Controls.Cast<Control>().Select(c => c.Text));
-                        f.Close();
-                    }
-                };
-                boxes.Start();
                 OscilloscopeTests.Field<TextBox>(dialog, "OriginalTextBox").Text = name;
                 OscilloscopeTests.Field<TextBox>(dialog, "PhysAddrBox").Text = address;
                 OscilloscopeTests.Field<RadioButton>(dialog, "ValueButton").Checked = true;
                 bool ok = (bool)OscilloscopeTests.Call(dialog, "ApplyAddSymbol");
-                message = shown;
+                message = shown.FirstOrDefault();
                 if (ok)
                 {
                     Assert.Equal(name, dialog.SymbolicText);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -63,23 +64,14 @@ namespace Panel.Tests.MelbeDorTests
         {
             // access protection 12 (service, AccessPlc12_SVRC): the screen says so and sends nothing
             AlnoTo.Common.State.NCAccessProtect.IntNumber = 1 << 12;
-            string shown = null;
-            using (Timer boxes = new Timer { Interval = 100 })
+            List<string> shown = new List<string>();
             using (IOTest screen = new IOTest(0, 0, FormClassEnum.ServiceIOTest, "IOTest"))
+            using (new OscilloscopeTests.Answerer(shown))
             {
-                boxes.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is VELRETORMessageForm && f.Visible).ToArray())
-                    {
-                        shown = f.Text + string.Concat(f.Controls.Cast<Control>().Select(c => c.Text));
-                        f.Close();
-                    }
-                };
-                boxes.Start();
                 OscilloscopeTests.Field<IOTestCtrl>(screen, "ioTestCtrl1").SetAbsolutSelectedLineIndex(12, 5);
                 OscilloscopeTests.Call(screen, "BitSetButton_Click", null, null);
             }
-            Assert.NotNull(shown);
+            Assert.Single(shown);
             Assert.Empty(Requests("30203"));
         }
     }

@@ -205,5 +205,26 @@ namespace Panel.Tests.MelbeDorTests
                 Assert.Same(door, ladder.YellowFocused);
             }
         }
+
+        [Fact]
+        public void TouchOnAnEmptyCellPutsTheChosenToolsElementThere()
+        {
+            using (LadderDiagramCtrl ladder = new LadderDiagramCtrl())
+            {
+                int s = ladder.bmpSize;
+                ladder.SelectedForInsert = new MelbeDor.Icons.ToolBarIcon { Elem = typeof(Opened) };
+                ladder.SelectionMode = false;
+                ladder.FireMouseDown(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 2 * s + 3, 4 * s + 3, 0));
+                Assert.IsType<Opened>(ladder.Elements[2, 4]);
+                Assert.Same(ladder.Elements[2, 4], ladder.YellowFocused);
+                Assert.True(ladder.Modified);
+
+                // the selection tool: a touch only focuses the cell
+                ladder.SelectionMode = true;
+                ladder.FireMouseDown(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5 * s + 3, 4 * s + 3, 0));
+                Assert.IsType<EmptyElement>(ladder.Elements[5, 4]);
+                Assert.Same(ladder.Elements[5, 4], ladder.YellowFocused);
+            }
+        }
     }
 }

@@ -35,6 +35,7 @@ namespace Panel.Tests.MelbeDorTests
         readonly RegistryKey rkeyMain = Config.RkeyMain;
         readonly string registryPath = Config.RegistryPathName;
         readonly string dialogDir = Config.DialogDefInitDirectory;
+        readonly bool winOpen = Config.EnableWinOpen;
         readonly string testKey = @"Software\PanelTests\MelbeDor" + Guid.NewGuid().ToString("N");
 
         public OscilloscopeTests()
@@ -44,6 +45,7 @@ namespace Panel.Tests.MelbeDorTests
             Config.RegistryPathName = testKey;
             // the touch file dialogs open in the test's folder: the tests answer them with names in it
             Config.DialogDefInitDirectory = tmp;
+            Config.EnableWinOpen = false;   // the touch file dialogs, which the tests answer
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", Path.Combine(tmp, "kernel.log"));
             Interface.Close();
             Assert.True(Interface.Init());
@@ -56,6 +58,7 @@ namespace Panel.Tests.MelbeDorTests
             Config.RkeyMain = rkeyMain;
             Config.RegistryPathName = registryPath;
             Config.DialogDefInitDirectory = dialogDir;
+            Config.EnableWinOpen = winOpen;
             try { Registry.CurrentUser.DeleteSubKeyTree(testKey); } catch (ArgumentException) { }
             Directory.Delete(tmp, true);
         }
@@ -76,40 +79,65 @@ namespace Panel.Tests.MelbeDorTests
             throw new MissingFieldException(name);
         }
 
-        /// <summary>Answers the next touch file dialog with the file name given (in its folder), while the modal loop runs.</summary>
-        internal static Timer AnswerFileDialog(string fileName)
+        /// <summary>
+        /// Answers the windows a screen opens in its modal loops, so that no test waits forever on one: the touch file
+        /// dialog with the file name given (in its folder; Answered counts it), a message box or a dialog not asked for
+        /// is closed and its text kept in shown (the test fails on it), any other modal window after 30 s.
+        /// </summary>
+        internal sealed class Answerer : IDisposable
         {
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                TouchOpenForm form = Application.OpenForms.OfType<TouchOpenForm>().FirstOrDefault(f => f.Visible);
-                if (form != null)
-                {
-                    timer.Stop();
-                    Field<TextBox>(form, "textName").Text = fileName;
-                    Call(form, "btnOk_Click", form, EventArgs.Empty);
-                }
-            };
-            timer.Start();
-            return timer;
-        }
+            readonly Timer timer = new Timer();
+            readonly List<string> shown;
+            readonly DateTime since = DateTime.UtcNow;
+            string fileName;
+            Form answered;
+            public int Answered;
 
-        /// <summary>Closes the message boxes the screen shows, keeping their texts.</summary>
-        internal static Timer CloseMessages(List<string> shown)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
+            public Answerer(List<string> shown, string fileName = null)
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is VELRETORMessageForm && f.Visible).ToArray())
+                this.shown = shown;
+                this.fileName = fileName;
+                // Mono ties the timer to this thread's message queue; a thread without one yet would hand it to the
+                // next thread that activates a window (a screen another test runs on its own thread)
+                using (Control queue = new Control())
+                    Assert.NotEqual(IntPtr.Zero, queue.Handle);
+                // a quit message a screen on another thread left in this queue would end the next modal loop at once
+                for (int i = 0; i < 10; i++)
+                    Application.DoEvents();
+                timer.Interval = 50;
+                timer.Tick += delegate { Answer(); };
+                timer.Start();
+            }
+
+            void Answer()
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != answered).ToArray())
                 {
-                    shown.Add(string.Concat(f.Controls.Cast<Control>().Select(c => c.Text)));
-                    f.Close();
+                    if (f is TouchOpenForm && fileName != null)
+                    {
+                        Field<TextBox>(f, "textName").Text = fileName;
+                        fileName = null;
+                        answered = f;
+                        Answered++;
+                        Call(f, "btnOk_Click", f, EventArgs.Empty);
+                    }
+                    else if (f is VELRETORMessageForm || f is TouchOpenForm)
+                    {
+                        shown.Add(f.Text + ": " + string.Concat(f.Controls.Cast<Control>().Select(c => c.Text)));
+                        f.Close();
+                    }
+                    else if (f.Modal && DateTime.UtcNow - since > TimeSpan.FromSeconds(30))
+                    {
+                        shown.Add("left open: " + f.Text);
+                        f.Close();
+                    }
                 }
-            };
-            timer.Start();
-            return timer;
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
         }
 
         [Fact]
@@ -117,8 +145,8 @@ namespace Panel.Tests.MelbeDorTests
         {
             string sco = Path.Combine(tmp, "trace.sco");
             List<string> shown = new List<string>();
-            using (CloseMessages(shown))
             using (NewOscilloscopeForm scope = new NewOscilloscopeForm())
+            using (Answerer dialog = new Answerer(shown, "trace.sco"))
             {
                 TextBox unit = Field<TextBox>(scope, "UnitPerDivYBox");
                 unit.Text = "2.5";
@@ -126,16 +154,20 @@ namespace Panel.Tests.MelbeDorTests
                 Field<TextBox>(scope, "triggerLevelBox").Text = "1.5";
                 Field<CheckBox>(scope, "dotsOnlyBox").Checked = true;
                 Field<ComboBox>(scope, "triggerDirCombo").SelectedIndex = 1;
-                using (AnswerFileDialog("trace.sco"))
-                    Call(scope, "miSaveSet_Command");
+                Call(scope, "miSaveSet_Command");
+                Assert.True(dialog.Answered == 1 && shown.Count == 0, "save dialog answered: " + dialog.Answered + "; " + string.Join(" | ", shown));
             }
             string[] lines = File.ReadAllLines(sco);
             Assert.Equal("2.5", lines[0]);
             Assert.Equal("Down", lines[24]);
 
-            using (CloseMessages(shown))
             using (NewOscilloscopeForm scope = new NewOscilloscopeForm())
+            using (new Answerer(shown))
             {
+                // the screen reckons its marks from the kernel's scope (sampling rate 1 ms from the stand-in)
+                double rate;
+                AlnoTo.Direct.Service.Oscilloscope.GetSamplingRate(out rate);
+                Assert.True(rate > 0, "the kernel's scope does not answer its sampling rate");
                 Call(scope, "OnDragDropPrivate", new string[] { sco }, 0);
                 Assert.True(shown.Count == 0, string.Join(" | ", shown));
                 Assert.Equal("2.5", Field<TextBox>(scope, "UnitPerDivYBox").Text);
@@ -149,13 +181,15 @@ namespace Panel.Tests.MelbeDorTests
         public void DataAreExportedToCsvWithTheChannelSettings()
         {
             string csv = Path.Combine(tmp, "trace.csv");
+            List<string> shown = new List<string>();
             using (NewOscilloscopeForm scope = new NewOscilloscopeForm())
+            using (Answerer dialog = new Answerer(shown, "trace.csv"))
             {
                 TextBox unit = Field<TextBox>(scope, "UnitPerDivYBox");
                 unit.Text = "4";
                 Call(scope, "UnitPerDivYBox_Validated", unit, EventArgs.Empty);
-                using (AnswerFileDialog("trace.csv"))
-                    Call(scope, "miSaveData_Command");
+                Call(scope, "miSaveData_Command");
+                Assert.True(dialog.Answered == 1 && shown.Count == 0, "save dialog answered: " + dialog.Answered + "; " + string.Join(" | ", shown));
             }
             string header = File.ReadAllLines(csv)[0];
             Assert.StartsWith("\" (_ Offset:0 Div:4)\";", header);

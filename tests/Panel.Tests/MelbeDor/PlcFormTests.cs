@@ -26,6 +26,7 @@ namespace Panel.Tests.MelbeDorTests
         readonly string registryPath = Config.RegistryPathName;
         readonly string pathNameConfig = Config.PathNameConfig;
         readonly string dialogDir = Config.DialogDefInitDirectory;
+        readonly bool winOpen = Config.EnableWinOpen;
         readonly string testKey = @"Software\PanelTests\MelbeDorPlc" + Guid.NewGuid().ToString("N");
 
         public PlcFormTests()
@@ -35,6 +36,7 @@ namespace Panel.Tests.MelbeDorTests
             Config.RegistryPathName = testKey;
             // the touch file dialogs open in the test's folder: the tests answer them with names in it
             Config.DialogDefInitDirectory = tmp;
+            Config.EnableWinOpen = false;   // the touch file dialogs, which the tests answer
             // the editor's folder for PLC programs
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(testKey + @"\PLCEditor"))
                 key.SetValue("Path", tmp);
@@ -51,12 +53,13 @@ namespace Panel.Tests.MelbeDorTests
             Config.RkeyMain = rkeyMain;
             Config.RegistryPathName = registryPath;
             Config.DialogDefInitDirectory = dialogDir;
+            Config.EnableWinOpen = winOpen;
             Config.PathNameConfig = pathNameConfig;
             try { Registry.CurrentUser.DeleteSubKeyTree(testKey); } catch (ArgumentException) { }
             Directory.Delete(tmp, true);
         }
 
-        /// <summary>Closes the compile window and message boxes that the editor shows modally.</summary>
+        /// <summary>Closes the compile window and the message boxes that the editor shows modally.</summary>
         static Timer CloseDialogs(List<string> seen)
         {
             Timer timer = new Timer();
@@ -94,39 +97,40 @@ namespace Panel.Tests.MelbeDorTests
         {
             string plc = Path.Combine(tmp, "door.plc");
             List<string> seen = new List<string>();
+            using (PlcForm editor = new PlcForm(false))
+            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(seen, "door.plc"))
             using (Timer dialogs = CloseDialogs(seen))
             {
-                using (PlcForm editor = new PlcForm(false))
-                {
-                    editor.PlcProgram.SymbolicView.AddItems("Door", "0012.05", "door closed", "", "", "");
-                    LadderDiagramCtrl ladder = editor.ActiveLadder;
-                    Put(ladder, 0, 0, new Opened(ladder), "Door");
-                    Put(ladder, 1, 0, new Closed(ladder), "0012.06");
-                    Put(ladder, 11, 0, new Out(ladder), "0020.00");
-                    ladder.Modified = true;
-                    using (OscilloscopeTests.AnswerFileDialog("door.plc"))
-                        OscilloscopeTests.Call(editor, "SaveAsButton_Command");
-                }
-                Assert.True(File.Exists(plc), string.Join(" | ", seen) + " files: " + string.Join(", ", Directory.GetFiles(tmp, "*", SearchOption.AllDirectories)));
-                string listing = File.ReadAllText(Path.Combine(tmp, "bin", "door.Main.lst"));
-                Assert.Contains("LD 0012.05", listing);
-                Assert.Contains("ANDN 0012.06", listing);
-                Assert.Contains("OUT 0020.00", listing);
-                Assert.True(File.Exists(Path.Combine(tmp, "bin", "door.Main.sm")));
-                Assert.True(File.Exists(Path.Combine(tmp, "bin", "door.usr.sm")));
-                Assert.Contains("Symbols: 1", File.ReadAllText(Path.Combine(tmp, "door.Summary.txt")));
+                editor.PlcProgram.SymbolicView.AddItems("Door", "0012.05", "door closed", "", "", "");
+                LadderDiagramCtrl ladder = editor.ActiveLadder;
+                Put(ladder, 0, 0, new Opened(ladder), "Door");
+                Put(ladder, 1, 0, new Closed(ladder), "0012.06");
+                Put(ladder, 11, 0, new Out(ladder), "0020.00");
+                ladder.Modified = true;
+                OscilloscopeTests.Call(editor, "SaveAsButton_Command");
+                Assert.True(dialog.Answered == 1, "the save dialog was not shown; " + string.Join(" | ", seen));
+            }
+            Assert.True(File.Exists(plc), string.Join(" | ", seen) + " files: " + string.Join(", ", Directory.GetFiles(tmp, "*", SearchOption.AllDirectories)));
+            string listing = File.ReadAllText(Path.Combine(tmp, "bin", "door.Main.lst"));
+            Assert.Contains("LD 0012.05", listing);
+            Assert.Contains("ANDN 0012.06", listing);
+            Assert.Contains("OUT 0020.00", listing);
+            Assert.True(File.Exists(Path.Combine(tmp, "bin", "door.Main.sm")));
+            Assert.True(File.Exists(Path.Combine(tmp, "bin", "door.usr.sm")));
+            Assert.Contains("Symbols: 1", File.ReadAllText(Path.Combine(tmp, "door.Summary.txt")));
 
-                using (PlcForm editor = new PlcForm(false))
-                {
-                    using (OscilloscopeTests.AnswerFileDialog("door.plc"))
-                        OscilloscopeTests.Call(editor, "OpenButton_Command");
-                    LadderDiagramCtrl ladder = editor.ActiveLadder;
-                    Assert.IsType<Opened>(ladder.Elements[0, 0]);
-                    Assert.Equal("Door", ladder.Elements[0, 0].ElemName);
-                    Assert.IsType<Closed>(ladder.Elements[1, 0]);
-                    Assert.IsType<Out>(ladder.Elements[11, 0]);
-                    Assert.Equal("0012.05", editor.PlcProgram.SymbolicView.GetSymb("Door").AddStr);
-                }
+            using (PlcForm editor = new PlcForm(false))
+            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(seen, "door.plc"))
+            using (Timer dialogs = CloseDialogs(seen))
+            {
+                OscilloscopeTests.Call(editor, "OpenButton_Command");
+                Assert.True(dialog.Answered == 1, "the open dialog was not shown; " + string.Join(" | ", seen));
+                LadderDiagramCtrl ladder = editor.ActiveLadder;
+                Assert.IsType<Opened>(ladder.Elements[0, 0]);
+                Assert.Equal("Door", ladder.Elements[0, 0].ElemName);
+                Assert.IsType<Closed>(ladder.Elements[1, 0]);
+                Assert.IsType<Out>(ladder.Elements[11, 0]);
+                Assert.Equal("0012.05", editor.PlcProgram.SymbolicView.GetSymb("Door").AddStr);
             }
         }
     }

@@ -21,6 +21,7 @@ namespace Panel.Tests.MelbeDorTests
         readonly RegistryKey rkeyMain = Config.RkeyMain;
         readonly string registryPath = Config.RegistryPathName;
         readonly string dialogDir = Config.DialogDefInitDirectory;
+        readonly bool winOpen = Config.EnableWinOpen;
         readonly List<string> scopeSymbols = Config.ListPlcScopeSymb;
         readonly string testKey = @"Software\PanelTests\MelbeDorSym" + Guid.NewGuid().ToString("N");
 
@@ -30,6 +31,7 @@ namespace Panel.Tests.MelbeDorTests
             Config.RkeyMain = Registry.CurrentUser;
             Config.RegistryPathName = testKey;
             Config.DialogDefInitDirectory = tmp;
+            Config.EnableWinOpen = false;   // the touch file dialogs, which the tests answer
             Config.ListPlcScopeSymb = new List<string> { "PLC bit", "PLC register", "PLC double" };
             Interface.Close();
             Assert.True(Interface.Init());
@@ -41,6 +43,7 @@ namespace Panel.Tests.MelbeDorTests
             Config.RkeyMain = rkeyMain;
             Config.RegistryPathName = registryPath;
             Config.DialogDefInitDirectory = dialogDir;
+            Config.EnableWinOpen = winOpen;
             Config.ListPlcScopeSymb = scopeSymbols;
             try { Registry.CurrentUser.DeleteSubKeyTree(testKey); } catch (ArgumentException) { }
             Directory.Delete(tmp, true);
@@ -50,33 +53,32 @@ namespace Panel.Tests.MelbeDorTests
         public void SignalListIsSavedToAnaAndOpenedBack()
         {
             List<string> shown = new List<string>();
-            using (OscilloscopeTests.CloseMessages(shown))
+            using (NewSymIOTest screen = new NewSymIOTest())
+            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(shown, "signals.ana"))
             {
-                using (NewSymIOTest screen = new NewSymIOTest())
-                {
-                    object list = OscilloscopeTests.Field<object>(screen, "analPickBoxes1");
-                    PickAndTranslateBox box = OscilloscopeTests.Field<PickAndTranslateBox[]>(list, "Boxes")[2];
-                    box.SetBitBoxText = "PLC bit";
-                    box.p1box.Text = "12";
-                    box.p2box.Text = "5";
-                    OscilloscopeTests.Field<VELRETORCheckBox[]>(list, "Trigs")[2].Checked = true;
-                    using (OscilloscopeTests.AnswerFileDialog("signals.ana"))
-                        OscilloscopeTests.Call(screen, "miSave_Command");
-                }
-                Assert.True(File.Exists(Path.Combine(tmp, "signals.ana")), string.Join(" | ", shown));
+                object list = OscilloscopeTests.Field<object>(screen, "analPickBoxes1");
+                PickAndTranslateBox box = OscilloscopeTests.Field<PickAndTranslateBox[]>(list, "Boxes")[2];
+                box.SetBitBoxText = "PLC bit";
+                box.p1box.Text = "12";
+                box.p2box.Text = "5";
+                OscilloscopeTests.Field<VELRETORCheckBox[]>(list, "Trigs")[2].Checked = true;
+                OscilloscopeTests.Call(screen, "miSave_Command");
+                Assert.True(dialog.Answered == 1, "the save dialog was not shown; " + string.Join(" | ", shown));
+            }
+            Assert.True(File.Exists(Path.Combine(tmp, "signals.ana")), string.Join(" | ", shown));
 
-                using (NewSymIOTest screen = new NewSymIOTest())
-                {
-                    OscilloscopeTests.Call(screen, "OnDragDropPrivate", new string[] { Path.Combine(tmp, "signals.ana") }, 0);
-                    object list = OscilloscopeTests.Field<object>(screen, "analPickBoxes1");
-                    PickAndTranslateBox[] boxes = OscilloscopeTests.Field<PickAndTranslateBox[]>(list, "Boxes");
-                    Assert.Equal("PLC bit", boxes[2].SetBitBoxText);
-                    Assert.Equal(1, boxes[2].GetBitBoxIndex);
-                    Assert.Equal("12", boxes[2].p1box.Text);
-                    Assert.Equal("5", boxes[2].p2box.Text);
-                    Assert.True(OscilloscopeTests.Field<VELRETORCheckBox[]>(list, "Trigs")[2].Checked);
-                    Assert.Equal(0, boxes[0].GetBitBoxIndex);
-                }
+            using (NewSymIOTest screen = new NewSymIOTest())
+            using (new OscilloscopeTests.Answerer(shown))
+            {
+                OscilloscopeTests.Call(screen, "OnDragDropPrivate", new string[] { Path.Combine(tmp, "signals.ana") }, 0);
+                object list = OscilloscopeTests.Field<object>(screen, "analPickBoxes1");
+                PickAndTranslateBox[] boxes = OscilloscopeTests.Field<PickAndTranslateBox[]>(list, "Boxes");
+                Assert.Equal("PLC bit", boxes[2].SetBitBoxText);
+                Assert.Equal(1, boxes[2].GetBitBoxIndex);
+                Assert.Equal("12", boxes[2].p1box.Text);
+                Assert.Equal("5", boxes[2].p2box.Text);
+                Assert.True(OscilloscopeTests.Field<VELRETORCheckBox[]>(list, "Trigs")[2].Checked);
+                Assert.Equal(0, boxes[0].GetBitBoxIndex);
             }
             Assert.Empty(shown);
         }

@@ -23,6 +23,10 @@ namespace Panel.Tests.PelnoZoTests
     {
         readonly string log = Path.Combine(Path.GetTempPath(), "pelnozo_fgrap_" + Guid.NewGuid().ToString("N") + ".log");
         readonly string xyz = Path.Combine(Path.GetTempPath(), "pelnozo_fgrap_" + Guid.NewGuid().ToString("N") + ".xyz");
+        // given back at the end: the other tests of the process set their own machine
+        readonly System.Collections.Generic.List<System.Collections.Generic.List<int>> axisList =
+            new System.Collections.Generic.List<System.Collections.Generic.List<int>>(global::AlnoTo.Channel.Positions.ChannelAxisList);
+        readonly System.Collections.Generic.List<double> graphValues = Config.GraphicValueList[0];
 
         public FGrapTests()
         {
@@ -51,6 +55,9 @@ namespace Panel.Tests.PelnoZoTests
             Interface.Close();
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
             GraphReadFromRt.Clear(0);
+            global::AlnoTo.Channel.Positions.ChannelAxisList.Clear();
+            global::AlnoTo.Channel.Positions.ChannelAxisList.AddRange(axisList);
+            Config.GraphicValueList[0] = graphValues;
             File.Delete(log);
             File.Delete(xyz);
         }
@@ -73,29 +80,35 @@ namespace Panel.Tests.PelnoZoTests
             {
                 FGrap window = new FGrap(0, 0, FormClassEnum.Graphic, "", new ParamClass()) { Dock = DockStyle.Fill };
                 host.Controls.Add(window);
-                host.Show();
-                window.ShowWindow();
-                Application.DoEvents();
-                GraphControl graph = (GraphControl)typeof(FGrap).GetField("graphControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
-                Assert.True(graph.Visible && graph.Width > 0);
+                try
+                {
+                    host.Show();
+                    window.ShowWindow();
+                    Application.DoEvents();
+                    GraphControl graph = (GraphControl)typeof(FGrap).GetField("graphControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                    Assert.True(graph.Visible && graph.Width > 0);
 
-                // the kernel reports new graph data of channel 0: its lines are asked for (GetGraphVector, 70612), from the first on
-                global::AlnoTo.Channel.GraphicsLine.EventGraphDataFire(0, 3, false);
-                string request = Assert.Single(File.ReadAllLines(log).Where(l => l.StartsWith("70612 ")));
-                Assert.Equal(new[] { "0", "25", "0" }, request.Trim().Split(' ').Skip(1).Take(3));
+                    // the kernel reports new graph data of channel 0: its lines are asked for (GetGraphVector, 70612), from the first on
+                    global::AlnoTo.Channel.GraphicsLine.EventGraphDataFire(0, 3, false);
+                    string request = Assert.Single(File.ReadAllLines(log).Where(l => l.StartsWith("70612 ")));
+                    Assert.Equal(new[] { "0", "25", "0" }, request.Trim().Split(' ').Skip(1).Take(3));
 
-                // lines that reach the reader (here imported as .xyz) are plotted by the window
-                Color back = graph.GetPixel(graph.Width / 2, graph.Height / 2);
-                File.WriteAllLines(xyz, new[] { "0 0 0", "40 0 0", "40 30 0", "0 30 0", "0 0 0" });
-                GraphReadFromRt.OpenGraphData(xyz, 0);
-                Assert.True(WaitFor(() => graph.PointerPlotted(0) == 5), "plotted: " + graph.PointerPlotted(0));
-                int drawn = 0;
-                for (int x = 0; x < graph.Width; x++)
-                    for (int y = 0; y < graph.Height; y++)
-                        if (graph.GetPixel(x, y).ToArgb() != back.ToArgb())
-                            drawn++;
-                Assert.True(drawn > 20, "pixels drawn: " + drawn);
-                window.CloseItReally();
+                    // lines that reach the reader (here imported as .xyz) are plotted by the window
+                    Color back = graph.GetPixel(graph.Width / 2, graph.Height / 2);
+                    File.WriteAllLines(xyz, new[] { "0 0 0", "40 0 0", "40 30 0", "0 30 0", "0 0 0" });
+                    GraphReadFromRt.OpenGraphData(xyz, 0);
+                    Assert.True(WaitFor(() => graph.PointerPlotted(0) == 5), "plotted: " + graph.PointerPlotted(0));
+                    int drawn = 0;
+                    for (int x = 0; x < graph.Width; x++)
+                        for (int y = 0; y < graph.Height; y++)
+                            if (graph.GetPixel(x, y).ToArgb() != back.ToArgb())
+                                drawn++;
+                    Assert.True(drawn > 20, "pixels drawn: " + drawn);
+                }
+                finally
+                {
+                    window.CloseItReally();   // off the static events (kernel graph data, user change) before later tests fire them
+                }
             }
         }
 

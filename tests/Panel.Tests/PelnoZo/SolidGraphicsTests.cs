@@ -87,12 +87,18 @@ namespace Panel.Tests.PelnoZoTests
             {
                 FSolidGrap window = new FSolidGrap(0, 0, FormClassEnum.Graphic, "") { Dock = DockStyle.Fill };
                 host.Controls.Add(window);
-                host.Show();
-                window.ShowWindow();
-                Application.DoEvents();
-                SolidGraphics view = window.ClientPanel.Controls.OfType<SolidGraphics>().Single();
-                Assert.True(view.Visible && view.Width > 0);
-                window.CloseItReally();
+                try
+                {
+                    host.Show();
+                    window.ShowWindow();
+                    Application.DoEvents();
+                    SolidGraphics view = window.ClientPanel.Controls.OfType<SolidGraphics>().Single();
+                    Assert.True(view.Visible && view.Width > 0);
+                }
+                finally
+                {
+                    window.CloseItReally();
+                }
             }
         }
     }

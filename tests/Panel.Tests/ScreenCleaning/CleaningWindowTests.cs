@@ -93,21 +93,33 @@ namespace Panel.Tests.ScreenCleaningTests
             return f;
         }
 
+        /// <summary>A full-screen top-most window must not outlive its test (the other tests run in the same process).</summary>
+        static void CloseLeftOpen(TouchForm1 f)
+        {
+            if (!f.Closed)
+                f.Close();
+            f.Dispose();
+        }
+
         [Fact]
         public void OpensFullScreenCountsDownAndClosesWhenTimeIsUp()
         {
             RunSta(() =>
             {
                 TouchForm1 f = Open();
-                Pump(f, 500);
-                Assert.False(f.Closed);
-                string shown = (string)typeof(Form1).GetField("strTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                Assert.StartsWith("00:59.", shown);
+                try
+                {
+                    Pump(f, 500);
+                    Assert.False(f.Closed);
+                    string shown = (string)typeof(Form1).GetField("strTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    Assert.StartsWith("00:59.", shown);
 
-                // The minute is cut to a second from now; the window's own timer closes it.
-                typeof(Form1).GetField("endTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, DateTime.Now.AddSeconds(1));
-                Pump(f, 5000);
-                Assert.True(f.Closed);
+                    // The minute is cut to a second from now; the window's own timer closes it.
+                    typeof(Form1).GetField("endTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, DateTime.Now.AddSeconds(1));
+                    Pump(f, 5000);
+                    Assert.True(f.Closed);
+                }
+                finally { CloseLeftOpen(f); }
             });
         }
 
@@ -117,16 +129,19 @@ namespace Panel.Tests.ScreenCleaningTests
             RunSta(() =>
             {
                 TouchForm1 f = Open();
-                Pump(f, 200);
-                Point p = f.Target1;
-                f.Touch(1, p, 2);
-                f.Drag(1, p, 0, -290);
-                Pump(f, 300);
-                Assert.False(f.Closed);
-                f.Touch(1, new Point(p.X, p.Y - 290), 4);
-                Pump(f, 300);
-                Assert.False(f.Closed);
-                f.Close();
+                try
+                {
+                    Pump(f, 200);
+                    Point p = f.Target1;
+                    f.Touch(1, p, 2);
+                    f.Drag(1, p, 0, -290);
+                    Pump(f, 300);
+                    Assert.False(f.Closed);
+                    f.Touch(1, new Point(p.X, p.Y - 290), 4);
+                    Pump(f, 300);
+                    Assert.False(f.Closed);
+                }
+                finally { CloseLeftOpen(f); }
             });
         }
 
@@ -136,15 +151,19 @@ namespace Panel.Tests.ScreenCleaningTests
             RunSta(() =>
             {
                 TouchForm1 f = Open();
-                Pump(f, 200);
-                Point p1 = f.Target1, p2 = f.Target2;
-                f.Touch(1, p1, 2);
-                f.Touch(2, p2, 2);
-                // Finger 1 straight up, finger 2 straight down, 290 px each.
-                f.Drag(1, p1, 0, -290);
-                Assert.False(f.Closed);
-                f.Drag(2, p2, 0, 290);
-                Assert.True(f.Closed);
+                try
+                {
+                    Pump(f, 200);
+                    Point p1 = f.Target1, p2 = f.Target2;
+                    f.Touch(1, p1, 2);
+                    f.Touch(2, p2, 2);
+                    // Finger 1 straight up, finger 2 straight down, 290 px each.
+                    f.Drag(1, p1, 0, -290);
+                    Assert.False(f.Closed);
+                    f.Drag(2, p2, 0, 290);
+                    Assert.True(f.Closed);
+                }
+                finally { CloseLeftOpen(f); }
             });
         }
     }

@@ -32,9 +32,17 @@ namespace Panel.Tests.SyroNexTests
         readonly string root = Path.Combine(Path.GetTempPath(), "fvar100_" + Guid.NewGuid().ToString("N"));
         readonly string log;
         readonly string dialogDir = global::TelmeDor.Config.DialogDefInitDirectory;
+        // what other tests of the same process may have changed: this test sets its own and gives theirs back
+        readonly bool winOpen = global::TelmeDor.Config.EnableWinOpen, permis = GalveNia.CUser.CurrentPermis;
+        readonly int channels = global::TelmeDor.Config.NumberOfChannels;
+        readonly System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 
         public FVar100Tests()
         {
+            global::TelmeDor.Config.EnableWinOpen = false;       // the panel's own file dialog (TouchOpenForm), not the system one
+            GalveNia.CUser.CurrentPermis = false;               // not a demo user: the import may send
+            global::TelmeDor.Config.NumberOfChannels = 1;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             Directory.CreateDirectory(root);
             log = Path.Combine(root, "kernel.log");
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
@@ -47,6 +55,10 @@ namespace Panel.Tests.SyroNexTests
             Interface.Close();
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
             global::TelmeDor.Config.DialogDefInitDirectory = dialogDir;
+            global::TelmeDor.Config.EnableWinOpen = winOpen;
+            GalveNia.CUser.CurrentPermis = permis;
+            global::TelmeDor.Config.NumberOfChannels = channels;
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             Directory.Delete(root, true);
         }
 
@@ -72,25 +84,29 @@ namespace Panel.Tests.SyroNexTests
             return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
         }
 
-        /// <summary>Answers the dialogs as a user would: the file dialog with the given file name, the touch message
-        /// boxes with Yes, except the question whether to clear #100...#499 first (No).</summary>
+        /// <summary>Answers the dialogs of the page as a user would: the file dialog with the given file name, the touch
+        /// message boxes with Yes, except the question whether to clear #100...#499 first (No). Windows that other tests
+        /// of the process left open are not answered: only those that open after the call.</summary>
         static Timer Answer(string name)
         {
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !before.Contains(f)).ToArray())
                 {
                     if (f is TouchOpenForm)
                     {
-                        All(f).OfType<TextBox>().First(t => !t.ReadOnly).Text = name;
+                        All(f).OfType<TextBox>().First(t => !t.ReadOnly && t.Visible).Text = name;
                         Click(All(f).OfType<Btn>().First(b => b.Text == "OK"));
                     }
                     else if (f.GetType().Name == "VELRETORMessageForm")
                     {
                         bool clearAll = All(f).Any(c => c.Text.Contains("#100...#499"));
-                        Click(All(f).OfType<VELRETORButton>().First(b => b.Text == (clearAll ? "No" : "Yes")));
+                        VELRETORButton b = All(f).OfType<VELRETORButton>().FirstOrDefault(x => x.Text == (clearAll ? "No" : "Yes"));
+                        if (b != null)
+                            Click(b);
                     }
                 }
             };

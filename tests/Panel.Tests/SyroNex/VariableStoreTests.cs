@@ -33,6 +33,7 @@ namespace Panel.Tests.SyroNexTests
         readonly int channels = Config.NumberOfChannels;
         readonly bool demo = Config.DemoMode;
         readonly string pathVar = Config.PathVarConfig, pathMem = Config.PathNameMemConfig;
+        readonly bool fram = Config.NewSaveToFram, permis = GalveNia.CUser.CurrentPermis;
 
         public VariableStoreTests()
         {
@@ -43,6 +44,8 @@ namespace Panel.Tests.SyroNexTests
             Config.PathVarConfig = varDir;
             Config.PathNameMemConfig = memDir;
             Config.NumberOfChannels = 1;
+            Config.NewSaveToFram = false;           // the files of Config.PathVarConfig, not the kernel's FRAM tables
+            GalveNia.CUser.CurrentPermis = false;   // not a demo user
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
             Interface.Close();
             Assert.True(Interface.Init());
@@ -56,6 +59,8 @@ namespace Panel.Tests.SyroNexTests
             Config.DemoMode = demo;
             Config.PathVarConfig = pathVar;
             Config.PathNameMemConfig = pathMem;
+            Config.NewSaveToFram = fram;
+            GalveNia.CUser.CurrentPermis = permis;
             Directory.Delete(root, true);
         }
 

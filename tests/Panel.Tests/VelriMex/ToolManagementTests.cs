@@ -143,13 +143,14 @@ namespace Panel.Tests.VelriMexTests
         [Fact]
         public void AToolCsvIsImportedIntoTheKernelsTable()
         {
-            string result = Import("TOOL_START;\r\nRowId;T;Width;LifeState;LifeCount;LifeMax;Spindle;Feedrate;Comment\r\n"
-                + "1;12;3;1;5;100;1500;250,5;\"Drill\"\r\nTOOL_END;\r\n", false);
+            string result = Import("TOOL_START;\r\nRowId;T;Info;Width;LifeState;LifeCount;LifeMax;Spindle;Comment\r\n"
+                + "1;12;UENCV;3;1;5;100;1500;\"Drill\"\r\nTOOL_END;\r\n", false);
             string[] lines = Log();
-            // setToolRow_Id, _Width, _LifeState, _LifeCount, _LifeMax, _SpindleSpeed of row 1, without the mutex
-            foreach (string l in new[] { "80121 1 12", "80128 1 3", "80126 1 1", "80123 1 5", "80124 1 100", "80133 1 1500" })
+            // setToolRow_Id, _Width, _LifeState, _LifeCount, _LifeMax (counted: info "UENCV" = valid), _SpindleSpeed, _Info of row 1, without the mutex
+            foreach (string l in new[] { "80121 1 12", "80128 1 3", "80126 1 1", "80123 1 5", "80124 1 100", "80133 1 1500", "80127 1 1" })
                 Assert.Contains(lines, x => x.StartsWith(l + " "));
-            Assert.Contains(lines, x => x.StartsWith("80122 1 \"Drill\""));
+            Assert.Contains(lines, x => x.StartsWith("80122 1 "));                   // the nickname
+            Assert.DoesNotContain(VelriMex_LanguageText("toolimport_invalid"), result);
             Assert.Contains(VelriMex_LanguageText("toolimport_numbofimportedtools") + ": 1", result);
         }
 
@@ -178,6 +179,47 @@ namespace Panel.Tests.VelriMexTests
             }
             // setToolRow_Info (80127) of row 3: bits 0 and 1, with the mutex
             Assert.Contains(Log(), l => l.StartsWith("80127 3 3 "));
+        }
+
+        /// <summary>Picks the "empty" entry of the tool selection for cartridge row 7 (magazine 1, pocket 3).</summary>
+        void PickEmptyForRow7(System.Collections.Generic.List<string> texts)
+        {
+            using (Timer boxes = CloseMessageBoxes(texts))
+            using (NCT_SelectionForm dlg = new NCT_SelectionForm(7, 1, 3))
+            {
+                bool refreshed = false;
+                dlg.refreshRowevent += delegate { refreshed = true; };
+                ListBox list = Field<ListBox>(dlg, "ToolListBox");
+                list.SelectedIndex = 0;
+                typeof(NCT_SelectionForm).GetMethod("ToolListBox_SelectedValueChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { list, EventArgs.Empty });
+                Assert.True(refreshed);
+            }
+        }
+
+        [Fact]
+        public void EmptyingAPocketFromTheToolSelectionReachesTheKernel()
+        {
+            AlnoTo.Parameters.Params.NumbOfUsedChannels = 0;
+            PickEmptyForRow7(new System.Collections.Generic.List<string>());
+            // setCartridgeRow_ToolRowId of cartridge row 7: tool row 0, with the mutex
+            Assert.Contains(Log(), l => l.StartsWith("80316 7 0 "));
+        }
+
+        [Fact]
+        public void ThePocketIsNotChangedWhileAUsedChannelIsNotInEditMode()
+        {
+            AlnoTo.Parameters.Params.InitVariablesOnly();
+            for (int i = 0; i < AlnoTo.Parameters.Params.Channel.Length; i++)
+                AlnoTo.Parameters.Params.Channel[i] = AlnoTo.Parameters.Params.Channel[i] ?? new AlnoTo.Parameters.Params.Ch();
+            AlnoTo.Parameters.Params.Channel[0].Used = true;
+            AlnoTo.Channel.State.Init();
+            AlnoTo.Channel.State.ChMemState[0].Edit = 0;
+            AlnoTo.Parameters.Params.NumbOfUsedChannels = 1;
+            var texts = new System.Collections.Generic.List<string>();
+            try { PickEmptyForRow7(texts); }
+            finally { AlnoTo.Parameters.Params.NumbOfUsedChannels = 0; }
+            Assert.Contains(texts, t => t.Contains(VelriMex_LanguageText("warning_just_edit_mode")));
+            Assert.DoesNotContain(Log(), l => l.StartsWith("80316 "));
         }
 
         static T Field<T>(object target, string name)

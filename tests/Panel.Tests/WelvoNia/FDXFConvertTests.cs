@@ -73,14 +73,15 @@ namespace Panel.Tests.WelvoNiaTests
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
         }
 
-        /// <summary>Runs act on the first open form of type T once the modal loop shows it.</summary>
+        /// <summary>Runs act on the first form of type T that the modal loop shows (not one that another test left open).</summary>
         private static Timer OnDialog<T>(Action<T> act) where T : Form
         {
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             Timer timer = new Timer { Interval = 50 };
             int ticks = 0;
             timer.Tick += delegate
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !before.Contains(f));
                 if (form != null || ++ticks > 200)
                 {
                     timer.Stop();

@@ -14,7 +14,7 @@ namespace AlnoTo.Direct.Channel
     ref double oArborAngle, ref double oArborOverLength, ref double oArborOverWidth);
     public enum eToolHolder
     {
-      None = 0, eHolder0 = None, // the 3D model's name (024) for no holder
+      None = 0,
       Default = 1,
       GenericA = 2,
       GenericB = 3,

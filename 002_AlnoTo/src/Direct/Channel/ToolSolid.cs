@@ -38,9 +38,7 @@ namespace AlnoTo.Direct.Channel
             RobotToolBase = 1002,
             RobotToolOnly = 1003,
             Unknown = 9999,
-            // the 3D model's names (024): a tap, a cut-off tool and a robot tool holder are the kinds above; its shank
-            // tools, holder, radial tap and camera holder take free numbers
-            eTapTool = Drilltap, eCutoffTool = Parting, eRobotToolHolder = RobotToolBase,
+            // the 3D model's (024) shank tools, holder, radial tap and camera holder: free numbers
             eShankTool = 12, eShankTool90 = 13, eToolHolder = 14, eTapTool90 = 15, eCameraHolder = 1004,
             // the CAM part's (025) tool kinds, named as its tool table writes them (compared as text): free numbers
             CornerRadiusMill = 16, DrillingMill = 17, DrillingOnly = 18, Grooving = 19, Milling = 20,

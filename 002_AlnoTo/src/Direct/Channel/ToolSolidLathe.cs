@@ -33,8 +33,8 @@ namespace AlnoTo.Direct.Channel
             AxialRev = 2,    // Inverse Axial Direction 
             RadialBack = 3,  // Back Radial Direction  
             AxialBi = 4,     // Both Axial Direction
-            // the 3D model's names (024): along Z is axial, along +X / -X radial / back radial; along +Y / -Y take free numbers
-            eMainDirTurnZ = Axial, eMainDirXPos = Radial, eMainDirXNeg = RadialBack, eMainDirYPos = 5, eMainDirYNeg = 6,
+            // the 3D model's (024) directions along +Y / -Y: free numbers
+            eMainDirYPos = 5, eMainDirYNeg = 6,
             // the CAM part's (025) directions, named as its lists show them (as text): free numbers
             OD = 7, ODBack = 8, ID = 9, IDBack = 10, Face = 11,
         };

@@ -1140,7 +1140,7 @@ namespace AlnoTo.Direct.ToolManagement
                 n_Head.Length = 4;
 
                 iFeed_Head.Dir = eDataDir.d_in;
-                iFeed_Head.Length = 4;
+                iFeed_Head.Length = 8;
 
                 UseMutex_Head.Dir = eDataDir.d_in;
                 UseMutex_Head.Length = 1;

@@ -204,6 +204,25 @@ namespace MelbeDor.Elements
             return false;
         }
 
+        /// <summary>A touch focuses the element; the selection of an area begins here.</summary>
+        public override void OnMouseDown()
+        {
+            SelectionControl sc = ParentSelection;
+            if (sc == null)
+                return;
+            sc.ClearSelection();
+            sc.DownLocation = myIndex;
+            sc.YellowFocusedItem = this;
+        }
+
+        /// <summary>Moved over with the button held: the area from where it began to here is selected.</summary>
+        public override void OnMouseMove()
+        {
+            SelectionControl sc = ParentSelection;
+            if (sc != null && System.Windows.Forms.Control.MouseButtons == System.Windows.Forms.MouseButtons.Left && sc.DownLocation != myIndex)
+                sc.RefreshSelectionWithoutCheckingMouseDown(myIndex);
+        }
+
         /// <summary>Draws the cell: blank, its connections, the focus frame, selected grey.</summary>
         public override void Paint(Graphics g, Point current)
         {

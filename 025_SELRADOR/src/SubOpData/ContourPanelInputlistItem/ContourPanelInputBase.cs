@@ -186,7 +186,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             string sA = SecondAxis;
             if (this.TurningCycle || MachineData.GetControlisTurn())
             {
-                if (CutDir == eCutDirection.clockWise)//2010.6.12 左側面加工のとき（右工具）での、円弧補間のG2かG3かの判断条件を変更。
+                if ((int)CutDir == (int)eCutDirection.clockWise)//2010.6.12 左側面加工のとき（右工具）での、円弧補間のG2かG3かの判断条件を変更。
                             //これが無いと、CounterClockWiseの際で、NCを変換する時に、最後のパスがG2、G3取り違えによるエラーを起こし、
                             //XとZが隣り合う軸になった時、G3で下に行くのを防いでいるデータ（ Is there any sense or function to this snippet below?）
                             //とやらが、効いてしまい変なDXFデータを生成してしまう

@@ -13,8 +13,9 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
     class DrillGCode
     {
         /// <summary>
-        /// Each part is added to nCCodeList as text that ends with a line feed. Thread milling has no canned cycle: each hole block holds its own cycle
-        /// call and retract line, so only the start tag, the plane and the blocks are written.
+        /// Each part is added to nCCodeList as text that ends with a line feed. Thread milling has
+        /// no canned cycle: each hole block holds its own cycle call and retract line, so only the
+        /// start tag, the plane and the blocks are written.
         /// trans5AxList, md's five-axis data, isHeadHead and rPos are accepted as the caller
         /// passes them; nothing in the callers shows a drilling line that depends on them, so they
         /// are not used here.

@@ -507,12 +507,12 @@ namespace SELRADOR.SubOpData.LaserPanelInputListItem
 											 isMillingOnLeft,
 											 isMillingTypeDown,
 											 approachType, 
-											 toolOrientIndex: toolOrientIndex,
-											 abandonRadius: abandonUnitOffset,       //only unit angle, not radius
-											 reverseAbandonDirection: reverseAbandonRotationDirection,
-											 numberOfAbandons: nrOfPasses,
-											 laserPowerParams: null,
-											 maintainConstSpeedDuringAbandonment: true,
+											 toolOrientIndex,
+											 abandonUnitOffset,       //only unit angle, not radius
+											 reverseAbandonRotationDirection,
+											 nrOfPasses,
+											 null,
+											 false,    // abandonIsG0: the abandon keeps the cutting speed
 											 0,
 											 ref abandonCommand);
 					// Messages produced by AddAbandon are reported here. The string is then reset,

@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using SELRADOR.MachinePostProc;
+using SELRADOR.MainCtrls;
+using SELRADOR.Operations;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Panel.Tests.SELRADORTests
+{
+    /// <summary>
+    /// A CAM program of a face, a pocket and a drilling step, built through the operation list as
+    /// lorleToMain builds it (operations created by type, inputs set on their panels), on a mill
+    /// channel of the kernel stand-in (which answers no options: no licence).
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class ProgramTests : IDisposable
+    {
+        readonly ITestOutputHelper output;
+        readonly string log = Path.Combine(Path.GetTempPath(), "selrador_" + Guid.NewGuid().ToString("N") + ".log");
+        readonly string file = Path.Combine(Path.GetTempPath(), "part_" + Guid.NewGuid().ToString("N") + ".my.nct");
+        readonly bool rtBefore = TelmeDor.Config.RT_OK, demoBefore = TelmeDor.Config.DemoMode;
+
+        public ProgramTests(ITestOutputHelper o)
+        {
+            output = o;
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            VELRETORInternal.Interface.Close();
+            VELRETORInternal.Interface.Init();
+            AlnoTo.Parameters.Params.InitVariablesOnly();
+            AlnoTo.Parameters.Params.Channel[0] = AlnoTo.Parameters.Params.Channel[0] ?? new AlnoTo.Parameters.Params.Ch();
+            AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+            AlnoTo.Parameters.Params.Channel[0].MechanicalType = 0;
+            TelmeDor.Config.RT_OK = true;
+            TelmeDor.Config.DemoMode = false;
+        }
+
+        public void Dispose()
+        {
+            TelmeDor.Config.RT_OK = rtBefore;
+            TelmeDor.Config.DemoMode = demoBefore;
+            VELRETORInternal.Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            File.Delete(log);
+            File.Delete(file);
+        }
+
+        static Type T(string name) => typeof(OperationListData).Assembly.GetType("SELRADOR." + name, true);
+
+        static List<string> Params(params string[] av)
+        {
+            var r = new NCCodeRader();
+            var l = new List<string>();
+            for (int i = 0; i < av.Length; i += 2) l.Add(r.CreateParam(av[i], av[i + 1]));
+            return l;
+        }
+
+        static OperationBase Add(lorleToMainData main, string opType)
+        {
+            var list = main.boxData.opListData;
+            list.AddNewItem(T("Operations." + opType), -1, "", null, true, "", "");
+            for (int i = 0; i < list.OperationsCount(); i++)
+                if (list.GetThisOperation(i).myOperation.GetType().Name == opType)
+                    return list.GetThisOperation(i).myOperation;
+            return null;
+        }
+
+        static OperationBase Op(lorleToMainData main, string opType)
+        {
+            var list = main.boxData.opListData;
+            for (int i = 0; i < list.OperationsCount(); i++)
+                if (list.GetThisOperation(i).myOperation.GetType().Name == opType)
+                    return list.GetThisOperation(i).myOperation;
+            return null;
+        }
+
+        static lorleToMainData NewProgram()
+        {
+            var main = new lorleToMainData();
+            main.boxData.opListData.LoadPostProcessor();
+            main.boxData.opListData.AddStartItems();
+            var face = Add(main, "FaceOperation");
+            face.SetWindowValuesThisPanel(T("SubOpData.GeometryPanelInput"), Params("Type", "G1410", "U", "60", "V", "40", "X", "0", "Y", "0", "workPlane", "0", "bottomPoint", "-1"), "", false);
+            face.SetWindowValuesThisPanel(T("SubOpData.FacePanelInputListItem.FacePanelInput"), Params("Tool", "1", "Spindle", "2000", "Feed", "800", "C", "70"), "", false);
+            var pocket = Add(main, "PocketOperation");
+            pocket.SetWindowValuesThisPanel(T("SubOpData.GeometryPanelInput"), Params("U", "40", "V", "30", "R", "5", "bottomPoint", "-6"), "", false);
+            var drill = Add(main, "DrillingOperation");
+            drill.SetWindowValuesThisPanel(T("SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput"), Params("Tool", "3", "Feed", "120", "R", "2", "Z", "-12"), "", false);
+            drill.SetWindowValuesThisPanel(T("SubOpData.PatternPanelInput"), Params("Pt1", "10;5", "Pt2", "30;5"), "", false);
+            return main;
+        }
+
+        static string Generate(OperationBase op, string nextOpFirstTool = "")
+        {
+            var sp = new List<SubPanelNCCode>();
+            var gen = new GenerateNCData(new SortedList<string, double>(), nextOpFirstTool, new List<CNCWord>(), "", new CNCWord(), ref sp, null,
+                                         new ToolProbeNCCode("", "", "", false, false, false),
+                                         new SortedList<string, List<SELRADOR.SubOpData.Patterns.PatternPositions>>(), false, "", null, false, false);
+            return op.GenerateNCCode(gen);
+        }
+
+        static List<string> Lines(string nc) => nc.Split(new[] { "\r\n" }, StringSplitOptions.None).Select(l => l.Trim()).ToList();
+
+        // The window data (inputs in comment tags) without the unused thread-milling panel of the
+        // drilling step: with its blank thread type, reopening refills its size list from that
+        // type (none), so its "Standard" placeholder comes back empty.
+        static string WindowData(string nc) =>
+            System.Text.RegularExpressions.Regex.Replace(nc.Substring(nc.IndexOf("(<WindowData>)")),
+                                                         @"\(<DrillThreadMill .*?\(</DrillThreadMill>\)", "", System.Text.RegularExpressions.RegexOptions.Singleline);
+
+        // The kernel stand-in answers no CAM option and the temporary licence has run out (and the
+        // network gives no date): the program holds the licence line, the demo alarm and M30 only.
+        [Fact]
+        public void ProgramWithoutLicenceHoldsOnlyTheDemoAlarm()
+        {
+            var main = NewProgram();
+            string nc = "";
+            Assert.True(main.GenerateNCcode(ref nc, true));
+            output.WriteLine(nc);
+
+            var lines = Lines(nc);
+            int alarm = lines.FindIndex(l => l.StartsWith("#_ALM=("));
+            Assert.True(alarm > 0);
+            Assert.Equal("M30", lines.Skip(alarm + 1).First(l => l != ""));
+            Assert.DoesNotContain(lines, l => l.StartsWith("G81") || l.StartsWith("G43") || l.StartsWith("#_MSG"));
+        }
+
+        // The drilling step writes its canned cycle from its inputs: the tool, the cycle stored with
+        // G99 L0 (no positioning plane), one line a hole of the pattern, G80 and the coolant off.
+        [Fact]
+        public void DrillingWritesItsCycleFromItsInputs()
+        {
+            var drill = Op(NewProgram(), "DrillingOperation");
+            var lines = Lines(Generate(drill));
+            output.WriteLine(string.Join("\n", lines));
+
+            Assert.Contains("T3 D3", lines.Select(l => System.Text.RegularExpressions.Regex.Replace(l, " +", " ")));
+            int cycle = lines.IndexOf("G81 R2 Z-12 G99 L0");
+            Assert.True(cycle > 0);
+            Assert.Equal(new[] { "X10 Y5", "X30 Y5", "G80", "M9" }, lines.Skip(cycle + 1).Take(4));
+        }
+
+        // On a machine that changes tools with M6 (bit 0 of N1338, here through the post
+        // processor's unit-test switch), the face operation's tool call is T1 D1, M6, then the
+        // next operation's first tool (T3 of the drilling) called ahead.
+        [Fact]
+        public void ToolChangeWithM6CallsTheNextTool()
+        {
+            bool testMode = MachineData.unitTestMode, m6 = MachineData.unitTestm6Value;
+            MachineData.unitTestMode = true;
+            MachineData.unitTestm6Value = true;
+            try
+            {
+                var main = NewProgram();
+                string next = Op(main, "DrillingOperation").GetFirstTool("");
+                var lines = Lines(Generate(Op(main, "FaceOperation"), next)).Select(l => System.Text.RegularExpressions.Regex.Replace(l, " +", " ")).ToList();
+                output.WriteLine(string.Join("\n", lines));
+
+                int call = lines.IndexOf("T1 D1");
+                Assert.True(call > 0);
+                Assert.Equal(new[] { "M6", "T3" }, lines.Skip(call + 1).Take(2));
+            }
+            finally
+            {
+                MachineData.unitTestMode = testMode;
+                MachineData.unitTestm6Value = m6;
+            }
+        }
+
+        // Boring with G76 (the boring panel) and the tool turning M4: every hole line gets M4,
+        // the cycle carries the shift Q.
+        [Fact]
+        public void BoringG76WithM4PutsM4OnEveryHole()
+        {
+            var drill = Op(NewProgram(), "DrillingOperation");
+            drill.SetWindowValuesThisPanel(T("SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput"), Params("InputEnable", "False"), "", false);
+            drill.SetWindowValuesThisPanel(T("SubOpData.DrillPanelInputListItem.DrillingBoringPanelInput"),
+                Params("InputEnable", "True", "Type", "G76", "Tool", "5", "Feed", "60", "Rotation", "M4", "R", "1", "Z", "-8", "Q", "0.2"), "", false);
+            var lines = Lines(Generate(drill));
+            output.WriteLine(string.Join("\n", lines));
+
+            int cycle = lines.IndexOf("G76 R1 Z-8 Q0.2 G99 L0");
+            Assert.True(cycle > 0);
+            Assert.Equal(new[] { "X10 Y5 M4", "X30 Y5 M4", "G80" }, lines.Skip(cycle + 1).Take(3));
+            Assert.DoesNotContain(lines, l => l.StartsWith("G81"));
+        }
+
+        // Saved as .my.nct, the program keeps each operation's inputs in its comment tags and opens
+        // back to the same operations with the same inputs.
+        [Fact]
+        public void SavedProgramOpensBackToTheSameOperationsAndInputs()
+        {
+            var main = NewProgram();
+            main.exportNCCode(file, false);
+            string saved = File.ReadAllText(file);
+            Assert.Contains("Type=\"G81\" R=\"2\" Z=\"-12\"", saved);
+
+            var opened = new lorleToMainData();
+            opened.boxData.opListData.LoadPostProcessor();
+            bool isNew = false, error = false;
+            opened.OpenSelectedFile(file, ref isNew, true, ref error);
+            Assert.False(error);
+
+            var names = new List<string>();
+            for (int i = 0; i < opened.boxData.opListData.OperationsCount(); i++)
+                names.Add(opened.boxData.opListData.GetThisOperation(i).myOperation.GetType().Name);
+            Assert.Equal(new[] { "StartOperation", "FaceOperation", "PocketOperation", "DrillingOperation", "EndOperation" }, names);
+            Assert.Equal("-12", Op(opened, "DrillingOperation").InputPanelList[1].GetNCValue("Z"));
+
+            string before = "", after = "";
+            main.GenerateNCcode(ref before, false);
+            opened.GenerateNCcode(ref after, false);
+            Assert.Equal(WindowData(before), WindowData(after));
+        }
+
+        // The face panel's radial step is a percent of the tool diameter below 100: 150 makes the
+        // face operation invalid, 70 leaves it valid.
+        [Fact]
+        public void FaceRadialStepOf100PercentOrMoreIsRefused()
+        {
+            var face = Op(NewProgram(), "FaceOperation");
+            var panel = T("SubOpData.FacePanelInputListItem.FacePanelInput");
+
+            face.ValidateInputPanelList();
+            Assert.True(face.OpValidated);
+
+            face.SetWindowValuesThisPanel(panel, Params("C", "150"), "", false);
+            face.ValidateInputPanelList();
+            Assert.False(face.OpValidated);
+        }
+    }
+}
