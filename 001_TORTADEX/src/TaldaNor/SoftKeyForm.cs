@@ -7,7 +7,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -167,11 +166,7 @@ namespace TaldaNor
             AddSoftKey(mainMenuVELRETOR, "Variables", delegate { OpenScreen(FormClassEnum.NCTFormClass16, "", -1, -1, true); }); // 018_SyroNex
             Menu parameters = AddFolder("Parameters");
             AddSoftKey(parameters, "Parameters", delegate { OpenScreen(delegate { return new Param_Form1(ParamClass); }); });    // 006_CalvoLio
-            AddSoftKey(parameters, "Compensation", delegate                                                                         // 006_CalvoLio
-            {
-                OpenScreen(delegate { return new Param_Form1(ParamClass); });
-                screens.OfType<Param_Form1>().First().CallWindow(0, 0);
-            });
+            AddSoftKey(parameters, "Compensation", delegate { OpenScreen(delegate { return new Param_Form1(ParamClass); }).CallWindow(0, 0); }); // 006_CalvoLio
             AddSoftKey(parameters, "Timers", delegate { OpenScreen(FormClassEnum.FTTimers, "", -1, -1, true); });  // 004_SoldeRen
             AddSoftKey(parameters, "Axis scale", delegate { OpenScreen(delegate { return new FMulDiv(ParamClass); }); }); // 004_SoldeRen
             Menu plc = AddFolder("PLC");
@@ -244,13 +239,14 @@ namespace TaldaNor
             OpenScreen<T>(delegate { return new T(); });
         }
 
-        private void OpenScreen<T>(Func<T> create) where T : Control
+        private T OpenScreen<T>(Func<T> create) where T : Control
         {
-            Control screen = screens.Find(delegate (Control s) { return s is T && !s.IsDisposed; });
+            T screen = (T)screens.Find(delegate (Control s) { return s is T && !s.IsDisposed; });
             if (screen == null)
                 screen = create();
             AddScreen(screen);
             ShowScreen(screen);
+            return screen;
         }
 
         private void AddScreen(Control screen)
