@@ -184,6 +184,19 @@ namespace CalraDor
             base.OnClosed(e);
         }
 
+        /// <summary>The caption shows the screen active, with its close button working, while the screen is.</summary>
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            captionBar.Active = true;
+        }
+
+        protected override void OnDeactivate(EventArgs e)
+        {
+            base.OnDeactivate(e);
+            captionBar.Active = false;
+        }
+
         /// <summary>Closes the window even when CloseReally is false.</summary>
         public void CloseItReally()
         {

@@ -100,6 +100,19 @@ namespace CalraDor
             UserScreenCheck();
         }
 
+        /// <summary>The caption shows the screen active, with its close button working, while the screen is.</summary>
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            captionBar.Active = true;
+        }
+
+        protected override void OnDeactivate(EventArgs e)
+        {
+            base.OnDeactivate(e);
+            captionBar.Active = false;
+        }
+
         private void captionBar_CloseBtnClick(object sender, EventArgs e)
         {
             Close();

@@ -66,9 +66,17 @@ namespace TelmeDor
             }
         }
 
+        /// <summary>The screen's soft keys (skeyAllMenu) go onto the main window's bar.</summary>
+        public override void SetMenu()
+        {
+            if (softkeyForm != null && softkeyForm.softkey != null && skeyAllMenu != null)
+                softkeyForm.softkey.Menu = skeyAllMenu;
+        }
+
         protected override void OnActivated(EventArgs e)
         {
             base.OnActivated(e);
+            SetMenu();
             if (bFirstActivated)
             {
                 bFirstActivated = false;
@@ -147,9 +155,17 @@ namespace TelmeDor
             base.Dispose(disposing);
         }
 
+        /// <summary>The screen's soft keys (skeyAllMenu) go onto the main window's bar.</summary>
+        public override void SetMenu()
+        {
+            if (softkeyForm != null && softkeyForm.softkey != null && skeyAllMenu != null)
+                softkeyForm.softkey.Menu = skeyAllMenu;
+        }
+
         protected override void OnActivated(EventArgs e)
         {
             base.OnActivated(e);
+            SetMenu();
             if (bFirstActivated)
             {
                 bFirstActivated = false;

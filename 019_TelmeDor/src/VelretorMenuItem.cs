@@ -1,7 +1,8 @@
 /*
  * A soft-key menu item: a MenuItem that the SoftKey bar shows on one of its buttons. Its Type
  * says how the bar handles a press (Normal/Command: fire; Check: toggle Checked; Radio: check
- * this one and clear the other radio items). Fire raises Command, FireUp/FireDown raise EventUp/
+ * this one and clear the other radio items). Fire raises Command and Click (the screens put their
+ * handler in either), FireUp/FireDown raise EventUp/
  * EventDown at the button's release/press, EscapePressedFire raises EscapePressed when the Esc
  * key leaves the item's sub menu.
  */
@@ -51,6 +52,7 @@ namespace TelmeDor
         public void Fire()
         {
             Command?.Invoke();
+            OnClick(EventArgs.Empty);
         }
 
         public void FireUp()

@@ -254,7 +254,6 @@ namespace TaldaNor
             if (screens.Contains(screen))
                 return;
             screens.Add(screen);
-            screen.Disposed += delegate { screens.Remove(screen); };
             VELRETORFormPanelBase panel = screen as VELRETORFormPanelBase;
             if (panel != null)
             {
@@ -264,6 +263,16 @@ namespace TaldaNor
             VELRETORFormBase form = screen as VELRETORFormBase;
             if (form != null)
                 form.softkeyForm = this;
+            // the bar shows the active screen's soft keys (its SetMenu); when the screen goes, the shell's own come back
+            // (after the bar has finished the press of the screen's Close key)
+            SoftkeyMenu menu = panel != null ? panel.skeyAllMenu : form != null ? form.skeyAllMenu : null;
+            Action<bool> gone = delegate (bool disposed)
+            {
+                if (menu != null && softkey != null && softkey.Menu == menu && (disposed || !screen.Visible) && IsHandleCreated)
+                    BeginInvoke(new Action(delegate { if (softkey.Menu == menu) SetMenu(); }));
+            };
+            screen.VisibleChanged += delegate { gone(false); };
+            screen.Disposed += delegate { screens.Remove(screen); gone(true); };
         }
 
         private void ShowScreen(Control screen)

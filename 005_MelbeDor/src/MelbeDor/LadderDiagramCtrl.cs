@@ -221,59 +221,229 @@ namespace MelbeDor
         }
 
         /// <summary>
-        /// Compiles the diagram for the kernel (ConvertMnemonicToBin): line by line, from the left, the first
-        /// contact loads its bit, the next ones and-in theirs; coils and boxes take the rung's result. Lines
-        /// joined by branches (vertical connections) are not compiled by this compiler: they are reported.
-        /// Errors go to CompileError as "[line] text"; false when there was one.
+        /// Compiles the diagram for the kernel (ConvertMnemonicToBin). The cells' sides are joined into wires: a
+        /// line piece joins the sides it has, an empty cell its left and right one, the power rail the left sides
+        /// of column 0. A contact passes power from its left wire to its right one while its bit holds; a coil or
+        /// box takes the power of its left wire and passes it on to the right. Rung by rung (elements joined by
+        /// wires other than the rail, from the upper one down), the coils and boxes are compiled by column: the
+        /// value of the wire that feeds one is built from its left, a contact in series and-ed in (AND), contacts
+        /// on one wire in parallel or-ed in (OR), other parallel and series parts joined over the logic stack
+        /// (PUSH, then ORB, ANB); a wire whose value the result still holds is not built again, and an element
+        /// on the rail itself comes alone. So a straight rung gives LD, AND, .., OUT as a line. An element without
+        /// power, one fed by a wire that an element at or right of it drives (joined backwards), a contact that
+        /// leads nowhere (a branch not closed) and a short to the rail are errors, to CompileError as
+        /// "[line] text"; false when there was one.
         /// </summary>
         public bool Compile(string plcFileName, ErrorBox eBx)
         {
             if (WaitCursorOn != null)
                 WaitCursorOn();
-            Commands.CommandArg ca = new Commands.CommandArg();
-            bool good = true;
-            for (int y = 0; y < GetArraySizeY(); y++)
-            {
-                bool first = true;
-                for (int x = 0; x < GetArraySizeX(); x++)
-                {
-                    LadderElement e = Elements[x, y];
-                    if (e is EmptyElement || e is SimpleLine)
-                        continue;
-                    try
-                    {
-                        if (IsLinePiece(e))
-                            throw new ApplicationException("Branches are not compiled: " + e.IconName);
-                        Commands.MsgBase4ArgCmd cmd;
-                        if (e is Closed) cmd = Cmd(first ? Commands.PlcCommand.LDN : Commands.PlcCommand.ANDN, e);
-                        else if (e is Opened) cmd = Cmd(first ? Commands.PlcCommand.LD : Commands.PlcCommand.AND, e);
-                        else if (e is OutNot) cmd = Cmd(Commands.PlcCommand.OUTN, e);
-                        else if (e is Set) cmd = Cmd(Commands.PlcCommand.SET, e);
-                        else if (e is Reset) cmd = Cmd(Commands.PlcCommand.RST, e);
-                        else if (e is Out) cmd = Cmd(Commands.PlcCommand.OUT, e);
-                        else if (e is Alrf) cmd = new Commands.AlrfCmd(e.Tail.Value, Arg(e.ElemName), Arg(e.ElemIndex), Arg(e.ElemIndex2nd), Arg(e.ElemIndex3rd), y);
-                        else cmd = Cmd(Commands.PlcCommand.BOX, e);
-                        cmd.InterpreterCode(ca);
-                        first = false;
-                    }
-                    catch (ApplicationException ex)
-                    {
-                        good = false;
-                        if (CompileError != null)
-                            CompileError(Text + " [" + y + "] " + ex.Message);
-                    }
-                }
-                if (eBx != null)
-                    eBx.progressBar1.Value = (y + 1) * 100 / GetArraySizeY();
-            }
+            NetCompiler nc = new NetCompiler(this);
+            bool good = nc.Check();
             if (good)
             {
-                ConvertMnemonicToBin.Write(plcFileName, Channel, ca);
+                nc.Generate(eBx);
+                ConvertMnemonicToBin.Write(plcFileName, Channel, nc.Ca);
                 if (CodeDialog)
-                    TelmeDor.VELRETORMessageBox.Show(ca.Listing.ToString());
+                    TelmeDor.VELRETORMessageBox.Show(nc.Ca.Listing.ToString());
             }
             FireWaitCursorOff();
             return good;
+        }
+
+        /// <summary>The wires of the diagram, and the code of its coils and boxes built from them (see Compile).</summary>
+        private class NetCompiler
+        {
+            private readonly LadderDiagramCtrl ladder;
+            private readonly int w, h, rail;
+            /// <summary>The wires, and the rungs (wires joined through elements, not by the rail): union-find over cell sides.</summary>
+            private readonly int[] net, rung;
+            /// <summary>The contacts, coils and boxes line by line, and the wires on their left and right sides.</summary>
+            private readonly List<LadderElement> elems = new List<LadderElement>();
+            private readonly Dictionary<LadderElement, int> left = new Dictionary<LadderElement, int>(), right = new Dictionary<LadderElement, int>();
+            /// <summary>The elements whose right side is on a wire; the wires that feed an element.</summary>
+            private readonly Dictionary<int, List<LadderElement>> drivers = new Dictionary<int, List<LadderElement>>();
+            private readonly HashSet<int> fed = new HashSet<int>();
+            public readonly Commands.CommandArg Ca = new Commands.CommandArg();
+            /// <summary>The wire whose value the result holds, while accValid (nothing generated since); the line of the commands.</summary>
+            private int accNet, line;
+            private bool accValid;
+
+            public NetCompiler(LadderDiagramCtrl ladder)
+            {
+                this.ladder = ladder;
+                w = ladder.GetArraySizeX();
+                h = ladder.GetArraySizeY();
+                net = new int[(2 * w + 1) * h];
+                for (int i = 0; i < net.Length; i++)
+                    net[i] = i;
+                for (int y = 0; y < h; y++)
+                    for (int x = 0; x < w; x++)
+                    {
+                        LadderElement e = ladder.Elements[x, y];
+                        // up, right, down, left: a vertical side is the link to the cell above / below
+                        int[] sides = { y > 0 ? V(x, y - 1) : -1, Hz(x + 1, y), y < h - 1 ? V(x, y) : -1, Hz(x, y) };
+                        if (e is EmptyElement)
+                            Union(net, sides[1], sides[3]);
+                        else if (IsLinePiece(e))
+                        {
+                            int joined = -1;
+                            for (int s = 0; s < 4; s++)
+                                if (e.NeighBourEnabled[s] && sides[s] >= 0)
+                                    Union(net, sides[s], joined = joined < 0 ? sides[s] : joined);
+                        }
+                        else
+                            elems.Add(e);
+                    }
+                rung = (int[])net.Clone();
+                foreach (LadderElement e in elems)
+                    Union(rung, Hz(e.myIndex.X, e.myIndex.Y), Hz(e.myIndex.X + 1, e.myIndex.Y));
+                for (int y = 1; y < h; y++)
+                    Union(net, Hz(0, 0), Hz(0, y));
+                rail = Find(net, 0);
+                foreach (LadderElement e in elems)
+                {
+                    left[e] = Find(net, Hz(e.myIndex.X, e.myIndex.Y));
+                    right[e] = Find(net, Hz(e.myIndex.X + 1, e.myIndex.Y));
+                    fed.Add(left[e]);
+                    if (!drivers.ContainsKey(right[e]))
+                        drivers[right[e]] = new List<LadderElement>();
+                    drivers[right[e]].Add(e);
+                }
+            }
+
+            private int Hz(int x, int y) { return y * (w + 1) + x; }
+            private int V(int x, int y) { return (w + 1) * h + y * w + x; }
+            private static int Find(int[] p, int i) { while (p[i] != i) i = p[i] = p[p[i]]; return i; }
+            private static void Union(int[] p, int a, int b) { p[Find(p, a)] = Find(p, b); }
+
+            /// <summary>Reports each element whose arguments are wrong or that is not joined as power flows; false when one was.</summary>
+            public bool Check()
+            {
+                bool good = true;
+                foreach (LadderElement e in elems)
+                {
+                    string err = null;
+                    try
+                    {
+                        Cmd(Commands.PlcCommand.BOX, e);    // reads its arguments
+                        if (left[e] != rail && !drivers.ContainsKey(left[e]))
+                            err = "not connected to power";
+                        else if (left[e] != rail && drivers[left[e]].Exists(d => d.myIndex.X >= e.myIndex.X))
+                            err = "its input is joined backwards to an output at or right of it";
+                        else if (right[e] == rail)
+                            err = "short circuit to the power rail";
+                        else if (e is Opened && !fed.Contains(right[e]))
+                            err = "leads nowhere (the branch is not closed)";
+                        if (err != null)
+                            err = e.IconName + " " + e.ElemName + ": " + err;
+                    }
+                    catch (ApplicationException ex)
+                    {
+                        err = ex.Message;
+                    }
+                    if (err != null && ladder.CompileError != null)
+                        ladder.CompileError(ladder.Text + " [" + e.myIndex.Y + "] " + err);
+                    good &= err == null;
+                }
+                return good;
+            }
+
+            /// <summary>Generates the coils and boxes rung by rung, each by column, with the value of the wire feeding it.</summary>
+            public void Generate(ErrorBox eBx)
+            {
+                Dictionary<int, int> top = new Dictionary<int, int>();
+                foreach (LadderElement e in elems)
+                    if (!top.ContainsKey(RungOf(e)))
+                        top[RungOf(e)] = e.myIndex.Y;
+                List<LadderElement> outs = elems.FindAll(e => !(e is Opened));
+                outs.Sort((a, b) => top[RungOf(a)] != top[RungOf(b)] ? top[RungOf(a)].CompareTo(top[RungOf(b)])
+                    : a.myIndex.X != b.myIndex.X ? a.myIndex.X.CompareTo(b.myIndex.X) : a.myIndex.Y.CompareTo(b.myIndex.Y));
+                for (int i = 0; i < outs.Count; i++)
+                {
+                    LadderElement e = outs[i];
+                    line = e.myIndex.Y;
+                    if (!IsTrue(left[e]))
+                        Load(left[e]);
+                    Commands.MsgBase4ArgCmd cmd;
+                    if (e is OutNot) cmd = Cmd(Commands.PlcCommand.OUTN, e);
+                    else if (e is Set) cmd = Cmd(Commands.PlcCommand.SET, e);
+                    else if (e is Reset) cmd = Cmd(Commands.PlcCommand.RST, e);
+                    else if (e is Out) cmd = Cmd(Commands.PlcCommand.OUT, e);
+                    else if (e is Alrf) cmd = new Commands.AlrfCmd(e.Tail.Value, Arg(e.ElemName), Arg(e.ElemIndex), Arg(e.ElemIndex2nd), Arg(e.ElemIndex3rd), line);
+                    else cmd = Cmd(Commands.PlcCommand.BOX, e);
+                    cmd.InterpreterCode(Ca);
+                    accNet = Canon(left[e]);
+                    accValid = !IsTrue(left[e]);
+                    if (eBx != null)
+                        eBx.progressBar1.Value = (i + 1) * 100 / outs.Count;
+                }
+            }
+
+            private int RungOf(LadderElement e) { return Find(rung, Hz(e.myIndex.X, e.myIndex.Y)); }
+
+            /// <summary>The wire is powered whatever the bits: the rail, or fed from it through coils and boxes only.</summary>
+            private bool IsTrue(int n)
+            {
+                return n == rail || drivers.ContainsKey(n) && drivers[n].Exists(d => !(d is Opened) && IsTrue(left[d]));
+            }
+
+            /// <summary>The wire of the same value: a wire fed by one coil or box only has the value of that one's left wire.</summary>
+            private int Canon(int n)
+            {
+                return drivers.ContainsKey(n) && drivers[n].Count == 1 && !(drivers[n][0] is Opened) ? Canon(left[drivers[n][0]]) : n;
+            }
+
+            /// <summary>Generates the value of wire n (not always powered) into the result; the logic stack stays as it was.</summary>
+            private void Load(int n)
+            {
+                n = Canon(n);
+                if (accValid && n == accNet)
+                    return;
+                List<int> lefts = new List<int>();
+                foreach (LadderElement d in drivers[n])
+                    if (!lefts.Contains(Canon(left[d])))
+                        lefts.Add(Canon(left[d]));
+                for (int g = 0; g < lefts.Count; g++)
+                {
+                    // the elements that feed n from one wire: contacts in parallel, or a coil or box (that wire's value)
+                    List<LadderElement> par = drivers[n].FindAll(d => Canon(left[d]) == lefts[g]);
+                    bool wire = par.Exists(d => !(d is Opened));
+                    if (IsTrue(lefts[g]))
+                        for (int i = 0; i < par.Count; i++)
+                            Contact(g == 0 && i == 0 ? Commands.PlcCommand.LD : Commands.PlcCommand.OR, par[i]);
+                    else
+                    {
+                        if (g > 0)
+                            Stack(Commands.PlcCommand.PUSH);
+                        Load(lefts[g]);
+                        if (!wire && par.Count == 1)
+                            Contact(Commands.PlcCommand.AND, par[0]);
+                        else if (!wire)
+                        {
+                            Stack(Commands.PlcCommand.PUSH);
+                            for (int i = 0; i < par.Count; i++)
+                                Contact(i == 0 ? Commands.PlcCommand.LD : Commands.PlcCommand.OR, par[i]);
+                            Stack(Commands.PlcCommand.ANB);
+                        }
+                        if (g > 0)
+                            Stack(Commands.PlcCommand.ORB);
+                    }
+                }
+            }
+
+            /// <summary>A contact's command (a closed contact: the inverted one).</summary>
+            private void Contact(Commands.PlcCommand code, LadderElement c)
+            {
+                Cmd(c is Closed ? code + 1 : code, c).InterpreterCode(Ca);
+                accValid = false;
+            }
+
+            private void Stack(Commands.PlcCommand code)
+            {
+                new Commands.ElementCmd(code, code.ToString(), false, null, null, null, null, line).InterpreterCode(Ca);
+                accValid = false;
+            }
         }
 
         private static Commands.MsgBase4ArgCmd Cmd(Commands.PlcCommand code, LadderElement e)

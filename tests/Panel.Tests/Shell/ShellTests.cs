@@ -82,6 +82,22 @@ namespace Panel.Tests.ShellTests
             Assert.Single(shell.Controls.OfType<EditorWnd>());
         }
 
+        [Fact]
+        public void TheBarShowsAScreensKeysUntilItsCloseKeyClosesIt()
+        {
+            shell.Show();
+            VELRETORFormPanelBase editor = (VELRETORFormPanelBase)shell.OpenScreen(FormClassEnum.Editor, "", -1, -1, true);
+            Assert.Same(editor.skeyAllMenu, shell.softkey.Menu);
+
+            Menu.MenuItemCollection keys = editor.mainMenuVELRETOR.MenuItems;
+            VelretorMenuItem close = (VelretorMenuItem)keys[keys.Count - 1];
+            Assert.Equal("miCloseOne", close.Name);
+            close.Fire();   // as the bar does at a press
+            Application.DoEvents();
+            Assert.False(editor.Visible);
+            Assert.Same(shell.skeyAllMenu, shell.softkey.Menu);
+        }
+
         static void PackEntry(Stream zip, string name, byte[] content)
         {
             zip.Write(BitConverter.GetBytes(name.Length), 0, 4);

@@ -11,15 +11,20 @@ namespace MelbeDor.Commands
     public enum PlcCommand
     {
         ALRF = 1,
-        /// <summary>Load, and-in (N: inverted) a bit; set a bit to the rung (N: inverted), set, reset it.</summary>
+        /// <summary>Load (the result), and-in (N: inverted) a bit; set a bit to the result (N: inverted), set, reset it.</summary>
         LD, LDN, AND, ANDN, OUT, OUTN, SET, RST,
         /// <summary>An instruction box: its mnemonic follows the code.</summary>
         BOX,
+        /// <summary>
+        /// Or-in a bit (N: inverted); and, or the result with the value popped from the logic stack (the rung's
+        /// parts in series, in parallel); push the result on the logic stack (it stays the result).
+        /// </summary>
+        OR, ORN, ANB, ORB, PUSH,
     }
 
     /// <summary>
     /// Where the commands of a program are generated to: the intermediate code (Code), the mnemonic
-    /// listing beside it (one line a command) and the depth of the logic stack (Sp).
+    /// listing beside it (one line a command) and the depth of the logic stack (Sp: values pushed, not popped).
     /// </summary>
     public class CommandArg
     {
@@ -87,7 +92,7 @@ namespace MelbeDor.Commands
         }
     }
 
-    /// <summary>The command of one ladder element: a contact, a coil, or an instruction box by its mnemonic.</summary>
+    /// <summary>The command of one ladder element (a contact, a coil, an instruction box by its mnemonic), or a logic stack command (no arguments).</summary>
     public class ElementCmd : MsgBase4ArgCmd
     {
         private readonly PlcCommand code;
@@ -98,6 +103,7 @@ namespace MelbeDor.Commands
         {
             this.code = code;
             this.mnemonic = mnemonic;
+            fDeltaSp = code == PlcCommand.PUSH ? 1 : code == PlcCommand.ANB || code == PlcCommand.ORB ? -1 : 0;
         }
 
         public override void InterpreterCode(CommandArg ca)
