@@ -259,6 +259,7 @@ namespace TaldaNor
             {
                 panel.softkeyForm = this;
                 panel.Bounds = new Rectangle(0, 0, ClientSize.Width, SofkeyPanel.Top);
+                Controls.Add(panel);   // in the window before ShowWindow, so the screen loads once
             }
             VELRETORFormBase form = screen as VELRETORFormBase;
             if (form != null)

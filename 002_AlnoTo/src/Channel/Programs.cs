@@ -37,7 +37,12 @@ namespace AlnoTo.Channel
                 ChProgLevelMdiAut = new Direct.Channel.Programs.RunPrgChAutMDI[Direct.Config.NumberOfChannels, NumberOfModes];
                 for (int c = 0; c < Direct.Config.NumberOfChannels; c++)
                     for (int m = 0; m < NumberOfModes; m++)
-                        ChProgLevelMdiAut[c, m].PrgList = new List<Direct.Channel.Programs.RunPrgProp>();
+                    {
+                        // level 0, the channel's main program, is always there (no program: "")
+                        Direct.Channel.Programs.RunPrgProp main = new Direct.Channel.Programs.RunPrgProp();
+                        main.ProgramName = "";
+                        ChProgLevelMdiAut[c, m].PrgList = new List<Direct.Channel.Programs.RunPrgProp> { main };
+                    }
                 ActiveSingleBlock = new string[Direct.Config.NumberOfChannels];
             }
         }

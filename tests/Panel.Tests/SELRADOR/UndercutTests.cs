@@ -21,7 +21,7 @@ namespace Panel.Tests.SELRADORTests
         public UndercutTests(ITestOutputHelper o) { output = o; }
 
         // Chooses the first row whose column col reads text, then presses OK.
-        static void ChooseRowAndOk(DatalistFormBase form, int col, string text)
+        internal static void ChooseRowAndOk(DatalistFormBase form, int col, string text)
         {
             int row = -1;
             for (int i = 0; i < form.listViewVELRETOR.Items.Count && row < 0; i++)

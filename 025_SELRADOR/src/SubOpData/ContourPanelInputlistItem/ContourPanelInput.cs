@@ -256,7 +256,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         {
             try
             {
-                DIN509Form DINForm = new DIN509Form();
+                DIN509Form DINForm = new DIN509Form(dxfControl);
                 if (DINForm.ShowDialog() == DialogResult.OK)
                 {
                     string errorTxt = "";
@@ -325,7 +325,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         {
             try
             {
-                DIN76Form DINform = new DIN76Form();
+                DIN76Form DINform = new DIN76Form(dxfControl);
                 if (DINform.ShowDialog() == DialogResult.OK)
                 {
                     string errorTxt = "";
