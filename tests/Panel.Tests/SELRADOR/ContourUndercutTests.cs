@@ -28,13 +28,7 @@ namespace Panel.Tests.SELRADORTests
         public ContourUndercutTests(ITestOutputHelper o)
         {
             output = o;
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
-            VELRETORInternal.Interface.Close();
-            VELRETORInternal.Interface.Init();
-            AlnoTo.Parameters.Params.InitVariablesOnly();
-            AlnoTo.Parameters.Params.Channel[0] = AlnoTo.Parameters.Params.Channel[0] ?? new AlnoTo.Parameters.Params.Ch();
-            AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Lathe;
-            AlnoTo.Parameters.Params.Channel[0].MechanicalType = 0;
+            ProgramTests.OpenKernel(log, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
             // a lathe channel 1 with X and Z = axes 0 and 1
             string[] names = { "X", "Z" };
             for (int i = 0; i < 2; i++)
@@ -52,7 +46,6 @@ namespace Panel.Tests.SELRADORTests
             AlnoTo.Channel.Positions.ChannelAxisList.Add(new List<int> { 0, 1 });
             AlnoTo.Channel.Positions.ChannelAxisOriginList.Clear();
             AlnoTo.Channel.Positions.ChannelAxisOriginList.Add(new List<int> { 0, 1 });
-            TelmeDor.Config.RT_OK = true;
             MachineData.ClearAXSDatalist();
         }
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
 using SELRADOR.Operations;
@@ -26,21 +28,28 @@ namespace Panel.Tests.SELRADORTests
         public ProgramTests(ITestOutputHelper o)
         {
             output = o;
+            OpenKernel(log, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
+            TelmeDor.Config.DemoMode = false;
+        }
+
+        /// <summary>The kernel stand-in (logging to log) with channel 1 of the given type, its real-time part up.</summary>
+        internal static void OpenKernel(string log, AlnoTo.Parameters.Params.FormTypeEnum type)
+        {
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
             VELRETORInternal.Interface.Close();
             VELRETORInternal.Interface.Init();
             AlnoTo.Parameters.Params.InitVariablesOnly();
             AlnoTo.Parameters.Params.Channel[0] = AlnoTo.Parameters.Params.Channel[0] ?? new AlnoTo.Parameters.Params.Ch();
-            AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+            AlnoTo.Parameters.Params.Channel[0].Type = type;
             AlnoTo.Parameters.Params.Channel[0].MechanicalType = 0;
             TelmeDor.Config.RT_OK = true;
-            TelmeDor.Config.DemoMode = false;
         }
 
         public void Dispose()
         {
             TelmeDor.Config.RT_OK = rtBefore;
             TelmeDor.Config.DemoMode = demoBefore;
+            MachineData.ClearAXSDatalist();
             VELRETORInternal.Interface.Close();
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
             File.Delete(log);
@@ -229,6 +238,27 @@ namespace Panel.Tests.SELRADORTests
             face.SetWindowValuesThisPanel(panel, Params("C", "150"), "", false);
             face.ValidateInputPanelList();
             Assert.False(face.OpValidated);
+        }
+
+        // Opened from the main window (Program > CAM), the screen's load puts the start items (Start stock,
+        // END) into its operation list once.
+        [Fact]
+        public void OpenedScreenHoldsTheStartItemsOnce()
+        {
+            using (var shell = new TORTADEX.SoftKeyForm())
+            {
+                shell.Show();
+                TelmeDor.Config.RT_OK = true;
+                var screen = (SELRADOR.lorleToSmartDialog)shell.OpenScreen(TelmeDor.FormClassEnum.lorleTo, "", -1, -1, true);
+                Application.DoEvents();
+                var main = (lorleToMain)typeof(SELRADOR.lorleToSmartDialog).GetField("myNCTuc1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+                var data = (lorleToMainData)typeof(lorleToMain).GetField("mainData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                var list = data.boxData.opListData;
+                var ops = Enumerable.Range(0, list.OperationsCount()).Select(i => list.GetThisOperation(i).myOperation.GetType().Name).ToList();
+                Assert.Equal(new[] { "StartOperation", "EndOperation" }, ops);
+                Assert.False(screen.machmodelEnabled);
+                shell.CloseReally();
+            }
         }
     }
 }
