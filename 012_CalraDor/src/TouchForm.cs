@@ -120,6 +120,13 @@ namespace CalraDor
         /// <summary>False: the window does not resize its controls (DoResizeControls) when it is resized.</summary>
         public bool ResizeControls { get; set; } = true;
 
+        /// <summary>The caption and the client panel take the new size first, so that a screen's OnResize reads ClientSizeMain as it is now.</summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            PerformLayout();
+            base.OnSizeChanged(e);
+        }
+
         /// <summary>A window that stored its original sizes resizes its controls with it.</summary>
         protected override void OnResize(EventArgs e)
         {

@@ -76,6 +76,9 @@ namespace Panel.Tests.ShellTests
             Assert.True(shell.GetSearchWindow(FormClassEnum.Editor, "", -1, -1, 0, ref found));
             Assert.IsType<EditorWnd>(found);
             Assert.Contains(found, shell.Controls.Cast<Control>());
+            // sized to the window, its text area fills it
+            Control text = (Control)typeof(EditorWnd).GetField("velretorEditor", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(found);
+            Assert.Equal(shell.ClientSize.Width, text.Width);
 
             // asked again, the open screen is reused
             Assert.Same(found, shell.OpenScreen(FormClassEnum.Editor, "", -1, -1, true));
