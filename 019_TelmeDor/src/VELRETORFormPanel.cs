@@ -90,6 +90,13 @@ namespace TelmeDor
                 screenTimer.Dispose();
             base.Dispose(disposing);
         }
+
+        /// <summary>A screen that Show has loaded already (GetLoadCalling) is not loaded again when its window is created in the main window.</summary>
+        protected override void OnCreateControl()
+        {
+            if (!GetLoadCalling())
+                base.OnCreateControl();
+        }
     }
 
     public class VELRETORForm : VELRETORFormBase

@@ -54,9 +54,10 @@ namespace TaldaNor
             initSuccess = VELRETORInternal.Interface.Init();
             if (initSuccess)
             {
-                // the base data that AlnoTo's AutoRefresh.LoadBaseData sets up and the screens read (parameters, channel states)
+                // the base data that AlnoTo's AutoRefresh.LoadBaseData sets up and the screens read (parameters, channel states, timers and counters)
                 AlnoTo.Parameters.Params.InitVariablesOnly();
                 AlnoTo.Channel.State.Init();
+                AlnoTo.Channel.TimersCounters.Init();
                 ParamClass.Param_Load_CPP();              // the parameter groups, sent to the kernel
                 AlnoTo.AutoRefresh.CallRTInitialize();    // positions, modal info, axes, programs from the kernel
                 Config.RT_OK = AlnoTo.Direct.Config.RT_OK; // the screens read the real-time state from TelmeDor's Config
@@ -259,7 +260,6 @@ namespace TaldaNor
             {
                 panel.softkeyForm = this;
                 panel.Bounds = new Rectangle(0, 0, ClientSize.Width, SofkeyPanel.Top);
-                Controls.Add(panel);   // in the window before ShowWindow, so the screen loads once
             }
             VELRETORFormBase form = screen as VELRETORFormBase;
             if (form != null)

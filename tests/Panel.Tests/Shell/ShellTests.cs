@@ -101,6 +101,13 @@ namespace Panel.Tests.ShellTests
             Assert.Same(shell.skeyAllMenu, shell.softkey.Menu);
         }
 
+        [Fact]
+        public void TheTimersScreenOpensOnTheBaseDataThatTheStartLoads()
+        {
+            shell.Show();
+            Assert.True(shell.OpenScreen(FormClassEnum.FTTimers, "", -1, -1, true).Visible);
+        }
+
         static void PackEntry(Stream zip, string name, byte[] content)
         {
             zip.Write(BitConverter.GetBytes(name.Length), 0, 4);
