@@ -565,6 +565,7 @@ namespace CynoNex
 
         protected override void OnActivated(EventArgs e)
         {
+            base.OnActivated(e);
             try
             {
                 if (COffset.fwoffundoredo != null && COffset.fwoffundoredo.Opened)

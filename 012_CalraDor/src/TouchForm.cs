@@ -127,6 +127,14 @@ namespace CalraDor
             base.OnSizeChanged(e);
         }
 
+        /// <summary>A control that a screen puts on the form itself (not into ClientPanel) lies over the client panel.</summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control != captionBar && e.Control != ClientPanel)
+                e.Control.BringToFront();
+        }
+
         /// <summary>A window that stored its original sizes resizes its controls with it.</summary>
         protected override void OnResize(EventArgs e)
         {

@@ -99,6 +99,11 @@ namespace Panel.Tests.ShellTests
             Application.DoEvents();
             Assert.False(editor.Visible);
             Assert.Same(shell.skeyAllMenu, shell.softkey.Menu);
+
+            // an offset table: its keys on the bar, its table over the form's client panel
+            VELRETORFormPanelBase table = (VELRETORFormPanelBase)shell.OpenScreen(FormClassEnum.WOffTable, "", -1, -1, true);
+            Assert.Same(table.skeyAllMenu, shell.softkey.Menu);
+            Assert.IsType<DataListView>(table.Controls[0]);
         }
 
         [Fact]
