@@ -173,9 +173,13 @@ namespace TORTADEX
             }
         }
 
+        /// <summary>Packs the folder dirname into zipname when that file is not there yet, else unpacks zipname into dirname.</summary>
         protected override bool CreateZipFile(string dirname, string zipname)
         {
-            DecompressToDirectory(zipname, dirname, null);
+            if (!File.Exists(zipname))
+                CompressDirectory(dirname, zipname, null);
+            else
+                DecompressToDirectory(zipname, dirname, null);
             return true;
         }
 

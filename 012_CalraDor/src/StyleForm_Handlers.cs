@@ -602,7 +602,8 @@ namespace CalraDor
         #endregion
 
         #region system page
-        /// <summary>Backup contents chosen by the check boxes (bit 0 NC files, 1 mail, 2 user programs, 3 system report, 4 graphic data, 5 machine model, 6 logs).</summary>
+        /// <summary>Backup contents chosen by the check boxes (bit 0 NC files, 1 mail, 2 user programs, 3 system report, 4 graphic data, 5 machine model, 6 logs)
+        /// and in bits 7-8 the age of the logs (0 one day, 1 one week, 2 two weeks, 3 four weeks).</summary>
         private int GetBackupType()
         {
             int type = 0;
@@ -610,6 +611,10 @@ namespace CalraDor
             for (int i = 0; i < boxes.Length; i++)
                 if (boxes[i].Checked)
                     type |= 1 << i;
+            RadioButton[] ages = { radio1day, radio2week1, radio3week2, radio4week3 };
+            for (int i = 0; i < ages.Length; i++)
+                if (ages[i].Checked)
+                    type |= i << 7;
             return type;
         }
 
@@ -648,7 +653,7 @@ namespace CalraDor
         /// <summary>The log age choice counts only when the logs are exported.</summary>
         private void checkBoxLogs_CheckStateChanged(object sender, EventArgs e)
         {
-            panelLastLogs.Enabled = checkBoxLogs.Checked;
+            radio1day.Enabled = radio2week1.Enabled = radio3week2.Enabled = radio4week3.Enabled = checkBoxLogs.Checked;
         }
 
         /// <summary>Writes the program's registry key (or all of it, with its subkeys) into a text file.</summary>

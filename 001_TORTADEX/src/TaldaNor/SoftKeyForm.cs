@@ -66,6 +66,7 @@ namespace TaldaNor
             TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
             VelriMex.ToolGlobal.softkeyForm = this;       // the single tool edit opens its windows through the shell
             CreateSoftKeys();
+            JoinMailEvents();
         }
 
         #region The parts' screens: a part is joined here and nowhere else
@@ -383,6 +384,94 @@ namespace TaldaNor
             string smtp, int port, string username, string password, bool enssl, ref string errortext)
         {
             return false;
+        }
+
+        /// <summary>
+        /// Save backup of Settings > System: the files that the page's choices name (type bits: 0 NC files, 1 mail the backup,
+        /// 3 system report and drive parameters, 6 logs, bits 7-8 the logs' age), under their folders' names below the
+        /// program folder, packed into Backup_time.zip in the page's backup folder.
+        /// </summary>
+        public override void BackupSave(int type)
+        {
+            string[] folders = { Config.PathProgramPrimaryName, null, null, Config.PathECATDrv, null, null, Config.PathLogs };
+            DateTime since = DateTime.Now.AddDays(-new int[] { 1, 7, 14, 28 }[(type >> 7) & 3]);
+            string stage = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "backup" + DateTime.Now.Ticks);
+            System.IO.Directory.CreateDirectory(stage);
+            for (int i = 0; i < folders.Length; i++)
+                if ((type & (1 << i)) != 0 && folders[i] != null && System.IO.Directory.Exists(folders[i]))
+                    foreach (string file in System.IO.Directory.GetFiles(folders[i], "*", System.IO.SearchOption.AllDirectories))
+                        if (i != 6 || System.IO.File.GetLastWriteTime(file) >= since)
+                        {
+                            string copy = System.IO.Path.Combine(stage, file.Substring(Config.PathNameSystem.Length));
+                            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
+                            System.IO.File.Copy(file, copy);
+                        }
+            string dir = StoredValue("BackupPath", Config.PathNameSystem + "Backup");
+            Config.DirCreate(dir);
+            string zip = System.IO.Path.Combine(dir, "Backup_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".zip");
+            CreateZipFile(stage, zip);
+            System.IO.Directory.Delete(stage, true);
+            string errortext = "";
+            if ((type & 2) != 0 && !SendMailStored(StoredValue("MailSendTo", ""), zip, "Backup", zip, ref errortext))
+                VELRETORMessageBox.Show(this, errortext);
+        }
+
+        /// <summary>Load backup of Settings > System: the backup's files back into their folders below the program folder.</summary>
+        public override void BackupLoad(int type, string strPathname = null)
+        {
+            if (strPathname != null)
+                CreateZipFile(Config.PathNameSystem, strPathname);
+        }
+
+        /// <summary>Create PosLog of Settings > System: the kernel writes its position log.</summary>
+        public override void CreatePosLog()
+        {
+            AlnoTo.Direct.Channel.State.SetCreatePosLog();
+        }
+
+        /// <summary>
+        /// The automatic mail of Settings > IP > Mail ("Send automatically"): type 0 EMG, 1 the program's end in channel chInd,
+        /// 2 the part count of channel chInd (sent at each multiple of the stored number); each when its box is checked.
+        /// </summary>
+        public override bool SendMailAuto(int chInd, int type)
+        {
+            int everyParts;
+            int.TryParse(StoredValue("MailAutoFinNr", "0"), out everyParts);
+            bool send = StoredValue("MailSendAuto", "false") == "true" && (type == 0 ? StoredValue("MailAutoErr", "false") == "true"
+                : type == 1 ? StoredValue("MailAutoFin", "false") == "true"
+                : everyParts > 0 && AlnoTo.Channel.TimersCounters.ChTimersCounters[chInd].MachndParts % everyParts == 0);
+            string errortext = null;
+            return send && SendMailStored(StoredValue("MailSendToAuto", ""), null, new string[] { "EMG", "Program finished", "Parts" }[type],
+                "Channel " + (chInd + 1), ref errortext);
+        }
+
+        /// <summary>The mails on AlnoTo's events: EMG (machine not OK), a program's end, a changed part count.</summary>
+        private void JoinMailEvents()
+        {
+            AlnoTo.Common.State.EventEmg += delegate (int t, EventArgs e) { if (t == 0 && !AlnoTo.Common.State.MchOn && !IsDisposed) SendMailAuto(0, 0); };
+            AlnoTo.Channel.Programs.EventProgramRun += delegate (int ch, int mode, int run, EventArgs e) { if (run == 0 && !IsDisposed) SendMailAuto(ch, 1); };
+            AlnoTo.Channel.TimersCounters.EventPartsCount += delegate (int ch, EventArgs e) { if (!IsDisposed) SendMailAuto(ch, 2); };
+        }
+
+        /// <summary>Sends a mail with the server and sender that Settings > IP > Mail stores; at once, or on a thread when errortext is null.</summary>
+        private bool SendMailStored(string to, string file, string subject, string body, ref string errortext)
+        {
+            int port;
+            if (!int.TryParse(StoredValue("MailSmtpPort", "25"), out port))
+                port = 25;
+            bool login = StoredValue("MailAuthorization", "false") == "true";
+            return SendMailAndFile(StoredValue("MailSendFrom", ""), to, StoredValue("MailSendCc", ""), file, subject, body, StoredValue("MailSmtp", ""), port,
+                login ? StoredValue("MailUserName", "") : null, login ? StoredValue("MailPassword", "") : null, StoredValue("MailSsl", "false") == "true", ref errortext);
+        }
+
+        /// <summary>A value that the settings screen stores in the program's registry key; def when none is stored.</summary>
+        private static string StoredValue(string name, string def)
+        {
+            using (Microsoft.Win32.RegistryKey key = Config.RkeyMain.OpenSubKey(Config.RegistryPathName))
+            {
+                object value = key == null ? null : key.GetValue(name);
+                return value == null ? def : value.ToString();
+            }
         }
 
         /// <summary>Minimises the main window (and hides its floating screens with it), or brings both back.</summary>
