@@ -372,6 +372,7 @@ namespace CalraDor
             panelNetwork.Name = "panelNetwork";
             panelNetwork.Size = new System.Drawing.Size(432, 332);
             panelNetwork.TabIndex = 55;
+            panelNetwork.Visible = false;
             // 
             // labelNetworkSharing
             // 
@@ -436,6 +437,7 @@ namespace CalraDor
             panelMail.Location = new System.Drawing.Point(2, 2);
             panelMail.Name = "panelMail";
             panelMail.Size = new System.Drawing.Size(432, 332);
+            panelMail.Visible = false;
             // 
             // labelMail
             // 

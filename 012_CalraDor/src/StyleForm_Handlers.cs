@@ -32,9 +32,15 @@ namespace CalraDor
         public StyleForm()
         {
             InitializeComponent();
+            Caption = Text;     // the screen's name, which Modified marks with "*"
             styles = new Style[] { styleBrown, styleBlue, styleGray, styleSimpleFlat, styleSimpleWhite };
             comboPermType.Items.AddRange(new object[] { ResourceMain.Security_cOpt, ResourceMain.Security_cDist, ResourceMain.Security_cPay });
             comboPermType.SelectedIndex = 0;
+            comboSysLang.Items.AddRange(Config.LanguageStringsName);
+            comboHelp.Items.AddRange(Config.LanguageStrings);
+            comboKbLang.Items.AddRange(Config.LanguageStringsforKb);
+            comboKbUSBLang.Items.AddRange(Config.LanguageStringsforKb);
+            comboCodepage.Items.AddRange(Array.ConvertAll(Encoding.GetEncodings(), c => (object)c.Name));
             securityTimer.Interval = 500;
             securityTimer.Tick += delegate { SecurityTab_TimerMethod(); };
             ReadSettings();
@@ -136,6 +142,14 @@ namespace CalraDor
             radioXmlBig.Checked = Config.EnableXmlLargeIcons;
             radioXmlSmall.Checked = !Config.EnableXmlLargeIcons;
             labelBackupPath.Text = GetRegValue("BackupPath", labelBackupPath.Text);
+            int index, codepage;
+            comboSysLang.SelectedIndex = int.TryParse(GetRegValue("Language", "0"), out index) && index >= 0 && index < comboSysLang.Items.Count ? index : 0;
+            SetHelpLangIndex(languageHelp = GetRegValue("HelpLanguage", Config.LanguageHelp));
+            SetKbLangIndex(languageKb = GetRegValue("KeyboardLanguage", Config.LanguageKb));
+            comboKbUSBLang.SelectedIndex = int.TryParse(GetRegValue("KeyboardUSBLanguage", "0"), out index) && index >= 0 && index < comboKbUSBLang.Items.Count ? index : 0;
+            if (int.TryParse(GetRegValue("Codepage", ""), out codepage))
+                selEncoding = Encoding.GetEncoding(codepage);
+            SetCPLangIndex();
             bChangeDispl = bChangeDate = bChangeTime = bChangeIP = bChangeMail = bChangeProgLang = false;
         }
         #endregion

@@ -1,7 +1,7 @@
 /*
  * The language of the program: the culture that the screens and resource classes use, and the
  * date and number formats taken from it. SetProgramLanguage reads the language chosen in the
- * program's registry key (value "Language", one of Config.LanguageStrings) at start.
+ * program's registry key (value "Language", the index of one of Config.LanguageStrings) at start.
  */
 using System;
 using System.Globalization;
@@ -35,7 +35,7 @@ namespace TelmeDor
         }
 
         /// <summary>
-        /// Sets Culture (and the UI culture of the thread) to the language stored in the registry
+        /// Sets Culture (and the culture and UI culture of the thread) to the language stored in the registry
         /// key registryPathName; without a stored language the first of Config.LanguageStrings.
         /// pathNameConfig is the configuration folder, created when missing.
         /// </summary>
@@ -49,15 +49,16 @@ namespace TelmeDor
                 using (Microsoft.Win32.RegistryKey key = Config.RkeyMain.OpenSubKey(registryPathName))
                 {
                     object value = key?.GetValue("Language");
-                    if (value is string s && Array.IndexOf(Config.LanguageStrings, s) >= 0)
-                        name = s;
+                    int index;
+                    if (value != null && int.TryParse(value.ToString(), out index) && index >= 0 && index < Config.LanguageStrings.Length)
+                        name = Config.LanguageStrings[index];
                 }
             }
             catch
             {
             }
             Culture = new CultureInfo(name);
-            Thread.CurrentThread.CurrentUICulture = Culture;
+            Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture = Culture;
         }
     }
 }
