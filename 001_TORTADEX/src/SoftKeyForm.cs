@@ -254,6 +254,7 @@ namespace TORTADEX
                 }
 
                 mailClient.Send(theMsg);
+                theMsg.Attachments.Dispose();   // lets go of the attached file
 
                 result = true;
             }

@@ -140,8 +140,10 @@ namespace Panel.Tests.ShellTests
             serve.Join(10000);
             server.Stop();
 
+            string backup = Directory.GetFiles(tmp + "Backup").Single();
             Assert.Contains("RCPT TO:<service@example.com>", received);
-            Assert.Contains(Path.GetFileName(Directory.GetFiles(tmp + "Backup").Single()), received);
+            Assert.Contains(Path.GetFileName(backup), received);
+            shell.BackupLoad(0, backup);   // the mail has let go of the file
         }
 
         [Fact]
