@@ -476,7 +476,7 @@ namespace CalraDor
             // 
             // textBoxMailSmtpPort
             // 
-            textBoxMailSmtpPort.AllEnabled = false;
+            textBoxMailSmtpPort.AllEnabled = true;
             textBoxMailSmtpPort.Font = new System.Drawing.Font("Arial", 10F, Config.FontStyleText);
             textBoxMailSmtpPort.Location = new System.Drawing.Point(142, 60);
             textBoxMailSmtpPort.Name = "textBoxMailSmtpPort";
@@ -551,6 +551,7 @@ namespace CalraDor
             labelMailTUserName.Name = "labelMailTUserName";
             labelMailTUserName.Size = new System.Drawing.Size(110, 23);
             labelMailTUserName.Text = "";
+            labelMailTUserName.Visible = false;
             // 
             // labelMailPassword
             // 
@@ -580,6 +581,7 @@ namespace CalraDor
             labelMailTPassword.Name = "labelMailTPassword";
             labelMailTPassword.Size = new System.Drawing.Size(110, 23);
             labelMailTPassword.Text = "";
+            labelMailTPassword.Visible = false;
             // 
             // labelMailSendTo
             // 
@@ -593,7 +595,7 @@ namespace CalraDor
             // 
             textBoxMailSendTo.AllEnabled = true;
             textBoxMailSendTo.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10F, Config.FontStyleText);
-            textBoxMailSendTo.ReadOnly = true;
+            textBoxMailSendTo.ReadOnly = false;
             textBoxMailSendTo.Location = new System.Drawing.Point(310, 115);
             textBoxMailSendTo.Name = "textBoxMailSendTo";
             textBoxMailSendTo.Size = new System.Drawing.Size(110, 23);
@@ -609,6 +611,7 @@ namespace CalraDor
             labelMailTSendTo.Name = "labelMailTSendTo";
             labelMailTSendTo.Size = new System.Drawing.Size(110, 23);
             labelMailTSendTo.Text = "";
+            labelMailTSendTo.Visible = false;
             labelMailTSendTo.TextAlign = VELRETORLabel.tTextAlign.MiddleRight;
             //
             // labelMailSendCc
