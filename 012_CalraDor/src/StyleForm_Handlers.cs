@@ -143,7 +143,7 @@ namespace CalraDor
             radioXmlSmall.Checked = !Config.EnableXmlLargeIcons;
             labelBackupPath.Text = GetRegValue("BackupPath", labelBackupPath.Text);
             int index, codepage;
-            comboSysLang.SelectedIndex = int.TryParse(GetRegValue("Language", "0"), out index) && index >= 0 && index < comboSysLang.Items.Count ? index : 0;
+            comboSysLang.SelectedIndex = Math.Max(0, Array.IndexOf(Config.LanguageStrings, GetRegValue("Language", "en-US")));
             SetHelpLangIndex(languageHelp = GetRegValue("HelpLanguage", Config.LanguageHelp));
             SetKbLangIndex(languageKb = GetRegValue("KeyboardLanguage", Config.LanguageKb));
             comboKbUSBLang.SelectedIndex = int.TryParse(GetRegValue("KeyboardUSBLanguage", "0"), out index) && index >= 0 && index < comboKbUSBLang.Items.Count ? index : 0;
@@ -387,7 +387,7 @@ namespace CalraDor
         /// <summary>OK of the language page.</summary>
         private void btnLang_Click(object sender, EventArgs e)
         {
-            SetRegValue("Language", comboSysLang.SelectedIndex);
+            SetRegValue("Language", Config.LanguageStrings[comboSysLang.SelectedIndex]);
             SetRegValue("KeyboardLanguage", languageKb);
             SetRegValue("KeyboardUSBLanguage", languageKbUSBIndex);
             SetRegValue("HelpLanguage", languageHelp);

@@ -1,7 +1,7 @@
 /*
  * The language of the program: the culture that the screens and resource classes use, and the
  * date and number formats taken from it. SetProgramLanguage reads the language chosen in the
- * program's registry key (value "Language", the index of one of Config.LanguageStrings) at start.
+ * program's registry key (value "Language", one of Config.LanguageStrings) at start.
  */
 using System;
 using System.Globalization;
@@ -49,9 +49,8 @@ namespace TelmeDor
                 using (Microsoft.Win32.RegistryKey key = Config.RkeyMain.OpenSubKey(registryPathName))
                 {
                     object value = key?.GetValue("Language");
-                    int index;
-                    if (value != null && int.TryParse(value.ToString(), out index) && index >= 0 && index < Config.LanguageStrings.Length)
-                        name = Config.LanguageStrings[index];
+                    if (value is string s && Array.IndexOf(Config.LanguageStrings, s) >= 0)
+                        name = s;
                 }
             }
             catch
