@@ -67,6 +67,27 @@ namespace MelbeDor
         }
     }
 
+    /// <summary>Asks an element's name (its address or symbol) and, for an instruction box, its further arguments.</summary>
+    public class ElementDialog : SmallDialog
+    {
+        /// <summary>The name, then ElemIndex .. ElemIndex4th.</summary>
+        public readonly TextBox[] Values;
+
+        public ElementDialog(Elements.LadderElement e)
+            : base(e.IconName)
+        {
+            string[] labels = { "Address / symbol", "Argument 2", "Argument 3", "Argument 4", "Argument 5" };
+            string[] values = { e.ElemName, e.ElemIndex, e.ElemIndex2nd, e.ElemIndex3rd, e.ElemIndex4th };
+            Values = new TextBox[e is Elements.Instruction ? values.Length : 1];
+            for (int i = 0; i < Values.Length; i++)
+            {
+                Values[i] = AddField(labels[i], new TextBox());
+                Values[i].Text = values[i];
+            }
+            AddButtons();
+        }
+    }
+
     /// <summary>Asks the line to go to, or the end of the program.</summary>
     public class GoDialog : SmallDialog
     {

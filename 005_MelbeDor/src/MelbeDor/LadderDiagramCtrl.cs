@@ -27,11 +27,14 @@ namespace MelbeDor
         public delegate void FindRefDelegate(string symbol);
         public delegate void CompileErrorDelegate(string err);
         public delegate void WaitCursorDelegate();
+        public delegate void EvTranslatedDelegate();
         /// <summary>Find the references of a symbol (asked from the element's menu).</summary>
         public event FindRefDelegate FindRefEvent;
         /// <summary>A compile error: "[line] text".</summary>
         public event CompileErrorDelegate CompileError;
         public event WaitCursorDelegate WaitCursorOn, WaitCursorOff;
+        /// <summary>An edit of the diagram is done (the program is changed).</summary>
+        public event EvTranslatedDelegate EvTranslated;
 
         /// <summary>The tool that a touch on an empty cell puts there (SelectionMode false), and whether touches select instead.</summary>
         public Icons.ToolBarIcon SelectedForInsert;
@@ -229,10 +232,10 @@ namespace MelbeDor
         /// value of the wire that feeds one is built from its left, a contact in series and-ed in (AND), contacts
         /// on one wire in parallel or-ed in (OR), other parallel and series parts joined over the logic stack
         /// (PUSH, then ORB, ANB); a wire whose value the result still holds is not built again, and an element
-        /// on the rail itself comes alone. So a straight rung gives LD, AND, .., OUT as a line. An element without
-        /// power, one fed by a wire that an element at or right of it drives (joined backwards), a contact that
-        /// leads nowhere (a branch not closed) and a short to the rail are errors, to CompileError as
-        /// "[line] text"; false when there was one.
+        /// on the rail itself comes alone. So a straight rung gives LD, AND, .., OUT as a line. A contact or coil
+        /// without an address or symbol, an element without power, one fed by a wire that an element at or right
+        /// of it drives (joined backwards), a contact that leads nowhere (a branch not closed) and a short to the
+        /// rail are errors, to CompileError as "[line] text"; false when there was one.
         /// </summary>
         public bool Compile(string plcFileName, ErrorBox eBx)
         {
@@ -327,7 +330,9 @@ namespace MelbeDor
                     try
                     {
                         Cmd(Commands.PlcCommand.BOX, e);    // reads its arguments
-                        if (left[e] != rail && !drivers.ContainsKey(left[e]))
+                        if ((e is Opened || e is Out) && e.ElemName == "")
+                            err = "has no address or symbol";
+                        else if (left[e] != rail && !drivers.ContainsKey(left[e]))
                             err = "not connected to power";
                         else if (left[e] != rail && drivers[left[e]].Exists(d => d.myIndex.X >= e.myIndex.X))
                             err = "its input is joined backwards to an output at or right of it";
@@ -769,11 +774,13 @@ namespace MelbeDor
                 Place(null, x, y);
         }
 
-        private void EditDone()
+        internal void EditDone()
         {
             ClearSelection();
             modified = true;
             ClientArea.Invalidate();
+            if (EvTranslated != null)
+                EvTranslated();
         }
     }
 }

@@ -393,6 +393,32 @@ namespace MelbeDor
             }
         }
 
+        /// <summary>
+        /// Edits the name (address or symbol) and arguments of a contact, coil or box (a double touch, the diagram's
+        /// menu): each one changed is a step of the undo engine; a wrong one is shown and nothing is changed.
+        /// </summary>
+        public void EditElement(LadderElement le)
+        {
+            if (EditDisabled || !(le is Opened || le is Out || le is Instruction))
+                return;
+            ElementDialog dialog = new ElementDialog(le);
+            dialog.ShowDialog();
+            if (dialog.DialogResult != DialogResult.OK)
+                return;
+            string[] old = { le.ElemName, le.ElemIndex, le.ElemIndex2nd, le.ElemIndex3rd, le.ElemIndex4th };
+            Func<string, bool>[] good = { le.IsThisElemNameGood, le.IsThisElemIndexOk, le.IsThisElemIndex2Ok, le.IsThisElemIndex3Ok, le.IsThisElemIndex4Ok };
+            Action<LadderElement, string>[] set = { SetElemName, SetIndex, SetIndex2, SetIndex3, SetIndex4 };
+            for (int i = 0; i < dialog.Values.Length; i++)
+                if (!good[i](dialog.Values[i].Text.Trim()))
+                {
+                    VELRETORMessageBox.Show(this, PLC_Language.invalid_address + ": \"" + dialog.Values[i].Text + "\"");
+                    return;
+                }
+            for (int i = 0; i < dialog.Values.Length; i++)
+                if (dialog.Values[i].Text.Trim() != old[i])
+                    set[i](le, dialog.Values[i].Text.Trim());
+        }
+
         public void SetElemName(LadderElement dest, string name)
         {
             DataBasedAction<ReadOnlyInfo<LadderElement, string>> dA =

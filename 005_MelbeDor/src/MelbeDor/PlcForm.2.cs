@@ -248,6 +248,8 @@ namespace MelbeDor
         ldc.CompileError += ldc_CompileError;
         ldc.WaitCursorOn += ldc_WaitCursorOn;
         ldc.WaitCursorOff += ldc_WaitCursorOff;
+        ldc.EvTranslated += ladderDiagram1_EvTranslated;
+        ldc.ContextMenu.MenuItems.Add("Address / symbol...", delegate { EditElement(ActiveLadder.YellowFocused); });
       }
 
 

@@ -384,6 +384,7 @@ namespace MelbeDor
             this.ClientPanel.Controls.Add(this.myStatusBar);
             this.Size = new Size(1024, 700);
             this.Name = "PlcForm";
+            this.Text = "VELRETOR PLC Editor";
             this.ResumeLayout(false);
         }
     }

@@ -64,7 +64,7 @@ namespace Panel.Tests.MelbeDorTests
     
 
         /// <summary>
-        /// Draws the rows on a new ladder (A-F: contacts on the bits 0012.00-05, a-f: closed ones, 0-9: coils on
+        /// Draws the rows on a new ladder (A-F: contacts on the bits 0012.00-05, a-f: closed ones, ?: a contact with no address, 0-9: coils on
         /// 0020.0n, line pieces as drawn, blank: empty) and compiles it: the listing's commands, else the errors.
         /// </summary>
         static string CompileDrawing(params string[] rows)
@@ -84,7 +84,7 @@ namespace Panel.Tests.MelbeDorTests
                             char c = rows[y][x];
                             int piece = "─│┬┴├┤└┌".IndexOf(c);
                             LadderElement e = piece >= 0 ? (LadderElement)Activator.CreateInstance(pieces[piece], ladder)
-                                : char.IsUpper(c) ? new Opened(ladder) : char.IsLower(c) ? new Closed(ladder) : char.IsDigit(c) ? new Out(ladder) : null;
+                                : char.IsUpper(c) || c == '?' ? new Opened(ladder) : char.IsLower(c) ? new Closed(ladder) : char.IsDigit(c) ? new Out(ladder) : null;
                             if (e == null)
                                 continue;
                             e.ElemName = char.IsLetter(c) ? "0012.0" + (char.ToUpper(c) - 'A') : char.IsDigit(c) ? "0020.0" + c : "";
@@ -135,6 +135,12 @@ namespace Panel.Tests.MelbeDorTests
             Assert.Contains("[2] Out 0020.01: not connected to power", errors);
             Assert.Contains("[3] Opened 0012.05: its input is joined backwards", errors);
             Assert.DoesNotContain("[0]", errors);
+        }
+
+        [Fact]
+        public void ContactWithoutAddressIsReported()
+        {
+            Assert.Contains("[0] Opened : has no address or symbol", CompileDrawing("A?         0"));
         }
     }
 }

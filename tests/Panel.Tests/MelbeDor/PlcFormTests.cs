@@ -93,6 +93,38 @@ namespace Panel.Tests.MelbeDorTests
         }
 
         [Fact]
+        public void ElementNamedByDoubleTouchIsCompiledWithItsAddressAndMarksTheProgramChanged()
+        {
+            List<string> seen = new List<string>();
+            using (PlcForm editor = new PlcForm(false))
+            using (OscilloscopeTests.Answerer dialogs = new OscilloscopeTests.Answerer(seen))
+            using (Timer answer = new Timer())
+            {
+                LadderDiagramCtrl ladder = editor.ActiveLadder;
+                Put(ladder, 0, 0, new Opened(ladder), "");
+                Put(ladder, 11, 0, new Out(ladder), "0020.00");
+                answer.Interval = 50;
+                answer.Tick += delegate
+                {
+                    foreach (ElementDialog d in Application.OpenForms.OfType<ElementDialog>().Where(d => d.Visible).ToArray())
+                    {
+                        d.Values[0].Text = "0012.05";
+                        d.DialogResult = DialogResult.OK;
+                    }
+                };
+                answer.Start();
+                ladder.Elements[0, 0].OnDoubleClick();
+
+                Assert.Equal("0012.05", ladder.Elements[0, 0].ElemName);
+                Assert.EndsWith("*", editor.Text);
+                Assert.True(ladder.Compile(Path.Combine(tmp, "door.plc"), null), string.Join(" | ", seen));
+            }
+            string listing = File.ReadAllText(Path.Combine(tmp, "bin", "door.Main.lst"));
+            Assert.Contains("LD 0012.05", listing);
+            Assert.Contains("OUT 0020.00", listing);
+        }
+
+        [Fact]
         public void ProgramIsSavedCompiledAndOpenedBack()
         {
             string plc = Path.Combine(tmp, "door.plc");

@@ -134,6 +134,7 @@ namespace MelbeDor.Elements
         {
             undoValues[i] = values[i];
             values[i] = value ?? "";
+            EditDone();
         }
 
         private void Undo(int i)
@@ -142,6 +143,14 @@ namespace MelbeDor.Elements
             values[i] = undoValues[i];
             undoValues[i] = v;
             Invalidate();
+            EditDone();
+        }
+
+        /// <summary>A value was edited: the diagram's program is changed.</summary>
+        private void EditDone()
+        {
+            if (ParentDiagram is LadderDiagramCtrl)
+                ((LadderDiagramCtrl)ParentDiagram).EditDone();
         }
 
         public string ElemName { get { return values[Name]; } set { Set(Name, value); } }
@@ -213,6 +222,21 @@ namespace MelbeDor.Elements
             sc.ClearSelection();
             sc.DownLocation = myIndex;
             sc.YellowFocusedItem = this;
+        }
+
+        /// <summary>A right touch focuses the element too: the diagram's menu works on it.</summary>
+        public override void OnMouseRightDown()
+        {
+            OnMouseDown();
+        }
+
+        /// <summary>A double touch edits the element's name (its address or symbol) and arguments in the editor.</summary>
+        public override void OnDoubleClick()
+        {
+            LadderDiagramCtrl ladder = ParentDiagram as LadderDiagramCtrl;
+            PlcForm editor = ladder == null || ladder.PlcProgram == null ? null : ladder.PlcProgram.ParentForm as PlcForm;
+            if (editor != null)
+                editor.EditElement(this);
         }
 
         /// <summary>Moved over with the button held: the area from where it began to here is selected.</summary>
