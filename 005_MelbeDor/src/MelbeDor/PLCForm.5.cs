@@ -548,7 +548,7 @@ namespace MelbeDor
 
         private void wnd_Closed(object sender, EventArgs e)
         {
-            ((Form)sender).Closed -= new EventHandler(wnd_Closed);
+            ((AddSymbolForm)sender).Closed -= new EventHandler(wnd_Closed);
             theUndoEngine.Reset();
         }
 
