@@ -2213,16 +2213,16 @@ namespace VelriMex
             iRow[ColID_ActCartridgePotId] = cart.CartId + " / " + cart.PotId;
             bool used = tool.Id > 0 || (tool.Info & (int)CToolInfoType.eToolInfoBit.NoMeasuring) != 0;
             iRow[ColID_NullEmptyCheckForSort] = used ? 0 : 1;
+            iRow[ColID_ToolRowId] = cart.RowId;
             if (!used)
             {
                 iRow[ColID_ToolTypeNumberText] = iRow[ColID_NickName] = "";
-                iRow[ColID_ToolRowId] = iRow[ColID_ToolTypeNumber] = DBNull.Value;
+                iRow[ColID_ToolTypeNumber] = DBNull.Value;
                 return;
             }
             iRow[ColID_ToolTypeNumberText] = tool.Id.ToString();
             iRow[ColID_ToolTypeNumber] = tool.Id;
             iRow[ColID_NickName] = tool.NickName ?? "";
-            iRow[ColID_ToolRowId] = cart.RowId;
             iRow[ColID_ToolInfo] = (CToolInfoType)tool.Info;
             iRow[ColID_WidthFigureNo] = tool.Width.ToString();
             bool time = (tool.Info & ToolGlobal.counttype) != 0;
