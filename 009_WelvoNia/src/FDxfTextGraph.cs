@@ -227,10 +227,10 @@ namespace WelvoNia
                 if (!string.IsNullOrEmpty(fileName) && GraphObjectList.Count == 0) finished = false;
                 if (fBreak) return;
                 CalcVisibleAndMinMax();
-                // OnlyGraph: no program; OnlyText: no drawing; both (after a click): the drawing with the selection, no program
+                // OnlyGraph: no program; OnlyText: no drawing; both (after a click): the drawing with the selection and its program
                 if (!OnlyText || OnlyGraph) DrawGraph();
                 if (fBreak) return;
-                if (!OnlyGraph && !ReadOnlyDxfFile) programList = GenerateProgram();
+                if ((!OnlyGraph || OnlyText) && !ReadOnlyDxfFile) programList = GenerateProgram();
             }
             catch (Exception ex)
             {
