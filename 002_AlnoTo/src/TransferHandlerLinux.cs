@@ -85,10 +85,11 @@ internal class TransferHandlerLinux : TransferHandlerBase, IDisposable
         fMeasureEnabled = false;
 
         //-------------
-        QueryTimerNotSupport = false;
         startTime=0; stopTime=0; freq=0;
         min = 0; max = 0; avg = 0;
-        Win32API.QueryPerformanceFrequency(out freq);
+        QueryTimerNotSupport = !Win32API.QueryPerformanceFrequency(out freq);
+        if (QueryTimerNotSupport)
+            freq = TimeSpan.TicksPerSecond;     // the times are DateTime ticks then
     }
 
     //--------------------------------------------------------------------
@@ -545,6 +546,11 @@ internal class TransferHandlerLinux : TransferHandlerBase, IDisposable
         if ( fMeasureEnabled == true && QueryTimerNotSupport == true)
         {
             stopTime = System.DateTime.Now.Ticks;
+            double t = getDuration();
+            if (t < min || min == 0)
+                min = t;
+            if (max < t)
+                max = t;
         }
     }
     double getDuration()
