@@ -7,6 +7,7 @@ namespace AlnoTo
     {
         NeverValidate,
         NecessaryValidation,
-        AlwaysValidate
+        AlwaysValidate,
+        XMLParser
     }
 }

@@ -54,7 +54,7 @@ namespace ZentaDex
 					bool ec_read_success = false;
 					ImageList locIList = null;
 					EcatXMLReader ecReader = new EcatXMLReader(xmlFiles_list.ToArray(), ref locIList);
-					ecReader.XmlValidation = ValidationMode.NeverValidate;
+					ecReader.XmlValidation = ValidationMode.XMLParser;
 					ecReader.xmlRead(locVendList, ec_slave_list, ref ec_read_success, null );
 
 					foreach (Slave sl in ec_slave_list)
@@ -135,7 +135,6 @@ namespace ZentaDex
 					}
 
 					sw.Close();
-					CreateHtmlSystemReport(tDirectory, tCncVersionTypes, tCncVersionsValues, ec_properties, ec_values);
 					return "";
 				}
 				else return "";

@@ -43,9 +43,9 @@ namespace Panel.Tests.JALDERIOTests
         }
 
         // The system report lists the EtherCAT slaves (named by the device description file) and the versions in SystemReport.csv
-        // and SystemReport.html; the machine type is asked of the kernel (Params.GetString, method 20106).
+        // (and writes no HTML page); the machine type is asked of the kernel (Params.GetString, method 20106).
         [Fact]
-        public void GenerateSystemReport_WritesCsvAndHtmlWithSlavesAndVersions()
+        public void GenerateSystemReport_WritesCsvWithSlavesAndVersions()
         {
             File.WriteAllText(global::TelmeDor.Config.PathECATXml + "TestDrive.xml",
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<EtherCATInfo><Vendor><Id>#x0000ABCD</Id><Name>Test vendor</Name></Vendor>" +
@@ -66,9 +66,7 @@ namespace Panel.Tests.JALDERIOTests
             Assert.Equal(new[] { "HMI;1.2 3", ";", ";", "Device name;Test drive", "Device index;2",
                 "EtherCAT identifiers;Vendor: 0xABCD, Product code: 0x1234, Revision number: 0x1, Serial number: 7" }, new ArraySegment<string>(csv, 3, 6));
             Assert.DoesNotContain(csv, l => l.Contains("Gone"));
-            string html = File.ReadAllText(dir + "SystemReport.html");
-            Assert.Contains("(2) Test drive", html);
-            Assert.Contains("1.2 3", html);
+            Assert.False(File.Exists(dir + "SystemReport.html"));
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20106 40 "));
         }
     }
