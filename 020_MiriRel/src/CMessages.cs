@@ -218,7 +218,7 @@ namespace MiriRel
                     if (Messages.GetMsgToScreen(cntr, ref msg) >= 0)
                     {
                         MessageListByNegTime.Add(msg);
-                        string key = (msg.Ch * 1000000 + msg.Gr * 100000 + msg.Nr * 100 + msg.Ind).ToString().PadLeft(8, (char)'0');
+                        string key = msg.Code.ToString().PadLeft(8, (char)'0');
                         if (!MessageListByNumber.ContainsKey(key))
                             MessageListByNumber.Add(key, msg);
                     }

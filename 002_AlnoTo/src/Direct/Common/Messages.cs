@@ -55,6 +55,8 @@ namespace AlnoTo.Direct.Common
             public double Pd;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = StrSize + 1)]
             public string Ps;
+            /// <summary>Message number: channel, group, number and index (CMessages' key, 8 digits)</summary>
+            public int Code { get { return Ch * 1000000 + Gr * 100000 + Nr * 100 + Ind; } }
         }
 
         public static int GetNumberOfRtMsg()
