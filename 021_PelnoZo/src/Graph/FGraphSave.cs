@@ -1,5 +1,7 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using TelmeDor;
 
 namespace PelnoZo
 {
@@ -24,6 +26,18 @@ namespace PelnoZo
             try
             {
                 bitmap.Save(fileName, format);
+            }
+            catch (Exception exc)
+            {
+                string mes = TelmeDor.Config.GetMemoryException(exc);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(MsgLevel.LEVEL_ERR, 9, 902, mes);
+                try
+                {
+                    VELRETORMessageBox.Show(null, mes);
+                }
+                catch
+                {
+                }
             }
             finally
             {
