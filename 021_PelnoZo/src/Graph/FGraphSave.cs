@@ -33,7 +33,8 @@ namespace PelnoZo
                 VELRETOREventClass.EventSetMsgFromCSharpFire(MsgLevel.LEVEL_ERR, 9, 902, mes);
                 try
                 {
-                    VELRETORMessageBox.Show(null, mes);
+                    // on the main window's thread: a box of this thread would run beside one that the save command shows
+                    Config.MainForm.Invoke(new System.Windows.Forms.MethodInvoker(delegate { VELRETORMessageBox.Show(null, mes); }));
                 }
                 catch
                 {
