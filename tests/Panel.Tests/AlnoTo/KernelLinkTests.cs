@@ -120,5 +120,21 @@ namespace Panel.Tests.AlnoToTests
             Assert.Equal(-1, WorkOffsets.Set_Offset(2, 1, 12.5));
             Assert.Empty(Requests(71102));
         }
+
+        [Fact]
+        public void TransferTimesAreMeasuredWhileMeasureIsOn()
+        {
+            Assert.True(Interface.Init());
+            Interface.MeasureEnable = true;         // as the real-time page turns it on and resets min and max (Watch shows them)
+            Interface.TimMinVal = 9999999;
+            Interface.TimMaxVal = 0;
+            double value = 0;
+            WorkOffsets.Get_Offset(2, 1, ref value);
+            WorkOffsets.Get_Offset(2, 2, ref value);
+            Interface.MeasureEnable = false;
+
+            Assert.InRange(Interface.TimMaxVal, double.Epsilon, 1e6);       // microseconds
+            Assert.InRange(Interface.TimMinVal, double.Epsilon, Interface.TimMaxVal);
+        }
     }
 }

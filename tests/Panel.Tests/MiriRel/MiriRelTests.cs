@@ -139,21 +139,26 @@ namespace Panel.Tests.MiriRelTests
             }
         }
 
+        // The log screen in a main window, showing the binary logs: what the program's start (AutoRefresh.LoadBaseData) sets up first.
+        LogViewerControl ShowLogScreen(Form host)
+        {
+            WriteBinLogs();
+            global::AlnoTo.Parameters.Params.InitVariablesOnly();
+            global::AlnoTo.Channel.State.Init();
+            var form = new FLog { Dock = DockStyle.Fill };     // a panel form: the shell hosts it in its window
+            host.Controls.Add(form);
+            host.Show();
+            form.Show();                                       // the panel's own Show, as the shell calls it: loads the last 7 days
+            Application.DoEvents();
+            return Find<LogViewerControl>(form).Single();
+        }
+
         [Fact]
         public void LogScreenShowsTheBinaryLogFilteredByDate()
         {
-            WriteBinLogs();
-            // what the program's start (AutoRefresh.LoadBaseData) sets up before any screen opens
-            global::AlnoTo.Parameters.Params.InitVariablesOnly();
-            global::AlnoTo.Channel.State.Init();
             using (var host = new Form { Width = 800, Height = 600 })
             {
-                var form = new FLog { Dock = DockStyle.Fill };     // a panel form: the shell hosts it in its window
-                host.Controls.Add(form);
-                host.Show();
-                form.Show();                                       // the panel's own Show, as the shell calls it: loads the last 7 days
-                Application.DoEvents();
-                LogViewerControl viewer = Find<LogViewerControl>(form).Single();
+                LogViewerControl viewer = ShowLogScreen(host);
                 MonthCalendar calendar = Find<MonthCalendar>(viewer).Single();
 
                 viewer.SetDateFrom(true);          // opens the calendar on "from"
@@ -168,6 +173,35 @@ namespace Panel.Tests.MiriRelTests
                 string[] lines = Find<global::TelmeDor.NCTViewer>(viewer).Single().Lines.Select(v => v.strLine).ToArray();
                 Assert.Contains(lines, l => l.EndsWith("A: second day"));
                 Assert.DoesNotContain(lines, l => l.Contains("first day") || l.Contains("third day"));
+            }
+        }
+
+        [Fact]
+        public void AnExportedLogIsImportedAgain()
+        {
+            using (var host = new Form { Width = 800, Height = 600 })
+            using (var boxes = new Timer { Interval = 100 })
+            {
+                LogViewerControl viewer = ShowLogScreen(host);
+                string txt = Path.Combine(dir, "export.txt");
+                viewer.FileExport(txt);
+                // the import refuses a file it does not know with a message box
+                var refused = new List<string>();
+                boxes.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible).ToArray())
+                    {
+                        refused.Add(f.Text);
+                        f.Close();
+                    }
+                };
+                boxes.Start();
+                viewer.FileImport(txt, false);
+
+                Assert.Empty(refused);
+                string[] lines = Find<global::TelmeDor.NCTViewer>(viewer).Single().Lines.Select(v => v.strLine).ToArray();
+                Assert.Contains(lines, l => l.EndsWith("A: second day"));
+                Assert.Contains(lines, l => l.StartsWith("HMI starting time"));     // the export's own closing lines: the file was read
             }
         }
     }

@@ -134,5 +134,30 @@ namespace Panel.Tests.PelnoZoTests
             Assert.Equal(isoTheta, graph.TransTheta);
             Assert.False(graph.RedoView());
         }
+
+        [Fact]
+        public void ASaveUnderANameThatCannotBeWrittenIsReported()
+        {
+            string told = null;
+            TelmeDor.VELRETOREventClass.EventSetMsgFromCSharpDelegate onMessage = (i, g, n, c, m) => { if (n == 902) told = m; };
+            TelmeDor.VELRETOREventClass.EventSetMsgFromCSharp += onMessage;
+            var mainForm = TelmeDor.Config.MainForm;
+            TelmeDor.Config.MainForm = null;        // no main window: the report's box is left out
+            try
+            {
+                // as the graph window saves: the save runs on its own thread (a failure there ended the program)
+                graph.Save(System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"), "graph.bmp"), false, System.Drawing.Imaging.ImageFormat.Bmp);
+                var save = (FGraphSave)typeof(GraphControl).GetField("FGS", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(graph);
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (save.WorkRun && DateTime.Now < end)
+                    System.Threading.Thread.Sleep(10);
+            }
+            finally
+            {
+                TelmeDor.VELRETOREventClass.EventSetMsgFromCSharp -= onMessage;
+                TelmeDor.Config.MainForm = mainForm;
+            }
+            Assert.NotNull(told);
+        }
     }
 }

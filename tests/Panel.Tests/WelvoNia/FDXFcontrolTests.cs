@@ -88,13 +88,14 @@ namespace Panel.Tests.WelvoNiaTests
                     int clicked = -2;
                     dxf.EventClickDxfItems += (multi, index) => clicked = index;
                     dxf.SetSelectChain(true);
+                    Assert.True(Pump(() => !dxf.GetGraphWorkRun));
+                    program = null;
                     Mouse(dxf, "OnMouseDown", click);
                     Mouse(dxf, "OnMouseUp", click);
                     Assert.True(Pump(() => clicked != -2), "the click was not answered");
                     Assert.Equal(0, clicked);
 
-                    program = null;
-                    dxf.CalcGraphObjectListOnlyProgram();
+                    // the refresh after the click brings the selection's NC lines
                     Assert.True(Pump(() => program != null), "no NC lines");
                     // the chain runs from the clicked end round the rectangle; the arc (not joined) stays out
                     var moves = program.Where(l => l.StartsWith("G0") || l.StartsWith("G1 X") || l.StartsWith("G2") || l.StartsWith("G3")).ToList();
