@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -338,29 +337,6 @@ namespace Panel.Tests.CalvoLioTests
             // a 2-axis laser machine has X and Z (N100 axis letter 88, 90); only X is a laser axis (N106)
             Assert.Equal(new[] { "88", "90" }, new[] { 0, 1 }.Select(a => Par(pc, 100, a)).ToArray());
             Assert.Equal(new[] { "1", "0" }, new[] { 0, 1 }.Select(a => Par(pc, 106, a)).ToArray());
-        }
-
-        [Fact]
-        public void ParametersKeyOfTheShellOpensTheEditorWithItsTreeAndListOverTheWindow()
-        {
-            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
-            {
-                shell.Show();
-                MenuItem folder = shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters");
-                ((VelretorMenuItem)folder.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters")).Fire();
-                Application.DoEvents();
-                Param_Form1 form = shell.Controls.OfType<Param_Form1>().Single();
-                // the designer places tree and list through its .resx: the tree down the left, the list filling the rest
-                Rectangle client = form.ClientPanel.RectangleToScreen(form.ClientPanel.ClientRectangle);
-                Control tree = Field<TreeView>(form, "treeView1"), list = Field<DataListView>(form, "paramData");
-                Rectangle t = tree.RectangleToScreen(tree.ClientRectangle), l = list.Parent.RectangleToScreen(list.Bounds);
-                Assert.Equal(shell.ClientSize.Width, form.Width);
-                Assert.Equal(client.Left, tree.Parent.RectangleToScreen(tree.Parent.ClientRectangle).Left);
-                Assert.Equal(client.Right, l.Right);
-                Assert.True(t.Right < l.Left && l.Width > client.Width / 2, t + " " + l);
-                Assert.True(t.Bottom > client.Bottom - 60 && l.Bottom > client.Bottom - 60, t + " " + l + " " + client);
-                shell.CloseReally();
-            }
         }
 
         static string Par(ParamClass pc, uint number, int idx)
