@@ -459,7 +459,7 @@ namespace CynoNex
 
                 if (AlnoTo.Direct.Config.RT_OK)
                 {
-                    if (CViewAxisList.GetViewAxisListCount(value) != CViewAxisList.GetViewAxisListCount(value))
+                    if (COffsetInterface.TurnBaseAxisGlobal.Count <= value)
                     {
                         COffset.GetTurnBaseAxisGlobalAndName(value);
                     }

@@ -4,7 +4,8 @@
  * through shared memory, two events and a mutex. Here the "kernel" lives in the same process:
  * SetSendEvent answers the request in the shared buffer at once, as the kernel would
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
- * with its d_ret value 0 -- a few methods answer their own, see ret_value, and the scope its 1 ms sampling rate --
+ * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
+ * see machine_param, and the scope its 1 ms sampling rate and its symbols' names --
  * and every other value as it came),
  * then signals the ready event.
  * Buffer layout (InterfaceConfig.cs): @0 sInternalHead {i32 Connected, u16 DataLen, u16 ErrorCode},
@@ -193,13 +194,42 @@ static void log_value(FILE *f, const unsigned char *v, int l)
 }
 
 /* The return values where the kernel's answer is not 0: the scope's 8 channels (Oscilloscope.GetNumberOfChannels),
- * a tool table of 100 rows (ToolTable.getToolTableLength), a finished tool-table clear (Init.getToolRow_ClearTable). */
-static int32_t ret_value(uint32_t id)
+ * a tool table of 100 rows (ToolTable.getToolTableLength), a finished tool-table clear (Init.getToolRow_ClearTable),
+ * a status read (State.GetRtMultiStatus), and a fixed machine size: 20 cartridge places (CartridgeTable.getCartridgeTableLength, places count from 1),
+ * 20 patterns (PatternTable.getPattern_TableLength), 10 total-life rows (SumLifeTable.get_NumbUsedRow),
+ * 10 pallets (PalletLib.getPalletTableLength), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
+ * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel). */
+static const char *scope_symbols[] = { "PLC bit", "PLC register", "PLC double" };
+
+static int32_t ret_value(uint32_t id, const int32_t *in)
 {
     switch (id) {
     case 90123: return 8;
     case 80101: return 100;
     case 80008: return -1;
+    case 10104: return 1;
+    case 80301: return 21;
+    case 80210: return 20;
+    case 80401: return 10;
+    case 110101: return 10;
+    case 90134: return (int32_t)(sizeof scope_symbols / sizeof *scope_symbols);
+    case 70202: return in[0] == 0 ? 3 : 0;
+    default: return 0;
+    }
+}
+
+/* The fixed machine that the kernel's parameters describe (Direct.Parameters.Params.GetInt64, 20104, in = parameter
+ * id, index; the ids of AlnoTo's ePrmId): channel 1 in use (m_uMacChannelFilter 38) as a mill (ChParFinishingCh 4),
+ * its axes 0..2 the base axes X, Y, Z (AxParFunction 1, and the axis constant 103 that the turning tables read),
+ * in channel 1 (m_uMacAxisChannelFilter 32), named by their letter (ChParJogAx1 6). 0 where it says nothing. */
+static int64_t machine_param(int32_t prm, int32_t index)
+{
+    if (prm == 38 || prm == 4) return index == 0;
+    if (index < 0 || index > 2) return 0;
+    switch (prm) {
+    case 1: case 103: return index + 1;
+    case 32: return 1;
+    case 6: return 'X' + index;
     default: return 0;
     }
 }
@@ -213,19 +243,33 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
     uint32_t id; memcpy(&id, b, 4);
     memset(&best, 0, sizeof best);
     walk(b, len, 8, 0, b[4], &cur, &best);
+    int32_t in[4] = { 0 };
+    for (int i = 0, n = 0; i < best.n && n < 4; i++)
+        if (best.p[i].dir == D_IN && best.p[i].length == 4) in[n++] = rd32(b + best.p[i].value);
     if (log) fprintf(log, "%u", id);
-    for (int i = 0; i < best.n; i++) {
+    for (int i = 0, nout = 0; i < best.n; i++) {
         param *p = &best.p[i];
         if (p->dir == D_RET) {
             int end = i + 1 < best.n ? best.p[i + 1].head
                     : best.clean ? len : align(p->value + (p->length ? p->length : 1), 4);
             if (end > len) end = len;
             memset(b + p->value, 0, (size_t)(end - p->value));
-            int32_t r = ret_value(id);
+            int32_t r = ret_value(id, in);
             if (r && p->length == 4) memcpy(b + p->value, &r, 4);
         } else if (p->dir == D_OUT && id == 90109 && p->length == 8) {
             double rate = 0.001; /* the scope samples every 1 ms (Oscilloscope.GetSamplingRate, s) */
             memcpy(b + p->value, &rate, 8);
+        } else if (p->dir == D_OUT && id == 20104 && p->length == 8) {
+            int64_t v = machine_param(in[0], in[1]);
+            memcpy(b + p->value, &v, 8);
+        } else if (p->dir == D_OUT && id == 70203 && in[0] == 0 && in[1] >= 0 && in[1] < 3 && p->length == 4) {
+            memcpy(b + p->value, &in[1], 4); /* Positions.GetAxisProp: the channel's axis j is global axis j */
+        } else if (p->dir == D_OUT && id == 90141 && nout++ == 0
+                   && (uint32_t)in[0] < sizeof scope_symbols / sizeof *scope_symbols) {
+            /* Oscilloscope.GetScopeSymb: the symbol's name, UTF-16 */
+            memset(b + p->value, 0, (size_t)p->length);
+            for (int k = 0; scope_symbols[in[0]][k] && 2 * k + 2 < p->length; k++)
+                b[p->value + 2 * k] = (unsigned char)scope_symbols[in[0]][k];
         } else if (log && (p->dir == D_IN || p->dir == D_INOUT))
             log_value(log, b + p->value, p->length);
     }

@@ -51,21 +51,41 @@ namespace TaldaNor
             DisplayScreen.ClientRectangle = new Rectangle(screen.Left, screen.Top, screen.Width, screen.Height - screen.Height / DivideProHeight);
             SofkeyPanel.CheckFormResize();
 
-            initSuccess = VELRETORInternal.Interface.Init();
+            // the kernel's base data (configuration, parameters, PLC, channel states, timers and counters) that the screens read
+            AlnoTo.Direct.Config.HMILocalMode = true;     // the kernel runs on this machine (shared memory), as 024_GarviNia's loader says
+            initSuccess = AlnoTo.AutoRefresh.LoadBaseData(Config.PathNameSystem, this) >= 0;
             if (initSuccess)
             {
-                // the base data that AlnoTo's AutoRefresh.LoadBaseData sets up and the screens read (parameters, channel states, timers and counters)
-                AlnoTo.Parameters.Params.InitVariablesOnly();
-                AlnoTo.Channel.State.Init();
-                AlnoTo.Channel.TimersCounters.Init();
                 ParamClass.Param_Load_CPP();              // the parameter groups, sent to the kernel
+                AlnoTo.Parameters.Params.Init();          // the machine (channels in use, axes) as the kernel holds it
                 AlnoTo.AutoRefresh.CallRTInitialize();    // positions, modal info, axes, programs from the kernel
                 Config.RT_OK = AlnoTo.Direct.Config.RT_OK; // the screens read the real-time state from TelmeDor's Config
+                Config.DemoMode = AlnoTo.Common.State.ModeNCdemo;
+                AlnoTo.Common.State.EventDemoMode += State_EventDemoMode;
+                CynoNex.COffset.WorkOffsetOpenFromFile(Config.PathOffsConfig);
+                for (int ch = 0; ch < CynoNex.COffsetInterface.ToolOffsetOfChannels.Length; ch++)
+                    CynoNex.COffsetInterface.ToolOffsetOfChannels[ch] = AlnoTo.Direct.Config.NumberOfMaxToolOffsets;
+                Variables.LoadVariables();
+                Config.ListPlcScopeSymb.Clear();          // the scope's and the symbolic IO test's sources
+                for (uint i = 0; i < AlnoTo.Direct.Service.Oscilloscope.GetNumberOfScopeSymb(); i++)
+                {
+                    string symb = "", param1 = "", param2 = "", comment = "";
+                    AlnoTo.Direct.Service.Oscilloscope.GetScopeSymb(i, ref symb, ref param1, ref param2, ref comment);
+                    Config.ListPlcScopeSymb.Add(symb);
+                }
+                AlnoTo.AutoRefresh.RunRefreshThread = true;   // the kernel's values refresh from here on
             }
 
             TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
             VelriMex.ToolGlobal.softkeyForm = this;       // the single tool edit opens its windows through the shell
+            SeldeDex.PalletGlobal.Load(this);             // the pallet table and its magazines
             CreateSoftKeys();
+        }
+
+        /// <summary>The kernel's demo mode changed: the screens read it from TelmeDor's Config.</summary>
+        private void State_EventDemoMode(EventArgs e)
+        {
+            Config.DemoMode = AlnoTo.Common.State.ModeNCdemo;
         }
 
         #region The parts' screens: a part is joined here and nowhere else
@@ -367,9 +387,22 @@ namespace TaldaNor
             AddScreen(NewNctForm);
         }
 
+        /// <summary>
+        /// A screen handed to the shell goes into the main window at once, with the windows of its controls, before the
+        /// screen fills them (Mono's DataGrid takes its current cell only once its window exists).
+        /// </summary>
         public override void AddNctForm(VELRETORFormPanel NewNctFormPanel)
         {
             AddScreen(NewNctFormPanel);
+            Controls.Add(NewNctFormPanel);
+            CreateWindows(NewNctFormPanel);
+        }
+
+        private static void CreateWindows(Control control)
+        {
+            control.Handle.ToString();
+            foreach (Control child in control.Controls)
+                CreateWindows(child);
         }
 
         /// <summary>Packs a folder into a file; the program's own window fills this in.</summary>
@@ -441,6 +474,8 @@ namespace TaldaNor
             if (disposing)
             {
                 TouchForm.EventNewWindow -= new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
+                AlnoTo.Common.State.EventDemoMode -= State_EventDemoMode;
+                AlnoTo.AutoRefresh.RunRefreshThread = false;
                 foreach (Control screen in screens.ToArray())
                 {
                     if (screen is TouchForm)

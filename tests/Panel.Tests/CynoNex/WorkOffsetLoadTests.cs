@@ -9,7 +9,7 @@ using Xunit;
 namespace Panel.Tests.CynoNexTests
 {
     /// <summary>
-    /// The work offsets at start (COffset.WorkOffsetOpenFromFile): without FRAM saving the .sys history files
+    /// The work offsets at the program's start (the shell calls COffset.WorkOffsetOpenFromFile on Config.PathOffsConfig): without FRAM saving the .sys history files
     /// are deleted and the older binary WorkOffset.ini is read into the kernel's work offset table; with FRAM
     /// saving the kernel loads the .sys files itself and the .ini is left alone.
     /// </summary>
@@ -45,6 +45,22 @@ namespace Panel.Tests.CynoNexTests
             Interface.Close();
             Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>The program's start, with its offsets folder here.</summary>
+        void Start()
+        {
+            string offs = TelmeDor.Config.PathOffsConfig;
+            TelmeDor.Config.PathOffsConfig = dir;
+            try
+            {
+                using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
+                    shell.CloseReally();
+            }
+            finally
+            {
+                TelmeDor.Config.PathOffsConfig = offs;
+            }
         }
 
         string[] Requests(uint methodId)
@@ -83,7 +99,7 @@ namespace Panel.Tests.CynoNexTests
             WriteIni();
             File.WriteAllText(dir + "WorkOffsetData.sys", "x");
 
-            COffset.WorkOffsetOpenFromFile(dir);
+            Start();
 
             Assert.False(File.Exists(dir + "WorkOffsetData.sys"));
             Assert.True(File.Exists(dir + "Mem" + Path.DirectorySeparatorChar + "WorkOffset.ini"));  // the copy it read
@@ -98,7 +114,7 @@ namespace Panel.Tests.CynoNexTests
             TelmeDor.Config.NewSaveToFram = true;
             WriteIni();
 
-            COffset.WorkOffsetOpenFromFile(dir);
+            Start();
 
             Assert.Empty(Requests(71102));
             Assert.False(File.Exists(dir + "Mem" + Path.DirectorySeparatorChar + "WorkOffset.ini"));

@@ -22,7 +22,6 @@ namespace Panel.Tests.MelbeDorTests
         readonly string registryPath = Config.RegistryPathName;
         readonly string dialogDir = Config.DialogDefInitDirectory;
         readonly bool winOpen = Config.EnableWinOpen;
-        readonly List<string> scopeSymbols = Config.ListPlcScopeSymb;
         readonly string testKey = @"Software\PanelTests\MelbeDorSym" + Guid.NewGuid().ToString("N");
 
         public SymIOTestTests()
@@ -32,9 +31,8 @@ namespace Panel.Tests.MelbeDorTests
             Config.RegistryPathName = testKey;
             Config.DialogDefInitDirectory = tmp;
             Config.EnableWinOpen = false;   // the touch file dialogs, which the tests answer
-            Config.ListPlcScopeSymb = new List<string> { "PLC bit", "PLC register", "PLC double" };
             Interface.Close();
-            Assert.True(Interface.Init());
+            ShellTests.ShellStartTests.StartProgram();   // the program's start takes the scope's symbols from the kernel
         }
 
         public void Dispose()
@@ -44,7 +42,6 @@ namespace Panel.Tests.MelbeDorTests
             Config.RegistryPathName = registryPath;
             Config.DialogDefInitDirectory = dialogDir;
             Config.EnableWinOpen = winOpen;
-            Config.ListPlcScopeSymb = scopeSymbols;
             try { Registry.CurrentUser.DeleteSubKeyTree(testKey); } catch (ArgumentException) { }
             Directory.Delete(tmp, true);
         }

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AlnoTo.Parameters;
+using CalvoLio;
+using CynoNex;
+using TelmeDor;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.ShellTests
+{
+    /// <summary>
+    /// What the shell's start sets up for the screens, as the program creates its main window (TORTADEX.SoftKeyForm)
+    /// against the kernel stand-in: the kernel's refresh, its demo mode, the machine, the offsets, the scope's sources.
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class ShellStartTests : IDisposable
+    {
+        readonly string log = Path.Combine(Path.GetTempPath(), "shell_start_" + Guid.NewGuid().ToString("N") + ".log");
+        readonly TORTADEX.SoftKeyForm shell;
+
+        public ShellStartTests()
+        {
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+            shell = new TORTADEX.SoftKeyForm();
+        }
+
+        public void Dispose()
+        {
+            shell.CloseReally();
+            shell.Dispose();
+            Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            File.Delete(log);
+        }
+
+        string[] Requests(string id)
+        {
+            return File.ReadAllLines(log).Where(l => l.Split(' ')[0] == id).ToArray();
+        }
+
+        /// <summary>
+        /// The program's start against the kernel stand-in, until the kernel's demo mode has reached the screens (its first
+        /// refresh): what the start sets up stays for the calling test.
+        /// </summary>
+        public static void StartProgram()
+        {
+            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
+            {
+                Assert.True(WaitFor(() => !Config.DemoMode));
+                shell.CloseReally();
+            }
+        }
+
+        static bool WaitFor(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (done())
+                    return true;
+            }
+            return false;
+        }
+
+        [Fact]
+        public void TheKernelsValuesRefreshAndItsDemoModeReachesTheScreens()
+        {
+            shell.Show();
+            Assert.Same(shell, AlnoTo.AutoRefresh.MainControl);
+            // the refresh asks the kernel again and again (its status, GetRtMultiStatus 10104)
+            Assert.True(WaitFor(() => AlnoTo.AutoRefresh.GetFirstRefreshDataRun && Requests("10104").Length > 1));
+            // the stand-in's kernel is not in demo mode: saves and imports are open
+            Assert.True(WaitFor(() => !Config.DemoMode));
+        }
+
+        [Fact]
+        public void TheMachineOfTheKernelIsSeenWithItsAxesAndToolOffsets()
+        {
+            Assert.True(Params.ArrayChannelsUsed[0]);
+            Assert.False(Params.ArrayChannelsUsed[1]);
+            Assert.Equal(new[] { 0, 1, 2 }, AlnoTo.Channel.Positions.ChannelAxisList[0]);
+            Assert.Equal(AlnoTo.Direct.Config.NumberOfMaxToolOffsets, COffsetInterface.ToolOffsetOfChannels[0]);
+        }
+
+        [Fact]
+        public void TheScopeOffersTheKernelsSymbols()
+        {
+            Assert.Equal(new List<string> { "PLC bit", "PLC register", "PLC double" }, Config.ListPlcScopeSymb);
+        }
+
+        [Fact]
+        public void CompensationOpensInTheMainWindowWithoutAnErrorBox()
+        {
+            List<string> boxes = new List<string>();
+            shell.Show();
+            using (Timer answer = new Timer { Interval = 50 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                    {
+                        boxes.Add(box.Controls.Cast<Control>().Aggregate("", (s, c) => s + " " + c.Text));
+                        box.Close();
+                    }
+                };
+                answer.Start();
+                Menu parameters = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Parameters");
+                parameters.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Compensation").Fire();   // as the bar does at a press
+                Application.DoEvents();
+            }
+            Form_Compen compensation = shell.Controls.OfType<Form_Compen>().Single();
+            Assert.True(compensation.Visible);
+            Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+        }
+    }
+}
