@@ -220,14 +220,13 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
 
 /* The fixed machine that the kernel's parameters describe (Direct.Parameters.Params.GetInt64, 20104, in = parameter
  * id, index; the ids of AlnoTo's ePrmId): channel 1 in use (m_uMacChannelFilter 38) as a mill (ChParFinishingCh 4),
- * its axes 0..2 the base axes X, Y, Z (AxParFunction 1, and the axis constant 103 that the turning tables read),
- * in channel 1 (m_uMacAxisChannelFilter 32), named by their letter (ChParJogAx1 6). 0 where it says nothing. */
+ * its axes 0..2 the base axes X, Y, Z (AxParFunction 1), in channel 1 (m_uMacAxisChannelFilter 32), named by their letter (ChParJogAx1 6). 0 where it says nothing. */
 static int64_t machine_param(int32_t prm, int32_t index)
 {
     if (prm == 38 || prm == 4) return index == 0;
     if (index < 0 || index > 2) return 0;
     switch (prm) {
-    case 1: case 103: return index + 1;
+    case 1: return index + 1;
     case 32: return 1;
     case 6: return 'X' + index;
     default: return 0;

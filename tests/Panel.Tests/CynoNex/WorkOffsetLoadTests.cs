@@ -54,8 +54,7 @@ namespace Panel.Tests.CynoNexTests
             TelmeDor.Config.PathOffsConfig = dir;
             try
             {
-                using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
-                    shell.CloseReally();
+                ShellTests.ShellStartTests.StartProgram();
             }
             finally
             {

@@ -49,11 +49,16 @@ namespace Panel.Tests.ShellTests
         /// </summary>
         public static void StartProgram()
         {
+            NCTSoftKeyForm mainForm = Config.MainForm;
+            int[] increments = Params.ChIncrement == null ? null : (int[])Params.ChIncrement.Clone();
             using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
             {
                 Assert.True(WaitFor(() => !Config.DemoMode));
                 shell.CloseReally();
             }
+            // given back: the calling test's screens open in its own host, and the later tests set their own resolution
+            Config.MainForm = mainForm;
+            Params.ChIncrement = increments;
         }
 
         static bool WaitFor(Func<bool> done)

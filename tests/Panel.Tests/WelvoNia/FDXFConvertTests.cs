@@ -180,7 +180,7 @@ namespace Panel.Tests.WelvoNiaTests
                 SetLayerValues("Contour", "250", "-3");
                 SetLayerValues("Hole", "80", "-6");
 
-                ShellTests.ShellStartTests.StartProgram(); // the program's start: the kernel stand-in is not in demo mode
+                Config.DemoMode = false; // as the kernel stand-in reports
                 string ini = Path.Combine(tmp, "TOOLS.ini");
                 bool saved = false;
                 VELRETOREventClass.EventSetMsgFromCSharpDelegate onMessage = (i, g, n, c, m) => saved |= n == 193 && m.Contains(ini);
