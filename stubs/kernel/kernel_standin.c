@@ -195,7 +195,9 @@ static void log_value(FILE *f, const unsigned char *v, int l)
 
 /* The return values where the kernel's answer is not 0: the scope's 8 channels (Oscilloscope.GetNumberOfChannels),
  * a tool table of 100 rows (ToolTable.getToolTableLength), a finished tool-table clear (Init.getToolRow_ClearTable),
- * a status read (State.GetRtMultiStatus), and a fixed machine size: 20 cartridge places (CartridgeTable.getCartridgeTableLength, places count from 1),
+ * a status read (State.GetRtMultiStatus), and a fixed machine size: 20 cartridge places (CartridgeTable.getCartridgeTableLength,
+ * places count from 1; the spindle's cartridge 10 starts after them, getCartridgeStartOfSpCart, with 1 place,
+ * getCartridgeLength, in = the cartridge, others 20; spindle and standby, getCartridgeSpSbyLength),
  * 20 patterns (PatternTable.getPattern_TableLength), 10 total-life rows (SumLifeTable.get_NumbUsedRow),
  * 10 pallets (PalletLib.getPalletTableLength), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
  * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel). */
@@ -209,6 +211,9 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 80008: return -1;
     case 10104: return 1;
     case 80301: return 21;
+    case 80302: return in[0] == 10 ? 1 : 20;
+    case 80303: return 2;
+    case 80304: return 21;
     case 80210: return 20;
     case 80401: return 10;
     case 110101: return 10;
