@@ -199,7 +199,8 @@ static void log_value(FILE *f, const unsigned char *v, int l)
  * places count from 1; the spindle's cartridge 10 starts after them, getCartridgeStartOfSpCart, with 1 place,
  * getCartridgeLength, in = the cartridge, others 20; spindle and standby, getCartridgeSpSbyLength),
  * 20 patterns (PatternTable.getPattern_TableLength), 10 total-life rows (SumLifeTable.get_NumbUsedRow),
- * 10 pallets (PalletLib.getPalletTableLength), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
+ * 10 pallets (PalletLib.getPalletTableLength) in a store of 10 places, cartridge 1, beside the machine's place,
+ * cartridge 9 (PalletCart.getPalletCartTableLength, getCartridgeLength, in = the cartridge), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
  * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel). */
 static const char *scope_symbols[] = { "PLC bit", "PLC register", "PLC double" };
 
@@ -217,6 +218,8 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 80210: return 20;
     case 80401: return 10;
     case 110101: return 10;
+    case 110301: return 2;
+    case 110302: return in[0] == 9 ? 1 : 10;
     case 90134: return (int32_t)(sizeof scope_symbols / sizeof *scope_symbols);
     case 70202: return in[0] == 0 ? 3 : 0;
     default: return 0;
