@@ -93,6 +93,28 @@ namespace Panel.Tests.ShellTests
         }
 
         [Fact]
+        public void AnOffsetTableFillsTheTurningBaseAxesOfAChannelItsListLacks()
+        {
+            COffsetInterface.TurnBaseAxisGlobal.Clear();
+            COffsetInterface.TurnBaseAxisGlobalName.Clear();
+            COffsetInterface.TurnBaseAxisGlobalIsMoreOne.Clear();
+            shell.Show();
+            OffsetTableBase table = (OffsetTableBase)shell.OpenScreen(FormClassEnum.formToffMillTable, "", -1, -1, true);
+            table.ChannelIndex = 1;     // as its channel key: the mill table stays on the mill channel 1
+            Assert.Equal(0, table.ChannelIndex);
+            Assert.Single(COffsetInterface.TurnBaseAxisGlobal);
+            Assert.Equal(new[] { -1, -1, -1 }, COffsetInterface.TurnBaseAxisGlobal[0]);   // the kernel names no turning axes
+        }
+
+        [Fact]
+        public void TheMacroVariableStoreIsLoadedIntoTheKernel()
+        {
+            // the retained variables #500..#999 of each channel (CVariable.LoadVariables, 70408: variable, channel, value)
+            Assert.Equal(500 * Config.NumberOfChannels, Requests("70408").Length);
+            Assert.Contains("70408 999 0 0", Requests("70408").Select(l => l.Trim()));
+        }
+
+        [Fact]
         public void TheScopeOffersTheKernelsSymbols()
         {
             Assert.Equal(new List<string> { "PLC bit", "PLC register", "PLC double" }, Config.ListPlcScopeSymb);
