@@ -41,6 +41,7 @@ namespace Panel.Tests.CynoNexTests
             AlnoTo.Parameters.Params.Channel[0] = AlnoTo.Parameters.Params.Channel[0] ?? new AlnoTo.Parameters.Params.Ch();
             AlnoTo.Parameters.Params.Channel[0].Used = true;
             AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+            AlnoTo.Parameters.Params.ChIncrement[0] = 0;            // its increment (a started program leaves the kernel's)
             AlnoTo.Channel.ModalInfo.Init();                      // the modal G codes the table reads (G21)
         }
 
