@@ -1226,7 +1226,7 @@ namespace CalraDor
                     this.fileName = comment;
                     if (base.Comment != this.fileName)
                     {
-                        base.Comment = this.fileName;
+                        this.Comment = this.fileName;
                     }
                     else
                     {
@@ -1591,7 +1591,7 @@ namespace CalraDor
                     this.InitStartPos = 0;
                     if (base.Comment.Length > 0)
                     {
-                        base.Comment = "";
+                        this.Comment = "";
                     }
                     else
                     {
@@ -1629,7 +1629,7 @@ namespace CalraDor
                     this.fileName = this.velretorOpenFileDialog.FileName;
                     if (base.Comment != this.fileName)
                     {
-                        base.Comment = this.fileName;
+                        this.Comment = this.fileName;
                     }
                     else
                     {

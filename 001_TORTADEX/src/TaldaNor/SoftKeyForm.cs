@@ -78,7 +78,9 @@ namespace TaldaNor
             switch (formClass)
             {
                 case FormClassEnum.Editor:
-                    return new EditorWnd();                 // 012_CalraDor
+                    EditorWnd editor = new ShellEditorWnd();                            // 012_CalraDor
+                    editor.SetSecurity(GalveNia.CUser.CurrentUser.Permissions);         // saving over a file: the user's level
+                    return editor;
                 case FormClassEnum.FTTimers:
                     return new FTTimer();                   // 004_SoldeRen
                 case FormClassEnum.FCount:
@@ -146,6 +148,7 @@ namespace TaldaNor
             AddSoftKey(program, "Files", delegate { OpenScreen<FileManagerForm>(); });                           // 012_CalraDor
             AddSoftKey(program, "DXF", delegate { OpenScreen(FormClassEnum.LazerConverter, "", -1, -1, true); });     // 009_WelvoNia
             AddSoftKey(program, "CAM", delegate { OpenScreen(FormClassEnum.lorleTo, "", -1, -1, true); });            // 025_SELRADOR
+            AddSoftKey(program, "Viewer", delegate { ViewProgram(OpenScreen(delegate { return new ViewerWnd(); })); }); // 012_CalraDor
             AddSoftKey(mainMenuVELRETOR, "Positions", delegate { OpenScreen(FormClassEnum.Normal, "", -1, -1, true); });   // 007_CynoNex
             Menu offsets = AddFolder("Offsets");
             AddSoftKey(offsets, "Offsets", delegate { OpenScreen(FormClassEnum.Woffsets, "", -1, -1, true); });                // 007_CynoNex
@@ -164,11 +167,16 @@ namespace TaldaNor
             Menu graphics = AddFolder("Graphics");
             AddSoftKey(graphics, "Graphics", delegate { OpenScreen(FormClassEnum.Graphic, "", -1, -1, true); });       // 021_PelnoZo
             AddSoftKey(graphics, "Solid", delegate { OpenScreen(delegate { return new FSolidGrap(0, 0, FormClassEnum.None, ""); }); }); // 021_PelnoZo
-            AddSoftKey(mainMenuVELRETOR, "Variables", delegate { OpenScreen(FormClassEnum.NCTFormClass16, "", -1, -1, true); }); // 018_SyroNex
+            Menu variables = AddFolder("Variables");
+            AddSoftKey(variables, "#1-33", delegate { OpenScreen(FormClassEnum.FormVarPla, "", -1, -1, true); });      // 018_SyroNex
+            AddSoftKey(variables, "#100", delegate { OpenScreen(FormClassEnum.NCTFormClass16, "", -1, -1, true); });   // 018_SyroNex
+            AddSoftKey(variables, "#500", delegate { OpenScreen(FormClassEnum.R500, "", -1, -1, true); });             // 018_SyroNex
+            AddSoftKey(variables, "List", delegate { OpenScreen(FormClassEnum.VarArbitrary, "", -1, -1, true); });     // 018_SyroNex
             Menu parameters = AddFolder("Parameters");
             AddSoftKey(parameters, "Parameters", delegate { OpenScreen(delegate { return new Param_Form1(ParamClass); }); });    // 006_CalvoLio
             AddSoftKey(parameters, "Compensation", delegate { OpenScreen(delegate { return new Param_Form1(ParamClass); }).CallWindow(0, 0); }); // 006_CalvoLio
             AddSoftKey(parameters, "Timers", delegate { OpenScreen(FormClassEnum.FTTimers, "", -1, -1, true); });  // 004_SoldeRen
+            AddSoftKey(parameters, "Part counters", delegate { OpenScreen(FormClassEnum.FCount, "", -1, -1, true); }); // 004_SoldeRen
             AddSoftKey(parameters, "Axis scale", delegate { OpenScreen(delegate { return new FMulDiv(ParamClass); }); }); // 004_SoldeRen
             Menu plc = AddFolder("PLC");
             AddSoftKey(plc, "PLC editor", delegate { OpenScreen<MelbeDor.PlcForm>(); });                                // 005_MelbeDor
@@ -177,7 +185,9 @@ namespace TaldaNor
             AddSoftKey(plc, "Oscilloscope", delegate { OpenScreen<ServiceApps.NewOscilloscopeForm>(); });              // 005_MelbeDor
             Menu diagnostics = AddFolder("Diagnostics");
             AddSoftKey(diagnostics, "Log", delegate { OpenScreen<FLog>(); });                                        // 020_MiriRel
-            AddSoftKey(diagnostics, "EtherCAT", delegate { OpenScreen<JALDERIO.EtherCat>(); });                      // 015_JALDERIO
+            AddSoftKey(diagnostics, "EtherCAT", delegate { OpenEtherCat(true); });                                  // 015_JALDERIO
+            AddSoftKey(diagnostics, "System report", delegate { WriteSystemReport(); });                            // 015_JALDERIO
+            AddSoftKey(diagnostics, "NVRAM", delegate { OpenScreen<NVRAMForm>(); });                                 // 011_ZentaDex
             AddSoftKey(diagnostics, "Real time", delegate { OpenScreen<ZentaDex.Form1>(); });                        // 011_ZentaDex
             AddSoftKey(diagnostics, "Debug info", delegate { OpenScreen<ZentaDex.DebugInfoForm>(); });               // 011_ZentaDex
             AddSoftKey(diagnostics, "Measure", delegate { OpenScreen<ZentaDex.TestMes>(); });                        // 011_ZentaDex
@@ -186,6 +196,46 @@ namespace TaldaNor
             SetMenu();
         }
         #endregion
+
+        /// <summary>A screen asks for a higher level (the editor after a refused save): the user gate; the editor takes the level granted.</summary>
+        public override bool GetPermissionsForForm(Control parentform, int NeedLevel)
+        {
+            bool granted = GalveNia.CUser.GetPermissions(parentform, NeedLevel);
+            if (granted && parentform is EditorWnd)
+                ((EditorWnd)parentform).SetSecurity(GalveNia.CUser.CurrentUser.Permissions);
+            return granted;
+        }
+
+        /// <summary>The viewer asks for a program file and shows it.</summary>
+        private void ViewProgram(ViewerWnd viewer)
+        {
+            using (FileDialogOpenNew dialog = new FileDialogOpenNew(viewer))
+            {
+                dialog.Filter = CommonText.TextFilesFilterPrg + @"|" + CommonText.TextFilesFilterVelretor + @"|" + CommonText.TextFilesFilterTxt + @"|" + CommonText.TextFilesFilterAll;
+                if (dialog.ShowDialog() == DialogResult.OK)
+                    viewer.Comment = dialog.FileName;
+            }
+        }
+
+        /// <summary>The EtherCAT screen, started as its own ShowW starts it (scan, slave settings, XML, status timer).</summary>
+        private JALDERIO.EtherCat OpenEtherCat(bool show)
+        {
+            JALDERIO.EtherCat ecat = (JALDERIO.EtherCat)screens.Find(delegate (Control s) { return s is JALDERIO.EtherCat && !s.IsDisposed; });
+            if (ecat == null)
+                ecat = new JALDERIO.EtherCat();
+            AddScreen(ecat);
+            if (show)
+                ecat.ShowW(false);
+            return ecat;
+        }
+
+        /// <summary>The system report (SystemReport.csv and .html) of the EtherCAT slaves and the machine, into the log folder.</summary>
+        private void WriteSystemReport()
+        {
+            Config.DirCreate(Config.PathLogs);
+            string error = ZentaDex.SystemReport.GenerateSystemReport(OpenEtherCat(false), Config.PathLogs, null, null, "");
+            VELRETORMessageBox.Show(this, error.Length > 0 ? error : Config.PathLogs + "SystemReport.csv");
+        }
 
         /// <summary>A folder key: a press shows its keys on the bar.</summary>
         private Menu AddFolder(string text)
