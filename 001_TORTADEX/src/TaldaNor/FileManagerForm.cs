@@ -1,10 +1,13 @@
 /*
  * The shell's file manager screen: CalraDor's two file panes (DirectoryWnd) side by side, left and right,
- * each knowing the other as the target of copy and move.
+ * each knowing the other as the target of copy and move. Its keys copy or move what is selected in the
+ * active pane (the one last clicked) to the other pane, or delete it into the recycle folder.
  */
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 using CalraDor;
+using TelmeDor;
 
 namespace TaldaNor
 {
@@ -12,6 +15,7 @@ namespace TaldaNor
     {
         private readonly DirectoryWnd left = new DirectoryWnd();
         private readonly DirectoryWnd right = new DirectoryWnd();
+        private DirectoryWnd active;
 
         public FileManagerForm()
         {
@@ -30,14 +34,76 @@ namespace TaldaNor
                 pane.GetThisPanel = this;
                 pane.MainWndLeft = left;
                 pane.MainWndRight = right;
+                DirectoryWnd selected = pane;
+                pane.TheListView.ItemSelected += delegate { SetActivePane(selected); };
             }
+            AddSoftKey("Copy", delegate { CopyToOther(false); });
+            AddSoftKey("Move", delegate { CopyToOther(true); });
+            AddSoftKey("Delete", delegate { Delete(); });
+        }
+
+        private void AddSoftKey(string text, VelretorMenuItem.tCommand command)
+        {
+            VelretorMenuItem item = new VelretorMenuItem();
+            item.Text = text;
+            item.Type = VelretorMenuItem.tItemMode.Command;
+            item.Command += command;
+            mainMenuVELRETOR.MenuItems.Add(item);
+        }
+
+        private void SetActivePane(DirectoryWnd pane)
+        {
+            if (active == pane)
+                return;
+            if (active != null)
+                active.SetActiveDeactivate(false);
+            active = pane;
+            active.SetActiveDeactivate(true);
+        }
+
+        /// <summary>The names of the files and folders selected in the active pane, else of the one clicked (not its parent entry).</summary>
+        private string[] SelectedNames()
+        {
+            List<string> names = new List<string>();
+            List<MultiListViewItem> items = active.TheListView.SelectedItems;
+            if (items.Count == 0 && active.TheListView.FocusedItem != null)
+                items.Add(active.TheListView.FocusedItem);
+            foreach (MultiListViewItem item in items)
+                if (item.Text != active.TextFolderStr)
+                    names.Add(active.Trim(item));
+            return names.ToArray();
+        }
+
+        private void CopyToOther(bool move)
+        {
+            string[] names = SelectedNames();
+            if (names.Length == 0)
+                return;
+            DirectoryWnd other = active.OtherWindow;
+            active.CopyBreakable(active.Folder, other.Folder, move, names);
+            active.RefreshListView();
+            other.RefreshListView();
+        }
+
+        private void Delete()
+        {
+            string[] names = SelectedNames();
+            if (names.Length == 0)
+                return;
+            active.DelBreakable(active.Folder, null, true, names);
+            active.RefreshListView();
         }
 
         protected override void OnLoad(System.EventArgs e)
         {
             base.OnLoad(e);
-            left.InitFillListView("");
-            right.InitFillListView("");
+            // both start in the NC programs' folder
+            Config.DirCreate(Config.PathProgramPrimaryName);
+            left.InitFillListView(Config.PathProgramPrimaryName);
+            right.InitFillListView(Config.PathProgramPrimaryName);
+            left.RefreshListView();
+            right.RefreshListView();
+            SetActivePane(left);
         }
     }
 }

@@ -233,6 +233,7 @@ namespace TaldaNor
         private void WriteSystemReport()
         {
             Config.DirCreate(Config.PathLogs);
+            Config.DirCreate(Config.PathECATXml);   // the slaves' device descriptions that the report reads
             string error = ZentaDex.SystemReport.GenerateSystemReport(OpenEtherCat(false), Config.PathLogs, null, null, "");
             VELRETORMessageBox.Show(this, error.Length > 0 ? error : Config.PathLogs + "SystemReport.csv");
         }

@@ -3,18 +3,20 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CalraDor;
+using TelmeDor;
+using VELRETORInternal;
 using Xunit;
 
 namespace Panel.Tests.CalraDorTests
 {
     /// <summary>
-    /// The file manager: two DirectoryWnd panes wired as a window of the program wires them (each knows its window:
-    /// GetThisForm, whose soft-key menu the copy dialog takes over); copy and delete
-    /// run through VELRETORCopyForm and the CopyClass / DeleteClass threads. The free space comes from the
+    /// The file manager as the program opens it (the shell's Program / Files key): its two DirectoryWnd panes
+    /// filled, copy to the other pane and delete into the recycle folder through the screen's own keys; copy and
+    /// delete run through VELRETORCopyForm and the CopyClass / DeleteClass threads. The free space comes from the
     /// kernel32 stand-in, the delete into the recycle folder goes through the shell32 stand-in, whose
     /// recycle folder the test points into its temp folder (SHELL32_STANDIN_RECYCLER).
     /// </summary>
-    [Collection("CalraDor")]
+    [Collection("AlnoTo kernel")]
     public class FileManagerTests : IDisposable
     {
         readonly string tmp = Path.Combine(Path.GetTempPath(), "calrador-fm-" + Guid.NewGuid().ToString("N")) + "/";
@@ -24,10 +26,12 @@ namespace Panel.Tests.CalraDorTests
             Directory.CreateDirectory(tmp + "src");
             Directory.CreateDirectory(tmp + "dst");
             Environment.SetEnvironmentVariable("SHELL32_STANDIN_RECYCLER", tmp + "RECYCLER");
+            Interface.Close();
         }
 
         public void Dispose()
         {
+            Interface.Close();
             Environment.SetEnvironmentVariable("SHELL32_STANDIN_RECYCLER", null);
             Directory.Delete(tmp, true);
         }
@@ -43,37 +47,48 @@ namespace Panel.Tests.CalraDorTests
             return condition();
         }
 
+        /// <summary>Presses the soft key of this text in the menu (as the bar does).</summary>
+        static void Press(Menu menu, string text)
+        {
+            menu.MenuItems.Cast<VelretorMenuItem>().First(k => k.Text == text).Fire();
+            Application.DoEvents();
+        }
+
+        /// <summary>Clicks the item of this name in the pane: it is selected and focused.</summary>
+        static void Select(DirectoryWnd pane, string name)
+        {
+            MultiListViewItem item = pane.TheListView.Items.First(i => pane.Trim(i) == name);
+            item.Selected = true;
+            pane.TheListView.FocusedItem = item;
+        }
+
         [Fact]
-        public void CopiesAFileAndDeletesOneIntoTheRecycleFolder()
+        public void CopiesAFileToTheOtherPaneAndDeletesOneIntoTheRecycleFolder()
         {
             string src = tmp + "src/", dst = tmp + "dst/";
             File.WriteAllText(src + "A.nc", "N10 G0 X1\r\n");
             File.WriteAllText(src + "B.nc", "N20 M30\r\n");
-            using (TelmeDor.VELRETORForm host = new TelmeDor.VELRETORForm())
+            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
             {
-                DirectoryWnd left = new DirectoryWnd(), right = new DirectoryWnd();
-                left.Index = 0;
-                right.Index = 1;
-                foreach (DirectoryWnd pane in new[] { left, right })
-                {
-                    pane.GetThisForm = host;
-                    pane.MainWndLeft = left;
-                    pane.MainWndRight = right;
-                    host.Controls.Add(pane);
-                }
-                right.Left = 300;
-                host.Show();
-                left.RefreshListView(src);
-                right.RefreshListView(dst);
-                Assert.True(WaitFor(() => left.DiskFreeSpace > 0 && right.DiskFreeSpace > 0));   // kernel32 stand-in: statvfs
+                shell.Show();
+                Press(shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Program"), "Files");
+                TouchForm files = shell.Controls.OfType<TouchForm>().Single(f => f.GetType().Name == "FileManagerForm");
+                DirectoryWnd[] panes = files.ClientPanel.Controls[0].Controls.Cast<Control>().Select(p => (DirectoryWnd)p.Controls[0]).ToArray();
+                Assert.True(WaitFor(() => panes.All(p => p.TheListView.Items.Count > 0)));   // both panes filled at the start
 
-                Assert.True(left.CopyBreakable(src, dst, false, new[] { "A.nc" }));
+                panes[0].RefreshListView(src);
+                panes[1].RefreshListView(dst);
+                Assert.True(WaitFor(() => panes[0].TheListView.Items.Any(i => panes[0].Trim(i) == "B.nc")));
+                Select(panes[0], "A.nc");
+                Press(files.mainMenuVELRETOR, "Copy");
                 Assert.Equal("N10 G0 X1\r\n", File.ReadAllText(dst + "A.nc"));
                 Assert.True(File.Exists(src + "A.nc"));
 
-                Assert.True(left.DelBreakable(src, null, true, new[] { "B.nc" }));
+                Assert.True(WaitFor(() => panes[0].TheListView.Items.Any(i => panes[0].Trim(i) == "B.nc")));
+                Select(panes[0], "B.nc");
+                Press(files.mainMenuVELRETOR, "Delete");
                 Assert.False(File.Exists(src + "B.nc"));
-                host.Close();
+                shell.CloseReally();
             }
             // in the recycle folder: the file under its recycle name, and its info (stored name, name, folder, time)
             string[] info = File.ReadAllLines(Assert.Single(Directory.GetFiles(tmp + "RECYCLER", "*.$info")));
