@@ -470,9 +470,21 @@ namespace CynoNex
             }
         }
 
-        public ContextMenu mainMenu { get; private set; }
+        private ContextMenu fMainMenu;
+        /// <summary>The table's soft keys: its window's bar shows them.</summary>
+        public ContextMenu mainMenu
+        {
+            get { return fMainMenu; }
+            private set { skeyAllMenu.MenuValue = skeyAllMenu.ActiveMenu = fMainMenu = value; }
+        }
 
-        public ContextMenu mainMenuOperation { get; private set; }
+        private ContextMenu fMainMenuOperation;
+        /// <summary>The table's operation keys: its window's bar shows them on the operation key.</summary>
+        public ContextMenu mainMenuOperation
+        {
+            get { return fMainMenuOperation; }
+            private set { skeyAllMenu.MenuValueF12 = fMainMenuOperation = value; }
+        }
 
         //////////////////////////////////////////////////////////
         public event EventHandler MenuUpdateReqest
@@ -908,7 +920,7 @@ namespace CynoNex
         protected TelmeDor.VELRETORFormPanel FindMyParentWin()
         {
             TelmeDor.VELRETORFormPanel pw = null;
-            Control ctl = this.Parent;
+            Control ctl = this;
             while (ctl != null)
             {
                 if (ctl is TelmeDor.VELRETORFormPanel)
@@ -1574,6 +1586,7 @@ namespace CynoNex
             resources.ApplyResources(this, "$this");
             this.Name = "OffsetTableCommon";
             this.Controls.Add(this.dataListViewTable);
+            this.Load += new System.EventHandler(this.OffsetTableBase_Load);
             this.ResumeLayout(false);
 
         }
