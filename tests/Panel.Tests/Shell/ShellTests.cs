@@ -74,7 +74,7 @@ namespace Panel.Tests.ShellTests
 
             Control found = null;
             Assert.True(shell.GetSearchWindow(FormClassEnum.Editor, "", -1, -1, 0, ref found));
-            Assert.IsType<EditorWnd>(found);
+            Assert.IsAssignableFrom<EditorWnd>(found);
             Assert.Contains(found, shell.Controls.Cast<Control>());
             // sized to the window, its text area fills it
             Control text = (Control)typeof(EditorWnd).GetField("velretorEditor", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(found);
@@ -100,10 +100,45 @@ namespace Panel.Tests.ShellTests
             Assert.False(editor.Visible);
             Assert.Same(shell.skeyAllMenu, shell.softkey.Menu);
 
-            // an offset table: its keys on the bar, its table over the form's client panel
-            VELRETORFormPanelBase table = (VELRETORFormPanelBase)shell.OpenScreen(FormClassEnum.WOffTable, "", -1, -1, true);
+            // an offset table: its own keys on the bar (import, export, undo, ...), its table laid out and filled
+            CynoNex.OffsetTableBase table = (CynoNex.OffsetTableBase)shell.OpenScreen(FormClassEnum.WOffTable, "", -1, -1, true);
             Assert.Same(table.skeyAllMenu, shell.softkey.Menu);
-            Assert.IsType<DataListView>(table.Controls[0]);
+            Assert.Same(table.mainMenu, shell.softkey.Menu.ActiveMenu);
+            Assert.NotEmpty(Assert.IsType<DataListView>(table.Controls[0]).Items);
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)typeof(EditorWnd).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+        }
+
+        [Fact]
+        public void TheEditorSavesAFileOverItselfAndRunsItInTheKernel()
+        {
+            string prog = Path.Combine(tmp, "PART.prg");
+            File.WriteAllText(prog, "N10 G0 X0\r\n");
+            shell.Show();
+            EditorWnd editor = (EditorWnd)shell.OpenScreen(FormClassEnum.Editor, prog, -1, -1, true);   // as a screen asks for it
+            VELRETOREditor text = Field<VELRETOREditor>(editor, "velretorEditor");
+            Assert.Contains("N10 G0 X0", text.GetText);
+
+            text.Select(text.TextLength, 0);
+            text.TextInsert("N20 M30\r\n");
+            Field<VelretorMenuItem>(editor, "miFileSave").Fire();
+            Assert.Contains("N20 M30", File.ReadAllText(prog));   // saved over itself at the user's level
+
+            // the stand-in's 0 is not the kernel's 1 (taken): the editor shows why; the test answers the box
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible).ToArray())
+                        f.Close();
+                };
+                answer.Start();
+                Field<VelretorMenuItem>(editor, "miRunAut").Fire();
+            }
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("70102 0 1 "));   // Programs.SetProgram: channel 0, AUTO
         }
 
         [Fact]

@@ -86,10 +86,15 @@ namespace Panel.Tests.SoldeRenTests
         [Fact]
         public void APartCountResetReachesTheKernel()
         {
-            using (FCount form = new FCount(0, 0, FormClassEnum.FCount, "", new ParamClass()))
+            Interface.Close();
+            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
             {
-                form.CreateControl();
-                EnterPartCount(form, "0");
+                shell.Show();
+                // the shell's Parameters / Part counters key, as the bar fires it
+                Menu parameters = shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters");
+                parameters.MenuItems.Cast<VelretorMenuItem>().First(k => k.Text == "Part counters").Fire();
+                EnterPartCount(shell.Controls.OfType<FCount>().Single(), "0");
+                shell.CloseReally();
             }
             Assert.True(Sent(File.ReadAllLines(log)));
         }
