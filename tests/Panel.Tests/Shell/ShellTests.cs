@@ -141,6 +141,45 @@ namespace Panel.Tests.ShellTests
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("70102 0 1 "));   // Programs.SetProgram: channel 0, AUTO
         }
 
+        /// <summary>Presses the key of this text in the shell's folder of this text, as the bar fires it.</summary>
+        void Press(string folder, string key)
+        {
+            Menu keys = shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == folder);
+            keys.MenuItems.Cast<VelretorMenuItem>().First(k => k.Text == key).Fire();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void TheDiagnosticsKeysWriteTheSystemReportAndReadTheNvram()
+        {
+            shell.Show();
+            string report = Config.PathLogs + "SystemReport.csv";
+            File.Delete(report);
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible).ToArray())
+                        f.Close();   // the box that names the report
+                };
+                answer.Start();
+                Press("Diagnostics", "System report");
+            }
+            Assert.StartsWith("System Report;", File.ReadAllLines(report)[0]);
+
+            Press("Diagnostics", "NVRAM");
+            Control nvram = shell.Controls.Cast<Control>().Single(c => c.GetType().Name == "NVRAMForm");
+            Assert.True(nvram.Visible);
+            Button read = FindAll(nvram).OfType<Button>().First(b => b.Text == "Read");
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(read, new object[] { EventArgs.Empty });
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("90702 "));   // Service.NVRAM.SetReadRequest
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> FindAll(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(FindAll(x)));
+        }
+
         [Fact]
         public void TheTimersScreenOpensOnTheBaseDataThatTheStartLoads()
         {
