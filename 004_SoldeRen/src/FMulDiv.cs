@@ -218,6 +218,7 @@ namespace SoldeRen
         protected override void DisposeAll()
         {
             this.pClass = null;
+            AlnoTo.Common.State.EventRTInit -= new AlnoTo.Common.State.EventRTInitDelegate(this.RtInterface_EventRTInit);
 
             if (listChIndex != null)
             {

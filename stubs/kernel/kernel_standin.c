@@ -277,6 +277,9 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
             memset(b + p->value, 0, (size_t)p->length);
             for (int k = 0; scope_symbols[in[0]][k] && 2 * k + 2 < p->length; k++)
                 b[p->value + 2 * k] = (unsigned char)scope_symbols[in[0]][k];
+        } else if (id == 50101 && i == 0 && p->length == 4) {
+            int32_t none = 0; /* State.GetSlaveNum: the EtherCAT scan is done, no slaves on the bus */
+            memcpy(b + p->value, &none, 4);
         } else if (log && (p->dir == D_IN || p->dir == D_INOUT))
             log_value(log, b + p->value, p->length);
     }
