@@ -1197,7 +1197,7 @@ namespace TelmeDor
 		void textboxFocus_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (textbox != null && textbox.Focused)
-				WinCEAPI.SendMessage(textbox.Handle, WinCEAPI.WM_CHAR, e.KeyChar, 0);
+				OnKeyPress(e);
 		}
 
 		void textboxFocus_GotFocus(object sender, EventArgs e)

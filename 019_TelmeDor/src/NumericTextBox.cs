@@ -1,7 +1,7 @@
 /*
  * The text box of the panel (plain text and number entry): limits for numbers (MinVal/MaxVal,
- * checked when LimitValEnable), which keys the number entry accepts (VisibleNegative,
- * VisibleDecimal, VisibleIncrement, VisibleHashMark), AutoBackColor (edit/inactive color with
+ * checked when LimitValEnable), which keys the number entry accepts (AllEnabled false: digits and
+ * the signs of VisibleNegative, VisibleDecimal, VisibleIncrement, VisibleHashMark), AutoBackColor (edit/inactive color with
  * ReadOnly), and an event when the selection moves (SelectionTextChanged).
  */
 using System;
@@ -31,11 +31,8 @@ namespace TelmeDor
         /// <summary>The box takes a tolerance (upper/lower deviation) instead of one number.</summary>
         public bool ToleranceInput { get; set; }
 
-        public bool AllEnabled
-        {
-            get { return Enabled; }
-            set { Enabled = value; }
-        }
+        /// <summary>Any character may be typed; false: only digits and the signs that the Visible* options allow.</summary>
+        public bool AllEnabled { get; set; } = true;
 
         private int lastSelStart = -1;
         private int lastSelLength = -1;
@@ -54,6 +51,18 @@ namespace TelmeDor
         {
             base.OnDoubleClick(e);
             EventSendCalc?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            char c = e.KeyChar;
+            if (!AllEnabled && !ReadOnly && !char.IsControl(c) && !char.IsDigit(c)
+                && !(VisibleDecimal && (c == '.' || c == ','))
+                && !(VisibleNegative && c == '-')
+                && !(VisibleIncrement && (c == 'i' || c == 'I'))
+                && !(VisibleHashMark && c == '#'))
+                e.Handled = true;
+            base.OnKeyPress(e);
         }
 
         protected override void OnKeyUp(KeyEventArgs e)
