@@ -480,6 +480,7 @@ namespace CalvoLio {
             paramData.Columns[(int)DataListView.eDataColumns.userValue].Width = init3Width;
             switch (pClass.ParamGroup[selData.PGroup][selData.GElement].DialogType) {
                 case Params.parType.Select:
+                default:                            // the value types of the groups (EU, coord, Dbl, Int ...): a value typed in
                     paramData.Columns[(int)DataListView.eDataColumns.userValue].CellType = CellType.ComboBox;
                     paramData.Columns[(int)DataListView.eDataColumns.userValue].ComboList = new DataListView.DataComboList();
                     switch (pClass.ParamGroup[selData.PGroup][selData.GElement].DataType) {

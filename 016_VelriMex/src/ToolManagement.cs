@@ -130,7 +130,7 @@ namespace VelriMex
 			// Order of the columns and T type
 			dataListViewTool.Columns[0].Text = VelriMex_Language.tool_tooltype;
 			dataListViewTool.Columns[0].TextAlign=TextAlignH.Right;
-			dataListViewTool.Columns[0].CellType = CellType.Text;
+			dataListViewTool.Columns[0].CellType = CellType.TextBox;
 			dataListViewTool.Columns[2].Text = VelriMex_Language.cartridge_cartridge;
 			dataListViewTool.Columns[2].TextAlign=TextAlignH.Left;
 			dataListViewTool.Columns[3].Text = VelriMex_Language.cartridge_pot;
@@ -165,15 +165,15 @@ namespace VelriMex
 			// from columns 8 and 9.
 			dataListViewTool.Columns[7].Visible = false;
 			dataListViewTool.Columns[8].Text = VelriMex_Language.tool_lifecount;
-			dataListViewTool.Columns[8].CellType = CellType.Text;
+			dataListViewTool.Columns[8].CellType = CellType.TextBox;
 			dataListViewTool.Columns[8].TextAlign=TextAlignH.Right;
 			dataListViewTool.Columns[8].Visible = false;
 			dataListViewTool.Columns[9].Text = VelriMex_Language.tool_lifemax;
-			dataListViewTool.Columns[9].CellType = CellType.Text;
+			dataListViewTool.Columns[9].CellType = CellType.TextBox;
 			dataListViewTool.Columns[9].TextAlign=TextAlignH.Right;
 			dataListViewTool.Columns[9].Visible = false;
 			dataListViewTool.Columns[10].Text = VelriMex_Language.tool_lifenotice;
-			dataListViewTool.Columns[10].CellType = CellType.Text;
+			dataListViewTool.Columns[10].CellType = CellType.TextBox;
 			dataListViewTool.Columns[10].TextAlign=TextAlignH.Right;
 			dataListViewTool.Columns[10].Visible = false;
 			// Set when at least one used channel is a lathe or a mill; they decide which
@@ -197,31 +197,31 @@ namespace VelriMex
 				}
 			}
 			dataListViewTool.Columns[11].Text = VelriMex_Language.tool_H_index;
-			dataListViewTool.Columns[11].CellType = CellType.Text;
+			dataListViewTool.Columns[11].CellType = CellType.TextBox;
 			dataListViewTool.Columns[11].TextAlign=TextAlignH.Right;
 			// H and D indexes are shown only for milling channels, and G and W indexes only for
 			// lathe channels.
 			dataListViewTool.Columns[11].Visible = millingMachine;
 			dataListViewTool.Columns[12].Text = VelriMex_Language.tool_D_index;
-			dataListViewTool.Columns[12].CellType = CellType.Text;
+			dataListViewTool.Columns[12].CellType = CellType.TextBox;
 			dataListViewTool.Columns[12].TextAlign=TextAlignH.Right;
 			dataListViewTool.Columns[12].Visible = millingMachine;
 			dataListViewTool.Columns[13].Text = VelriMex_Language.tool_G_index;
-			dataListViewTool.Columns[13].CellType = CellType.Text;
+			dataListViewTool.Columns[13].CellType = CellType.TextBox;
 			dataListViewTool.Columns[13].TextAlign=TextAlignH.Right;
 			dataListViewTool.Columns[13].Visible = lathe;
 			dataListViewTool.Columns[14].Text = VelriMex_Language.tool_W_index;
-			dataListViewTool.Columns[14].CellType = CellType.Text;
+			dataListViewTool.Columns[14].CellType = CellType.TextBox;
 			dataListViewTool.Columns[14].TextAlign=TextAlignH.Right;
 			dataListViewTool.Columns[14].Visible = lathe;
 			dataListViewTool.Columns[15].Text = VelriMex_Language.tool_spindlespeed; 
-			dataListViewTool.Columns[15].CellType = CellType.Text;
+			dataListViewTool.Columns[15].CellType = CellType.TextBox;
 			dataListViewTool.Columns[15].TextAlign=TextAlignH.Right;
 			dataListViewTool.Columns[16].Text = VelriMex_Language.tool_feedrate; 
-			dataListViewTool.Columns[16].CellType = CellType.Text;
+			dataListViewTool.Columns[16].CellType = CellType.TextBox;
 			dataListViewTool.Columns[16].TextAlign=TextAlignH.Right;
 			dataListViewTool.Columns[1].Text = VelriMex_Language.tool_nickname; 
-			dataListViewTool.Columns[1].CellType = CellType.Text;
+			dataListViewTool.Columns[1].CellType = CellType.TextBox;
 			dataListViewTool.Columns[1].ComboList = new DataListView.DataComboList();
 			dataListViewTool.Columns[1].ComboList.Add("True");
 			dataListViewTool.Columns[1].TextAlign=TextAlignH.Right;
@@ -233,7 +233,7 @@ namespace VelriMex
 			{
 				dataListViewTool.Columns.Add(new DataListView.DataColumnItem());
 				dataListViewTool.Columns[17].Text = VelriMex_Language.tool_userdata+ " 1"; 
-				dataListViewTool.Columns[17].CellType = CellType.Text;
+				dataListViewTool.Columns[17].CellType = CellType.TextBox;
 				dataListViewTool.Columns[17].TextAlign=TextAlignH.Right;
 				if (ToolGlobal.UserDataNames[0]!=null && ToolGlobal.UserDataNames[0]!="")
 				{
@@ -245,9 +245,9 @@ namespace VelriMex
 				for (int c=0; c<(numbOfUserCol-1) && c<19; c++)
 				{
 					dataListViewTool.Columns.Add(new DataListView.DataColumnItem());
-					dataListViewTool.Columns[18+c].CellType = CellType.Text;
+					dataListViewTool.Columns[18+c].CellType = CellType.TextBox;
 					dataListViewTool.Columns[18+c].Text = VelriMex_Language.tool_userdata+ " "+(c+2).ToString();
-					dataListViewTool.Columns[18+c].CellType = CellType.Text;
+					dataListViewTool.Columns[18+c].CellType = CellType.TextBox;
 					dataListViewTool.Columns[18+c].TextAlign=TextAlignH.Right;
 					if (ToolGlobal.UserDataNames[c+1]!=null && ToolGlobal.UserDataNames[c+1]!="")
 					{

@@ -310,7 +310,7 @@ namespace SyroNex
 			dataListViewVar.Items.Clear();
 			dataListViewVar.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 			dataListViewVar.Columns[0].Text = FVarCommon_Language.Value;
-			dataListViewVar.Columns[0].CellType = TelmeDor.CellType.Text;
+			dataListViewVar.Columns[0].CellType = TelmeDor.CellType.TextBox;
 			dataListViewVar.Columns[0].TextAlign = TelmeDor.TextAlignH.Left;
 			if (widthVal > 0)
 			{
@@ -328,7 +328,7 @@ namespace SyroNex
 			dataListViewVar.Columns[0].ComboList.Add("True");
 			dataListViewVar.Columns.Add(new TelmeDor.DataListView.DataColumnItem());
 			dataListViewVar.Columns[1].Text = FVarCommon_Language.Comment;
-			dataListViewVar.Columns[1].CellType = TelmeDor.CellType.Text;
+			dataListViewVar.Columns[1].CellType = TelmeDor.CellType.TextBox;
 			dataListViewVar.Columns[1].TextAlign = TelmeDor.TextAlignH.Left;
 			if (widthCom > 0)
 			{

@@ -266,9 +266,12 @@ namespace TelmeDor
             bool visiblecombobox = false;
             if (ishowOnlyOneColumn < 0 && !bClickIsColumn && columns!=null && columns.Count > col)
             {
-                if (columns[col].CellType == CellType.ComboBox)
+                // a combo column that carries the text box's flag list (only True/False words) is edited in the text box
+                bool bFlags = columns[col].ComboList != null && columns[col].ComboList.Count > 0 &&
+                    columns[col].ComboList.TrueForAll(x => x.Text.ToLower() == "true" || x.Text.ToLower() == "false");
+                if ((columns[col].CellType == CellType.ComboBox && !bFlags) || columns[col].CellType == CellType.ComboList)
                     visiblecombobox = true;
-                if (columns[col].CellType == CellType.TextBox)
+                if (columns[col].CellType == CellType.TextBox || (columns[col].CellType == CellType.ComboBox && bFlags))
                     visibletb = true;
             }
             if (row >= Items.Count)

@@ -298,12 +298,21 @@ namespace Panel.Tests.CalvoLioTests
                 DataListView list = Field<DataListView>(form, "paramData");
                 Assert.Equal("A1-X", list.Items[0].SubItems[(int)DataListView.eDataColumns.name].Text);
 
+                host.Show();                                            // the main window shows the screen
+                form.Show();
                 File.Delete(log);
-                // the list raises ValidatingData for a value entered in the user column of row 0 (axis X)
-                bool taken = (bool)typeof(DataListView).GetMethod("DataCorrect", BindingFlags.Instance | BindingFlags.NonPublic, null,
-                    new[] { typeof(string), typeof(int), typeof(int), typeof(int) }, null)
-                    .Invoke(list, new object[] { "7", 0, 0, (int)DataListView.eDataColumns.userValue });
-                Assert.True(taken);
+                // a tap on the user column of row 0 (axis X) opens the list's number box; 7 and Enter as the list gets them
+                BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                int x = (int)typeof(DataListView).GetMethod("GetItemLocation", hidden).Invoke(list, new object[] { (int)DataListView.eDataColumns.userValue }) + 5;
+                int y = (int)typeof(DataListView).GetField("heightMain", hidden).GetValue(list) + (int)typeof(DataListView).GetField("lineHeight", hidden).GetValue(list) / 2;
+                foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(m, hidden).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                typeof(Control).GetMethod("OnClick", hidden).Invoke(list, new object[] { EventArgs.Empty });
+                NumericTextBox box = list.Controls.OfType<NumericTextBox>().Single(t => t.Name == "textbox");
+                Assert.False(box.AllEnabled);                           // a number: digits only
+                typeof(Control).GetMethod("OnKeyDown", hidden).Invoke(list, new object[] { new KeyEventArgs(Keys.D7) });
+                typeof(Control).GetMethod("OnKeyPress", hidden).Invoke(list, new object[] { new KeyPressEventArgs('7') });
+                typeof(Control).GetMethod("OnKeyDown", hidden).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
             }
             Assert.Equal("7", pc.PitchPar[2].GetVal(0));
             // ParamsSerialize.SetInt64 (20107): number, index, caller, value, type

@@ -222,6 +222,48 @@ namespace Panel.Tests.VelriMexTests
             Assert.DoesNotContain(Log(), l => l.StartsWith("80316 "));
         }
 
+        [Fact]
+        public void ANumberTypedIntoTheToolListReachesTheKernelAndALetterIsRefused()
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            TelmeDor.NCTSoftKeyForm mainBefore = TelmeDor.Config.MainForm;
+            using (TelmeDor.NCTSoftKeyForm host = new TelmeDor.NCTSoftKeyForm { Width = 800, Height = 600 })
+            using (ToolManagement form = new ToolManagement())
+            using (Timer boxes = CloseMessageBoxes(texts))
+            try
+            {
+                TelmeDor.Config.MainForm = host;                    // the main window that shows the screen
+                host.Show();
+                form.Show();
+                Application.DoEvents();
+                TelmeDor.DataListView list = Field<TelmeDor.DataListView>(form, "dataListViewTool");
+                // a tap on the tool type (column 0) of the second row opens the list's number box
+                BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                int x = (int)typeof(TelmeDor.DataListView).GetMethod("GetItemLocation", hidden).Invoke(list, new object[] { 0 }) + 5;
+                int line = (int)typeof(TelmeDor.DataListView).GetField("lineHeight", hidden).GetValue(list);
+                int y = (int)typeof(TelmeDor.DataListView).GetField("heightMain", hidden).GetValue(list) + line + line / 2;
+                foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(m, hidden).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                typeof(Control).GetMethod("OnClick", hidden).Invoke(list, new object[] { EventArgs.Empty });
+                Assert.Equal(new[] { 1, 0 }, new[] { list.CurrentRowIndex, list.CurrentColIndex });
+                TelmeDor.NumericTextBox box = list.Controls.OfType<TelmeDor.NumericTextBox>().Single(t => t.Name == "textbox");
+                Assert.True(box.Enabled);
+                File.Delete(log);
+                // keys as the list gets them: 3 opens the box with it, x is refused, Enter takes the value
+                typeof(Control).GetMethod("OnKeyDown", hidden).Invoke(list, new object[] { new KeyEventArgs(Keys.D3) });
+                typeof(Control).GetMethod("OnKeyPress", hidden).Invoke(list, new object[] { new KeyPressEventArgs('3') });
+                KeyPressEventArgs letter = new KeyPressEventArgs('x');
+                typeof(Control).GetMethod("OnKeyPress", hidden).Invoke(box, new object[] { letter });
+                Assert.True(letter.Handled);
+                typeof(Control).GetMethod("OnKeyDown", hidden).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                form.Close();
+            }
+            finally { TelmeDor.Config.MainForm = mainBefore; }
+            Assert.Empty(texts);
+            // setToolRow_Id (80121) of tool row 2: type 3
+            Assert.Contains(Log(), l => l.StartsWith("80121 2 3 "));
+        }
+
         static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
