@@ -476,7 +476,7 @@ namespace CalraDor
             // 
             // textBoxMailSmtpPort
             // 
-            textBoxMailSmtpPort.AllEnabled = true;
+            textBoxMailSmtpPort.AllEnabled = false;
             textBoxMailSmtpPort.Font = new System.Drawing.Font("Arial", 10F, Config.FontStyleText);
             textBoxMailSmtpPort.Location = new System.Drawing.Point(142, 60);
             textBoxMailSmtpPort.Name = "textBoxMailSmtpPort";
