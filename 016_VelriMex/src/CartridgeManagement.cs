@@ -801,46 +801,46 @@ namespace VelriMex
 			// miImport
 			// 
 			resources.ApplyResources(this.miImport, "miImport");
-			this.miImport.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miImport.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
 			this.miImport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miImport_Command);
 			// 
 			// miExport
 			// 
 			resources.ApplyResources(this.miExport, "miExport");
-			this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
 			this.miExport.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miExport_Command);
 			// 
 			// miChangeTool
 			// 
 			resources.ApplyResources(this.miChangeTool, "miChangeTool");
-			this.miChangeTool.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miChangeTool.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
 			this.miChangeTool.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miChangeTool_Command);
 			// 
 			// miEditData
 			// 
 			resources.ApplyResources(this.miEditData, "miEditData");
-			this.miEditData.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.miEditData.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
 			this.miEditData.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miEditData_Command);
 			// 
 			// menuItem6
 			// 
 			resources.ApplyResources(this.menuItem6, "menuItem6");
-			this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
 			// 
 			// menuItem7
 			// 
 			resources.ApplyResources(this.menuItem7, "menuItem7");
-			this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
 			// 
 			// menuItem8
 			// 
 			resources.ApplyResources(this.menuItem8, "menuItem8");
-			this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
 			// 
 			// menuItem9
 			// 
 			resources.ApplyResources(this.menuItem9, "menuItem9");
-			this.menuItem9.Type = TelmeDor.VelretorMenuItem.tItemMode.Normal;
+			this.menuItem9.Type = TelmeDor.VelretorMenuItem.tItemMode.LabelKey;
 			// 
 			// dataListViewMan
 			// 

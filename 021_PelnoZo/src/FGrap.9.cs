@@ -463,7 +463,7 @@ namespace PelnoZo
 			// migraphviewSet
 			//
 			resources.ApplyResources(this.migraphviewSet, "migraphviewSet");
-			this.migraphviewSet.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphviewSet.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphviewSet.Command += new VelretorMenuItem.tCommand(this.migraphviewSet_Command);
 			//
 			// migraphviewFKR
@@ -596,7 +596,7 @@ namespace PelnoZo
 			// migraphsplit
 			//
 			resources.ApplyResources(this.migraphsplit, "migraphsplit");
-			this.migraphsplit.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphsplit.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphsplit.Command += new VelretorMenuItem.tCommand(this.migraphsplit_Command);
 			//
 			// migraphzoom5
@@ -607,7 +607,7 @@ namespace PelnoZo
 			// migraphzoomWithG0
 			//
 			resources.ApplyResources(this.migraphzoomWithG0, "migraphzoomWithG0");
-			this.migraphzoomWithG0.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphzoomWithG0.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphzoomWithG0.Command += new VelretorMenuItem.tCommand(this.migraphzoomWithG0_Command);
 			//
 			// migraphzoom7
@@ -790,13 +790,13 @@ namespace PelnoZo
 			//
 			// migraphAutoPlane
 			//
-			this.migraphAutoPlane.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphAutoPlane.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphAutoPlane.Command += new VelretorMenuItem.tCommand(this.migraphAutoPlane_Command);
 			//
 			// migraphLimitShow
 			//
 			resources.ApplyResources(this.migraphLimitShow, "migraphLimitShow");
-			this.migraphLimitShow.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphLimitShow.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphLimitShow.Command += new VelretorMenuItem.tCommand(this.migraphLimitShow_Command);
 			this.migraphLimitShow.EventDown += new VelretorMenuItem.EventDownDelegate(this.migraphLimitShow_EventDown);
 			this.migraphLimitShow.EventUp += new VelretorMenuItem.EventUpDelegate(this.migraphLimitShow_EventUp);
@@ -810,7 +810,7 @@ namespace PelnoZo
 			// migraphLimitNo
 			//
 			resources.ApplyResources(this.migraphLimitNo, "migraphLimitNo");
-			this.migraphLimitNo.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphLimitNo.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphLimitNo.Command += new VelretorMenuItem.tCommand(this.migraphLimitNo_Command);
 			//
 			// migraphgraphClear
@@ -822,19 +822,19 @@ namespace PelnoZo
 			// migraphAutoClear
 			//
 			resources.ApplyResources(this.migraphAutoClear, "migraphAutoClear");
-			this.migraphAutoClear.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphAutoClear.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphAutoClear.Command += new VelretorMenuItem.tCommand(this.migraphAutoClear_Command);
 			//
 			// migraphG40
 			//
 			resources.ApplyResources(this.migraphG40, "migraphG40");
-			this.migraphG40.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphG40.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphG40.Command += new VelretorMenuItem.tCommand(this.migraphG40_Command);
 			//
 			// migraphG53
 			//
 			resources.ApplyResources(this.migraphG53, "migraphG53");
-			this.migraphG53.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphG53.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphG53.Command += new VelretorMenuItem.tCommand(this.migraphG53_Command);
 			//
 			// migraphParallel
@@ -850,7 +850,7 @@ namespace PelnoZo
 			// migraphParallelEnabled
 			//
 			resources.ApplyResources(this.migraphParallelEnabled, "migraphParallelEnabled");
-			this.migraphParallelEnabled.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphParallelEnabled.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphParallelEnabled.Command += new VelretorMenuItem.tCommand(this.migraphParallelEnabled_Command);
 			//
 			// miParallelX
@@ -871,7 +871,7 @@ namespace PelnoZo
 			// migraphG0
 			//
 			resources.ApplyResources(this.migraphG0, "migraphG0");
-			this.migraphG0.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphG0.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphG0.Command += new VelretorMenuItem.tCommand(this.migraphG0_Command);
 			//
 			// migraphgraphRedraw
@@ -883,13 +883,13 @@ namespace PelnoZo
 			// migraphgraphSketch
 			//
 			resources.ApplyResources(this.migraphgraphSketch, "migraphgraphSketch");
-			this.migraphgraphSketch.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphgraphSketch.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphgraphSketch.Command += new VelretorMenuItem.tCommand(this.migraphgraphSketch_Command);
 			//
 			// migraphgraphline
 			//
 			resources.ApplyResources(this.migraphgraphline, "migraphgraphline");
-			this.migraphgraphline.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphgraphline.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphgraphline.Command += new VelretorMenuItem.tCommand(this.migraphgraphline_Command);
 			//
 			// migraphgraphsave
@@ -947,13 +947,13 @@ namespace PelnoZo
 			// migraphStockShow
 			//
 			resources.ApplyResources(this.migraphStockShow, "migraphStockShow");
-			this.migraphStockShow.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphStockShow.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphStockShow.Command += new VelretorMenuItem.tCommand(this.migraphStockShow_Command);
 			//
 			// migraphStockChange
 			//
 			resources.ApplyResources(this.migraphStockChange, "migraphStockChange");
-			this.migraphStockChange.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphStockChange.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphStockChange.Command += new VelretorMenuItem.tCommand(this.migraphStockChange_Command);
 			//
 			// migraphStockSet
@@ -994,31 +994,31 @@ namespace PelnoZo
 			// migraphVisTool
 			//
 			resources.ApplyResources(this.migraphVisTool, "migraphVisTool");
-			this.migraphVisTool.Type = VelretorMenuItem.tItemMode.Command;
+			this.migraphVisTool.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.migraphVisTool.Command += new VelretorMenuItem.tCommand(this.migraphVisTool_Command);
 			//
 			// misubScopePos
 			//
 			resources.ApplyResources(this.misubScopePos, "misubScopePos");
-			this.misubScopePos.Type = VelretorMenuItem.tItemMode.Command;
+			this.misubScopePos.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.misubScopePos.Command += new VelretorMenuItem.tCommand(this.migraphScope_Command);
 			//
 			// misubScopeCom
 			//
 			resources.ApplyResources(this.misubScopeCom, "misubScopeCom");
-			this.misubScopeCom.Type = VelretorMenuItem.tItemMode.Command;
+			this.misubScopeCom.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.misubScopeCom.Command += new VelretorMenuItem.tCommand(this.misubScopeCom_Command);
 			//
 			// misubVisToolLength
 			//
 			resources.ApplyResources(this.misubVisToolLength, "misubVisToolLength");
-			this.misubVisToolLength.Type = VelretorMenuItem.tItemMode.Command;
+			this.misubVisToolLength.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.misubVisToolLength.Command += new VelretorMenuItem.tCommand(this.misubVisToolLength_Command);
 			//
 			// misubScopeDual
 			//
 			resources.ApplyResources(this.misubScopeDual, "misubScopeDual");
-			this.misubScopeDual.Type = VelretorMenuItem.tItemMode.Command;
+			this.misubScopeDual.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.misubScopeDual.Command += new VelretorMenuItem.tCommand(this.misubScopeDual_Command);
 			//
 			// misubgraph7
@@ -1029,19 +1029,19 @@ namespace PelnoZo
 			// misubTestDifColor
 			//
 			resources.ApplyResources(this.misubTestDifColor, "misubTestDifColor");
-			this.misubTestDifColor.Type = VelretorMenuItem.tItemMode.Command;
+			this.misubTestDifColor.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.misubTestDifColor.Command += new VelretorMenuItem.tCommand(this.misubTestDifColor_Command);
 			//
 			// misubIntErr
 			//
 			resources.ApplyResources(this.misubIntErr, "misubIntErr");
-			this.misubIntErr.Type = VelretorMenuItem.tItemMode.Command;
+			this.misubIntErr.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.misubIntErr.Command += new VelretorMenuItem.tCommand(this.misubIntErr_Command);
 			//
 			// misubUnwrap
 			//
 			resources.ApplyResources(this.misubUnwrap, "misubUnwrap");
-			this.misubUnwrap.Type = VelretorMenuItem.tItemMode.Command;
+			this.misubUnwrap.Type = VelretorMenuItem.tItemMode.CheckItem;
 			this.misubUnwrap.Command += new VelretorMenuItem.tCommand(this.misubUnwrap_Command);
 			//
 			// misubgraph9
