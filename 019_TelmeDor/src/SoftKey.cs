@@ -1237,6 +1237,7 @@ namespace TelmeDor
 						int index = ((SoftKeyButton)sender).IndexItemNr;
 						if (index < 0)
 							index = Array.IndexOf(softKeyButtons, (SoftKeyButton)sender);
+						((Control)sender).Capture = false;
 						ButtonAction(index);
 					}
 				}
