@@ -164,7 +164,7 @@ namespace JALDERIO
                         // [TASK00035365] file = directory + fil e name
                         string fileLocal = oFile.FileName;
                         // [TASK00035365] 
-                        string fileName = fileLocal.Substring(fileLocal.LastIndexOf("\\") + 1);
+                        string fileName = Path.GetFileName(fileLocal);
                         string fileTo = Config.PathECATXml + fileName;
                         // [TASK00035365] Se non esiste la cartella la crea.
                         if (!System.IO.Directory.Exists(Config.PathECATXml))

@@ -79,7 +79,7 @@ namespace JALDERIO.ECAT
 
                                             sourceType_Temp = sourceTypes.PARSOEOLD;
                                             mailProt_Temp = MailProt.SOE;
-                                            deviceIdentifier_Temp = fDS.FileName.Substring(fDS.FileName.LastIndexOf("\\") + 1);
+                                            deviceIdentifier_Temp = Path.GetFileName(fDS.FileName);
                                             fileInfo_Temp.Add(sourceType_Temp.ToString() + " v" + ((int)(fileVers * 100) / 100d).ToString());
 
                                             foreach (tSoEParam param in paramList_DRV)
