@@ -1,7 +1,11 @@
 /*
- * Stand-in for the Windows gdi32.dll, for the calls of TelmeDor.WinCEAPI under Mono: it draws
- * nothing. Calls succeed; handles and previous values are zero. A text measures as the desktop's
- * default dialog font would, one 7 x 13 pixel cell a character (a text never measures zero high).
+ * Stand-in for the Windows gdi32.dll, for the calls of TelmeDor.WinCEAPI under Mono. Under Mono a
+ * device context from Graphics.GetHdc is the libgdiplus graphics itself and Font.ToHfont hands out
+ * the libgdiplus font, so text put out on such a context with a font selected into it is measured
+ * and drawn through libgdiplus, in the text color set (TA_RIGHT/TA_CENTER taken from the text
+ * alignment). Everything else draws nothing: calls succeed; handles and previous values are zero;
+ * a text on a context without a font measures as the desktop's default dialog font would, one
+ * 7 x 13 pixel cell a character (a text never measures zero high).
  * Mono maps "gdi32.dll" to libgdiplus by default, so the importing assembly's .config maps it here.
  */
 #include <stdint.h>
@@ -9,15 +13,53 @@
 typedef void *HANDLE;
 typedef int BOOL;
 typedef struct { int cx, cy; } SIZE;
+typedef struct { float x, y, w, h; } RectF;
 
-HANDLE SelectObject(HANDLE dc, HANDLE obj) { return 0; }
+int GdipMeasureString(HANDLE g, const uint16_t *s, int n, HANDLE font, const RectF *layout, HANDLE format, RectF *box, int *chars, int *lines);
+int GdipDrawString(HANDLE g, const uint16_t *s, int n, HANDLE font, const RectF *layout, HANDLE format, HANDLE brush);
+int GdipCreateSolidFill(uint32_t argb, HANDLE *brush);
+int GdipDeleteBrush(HANDLE brush);
+
+static HANDLE font_dc, font;
+static unsigned text_color, text_align;
+
+HANDLE SelectObject(HANDLE dc, HANDLE obj) { font_dc = dc; font = obj; return 0; }
 BOOL DeleteObject(HANDLE obj) { return 1; }
 int SetBkColor(HANDLE dc, int color) { return 0; }
-int SetTextColor(HANDLE dc, int color) { return 0; }
+int SetTextColor(HANDLE dc, int color) { text_color = color; return 0; }
 int SetBkMode(HANDLE dc, int mode) { return 0; }
-unsigned SetTextAlign(HANDLE dc, unsigned mode) { return 0; }
-BOOL GetTextExtentPoint32W(HANDLE dc, const uint16_t *s, int n, SIZE *size) { size->cx = 7 * n; size->cy = 13; return 1; }
-BOOL TextOutW(HANDLE dc, int x, int y, const uint16_t *s, int n) { return 1; }
+unsigned SetTextAlign(HANDLE dc, unsigned mode) { text_align = mode; return 0; }
+
+static BOOL Measure(HANDLE dc, const uint16_t *s, int n, RectF *box)
+{
+    RectF layout = { 0, 0, 0, 0 };
+    int chars, lines;
+    return dc && dc == font_dc && font && GdipMeasureString(dc, s, n, font, &layout, 0, box, &chars, &lines) == 0;
+}
+
+BOOL GetTextExtentPoint32W(HANDLE dc, const uint16_t *s, int n, SIZE *size)
+{
+    RectF box;
+    if (Measure(dc, s, n, &box)) { size->cx = (int)(box.w + 0.5f); size->cy = (int)(box.h + 0.5f); }
+    else { size->cx = 7 * n; size->cy = 13; }
+    return 1;
+}
+
+BOOL TextOutW(HANDLE dc, int x, int y, const uint16_t *s, int n)
+{
+    RectF layout = { x, y, 0, 0 }, box;
+    HANDLE brush;
+    if (!Measure(dc, s, n, &box))
+        return 1;
+    if ((text_align & 6) == 6) layout.x -= box.w / 2; else if (text_align & 2) layout.x -= box.w;
+    if (GdipCreateSolidFill(0xFF000000u | (text_color & 0xFF) << 16 | (text_color & 0xFF00) | (text_color >> 16 & 0xFF), &brush) == 0)
+    {
+        GdipDrawString(dc, s, n, font, &layout, 0, brush);
+        GdipDeleteBrush(brush);
+    }
+    return 1;
+}
+
 HANDLE CreateSolidBrush(unsigned color) { return 0; }
 HANDLE CreateRectRgn(int left, int top, int right, int bottom) { return 0; }
 BOOL FillRgn(HANDLE dc, HANDLE rgn, HANDLE brush) { return 1; }
