@@ -3,7 +3,7 @@
  * (VELRETORFormPanel) and a floating screen (VELRETORForm). Both add the screen events their
  * subclasses hook: TimerTick (a refresh timer while the screen is shown), HideEventTick (the same
  * timer while the screen is hidden), EventFirstActivated (once, at the first activation) and
- * EventSetChIndexChange (the channel index changed).
+ * EventSetChIndexChange (the channel index changed). A screen shown is activated (see ShowWindow, OnVisibleChanged).
  */
 using System;
 using System.Windows.Forms;
@@ -91,6 +91,16 @@ namespace TelmeDor
             base.Dispose(disposing);
         }
 
+        /// <summary>A screen shown again while it counts as active (no window had taken the activation from it) is activated
+        /// again: its keys go back onto the bar and its caption is active.</summary>
+        public override void ShowWindow()
+        {
+            bool active = GetActivated && Activ;
+            base.ShowWindow();
+            if (active && !DisposedForm)
+                EventActivatedFire();
+        }
+
         /// <summary>A screen that Show has loaded already (GetLoadCalling) is not loaded again when its window is created in the main window.</summary>
         protected override void OnCreateControl()
         {
@@ -110,6 +120,8 @@ namespace TelmeDor
         private readonly Timer screenTimer = new Timer();
         private bool bFirstActivated = true;
         private bool closeReally = true;
+        /// <summary>The keys that were on the bar when this window put its own there.</summary>
+        private SoftkeyMenu barMenuBefore;
 
         public VELRETORForm()
         {
@@ -166,7 +178,11 @@ namespace TelmeDor
         public override void SetMenu()
         {
             if (softkeyForm != null && softkeyForm.softkey != null && skeyAllMenu != null)
+            {
+                if (softkeyForm.softkey.Menu != skeyAllMenu)
+                    barMenuBefore = softkeyForm.softkey.Menu;
                 softkeyForm.softkey.Menu = skeyAllMenu;
+            }
         }
 
         protected override void OnActivated(EventArgs e)
@@ -178,6 +194,27 @@ namespace TelmeDor
                 bFirstActivated = false;
                 EventFirstActivated?.Invoke(this);
             }
+        }
+
+        /// <summary>Shown, the window does what its activation does (its keys on the bar, its caption active, the first
+        /// activation), as where no window manager activates it (Mono on a bare X server); so does a window shown again.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && !DisposedForm)
+                OnActivated(e);
+            // hidden or closed with its keys on the bar, the window activates the screen whose keys it took (nothing else activates that screen again)
+            else if (!Visible && barMenuBefore != null && barMenuBefore.ThisPanel != null && !barMenuBefore.ThisPanel.DisposedForm
+                && softkeyForm != null && softkeyForm.softkey != null && softkeyForm.softkey.Menu == skeyAllMenu)
+                barMenuBefore.ThisPanel.ShowWindow();
+        }
+
+        public override void ShowWindow()
+        {
+            bool shown = Visible;
+            base.ShowWindow();
+            if (shown && !DisposedForm)
+                OnActivated(EventArgs.Empty);
         }
     }
 }
