@@ -29,7 +29,7 @@ namespace CalraDor
             ClientPanel.Name = "ClientPanel";
             Controls.Add(ClientPanel);
             Controls.Add(captionBar);
-            ResumeLayout(false);
+            ResumeLayout();   // laid out now: a screen builds its controls from ClientPanel's size
             SetStyleColors();
         }
 
