@@ -74,6 +74,7 @@ namespace VelriMex
 			this.miExport.Text = VelriMex_Language.manage_miExport;
             this.miImport.Text = VelriMex_Language.manage_miImport;
 			this.miSave.Text = VelriMex_Language.manage_miSave;
+			this.miSave.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSave.Command += new TelmeDor.VelretorMenuItem.tCommand(ToolGlobal.Save);
 			this.miChangeTool.Text = VelriMex_Language.cartridge_ChangeTool;
 			this.miEditData.Text = VelriMex_Language.manage_miEditSingle;

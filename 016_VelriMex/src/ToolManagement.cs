@@ -88,6 +88,7 @@ namespace VelriMex
 			miExport.Text = VelriMex_Language.manage_miExport;
 			miImport.Text = VelriMex_Language.manage_miImport;
 			miSave.Text = VelriMex_Language.manage_miSave;
+			miSave.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			miSave.Command += new TelmeDor.VelretorMenuItem.tCommand(ToolGlobal.Save);
 			menuItem4.Text = VelriMex_Language.manage_miEditSingle;
 

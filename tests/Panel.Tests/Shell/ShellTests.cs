@@ -175,6 +175,20 @@ namespace Panel.Tests.ShellTests
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("90702 "));   // Service.NVRAM.SetReadRequest
         }
 
+        [Fact]
+        public void TheToolListsSaveKeySavesAndLeavesItsKeysOnTheBar()
+        {
+            shell.Show();
+            Press("Tools", "Tool list");
+            VelriMex.ToolManagement list = shell.Controls.OfType<VelriMex.ToolManagement>().Single();
+            Menu keys = shell.softkey.Menu.ActiveMenu;
+            object save = typeof(VelriMex.ToolManagement).GetField("miSave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(list);
+            typeof(SoftKey).GetMethod("ButtonAction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(shell.softkey, new object[] { keys.MenuItems.IndexOf((MenuItem)save) });   // as the bar's key press runs it
+            Assert.True(Directory.Exists(Config.PathToolDatabase));
+            Assert.Same(keys, shell.softkey.Menu.ActiveMenu);   // the list's keys stay, no empty level under Save
+        }
+
         static System.Collections.Generic.IEnumerable<Control> FindAll(Control c)
         {
             return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(FindAll(x)));
