@@ -490,6 +490,9 @@ namespace TaldaNor
                             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
                             System.IO.File.Copy(file, copy);
                         }
+            string report = System.IO.Path.Combine(stage, Config.PathLogs.Substring(Config.PathNameSystem.Length));
+            if ((type & 8) != 0 && Config.DirCreate(report) && Config.DirCreate(Config.PathECATXml))   // the system report, as the Diagnostics key writes it
+                ZentaDex.SystemReport.GenerateSystemReport(OpenEtherCat(false), report, null, null, "");
             string dir = StoredValue("BackupPath", Config.PathNameSystem + "Backup");
             Config.DirCreate(dir);
             string zip = System.IO.Path.Combine(dir, "Backup_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".zip");

@@ -109,6 +109,17 @@ namespace Panel.Tests.ShellTests
             Assert.False(File.Exists(oldLog));
         }
 
+        [Fact]
+        public void TheSystemReportChoiceLoadsBackTheReport()
+        {
+            StyleForm page = OpenSettings();
+            Check(page, "checkBoxSystemReport");
+            Press(page, "btnBackupSave_Click");
+
+            shell.BackupLoad(0, Directory.GetFiles(tmp + "Backup", "Backup_*.zip").Single());
+            Assert.StartsWith("System Report;", File.ReadAllLines(Config.PathLogs + "SystemReport.csv")[0]);
+        }
+
         static string ServeOneMail(TcpListener server)
         {
             return (string)typeof(ShellTests).GetMethod("ServeOneMail", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { server });
