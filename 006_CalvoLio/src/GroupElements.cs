@@ -186,6 +186,7 @@ namespace CalvoLio
             }
             catch (FileNotFoundException)
             {
+                defValue();
                 CMessages.SetMsgFromCSharp(3, 9, 66, 0, 0, 0, 0, name);
                 saved = false;
                 return Save(_path);

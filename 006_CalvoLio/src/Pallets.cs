@@ -230,7 +230,7 @@ namespace CalvoLio
                 0, max, 0, Params.parEffect.peDNC, Params.parDim.pdSpeed, TypeCode.Double);
 
             Add("Jog Orientation Feed Scale", 3539u, Params.parFamily.pfCompForLim, Params.parType.ptDouble, _hlpId + 39,
-                (double)1, (double)100, 0, Params.parEffect.peDNC, Params.parDim.pdPercent, TypeCode.Double);
+                (double)0, (double)100, 0, Params.parEffect.peDNC, Params.parDim.pdPercent, TypeCode.Double);
 
             Add("Fix Tool Base X", 3540u, Params.parFamily.pfCompForLim, Params.parType.ptDouble, _hlpId + 40,
                 double.MinValue, double.MaxValue, 0, Params.parEffect.peGCODE, Params.parDim.pdCoordinate, TypeCode.Double);

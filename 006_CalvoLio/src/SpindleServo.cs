@@ -92,7 +92,6 @@ namespace CalvoLio
                 this[121].SetVal(i, "10");
                 this[122].SetVal(i, "0");
                 this[123].SetVal(i, "0");
-                this[124].SetVal(i, "0");
 
                 for (int j = 0; j < Config.NumberOfRanges; j++)
                 {

@@ -99,6 +99,22 @@ namespace Panel.Tests.CalvoLioTests
         }
 
         [Fact]
+        public void AFirstAndASecondStartLoadTheGroupsAndSendTheirValues()
+        {
+            for (int start = 1; start <= 2; start++)    // no parameter files yet, then the files the first start wrote
+            {
+                File.Delete(log);
+                Interface.Close();
+                Panel.Tests.ShellTests.ShellStartTests.StartProgram();
+                Assert.True(new FileInfo(dir + "Axis Config.sys").Length > 8, "start " + start);
+                // the values reach the kernel: axis 1 named X (N100, the second group), and the load goes on past Robot Control
+                // (its defaults, one a channel) to Robot Dynamics' gravity direction (N3601, channel 2)
+                Assert.Contains(Requests(20107), l => l.StartsWith("20107 100 0 ") && l.Split(' ').Contains("88"));
+                Assert.Contains(Requests(20107), l => l.StartsWith("20107 3601 1 ") && l.Split(' ').Contains("4"));
+            }
+        }
+
+        [Fact]
         public void GroupIsSavedToItsSysFileAndLoadedBack()
         {
             ParamClass pc = new ParamClass();
