@@ -385,6 +385,8 @@ namespace CynoNex
                     base.ChannelIndex = value;
                     SetControlColumn();
                 }
+                else
+                    base.ChannelIndex = value;
             }
         }
         #endregion
