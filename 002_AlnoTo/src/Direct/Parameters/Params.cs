@@ -63,10 +63,10 @@ namespace AlnoTo.Direct.Parameters {
             DOUBLE_PAR = Axis, pfG5 = Axis, refPointFamily = Axis, pfInDCode = Axis, tFamLeftHand = Axis,
             CHANNEL = Channel, Channels = Channel, CH = Channel, PRM_CH = Channel, CHAN_PAR = Channel, PRM_FAM_GENERALPARAM = Channel, unit = Channel,
             COMPENSATIONS = Channel, configFamily = Channel, Default = Channel, NCU = Channel, other = Channel, pfG5_1 = Channel, Prog = Channel,
-            UINT32_PAR = Channel, tFamAxis = Channel,
+            UINT32_PAR = Channel, tFamAxis = Channel, pfCompForLim = Channel,
             SPINDLE = Spindle, Spindles = Spindle, SPINDLE_PAR = Spindle, PRM_FAM_SPINDLEPARAM = Spindle, Machine = Spindle, pfS = Spindle, RangeStd = Spindle,
             tFamSChan = Spindle, GROUP = MchGr, MachineGroup = MchGr, PRM_MGL = MchGr, tFamSpindle = MchGr,
-            COMMON = Common, general = Common, System = Common, PCU = Common, pfAllFam = Common, pfCompForLim = Common, pfEmulator = Common, tFamTSm = Common,
+            COMMON = Common, general = Common, System = Common, PCU = Common, pfAllFam = Common, pfEmulator = Common, tFamTSm = Common,
             Drive = Drives, SpecPrm = Drives, All = AxisAnalog, Analog = AxisAnalog, PRM_FAM_USERSYMBANALOG = AxisAnalog,
             PLC_HW = HandWheel, PLC_HNDL = HandWheel, Plc = HandWheel, tFamHandRT = HandWheel };
 
