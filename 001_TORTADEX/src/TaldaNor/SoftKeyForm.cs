@@ -209,6 +209,7 @@ namespace TaldaNor
             AddSoftKey(diagnostics, "EtherCAT", delegate { OpenEtherCat(true); });                                  // 015_JALDERIO
             AddSoftKey(diagnostics, "System report", delegate { WriteSystemReport(); });                            // 015_JALDERIO
             AddSoftKey(diagnostics, "NVRAM", delegate { OpenScreen<NVRAMForm>(); });                                 // 011_ZentaDex
+            AddSoftKey(diagnostics, "Drive params", delegate { OpenScreen(delegate { return new DriveParamForm(this); }); }); // 011_ZentaDex
             AddSoftKey(diagnostics, "Real time", delegate { OpenScreen<ZentaDex.Form1>(); });                        // 011_ZentaDex
             AddSoftKey(diagnostics, "Debug info", delegate { OpenScreen<ZentaDex.DebugInfoForm>(); });               // 011_ZentaDex
             AddSoftKey(diagnostics, "Measure", delegate { OpenScreen<ZentaDex.TestMes>(); });                        // 011_ZentaDex

@@ -71,6 +71,9 @@ namespace ZentaDex
             fatherForm = fForm;
             dataListDrv = listV;
             Config.DirCreate(Config.PathECATDrv);
+            openMoly(Config.PathECATDrv + "Drive.mol");
+            fillParVal();
+            dlistColoumns();
         }
         #region Open
         public int Open(string filename)
@@ -181,6 +184,7 @@ namespace ZentaDex
                 {
                     VELRETORMessageBox.Show(fatherForm, ZentaDex_Resource.ECAT_drv_ParLoad + nError.ToString());
                 }
+                dlistColoumns();
             }
             catch { }
             return 1;
@@ -349,6 +353,7 @@ namespace ZentaDex
                                             parMol m = (parMol)t_Mol[tableNum];
                                             m.pDef = textToPar(m.pType, fieldStr);
                                             t_Mol[tableNum] = m;
+                                            delField = delNum.unit;
                                         }
                                         catch
                                         {
@@ -461,6 +466,7 @@ namespace ZentaDex
         private void dlistColoumns()
         {
             dataListDrv.Columns.Clear();
+            dataListDrv.Items.Clear();
             dataListDrv.RowHeadersVisible = false;
             dataListDrv.AutoScroll = true;
             dataListDrv.CaptionVisible = false;

@@ -175,6 +175,49 @@ namespace Panel.Tests.ShellTests
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("90702 "));   // Service.NVRAM.SetReadRequest
         }
 
+        /// <summary>Answers the file dialog that this press opens with this file, as the user types it and presses OK.</summary>
+        static void AnswerFileDialog(string file, Action press)
+        {
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (TouchOpenForm f in Application.OpenForms.OfType<TouchOpenForm>().Where(f => f.Visible).ToArray())
+                    {
+                        f.FileName = file;
+                        f.DialogResult = DialogResult.OK;
+                    }
+                };
+                answer.Start();
+                press();
+            }
+        }
+
+        [Fact]
+        public void TheDriveParamsKeyOpensADriveFileAndSavesAValueTypedIntoTheModelsList()
+        {
+            shell.Show();
+            Press("Diagnostics", "Drive params");
+            VELRETORFormPanelBase screen = (VELRETORFormPanelBase)shell.Controls.Cast<Control>().Single(c => c.GetType().Name == "DriveParamForm");
+            DataListView list = FindAll(screen).OfType<DataListView>().Single();
+            Assert.Equal("Max current", list.Items[1].SubItems[1].Text);   // the model shipped beside the program
+
+            string file = Path.Combine(tmp, "Axis1.txt");
+            File.WriteAllLines(file, new[] { "#VERSION\t=\t1.0\t;", "P1:0\t=\t6\t;A" });
+            Menu.MenuItemCollection keys = screen.mainMenuVELRETOR.MenuItems;
+            AnswerFileDialog(file, delegate { ((VelretorMenuItem)keys[0]).Fire(); });   // Open
+            Assert.Equal("6", list.Items[1].SubItems[2].Text);
+
+            // typed into the User column, checked as the cell's Return checks it: Max current is unsigned
+            System.Reflection.MethodInfo typed = typeof(DataListView).GetMethod("DataCorrect", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(string), typeof(int), typeof(int), typeof(int) }, null);
+            Assert.False((bool)typed.Invoke(list, new object[] { "-5", 0, 1, 3 }));
+            Assert.True((bool)typed.Invoke(list, new object[] { "10", 0, 1, 3 }));
+            string saved = Config.PathECATDrv + "Axis2.txt";   // a name in the drive folder, which the dialog shows
+            File.Delete(saved);
+            AnswerFileDialog(saved, delegate { ((VelretorMenuItem)keys[1]).Fire(); });   // Save
+            Assert.Contains("P1:0\t=\t10\t;A\tMax current\t8", File.ReadAllLines(saved));
+        }
+
         static System.Collections.Generic.IEnumerable<Control> FindAll(Control c)
         {
             return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(FindAll(x)));

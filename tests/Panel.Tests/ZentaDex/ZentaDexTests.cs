@@ -141,12 +141,12 @@ namespace Panel.Tests.ZentaDexTests
             Assert.Contains(texts, t => t.Contains("3"));
 
             CancelEventArgs e = new CancelEventArgs();
-            drive.ChangeValue("15", 0, 0, 2, ref e);
+            drive.ChangeValue("15", 0, 3, 2, ref e);   // P3 has no row: the model (Drive.mol) describes P0 to P2
             Assert.True(e.Cancel);
 
             string saved = Path.Combine(tmp, "saved.txt");
             Assert.Equal(1, drive.Save(saved));
-            Assert.Equal(new[] { ";Drive :", "", "#VERSION\t=\t1.0\t;", ";---------------------------------------------------------" }, File.ReadAllLines(saved));
+            Assert.Equal(new[] { ";Drive :", "", "#VERSION\t=\t1.0\t;", ";---------------------------------------------------------" }, File.ReadAllLines(saved).Take(4));
         }
 
         [Fact]
