@@ -141,6 +141,23 @@ namespace Panel.Tests.ShellTests
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("70102 0 1 "));   // Programs.SetProgram: channel 0, AUTO
         }
 
+        [Fact]
+        public void TheEditorsInsCoordInsertsThePositionsOfTheAxesChosenInTheCoordinateForm()
+        {
+            string prog = Path.Combine(tmp, "PART.prg");
+            File.WriteAllText(prog, "");
+            shell.Show();
+            EditorWnd editor = (EditorWnd)shell.OpenScreen(FormClassEnum.Editor, prog, -1, -1, true);
+            Field<VelretorMenuItem>(editor, "miInsCoord").Fire();
+            VELRETORCoordSelectForm coords = Application.OpenForms.OfType<VELRETORCoordSelectForm>().Single();
+            System.Reflection.MethodInfo click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            foreach (string button in new[] { "buttonSelect", "buttonOk" })   // Select all, Insert
+                click.Invoke(typeof(VELRETORCoordSelectForm).GetField(button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(coords), new object[] { EventArgs.Empty });
+            coords.Close();
+            Field<VelretorMenuItem>(editor, "miFileSave").Fire();
+            Assert.Equal("X0.000 Y0.000 Z0.000\r\n", File.ReadAllText(prog));   // the channel's axes at the stand-in's positions
+        }
+
         /// <summary>Presses the key of this text in the shell's folder of this text, as the bar fires it.</summary>
         void Press(string folder, string key)
         {
