@@ -141,6 +141,23 @@ namespace Panel.Tests.ShellTests
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("70102 0 1 "));   // Programs.SetProgram: channel 0, AUTO
         }
 
+        [Fact]
+        public void TheEditorsInsCoordInsertsThePositionsOfTheAxesChosenInTheCoordinateForm()
+        {
+            string prog = Path.Combine(tmp, "PART.prg");
+            File.WriteAllText(prog, "");
+            shell.Show();
+            EditorWnd editor = (EditorWnd)shell.OpenScreen(FormClassEnum.Editor, prog, -1, -1, true);
+            Field<VelretorMenuItem>(editor, "miInsCoord").Fire();
+            VELRETORCoordSelectForm coords = Application.OpenForms.OfType<VELRETORCoordSelectForm>().Single();
+            System.Reflection.MethodInfo click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            foreach (string button in new[] { "buttonSelect", "buttonOk" })   // Select all, Insert
+                click.Invoke(typeof(VELRETORCoordSelectForm).GetField(button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(coords), new object[] { EventArgs.Empty });
+            coords.Close();
+            Field<VelretorMenuItem>(editor, "miFileSave").Fire();
+            Assert.Equal("X0.000 Y0.000 Z0.000\r\n", File.ReadAllText(prog));   // the channel's axes at the stand-in's positions
+        }
+
         /// <summary>Presses the key of this text in the shell's folder of this text, as the bar fires it.</summary>
         void Press(string folder, string key)
         {
@@ -187,6 +204,49 @@ namespace Panel.Tests.ShellTests
                 .Invoke(shell.softkey, new object[] { keys.MenuItems.IndexOf((MenuItem)save) });   // as the bar's key press runs it
             Assert.True(Directory.Exists(Config.PathToolDatabase));
             Assert.Same(keys, shell.softkey.Menu.ActiveMenu);   // the list's keys stay, no empty level under Save
+        }
+
+        /// <summary>Answers the file dialog that this press opens with this file, as the user types it and presses OK.</summary>
+        static void AnswerFileDialog(string file, Action press)
+        {
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (TouchOpenForm f in Application.OpenForms.OfType<TouchOpenForm>().Where(f => f.Visible).ToArray())
+                    {
+                        f.FileName = file;
+                        f.DialogResult = DialogResult.OK;
+                    }
+                };
+                answer.Start();
+                press();
+            }
+        }
+
+        [Fact]
+        public void TheDriveParamsKeyOpensADriveFileAndSavesAValueTypedIntoTheModelsList()
+        {
+            shell.Show();
+            Press("Diagnostics", "Drive params");
+            VELRETORFormPanelBase screen = (VELRETORFormPanelBase)shell.Controls.Cast<Control>().Single(c => c.GetType().Name == "DriveParamForm");
+            DataListView list = FindAll(screen).OfType<DataListView>().Single();
+            Assert.Equal("Max current", list.Items[1].SubItems[1].Text);   // the model shipped beside the program
+
+            string file = Path.Combine(tmp, "Axis1.txt");
+            File.WriteAllLines(file, new[] { "#VERSION\t=\t1.0\t;", "P1:0\t=\t6\t;A" });
+            Menu.MenuItemCollection keys = screen.mainMenuVELRETOR.MenuItems;
+            AnswerFileDialog(file, delegate { ((VelretorMenuItem)keys[0]).Fire(); });   // Open
+            Assert.Equal("6", list.Items[1].SubItems[2].Text);
+
+            // typed into the User column, checked as the cell's Return checks it: Max current is unsigned
+            System.Reflection.MethodInfo typed = typeof(DataListView).GetMethod("DataCorrect", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(string), typeof(int), typeof(int), typeof(int) }, null);
+            Assert.False((bool)typed.Invoke(list, new object[] { "-5", 0, 1, 3 }));
+            Assert.True((bool)typed.Invoke(list, new object[] { "10", 0, 1, 3 }));
+            string saved = Config.PathECATDrv + "Axis2.txt";   // a name in the drive folder, which the dialog shows
+            File.Delete(saved);
+            AnswerFileDialog(saved, delegate { ((VelretorMenuItem)keys[1]).Fire(); });   // Save
+            Assert.Contains("P1:0\t=\t10\t;A\tMax current\t8", File.ReadAllLines(saved));
         }
 
         static System.Collections.Generic.IEnumerable<Control> FindAll(Control c)
