@@ -74,6 +74,7 @@ namespace TaldaNor
                     Config.ListPlcScopeSymb.Add(symb);
                 }
                 AlnoTo.AutoRefresh.RunRefreshThread = true;   // the kernel's values refresh from here on
+                CynoNex.CViewAxisList.FillViewAxisList((VELRETORFormPanel)OpenScreen(FormClassEnum.Normal, "", -1, -1, false), 0); // the positions' shown axes: the work offset table's axis columns
             }
 
             TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);

@@ -145,4 +145,37 @@ namespace Panel.Tests.ShellTests
             Assert.True(boxes.Count == 0, string.Join("\n", boxes));
         }
     }
+    /// <summary>
+    /// The work offset table as the program opens it, before any screen has shown the positions: its axis columns are the
+    /// axes that the positions screen shows (CViewAxisList), which the shell's start fills.
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class ShellWorkOffsetColumnsTests : IDisposable
+    {
+        readonly TORTADEX.SoftKeyForm shell;
+
+        public ShellWorkOffsetColumnsTests()
+        {
+            ((System.Collections.IList)typeof(CViewAxisList).GetField("ViewAxisList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null))[0] = null;
+            Interface.Close();
+            shell = new TORTADEX.SoftKeyForm();
+        }
+
+        public void Dispose()
+        {
+            shell.CloseReally();
+            shell.Dispose();
+            Interface.Close();
+        }
+
+        [Fact]
+        public void TheWorkOffsetTableShowsTheAxesOfItsChannel()
+        {
+            shell.Show();
+            OffsetTableBase table = (OffsetTableBase)shell.OpenScreen(FormClassEnum.WOffTable, "", -1, -1, true);
+            DataListView grid = Assert.IsType<DataListView>(table.Controls[0]);
+            Assert.Equal(new[] { "X", "Y", "Z" }, grid.Columns.Cast<DataListView.DataColumnItem>()
+                .Where(c => c.Visible && c.Text.EndsWith(" " + COffset_Language.offset)).Select(c => c.Text.Split(' ')[0]));
+        }
+    }
 }
