@@ -603,7 +603,7 @@ namespace CalraDor
         private void textBoxMailSmtp_TextChanged(object sender, EventArgs e) { bChangeMail = true; SetModified(sender, e); }
         private void textBoxMailSmtp_Validated(object sender, EventArgs e) { ((Control)sender).Text = ((Control)sender).Text.Trim(); }
         private void checkBoxMailSsl_CheckStateChanged(object sender, EventArgs e) { bChangeMail = true; SetModified(sender, e); }
-        private void checkBoxMailSend_CheckStateChanged(object sender, EventArgs e) { panelMailAuto.Enabled = checkBoxMailSend.Checked; bChangeMail = true; SetModified(sender, e); }
+        private void checkBoxMailSend_CheckStateChanged(object sender, EventArgs e) { textBoxMailSendToAuto.Enabled = checkBoxMailAutoErr.Enabled = checkBoxMailAutoFin.Enabled = checkBoxMailAutoFinNr.Enabled = checkBoxMailSend.Checked; numMailAutoFinNr.Enabled = checkBoxMailSend.Checked && checkBoxMailAutoFinNr.Checked; bChangeMail = true; SetModified(sender, e); }
         private void checkBoxMailAutoErr_CheckStateChanged(object sender, EventArgs e) { numMailAutoFinNr.Enabled = checkBoxMailAutoFinNr.Checked; bChangeMail = true; SetModified(sender, e); }
         private void numMailAutoFinNr_ValueChanged(object sender, EventArgs e) { bChangeMail = true; SetModified(sender, e); }
 

@@ -147,6 +147,16 @@ namespace Panel.Tests.ShellTests
         }
 
         [Fact]
+        public void SendAutomaticallyOpensItsRecipientAndEvents()
+        {
+            StyleForm page = OpenSettings();
+            Control Box(string name) { return (Control)typeof(StyleForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page); }
+            ((CheckBox)Box("checkBoxMailSend")).CheckState = CheckState.Checked;   // as a click sets it
+            foreach (string box in new[] { "textBoxMailSendToAuto", "checkBoxMailAutoErr", "checkBoxMailAutoFin", "checkBoxMailAutoFinNr" })
+                Assert.True(Box(box).Enabled, box);
+        }
+
+        [Fact]
         public void AnEmgSendsTheAutomaticMailWhenItsBoxIsChecked()
         {
             TcpListener server = StoreMailSettings();
