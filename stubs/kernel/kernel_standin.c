@@ -201,8 +201,17 @@ static void log_value(FILE *f, const unsigned char *v, int l)
  * 20 patterns (PatternTable.getPattern_TableLength), 10 total-life rows (SumLifeTable.get_NumbUsedRow),
  * 10 pallets (PalletLib.getPalletTableLength) in a store of 10 places, cartridge 1, beside the machine's place,
  * cartridge 9 (PalletCart.getPalletCartTableLength, getCartridgeLength, in = the cartridge), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
- * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel). */
+ * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel); a cartridge place's cartridge and pot
+ * (getCartridgeRow_CartridgeId, getCartridgeRow_PocketId, get_AllToolData answering 2 and the place, see cart_place). */
 static const char *scope_symbols[] = { "PLC bit", "PLC register", "PLC double" };
+
+/* The cartridge place n (CartridgeTable's index): places 1..20 are cartridge 1, pots 1..20; place 21 the spindle's
+ * cartridge 10, pot 1; 0 for any other. pot: 0 the cartridge, 1 the pot. */
+static int32_t cart_place(int32_t n, int pot)
+{
+    if (n >= 1 && n <= 20) return pot ? n : 1;
+    return n == 21 ? (pot ? 1 : 10) : 0;
+}
 
 static int32_t ret_value(uint32_t id, const int32_t *in)
 {
@@ -222,6 +231,9 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 110302: return in[0] == 9 ? 1 : 10;
     case 90134: return (int32_t)(sizeof scope_symbols / sizeof *scope_symbols);
     case 70202: return in[0] == 0 ? 3 : 0;
+    case 80306: return cart_place(in[0], 0);
+    case 80307: return cart_place(in[0], 1);
+    case 80313: return cart_place(in[0], 0) ? 2 : 0;
     default: return 0;
     }
 }
@@ -269,6 +281,10 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         } else if (p->dir == D_OUT && id == 20104 && p->length == 8) {
             int64_t v = machine_param(in[0], in[1]);
             memcpy(b + p->value, &v, 8);
+        } else if (p->dir == D_OUT && id == 80313 && nout++ == 0 && p->length >= 12) {
+            int32_t c = cart_place(in[0], 0), pot = cart_place(in[0], 1); /* CartridgeTable.get_AllToolData: the place's cartridge and pot, no tool */
+            memcpy(b + p->value + 4, &c, 4);
+            memcpy(b + p->value + 8, &pot, 4);
         } else if (p->dir == D_OUT && id == 70203 && in[0] == 0 && in[1] >= 0 && in[1] < 3 && p->length == 4) {
             memcpy(b + p->value, &in[1], 4); /* Positions.GetAxisProp: the channel's axis j is global axis j */
         } else if (p->dir == D_OUT && id == 90141 && nout++ == 0
