@@ -199,8 +199,9 @@ static void log_value(FILE *f, const unsigned char *v, int l)
  * places count from 1; the spindle's cartridge 10 starts after them, getCartridgeStartOfSpCart, with 1 place,
  * getCartridgeLength, in = the cartridge, others 20; spindle and standby, getCartridgeSpSbyLength),
  * 20 patterns (PatternTable.getPattern_TableLength), 10 total-life rows (SumLifeTable.get_NumbUsedRow),
- * 10 pallets (PalletLib.getPalletTableLength) in a store of 10 places, cartridge 1, beside the machine's place,
- * cartridge 9 (PalletCart.getPalletCartTableLength, getCartridgeLength, in = the cartridge), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
+ * 10 pallets (PalletLib.getPalletTableLength) in a store of 10 places, cartridge 1 (PalletCart.getPalletCartTableLength,
+ * the places of the cart table; getCartridgeLength, in = the cartridge), and the manual places 1..10 of cartridge 9
+ * (getCartridgeLength(9) 11: the pallet table lists its places from 1), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
  * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel); a cartridge place's cartridge and pot
  * (getCartridgeRow_CartridgeId, getCartridgeRow_PocketId, get_AllToolData answering 2 and the place, see cart_place). */
 static const char *scope_symbols[] = { "PLC bit", "PLC register", "PLC double" };
@@ -227,8 +228,8 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 80210: return 20;
     case 80401: return 10;
     case 110101: return 10;
-    case 110301: return 2;
-    case 110302: return in[0] == 9 ? 1 : 10;
+    case 110301: return 10;
+    case 110302: return in[0] == 9 ? 11 : 10;
     case 90134: return (int32_t)(sizeof scope_symbols / sizeof *scope_symbols);
     case 70202: return in[0] == 0 ? 3 : 0;
     case 80306: return cart_place(in[0], 0);
