@@ -203,7 +203,8 @@ static void log_value(FILE *f, const unsigned char *v, int l)
  * the places of the cart table; getCartridgeLength, in = the cartridge), and the manual places 1..10 of cartridge 9
  * (getCartridgeLength(9) 11: the pallet table lists its places from 1), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
  * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel); a cartridge place's cartridge and pot
- * (getCartridgeRow_CartridgeId, getCartridgeRow_PocketId, get_AllToolData answering 2 and the place, see cart_place). */
+ * (getCartridgeRow_CartridgeId, getCartridgeRow_PocketId, get_AllToolData answering 2 and the place, see cart_place; getCartridgeRow_CartIndex: cartridge 1
+ * spans places 1..20), and every oversize chain fits (getCartridgeRow_OSizePlaceChain 1: the magazine is empty). */
 static const char *scope_symbols[] = { "PLC bit", "PLC register", "PLC double" };
 
 /* The cartridge place n (CartridgeTable's index): places 1..20 are cartridge 1, pots 1..20; place 21 the spindle's
@@ -235,6 +236,7 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 80306: return cart_place(in[0], 0);
     case 80307: return cart_place(in[0], 1);
     case 80313: return cart_place(in[0], 0) ? 2 : 0;
+    case 80311: return 1;
     default: return 0;
     }
 }
@@ -282,6 +284,9 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         } else if (p->dir == D_OUT && id == 20104 && p->length == 8) {
             int64_t v = machine_param(in[0], in[1]);
             memcpy(b + p->value, &v, 8);
+        } else if (p->dir == D_OUT && id == 80309 && p->length == 4) {
+            int32_t v = in[0] != 1 ? -1 : nout++ == 0 ? 1 : 20; /* getCartridgeRow_CartIndex: cartridge 1 spans places 1..20, no other */
+            memcpy(b + p->value, &v, 4);
         } else if (p->dir == D_OUT && id == 80313 && nout++ == 0 && p->length >= 12) {
             int32_t c = cart_place(in[0], 0), pot = cart_place(in[0], 1); /* CartridgeTable.get_AllToolData: the place's cartridge and pot, no tool */
             memcpy(b + p->value + 4, &c, 4);
