@@ -235,7 +235,7 @@ namespace VelriMex
 					}
 				}
 				editPanelToolPot1.SetToolCartPot(iToolRow, trow.Id, trow.NickName, CartridgeId, PotId);
-				if (CartridgeId > (int)CartCodeIndex.undef)
+				if (!OverrideCartPotIdforNewTool && CartridgeId > (int)CartCodeIndex.undef)
 				{
 					ToolType.ReadOnly = true;
 				}

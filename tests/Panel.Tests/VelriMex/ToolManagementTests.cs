@@ -127,6 +127,42 @@ namespace Panel.Tests.VelriMexTests
             Assert.Contains(Log(), l => l.StartsWith("80133 1 1500"));
         }
 
+        [Fact]
+        public void AddToolOnAnEmptyPotTakesTheTypedToolType()
+        {
+            Interface.Close();
+            TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm();
+            try
+            {
+                shell.Show();
+                SimpleToolTable table = (SimpleToolTable)shell.OpenScreen(TelmeDor.FormClassEnum.SimpleToolTable, "", -1, -1, true);
+                Field<TelmeDor.DataListView>(table, "dataListViewAll").CurrentRowIndex = 5;   // pot 1 / 4 (after spindle and standby)
+                bool typeOpen = false;
+                Timer edit = new Timer { Interval = 100 };
+                edit.Tick += delegate
+                {
+                    SingleToolEdit form = Application.OpenForms.OfType<SingleToolEdit>().FirstOrDefault(f => f.Visible);
+                    if (form == null)
+                        return;
+                    edit.Stop();
+                    typeOpen = !Field<TextBoxBase>(form, "ToolType").ReadOnly;             // the box takes typing
+                    Field<Control>(form, "ToolType").Text = "7";
+                    typeof(SingleToolEdit).GetMethod("OK_Button_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                };
+                edit.Start();
+                typeof(SimpleToolTable).GetMethod("miAddNewTool_Command", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, null);
+                edit.Stop();
+                Assert.True(typeOpen);
+                Assert.Contains(Log(), l => l.StartsWith("80121 1 7"));                   // setToolRow_Id: the new tool's row 1 takes type 7
+                Assert.Contains(Log(), l => l.StartsWith("80316 4 1"));                   // setCartridgeRow_ToolRowId: and stands in pot 4
+            }
+            finally
+            {
+                shell.CloseReally();
+                shell.Dispose();
+            }
+        }
+
         /// <summary>Runs the import of the tool CSV the way the import dialog does and gives back its result text.</summary>
         string Import(string text, bool comma)
         {
