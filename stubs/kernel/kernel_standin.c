@@ -5,7 +5,8 @@
  * SetSendEvent answers the request in the shared buffer at once, as the kernel would
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
  * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
- * see machine_param, and the scope its 1 ms sampling rate and its symbols' names --
+ * see machine_param, and the scope its 1 ms sampling rate and its symbols' names; the work offsets
+ * it was given are read back --
  * and every other value as it came),
  * then signals the ready event.
  * Buffer layout (InterfaceConfig.cs): @0 sInternalHead {i32 Connected, u16 DataLen, u16 ErrorCode},
@@ -256,6 +257,9 @@ static int64_t machine_param(int32_t prm, int32_t index)
     }
 }
 
+/* The work offsets that the panel sets (71102 offset, 71104 rotation: offset index, axis, value), read back by 71101/71103. */
+static double work_offsets[2][256][32];
+
 /* Answers one method record in place (payload of len bytes, the reply may be out bytes long). */
 static void answer(unsigned char *b, int len, int out, FILE *log)
 {
@@ -268,6 +272,13 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
     int32_t in[4] = { 0 };
     for (int i = 0, n = 0; i < best.n && n < 4; i++)
         if (best.p[i].dir == D_IN && best.p[i].length == 4) in[n++] = rd32(b + best.p[i].value);
+    if (id >= 71101 && id <= 71104 && (uint32_t)in[0] < 256 && (uint32_t)in[1] < 32)
+        for (int i = 0; i < best.n; i++)
+            if (best.p[i].length == 8) {
+                double *kept = &work_offsets[id > 71102][in[0]][in[1]];
+                if (id % 2 == 0) memcpy(kept, b + best.p[i].value, 8);
+                else memcpy(b + best.p[i].value, kept, 8);
+            }
     if (log) fprintf(log, "%u", id);
     for (int i = 0, nout = 0; i < best.n; i++) {
         param *p = &best.p[i];
