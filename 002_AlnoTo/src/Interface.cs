@@ -101,13 +101,13 @@ namespace VELRETORInternal
 
         public static double TimMinVal
         {
-            get { return QueryHandler != null ? QueryHandler.TimMin : 0; }
+            get { double m = 0; foreach (TransferHandlerBase h in Handlers()) if (h.TimMax > 0 && (m == 0 || h.TimMin < m)) m = h.TimMin; return m; }
             set { foreach (TransferHandlerBase h in Handlers()) h.TimMin = value; }
         }
 
         public static double TimMaxVal
         {
-            get { return QueryHandler != null ? QueryHandler.TimMax : 0; }
+            get { double m = 0; foreach (TransferHandlerBase h in Handlers()) m = Math.Max(m, h.TimMax); return m; }
             set { foreach (TransferHandlerBase h in Handlers()) h.TimMax = value; }
         }
 

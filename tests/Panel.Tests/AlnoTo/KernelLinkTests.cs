@@ -136,5 +136,20 @@ namespace Panel.Tests.AlnoToTests
             Assert.InRange(Interface.TimMaxVal, double.Epsilon, 1e6);       // microseconds
             Assert.InRange(Interface.TimMinVal, double.Epsilon, Interface.TimMaxVal);
         }
+
+        [Fact]
+        public void WatchShowsTheTimesOfTheStatusRefreshWhileMeasureIsOn()
+        {
+            Assert.True(Interface.Init());
+            Interface.TimMinVal = 9999999;          // the real-time page's reset, then its first activation
+            Interface.TimMaxVal = 0;
+            Interface.MeasureEnable = true;
+            State.tChState st = new State.tChState();
+            State.GetChState(1, ref st);            // the status channel, as the refresh thread reads it
+            Interface.MeasureEnable = false;
+
+            Assert.InRange(Interface.TimMaxVal, double.Epsilon, 1e6);
+            Assert.InRange(Interface.TimMinVal, double.Epsilon, Interface.TimMaxVal);
+        }
     }
 }
