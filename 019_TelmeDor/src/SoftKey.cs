@@ -1361,9 +1361,11 @@ namespace TelmeDor
 											break;
 										case VelretorMenuItem.tItemMode.Normal:
 										default:
+											SoftkeyMenu menuOfKey = softMenu;
 											nmi.FireUp();
 											nmi.Fire();
-											softMenu.ActiveMenu =softMenu.ActiveMenu.MenuItems[index];
+											if (softMenu == menuOfKey)	// a window that the command showed keeps its own keys on the bar
+												softMenu.ActiveMenu =softMenu.ActiveMenu.MenuItems[index];
 											break;
 									}
 								}	

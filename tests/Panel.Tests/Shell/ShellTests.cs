@@ -150,6 +150,16 @@ namespace Panel.Tests.ShellTests
         }
 
         [Fact]
+        public void RealTimesWatchKeyPutsTheWatchsKeysOnTheBar()
+        {
+            shell.Show();
+            Press("Diagnostics", "Real time");
+            int key = shell.softkey.Menu.ActiveMenu.MenuItems.Cast<MenuItem>().ToList().FindIndex(k => k.Text == "Watch ablak");
+            shell.softkey.OnKeyUp(shell, new KeyEventArgs(Keys.F1 + key));     // a Normal key whose command shows the window
+            Assert.Contains(shell.softkey.Menu.ActiveMenu.MenuItems.Cast<MenuItem>(), k => k.Text == "Measure");
+        }
+
+        [Fact]
         public void TheDiagnosticsKeysWriteTheSystemReportAndReadTheNvram()
         {
             shell.Show();
