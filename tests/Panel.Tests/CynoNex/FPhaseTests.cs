@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -55,6 +56,21 @@ namespace Panel.Tests.CynoNexTests
         static void Call(object o, string name, params object[] args)
         {
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+        }
+
+        [Fact]
+        public void ThePhaseTypeListDrawsItsTypes()
+        {
+            using (FPhase f = new FPhase())
+            using (Bitmap bmp = new Bitmap(200, 20))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                ComboBox combo = Field<ComboBox>(f, "comboBoxType");            // owner drawn, with no drawing of its own
+                g.Clear(Color.White);
+                typeof(ComboBox).GetMethod("OnDrawItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(combo,
+                    new object[] { new DrawItemEventArgs(g, combo.Font, new Rectangle(0, 0, 200, 20), 1, DrawItemState.None, Color.Black, Color.White) });
+                Assert.Contains(Enumerable.Range(0, 200 * 20).Select(i => bmp.GetPixel(i % 200, i / 200)), p => p.R < 128);   // "Phase type2"
+            }
         }
 
         [Fact]
