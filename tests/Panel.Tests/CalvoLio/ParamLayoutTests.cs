@@ -7,33 +7,15 @@ using System.Windows.Forms;
 using CalvoLio;
 using TelmeDor;
 using VELRETORInternal;
+using Panel.Tests.ShellTests;
 using Xunit;
 
 namespace Panel.Tests.CalvoLioTests
 {
     /// <summary>The parameter editor as the program's main window opens it: laid out over the window by its .resx.</summary>
     [Collection("AlnoTo kernel")]
-    public class ParamLayoutTests : IDisposable
+    public class ParamLayoutTests : StartedProgram
     {
-        readonly string log = Path.Combine(Path.GetTempPath(), "calvolio_layout_" + Guid.NewGuid().ToString("N") + ".log");
-        readonly TORTADEX.SoftKeyForm shell;
-
-        public ParamLayoutTests()
-        {
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
-            Interface.Close();
-            shell = new TORTADEX.SoftKeyForm();
-        }
-
-        public void Dispose()
-        {
-            shell.CloseReally();
-            shell.Dispose();
-            Interface.Close();
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
-            File.Delete(log);
-        }
-
         static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);

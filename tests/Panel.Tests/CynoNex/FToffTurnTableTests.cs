@@ -5,38 +5,15 @@ using System.Windows.Forms;
 using CynoNex;
 using TelmeDor;
 using VELRETORInternal;
+using Panel.Tests.ShellTests;
 using Xunit;
 
 namespace Panel.Tests.CynoNexTests
 {
     /// <summary>The turning tool offset tables as the main window opens them from its Offsets keys.</summary>
     [Collection("AlnoTo kernel")]
-    public class FToffTurnTableTests : IDisposable
+    public class FToffTurnTableTests : StartedProgram
     {
-        readonly string log = Path.Combine(Path.GetTempPath(), "cynonex_turn_" + Guid.NewGuid().ToString("N") + ".log");
-        readonly TORTADEX.SoftKeyForm shell;
-        // given back at the end, as ShellStartTests.StartProgram does: later tests open their screens in their own host
-        readonly NCTSoftKeyForm mainForm = Config.MainForm;
-        readonly int[] increments = AlnoTo.Parameters.Params.ChIncrement == null ? null : (int[])AlnoTo.Parameters.Params.ChIncrement.Clone();
-
-        public FToffTurnTableTests()
-        {
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
-            Interface.Close();
-            shell = new TORTADEX.SoftKeyForm();
-        }
-
-        public void Dispose()
-        {
-            shell.CloseReally();
-            shell.Dispose();
-            Config.MainForm = mainForm;
-            AlnoTo.Parameters.Params.ChIncrement = increments;
-            Interface.Close();
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
-            File.Delete(log);
-        }
-
         [Fact]
         public void ToolTurnKeyOpensTheTableOnChannelOneWithItsTurningBaseAxes()
         {

@@ -17,27 +17,8 @@ namespace Panel.Tests.ShellTests
     /// against the kernel stand-in: the kernel's refresh, its demo mode, the machine, the offsets, the scope's sources.
     /// </summary>
     [Collection("AlnoTo kernel")]
-    public class ShellStartTests : IDisposable
+    public class ShellStartTests : StartedProgram
     {
-        readonly string log = Path.Combine(Path.GetTempPath(), "shell_start_" + Guid.NewGuid().ToString("N") + ".log");
-        readonly TORTADEX.SoftKeyForm shell;
-
-        public ShellStartTests()
-        {
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
-            Interface.Close();
-            shell = new TORTADEX.SoftKeyForm();
-        }
-
-        public void Dispose()
-        {
-            shell.CloseReally();
-            shell.Dispose();
-            Interface.Close();
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
-            File.Delete(log);
-        }
-
         string[] Requests(string id)
         {
             return File.ReadAllLines(log).Where(l => l.Split(' ')[0] == id).ToArray();
