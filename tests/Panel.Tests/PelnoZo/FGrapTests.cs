@@ -19,9 +19,8 @@ namespace Panel.Tests.PelnoZoTests
     /// reach the reader are plotted by the window's drawing thread into its GraphControl.
     /// </summary>
     [Collection("AlnoTo kernel")]
-    public class FGrapTests : IDisposable
+    public class FGrapTests : ShellTests.StartedProgram
     {
-        readonly string log = Path.Combine(Path.GetTempPath(), "pelnozo_fgrap_" + Guid.NewGuid().ToString("N") + ".log");
         readonly string xyz = Path.Combine(Path.GetTempPath(), "pelnozo_fgrap_" + Guid.NewGuid().ToString("N") + ".xyz");
         // given back at the end: the other tests of the process set their own machine
         readonly System.Collections.Generic.List<System.Collections.Generic.List<int>> axisList =
@@ -30,35 +29,18 @@ namespace Panel.Tests.PelnoZoTests
 
         public FGrapTests()
         {
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
-            Interface.Close();
-            Assert.True(Interface.Init());
-            // what the parameter load gives for a machine with one channel
-            Params.InitVariablesOnly();
-            Params.ArrayChannelsUsed[0] = true;
-            for (int i = 0; i < Params.Channel.Length; i++)
-                Params.Channel[i] = Params.Channel[i] ?? new Params.Ch();
-            Params.Channel[0].Name = "CH1";
-            global::AlnoTo.Channel.Positions.ChannelAxisList.Clear();
-            global::AlnoTo.Channel.Positions.ChannelAxisList.Add(new System.Collections.Generic.List<int> { 0, 1, 2 });
-            global::AlnoTo.Channel.GraphicsLine.Init();
-            global::AlnoTo.Channel.State.Init();
-            global::AlnoTo.Channel.ModalInfo.Init();
-            global::AlnoTo.Channel.Programs.InitVariablesOnly();
             // the graph settings of channel 0 as the settings load gives them (scale 1, drawing channel 0)
             if (Config.GraphicValueList[0] == null || Config.GraphicValueList[0].Count < 15)
                 Config.GraphicValueList[0] = new System.Collections.Generic.List<double> { 0, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0 };
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            Interface.Close();
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            base.Dispose();
             GraphReadFromRt.Clear(0);
             global::AlnoTo.Channel.Positions.ChannelAxisList.Clear();
             global::AlnoTo.Channel.Positions.ChannelAxisList.AddRange(axisList);
             Config.GraphicValueList[0] = graphValues;
-            File.Delete(log);
             File.Delete(xyz);
         }
 
@@ -76,39 +58,34 @@ namespace Panel.Tests.PelnoZoTests
         [Fact]
         public void OpensAsksTheKernelForThePathAndPlotsIt()
         {
-            using (Form host = new Form { ClientSize = new Size(480, 360) })
+            shell.Show();
+            FGrap window = (FGrap)shell.OpenScreen(FormClassEnum.Graphic, "", -1, -1, true);   // Graphics > Graphics
+            try
             {
-                FGrap window = new FGrap(0, 0, FormClassEnum.Graphic, "", new ParamClass()) { Dock = DockStyle.Fill };
-                host.Controls.Add(window);
-                try
-                {
-                    host.Show();
-                    window.ShowWindow();
-                    Application.DoEvents();
-                    GraphControl graph = (GraphControl)typeof(FGrap).GetField("graphControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
-                    Assert.True(graph.Visible && graph.Width > 0);
+                Application.DoEvents();
+                GraphControl graph = (GraphControl)typeof(FGrap).GetField("graphControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                Assert.True(graph.Visible && graph.Width > 0);
 
-                    // the kernel reports new graph data of channel 0: its lines are asked for (GetGraphVector, 70612), from the first on
-                    global::AlnoTo.Channel.GraphicsLine.EventGraphDataFire(0, 3, false);
-                    string request = Assert.Single(File.ReadAllLines(log).Where(l => l.StartsWith("70612 ")));
-                    Assert.Equal(new[] { "0", "25", "0" }, request.Trim().Split(' ').Skip(1).Take(3));
+                // the kernel reports new graph data of channel 0: its lines are asked for (GetGraphVector, 70612), from the first on
+                global::AlnoTo.Channel.GraphicsLine.EventGraphDataFire(0, 3, false);
+                string request = Assert.Single(File.ReadAllLines(log).Where(l => l.StartsWith("70612 ")));
+                Assert.Equal(new[] { "0", "25", "0" }, request.Trim().Split(' ').Skip(1).Take(3));
 
-                    // lines that reach the reader (here imported as .xyz) are plotted by the window
-                    Color back = graph.GetPixel(graph.Width / 2, graph.Height / 2);
-                    File.WriteAllLines(xyz, new[] { "0 0 0", "40 0 0", "40 30 0", "0 30 0", "0 0 0" });
-                    GraphReadFromRt.OpenGraphData(xyz, 0);
-                    Assert.True(WaitFor(() => graph.PointerPlotted(0) == 5), "plotted: " + graph.PointerPlotted(0));
-                    int drawn = 0;
-                    for (int x = 0; x < graph.Width; x++)
-                        for (int y = 0; y < graph.Height; y++)
-                            if (graph.GetPixel(x, y).ToArgb() != back.ToArgb())
-                                drawn++;
-                    Assert.True(drawn > 20, "pixels drawn: " + drawn);
-                }
-                finally
-                {
-                    window.CloseItReally();   // off the static events (kernel graph data, user change) before later tests fire them
-                }
+                // lines that reach the reader (here imported as .xyz) are plotted by the window
+                Color back = graph.GetPixel(graph.Width / 2, graph.Height / 2);
+                File.WriteAllLines(xyz, new[] { "0 0 0", "40 0 0", "40 30 0", "0 30 0", "0 0 0" });
+                GraphReadFromRt.OpenGraphData(xyz, 0);
+                Assert.True(WaitFor(() => graph.PointerPlotted(0) == 5), "plotted: " + graph.PointerPlotted(0));
+                int drawn = 0;
+                for (int x = 0; x < graph.Width; x++)
+                    for (int y = 0; y < graph.Height; y++)
+                        if (graph.GetPixel(x, y).ToArgb() != back.ToArgb())
+                            drawn++;
+                Assert.True(drawn > 20, "pixels drawn: " + drawn);
+            }
+            finally
+            {
+                window.CloseItReally();   // off the static events (kernel graph data, user change) before later tests fire them
             }
         }
 

@@ -25,7 +25,7 @@ namespace Panel.Tests.ShellTests
             shell = new TORTADEX.SoftKeyForm();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             shell.CloseReally();
             shell.Dispose();

@@ -37,6 +37,7 @@ namespace Panel.Tests.SyroNexTests
 
         public VariableStoreTests()
         {
+            ShellTests.ShellStartTests.StartProgram();   // the program's start takes the demo mode from the kernel
             varDir = Path.Combine(root, "Variables") + Path.DirectorySeparatorChar;
             memDir = Path.Combine(root, "Mem") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(varDir);
@@ -88,7 +89,6 @@ namespace Panel.Tests.SyroNexTests
         [Fact]
         public void SaveWritesEveryRetainedVariableAndKeepsThePreviousFileAsOld()
         {
-            Config.DemoMode = false;   // as the stand-in reports: no demo mode
             var variables = new CVariable(null);
 
             variables.SaveVariables(null);

@@ -180,7 +180,7 @@ namespace Panel.Tests.WelvoNiaTests
                 SetLayerValues("Contour", "250", "-3");
                 SetLayerValues("Hole", "80", "-6");
 
-                Config.DemoMode = false; // as the kernel stand-in reports
+                ShellTests.ShellStartTests.StartProgram();   // the program's start takes the demo mode from the kernel
                 string ini = Path.Combine(tmp, "TOOLS.ini");
                 bool saved = false;
                 VELRETOREventClass.EventSetMsgFromCSharpDelegate onMessage = (i, g, n, c, m) => saved |= n == 193 && m.Contains(ini);
