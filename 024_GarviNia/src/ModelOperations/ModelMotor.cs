@@ -385,7 +385,7 @@ namespace GarviNia.ModelOperations {
           if (VisibleProps.VisibleChangeReq) {
             /// remove visible tool
             int actToolNodeID = -1;
-            if (mEditor != null) actToolNodeID = mEditor.GetVisibleToolNodeID();
+            if (mEditor != null) actToolNodeID = EditorVisibleToolNodeID();
             toolHandler.SetTempNodeVisible(actToolNodeID);
             stockHandler.SetTempNodeVisible();
             viewHandler.SetVisibleReqFulfilled();
@@ -906,6 +906,12 @@ namespace GarviNia.ModelOperations {
       mEditor = iEditorIntf;
       mEditor.RefreshSlidersReq += new TreeEditorInterface.tRefreshSlidersReq(ModelEditor_RefreshSlidersReq);
     }
+    /// <summary>
+    /// visible tool of the connected editor: a method of its own (not inlined), so the main loop
+    /// loads the editor's type, which holds WPF controls, only once an editor is connected
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    int EditorVisibleToolNodeID() { return mEditor.GetVisibleToolNodeID(); }
     /// <summary>
     /// disconnect model from model editor, method must be called
     /// </summary>
