@@ -23,17 +23,8 @@ namespace TaldaNor
             ClientPanel.Controls.Add(list);
             drive = new ZentaDex.DriveParam(window, ref list);
             list.ValidatingData += delegate (object sender, string value, int id, int row, int col, CancelEventArgs e) { drive.ChangeValue(value, id, row, col, ref e); };
-            AddSoftKey("Open", delegate { FileCommand(true); });
-            AddSoftKey("Save", delegate { FileCommand(false); });
-        }
-
-        private void AddSoftKey(string text, VelretorMenuItem.tCommand command)
-        {
-            VelretorMenuItem item = new VelretorMenuItem();
-            item.Text = text;
-            item.Type = VelretorMenuItem.tItemMode.Command;
-            item.Command += command;
-            mainMenuVELRETOR.MenuItems.Add(item);
+            SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Open", delegate { FileCommand(true); });
+            SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Save", delegate { FileCommand(false); });
         }
 
         /// <summary>Open or Save: a drive parameter file of the drive folder.</summary>

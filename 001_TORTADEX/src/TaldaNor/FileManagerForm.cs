@@ -37,18 +37,9 @@ namespace TaldaNor
                 DirectoryWnd selected = pane;
                 pane.TheListView.ItemSelected += delegate { SetActivePane(selected); };
             }
-            AddSoftKey("Copy", delegate { CopyToOther(false); });
-            AddSoftKey("Move", delegate { CopyToOther(true); });
-            AddSoftKey("Delete", delegate { Delete(); });
-        }
-
-        private void AddSoftKey(string text, VelretorMenuItem.tCommand command)
-        {
-            VelretorMenuItem item = new VelretorMenuItem();
-            item.Text = text;
-            item.Type = VelretorMenuItem.tItemMode.Command;
-            item.Command += command;
-            mainMenuVELRETOR.MenuItems.Add(item);
+            SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Copy", delegate { CopyToOther(false); });
+            SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Move", delegate { CopyToOther(true); });
+            SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Delete", delegate { Delete(); });
         }
 
         private void SetActivePane(DirectoryWnd pane)

@@ -271,7 +271,8 @@ namespace TaldaNor
             return folder;
         }
 
-        private void AddSoftKey(Menu menu, string text, VelretorMenuItem.tCommand command)
+        /// <summary>A command key on a bar menu (the shell's folders, its own screens' keys).</summary>
+        internal static void AddSoftKey(Menu menu, string text, VelretorMenuItem.tCommand command)
         {
             VelretorMenuItem item = new VelretorMenuItem();
             item.Text = text;
