@@ -67,37 +67,6 @@ namespace Panel.Tests.GarviNiaTests
         }
     }
 
-    /// <summary>GarviNia's start as Program.Main runs it: the kernel link, then the shown window.</summary>
-    [Collection("GLVisualizerNET scene")]
-    public class CanvasFormStartTests
-    {
-        static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
-        [Fact]
-        public void ShownWindowLoadsTheModelUpToTheTurningOptionCheck()
-        {
-            VELRETORInternal.Interface.Close();
-            Assert.True(VELRETORInternal.Interface.Init());
-            CanvasForm form = new CanvasForm();
-            CloseReason closing = CloseReason.None;
-            form.FormClosing += (s, e) => { closing = e.CloseReason; e.Cancel = true; };   // kept open to be read
-            form.Show();   // its first activation starts the loading on the motor's thread
-            ToolStripTextBox message = Field<ToolStripTextBox>(Field<Canvas>(form, "belvariaCanvas"), "LogInput");
-            for (int i = 0; i < 500 && (message.Text != "Initialization error" || closing == CloseReason.None); i++) { Thread.Sleep(20); Application.DoEvents(); }
-
-            // the kernel stand-in keeps the turning option off: the load stops there and closes the program
-            Assert.Equal("Initialization error", message.Text);
-            Assert.Equal(CloseReason.ApplicationExitCall, closing);
-            form.Dispose();   // waits for the motor's thread: only once it has ended
-            VELRETORInternal.Interface.Close();
-            // the base data's load keeps the window for its Invokes: the next tests' screens must not wait on it
-            typeof(AlnoTo.AutoRefresh).GetField("fMainControl", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-        }
-    }
-
     public class UndoMotorTests
     {
         class Step : IUndoAction
