@@ -255,10 +255,16 @@ namespace TaldaNor
         /// <summary>The system report (SystemReport.csv and .html) of the EtherCAT slaves and the machine, into the log folder.</summary>
         private void WriteSystemReport()
         {
-            Config.DirCreate(Config.PathLogs);
-            Config.DirCreate(Config.PathECATXml);   // the slaves' device descriptions that the report reads
-            string error = ZentaDex.SystemReport.GenerateSystemReport(OpenEtherCat(false), Config.PathLogs, null, null, "");
+            string error = GenerateSystemReport(Config.PathLogs);
             VELRETORMessageBox.Show(this, error.Length > 0 ? error : Config.PathLogs + "SystemReport.csv");
+        }
+
+        /// <summary>The system report into the folder dir; the error text, empty when written.</summary>
+        private string GenerateSystemReport(string dir)
+        {
+            Config.DirCreate(dir);
+            Config.DirCreate(Config.PathECATXml);   // the slaves' device descriptions that the report reads
+            return ZentaDex.SystemReport.GenerateSystemReport(OpenEtherCat(false), dir, null, null, "");
         }
 
         /// <summary>A folder key: a press shows its keys on the bar.</summary>
@@ -493,9 +499,8 @@ namespace TaldaNor
                             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
                             System.IO.File.Copy(file, copy);
                         }
-            string report = System.IO.Path.Combine(stage, Config.PathLogs.Substring(Config.PathNameSystem.Length));
-            if ((type & 8) != 0 && Config.DirCreate(report) && Config.DirCreate(Config.PathECATXml))   // the system report, as the Diagnostics key writes it
-                ZentaDex.SystemReport.GenerateSystemReport(OpenEtherCat(false), report, null, null, "");
+            if ((type & 8) != 0)   // the system report, as the Diagnostics key writes it, under the log folder's name
+                GenerateSystemReport(System.IO.Path.Combine(stage, Config.PathLogs.Substring(Config.PathNameSystem.Length)));
             string dir = StoredValue("BackupPath", Config.PathNameSystem + "Backup");
             Config.DirCreate(dir);
             string zip = System.IO.Path.Combine(dir, "Backup_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".zip");
