@@ -238,17 +238,22 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 80307: return cart_place(in[0], 1);
     case 80313: return cart_place(in[0], 0) ? 2 : 0;
     case 80311: return 1;
+    case 60201: return in[0] >= 0 && in[0] < 2;
     default: return 0;
     }
 }
 
 /* The fixed machine that the kernel's parameters describe (Direct.Parameters.Params.GetInt64, 20104, in = parameter
  * id, index; the ids of AlnoTo's ePrmId): channel 1 in use (m_uMacChannelFilter 38) as a mill (ChParFinishingCh 4),
- * its axes 0..2 the base axes X, Y, Z (AxParFunction 1), in channel 1 (m_uMacAxisChannelFilter 32), named by their letter (ChParJogAx1 6). 0 where it says nothing. */
+ * its axes 0..2 the base axes X, Y, Z (AxParFunction 1), in channel 1 (m_uMacAxisChannelFilter 32), named by their letter (ChParJogAx1 6);
+ * spindles 0 and 1 in use (m_uMacChannelInterpolationRatio 39) named S1, S2 (m_iMacSpindleName 24), with encoders of
+ * 4096 pulses (N0608) and gear ratio 1:1 in range 11 (N0611, N0619). 0 where it says nothing. */
 static int64_t machine_param(int32_t prm, int32_t index)
 {
     if (prm == 38 || prm == 4) return index == 0;
     if (index < 0 || index > 2) return 0;
+    if (index < 2 && (prm == 39 || prm == 24 || prm == 608 || prm == 611 || prm == 619))
+        return prm == 24 ? '1' + index : prm == 608 ? 4096 : 1;
     switch (prm) {
     case 1: return index + 1;
     case 32: return 1;
@@ -267,6 +272,16 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
     if (out > len) memset(b + len, 0, (size_t)(out - len)); /* out-values the request did not carry */
     if (len < 8) return;
     uint32_t id; memcpy(&id, b, 4);
+    if (id == 70305 && len == 584) {
+        /* Channel.State.GetChAllState: its heads give the kernel's packed sizes, the record is laid out as the panel
+         * marshals it (channel @16, tChState @32, return @576). Channel 1 stands in JOG (tChState.Jog @48), the rest is 0. */
+        int32_t ch = rd32(b + 16), ok = 1;
+        memset(b + 32, 0, 216);
+        if (ch == 0) b[32 + 48] = 1;
+        memcpy(b + 576, &ok, 4);
+        if (log) fprintf(log, "%u %d", id, ch);
+        return;
+    }
     memset(&best, 0, sizeof best);
     walk(b, len, 8, 0, b[4], &cur, &best);
     int32_t in[4] = { 0 };
@@ -289,6 +304,7 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
             memset(b + p->value, 0, (size_t)(end - p->value));
             int32_t r = ret_value(id, in);
             if (r && p->length == 4) memcpy(b + p->value, &r, 4);
+            if (r && p->length == 1) b[p->value] = (unsigned char)r;
         } else if (p->dir == D_OUT && id == 90109 && p->length == 8) {
             double rate = 0.001; /* the scope samples every 1 ms (Oscilloscope.GetSamplingRate, s) */
             memcpy(b + p->value, &rate, 8);
@@ -310,6 +326,18 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
             memset(b + p->value, 0, (size_t)p->length);
             for (int k = 0; scope_symbols[in[0]][k] && 2 * k + 2 < p->length; k++)
                 b[p->value + 2 * k] = (unsigned char)scope_symbols[in[0]][k];
+        } else if (id == 60201 && p->dir == D_IN && p->length >= 148 && in[0] >= 0 && in[0] < 2) {
+            /* Measure.Spindles.GetSpData: spindle n = in[0] stands referenced in channel 1, range 11, M5, at n * 90 degrees
+             * (n * 1024 pulses) (tSpData: spNr @0, eCikl @80, range @88, mCode @92, myChannel @104, angle @136, refOk @146) */
+            int32_t nr = in[0] + 1, range = 11, m5 = 5, ch = 1;
+            double imp = 1024.0 * in[0], deg = 90.0 * in[0];
+            memcpy(b + p->value, &nr, 4);
+            memcpy(b + p->value + 80, &imp, 8);
+            memcpy(b + p->value + 88, &range, 4);
+            memcpy(b + p->value + 92, &m5, 4);
+            memcpy(b + p->value + 104, &ch, 4);
+            memcpy(b + p->value + 136, &deg, 8);
+            b[p->value + 146] = 1;
         } else if (id == 50101 && i == 0 && p->length == 4) {
             int32_t none = 0; /* State.GetSlaveNum: the EtherCAT scan is done, no slaves on the bus */
             memcpy(b + p->value, &none, 4);

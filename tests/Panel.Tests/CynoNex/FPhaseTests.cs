@@ -4,50 +4,22 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CynoNex;
-using VELRETORInternal;
+using Panel.Tests.ShellTests;
+using TelmeDor;
 using Xunit;
 
 namespace Panel.Tests.CynoNexTests
 {
     /// <summary>
-    /// The spindle phase screen: Set adds the typed shift to machine parameter 684 + orient of the chosen
-    /// spindle (orient 0: the spindle orientation, 685: the slave's phase shift) and sends it to the kernel.
+    /// The spindle phase screen (Offsets > Spindle phase) as the started program opens it, its spindles from the kernel
+    /// stand-in (S1, S2 referenced in channel 1 in JOG, 4096 pulses a turn, S2 at 90 degrees): Calc and Set write machine
+    /// parameter 684 + orient of the slave (685: its phase shift to the master; 684 with orient 0: the spindle orientation).
     /// </summary>
     [Collection("AlnoTo kernel")]
-    public class FPhaseTests : IDisposable
+    public class FPhaseTests : StartedProgram
     {
-        [DllImport("libdl.so.2")]
-        static extern IntPtr dlopen(string file, int mode);
-
-        static FPhaseTests()
-        {
-            string dir = Path.GetDirectoryName(new Uri(typeof(Interface).Assembly.CodeBase).LocalPath);
-            dlopen(Path.Combine(dir, "libNCTpthreadIO.so"), 0x102);
-        }
-
-        readonly string log = Path.Combine(Path.GetTempPath(), "fphase_" + Guid.NewGuid().ToString("N") + ".log");
-
-        public FPhaseTests()
-        {
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
-            Interface.Close();
-            Assert.True(Interface.Init());
-            AlnoTo.Parameters.Params.InitVariablesOnly();
-            AlnoTo.Parameters.Params.ArrayChannelsUsed[0] = true;
-            AlnoTo.Parameters.Params.Channel[0] = AlnoTo.Parameters.Params.Channel[0] ?? new AlnoTo.Parameters.Params.Ch();
-            AlnoTo.Parameters.Params.Channel[0].Type = AlnoTo.Parameters.Params.FormTypeEnum.Lathe;
-        }
-
-        public void Dispose()
-        {
-            Interface.Close();
-            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
-            File.Delete(log);
-        }
-
         static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
@@ -56,6 +28,23 @@ namespace Panel.Tests.CynoNexTests
         static void Call(object o, string name, params object[] args)
         {
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+        }
+
+        static bool WaitFor(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (done())
+                    return true;
+            }
+            return false;
+        }
+
+        string[] Sets()
+        {
+            // ParamsSerialize.SetInt64 (20107): number, index, caller, value, type
+            return File.ReadAllLines(log).Where(l => l.StartsWith("20107 ")).ToArray();
         }
 
         [Fact]
@@ -74,22 +63,38 @@ namespace Panel.Tests.CynoNexTests
         }
 
         [Fact]
-        public void SetWritesTheOrientationParameterOfTheChosenSpindle()
+        public void CalcSendsTheSlavesShiftAndSetTheTypedOrientation()
         {
-            using (FPhase f = new FPhase())
+            shell.Show();
+            FPhase f = (FPhase)shell.OpenScreen(FormClassEnum.Strobe, "", -1, -1, true);
+            try
             {
-                Field<ComboBox>(f, "comboBoxType").SelectedIndex = 1;                       // spindle orientation: orient 0
-                Call(f, "dataListViewCalc_ValidatingData", null, "S3", 2, 0, 0, new CancelEventArgs());   // row 0: spindle id 2
-                Field<CheckBox>(f, "checkBoxAngle").Checked = false;                       // the shift in increments
-                Field<TextBox>(f, "numericTextBox1").Text = "250";
+                DataListView list = Field<DataListView>(f, "dataListViewCalc");
+                VELRETORButton calc = Field<VELRETORButton>(f, "buttonCalc"), set = Field<VELRETORButton>(f, "buttonSet");
+                Assert.Equal("S1", list.Items[0].SubItems[0].Text);                          // the master: the kernel's first spindle
+                Assert.False(WaitFor(() => calc.Enabled), "no slave chosen");
+
+                Call(f, "dataListViewCalc_ValidatingData", null, "S2", 1, 1, 0, new CancelEventArgs());   // the slave: S2
+                Assert.True(WaitFor(() => calc.Enabled && set.Enabled && list.Items[1].SubItems[8].Text == "1024"));
+                Field<TextBox>(f, "numericTextBox1").Text = "45";                            // degrees more
                 File.Delete(log);
+                Call(f, "buttonCalc_Click", null, EventArgs.Empty);
+                // S2 runs 1024 pulses after S1 at 1:1 gearing, and 45 degrees are 512 of 4096 pulses
+                Assert.Contains(Sets(), l => l.StartsWith("20107 685 1 ") && l.Split(' ').Contains("1536"));
 
+                Field<ComboBox>(f, "comboBoxType").SelectedIndex = 1;                       // spindle orientation of S1: orient 0
+                Field<CheckBox>(f, "checkBoxAngle").Checked = false;                       // the shift in increments
+                File.Delete(log);
+                Call(f, "buttonSet_Click", null, EventArgs.Empty);                          // no shift typed: nothing is written
+                Assert.False(File.Exists(log) && Sets().Any());
+                Field<TextBox>(f, "numericTextBox1").Text = "250";
                 Call(f, "buttonSet_Click", null, EventArgs.Empty);
-
-                // ParamsSerialize.SetInt64 (20107): number, index, caller, value, type
-                string[] sets = File.ReadAllLines(log).Where(l => l.StartsWith("20107 ")).ToArray();
-                Assert.Contains(sets, l => l.StartsWith("20107 684 2 ") && l.Split(' ').Contains("250"));
+                Assert.Contains(Sets(), l => l.StartsWith("20107 684 0 ") && l.Split(' ').Contains("250"));
                 Assert.Equal("0", Field<TextBox>(f, "numericTextBox1").Text);
+            }
+            finally
+            {
+                f.CloseItReally();
             }
         }
     }
