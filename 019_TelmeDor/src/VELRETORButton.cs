@@ -70,8 +70,8 @@ namespace TelmeDor
             Point = Down,
             /// <summary>Released (up), under the older names.</summary>
             bsUp = Up, Inactiv = Up,
-            /// <summary>Other names: focused, released and norm are up; pushed and active stay down.</summary>
-            focused = Up, Released = Up, norm = Up, Pushed = StayDown, active = StayDown,
+            /// <summary>Other names: focused, released, pushed and norm are up (the solid view's designer pushes every key, it marks the active ones by their image and colour); active stays down.</summary>
+            focused = Up, Released = Up, norm = Up, Pushed = Up, active = StayDown,
         }
 
 

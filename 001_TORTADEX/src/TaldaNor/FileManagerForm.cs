@@ -83,6 +83,7 @@ namespace TaldaNor
                 return;
             active.DelBreakable(active.Folder, null, true, names);
             active.RefreshListView();
+            active.OtherWindow.RefreshListView();   // the other pane may show the same folder
         }
 
         protected override void OnLoad(System.EventArgs e)

@@ -77,6 +77,8 @@ namespace TaldaNor
                 CynoNex.CViewAxisList.FillViewAxisList((VELRETORFormPanel)OpenScreen(FormClassEnum.Normal, "", -1, -1, false), 0); // the positions' shown axes: the work offset table's axis columns
             }
 
+            using (StyleForm settings = new StyleForm())
+                settings.SelectedStyle = settings.SelectedStyle;  // the display style that Settings stored, applied as the screens' SetNCTStyle applies one
             TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
             VelriMex.ToolGlobal.softkeyForm = this;       // the single tool edit opens its windows through the shell
             SeldeDex.PalletGlobal.Load(this);             // the pallet table and its magazines
