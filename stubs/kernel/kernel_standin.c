@@ -5,7 +5,7 @@
  * SetSendEvent answers the request in the shared buffer at once, as the kernel would
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
  * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
- * see machine_param, and the scope its 1 ms sampling rate and its symbols' names; the work offsets
+ * see machine_param, its channel state and spindles, and the scope its 1 ms sampling rate and its symbols' names; the work offsets
  * it was given are read back --
  * and every other value as it came),
  * then signals the ready event.
@@ -205,7 +205,8 @@ static void log_value(FILE *f, const unsigned char *v, int l)
  * (getCartridgeLength(9) 11: the pallet table lists its places from 1), 3 scope symbols (Oscilloscope.GetNumberOfScopeSymb);
  * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel); a cartridge place's cartridge and pot
  * (getCartridgeRow_CartridgeId, getCartridgeRow_PocketId, get_AllToolData answering 2 and the place, see cart_place; getCartridgeRow_CartIndex: cartridge 1
- * spans places 1..20), and every oversize chain fits (getCartridgeRow_OSizePlaceChain 1: the magazine is empty). */
+ * spans places 1..20), every oversize chain fits (getCartridgeRow_OSizePlaceChain 1: the magazine is empty), and the
+ * data of spindles 0 and 1 is there (Spindles.GetSpData 1). */
 static const char *scope_symbols[] = { "PLC bit", "PLC register", "PLC double" };
 
 /* The cartridge place n (CartridgeTable's index): places 1..20 are cartridge 1, pots 1..20; place 21 the spindle's
