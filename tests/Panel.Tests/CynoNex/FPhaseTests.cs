@@ -30,17 +30,6 @@ namespace Panel.Tests.CynoNexTests
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
         }
 
-        static bool WaitFor(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end; System.Threading.Thread.Sleep(20))
-            {
-                Application.DoEvents();
-                if (done())
-                    return true;
-            }
-            return false;
-        }
-
         string[] Sets()
         {
             // ParamsSerialize.SetInt64 (20107): number, index, caller, value, type

@@ -42,17 +42,6 @@ namespace Panel.Tests.ShellTests
             Params.ChIncrement = increments;
         }
 
-        static bool WaitFor(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end; System.Threading.Thread.Sleep(20))
-            {
-                Application.DoEvents();
-                if (done())
-                    return true;
-            }
-            return false;
-        }
-
         [Fact]
         public void TheKernelsValuesRefreshAndItsDemoModeReachesTheScreens()
         {

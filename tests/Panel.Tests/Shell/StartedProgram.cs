@@ -25,6 +25,18 @@ namespace Panel.Tests.ShellTests
             shell = new TORTADEX.SoftKeyForm();
         }
 
+        /// <summary>Lets the program's window run until done holds, at most 10 s; whether it came.</summary>
+        protected static bool WaitFor(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            {
+                System.Windows.Forms.Application.DoEvents();
+                if (done())
+                    return true;
+            }
+            return false;
+        }
+
         public virtual void Dispose()
         {
             shell.CloseReally();
