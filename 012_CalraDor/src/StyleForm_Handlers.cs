@@ -85,7 +85,8 @@ namespace CalraDor
             }
         }
 
-        private static string GetRegValue(string name, string def)
+        /// <summary>A value stored in the program's registry key; def when none is stored.</summary>
+        public static string GetRegValue(string name, string def)
         {
             try
             {

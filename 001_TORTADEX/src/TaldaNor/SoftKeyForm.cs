@@ -503,13 +503,13 @@ namespace TaldaNor
                         }
             if ((type & 8) != 0)   // the system report, as the Diagnostics key writes it, under the log folder's name
                 GenerateSystemReport(System.IO.Path.Combine(stage, Config.PathLogs.Substring(Config.PathNameSystem.Length)));
-            string dir = StoredValue("BackupPath", Config.PathNameSystem + "Backup");
+            string dir = StyleForm.GetRegValue("BackupPath", Config.PathNameSystem + "Backup");
             Config.DirCreate(dir);
             string zip = System.IO.Path.Combine(dir, "Backup_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".zip");
             CreateZipFile(stage, zip);
             System.IO.Directory.Delete(stage, true);
             string errortext = "";
-            if ((type & 2) != 0 && !SendMailStored(StoredValue("MailSendTo", ""), zip, "Backup", zip, ref errortext))
+            if ((type & 2) != 0 && !SendMailStored(StyleForm.GetRegValue("MailSendTo", ""), zip, "Backup", zip, ref errortext))
                 VELRETORMessageBox.Show(this, errortext);
         }
 
@@ -533,12 +533,12 @@ namespace TaldaNor
         public override bool SendMailAuto(int chInd, int type)
         {
             int everyParts;
-            int.TryParse(StoredValue("MailAutoFinNr", "0"), out everyParts);
-            bool send = StoredValue("MailSendAuto", "false") == "true" && (type == 0 ? StoredValue("MailAutoErr", "false") == "true"
-                : type == 1 ? StoredValue("MailAutoFin", "false") == "true"
+            int.TryParse(StyleForm.GetRegValue("MailAutoFinNr", "0"), out everyParts);
+            bool send = StyleForm.GetRegValue("MailSendAuto", "false") == "true" && (type == 0 ? StyleForm.GetRegValue("MailAutoErr", "false") == "true"
+                : type == 1 ? StyleForm.GetRegValue("MailAutoFin", "false") == "true"
                 : everyParts > 0 && AlnoTo.Channel.TimersCounters.ChTimersCounters[chInd].MachndParts % everyParts == 0);
             string errortext = null;
-            return send && SendMailStored(StoredValue("MailSendToAuto", ""), null, new string[] { "EMG", "Program finished", "Parts" }[type],
+            return send && SendMailStored(StyleForm.GetRegValue("MailSendToAuto", ""), null, new string[] { "EMG", "Program finished", "Parts" }[type],
                 "Channel " + (chInd + 1), ref errortext);
         }
 
@@ -554,21 +554,11 @@ namespace TaldaNor
         private bool SendMailStored(string to, string file, string subject, string body, ref string errortext)
         {
             int port;
-            if (!int.TryParse(StoredValue("MailSmtpPort", "25"), out port))
+            if (!int.TryParse(StyleForm.GetRegValue("MailSmtpPort", "25"), out port))
                 port = 25;
-            bool login = StoredValue("MailAuthorization", "false") == "true";
-            return SendMailAndFile(StoredValue("MailSendFrom", ""), to, StoredValue("MailSendCc", ""), file, subject, body, StoredValue("MailSmtp", ""), port,
-                login ? StoredValue("MailUserName", "") : null, login ? StoredValue("MailPassword", "") : null, StoredValue("MailSsl", "false") == "true", ref errortext);
-        }
-
-        /// <summary>A value that the settings screen stores in the program's registry key; def when none is stored.</summary>
-        private static string StoredValue(string name, string def)
-        {
-            using (Microsoft.Win32.RegistryKey key = Config.RkeyMain.OpenSubKey(Config.RegistryPathName))
-            {
-                object value = key == null ? null : key.GetValue(name);
-                return value == null ? def : value.ToString();
-            }
+            bool login = StyleForm.GetRegValue("MailAuthorization", "false") == "true";
+            return SendMailAndFile(StyleForm.GetRegValue("MailSendFrom", ""), to, StyleForm.GetRegValue("MailSendCc", ""), file, subject, body, StyleForm.GetRegValue("MailSmtp", ""), port,
+                login ? StyleForm.GetRegValue("MailUserName", "") : null, login ? StyleForm.GetRegValue("MailPassword", "") : null, StyleForm.GetRegValue("MailSsl", "false") == "true", ref errortext);
         }
 
         /// <summary>Minimises the main window (and hides its floating screens with it), or brings both back.</summary>
