@@ -28,7 +28,7 @@ namespace Panel.Tests.ShellTests
         readonly string tmp = Path.Combine(Path.GetTempPath(), "shellbackup_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         readonly string testKey = @"Software\PanelTests\Shell" + Guid.NewGuid().ToString("N");
         readonly RegistryKey rkeyMain = Config.RkeyMain;
-        readonly string registryPath = Config.RegistryPathName, system = Config.PathNameSystem, programs = Config.PathProgramPrimaryName, logs = Config.PathLogs;
+        readonly string registryPath = Config.RegistryPathName, system = Config.PathNameSystem, programs = Config.PathProgramPrimaryName, logs = Config.PathLogs, drives = Config.PathECATDrv;
         readonly TORTADEX.SoftKeyForm shell;
 
         public ShellBackupTests()
@@ -38,6 +38,7 @@ namespace Panel.Tests.ShellTests
             Config.PathNameSystem = tmp;
             Config.PathProgramPrimaryName = tmp + "Programs" + Path.DirectorySeparatorChar;
             Config.PathLogs = tmp + "Logs" + Path.DirectorySeparatorChar;
+            Config.PathECATDrv = tmp + "Drv" + Path.DirectorySeparatorChar;   // saved with the system report: below the temp folder too
             Directory.CreateDirectory(Config.PathProgramPrimaryName);
             Directory.CreateDirectory(Config.PathLogs);
             Set("BackupPath", tmp + "Backup");
@@ -58,6 +59,7 @@ namespace Panel.Tests.ShellTests
             Config.PathNameSystem = system;
             Config.PathProgramPrimaryName = programs;
             Config.PathLogs = logs;
+            Config.PathECATDrv = drives;
             try { Registry.CurrentUser.DeleteSubKeyTree(testKey); } catch (ArgumentException) { }
             try { Directory.Delete(tmp, true); } catch { }
         }
@@ -112,12 +114,17 @@ namespace Panel.Tests.ShellTests
         [Fact]
         public void TheSystemReportChoiceLoadsBackTheReport()
         {
+            string drive = Config.PathECATDrv + "Drive.mol";
+            Directory.CreateDirectory(Config.PathECATDrv);
+            File.WriteAllText(drive, "P0");
             StyleForm page = OpenSettings();
             Check(page, "checkBoxSystemReport");
             Press(page, "btnBackupSave_Click");
 
+            File.Delete(drive);
             shell.BackupLoad(0, Directory.GetFiles(tmp + "Backup", "Backup_*.zip").Single());
             Assert.StartsWith("System Report;", File.ReadAllLines(Config.PathLogs + "SystemReport.csv")[0]);
+            Assert.Equal("P0", File.ReadAllText(drive));   // the drives' files go with the report
         }
 
         static string ServeOneMail(TcpListener server)
