@@ -6,7 +6,7 @@
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
  * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
  * see machine_param, its channel state and spindles, and the scope its 1 ms sampling rate and its symbols' names; the work offsets
- * it was given are read back --
+ * and the parameters (user set) it was given are read back --
  * and every other value as it came),
  * then signals the ready event.
  * Buffer layout (InterfaceConfig.cs): @0 sInternalHead {i32 Connected, u16 DataLen, u16 ErrorCode},
@@ -266,6 +266,20 @@ static int64_t machine_param(int32_t prm, int32_t index)
 /* The work offsets that the panel sets (71102 offset, 71104 rotation: offset index, axis, value), read back by 71101/71103. */
 static double work_offsets[2][256][32];
 
+/* The user set of the parameters: what the panel sets (20107 SetInt64, 20108 SetDouble: number, index, caller, value),
+ * read back by 20104 GetInt64 and 20105 GetDouble from source 1 (ePrmSrc.User); the machine set stays the fixed machine. */
+#define USER_SET (1 << 17)
+static struct { uint32_t num, index; int used; unsigned char value[8]; } user_set[USER_SET];
+static pthread_mutex_t user_set_lock = PTHREAD_MUTEX_INITIALIZER;
+
+static unsigned char *user_value(uint32_t num, uint32_t index, int add)
+{
+    uint32_t h = (num * 2654435761u ^ index * 40503u) % USER_SET;
+    while (user_set[h].used && (user_set[h].num != num || user_set[h].index != index)) h = (h + 1) % USER_SET;
+    if (!user_set[h].used && add) { user_set[h].used = 1; user_set[h].num = num; user_set[h].index = index; }
+    return user_set[h].used ? user_set[h].value : NULL;
+}
+
 /* Answers one method record in place (payload of len bytes, the reply may be out bytes long). */
 static void answer(unsigned char *b, int len, int out, FILE *log)
 {
@@ -344,6 +358,14 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
             memcpy(b + p->value, &none, 4);
         } else if (log && (p->dir == D_IN || p->dir == D_INOUT))
             log_value(log, b + p->value, p->length);
+    }
+    int user = best.n >= 4 && best.p[2].length == 1 && best.p[3].length == 8 && (id == 20107 || id == 20108
+               || ((id == 20104 || id == 20105) && b[best.p[2].value] == 1));
+    if (user) {
+        pthread_mutex_lock(&user_set_lock);
+        unsigned char *kept = user_value((uint32_t)in[0], (uint32_t)in[1], id >= 20107);
+        if (kept) memcpy(id >= 20107 ? kept : b + best.p[3].value, id >= 20107 ? b + best.p[3].value : kept, 8);
+        pthread_mutex_unlock(&user_set_lock);
     }
 }
 

@@ -16,7 +16,7 @@ using Params = AlnoTo.Parameters.Params;
 namespace Panel.Tests.CalvoLioTests
 {
     /// <summary>
-    /// The parameter editor (Param_Form1): a value entered in its list goes to the kernel.
+    /// The parameter editor (Param_Form1): a value entered in its list goes to the kernel and is shown as read back from it.
     /// The compensation table editor (Form_Compen) as Param_Form1 opens it, on the parameter groups of a ParamClass:
     /// a pitch table read from a .txt file goes to the kernel on save, stays in Compensation.cmp and is written back out;
     /// a bad file is refused. The dialogs (file type, file, message boxes) are answered as a user would.
@@ -313,6 +313,8 @@ namespace Panel.Tests.CalvoLioTests
                 typeof(Control).GetMethod("OnKeyDown", hidden).Invoke(list, new object[] { new KeyEventArgs(Keys.D7) });
                 typeof(Control).GetMethod("OnKeyPress", hidden).Invoke(list, new object[] { new KeyPressEventArgs('7') });
                 typeof(Control).GetMethod("OnKeyDown", hidden).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                typeof(Param_Form1).GetMethod("real_Time_param", hidden).Invoke(form, null);   // the screen's tick reads the user set back
+                Assert.Equal("7", list.Items[0].SubItems[(int)DataListView.eDataColumns.userValue].Text);
             }
             Assert.Equal("7", pc.PitchPar[2].GetVal(0));
             // ParamsSerialize.SetInt64 (20107): number, index, caller, value, type
