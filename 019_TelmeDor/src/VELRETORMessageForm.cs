@@ -32,6 +32,7 @@ namespace TelmeDor
             string mark = IconMark(icon);
             labelText.Text = mark.Length > 0 ? mark + "  " + text : (text ?? "");
             labelText.Bounds = new Rectangle(10, 10, ClientSize.Width - 20, 90);
+            labelText.MultiLine = true;   // a text's "\r\n" starts a line
             Controls.Add(labelText);
 
             buttons = new VELRETORButton[results.Length];
