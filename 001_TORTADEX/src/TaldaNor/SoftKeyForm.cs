@@ -545,10 +545,14 @@ namespace TaldaNor
         /// <summary>The mails on AlnoTo's events: EMG (machine not OK), a program's end, a changed part count.</summary>
         private void JoinMailEvents()
         {
-            AlnoTo.Common.State.EventEmg += delegate (int t, EventArgs e) { if (t == 0 && !AlnoTo.Common.State.MchOn && !IsDisposed) SendMailAuto(0, 0); };
-            AlnoTo.Channel.Programs.EventProgramRun += delegate (int ch, int mode, int run, EventArgs e) { if (run == 0 && !IsDisposed) SendMailAuto(ch, 1); };
-            AlnoTo.Channel.TimersCounters.EventPartsCount += delegate (int ch, EventArgs e) { if (!IsDisposed) SendMailAuto(ch, 2); };
+            AlnoTo.Common.State.EventEmg += State_EventEmg;
+            AlnoTo.Channel.Programs.EventProgramRun += Programs_EventProgramRun;
+            AlnoTo.Channel.TimersCounters.EventPartsCount += TimersCounters_EventPartsCount;
         }
+
+        private void State_EventEmg(int type, EventArgs e) { if (type == 0 && !AlnoTo.Common.State.MchOn) SendMailAuto(0, 0); }
+        private void Programs_EventProgramRun(int ch, int mode, int run, EventArgs e) { if (run == 0) SendMailAuto(ch, 1); }
+        private void TimersCounters_EventPartsCount(int ch, EventArgs e) { SendMailAuto(ch, 2); }
 
         /// <summary>Sends a mail with the server and sender that Settings > IP > Mail stores; at once, or on a thread when errortext is null.</summary>
         private bool SendMailStored(string to, string file, string subject, string body, ref string errortext)
@@ -618,6 +622,9 @@ namespace TaldaNor
             {
                 TouchForm.EventNewWindow -= new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
                 AlnoTo.Common.State.EventDemoMode -= State_EventDemoMode;
+                AlnoTo.Common.State.EventEmg -= State_EventEmg;
+                AlnoTo.Channel.Programs.EventProgramRun -= Programs_EventProgramRun;
+                AlnoTo.Channel.TimersCounters.EventPartsCount -= TimersCounters_EventPartsCount;
                 AlnoTo.AutoRefresh.RunRefreshThread = false;
                 foreach (Control screen in screens.ToArray())
                 {
