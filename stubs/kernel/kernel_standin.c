@@ -364,7 +364,8 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
     if (user) {
         pthread_mutex_lock(&user_set_lock);
         unsigned char *kept = user_value((uint32_t)in[0], (uint32_t)in[1], id >= 20107);
-        if (kept) memcpy(id >= 20107 ? kept : b + best.p[3].value, id >= 20107 ? b + best.p[3].value : kept, 8);
+        if (kept && id >= 20107) memcpy(kept, b + best.p[3].value, 8);
+        else if (kept) memcpy(b + best.p[3].value, kept, 8);
         pthread_mutex_unlock(&user_set_lock);
     }
 }
