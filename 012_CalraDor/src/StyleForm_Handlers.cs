@@ -41,6 +41,7 @@ namespace CalraDor
             comboKbLang.Items.AddRange(Config.LanguageStringsforKb);
             comboKbUSBLang.Items.AddRange(Config.LanguageStringsforKb);
             comboCodepage.Items.AddRange(Array.ConvertAll(Encoding.GetEncodings(), c => (object)c.Name));
+            comboAdapter.Items.AddRange(Array.ConvertAll(NetworkInterface.GetAllNetworkInterfaces(), n => (object)n.Name));
             securityTimer.Interval = 500;
             securityTimer.Tick += delegate { SecurityTab_TimerMethod(); };
             ReadSettings();
@@ -151,6 +152,7 @@ namespace CalraDor
             if (int.TryParse(GetRegValue("Codepage", ""), out codepage))
                 selEncoding = Encoding.GetEncoding(codepage);
             SetCPLangIndex();
+            comboAdapter.SelectedIndex = Math.Max(0, comboAdapter.Items.IndexOf(GetRegValue("Adapter", "")));
             bChangeDispl = bChangeDate = bChangeTime = bChangeIP = bChangeMail = bChangeProgLang = false;
         }
         #endregion
@@ -468,6 +470,7 @@ namespace CalraDor
         {
             bool stat = !checkDHCP.Checked;
             textBoxIP.Enabled = textBoxSubnet.Enabled = textBoxGateway.Enabled = stat;
+            labelStaticIP.Visible = labelStaticMask.Visible = labelStaticGate.Visible = !stat;   // with DHCP the adapter's own addresses stand in the boxes' place
             textBoxPDns.Enabled = textBoxSDns.Enabled = textBoxPWins.Enabled = textBoxSWins.Enabled = stat;
             bChangeIP = true;
             SetModified(sender, e);
