@@ -733,6 +733,7 @@ namespace CalraDor
             numMailAutoFinNr.Size = new System.Drawing.Size(110, 20);
             numMailAutoFinNr.TabIndex = 34;
             numMailAutoFinNr.ValueChanged += new System.EventHandler(numMailAutoFinNr_ValueChanged);
+            numMailAutoFinNr.Validated += new System.EventHandler(numMailAutoFinNr_Validated);
             // 
             // panelIP
             // 

@@ -153,6 +153,31 @@ namespace CalraDor
                 selEncoding = Encoding.GetEncoding(codepage);
             SetCPLangIndex();
             comboAdapter.SelectedIndex = Math.Max(0, comboAdapter.Items.IndexOf(GetRegValue("Adapter", "")));
+            // CheckState, as a click sets it: its handler enables the boxes that the check box rules (Mono's Checked raises no CheckStateChanged)
+            checkDHCP.CheckState = GetRegBool("DHCP", checkDHCP.Checked) ? CheckState.Checked : CheckState.Unchecked;
+            textBoxIP.Text = GetRegValue("IPAddress", "");
+            textBoxSubnet.Text = GetRegValue("SubnetMask", "");
+            textBoxGateway.Text = GetRegValue("DefaultGateway", "");
+            string[] dns = (GetRegValue("DNS", "") + ",").Split(','), wins = (GetRegValue("WINS", "") + ",").Split(',');
+            textBoxPDns.Text = dns[0]; textBoxSDns.Text = dns[1];
+            textBoxPWins.Text = wins[0]; textBoxSWins.Text = wins[1];
+            // the mail settings, with the defaults that the shell's mails take
+            textBoxMailSmtp.Text = GetRegValue("MailSmtp", "");
+            textBoxMailSmtpPort.Text = GetRegValue("MailSmtpPort", "25");
+            checkBoxMailSsl.Checked = GetRegBool("MailSsl", false);
+            checkBoxMailAuthor.CheckState = GetRegBool("MailAuthorization", false) ? CheckState.Checked : CheckState.Unchecked;
+            textBoxMailSendFrom.Text = GetRegValue("MailSendFrom", "");
+            textBoxMailUserName.Text = GetRegValue("MailUserName", "");
+            textBoxMailPassword.Text = GetRegValue("MailPassword", "");
+            textBoxMailSendTo.Text = GetRegValue("MailSendTo", "");
+            textBoxMailSendCc.Text = GetRegValue("MailSendCc", "");
+            textBoxMailSendToAuto.Text = GetRegValue("MailSendToAuto", "");
+            checkBoxMailAutoErr.Checked = GetRegBool("MailAutoErr", false);
+            checkBoxMailAutoFin.Checked = GetRegBool("MailAutoFin", false);
+            int parts;
+            checkBoxMailAutoFinNr.CheckState = int.TryParse(GetRegValue("MailAutoFinNr", "0"), out parts) && parts > 0 ? CheckState.Checked : CheckState.Unchecked;
+            numMailAutoFinNr.Value = Math.Max(0, parts);
+            checkBoxMailSend.CheckState = GetRegBool("MailSendAuto", false) ? CheckState.Checked : CheckState.Unchecked;
             bChangeDispl = bChangeDate = bChangeTime = bChangeIP = bChangeMail = bChangeProgLang = false;
         }
         #endregion
@@ -610,6 +635,14 @@ namespace CalraDor
         private void checkBoxMailSend_CheckStateChanged(object sender, EventArgs e) { textBoxMailSendToAuto.Enabled = checkBoxMailAutoErr.Enabled = checkBoxMailAutoFin.Enabled = checkBoxMailAutoFinNr.Enabled = checkBoxMailSend.Checked; numMailAutoFinNr.Enabled = checkBoxMailSend.Checked && checkBoxMailAutoFinNr.Checked; bChangeMail = true; SetModified(sender, e); }
         private void checkBoxMailAutoErr_CheckStateChanged(object sender, EventArgs e) { numMailAutoFinNr.Enabled = checkBoxMailAutoFinNr.Checked; bChangeMail = true; SetModified(sender, e); }
         private void numMailAutoFinNr_ValueChanged(object sender, EventArgs e) { bChangeMail = true; SetModified(sender, e); }
+
+        /// <summary>The typed count is taken when the box is left (Mono's box drops an edit of one key press: its value stayed).</summary>
+        private void numMailAutoFinNr_Validated(object sender, EventArgs e)
+        {
+            decimal parts;
+            if (decimal.TryParse(numMailAutoFinNr.Text, out parts))
+                numMailAutoFinNr.Value = Math.Max(numMailAutoFinNr.Minimum, Math.Min(numMailAutoFinNr.Maximum, parts));
+        }
 
         private void checkBoxMailAuthor_CheckStateChanged(object sender, EventArgs e)
         {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Panel.Tests.CalraDorTests
 {
-    /// <summary>The settings screen's IP page as the program's Settings key opens them; settings go to a registry key of the test.</summary>
+    /// <summary>The settings screen's IP page and its mail panel as the program's Settings key opens them; settings go to a registry key of the test.</summary>
     [Collection("AlnoTo kernel")]
     public class StyleFormNetworkTests : IDisposable
     {
@@ -50,6 +50,17 @@ namespace Panel.Tests.CalraDorTests
             return (T)typeof(StyleForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
         }
 
+        static void PressOk(StyleForm page)
+        {
+            typeof(StyleForm).GetMethod("btnIP_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { page, EventArgs.Empty });
+        }
+
+        string Stored(string name)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(testKey))
+                return Convert.ToString(key.GetValue(name));
+        }
+
         [Fact]
         public void AnAdapterChosenFromTheListShowsItsAddressWithDhcp()
         {
@@ -61,6 +72,37 @@ namespace Panel.Tests.CalraDorTests
             Control address = Box<Control>(page, "labelStaticIP");
             Assert.True(address.Visible);
             Assert.Equal("127.0.0.1", address.Text);
+        }
+
+        [Fact]
+        public void TheStoredMailSettingsAreShownAndKeptWhenOnlyThePortChanges()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(testKey))
+            {
+                key.SetValue("MailSmtp", "127.0.0.1");
+                key.SetValue("MailSendTo", "service@example.com");
+                key.SetValue("MailSendAuto", "true");
+            }
+            StyleForm page = OpenSettings();
+            Assert.Equal("127.0.0.1", Box<Control>(page, "textBoxMailSmtp").Text);
+            Assert.True(Box<Control>(page, "textBoxMailSendToAuto").Enabled);   // Send automatically is on
+            Box<Control>(page, "textBoxMailSmtpPort").Text = "2525";
+            PressOk(page);
+            Assert.Equal(new[] { "127.0.0.1", "2525", "service@example.com", "true" }, new[] { "MailSmtp", "MailSmtpPort", "MailSendTo", "MailSendAuto" }.Select(Stored));
+        }
+
+        [Fact]
+        public void APartCountTypedIntoItsBoxIsStoredAfterTab()
+        {
+            StyleForm page = OpenSettings();
+            Box<CheckBox>(page, "checkBoxMailSend").CheckState = CheckState.Checked;   // as a click sets it
+            Box<CheckBox>(page, "checkBoxMailAutoFinNr").CheckState = CheckState.Checked;
+            NumericUpDown count = Box<NumericUpDown>(page, "numMailAutoFinNr");
+            page.ActiveControl = count;
+            count.Controls.OfType<TextBox>().Single().Text = "7";   // one key press
+            page.ActiveControl = Box<Control>(page, "textBoxMailSmtp");   // Tab
+            PressOk(page);
+            Assert.Equal("7", Stored("MailAutoFinNr"));
         }
     }
 }
