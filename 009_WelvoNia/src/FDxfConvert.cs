@@ -2345,7 +2345,7 @@ namespace WelvoNia
                         case "SpindleDirection":
                             try
                             {
-                                iValuesOfTools.SpindleDirection = Convert.ToInt32(sSplit[3].Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
+                                iValuesOfTools.SpindleDirection = Convert.ToInt32(Convert.ToDouble(sSplit[3].Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)));
                             }
                             catch
                             {

@@ -131,7 +131,8 @@ namespace WelvoNia
             var valuesOfTools = new FDXFcontrol.ValuesOfToolsStruckt();
             try
             {
-                valuesOfTools = ValuesOfTools[LayerList.IndexOfKey(LayerName)][ColorIndex];
+                var colorsOfLayer = ValuesOfTools[LayerList.IndexOfKey(LayerName)];
+                valuesOfTools = colorsOfLayer.Count > ColorIndex ? colorsOfLayer[ColorIndex] : colorsOfLayer[0];
             }
             catch
             {

@@ -209,6 +209,45 @@ namespace Panel.Tests.WelvoNiaTests
         }
 
         [Fact]
+        public void SavedSettings_LoadBack_ToTheSameProgram()
+        {
+            string dxf = FDXFcontrolTests.WriteDrawing();
+            try
+            {
+                Open();
+                Drop(dxf);
+                Assert.True(FDXFcontrolTests.Pump(() => Program().Count > 0), "not converted");
+                // the values of the layer (its colour "Layer colour"); the arc has the layer's colour 1, the lines 7; spindle M5
+                SetLayerValues("Hole", "77", "-3.5");
+                F<ComboBox>("CbRotDir").SelectedIndex = 2;
+                Click(F<Control>("ReButton"));
+                Assert.True(FDXFcontrolTests.Pump(() => Program().Any(l => l.Contains("F77"))), "not converted again");
+                List<string> before = Program();
+
+                ShellTests.ShellStartTests.StartProgram();   // the program's start takes the demo mode from the kernel
+                bool saved = false;
+                VELRETOREventClass.EventSetMsgFromCSharpDelegate onMessage = (i, g, n, c, m) => saved |= n == 193;
+                VELRETOREventClass.EventSetMsgFromCSharp += onMessage;
+                SaveAs("TOOLS");
+                Assert.True(FDXFcontrolTests.Pump(() => saved), "no settings file");
+                VELRETOREventClass.EventSetMsgFromCSharp -= onMessage;
+
+                // other values (and M3) converted, then the settings loaded back and converted again
+                SetLayerValues("Hole", "11", "-1");
+                Click(F<Control>("ReButton"));
+                Assert.True(FDXFcontrolTests.Pump(() => Program().Any(l => l.Contains("F11"))), "not converted again");
+                Drop(Path.Combine(tmp, "TOOLS.ini"));
+                Click(F<Control>("ReButton"));
+                Assert.True(FDXFcontrolTests.Pump(() => Program().Count > 0 && !Program().Any(l => l.Contains("F11"))), "not converted after loading");
+                Assert.Equal(before, Program());
+            }
+            finally
+            {
+                File.Delete(dxf);
+            }
+        }
+
+        [Fact]
         public void AFileThatIsNoDxf_IsRefusedWithItsMessage()
         {
             string file = Path.Combine(tmp, "notes.dxf");
