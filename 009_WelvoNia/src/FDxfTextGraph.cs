@@ -273,7 +273,7 @@ namespace WelvoNia
             if (!double.IsNaN(initMaxX)) { maxX = initMaxX; minX = initMinX; maxY = initMaxY; minY = initMinY; }
             if (minX > maxX) { minX = minY = 0; maxX = maxY = 1; }
             double w = Math.Max(maxX - minX, minValueDiff), h = Math.Max(maxY - minY, minValueDiff);
-            ratio = Math.Min(Math.Max(sizeMain.Width, 1) / w, Math.Max(sizeMain.Height, 1) / h) * fZoom;
+            ratio = Math.Min(Math.Max(sizeMain.Width - 1, 1) / w, Math.Max(sizeMain.Height - 1, 1) / h) * fZoom;
         }
 
         /// <summary>Arcs and circles: the reader's CIRCLE/ARC (Circle), the control's Arc and the polyline's arc segment (Polyarc).</summary>

@@ -248,6 +248,25 @@ namespace Panel.Tests.WelvoNiaTests
         }
 
         [Fact]
+        public void TheWholeDrawing_IsInsideThePicture()
+        {
+            string dxf = FDXFcontrolTests.WriteDrawing();
+            try
+            {
+                Open();
+                Drop(dxf);
+                Assert.True(FDXFcontrolTests.Pump(() => Program().Count > 0), "not converted");
+                // the rectangle (40 x 20) fills the picture's width: its right edge is the last column
+                using (Bitmap picture = F<FDXFcontrol>("dxfControl").GetBitmapGraph())
+                    Assert.Contains(Enumerable.Range(0, picture.Height), y => picture.GetPixel(picture.Width - 1, y).ToArgb() != SystemColors.Window.ToArgb());
+            }
+            finally
+            {
+                File.Delete(dxf);
+            }
+        }
+
+        [Fact]
         public void AFileThatIsNoDxf_IsRefusedWithItsMessage()
         {
             string file = Path.Combine(tmp, "notes.dxf");
