@@ -566,6 +566,8 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 contourBtn.BtnBackImage = backImage;
                 AddInputControl(contourBtn);
                 contourBtn.MinimalSize = true;
+                // The panel gets the button's control first, so that the click's refresh finds it.
+                ContourAddOrRemoveEventFire(contourBtn, new EventArgs(), true);
                 // The add and delete buttons are not contour points and get no BtnValues entry.
                 // Adding an address already in BtnValues throws and is reported by the catch.
                 if ((contourBtn.Address != EAddresses.BTN.ToString()) && (contourBtn.Address != EAddresses.BTNDEL.ToString()))
@@ -574,7 +576,6 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                     BtnValues[contourBtn.Address] = importValue;
                     contourBtn.ClickBtnClick();
                 }
-                ContourAddOrRemoveEventFire(contourBtn, new EventArgs(), true);
             }
             catch (Exception)
             {

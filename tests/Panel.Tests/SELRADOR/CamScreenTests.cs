@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CalraDor;
+using SELRADOR.InputCtrl;
+using SELRADOR.MainCtrls;
+using TelmeDor;
+using Xunit;
+
+namespace Panel.Tests.SELRADORTests
+{
+    /// <summary>The CAM screen opened from the main window (Program > CAM) and used through its soft keys and its panels' buttons.</summary>
+    [Collection("AlnoTo kernel")]
+    public class CamScreenTests : IDisposable
+    {
+        readonly string log = Path.Combine(Path.GetTempPath(), "selrador_" + Guid.NewGuid().ToString("N") + ".log");
+        readonly bool rtBefore = Config.RT_OK;
+        readonly string dialogDir = Config.DialogDefInitDirectory;
+        readonly TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm();
+
+        public CamScreenTests()
+        {
+            ProgramTests.OpenKernel(log, AlnoTo.Parameters.Params.FormTypeEnum.Mill);
+            shell.Show();
+            Config.RT_OK = true;
+        }
+
+        public void Dispose()
+        {
+            shell.CloseReally();
+            shell.Dispose();
+            Config.RT_OK = rtBefore;
+            Config.DialogDefInitDirectory = dialogDir;
+            VELRETORInternal.Interface.Close();
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
+            File.Delete(log);
+        }
+
+        SELRADOR.lorleToSmartDialog OpenCam() =>
+            (SELRADOR.lorleToSmartDialog)shell.OpenScreen(FormClassEnum.lorleTo, "", -1, -1, true);
+
+        static void Key(SELRADOR.lorleToSmartDialog cam, string item) =>
+            ((VelretorMenuItem)typeof(SELRADOR.lorleToSmartDialog).GetField(item, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cam)).Fire();
+
+        static IEnumerable<Control> All(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        static void Invoke(Control c, string method) =>
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+
+        /// <summary>Runs act on each new form of type T that shows while the timer lives.</summary>
+        static Timer OnDialog<T>(Action<T> act) where T : Form
+        {
+            var seen = new List<Form>(Application.OpenForms.Cast<Form>());
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (T form in Application.OpenForms.OfType<T>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                {
+                    seen.Add(form);
+                    act(form);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>The file dialog: opens the folders in turn (as far as they are there), then takes the name (Open: cancels when it is not listed).</summary>
+        static void Choose(TouchOpenForm dialog, string[] folders, string name, List<string> listed)
+        {
+            ListBox list = All(dialog).OfType<ListBox>().Single();
+            foreach (string folder in folders)
+            {
+                if (!list.Items.Contains("[" + folder + "]"))
+                    break;
+                list.SelectedItem = "[" + folder + "]";
+                Invoke(list, "OnDoubleClick");
+            }
+            listed.AddRange(list.Items.Cast<string>());
+            All(dialog).OfType<TextBox>().First(t => !t.ReadOnly).Text = name;
+            bool ok = !dialog.WindowOpen || list.Items.Contains(name);
+            Invoke(All(dialog).OfType<Btn>().First(b => b.Text == (ok ? "OK" : "Cancel")), "OnClick");
+        }
+
+        // Add > Contour, then the contour panel's add button five times: five elements, and no
+        // message box (the panel's refresh after each add found the new element's button).
+        [Fact]
+        public void FiveContourElementsAreAddedWithoutAnErrorBox()
+        {
+            var cam = OpenCam();
+            var boxes = new List<string>();
+            using (OnDialog<VELRETORMessageForm>(f => { boxes.Add(string.Join("|", All(f).Select(c => c.Text))); f.Close(); }))
+            using (OnDialog<SELRADOR.Forms.OperationForms>(f => Invoke(All(f).OfType<OperationBtn>().First(b => b.IdNCCode == "CONTOURROUGHINGOPERATION"), "OnClick")))
+            {
+                Key(cam, "menuItem3");
+                for (int i = 0; i < 5; i++)
+                {
+                    Invoke(All(All(cam).OfType<InputCtrlButton>().Single(b => b.Address == "BTN")).OfType<Button>().Single(), "OnClick");
+                    Application.DoEvents();
+                }
+                Panel.Tests.WelvoNiaTests.FDXFcontrolTests.Pump(() => false, 500);
+            }
+            Assert.Empty(boxes);
+            Assert.Equal(new[] { "BTN1", "BTN2", "BTN3", "BTN4", "BTN5", "BTNStartPoint" },
+                All(cam).OfType<InputCtrlButton>().Select(b => b.Address).Where(a => a.StartsWith("BTN") && a != "BTN" && a != "BTNDEL").OrderBy(a => a, StringComparer.Ordinal));
+        }
+    }
+}
