@@ -29,7 +29,7 @@ namespace SELRADOR
             /// Static, so it is built once from ProgramPrimaryName plus folderName, e.g. a primary
             /// name followed by "lorleTo".
             /// </summary>
-            public static string lorleToDir = AlnoTo.Common.Path.ProgramPrimaryName + folderName;            
+            public static string lorleToDir = AlnoTo.Common.Path.ProgramPrimaryName.Replace('\\', System.IO.Path.DirectorySeparatorChar) + folderName;            
             #endregion
 
             #region delegates

@@ -545,7 +545,7 @@ namespace SELRADOR
             FileDialogSaveNew saveFileDialog = new FileDialogSaveNew();
             // The program folder is created before the dialog opens so it exists when the user
             // browses to it.
-            string RootPath = AlnoTo.Common.Path.ProgramPrimaryName + @"lorleTo\";
+            string RootPath = OperationBoxData.lorleToDir + System.IO.Path.DirectorySeparatorChar;
             if (!Directory.Exists(RootPath))
             {
                 Directory.CreateDirectory(RootPath);
@@ -561,7 +561,7 @@ namespace SELRADOR
             {
                 // Allocate Filename to Dialog
                 iFileDir = fileHandler.GetFileDirOnly(lorleToSmartData.mainData.EditedFile);
-                iFileName = lorleToSmartData.mainData.EditedFile.Replace(iFileDir,"");
+                iFileName = System.IO.Path.GetFileName(lorleToSmartData.mainData.EditedFile);
             }
             else if(myParams.WaterJetMode == true)
             {

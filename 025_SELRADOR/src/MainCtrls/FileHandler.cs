@@ -173,7 +173,7 @@ namespace SELRADOR.MainCtrls
         public string CreateFile(string iDirName, string iFileName, bool iShowFileIsExist)
         {
             string tmpFileName = "";
-            string Filepath = iDirName + "\\" + iFileName;
+            string Filepath = iDirName + System.IO.Path.DirectorySeparatorChar + iFileName;
             CreateDir(iDirName);
             if (System.IO.File.Exists(Filepath))
             {

@@ -491,7 +491,7 @@ namespace SELRADOR.MainCtrls
                     }
                     else
                     {
-                        string startDir = AlnoTo.Common.Path.ProgramPrimaryName + "lorleTo\\";
+                        string startDir = OperationBoxData.lorleToDir + System.IO.Path.DirectorySeparatorChar;
                         if (!Directory.Exists(startDir))
                         {
                             Directory.CreateDirectory(startDir);
@@ -725,7 +725,7 @@ namespace SELRADOR.MainCtrls
                 {
 
                     string fileName = customName + extension;
-                    string startDir = AlnoTo.Common.Path.ProgramPrimaryName + "lorleTo\\";
+                    string startDir = OperationBoxData.lorleToDir + System.IO.Path.DirectorySeparatorChar;
                     string savedFileName = startDir + fileName;
 
                     FileHandler fileHand = new FileHandler();

@@ -107,5 +107,33 @@ namespace Panel.Tests.SELRADORTests
             Assert.Equal(new[] { "BTN1", "BTN2", "BTN3", "BTN4", "BTN5", "BTNStartPoint" },
                 All(cam).OfType<InputCtrlButton>().Select(b => b.Address).Where(a => a.StartsWith("BTN") && a != "BTN" && a != "BTNDEL").OrderBy(a => a, StringComparer.Ordinal));
         }
+
+        // Save puts the program into the CAM folder (Programs/lorleTo, below where the program
+        // runs) as .my.nct; a new CAM screen's Open starts there, lists it and opens it.
+        [Fact]
+        public void ASavedCamFileIsListedByOpenAndOpens()
+        {
+            string file = Path.GetFullPath(Path.Combine("Programs", "lorleTo", "CAM1.my.nct"));
+            Config.DialogDefInitDirectory = Directory.GetCurrentDirectory();
+            var listed = new List<string>();
+            try
+            {
+                var cam = OpenCam();
+                using (OnDialog<TouchOpenForm>(d => Choose(d, new[] { "Programs", "lorleTo" }, "CAM1.nct", new List<string>())))
+                    Key(cam, "menuItem4");
+                Assert.True(File.Exists(file), "not saved as " + file);
+                cam.CloseItReally();
+
+                cam = OpenCam();
+                using (OnDialog<TouchOpenForm>(d => Choose(d, new string[0], "CAM1.my.nct", listed)))
+                    Key(cam, "menuItem2");
+                Assert.Contains("CAM1.my.nct", listed);
+                Assert.Equal(file, cam.Comment);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
