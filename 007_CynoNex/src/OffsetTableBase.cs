@@ -295,6 +295,7 @@ namespace CynoNex
 
         private void FWoffTableCommon_TimerTick(object sender, EventArgs e)
         {
+            DataReFresh();      // the tables show the kernel's values after their own changes, as the offset screen's tick does
         }
 
         private void RtInterface_EventAxisChange(int chIndex)
@@ -1041,6 +1042,8 @@ namespace CynoNex
 
                     OffsetData.Import(ref nctOpenFileDialog1, ChannelIndex, tForm);
                 }
+                else
+                    ImportAll(ref nctOpenFileDialog1);      // the tables' own import (ImportNCfiles), as export goes to their ExportAll
             }
         }
 

@@ -11,8 +11,7 @@ namespace Panel.Tests.CynoNexTests
 {
     /// <summary>
     /// Work offsets as NC text (.nct): the export writes the channel header, the unit and one line per offset
-    /// and axis; the import sends the values of such a file to the kernel's work offset table.
-    /// (No export -> import of kernel values: the kernel stand-in hands every value back as 0.)
+    /// and axis (the import goes through the table's key: OffsetKeysTests).
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class WorkOffsetNctTests : IDisposable
@@ -74,25 +73,6 @@ namespace Panel.Tests.CynoNexTests
             Assert.Contains(lines, l => l.StartsWith("#_WZG54[1] = 0.0000000 (X / "));
             Assert.Contains(lines, l => l.StartsWith("#_WZG59[3] ="));
             Assert.Contains(lines, l => l.StartsWith("#_WZP1[2] ="));     // G54.1 P1, Y
-        }
-
-        [Fact]
-        public void ImportSendsTheFileValuesToTheKernel()
-        {
-            string file = dir + "woff.nct";
-            COffset.ExportWoffToFile(file, 0, "2026-12-18");
-            // the exported file with G54 X = 12.5 and G55 Z = -3.25
-            string[] lines = File.ReadAllLines(file).Select(l =>
-                l.StartsWith("#_WZG54[1] =") ? "#_WZG54[1] = 12.5000000 (X / mm)" :
-                l.StartsWith("#_WZG55[3] =") ? "#_WZG55[3] = -3.2500000 (Z / mm)" : l).ToArray();
-            File.WriteAllLines(file, lines);
-            File.Delete(log);
-
-            COffset.ImportWoffFromFile(file, 0, null);
-
-            string[] sets = File.ReadAllLines(log).Where(l => l.StartsWith("71102 ")).ToArray();
-            Assert.Contains("71102 0 0 12.5", sets);
-            Assert.Contains("71102 1 2 -3.25", sets);
         }
     }
 }
