@@ -15,6 +15,36 @@ namespace CynoNex
 {
     public partial class FToffMillTable: OffsetTableBase
     {
+		/// <summary>Copy group: the groups from CopyForm, asked again, go to CopyGroup (as the turning table's command does).</summary>
+		protected override void miofftblcpygrp_Command()
+		{
+			CopyForm copfm = new CopyForm();
+			copfm.CopyIndexFrom = dataListViewTable.CurrentRowIndex + 1;
+			copfm.ParentPanel = this;
+			copfm.Location = new System.Drawing.Point(this.TopLevelControl.Left + this.Left + (this.Width - copfm.Width) / 2, this.TopLevelControl.Top + this.Top + (this.Height - copfm.Height) / 2);
+			if (copfm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			{
+				int copyIndexFrom = copfm.CopyIndexFrom;
+				int copyIndexTo = copfm.CopyIndexTo;
+				bool bCopyIndexReplace = copfm.CopyReplaceData;
+				VELRETORDialogResult doit;
+				if (bCopyIndexReplace)
+					doit = VELRETORMessageBox.Show(this, COffset_Language.ReallyChange + "\n" + "N" + copyIndexFrom + " <-> N" + copyIndexTo, COffset_Language.Replace, VELRETORMessageBoxButtons.YesNo);
+				else
+					doit = VELRETORMessageBox.Show(this, COffset_Language.ReallyCopy + "\n" + "N" + copyIndexFrom + " -> N" + copyIndexTo + "\n" + string.Format(COffset_Language.ReallyRewrite, "N" + copyIndexTo), TelmeDor.CommonText.TextOverwrite, VELRETORMessageBoxButtons.YesNo);
+				if (doit == VELRETORDialogResult.Yes)
+				{
+					int GlobOffsOfCH = COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex];
+					if (copyIndexFrom != copyIndexTo && copyIndexFrom > 0 && copyIndexTo > 0 && copyIndexFrom <= GlobOffsOfCH && copyIndexTo <= GlobOffsOfCH)
+						CopyGroup((copyIndexFrom - 1), (copyIndexTo - 1), bCopyIndexReplace);
+					else
+						VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextDataInputError + "!" + "\r\n"
+							+ COffset_Language.miwoffmix2_2.Replace("!", "") + " [1 - " + GlobOffsOfCH + "]", TelmeDor.CommonText.TextError);
+				}
+			}
+			copfm.Dispose();
+		}
+
 		private void CopyGroup(int iFrom, int iTo, bool bReplace)
 		{
 			try
