@@ -103,21 +103,21 @@ namespace CynoNex
 			// 
 			this.miposmach.MenuImage = null;
 			resources.ApplyResources(this.miposmach, "miposmach");
-			this.miposmach.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
+			this.miposmach.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
 			this.miposmach.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposmach_Command);
 			// 
 			// miposcar
 			// 
 			this.miposcar.MenuImage = null;
 			resources.ApplyResources(this.miposcar, "miposcar");
-			this.miposcar.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
+			this.miposcar.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
 			this.miposcar.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposcar_Command);
 			// 
 			// miposrel
 			// 
 			this.miposrel.MenuImage = null;
 			resources.ApplyResources(this.miposrel, "miposrel");
-			this.miposrel.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
+			this.miposrel.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
 			this.miposrel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposrel_Command);
 			// 
 			// miposdis
@@ -152,14 +152,14 @@ namespace CynoNex
 			// 
 			this.miposWrkpc.MenuImage = null;
 			resources.ApplyResources(this.miposWrkpc, "miposWrkpc");
-			this.miposWrkpc.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
+			this.miposWrkpc.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
 			this.miposWrkpc.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposWrkpc_Command);
 			// 
 			// miposprog
 			// 
 			this.miposprog.MenuImage = null;
 			resources.ApplyResources(this.miposprog, "miposprog");
-			this.miposprog.Type = TelmeDor.VelretorMenuItem.tItemMode.Check;
+			this.miposprog.Type = TelmeDor.VelretorMenuItem.tItemMode.Radio;
 			this.miposprog.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miposprog_Command);
 			// 
 			// misubposrest
