@@ -105,6 +105,7 @@ namespace TaldaNor
                     EditorWnd editor = new ShellEditorWnd();                            // 012_CalraDor
                     editor.SetSecurity(GalveNia.CUser.CurrentUser.Permissions);         // saving over a file: the user's level
                     return editor;
+                case FormClassEnum.FToolTimer:
                 case FormClassEnum.FTTimers:
                     return new FTTimer();                   // 004_SoldeRen
                 case FormClassEnum.FCount:
