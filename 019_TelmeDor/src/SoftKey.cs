@@ -1364,7 +1364,7 @@ namespace TelmeDor
 											SoftkeyMenu menuOfKey = softMenu;
 											nmi.FireUp();
 											nmi.Fire();
-											if (softMenu == menuOfKey)	// a window that the command showed keeps its own keys on the bar
+											if (softMenu == menuOfKey && nmi.MenuItems.Count > 0)	// a window that the command showed keeps its own keys on the bar; a key without sub-items keeps its bar
 												softMenu.ActiveMenu =softMenu.ActiveMenu.MenuItems[index];
 											break;
 									}
