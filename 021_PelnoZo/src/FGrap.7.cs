@@ -694,7 +694,7 @@ namespace PelnoZo
           {
             Config.Debug.Write("FGrap IsDisposed != DisposedForm " + IsDisposed + " " + DisposedForm + " " + Disposing);
           }
-          if (DisposedForm == false)
+          if (DisposedForm == false && IsHandleCreated)   // the thread starts at Load, before the window is created in the main window
           {
             if (killed)
             {
