@@ -151,13 +151,13 @@ namespace PelnoZo
             GraphData gd = GetGraphData(chIndex);
             lock (gd.list)
             {
-                gd.clearItemNr = gd.removed + (uint)gd.list.Count;
+                gd.clearItemNr = 0;   // the numbering starts again at 0 (removed below): a redraw starts at the first vector after the clear
                 gd.list.Clear();
                 gd.removed = 0;
             }
         }
 
-        /// <summary>Number of vectors the channel had when it was last cleared.</summary>
+        /// <summary>Number of the first vector after the channel's last clear, where a redraw starts.</summary>
         public static uint GetClearItemNr(int chIndex)
         {
             return GetGraphData(chIndex).clearItemNr;
