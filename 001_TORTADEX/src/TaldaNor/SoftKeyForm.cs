@@ -291,6 +291,16 @@ namespace TaldaNor
 
         private void TouchForm_EventNewWindow(FormClassEnum formClass, string comment, int channelIndex, int viewIndex, Control sender, bool show)
         {
+            if (formClass == FormClassEnum.None && channelIndex <= -2 && sender is TouchForm)
+            {   // a screen's "new window" key (TouchForm.EventNewWindowFire(-2 - channel)): one more window of its kind, on that channel
+                Control screen = CreateScreen(((TouchForm)sender).FormClass);
+                if (screen == null)
+                    return;
+                SetChannel(screen, -2 - channelIndex);
+                AddScreen(screen);
+                ShowScreen(screen);
+                return;
+            }
             OpenScreen(formClass, comment, channelIndex, viewIndex, show);
         }
 
