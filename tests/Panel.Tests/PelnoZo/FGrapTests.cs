@@ -78,6 +78,133 @@ namespace Panel.Tests.PelnoZoTests
             }
         }
 
+        static T Field<T>(FGrap window, string name)
+        {
+            return (T)typeof(FGrap).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+        }
+
+        /// <summary>A path of n points (a polygon round the origin) as an .xyz file dropped on the window, as its import does.</summary>
+        void Drop(FGrap window, int n)
+        {
+            File.WriteAllLines(xyz, Enumerable.Range(0, n).Select(i => (40 * Math.Cos(i * 2 * Math.PI / n)).ToString("0.###", System.Globalization.CultureInfo.InvariantCulture)
+                + " " + (30 * Math.Sin(i * 2 * Math.PI / n)).ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + " 0"));
+            typeof(FGrap).GetMethod("OnDragDropPrivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { new[] { xyz }, 1 });
+        }
+
+        [Fact]
+        public void GraphicsClosedAndOpenedAgainDrawsAPath()
+        {
+            shell.Show();
+            FGrap first = (FGrap)shell.OpenScreen(FormClassEnum.Graphic, "", -1, -1, true);   // Graphics > Graphics
+            Application.DoEvents();
+            first.Close();                                                                     // its Close key
+            Application.DoEvents();
+            FGrap window = (FGrap)shell.OpenScreen(FormClassEnum.Graphic, "", -1, -1, true);  // Graphics > Graphics again
+            try
+            {
+                Assert.NotSame(first, window);
+                Drop(window, 5);
+                Assert.True(WaitFor(() => Field<GraphControl>(window, "graphControl").PointerPlotted(0) == 5));
+            }
+            finally
+            {
+                window.CloseItReally();
+            }
+        }
+
+        [Fact]
+        public void ASecondImportIsDrawnWhole()
+        {
+            shell.Show();
+            FGrap window = (FGrap)shell.OpenScreen(FormClassEnum.Graphic, "", -1, -1, true);
+            try
+            {
+                GraphControl graph = Field<GraphControl>(window, "graphControl");
+                Drop(window, 6);
+                Assert.True(WaitFor(() => graph.PointerPlotted(0) == 6), "first: " + graph.PointerPlotted(0));
+                Drop(window, 4);    // a shorter path after it
+                Assert.True(WaitFor(() => graph.PointerPlotted(0) == 4), "second: " + graph.PointerPlotted(0));
+            }
+            finally
+            {
+                window.CloseItReally();
+            }
+        }
+
+        [Fact]
+        public void TheNewWindowKeyOpensAnotherGraphicsWindow()
+        {
+            shell.Show();
+            FGrap window = (FGrap)shell.OpenScreen(FormClassEnum.Graphic, "", -1, -1, true);
+            FGrap[] windows = null;
+            try
+            {
+                Field<VelretorMenuItem>(window, "migrapnew").Fire();    // Migrapnew, as the bar does at a press
+                Application.DoEvents();
+                windows = shell.Controls.OfType<FGrap>().ToArray();
+                Assert.Equal(2, windows.Length);
+                Assert.True(windows.All(w => w.Visible));
+            }
+            finally
+            {
+                foreach (FGrap w in windows ?? new[] { window })
+                    w.CloseItReally();
+            }
+        }
+
+        [Fact]
+        public void TheSplitPictureShowsTheFourViews()
+        {
+            string dir = Config.DialogDefInitDirectory;
+            Config.DialogDefInitDirectory = Path.GetDirectoryName(xyz);
+            string bmp = Path.ChangeExtension(xyz, ".bmp");
+            shell.Show();
+            FGrap window = (FGrap)shell.OpenScreen(FormClassEnum.Graphic, "", -1, -1, true);
+            try
+            {
+                VelretorMenuItem split = Field<VelretorMenuItem>(window, "migraphsplit");
+                split.Checked = true;   // as the bar does at a press of a check key
+                split.Fire();
+                Drop(window, 5);
+                Assert.True(WaitFor(() => Field<GraphControl>(window, "graphControl").PointerPlotted(0) == 5));
+                using (Timer answer = new Timer { Interval = 50 })
+                {
+                    answer.Tick += delegate
+                    {
+                        foreach (CalraDor.TouchOpenForm f in Application.OpenForms.OfType<CalraDor.TouchOpenForm>().Where(f => f.Visible).ToArray())
+                        {
+                            Control[] all = All(f);
+                            all.OfType<TextBox>().First(t => !t.ReadOnly).Text = Path.GetFileName(bmp);
+                            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(all.OfType<CalraDor.Btn>().First(b => b.Text == "OK"), new object[] { EventArgs.Empty });
+                        }
+                    };
+                    answer.Start();
+                    Field<VelretorMenuItem>(window, "migraphgraphsave").Fire();     // save picture
+                }
+                using (Bitmap picture = new Bitmap(bmp))
+                {
+                    Assert.Equal(window.Size, picture.Size);
+                    // each quarter (the three views and the main one) shows the views' background, not black
+                    for (int q = 0; q < 4; q++)
+                    {
+                        Color c = picture.GetPixel(picture.Width / 4 + (q % 2) * picture.Width / 2, picture.Height / 4 + (q / 2) * picture.Height / 2);
+                        Assert.NotEqual(0, c.R + c.G + c.B);
+                    }
+                }
+            }
+            finally
+            {
+                window.CloseItReally();
+                Config.DialogDefInitDirectory = dir;
+                File.Delete(bmp);
+            }
+        }
+
+        static Control[] All(Control root)
+        {
+            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
+        }
+
         [Fact]
         public void AStockOpensWithTheBoxOfItsStlFileOrTheDefaultBox()
         {
