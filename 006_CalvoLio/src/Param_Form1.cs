@@ -522,6 +522,8 @@ namespace CalvoLio {
                     break;
                 case Params.parType.ReadOnly:
                 case Params.parType.Normal:
+                    if (pClass.ParamGroup[selData.PGroup][selData.GElement].DialogType == Params.parType.Normal && pClass.ParamGroup[selData.PGroup][selData.GElement].ResTable == null)
+                        goto default;               // a number without a table of names (N3100..): a value typed in
                     paramData.Columns[(int)DataListView.eDataColumns.userValue].CellType = CellType.ComboList;
                     bsRes = pClass.ParamGroup[selData.PGroup].GetResBind(selData.GElement);
                     real_Time_param();

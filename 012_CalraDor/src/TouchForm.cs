@@ -45,11 +45,16 @@ namespace CalraDor
             VELRETOREventClass.EventDragDrop += new VELRETOREventClass.EventDragDropDelegate(VELRETOREventClass_EventDragDrop);
         }
 
-        /// <summary>Size of the client panel (the form without its caption).</summary>
+        /// <summary>Size of the client panel (the form without its caption). The panel takes it at once, before the form's layout
+        /// docks it: a screen's designer sets it after placing its controls, which keep their places and anchors in it.</summary>
         public Size ClientSizeMain
         {
             get { return ClientPanel.ClientSize; }
-            set { ClientSize = new Size(value.Width, value.Height + captionBar.Height); }
+            set
+            {
+                ClientPanel.Size = value;
+                ClientSize = new Size(value.Width, value.Height + captionBar.Height);
+            }
         }
 
         /// <summary>False: closing only hides the window (the shell keeps it).</summary>

@@ -17,11 +17,11 @@ namespace TelmeDor
         public enum tItemMode
         {
             Normal, Command, Check, Radio,
-            // The same kinds under the names that the screens use; LabelKey/Action/MOMENT/SINGLE_CHECK/FORM_SINGLE
+            // The same kinds under the names that the screens use; LabelKey/Action/MOMENT/FORM_SINGLE
             // are commands, State and CONTROL are checks (the log screen reads and resets CONTROL keys' Checked),
-            // MENU opens the sub-menu (a normal item).
+            // SINGLE_CHECK is one of a group (the parameters' search by Number or Name), MENU opens the sub-menu (a normal item).
             COMMAND = Command, RADIO = Radio, State = Check, MENU = Normal,
-            CONTROL = Check, LabelKey = Command, Action = Command, MOMENT = Command, SINGLE_CHECK = Command, FORM_SINGLE = Command,
+            CONTROL = Check, LabelKey = Command, Action = Command, MOMENT = Command, SINGLE_CHECK = Radio, FORM_SINGLE = Command,
             // The soft-key names: an item fires, a check item is one of a group (the DXF tolerances, views),
             // a multi-check item toggles on its own, a folder opens its sub-menu.
             SoftkeyItem = Command, SoftkeyCheck = Radio, SoftkeyMultiCheck = Check, Folder = Normal,
