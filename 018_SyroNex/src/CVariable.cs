@@ -70,6 +70,24 @@ namespace SyroNex {
 
             //randbreiten holen und zuweisen 
             GetColumnWidthFromReg();
+
+            GetWriteProtect(-1, -1);
+            AlnoTo.Parameters.Params.EventParModified += new AlnoTo.Parameters.Params.EventParModifiedDelegate(GetWriteProtect);
+        }
+
+        /// <summary>The #500 variables that each channel protects from writing, N1702 (low) .. N1703 (high), as the rows of
+        /// #500 (0 = #500); -1 where the channel protects none. Read again when the parameters change (FVar500 then reads them).</summary>
+        private void GetWriteProtect(int listindex, int valueindex) {
+            if (listindex >= 0 && (listindex < 1700 || listindex > 1703))
+                return;
+            for (int ch = 0; ch < ParWriteStart.Length; ch++) {
+                long low = 0, high = 0;
+                TypeCode type = TypeCode.Empty;
+                AlnoTo.Direct.Parameters.Params.GetInt64(1702, (uint)ch, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref low, ref type);
+                AlnoTo.Direct.Parameters.Params.GetInt64(1703, (uint)ch, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref high, ref type);
+                ParWriteStart[ch] = low >= 500 && high >= low ? (int)low - 500 : -1;
+                ParWriteEnd[ch] = low >= 500 && high >= low ? (int)high - 500 : -1;
+            }
         }
 
         public void ImportVar500fromFile(string filename, int chIndex, TouchForm sendForm, bool bDelPrevData) {

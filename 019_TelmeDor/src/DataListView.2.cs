@@ -639,6 +639,7 @@ namespace TelmeDor
             }
             if (e.KeyCode == Keys.Return && !e.Alt)
             {
+                e.SuppressKeyPress = true;      // the Return ends the entry: its key press is no character of the (next) cell's text
                 if (bChEnable && bChText)
                 {
                     if (DataCorrect(textbox.Text, 0))
