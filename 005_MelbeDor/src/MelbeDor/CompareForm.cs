@@ -21,6 +21,14 @@ namespace MelbeDor {
             ladder.Dock = DockStyle.Fill;
             ladder.Visible = true;
             this.Controls.Add(ladder);
+            KeyPreview = true;
+        }
+
+        /// <summary>Esc closes the dialog, as it closes RenumberForm (the bar's Close key is greyed while it is shown modal).</summary>
+        protected override void OnKeyDown(KeyEventArgs e) {
+            if (e.KeyCode == Keys.Escape)
+                Close();
+            base.OnKeyDown(e);
         }
 
         protected override void OnPaint(PaintEventArgs e) {
