@@ -198,7 +198,7 @@ namespace MelbeDor.Elements
 
         /// <summary>
         /// Whether the text holds what is looked for; matchWhole: the whole text (split: one of its parts
-        /// between ',' '.' '+' or spaces) is it.
+        /// between ',' '+' or spaces; an address "0010.03" is one part) is it.
         /// </summary>
         public static bool Contains(string text, string what, bool matchWhole, bool matchCase, bool split)
         {
@@ -207,7 +207,7 @@ namespace MelbeDor.Elements
             StringComparison cmp = matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
             if (!matchWhole)
                 return text.IndexOf(what, cmp) >= 0;
-            foreach (string part in split ? text.Split(',', '.', '+', ' ') : new string[] { text })
+            foreach (string part in split ? text.Split(',', '+', ' ') : new string[] { text })
                 if (string.Equals(part, what, cmp))
                     return true;
             return false;
