@@ -1,39 +1,15 @@
-using System;
-using CalraDor;
-
 namespace RaldeRex
 {
 	/// <summary>
-	/// Editor of the PLC keyboard (the soft keys the PLC program reads) in the PLC editor's tab page.
-	/// Its data format in the PLC project is not known here: it holds none yet.
+	/// Editor of the PLC keyboard (the soft keys the PLC program reads) in the PLC editor's tab page: rows of a key
+	/// number and its text, kept in the PLC project as the messages are (PlcMessageView), ended by
+	/// "EndLanguageKeyboardText" and "EndAllKeyboardText".
 	/// </summary>
-	public class newKeyboard : PlcAddins
+	public class newKeyboard : PlcMessageView
 	{
-		PlcMessageView.ClassCallback CallBack;
-
-		/// <summary>Editing is disabled while the PLC editor says so (the PLC runs).</summary>
-		public bool EditDisabled
+		public newKeyboard() : base("Keyboard")
 		{
-			get { return CallBack == null ? true : CallBack(); }
-			set { Enabled = !value; }
-		}
-
-		public void SetFatherForm(TouchForm iFatherForm)
-		{
-			parentPlcForm = iFatherForm;
-		}
-
-		public void SetCallBack(PlcMessageView.ClassCallback callback)
-		{
-			CallBack = callback;
-		}
-
-		public void Clear()
-		{
-		}
-
-		public void ScrollWheel(Int32 Clicks, Int32 Delta)
-		{
+			grid.Columns.Add("Text", MSG_Language.MSG_Text_I);
 		}
 	}
 

@@ -1,42 +1,14 @@
-using System;
-using CalraDor;
 using RaldeRex;
 
 namespace MelbeDor
 {
 	/// <summary>
-	/// The PLC project's M codes page in the PLC editor. Its data format in the PLC project is not
-	/// known here: it holds none yet.
+	/// The PLC project's M codes page in the PLC editor: rows of an M code and its text in each language, kept in
+	/// the PLC project as the messages are (PlcMessageView), ended by "EndLanguageMCodeText" and "EndAllMCodeText".
 	/// </summary>
-	public class MCodesView : PlcAddins
+	public class MCodesView : PlcMessageView
 	{
-		PlcMessageView.ClassCallback CallBack;
-
-		public bool EditDisabled
-		{
-			get { return CallBack == null ? true : CallBack(); }
-			set { Enabled = !value; }
-		}
-
-		public void SetLanguageListItems(string[] LanguageList)
-		{
-		}
-
-		public void SetFatherForm(TouchForm iFatherForm)
-		{
-			parentPlcForm = iFatherForm;
-		}
-
-		public void SetCallBack(PlcMessageView.ClassCallback callback)
-		{
-			CallBack = callback;
-		}
-
-		public void Clear()
-		{
-		}
-
-		public void ScrollWheel(Int32 Clicks, Int32 Delta)
+		public MCodesView() : base("MCode")
 		{
 		}
 	}

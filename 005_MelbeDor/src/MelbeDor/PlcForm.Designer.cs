@@ -339,6 +339,7 @@ namespace MelbeDor
             this.fSymbolicView.GotFocus += new EventHandler(this.fSymbolicView_GotFocus);
             this.fSymbolicView.LostFocus += new EventHandler(this.fSymbolicView_LostFocus);
             this.NewKeyboardPage.Click += new EventHandler(this.KeyboardPage_Click);
+            this.NewKeyboardPage.Text = PLC_Language.PlcFormKeyboardPage;
             this.reviewBox = new TreeView();
             this.CrossReferenceList = new ListView();
             this.summaryBox = new NumericTextBox();

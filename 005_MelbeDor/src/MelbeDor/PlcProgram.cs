@@ -16,12 +16,15 @@ namespace MelbeDor
     /// </summary>
     public class PlcProgram
     {
-        /// <summary>Version of the .plc files written (the add-ins read their parts by it).</summary>
-        public const int FileVersion = 32;
+        /// <summary>Version of the .plc files written (the add-ins read their parts by it; the messages, M codes and keyboard from 33).</summary>
+        public const int FileVersion = 33;
         private readonly List<LadderDiagramCtrl> ladders;
         private readonly TextBox summaryBox;
         private readonly SymbolicListView symbolicView;
+        private readonly PlcMessageView messages;
         private readonly PlcButtons plcButtons;
+        private readonly MCodesView mCodes;
+        private readonly newKeyboard keyboard;
         private readonly TouchForm parentForm;
 
         public PlcProgram(List<LadderDiagramCtrl> ladders, TextBox summaryBox, SymbolicListView symbolicView, PlcMessageView messages,
@@ -30,7 +33,10 @@ namespace MelbeDor
             this.ladders = ladders;
             this.summaryBox = summaryBox;
             this.symbolicView = symbolicView;
+            this.messages = messages;
             this.plcButtons = plcButtons;
+            this.mCodes = mCodes;
+            this.keyboard = keyboard;
             this.parentForm = parentForm;
             // the service screens (IO test) look the names up in the editor's table
             CPlcSymbTable.PlcSymbTable = symbolicView.PlcSymbTable;
@@ -62,7 +68,16 @@ namespace MelbeDor
             if (ladderOnly)
                 return;
             symbolicView.Save(bw, writeStatus);
+            if (writeStatus != null)
+                writeStatus(PLC_Language.State_SavingPLCmessages + "...");
+            messages.Save(bw);
             plcButtons.Save(bw, fileName);
+            if (writeStatus != null)
+                writeStatus(PLC_Language.State_SavingMcodes + "...");
+            mCodes.Save(bw);
+            if (writeStatus != null)
+                writeStatus(PLC_Language.State_SavingMachineKeyb + "...");
+            keyboard.Save(bw);
         }
 
         /// <summary>Reads a .plc file into the editor; false when it is no PLC project of a known version.</summary>
@@ -93,7 +108,16 @@ namespace MelbeDor
                 symbolicView.PlcSymbTable.AddSymb(s);
             }
             symbolicView.Open();
+            if (writeStatus != null)
+                writeStatus(PLC_Language.State_LoadingPLCmessages + "...");
+            messages.Open(br, version);
             plcButtons.Open(br, version);
+            if (writeStatus != null)
+                writeStatus(PLC_Language.State_LoadingMcodes + "...");
+            mCodes.Open(br, version);
+            if (writeStatus != null)
+                writeStatus(PLC_Language.State_LoadingMachineKeyb + "...");
+            keyboard.Open(br, version);
             return true;
         }
 
