@@ -66,6 +66,7 @@ namespace TaldaNor
                 for (int ch = 0; ch < CynoNex.COffsetInterface.ToolOffsetOfChannels.Length; ch++)
                     CynoNex.COffsetInterface.ToolOffsetOfChannels[ch] = AlnoTo.Direct.Config.NumberOfMaxToolOffsets;
                 Variables.LoadVariables();
+                MelbeDor.PlcProgram.LoadSymbols();        // the PLC program's symbols, which the IO test picks (the start's PLC stage)
                 Config.ListPlcScopeSymb.Clear();          // the scope's and the symbolic IO test's sources
                 for (uint i = 0; i < AlnoTo.Direct.Service.Oscilloscope.GetNumberOfScopeSymb(); i++)
                 {

@@ -121,6 +121,25 @@ namespace MelbeDor
             return true;
         }
 
+        /// <summary>
+        /// The start's PLC stage: the program that Config/PlcFileName.Config names (its folder and name, a line each, as
+        /// the editor writes them when it compiles) is read as the editor reads it, so that its symbols are in CPlcSymbTable,
+        /// where the service screens (IO test) look them up before the editor has opened it.
+        /// </summary>
+        public static void LoadSymbols()
+        {
+            string config = Config.PathNameConfig + "PlcFileName.Config";
+            if (!File.Exists(config))
+                return;
+            string plcName;
+            using (StreamReader reader = new StreamReader(config, Config.EncodingDefault, true, 512))
+                plcName = reader.ReadLine() + reader.ReadLine() + ".plc";
+            if (File.Exists(plcName))
+                using (BinaryReader br = new BinaryReader(File.OpenRead(plcName)))
+                    new PlcProgram(new List<LadderDiagramCtrl> { new LadderDiagramCtrl(), new LadderDiagramCtrl() }, null, new SymbolicListView(),
+                        new PlcMessageView(), new PlcButtons(), null, new MCodesView(), new newKeyboard(), null).OpenAllLadder(br, false, null);
+        }
+
         /// <summary>Compiles the add-ins (button texts and pictures) and writes the project's summary.</summary>
         public void Compile(string fileName, ErrorBox eBx)
         {

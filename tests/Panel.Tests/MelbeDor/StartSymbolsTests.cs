@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MelbeDor;
+using Panel.Tests.ShellTests;
+using ServiceApps;
+using TelmeDor;
+using VELRETORInternal;
+using Xunit;
+
+namespace Panel.Tests.MelbeDorTests
+{
+    /// <summary>
+    /// The program's start reads the symbols of the PLC program that Config/PlcFileName.Config names, so that the IO
+    /// test's pick lists them before the PLC editor has been opened.
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class StartSymbolsTests : IDisposable
+    {
+        readonly string tmp = Path.Combine(Path.GetTempPath(), "melbedor_start_" + Guid.NewGuid().ToString("N"));
+        readonly string pathNameConfig = Config.PathNameConfig;
+
+        public StartSymbolsTests()
+        {
+            Directory.CreateDirectory(tmp);
+            Config.PathNameConfig = tmp + Path.DirectorySeparatorChar;
+        }
+
+        public void Dispose()
+        {
+            Interface.Close();
+            Config.PathNameConfig = pathNameConfig;
+            Directory.Delete(tmp, true);
+        }
+
+        [Fact]
+        public void TheIOTestsPickListsTheSymbolsOfTheProgramRightAfterTheStart()
+        {
+            // the program that the editor compiled last: its .plc and its name in PlcFileName.Config (folder, name)
+            using (PlcForm editor = new PlcForm(false))
+            using (BinaryWriter bw = new BinaryWriter(File.Create(Path.Combine(tmp, "door.plc"))))
+            {
+                editor.PlcProgram.SymbolicView.AddItems("START", "0012.06", "", "", "", "");
+                editor.PlcProgram.SymbolicView.AddItems("DOOR", "0012.05", "door closed", "", "", "");
+                editor.PlcProgram.SaveAllLadder(false, bw, Path.Combine(tmp, "door.plc"), null);
+            }
+            File.WriteAllLines(Path.Combine(tmp, "PlcFileName.Config"), new[] { tmp, "/door" });
+            CPlcSymbTable.PlcSymbTable = new PlcSymb.tPlcSymbTable();
+
+            ShellStartTests.StartProgram();
+
+            List<string> listed = new List<string>(), shown = new List<string>();
+            using (IOTest screen = new IOTest(0, 0, FormClassEnum.ServiceIOTest, "IOTest"))
+            using (new OscilloscopeTests.Answerer(shown))
+            using (Timer pick = new Timer())
+            {
+                pick.Tick += delegate
+                {
+                    foreach (PickForm m in Application.OpenForms.OfType<PickForm>().Where(f => f.Visible).ToArray())
+                    {
+                        listed.AddRange(OscilloscopeTests.Field<ListBox>(m, "list").Items.Cast<string>());
+                        m.Picked = "DOOR";
+                        m.DialogResult = DialogResult.OK;
+                    }
+                };
+                pick.Start();
+                OscilloscopeTests.Call(screen, "pickButton_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "DOOR", "START" }, listed);
+                Assert.Equal("0012.05", OscilloscopeTests.Field<TextBox>(screen, "SetBitBox").Text);
+            }
+        }
+    }
+}
