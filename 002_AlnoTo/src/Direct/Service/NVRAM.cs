@@ -529,7 +529,7 @@ namespace AlnoTo.Direct.Service
         }
 
         /// <summary>
-        /// Writes the values of one data type back from a file that ExportAllData wrote (the lines of the other types are passed over).
+        /// Writes the values of one data type back from a file that ExportAllData wrote (the lines of the other types, and a line not of that form, are passed over).
         /// </summary>
         /// <returns>0, or the IEC error of the first write that failed</returns>
         public static int ImportSelected(string iFileName, eNVDataType iDataType)
@@ -538,13 +538,17 @@ namespace AlnoTo.Direct.Service
             foreach (string line in System.IO.File.ReadAllLines(iFileName))
             {
                 string[] f = line.Split(';');
-                if (f.Length < 4 || f[0] != iDataType.ToString())
+                int index, arr;
+                if (f.Length < 4 || f[0] != iDataType.ToString() || !int.TryParse(f[2], out index) || !int.TryParse(f[1], out arr))
                     continue;
                 byte[] data = new byte[f[3].Length / 2];
+                bool hex = true;
                 for (int i = 0; i < data.Length; i++)
-                    data[i] = Convert.ToByte(f[3].Substring(2 * i, 2), 16);
+                    hex &= byte.TryParse(f[3].Substring(2 * i, 2), System.Globalization.NumberStyles.AllowHexSpecifier, null, out data[i]);
+                if (!hex)
+                    continue;
                 int reqID = 0;
-                int res = SetWriteRequest(ref reqID, iDataType, int.Parse(f[2]), int.Parse(f[1]), 1, data);
+                int res = SetWriteRequest(ref reqID, iDataType, index, arr, 1, data);
                 if (res != 0 && result == 0)
                     result = res;
             }
