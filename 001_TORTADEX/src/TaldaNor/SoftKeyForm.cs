@@ -266,7 +266,9 @@ namespace TaldaNor
         {
             Config.DirCreate(dir);
             Config.DirCreate(Config.PathECATXml);   // the slaves' device descriptions that the report reads
-            return ZentaDex.SystemReport.GenerateSystemReport(OpenEtherCat(false), dir, null, null, "");
+            NCversion.RefreshVersion();
+            return ZentaDex.SystemReport.GenerateSystemReport(OpenEtherCat(false), dir, new List<string> { "HMI version", "NC version" },
+                new List<string> { NCversion.HMIVersion, NCversion.RTVersion }, "");
         }
 
         /// <summary>A folder key: a press shows its keys on the bar.</summary>

@@ -193,6 +193,8 @@ namespace Panel.Tests.ShellTests
                 Press("Diagnostics", "System report");
             }
             Assert.StartsWith("System Report;", File.ReadAllLines(report)[0]);
+            // the versions, as TelmeDor's NCversion holds them: the build's (which sets none) and the stand-in kernel's zeros
+            Assert.Equal(new[] { "HMI version;0.0.0", "NC version;0.0.0" }, File.ReadAllLines(report).Skip(3).Take(2));
 
             Press("Diagnostics", "NVRAM");
             Control nvram = shell.Controls.Cast<Control>().Single(c => c.GetType().Name == "NVRAMForm");
