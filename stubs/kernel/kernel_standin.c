@@ -206,7 +206,7 @@ static void log_value(FILE *f, const unsigned char *v, int l)
  * channel 1 has 3 axes (Positions.GetAxisNumber, in = the channel); a cartridge place's cartridge and pot
  * (getCartridgeRow_CartridgeId, getCartridgeRow_PocketId, get_AllToolData answering 2 and the place, see cart_place; getCartridgeRow_CartIndex: cartridge 1
  * spans places 1..20), every oversize chain fits (getCartridgeRow_OSizePlaceChain 1: the magazine is empty), and the
- * data of spindles 0 and 1 is there (Spindles.GetSpData 1). */
+ * data of axes 0..2 (Axes.GetAxData 1) and of spindles 0 and 1 is there (Spindles.GetSpData 1). */
 static const char *scope_symbols[] = { "PLC bit", "PLC register", "PLC double" };
 
 /* The cartridge place n (CartridgeTable's index): places 1..20 are cartridge 1, pots 1..20; place 21 the spindle's
@@ -239,26 +239,27 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 80307: return cart_place(in[0], 1);
     case 80313: return cart_place(in[0], 0) ? 2 : 0;
     case 80311: return 1;
+    case 60102: return in[0] >= 0 && in[0] < 3;
     case 60201: return in[0] >= 0 && in[0] < 2;
     default: return 0;
     }
 }
 
 /* The fixed machine that the kernel's parameters describe (Direct.Parameters.Params.GetInt64, 20104, in = parameter
- * id, index; the ids of AlnoTo's ePrmId): channel 1 in use (m_uMacChannelFilter 38) as a mill (ChParFinishingCh 4),
- * its axes 0..2 the base axes X, Y, Z (AxParFunction 1), in channel 1 (m_uMacAxisChannelFilter 32), named by their letter (ChParJogAx1 6);
- * spindles 0 and 1 in use (m_uMacChannelInterpolationRatio 39) named S1, S2 (m_iMacSpindleName 24), with encoders of
+ * id, index; the ids of AlnoTo's ePrmId, from 9001): channel 1 in use (m_uMacChannelFilter 9038) as a mill (ChParFinishingCh 9004),
+ * its axes 0..2 the base axes X, Y, Z (AxParFunction 9001), in channel 1 (m_uMacAxisChannelFilter 9032), named by their letter (ChParJogAx1 9006);
+ * spindles 0 and 1 in use (m_uMacChannelInterpolationRatio 9039) named S1, S2 (m_iMacSpindleName 9024), with encoders of
  * 4096 pulses (N0608) and gear ratio 1:1 in range 11 (N0611, N0619). 0 where it says nothing. */
 static int64_t machine_param(int32_t prm, int32_t index)
 {
-    if (prm == 38 || prm == 4) return index == 0;
+    if (prm == 9038 || prm == 9004) return index == 0;
     if (index < 0 || index > 2) return 0;
-    if (index < 2 && (prm == 39 || prm == 24 || prm == 608 || prm == 611 || prm == 619))
-        return prm == 24 ? '1' + index : prm == 608 ? 4096 : 1;
+    if (index < 2 && (prm == 9039 || prm == 9024 || prm == 608 || prm == 611 || prm == 619))
+        return prm == 9024 ? '1' + index : prm == 608 ? 4096 : 1;
     switch (prm) {
-    case 1: return index + 1;
-    case 32: return 1;
-    case 6: return 'X' + index;
+    case 9001: return index + 1;
+    case 9032: return 1;
+    case 9006: return 'X' + index;
     default: return 0;
     }
 }
@@ -341,6 +342,9 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
             memset(b + p->value, 0, (size_t)p->length);
             for (int k = 0; scope_symbols[in[0]][k] && 2 * k + 2 < p->length; k++)
                 b[p->value + 2 * k] = (unsigned char)scope_symbols[in[0]][k];
+        } else if (id == 60102 && p->dir == D_IN && p->length > 4 && in[0] >= 0 && in[0] < 3) {
+            int32_t nr = in[0] + 1; /* Measure.Axes.GetAxData: global axis n = in[0] is axis number n + 1 (tAxData: axNr @0) */
+            memcpy(b + p->value, &nr, 4);
         } else if (id == 60201 && p->dir == D_IN && p->length >= 148 && in[0] >= 0 && in[0] < 2) {
             /* Measure.Spindles.GetSpData: spindle n = in[0] stands referenced in channel 1, range 11, M5, at n * 90 degrees
              * (n * 1024 pulses) (tSpData: spNr @0, eCikl @80, range @88, mCode @92, myChannel @104, angle @136, refOk @146) */

@@ -67,7 +67,7 @@ namespace Panel.Tests.JALDERIOTests
                 "EtherCAT identifiers;Vendor: 0xABCD, Product code: 0x1234, Revision number: 0x1, Serial number: 7" }, new ArraySegment<string>(csv, 3, 6));
             Assert.DoesNotContain(csv, l => l.Contains("Gone"));
             Assert.False(File.Exists(dir + "SystemReport.html"));
-            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20106 40 "));
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20106 9040 "));
         }
     }
 }
