@@ -289,6 +289,7 @@ namespace ZentaDex
                 {
                     this.CreateTableStyle();
                 }
+                this.bsAx.ResetBindings(false);
             }
             else
             {
@@ -315,6 +316,7 @@ namespace ZentaDex
                 {
                     this.CreateSpTableStyle();
                 }
+                this.bsSp.ResetBindings(false);
             }
             else
             {

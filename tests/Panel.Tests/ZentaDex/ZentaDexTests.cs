@@ -171,10 +171,12 @@ namespace Panel.Tests.ZentaDexTests
                 }
                 using (TestMes form = new TestMes())
                 {
+                    Field<DataGrid>(form, "dGrAx").DataSource = null;   // its grid is on no screen: the list alone is looked at
                     Call(form, "RefreshAx", new object[] { data });
                     ArrayList list = Field<ArrayList>(form, "listAx");
                     Assert.Single(list);
                     Assert.Equal(data[0], list[0]);
+                    form.Close();   // as its Close key: it leaves the kernel's refresh
                 }
             }
             finally
