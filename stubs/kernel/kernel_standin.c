@@ -343,8 +343,9 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
             for (int k = 0; scope_symbols[in[0]][k] && 2 * k + 2 < p->length; k++)
                 b[p->value + 2 * k] = (unsigned char)scope_symbols[in[0]][k];
         } else if (id == 60102 && p->dir == D_IN && p->length > 4 && in[0] >= 0 && in[0] < 3) {
-            int32_t nr = in[0] + 1; /* Measure.Axes.GetAxData: global axis n = in[0] is axis number n + 1 (tAxData: axNr @0) */
+            int32_t nr = in[0] + 1; /* Measure.Axes.GetAxData: global axis n = in[0] is axis number n + 1, visible (tAxData: axNr @0, visible @113) */
             memcpy(b + p->value, &nr, 4);
+            b[p->value + 113] = 1;
         } else if (id == 60201 && p->dir == D_IN && p->length >= 148 && in[0] >= 0 && in[0] < 2) {
             /* Measure.Spindles.GetSpData: spindle n = in[0] stands referenced in channel 1, range 11, M5, at n * 90 degrees
              * (n * 1024 pulses) (tSpData: spNr @0, eCikl @80, range @88, mCode @92, myChannel @104, angle @136, refOk @146) */
