@@ -263,7 +263,7 @@ public class DirectoryWnd : UserControl
 					{
 						if (Directory.Exists(value))
 						{
-							watcher.Path = value;
+							watcher.Path = new DirectoryInfo(value).FullName;	// the folder's own name (without the "\\" put after it)
 						}
 						else
 						{

@@ -1,7 +1,8 @@
 /*
  * The shell's file manager screen: CalraDor's two file panes (DirectoryWnd) side by side, left and right,
  * each knowing the other as the target of copy and move. Its keys copy or move what is selected in the
- * active pane (the one last clicked) to the other pane, or delete it into the recycle folder.
+ * active pane (the one last clicked) to the other pane, or delete it into the recycle folder. A click on a
+ * column header sorts that pane; each pane follows its folder, so a file that another program writes there shows.
  */
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -36,10 +37,22 @@ namespace TaldaNor
                 pane.MainWndRight = right;
                 DirectoryWnd selected = pane;
                 pane.TheListView.ItemSelected += delegate { SetActivePane(selected); };
+                pane.ButtonClickEventValue += SortByColumn;
             }
             SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Copy", delegate { CopyToOther(false); });
             SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Move", delegate { CopyToOther(true); });
             SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Delete", delegate { Delete(); });
+        }
+
+        /// <summary>A click on a pane's column header sorts the pane by that column; a second click on it turns the order.</summary>
+        private void SortByColumn(object sender, Control wnd)
+        {
+            DirectoryWnd pane = (DirectoryWnd)wnd;
+            SortByClass.SortBy column = (SortByClass.SortBy)pane.TheListView.theHeaderBar.buttons.IndexOf((NCTColumnHeader)sender);
+            if (pane.SortBy == column)
+                pane.Increase = !pane.Increase;
+            else
+                pane.SortBy = column;
         }
 
         private void SetActivePane(DirectoryWnd pane)
@@ -93,6 +106,8 @@ namespace TaldaNor
             Config.DirCreate(Config.PathProgramPrimaryName);
             left.InitFillListView(Config.PathProgramPrimaryName);
             right.InitFillListView(Config.PathProgramPrimaryName);
+            left.Comment = left.Folder;     // the folder that the pane's watcher follows
+            right.Comment = right.Folder;
             left.RefreshListView();
             right.RefreshListView();
             SetActivePane(left);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CalraDor;
 using TelmeDor;
@@ -11,7 +12,8 @@ namespace Panel.Tests.CalraDorTests
 {
     /// <summary>
     /// The file manager as the program opens it (the shell's Program / Files key): its two DirectoryWnd panes
-    /// filled, copy to the other pane and delete into the recycle folder through the screen's own keys; copy and
+    /// filled, their headers (the number of files, the free space; a click on a column sorts), a file written from
+    /// outside shown, copy to the other pane and delete into the recycle folder through the screen's own keys; copy and
     /// delete run through VELRETORCopyForm and the CopyClass / DeleteClass threads. The free space comes from the
     /// kernel32 stand-in, the delete into the recycle folder goes through the shell32 stand-in, whose
     /// recycle folder the test points into its temp folder (SHELL32_STANDIN_RECYCLER).
@@ -60,6 +62,84 @@ namespace Panel.Tests.CalraDorTests
             MultiListViewItem item = pane.TheListView.Items.First(i => pane.Trim(i) == name);
             item.Selected = true;
             pane.TheListView.FocusedItem = item;
+        }
+
+        /// <summary>The shell's Program / Files key: the file manager's two panes, once both are filled.</summary>
+        static DirectoryWnd[] OpenFiles(TORTADEX.SoftKeyForm shell)
+        {
+            shell.Show();
+            Press(shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Program"), "Files");
+            TouchForm files = shell.Controls.OfType<TouchForm>().Single(f => f.GetType().Name == "FileManagerForm");
+            DirectoryWnd[] panes = files.ClientPanel.Controls[0].Controls.Cast<Control>().Select(p => (DirectoryWnd)p.Controls[0]).ToArray();
+            Assert.True(WaitFor(() => panes.All(p => p.TheListView.Items.Count > 0)));
+            return panes;
+        }
+
+        /// <summary>The names of the files that the pane lists, in its order.</summary>
+        static string[] Listed(DirectoryWnd pane)
+        {
+            return pane.TheListView.Items.Where(i => i.Text != pane.TextFolderStr).Select(i => pane.Trim(i)).ToArray();
+        }
+
+        [Fact]
+        public void TheHeaderShowsTheNumberOfFilesAndTheFreeSpace()
+        {
+            File.WriteAllText(tmp + "src/A.nc", "N10\r\n");
+            File.WriteAllText(tmp + "src/B.nc", "N10\r\n");
+            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
+            {
+                DirectoryWnd pane = OpenFiles(shell)[0];
+                pane.RefreshListView(tmp + "src/");
+                Assert.True(WaitFor(() => Listed(pane).Length == 2 && !pane.TheListView.theHeaderBar.ReadProcess));
+                HeaderBar header = pane.TheListView.theHeaderBar;
+                header.Refresh();
+                FieldInfo[] fields = typeof(HeaderBar).GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
+                Func<string, string> text = name => (string)fields.Single(f => f.Name == name).GetValue(header);
+                Assert.Contains("2", text("strFileDir"));                        // the files counted
+                Assert.Contains(text("strFreeSpace"), text("strAllSpace"));      // the free kB of the kernel32 stand-in
+                shell.CloseReally();
+            }
+        }
+
+        [Fact]
+        public void AFileWrittenByAnotherProgramShowsInThePanes()
+        {
+            string name = "OUTSIDE" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".nc";
+            try
+            {
+                using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
+                {
+                    DirectoryWnd[] panes = OpenFiles(shell);   // both in the NC programs' folder
+                    File.WriteAllText(Config.PathProgramPrimaryName + name, "N10 M30\r\n");
+                    Assert.True(WaitFor(() => panes.All(p => Listed(p).Contains(name))));
+                    shell.CloseReally();
+                }
+            }
+            finally
+            {
+                File.Delete(Config.PathProgramPrimaryName + name);
+            }
+        }
+
+        [Fact]
+        public void AClickOnAColumnHeaderSortsThePaneAndASecondTurnsTheOrder()
+        {
+            File.WriteAllText(tmp + "src/A.nc", new string('x', 30));
+            File.WriteAllText(tmp + "src/B.nc", new string('x', 10));
+            File.WriteAllText(tmp + "src/C.nc", new string('x', 20));
+            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
+            {
+                DirectoryWnd pane = OpenFiles(shell)[1];
+                pane.RefreshListView(tmp + "src/");
+                Assert.True(WaitFor(() => Listed(pane).SequenceEqual(new[] { "A.nc", "B.nc", "C.nc" })));
+                Action clickSize = () => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(pane.TheListView.theHeaderBar.buttons[2], new object[] { EventArgs.Empty });   // the Size header
+                clickSize();
+                Assert.True(WaitFor(() => Listed(pane).SequenceEqual(new[] { "B.nc", "C.nc", "A.nc" })));
+                clickSize();
+                Assert.True(WaitFor(() => Listed(pane).SequenceEqual(new[] { "A.nc", "C.nc", "B.nc" })));
+                shell.CloseReally();
+            }
         }
 
         [Fact]
