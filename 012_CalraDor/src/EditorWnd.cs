@@ -694,7 +694,8 @@ namespace CalraDor
         private bool SaveVerify(string strFullFileName)
         {
             bool flag = false;
-            if ((strFullFileName.Length >= this.strWritePath.Length) && (strFullFileName.Remove(this.strWritePath.Length, strFullFileName.Length - this.strWritePath.Length) == this.strWritePath))
+            string strFullPath = Path.GetFullPath(strFullFileName);   // "Programs/../X" lies outside Programs
+            if ((strFullPath.Length >= this.strWritePath.Length) && (strFullPath.Remove(this.strWritePath.Length, strFullPath.Length - this.strWritePath.Length) == this.strWritePath))
             {
                 flag = true;
             }

@@ -185,7 +185,7 @@ namespace CalraDor
           {
             try
             {
-              if (saveForm.FileName.IndexOf("\\") != -1)
+              if (saveForm.FileName.IndexOf("\\") != -1 || System.IO.Path.IsPathRooted(saveForm.FileName))
               {
                 return saveForm.FileName;
               }

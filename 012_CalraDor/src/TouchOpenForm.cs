@@ -197,6 +197,8 @@ namespace CalraDor
                 string full = Path.Combine(initialDirectory, name);
                 if (windowOpen && !File.Exists(full))
                     return;
+                if (!windowOpen && File.Exists(full) && VELRETORMessageBox.Show(this, Path.GetFileName(full) + "\r\n" + CommonText.TextOverwrite + "?", Text, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) != VELRETORDialogResult.Yes)
+                    return;
                 fileName = full;
             }
             DialogResult = DialogResult.OK;
