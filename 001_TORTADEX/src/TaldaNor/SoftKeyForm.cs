@@ -172,7 +172,7 @@ namespace TaldaNor
             AddSoftKey(program, "Files", delegate { OpenScreen<FileManagerForm>(); });                           // 012_CalraDor
             AddSoftKey(program, "DXF", delegate { OpenScreen(FormClassEnum.LazerConverter, "", -1, -1, true); });     // 009_WelvoNia
             AddSoftKey(program, "CAM", delegate { OpenScreen(FormClassEnum.lorleTo, "", -1, -1, true); });            // 025_SELRADOR
-            AddSoftKey(program, "Viewer", delegate { ViewProgram(OpenScreen(delegate { return new ViewerWnd(); })); }); // 012_CalraDor
+            AddSoftKey(program, "Viewer", delegate { ViewProgram(OpenScreen(delegate { return new ShellViewerWnd(); })); }); // 012_CalraDor
             AddSoftKey(mainMenuVELRETOR, "Positions", delegate { OpenScreen(FormClassEnum.Normal, "", -1, -1, true); });   // 007_CynoNex
             Menu offsets = AddFolder("Offsets");
             AddSoftKey(offsets, "Offsets", delegate { OpenScreen(FormClassEnum.Woffsets, "", -1, -1, true); });                // 007_CynoNex

@@ -1,0 +1,47 @@
+/*
+ * The shell's NC viewer: CalraDor's ViewerWnd with the block search that it leaves to the program: its keys open
+ * the seek form (VELRETORSeekForm) on the viewed line, whose Search / Goto, L++ and L-- send the viewed program's
+ * levels to the kernel's block search of the channel.
+ */
+using System.Collections.Generic;
+using AlnoTo.Direct.Channel;
+using CalraDor;
+using TelmeDor;
+
+namespace TaldaNor
+{
+    public class ShellViewerWnd : ViewerWnd
+    {
+        public ShellViewerWnd()
+        {
+            SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Search", delegate { OpenSeekForm(1); });
+            SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Goto", delegate { OpenSeekForm(0); });
+        }
+
+        /// <summary>The seek form (1 search, 0 goto) on the viewed line: file, row, repeat count, its first character and length.</summary>
+        private void OpenSeekForm(int type)
+        {
+            if (Comment.Length == 0)
+                return;     // no program viewed: nothing to search in
+            SetFormProperties(0, Comment);
+            SetFormProperties(1, Getline.ToString());
+            SetFormProperties(2, ProgramRepeat.ToString());
+            SetFormProperties(3, GetLineChar.ToString());
+            SetFormProperties(4, GetLineActLength.ToString());
+            if (GetOpenListItems == null)
+                SetOpenListItems = new List<OpenList>();    // no calling levels above the viewed program
+            new VELRETORSeekForm(this, type).ShowWindow();
+        }
+
+        /// <summary>One level of the block search: the program, the character of its line, the line's length, the repeat count (channel 1, AUTO).</summary>
+        public override int SetRtProgramSearch(string name, int charnr, int linelength, int internr)
+        {
+            return BlockSearch.SetProgramSearch(0, 1, name, charnr, linelength, internr);
+        }
+
+        public override int SetRtProgramSearchState(BlockSearch.BlockSearchState state)
+        {
+            return BlockSearch.SetProgramSearchState(0, 1, state);
+        }
+    }
+}
