@@ -3,7 +3,8 @@
  * device context from Graphics.GetHdc is the libgdiplus graphics itself and Font.ToHfont hands out
  * the libgdiplus font, so text put out on such a context with a font selected into it is measured
  * and drawn through libgdiplus, in the text color set (TA_RIGHT/TA_CENTER taken from the text
- * alignment). Everything else draws nothing: calls succeed; handles and previous values are zero;
+ * alignment), and a rectangle region filled there (FillRgn) is filled through libgdiplus in the colour of the
+ * last solid brush made. Everything else draws nothing: calls succeed; handles and previous values are zero;
  * a text on a context without a font measures as the desktop's default dialog font would, one
  * 7 x 13 pixel cell a character (a text never measures zero high).
  * Mono maps "gdi32.dll" to libgdiplus by default, so the importing assembly's .config maps it here.
@@ -19,9 +20,13 @@ int GdipMeasureString(HANDLE g, const uint16_t *s, int n, HANDLE font, const Rec
 int GdipDrawString(HANDLE g, const uint16_t *s, int n, HANDLE font, const RectF *layout, HANDLE format, HANDLE brush);
 int GdipCreateSolidFill(uint32_t argb, HANDLE *brush);
 int GdipDeleteBrush(HANDLE brush);
+int GdipFillRectangle(HANDLE g, HANDLE brush, float x, float y, float w, float h);
+int GdipGetDC(HANDLE g, HANDLE *dc);
+int GdipReleaseDC(HANDLE g, HANDLE dc);
 
 static HANDLE font_dc, font;
-static unsigned text_color, text_align;
+static unsigned text_color, text_align, brush_color;
+static RectF region;
 
 HANDLE SelectObject(HANDLE dc, HANDLE obj) { font_dc = dc; font = obj; return 0; }
 BOOL DeleteObject(HANDLE obj) { return 1; }
@@ -60,6 +65,18 @@ BOOL TextOutW(HANDLE dc, int x, int y, const uint16_t *s, int n)
     return 1;
 }
 
-HANDLE CreateSolidBrush(unsigned color) { return 0; }
-HANDLE CreateRectRgn(int left, int top, int right, int bottom) { return 0; }
-BOOL FillRgn(HANDLE dc, HANDLE rgn, HANDLE brush) { return 1; }
+HANDLE CreateSolidBrush(unsigned color) { brush_color = color; return 0; }
+HANDLE CreateRectRgn(int left, int top, int right, int bottom) { RectF r = { left, top, right - left, bottom - top }; region = r; return 0; }
+
+BOOL FillRgn(HANDLE dc, HANDLE rgn, HANDLE brush)
+{
+    HANDLE fill, again;
+    if (dc && dc == font_dc && GdipCreateSolidFill(0xFF000000u | (brush_color & 0xFF) << 16 | (brush_color & 0xFF00) | (brush_color >> 16 & 0xFF), &fill) == 0)
+    {
+        GdipReleaseDC(dc, dc);      /* the graphics fills nothing while its DC is out: the DC is handed back and taken again */
+        GdipFillRectangle(dc, fill, region.x, region.y, region.w, region.h);
+        GdipGetDC(dc, &again);
+        GdipDeleteBrush(fill);
+    }
+    return 1;
+}

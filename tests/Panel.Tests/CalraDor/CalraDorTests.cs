@@ -207,6 +207,152 @@ namespace Panel.Tests.CalraDorTests
             }
         }
 
+        /// <summary>Answers the touch message box that shows next with its button of this text.</summary>
+        static Timer AnswerMessageBox(string button)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible);
+                if (box != null)
+                {
+                    timer.Stop();
+                    Click(All(box).First(b => b is VELRETORButton && b.Text == button));
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Opens the editor on the file in a host window at the user level given.</summary>
+        static EditorWnd OpenEditor(Form host, string file, int level)
+        {
+            EditorWnd editor = new EditorWnd();
+            editor.SetSecurity(level);
+            host.Controls.Add(editor);
+            host.Show();
+            editor.Comment = file;
+            editor.ShowWindow();
+            return editor;
+        }
+
+        /// <summary>File / Save as with this name typed into the save dialog and OK pressed (then Cancel, if the dialog stays).</summary>
+        static void SaveAs(EditorWnd editor, string name)
+        {
+            Timer timer = OnDialog<TouchOpenForm>(form =>
+            {
+                All(form).OfType<TextBox>().First(t => !t.ReadOnly).Text = name;
+                Click(All(form).OfType<Btn>().First(b => b.Text == "OK"));
+                if (form.Visible)
+                    Click(All(form).OfType<Btn>().First(b => b.Text != "OK" && b.Text != "+"));
+            });
+            Call(editor, "miFileSaveas_Command");
+            timer.Dispose();
+        }
+
+        [Fact]
+        public void SaveAsOntoAnExistingFileAsksNoKeepsItYesReplacesIt()
+        {
+            string file = Path.Combine(tmp, "PART.prg"), other = Path.Combine(tmp, "OTHER.prg");
+            File.WriteAllText(file, "N10 G0 X1\r\n");
+            File.WriteAllText(other, "N99 M30\r\n");
+            using (Form host = new Form())
+            {
+                EditorWnd editor = OpenEditor(host, file, 1);
+                Assert.True(WaitFor(() => Field<VELRETOREditor>(editor, "velretorEditor").GetText.Contains("X1")));
+                using (AnswerMessageBox("No"))
+                    SaveAs(editor, "OTHER.prg");
+                Assert.Equal("N99 M30\r\n", File.ReadAllText(other));
+                using (AnswerMessageBox("Yes"))
+                    SaveAs(editor, "OTHER.prg");
+                Assert.Contains("N10 G0 X1", File.ReadAllText(other));
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void SaveAsOutOfTheProgramsFolderIsRefusedAtAUsersLevel()
+        {
+            string name = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string file = Config.PathProgramPrimaryName + name + ".prg";
+            string outside = Path.GetFullPath(Config.PathProgramPrimaryName + "../" + name + ".prg");
+            Config.DirCreate(Config.PathProgramPrimaryName);
+            File.WriteAllText(file, "N10 G0 X1\r\n");
+            try
+            {
+                using (Timer boxes = CloseMessageBoxes())
+                using (Form host = new Form())
+                {
+                    EditorWnd editor = OpenEditor(host, file, 2);   // a level that saves in the programs' folder only
+                    SaveAs(editor, "../" + name);
+                    host.Close();
+                }
+                Assert.False(File.Exists(outside));
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(outside);
+            }
+        }
+
+        [Fact]
+        public void SaveDialogTakesAFullPathTypedIntoIt()
+        {
+            string full = Path.Combine(tmp, "EXPORT.par");
+            Directory.CreateDirectory(Path.Combine(tmp, "start"));
+            using (TouchForm owner = new TouchForm())
+            {
+                FileDialogSaveNew dialog = new FileDialogSaveNew(owner);
+                dialog.InitialDirectory = Path.Combine(tmp, "start");
+                Timer timer = OnDialog<TouchOpenForm>(form =>
+                {
+                    All(form).OfType<TextBox>().First(t => !t.ReadOnly).Text = full;
+                    Click(All(form).OfType<Btn>().First(b => b.Text == "OK"));
+                });
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+                timer.Dispose();
+                Assert.Equal(full, dialog.FileName);
+            }
+        }
+
+        [Fact]
+        public void TheViewerDrawsItsCurrentRowOnTheSelectionColour()
+        {
+            string file = Path.Combine(tmp, "PART.nc");
+            File.WriteAllText(file, "N10 G0 X10\r\nN20 G1 X20 F100\r\nN30 M30\r\n");
+            TStyle style = Display.CurrentStyle;
+            using (StyleForm styles = new StyleForm())
+                styles.SelectedStyle = 1;   // Blue: white text on the selection's steel blue
+            using (Form host = new Form { Width = 600, Height = 400 })
+            {
+                ViewerWnd viewer = new ViewerWnd { Dock = DockStyle.Fill };
+                host.Controls.Add(viewer);
+                host.Show();
+                viewer.ShowWindow();
+                viewer.Comment = file;
+                NCTViewer view = Field<NCTViewer>(viewer, "velretorViewer");
+                Assert.True(WaitFor(() => view.Lines != null && view.Lines.Count == 3));
+                view.Refresh();
+                using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(view.Width, view.Height))
+                {
+                    view.DrawToBitmap(shot, new System.Drawing.Rectangle(0, 0, shot.Width, shot.Height));
+                    // the current row (the first) is filled in the selection's colour, active or not, behind its text
+                    int[] selection = { Display.ColorSelectedBack.ToArgb(), Display.ColorInactiveBack.ToArgb() };
+                    int filled = 0;
+                    for (int x = shot.Width / 2; x < shot.Width - 40; x++)
+                        for (int y = 0; y < shot.Height / 2; y++)
+                            if (selection.Contains(shot.GetPixel(x, y).ToArgb()))
+                                filled++;
+                    Assert.True(filled > 500, "pixels in the selection's colour: " + filled);
+                }
+                viewer.CloseItReally();
+                host.Close();
+            }
+            Display.SetStyle(style);
+        }
+
         [Fact]
         public void SelectedStyleBecomesCurrentAndIsStored()
         {
