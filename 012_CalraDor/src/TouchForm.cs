@@ -36,6 +36,7 @@ namespace CalraDor
             captionBar.Dock = DockStyle.Top;
             captionBar.Height = Display.MenuBarHeight;
             captionBar.CloseBtnClick += new EventHandler(captionBar_CloseBtnClick);
+            captionBar.EventSetActivPanel += delegate { ShowWindow(); };
             ClientPanel.Dock = DockStyle.Fill;
             ClientPanel.Name = "ClientPanel";
             Controls.Add(ClientPanel);
