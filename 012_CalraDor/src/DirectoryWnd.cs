@@ -1612,6 +1612,7 @@ public class DirectoryWnd : UserControl
 			watcher.IncludeSubdirectories = false;
 			watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite;
 			watcher.Filter = "*.*";
+			watcher.SynchronizingObject = this;	// its events refresh the list on the window's thread, not beside it
 			watcher.Deleted += new FileSystemEventHandler(Watcher_Deleted);
 			watcher.Renamed += new RenamedEventHandler(Watcher_Renamed);
 			watcher.Created += new FileSystemEventHandler(Watcher_Created);

@@ -124,7 +124,7 @@ namespace Panel.Tests.MelbeDorTests
         {
             string[] pages = { "plcMessageView1", "mCodesView1", "newKeyboard" };
             using (PlcForm editor = new PlcForm(false))
-            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(shown, "door.plc"))
+            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(shown, Path.Combine(tmp, "door.plc")))
             using (Timer compiled = new Timer())
             {
                 compiled.Tick += delegate      // the compile window of the save, closed when done
@@ -143,7 +143,7 @@ namespace Panel.Tests.MelbeDorTests
                 Assert.True(dialog.Answered == 1, string.Join(" | ", shown));
             }
             using (PlcForm editor = new PlcForm(false))
-            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(shown, "door.plc"))
+            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(shown, Path.Combine(tmp, "door.plc")))
             {
                 OscilloscopeTests.Call(editor, "OpenButton_Command");
                 Assert.True(dialog.Answered == 1, string.Join(" | ", shown));
