@@ -119,6 +119,7 @@ namespace PelnoZo
             lastCrossPoint = new GraphicProjectPhase.cPoint[n];
             CrossColor = new CrossPixels[CrossLength, n];
             MouseCoordsList = new List<GraphicProjectPhase.cPoint>();
+            MinMax = new int[4];
             CrossPen = new Pen(Color.White);
             Trans = new GraphTrans();
             Trans.Scaling = 1.0;

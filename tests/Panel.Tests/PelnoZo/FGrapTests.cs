@@ -144,6 +144,14 @@ namespace Panel.Tests.PelnoZoTests
                 windows = shell.Controls.OfType<FGrap>().ToArray();
                 Assert.Equal(2, windows.Length);
                 Assert.True(windows.All(w => w.Visible));
+
+                windows.Single(w => w != window).Close();    // the new window's Close key
+                Application.DoEvents();
+                // a press and a move of the mouse in the first window's graph (off its corner keys) sketch there
+                GraphControl graph = Field<GraphControl>(window, "graphControl");
+                MouseEventArgs middle = new MouseEventArgs(MouseButtons.Left, 1, graph.Width / 2, graph.Height / 2, 0);
+                foreach (string on in new[] { "OnMouseDown", "OnMouseMove" })
+                    typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(graph, new object[] { middle });
             }
             finally
             {
