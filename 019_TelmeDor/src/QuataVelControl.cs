@@ -2716,7 +2716,7 @@ namespace TelmeDor
             if (QuataVelLabelList.Count > 0)
             {
                 Graphics gTmp = null;
-                if (needsize) gTmp = this.CreateGraphics();
+                if (needsize) gTmp = Graphics.FromHwnd(IntPtr.Zero);
                 IEnumerator<KeyValuePair<int, QuataVelLabelProperties>> QuataVelLabelListEnum = QuataVelLabelList.GetEnumerator();
                 for (int i = 0; i < QuataVelLabelList.Count; i++)
                 {
