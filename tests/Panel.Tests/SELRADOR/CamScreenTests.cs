@@ -109,7 +109,7 @@ namespace Panel.Tests.SELRADORTests
         }
 
         // Save puts the program into the CAM folder (Programs/lorleTo, below where the program
-        // runs) as .my.nct; a new CAM screen's Open starts there, lists it and opens it.
+        // runs) as .my.nct, a name typed without its type too; a new CAM screen's Open starts there, lists it and opens it.
         [Fact]
         public void ASavedCamFileIsListedByOpenAndOpens()
         {
@@ -119,7 +119,7 @@ namespace Panel.Tests.SELRADORTests
             try
             {
                 var cam = OpenCam();
-                using (OnDialog<TouchOpenForm>(d => Choose(d, new[] { "Programs", "lorleTo" }, "CAM1.nct", new List<string>())))
+                using (OnDialog<TouchOpenForm>(d => Choose(d, new[] { "Programs", "lorleTo" }, "CAM1", new List<string>())))
                     Key(cam, "menuItem4");
                 Assert.True(File.Exists(file), "not saved as " + file);
                 cam.CloseItReally();
