@@ -6,7 +6,7 @@
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
  * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
  * see machine_param, its channel state and spindles, and the scope its 1 ms sampling rate and its symbols' names; the work offsets
- * and the parameters (user set) it was given are read back --
+ * and the parameters it was given are read back (user set, and the machine set where the fixed machine says nothing) --
  * and every other value as it came),
  * then signals the ready event.
  * Buffer layout (InterfaceConfig.cs): @0 sInternalHead {i32 Connected, u16 DataLen, u16 ErrorCode},
@@ -264,11 +264,18 @@ static int64_t machine_param(int32_t prm, int32_t index)
     }
 }
 
+/* The parameters that the fixed machine describes: the ePrmId ids and, for the spindles 0 and 1, N0608, N0611, N0619. */
+static int machine_describes(int32_t prm, int32_t index)
+{
+    return (prm >= 9001 && prm <= 9040) || ((prm == 608 || prm == 611 || prm == 619) && index >= 0 && index < 2);
+}
+
 /* The work offsets that the panel sets (71102 offset, 71104 rotation: offset index, axis, value), read back by 71101/71103. */
 static double work_offsets[2][256][32];
 
 /* The user set of the parameters: what the panel sets (20107 SetInt64, 20108 SetDouble: number, index, caller, value),
- * read back by 20104 GetInt64 and 20105 GetDouble from source 1 (ePrmSrc.User); the machine set stays the fixed machine. */
+ * read back by 20104 GetInt64 and 20105 GetDouble from source 1 (ePrmSrc.User); the machine set (source 2, the values in
+ * force) is the fixed machine where it describes the parameter, else what the panel set, as a kernel takes the values on. */
 #define USER_SET (1 << 17)
 static struct { uint32_t num, index; int used; unsigned char value[8]; } user_set[USER_SET];
 static pthread_mutex_t user_set_lock = PTHREAD_MUTEX_INITIALIZER;
@@ -365,7 +372,8 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
             log_value(log, b + p->value, p->length);
     }
     int user = best.n >= 4 && best.p[2].length == 1 && best.p[3].length == 8 && (id == 20107 || id == 20108
-               || ((id == 20104 || id == 20105) && b[best.p[2].value] == 1));
+               || ((id == 20104 || id == 20105) && (b[best.p[2].value] == 1
+                   || (b[best.p[2].value] == 2 && !machine_describes(in[0], in[1])))));
     if (user) {
         pthread_mutex_lock(&user_set_lock);
         unsigned char *kept = user_value((uint32_t)in[0], (uint32_t)in[1], id >= 20107);

@@ -15,8 +15,6 @@ namespace Panel.Tests.CalvoLioTests
     /// The machine parameters (ParamClass and its groups) against the kernel stand-in: a value set in a
     /// group goes to the kernel (KERNEL_STANDIN_LOG), a .par file is read into the groups and written back,
     /// a group keeps its values in its .sys file.
-    /// (No .par import -> export round trip: SaveFile writes the values it reads back from the kernel, and the
-    /// kernel stand-in hands every value back as 0.)
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class ParamClassTests : IDisposable

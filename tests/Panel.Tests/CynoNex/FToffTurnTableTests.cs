@@ -27,8 +27,8 @@ namespace Panel.Tests.CynoNexTests
             FToffTurnTable table = shell.Controls.OfType<FToffTurnTable>().Single();
             table.CloseItReally();    // off the static events (parameters, axes) before later tests fire them
             Assert.Equal(0, table.ChannelIndex);
-            // the columns read the channel's turning base axes: the table's channel 0 has its entry (the kernel names none)
-            Assert.Equal(new[] { -1, -1, -1 }, Assert.Single(COffsetInterface.TurnBaseAxisGlobal));
+            // the columns read the channel's turning base axes: the table's channel 0 has its entry, the axes 0..2 that N0103 makes X, Y, Z
+            Assert.Equal(new[] { 0, 1, 2 }, Assert.Single(COffsetInterface.TurnBaseAxisGlobal));
         }
     }
 }

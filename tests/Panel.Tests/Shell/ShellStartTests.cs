@@ -73,7 +73,7 @@ namespace Panel.Tests.ShellTests
             table.ChannelIndex = 1;     // as its channel key: the mill table stays on the mill channel 1
             Assert.Equal(0, table.ChannelIndex);
             Assert.Single(COffsetInterface.TurnBaseAxisGlobal);
-            Assert.Equal(new[] { -1, -1, -1 }, COffsetInterface.TurnBaseAxisGlobal[0]);   // the kernel names no turning axes
+            Assert.Equal(new[] { 0, 1, 2 }, COffsetInterface.TurnBaseAxisGlobal[0]);   // the X, Y, Z base axes of N0103
         }
 
         [Fact]

@@ -1,0 +1,101 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CalraDor;
+using CalvoLio;
+using TelmeDor;
+using Panel.Tests.ShellTests;
+using Xunit;
+
+namespace Panel.Tests.CalvoLioTests
+{
+    /// <summary>
+    /// The parameter editor's export (.par) as the program opens it: the file holds the values that the editor shows and
+    /// the editor's import reads it back.
+    /// </summary>
+    [Collection("AlnoTo kernel")]
+    public class ParamExportTests : StartedProgram
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "paramexport_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        readonly string[] paths = { global::TelmeDor.Config.PathParams, global::TelmeDor.Config.PathNameMemConfig, global::TelmeDor.Config.DialogDefInitDirectory };
+        readonly Param_Form1 form;
+        static readonly BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        public ParamExportTests()
+        {
+            Directory.CreateDirectory(dir);
+            global::TelmeDor.Config.PathParams = dir;
+            global::TelmeDor.Config.PathNameMemConfig = dir;
+            global::TelmeDor.Config.DialogDefInitDirectory = dir;    // where the file dialogs open
+            shell.Show();
+            MenuItem folder = shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters");
+            ((VelretorMenuItem)folder.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters")).Fire();
+            Application.DoEvents();
+            form = shell.Controls.OfType<Param_Form1>().Single();
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            global::TelmeDor.Config.PathParams = paths[0];
+            global::TelmeDor.Config.PathNameMemConfig = paths[1];
+            global::TelmeDor.Config.DialogDefInitDirectory = paths[2];
+            Directory.Delete(dir, true);
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, hidden).GetValue(o);
+        }
+
+        static Control[] All(Control root)
+        {
+            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
+        }
+
+        /// <summary>Presses the screen's key on the bar, the file dialog answered with the file's name, a question with Yes.</summary>
+        void Press(string item, string file)
+        {
+            using (Timer answer = new Timer { Interval = 50 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                    {
+                        Control ok = f is TouchOpenForm ? All(f).OfType<Btn>().FirstOrDefault(b => b.Text == "OK")
+                            : f is VELRETORMessageForm ? All(f).FirstOrDefault(c => c.Name == "button1") : null;
+                        if (f is TouchOpenForm)
+                            All(f).OfType<TextBox>().First(t => !t.ReadOnly && t.Visible).Text = file;
+                        if (ok != null)
+                            typeof(Control).GetMethod("OnClick", hidden).Invoke(ok, new object[] { EventArgs.Empty });
+                    }
+                };
+                answer.Start();
+                int index = shell.softkey.Menu.ActiveMenu.MenuItems.IndexOf(Field<VelretorMenuItem>(form, item));
+                shell.softkey.OnKeyUp(shell, new KeyEventArgs(Keys.F1 + index));
+                Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void TheExportHoldsTheEditedValueAndIsImportedWithoutError()
+        {
+            // N3100, channel 1: 8 typed in, as the list's check hands it to the editor
+            TreeView tree = Field<TreeView>(form, "treeView1");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text.StartsWith("N3100 "));
+            Application.DoEvents();
+            typeof(Param_Form1).GetMethod("paramData_ValidatingData", hidden).Invoke(form,
+                new object[] { Field<DataListView>(form, "paramData"), "8", 0, 0, (int)DataListView.eDataColumns.userValue, new CancelEventArgs() });
+
+            Press("menuSave", "all.par");
+            Assert.Contains(File.ReadAllLines(dir + "all.par"), l => l.StartsWith("N3100 ") && l.Split(' ')[2] == "D8");
+            File.Delete(log);
+            Press("menuLoad", "all.par");
+            Assert.Null(Field<Param_Err_Form>(form, "formErr"));      // no error window: every line read back
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20108 3100 0 ") && l.EndsWith(" 8"));   // and set again
+        }
+    }
+}
