@@ -5,7 +5,7 @@
  * SetSendEvent answers the request in the shared buffer at once, as the kernel would
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
  * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
- * see machine_param, its channel state and spindles, and the scope its 1 ms sampling rate and its symbols' names; the work offsets
+ * see machine_param, its channel state and spindles, and the scope its 1 ms sampling rate and its symbols' names; the work and tool offsets
  * and the parameters it was given are read back (user set, and the machine set where the fixed machine says nothing) --
  * and every other value as it came),
  * then signals the ready event.
@@ -273,6 +273,13 @@ static int machine_describes(int32_t prm, int32_t index)
 /* The work offsets that the panel sets (71102 offset, 71104 rotation: offset index, axis, value), read back by 71101/71103. */
 static double work_offsets[2][256][32];
 
+/* The tool offsets that the panel sets, read back. Mill (channel, offset, values): 71202 length, 71204 length wear,
+ * 71206 radius, 71208 radius wear, 71214 all four, read by 71201..71207 and 71213. Turn: 71302 length (channel, offset,
+ * axis X Y Z, value, wear, second table), 71304 radius (channel, offset, value, wear), 71312 the first table's eight,
+ * 71313 the second table's X, Y, Z, read by 71301, 71303, 71310 and 71311. */
+static double mill_offsets[9][1000][4]; /* by channel + 1: channel -1 is the table of all channels */
+static double turn_offsets[9][1000][11]; /* X, X wear, Y, Y wear, Z, Z wear, radius, radius wear, second table X, Y, Z */
+
 /* The user set of the parameters: what the panel sets (20107 SetInt64, 20108 SetDouble: number, index, caller, value),
  * read back by 20104 GetInt64 and 20105 GetDouble from source 1 (ePrmSrc.User); the machine set (source 2, the values in
  * force) is the fixed machine where it describes the parameter, else what the panel set, as a kernel takes the values on. */
@@ -317,6 +324,22 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
                 if (id % 2 == 0) memcpy(kept, b + best.p[i].value, 8);
                 else memcpy(b + best.p[i].value, kept, 8);
             }
+    double *tool = NULL; /* the tool offset values that the request sets or reads, in the order of its 8-byte values */
+    if ((uint32_t)(in[0] + 1) < 9 && (uint32_t)in[1] < 1000) {
+        double *m = mill_offsets[in[0] + 1][in[1]], *t = turn_offsets[in[0] + 1][in[1]];
+        if (id >= 71201 && id <= 71208) tool = m + (id - 71201) / 2;
+        else if (id == 71213 || id == 71214) tool = m;
+        else if ((id == 71301 || id == 71302) && best.n > 5 && (uint32_t)in[2] < 3)
+            tool = rd32(b + best.p[5].value) ? t + 8 + in[2] : t + 2 * in[2] + (in[3] != 0);
+        else if (id == 71303 || id == 71304) tool = t + 6 + (in[2] != 0);
+        else if (id == 71310 || id == 71312) tool = t;
+        else if (id == 71311 || id == 71313) tool = t + 8;
+    }
+    for (int i = 0, k = 0; tool && i < best.n; i++)
+        if (best.p[i].length == 8) {
+            if (id == 71313 || (id != 71310 && id % 2 == 0)) memcpy(tool + k++, b + best.p[i].value, 8);
+            else memcpy(b + best.p[i].value, tool + k++, 8);
+        }
     if (log) fprintf(log, "%u", id);
     for (int i = 0, nout = 0; i < best.n; i++) {
         param *p = &best.p[i];

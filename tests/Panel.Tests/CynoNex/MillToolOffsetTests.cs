@@ -12,7 +12,6 @@ namespace Panel.Tests.CynoNexTests
     /// The mill tool offset table (OffsetDataMill, the data of OffsetTableTool): a value typed into a row goes
     /// to the kernel; a text that is no number is refused before anything is sent; the table is exported as
     /// .nct text and such a file is imported into the kernel.
-    /// (No export -> import of kernel values: the kernel stand-in hands every value back as 0.)
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class MillToolOffsetTests : IDisposable
@@ -84,11 +83,11 @@ namespace Panel.Tests.CynoNexTests
             string[] lines = File.ReadAllLines(file);
             Assert.EndsWith("(Ch1 Tool offset mill table  2026-12-18)", lines[0]);
             Assert.Contains("G21", lines);
-            Assert.Contains("#_OFS[3] =  0.0", lines);                  // one block per tool offset N1..N3
+            Assert.Contains(lines, l => l.StartsWith("#_OFS[3] = "));   // one block per tool offset N1..N3 (with the values the kernel keeps)
 
             // the same file with N2: length geometry 25.5, radius wear -0.1
-            File.WriteAllLines(file, lines.Select(l => l == "#_OFS[2] =  0.0" ? "#_OFS[2] =  25.5" :
-                                                       l == "#_OFSDW[2] =  0.0" ? "#_OFSDW[2] =  -0.1" : l));
+            File.WriteAllLines(file, lines.Select(l => l.StartsWith("#_OFS[2] = ") ? "#_OFS[2] =  25.5" :
+                                                       l.StartsWith("#_OFSDW[2] = ") ? "#_OFSDW[2] =  -0.1" : l));
             File.Delete(log);
             Exception error = null;
             System.Threading.Thread t = new System.Threading.Thread(() =>
