@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -48,7 +49,9 @@ namespace Panel.Tests.KernelTests
             File.Delete(log);
             // the table's tick reads the rows back from the kernel (GetAll, 71213) and shows what it answers
             Assert.True(WaitFor(() => File.Exists(log) && File.ReadAllLines(log).Any(l => l.StartsWith("71213 "))), "no refresh");
-            Assert.True(Enumerable.Range(0, list.Items[2].SubItems.Count).Any(i => list.Items[2].SubItems[i].Text == "7.500"), "N3 shows the kernel's 0");
+            string[] row = Enumerable.Range(0, list.Items[2].SubItems.Count).Select(i => list.Items[2].SubItems[i].Text).ToArray();
+            double value;   // in the channel's increment's decimals
+            Assert.True(row.Any(t => double.TryParse(t, NumberStyles.Float, CultureInfo.InvariantCulture, out value) && value == 7.5), "N3 shows " + string.Join(" ", row));
         }
     }
 }
