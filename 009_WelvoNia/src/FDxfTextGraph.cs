@@ -337,7 +337,7 @@ namespace WelvoNia
                 GraphObject o = GetTransformObject(GraphObjectList[i], 1);
                 Color c;
                 if (!colorItems.TryGetValue(i, out c))
-                    c = GraphSelectListIndex.Contains(i) ? Color.Magenta : ColorList[Math.Abs(o.ColorIndex) % ColorList.Length];
+                    c = GraphSelectListIndex.Contains(i) ? Color.Magenta : ColorList[Math.Max(Math.Abs(o.ColorIndex) - 1, 0) % ColorList.Length];   // colours 1..9 are ColorList[0..8], as in the colour combo
                 using (Pen pen = new Pen(c))
                 {
                     if (IsArc(o))

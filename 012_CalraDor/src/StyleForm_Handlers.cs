@@ -517,6 +517,7 @@ namespace CalraDor
                 return;
             labelMACvalue.Text = n.GetPhysicalAddress().ToString();
             labelNetStatus.Text = n.OperationalStatus.ToString();
+            labelStaticIP.Text = labelStaticMask.Text = labelStaticGate.Text = "0.0.0.0";   // the designer's, where the adapter has none
             foreach (UnicastIPAddressInformation u in n.GetIPProperties().UnicastAddresses)
                 if (u.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
                 {

@@ -14,6 +14,7 @@
  * i8 HMI_ID, i32 HMISubID}, @24 payload: sBuffData {u32 MethodID, u8 NumOfParams} (8 bytes), then
  * per parameter sParData {i32 Length, u8 Dir} (8 bytes) and the value at natural alignment.
  * When KERNEL_STANDIN_LOG names a file, each request appends one line: method id and in-values.
+ * When KERNEL_STANDIN_LATHE is 1, channel 1 is a lathe (ChParFinishingCh 0), else a mill; the rest stays the same.
  */
 #define _GNU_SOURCE
 #include <errno.h>
@@ -246,13 +247,16 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
 }
 
 /* The fixed machine that the kernel's parameters describe (Direct.Parameters.Params.GetInt64, 20104, in = parameter
- * id, index; the ids of AlnoTo's ePrmId, from 9001): channel 1 in use (m_uMacChannelFilter 9038) as a mill (ChParFinishingCh 9004),
+ * id, index; the ids of AlnoTo's ePrmId, from 9001): channel 1 in use (m_uMacChannelFilter 9038) as a mill (ChParFinishingCh 9004 1;
+ * 0, a lathe, when KERNEL_STANDIN_LATHE is 1),
  * its axes 0..2 the base axes X, Y, Z (AxParFunction 9001), in channel 1 (m_uMacAxisChannelFilter 9032), named by their letter (ChParJogAx1 9006);
  * spindles 0 and 1 in use (m_uMacChannelInterpolationRatio 9039) named S1, S2 (m_iMacSpindleName 9024), with encoders of
  * 4096 pulses (N0608) and gear ratio 1:1 in range 11 (N0611, N0619). 0 where it says nothing. */
 static int64_t machine_param(int32_t prm, int32_t index)
 {
-    if (prm == 9038 || prm == 9004) return index == 0;
+    const char *lathe = getenv("KERNEL_STANDIN_LATHE");
+    if (prm == 9004) return index == 0 && !(lathe && strcmp(lathe, "1") == 0);
+    if (prm == 9038) return index == 0;
     if (index < 0 || index > 2) return 0;
     if (index < 2 && (prm == 9039 || prm == 9024 || prm == 608 || prm == 611 || prm == 619))
         return prm == 9024 ? '1' + index : prm == 608 ? 4096 : 1;
@@ -310,6 +314,15 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         if (ch == 0) b[32 + 48] = 1;
         memcpy(b + 576, &ok, 4);
         if (log) fprintf(log, "%u %d", id, ch);
+        return;
+    }
+    if (id == 80213 && len == 292) {
+        /* PatternTable.getPattern_allTable: laid out as the panel marshals it (start @16, count @28, 20 sPatternTrans of
+         * 12 bytes @40, return @288). The 20 patterns are empty: their values are 0, the count goes back as it came. */
+        int32_t ok = 0;
+        memset(b + 40, 0, 240);
+        memcpy(b + 288, &ok, 4);
+        if (log) fprintf(log, "%u %d %d", id, rd32(b + 16), rd32(b + 28));
         return;
     }
     memset(&best, 0, sizeof best);

@@ -64,7 +64,7 @@ namespace TaldaNor
                 AlnoTo.Common.State.EventDemoMode += State_EventDemoMode;
                 CynoNex.COffset.WorkOffsetOpenFromFile(Config.PathOffsConfig);
                 for (int ch = 0; ch < CynoNex.COffsetInterface.ToolOffsetOfChannels.Length; ch++)
-                    CynoNex.COffsetInterface.ToolOffsetOfChannels[ch] = AlnoTo.Direct.Config.NumberOfMaxToolOffsets;
+                    CynoNex.COffsetInterface.ToolOffsetOfChannels[ch] = AlnoTo.Direct.Config.NumberOfMaxToolOffsets - 1;   // the local numbers that COffset.CalGlobalToolOffsetNumber allows
                 Variables.LoadVariables();
                 MelbeDor.PlcProgram.LoadSymbols();        // the PLC program's symbols, which the IO test picks (the start's PLC stage)
                 Config.ListPlcScopeSymb.Clear();          // the scope's and the symbolic IO test's sources

@@ -54,12 +54,20 @@ namespace Panel.Tests.ShellTests
         }
 
         [Fact]
-        public void TheMachineOfTheKernelIsSeenWithItsAxesAndToolOffsets()
+        public void TheMachineOfTheKernelIsSeenWithItsAxes()
         {
             Assert.True(Params.ArrayChannelsUsed[0]);
             Assert.False(Params.ArrayChannelsUsed[1]);
             Assert.Equal(new[] { 0, 1, 2 }, AlnoTo.Channel.Positions.ChannelAxisList[0]);
-            Assert.Equal(AlnoTo.Direct.Config.NumberOfMaxToolOffsets, COffsetInterface.ToolOffsetOfChannels[0]);
+        }
+
+        [Fact]
+        public void AChannelOffersTheToolOffsetsThatTheNumberingAllows()
+        {
+            int count = COffsetInterface.ToolOffsetOfChannels[0];
+            // its last, N999, has a global number (N1000 was offered, and refused as out of range); no more are allowed
+            Assert.Equal(count - 1, COffset.CalGlobalToolOffsetNumber(0, count - 1, Params.FormTypeEnum.Mill));
+            Assert.True(COffset.CalGlobalToolOffsetNumber(0, count, Params.FormTypeEnum.Mill) < 0);
         }
 
         [Fact]

@@ -115,6 +115,39 @@ namespace Panel.Tests.WelvoNiaTests
         }
 
         [Fact]
+        public void EachLayerIsDrawnInItsOwnColour()
+        {
+            string file = WriteDrawing();
+            using (Form form = new Form { ClientSize = new Size(400, 300) })
+            {
+                FDXFcontrol dxf = new FDXFcontrol { Dock = DockStyle.Fill, TypeNoZmove = false };
+                form.Controls.Add(dxf);
+                form.Show();
+                try
+                {
+                    dxf.DxfFileRead(file);
+                    Assert.True(Pump(() => dxf.GetGraphObjectListOk && !dxf.GetGraphWorkRun && dxf.GetBitmapGraph() != null), "the drawing did not load");
+                    using (Bitmap picture = dxf.GetBitmapGraph())
+                    {
+                        var colours = new HashSet<int>();
+                        for (int x = 0; x < picture.Width; x++)
+                            for (int y = 0; y < picture.Height; y++)
+                                colours.Add(picture.GetPixel(x, y).ToArgb());
+                        // the arc's layer Hole has colour 1, red (it was drawn yellow); Contour's 7, white, is drawn black on the white view
+                        Assert.Contains(Color.Red.ToArgb(), colours);
+                        Assert.DoesNotContain(Color.Yellow.ToArgb(), colours);
+                        Assert.Contains(Color.Black.ToArgb(), colours);
+                    }
+                }
+                finally
+                {
+                    form.Close();
+                    File.Delete(file);
+                }
+            }
+        }
+
+        [Fact]
         public void CirclesChosenByDiameter_AreRunAsTheirCentres()
         {
             string file = Path.Combine(Path.GetTempPath(), "welvonia_" + Guid.NewGuid().ToString("N") + ".dxf");
