@@ -36,7 +36,8 @@ namespace CalraDor
             captionBar.Dock = DockStyle.Top;
             captionBar.Height = Display.MenuBarHeight;
             captionBar.CloseBtnClick += new EventHandler(captionBar_CloseBtnClick);
-            captionBar.EventSetActivPanel += delegate { ShowWindow(); };
+            // a press on the inactive caption shows a screen of the shell again; a TouchForm inside another form (Compare's ladders) is none
+            captionBar.EventSetActivPanel += delegate { if (Parent is NCTSoftKeyForm) ShowWindow(); };
             ClientPanel.Dock = DockStyle.Fill;
             ClientPanel.Name = "ClientPanel";
             Controls.Add(ClientPanel);

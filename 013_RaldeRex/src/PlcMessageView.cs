@@ -45,7 +45,7 @@ namespace RaldeRex
 			set
 			{
 				grid.ReadOnly = value;
-				grid.AllowUserToAddRows = grid.AllowUserToDeleteRows = !value;
+				grid.AllowUserToDeleteRows = !value;     // not AllowUserToAddRows: Mono's grid drops the last row when it is toggled
 			}
 		}
 

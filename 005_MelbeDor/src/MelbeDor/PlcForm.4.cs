@@ -618,7 +618,7 @@ namespace MelbeDor
 					{	
 						string FileName = fPlcFileName;
 
-						if (fPlcFileName[0] == '\\')
+						if (fPlcFileName[0] == '\\' || fPlcFileName[0] == '/')
 							FileName = fPlcFileName.Substring(1);
 
 						saveFileDialogPlc.FileName = FileName + fPlcFileExt;
@@ -659,7 +659,7 @@ namespace MelbeDor
 				{
 					string FileName = fPlcFileName;
 
-					if (fPlcFileName[0] == '\\')
+					if (fPlcFileName[0] == '\\' || fPlcFileName[0] == '/')
 						FileName = fPlcFileName.Substring(1);
 
 					saveFileDialogPlc.FileName = FileName + fPlcFileExt;

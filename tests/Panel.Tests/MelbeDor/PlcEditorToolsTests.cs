@@ -119,6 +119,38 @@ namespace Panel.Tests.MelbeDorTests
             }
         }
 
+        // Run > Start locks the pages while it compiles and unlocks them: the row typed last stays
+        [Fact]
+        public void TheLastRowOfTheMessagesMCodesAndKeyboardStaysAfterStart()
+        {
+            string[] pages = { "plcMessageView1", "mCodesView1", "newKeyboard" };
+            using (PlcForm editor = new PlcForm(false))
+            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(shown, Path.Combine(tmp, "door.plc")))
+            using (Timer compiled = new Timer())
+            {
+                compiled.Tick += delegate      // the compile window of the save and of the start, closed when done
+                {
+                    foreach (ErrorBox box in Application.OpenForms.OfType<ErrorBox>().Where(f => f.Visible && f.ButtonOK.Enabled).ToArray())
+                        box.ButtonOK.PerformClick();
+                };
+                compiled.Start();
+                foreach (string page in pages)
+                {
+                    DataGridView grid = OscilloscopeTests.Field<DataGridView>(OscilloscopeTests.Field<PlcMessageView>(editor, page), "grid");
+                    grid.Rows.Add("7", page + " text");
+                    grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];    // where the Return after the typed row leaves it
+                }
+                OscilloscopeTests.Call(editor, "SaveAsButton_Command");     // named, so that Start asks nothing
+                OscilloscopeTests.Call(editor, "startButton_Command");
+                Assert.True(dialog.Answered == 1, string.Join(" | ", shown));
+                foreach (string page in pages)
+                {
+                    DataGridView grid = OscilloscopeTests.Field<DataGridView>(OscilloscopeTests.Field<PlcMessageView>(editor, page), "grid");
+                    Assert.Equal(new[] { "7" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
+                }
+            }
+        }
+
         [Fact]
         public void MessagesMCodesAndKeyboardTextsAreSavedWithTheProgramAndOpenedBack()
         {

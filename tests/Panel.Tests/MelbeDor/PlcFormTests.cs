@@ -124,6 +124,28 @@ namespace Panel.Tests.MelbeDorTests
             Assert.Contains("OUT 0020.00", listing);
         }
 
+        // File > Save of a program that the save dialog named ("/door" under Linux) writes it in its folder, not at the root
+        [Fact]
+        public void FileSaveWritesTheProgramNamedInTheDialogInItsFolder()
+        {
+            string plc = Path.Combine(tmp, "door.plc");
+            List<string> seen = new List<string>();
+            using (PlcForm editor = new PlcForm(false))
+            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(seen, "door.plc"))
+            using (Timer dialogs = CloseDialogs(seen))
+            {
+                LadderDiagramCtrl ladder = editor.ActiveLadder;
+                Put(ladder, 11, 0, new Out(ladder), "0020.00");
+                OscilloscopeTests.Call(editor, "SaveAsButton_Command");
+                Assert.True(dialog.Answered == 1, "the save dialog was not shown; " + string.Join(" | ", seen));
+                File.Delete(plc);
+                Put(ladder, 0, 0, new Opened(ladder), "0012.05");
+                OscilloscopeTests.Call(editor, "SaveButton_Command");
+            }
+            Assert.True(File.Exists(plc), string.Join(" | ", seen) + " files: " + string.Join(", ", Directory.GetFiles(tmp, "*", SearchOption.AllDirectories)));
+            Assert.Contains("LD 0012.05", File.ReadAllText(Path.Combine(tmp, "bin", "door.Main.lst")));
+        }
+
         [Fact]
         public void ProgramIsSavedCompiledAndOpenedBack()
         {
