@@ -488,6 +488,7 @@ namespace CalvoLio
 
         private void bsStra_PositionChanged(object sender, EventArgs e)
         {
+            bool wasChange = currChange;    // a rebinding (dataRelations) keeps its guard over the combo boxes after this
             try
             {
                 currChange = true;
@@ -537,7 +538,7 @@ namespace CalvoLio
             catch{}
             finally
             {   
-                currChange=false;
+                currChange=wasChange;
             }
         }
 

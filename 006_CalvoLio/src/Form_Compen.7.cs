@@ -45,6 +45,8 @@ namespace CalvoLio
                     addCells(textGraSmall.Text, textGraLarge.Text, textGraSmall.Text, textGraInterVal.Text);
             }
             catch { }
+            dGr.DataSource = null;  // Mono's DataGrid keeps the rows of the list it was bound to: it is bound anew to the new list below
+            bs.Position = 0;        // and Mono's list manager reads the old position in the new list (a shorter one: 'list position')
             bs.DataSource = dlist;
             dGr.DataSource = bs;
         }

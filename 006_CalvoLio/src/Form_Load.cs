@@ -122,6 +122,14 @@ namespace CalvoLio
 			base.OnClosing(e);
 		}
 
+		protected override void OnClosed(EventArgs e)
+		{
+			if (FatherForm != null)     // Parameters gets the activation (its soft keys) back, as from its error list
+				if (!FatherForm.DisposedForm)
+					FatherForm.ShowWindow();
+			base.OnClosed(e);
+		}
+
 		private void InitializeComponent()
 		{
 			this.webBrowser1 = new System.Windows.Forms.WebBrowser();

@@ -1193,6 +1193,7 @@ namespace CalvoLio {
                     formHlp.Text = this.Text + " " + menuHelp.Text.Replace("!","");
                     winWidth = Width;
                     winHeight = Height;
+                    bExist = true;  // the full size is kept here, before it is narrowed beside the help window
                     formHlp.MinimumSize = new Size(minWidth, minHeight);
                     Point loc = Location;
                     int wWidth = Width;

@@ -11,7 +11,8 @@ namespace Panel.Tests.CalvoLioTests
 {
     /// <summary>
     /// Parameters > Compensation as the program opens it, then its straightness tab: the grid of the straightness tables
-    /// shows each table's axes, and a moving axis picked in its box shows in the table's row.
+    /// shows each table's axes, and a moving axis picked in its box shows in the table's row; the axes of a row, saved at a
+    /// switch to the pitch tab, show in the row again back on the straightness tab.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class CompenStraightnessTabTests : ShellTests.StartedProgram
@@ -49,6 +50,52 @@ namespace Panel.Tests.CalvoLioTests
             {
                 Application.ThreadException -= paint;
             }
+        }
+
+        [Fact]
+        public void TheAxesOfARowStayAfterATabSwitch()
+        {
+            shell.Show();
+            Menu parameters = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Parameters");
+            parameters.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Compensation").Fire();
+            Application.DoEvents();
+            Form_Compen compensation = shell.Controls.OfType<Form_Compen>().Single();
+            TabControl tabs = Field<TabControl>(compensation, "tabMain");
+            tabs.SelectedIndex = 1;
+            Application.DoEvents();
+
+            // row 1: moving axis A3-Z, compensated A2-Y, start cell 5 (typed, Enter)
+            Field<ComboBox>(compensation, "comboMov").SelectedValue = 3;
+            Field<ComboBox>(compensation, "comboComp").SelectedValue = 2;
+            TextBox start = Field<TextBox>(compensation, "textStraSmall");
+            start.Text = "5";
+            start.Modified = true;
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new KeyPressEventArgs('\r') });
+
+            // to the pitch tab and back; the boxes (save? / the cells / the next free cell) answered with their first button
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += delegate
+            {
+                foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
+            };
+            answer.Start();
+            try
+            {
+                tabs.SelectedIndex = 0;
+                Application.DoEvents();
+                tabs.SelectedIndex = 1;
+                Application.DoEvents();
+            }
+            finally
+            {
+                answer.Dispose();
+            }
+
+            DataGrid tables = Field<DataGrid>(compensation, "grAxis");
+            Assert.Equal("A3-Z", tables[0, 1]);
+            Assert.Equal("A2-Y", tables[0, 2]);
         }
     }
 }
