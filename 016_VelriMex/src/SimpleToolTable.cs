@@ -2678,6 +2678,7 @@ namespace VelriMex
                 TotalLife = new TotalLifeTable();
                 if (softkeyForm != null)
                     softkeyForm.AddNctForm(TotalLife);
+                TotalLife.skeyAllMenu.ParentPanel = GetThisPanel;
                 TotalLife.skeyAllMenu.ParentMenu = mainMenuVELRETOR;
             }
             TotalLife.ShowWindow();

@@ -38,6 +38,8 @@ namespace TaldaNor
         /// <summary>The screens the shell holds: those it opened and those handed to it by AddNctForm.</summary>
         private readonly List<Control> screens = new List<Control>();
         private readonly List<Control> hiddenByMinimize = new List<Control>();
+        /// <summary>The screen that asked for a window (TouchForm.EventNewWindow's sender), by the window, while that shows it.</summary>
+        private readonly Dictionary<Control, Control> openers = new Dictionary<Control, Control>();
         private Point lastLocation;
 
         public SoftKeyForm()
@@ -305,7 +307,9 @@ namespace TaldaNor
                 ShowScreen(screen);
                 return;
             }
-            OpenScreen(formClass, comment, channelIndex, viewIndex, show);
+            Control opened = OpenScreen(formClass, comment, channelIndex, viewIndex, show);
+            if (show && opened != null && sender != opened && (sender is VELRETORFormPanelBase || sender is VELRETORFormBase))
+                openers[opened] = sender;
         }
 
         /// <summary>
@@ -327,7 +331,10 @@ namespace TaldaNor
                 AddScreen(screen);
             }
             if (show)
+            {
+                openers.Remove(screen);
                 ShowScreen(screen);
+            }
             return screen;
         }
 
@@ -343,6 +350,7 @@ namespace TaldaNor
             if (screen == null)
                 screen = create();
             AddScreen(screen);
+            openers.Remove(screen);
             ShowScreen(screen);
             return screen;
         }
@@ -361,16 +369,31 @@ namespace TaldaNor
             VELRETORFormBase form = screen as VELRETORFormBase;
             if (form != null)
                 form.softkeyForm = this;
-            // the bar shows the active screen's soft keys (its SetMenu); when the screen goes, the shell's own come back
-            // (after the bar has finished the press of the screen's Close key)
+            // the bar shows the active screen's soft keys (its SetMenu); when the screen goes (after the bar has finished the
+            // press of the screen's Close key), the screen that opened it comes back active with its own keys while it is still
+            // shown (the menu's parent, or the screen that asked the shell for it), else the shell's own keys come back
             SoftkeyMenu menu = panel != null ? panel.skeyAllMenu : form != null ? form.skeyAllMenu : null;
+            Control parent = null;   // the menu's parent, kept: the screen's own Disposed handler clears its menu before the shell's runs
             Action<bool> gone = delegate (bool disposed)
             {
+                if (menu != null && (menu.ParentPanel != null || menu.ParentForm != null))
+                    parent = (Control)menu.ParentPanel ?? menu.ParentForm;
+                Control back = parent;
+                if (back == null)
+                    openers.TryGetValue(screen, out back);
                 if (menu != null && softkey != null && softkey.Menu == menu && (disposed || !screen.Visible) && IsHandleCreated)
-                    BeginInvoke(new Action(delegate { if (softkey.Menu == menu) SetMenu(); }));
+                    BeginInvoke(new Action(delegate
+                    {
+                        if (softkey.Menu != menu)
+                            return;
+                        if (back != null && !back.IsDisposed && back.Visible)
+                            ShowScreen(back);
+                        else
+                            SetMenu();
+                    }));
             };
             screen.VisibleChanged += delegate { gone(false); };
-            screen.Disposed += delegate { screens.Remove(screen); gone(true); };
+            screen.Disposed += delegate { screens.Remove(screen); gone(true); openers.Remove(screen); };
         }
 
         private void ShowScreen(Control screen)

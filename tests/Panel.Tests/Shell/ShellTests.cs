@@ -107,6 +107,32 @@ namespace Panel.Tests.ShellTests
             Assert.NotEmpty(Assert.IsType<DataListView>(table.Controls[0]).Items);
         }
 
+        [Fact]
+        public void AnUndoListClosedByItsCloseKeyGivesTheBarBackToTheTableThatOpenedIt()
+        {
+            shell.Show();
+            CynoNex.OffsetTableBase table = (CynoNex.OffsetTableBase)shell.OpenScreen(FormClassEnum.WOffTable, "", -1, -1, true);
+            CynoNex.COffset.WoffUndoVal change = new CynoNex.COffset.WoffUndoVal { Type = CynoNex.COffset.UndoType.Woffoffset, Comment = "G54 X" };
+            CynoNex.COffset.WoffToUndoList(change);   // as an edit in the table records it
+            try
+            {
+                int key = table.mainMenu.MenuItems.Cast<MenuItem>().ToList().FindIndex(k => k.Text == "Window common undo");
+                shell.softkey.OnKeyUp(shell, new KeyEventArgs(Keys.F1 + key));
+                TouchForm undo = CynoNex.COffset.fwoffundoredo;
+                Assert.Same(undo.skeyAllMenu, shell.softkey.Menu);
+
+                Menu.MenuItemCollection keys = undo.mainMenuVELRETOR.MenuItems;
+                ((VelretorMenuItem)keys[keys.Count - 1]).Fire();   // its Close key, as the bar fires it
+                Application.DoEvents();
+                Assert.True(undo.DisposedForm);
+                Assert.Same(table.skeyAllMenu, shell.softkey.Menu);   // the table's own keys, not the folders'
+            }
+            finally
+            {
+                CynoNex.COffset.WoffUndoList.Remove(change);
+            }
+        }
+
         static T Field<T>(object o, string name)
         {
             return (T)typeof(EditorWnd).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
