@@ -195,8 +195,9 @@ namespace CalraDor
                 if (name.Length == 0)
                     return;
                 string full = Path.Combine(initialDirectory, name);
-                if (!windowOpen && !Path.HasExtension(full) && Path.GetExtension(GetPatterns()[0]) != ".*")
-                    full += Path.GetExtension(GetPatterns()[0]);      // the chosen type's extension, as the Windows save dialog adds it
+                string type = Path.GetExtension(GetPatterns()[0]);
+                if (!windowOpen && type != ".*" && !full.EndsWith(type, StringComparison.OrdinalIgnoreCase))
+                    full += type;      // the chosen type's extension, as the Windows save dialog adds it ("PART.V2" is PART.V2.prg)
                 if (windowOpen && !File.Exists(full))
                     return;
                 if (!windowOpen && File.Exists(full) && VELRETORMessageBox.Show(this, Path.GetFileName(full) + "\r\n" + CommonText.TextOverwrite + "?", Text, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning) != VELRETORDialogResult.Yes)

@@ -1800,9 +1800,9 @@ namespace TelmeDor
                 if (viewClass != null)
                 {
                     viewClass.WorkBreak = true;
-                    if (viewClass.WorkRun)
+                    if (tView != null && tView.IsAlive)
                     {
-                        Thread.Sleep(1);
+                        tView.Join();   // the reader stops at its WorkBreak before its stream is closed below (closed under it, the close failed: "Invalid handle")
                     }
                 }
                 else

@@ -286,15 +286,16 @@ namespace TelmeDor
 		private void miClose_Click(object sender, EventArgs e)
 		{
 			
-			if (softMenu != null)
+			SoftkeyMenu menu = softMenu;	// closing the form shows its parent, whose menu then becomes softMenu
+			if (menu != null)
 			{
-				if (softMenu.ThisForm != null)
+				if (menu.ThisForm != null)
 				{
-					softMenu.ThisForm.Close();
+					menu.ThisForm.Close();
 				}
-				if (softMenu.ThisPanel != null)
+				if (menu.ThisPanel != null)
 				{
-					softMenu.ThisPanel.Close();
+					menu.ThisPanel.Close();
 				}
 			}
 		}

@@ -15,8 +15,8 @@ namespace TelmeDor
     /// </summary>
     public class ViewClass
     {
-        /// <summary>The reader catches a ThreadAbortException, so the viewer may abort it rather than wait for WorkBreak.</summary>
-        public static bool bViewEnCatch = true;
+        /// <summary>The viewer may abort a reader it replaces, which then catches the ThreadAbortException (Debug info's "Enabled Abort"); off, the reader stops at its WorkBreak (an abort, as at the sub program's step, can end the panel under Mono).</summary>
+        public static bool bViewEnCatch = false;
         /// <summary>Reader runs started, ended, left at WorkBreak, ended by a ThreadAbortException, ended by another exception.</summary>
         public static int iNrStart, iNrEnd, iNrBreak, iNrCatch, iNrCatch1;
 

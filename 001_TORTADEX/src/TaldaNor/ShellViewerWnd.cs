@@ -1,7 +1,7 @@
 /*
  * The shell's NC viewer: CalraDor's ViewerWnd with the block search that it leaves to the program: its keys open
  * the seek form (VELRETORSeekForm) on the viewed line, whose Search / Goto, L++ and L-- send the viewed program's
- * levels to the kernel's block search of the channel.
+ * levels to the kernel's block search of the channel; the search's outcome shows in the shell's message box.
  */
 using System.Collections.Generic;
 using AlnoTo.Direct.Channel;
@@ -42,6 +42,12 @@ namespace TaldaNor
         public override int SetRtProgramSearchState(BlockSearch.BlockSearchState state)
         {
             return BlockSearch.SetProgramSearchState(0, 1, state);
+        }
+
+        /// <summary>The block search's outcome that the seek form builds: the shell logs it and shows it, as it does a screen's messages.</summary>
+        public override void SetMsgFromWnd(string MsgPs)
+        {
+            ((SoftKeyForm)Config.MainForm).SetMsgForLog(true, 902, (int)CommonText.MsgBoxType.Info, MsgPs);
         }
     }
 }

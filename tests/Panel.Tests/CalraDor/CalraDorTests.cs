@@ -272,6 +272,23 @@ namespace Panel.Tests.CalraDorTests
         }
 
         [Fact]
+        public void SaveAsOntoAnExistingDottedNameTypedWithoutItsTypeAsks()
+        {
+            string file = Path.Combine(tmp, "PART.prg"), dotted = Path.Combine(tmp, "PART.V2.prg");
+            File.WriteAllText(file, "N10 G0 X1\r\n");
+            File.WriteAllText(dotted, "N99 M30\r\n");
+            using (Form host = new Form())
+            {
+                EditorWnd editor = OpenEditor(host, file, 1);
+                Assert.True(WaitFor(() => Field<VELRETOREditor>(editor, "velretorEditor").GetText.Contains("X1")));
+                using (AnswerMessageBox("No"))
+                    SaveAs(editor, "PART.V2");      // the chosen type's .prg added: it exists
+                Assert.Equal("N99 M30\r\n", File.ReadAllText(dotted));
+                host.Close();
+            }
+        }
+
+        [Fact]
         public void SaveAsOutOfTheProgramsFolderIsRefusedAtAUsersLevel()
         {
             string name = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -351,6 +368,39 @@ namespace Panel.Tests.CalraDorTests
                 host.Close();
             }
             Display.SetStyle(style);
+        }
+
+        /// <summary>Ten steps into the sub program that the viewed line calls (double press) and out again (BackSpace), as the Program > Viewer user steps.</summary>
+        [Fact]
+        public void TheViewerStepsIntoTheSubProgramAndOutTenTimes()
+        {
+            string file = Path.Combine(tmp, "MAINV.prg");
+            File.WriteAllText(file, "N10 M98 P4711 L4\r\nN20 G1 X10 F100\r\nN30 M30\r\n");
+            File.WriteAllText(Path.Combine(tmp, "O4711.prg"), "O4711\r\nN1 G91 X1\r\nN2 M99\r\n");
+            using (Form host = new Form { Width = 600, Height = 400 })
+            {
+                ViewerWnd viewer = new ViewerWnd { Dock = DockStyle.Fill };
+                host.Controls.Add(viewer);
+                host.Show();
+                viewer.ShowWindow();
+                viewer.Comment = file;
+                NCTViewer view = Field<NCTViewer>(viewer, "velretorViewer");
+                Assert.True(WaitFor(() => view.Lines != null && view.Lines.Count == 3));
+                int opened = 0, started = ViewClass.iNrStart, aborted = ViewClass.iNrCatch;
+                view.EventOpenChange += delegate { opened++; };     // each open starts a reader
+                for (int step = 0; step < 10; step++)
+                {
+                    Call(view, "OnDoubleClick", EventArgs.Empty);
+                    Assert.True(WaitFor(() => view.Lines.Count > 0 && view.Lines[0].strLine == "O4711\r\n"));
+                    Call(view, "OnKeyDown", new KeyEventArgs(Keys.Back));
+                    Assert.True(WaitFor(() => view.Lines.Count > 0 && view.Lines[0].strLine == "N10 M98 P4711 L4\r\n"));
+                }
+                // every reader ran, none was aborted: the one replaced stops at its WorkBreak
+                Assert.True(WaitFor(() => ViewClass.iNrStart - started == opened), "readers opened " + opened + ", ran " + (ViewClass.iNrStart - started));
+                Assert.Equal(aborted, ViewClass.iNrCatch);
+                viewer.CloseItReally();
+                host.Close();
+            }
         }
 
         [Fact]

@@ -11,7 +11,8 @@ namespace Panel.Tests.CalraDorTests
 {
     /// <summary>
     /// The NC viewer as the program opens it (Program / Viewer on a chosen file): its Search key opens the seek form on
-    /// the viewed line, whose own Search key sends the block search to the kernel stand-in (logged: method id, in-values).
+    /// the viewed line, whose own Search key sends the block search to the kernel stand-in (logged: method id, in-values)
+    /// and shows its outcome in the shell's message box.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class ViewerBlockSearchTests : Panel.Tests.ShellTests.StartedProgram
@@ -55,7 +56,22 @@ namespace Panel.Tests.CalraDorTests
 
             Press(viewer.mainMenuVELRETOR, "Search");
             VELRETORSeekForm seek = Application.OpenForms.OfType<VELRETORSeekForm>().Single(f => f.Visible);
-            ((VelretorMenuItem)seek.mainMenuVELRETOR.MenuItems[0]).Fire();   // its Search key
+            string shown = null;
+            using (Timer box = new Timer { Interval = 50 })
+            {
+                box.Tick += delegate
+                {
+                    VELRETORMessageForm message = Application.OpenForms.OfType<VELRETORMessageForm>().FirstOrDefault(f => f.Visible);
+                    if (message == null)
+                        return;
+                    box.Stop();
+                    shown = message.Controls.OfType<VELRETORLabel>().First().Text;
+                    message.Close();
+                };
+                box.Start();
+                ((VelretorMenuItem)seek.mainMenuVELRETOR.MenuItems[0]).Fire();   // its Search key
+            }
+            Assert.Contains("BlockSearch - START search", shown);     // the search's outcome, shown by the shell
 
             string[] search = File.ReadAllLines(log).Where(l => l.StartsWith("7080")).ToArray();   // the block search's requests
             Assert.Equal(3, search.Length);
