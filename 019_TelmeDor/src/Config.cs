@@ -818,7 +818,7 @@ namespace TelmeDor
         #endregion
 
         //--------------------------------------------
-        public static Encoding EncodingDefault = System.Text.Encoding.Default;
+        public static Encoding EncodingDefault = new UTF8Encoding(false);     // no byte-order mark, as the Windows default (Mono's Encoding.Default writes one)
 
         #region main window and paths
         /// <summary>The main window (soft-key form) of the program; set when it starts.</summary>

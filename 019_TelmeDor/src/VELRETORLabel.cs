@@ -917,13 +917,10 @@ namespace TelmeDor
                                 {
                                     lineText = lineText + words[k] + " ";
                                     SizeF partSize = gr.MeasureString(lineText, Font);
-                                    if (partSize.Width > clientWidth)
+                                    if (partSize.Width > clientWidth && wrapParts[partIndex].Length > 0)   // a first word wider than the line stays on it
                                     {
-                                        if (wrapParts[partIndex].Length > 0)
-                                        {
-                                            wrapParts.Add("");
-                                            wrapWidths.Add(0f);
-                                        }
+                                        wrapParts.Add("");
+                                        wrapWidths.Add(0f);
                                         partIndex++;
                                         lineText = words[k] + " ";
                                         wrapParts[partIndex] = wrapParts[partIndex] + words[k] + " ";

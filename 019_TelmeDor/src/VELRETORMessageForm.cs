@@ -33,6 +33,7 @@ namespace TelmeDor
             labelText.Text = mark.Length > 0 ? mark + "  " + text : (text ?? "");
             labelText.Bounds = new Rectangle(10, 10, ClientSize.Width - 20, 90);
             labelText.MultiLine = true;   // a text's "\r\n" starts a line
+            labelText.EnableWrapText = true;  // a line wider than the box goes on below
             Controls.Add(labelText);
 
             buttons = new VELRETORButton[results.Length];

@@ -1,7 +1,8 @@
 /*
  * The shell's NC viewer: CalraDor's ViewerWnd with the block search that it leaves to the program: its keys open
- * the seek form (VELRETORSeekForm) on the viewed line, whose Search / Goto, L++ and L-- send the viewed program's
- * levels to the kernel's block search of the channel; the search's outcome shows in the shell's message box.
+ * the seek form (VELRETORSeekForm, one for the viewer, closed with it) on the viewed line, whose Search / Goto, L++
+ * and L-- send the viewed program's levels to the kernel's block search of the channel; the search's outcome shows
+ * in the shell's message box.
  */
 using System.Collections.Generic;
 using AlnoTo.Direct.Channel;
@@ -18,9 +19,17 @@ namespace TaldaNor
             SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Goto", delegate { OpenSeekForm(0); });
         }
 
+        /// <summary>The seek form of Search / Goto: one for the viewer, closed with it.</summary>
+        private VELRETORSeekForm seekForm;
+
         /// <summary>The seek form (1 search, 0 goto) on the viewed line: file, row, repeat count, its first character and length.</summary>
         private void OpenSeekForm(int type)
         {
+            if (seekForm != null && !seekForm.DisposedForm)
+            {
+                seekForm.ShowWindow();      // the one that is open
+                return;
+            }
             if (Comment.Length == 0)
                 return;     // no program viewed: nothing to search in
             SetFormProperties(0, Comment);
@@ -30,7 +39,8 @@ namespace TaldaNor
             SetFormProperties(4, GetLineActLength.ToString());
             if (GetOpenListItems == null)
                 SetOpenListItems = new List<OpenList>();    // no calling levels above the viewed program
-            new VELRETORSeekForm(this, type).ShowWindow();
+            seekForm = new VELRETORSeekForm(this, type);
+            seekForm.ShowWindow();
         }
 
         /// <summary>One level of the block search: the program, the character of its line, the line's length, the repeat count (channel 1, AUTO).</summary>
@@ -48,6 +58,14 @@ namespace TaldaNor
         public override void SetMsgFromWnd(string MsgPs)
         {
             ((SoftKeyForm)Config.MainForm).SetMsgForLog(true, 902, (int)CommonText.MsgBoxType.Info, MsgPs);
+        }
+
+        protected override void OnClosed(System.EventArgs e)
+        {
+            base.OnClosed(e);
+            if (seekForm != null && !seekForm.DisposedForm)
+                seekForm.Close();       // it would stay over the next screens, its keys on a closed viewer
+            seekForm = null;
         }
     }
 }

@@ -31,10 +31,9 @@ namespace Panel.Tests.CalraDorTests
             Application.DoEvents();
         }
 
-        [Fact]
-        public void ASearchFromTheViewedProgramReachesTheKernel()
+        /// <summary>Program / Viewer on the file, the viewed line moved down by the rows given, Search and the seek form's Search: the text shown.</summary>
+        string Search(int down)
         {
-            File.WriteAllText(file, "N10 G0 X10\r\nN20 G1 X20 F100\r\nN30 M30\r\n");
             shell.Show();
             using (Timer choose = new Timer { Interval = 50 })
             {
@@ -53,6 +52,8 @@ namespace Panel.Tests.CalraDorTests
             }
             ViewerWnd viewer = shell.Controls.OfType<ViewerWnd>().Single();
             Assert.True(WaitFor(() => viewer.GetLineActLength > 0));
+            for (int i = 0; i < down; i++)
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(viewer.ClientPanel.Controls.OfType<NCTViewer>().Single(), new object[] { new KeyEventArgs(Keys.Down) });
 
             Press(viewer.mainMenuVELRETOR, "Search");
             VELRETORSeekForm seek = Application.OpenForms.OfType<VELRETORSeekForm>().Single(f => f.Visible);
@@ -71,13 +72,32 @@ namespace Panel.Tests.CalraDorTests
                 box.Start();
                 ((VelretorMenuItem)seek.mainMenuVELRETOR.MenuItems[0]).Fire();   // its Search key
             }
-            Assert.Contains("BlockSearch - START search", shown);     // the search's outcome, shown by the shell
+            return shown;
+        }
+
+        [Fact]
+        public void ASearchFromTheViewedProgramReachesTheKernel()
+        {
+            File.WriteAllText(file, "N10 G0 X10\r\nN20 G1 X20 F100\r\nN30 M30\r\n");
+            Assert.Contains("BlockSearch - START search", Search(0));     // the search's outcome, shown by the shell
 
             string[] search = File.ReadAllLines(log).Where(l => l.StartsWith("7080")).ToArray();   // the block search's requests
             Assert.Equal(3, search.Length);
             Assert.Equal("70802 0 1 3", search[0]);   // SetProgramSearchState: channel 0, AUTO, start with SRCHA
             Assert.StartsWith("70801 0 1 \"" + Path.GetFileName(file) + "\" 0 ", search[1]);   // SetProgramSearch: the program from its first line
             Assert.Equal("70802 0 1 7", search[2]);   // end with SRCHA
+        }
+
+        [Fact]
+        public void AProgramSavedByTheEditorIsSearchedFromTheViewedLinesByte()
+        {
+            VELRETOREditor editor = new VELRETOREditor();
+            editor.TextInsert("N10 G0 X10\r\nN20 G1 X20 F100\r\nN30 M30\r\n");
+            Assert.True(editor.SaveFile(true, file));     // as the editor saves a typed program
+            Search(1);      // from N20
+            string sent = File.ReadAllLines(log).Single(l => l.StartsWith("70801"));
+            int offset = int.Parse(sent.Split(' ')[4]);
+            Assert.Equal("N20", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file), offset, 3));   // the byte where the viewed line starts
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -53,6 +54,24 @@ namespace Panel.Tests.TelmeDorTests
             VELRETORDialogResult result = VELRETORMessageBox.Show((Control)null, "Delete file?", "Files",
                 VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
             Assert.Equal(VELRETORDialogResult.No, result);
+        }
+
+        [Fact]
+        public void MessageBox_ShowsATextWiderThanItsBoxWhole()
+        {
+            Bitmap shot = null;
+            WhenShown<VELRETORMessageForm>("Search", f =>
+            {
+                VELRETORLabel label = All(f).OfType<VELRETORLabel>().First();
+                shot = new Bitmap(label.Width, label.Height);
+                label.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+                f.Close();
+            });
+            VELRETORMessageBox.Show((Control)null, "BlockSearch - START goto ->Err  0Row6(96) L1, 0Row4(53) L1, 0Row4(41) L2,Err", "Search",
+                VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
+            int[] ink = Enumerable.Range(0, shot.Width * shot.Height).Where(i => shot.GetPixel(i % shot.Width, i / shot.Width).GetBrightness() < 0.5f).ToArray();
+            Assert.DoesNotContain(ink, i => i % shot.Width < 3 || i % shot.Width >= shot.Width - 3);   // not cut at the box's sides
+            Assert.True(ink.Last() / shot.Width - ink.First() / shot.Width > Control.DefaultFont.Height);   // on more than one line
         }
 
         [Fact]
