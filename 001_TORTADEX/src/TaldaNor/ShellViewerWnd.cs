@@ -21,14 +21,19 @@ namespace TaldaNor
 
         /// <summary>The seek form of Search / Goto: one for the viewer, closed with it.</summary>
         private VELRETORSeekForm seekForm;
+        private int seekType;
 
         /// <summary>The seek form (1 search, 0 goto) on the viewed line: file, row, repeat count, its first character and length.</summary>
         private void OpenSeekForm(int type)
         {
             if (seekForm != null && !seekForm.DisposedForm)
             {
-                seekForm.ShowWindow();      // the one that is open
-                return;
+                if (seekType == type)
+                {
+                    seekForm.ShowWindow();      // the one that is open
+                    return;
+                }
+                seekForm.Close();       // the other key's form gives way
             }
             if (Comment.Length == 0)
                 return;     // no program viewed: nothing to search in
@@ -40,6 +45,7 @@ namespace TaldaNor
             if (GetOpenListItems == null)
                 SetOpenListItems = new List<OpenList>();    // no calling levels above the viewed program
             seekForm = new VELRETORSeekForm(this, type);
+            seekType = type;
             seekForm.ShowWindow();
         }
 
