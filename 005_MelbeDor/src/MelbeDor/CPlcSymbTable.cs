@@ -1,7 +1,7 @@
 namespace MelbeDor
 {
   /// <summary>
-  /// The symbol table of the PLC program in the editor, where the service screens (IO test) look names up.
+  /// The symbol table of the PLC program in force (read at the start, opened or saved by the editor), where the service screens (IO test) look names up.
   /// </summary>
   public static class CPlcSymbTable
   {

@@ -38,8 +38,6 @@ namespace MelbeDor
             this.mCodes = mCodes;
             this.keyboard = keyboard;
             this.parentForm = parentForm;
-            // the service screens (IO test) look the names up in the editor's table
-            CPlcSymbTable.PlcSymbTable = symbolicView.PlcSymbTable;
         }
 
         public TouchForm ParentForm
@@ -68,6 +66,8 @@ namespace MelbeDor
             if (ladderOnly)
                 return;
             symbolicView.Save(bw, writeStatus);
+            // the service screens (IO test) look the names up in the table of the program opened or saved
+            CPlcSymbTable.PlcSymbTable = symbolicView.PlcSymbTable;
             if (writeStatus != null)
                 writeStatus(PLC_Language.State_SavingPLCmessages + "...");
             messages.Save(bw);
@@ -108,6 +108,7 @@ namespace MelbeDor
                 symbolicView.PlcSymbTable.AddSymb(s);
             }
             symbolicView.Open();
+            CPlcSymbTable.PlcSymbTable = symbolicView.PlcSymbTable;
             if (writeStatus != null)
                 writeStatus(PLC_Language.State_LoadingPLCmessages + "...");
             messages.Open(br, version);

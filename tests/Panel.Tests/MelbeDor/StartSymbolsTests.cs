@@ -14,7 +14,7 @@ namespace Panel.Tests.MelbeDorTests
 {
     /// <summary>
     /// The program's start reads the symbols of the PLC program that Config/PlcFileName.Config names, so that the IO
-    /// test's pick lists them before the PLC editor has been opened.
+    /// test's pick lists them before the PLC editor has opened the program, and still after it was opened empty.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class StartSymbolsTests : IDisposable
@@ -26,18 +26,6 @@ namespace Panel.Tests.MelbeDorTests
         {
             Directory.CreateDirectory(tmp);
             Config.PathNameConfig = tmp + Path.DirectorySeparatorChar;
-        }
-
-        public void Dispose()
-        {
-            Interface.Close();
-            Config.PathNameConfig = pathNameConfig;
-            Directory.Delete(tmp, true);
-        }
-
-        [Fact]
-        public void TheIOTestsPickListsTheSymbolsOfTheProgramRightAfterTheStart()
-        {
             // the program that the editor compiled last: its .plc and its name in PlcFileName.Config (folder, name)
             using (PlcForm editor = new PlcForm(false))
             using (BinaryWriter bw = new BinaryWriter(File.Create(Path.Combine(tmp, "door.plc"))))
@@ -48,10 +36,20 @@ namespace Panel.Tests.MelbeDorTests
             }
             File.WriteAllLines(Path.Combine(tmp, "PlcFileName.Config"), new[] { tmp, "/door" });
             CPlcSymbTable.PlcSymbTable = new PlcSymb.tPlcSymbTable();
-
             ShellStartTests.StartProgram();
+        }
 
-            List<string> listed = new List<string>(), shown = new List<string>();
+        public void Dispose()
+        {
+            Interface.Close();
+            Config.PathNameConfig = pathNameConfig;
+            Directory.Delete(tmp, true);
+        }
+
+        /// <summary>Opens the IO test's pick, which picks DOOR: the names listed, and the address that the screen shows.</summary>
+        static string Pick(List<string> listed)
+        {
+            List<string> shown = new List<string>();
             using (IOTest screen = new IOTest(0, 0, FormClassEnum.ServiceIOTest, "IOTest"))
             using (new OscilloscopeTests.Answerer(shown))
             using (Timer pick = new Timer())
@@ -67,9 +65,40 @@ namespace Panel.Tests.MelbeDorTests
                 };
                 pick.Start();
                 OscilloscopeTests.Call(screen, "pickButton_Click", null, EventArgs.Empty);
-                Assert.Equal(new[] { "DOOR", "START" }, listed);
-                Assert.Equal("0012.05", OscilloscopeTests.Field<TextBox>(screen, "SetBitBox").Text);
+                return OscilloscopeTests.Field<TextBox>(screen, "SetBitBox").Text;
             }
+        }
+
+        [Fact]
+        public void TheIOTestsPickListsTheSymbolsOfTheProgramRightAfterTheStart()
+        {
+            List<string> listed = new List<string>();
+            Assert.Equal("0012.05", Pick(listed));
+            Assert.Equal(new[] { "DOOR", "START" }, listed);
+        }
+
+        // the PLC editor opened empty and closed leaves the program's symbols to the pick; a symbol that it adds is
+        // picked once it has saved the program
+        [Fact]
+        public void TheIOTestsPickListsTheProgramsSymbolsAfterTheEditorOpenedEmptyAndOneItSaved()
+        {
+            new PlcForm(false).Dispose();
+            List<string> listed = new List<string>();
+            Assert.Equal("0012.05", Pick(listed));
+            Assert.Equal(new[] { "DOOR", "START" }, listed);
+
+            string plc = Path.Combine(tmp, "door.plc");
+            using (PlcForm editor = new PlcForm(false))
+            {
+                using (BinaryReader br = new BinaryReader(File.OpenRead(plc)))
+                    Assert.True(editor.PlcProgram.OpenAllLadder(br, false, null));
+                editor.PlcProgram.SymbolicView.AddItems("LAMP", "0020.00", "", "", "", "");
+                using (BinaryWriter bw = new BinaryWriter(File.Create(plc)))
+                    editor.PlcProgram.SaveAllLadder(false, bw, plc, null);
+            }
+            listed.Clear();
+            Pick(listed);
+            Assert.Equal(new[] { "DOOR", "LAMP", "START" }, listed);
         }
     }
 }
