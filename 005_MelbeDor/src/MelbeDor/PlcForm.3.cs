@@ -73,6 +73,8 @@ namespace MelbeDor {
 		
 		private void fSymbolicView_Eventmodify(EventArgs e) {
 			this.Modified = true;
+			// the names of the rungs are looked up in the table whose symbols the editor changes
+			CPlcSymbTable.PlcSymbTable = fSymbolicView.PlcSymbTable;
 		}
 		
 		private void fSymbolicView_LostFocus(object sender, EventArgs e) {
