@@ -336,13 +336,13 @@ namespace CynoNex
             PosToffw.DisposeControls();
             PosToffg.DisposeControls();
             PosWoff.DisposeControls();
-            if (Newfont1 != null) Newfont1.Dispose();
             if (comboWorkNr != null) comboWorkNr.Dispose();
             if (comboWorkNr2 != null) comboWorkNr2.Dispose();
             if (comboQValue != null) comboQValue.Dispose();
             if (posRGeo != null) posRGeo.Dispose();
             if (posRWear != null) posRWear.Dispose();
             if (labelR != null) labelR.Dispose();
+            if (Newfont1 != null) Newfont1.Dispose();
             for (int i = 0; i < imQs.Length; i++) imQs[i]=null;
             base.DisposeAll();
         }

@@ -156,6 +156,15 @@ namespace Panel.Tests.CynoNexTests
         }
 
         [Fact]
+        public void OffsetsClosedAtOnceByItsCloseKeyGivesTheFolderKeysBack()
+        {
+            FWoff woff = Open<FWoff>("Offsets");
+            Press("Mi close");
+            Assert.True(woff.IsDisposed);
+            Assert.Same(shell.skeyAllMenu, shell.softkey.Menu);
+        }
+
+        [Fact]
         public void PositionsViewKeysChooseEachViewAfterAnother()
         {
             Press("Positions");
