@@ -492,6 +492,7 @@ namespace CalvoLio
             try
             {
                 currChange = true;
+                textStraSmall.Text = ((DataRowView)bsStra.Current)["Small"].ToString();   // the moving axis' box computes from it below, before its binding takes the new row
 
                 int chIdx = (int)comboChannel.SelectedValue;
 
@@ -513,6 +514,7 @@ namespace CalvoLio
             try
             {
                 bsComAx.Position=bsComAx.Find("Idx",((DataRowView)bsStra.Current)[4]);
+                comboComp.SelectedIndex = bsComAx.Position;     // Mono's combo box is emptied when its list's filter changes, and a position that stays the same is not shown again
              
                 if (checkSY.Checked)
                 {

@@ -829,6 +829,7 @@ namespace CalvoLio
                     DataTable tnames = straPar.GetAxisName(ch + 1, true, true);
 
                     grAxis.DataSource = null;   // Mono's DataGrid keeps the columns of the table it was bound to: it is bound anew to the new table below
+                    bsStra.Position = 0;        // and shows its first row, while Mono's list manager keeps the old position in the new table
                     bsStra.DataSource = dataAxStra(tnames, ch);
                     bsMovAx = new BindingSource(straPar.GetAxisName(ch + 1, true), "");
                     bsComAx = new BindingSource(straPar.GetAxisName(ch + 1, true, true), "");

@@ -1318,6 +1318,7 @@ namespace CalvoLio {
 
         private void FormHlp_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
             try {
+                bHelpShowed = false;
                 if (menuHelp.Checked) {
                     menuHelp.Checked = false;
                     if (Activ && softkeyForm != null && softkeyForm.softkey != null) {

@@ -325,6 +325,15 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         if (log) fprintf(log, "%u %d %d", id, rd32(b + 16), rd32(b + 28));
         return;
     }
+    if (id == 20203 && len == 1172) {
+        /* Compen.GetComp: laid out as the panel marshals it (start @16, count u16 @28, 280 floats @40, return @1168).
+         * The compensation table is empty: its values are 0, the count goes back as it came. */
+        int32_t ok = 0;
+        memset(b + 40, 0, 1120);
+        memcpy(b + 1168, &ok, 4);
+        if (log) fprintf(log, "%u %d %d", id, rd32(b + 16), b[28] | b[29] << 8);
+        return;
+    }
     memset(&best, 0, sizeof best);
     walk(b, len, 8, 0, b[4], &cur, &best);
     int32_t in[4] = { 0 };

@@ -12,7 +12,8 @@ namespace Panel.Tests.CalvoLioTests
     /// <summary>
     /// Parameters > Compensation as the program opens it, then its straightness tab: the grid of the straightness tables
     /// shows each table's axes, and a moving axis picked in its box shows in the table's row; the axes of a row, saved at a
-    /// switch to the pitch tab, show in the row again back on the straightness tab.
+    /// switch to the pitch tab, show in the row again back on the straightness tab; after a switch an axis picked goes to the
+    /// row the grid highlights, and a row pressed after another shows its own cells and axes.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class CompenStraightnessTabTests : ShellTests.StartedProgram
@@ -96,6 +97,76 @@ namespace Panel.Tests.CalvoLioTests
             DataGrid tables = Field<DataGrid>(compensation, "grAxis");
             Assert.Equal("A3-Z", tables[0, 1]);
             Assert.Equal("A2-Y", tables[0, 2]);
+        }
+
+        public override void Dispose()
+        {
+            // a screen left with a typed start asks at its close whether to save: the boxes answered with their first button
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
+                };
+                answer.Start();
+                base.Dispose();
+            }
+        }
+
+        Form_Compen Straightness()
+        {
+            shell.Show();
+            Menu parameters = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Parameters");
+            parameters.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Compensation").Fire();
+            Application.DoEvents();
+            Form_Compen compensation = shell.Controls.OfType<Form_Compen>().Single();
+            Field<TabControl>(compensation, "tabMain").SelectedIndex = 1;
+            Application.DoEvents();
+            return compensation;
+        }
+
+        [Fact]
+        public void AnAxisPickedAfterATabSwitchGoesToTheHighlightedRow()
+        {
+            Form_Compen compensation = Straightness();
+            DataGrid tables = Field<DataGrid>(compensation, "grAxis");
+            tables.CurrentRowIndex = 1;     // row 2 pressed, then the pitch tab and back (nothing changed: no box)
+            Application.DoEvents();
+            Field<TabControl>(compensation, "tabMain").SelectedIndex = 0;
+            Application.DoEvents();
+            Field<TabControl>(compensation, "tabMain").SelectedIndex = 1;
+            Application.DoEvents();
+
+            Field<ComboBox>(compensation, "comboMov").SelectedValue = 2;    // A2-Y, picked for the row the grid highlights
+            Application.DoEvents();
+            Assert.Equal("A2-Y", tables[tables.CurrentRowIndex, 1]);
+        }
+
+        [Fact]
+        public void APressedRowShowsItsOwnCellsAndAxes()
+        {
+            Form_Compen compensation = Straightness();
+            DataGrid tables = Field<DataGrid>(compensation, "grAxis");
+            TextBox start = Field<TextBox>(compensation, "textStraSmall");
+            // row 1: Z moving, X compensated, from cell 3; row 2: X moving, Y compensated, from cell 9 (each typed, left)
+            foreach (int[] row in new[] { new[] { 0, 3, 1, 3 }, new[] { 1, 1, 2, 9 } })
+            {
+                tables.CurrentRowIndex = row[0];
+                Application.DoEvents();
+                Field<ComboBox>(compensation, "comboMov").SelectedValue = row[1];
+                Field<ComboBox>(compensation, "comboComp").SelectedValue = row[2];
+                start.Text = row[3].ToString();
+                start.Modified = true;
+                typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new System.ComponentModel.CancelEventArgs() });
+            }
+
+            tables.CurrentRowIndex = 0;     // row 1 pressed after row 2
+            Application.DoEvents();
+            Assert.Equal("3", Field<TextBox>(compensation, "textStraZero").Text);
+            Assert.Equal(3, Field<DataGrid>(compensation, "dGr")[0, 0]);
+            Assert.Equal("A1-X", Field<ComboBox>(compensation, "comboComp").Text);
         }
     }
 }
