@@ -316,22 +316,14 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         if (log) fprintf(log, "%u %d", id, ch);
         return;
     }
-    if (id == 80213 && len == 292) {
-        /* PatternTable.getPattern_allTable: laid out as the panel marshals it (start @16, count @28, 20 sPatternTrans of
-         * 12 bytes @40, return @288). The 20 patterns are empty: their values are 0, the count goes back as it came. */
+    if ((id == 80213 && len == 292) || (id == 20203 && len == 1172)) {
+        /* PatternTable.getPattern_allTable (20 sPatternTrans of 12 bytes) and Compen.GetComp (280 floats, its count a u16):
+         * laid out as the panel marshals them (start @16, count @28, the table @40 up to 12 bytes before the end, return
+         * in the last 4). Both tables are empty: their values are 0, the count goes back as it came. */
         int32_t ok = 0;
-        memset(b + 40, 0, 240);
-        memcpy(b + 288, &ok, 4);
-        if (log) fprintf(log, "%u %d %d", id, rd32(b + 16), rd32(b + 28));
-        return;
-    }
-    if (id == 20203 && len == 1172) {
-        /* Compen.GetComp: laid out as the panel marshals it (start @16, count u16 @28, 280 floats @40, return @1168).
-         * The compensation table is empty: its values are 0, the count goes back as it came. */
-        int32_t ok = 0;
-        memset(b + 40, 0, 1120);
-        memcpy(b + 1168, &ok, 4);
-        if (log) fprintf(log, "%u %d %d", id, rd32(b + 16), b[28] | b[29] << 8);
+        memset(b + 40, 0, (size_t)(len - 52));
+        memcpy(b + len - 4, &ok, 4);
+        if (log) fprintf(log, "%u %d %d", id, rd32(b + 16), id == 20203 ? b[28] | b[29] << 8 : rd32(b + 28));
         return;
     }
     memset(&best, 0, sizeof best);
