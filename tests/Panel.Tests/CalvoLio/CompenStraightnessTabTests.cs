@@ -101,18 +101,9 @@ namespace Panel.Tests.CalvoLioTests
 
         public override void Dispose()
         {
-            // a screen left with a typed start asks at its close whether to save: the boxes answered with their first button
-            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                answer.Tick += delegate
-                {
-                    foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
-                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
-                };
-                answer.Start();
+            // a screen left with a typed start asks at its close whether to save: the box is answered
+            using (new MelbeDorTests.OscilloscopeTests.Answerer(new System.Collections.Generic.List<string>()))
                 base.Dispose();
-            }
         }
 
         Form_Compen Straightness()
