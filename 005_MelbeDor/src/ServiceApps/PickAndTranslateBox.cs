@@ -120,21 +120,24 @@ namespace ServiceApps
 
 		private void pickButton_Click(object sender, EventArgs e)
 		{
-			if (GetPlcForm == null || GetPlcForm() == null)
+			try
+			{
+				using (PickForm m = new PickForm())
+				{
+					m.Picked = symbolicLab.Text;
+					if (m.ShowDialog() == DialogResult.OK)
+						symbolicLab.Text = m.Picked;
+				}
+				string[] addr = CPlcSymbTable.PlcSymbTable.FindPhysicalName(symbolicLab.Text).Split('.');
+				p1box.Text = Convert.ToInt32(addr[0]).ToString();
+				p2box.Text = addr.Length > 1 ? Convert.ToInt32(addr[1]).ToString() : "0";
+			}
+			catch
 			{
 				VELRETORMessageBox.Show(this, PLC_Language.ServicePickErr);
-				return;
+				p1box.Text = p2box.Text = "";
+				symbolicLab.Text = "-";
 			}
-			using (PickForm m = new PickForm())
-			{
-				m.Picked = symbolicLab.Text;
-				if (m.ShowDialog() != DialogResult.OK || m.Picked == "")
-					return;
-				symbolicLab.Text = m.Picked;
-			}
-			string[] addr = CPlcSymbTable.PlcSymbTable.FindPhysicalName(symbolicLab.Text).Split('.');
-			p1box.Text = Convert.ToInt32(addr[0]).ToString();
-			p2box.Text = addr.Length > 1 ? Convert.ToInt32(addr[1]).ToString() : "0";
 			Box_Validated(this, EventArgs.Empty);
 		}
 	}

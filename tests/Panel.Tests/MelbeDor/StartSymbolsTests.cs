@@ -77,6 +77,33 @@ namespace Panel.Tests.MelbeDorTests
             Assert.Equal(new[] { "DOOR", "START" }, listed);
         }
 
+        // the symbolic IO test's row picks from the program in force, with no PLC editor open: the address goes into the row
+        [Fact]
+        public void TheSymbolicIOTestsPickPutsTheProgramsSymbolInTheRow()
+        {
+            List<string> listed = new List<string>(), shown = new List<string>();
+            using (NewSymIOTest screen = new NewSymIOTest())
+            using (new OscilloscopeTests.Answerer(shown))
+            using (Timer pick = new Timer())
+            {
+                pick.Tick += delegate
+                {
+                    foreach (PickForm m in Application.OpenForms.OfType<PickForm>().Where(f => f.Visible).ToArray())
+                    {
+                        listed.AddRange(OscilloscopeTests.Field<ListBox>(m, "list").Items.Cast<string>());
+                        m.Picked = "DOOR";
+                        m.DialogResult = DialogResult.OK;
+                    }
+                };
+                pick.Start();
+                PickAndTranslateBox box = OscilloscopeTests.Field<PickAndTranslateBox[]>(OscilloscopeTests.Field<object>(screen, "analPickBoxes1"), "Boxes")[1];
+                OscilloscopeTests.Call(box, "pickButton_Click", null, EventArgs.Empty);
+                Assert.Empty(shown);
+                Assert.Equal(new[] { "DOOR", "START" }, listed);
+                Assert.Equal(new[] { "12", "5" }, new[] { box.p1box.Text, box.p2box.Text });
+            }
+        }
+
         // the PLC editor opened empty and closed leaves the program's symbols to the pick; a symbol that it adds is
         // picked once it has saved the program
         [Fact]
