@@ -672,6 +672,8 @@ namespace CalraDor
 
         private void btnBackupSave_Click(object sender, EventArgs e)
         {
+            if (checkBoxLogs.Checked && Config.DirCreate(Config.PathLogs))   // error.txt: the error description, saved with the logs
+                File.WriteAllText(Config.PathLogs + "error.txt", textBoxDescr.Text);
             if (softkeyForm != null)
                 softkeyForm.BackupSave(GetBackupType());
         }

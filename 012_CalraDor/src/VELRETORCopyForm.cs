@@ -251,10 +251,10 @@ namespace CalraDor
 			base.OnClosed (e);
 		}
 
-		protected override void OnHandleCreated(EventArgs e)
+		protected override void OnShown(EventArgs e)
 		{
 			bCreate = true;
-			base.OnHandleCreated (e);
+			base.OnShown (e);
 			if(!Config.GetPlatformCE && threadCopy != null)
 			{
 				//in ce the thread starts in init

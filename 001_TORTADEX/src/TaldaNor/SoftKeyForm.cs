@@ -520,12 +520,14 @@ namespace TaldaNor
 
         /// <summary>
         /// Save backup of Settings > System: the files that the page's choices name (type bits: 0 NC files, 1 mail the backup,
-        /// 3 system report and drive parameters, 6 logs, bits 7-8 the logs' age), under their folders' names below the
-        /// program folder, packed into Backup_time.zip in the page's backup folder.
+        /// 2 user programs, 3 system report and drive parameters, 4 each channel's graphics data, 5 machine model, 6 logs,
+        /// bits 7-8 the logs' age), under their folders' names below the program folder, packed into Backup_time.zip in the
+        /// page's backup folder. AlnoTo's user-program and machine-model folders lie below the configuration folder.
         /// </summary>
         public override void BackupSave(int type)
         {
-            string[] folders = { Config.PathProgramPrimaryName, null, null, Config.PathECATDrv, null, null, Config.PathLogs };
+            string[] folders = { Config.PathProgramPrimaryName, null, Config.PathNameConfig + AlnoTo.Common.Path.SupportExe.Replace('\\', System.IO.Path.DirectorySeparatorChar),
+                Config.PathECATDrv, null, Config.PathNameConfig + AlnoTo.Common.Path.MachineData_Mach.Replace('\\', System.IO.Path.DirectorySeparatorChar), Config.PathLogs };
             DateTime since = DateTime.Now.AddDays(-new int[] { 1, 7, 14, 28 }[(type >> 7) & 3]);
             string stage = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "backup" + DateTime.Now.Ticks);
             System.IO.Directory.CreateDirectory(stage);
@@ -538,8 +540,12 @@ namespace TaldaNor
                             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
                             System.IO.File.Copy(file, copy);
                         }
+            string logs = System.IO.Path.Combine(stage, Config.PathLogs.Substring(Config.PathNameSystem.Length));
             if ((type & 8) != 0)   // the system report, as the Diagnostics key writes it, under the log folder's name
-                GenerateSystemReport(System.IO.Path.Combine(stage, Config.PathLogs.Substring(Config.PathNameSystem.Length)));
+                GenerateSystemReport(logs);
+            if ((type & 16) != 0 && Config.DirCreate(logs))   // each channel's path, as Graphics > Export writes it, there too
+                for (int ch = 0; ch < Config.NumberOfChannels; ch++)
+                    GraphReadFromRt.SaveGraphData(System.IO.Path.Combine(logs, "GraphicData" + (ch + 1) + ".xyz"), ch);
             string dir = StyleForm.GetRegValue("BackupPath", Config.PathNameSystem + "Backup");
             Config.DirCreate(dir);
             string zip = System.IO.Path.Combine(dir, "Backup_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".zip");

@@ -176,5 +176,51 @@ namespace Panel.Tests.CalraDorTests
             Assert.Equal(src, info[2]);
             Assert.Equal("N20 M30\r\n", File.ReadAllText(tmp + "RECYCLER/" + info[0]));
         }
+
+        [Fact]
+        public void TenCopiesOntoExistingFilesEachAnswerTheOverwriteBoxOnTheScreensThread()
+        {
+            string src = tmp + "src/", dst = tmp + "dst/";
+            for (int i = 0; i < 10; i++)
+            {
+                File.WriteAllText(src + "F" + i + ".nc", "NEW" + i);
+                File.WriteAllText(dst + "F" + i + ".nc", "OLD" + i);
+            }
+            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
+            using (Timer answerer = new Timer { Interval = 50 })
+            {
+                DirectoryWnd[] panes = OpenFiles(shell);
+                TouchForm files = shell.Controls.OfType<TouchForm>().Single(f => f.GetType().Name == "FileManagerForm");
+                panes[0].RefreshListView(src);
+                panes[1].RefreshListView(dst);
+                Assert.True(WaitFor(() => Listed(panes[0]).Length == 10 && Listed(panes[1]).Length == 10));
+                string answer = null;
+                int boxesOnOtherThreads = 0;
+                answerer.Tick += delegate   // a press on the box's button, where the screen's thread takes it
+                {
+                    VELRETORMessageForm box = Application.OpenForms.OfType<VELRETORMessageForm>().FirstOrDefault(f => f.Visible);
+                    if (box == null || answer == null)
+                        return;
+                    if (box.InvokeRequired)
+                        boxesOnOtherThreads++;
+                    Control button = box.Controls.OfType<VELRETORButton>().Single(b => b.Text == answer);
+                    answer = null;
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+                };
+                answerer.Start();
+                for (int i = 0; i < 10; i++)
+                {
+                    answer = i % 2 == 0 ? "No" : "Yes";
+                    Select(panes[0], "F" + i + ".nc");
+                    Press(files.mainMenuVELRETOR, "Copy");
+                    Assert.Null(answer);                                   // the box was shown and answered
+                    Assert.Same(files.skeyAllMenu, shell.softkey.Menu);    // the Files keys are back
+                    Assert.Equal(i % 2 == 0 ? "OLD" + i : "NEW" + i, File.ReadAllText(dst + "F" + i + ".nc"));
+                    Assert.True(WaitFor(() => Listed(panes[0]).Length == 10));
+                }
+                Assert.Equal(0, boxesOnOtherThreads);
+                shell.CloseReally();
+            }
+        }
     }
 }
