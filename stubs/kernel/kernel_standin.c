@@ -5,7 +5,7 @@
  * SetSendEvent answers the request in the shared buffer at once, as the kernel would
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
  * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
- * see machine_param, its channel state and spindles, and the scope its 1 ms sampling rate and its symbols' names; the work and tool offsets
+ * see machine_param, its channel state and spindles, the PLC program it runs, and the scope its 1 ms sampling rate and its symbols' names; the work and tool offsets
  * and the parameters it was given are read back (user set, and the machine set where the fixed machine says nothing) --
  * and every other value as it came),
  * then signals the ready event.
@@ -14,7 +14,8 @@
  * i8 HMI_ID, i32 HMISubID}, @24 payload: sBuffData {u32 MethodID, u8 NumOfParams} (8 bytes), then
  * per parameter sParData {i32 Length, u8 Dir} (8 bytes) and the value at natural alignment.
  * When KERNEL_STANDIN_LOG names a file, each request appends one line: method id and in-values.
- * When KERNEL_STANDIN_LATHE is 1, channel 1 is a lathe (ChParFinishingCh 0), else a mill; the rest stays the same.
+ * When KERNEL_STANDIN_LATHE is 1, channel 1 is a lathe (ChParFinishingCh 0, its second turn tool table editable: N1414 0x10),
+ * else a mill; the rest stays the same.
  */
 #define _GNU_SOURCE
 #include <errno.h>
@@ -210,6 +211,12 @@ static void log_value(FILE *f, const unsigned char *v, int l)
  * data of axes 0..2 (Axes.GetAxData 1) and of spindles 0 and 1 is there (Spindles.GetSpData 1). */
 static const char *scope_symbols[] = { "PLC bit", "PLC register", "PLC double" };
 
+/* The PLC program (Direct.PLC.PLCStates): StartPlc (30301, in = its file, UTF-16) starts it and answers 1, StopPlc (30302)
+ * stops it and answers 1, PlcGetStatus (30303) answers psRun (1) while it runs, else psStop (0), GetPLCFileName (30304)
+ * gives the file of the program last started, answering 0, or -1 when none was. */
+static unsigned char plc_file[512];
+static int plc_running;
+
 /* The cartridge place n (CartridgeTable's index): places 1..20 are cartridge 1, pots 1..20; place 21 the spindle's
  * cartridge 10, pot 1; 0 for any other. pot: 0 the cartridge, 1 the pot. */
 static int32_t cart_place(int32_t n, int pot)
@@ -242,20 +249,31 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 80311: return 1;
     case 60102: return in[0] >= 0 && in[0] < 3;
     case 60201: return in[0] >= 0 && in[0] < 2;
+    case 30301: case 30302: return 1;
+    case 30303: return plc_running;
+    case 30304: return plc_file[0] || plc_file[1] ? 0 : -1;
     default: return 0;
     }
+}
+
+/* Channel 1 is a lathe: KERNEL_STANDIN_LATHE is 1. */
+static int is_lathe(void)
+{
+    const char *lathe = getenv("KERNEL_STANDIN_LATHE");
+    return lathe && strcmp(lathe, "1") == 0;
 }
 
 /* The fixed machine that the kernel's parameters describe (Direct.Parameters.Params.GetInt64, 20104, in = parameter
  * id, index; the ids of AlnoTo's ePrmId, from 9001): channel 1 in use (m_uMacChannelFilter 9038) as a mill (ChParFinishingCh 9004 1;
  * 0, a lathe, when KERNEL_STANDIN_LATHE is 1),
  * its axes 0..2 the base axes X, Y, Z (AxParFunction 9001), in channel 1 (m_uMacAxisChannelFilter 9032), named by their letter (ChParJogAx1 9006);
+ * the lathe's second turn tool table editable (N1414 bit 0x10, channel 1);
  * spindles 0 and 1 in use (m_uMacChannelInterpolationRatio 9039) named S1, S2 (m_iMacSpindleName 9024), with encoders of
  * 4096 pulses (N0608) and gear ratio 1:1 in range 11 (N0611, N0619). 0 where it says nothing. */
 static int64_t machine_param(int32_t prm, int32_t index)
 {
-    const char *lathe = getenv("KERNEL_STANDIN_LATHE");
-    if (prm == 9004) return index == 0 && !(lathe && strcmp(lathe, "1") == 0);
+    if (prm == 9004) return index == 0 && !is_lathe();
+    if (prm == 1414) return index == 0 && is_lathe() ? 0x10 : 0;
     if (prm == 9038) return index == 0;
     if (index < 0 || index > 2) return 0;
     if (index < 2 && (prm == 9039 || prm == 9024 || prm == 608 || prm == 611 || prm == 619))
@@ -268,10 +286,11 @@ static int64_t machine_param(int32_t prm, int32_t index)
     }
 }
 
-/* The parameters that the fixed machine describes: the ePrmId ids and, for the spindles 0 and 1, N0608, N0611, N0619. */
+/* The parameters that the fixed machine describes: the ePrmId ids, for the spindles 0 and 1 N0608, N0611, N0619, and the lathe's N1414. */
 static int machine_describes(int32_t prm, int32_t index)
 {
-    return (prm >= 9001 && prm <= 9040) || ((prm == 608 || prm == 611 || prm == 619) && index >= 0 && index < 2);
+    return (prm >= 9001 && prm <= 9040) || ((prm == 608 || prm == 611 || prm == 619) && index >= 0 && index < 2)
+           || (prm == 1414 && index == 0 && is_lathe());
 }
 
 /* The work offsets that the panel sets (71102 offset, 71104 rotation: offset index, axis, value), read back by 71101/71103. */
@@ -316,6 +335,18 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         if (log) fprintf(log, "%u %d", id, ch);
         return;
     }
+    if (id == 10405 && len >= 204) {
+        /* Messages.SetMsgFromCSharp: its head gives no length, the record is laid out as the panel marshals it (tMessage @16:
+         * type @16, channel @20, group @24, number @28, index @32, P @64, Pd @72, Ps @80 of 56 UTF-16 characters; return @200, 0).
+         * Logged: type, channel, group, number, index, P, Pd, Ps. */
+        memset(b + 200, 0, 4);
+        if (log) {
+            fprintf(log, "%u %u %d %d %d %d %d", id, b[16], rd32(b + 20), rd32(b + 24), rd32(b + 28), rd32(b + 32), rd32(b + 64));
+            log_value(log, b + 72, 8);
+            log_value(log, b + 80, 112);
+        }
+        return;
+    }
     if ((id == 80213 && len == 292) || (id == 20203 && len == 1172)) {
         /* PatternTable.getPattern_allTable (20 sPatternTrans of 12 bytes) and Compen.GetComp (280 floats, its count a u16):
          * laid out as the panel marshals them (start @16, count @28, the table @40 up to 12 bytes before the end, return
@@ -349,6 +380,11 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         else if (id == 71310 || id == 71312) tool = t;
         else if (id == 71311 || id == 71313) tool = t + 8;
     }
+    if (id == 30301 && best.n == 2 && best.p[0].length == sizeof plc_file) {
+        memcpy(plc_file, b + best.p[0].value, sizeof plc_file);
+        plc_running = 1;
+    }
+    if (id == 30302) plc_running = 0;
     for (int i = 0, k = 0; tool && i < best.n; i++)
         if (best.p[i].length == 8) {
             if (id == 71313 || (id != 71310 && id % 2 == 0)) memcpy(tool + k++, b + best.p[i].value, 8);
@@ -371,6 +407,8 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         } else if (p->dir == D_OUT && id == 20104 && p->length == 8) {
             int64_t v = machine_param(in[0], in[1]);
             memcpy(b + p->value, &v, 8);
+        } else if (p->dir == D_OUT && id == 30304 && p->length == sizeof plc_file) {
+            memcpy(b + p->value, plc_file, sizeof plc_file); /* PLCStates.GetPLCFileName: the program's file, UTF-16 */
         } else if (p->dir == D_OUT && id == 80309 && p->length == 4) {
             int32_t v = in[0] != 1 ? -1 : nout++ == 0 ? 1 : 20; /* getCartridgeRow_CartIndex: cartridge 1 spans places 1..20, no other */
             memcpy(b + p->value, &v, 4);

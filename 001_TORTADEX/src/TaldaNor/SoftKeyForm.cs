@@ -58,6 +58,7 @@ namespace TaldaNor
             initSuccess = AlnoTo.AutoRefresh.LoadBaseData(Config.PathNameSystem, this) >= 0;
             if (initSuccess)
             {
+                LoadPlcMessageTexts(EventArgs.Empty);     // the running PLC's message texts
                 ParamClass.Param_Load_CPP();              // the parameter groups, sent to the kernel
                 AlnoTo.Parameters.Params.Init();          // the machine (channels in use, axes) as the kernel holds it
                 AlnoTo.AutoRefresh.CallRTInitialize();    // positions, modal info, axes, programs from the kernel
@@ -207,7 +208,16 @@ namespace TaldaNor
             AddSoftKey(parameters, "Part counters", delegate { OpenScreen(FormClassEnum.FCount, "", -1, -1, true); }); // 004_SoldeRen
             AddSoftKey(parameters, "Axis scale", delegate { OpenScreen(delegate { return new FMulDiv(ParamClass); }); }); // 004_SoldeRen
             Menu plc = AddFolder("PLC");
-            AddSoftKey(plc, "PLC editor", delegate { OpenScreen<MelbeDor.PlcForm>(); });                                // 005_MelbeDor
+            AddSoftKey(plc, "PLC editor", delegate                                                                      // 005_MelbeDor
+            {
+                OpenScreen(delegate
+                {
+                    MelbeDor.PlcForm editor = new MelbeDor.PlcForm();
+                    editor.EventReloadPLC += LoadPlcMessageTexts;
+                    editor.SetEnableCallBack(delegate { return true; });   // Run > Stop may stop the PLC for editing
+                    return editor;
+                });
+            });
             AddSoftKey(plc, "IO test", delegate { OpenScreen(FormClassEnum.ServiceIOTest, "", -1, -1, true); });        // 005_MelbeDor
             AddSoftKey(plc, "Symbolic IO", delegate { OpenScreen(FormClassEnum.SymIOTestFull, "", -1, -1, true); });    // 005_MelbeDor
             AddSoftKey(plc, "Oscilloscope", delegate { OpenScreen<ServiceApps.NewOscilloscopeForm>(); });              // 005_MelbeDor
@@ -223,6 +233,15 @@ namespace TaldaNor
             AddSoftKey(diagnostics, "Remote", delegate { OpenScreen<ZentaDex.VPNForm>(); });                         // 011_ZentaDex
             AddSoftKey(mainMenuVELRETOR, "Settings", delegate { OpenScreen<StyleForm>(); });                              // 012_CalraDor
             SetMenu();
+        }
+
+        /// <summary>The running PLC's name, read as AutoRefresh.ReloadAllParam reads it, and its message texts: at the start and when the PLC editor has started a new compile.</summary>
+        private void LoadPlcMessageTexts(EventArgs e)
+        {
+            string plcName = "";
+            if (AlnoTo.Direct.PLC.PLCStates.PlcGetStatus() == AlnoTo.Direct.PLC.PLCStates.PlcStates.psRun && AlnoTo.Direct.PLC.PLCStates.GetPLCFileName(ref plcName) >= 0)
+                AlnoTo.Direct.Config.PlcNameWithPath = plcName;
+            CMessages.LoadPLCErrorFile();
         }
         #endregion
 

@@ -130,6 +130,28 @@ namespace Panel.Tests.MiriRelTests
             Assert.Equal("No text", CMessages.MessageToString(msg, ref prior));
         }
 
+        // The program starts while the kernel runs a PLC program with its message texts beside it: a PLC message reads its text.
+        [Fact]
+        public void RunningPlcsMessageTextsAreLoadedAtTheStart()
+        {
+            string plc = Path.Combine(dir, "cool");
+            File.WriteAllLines(plc + ".mes", new[] { "0012 Coolant low" });
+            Assert.True(Interface.Init());
+            Assert.Equal(1, global::AlnoTo.Direct.PLC.PLCStates.StartPlc(plc));
+            try
+            {
+                Panel.Tests.ShellTests.ShellStartTests.StartProgram();
+
+                int prior = 0;
+                var msg = new Messages.tMessage { Gr = 0, Nr = 12, Ps = "" };
+                Assert.Equal("Coolant low", CMessages.MessageToString(msg, ref prior));
+            }
+            finally
+            {
+                global::AlnoTo.Direct.PLC.PLCStates.StopPlc();
+            }
+        }
+
         static IEnumerable<T> Find<T>(Control c) where T : Control
         {
             foreach (Control x in c.Controls)

@@ -1,0 +1,45 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using CynoNex;
+using TelmeDor;
+using Panel.Tests.ShellTests;
+using Panel.Tests.MelbeDorTests;
+using Xunit;
+
+namespace Panel.Tests.CynoNexTests
+{
+    /// <summary>The second turning tool offset table (Tool turn 2) on a lathe, as the main window opens it from its Offsets keys.</summary>
+    [Collection("AlnoTo kernel")]
+    public class FToffTurnSecondTableTests : StartedProgram
+    {
+        // the kernel's channel 1 is a lathe from the program's start: set before the base class starts the program
+        readonly bool lathe = Lathe("1");
+
+        static bool Lathe(string value)
+        {
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LATHE", value);
+            return value != null;
+        }
+
+        public override void Dispose()
+        {
+            Lathe(null);
+            AlnoTo.Parameters.Params.Init();     // the mill again for the later tests
+            base.Dispose();
+        }
+
+        [Fact]
+        public void ToolTurn2KeyOpensTheSecondTableEditableOnTheLathe()
+        {
+            shell.Show();
+            Menu offsets = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Offsets");
+            offsets.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Tool turn 2").Fire();   // as the bar does at a press
+            Application.DoEvents();
+            FToffTurnTable table = shell.Controls.OfType<FToffTurnTable>().Single();
+            table.CloseItReally();    // off the static events (parameters, axes) before later tests fire them
+            // the lathe's N1414 has bit 0x10 (SGC): a value typed into the second table is taken
+            Assert.False(OscilloscopeTests.Field<DataListView>(table, "dataListViewTable").ReadOnly);
+        }
+    }
+}
