@@ -430,7 +430,7 @@ namespace CalvoLio
                                 cellModStra.notsaved = true;
 
                                 // the moving axis and the compensated one
-                                cellModStra.info = comboMov.Text + "~" + comboComp.Text;
+                                cellModStra.info = allaxis.Axis[(int)comboMov.SelectedValue - 1].DispName1 + "~" + allaxis.Axis[(int)comboComp.SelectedValue - 1].DispName1;
                                 // index of channel
                                 cellModStra.index = (int)comboChannel.SelectedValue;
 

@@ -818,7 +818,7 @@ namespace TelmeDor
         #endregion
 
         //--------------------------------------------
-        public static Encoding EncodingDefault = new UTF8Encoding(false);     // no byte-order mark, as the Windows default (Mono's Encoding.Default writes one)
+        public static Encoding EncodingDefault = Encoding.GetEncoding(1252);     // the Windows ANSI default: one byte a character, no byte-order mark (Mono's I18N.West)
 
         #region main window and paths
         /// <summary>The main window (soft-key form) of the program; set when it starts.</summary>

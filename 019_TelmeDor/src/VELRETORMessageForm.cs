@@ -25,16 +25,45 @@ namespace TelmeDor
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
             Text = caption ?? "";
-            ClientSize = new Size(Math.Max(320, results.Length * 110 + 10), 160);
-            if (ownerRect.Width > 0 && ownerRect.Height > 0)
-                Location = new Point(ownerRect.Left + (ownerRect.Width - Width) / 2, ownerRect.Top + (ownerRect.Height - Height) / 2);
 
             string mark = IconMark(icon);
             labelText.Text = mark.Length > 0 ? mark + "  " + text : (text ?? "");
-            labelText.Bounds = new Rectangle(10, 10, ClientSize.Width - 20, 90);
             labelText.MultiLine = true;   // a text's "\r\n" starts a line
             labelText.EnableWrapText = true;  // a line wider than the box goes on below
+            labelText.TextAlign = VELRETORLabel.tTextAlign.TopCenter;   // from its top, as the lines wrapped below the others push them down
             Controls.Add(labelText);
+
+            // the box as wide as its widest word (a word is not broken) and as high as its lines wrapped the way the label wraps them
+            int width = Math.Max(320, results.Length * 110 + 10);
+            int lines = 0;
+            int lineHeight;
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics gr = Graphics.FromImage(bitmap))
+            {
+                lineHeight = (int)gr.MeasureString("...", labelText.Font).Height;
+                foreach (string word in labelText.Text.Split(' ', '\n'))
+                    width = Math.Max(width, (int)gr.MeasureString(word + " ", labelText.Font).Width + 24);
+                foreach (string line in labelText.Text.Split('\n'))
+                {
+                    string part = "";
+                    lines++;
+                    foreach (string word in line.Split(' '))
+                    {
+                        if (part.Length > 0 && gr.MeasureString(part + word + " ", labelText.Font).Width > width - 20)
+                        {
+                            lines++;
+                            part = "";
+                        }
+                        part += word + " ";
+                    }
+                }
+            }
+            int textHeight = lines * lineHeight + 4;
+            labelText.Bounds = new Rectangle(10, 10 + Math.Max(0, (90 - textHeight) / 2), width - 20, textHeight);
+            int buttonTop = Math.Max(110, labelText.Bottom + 10);
+            ClientSize = new Size(width, buttonTop + 50);
+            if (ownerRect.Width > 0 && ownerRect.Height > 0)
+                Location = new Point(ownerRect.Left + (ownerRect.Width - Width) / 2, ownerRect.Top + (ownerRect.Height - Height) / 2);
 
             buttons = new VELRETORButton[results.Length];
             int left = ClientSize.Width - results.Length * 110;
@@ -43,7 +72,7 @@ namespace TelmeDor
                 VELRETORButton button = new VELRETORButton();
                 button.Name = "button" + (i + 1);
                 button.Text = ButtonText(results[i]);
-                button.Bounds = new Rectangle(left + i * 110, 110, 100, 40);
+                button.Bounds = new Rectangle(left + i * 110, buttonTop, 100, 40);
                 VELRETORDialogResult result = results[i];
                 button.Click += delegate { Press(result); };
                 buttons[i] = button;

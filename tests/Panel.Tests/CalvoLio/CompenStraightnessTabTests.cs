@@ -13,7 +13,8 @@ namespace Panel.Tests.CalvoLioTests
     /// Parameters > Compensation as the program opens it, then its straightness tab: the grid of the straightness tables
     /// shows each table's axes, and a moving axis picked in its box shows in the table's row; the axes of a row, saved at a
     /// switch to the pitch tab, show in the row again back on the straightness tab; after a switch an axis picked goes to the
-    /// row the grid highlights, and a row pressed after another shows its own cells and axes.
+    /// row the grid highlights, and a row pressed after another shows its own cells and axes; a saved row with a value
+    /// changed is checked without error (not as another row over it).
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class CompenStraightnessTabTests : ShellTests.StartedProgram
@@ -158,6 +159,50 @@ namespace Panel.Tests.CalvoLioTests
             Assert.Equal("3", Field<TextBox>(compensation, "textStraZero").Text);
             Assert.Equal(3, Field<DataGrid>(compensation, "dGr")[0, 0]);
             Assert.Equal("A1-X", Field<ComboBox>(compensation, "comboComp").Text);
+        }
+
+        [Fact]
+        public void ASavedRowWithAValueChangedIsCheckedWithoutError()
+        {
+            Form_Compen compensation = Straightness();
+            // row 1: X moving, Y compensated, from cell 12 (typed, left), saved by its Save key
+            Field<ComboBox>(compensation, "comboMov").SelectedValue = 1;
+            Field<ComboBox>(compensation, "comboComp").SelectedValue = 2;
+            TextBox start = Field<TextBox>(compensation, "textStraSmall");
+            start.Text = "12";
+            start.Modified = true;
+            typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new System.ComponentModel.CancelEventArgs() });
+            System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += delegate     // the boxes (the check / the next free cell) answered with their first button
+            {
+                foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                {
+                    shown.Add(box.Controls.OfType<VELRETORLabel>().Single().Text);
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
+                }
+            };
+            answer.Start();
+            try
+            {
+                compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Save").Fire();
+                Application.DoEvents();
+
+                // the value of its cell 12 changed (typed, Enter), then its Check key
+                NumericTextBox value = Field<NumericTextBox>(compensation, "textVal");
+                value.Text = "5";
+                value.Modified = true;
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, new object[] { new KeyPressEventArgs('\r') });
+                shown.Clear();
+                compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Check").Fire();
+                Application.DoEvents();
+            }
+            finally
+            {
+                answer.Dispose();
+            }
+            Assert.Contains("Noerror", shown.Single());     // the edited row is the saved one, not another one over it
         }
     }
 }

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Panel.Tests.TelmeDorTests
 {
-    /// <summary>TelmeDor jobs: message box, pop-up input, DXF reading, ini reading.</summary>
+    /// <summary>TelmeDor jobs: message box, pop-up input, the editor's save, DXF reading, ini reading.</summary>
     public class TelmeDorTests
     {
         /// <summary>Runs act on the open form of type T with the caption given once the modal loop shows it.</summary>
@@ -173,6 +173,25 @@ namespace Panel.Tests.TelmeDorTests
                 Assert.Equal(5.0, lines[1].EndPoint.Y, 6);
                 Assert.Equal(5.0, arc.Radius, 6);
                 Assert.Equal(5.0, arc.CenterPoint.X, 6);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Editor_SavesAnAnsiProgramInAnsi()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".prg");
+            File.WriteAllBytes(file, new byte[] { (byte)'(', 0xC4, (byte)')', 13, 10, (byte)'N', (byte)'2', (byte)'0', 13, 10 });    // "(Ä)" in ANSI, then N20
+            try
+            {
+                VELRETOREditor editor = new VELRETOREditor();
+                Assert.True(editor.OpenFile(file));
+                editor.TextInsert("N10 ");      // edited
+                Assert.True(editor.SaveFile(true, file));
+                Assert.Equal(new byte[] { (byte)'N', (byte)'1', (byte)'0', (byte)' ', (byte)'(', 0xC4, (byte)')', 13, 10, (byte)'N', (byte)'2', (byte)'0', 13, 10 }, File.ReadAllBytes(file));
             }
             finally
             {
