@@ -38,8 +38,9 @@ namespace Panel.Tests.CalraDorTests
             Directory.Delete(tmp, true);
         }
 
-        static bool WaitFor(Func<bool> condition)
+        static bool WaitFor(Func<bool> test)
         {
+            Func<bool> condition = delegate { try { return test(); } catch (InvalidOperationException) { return false; } };   // a list that its fill thread is changing
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!condition() && DateTime.Now < end)
             {

@@ -46,11 +46,10 @@ namespace Panel.Tests.MelbeDorTests
             Directory.Delete(tmp, true);
         }
 
-        /// <summary>Opens the IO test's pick, which picks DOOR: the names listed, and the address that the screen shows.</summary>
-        static string Pick(List<string> listed)
+        /// <summary>Presses a pick, whose form picks DOOR: the names listed, and the boxes shown.</summary>
+        static List<string> Pick(List<string> listed, object screen)
         {
             List<string> shown = new List<string>();
-            using (IOTest screen = new IOTest(0, 0, FormClassEnum.ServiceIOTest, "IOTest"))
             using (new OscilloscopeTests.Answerer(shown))
             using (Timer pick = new Timer())
             {
@@ -65,6 +64,16 @@ namespace Panel.Tests.MelbeDorTests
                 };
                 pick.Start();
                 OscilloscopeTests.Call(screen, "pickButton_Click", null, EventArgs.Empty);
+                return shown;
+            }
+        }
+
+        /// <summary>Opens the IO test's pick, which picks DOOR: the names listed, and the address that the screen shows.</summary>
+        static string Pick(List<string> listed)
+        {
+            using (IOTest screen = new IOTest(0, 0, FormClassEnum.ServiceIOTest, "IOTest"))
+            {
+                Pick(listed, screen);
                 return OscilloscopeTests.Field<TextBox>(screen, "SetBitBox").Text;
             }
         }
@@ -81,24 +90,11 @@ namespace Panel.Tests.MelbeDorTests
         [Fact]
         public void TheSymbolicIOTestsPickPutsTheProgramsSymbolInTheRow()
         {
-            List<string> listed = new List<string>(), shown = new List<string>();
+            List<string> listed = new List<string>();
             using (NewSymIOTest screen = new NewSymIOTest())
-            using (new OscilloscopeTests.Answerer(shown))
-            using (Timer pick = new Timer())
             {
-                pick.Tick += delegate
-                {
-                    foreach (PickForm m in Application.OpenForms.OfType<PickForm>().Where(f => f.Visible).ToArray())
-                    {
-                        listed.AddRange(OscilloscopeTests.Field<ListBox>(m, "list").Items.Cast<string>());
-                        m.Picked = "DOOR";
-                        m.DialogResult = DialogResult.OK;
-                    }
-                };
-                pick.Start();
                 PickAndTranslateBox box = OscilloscopeTests.Field<PickAndTranslateBox[]>(OscilloscopeTests.Field<object>(screen, "analPickBoxes1"), "Boxes")[1];
-                OscilloscopeTests.Call(box, "pickButton_Click", null, EventArgs.Empty);
-                Assert.Empty(shown);
+                Assert.Empty(Pick(listed, box));
                 Assert.Equal(new[] { "DOOR", "START" }, listed);
                 Assert.Equal(new[] { "12", "5" }, new[] { box.p1box.Text, box.p2box.Text });
             }

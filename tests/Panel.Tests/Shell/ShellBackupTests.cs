@@ -28,7 +28,7 @@ namespace Panel.Tests.ShellTests
         readonly string tmp = Path.Combine(Path.GetTempPath(), "shellbackup_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         readonly string testKey = @"Software\PanelTests\Shell" + Guid.NewGuid().ToString("N");
         readonly RegistryKey rkeyMain = Config.RkeyMain;
-        readonly string registryPath = Config.RegistryPathName, system = Config.PathNameSystem, programs = Config.PathProgramPrimaryName, logs = Config.PathLogs, drives = Config.PathECATDrv;
+        readonly string registryPath = Config.RegistryPathName, system = Config.PathNameSystem, programs = Config.PathProgramPrimaryName, logs = Config.PathLogs, drives = Config.PathECATDrv, config = Config.PathNameConfig;
         readonly TORTADEX.SoftKeyForm shell;
 
         public ShellBackupTests()
@@ -39,6 +39,7 @@ namespace Panel.Tests.ShellTests
             Config.PathProgramPrimaryName = tmp + "Programs" + Path.DirectorySeparatorChar;
             Config.PathLogs = tmp + "Logs" + Path.DirectorySeparatorChar;
             Config.PathECATDrv = tmp + "Drv" + Path.DirectorySeparatorChar;   // saved with the system report: below the temp folder too
+            Config.PathNameConfig = tmp + "Config" + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Config.PathProgramPrimaryName);
             Directory.CreateDirectory(Config.PathLogs);
             Set("BackupPath", tmp + "Backup");
@@ -60,6 +61,8 @@ namespace Panel.Tests.ShellTests
             Config.PathProgramPrimaryName = programs;
             Config.PathLogs = logs;
             Config.PathECATDrv = drives;
+            Config.PathNameConfig = config;
+            PelnoZo.GraphReadFromRt.Clear(0);
             try { Registry.CurrentUser.DeleteSubKeyTree(testKey); } catch (ArgumentException) { }
             try { Directory.Delete(tmp, true); } catch { }
         }
@@ -125,6 +128,30 @@ namespace Panel.Tests.ShellTests
             shell.BackupLoad(0, Directory.GetFiles(tmp + "Backup", "Backup_*.zip").Single());
             Assert.StartsWith("System Report;", File.ReadAllLines(Config.PathLogs + "SystemReport.csv")[0]);
             Assert.Equal("P0", File.ReadAllText(drive));   // the drives' files go with the report
+        }
+
+        [Fact]
+        public void TheUserProgramsMachineModelGraphicsAndErrorDescriptionAreSavedAndLoadBack()
+        {
+            string user = Config.PathNameConfig + "Usersexe/probe.exe", model = Config.PathNameConfig + "MachData/Machine/Mill.xml", xyz = tmp + "path.xyz";
+            Directory.CreateDirectory(Path.GetDirectoryName(user));
+            Directory.CreateDirectory(Path.GetDirectoryName(model));
+            File.WriteAllText(user, "user program");
+            File.WriteAllText(model, "<machine/>");
+            File.WriteAllLines(xyz, new[] { "0 0 0", "40 0 0", "40 30 0" });
+            PelnoZo.GraphReadFromRt.OpenGraphData(xyz, 0);   // a path drawn in channel 1 (Graphics' import)
+            StyleForm page = OpenSettings();
+            Check(page, "checkBoxUsersExe", "checkBoxCopyMachine", "checkBoxExportGraph", "checkBoxLogs");
+            ((Control)typeof(StyleForm).GetField("textBoxDescr", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page)).Text = "spindle stops at M3";
+            Press(page, "btnBackupSave_Click");
+
+            Directory.Delete(Config.PathNameConfig, true);
+            Directory.Delete(Config.PathLogs, true);
+            shell.BackupLoad(0, Directory.GetFiles(tmp + "Backup", "Backup_*.zip").Single());
+            Assert.Equal("user program", File.ReadAllText(user));
+            Assert.Equal("<machine/>", File.ReadAllText(model));
+            Assert.Equal(new[] { "0 0 0 1", "40 0 0 1", "40 30 0 1" }, File.ReadAllLines(Config.PathLogs + "GraphicData1.xyz"));
+            Assert.Equal("spindle stops at M3", File.ReadAllText(Config.PathLogs + "error.txt"));
         }
 
         static string ServeOneMail(TcpListener server)
