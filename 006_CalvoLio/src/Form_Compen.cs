@@ -429,8 +429,9 @@ namespace CalvoLio
                                 cellModStra.state = cellSt.Stra;
                                 cellModStra.notsaved = true;
 
-                                // the moving axis and the compensated one
-                                cellModStra.info = allaxis.Axis[(int)comboMov.SelectedValue - 1].DispName1 + "~" + allaxis.Axis[(int)comboComp.SelectedValue - 1].DispName1;
+                                // the moving axis and the compensated one, named as the saved rows are (an analog output by its own name)
+                                int comp = (int)comboComp.SelectedValue;
+                                cellModStra.info = allaxis.Axis[(int)comboMov.SelectedValue - 1].DispName1 + "~" + (comp <= allaxis.Axis.Length ? allaxis.Axis[comp - 1].DispName1 : comboComp.Text);
                                 // index of channel
                                 cellModStra.index = (int)comboChannel.SelectedValue;
 

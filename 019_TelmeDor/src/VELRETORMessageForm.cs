@@ -27,7 +27,7 @@ namespace TelmeDor
             Text = caption ?? "";
 
             string mark = IconMark(icon);
-            labelText.Text = mark.Length > 0 ? mark + "  " + text : (text ?? "");
+            labelText.Text = (mark.Length > 0 ? mark + "  " + text : (text ?? "")).Replace("\r", "");   // its lines part at "\n": a "\r" left in a line is measured as one more line
             labelText.MultiLine = true;   // a text's "\r\n" starts a line
             labelText.EnableWrapText = true;  // a line wider than the box goes on below
             labelText.TextAlign = VELRETORLabel.tTextAlign.TopCenter;   // from its top, as the lines wrapped below the others push them down
