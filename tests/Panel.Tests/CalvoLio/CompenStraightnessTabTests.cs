@@ -197,12 +197,17 @@ namespace Panel.Tests.CalvoLioTests
                 shown.Clear();
                 compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Check").Fire();
                 Application.DoEvents();
+                // then an analog output compensated: no axis names it
+                Field<ComboBox>(compensation, "comboComp").SelectedValue = 100;
+                compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Check").Fire();
+                Application.DoEvents();
             }
             finally
             {
                 answer.Dispose();
             }
-            Assert.Contains("Noerror", shown.Single());     // the edited row is the saved one, not another one over it
+            Assert.Contains("Noerror", shown[0]);     // the edited row is the saved one, not another one over it
+            Assert.Contains("X~ANOUT0", shown.Last());
         }
     }
 }
