@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using System.Windows.Forms;
 using CynoNex;
 using TelmeDor;
 using Panel.Tests.ShellTests;
@@ -32,12 +30,7 @@ namespace Panel.Tests.CynoNexTests
         [Fact]
         public void ToolTurn2KeyOpensTheSecondTableEditableOnTheLathe()
         {
-            shell.Show();
-            Menu offsets = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Offsets");
-            offsets.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Tool turn 2").Fire();   // as the bar does at a press
-            Application.DoEvents();
-            FToffTurnTable table = shell.Controls.OfType<FToffTurnTable>().Single();
-            table.CloseItReally();    // off the static events (parameters, axes) before later tests fire them
+            FToffTurnTable table = FToffTurnTableTests.Open(shell, "Tool turn 2");
             // the lathe's N1414 has bit 0x10 (SGC): a value typed into the second table is taken
             Assert.False(OscilloscopeTests.Field<DataListView>(table, "dataListViewTable").ReadOnly);
         }
