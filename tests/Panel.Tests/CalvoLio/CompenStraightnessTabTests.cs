@@ -32,13 +32,7 @@ namespace Panel.Tests.CalvoLioTests
             Application.ThreadException += paint;
             try
             {
-                shell.Show();
-                Menu parameters = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Parameters");
-                parameters.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Compensation").Fire();   // as the bar does at a press
-                Application.DoEvents();
-                Form_Compen compensation = shell.Controls.OfType<Form_Compen>().Single();
-                Field<TabControl>(compensation, "tabMain").SelectedIndex = 1;
-                Application.DoEvents();
+                Form_Compen compensation = Straightness();
 
                 DataGrid tables = Field<DataGrid>(compensation, "grAxis");
                 Assert.True(tables.Visible);
@@ -57,14 +51,8 @@ namespace Panel.Tests.CalvoLioTests
         [Fact]
         public void TheAxesOfARowStayAfterATabSwitch()
         {
-            shell.Show();
-            Menu parameters = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Parameters");
-            parameters.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Compensation").Fire();
-            Application.DoEvents();
-            Form_Compen compensation = shell.Controls.OfType<Form_Compen>().Single();
+            Form_Compen compensation = Straightness();
             TabControl tabs = Field<TabControl>(compensation, "tabMain");
-            tabs.SelectedIndex = 1;
-            Application.DoEvents();
 
             // row 1: moving axis A3-Z, compensated A2-Y, start cell 5 (typed, Enter)
             Field<ComboBox>(compensation, "comboMov").SelectedValue = 3;
@@ -107,13 +95,10 @@ namespace Panel.Tests.CalvoLioTests
                 base.Dispose();
         }
 
+        /// <summary>Parameters > Compensation on its straightness tab.</summary>
         Form_Compen Straightness()
         {
-            shell.Show();
-            Menu parameters = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Parameters");
-            parameters.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Compensation").Fire();
-            Application.DoEvents();
-            Form_Compen compensation = shell.Controls.OfType<Form_Compen>().Single();
+            Form_Compen compensation = OpenFromFolder<Form_Compen>("Parameters", "Compensation");
             Field<TabControl>(compensation, "tabMain").SelectedIndex = 1;
             Application.DoEvents();
             return compensation;

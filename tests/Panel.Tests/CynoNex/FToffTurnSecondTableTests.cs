@@ -30,7 +30,8 @@ namespace Panel.Tests.CynoNexTests
         [Fact]
         public void ToolTurn2KeyOpensTheSecondTableEditableOnTheLathe()
         {
-            FToffTurnTable table = FToffTurnTableTests.Open(shell, "Tool turn 2");
+            FToffTurnTable table = OpenFromFolder<FToffTurnTable>("Offsets", "Tool turn 2");
+            table.CloseItReally();    // off the static events (parameters, axes) before later tests fire them
             // the lathe's N1414 has bit 0x10 (SGC): a value typed into the second table is taken
             Assert.False(OscilloscopeTests.Field<DataListView>(table, "dataListViewTable").ReadOnly);
         }

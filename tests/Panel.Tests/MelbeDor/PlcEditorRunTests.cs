@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Windows.Forms;
 using AlnoTo.Direct.PLC;
 using MelbeDor;
 using Panel.Tests.ShellTests;
-using TelmeDor;
 using Xunit;
 
 namespace Panel.Tests.MelbeDorTests
@@ -19,11 +16,7 @@ namespace Panel.Tests.MelbeDorTests
         public void RunStopStopsTheRunningPlcAndGivesTheProgramBackToEditing()
         {
             List<string> shown = new List<string>();
-            shell.Show();
-            Menu plc = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "PLC");
-            plc.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "PLC editor").Fire();   // as the bar does at a press
-            Application.DoEvents();
-            PlcForm editor = shell.Controls.OfType<PlcForm>().Single();
+            PlcForm editor = OpenFromFolder<PlcForm>("PLC", "PLC editor");
             // the kernel runs the program, and the editor shows it running, as after its Run > Start
             Assert.Equal(1, PLCStates.StartPlc(Path.Combine(Path.GetTempPath(), "door")));
             editor.runDisplay();

@@ -102,7 +102,7 @@ namespace Panel.Tests.ShellTests
         public void CompensationOpensInTheMainWindowWithoutAnErrorBox()
         {
             List<string> boxes = new List<string>();
-            shell.Show();
+            Form_Compen compensation;
             using (Timer answer = new Timer { Interval = 50 })
             {
                 answer.Tick += delegate
@@ -114,11 +114,8 @@ namespace Panel.Tests.ShellTests
                     }
                 };
                 answer.Start();
-                Menu parameters = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == "Parameters");
-                parameters.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Compensation").Fire();   // as the bar does at a press
-                Application.DoEvents();
+                compensation = OpenFromFolder<Form_Compen>("Parameters", "Compensation");
             }
-            Form_Compen compensation = shell.Controls.OfType<Form_Compen>().Single();
             Assert.True(compensation.Visible);
             Assert.True(boxes.Count == 0, string.Join("\n", boxes));
         }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using AlnoTo.Parameters;
 using TelmeDor;
 using VELRETORInternal;
@@ -30,11 +32,21 @@ namespace Panel.Tests.ShellTests
         {
             for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end; System.Threading.Thread.Sleep(20))
             {
-                System.Windows.Forms.Application.DoEvents();
+                Application.DoEvents();
                 if (done())
                     return true;
             }
             return false;
+        }
+
+        /// <summary>The screen that this key of this folder opens, the key fired as the bar does at a press.</summary>
+        protected T OpenFromFolder<T>(string folder, string key) where T : Control
+        {
+            shell.Show();
+            Menu menu = shell.mainMenuVELRETOR.MenuItems.Cast<Menu>().Single(m => ((MenuItem)m).Text == folder);
+            menu.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == key).Fire();
+            Application.DoEvents();
+            return shell.Controls.OfType<T>().Single();
         }
 
         public virtual void Dispose()
