@@ -288,8 +288,9 @@ namespace CalvoLio
                                             cellStra.end = cellStra.start + cell.end - cell.start;
                                             // index of channel
                                             cellStra.index = j;
-                                            // the moving axis and the compensated one
-                                            cellStra.info = allaxis.Axis[(int)(uint)straPar[k + 1].values[j] - 1].DispName1 + "~" + allaxis.Axis[(int)(uint)straPar[k + 7].values[j] - 1].DispName1;
+                                            // the moving axis and the compensated one (an analog output, 100 + n, by its own name)
+                                            int comp = (int)(uint)straPar[k + 7].values[j];
+                                            cellStra.info = allaxis.Axis[(int)(uint)straPar[k + 1].values[j] - 1].DispName1 + "~" + (comp <= allaxis.Axis.Length ? allaxis.Axis[comp - 1].DispName1 : "ANOUT" + (comp - 100));
                                             cellStra.state = cellSt.Stra;
 
                                             // last used straightness cell 
@@ -312,7 +313,7 @@ namespace CalvoLio
                                                     lastUsedCell = cellBdc.end;
                                                 cellBdc.index = j;
                                                 // the moving axis and the compensated one
-                                                cellBdc.info = allaxis.Axis[(int)(uint)straPar[k + 1].values[j] - 1].DispName1 + "~" + allaxis.Axis[(int)(uint)straPar[k + 7].values[j] - 1].DispName1;
+                                                cellBdc.info = cellStra.info;
                                                 cellBdc.state = cellSt.StraN;
                                                 cellsList.Add(cellBdc);
                                             }

@@ -14,7 +14,8 @@ namespace Panel.Tests.CalvoLioTests
     /// shows each table's axes, and a moving axis picked in its box shows in the table's row; the axes of a row, saved at a
     /// switch to the pitch tab, show in the row again back on the straightness tab; after a switch an axis picked goes to the
     /// row the grid highlights, and a row pressed after another shows its own cells and axes; a saved row with a value
-    /// changed is checked without error (not as another row over it).
+    /// changed is checked without error (not as another row over it); a saved row with an analog output compensated is
+    /// checked against a row over it.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class CompenStraightnessTabTests : ShellTests.StartedProgram
@@ -193,6 +194,49 @@ namespace Panel.Tests.CalvoLioTests
             }
             Assert.Contains("Noerror", shown[0]);     // the edited row is the saved one, not another one over it
             Assert.Contains("X~ANOUT0", shown.Last());
+        }
+
+        [Fact]
+        public void ASavedAnalogOutputRowIsCheckedAgainstARowOverIt()
+        {
+            Form_Compen compensation = Straightness();
+            DataGrid tables = Field<DataGrid>(compensation, "grAxis");
+            TextBox start = Field<TextBox>(compensation, "textStraSmall");
+            System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += delegate     // the boxes (the check / the next free cell) answered with their first button
+            {
+                foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                {
+                    shown.Add(box.Controls.OfType<VELRETORLabel>().Single().Text);
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
+                }
+            };
+            answer.Start();
+            try
+            {
+                // row 1: Y moving, ANOUT0 compensated; row 2: Y moving, X compensated; each from cell 70 (typed, left); row 1 saved first
+                foreach (int[] row in new[] { new[] { 0, 100 }, new[] { 1, 1 } })
+                {
+                    tables.CurrentRowIndex = row[0];
+                    Application.DoEvents();
+                    Field<ComboBox>(compensation, "comboMov").SelectedValue = 2;
+                    Field<ComboBox>(compensation, "comboComp").SelectedValue = row[1];
+                    start.Text = "70";
+                    start.Modified = true;
+                    typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new System.ComponentModel.CancelEventArgs() });
+                    compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == (row[0] == 0 ? "Save" : "Check")).Fire();
+                    Application.DoEvents();
+                }
+            }
+            finally
+            {
+                answer.Dispose();
+            }
+            Assert.Contains("First err", shown.Last());     // the saved ANOUT row is under the edited one
+            Assert.Contains("Y~ANOUT0, Comp: Stra in [70,", shown.Last());
+            Assert.Contains("Y~X, Comp: Stra in [70,", shown.Last());
         }
     }
 }
