@@ -64,25 +64,13 @@ namespace Panel.Tests.CalvoLioTests
             typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new KeyPressEventArgs('\r') });
 
             // to the pitch tab and back; the boxes (save? / the cells / the next free cell) answered with their first button
-            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
-            answer.Tick += delegate
-            {
-                foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
-            };
-            answer.Start();
-            try
+            AnsweredWithFirstButton(delegate
             {
                 tabs.SelectedIndex = 0;
                 Application.DoEvents();
                 tabs.SelectedIndex = 1;
                 Application.DoEvents();
-            }
-            finally
-            {
-                answer.Dispose();
-            }
+            });
 
             DataGrid tables = Field<DataGrid>(compensation, "grAxis");
             Assert.Equal("A3-Z", tables[0, 1]);
@@ -103,6 +91,43 @@ namespace Panel.Tests.CalvoLioTests
             Field<TabControl>(compensation, "tabMain").SelectedIndex = 1;
             Application.DoEvents();
             return compensation;
+        }
+
+        /// <summary>Runs the presses with each box that comes answered with its first button; the boxes' texts.</summary>
+        static System.Collections.Generic.List<string> AnsweredWithFirstButton(Action presses)
+        {
+            System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                    {
+                        shown.Add(box.Controls.OfType<VELRETORLabel>().Single().Text);
+                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
+                    }
+                };
+                answer.Start();
+                presses();
+            }
+            return shown;
+        }
+
+        /// <summary>The row's start cell typed and left.</summary>
+        static void TypeStart(Form_Compen compensation, string cell)
+        {
+            TextBox start = Field<TextBox>(compensation, "textStraSmall");
+            start.Text = cell;
+            start.Modified = true;
+            typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new System.ComponentModel.CancelEventArgs() });
+        }
+
+        /// <summary>The screen's key pressed.</summary>
+        static void Press(Form_Compen compensation, string key)
+        {
+            compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == key).Fire();
+            Application.DoEvents();
         }
 
         [Fact]
@@ -127,7 +152,6 @@ namespace Panel.Tests.CalvoLioTests
         {
             Form_Compen compensation = Straightness();
             DataGrid tables = Field<DataGrid>(compensation, "grAxis");
-            TextBox start = Field<TextBox>(compensation, "textStraSmall");
             // row 1: Z moving, X compensated, from cell 3; row 2: X moving, Y compensated, from cell 9 (each typed, left)
             foreach (int[] row in new[] { new[] { 0, 3, 1, 3 }, new[] { 1, 1, 2, 9 } })
             {
@@ -135,9 +159,7 @@ namespace Panel.Tests.CalvoLioTests
                 Application.DoEvents();
                 Field<ComboBox>(compensation, "comboMov").SelectedValue = row[1];
                 Field<ComboBox>(compensation, "comboComp").SelectedValue = row[2];
-                start.Text = row[3].ToString();
-                start.Modified = true;
-                typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new System.ComponentModel.CancelEventArgs() });
+                TypeStart(compensation, row[3].ToString());
             }
 
             tables.CurrentRowIndex = 0;     // row 1 pressed after row 2
@@ -151,47 +173,25 @@ namespace Panel.Tests.CalvoLioTests
         public void ASavedRowWithAValueChangedIsCheckedWithoutError()
         {
             Form_Compen compensation = Straightness();
-            // row 1: X moving, Y compensated, from cell 12 (typed, left), saved by its Save key
+            // row 1: X moving, Y compensated, from cell 12 (typed, left), saved by its Save key; the boxes (the check / the next
+            // free cell) answered with their first button
             Field<ComboBox>(compensation, "comboMov").SelectedValue = 1;
             Field<ComboBox>(compensation, "comboComp").SelectedValue = 2;
-            TextBox start = Field<TextBox>(compensation, "textStraSmall");
-            start.Text = "12";
-            start.Modified = true;
-            typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new System.ComponentModel.CancelEventArgs() });
-            System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
-            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
-            answer.Tick += delegate     // the boxes (the check / the next free cell) answered with their first button
-            {
-                foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
-                {
-                    shown.Add(box.Controls.OfType<VELRETORLabel>().Single().Text);
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
-                }
-            };
-            answer.Start();
-            try
-            {
-                compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Save").Fire();
-                Application.DoEvents();
+            TypeStart(compensation, "12");
+            AnsweredWithFirstButton(() => Press(compensation, "Save"));
 
+            System.Collections.Generic.List<string> shown = AnsweredWithFirstButton(delegate
+            {
                 // the value of its cell 12 changed (typed, Enter), then its Check key
                 NumericTextBox value = Field<NumericTextBox>(compensation, "textVal");
                 value.Text = "5";
                 value.Modified = true;
                 typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, new object[] { new KeyPressEventArgs('\r') });
-                shown.Clear();
-                compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Check").Fire();
-                Application.DoEvents();
+                Press(compensation, "Check");
                 // then an analog output compensated: no axis names it
                 Field<ComboBox>(compensation, "comboComp").SelectedValue = 100;
-                compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == "Check").Fire();
-                Application.DoEvents();
-            }
-            finally
-            {
-                answer.Dispose();
-            }
+                Press(compensation, "Check");
+            });
             Assert.Contains("Noerror", shown[0]);     // the edited row is the saved one, not another one over it
             Assert.Contains("X~ANOUT0", shown.Last());
         }
@@ -201,39 +201,19 @@ namespace Panel.Tests.CalvoLioTests
         {
             Form_Compen compensation = Straightness();
             DataGrid tables = Field<DataGrid>(compensation, "grAxis");
-            TextBox start = Field<TextBox>(compensation, "textStraSmall");
-            System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
-            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
-            answer.Tick += delegate     // the boxes (the check / the next free cell) answered with their first button
+            // row 1: Y moving, ANOUT0 compensated, saved; row 2: Y moving, X compensated, checked; each from cell 70 (typed, left)
+            System.Collections.Generic.List<string> shown = AnsweredWithFirstButton(delegate
             {
-                foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
-                {
-                    shown.Add(box.Controls.OfType<VELRETORLabel>().Single().Text);
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
-                }
-            };
-            answer.Start();
-            try
-            {
-                // row 1: Y moving, ANOUT0 compensated; row 2: Y moving, X compensated; each from cell 70 (typed, left); row 1 saved first
                 foreach (int[] row in new[] { new[] { 0, 100 }, new[] { 1, 1 } })
                 {
                     tables.CurrentRowIndex = row[0];
                     Application.DoEvents();
                     Field<ComboBox>(compensation, "comboMov").SelectedValue = 2;
                     Field<ComboBox>(compensation, "comboComp").SelectedValue = row[1];
-                    start.Text = "70";
-                    start.Modified = true;
-                    typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new System.ComponentModel.CancelEventArgs() });
-                    compensation.mainMenuVELRETOR.MenuItems.Cast<VelretorMenuItem>().Single(k => k.Text == (row[0] == 0 ? "Save" : "Check")).Fire();
-                    Application.DoEvents();
+                    TypeStart(compensation, "70");
+                    Press(compensation, row[0] == 0 ? "Save" : "Check");
                 }
-            }
-            finally
-            {
-                answer.Dispose();
-            }
+            });
             Assert.Contains("First err", shown.Last());     // the saved ANOUT row is under the edited one
             Assert.Contains("Y~ANOUT0, Comp: Stra in [70,", shown.Last());
             Assert.Contains("Y~X, Comp: Stra in [70,", shown.Last());
