@@ -6,7 +6,7 @@
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
  * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
  * see machine_param, its channel state and spindles, the PLC program it runs, and the scope its 1 ms sampling rate and its symbols' names; the work and tool offsets
- * and the parameters it was given are read back (user set, and the machine set where the fixed machine says nothing) --
+ * (and the turn tables' comments) and the parameters it was given are read back (user set, and the machine set where the fixed machine says nothing) --
  * and every other value as it came),
  * then signals the ready event.
  * Buffer layout (InterfaceConfig.cs): @0 sInternalHead {i32 Connected, u16 DataLen, u16 ErrorCode},
@@ -299,9 +299,11 @@ static double work_offsets[2][256][32];
 /* The tool offsets that the panel sets, read back. Mill (channel, offset, values): 71202 length, 71204 length wear,
  * 71206 radius, 71208 radius wear, 71214 all four, read by 71201..71207 and 71213. Turn: 71302 length (channel, offset,
  * axis X Y Z, value, wear, second table), 71304 radius (channel, offset, value, wear), 71312 the first table's eight,
- * 71313 the second table's X, Y, Z, read by 71301, 71303, 71310 and 71311. */
+ * 71313 the second table's X, Y, Z, read by 71301, 71303, 71310 and 71311; 71308 a turn comment (channel, offset,
+ * text, table 0 or 1), read by 71307. */
 static double mill_offsets[9][1000][4]; /* by channel + 1: channel -1 is the table of all channels */
 static double turn_offsets[9][1000][11]; /* X, X wear, Y, Y wear, Z, Z wear, radius, radius wear, second table X, Y, Z */
+static unsigned char turn_comments[9][1000][2][1024]; /* the first and second table's comment, 512 UTF-16 characters */
 
 /* The user set of the parameters: what the panel sets (20107 SetInt64, 20108 SetDouble: number, index, caller, value),
  * read back by 20104 GetInt64 and 20105 GetDouble from source 1 (ePrmSrc.User); the machine set (source 2, the values in
@@ -379,6 +381,12 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         else if (id == 71303 || id == 71304) tool = t + 6 + (in[2] != 0);
         else if (id == 71310 || id == 71312) tool = t;
         else if (id == 71311 || id == 71313) tool = t + 8;
+    }
+    if ((id == 71307 || id == 71308) && best.n == 5 && best.p[2].length == sizeof turn_comments[0][0][0]
+        && (uint32_t)(in[0] + 1) < 9 && (uint32_t)in[1] < 1000 && (uint32_t)in[2] < 2) {
+        unsigned char *kept = turn_comments[in[0] + 1][in[1]][in[2]];
+        if (id == 71308) memcpy(kept, b + best.p[2].value, sizeof turn_comments[0][0][0]);
+        else memcpy(b + best.p[2].value, kept, sizeof turn_comments[0][0][0]);
     }
     if (id == 30301 && best.n == 2 && best.p[0].length == sizeof plc_file) {
         memcpy(plc_file, b + best.p[0].value, sizeof plc_file);

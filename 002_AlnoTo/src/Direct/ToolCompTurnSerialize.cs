@@ -341,7 +341,7 @@ namespace AlnoTo.Direct {
 
       public void Init() {
         MethodID.MethodID = M_GetToolOffsetTurn_Comment;
-        MethodID.NumOfParams = 4;
+        MethodID.NumOfParams = 5;
 
         chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
         chIndex_Head.Length = sizeof(Int32);
@@ -349,6 +349,9 @@ namespace AlnoTo.Direct {
         offsetIndex_Head.Length = sizeof(Int32);
         Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
         Value_Head.Length = 1024;
+        iSecondTbl_Head.Dir = InterfaceConfig.eDataDir.d_in;
+        iSecondTbl_Head.Length = sizeof(Int32);
+        iSecondTbl_Data = false;
         Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
         Return_Head.Length = sizeof(Boolean);
         Return_Data = -1;
@@ -363,6 +366,7 @@ namespace AlnoTo.Direct {
 
       st.chIndex_Data = chIndex;
       st.offsetIndex_Data = offsetIndex;
+      st.iSecondTbl_Data = iSecondTbl;
 
       if (VELRETORInternal.Interface.TransferData(ref st) == false) {
         return -1;
@@ -389,7 +393,7 @@ namespace AlnoTo.Direct {
 
       public void Init() {
         MethodID.MethodID = M_SetToolOffsetTurn_Comment;
-        MethodID.NumOfParams = 4;
+        MethodID.NumOfParams = 5;
 
         chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
         chIndex_Head.Length = sizeof(Int32);
@@ -397,6 +401,9 @@ namespace AlnoTo.Direct {
         offsetIndex_Head.Length = sizeof(Int32);
         Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
         Value_Head.Length = 1024;
+        iSecondTbl_Head.Dir = InterfaceConfig.eDataDir.d_in;
+        iSecondTbl_Head.Length = sizeof(Int32);
+        iSecondTbl_Data = false;
         Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
         Return_Head.Length = sizeof(Boolean);
         Return_Data = -1;
@@ -412,6 +419,7 @@ namespace AlnoTo.Direct {
       st.chIndex_Data = chIndex;
       st.offsetIndex_Data = offsetIndex;
       st.Value_Data = Value;
+      st.iSecondTbl_Data = iSecondTbl;
 
       if (VELRETORInternal.Interface.TransferData(ref st) == false) {
         return -1;

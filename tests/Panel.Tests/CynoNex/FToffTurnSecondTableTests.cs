@@ -1,4 +1,8 @@
 using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using CynoNex;
 using TelmeDor;
 using Panel.Tests.ShellTests;
@@ -34,6 +38,24 @@ namespace Panel.Tests.CynoNexTests
             table.CloseItReally();    // off the static events (parameters, axes) before later tests fire them
             // the lathe's N1414 has bit 0x10 (SGC): a value typed into the second table is taken
             Assert.False(OscilloscopeTests.Field<DataListView>(table, "dataListViewTable").ReadOnly);
+        }
+
+        [Fact]
+        public void ACommentTypedIntoToolTurn2IsSentForTheSecondTableAndShowsAfterTheRefresh()
+        {
+            FToffTurnTable table = OpenFromFolder<FToffTurnTable>("Offsets", "Tool turn 2");
+            DataListView list = OscilloscopeTests.Field<DataListView>(table, "dataListViewTable");
+            // N2's comment typed: the grid's check hands the text to the table, which sends it for the second table (71308, 1)
+            typeof(FToffTurnTable).GetMethod("dataListViewTable_ValidatingData", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(table, new object[] { list, "back B", 0, 1, list.Columns.Count - 1, new CancelEventArgs() });
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("71308 ") && l.EndsWith(" \"back B\" 1"));
+            File.Delete(log);
+            // the table's tick reads the comments back (71307) and shows what the kernel answers, raising no error (902)
+            Assert.True(WaitFor(() => File.Exists(log) && File.ReadAllLines(log).Any(l => l.StartsWith("71307 "))), "no refresh");
+            string[] row = Enumerable.Range(0, list.Items[1].SubItems.Count).Select(i => list.Items[1].SubItems[i].Text).ToArray();
+            table.CloseItReally();
+            Assert.DoesNotContain(File.ReadAllLines(log), l => l.StartsWith("10405 ") && l.Contains(" 902 "));
+            Assert.Contains("back B", row);
         }
     }
 }
