@@ -96,15 +96,18 @@ namespace TelmeDor
             get { return focusedItem; }
             set
             {
-                if (focusedItem != null)
-                    focusedItem.Focused = false;
                 bool changed = focusedItem != value;
-                focusedItem = value;
-                if (focusedItem != null)
-                    focusedItem.Focused = true;
+                SetFocusedItem(value);
                 if (changed)
                     ItemSelected?.Invoke(this, EventArgs.Empty);
             }
+        }
+
+        /// <summary>Makes this item (null: none) the one focused item and draws the list, without ItemSelected (an item's own Focused).</summary>
+        internal void SetFocusedItem(MultiListViewItem item)
+        {
+            focusedItem = item;
+            theItemArea.InvalidateAll();
         }
 
         public void SetColors(Color selectedText, Color selectedBack, Color inactiveBack, Color text, Color back, Color insert,
@@ -172,7 +175,12 @@ namespace TelmeDor
         public string Text;
         public List<string> SubItems = new List<string>();
         public bool Selected;
-        public bool Focused;
+        /// <summary>Whether this is the list's one focused item; set true, it becomes that item.</summary>
+        public bool Focused
+        {
+            get { return ListView.FocusedItem == this; }
+            set { if (value) ListView.SetFocusedItem(this); else if (Focused) ListView.SetFocusedItem(null); }
+        }
         /// <summary>Draw the texts of all columns (false: only the first).</summary>
         public bool All = true;
         public readonly MultiListView ListView;

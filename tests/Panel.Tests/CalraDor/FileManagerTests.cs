@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -176,6 +177,33 @@ namespace Panel.Tests.CalraDorTests
             Assert.Equal("B.nc", info[1]);
             Assert.Equal(src, info[2]);
             Assert.Equal("N20 M30\r\n", File.ReadAllText(tmp + "RECYCLER/" + info[0]));
+        }
+
+        [Fact]
+        public void AClickMarksTheClickedFileAndNoOtherRow()
+        {
+            File.WriteAllText(tmp + "src/A.nc", "N10\r\n");
+            File.WriteAllText(tmp + "src/B.nc", "N20\r\n");
+            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
+            {
+                DirectoryWnd pane = OpenFiles(shell)[0];
+                pane.RefreshListView(tmp + "src/");   // the folder change marks its first row
+                Assert.True(WaitFor(() => Listed(pane).Length == 2 && !pane.TheListView.theHeaderBar.ReadProcess));
+                ItemArea area = pane.TheListView.theItemArea;
+                Func<string, object[]> at = name => new object[] { new MouseEventArgs(MouseButtons.Left, 1, area.Width / 2,
+                    pane.TheListView.Items.FindIndex(i => pane.Trim(i) == name) * area.GetLineHeight + 2, 0) };
+                Bitmap drawn = (Bitmap)typeof(ItemArea).GetField("bitmapBuffer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(area);
+                foreach (string name in new[] { "B.nc", "A.nc" })
+                {
+                    foreach (string on in new[] { "OnMouseDown", "OnClick", "OnMouseUp" })   // a click on the row, in the order Windows Forms raises them
+                        typeof(ItemArea).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(area, on == "OnClick" ? new object[] { EventArgs.Empty } : at(name));
+                    Assert.Equal(new[] { name }, pane.TheListView.Items.Where(i => i.Focused).Select(i => pane.Trim(i)));
+                    Assert.Equal(name, pane.Trim(pane.TheListView.FocusedItem));
+                    for (int row = 0; row < pane.TheListView.Items.Count; row++)   // only its row drawn marked (the right edge, past the texts)
+                        Assert.Equal(pane.TheListView.Items[row].Focused, drawn.GetPixel(area.Width - 2, row * area.GetLineHeight + 2).ToArgb() != area.BackColor.ToArgb());
+                }
+                shell.CloseReally();
+            }
         }
 
         [Fact]
