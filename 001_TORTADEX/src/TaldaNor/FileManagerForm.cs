@@ -37,6 +37,7 @@ namespace TaldaNor
                 pane.MainWndRight = right;
                 DirectoryWnd selected = pane;
                 pane.TheListView.ItemSelected += delegate { SetActivePane(selected); };
+                pane.EventActivatedChange += delegate { SetActivePane(selected); };   // a press on the pane, also on its marked row
                 pane.ButtonClickEventValue += SortByColumn;
             }
             SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Copy", delegate { CopyToOther(false); });

@@ -180,28 +180,41 @@ namespace Panel.Tests.CalraDorTests
         }
 
         [Fact]
-        public void AClickMarksTheClickedFileAndNoOtherRow()
+        public void AClickMarksTheClickedFileAloneAndMakesItsPaneTheOneCopiedFrom()
         {
             File.WriteAllText(tmp + "src/A.nc", "N10\r\n");
             File.WriteAllText(tmp + "src/B.nc", "N20\r\n");
             using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
             {
-                DirectoryWnd pane = OpenFiles(shell)[0];
+                DirectoryWnd[] panes = OpenFiles(shell);
+                DirectoryWnd pane = panes[0];
                 pane.RefreshListView(tmp + "src/");   // the folder change marks its first row
                 Assert.True(WaitFor(() => Listed(pane).Length == 2 && !pane.TheListView.theHeaderBar.ReadProcess));
                 ItemArea area = pane.TheListView.theItemArea;
-                Func<string, object[]> at = name => new object[] { new MouseEventArgs(MouseButtons.Left, 1, area.Width / 2,
-                    pane.TheListView.Items.FindIndex(i => pane.Trim(i) == name) * area.GetLineHeight + 2, 0) };
+                Action<DirectoryWnd, string> click = (clicked, name) =>
+                {
+                    object[] at = { new MouseEventArgs(MouseButtons.Left, 1, area.Width / 2,
+                        clicked.TheListView.Items.FindIndex(i => clicked.Trim(i) == name) * area.GetLineHeight + 2, 0) };
+                    foreach (string on in new[] { "OnMouseDown", "OnClick", "OnMouseUp" })   // a click on the row, in the order Windows Forms raises them
+                        typeof(ItemArea).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(clicked.TheListView.theItemArea, on == "OnClick" ? new object[] { EventArgs.Empty } : at);
+                };
                 Bitmap drawn = (Bitmap)typeof(ItemArea).GetField("bitmapBuffer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(area);
                 foreach (string name in new[] { "B.nc", "A.nc" })
                 {
-                    foreach (string on in new[] { "OnMouseDown", "OnClick", "OnMouseUp" })   // a click on the row, in the order Windows Forms raises them
-                        typeof(ItemArea).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(area, on == "OnClick" ? new object[] { EventArgs.Empty } : at(name));
+                    click(pane, name);
                     Assert.Equal(new[] { name }, pane.TheListView.Items.Where(i => i.Focused).Select(i => pane.Trim(i)));
                     Assert.Equal(name, pane.Trim(pane.TheListView.FocusedItem));
                     for (int row = 0; row < pane.TheListView.Items.Count; row++)   // only its row drawn marked (the right edge, past the texts)
                         Assert.Equal(pane.TheListView.Items[row].Focused, drawn.GetPixel(area.Width - 2, row * area.GetLineHeight + 2).ToArgb() != area.BackColor.ToArgb());
                 }
+
+                File.WriteAllText(tmp + "dst/C.nc", "N30\r\n");   // a file of the other pane pressed, then A, still marked, pressed again and copied
+                panes[1].RefreshListView(tmp + "dst/");
+                Assert.True(WaitFor(() => Listed(panes[1]).Length == 1 && !panes[1].TheListView.theHeaderBar.ReadProcess));
+                click(panes[1], "C.nc");
+                click(pane, "A.nc");
+                Press(((TouchForm)pane.GetThisPanel).mainMenuVELRETOR, "Copy");
+                Assert.Equal("N10\r\n", File.ReadAllText(tmp + "dst/A.nc"));
                 shell.CloseReally();
             }
         }
