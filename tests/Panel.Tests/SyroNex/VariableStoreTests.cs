@@ -128,6 +128,7 @@ namespace Panel.Tests.SyroNexTests
             Assert.Contains("70408 501 0 7.25", Requests(70408).Select(l => l.Trim()));
             Assert.Contains("70406 500 0 \"Spindle\"", Requests(70406).Select(l => l.Trim()));
             Assert.Equal(500, Requests(70408).Length);
+            Assert.Empty(Requests(10405).Where(l => l.Contains(" 902 ")));   // each taken: no "Macroindex" error raised
         }
 
         [Fact]
