@@ -25,6 +25,7 @@ namespace WelvoNia
         private readonly DxfConverter dxfClass = new DxfConverter();
         private static readonly NumberFormatInfo nfi = new NumberFormatInfo { NumberDecimalSeparator = "." };
 
+        private readonly object workLock = new object();
         private bool fBreak;
         private bool fRun;
         private bool bLoaded;
@@ -192,13 +193,16 @@ namespace WelvoNia
         public void DisposeData()
         {
             fBreak = true;
-            GraphObjectList.Clear();
-            GraphVisibleList.Clear();
-            ClearAllList();
-            if (graphics != null) graphics.Dispose();
-            if (bitmap != null) bitmap.Dispose();
-            graphics = null;
-            bitmap = null;
+            lock (workLock)
+            {
+                GraphObjectList.Clear();
+                GraphVisibleList.Clear();
+                ClearAllList();
+                if (graphics != null) graphics.Dispose();
+                if (bitmap != null) bitmap.Dispose();
+                graphics = null;
+                bitmap = null;
+            }
         }
 
         public Bitmap GetBitmap() { return bitmap == null ? null : (Bitmap)bitmap.Clone(); }
@@ -209,28 +213,36 @@ namespace WelvoNia
             fRun = true;
             fBreak = false;
             List<string> programList = null;
+            Bitmap ready = null;
             bool finished = true;
             try
             {
-                if (!string.IsNullOrEmpty(fileName) && (!bLoaded || ReadOnlyDxfFile) && File.Exists(fileName))
+                // one run at a time: a run aborted inside GDI+ (Mono ends it only when the call returns) or one not yet
+                // begun when the screen looked (WorkRun) still draws on bitmap/graphics; the next run and DisposeData wait for it
+                lock (workLock)
                 {
-                    SortedList<string, LayerProperties> layers = dxfClass.GetLayerListFromDxf(fileName);
-                    TransformStruct trans = new TransformStruct { ScaleI = 1, ScaleII = 1 };
-                    List<int> counts = new List<int>();
-                    DxfVersion ver = new DxfVersion();
-                    List<DxfLineType> lineTypes = new List<DxfLineType>();
-                    GraphObjectList = dxfClass.GetAllDataFromDxf(fileName, layers, trans, ref counts, ref ver, ref lineTypes);
-                    bLoaded = true;
-                    ClearAllList();
+                    if (!string.IsNullOrEmpty(fileName) && (!bLoaded || ReadOnlyDxfFile) && File.Exists(fileName))
+                    {
+                        SortedList<string, LayerProperties> layers = dxfClass.GetLayerListFromDxf(fileName);
+                        TransformStruct trans = new TransformStruct { ScaleI = 1, ScaleII = 1 };
+                        List<int> counts = new List<int>();
+                        DxfVersion ver = new DxfVersion();
+                        List<DxfLineType> lineTypes = new List<DxfLineType>();
+                        GraphObjectList = dxfClass.GetAllDataFromDxf(fileName, layers, trans, ref counts, ref ver, ref lineTypes);
+                        bLoaded = true;
+                        ClearAllList();
+                    }
+                    // a file without items holds no drawing (no DXF; the reader then gives only its default layer "0"): not finished
+                    if (!string.IsNullOrEmpty(fileName) && GraphObjectList.Count == 0) finished = false;
+                    if (fBreak) return;
+                    CalcVisibleAndMinMax();
+                    // OnlyGraph: no program; OnlyText: no drawing; both (after a click): the drawing with the selection and its program
+                    if (!OnlyText || OnlyGraph) DrawGraph();
+                    if (fBreak) return;
+                    // the screen copies the picture on its thread, when the next run may already replace it: it gets a copy of its own
+                    ready = GetBitmap();
+                    if ((!OnlyGraph || OnlyText) && !ReadOnlyDxfFile) programList = GenerateProgram();
                 }
-                // a file without items holds no drawing (no DXF; the reader then gives only its default layer "0"): not finished
-                if (!string.IsNullOrEmpty(fileName) && GraphObjectList.Count == 0) finished = false;
-                if (fBreak) return;
-                CalcVisibleAndMinMax();
-                // OnlyGraph: no program; OnlyText: no drawing; both (after a click): the drawing with the selection and its program
-                if (!OnlyText || OnlyGraph) DrawGraph();
-                if (fBreak) return;
-                if ((!OnlyGraph || OnlyText) && !ReadOnlyDxfFile) programList = GenerateProgram();
             }
             catch (Exception ex)
             {
@@ -242,8 +254,9 @@ namespace WelvoNia
                 fRun = false;
             }
             if (!fBreak && !dxfControl.DisposedForm)
-                dxfControl.InvokeReady(dxfControl.TextGraphReady, finished, graphics, bitmap, programList,
+                dxfControl.InvokeReady(dxfControl.TextGraphReady, finished, graphics, ready, programList,
                     GraphSelectListIndex.ConvertAll(i => GraphObjectList[i]), new List<int>(GraphSelectListIndex));
+            if (ready != null) ready.Dispose();
         }
 
         private bool IsVisible(GraphObject o)

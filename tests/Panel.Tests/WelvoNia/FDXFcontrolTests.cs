@@ -114,6 +114,44 @@ namespace Panel.Tests.WelvoNiaTests
             }
         }
 
+        // The screen starts the next run on the same worker when the last one has not yet begun (WorkRun still false)
+        // or was aborted inside GDI+: two runs started together each draw while the other has left its picture alone.
+        [Fact]
+        public void TwoRunsStartedTogether_DoNotDrawOnEachOthersPicture()
+        {
+            string file = WriteDrawing();
+            var errors = new List<string>();
+            TelmeDor.VELRETOREventClass.EventSetMsgFromCSharpDelegate onError = (index, group, number, channel, text) => { lock (errors) errors.Add(text); };
+            using (Form form = new Form { ClientSize = new Size(400, 300) })
+            {
+                FDXFcontrol dxf = new FDXFcontrol { Dock = DockStyle.Fill };
+                form.Controls.Add(dxf);
+                form.Show();
+                try
+                {
+                    dxf.DxfFileRead(file);
+                    Assert.True(Pump(() => dxf.GetGraphObjectListOk && !dxf.GetGraphWorkRun), "the drawing did not load");
+                    TelmeDor.VELRETOREventClass.EventSetMsgFromCSharp += onError;
+                    var run = (System.Threading.ThreadStart)Delegate.CreateDelegate(typeof(System.Threading.ThreadStart), Field<object>(dxf, "fDxfTextGraph"), "DoWork");
+                    for (int i = 0; i < 50; i++)
+                    {
+                        var runs = new[] { new System.Threading.Thread(run), new System.Threading.Thread(run) };
+                        foreach (var t in runs) t.Start();
+                        Assert.True(Pump(() => runs.All(t => !t.IsAlive)), "a run did not end");
+                    }
+                    Assert.True(errors.Count == 0, string.Join("\n", errors));
+                    using (Bitmap picture = dxf.GetBitmapGraph())
+                        Assert.Contains(Enumerable.Range(0, picture.Width), x => picture.GetPixel(x, picture.Height / 2).ToArgb() == Color.Black.ToArgb());
+                }
+                finally
+                {
+                    TelmeDor.VELRETOREventClass.EventSetMsgFromCSharp -= onError;
+                    form.Close();
+                    File.Delete(file);
+                }
+            }
+        }
+
         [Fact]
         public void EachLayerIsDrawnInItsOwnColour()
         {
