@@ -288,9 +288,8 @@ namespace CalvoLio
                                             cellStra.end = cellStra.start + cell.end - cell.start;
                                             // index of channel
                                             cellStra.index = j;
-                                            // the moving axis and the compensated one (an analog output, 100 + n, by its own name)
-                                            int comp = (int)(uint)straPar[k + 7].values[j];
-                                            cellStra.info = allaxis.Axis[(int)(uint)straPar[k + 1].values[j] - 1].DispName1 + "~" + (comp <= allaxis.Axis.Length ? allaxis.Axis[comp - 1].DispName1 : "ANOUT" + (comp - 100));
+                                            // the moving axis and the compensated one
+                                            cellStra.info = StraAxisName((int)(uint)straPar[k + 1].values[j]) + "~" + StraAxisName((int)(uint)straPar[k + 7].values[j]);
                                             cellStra.state = cellSt.Stra;
 
                                             // last used straightness cell 
@@ -430,9 +429,8 @@ namespace CalvoLio
                                 cellModStra.state = cellSt.Stra;
                                 cellModStra.notsaved = true;
 
-                                // the moving axis and the compensated one, named as the saved rows are (an analog output by its own name)
-                                int comp = (int)comboComp.SelectedValue;
-                                cellModStra.info = allaxis.Axis[(int)comboMov.SelectedValue - 1].DispName1 + "~" + (comp <= allaxis.Axis.Length ? allaxis.Axis[comp - 1].DispName1 : comboComp.Text);
+                                // the moving axis and the compensated one, named as the saved rows are
+                                cellModStra.info = StraAxisName((int)comboMov.SelectedValue) + "~" + StraAxisName((int)comboComp.SelectedValue);
                                 // index of channel
                                 cellModStra.index = (int)comboChannel.SelectedValue;
 
@@ -547,6 +545,12 @@ namespace CalvoLio
                         return false;
                 }
             }
+        }
+
+        /// <summary>The name of a straightness row's axis value: an axis (1..) by its DispName1, an analog output (100 + n) ANOUTn.</summary>
+        private static string StraAxisName(int value)
+        {
+            return value <= allaxis.Axis.Length ? allaxis.Axis[value - 1].DispName1 : "ANOUT" + (value - 100);
         }
 
         /// <summary>
