@@ -103,7 +103,7 @@ namespace CalvoLio
         }
         protected override void defValue()
         {
-            for (int i = 0; i < Config.NumberOfChannels; i++)
+            for (int i = 0; i < Config.NumberOfAxes; i++)
             {
                 for (int j = 0; j < Count; j++) this[j].SetVal(i, "0");
 

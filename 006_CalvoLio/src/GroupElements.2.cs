@@ -128,33 +128,12 @@ namespace CalvoLio
         {
             for (int i = 0; i < Config.NumberOfChannels; i++)
             {
-                this[1].SetVal(i, "0");
+                for (int j = 0; j < 22; j++) this[j].SetVal(i, "0");
                 this[23].SetVal(i, "0");
                 this[24].SetVal(i, "0");
             }
             for (int i = 0; i < Config.NumberOfSpindles; i++)
                 this[22].SetVal(i, "0");
-            this[0].SetVal(0, "0");
-            this[2].SetVal(0, "0");
-            this[3].SetVal(0, "0");
-            this[4].SetVal(0, "0");
-            this[5].SetVal(0, "0");
-            this[6].SetVal(0, "0");
-            this[7].SetVal(0, "0");
-            this[8].SetVal(0, "0");
-            this[9].SetVal(0, "0");
-            this[10].SetVal(0, "0");
-            this[11].SetVal(0, "0");
-            this[12].SetVal(0, "0");
-            this[13].SetVal(0, "0");
-            this[14].SetVal(0, "0");
-            this[15].SetVal(0, "0");
-            this[16].SetVal(0, "0");
-            this[17].SetVal(0, "0");
-            this[18].SetVal(0, "0");
-            this[19].SetVal(0, "0");
-            this[20].SetVal(0, "0");
-            this[21].SetVal(0, "0");
         }
     }
 }

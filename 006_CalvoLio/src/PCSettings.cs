@@ -85,7 +85,7 @@ namespace CalvoLio
 			}
 			this[10].values[0] = initDelay;
 			this[11].values[0] = rate;
-			this[12].values[0] = 1250;
+			this[12].values[0] = 1250u;
 		}
 
 		public override DataTable GetNameTable(bool usedValue, int listIdx)
