@@ -250,7 +250,8 @@ static int32_t ret_value(uint32_t id, const int32_t *in)
     case 60102: return in[0] >= 0 && in[0] < 3;
     case 60201: return in[0] >= 0 && in[0] < 2;
     case 30301: case 30302: return 1;
-    case 70405: case 70406: case 70407: case 70408: case 70409: case 70410: return 1; /* the #100/#500 variables' value, null and comment: done */
+    case 70405: case 70406: case 70407: case 70408: case 70409: case 70410:
+    case 70411: case 70412: case 70413: case 70414: return 1; /* the #100/#500 variables' value, null and comment, the local (#1-33) variables' value and null: done */
     case 30303: return plc_running;
     case 30304: return plc_file[0] || plc_file[1] ? 0 : -1;
     default: return 0;

@@ -40,6 +40,7 @@ namespace TaldaNor
                 pane.EventActivatedChange += delegate { SetActivePane(selected); };   // a press on the pane, also on its marked row
                 pane.ButtonClickEventValue += SortByColumn;
             }
+            left.HandleCreated += delegate { SetActivePane(left); };   // the left pane starts active, once it has its handle
             SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Copy", delegate { CopyToOther(false); });
             SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Move", delegate { CopyToOther(true); });
             SoftKeyForm.AddSoftKey(mainMenuVELRETOR, "Delete", delegate { Delete(); });
@@ -111,7 +112,6 @@ namespace TaldaNor
             right.Comment = right.Folder;
             left.RefreshListView();
             right.RefreshListView();
-            SetActivePane(left);
         }
     }
 }

@@ -180,6 +180,18 @@ namespace Panel.Tests.CalraDorTests
         }
 
         [Fact]
+        public void TheLeftPaneOpensDrawnActiveAndTheRightInactive()
+        {
+            using (TORTADEX.SoftKeyForm shell = new TORTADEX.SoftKeyForm())
+            {
+                SplitContainer split = (SplitContainer)OpenFiles(shell)[0].Parent.Parent;
+                Assert.True(((DirectoryWnd)split.Panel1.Controls[0]).TheListView.theItemArea.Active);    // its marked row in the active colour
+                Assert.False(((DirectoryWnd)split.Panel2.Controls[0]).TheListView.theItemArea.Active);
+                shell.CloseReally();
+            }
+        }
+
+        [Fact]
         public void AClickMarksTheClickedFileAloneAndMakesItsPaneTheOneCopiedFrom()
         {
             File.WriteAllText(tmp + "src/A.nc", "N10\r\n");
