@@ -456,8 +456,8 @@ namespace CalvoLio
                 {
                     if (!cellsList[k].notsaved)
                     {
-                        msgTExt = msgTExt + (cellsList[k].state == cellSt.Stra ? ("Ch: " + allaxis.Channel[cellsList[k].index].Name + ", "):"") + (cellsList[k].disabled?"! ":"") + 
-                            "Axis: " + (cellsList[k].state == cellSt.Stra ? (cellsList[k].info) : (allaxis.Axis[cellsList[k].index].DispName1))
+                        msgTExt = msgTExt + (cellsList[k].state == cellSt.Stra || cellsList[k].state == cellSt.StraN ? ("Ch: " + allaxis.Channel[cellsList[k].index].Name + ", "):"") + (cellsList[k].disabled?"! ":"") + 
+                            "Axis: " + (cellsList[k].state == cellSt.Stra || cellsList[k].state == cellSt.StraN ? (cellsList[k].info) : (allaxis.Axis[cellsList[k].index].DispName1))
                             + ", Comp: " + cellsList[k].state.ToString() + " in [" + cellsList[k].start.ToString() + 
                             ", " + cellsList[k].end.ToString() + "]\n";
                     }
@@ -466,8 +466,8 @@ namespace CalvoLio
                 for (int k = 0; k < cellsList.Count; k++)
                 {
                     if (cellsList[k].notsaved)
-                        modText = modText + (cellsList[k].state == cellSt.Stra ? ("Ch: " + allaxis.Channel[cellsList[k].index].Name + ", ") : "") + (cellsList[k].disabled ? "! " : "") + "Axis: " +
-                            (cellsList[k].state == cellSt.Stra ? (cellsList[k].info) : (allaxis.Axis[cellsList[k].index].DispName1))
+                        modText = modText + (cellsList[k].state == cellSt.Stra || cellsList[k].state == cellSt.StraN ? ("Ch: " + allaxis.Channel[cellsList[k].index].Name + ", ") : "") + (cellsList[k].disabled ? "! " : "") + "Axis: " +
+                            (cellsList[k].state == cellSt.Stra || cellsList[k].state == cellSt.StraN ? (cellsList[k].info) : (allaxis.Axis[cellsList[k].index].DispName1))
                             + ", Comp: " + cellsList[k].state.ToString() + " in [" + cellsList[k].start.ToString() +
                             ", " + cellsList[k].end.ToString() + "]\n";
                 }
@@ -505,12 +505,12 @@ namespace CalvoLio
                 {
                     msgTExt = msgTExt + "\n" + CalvoLio_Resource.Compen_FirstErr + "\n";
 
-                    msgTExt = msgTExt + (cellsList[n - 1].state == cellSt.Stra ? ("Ch: " + allaxis.Channel[cellsList[n - 1].index].Name + ", ") : "") + (cellsList[n - 1].disabled ? "! " : "") + "Axis: " + 
-                        (cellsList[n - 1].state == cellSt.Stra ? (cellsList[n - 1].info) : (allaxis.Axis[cellsList[n - 1].index].DispName1))
+                    msgTExt = msgTExt + (cellsList[n - 1].state == cellSt.Stra || cellsList[n - 1].state == cellSt.StraN ? ("Ch: " + allaxis.Channel[cellsList[n - 1].index].Name + ", ") : "") + (cellsList[n - 1].disabled ? "! " : "") + "Axis: " + 
+                        (cellsList[n - 1].state == cellSt.Stra || cellsList[n - 1].state == cellSt.StraN ? (cellsList[n - 1].info) : (allaxis.Axis[cellsList[n - 1].index].DispName1))
                         + ", Comp: " + cellsList[n - 1].state.ToString() + " in [" + cellsList[n - 1].start.ToString() + ", " + cellsList[n - 1].end.ToString() + "]\n";
 
-                    msgTExt = msgTExt + (cellsList[m - 1].state == cellSt.Stra ? ("Ch: " + allaxis.Channel[cellsList[m - 1].index].Name + ", ") : "") + (cellsList[m - 1].disabled ? "! " : "") + "Axis: " +
-                        (cellsList[m - 1].state == cellSt.Stra ? (cellsList[m - 1].info) : (allaxis.Axis[cellsList[m - 1].index].DispName1))
+                    msgTExt = msgTExt + (cellsList[m - 1].state == cellSt.Stra || cellsList[m - 1].state == cellSt.StraN ? ("Ch: " + allaxis.Channel[cellsList[m - 1].index].Name + ", ") : "") + (cellsList[m - 1].disabled ? "! " : "") + "Axis: " +
+                        (cellsList[m - 1].state == cellSt.Stra || cellsList[m - 1].state == cellSt.StraN ? (cellsList[m - 1].info) : (allaxis.Axis[cellsList[m - 1].index].DispName1))
                         + ", Comp: " + cellsList[m - 1].state.ToString() + " in [" + cellsList[m - 1].start.ToString() + ", " + cellsList[m - 1].end.ToString() + "]\n";
                 }
 
@@ -708,7 +708,7 @@ namespace CalvoLio
                 if (comboChannel.SelectedIndex >= 0)
                 {
                     int ch = (int)comboChannel.SelectedValue;
-                    straPar.SetVal(0, ch,checkVal(2).ToString());
+                    straPar.SetVal(0, ch, ((byte)straPar[0].values[ch] & ~1 | checkVal(2)).ToString());
                     for (int k = 0; k < bsStra.Count; k++)
                     {
                         straPar.SetVal((int)((DataRowView)bsStra[k])[0], ch, ((DataRowView)bsStra[k])[3].ToString());

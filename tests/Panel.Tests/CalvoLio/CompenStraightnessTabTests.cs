@@ -15,7 +15,7 @@ namespace Panel.Tests.CalvoLioTests
     /// switch to the pitch tab, show in the row again back on the straightness tab; after a switch an axis picked goes to the
     /// row the grid highlights, and a row pressed after another shows its own cells and axes; a saved row with a value
     /// changed is checked without error (not as another row over it); a saved row with an analog output compensated is
-    /// checked against a row over it.
+    /// checked against a row over it; a saved bidirectional row keeps its N2600 bit and its cells are named by its axes.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class CompenStraightnessTabTests : ShellTests.StartedProgram
@@ -217,6 +217,30 @@ namespace Panel.Tests.CalvoLioTests
             Assert.Contains("First err", shown.Last());     // the saved ANOUT row is under the edited one
             Assert.Contains("Y~ANOUT0, Comp: Stra in [70,", shown.Last());
             Assert.Contains("Y~X, Comp: Stra in [70,", shown.Last());
+        }
+
+        [Fact]
+        public void ABidirectionalRowIsNamedByItsAxesAndKeptBySave()
+        {
+            Form_Compen compensation = Straightness();
+            DataGrid tables = Field<DataGrid>(compensation, "grAxis");
+            Field<StraightnessComp>(compensation, "straPar").SetVal(0, 0, "4");    // N2600: row 1 bidirectional, as set in Parameters
+            // row 1: Y moving, ANOUT3 compensated, from cell 70, saved; row 2: Y moving, X compensated, from cell 71 (its
+            // bidirectional cells), checked
+            System.Collections.Generic.List<string> shown = AnsweredWithFirstButton(delegate
+            {
+                foreach (int[] row in new[] { new[] { 0, 103, 70 }, new[] { 1, 1, 71 } })
+                {
+                    tables.CurrentRowIndex = row[0];
+                    Application.DoEvents();
+                    Field<ComboBox>(compensation, "comboMov").SelectedValue = 2;
+                    Field<ComboBox>(compensation, "comboComp").SelectedValue = row[1];
+                    TypeStart(compensation, row[2].ToString());
+                    Press(compensation, row[0] == 0 ? "Save" : "Check");
+                }
+            });
+            // the saved row's bidirectional cells kept, named by its axes, under the edited row
+            Assert.Matches(@"First err[\s\S]*Y~ANOUT3, Comp: StraN in \[71, 71\]", shown.Last());
         }
     }
 }
