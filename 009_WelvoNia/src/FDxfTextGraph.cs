@@ -29,7 +29,7 @@ namespace WelvoNia
         private bool fBreak;
         private bool fRun;
         private bool bLoaded;
-        private Size sizeMain;
+        private Size sizeMain, sizeGiven;
         private Bitmap bitmap;
         private Graphics graphics;
         private double fZoom = 1;
@@ -73,7 +73,7 @@ namespace WelvoNia
             dxfControl = iDXFcontrol;
             fileName = strFile;
             bVisCount = visCount;
-            sizeMain = iDXFcontrol.ClientSizeMain;
+            SetValues(iDXFcontrol);
         }
 
         public bool WorkBreak { set { fBreak = value; } }
@@ -93,7 +93,8 @@ namespace WelvoNia
             }
         }
 
-        public void SetValues(FDXFcontrol iDXFcontrol) { sizeMain = iDXFcontrol.ClientSizeMain; }
+        // the screen's size (VerifySize) counts the control's border; the picture fills its client area
+        public void SetValues(FDXFcontrol iDXFcontrol) { sizeGiven = iDXFcontrol.ClientSizeMain; sizeMain = sizeGiven - (iDXFcontrol.Size - iDXFcontrol.ClientSize); }
         public void SetDxfEncoding(Encoding setEnc, bool unit) { dxfClass.SetDxfEncoding(setEnc, unit); }
         public bool GetHasDxfBlocks() { return dxfClass.HasDxfBlocks; }
         public string GetProperty()
@@ -127,7 +128,7 @@ namespace WelvoNia
             if (second) OrigoPoint = Origo2Point;
             else Origo2Point = OrigoPoint;
         }
-        public bool VerifySize(Size size) { return size == sizeMain; }
+        public bool VerifySize(Size size) { return size == sizeGiven; }
 
         public GraphObject GetTransformObject(GraphObject objectGraph, double scaleVal)
         {

@@ -152,6 +152,37 @@ namespace Panel.Tests.WelvoNiaTests
             }
         }
 
+        // The CAM's view has a border: the picture is shown in the client area, so the rectangle's right side lies in it.
+        [Fact]
+        public void WithABorder_TheRightSideIsDrawnInsideTheClientArea()
+        {
+            string file = WriteDrawing();
+            using (Form form = new Form { ClientSize = new Size(400, 300) })
+            {
+                FDXFcontrol dxf = new FDXFcontrol { Dock = DockStyle.Fill, BorderStyle = BorderStyle.FixedSingle };
+                form.Controls.Add(dxf);
+                form.Show();
+                try
+                {
+                    dxf.DxfFileRead(file);
+                    Assert.True(Pump(() => dxf.GetGraphObjectListOk && !dxf.GetGraphWorkRun && dxf.GetBitmapGraph() != null), "the drawing did not load");
+                    using (Bitmap picture = dxf.GetBitmapGraph())
+                    {
+                        int black = Color.Black.ToArgb(), right = -1;
+                        for (int x = 0; x < picture.Width; x++)
+                            for (int y = 0; y < picture.Height; y++)
+                                if (picture.GetPixel(x, y).ToArgb() == black) right = Math.Max(right, x);
+                        Assert.InRange(right, dxf.ClientSize.Width - 3, dxf.ClientSize.Width - 1);
+                    }
+                }
+                finally
+                {
+                    form.Close();
+                    File.Delete(file);
+                }
+            }
+        }
+
         [Fact]
         public void EachLayerIsDrawnInItsOwnColour()
         {
