@@ -189,6 +189,7 @@ namespace CalvoLio {
             if (pClass == null) {
                 pClass = new ParamClass();
             }
+            pClass.SaveEvent += new ParamClass.ThreadResp(pClass_SaveEvent);
             TimerTick += new TimerEvent(this.Param_Form1_TimerTick);
             GetSetRegistry.EventUserNameChange += new GetSetRegistry.EventUserNameChangeDelegate(GetSetRegistry_EventUserNameChange);
             EventFirstActivated += new EventFirstActivatedDelegate(this.Param_Form1_EventFirstActivated);
@@ -1339,6 +1340,8 @@ namespace CalvoLio {
                 VELRETORMessageBox.Show(this, CommonText.TextDemoNoSave);
             } else {
                 Params.SaveAll();
+                menuAccept.Enabled = false;                 // until the groups' .sys files are written (pClass_SaveEvent)
+                pClass.saveXML(Config.PathParams, true);
             }
         }
 

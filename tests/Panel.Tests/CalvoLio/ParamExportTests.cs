@@ -28,7 +28,7 @@ namespace Panel.Tests.CalvoLioTests
         {
             Directory.CreateDirectory(dir);
             global::TelmeDor.Config.PathParams = dir;
-            global::TelmeDor.Config.PathNameMemConfig = dir;
+            global::TelmeDor.Config.PathNameMemConfig = Directory.CreateDirectory(dir + "Mem").FullName + Path.DirectorySeparatorChar;   // where an opened group's file is copied
             global::TelmeDor.Config.DialogDefInitDirectory = dir;    // where the file dialogs open
             shell.Show();
             MenuItem folder = shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters");
@@ -80,16 +80,31 @@ namespace Panel.Tests.CalvoLioTests
             }
         }
 
-        [Fact]
-        public void TheExportHoldsTheEditedValueAndIsImportedWithoutError()
+        /// <summary>N3100, channel 1: 8 typed in, as the list's check hands it to the editor.</summary>
+        void TypeN3100()
         {
-            // N3100, channel 1: 8 typed in, as the list's check hands it to the editor
             TreeView tree = Field<TreeView>(form, "treeView1");
             tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text.StartsWith("N3100 "));
             Application.DoEvents();
             typeof(Param_Form1).GetMethod("paramData_ValidatingData", hidden).Invoke(form,
                 new object[] { Field<DataListView>(form, "paramData"), "8", 0, 0, (int)DataListView.eDataColumns.userValue, new CancelEventArgs() });
+        }
 
+        [Fact]
+        public void TheAcceptKeyWritesTheEditedValueToItsGroupsFileAndGivesTheKeyBack()
+        {
+            TypeN3100();
+            Press("menuAccept", null);
+            Assert.True(WaitFor(() => Field<VelretorMenuItem>(form, "menuAccept").Enabled));     // the groups' save thread ended
+            GroupElements group = new ParamClass().ParamGroup.First(g => g.SearchNumber(3100) >= 0);
+            Assert.True(group.Open(dir));
+            Assert.Equal(8.0, Convert.ToDouble(group[group.SearchNumber(3100)].values[0]));
+        }
+
+        [Fact]
+        public void TheExportHoldsTheEditedValueAndIsImportedWithoutError()
+        {
+            TypeN3100();
             Press("menuSave", "all.par");
             Assert.Contains(File.ReadAllLines(dir + "all.par"), l => l.StartsWith("N3100 ") && l.Split(' ')[2] == "D8");
             File.Delete(log);
