@@ -13,8 +13,9 @@ using Xunit;
 namespace Panel.Tests.CalvoLioTests
 {
     /// <summary>
-    /// The parameter editor's export (.par) as the program opens it: the file holds the values that the editor shows and
-    /// the editor's import reads it back.
+    /// The parameter editor's files as the program opens it: the export (.par) holds the values that the editor shows and
+    /// the editor's import reads it back; the accept key writes the groups' .sys files; a group with no .sys file yet (a
+    /// fresh tree) writes its defaults whole and reads them back at the next opening.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class ParamExportTests : StartedProgram
@@ -99,6 +100,16 @@ namespace Panel.Tests.CalvoLioTests
             GroupElements group = new ParamClass().ParamGroup.First(g => g.SearchNumber(3100) >= 0);
             Assert.True(group.Open(dir));
             Assert.Equal(8.0, Convert.ToDouble(group[group.SearchNumber(3100)].values[0]));
+        }
+
+        [Fact]
+        public void EveryGroupsDefaultsAreSavedAndOpenedAgain()
+        {
+            foreach (GroupElements group in new ParamClass().ParamGroup)
+            {
+                Assert.True(group.Open(dir), group.Name + ": defaults not saved");      // no file: defaults, then Save
+                Assert.True(group.Open(dir), group.Name + ": not read back");
+            }
         }
 
         [Fact]

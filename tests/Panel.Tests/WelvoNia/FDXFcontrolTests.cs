@@ -152,14 +152,13 @@ namespace Panel.Tests.WelvoNiaTests
             }
         }
 
-        // The CAM's view has a border: the picture is shown in the client area, so the rectangle's right side lies in it.
-        [Fact]
-        public void WithABorder_TheRightSideIsDrawnInsideTheClientArea()
+        /// <summary>The drawing loaded into this control in a window of its own; check gets the picture that it drew.</summary>
+        static void CheckPicture(FDXFcontrol dxf, Action<Bitmap> check)
         {
             string file = WriteDrawing();
             using (Form form = new Form { ClientSize = new Size(400, 300) })
             {
-                FDXFcontrol dxf = new FDXFcontrol { Dock = DockStyle.Fill, BorderStyle = BorderStyle.FixedSingle };
+                dxf.Dock = DockStyle.Fill;
                 form.Controls.Add(dxf);
                 form.Show();
                 try
@@ -167,13 +166,7 @@ namespace Panel.Tests.WelvoNiaTests
                     dxf.DxfFileRead(file);
                     Assert.True(Pump(() => dxf.GetGraphObjectListOk && !dxf.GetGraphWorkRun && dxf.GetBitmapGraph() != null), "the drawing did not load");
                     using (Bitmap picture = dxf.GetBitmapGraph())
-                    {
-                        int black = Color.Black.ToArgb(), right = -1;
-                        for (int x = 0; x < picture.Width; x++)
-                            for (int y = 0; y < picture.Height; y++)
-                                if (picture.GetPixel(x, y).ToArgb() == black) right = Math.Max(right, x);
-                        Assert.InRange(right, dxf.ClientSize.Width - 3, dxf.ClientSize.Width - 1);
-                    }
+                        check(picture);
                 }
                 finally
                 {
@@ -183,37 +176,35 @@ namespace Panel.Tests.WelvoNiaTests
             }
         }
 
+        // The CAM's view has a border: the picture is shown in the client area, so the rectangle's right side lies in it.
+        [Fact]
+        public void WithABorder_TheRightSideIsDrawnInsideTheClientArea()
+        {
+            FDXFcontrol dxf = new FDXFcontrol { BorderStyle = BorderStyle.FixedSingle };
+            CheckPicture(dxf, delegate (Bitmap picture)
+            {
+                int black = Color.Black.ToArgb(), right = -1;
+                for (int x = 0; x < picture.Width; x++)
+                    for (int y = 0; y < picture.Height; y++)
+                        if (picture.GetPixel(x, y).ToArgb() == black) right = Math.Max(right, x);
+                Assert.InRange(right, dxf.ClientSize.Width - 3, dxf.ClientSize.Width - 1);
+            });
+        }
+
         [Fact]
         public void EachLayerIsDrawnInItsOwnColour()
         {
-            string file = WriteDrawing();
-            using (Form form = new Form { ClientSize = new Size(400, 300) })
+            CheckPicture(new FDXFcontrol { TypeNoZmove = false }, delegate (Bitmap picture)
             {
-                FDXFcontrol dxf = new FDXFcontrol { Dock = DockStyle.Fill, TypeNoZmove = false };
-                form.Controls.Add(dxf);
-                form.Show();
-                try
-                {
-                    dxf.DxfFileRead(file);
-                    Assert.True(Pump(() => dxf.GetGraphObjectListOk && !dxf.GetGraphWorkRun && dxf.GetBitmapGraph() != null), "the drawing did not load");
-                    using (Bitmap picture = dxf.GetBitmapGraph())
-                    {
-                        var colours = new HashSet<int>();
-                        for (int x = 0; x < picture.Width; x++)
-                            for (int y = 0; y < picture.Height; y++)
-                                colours.Add(picture.GetPixel(x, y).ToArgb());
-                        // the arc's layer Hole has colour 1, red (it was drawn yellow); Contour's 7, white, is drawn black on the white view
-                        Assert.Contains(Color.Red.ToArgb(), colours);
-                        Assert.DoesNotContain(Color.Yellow.ToArgb(), colours);
-                        Assert.Contains(Color.Black.ToArgb(), colours);
-                    }
-                }
-                finally
-                {
-                    form.Close();
-                    File.Delete(file);
-                }
-            }
+                var colours = new HashSet<int>();
+                for (int x = 0; x < picture.Width; x++)
+                    for (int y = 0; y < picture.Height; y++)
+                        colours.Add(picture.GetPixel(x, y).ToArgb());
+                // the arc's layer Hole has colour 1, red (it was drawn yellow); Contour's 7, white, is drawn black on the white view
+                Assert.Contains(Color.Red.ToArgb(), colours);
+                Assert.DoesNotContain(Color.Yellow.ToArgb(), colours);
+                Assert.Contains(Color.Black.ToArgb(), colours);
+            });
         }
 
         [Fact]
