@@ -456,20 +456,14 @@ namespace CalvoLio
                 {
                     if (!cellsList[k].notsaved)
                     {
-                        msgTExt = msgTExt + (cellsList[k].state == cellSt.Stra || cellsList[k].state == cellSt.StraN ? ("Ch: " + allaxis.Channel[cellsList[k].index].Name + ", "):"") + (cellsList[k].disabled?"! ":"") + 
-                            "Axis: " + (cellsList[k].state == cellSt.Stra || cellsList[k].state == cellSt.StraN ? (cellsList[k].info) : (allaxis.Axis[cellsList[k].index].DispName1))
-                            + ", Comp: " + cellsList[k].state.ToString() + " in [" + cellsList[k].start.ToString() + 
-                            ", " + cellsList[k].end.ToString() + "]\n";
+                        msgTExt = msgTExt + CellText(cellsList[k]);
                     }
                 }
                 string modText = "";
                 for (int k = 0; k < cellsList.Count; k++)
                 {
                     if (cellsList[k].notsaved)
-                        modText = modText + (cellsList[k].state == cellSt.Stra || cellsList[k].state == cellSt.StraN ? ("Ch: " + allaxis.Channel[cellsList[k].index].Name + ", ") : "") + (cellsList[k].disabled ? "! " : "") + "Axis: " +
-                            (cellsList[k].state == cellSt.Stra || cellsList[k].state == cellSt.StraN ? (cellsList[k].info) : (allaxis.Axis[cellsList[k].index].DispName1))
-                            + ", Comp: " + cellsList[k].state.ToString() + " in [" + cellsList[k].start.ToString() +
-                            ", " + cellsList[k].end.ToString() + "]\n";
+                        modText = modText + CellText(cellsList[k]);
                 }
                 if (modText != "")
                     msgTExt = msgTExt + "\n" + CalvoLio_Resource.Compen_Lastmod + "\n" + modText;
@@ -505,13 +499,9 @@ namespace CalvoLio
                 {
                     msgTExt = msgTExt + "\n" + CalvoLio_Resource.Compen_FirstErr + "\n";
 
-                    msgTExt = msgTExt + (cellsList[n - 1].state == cellSt.Stra || cellsList[n - 1].state == cellSt.StraN ? ("Ch: " + allaxis.Channel[cellsList[n - 1].index].Name + ", ") : "") + (cellsList[n - 1].disabled ? "! " : "") + "Axis: " + 
-                        (cellsList[n - 1].state == cellSt.Stra || cellsList[n - 1].state == cellSt.StraN ? (cellsList[n - 1].info) : (allaxis.Axis[cellsList[n - 1].index].DispName1))
-                        + ", Comp: " + cellsList[n - 1].state.ToString() + " in [" + cellsList[n - 1].start.ToString() + ", " + cellsList[n - 1].end.ToString() + "]\n";
+                    msgTExt = msgTExt + CellText(cellsList[n - 1]);
 
-                    msgTExt = msgTExt + (cellsList[m - 1].state == cellSt.Stra || cellsList[m - 1].state == cellSt.StraN ? ("Ch: " + allaxis.Channel[cellsList[m - 1].index].Name + ", ") : "") + (cellsList[m - 1].disabled ? "! " : "") + "Axis: " +
-                        (cellsList[m - 1].state == cellSt.Stra || cellsList[m - 1].state == cellSt.StraN ? (cellsList[m - 1].info) : (allaxis.Axis[cellsList[m - 1].index].DispName1))
-                        + ", Comp: " + cellsList[m - 1].state.ToString() + " in [" + cellsList[m - 1].start.ToString() + ", " + cellsList[m - 1].end.ToString() + "]\n";
+                    msgTExt = msgTExt + CellText(cellsList[m - 1]);
                 }
 
                 // saving dialog =============================================
@@ -545,6 +535,14 @@ namespace CalvoLio
                         return false;
                 }
             }
+        }
+
+        /// <summary>A cell range of the check's box: a straightness row (bidirectional too) by its channel and axes, another by its axis.</summary>
+        private static string CellText(cells cell)
+        {
+            bool stra = cell.state == cellSt.Stra || cell.state == cellSt.StraN;
+            return (stra ? "Ch: " + allaxis.Channel[cell.index].Name + ", " : "") + (cell.disabled ? "! " : "") + "Axis: " +
+                (stra ? cell.info : allaxis.Axis[cell.index].DispName1) + ", Comp: " + cell.state.ToString() + " in [" + cell.start.ToString() + ", " + cell.end.ToString() + "]\n";
         }
 
         /// <summary>The name of a straightness row's axis value: an axis (1..) by its DispName1, an analog output (100 + n) ANOUTn.</summary>

@@ -31,11 +31,7 @@ namespace Panel.Tests.CalvoLioTests
             global::TelmeDor.Config.PathParams = dir;
             global::TelmeDor.Config.PathNameMemConfig = Directory.CreateDirectory(dir + "Mem").FullName + Path.DirectorySeparatorChar;   // where an opened group's file is copied
             global::TelmeDor.Config.DialogDefInitDirectory = dir;    // where the file dialogs open
-            shell.Show();
-            MenuItem folder = shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters");
-            ((VelretorMenuItem)folder.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters")).Fire();
-            Application.DoEvents();
-            form = shell.Controls.OfType<Param_Form1>().Single();
+            form = OpenFromFolder<Param_Form1>("Parameters", "Parameters");
         }
 
         public override void Dispose()

@@ -29,11 +29,7 @@ namespace Panel.Tests.CalvoLioTests
             Directory.CreateDirectory(dir);
             global::TelmeDor.Config.PathParams = dir;              // what the editor saves goes here
             global::TelmeDor.Config.PathNameMemConfig = dir;
-            shell.Show();
-            MenuItem folder = shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters");
-            ((VelretorMenuItem)folder.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters")).Fire();
-            Application.DoEvents();
-            form = shell.Controls.OfType<Param_Form1>().Single();
+            form = OpenFromFolder<Param_Form1>("Parameters", "Parameters");
         }
 
         public override void Dispose()

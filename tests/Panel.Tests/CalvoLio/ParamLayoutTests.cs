@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CalvoLio;
@@ -24,11 +23,7 @@ namespace Panel.Tests.CalvoLioTests
         [Fact]
         public void ParametersKeyOpensTheEditorWithItsTreeAndListOverTheWindow()
         {
-            shell.Show();
-            MenuItem folder = shell.mainMenuVELRETOR.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters");
-            ((VelretorMenuItem)folder.MenuItems.Cast<MenuItem>().First(m => m.Text == "Parameters")).Fire();
-            Application.DoEvents();
-            Param_Form1 form = shell.Controls.OfType<Param_Form1>().Single();
+            Param_Form1 form = OpenFromFolder<Param_Form1>("Parameters", "Parameters");
             // the designer places tree and list through its .resx: the tree down the left, the list filling the rest
             Rectangle client = form.ClientPanel.RectangleToScreen(form.ClientPanel.ClientRectangle);
             Control tree = Field<TreeView>(form, "treeView1"), list = Field<DataListView>(form, "paramData");
