@@ -331,9 +331,10 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
     uint32_t id; memcpy(&id, b, 4);
     if (id == 70305 && len == 584) {
         /* Channel.State.GetChAllState: its heads give the kernel's packed sizes, the record is laid out as the panel
-         * marshals it (channel @16, tChState @32, return @576). Channel 1 stands in JOG (tChState.Jog @48), the rest is 0. */
+         * marshals it (channel @16, tChState @32, G codes @256, return @576). Channel 1 stands in JOG (tChState.Jog @48), the rest is 0. */
         int32_t ch = rd32(b + 16), ok = 1;
         memset(b + 32, 0, 216);
+        memset(b + 256, 0, 156);
         if (ch == 0) b[32 + 48] = 1;
         memcpy(b + 576, &ok, 4);
         if (log) fprintf(log, "%u %d", id, ch);
