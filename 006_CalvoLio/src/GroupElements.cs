@@ -264,6 +264,8 @@ namespace CalvoLio
                                         be.WriteParam(idxVal);
                                     }
                                 }
+                                else
+                                    be.SetVal(idxVal, val);     // held and sent, not applied to the PC
                             }
                         }
                     }

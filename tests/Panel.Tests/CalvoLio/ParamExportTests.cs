@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -101,10 +102,13 @@ namespace Panel.Tests.CalvoLioTests
         [Fact]
         public void EveryGroupsDefaultsAreSavedAndOpenedAgain()
         {
-            foreach (GroupElements group in new ParamClass().ParamGroup)
+            List<GroupElements> saved = new ParamClass().ParamGroup, read = new ParamClass().ParamGroup;
+            for (int g = 0; g < saved.Count; g++)
             {
-                Assert.True(group.Open(dir), group.Name + ": defaults not saved");      // no file: defaults, then Save
-                Assert.True(group.Open(dir), group.Name + ": not read back");
+                Assert.True(saved[g].Open(dir), saved[g].Name + ": defaults not saved");      // no file: defaults, then Save
+                Assert.True(read[g].Open(dir), saved[g].Name + ": not read back");
+                for (int i = 0; i < saved[g].Count; i++)
+                    Assert.True(saved[g][i].values.SequenceEqual(read[g][i].values), saved[g].Name + " N" + saved[g][i].Number + ": not held");
             }
         }
 
