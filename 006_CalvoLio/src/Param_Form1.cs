@@ -523,8 +523,9 @@ namespace CalvoLio {
                     break;
                 case Params.parType.ReadOnly:
                 case Params.parType.Normal:
-                    if (pClass.ParamGroup[selData.PGroup][selData.GElement].DialogType == Params.parType.Normal && pClass.ParamGroup[selData.PGroup][selData.GElement].ResTable == null)
-                        goto default;               // a number without a table of names (N3100..): a value typed in
+                case Params.parType.Na:             // a named value of PC Settings (N5109 Language, N5112 CodePage): its list
+                    if (pClass.ParamGroup[selData.PGroup][selData.GElement].DialogType != Params.parType.ReadOnly && pClass.ParamGroup[selData.PGroup][selData.GElement].ResTable == null)
+                        goto default;               // a number without a table of names (N3100.., N1101..): a value typed in
                     paramData.Columns[(int)DataListView.eDataColumns.userValue].CellType = CellType.ComboList;
                     bsRes = pClass.ParamGroup[selData.PGroup].GetResBind(selData.GElement);
                     real_Time_param();

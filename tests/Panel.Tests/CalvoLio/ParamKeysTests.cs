@@ -94,20 +94,40 @@ namespace Panel.Tests.CalvoLioTests
             Assert.Equal(Display.ColorEditBack, search.BackColor);
         }
 
+        /// <summary>A tap on the user value of row 0 (channel 1), the clicks given (1 a tap, 2 a double tap).</summary>
+        DataListView TapUserValue(int clicks)
+        {
+            DataListView list = Field<DataListView>(form, "paramData");
+            int x = (int)typeof(DataListView).GetMethod("GetItemLocation", hidden).Invoke(list, new object[] { (int)DataListView.eDataColumns.userValue }) + 5;
+            int y = (int)typeof(DataListView).GetField("heightMain", hidden).GetValue(list) + (int)typeof(DataListView).GetField("lineHeight", hidden).GetValue(list) / 2;
+            for (int i = 0; i < clicks; i++)
+            {
+                foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(m, hidden).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                typeof(Control).GetMethod(i == 0 ? "OnClick" : "OnDoubleClick", hidden).Invoke(list, new object[] { EventArgs.Empty });
+            }
+            Application.DoEvents();
+            return list;
+        }
+
         [Fact]
         public void APlainNumberOfNoTableIsTypedInAsAValue()
         {
             Select("N3100 ");
-            DataListView list = Field<DataListView>(form, "paramData");
-            // a tap on the user value of row 0 (channel 1), then 8 and Return
-            int x = (int)typeof(DataListView).GetMethod("GetItemLocation", hidden).Invoke(list, new object[] { (int)DataListView.eDataColumns.userValue }) + 5;
-            int y = (int)typeof(DataListView).GetField("heightMain", hidden).GetValue(list) + (int)typeof(DataListView).GetField("lineHeight", hidden).GetValue(list) / 2;
-            foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(m, hidden).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-            typeof(Control).GetMethod("OnClick", hidden).Invoke(list, new object[] { EventArgs.Empty });
-            Type(list, "8\r");
+            Type(TapUserValue(1), "8\r");
             // ParamsSerialize.SetDouble (20108): number, index, caller, value
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20108 3100 0 ") && l.EndsWith(" 8"));
+        }
+
+        [Fact]
+        public void ANamedValueIsChosenInItsList()
+        {
+            Select("N5112 ");
+            ComboBox box = TapUserValue(2).Controls.OfType<ComboBox>().SingleOrDefault();
+            Assert.True(box != null && box.Visible && box.DroppedDown, "no list shown for N5112 CodePage");
+            box.SelectedIndex = box.Items.Cast<string>().ToList().FindIndex(t => t.StartsWith("1251 "));
+            // ParamsSerialize.SetInt64 (20107): number, index, caller, value, type
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20107 5112 0 8 1251 "));
         }
 
         [Fact]
