@@ -5,7 +5,7 @@
  * SetSendEvent answers the request in the shared buffer at once, as the kernel would
  * (Connected = 1, ErrorCode = 0, DataLen of the reply, ID head echoed, the payload handed back
  * with its d_ret value 0 -- a few methods answer their own, see ret_value, the fixed machine its parameters and axes,
- * see machine_param, its channel state and spindles, the PLC program it runs, and the scope its 1 ms sampling rate and its symbols' names; the work and tool offsets
+ * see machine_param, its channel state, its axes at rest at 0 and its spindles, the PLC program it runs, and the scope its 1 ms sampling rate and its symbols' names; the work and tool offsets
  * (and the turn tables' comments) and the parameters it was given are read back (user set, and the machine set where the fixed machine says nothing) --
  * and every other value as it came),
  * then signals the ready event.
@@ -338,6 +338,14 @@ static void answer(unsigned char *b, int len, int out, FILE *log)
         if (ch == 0) b[32 + 48] = 1;
         memcpy(b + 576, &ok, 4);
         if (log) fprintf(log, "%u %d", id, ch);
+        return;
+    }
+    if (id == 70209 && len == 272) {
+        /* Positions.GetAxisPosition: laid out as the panel marshals it (channel @16, axis @28, sAxisData @40, return @264).
+         * The axis stands at rest at 0: its data are the kernel's own zeros, whatever the request carried. */
+        memset(b + 40, 0, 216);
+        memset(b + 264, 0, 4);
+        if (log) fprintf(log, "%u %d %d", id, rd32(b + 16), rd32(b + 28));
         return;
     }
     if (id == 10405 && len >= 204) {
