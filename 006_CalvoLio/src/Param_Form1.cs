@@ -482,6 +482,8 @@ namespace CalvoLio {
             switch (pClass.ParamGroup[selData.PGroup][selData.GElement].DialogType) {
                 case Params.parType.Select:
                 default:                            // the value types of the groups (EU, coord, Dbl, Int ...): a value typed in
+                    if (pClass.ParamGroup[selData.PGroup][selData.GElement].DialogType != Params.parType.Select && pClass.ParamGroup[selData.PGroup][selData.GElement].ResTable != null && (pClass.ParamGroup[selData.PGroup][selData.GElement].DataType != System.TypeCode.Byte || pClass.ParamGroup[selData.PGroup][selData.GElement].DialogType == Params.parType.DIALOG_RADIO))
+                        goto case Params.parType.Normal;    // a table of names, not of bits (as ReadParam shows it: N3200, N0100..): its list
                     paramData.Columns[(int)DataListView.eDataColumns.userValue].CellType = CellType.ComboBox;
                     paramData.Columns[(int)DataListView.eDataColumns.userValue].ComboList = new DataListView.DataComboList();
                     switch (pClass.ParamGroup[selData.PGroup][selData.GElement].DataType) {

@@ -128,6 +128,12 @@ namespace Panel.Tests.CalvoLioTests
             box.SelectedIndex = box.Items.Cast<string>().ToList().FindIndex(t => t.StartsWith("1251 "));
             // ParamsSerialize.SetInt64 (20107): number, index, caller, value, type
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20107 5112 0 8 1251 "));
+            // a table of names of another type (N3200 Mechanical Type, UINT) has its list too
+            Select("N3200 ");
+            box = TapUserValue(2).Controls.OfType<ComboBox>().SingleOrDefault();
+            Assert.True(box != null && box.Visible && box.DroppedDown, "no list shown for N3200 Mechanical Type");
+            box.SelectedIndex = box.Items.Cast<string>().ToList().IndexOf("Head-Table");
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20107 3200 0 8 3 "));
         }
 
         [Fact]
