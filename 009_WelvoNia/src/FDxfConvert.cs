@@ -1328,11 +1328,11 @@ namespace WelvoNia
                 {
                     if (Params.Channel[iLineIndex].Type == Params.FormTypeEnum.Lathe)
                     {
-                        comboType.SelectedIndex = 0;
+                        comboType.SelectedIndex = 1;
                     }
                     else
                     {
-                        comboType.SelectedIndex = 1;
+                        comboType.SelectedIndex = 0;
                     }
                     char c1 = 'X';
                     char c2 = 'Y';
