@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CalraDor;
@@ -17,16 +16,11 @@ namespace Panel.Tests.WelvoNiaTests
         {
             // the screen asks for a DXF at its first paint: no file
             bool asked = false;
-            Timer cancel = new Timer { Interval = 50 };
-            cancel.Tick += delegate
+            Timer cancel = FDXFConvertTests.OnDialog<TouchOpenForm>(dialog =>
             {
-                foreach (TouchOpenForm dialog in Application.OpenForms.OfType<TouchOpenForm>().Where(f => f.Visible).ToList())
-                {
-                    dialog.DialogResult = DialogResult.Cancel;
-                    asked = true;
-                }
-            };
-            cancel.Start();
+                dialog.DialogResult = DialogResult.Cancel;
+                asked = true;
+            });
             FDXFConvert screen = OpenFromFolder<FDXFConvert>("Program", "DXF");
             Assert.True(WaitFor(() => asked), "no file dialog");
             cancel.Dispose();

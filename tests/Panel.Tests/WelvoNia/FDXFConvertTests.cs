@@ -74,7 +74,7 @@ namespace Panel.Tests.WelvoNiaTests
         }
 
         /// <summary>Runs act on the first form of type T that the modal loop shows (not one that another test left open).</summary>
-        private static Timer OnDialog<T>(Action<T> act) where T : Form
+        internal static Timer OnDialog<T>(Action<T> act) where T : Form
         {
             Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             Timer timer = new Timer { Interval = 50 };
