@@ -41,7 +41,7 @@ namespace Panel.Tests.CalraDorTests
 
         static bool WaitFor(Func<bool> test)
         {
-            Func<bool> condition = delegate { try { return test(); } catch (InvalidOperationException) { return false; } };   // a list that its fill thread is changing
+            Func<bool> condition = delegate { try { return test(); } catch (Exception e) when (e is InvalidOperationException || e is NullReferenceException) { return false; } };   // a list that its fill thread is changing (a slot counted before its item is stored)
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!condition() && DateTime.Now < end)
             {
