@@ -3,7 +3,9 @@
  * device context from Graphics.GetHdc is the libgdiplus graphics itself and Font.ToHfont hands out
  * the libgdiplus font, so text put out on such a context with a font selected into it is measured
  * and drawn through libgdiplus, in the text color set (TA_RIGHT/TA_CENTER taken from the text
- * alignment), and a rectangle region filled there (FillRgn) is filled through libgdiplus in the colour of the
+ * alignment set on that context; selecting its font, the first call on a context just taken,
+ * starts it from its left, TA_LEFT, as Windows starts each context), and a rectangle region
+ * filled there (FillRgn) is filled through libgdiplus in the colour of the
  * last solid brush made. Everything else draws nothing: calls succeed; handles and previous values are zero;
  * a text on a context without a font measures as the desktop's default dialog font would, one
  * 7 x 13 pixel cell a character (a text never measures zero high).
@@ -24,16 +26,16 @@ int GdipFillRectangle(HANDLE g, HANDLE brush, float x, float y, float w, float h
 int GdipGetDC(HANDLE g, HANDLE *dc);
 int GdipReleaseDC(HANDLE g, HANDLE dc);
 
-static HANDLE font_dc, font;
+static HANDLE font_dc, font, align_dc;
 static unsigned text_color, text_align, brush_color;
 static RectF region;
 
-HANDLE SelectObject(HANDLE dc, HANDLE obj) { font_dc = dc; font = obj; return 0; }
+HANDLE SelectObject(HANDLE dc, HANDLE obj) { font_dc = dc; font = obj; align_dc = 0; return 0; }
 BOOL DeleteObject(HANDLE obj) { return 1; }
 int SetBkColor(HANDLE dc, int color) { return 0; }
 int SetTextColor(HANDLE dc, int color) { text_color = color; return 0; }
 int SetBkMode(HANDLE dc, int mode) { return 0; }
-unsigned SetTextAlign(HANDLE dc, unsigned mode) { text_align = mode; return 0; }
+unsigned SetTextAlign(HANDLE dc, unsigned mode) { align_dc = dc; text_align = mode; return 0; }
 
 static BOOL Measure(HANDLE dc, const uint16_t *s, int n, RectF *box)
 {
@@ -56,7 +58,8 @@ BOOL TextOutW(HANDLE dc, int x, int y, const uint16_t *s, int n)
     HANDLE brush;
     if (!Measure(dc, s, n, &box))
         return 1;
-    if ((text_align & 6) == 6) layout.x -= box.w / 2; else if (text_align & 2) layout.x -= box.w;
+    unsigned align = dc == align_dc ? text_align : 0;
+    if ((align & 6) == 6) layout.x -= box.w / 2; else if (align & 2) layout.x -= box.w;
     if (GdipCreateSolidFill(0xFF000000u | (text_color & 0xFF) << 16 | (text_color & 0xFF00) | (text_color >> 16 & 0xFF), &brush) == 0)
     {
         GdipDrawString(dc, s, n, font, &layout, 0, brush);
