@@ -117,6 +117,10 @@ namespace Panel.Tests.CalvoLioTests
             Type(TapUserValue(1), "8\r");
             // ParamsSerialize.SetDouble (20108): number, index, caller, value
             Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20108 3100 0 ") && l.EndsWith(" 8"));
+            // so is N0601 Spindle Input Address (Integer 0..50): SetInt64 (20107): number, index, caller, value, type
+            Select("N0601 ");
+            Type(TapUserValue(1), "7\r");
+            Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("20107 601 0 8 7 "));
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace AlnoTo.Direct.Parameters {
             UNSIGNED1, Normal, Int, Bit, ptInt, hexValue, Integer, opt, Channel, ASCII_LIST, UINT, value, pt0, PRM_TYPE_Number, pt2, ptResinb1,
             PRM_TYPE_BitArray, Na, List, tParamBinary, RANGE, IU, Byte, BYTE, intValue, UInt, Select, ReadOnly, Global, Choice, BIT };
 
-        public enum parFamily { Channel, Axis, Spindle, MchGr, Common, Drives, AxisAnalog, HandWheel,
+        public enum parFamily { Channel, Axis, Spindle, MchGr, Common, Drives, AxisAnalog, HandWheel, Analog,
             // CalvoLio's words (006), each another name of the family whose count of values its group uses
             // (tFam*: by the letter that CalvoLio's .par export writes: A axis, L channel, S spindle, T group, P common, H handwheel)
             AXIS = Axis, Axes = Axis, axis = Axis, AXE = Axis, PRM_FAM_AXIS = Axis, PRM_GEN = Axis, AxStd = Axis, Axgeo = Axis, coordinate = Axis, Ctrl = Axis,
@@ -67,7 +67,7 @@ namespace AlnoTo.Direct.Parameters {
             SPINDLE = Spindle, Spindles = Spindle, SPINDLE_PAR = Spindle, PRM_FAM_SPINDLEPARAM = Spindle, Machine = Spindle, pfS = Spindle, RangeStd = Spindle,
             tFamSChan = Spindle, GROUP = MchGr, MachineGroup = MchGr, PRM_MGL = MchGr, tFamSpindle = MchGr,
             COMMON = Common, general = Common, System = Common, PCU = Common, pfAllFam = Common, pfEmulator = Common, tFamTSm = Common,
-            Drive = Drives, SpecPrm = Drives, All = AxisAnalog, Analog = AxisAnalog, PRM_FAM_USERSYMBANALOG = AxisAnalog,
+            Drive = Drives, SpecPrm = Drives, All = AxisAnalog, PRM_FAM_USERSYMBANALOG = AxisAnalog,
             PLC_HW = HandWheel, PLC_HNDL = HandWheel, Plc = HandWheel, tFamHandRT = HandWheel };
 
         public enum parDim { None, Pos, Speed, SpeedS, Angle, Ramp, Acc, SAcc, Time, Gain, G95, Rate, Volt, Impulse, Surf, Rev, Jerk, TimeMic, RotSpeed, Torque, Mass, Inertia,
