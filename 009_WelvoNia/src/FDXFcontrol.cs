@@ -159,10 +159,10 @@ namespace WelvoNia
         private System.Windows.Forms.Label labelPosStatus = new System.Windows.Forms.Label();
 
         private int incSys = 3;
-        private string strAx1 = "X";
-        private string strAx2 = "Y";
-        private double ddiam1 = 1.0;
-        private double ddiam2 = 1.0;
+        internal string strAx1 = "X";
+        internal string strAx2 = "Y";
+        internal double ddiam1 = 1.0;
+        internal double ddiam2 = 1.0;
         private int iHeightStBar = 20;
         private float iWidthNr = 10f;
         private float iWidthUnit = 30f;

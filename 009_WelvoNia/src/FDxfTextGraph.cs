@@ -214,6 +214,7 @@ namespace WelvoNia
             fRun = true;
             fBreak = false;
             List<string> programList = null;
+            List<GraphObject> selItems = null; List<int> selIndex = null;
             Bitmap ready = null;
             bool finished = true;
             try
@@ -242,6 +243,9 @@ namespace WelvoNia
                     if (fBreak) return;
                     // the screen copies the picture on its thread, when the next run may already replace it: it gets a copy of its own
                     ready = GetBitmap();
+                    // the screen's thread changes the selection meanwhile: taken here, where the run's errors are caught
+                    selIndex = new List<int>(GraphSelectListIndex);
+                    selItems = selIndex.ConvertAll(i => GraphObjectList[i]);
                     if ((!OnlyGraph || OnlyText) && !ReadOnlyDxfFile) programList = GenerateProgram();
                 }
             }
@@ -255,8 +259,7 @@ namespace WelvoNia
                 fRun = false;
             }
             if (!fBreak && !dxfControl.DisposedForm)
-                dxfControl.InvokeReady(dxfControl.TextGraphReady, finished, graphics, ready, programList,
-                    GraphSelectListIndex.ConvertAll(i => GraphObjectList[i]), new List<int>(GraphSelectListIndex));
+                dxfControl.InvokeReady(dxfControl.TextGraphReady, finished, graphics, ready, programList, selItems, selIndex);
             if (ready != null) ready.Dispose();
         }
 
@@ -409,7 +412,7 @@ namespace WelvoNia
         /// NC program (the screen puts its head before it) of the selected items in their order and direction,
         /// or of every visible item when none is selected, relative to the work zero. An item that does not start
         /// where the last ended: retract to the safe distance, rapid to its start, plunge to the work depth.
-        /// Lines and polyline segments G1, arcs G3 counter-clockwise / G2 clockwise with I/J from their start.
+        /// Lines and polyline segments G1, arcs G3 counter-clockwise / G2 clockwise with the centre words of the plane's axes (I for X, J for Y or C, K for Z) from their start.
         /// GraphSelectList holds for each selected item true when it runs from its start to its end.
         /// </summary>
         private List<string> GenerateProgram()
@@ -418,6 +421,10 @@ namespace WelvoNia
             DoublePoint? last = null;
             FDXFcontrol.ValuesOfToolsStruckt lastTool = new FDXFcontrol.ValuesOfToolsStruckt(false);
             bool first = true;
+            // the control's axes and values as its status bar shows a point (without "Ø"); the depth on the axis the plane leaves out
+            string a1 = dxfControl.strAx1.Replace("Ø", ""), a2 = dxfControl.strAx2.Replace("Ø", ""), d = (a1 + a2).Contains("Z") ? ((a1 + a2).Contains("X") ? "Y" : "X") : "Z";
+            Func<double, double, string> P = (x, y) => a1 + F(x * dxfControl.ddiam1) + " " + a2 + F(y * dxfControl.ddiam2);
+            Func<double, double, string> C = (x, y) => "IJJK"["XYCZ".IndexOf(a1)] + F(x) + " " + "IJJK"["XYCZ".IndexOf(a2)] + F(y);
             bool selected = GraphSelectListIndex.Count > 0;
             List<int> order = selected ? new List<int>(GraphSelectListIndex) : new List<int>(GraphVisibleList);
             List<bool> reverse = new List<bool>();
@@ -450,31 +457,31 @@ namespace WelvoNia
 
                 bool connected = last.HasValue && Math.Abs(last.Value.X - s.X) <= minValueDiff && Math.Abs(last.Value.Y - s.Y) <= minValueDiff;
                 if (!connected && !first && !(DisableMovementZ || lastTool.NoAxis3))
-                    prog.Add("G1 Z" + F(lastTool.SafeDistance) + " F" + F(lastTool.RetractFeed));
+                    prog.Add("G1 " + d + F(lastTool.SafeDistance) + " F" + F(lastTool.RetractFeed));
                 if (first || t.Revolution != lastTool.Revolution || t.SpindleDirection != lastTool.SpindleDirection)
                     prog.Add("S" + F(t.Revolution) + " M" + t.SpindleDirection);
                 lastTool = t;
                 if (!connected)
                 {
-                    prog.Add("G0 X" + F(s.X) + " Y" + F(s.Y) + (noZ ? "" : " Z" + F(t.SafeDistance)));
-                    if (!noZ) prog.Add("G1 Z" + F(t.WorkDepth) + " F" + F(t.PlungeFeed));
+                    prog.Add("G0 " + P(s.X, s.Y) + (noZ ? "" : " " + d + F(t.SafeDistance)));
+                    if (!noZ) prog.Add("G1 " + d + F(t.WorkDepth) + " F" + F(t.PlungeFeed));
                 }
                 first = false;
                 if (isArc)
-                    prog.Add(((o.DeltaAngle >= 0) != rev ? "G3 X" : "G2 X") + F(e.X) + " Y" + F(e.Y) + " I" + F(o.CenterPoint.X - OrigoPoint.X - s.X)
-                        + " J" + F(o.CenterPoint.Y - OrigoPoint.Y - s.Y) + " F" + F(t.Feed));
+                    prog.Add(((o.DeltaAngle >= 0) != rev ? "G3 " : "G2 ") + P(e.X, e.Y) + " " + C(o.CenterPoint.X - OrigoPoint.X - s.X,
+                        o.CenterPoint.Y - OrigoPoint.Y - s.Y) + " F" + F(t.Feed));
                 else if (spline != null)
                 {
                     if (rev) spline.Reverse();
                     for (int i = 1; i < spline.Count; i++)
-                        prog.Add("G1 X" + F(spline[i].X - OrigoPoint.X) + " Y" + F(spline[i].Y - OrigoPoint.Y) + " F" + F(t.Feed));
+                        prog.Add("G1 " + P(spline[i].X - OrigoPoint.X, spline[i].Y - OrigoPoint.Y) + " F" + F(t.Feed));
                 }
                 else if (!isPoint)
-                    prog.Add("G1 X" + F(e.X) + " Y" + F(e.Y) + " F" + F(t.Feed));
+                    prog.Add("G1 " + P(e.X, e.Y) + " F" + F(t.Feed));
                 last = e;
             }
             if (!first && !(DisableMovementZ || lastTool.NoAxis3))
-                prog.Add("G1 Z" + F(lastTool.SafeDistance) + " F" + F(lastTool.RetractFeed));
+                prog.Add("G1 " + d + F(lastTool.SafeDistance) + " F" + F(lastTool.RetractFeed));
             prog.Add("M5");
             prog.Add("M30");
             return prog;

@@ -169,6 +169,40 @@ namespace Panel.Tests.WelvoNiaTests
         }
 
         [Fact]
+        public void PlaneZX_WithXDiameter_WritesZAndTwiceX_ArcsKI_DepthOnY()
+        {
+            string dxf = FDXFcontrolTests.WriteDrawing();
+            try
+            {
+                Open();
+                Drop(dxf);
+                Assert.True(FDXFcontrolTests.Pump(() => Program().Count > 0), "not converted");
+                CheckBox noZ = F<CheckBox>("checkDispZaxis");
+                noZ.CheckState = CheckState.Checked;
+                noZ.CheckState = CheckState.Unchecked;
+                SetLayerValues("Contour", "250", "-3");
+                SetLayerValues("Hole", "80", "-6");
+                F<ComboBox>("CbPlane").SelectedIndex = 1;   // G18 ZX
+                F<ComboBox>("CbDiam").SelectedIndex = 1;    // XDiam; ZRad
+                Click(F<Control>("ReButton"));
+                Assert.True(FDXFcontrolTests.Pump(() => Program().Any(l => l.Contains(" K"))), "not converted again");
+
+                // the drawing's horizontal is Z, its vertical X as a diameter; the depth on Y
+                Assert.Equal(new[]
+                {
+                    "S1200.0 M3", "G0 Z0.0 X0.0 Y2.0", "G1 Y-3.0 F30.0",
+                    "G1 Z40.0 X0.0 F250.0", "G1 Z40.0 X40.0 F250.0", "G1 Z0.0 X40.0 F250.0", "G1 Z0.0 X0.0 F250.0",
+                    "G1 Y2.0 F500.0", "G0 Z25.0 X20.0 Y2.0", "G1 Y-6.0 F30.0",
+                    "G3 Z15.0 X20.0 K-5.0 I0.0 F80.0", "G1 Y2.0 F500.0", "M5", "M30",
+                }, Program().Skip(1).ToArray());
+            }
+            finally
+            {
+                File.Delete(dxf);
+            }
+        }
+
+        [Fact]
         public void ToolSettings_SaveToAnIni_AndLoadBack()
         {
             string dxf = FDXFcontrolTests.WriteDrawing();
