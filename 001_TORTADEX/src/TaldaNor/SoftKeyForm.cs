@@ -84,11 +84,16 @@ namespace TaldaNor
             using (StyleForm settings = new StyleForm())
                 settings.SelectedStyle = settings.SelectedStyle;  // the display style that Settings stored, applied as the screens' SetNCTStyle applies one
             TouchForm.EventNewWindow += new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
+            VELRETOREventClass.EventSetMsgFromCSharp += VELRETOREventClass_EventSetMsgFromCSharp;       // the screens' messages, to the message system
+            VELRETOREventClass.EventSetMsgFromLogStatus += VELRETOREventClass_EventSetMsgFromLogStatus;
             VelriMex.ToolGlobal.softkeyForm = this;       // the single tool edit opens its windows through the shell
             SeldeDex.PalletGlobal.Load(this);             // the pallet table and its magazines
             CreateSoftKeys();
             JoinMailEvents();
         }
+
+        private void VELRETOREventClass_EventSetMsgFromCSharp(int index, int MsgG, int MsgN, int chInd, string MsgPs) { CMessages.SetMsgFromCSharp(0, MsgG, MsgN, index, chInd, 0, 0.0, MsgPs); }
+        private void VELRETOREventClass_EventSetMsgFromLogStatus(int type, int index, int MsgG, int MsgN, int chInd, string MsgPs) { CMessages.SetMsgFromCSharp(type, MsgG, MsgN, index, chInd, 0, 0.0, MsgPs); }
 
         /// <summary>The kernel's demo mode changed: the screens read it from TelmeDor's Config.</summary>
         private void State_EventDemoMode(EventArgs e)
@@ -683,6 +688,8 @@ namespace TaldaNor
             if (disposing)
             {
                 TouchForm.EventNewWindow -= new TouchForm.EventNewWindowDelegate(TouchForm_EventNewWindow);
+                VELRETOREventClass.EventSetMsgFromCSharp -= VELRETOREventClass_EventSetMsgFromCSharp;
+                VELRETOREventClass.EventSetMsgFromLogStatus -= VELRETOREventClass_EventSetMsgFromLogStatus;
                 AlnoTo.Common.State.EventDemoMode -= State_EventDemoMode;
                 AlnoTo.Common.State.EventEmg -= State_EventEmg;
                 AlnoTo.Channel.Programs.EventProgramRun -= Programs_EventProgramRun;
