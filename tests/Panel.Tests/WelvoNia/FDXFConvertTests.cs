@@ -127,26 +127,31 @@ namespace Panel.Tests.WelvoNiaTests
             return F<NCTViewer>("nctViewer1").Lines.Select(l => l.strLine).ToList();
         }
 
+        /// <summary>The drawing dropped, converted, then converted again with Z moves on (the check box off),
+        /// the values of each layer and what <paramref name="choose"/> sets; <paramref name="mark"/>: a word of the new program.</summary>
+        private List<string> Converted(string dxf, Action choose, string mark)
+        {
+            Open();
+            Drop(dxf);
+            Assert.True(FDXFcontrolTests.Pump(() => F<ComboBox>("CbLayer").Items.Count == 2 && Program().Count > 0), "not converted");
+            CheckBox noZ = F<CheckBox>("checkDispZaxis");
+            noZ.CheckState = CheckState.Checked;
+            noZ.CheckState = CheckState.Unchecked;
+            SetLayerValues("Contour", "250", "-3");
+            SetLayerValues("Hole", "80", "-6");
+            choose();
+            Click(F<Control>("ReButton"));
+            Assert.True(FDXFcontrolTests.Pump(() => Program().Any(l => l.Contains(mark))), "not converted again");
+            return Program();
+        }
+
         [Fact]
         public void DroppedDxf_ConvertsWithItsLayersToolValues_AndSavesTheNct()
         {
             string dxf = FDXFcontrolTests.WriteDrawing();
             try
             {
-                Open();
-                Drop(dxf);
-                Assert.True(FDXFcontrolTests.Pump(() => F<ComboBox>("CbLayer").Items.Count == 2 && Program().Count > 0), "not converted");
-
-                // Z moves on (the check box off), then the values of each layer
-                CheckBox noZ = F<CheckBox>("checkDispZaxis");
-                noZ.CheckState = CheckState.Checked;
-                noZ.CheckState = CheckState.Unchecked;
-                SetLayerValues("Contour", "250", "-3");
-                SetLayerValues("Hole", "80", "-6");
-                Click(F<Control>("ReButton"));
-                Assert.True(FDXFcontrolTests.Pump(() => Program().Any(l => l.Contains("F250"))), "not converted again");
-
-                List<string> prog = Program();
+                List<string> prog = Converted(dxf, () => { }, "F250");
                 Assert.Equal("G17 G40 G49 G54 G80 G90", prog[0]);
                 Assert.Equal(new[]
                 {
@@ -174,18 +179,11 @@ namespace Panel.Tests.WelvoNiaTests
             string dxf = FDXFcontrolTests.WriteDrawing();
             try
             {
-                Open();
-                Drop(dxf);
-                Assert.True(FDXFcontrolTests.Pump(() => Program().Count > 0), "not converted");
-                CheckBox noZ = F<CheckBox>("checkDispZaxis");
-                noZ.CheckState = CheckState.Checked;
-                noZ.CheckState = CheckState.Unchecked;
-                SetLayerValues("Contour", "250", "-3");
-                SetLayerValues("Hole", "80", "-6");
-                F<ComboBox>("CbPlane").SelectedIndex = 1;   // G18 ZX
-                F<ComboBox>("CbDiam").SelectedIndex = 1;    // XDiam; ZRad
-                Click(F<Control>("ReButton"));
-                Assert.True(FDXFcontrolTests.Pump(() => Program().Any(l => l.Contains(" K"))), "not converted again");
+                List<string> prog = Converted(dxf, () =>
+                {
+                    F<ComboBox>("CbPlane").SelectedIndex = 1;   // G18 ZX
+                    F<ComboBox>("CbDiam").SelectedIndex = 1;    // XDiam; ZRad
+                }, " K");
 
                 // the drawing's horizontal is Z, its vertical X as a diameter; the depth on Y
                 Assert.Equal(new[]
@@ -194,7 +192,7 @@ namespace Panel.Tests.WelvoNiaTests
                     "G1 Z40.0 X0.0 F250.0", "G1 Z40.0 X40.0 F250.0", "G1 Z0.0 X40.0 F250.0", "G1 Z0.0 X0.0 F250.0",
                     "G1 Y2.0 F500.0", "G0 Z25.0 X20.0 Y2.0", "G1 Y-6.0 F30.0",
                     "G3 Z15.0 X20.0 K-5.0 I0.0 F80.0", "G1 Y2.0 F500.0", "M5", "M30",
-                }, Program().Skip(1).ToArray());
+                }, prog.Skip(1).ToArray());
             }
             finally
             {
