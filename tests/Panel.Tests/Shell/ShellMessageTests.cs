@@ -17,8 +17,7 @@ namespace Panel.Tests.ShellTests
         [Fact]
         public void ADxfOpenedFromTheProgramKeys_SendsItsMessageToTheKernel()
         {
-            string dxf = Path.Combine(Path.GetTempPath(), "shell_msg.dxf");   // short: the message's text holds 55 characters
-            File.Delete(dxf);
+            string dxf = Path.Combine(Path.GetTempPath(), "shell_msg_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".dxf");   // short: the message's text holds 55 characters
             File.Move(FDXFcontrolTests.WriteDrawing(), dxf);
             try
             {
