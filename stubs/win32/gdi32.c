@@ -2,9 +2,10 @@
  * Stand-in for the Windows gdi32.dll, for the calls of TelmeDor.WinCEAPI under Mono. Under Mono a
  * device context from Graphics.GetHdc is the libgdiplus graphics itself and Font.ToHfont hands out
  * the libgdiplus font, so text put out on such a context with a font selected into it is measured
- * and drawn through libgdiplus, in the text color set (TA_RIGHT/TA_CENTER taken from the text
- * alignment set on that context; selecting its font, the first call on a context just taken,
- * starts it from its left, TA_LEFT, as Windows starts each context), and a rectangle region
+ * (trailing spaces counted, as Windows counts them) and drawn through libgdiplus, in the text
+ * color set (TA_RIGHT/TA_CENTER taken from the text alignment set on that context; selecting its
+ * font, the first call on a context just taken, starts it from its left, TA_LEFT, as Windows
+ * starts each context), and a rectangle region
  * filled there (FillRgn) is filled through libgdiplus in the colour of the
  * last solid brush made. Everything else draws nothing: calls succeed; handles and previous values are zero;
  * a text on a context without a font measures as the desktop's default dialog font would, one
@@ -24,9 +25,10 @@ int GdipCreateSolidFill(uint32_t argb, HANDLE *brush);
 int GdipDeleteBrush(HANDLE brush);
 int GdipFillRectangle(HANDLE g, HANDLE brush, float x, float y, float w, float h);
 int GdipGetDC(HANDLE g, HANDLE *dc);
+int GdipCreateStringFormat(int flags, int language, HANDLE *format);
 int GdipReleaseDC(HANDLE g, HANDLE dc);
 
-static HANDLE font_dc, font, align_dc;
+static HANDLE font_dc, font, align_dc, measure_format;
 static unsigned text_color, text_align, brush_color;
 static RectF region;
 
@@ -41,7 +43,8 @@ static BOOL Measure(HANDLE dc, const uint16_t *s, int n, RectF *box)
 {
     RectF layout = { 0, 0, 0, 0 };
     int chars, lines;
-    return dc && dc == font_dc && font && GdipMeasureString(dc, s, n, font, &layout, 0, box, &chars, &lines) == 0;
+    if (!measure_format) GdipCreateStringFormat(0x800, 0, &measure_format);   /* StringFormatFlagsMeasureTrailingSpaces */
+    return dc && dc == font_dc && font && GdipMeasureString(dc, s, n, font, &layout, measure_format, box, &chars, &lines) == 0;
 }
 
 BOOL GetTextExtentPoint32W(HANDLE dc, const uint16_t *s, int n, SIZE *size)
