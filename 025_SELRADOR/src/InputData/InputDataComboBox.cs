@@ -185,13 +185,13 @@ namespace SELRADOR.InputData
         public event DataValueChangedEvent DataValueChangedValue;
 
         /// <summary>
-        /// The control's selection changed
+        /// The control's selection changed (the sender is the control or its inner combo box)
         /// </summary>
         public void CtrlSelectedItemChanged(object sender, EventArgs e)
         {
-            SELRADOR.InputCtrl.InputCtrlComboBox ctrl = sender as SELRADOR.InputCtrl.InputCtrlComboBox;
-            if (ctrl != null && ctrl.SelectedItem != null && !ReferenceEquals(ctrl.SelectedItem, SelectedItem))
-                SelectedItem = ctrl.SelectedItem;
+            ComboListItemBase chosen = sender is System.Windows.Forms.ComboBox box ? box.SelectedItem as ComboListItemBase : (sender as SELRADOR.InputCtrl.InputCtrlComboBox)?.SelectedItem;
+            if (chosen != null && !ReferenceEquals(chosen, SelectedItem))
+                SelectedItem = chosen;
         }
 
         /// <summary>

@@ -108,6 +108,27 @@ namespace Panel.Tests.SELRADORTests
                 All(cam).OfType<InputCtrlButton>().Select(b => b.Address).Where(a => a.StartsWith("BTN") && a != "BTN" && a != "BTNDEL").OrderBy(a => a, StringComparer.Ordinal));
         }
 
+        // Add > Contour, one element, and in its "Contour type" list the CW arc chosen as the
+        // operator does (on the list's own combo box): the element becomes an arc (G2, with its R field).
+        [Fact]
+        public void AnArcChosenInTheContourTypeListMakesTheElementAnArc()
+        {
+            var cam = OpenCam();
+            using (OnDialog<SELRADOR.Forms.OperationForms>(f => Invoke(All(f).OfType<OperationBtn>().First(b => b.IdNCCode == "CONTOURROUGHINGOPERATION"), "OnClick")))
+            {
+                Key(cam, "menuItem3");
+                Invoke(All(All(cam).OfType<InputCtrlButton>().Single(b => b.Address == "BTN")).OfType<Button>().Single(), "OnClick");
+                Application.DoEvents();
+            }
+            ComboBox list = All(All(cam).OfType<InputCtrlComboBox>().Single(c => c.Address == "Line")).OfType<ComboBox>().Single();
+            list.SelectedItem = list.Items.Cast<SELRADOR.InputData.ComboListItemBase>().Single(i => i.Val.ToString() == "G2");
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+
+            Assert.Equal("G2", ((SELRADOR.InputData.ComboListItemBase)list.SelectedItem).Val.ToString());
+            Assert.True(All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "R").Visible, "no R field for the arc");
+        }
+
         // Save puts the program into the CAM folder (Programs/lorleTo, below where the program
         // runs) as .my.nct, a name typed without its type too; a new CAM screen's Open starts there, lists it and opens it.
         [Fact]
