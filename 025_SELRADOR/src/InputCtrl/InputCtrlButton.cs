@@ -72,7 +72,10 @@ namespace SELRADOR.InputCtrl
         protected override void InputCtrlBase_SizeChanged(object sender, EventArgs e)
         {
             if (button1 != null && label1.Visible)
+            {
                 button1.Location = new Point(Width - button1.Width - GapBeetweenControls, button1.Location.Y);
+                label1.Width = button1.Location.X - label1.Location.X - GapBeetweenControls;
+            }
         }
 
         /// <summary>

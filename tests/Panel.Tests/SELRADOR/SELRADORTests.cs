@@ -54,5 +54,19 @@ namespace Panel.Tests.SELRADORTests
             Assert.Equal(DialogresultData.VELRETORDialogResultData.No, d.GetVELRETORDialogValue("No"));
             Assert.Equal(DialogresultData.VELRETORDialogResultData.OK, d.GetVELRETORDialogValue("Abort"));
         }
+
+        // The SET button of a DXF feature, as the CAM screen builds it (InputCTRLFeature's "Object"
+        // InputCtrlButton): a click at the button's centre reaches the button, not the label beside it.
+        [Fact]
+        public void FeatureSetButtonIsNotCoveredByItsLabel()
+        {
+            using (var feature = new SELRADOR.InputCtrl.InputCTRLFeature("Feature1", "Feature", false, "Geom", "Mark1", "Mark2", false, false))
+            {
+                var ctrl = feature.Controls["inputCtrlButton1"];
+                var button = ctrl.Controls["button1"];
+                var centre = new System.Drawing.Point(button.Left + button.Width / 2, button.Top + button.Height / 2);
+                Assert.Same(button, ctrl.GetChildAtPoint(centre));
+            }
+        }
     }
 }
