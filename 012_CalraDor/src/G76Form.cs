@@ -35,7 +35,7 @@ namespace CalraDor
         private static ThreadDataUNC U(string name, double d, double tpi)
         {
             double p = 25.4 / tpi;
-            return new ThreadDataUNC(name, d - 1.226869 * p, d - 1.082532 * p, tpi, p, 0.613435 * p, 0.541266 * p);
+            return new ThreadDataUNC(name, d, d - 1.082532 * p, tpi, p, 0.541266 * p, 0.6134345 * p);
         }
 
         private static ThreadDataBSPP B(string name, double d, double tpi)

@@ -448,5 +448,15 @@ namespace Panel.Tests.CalraDorTests
             timer.Dispose();
             Assert.Equal("G76 X20 Z-30 F1.75", form.OutString);
         }
+
+        [Fact]
+        public void AnInchThreadGivesTheThreadPageItsNominalSizeAndBothMinors()
+        {
+            object datas = Activator.CreateInstance(Type.GetType("SELRADOR.SubOpData.ThreadPanelInputListItem.ThreadDatas, SELRADOR", true), true);
+            var vals = (System.Collections.Generic.SortedList<string, double>)Call(datas, "GetStandardThreadValues", "UNC", "1/2-13", false);
+            Assert.Equal(12.7, vals["NominalSize"], 3);
+            Assert.Equal(10.303, vals["MaleMinorDiam"], 3);
+            Assert.Equal(10.585, vals["FemaleMinorDiam"], 3);
+        }
     }
 }
