@@ -240,6 +240,24 @@ namespace Panel.Tests.SELRADORTests
             Assert.False(face.OpValidated);
         }
 
+        // The Start stock's DXF date, as the save writes it (lorleToOpenFile.GetModificationDate), passes
+        // the open's date check against a file of the same day and fails it against one of another day.
+        [Fact]
+        public void SavedDXFDateComparesByDayOnOpen()
+        {
+            var chosen = (lorleToOpenFile)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(lorleToOpenFile));
+            typeof(lorleToOpenFile).GetField("modificationDate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(chosen, new DateTime(2026, 3, 5, 9, 7, 2));
+            var start = Op(NewProgram(), "StartOperation");
+            start.SetWindowValuesThisPanel(T("SubOpData.DXFPanelInputListItem.DXFPanelInput"), Params("DXFFileModDate", chosen.GetModificationDate()), "", false);
+            var dxf = (SELRADOR.SubOpData.DXFPanelInputListItem.DXFPanelInput)start.InputPanelList.First(p => p is SELRADOR.SubOpData.DXFPanelInputListItem.DXFPanelInput);
+            var check = dxf.GetType().GetMethod("CheckDXFFileModDate", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            check.Invoke(dxf, new object[] { new DateTime(2026, 3, 5, 17, 0, 0) });
+            Assert.Equal("", dxf.DXFLoadErrors);
+            check.Invoke(dxf, new object[] { new DateTime(2026, 3, 6, 9, 7, 2) });
+            Assert.Equal("DXF File Date error!", dxf.DXFLoadErrors);
+        }
+
         // Opened from the main window (Program > CAM), the screen's load puts the start items (Start stock,
         // END) into its operation list once.
         [Fact]

@@ -1159,7 +1159,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             // An empty stored date skips the date check.
             if (importDXfDateString != "")
             {
-                DateTime importDXfDate = Reader.GetDateFromString(importDXfDateString, '.');
+                DateTime importDXfDate = DateTime.ParseExact(importDXfDateString, "yyyy.M.d.H:m:s", System.Globalization.CultureInfo.InvariantCulture);
                 // Only the day part is compared, so a file saved again on the same day passes this
                 // check.
                 if (dxfDate.Date != importDXfDate.Date)
