@@ -191,7 +191,7 @@ namespace SELRADOR.InputData
         {
             ComboListItemBase chosen = sender is System.Windows.Forms.ComboBox box ? box.SelectedItem as ComboListItemBase : (sender as SELRADOR.InputCtrl.InputCtrlComboBox)?.SelectedItem;
             if (chosen != null && !ReferenceEquals(chosen, SelectedItem))
-                SelectedItem = chosen;
+                SelectedIndex = Array.IndexOf(combo.Items, chosen);
         }
 
         /// <summary>

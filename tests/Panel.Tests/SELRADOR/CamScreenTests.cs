@@ -129,6 +129,26 @@ namespace Panel.Tests.SELRADORTests
             Assert.True(All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "R").Visible, "no R field for the arc");
         }
 
+        // Add > Drilling, its Tool page: diameter 12, spindle 1000, then "Tool cutting speed" chosen on the
+        // spindle type list's own combo box: the spindle field shows the cutting speed π·12·1000/1000, converted once.
+        [Fact]
+        public void CuttingSpeedChosenInTheSpindleTypeListConvertsTheSpindleOnce()
+        {
+            var cam = OpenCam();
+            using (OnDialog<SELRADOR.Forms.OperationForms>(f => Invoke(All(f).OfType<OperationBtn>().First(b => b.IdNCCode == "HOLE"), "OnClick")))
+                Key(cam, "menuItem3");
+            Invoke(All(All(cam).OfType<SubOperationCtrl>().Single()).OfType<OperationBtn>().ElementAt(1), "OnClick");
+            Application.DoEvents();
+            All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "Diameter" && c.Visible).NCValue = "12";
+            All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "Spindle" && c.Visible).NCValue = "1000";
+            ComboBox list = All(All(cam).OfType<InputCtrlComboBox>().Single(c => c.Address == "CutSpeed" && c.Visible)).OfType<ComboBox>().Single();
+            list.SelectedItem = list.Items.Cast<SELRADOR.InputData.ComboListItemBase>().Single(i => i.Val.ToString() == "G96");
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+
+            Assert.Equal("37.699", All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "Spindle" && c.Visible).NCValue);
+        }
+
         // Save puts the program into the CAM folder (Programs/lorleTo, below where the program
         // runs) as .my.nct, a name typed without its type too; a new CAM screen's Open starts there, lists it and opens it.
         [Fact]
