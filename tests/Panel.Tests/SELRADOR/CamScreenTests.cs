@@ -51,6 +51,16 @@ namespace Panel.Tests.SELRADORTests
         static void Invoke(Control c, string method) =>
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
 
+        /// <summary>Chooses the item of value val on the list control's own combo box, as a mouse choice does; returns that box.</summary>
+        static ComboBox Pick(InputCtrlComboBox ctrl, string val)
+        {
+            ComboBox list = All(ctrl).OfType<ComboBox>().Single();
+            list.SelectedItem = list.Items.Cast<SELRADOR.InputData.ComboListItemBase>().Single(i => i.Val.ToString() == val);
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+            return list;
+        }
+
         /// <summary>Runs act on each new form of type T that shows while the timer lives.</summary>
         static Timer OnDialog<T>(Action<T> act) where T : Form
         {
@@ -120,10 +130,7 @@ namespace Panel.Tests.SELRADORTests
                 Invoke(All(All(cam).OfType<InputCtrlButton>().Single(b => b.Address == "BTN")).OfType<Button>().Single(), "OnClick");
                 Application.DoEvents();
             }
-            ComboBox list = All(All(cam).OfType<InputCtrlComboBox>().Single(c => c.Address == "Line")).OfType<ComboBox>().Single();
-            list.SelectedItem = list.Items.Cast<SELRADOR.InputData.ComboListItemBase>().Single(i => i.Val.ToString() == "G2");
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
-            Application.DoEvents();
+            ComboBox list = Pick(All(cam).OfType<InputCtrlComboBox>().Single(c => c.Address == "Line"), "G2");
 
             Assert.Equal("G2", ((SELRADOR.InputData.ComboListItemBase)list.SelectedItem).Val.ToString());
             Assert.True(All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "R").Visible, "no R field for the arc");
@@ -141,10 +148,7 @@ namespace Panel.Tests.SELRADORTests
             Application.DoEvents();
             All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "Diameter" && c.Visible).NCValue = "12";
             All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "Spindle" && c.Visible).NCValue = "1000";
-            ComboBox list = All(All(cam).OfType<InputCtrlComboBox>().Single(c => c.Address == "CutSpeed" && c.Visible)).OfType<ComboBox>().Single();
-            list.SelectedItem = list.Items.Cast<SELRADOR.InputData.ComboListItemBase>().Single(i => i.Val.ToString() == "G96");
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
-            Application.DoEvents();
+            Pick(All(cam).OfType<InputCtrlComboBox>().Single(c => c.Address == "CutSpeed" && c.Visible), "G96");
 
             Assert.Equal("37.699", All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "Spindle" && c.Visible).NCValue);
         }
