@@ -457,6 +457,7 @@ namespace Panel.Tests.CalraDorTests
             Assert.Equal(12.7, vals["NominalSize"], 3);
             Assert.Equal(10.303, vals["MaleMinorDiam"], 3);
             Assert.Equal(10.585, vals["FemaleMinorDiam"], 3);
+            Assert.Equal(1.199, vals["MaleDepth"], 3);
         }
     }
 }

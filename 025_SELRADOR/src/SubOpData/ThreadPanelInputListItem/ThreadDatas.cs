@@ -219,7 +219,7 @@ namespace SELRADOR.SubOpData.ThreadPanelInputListItem
                         // Minor diameters are computed from d3 minus twice a depth, e.g. 12.7 − 2
                         // × 1.0 = 10.7. The male value uses t3 and the female value uses t1.
                         vals.Add(EThreadValues.MaleMinorDiam.ToString(), w.d3 - 2 * w.t3);
-                        vals.Add(EThreadValues.MaleDepth.ToString(), w.t1);
+                        vals.Add(EThreadValues.MaleDepth.ToString(), w.t3);
                         vals.Add(EThreadValues.FemaleMinorDiam.ToString(), w.d3 - 2 * w.t1);
                         vals.Add(EThreadValues.DrillDiam.ToString(), w.CoreMD);
                         break;
@@ -235,7 +235,7 @@ namespace SELRADOR.SubOpData.ThreadPanelInputListItem
                         vals.Add(EThreadValues.NominalSize.ToString(), w.d3);
                         vals.Add(EThreadValues.Pitch.ToString(), w.p);
                         vals.Add(EThreadValues.MaleMinorDiam.ToString(), w.d3 - 2 * w.t3);
-                        vals.Add(EThreadValues.MaleDepth.ToString(), w.t1);
+                        vals.Add(EThreadValues.MaleDepth.ToString(), w.t3);
                         vals.Add(EThreadValues.FemaleMinorDiam.ToString(), w.d3 - 2 * w.t1);
                         vals.Add(EThreadValues.DrillDiam.ToString(), w.CoreMD);
                         break;
@@ -251,7 +251,7 @@ namespace SELRADOR.SubOpData.ThreadPanelInputListItem
                         vals.Add(EThreadValues.NominalSize.ToString(), w.d3);
                         vals.Add(EThreadValues.Pitch.ToString(), w.p);
                         vals.Add(EThreadValues.MaleMinorDiam.ToString(), w.d3 - 2 * w.t3);
-                        vals.Add(EThreadValues.MaleDepth.ToString(), w.t1);
+                        vals.Add(EThreadValues.MaleDepth.ToString(), w.t3);
                         vals.Add(EThreadValues.FemaleMinorDiam.ToString(), w.d3 - 2 * w.t1);
                         vals.Add(EThreadValues.DrillDiam.ToString(), w.CoreMD);
                         break;
