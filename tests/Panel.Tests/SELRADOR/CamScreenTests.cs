@@ -180,5 +180,47 @@ namespace Panel.Tests.SELRADORTests
                 File.Delete(file);
             }
         }
+
+        // A DXF stock with a drawing loaded (layers Contour and Hole), then Add > Contour with a start
+        // point and one element, which it draws into the drawing view every tile shares: Save still
+        // writes the drawing's layers as the stock's sheets, not the contour's own layer.
+        [Fact]
+        public void AContourTileThatDrawsLeavesTheDxfStockItsSheets()
+        {
+            string dxf = Panel.Tests.WelvoNiaTests.FDXFcontrolTests.WriteDrawing();
+            string file = Path.GetFullPath(Path.Combine("Programs", "lorleTo", "CAM2.my.nct"));
+            Config.DialogDefInitDirectory = Directory.GetCurrentDirectory();
+            try
+            {
+                var cam = OpenCam();
+                var view = All(cam).OfType<WelvoNia.FDXFcontrol>().Single();
+                All(cam).OfType<SwitchCtrl>().Single(s => s.Visible).Checked = true;
+                All(cam).OfType<InputCtrlBase>().Single(c => c.Address == "DXFFile" && c.Visible).NCValue = dxf;
+                Assert.True(Panel.Tests.WelvoNiaTests.FDXFcontrolTests.Pump(() => view.LayerListCount == 2 && view.GetGraphObjectListOk), "the drawing did not load");
+                Panel.Tests.WelvoNiaTests.FDXFcontrolTests.Pump(() => false, 500);
+                using (OnDialog<SELRADOR.Forms.OperationForms>(f => Invoke(All(f).OfType<OperationBtn>().First(b => b.IdNCCode == "CONTOURROUGHINGOPERATION"), "OnClick")))
+                    Key(cam, "menuItem3");
+                void Type(string address, string text)
+                {
+                    TextBox box = All(All(cam).OfType<InputCtrlTextBox>().Single(c => c.Address == address && c.Visible)).OfType<TextBox>().Single();
+                    box.Text = text;
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                }
+                Type("X", "0");
+                Type("Y", "0");
+                Invoke(All(All(cam).OfType<InputCtrlButton>().Single(b => b.Address == "BTN")).OfType<Button>().Single(), "OnClick");
+                Type("X", "50");
+                Panel.Tests.WelvoNiaTests.FDXFcontrolTests.Pump(() => false, 500);
+                using (OnDialog<TouchOpenForm>(d => Choose(d, new[] { "Programs", "lorleTo" }, "CAM2", new List<string>())))
+                    Key(cam, "menuItem4");
+
+                Assert.Contains("SheetSelect=\"Contour;Hole\"", File.ReadAllText(file));
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(dxf);
+            }
+        }
     }
 }

@@ -1301,7 +1301,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                     // DXFLayers first resets the layer selection to the layers the file marks
                     // visible. SetSheets then overwrites it with the saved selection. Swapping the
                     // two would lose the saved layers on import.
-                    if (dxfControl.LayerListCount > 0)
+                    if (dxfControl.LayerListCount > 0 && (Visible || importSheets))
                     {
                         DXFLayers();
                         if (importSheets)
