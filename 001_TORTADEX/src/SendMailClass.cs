@@ -111,7 +111,8 @@ namespace TORTADEX
                 if (SendFrom.Length == 0 || SendTo.Length == 0 || SendSmtp.Length == 0)
                     return false;
 
-                System.Net.Mail.MailMessage theMsg = new System.Net.Mail.MailMessage();
+                using (System.Net.Mail.MailMessage theMsg = new System.Net.Mail.MailMessage())
+                {
                 theMsg.From = new System.Net.Mail.MailAddress(SendFrom);
                 theMsg.To.Add(new System.Net.Mail.MailAddress(SendTo));
                 if (SendCc.Length > 0)
@@ -129,7 +130,8 @@ namespace TORTADEX
                 if (this.attachmentFilename != null)
                     theMsg.Attachments.Add(new Attachment(attachmentFilename));
 
-                System.Net.Mail.SmtpClient mailClient = new System.Net.Mail.SmtpClient(SendSmtp);
+                using (System.Net.Mail.SmtpClient mailClient = new System.Net.Mail.SmtpClient(SendSmtp))
+                {
                 mailClient.Port = SendPort;
                 mailClient.Timeout = 300000; // 300=5minutes default
                 mailClient.EnableSsl = SendEnSsl;
@@ -142,6 +144,8 @@ namespace TORTADEX
                 }
 
                 mailClient.Send(theMsg);
+                }
+                }
             }
             catch (Exception exmail)
             {
