@@ -100,7 +100,7 @@ namespace TORTADEX
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < iNameLen; i++)
             {
-                zipStream.Read(bytes, 0, sizeof(char));
+                ReadFully(zipStream, bytes, sizeof(char));
                 char c = BitConverter.ToChar(bytes, 0);
                 sb.Append(c);
             }
@@ -110,11 +110,11 @@ namespace TORTADEX
 
             //Decompress file content
             bytes = new byte[sizeof(Int32)];
-            zipStream.Read(bytes, 0, sizeof(Int32));
+            ReadFully(zipStream, bytes, sizeof(Int32));
             int iFileLen = BitConverter.ToInt32(bytes, 0);
 
             bytes = new byte[iFileLen];
-            zipStream.Read(bytes, 0, bytes.Length);
+            ReadFully(zipStream, bytes, bytes.Length);
 
             string sFilePath = Path.Combine(sDir, sFileName);
             if (!IsInsideDirectory(sDir, sFilePath))
@@ -129,6 +129,19 @@ namespace TORTADEX
                 outFile.Write(bytes, 0, iFileLen);
 
             return true;
+        }
+
+        private static int ReadFully(Stream stream, byte[] buffer, int count)
+        {
+            int total = 0;
+            while (total < count)
+            {
+                int n = stream.Read(buffer, total, count - total);
+                if (n <= 0)
+                    break;
+                total += n;
+            }
+            return total;
         }
 
         private static bool IsInsideDirectory(string sDir, string sFilePath)
@@ -187,6 +200,8 @@ namespace TORTADEX
             string smtp, int port, string username, string password, bool enssl, ref string errortext)
         {
             bool result = false;
+            MailMessage theMsg = null;
+            System.Net.Mail.SmtpClient mailClient = null;
             try
             {
                 if (from.Length == 0)
@@ -222,7 +237,7 @@ namespace TORTADEX
                 }
 
 
-                MailMessage theMsg = new MailMessage();
+                theMsg = new MailMessage();
                 theMsg.From = new System.Net.Mail.MailAddress(from);
                 theMsg.To.Add(new System.Net.Mail.MailAddress(to));
                 if (cc.Length > 0)
@@ -240,7 +255,7 @@ namespace TORTADEX
                 if (attachmentFilename != null)
                     theMsg.Attachments.Add(new Attachment(attachmentFilename));
 
-                System.Net.Mail.SmtpClient mailClient = new System.Net.Mail.SmtpClient(smtp);
+                mailClient = new System.Net.Mail.SmtpClient(smtp);
 
                 mailClient.Port = port;
                 mailClient.Timeout = 300000; // 300=5minutes default
@@ -265,6 +280,14 @@ namespace TORTADEX
                 else
                     errortext = exmail.Message + "\r\n" + exmail.InnerException.Message;
                 return result;
+            }
+            finally
+            {
+                if (theMsg != null)
+                    theMsg.Dispose();
+                IDisposable disposableClient = mailClient as IDisposable;
+                if (disposableClient != null)
+                    disposableClient.Dispose();
             }
 
             return result;
