@@ -134,7 +134,11 @@ namespace AlnoTo
                         fRunRefreshThread = false;
                         try
                         {
-                            Channel.Programs.MRUfileListSave();
+                            try
+                            {
+                                Channel.Programs.MRUfileListSave();
+                            }
+                            catch { ; }
                             while (RefreshThread != null)
                             {
                                 try
@@ -322,9 +326,9 @@ namespace AlnoTo
                 if (Interface.CommInterfaceType != Interface.eVELRETORRtType.LinuxRemote)
                 {
                     Win32API.QueryPerformanceCounter(out dEndTime);
-                    double dValue = ((double)(dEndTime - dStartTime)) / (double)(Freq / 1000000);
-                    if (fRefreshTimeMax < fRefreshTimeVal) fRefreshTimeMax = fRefreshTimeVal;
+                    double dValue = ((double)(dEndTime - dStartTime)) / ((double)Freq / 1000000.0);
                     fRefreshTimeVal = dValue;
+                    if (fRefreshTimeMax < fRefreshTimeVal) fRefreshTimeMax = fRefreshTimeVal;
                 }
 
 
