@@ -355,6 +355,12 @@ namespace AlnoTo.Channel
                             bChange = true;
                         }
 
+                        if (gCodes.GGroup != null && gCodes.GGroup[iGrp] != Ggroup[iChIndex, iGrp])
+                        {
+                            Ggroup[iChIndex, iGrp] = gCodes.GGroup[iGrp];
+                            bChange = true;
+                        }
+
                         string actWo = "";
                         var actWoVal = Ggroup[iChIndex, 14];
                         if (actWoVal == 154)

@@ -114,6 +114,41 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void AWorkOffsetChangeShowsTheNewOffsetWhenItsEventFires()
+        {
+            Assert.True(Interface.Init());
+            AlnoTo.Parameters.Params.InitVariablesOnly();
+            bool usedBefore = AlnoTo.Parameters.Params.ArrayChannelsUsed[0];
+            AlnoTo.Parameters.Params.ArrayChannelsUsed[0] = true;
+            AlnoTo.Channel.ModalInfo.Init();
+            int groupBefore = AlnoTo.Channel.ModalInfo.Ggroup[0, 14];
+            string idBefore = AlnoTo.Channel.ModalInfo.WorkOffsetID[0], nameBefore = AlnoTo.Channel.ModalInfo.WorkOffsetName[0];
+            string shown = null;
+            AlnoTo.Channel.ModalInfo.EventGCodeDelegate onGCode = (ch, group, value, e) => { if (ch == 0 && group == 14) shown = AlnoTo.Channel.ModalInfo.WorkOffsetID[0]; };
+            AlnoTo.Channel.ModalInfo.EventGCode += onGCode;
+            try
+            {
+                State.ChGCode gCodes = new State.ChGCode();
+                gCodes.Init();
+                gCodes.GGroup[14] = 54;                     // G54 active
+                AlnoTo.Channel.ModalInfo.RefreshGCoce(0, gCodes);
+                gCodes.GGroup[14] = 55;                     // the program switches to G55
+                AlnoTo.Channel.ModalInfo.RefreshGCoce(0, gCodes);
+
+                Assert.Equal("G55", shown);
+                Assert.Equal("G55", AlnoTo.Channel.ModalInfo.WorkOffsetID[0]);
+            }
+            finally
+            {
+                AlnoTo.Channel.ModalInfo.EventGCode -= onGCode;
+                AlnoTo.Channel.ModalInfo.Ggroup[0, 14] = groupBefore;
+                AlnoTo.Channel.ModalInfo.WorkOffsetID[0] = idBefore;
+                AlnoTo.Channel.ModalInfo.WorkOffsetName[0] = nameBefore;
+                AlnoTo.Parameters.Params.ArrayChannelsUsed[0] = usedBefore;
+            }
+        }
+
+        [Fact]
         public void TransferWhileNotConnectedFailsWithoutReachingTheKernel()
         {
             Assert.False(Interface.Connected);
