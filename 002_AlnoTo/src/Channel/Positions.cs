@@ -450,6 +450,7 @@ namespace AlnoTo.Channel
                   if (Scale != 1.0)
                   {
                      AxPosAllData[i].Machine_ActPos   *= Scale;
+                     AxPosAllData[i].Machine_DistToGo *= Scale;
                      AxPosAllData[i].Machine_EndPos   *= Scale;
                      AxPosAllData[i].AbsPos_ActPos        *= Scale;
                      AxPosAllData[i].AbsPos_DistToGo      *= Scale;
@@ -791,6 +792,11 @@ namespace AlnoTo.Channel
                if (AxisConfigState)
                {          //Change occurred (not only once!)
                   System.Collections.Generic.List<int> innerList = new System.Collections.Generic.List<int>();
+                  System.Collections.Generic.List<int> innerOrigList = new System.Collections.Generic.List<int>();
+                  for (int k = 0; k < ChannelToGlobalAxis.Length; k++)
+                  {
+                     if (ChannelToGlobalAxis[k] == i) ChannelToGlobalAxis[k] = -1;
+                  }
                   int noChAxis = Direct.Channel.Positions.GetAxisNumber(i);
                   for (int j = 0; j < noChAxis; j++)
                   {
@@ -800,6 +806,7 @@ namespace AlnoTo.Channel
                      bool iret = Direct.Channel.Positions.GetAxisProp(i, j, ref GlAxNumVaal, ref GlAxOrigVaal);
                      //If ChannelToGlobalAxis[x] = -1 then axis is not currently in use for the channelt
                      innerList.Add(GlAxNumVaal);
+                     innerOrigList.Add(GlAxOrigVaal);
                      if (GlAxNumVaal > -1)
                      {
                         ChannelToGlobalAxis[GlAxNumVaal] = i;
@@ -807,6 +814,7 @@ namespace AlnoTo.Channel
                   }
                   ChannelAxisList.Insert(i, innerList);
                   ChannelAxisList.RemoveAt(i + 1);
+                  ChannelAxisOriginList[i] = innerOrigList;
                   EventAxisChangeFire(i);
                }
             }     //Channel used
