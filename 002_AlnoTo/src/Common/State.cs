@@ -384,6 +384,7 @@ namespace AlnoTo.Common
                         if (memRtStatus.NCReady && lastNCcycleSameVal > 5)
                         {
                             memRtStatus.NCReady = false;
+                            RtStatus.NCReady = false;
                             RtInfo.Status = AlnoTo.Direct.Common.State.RtStates.ReadErr;
 							lastNCcycleSameVal = 10;
                         }
