@@ -73,6 +73,10 @@ namespace AlnoTo.Common
                 ptrYaxley                = null;
                 ptrSpindleOvr            = null;
                 ptrPLCOpnWin = IntPtr.Zero;
+                ptrCPUFANSpeed           = null;
+                ptrSYSFANSpeed           = null;
+                ptrCPUFANDuty            = null;
+                ptrSYSFANDuty            = null;
 
                 if ( pHMIRtMem != IntPtr.Zero ) {
                     INtime.ntxAPI.UnmapRtSharedMemory(pHMIRtMem);
