@@ -378,6 +378,8 @@ namespace AlnoTo.Common
                     else
                         ErrMsg = VELRETORInternal.Interface.LoadState + " error." + "\r\n" + "Application terminating.";
                 }
+                else
+                    ErrMsg = fRtLoadErrorMessage;
                 if (InternalLoadWindow != null)
                 {
                     InternalLoadWindow.Invoke(new Func<int>(() =>
@@ -389,9 +391,13 @@ namespace AlnoTo.Common
                         {
                             return MessageBox.Show(InternalLoadWindow, ErrMsg, "AlnoTo", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }));
-                    InternalLoadWindow.Close();
-                    if (!InternalLoadWindow.IsDisposed)
-                        InternalLoadWindow.Dispose();
+                    InternalLoadWindow.Invoke(new Func<int>(() =>
+                        {
+                            InternalLoadWindow.Close();
+                            if (!InternalLoadWindow.IsDisposed)
+                                InternalLoadWindow.Dispose();
+                            return 0;
+                        }));
                 }
                 else
                     SystemStartErrorFire(Exiting, ErrMsg);
@@ -535,6 +541,7 @@ namespace AlnoTo.Common
             catch (Exception ex)
             {
                 fRtLoadErrorMessage = "VELRETORCommInit exception: " + ex;
+                Exiting = true;
             }
         }
 
@@ -596,16 +603,25 @@ namespace AlnoTo.Common
                             #region REMAP To Server - Name
                             if (AlnoTo.Win32API.GetRemoteDir(iLocalDrive, ref TestDriveName) == 0 && TestDriveName == iRemoteName)
                             {
-                                if (Directory.GetDirectories(iLocalDrive).Length != 0)
+                                try
                                 {
-                                    MapSuccess = true;
-                                    SupportResCode1 = 0;
-                                    break;
+                                    if (Directory.GetDirectories(iLocalDrive).Length != 0)
+                                    {
+                                        MapSuccess = true;
+                                        SupportResCode1 = 0;
+                                        break;
+                                    }
+                                    if (Directory.GetFiles(iLocalDrive).Length != 0 || Directory.Exists(iLocalDrive))
+                                    {
+                                        MapSuccess = true;
+                                        SupportResCode1 = 0;
+                                        break;
+                                    }
                                 }
-                                if (Directory.GetFiles(iLocalDrive).Length != 0 || Directory.Exists(iLocalDrive))
+                                catch (Exception ex)
                                 {
-                                    MapSuccess = true;
-                                    SupportResCode1 = 0;
+                                    fRtLoadErrorMessage = "Access to \"" + iLocalDrive + "\" failed: " + ex.Message + "\r\n";
+                                    MapSuccess = false;
                                     break;
                                 }
                             }
