@@ -183,6 +183,8 @@ namespace AlnoTo
             catch (Exception exc)
             {
                 MessageBox.Show("VELRETORCommInit exception: " + exc);
+                DoClose = true;
+                Exiting = true;
             }
         }
         protected override void OnLoad(EventArgs e)
@@ -223,7 +225,7 @@ namespace AlnoTo
                 }
                 Thread.Sleep(50);
                 if (Result && (oName != "")) break;
-            } while (TryCount > 0);
+            } while (TryCount > 0 && !Exiting);
 
             if (oName.EndsWith(@":\"))
             {

@@ -567,7 +567,7 @@ namespace AlnoTo.Common
                 if (retval && oName != "")
                     break;
 
-            } while (InternalMaxTryCount > 0);
+            } while (InternalMaxTryCount > 0 && !Exiting);
             if (oName.EndsWith(":\\"))
                 oName = oName.Replace(":\\", ":");
             return oName.Length > 0;
