@@ -310,7 +310,7 @@ namespace AlnoTo.Direct.Channel
                 ToolComp_Head.Length = 1;
 
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length = 1;
+                Return_Head.Length = 4;
                 Return_Data = -1;
             }
         }
@@ -368,12 +368,12 @@ namespace AlnoTo.Direct.Channel
 
             public void Init()
             {
-                MethodID.MethodID = M_GetWorkShiftSet;
+                MethodID.MethodID = M_GetINTDToolCompDat;
                 MethodID.NumOfParams = 4;
                 ChIndex = -1;
 
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length = 1;
+                Return_Head.Length = 4;
                 Return_Data = 0;
             }
         }
