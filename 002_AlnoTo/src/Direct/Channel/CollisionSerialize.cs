@@ -253,6 +253,9 @@ namespace AlnoTo.Direct.Channel
                 MethodID.MethodID = M_GetColl_VectorMultiMC;
                 MethodID.NumOfParams = 3;
 
+                NumbOfElements_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                NumbOfElements_Head.Length = 4;
+
                 OutElem_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 OutElem_Head.Length = 1300;
 
