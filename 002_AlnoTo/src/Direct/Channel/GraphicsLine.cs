@@ -227,7 +227,7 @@ namespace AlnoTo.Direct.Channel
 						return GraphicsLine.EmptyColor;
 					}
 					Color empty = Color.Empty;
-					if(GraphicsLine.IsGraphTestColorized) {
+					if(!GraphicsLine.IsGraphTestColorized) {
 						if(((this.Gcode > 99) 
 									&& (this.Gcode < 200))) {
 							if(((this.Gcode == 100) 
