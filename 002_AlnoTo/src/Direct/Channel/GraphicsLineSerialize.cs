@@ -85,7 +85,7 @@ namespace AlnoTo.Direct.Channel
             {
                 // Inicjowanie komunikacji
                 MethodID.MethodID = GraphicsLineSerialize.M_GetGrapPuffDistance;
-                MethodID.NumOfParams = 4;
+                MethodID.NumOfParams = 5;
                 // Inicjowanie "ch"
                 ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 ch_Head.Length = 4;
@@ -565,7 +565,7 @@ namespace AlnoTo.Direct.Channel
             {
                 // Inicjowanie komunikacji
                 MethodID.MethodID = GraphicsLineSerialize.M_GetGraphActVect;
-                MethodID.NumOfParams = 5;
+                MethodID.NumOfParams = 3;
                 // Inicjowanie "ch"
                 ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 ch_Head.Length = 4;
@@ -699,7 +699,7 @@ namespace AlnoTo.Direct.Channel
             Struct.ClearCounter = oClearCount;
 
             if( !Interface.TransferGraphData( ref Struct ) )
-                return 0;
+                return -1;
 
             oCoords = Struct.Coords_Data;
             ioNumbOfVects = Struct.CopiedVects;
@@ -783,7 +783,7 @@ namespace AlnoTo.Direct.Channel
             Struct.ch_Data = iChIdx;
             
             if( !Interface.TransferData( ref Struct ) )
-                return 0;
+                return -1;
 
             oCoords = Struct.oVector;
     
