@@ -149,15 +149,26 @@ namespace AlnoTo.Direct.Channel
         {
             public InterfaceConfig.sBuffData MethodID;
 
+            public InterfaceConfig.sParData ch_Head;
             public Int32 ch_Data;
 
+            public InterfaceConfig.sParData StockData_Head;
             public GraphicsSolid.sStockDef StockData;
+            public InterfaceConfig.sParData Return_Head;
             public Int32 Return_Data;
 
             public void Init()
             {
                 MethodID.MethodID = M_GetLastStockData;
                 MethodID.NumOfParams = 3;
+
+                ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                ch_Head.Length = 4;
+
+                StockData_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                StockData_Head.Length = Marshal.SizeOf(typeof(GraphicsSolid.sStockDef));
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = 4;
 
                 Return_Data = -1;
             }
