@@ -382,14 +382,16 @@ namespace AlnoTo.Direct.Channel
 			public void Init()
 			{
 				this.MethodID.MethodID = M_GetTouchPosition;
-				this.MethodID.NumOfParams = 5;
+				this.MethodID.NumOfParams = 6;
 				ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				ch_Head.Length = 4;
 				ax_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				ax_Head.Length = 4;
-				dir_Head.Dir = InterfaceConfig.eDataDir.d_in;
+				Slant_Head.Dir = InterfaceConfig.eDataDir.d_in;
+				Slant_Head.Length = 1;
+				dir_Head.Dir = InterfaceConfig.eDataDir.d_out;
 				dir_Head.Length = 1;
-				val_Head.Dir = InterfaceConfig.eDataDir.d_in;
+				val_Head.Dir = InterfaceConfig.eDataDir.d_out;
 				val_Head.Length = 8;
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
 				Return_Head.Length = 1;
@@ -418,9 +420,9 @@ namespace AlnoTo.Direct.Channel
 				this.MethodID.NumOfParams = 4;
 				ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				ch_Head.Length = 4;
-				ax1_Head.Dir = InterfaceConfig.eDataDir.d_in;
+				ax1_Head.Dir = InterfaceConfig.eDataDir.d_out;
 				ax1_Head.Length = 4;
-				ax2_Head.Dir = InterfaceConfig.eDataDir.d_in;
+				ax2_Head.Dir = InterfaceConfig.eDataDir.d_out;
 				ax2_Head.Length = 4;
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
 				Return_Head.Length = 1;
@@ -517,7 +519,7 @@ namespace AlnoTo.Direct.Channel
 			public void Init()
 			{
 				this.MethodID.MethodID = M_GetAxisPosition;
-				this.MethodID.NumOfParams = 5;
+				this.MethodID.NumOfParams = 4;
 				ChIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				ChIdx_Head.Length = 4;
 				AxisIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -525,7 +527,7 @@ namespace AlnoTo.Direct.Channel
 				AxAllDat_Head.Dir = InterfaceConfig.eDataDir.d_out;
 				AxAllDat_Head.Length = AxAllDat.Sizeof;
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-				Return_Head.Length = 1;
+				Return_Head.Length = 4;
 
 				// init return value(s)
 				Return_Data = -1;
