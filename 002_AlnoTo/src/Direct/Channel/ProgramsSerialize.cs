@@ -369,8 +369,11 @@ namespace AlnoTo.Direct.Channel
 				aut_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				aut_Head.Length = 4;
 		
+				level_Head.Dir = InterfaceConfig.eDataDir.d_in;
+				level_Head.Length = 4;
+
 				program_Head.Dir = InterfaceConfig.eDataDir.d_in;
-				program_Head.Length = 260;
+				program_Head.Length = 260 * 2;
 
 				CharNumber_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				CharNumber_Head.Length = 4;
@@ -609,10 +612,10 @@ namespace AlnoTo.Direct.Channel
 				mode_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				mode_Head.Length = 1;
 
-				value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+				value_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				value_Head.Length = 2;
 
-				level_Head.Dir = InterfaceConfig.eDataDir.d_out;
+				level_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				level_Head.Length = 1;
 
 				posstart_Head.Dir = InterfaceConfig.eDataDir.d_out;
@@ -698,14 +701,14 @@ namespace AlnoTo.Direct.Channel
 				mode_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				mode_Head.Length = 1;
 
-				value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+				value_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				value_Head.Length = 2;
 
-				level_Head.Dir = InterfaceConfig.eDataDir.d_out;
+				level_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				level_Head.Length = 1;
 
 				Text_Head.Dir = InterfaceConfig.eDataDir.d_out;
-				Text_Head.Length = 4;
+				Text_Head.Length = 512 * 2;
 
 				// Return
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
