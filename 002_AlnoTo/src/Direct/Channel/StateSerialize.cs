@@ -231,7 +231,7 @@ namespace AlnoTo.Direct.Channel
                 ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 ch_Head.Length = 4;
                 gcode_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                gcode_Head.Length = 4;
+                gcode_Head.Length = 144;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 1;
                 Return_Data = 0;
