@@ -11,6 +11,7 @@ namespace AlnoTo.Direct.Channel
 
         [DllImport("NCTrtch.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true
                  , EntryPoint = "SetTodayPartsNrm")]
+        [return: MarshalAs(UnmanagedType.U1)]
         public static extern bool SetTodayPartsNrm(Int32 ChNr, UInt32 number);
 
         [DllImport("NCTrtch.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true
