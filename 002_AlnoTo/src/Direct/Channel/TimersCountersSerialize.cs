@@ -29,7 +29,7 @@ namespace AlnoTo.Direct.Channel
                 ChNr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 ChNr_Head.Length = 4;
 
-                p_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                p_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 p_Head.Length = 40;
 
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
