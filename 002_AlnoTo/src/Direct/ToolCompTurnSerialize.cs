@@ -287,7 +287,7 @@ namespace AlnoTo.Direct {
       public InterfaceConfig.sParData offsetIndex_Head;
       public Int32 offsetIndex_Data;
       public InterfaceConfig.sParData Value_Head;
-      public Double Value_Data;
+      public Int32 Value_Data;
       public InterfaceConfig.sParData Return_Head;
       public Int32 Return_Data;
 
@@ -300,7 +300,7 @@ namespace AlnoTo.Direct {
         offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
         offsetIndex_Head.Length = sizeof(Int32);
         Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
-        Value_Head.Length = sizeof(Double);
+        Value_Head.Length = sizeof(Int32);
         Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
         Return_Head.Length = sizeof(Boolean);
         Return_Data = -1;
@@ -315,7 +315,7 @@ namespace AlnoTo.Direct {
 
       st.chIndex_Data = chIndex;
       st.offsetIndex_Data = offsetIndex;
-      st.Value_Data = Value;
+      st.Value_Data = (Int32)Value;
 
       if (VELRETORInternal.Interface.TransferData(ref st) == false) {
         return -1;

@@ -212,12 +212,22 @@ namespace AlnoTo.Direct.Channel
         /// <param name="offsetIndex">Индекс корректора</param>
         /// <param name="Value">Значение Q корректора</param>
         /// <returns></returns>
-        [DllImport("NCTrtch.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int SetToolOffsetTurn_QValue
+        public static int SetToolOffsetTurn_QValue
         (
             int chIndex,
             int offsetIndex,
             double Value
+        )
+        {
+            return SetToolOffsetTurn_QValueNative(chIndex, offsetIndex, (int)Value);
+        }
+
+        [DllImport("NCTrtch.dll", EntryPoint = "SetToolOffsetTurn_QValue", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        private static extern int SetToolOffsetTurn_QValueNative
+        (
+            int chIndex,
+            int offsetIndex,
+            int Value
         );
 
         /// <summary>
