@@ -32,7 +32,7 @@ namespace AlnoTo.Direct.Common
             {
                 MethodID.MethodID = M_GetMsgToScreen; MethodID.NumOfParams = 1;
                 Index_Head.Dir = InterfaceConfig.eDataDir.d_in; Index_Head.Length = 4;
-                Message_Head.Dir = InterfaceConfig.eDataDir.d_out;//16400 give tMessage back
+                Message_Head.Dir = InterfaceConfig.eDataDir.d_out; Message_Head.Length = Marshal.SizeOf(typeof(Messages.tMessage));//16400 give tMessage back
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = 4;
                 Return_Data = -1;
             }
@@ -48,7 +48,7 @@ namespace AlnoTo.Direct.Common
             public void Init()
             {
                 MethodID.MethodID = M_SetMsgFromCSharp; MethodID.NumOfParams = 1;
-                Message_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                Message_Head.Dir = InterfaceConfig.eDataDir.d_in; Message_Head.Length = Marshal.SizeOf(typeof(Messages.tMessage));
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = 4;
                 Return_Data = -1;
             }
@@ -74,12 +74,13 @@ namespace AlnoTo.Direct.Common
             public void Init()
             {
                 MethodID.MethodID = M_SetActMessage; MethodID.NumOfParams = 6;
+                Index_Head.Dir = InterfaceConfig.eDataDir.d_in; Index_Head.Length = 4;
                 Ch_Head.Dir = InterfaceConfig.eDataDir.d_in; Ch_Head.Length = 4;
                 Gr_Head.Dir = InterfaceConfig.eDataDir.d_in; Gr_Head.Length = 4;
                 Nr_Head.Dir = InterfaceConfig.eDataDir.d_in; Nr_Head.Length = 4;
                 Ind_Head.Dir = InterfaceConfig.eDataDir.d_in; Ind_Head.Length = 4;
                 Cancel_Head.Dir = InterfaceConfig.eDataDir.d_in; Cancel_Head.Length = 1;
-                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = 1;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = 4;
                 Return_Data = 0;
             }
         }
@@ -96,7 +97,7 @@ namespace AlnoTo.Direct.Common
             {
                 MethodID.MethodID = M_GetCurrentLogFile; MethodID.NumOfParams = 2;
                 Name_Head.Dir = InterfaceConfig.eDataDir.d_out; Name_Head.Length = 30 * 20;
-                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = 1;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = 4;
                 Return_Data = 0;
             }
         }
