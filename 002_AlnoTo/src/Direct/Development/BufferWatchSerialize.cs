@@ -149,12 +149,13 @@ namespace AlnoTo.Direct.Development
             BufferWatchSerialize.s_100103 sMsg = new BufferWatchSerialize.s_100103();
             sMsg.Init();
             sMsg.ch_Data = ch;
-            sMsg.data_Data = Marshal.PtrToStringBSTR(data);
+            sMsg.data_Data = String.Empty;
             sMsg.iBuffLength_Data = iBuffLength;
             if (!VELRETORInternal.Interface.TransferData(ref sMsg))
                 return (0);											//Errorcode
             else {
-                data = Marshal.StringToBSTR(sMsg.data_Data);
+                byte[] dataBytes = System.Text.Encoding.Unicode.GetBytes(sMsg.data_Data ?? String.Empty);
+                Marshal.Copy(dataBytes, 0, data, System.Math.Min(dataBytes.Length, iBuffLength));
                 return (sMsg.Return_Data);								//Successcode / Errorcode
             }
         }
