@@ -53,7 +53,7 @@ namespace AlnoTo.Direct.Development
             {
                 MethodID.MethodID = M_TracerIsRunning;
                 MethodID.NumOfParams = 1;
-                Return_Head.Dir = InterfaceConfig.eDataDir.d_void;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 1;
                 Return_Data = 0;
             }
