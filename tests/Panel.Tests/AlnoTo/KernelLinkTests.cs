@@ -89,6 +89,14 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void EtherCatStateRequestCarriesTheStateAndTheErrorClear()
+        {
+            Assert.True(Interface.Init());
+            AlnoTo.Direct.EtherCAT.State.SetStatus(AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_PreOp, true);
+            Assert.Equal("50104 5 1", Assert.Single(Requests(50104)).Trim());
+        }
+
+        [Fact]
         public void ParameterIsSentAndReadBack()
         {
             Assert.True(Interface.Init());

@@ -287,7 +287,7 @@ namespace AlnoTo.Direct.EtherCAT
                 MethodID.MethodID = M_ECatSetStatus;
                 MethodID.NumOfParams = 3;
                 stat_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                stat_Head.Length = 22;
+                stat_Head.Length = 4;
                 errClr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 errClr_Head.Length = 1;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_void;
