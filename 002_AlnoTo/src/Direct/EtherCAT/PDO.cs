@@ -161,7 +161,7 @@ namespace AlnoTo.Direct.EtherCAT
                 slid_Head.Length = 4;
                 smid_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 smid_Head.Length = 4;
-                data_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                data_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 data_Head.Length = 0x3E8;
                 offset_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 offset_Head.Length = 4;
