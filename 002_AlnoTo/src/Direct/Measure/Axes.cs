@@ -871,7 +871,7 @@ namespace AlnoTo.Direct.Measure
             // serialize
             if (!VELRETORInternal.Interface.TransferData<s_60104>(ref p))
             {
-                return Axes.GridTestStat.TestEnd;
+                return Axes.GridTestStat.TestError;
             }
             // deserialize
             pos = p.pos_Data;

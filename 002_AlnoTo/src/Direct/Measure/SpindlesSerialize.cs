@@ -47,7 +47,7 @@ namespace AlnoTo.Direct.Measure
             sData.pos_Data = pos;
             sData.imp_Data = imp;
             //
-            if (!Interface.TransferStatusData(ref sData)) return Axes.GridTestStat.TestEnd;
+            if (!Interface.TransferStatusData(ref sData)) return Axes.GridTestStat.TestError;
             //
             pos = sData.pos_Data;
             imp = sData.imp_Data;
