@@ -395,7 +395,7 @@ namespace AlnoTo.Direct.PLC {
             //--------------------------------------------------------------
             public void Init() {
                 this.MethodID.MethodID = M_PlcSetRegArr;    // METHOD ID
-                this.MethodID.NumOfParams = 3;             // Number of parameters passed to the method
+                this.MethodID.NumOfParams = 4;             // Number of parameters passed to the method
                 this.addr_Head.Dir = InterfaceConfig.eDataDir.d_in;         // IN parameter !
                 this.addr_Head.Length = sizeof(int);
                 this.ArrayLen_Head.Dir = InterfaceConfig.eDataDir.d_in;     // IN parameter !
