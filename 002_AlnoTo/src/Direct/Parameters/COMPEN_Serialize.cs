@@ -112,7 +112,7 @@ namespace AlnoTo.Direct.Parameters {
                 this.Z_Head.Dir = InterfaceConfig.eDataDir.d_in;        // IN parameter !
                 this.Z_Head.Length = sizeof(int);
                 this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;      // IN parameter !
-                this.Value_Head.Length = sizeof(float) * 2;
+                this.Value_Head.Length = sizeof(float) * 3;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 this.Return_Head.Length = sizeof(byte);
                 this.Return_Data = 0;
@@ -201,7 +201,7 @@ namespace AlnoTo.Direct.Parameters {
                 this.Z_Head.Dir = InterfaceConfig.eDataDir.d_in;     // IN parameter !
                 this.Z_Head.Length = sizeof(int);
                 this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;     // Out parameter !
-                this.Value_Head.Length = sizeof(float) * 2;
+                this.Value_Head.Length = sizeof(float) * 3;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 this.Return_Head.Length = sizeof(int);
                 this.Return_Data = 0;
@@ -266,11 +266,11 @@ namespace AlnoTo.Direct.Parameters {
 
         public static int GetComp(int iStartIndex, int iNumbOfPoints, ref float[] Value) {
             s_20203 nparametri = new s_20203();
-            for (int i = iStartIndex; i < iNumbOfPoints; i = i + nparametri.NumOfPoints) {
+            for (int i = iStartIndex; i < iStartIndex + iNumbOfPoints; i = i + nparametri.NumOfPoints) {
                 nparametri.Init();
                 nparametri.StartIndex_Data = i;
                 nparametri.NumOfPoints = 70 * 4;
-                if ((iNumbOfPoints - i) < nparametri.NumOfPoints) nparametri.NumOfPoints = (ushort)(iNumbOfPoints - i);
+                if ((iStartIndex + iNumbOfPoints - i) < nparametri.NumOfPoints) nparametri.NumOfPoints = (ushort)(iStartIndex + iNumbOfPoints - i);
                 if (!VELRETORInternal.Interface.TransferData(ref nparametri)) return -1;
                 Array.Copy(nparametri.Value_Data, 0, Value, i, nparametri.NumOfPoints);
             }
