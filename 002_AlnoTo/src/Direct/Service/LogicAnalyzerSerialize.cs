@@ -599,7 +599,7 @@ namespace AlnoTo.Direct.Service
             public void Init()
             {
                 MethodID.MethodID = M_GetAnalMultiData;
-                MethodID.NumOfParams = 2;
+                MethodID.NumOfParams = 5;
                 StartIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 StartIndex_Head.Length = 4;
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_inout;
@@ -658,11 +658,17 @@ namespace AlnoTo.Direct.Service
             public void Init()
             {
                 MethodID.MethodID = M_GetAnalTimeAndPos;
-                MethodID.NumOfParams = 3;
+                MethodID.NumOfParams = 6;
                 Time_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 Time_Head.Length = 4;
                 TrigTime_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 TrigTime_Head.Length = 4;
+                TRigd_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                TRigd_Head.Length = 1;
+                Ready_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                Ready_Head.Length = 1;
+                AnalStarted_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                AnalStarted_Head.Length = 1;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_void;
                 Return_Head.Length = 4;
                 Return_Data = -1;
