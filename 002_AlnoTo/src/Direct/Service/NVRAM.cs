@@ -356,7 +356,7 @@ namespace AlnoTo.Direct.Service
             {
                 IntPtr bclConvert = Marshal.AllocHGlobal(insize);
 
-                for (int i = 0; i < oData.Length; i++)
+                for (int i = 0; i < oData.Length && i < iNumbOfData; i++)
                 {
                     Marshal.Copy(data, i * outsize, bclConvert, outsize);
                     oData[i] = (T)Marshal.PtrToStructure(bclConvert, typeof(T));
@@ -392,7 +392,7 @@ namespace AlnoTo.Direct.Service
             {
                 IntPtr bclConvert = Marshal.AllocHGlobal(iOneStrMaxLen);
 
-                for (int i = 0; i < oData.Length; i++)
+                for (int i = 0; i < oData.Length && i < iNumbOfData; i++)
                 {
                     Marshal.Copy(data, i * iOneStrMaxLen, bclConvert, iOneStrMaxLen);
                     oData[i] = Marshal.PtrToStringUni(bclConvert);
@@ -467,8 +467,9 @@ namespace AlnoTo.Direct.Service
                 {
                     if (isStr)
                     {
-                        IntPtr vByte = Marshal.StringToBSTR((string)Convert.ChangeType(iData[i], typeof(string)));
-                        Marshal.Copy(vByte, data, i * insize, insize);
+                        string sVal = (string)Convert.ChangeType(iData[i], typeof(string));
+                        IntPtr vByte = Marshal.StringToBSTR(sVal);
+                        Marshal.Copy(vByte, data, i * insize, System.Math.Min(insize, (sVal.Length + 1) * 2));
                         Marshal.FreeBSTR(vByte);
                     }
                     else
