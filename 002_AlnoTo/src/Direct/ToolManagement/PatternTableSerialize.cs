@@ -31,15 +31,15 @@ namespace AlnoTo.Direct.ToolManagement
                 MethodID.NumOfParams  = 7;
                 i_Head.Dir            = InterfaceConfig.eDataDir.d_in;
                 i_Head.Length         = 4;
-                oLeftSize_Head.Dir    = InterfaceConfig.eDataDir.d_in;
+                oLeftSize_Head.Dir    = InterfaceConfig.eDataDir.d_out;
                 oLeftSize_Head.Length = 1;
-                oRightSize_Head.Dir   = InterfaceConfig.eDataDir.d_in;
+                oRightSize_Head.Dir   = InterfaceConfig.eDataDir.d_out;
                 oRightSize_Head.Length= 1;
-                oUpperSize_Head.Dir   = InterfaceConfig.eDataDir.d_in;
+                oUpperSize_Head.Dir   = InterfaceConfig.eDataDir.d_out;
                 oUpperSize_Head.Length= 1;
-                oLowerSize_Head.Dir   = InterfaceConfig.eDataDir.d_in;
+                oLowerSize_Head.Dir   = InterfaceConfig.eDataDir.d_out;
                 oLowerSize_Head.Length= 1;
-                oFigureType_Head.Dir  = InterfaceConfig.eDataDir.d_in;
+                oFigureType_Head.Dir  = InterfaceConfig.eDataDir.d_out;
                 oFigureType_Head.Length= 1;
                 Return_Head.Dir       = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length    = 4;
@@ -361,7 +361,7 @@ namespace AlnoTo.Direct.ToolManagement
                 TableData_Head.Dir    = InterfaceConfig.eDataDir.d_out;
                 TableData_Head.Length = 200;
                 Return_Head.Dir       = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length    = 1;
+                Return_Head.Length    = 4;
                 Return_Data = -1;
             }
         }
