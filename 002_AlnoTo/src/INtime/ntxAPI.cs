@@ -774,7 +774,7 @@ namespace INtime
         /// <param name="wUnits">counter decrement</param>        
         /// <param name="dwMilliseconds">timeout value in milliseconds</param>
         [DllImport(@"ntx.dll", EntryPoint = "ntxWaitForRtSemaphore", CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
-        private static extern ushort ntxWaitForRtSemaphore32(IntPtr hSemaphore, ushort wUnits, ushort dwMilliseconds);
+        private static extern ushort ntxWaitForRtSemaphore32(IntPtr hSemaphore, ushort wUnits, uint dwMilliseconds);
 
         /// <summary>
         /// suspends calling process until semaphore object is released  or timeout expires
@@ -783,7 +783,7 @@ namespace INtime
         /// <param name="wUnits">counter decrement</param>        
         /// <param name="dwMilliseconds">timeout value in milliseconds</param>
         [DllImport(@"ntx64.dll", EntryPoint = "ntxWaitForRtSemaphore", CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
-        private static extern ushort ntxWaitForRtSemaphore64(IntPtr hSemaphore, ushort wUnits, ushort dwMilliseconds);
+        private static extern ushort ntxWaitForRtSemaphore64(IntPtr hSemaphore, ushort wUnits, uint dwMilliseconds);
 
         /// <summary>
         /// Returns the version number of the INtime RT Runtime system thats                  
@@ -1058,7 +1058,7 @@ namespace INtime
         public static int LoadRtErrorString(ushort Status, ref string oString)
         {
             int ret = 0;
-            IntPtr buffer = Marshal.AllocHGlobal(200);
+            IntPtr buffer = Marshal.AllocHGlobal(200 * sizeof(char));
             if (Is64Bit)
             {
                 ret = LoadRtErrorString64(Status, buffer, 200);
