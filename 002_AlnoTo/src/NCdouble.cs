@@ -400,7 +400,7 @@ namespace AlnoTo
         /// </summary>
         public String ToString(IFormatProvider iProvider)
         {
-            return fValue.ToString(iProvider).Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, ".");
+            return fValue.ToString(iProvider).Replace(NumberFormatInfo.GetInstance(iProvider).NumberDecimalSeparator, ".");
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace AlnoTo
         /// </summary>
         public String ToString(String iFormat, IFormatProvider iProvider)
         {
-            return fValue.ToString(iFormat, iProvider).Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, ".");
+            return fValue.ToString(iFormat, iProvider).Replace(NumberFormatInfo.GetInstance(iProvider).NumberDecimalSeparator, ".");
         }
 
         public static NCdouble FromObject(Object iValue)

@@ -268,7 +268,7 @@ namespace AlnoTo
         /// </summary>
         public String ToString(String iFormat, IFormatProvider iProvider)
         {
-            return fValue.ToString(iFormat, iProvider).Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator, ".");
+            return fValue.ToString(iFormat, iProvider).Replace(NumberFormatInfo.GetInstance(iProvider).NumberDecimalSeparator, ".");
         }
 
         /// <summary>
@@ -276,7 +276,7 @@ namespace AlnoTo
         /// </summary>
         public String ToString(IFormatProvider iProvider)
         {
-            return fValue.ToString(iProvider).Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator, ".");
+            return fValue.ToString(iProvider).Replace(NumberFormatInfo.GetInstance(iProvider).NumberDecimalSeparator, ".");
         }
 
         public static NCfloat FromObject(Object iValue)
