@@ -204,7 +204,7 @@ namespace AlnoTo
         {
             NCfloat ret;
 
-            ret.fValue = System.Convert.ToSingle(iValue.Replace(".", CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator).Replace(",", CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator));
+            ret.fValue = System.Convert.ToSingle(iValue.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
 
             return ret;
         }
@@ -252,7 +252,7 @@ namespace AlnoTo
         /// </summary>
 		public override String ToString()
         {
-            return fValue.ToString().Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator, ".");
+            return fValue.ToString().Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, ".");
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace AlnoTo
         /// </summary>
         public String ToString(String iFormat)
         {
-            return fValue.ToString(iFormat).Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator, ".");
+            return fValue.ToString(iFormat).Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, ".");
         }
 
         /// <summary>
