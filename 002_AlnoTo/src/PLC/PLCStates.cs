@@ -13,7 +13,7 @@ namespace AlnoTo.PLC
             {
                 fClosePLCWinThrd = value;
 
-                if (fClosePLCWinThrd == false)
+                if (fClosePLCWinThrd == true)
                 {
                     if (OpenWinPLCThread != null)
                     {
