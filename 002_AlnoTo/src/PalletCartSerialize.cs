@@ -172,7 +172,13 @@ namespace AlnoTo
                 public void Init()
                 {
                     MethodID.MethodID = M_getPalletCart_PalletRowId;
-                    MethodID.NumOfParams = 2;
+                    MethodID.NumOfParams = 3;
+
+                    CartID_Head.Dir = eDataDir.d_in;
+                    CartID_Head.Length = 4;
+
+                    PlaceID_Head.Dir = eDataDir.d_in;
+                    PlaceID_Head.Length = 4;
 
 
                     Return_Head.Dir = eDataDir.d_ret;
@@ -274,7 +280,13 @@ namespace AlnoTo
                 public void Init()
                 {
                     MethodID.MethodID = M_setPalletCart_PalletRowId;
-                    MethodID.NumOfParams = 4;
+                    MethodID.NumOfParams = 5;
+
+                    CartID_Head.Dir = eDataDir.d_in;
+                    CartID_Head.Length = 4;
+
+                    PlaceID_Head.Dir = eDataDir.d_in;
+                    PlaceID_Head.Length = 4;
 
 
 

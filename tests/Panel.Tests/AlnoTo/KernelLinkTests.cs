@@ -97,6 +97,14 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void PalletCartPlaceGetsItsPalletRow()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, AlnoTo.Direct.PalletManagement.PalletCart.setPalletCart_RowId(1, 3, 7, true));
+            Assert.Equal("110313 1 3 7 1", Assert.Single(Requests(110313)).Trim());
+        }
+
+        [Fact]
         public void ParameterIsSentAndReadBack()
         {
             Assert.True(Interface.Init());
