@@ -196,7 +196,7 @@ namespace AlnoTo
             /// <returns></returns>
             public static int setPallet_Name(int iCartID, int iPlaceID, int iPalletID, String data, bool UseMutex)
             {
-                return -PalletTableSerialize.setPallet_Name(iCartID, iPlaceID, iPalletID, data, UseMutex);
+                return PalletTableSerialize.setPallet_Name(iCartID, iPlaceID, iPalletID, data, UseMutex);
             }
             public static int setPallet_State(int iCartID, int iPlaceID, int iPalletID, int data, bool UseMutex)
             {
