@@ -178,7 +178,7 @@ namespace AlnoTo.Parameters {
                 ArrayChannelsUsed.Initialize();
                 ChIncrement.Initialize();
                 ArrayAxisUsed.Initialize();
-                AxIncrement.Initialize();
+                Array.Clear(AxIncrement, 0, AxIncrement.Length);
                 ArraySpindlesUsed.Initialize();
 
                 /*
@@ -675,7 +675,7 @@ namespace AlnoTo.Parameters {
             } else {
                 // In between, forward
                 int found = Channel.Length;
-                for (int idx = newresult; idx < Channel.Length; idx++) {
+                for (int idx = result; idx < Channel.Length; idx++) {
                     if (Channel[idx].Type == iType && Channel[idx].Used) {
                         found = idx;
                         break;
