@@ -669,7 +669,7 @@ namespace AlnoTo
       {
         if (TN.Nodes != null)
           if (TN.Nodes.Count > 0)
-            GetValExportCSV(TN.Nodes, sw, iSeparator, iLineend);
+            cnt += GetValExportCSV(TN.Nodes, sw, iSeparator, iLineend);
         if (TN.Tag != null)
         {
           CBitsIdTag TNN = (CBitsIdTag)TN.Tag;
