@@ -100,7 +100,7 @@ namespace AlnoTo
                     servPos_Head.Dir = eDataDir.d_in;
                     servPos_Head.Length = Marshal.SizeOf(typeof(ServoGuide.ServoPos));
 
-                    Return_Head.Dir = eDataDir.d_void;
+                    Return_Head.Dir = eDataDir.d_ret;
                     Return_Head.Length = 1;
                     Return_Data = 0;
                 }
