@@ -260,6 +260,7 @@ namespace AlnoTo
             catch (Exception ex)
             {
                 string sTemp = ex.Message;
+                StopMeasure();
                 return false;
             }
 
@@ -355,7 +356,7 @@ namespace AlnoTo
                 }
   
                 uint iLen = INtime.ntxAPI.ReceiveRtData(ntxQueryRtHMI, QueryBuffer, 10000);
-                if ((short)iLen <= 0)
+                if (iLen == 0 || iLen == INtime.ntxAPI.NTX_ERROR)
                 {
                     INtime.ntxAPI.entxError iError = INtime.ntxAPI.GetLastRtError();
                     StopMeasure();
@@ -396,6 +397,7 @@ namespace AlnoTo
             catch (Exception ex)
             {
                 string sTemp = ex.Message;
+                StopMeasure();
                 return false;
             }
 
@@ -448,7 +450,7 @@ namespace AlnoTo
 
         private double getDuration()
         {
-            return (double)(stopTime - startTime) / (freq / 1000000);
+            return (double)(stopTime - startTime) / (freq / 1000000.0);
         }
 
         #endregion
