@@ -157,7 +157,9 @@ internal class TransferHandlerLinux : TransferHandlerBase, IDisposable
 
         try
         {
-            CloseSharedEvents( pSyncMemory, SendFileDescr, ReadyFielDescr);
+            if (pSyncMemory != IntPtr.Zero)
+                CloseSharedEvents( pSyncMemory, SendFileDescr, ReadyFielDescr);
+            pSyncMemory = IntPtr.Zero;
             SendFileDescr = -1;
             ReadyFielDescr = -1;    
         }
@@ -239,6 +241,7 @@ internal class TransferHandlerLinux : TransferHandlerBase, IDisposable
         }        
 
         CopyMemory(oStructData, new IntPtr((Int64)pSharedMemory+8+HeadSize), InternalHead.DataLen);                                                                    
+        irt = ReleaseMutex(pSyncMemory);
 
         StopMeasure();
 
