@@ -142,7 +142,7 @@ namespace AlnoTo
 		private static extern bool ReleaseMutex_PC(IntPtr hEvent);
 		[DllImport("coredll.dll", CharSet = CharSet.Auto, SetLastError = true, EntryPoint = "ReleaseMutex")]
 		private static extern bool ReleaseMutex_CE(IntPtr hEvent);
-		[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true, EntryPoint = "CopyMemory")]
+		[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true, EntryPoint = "RtlMoveMemory")]
 		public static extern void CopyMemory(IntPtr Destination, IntPtr Source, uint Length);
 		[DllImport("kernel32.dll", SetLastError = true, EntryPoint = "GetSystemInfo")]
 		private static extern void GetSystemInfo_PC([MarshalAs(UnmanagedType.Struct)] ref SYSTEM_INFO lpSystemInfo);
