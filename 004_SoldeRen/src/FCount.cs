@@ -150,6 +150,7 @@ namespace SoldeRen
 
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
+            this.EditBoxWrite = true;
         }
 
         private void textBox1_KeyDown(object sender, KeyEventArgs e)
@@ -867,7 +868,7 @@ namespace SoldeRen
         {
             try
             {
-                TimeSpan ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].PwrOnTime);
+                TimeSpan ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].PwrOnTime * TimeSpan.TicksPerMillisecond);
                 if (ts.Ticks < DateTime.MaxValue.Ticks)
                 {
                     this.TsMainTime.TimeValue = new DateTime(ts.Ticks);
@@ -876,7 +877,7 @@ namespace SoldeRen
                 {
                     this.TsMainTime.TimeValue = DateTime.MaxValue;
                 }
-                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].OprtTime);
+                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].OprtTime * TimeSpan.TicksPerMillisecond);
                 if (ts.Ticks < DateTime.MaxValue.Ticks)
                 {
                     this.TsOpTime.TimeValue = new DateTime(ts.Ticks);
@@ -885,7 +886,7 @@ namespace SoldeRen
                 {
                     this.TsOpTime.TimeValue = DateTime.MaxValue;
                 }
-                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].CuttigTime);
+                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].CuttigTime * TimeSpan.TicksPerMillisecond);
                 if (ts.Ticks < DateTime.MaxValue.Ticks)
                 {
                     this.TsCutTime.TimeValue = new DateTime(ts.Ticks);
@@ -894,7 +895,7 @@ namespace SoldeRen
                 {
                     this.TsCutTime.TimeValue = DateTime.MaxValue;
                 }
-                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].IntervalMeter);
+                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].IntervalMeter * TimeSpan.TicksPerMillisecond);
                 if (ts.Ticks < DateTime.MaxValue.Ticks)
                 {
                     this.TsUserTime.TimeValue = new DateTime(ts.Ticks);
@@ -903,7 +904,7 @@ namespace SoldeRen
                 {
                     this.TsUserTime.TimeValue = DateTime.MaxValue;
                 }
-                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].PartTime);
+                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].PartTime * TimeSpan.TicksPerMillisecond);
                 if (ts.Ticks < DateTime.MaxValue.Ticks)
                 {
                     this.TsPartTime.TimeValue = new DateTime(ts.Ticks);
@@ -912,7 +913,7 @@ namespace SoldeRen
                 {
                     this.TsPartTime.TimeValue = DateTime.MaxValue;
                 }
-                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].LastPartTime);
+                ts = new TimeSpan(TimersCounters.ChTimersCounters[this.ChannelIndex].LastPartTime * TimeSpan.TicksPerMillisecond);
                 if (ts.Ticks < DateTime.MaxValue.Ticks)
                 {
                     this.TsPartTimeLast.TimeValue = new DateTime(ts.Ticks);
@@ -1170,7 +1171,7 @@ namespace SoldeRen
         {
             if (this.micount7.Checked)
             {
-                this.panelTime.Height = this.saveTimerSize;
+                this.panelTime.Height = this.micount8.Checked ? this.saveTimerSize : this.ClientSizeMain.Height;
             }
             else
             {
