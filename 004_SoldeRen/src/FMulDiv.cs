@@ -404,11 +404,14 @@ namespace SoldeRen
                             else
                             {
                                 UInt64 gcdTemp = this.GDC(intermValuenew, step_mod);
-                                intermSmulNew = intermValuenew / gcdTemp;
-                                intermSdivNew = step_mod / gcdTemp;
+                                if (step_mod / gcdTemp <= MaxValue)
+                                {
+                                    intermSmulNew = intermValuenew / gcdTemp;
+                                    intermSdivNew = step_mod / gcdTemp;
+                                }
                             }
 
-                            step_mod *= 10;
+                            step_mod = checked(step_mod * 10);
                         }
                     }
                     catch
@@ -428,6 +431,8 @@ namespace SoldeRen
 
             catch
             {
+                this.NewSmul = 0;
+                this.NewSdiv = 0;
                 this.LNewDiv.Text = string.Empty;
                 this.LNewMul.Text = string.Empty;
                 this.LValue.Text = "Error";
@@ -576,6 +581,11 @@ namespace SoldeRen
                 return;
             }
 
+            if (this.NewSmul == 0 || this.NewSdiv == 0)
+            {
+                return;
+            }
+
             if (!AlnoTo.Common.State.MchOn)
             {
                 if (VELRETORMessageBox.Show(this, SoldeRen_Language.FMulDiv_MOD_PAR
@@ -608,6 +618,7 @@ namespace SoldeRen
         private void InitData()
         {
             this.mimulch.Enabled = true;
+            this.mimulch.MenuItems.Clear();
             this.comboCh.Items.Clear();
             this.listChIndex.Clear();
 
@@ -730,7 +741,7 @@ namespace SoldeRen
 
                     int hAxis = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ActiveChannel);
 
-                    MenuItem.Text = this.mimulaxis.Text + " " + Params.Axis[hAxis].DispName1;
+                    MenuItem.Text = this.mimulaxis.Text + (hAxis < 0 ? string.Empty : " " + Params.Axis[hAxis].DispName1);
 
                     if (hAxis != -1 && Params.ArrayAxisUsed[hAxis])
                     {
@@ -912,7 +923,7 @@ namespace SoldeRen
 
                 for (int i = 0; i < this.mimulch.MenuItems.Count; i++)
                 {
-                    this.mimulch.MenuItems[i].Checked = this.comboCh.SelectedIndex == i;
+                    this.mimulch.MenuItems[i].Checked = ((TelmeDor.VelretorMenuItem)this.mimulch.MenuItems[i]).ItemIndex == this.ActiveChannel;
                 }
 
                 this.SetChannel();
