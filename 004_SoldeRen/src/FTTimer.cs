@@ -238,7 +238,20 @@ namespace SoldeRen
 
         private void comboChannel_SelectedIndexChanged(object sender, EventArgs e)
         {
-            actChannel = comboChannel.SelectedIndex;
+            actChannel = -1;
+            Int32 j = 0;
+            for (Int32 i = 0; i < TelmeDor.Config.NumberOfChannels; ++i)
+            {
+                if (AlnoTo.Parameters.Params.Channel[i].Used)
+                {
+                    if (j == comboChannel.SelectedIndex)
+                    {
+                        actChannel = i;
+                        break;
+                    }
+                    j++;
+                }
+            }
             GetTimerValue();
             treeViewTime.ExpandAll();
         }
@@ -323,6 +336,12 @@ namespace SoldeRen
                     time = tms.SubTime * 10000;
                     allsubtoolTime += time;
                 }
+            }
+            Int64 allTime = allmainTime + allsubTime;
+            if (allTime != 0)
+            {
+                percent1 = (double)(100 * allmainTime / allTime);
+                percent2 = (double)(100 * allsubTime / allTime);
             }
             treeViewTime.Nodes.Add(SoldeRen_Language.Time_main + " " + new DateTime(allmainTime).ToString("HH : mm : ss . fff") + " (" + percent1 + "%)");
             treeViewTime.Nodes.Add(SoldeRen_Language.Time_secondary + " " + new DateTime(allsubTime).ToString("HH : mm : ss . fff") + " (" + percent2 + "%)");
