@@ -318,7 +318,14 @@ namespace MelbeDor
             if (nText == "") return false;
             if (AllNum(nText))
             {
-                if (Config.NumberPlcMemSize <= Convert.ToInt32(nText)) return false;
+                try
+                {
+                    if (Config.NumberPlcMemSize <= Convert.ToInt32(nText)) return false;
+                }
+                catch (OverflowException)
+                {
+                    return false;
+                }
                 return true;
             }
             if (nText.Length == 7 && IsNum(nText[0]) && IsNum(nText[1]) && IsNum(nText[2]) && IsNum(nText[3])
@@ -458,7 +465,10 @@ namespace MelbeDor
             if (this.ApplyAddSymbol())
                 this.DialogResult = DialogResult.OK;
             else
-                this.DialogResult = DialogResult.Cancel;
+            {
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             this.Close();
         }
 
@@ -494,8 +504,8 @@ namespace MelbeDor
         }
 
         private void ApplyBut_Click(object sender, System.EventArgs e) {
-            ApplyAddSymbol();
-            this.DialogResult = DialogResult.Yes;
+            if (ApplyAddSymbol())
+                this.DialogResult = DialogResult.Yes;
         }
 
         #endregion

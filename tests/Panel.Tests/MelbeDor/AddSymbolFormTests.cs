@@ -42,6 +42,15 @@ namespace Panel.Tests.MelbeDorTests
             Assert.Null(message);
         }
 
+        // an address of digits only, too long for the PLC memory and for an int, is refused like any other
+        [Fact]
+        public void TooLongDigitAddressIsRefused()
+        {
+            string message;
+            Assert.False(Apply("Door", "12345678901", out message));
+            Assert.NotNull(message);
+        }
+
         [Fact]
         public void WrongAddressIsRefused()
         {
