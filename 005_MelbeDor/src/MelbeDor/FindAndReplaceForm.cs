@@ -108,6 +108,8 @@ namespace MelbeDor {
                 this.ReplaceWithBox.Text = fPlcForm.ReplaceWidth;
                 MatchWholeBox.Checked = fPlcForm.matchWhole;
                 SplitBox.Checked = fPlcForm.splitBox;
+                MatchCaseBox.Checked = fPlcForm.matchCase;
+                searchInCommentsBox.Checked = fPlcForm.searchInComments;
                 FindWhatBox.Focus();
                 FindWhatBox.SelectedItem = 0;
             }
@@ -119,9 +121,10 @@ namespace MelbeDor {
         }
 
         private void AddHistory() {
-            // Appends to the end of both the parent's list and the dropdown.
+            // Appends to the end of the parent's list and inserts at the top of the dropdown,
+            // which lists the newest entry first.
             fPlcForm.findHistory.Add(fPlcForm.findWhat);
-            FindWhatBox.Items.Add(fPlcForm.findWhat);
+            FindWhatBox.Items.Insert(0, fPlcForm.findWhat);
         }
 
         private void FindAndReplaceCommon() {
@@ -142,8 +145,11 @@ namespace MelbeDor {
             }
             // At most one entry is added per call, so a single removal of the oldest keeps the
             // list at five: six entries become five.
-            if(fPlcForm.findHistory.Count > 5)
+            if(fPlcForm.findHistory.Count > 5) {
                 fPlcForm.findHistory.RemoveAt(0);
+                if(FindWhatBox.Items.Count > 0)
+                    FindWhatBox.Items.RemoveAt(FindWhatBox.Items.Count - 1);
+            }
         }
 
         private void FindButton_Click(object sender, System.EventArgs e) {
