@@ -502,6 +502,7 @@ namespace MelbeDor
             asWindow.FromElementAdd = fromElementAdd;
 
             asWindow.ShowDialog();
+            asWindow.Dispose();
         }
 
         public void AddSameSymbolicNameBut_SubCommand()
@@ -528,6 +529,7 @@ namespace MelbeDor
             asWindow.FromElementAdd = false;
 
             asWindow.ShowDialog();
+            asWindow.Dispose();
         }
 
         public void AddRefSymbolicNameBut_SubCommand()
@@ -544,6 +546,7 @@ namespace MelbeDor
             asWindow.FromElementAdd = false;
 
             asWindow.ShowDialog();
+            asWindow.Dispose();
         }
 
         private void wnd_Closed(object sender, EventArgs e)
