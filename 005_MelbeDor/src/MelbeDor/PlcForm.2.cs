@@ -21,6 +21,8 @@ namespace MelbeDor
 {
   public partial class PlcForm : CalraDor.TouchForm
   {
+    private static bool fIconSizeScaled;
+
     public void PlcFormInit(bool WithName)
     {
       AlnoTo.PLC.PLCStates.Init();
@@ -28,7 +30,11 @@ namespace MelbeDor
       PLC_Language.Culture = TelmeDor.Language.Culture;
       using (Graphics ggg = this.CreateGraphics())
       {
-        ToolBarIconBase.xySize = (int)(ToolBarIconBase.xySize * ggg.DpiX / 96.0f + 0.5);
+        if (!fIconSizeScaled)
+        {
+          ToolBarIconBase.xySize = (int)(ToolBarIconBase.xySize * ggg.DpiX / 96.0f + 0.5);
+          fIconSizeScaled = true;
+        }
       }
       fPlcFileName = "";
 
@@ -93,38 +99,39 @@ namespace MelbeDor
       strFileArray = new List<string>();
       if (fSaveRegistry)
       {
+        RegistryKey key = null;
         try
         {
-          RegistryKey key = null;
           int knt = 0;
           if (Config.RkeyMain != Registry.CurrentUser)
           {
             key = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-            key.OpenSubKey(Config.RegistryPathName, true);
-            key = key.CreateSubKey("PLCEditor");
-            key.OpenSubKey("PLCEditor", true);
-            key = key.CreateSubKey("MRUFileList");
-            key.OpenSubKey("MRUFileList", true);
+            using (key.OpenSubKey(Config.RegistryPathName, true)) { }
+            key = SwapSubKey(key, "PLCEditor");
+            using (key.OpenSubKey("PLCEditor", true)) { }
+            key = SwapSubKey(key, "MRUFileList");
+            using (key.OpenSubKey("MRUFileList", true)) { }
             knt = key.ValueCount;
             if (knt == 0)
             {
+              key.Close();
               key = Registry.CurrentUser.CreateSubKey(Config.RegistryPathName);
-              key.OpenSubKey(Config.RegistryPathName, true);
-              key = key.CreateSubKey("PLCEditor");
-              key.OpenSubKey("PLCEditor", true);
-              key = key.CreateSubKey("MRUFileList");
-              key.OpenSubKey("MRUFileList", true);
+              using (key.OpenSubKey(Config.RegistryPathName, true)) { }
+              key = SwapSubKey(key, "PLCEditor");
+              using (key.OpenSubKey("PLCEditor", true)) { }
+              key = SwapSubKey(key, "MRUFileList");
+              using (key.OpenSubKey("MRUFileList", true)) { }
               knt = key.ValueCount;
             }
           }
           else
           {
             key = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-            key.OpenSubKey(Config.RegistryPathName, true);
-            key = key.CreateSubKey("PLCEditor");
-            key.OpenSubKey("PLCEditor", true);
-            key = key.CreateSubKey("MRUFileList");
-            key.OpenSubKey("MRUFileList", true);
+            using (key.OpenSubKey(Config.RegistryPathName, true)) { }
+            key = SwapSubKey(key, "PLCEditor");
+            using (key.OpenSubKey("PLCEditor", true)) { }
+            key = SwapSubKey(key, "MRUFileList");
+            using (key.OpenSubKey("MRUFileList", true)) { }
             knt = key.ValueCount;
           }
           if (knt > 0)
@@ -145,6 +152,8 @@ namespace MelbeDor
         }
         catch
         {
+          if (key != null)
+            key.Close();
         }
 
       }
@@ -475,7 +484,7 @@ namespace MelbeDor
         var lang = "en-US";
 
         var key = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-        key.OpenSubKey("VELRETOR200", false);
+        using (key.OpenSubKey("VELRETOR200", false)) { }
         if (key != null)
           lang = (string)key.GetValue("Language", "en-US");
         if (key != null)
@@ -503,19 +512,22 @@ namespace MelbeDor
         if (fSaveRegistry)
         {
           RegistryKey key = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-          key.OpenSubKey(Config.RegistryPathName, true);
-          key = key.CreateSubKey("PLCEditor");
-          key.OpenSubKey("PLCEditor", true);
-          string[] names = key.GetValueNames();
-          for (int i = 0; i < names.Length; ++i)
+          using (key.OpenSubKey(Config.RegistryPathName, true)) { }
+          key = SwapSubKey(key, "PLCEditor");
+          using (key)
           {
-            if (names[i] == "Scale")
+            using (key.OpenSubKey("PLCEditor", true)) { }
+            string[] names = key.GetValueNames();
+            for (int i = 0; i < names.Length; ++i)
             {
-              int j = Convert.ToInt32(key.GetValue(names[i]));
-              if (0 <= j && j < comboBox1.Items.Count)
+              if (names[i] == "Scale")
               {
-                comboBox1.SelectedIndex = j;
-                return;
+                int j = Convert.ToInt32(key.GetValue(names[i]));
+                if (0 <= j && j < comboBox1.Items.Count)
+                {
+                  comboBox1.SelectedIndex = j;
+                  return;
+                }
               }
             }
           }
@@ -525,6 +537,18 @@ namespace MelbeDor
       catch
       {
         comboBox1.SelectedIndex = 9;
+      }
+    }
+
+    private static RegistryKey SwapSubKey(RegistryKey parent, string name)
+    {
+      try
+      {
+        return parent.CreateSubKey(name);
+      }
+      finally
+      {
+        parent.Close();
       }
     }
 
