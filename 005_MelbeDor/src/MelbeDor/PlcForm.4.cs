@@ -260,7 +260,7 @@ namespace MelbeDor
 										newPlc(ladderOnly);
 
 										using(BinaryReader reader = 
-										 new BinaryReader(File.Open(plcName, FileMode.Open)))
+										 new BinaryReader(File.Open(plcName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
 										{
 											if( PlcProgram.OpenAllLadder(reader, ladderOnly, new tWriteToStatusDelegate(WriteToStatus)) )
 											{
@@ -592,6 +592,7 @@ namespace MelbeDor
 				private void SaveAsButton_Command()
 				{
 							bool ptcvModified = SaveImpl(true);
+							if (!ptcvModified) return;
 
 							foreach(LadderDiagramCtrl ldc in LadderControls) 
 									ldc.ResetHistory();
@@ -647,6 +648,7 @@ namespace MelbeDor
 							VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 193, "'" + saveFileDialogPlc.FileName + "'");
 
 						SaveProcess(ladderOnly, saveFileDialogPlc);
+						if (lastSaveFailed) return false;
 						if (ladderOnly != true) Modified = false;
 						return true;
 					} 
@@ -666,15 +668,19 @@ namespace MelbeDor
 				}
 
 				SaveProcess(ladderOnly, saveFileDialogPlc);
+				if (lastSaveFailed) return false;
 				Modified = false;
 			return true;
 			}
 
 
+		private bool lastSaveFailed;
+
 		private void SaveProcess(bool ladderOnly, FileDialogSaveNew saveFileDialog1)
 		{
 			WriteToStatus(PLC_Language.State_SavePLCFile + "...");
 			WaitCursorOn();
+			lastSaveFailed = false;
 	
 			try
 			{
@@ -695,9 +701,10 @@ namespace MelbeDor
 			catch(Exception e)
 			{
 				VELRETORMessageBox.Show(this, "(10) " +PLC_Language.Err10 + e.Message );
+				lastSaveFailed = true;
 			}
 
-			if (ladderOnly != true)
+			if (ladderOnly != true && !lastSaveFailed)
 			{
 					PlcFileName = saveFileDialog1.FileName;
 			}
@@ -844,7 +851,7 @@ namespace MelbeDor
                                 int i_ident = 1000;
 
                                 using (BinaryWriter writerRT =
-                                        new BinaryWriter(new FileStream(path + ".usr.sm", FileMode.CreateNew), Encoding.Unicode))
+                                        new BinaryWriter(new FileStream(path + ".usr.sm", FileMode.Create), Encoding.Unicode))
                                 {
                                     writerRT.Write(i_ident);
 
@@ -852,7 +859,10 @@ namespace MelbeDor
                                 }
                             }
 						}
-						catch{}
+						catch (Exception ex)
+						{
+							errorList.Add(ex.Message);
+						}
 
 						if (PCVersion == false) 
 						{

@@ -146,6 +146,32 @@ namespace Panel.Tests.MelbeDorTests
             Assert.Contains("LD 0012.05", File.ReadAllText(Path.Combine(tmp, "bin", "door.Main.lst")));
         }
 
+        // a second compile of the program writes the runtime symbol file again, with the symbols added since
+        [Fact]
+        public void SecondCompileWritesTheRuntimeSymbolFileAgain()
+        {
+            string usr = Path.Combine(tmp, "bin", "door.usr.sm");
+            List<string> seen = new List<string>();
+            using (PlcForm editor = new PlcForm(false))
+            using (OscilloscopeTests.Answerer dialog = new OscilloscopeTests.Answerer(seen, "door.plc"))
+            using (Timer dialogs = CloseDialogs(seen))
+            {
+                editor.PlcProgram.SymbolicView.AddItems("Door", "0012.05", "door closed", "", "", "");
+                LadderDiagramCtrl ladder = editor.ActiveLadder;
+                Put(ladder, 0, 0, new Opened(ladder), "Door");
+                Put(ladder, 11, 0, new Out(ladder), "0020.00");
+                OscilloscopeTests.Call(editor, "SaveAsButton_Command");
+                Assert.True(dialog.Answered == 1, "the save dialog was not shown; " + string.Join(" | ", seen));
+                Assert.True(File.Exists(usr), string.Join(" | ", seen));
+                editor.PlcProgram.SymbolicView.AddItems("Lamp", "0020.01", "lamp on", "", "", "");
+                Put(ladder, 11, 0, new Out(ladder), "Lamp");
+                OscilloscopeTests.Call(editor, "SaveButton_Command");
+            }
+            byte[] written = File.ReadAllBytes(usr), lamp = System.Text.Encoding.Unicode.GetBytes("Lamp");
+            Assert.True(Enumerable.Range(0, written.Length - lamp.Length + 1).Any(i => written.Skip(i).Take(lamp.Length).SequenceEqual(lamp)),
+                "door.usr.sm lacks Lamp; " + string.Join(" | ", seen));
+        }
+
         [Fact]
         public void ProgramIsSavedCompiledAndOpenedBack()
         {
