@@ -216,6 +216,7 @@ namespace MelbeDor
             askNumber.Location = new Point((this.Width - askNumber.Width) / 2 + this.Location.X, (this.Height - askNumber.Height) / 2 + this.Location.Y);
             askNumber.ShowDialog();
 
+            using (askNumber)
             if (askNumber.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 try
@@ -543,7 +544,7 @@ namespace MelbeDor
                     try
                     {
                         using (BinaryReader br =
-                            new BinaryReader(File.Open(FD.FileName, FileMode.Open)))
+                            new BinaryReader(File.Open(FD.FileName, FileMode.Open, FileAccess.Read)))
                         {
                             fSymbolicView.OpenNcSyms(br);
                         }
@@ -552,13 +553,13 @@ namespace MelbeDor
                     {
                         VELRETORMessageBox.Show(this, "(25) " + PLC_Language.Err25 + exp.Message);
                     }
+                    theUndoEngine.Reset();
                     WaitCursorOff();
                     WriteToStatus(PLC_Language.State_Ready);
                 }
             }
             FD.Dispose();
             WriteToStatus(PLC_Language.State_OpenPLCFile);
-            theUndoEngine.Reset();
             WriteToStatus(PLC_Language.State_Ready);
         }
         private void menuItem3_Command()
@@ -621,6 +622,7 @@ namespace MelbeDor
                     }
                     catch
                     {
+                        gd.Dispose();
                         return;
                     }
                 }
@@ -633,6 +635,7 @@ namespace MelbeDor
                     }
                     catch
                     {
+                        gd.Dispose();
                         return;
                     }
                     if (tmp <= ActiveLadder.Elements.GetUpperBound(1))
@@ -755,6 +758,7 @@ namespace MelbeDor
             CompareForm compare = new CompareForm(PlcFileName + fPlcFileExt, PCVersion);
             compare.softkeyForm = this.softkeyForm;
             compare.ShowDialog();
+            compare.Dispose();
         }
 
         private void selectionModeIcon1_Click(object sender, EventArgs e)
