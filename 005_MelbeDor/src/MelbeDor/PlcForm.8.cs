@@ -464,6 +464,10 @@ namespace MelbeDor
 						}
 						else
 						{
+							if ((AskUser & eAskUsr.Show_OverwriteErr) == 0)
+							{
+								return false;
+							}
 							if (AskShowErrorAgain(this, PLC_Language.invalid_overwriteerr + ": \"" + sNewSymb[0] + "\"", "") == false)
 							{
 								AskUser = AskUser & ~eAskUsr.Show_OverwriteErr;
@@ -496,6 +500,10 @@ namespace MelbeDor
 						}
 						else
 						{
+							if ((AskUser & eAskUsr.Show_OverwriteErr) == 0)
+							{
+								return false;
+							}
 							if (AskShowErrorAgain(this, PLC_Language.invalid_overwriteerr + ": \"" + sNewSymb[0] + "\"", "") == false)
 							{
 								AskUser = AskUser & ~eAskUsr.Show_OverwriteErr;
