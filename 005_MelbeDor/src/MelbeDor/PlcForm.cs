@@ -507,15 +507,15 @@ namespace MelbeDor
 				if (fSaveRegistry)
 				{
 					RegistryKey rkey = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-					rkey.OpenSubKey(Config.RegistryPathName, true);
-					rkey = rkey.CreateSubKey("PLCEditor");
-					rkey.OpenSubKey("PLCEditor", true);
+					using (rkey.OpenSubKey(Config.RegistryPathName, true)) { }
+					rkey = SwapSubKey(rkey, "PLCEditor");
+					using (rkey.OpenSubKey("PLCEditor", true)) { }
 					
 					rkey.SetValue("Scale", comboBox1.SelectedIndex);
 					
 					
-					rkey = rkey.CreateSubKey("MRUFileList");
-					rkey.OpenSubKey("MRUFileList", true);
+					rkey = SwapSubKey(rkey, "MRUFileList");
+					using (rkey.OpenSubKey("MRUFileList", true)) { }
 					int count = rkey.ValueCount;
 					string[] names = rkey.GetValueNames();
 					for (int i = 0; i < names.Length; i++)
@@ -605,15 +605,16 @@ namespace MelbeDor
 				if(fSaveRegistry)
 				{
 					RegistryKey rkey = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-					rkey.OpenSubKey(Config.RegistryPathName, true);
+					using (rkey.OpenSubKey(Config.RegistryPathName, true)) { }
 
 					RegistryKey rkey1 = rkey.CreateSubKey("PLCEditor");
-					rkey1.OpenSubKey("PLCEditor", true);
+					using (rkey1.OpenSubKey("PLCEditor", true)) { }
 
 					rkey1.SetValue("Path", Path);
 					rkey1.SetValue("FileName", FileName);
 
 					rkey1.Close();
+					rkey.Close();
 				}
 			}
 			catch
@@ -929,6 +930,7 @@ namespace MelbeDor
                 Application.DoEvents();
                 if (PLCAutoLoadName != null)
                 {
+                    bLoadPlcFirst = true;
                     WriteToStatus(PLC_Language.State_OpenPLCFile + "...");
                     WaitCursorOn();
                     Application.DoEvents();
