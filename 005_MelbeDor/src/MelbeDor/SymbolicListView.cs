@@ -281,12 +281,14 @@ namespace MelbeDor
 
     private void menuPaste_Click(object sender, EventArgs e)
     {
-     ((PlcForm)PlcProgram.ParentForm).miSymbolsPaste_Command();
+     if (fPlcProgram != null)
+       ((PlcForm)PlcProgram.ParentForm).miSymbolsPaste_Command();
     }
 
     private void menuCopy_Click(object sender, EventArgs e)
     {
-    ((PlcForm)PlcProgram.ParentForm).miSymbolsCopy_Command();
+    if (fPlcProgram != null)
+      ((PlcForm)PlcProgram.ParentForm).miSymbolsCopy_Command();
     }
 
     private void menuDelImported_Click(object sender, EventArgs e)
@@ -475,7 +477,7 @@ namespace MelbeDor
       {
         PlcSymb.Save(bw);
         c++;
-        int per = c + 1;
+        int per = c;
         if (iWriteStatus != null)
           if ((per % one_pro == 0) || (count == per))
             iWriteStatus(PLC_Language.State_SavingSymbols + "... " + (per * 100 / count) + "%");
@@ -698,7 +700,7 @@ namespace MelbeDor
       {
         string[] items = str.Split(new char[] { '\t' });
         string[] sbaseOff = items[0].Split(new char[] { '.' });
-        if ((items.Length != 3) || (items[1] == "") || (items[1] == " "))
+        if ((items.Length != 3) || (items[1] == "") || (items[1] == " ") || (sbaseOff.Length < 2))
         {
           VELRETORMessageBox.Show("Invalid line: \"" + str + "\"");
         }
