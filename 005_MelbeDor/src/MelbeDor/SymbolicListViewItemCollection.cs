@@ -18,11 +18,15 @@ namespace MelbeDor
           try
           {
             if (SBaseItems.SubItems[isub].Text.ToString() != slic.BaseItems[i].SubItems[isub].Text.ToString())
+            {
               BaseItems[i].Text = ">>" + BaseItems[i].Text;
+              break;
+            }
           }
           catch
           {
             BaseItems[i].Text = ">>" + BaseItems[i].Text;
+            break;
           }
         }
       }
