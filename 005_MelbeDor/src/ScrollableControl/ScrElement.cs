@@ -79,10 +79,8 @@ namespace ScrollableControl
             get
             {
                 Rectangle ir = this.InvalidateRectangle;
-                return ((0 < ir.Top) && (ir.Top < ParentDiagram.ClientArea.Height) &&
-                    (0 < ir.Right) && (ir.Right < ParentDiagram.ClientArea.Width) ||
-                    (0 < ir.Bottom) && (ir.Bottom < ParentDiagram.ClientArea.Height) &&
-                    (0 < ir.Left) && (ir.Left < ParentDiagram.ClientArea.Width));
+                return ((ir.Top < ParentDiagram.ClientArea.Height) && (0 < ir.Bottom) &&
+                    (ir.Left < ParentDiagram.ClientArea.Width) && (0 < ir.Right));
 
             }
         }
