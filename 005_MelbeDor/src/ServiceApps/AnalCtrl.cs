@@ -243,6 +243,7 @@ namespace ServiceApps
         {
             if (disposing)
             {
+                this.KillThread();
                 if (this.m_BmpOffScreen != null)
                 {
                     this.m_BmpOffScreen.Dispose();
@@ -643,13 +644,16 @@ namespace ServiceApps
                                     this.RefreshEvent.WaitOne();
                                 }
                                 
+                                this.mut.WaitOne();
                                 oldPos = 0;
                                 startY = NumberOfDigitsY;
                                 screenPos = this.fOffset;
+                                this.mut.ReleaseMutex();
                             }
                             else
                             {
                                 Thread.Sleep(100);
+                                this.mut.WaitOne();
                                 if (startY >= (this.NumberOfDigitsY - 10))
                                 {
                                     this.fOffset += NumberOfDigitsY;
@@ -662,6 +666,7 @@ namespace ServiceApps
                                     
                                 }
                                 screenPos = this.fOffset;
+                                this.mut.ReleaseMutex();
                             }
                             this.mut.WaitOne();
                             if (!this.fKillThread)
@@ -798,6 +803,13 @@ namespace ServiceApps
             this.bCreate = true;
             if(this.bFirstRun && this.PaintThread != null)
             {
+                if ((this.PaintThread.ThreadState & ThreadState.Unstarted) == 0)
+                {
+                    this.fKillThread = false;
+                    this.PaintThread = new Thread(new ThreadStart(DoPainting));
+                    this.PaintThread.Priority = ThreadPriority.BelowNormal;
+                    this.PaintThread.Name = "PaintAnalThread";
+                }
                 this.PaintThread.Start();
             }
             base.OnHandleCreated(e);
