@@ -33,7 +33,7 @@ namespace ServiceApps
         {
             get
             {
-                return fLead = 0;
+                return fLead;
             }
             set
             {
@@ -347,6 +347,28 @@ namespace ServiceApps
                 foreach (Control c in Trues)
                 {
                     this.Controls.Remove(c);
+                }
+            }
+
+            foreach (Control c in Boxes)
+            {
+                if (c != null)
+                {
+                    c.Dispose();
+                }
+            }
+            foreach (Control c in Trigs)
+            {
+                if (c != null)
+                {
+                    c.Dispose();
+                }
+            }
+            foreach (Control c in Trues)
+            {
+                if (c != null)
+                {
+                    c.Dispose();
                 }
             }
 
