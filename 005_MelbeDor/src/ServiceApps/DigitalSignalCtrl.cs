@@ -91,7 +91,12 @@ namespace ServiceApps
             }
             set
             {
+                Pen oldScopePen = scopePen;
                 scopePen = new Pen(value);
+                if (oldScopePen != null)
+                {
+                    oldScopePen.Dispose();
+                }
                 Refresh();
             }
         }
@@ -103,7 +108,12 @@ namespace ServiceApps
             }
             set
             {
+                Pen oldTrigPen = trigPen;
                 trigPen = new Pen(value);
+                if (oldTrigPen != null)
+                {
+                    oldTrigPen.Dispose();
+                }
                 Refresh();
             }
         }
