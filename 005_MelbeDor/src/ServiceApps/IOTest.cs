@@ -628,7 +628,7 @@ namespace ServiceApps
 				}
 				else
 				{
-
+					fPlcForm = null;
 					translateButton.Enabled = false;
 					pickButton.Enabled = false;
 				}
@@ -739,11 +739,11 @@ namespace ServiceApps
 														(int)(OriginalRectangleList[ctrl.TabIndex].Width * ratioW),
 														(int)(OriginalRectangleList[ctrl.TabIndex].Height * ratioH)
 														);
-							if (!(ctrl is IOTestCtrl) && doFont)
+							if (!(ctrl is IOTestCtrl) && doFont && oh > 0 && ctrl.Height > 0)
 							{
 								float oldSize = ctrl.Font.Size,
 									  newSize = oldSize * ctrl.Height / oh;
-								ctrl.Font = new Font(ctrl.Font.Name, ctrl.Font.Size, ctrl.Font.Style);
+								ctrl.Font = new Font(ctrl.Font.Name, newSize, ctrl.Font.Style);
 							}
 
 						}
