@@ -288,13 +288,9 @@ namespace ServiceApps
                     param1 = Convert.ToUInt32(values[0]);
                     param2 = Convert.ToUInt32(values[1]);
                     Direct.Service.Oscilloscope.GetScopeValRtPlc(id, param1, param2, ref dValue);
-                    if (analPickBoxes1.Trigs[index].Checked)
+                    long llValue = (long)dValue;
+                    if (analPickBoxes1.Trigs[index].Checked && llValue == dValue)
                     {
-                        long llValue = (int)dValue;
-                        if (llValue != dValue)
-                        {
-                            llValue = BitConverter.ToUInt32(BitConverter.GetBytes(dValue), 0);
-                        }
                         labelValue[index].Text = "x" + String.Format("{0:X}", llValue);
                     }
                     else
@@ -536,7 +532,10 @@ namespace ServiceApps
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                e.Cancel = true;
+            }
         }
         private void textBox_KeyDown(object sender, KeyEventArgs e)
         {
@@ -670,9 +669,10 @@ namespace ServiceApps
             {
                 if (Config.RkeyMain != Registry.CurrentUser)
                 {
-                    RegistryKey pathkey = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-                    pathkey.OpenSubKey(Config.RegistryPathName, true);
-                    pathkey = pathkey.OpenSubKey("Programs", false);
+                    RegistryKey basekey = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
+                    using (basekey.OpenSubKey(Config.RegistryPathName, true)) { }
+                    RegistryKey pathkey = basekey.OpenSubKey("Programs", false);
+                    basekey.Close();
                     if (pathkey != null)
                     {
                         strPathFile = pathkey.GetValue("PathSymIO", "").ToString();
@@ -681,9 +681,10 @@ namespace ServiceApps
                     else strPathFile = "";
                     if (strPathFile == "")
                     {
-                        pathkey = Registry.CurrentUser.CreateSubKey(Config.RegistryPathName);
-                        pathkey.OpenSubKey(Config.RegistryPathName, true);
-                        pathkey = pathkey.OpenSubKey("Programs", false);
+                        basekey = Registry.CurrentUser.CreateSubKey(Config.RegistryPathName);
+                        using (basekey.OpenSubKey(Config.RegistryPathName, true)) { }
+                        pathkey = basekey.OpenSubKey("Programs", false);
+                        basekey.Close();
                         if (pathkey != null)
                         {
                             strPathFile = pathkey.GetValue("PathSymIO", "").ToString();
@@ -693,9 +694,10 @@ namespace ServiceApps
                 }
                 else
                 {
-                    RegistryKey pathkey = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-                    pathkey.OpenSubKey(Config.RegistryPathName, true);
-                    pathkey = pathkey.OpenSubKey("Programs", false);
+                    RegistryKey basekey = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
+                    using (basekey.OpenSubKey(Config.RegistryPathName, true)) { }
+                    RegistryKey pathkey = basekey.OpenSubKey("Programs", false);
+                    basekey.Close();
                     if (pathkey != null)
                     {
                         strPathFile = pathkey.GetValue("PathSymIO", "").ToString();
@@ -718,6 +720,7 @@ namespace ServiceApps
                 subpath.OpenSubKey("Programs", true);
                 subpath.SetValue("PathSymIO", pathname);
                 subpath.Close();
+                pathkey.Close();
                 strPathFile = pathname;
             }
             catch { }
