@@ -681,10 +681,13 @@ namespace ServiceApps
 
         private Bitmap DrawNet(Bitmap bmp)
         {
+            if (bmp == null)
+            {
+                bmp = this.netPicture = new Bitmap(PaintSize.Width, PaintSize.Height);
+                this.netReDraw = true;
+            }
             if (this.netReDraw)
             {
-                if (bmp == null)
-                    bmp = new Bitmap(PaintSize.Width, PaintSize.Height);
                 Graphics g = Graphics.FromImage(bmp);
                 g.Clear(Color.Black);
                 g.Dispose();
@@ -694,7 +697,7 @@ namespace ServiceApps
                 for (int i = this.PaintSize.Height / 2; i >= 0; i = i - 10)
                 {
                     PelnoZosDraw.DrawLine2P(bmp, new Point(mid - 2, i), new Point(mid + 2, i), this.netPen.Color);
-                    DrawPoints(this.netPicture, mid, i);
+                    DrawPoints(bmp, mid, i);
                 }
 
                 for (int i = this.PaintSize.Height / 2; i < this.PaintSize.Height; i = i + 10)
@@ -715,7 +718,7 @@ namespace ServiceApps
 
                 this.netReDraw = false;
             }
-            return (Bitmap)this.netPicture.Clone();
+            return (Bitmap)bmp.Clone();
         }
 
         public bool DotsOnly
@@ -727,8 +730,9 @@ namespace ServiceApps
         protected override void Dispose(bool disposing)
         {
 
-            if (disposing && !fKillThread)
+            if (disposing)
             {
+                this.KillThread();
                 if (netPicture != null)
                     netPicture.Dispose();
                 if (m_bmpOffscreen != null)
@@ -758,6 +762,16 @@ namespace ServiceApps
             bCreate= true;
             if (bFirstRun)
             {
+                PaintingThread.Start();
+                bFirstRun = false;
+            }
+            else if (fKillThread)
+            {
+                // the handle was destroyed, which killed the painting thread: paint again with a new one
+                fKillThread = false;
+                PaintingThread = new System.Threading.Thread(new ThreadStart(DoPainting));
+                PaintingThread.Priority = ThreadPriority.BelowNormal;
+                PaintingThread.Name = "PaintOscThread";
                 PaintingThread.Start();
             }
             base.OnHandleCreated(e);
