@@ -240,7 +240,7 @@ namespace CalvoLio
 					}
 					else
 					{
-						return GetTableVal((uint)values[idx]);
+						return GetTableVal(Convert.ToUInt32(values[idx]));
 					}
 				}
 				else
@@ -323,7 +323,10 @@ namespace CalvoLio
 			{
 				throw new System.ArgumentException(CalvoLio_Resource.StrVal_Type + this.dataType.ToString());
 			}
-			catch(System.OverflowException) {}
+			catch(System.OverflowException)
+			{
+				throw new System.ArgumentException(CalvoLio_Resource.StrVal_Type + this.dataType.ToString());
+			}
 			double val = Double.Parse(value, System.Globalization.NumberStyles.Float, new System.Globalization.NumberFormatInfo());
 			this.MaxMin(val);
 			return target;
@@ -528,7 +531,8 @@ namespace CalvoLio
 					case TypeCode.Byte :	
 						Int64 bParam1 = 0;
 						TypeCode tc = TypeCode.Empty;
-						AlnoTo.Direct.Parameters.Params.GetInt64 (Number, (UInt32) idx, iSource, ref bParam1, ref tc);
+						if (AlnoTo.Direct.Parameters.Params.GetInt64 (Number, (UInt32) idx, iSource, ref bParam1, ref tc) < 0)
+							break;
 						if(iGetResource)
 						{
 							if(this.dialogType == AlnoTo.Direct.Parameters.Params.parType.DIALOG_RADIO)
