@@ -125,7 +125,7 @@ namespace CalvoLio
             {
                 try
                 {
-                    currLoad = openfile(Config.PathParams + this.name + ".old", currLoad);
+                    currLoad = openfile(_path + this.name + ".old", currLoad);
                     CMessages.SetMsgFromCSharp(MessageProcIndex.Parameter, 9, 65, 0, 0, 0, 0.0, this.name);
                     return currLoad;
                 }
@@ -138,6 +138,7 @@ namespace CalvoLio
             int ch = 0, ix = 0, iy = 0, iz = 0, i = 0;
             float sum = 0.0f;
             bool error = false;
+            comp = new point3D[Config.NumberOfChannels, Config.NumberOfPoints3DComp, Config.NumberOfPoints3DComp, Config.NumberOfPoints3DComp];
 
             using (BinaryReader br = new BinaryReader(File.OpenRead(_filename)))
             {

@@ -148,6 +148,7 @@ namespace CalvoLio
 			int index = 0;
 			bool isSend = false;
 			float cRead = 0f;
+			comp = new float[Config.NumberOfCompenPoint];
 			using (BinaryReader brnew = new BinaryReader(File.OpenRead(_filename)))
 			{
 				while (brnew.BaseStream.Length > brnew.BaseStream.Position)
