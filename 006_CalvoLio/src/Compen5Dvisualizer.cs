@@ -148,7 +148,7 @@ namespace CalvoLio
             {
                 smDev = ReportParams.Rot1_Z;
             }
-            if (smDev < 1)
+            if (smDev < 0)
             {
                 Ax1AngleErrDir1.AngleErrorValue *= -1;
                 Ax1AngleErrDir2.AngleErrorValue *= -1;
@@ -201,7 +201,7 @@ namespace CalvoLio
             {
                 smDev = ReportParams.Rot2_Z;
             }
-            if (smDev < 1)
+            if (smDev < 0)
             {
                 Ax2AngleErrDir1.AngleErrorValue *= -1;
                 Ax2AngleErrDir2.AngleErrorValue *= -1;
