@@ -130,7 +130,7 @@ namespace CalvoLio
 				try
 				{
 					// open old then
-					currLoad = openfile(Config.PathParams + name + ".old", currLoad);
+					currLoad = openfile(_path + name + ".old", currLoad);
 					CMessages.SetMsgFromCSharp(NCMessageType.Err, 9, 65, 0, 0, 0, 0, name);
 					return currLoad;
 				}

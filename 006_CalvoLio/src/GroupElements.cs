@@ -195,7 +195,7 @@ namespace CalvoLio
             {
                 try
                 {
-                    string filename = TelmeDor.Config.PathParams + name + ".old";
+                    string filename = _path + name + ".old";
                     openfile(filename);
                     CMessages.SetMsgFromCSharp(3, 9, 65, 0, 0, 0, 0, name);
                     return false;
