@@ -13,7 +13,7 @@ namespace CalvoLio
                 int backArgb = ((SolidBrush)backBrush).Color.ToArgb();
                 if (backArgb != SystemColors.ActiveCaption.ToArgb())
                     if (backArgb != SystemColors.InactiveCaption.ToArgb())
-                        backBrush = new SolidBrush(Color.LightGray);
+                        backBrush = Brushes.LightGray;
             }
             base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
         }
