@@ -131,7 +131,7 @@ namespace CalvoLio
                                                         s1 = System.Math.Abs(value0 - s0);
                                                         zero = -(int)(s0 / s1) + small;
                                                     }
-                                                    else if ((n != small) && ((System.Math.Abs(value0 - s0) - s1) > CompenEpsilon))
+                                                    else if ((n != small) && (System.Math.Abs(System.Math.Abs(value0 - s0) - s1) > CompenEpsilon))
                                                     {
                                                         throw new ArgumentNullException();
                                                     }
@@ -186,7 +186,7 @@ namespace CalvoLio
                             }
                         }
                     }
-                    double interVal = (double)(pitchPar[1].values[movAx - 1]);
+                    double interVal = (movAx > 0) ? (double)(pitchPar[1].values[movAx - 1]) : 0;
 
                     saved = false;
                     // Value process
@@ -444,6 +444,7 @@ namespace CalvoLio
                             TextGraValD.Text = ((float)temp.GetByIndex(3)).ToString(inNumFormat);
                         checkGraEGC.Checked = ((contr & 1) > 0);
                         checkGraGCY.Checked = ((contr & 2) > 0);
+                        checkGraGTB.Checked = ((contr & 4) > 0);
                     }
                         dGrRelation();
                 }
@@ -682,6 +683,7 @@ namespace CalvoLio
                 {
                     if (!save_Click(true))
                     {
+                        e.Cancel = true;
                         return;
                     }
                 }
