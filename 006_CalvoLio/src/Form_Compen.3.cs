@@ -368,6 +368,10 @@ public partial class Form_Compen : TouchForm {
 
                         text = sr.ReadLine();
                         i++;
+                        if ( text == null ) {
+                           _ = VELRETORMessageBox.Show(null , CalvoLio_Resource.Param_Err_RTLfile);
+                           sr.Close(); return;
+                        }
                         if ( text.IndexOf("Flags") < 0 ) {
                            if ( text != null ) {
                               bytecount += text.Length;
@@ -521,7 +525,7 @@ public partial class Form_Compen : TouchForm {
                   compRef_MessagePBar(line);
                }
                prevline = line;
-               bytecount += text.Length;
+               bytecount += text?.Length ?? 0;
                double pos_val = positions [ (int)naxis ];
                if ( NCTteachList.Count == 1 ) {
                   deltaV = Math.Abs(pos_val - prevAxisValue);
@@ -709,7 +713,11 @@ public partial class Form_Compen : TouchForm {
                      if ( Math.Abs(compensationVal) > 10 ) {
                         throw new System.ArgumentException("Compensation value >10mm");
                      }
-                     NCTteachList.Add(NCTlistpos , compensationVal + compRef [ NCTlistpos ]);
+                     if ( overwriteExistVals ) {
+                        NCTteachList.Add(NCTlistpos , compensationVal);
+                     } else {
+                        NCTteachList.Add(NCTlistpos , compensationVal + compRef [ NCTlistpos ]);
+                     }
 
                      if ( BDC == true ) {
                         NCTlistpos--;
