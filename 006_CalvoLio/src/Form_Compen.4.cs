@@ -275,7 +275,7 @@ namespace CalvoLio
 
                 try
                 {
-                    int pointCount = (int)(Math.Abs(startPoint - endPoint) / span) + 1;
+                    int pointCount = (int)Math.Floor((endPoint - startPoint) / span) + 1;
                     prg_numPoints.Text = ((pointCount >= 0) ? pointCount : 0).ToString();
                 }
                 catch { prg_numPoints.Text = ""; }
@@ -448,7 +448,8 @@ namespace CalvoLio
         {
             try
             {
-                System.Drawing.Pen drawPen = new System.Drawing.Pen(Color.Purple, 3);
+                using (System.Drawing.Pen drawPen = new System.Drawing.Pen(Color.Purple, 3))
+                {
 
                 System.Drawing.Graphics g = e.Graphics;
 
@@ -473,6 +474,7 @@ namespace CalvoLio
                 else return;
                 g.DrawRectangle(drawPen, new Rectangle(tbAngThread.Location.X - offPixel, tbAngThread.Location.Y - offPixel, tbAngThread.Width + offPixel, tbAngThread.Height + offPixel));
                 g.DrawRectangle(drawPen, new Rectangle(tbLinThread.Location.X - offPixel, tbLinThread.Location.Y - offPixel, tbLinThread.Width + offPixel, tbLinThread.Height + offPixel));
+                }
             }
             catch { }
 
@@ -539,10 +541,10 @@ namespace CalvoLio
                         string prg_checkBox_OffAxis_Bidir_str = checkBox_OffAxis_Bidir.Checked ? "1" : "0";
                         string prg_numTBOffAxDwellTime_str = prg_numTBOffAxDwellTimeNum.ToString("F0", inNumFormat);
 
-                        int linAxisIdnex = comboBox_MeasPrg_Linear.SelectedIndex;
+                        int linAxisIdnex = (int)comboBox_MeasPrg_Linear.SelectedValue;
                         string linName = AlnoTo.Parameters.Params.Axis[linAxisIdnex].DispName1;
 
-                        int rotAxisIdnex = comboBox_MeasPrg_Rotary.SelectedIndex;
+                        int rotAxisIdnex = (int)comboBox_MeasPrg_Rotary.SelectedValue;
                         string rotName = AlnoTo.Parameters.Params.Axis[rotAxisIdnex].DispName1;
 
                         try
