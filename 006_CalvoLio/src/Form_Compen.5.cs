@@ -25,6 +25,8 @@ namespace CalvoLio {
 						num *= 2;
 					prg_numTBOffAxCells.Text = num.ToString();
 				}
+				else
+					prg_numTBOffAxCells.Text = "0";
 
 				num = (Int32)(Math.Abs(_endPoint - _startPoint) / _stepPoint) + 1;
 				prg_numTBOffAxPoints.Text = (num > 0 ? num : 0).ToString();
@@ -33,7 +35,7 @@ namespace CalvoLio {
 
 				if (_startPoint - _overrun < -90)
 				{
-					prg_numTBOffAxStartPt.Text = (-offAxisOffset - offAxisX0).ToString("F3", inNumFormat);
+					prg_numTBOffAxStartPt.Text = (-offAxisOffset + offAxisX0).ToString("F3", inNumFormat);
 				}
 				else
 				{
