@@ -120,6 +120,21 @@ namespace CalvoLio
                             lastUsedCell = cellSec.end;
                     }
 
+                    // grad compensation ***********************************************************************
+                    // lower cell limit
+                    cells cellGr = new cells();
+                    cellGr.start = (uint)gradPar[9].values[i];
+                    // upper cell limit
+                    cellGr.end = (uint)gradPar[10].values[i];
+
+                    // valid comp table cell
+                    if (cellGr.start != cellGr.end)
+                    {
+                        // last used sw cell 
+                        if (lastUsedCell < cellGr.end)
+                            lastUsedCell = cellGr.end;
+                    }
+
                     // straightness ***************************************************************************
                     for (int k = 0; k < 6; k++)
                     {
@@ -859,7 +874,7 @@ namespace CalvoLio
                     }
 
                     //The states of Bidir comps
-                    for (int k = 0; k < 5; k++)
+                    for (int k = 0; k < 6; k++)
                     {
                         straBD[k] = straPar[0].GetValBool(ch, k + 2);
                     }
