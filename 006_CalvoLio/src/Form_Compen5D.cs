@@ -106,8 +106,8 @@ namespace CalvoLio
                             if (max_errY < Math.Abs(item.ErrY)) max_errY = Math.Abs(item.ErrY);
                             if (max_errZ < Math.Abs(item.ErrZ)) max_errZ = Math.Abs(item.ErrZ);
                             double curr = Math.Abs(item.ErrX);
-                            if (curr < max_errY) curr = Math.Abs(item.ErrY);
-                            if (curr < max_errZ) curr = Math.Abs(item.ErrY);
+                            if (curr < Math.Abs(item.ErrY)) curr = Math.Abs(item.ErrY);
+                            if (curr < Math.Abs(item.ErrZ)) curr = Math.Abs(item.ErrZ);
                             sum_err += curr;
                             numDotsD++;
                             compen5Dvisualizer1.PointValue.Add(item);
@@ -172,8 +172,9 @@ namespace CalvoLio
              }
              saveFileDialog1.Dispose();
           }
-          catch (Exception)
+          catch (Exception ex)
           {
+             VELRETORMessageBox.Show(this, ex.Message, this.Caption);
           }
        }
 
