@@ -230,7 +230,6 @@ namespace CalvoLio
                         idxEl = ElementsList.IndexOfKey(num);
                         while ((idxVal = reader.ReadInt32()) != 99)
                         {
-                            if (idxVal >= 0 && idxVal < be.values.Length)
                             {
                                 switch (be.DataType)
                                 {
@@ -256,6 +255,8 @@ namespace CalvoLio
                                         val = reader.ReadString();
                                         break;
                                 }
+                                if (idxVal < 0 || idxVal >= be.values.Length)
+                                    continue;   // a value beyond the element's size: read, not set
                                 if (this.wrEff != writeEffect.Never)
                                 {
                                     SetVal(idxEl, idxVal, val);

@@ -126,5 +126,21 @@ namespace Panel.Tests.CalvoLioTests
             Assert.Equal("123", loaded[2].GetVal(4));
             Assert.True(File.Exists(TelmeDor.Config.PathNameMemConfig + "Pitch Error Compensation.sys"));  // the working copy
         }
+
+        [Fact]
+        public void ASysFileWithAValueBeyondAnElementsSizeLoadsTheElementsAfterIt()
+        {
+            // written when N2502 had one value more than it has now: that value is passed over, N2503 after it is read
+            PitchErrComp group = new PitchErrComp(0);
+            using (BinaryWriter w = new BinaryWriter(File.Open(dir + "Pitch Error Compensation.sys", FileMode.Create)))
+            {
+                w.Write(2502u); w.Write(0); w.Write(7); w.Write(group[2].values.Length); w.Write(8); w.Write(99);
+                w.Write(2503u); w.Write(0); w.Write(5u); w.Write(99);
+            }
+
+            Assert.True(group.Open(dir));
+            Assert.Equal("7", group[2].GetVal(0));
+            Assert.Equal("5", group[3].GetVal(0));
+        }
     }
 }
