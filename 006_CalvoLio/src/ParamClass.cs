@@ -112,6 +112,7 @@ namespace CalvoLio
                         #region dispose managed resources
 
                         //Delegati
+                        AlnoTo.Measure.Axes.EventAxNeedSave -= new AlnoTo.Measure.Axes.AxPosSaveDelegate(axPosSave);
                         SaveEvent = null;
                         _MsEv = null;
 
@@ -190,12 +191,13 @@ namespace CalvoLio
                             try
                             {
                                 //trovo il numero
-                                index = 0;
+                                index = i + 1;
                                 while (line[index] != ' ')
                                 {
                                     index++;
                                 }
-                                strVal = line.Substring(i + 1, index - 1);
+                                index -= i + 1;
+                                strVal = line.Substring(i + 1, index);
                                 searchIdx = -1;
                                 numero = 0;
                                 foreach (GroupElements l in ParamGroup)
@@ -222,7 +224,7 @@ namespace CalvoLio
                                     return new tError(errNum, lineNum, i, CalvoLio_Resource.Param_FndNum_Err + strVal, line, strVal);
                                 }
 
-                                i += index;
+                                i += (index + 1);
                             }
                             catch
                             {
@@ -518,6 +520,7 @@ namespace CalvoLio
                 CreateParamGroups();
                 VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Param, currLoadStatus, CalvoLio_Resource.Par_BaseParam);
 
+                AlnoTo.Measure.Axes.EventAxNeedSave -= new AlnoTo.Measure.Axes.AxPosSaveDelegate(axPosSave);
                 AlnoTo.Measure.Axes.EventAxNeedSave += new AlnoTo.Measure.Axes.AxPosSaveDelegate(axPosSave);
 
                 DataSetLoad();

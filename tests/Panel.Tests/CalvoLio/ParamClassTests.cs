@@ -97,6 +97,19 @@ namespace Panel.Tests.CalvoLioTests
         }
 
         [Fact]
+        public void ImportReadsAnIndentedLine()
+        {
+            string par = dir + "indented.par";
+            File.WriteAllLines(par, new[] { "  N2502 A1 D5" });
+            ParamClass pc = new ParamClass();
+
+            ArrayList errors = pc.LoadFile(par, 99, null, true);
+
+            Assert.Empty(errors);
+            Assert.Equal("5", pc.PitchPar[2].GetVal(0));
+        }
+
+        [Fact]
         public void AFirstAndASecondStartLoadTheGroupsAndSendTheirValues()
         {
             for (int start = 1; start <= 2; start++)    // no parameter files yet, then the files the first start wrote
