@@ -718,6 +718,8 @@ namespace CalvoLio {
 
                 }
             } catch (Exception _e) {
+                Cursor.Current = Cursors.Default;
+                ParamClass.SendModifiedEventSet(true);
                 string dtString = _e.Message;
                 try {
                     VELRETORMessageBox.Show(this, dtString);
@@ -1663,6 +1665,8 @@ namespace CalvoLio {
                         }
                         pClass.ModifyParam(4u, 1, "1");
                         ParamClass.SendModifiedEventSet(true);
+                    } else {
+                        select.Dispose();
                     }
                 }
             } catch { ParamClass.SendModifiedEventSet(true); }
