@@ -79,7 +79,7 @@ namespace CalvoLio
             this[37].AddResVal(4, "CBB");
             this[37].AddResVal(5, "REL");
             this[37].AddResVal(6, "CAE");
-            this.Add("Block No Search", 1338, Params.parFamily.configFamily, Params.parType.hexValue, _hlpId + 13, 0, 7, 3, Params.parEffect.onLineEffect, Params.parDim.noDim, System.TypeCode.Byte);
+            this.Add("Block No Search", 1338, Params.parFamily.configFamily, Params.parType.hexValue, _hlpId + 13, 0, 11, 3, Params.parEffect.onLineEffect, Params.parDim.noDim, System.TypeCode.Byte);
             this[38].AddResVal(0, "M06");
             this[38].AddResVal(1, "DSM");
             this[38].AddResVal(3, "SPS");
