@@ -37,7 +37,7 @@ namespace CalvoLio
         for (int i = 0; i < Lib.Config.NumberOfChannels; i++)
         {
           //set the "refHelp" value
-          if ((j == 12) || (j == 13)) ////Angle & tolerance
+          if ((j == 12) || (j == 13) || (j == 14)) ////Angle & tolerance
             this[j].SetVal(i, "0.01");
           else
             this[j].SetVal(i, "0");
