@@ -28,7 +28,7 @@ namespace CynoNex
             {
                 double Offset = 0;
 
-                if (workNr > 0)
+                if (workNr > -1)
                 {
                     Offset = COffsetInterface.WorkOffset.Offset[workNr, globalAxis];
                 }
