@@ -703,6 +703,8 @@ namespace CynoNex
 							msgGr += "G54.1 P" + (workoffsNr - 5).ToString().PadLeft(2, '0') + " ";
 						}
 
+						if (msgLen.Length > 0)
+							msgLen = msgGr + msgLen;
 						msgGr += strRootName + AlnoTo.Parameters.Params.Axis[localX].DispName1 + msgOpen + " =" + undoVal.OldOffsetValue.ToString().Replace(",", ".") + " -> " + undoVal.NewOffsetValue.ToString().Replace(",", ".") + " (" + strValSet + ")";
 
 						CMessages.SetMsgFromCSharp(0, 9, 128, idMachStatus, chInd + 1, 0, 0, msgGr);
