@@ -90,7 +90,7 @@ namespace CynoNex
                 isChannelSeted = true;
             }
             if (isChannelSeted)
-                globalToolOffsetNumber -= totOffsetTool;
+                globalToolOffsetNumber -= totOffsetTool * ChannelIndex;
             globalToolOffsetNumber += LocalTooloffsetNumber;
             if (globalToolOffsetNumber >= AlnoTo.Direct.Config.NumberOfMaxToolOffsets - 1)
                 return -3;
@@ -126,7 +126,7 @@ namespace CynoNex
                 isChannelSeted = true;
             }
             if (isChannelSeted)
-                globalToolOffsetNumber -= totOffsetTool;
+                globalToolOffsetNumber -= totOffsetTool * ChannelIndex;
             globalToolOffsetNumber += LocalTooloffsetNumber;
 
             return globalToolOffsetNumber;

@@ -102,5 +102,30 @@ namespace Panel.Tests.CynoNexTests
             Assert.Contains("71202 0 1 25.5", Log());                  // SetToolOffsetMill_LGeom: channel, offset, value
             Assert.Contains(Log(), l => l.StartsWith("712") && l.EndsWith(" 0 1 -0.1"));
         }
+
+        [Fact]
+        public void TheOffsetsOfTheThirdChannelFollowThoseOfTheSecond()
+        {
+            int common = COffsetInterface.ToolOffsetCommonM;
+            int[] counts = (int[])COffsetInterface.ToolOffsetOfChannels.Clone();
+            try
+            {
+                // 10 common offsets; channels 1..3 hold 40, 30 and 20 numbers, the common ones among them
+                COffsetInterface.ToolOffsetCommonM = 10;
+                COffsetInterface.ToolOffsetOfChannels[0] = 40;
+                COffsetInterface.ToolOffsetOfChannels[1] = 30;
+                COffsetInterface.ToolOffsetOfChannels[2] = 20;
+                var mill = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+                Assert.Equal(4, COffset.CalGlobalToolOffsetNumberStatic(5, 2, mill));      // a common one
+                Assert.Equal(59, COffset.CalGlobalToolOffsetNumberStatic(30, 1, mill));    // the last one of channel 2
+                Assert.Equal(60, COffset.CalGlobalToolOffsetNumberStatic(11, 2, mill));    // the first own one of channel 3
+                Assert.Equal(60, COffset.CalGlobalToolOffsetNumber(2, 10, mill));
+            }
+            finally
+            {
+                COffsetInterface.ToolOffsetCommonM = common;
+                Array.Copy(counts, COffsetInterface.ToolOffsetOfChannels, counts.Length);
+            }
+        }
     }
 }
