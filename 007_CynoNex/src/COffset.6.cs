@@ -55,6 +55,8 @@ namespace CynoNex
             List<ItemOffsetCorValue> mToolDrillAngle = new List<ItemOffsetCorValue>();
             List<ItemOffsetCorValue> mToolShankDiameter = new List<ItemOffsetCorValue>();
 
+            try
+            {
             while (!sr.EndOfStream)
             {
                 rLine = sr.ReadLine();
@@ -247,6 +249,10 @@ namespace CynoNex
                                     firstIndex = -1;
                                     index = -1;
                                 }
+                            }
+                            else
+                            {
+                                firstIndex = -1;
                             }
                         }
                         else
@@ -457,7 +463,12 @@ namespace CynoNex
                 }
             }
 
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
+
             int chIndexCOff = -1;
             int toolIndex = 0;
             int retCod = 0;
