@@ -115,7 +115,9 @@ namespace CynoNex
                             s = s.Substring(0, firstSearchIndex);
                         }
 
-                        Vers = Version.Parse(s.Trim());
+                        s = s.Trim();
+                        if (s.IndexOf('.') < 0) s += ".0";
+                        Vers = Version.Parse(s);
                     }
 
                     firstSearchIndex = rLine.IndexOf("CommonM");

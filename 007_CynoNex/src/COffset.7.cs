@@ -70,6 +70,8 @@ namespace CynoNex
             var list_Turn_Angle = new List<ItemOffsetCorValue>();
             var list_Turn_LengthOver = new List<ItemOffsetCorValue>();
             var list_Turn_WidthOver = new List<ItemOffsetCorValue>();
+            try
+            {
             while (!rFile.EndOfStream)
             {
                 tmp = rFile.ReadLine();
@@ -110,7 +112,9 @@ namespace CynoNex
                         str1 = tmp.Substring(7); // index 7 = mezera za Version
                         i = str1.IndexOf(")");
                         if (i > -1) str1 = str1.Substring(0, i);
-                        version = Version.Parse(str1.Trim());
+                        str1 = str1.Trim();
+                        if (str1.IndexOf('.') < 0) str1 += ".0";
+                        version = Version.Parse(str1);
                     }
                     // ;hlavička  Position cor  Level 2
                     //  ;Common T =4 Y =50 Z=40 (D1)
@@ -177,7 +181,7 @@ namespace CynoNex
                     if (st.Length > 2) st = st.Substring(0, 2);
                     if (st.Length > 1)
                     {
-                        if ((st[1] < '0' && st[1] > '9') && (st[1] != '.')) st = st.Substring(0, 1);
+                        if ((st[1] < '0' || st[1] > '9') && (st[1] != '.')) st = st.Substring(0, 1);
                         else st = "";
                     }
                     if (st.Length > 0)
@@ -213,6 +217,8 @@ namespace CynoNex
                         {
                             str2 = str1.Substring(i + 1);
                             str2 = str2.Replace("]", "");
+                            int ct;
+                            if (int.TryParse(str2, out ct)) t = ct - 1;
                             if ((str2.Length) > 5)
                                 if ((str2.Substring(0, 5) == "#_OFS"))
                                 {
@@ -421,7 +427,11 @@ namespace CynoNex
                     }
                 }
             }
-            rFile.Close();
+            }
+            finally
+            {
+                rFile.Close();
+            }
 
             if ((listTurnComment.Count > 0) || (listTurnGeom_X.Count > 0)
                 || (listTurnGeom_R.Count > 0) || (listTurnWear_X.Count > 0)

@@ -133,7 +133,9 @@ namespace CynoNex
                             tSlashSeparator = DefStr.IndexOf(")");
                             if (tSlashSeparator > -1)
                                 DefStr = DefStr.Substring(0, tSlashSeparator);
-                            version = Version.Parse(DefStr.Trim());
+                            DefStr = DefStr.Trim();
+                            if (DefStr.IndexOf('.') < 0) DefStr += ".0";
+                            version = Version.Parse(DefStr);
                         }
                         //Tipo di dati di usura e parte comune
                         tSlashSeparator = Line.IndexOf("PAR_TOL");

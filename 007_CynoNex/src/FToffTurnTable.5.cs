@@ -123,7 +123,9 @@ namespace CynoNex
                             iBuf = strCHCount.IndexOf(")");
                             if (iBuf > -1)
                                 strCHCount = strCHCount.Substring(0, iBuf);
-                            nVer = Version.Parse(strCHCount.Trim());
+                            strCHCount = strCHCount.Trim();
+                            if (strCHCount.IndexOf('.') < 0) strCHCount += ".0";
+                            nVer = Version.Parse(strCHCount);
                         }
                         iBuf = strBuf.IndexOf("Common");
                         if (iBuf != -1)

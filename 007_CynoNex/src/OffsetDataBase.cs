@@ -2236,7 +2236,9 @@ namespace CynoNex
                             tstr = tstr.Substring(0, pos);
                         }
 
-                        VerFile = Version.Parse(tstr.Trim());
+                        tstr = tstr.Trim();
+                        if (tstr.IndexOf('.') < 0) tstr += ".0";
+                        VerFile = Version.Parse(tstr);
                         continue;
                     }
                     else
