@@ -44,6 +44,8 @@ namespace CynoNex
             List<ItemOffsetCorValue> cordRotV2 = new List<ItemOffsetCorValue>();
             List<ItemOffsetCorComment> commentV2 = new List<ItemOffsetCorComment>();
 
+            try
+            {
             while (!reader.EndOfStream)
             {
                 line = reader.ReadLine();
@@ -349,7 +351,11 @@ namespace CynoNex
                     }
                 }
             }
-            reader.Close();
+            }
+            finally
+            {
+                reader.Close();
+            }
 
             if (commentV1.Count > 0 || offsetV1.Count > 0 || cordRotV1.Count > 0)
             {
