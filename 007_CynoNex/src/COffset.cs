@@ -73,8 +73,8 @@ namespace CynoNex
 						Wr1 = "'WorkOffset.ini' (" + FileInfo1.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat) + ")";
 						FileInfo1.CopyTo(TelmeDor.Config.PathNameMemConfig + "WorkOffset.ini", true);
 						BinaryReader Inic = new BinaryReader(File.Open(TelmeDor.Config.PathNameMemConfig + "WorkOffset.ini", FileMode.Open));
-						LoadWoff(Inic, true);
-						Inic.Close();
+						try { LoadWoff(Inic, true); }
+						finally { Inic.Close(); }
                         if (Config.NewSaveToFram)
                         {
 							MiriRel.CMessages.GetMsgFromRT();       // get "messages" generated from CHandleLimits class of RT thread later!
@@ -98,8 +98,8 @@ namespace CynoNex
 							Wr1 = "'WorkOffset.old' (" + FileInfo1.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat) + ")";
 							FileInfo1.CopyTo(TelmeDor.Config.PathNameMemConfig + "WorkOffset.old", true);
 							BinaryReader Inic = new BinaryReader(File.Open(TelmeDor.Config.PathNameMemConfig + "WorkOffset.old", FileMode.Open));
-							LoadWoff(Inic, false);
-							Inic.Close();
+							try { LoadWoff(Inic, false); }
+							finally { Inic.Close(); }
 							MiriRel.CMessages.SetMsgFromCSharp(MsgType, (byte)MessageType.Welcome, 52, 0, 0, 0, 0, Wr1);
 						}
 						else
@@ -170,7 +170,11 @@ namespace CynoNex
 				if (First) TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff);
 				else TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff1);
 			}
-			else TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff2);
+			else
+			{
+				VersionFile = versionActW;
+				TelmeDor.VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Offset, 0, COffset_Language.Offset_Loading_Woff2);
+			}
 
 			if (VersionFile == 1.1)   //varianta bez definovane WorkOffsetMIni   ------------
 			{ 
@@ -195,7 +199,7 @@ namespace CynoNex
 			if (VersionFile > 1.1)  //  soucasna verze ---------------------
 			{ 
 				int MaxWoffTmp = 105;
-				if (VersionFile >= 1.3)
+				if (VersionFile >= 1.3 && InicFromFile != null)
 				{
 					MaxWoffTmp = InicFromFile.ReadInt32();
 				}
