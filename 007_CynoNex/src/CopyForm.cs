@@ -93,7 +93,7 @@ namespace CynoNex
 				{
 					selF = iIndexFrom - 1;
 				}
-				else if (iIndexFrom <= 105)
+				else if (iIndexFrom <= 6 + nrSubWork)
 				{
 					selFS = iIndexFrom - 7;
 					selF = 6;
@@ -108,7 +108,7 @@ namespace CynoNex
 				{
 					selT = iIndexTo - 1;
 				}
-				else if (iIndexTo <= 105)
+				else if (iIndexTo <= 6 + nrSubWork)
 				{
 					selTS = iIndexTo - 7;
 					selT = 6;
