@@ -477,7 +477,7 @@ if (this.modMill)
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(width, this.ChannelIndex, true);
     text = string.Format(this.FormatString, (object) value).Replace(",", ".");
     this.textTwidth.Text = text;
-    value = AlnoTo.Channel.Positions.InchDetCalculatorIn(cutLength, this.ChannelIndex, true);
+    value = AlnoTo.Channel.Positions.InchDetCalculatorIn(length, this.ChannelIndex, true);
     text = string.Format(this.FormatString, (object) value).Replace(",", ".");
     this.textTlength.Text = text;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(extraC, this.ChannelIndex, true);
@@ -637,7 +637,7 @@ else
     double wearRWear = 0.0;
     result = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataFirst(channelIndex, modCellNrWear, ref wearXGeo, ref wearXWear, ref wearYGeo, ref wearYWear, ref wearZGeo, ref wearZWear, ref wearRGeo, ref wearRWear, ref wearToolCounter);
     if (result != 0)
-      CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All I:" + (object) modCellNr + " ch:" + (object) channelIndex + " ret" + (object) result);
+      CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All I:" + (object) modCellNrWear + " ch:" + (object) channelIndex + " ret" + (object) result);
     xWear = wearXWear;
     yWear = wearYWear;
     zWear = wearZWear;
