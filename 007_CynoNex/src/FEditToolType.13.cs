@@ -698,7 +698,7 @@ namespace CynoNex
 			labelSum4.AutoSize = false;
 			labelSum4.Font = new Font(TelmeDor.Config.FontNameForm, 9.75F, TelmeDor.Config.FontStyleText);
 			labelSum4.Location = new Point(446, 80);
-			labelSum4.Name = "labelSum3";
+			labelSum4.Name = "labelSum4";
 			labelSum4.Size = new Size(120, 26);
 			labelSum4.Text = "max: 0.000";
 			labelSum4.TextAlign = ContentAlignment.MiddleLeft;
