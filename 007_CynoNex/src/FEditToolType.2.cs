@@ -279,7 +279,7 @@ namespace CynoNex
           if (lastColorInd > -1) colorDraw[lastColorInd] = Color.Black;
           if (indx > -1) colorDraw[indx] = Color.Red;
           lastColorInd = indx;
-          if (modMill) PictureBoxT_Paint(null, new PaintEventArgs(pictureBoxT.CreateGraphics(), pictureBoxT.ClientRectangle));
+          if (modMill) using (Graphics g = pictureBoxT.CreateGraphics()) PictureBoxT_Paint(null, new PaintEventArgs(g, pictureBoxT.ClientRectangle));
         }
       }
       catch
@@ -373,7 +373,7 @@ namespace CynoNex
             pictureBoxT.Refresh();
           }
           lastColorInd = indx;
-          PictureBoxT_Paint(null, new PaintEventArgs(pictureBoxT.CreateGraphics(), pictureBoxT.ClientRectangle));
+          using (Graphics g = pictureBoxT.CreateGraphics()) PictureBoxT_Paint(null, new PaintEventArgs(g, pictureBoxT.ClientRectangle));
         }
       }
       catch
@@ -391,7 +391,7 @@ namespace CynoNex
           if (lastColorIndH > -1) colorDrawH[lastColorIndH] = Color.Black;
           if (indx > -1) colorDrawH[indx] = Color.Red;
           lastColorIndH = indx;
-          PictureBoxT_Paint(null, new PaintEventArgs(pictureBoxT.CreateGraphics(), pictureBoxT.ClientRectangle));
+          using (Graphics g = pictureBoxT.CreateGraphics()) PictureBoxT_Paint(null, new PaintEventArgs(g, pictureBoxT.ClientRectangle));
         }
       }
       catch
