@@ -227,7 +227,7 @@ namespace CynoNex
                         if (sArr[0].Length == 11 && sArr[0][10] >= '0' && sArr[0][10] <= '9') textRgeoT.Text += sArr[0][10].ToString();
                         if (!GetMMorInchinput())
                         {
-                            textRgeoT.Text = String.Format(FormatString, Int32.Parse(textRgeoT.Text.Replace(".", "")) / 10.0 / 25.4);
+                            textRgeoT.Text = String.Format(FormatString, Convert.ToDouble(textRgeoT.Text, nfi) / 25.4);
                         }
                         textRwearT.Text = "0";
                     }
@@ -805,7 +805,10 @@ namespace CynoNex
             for (int i = 0; i < colorDrawH.Length; i++) colorDrawH[i] = Color.Black;
             if (lastColorInd > -1 || lastColorIndH > -1) // Fix to allow alltaps if changes
             {
-                PictureBoxT_Paint(null, new PaintEventArgs(pictureBoxT.CreateGraphics(), pictureBoxT.ClientRectangle));
+                using (Graphics g = pictureBoxT.CreateGraphics())
+                {
+                    PictureBoxT_Paint(null, new PaintEventArgs(g, pictureBoxT.ClientRectangle));
+                }
             }
 
             lastColorInd = -1;
