@@ -15,8 +15,9 @@ namespace CynoNex
         if (CheckDataAndWrite())
           base.DialogResult = DialogResult.OK;
       }
-      catch
+      catch (Exception ex)
       {
+        TelmeDor.VELRETORMessageBox.Show(this, ex.Message);
       }
     }
 
