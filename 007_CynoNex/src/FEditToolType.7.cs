@@ -169,15 +169,15 @@ namespace CynoNex
                                 e.Graphics.DrawLine(penArrow, 65, 402, 70, 402);
                                 e.Graphics.DrawLine(penArrow, 67, 401, 70, 401);
                                 e.Graphics.DrawLine(penArrow, 69, 400, 70, 400);
-                                e.Graphics.DrawLine(penArrow, 65, 403, 70, 403);
-                                e.Graphics.DrawLine(penArrow, 67, 404, 70, 404);
-                                e.Graphics.DrawLine(penArrow, 69, 405, 70, 405);
+                                e.Graphics.DrawLine(penArrow, 65, 404, 70, 404);
+                                e.Graphics.DrawLine(penArrow, 67, 405, 70, 405);
+                                e.Graphics.DrawLine(penArrow, 69, 406, 70, 406);
                                 e.Graphics.DrawLine(penArrow, 130, 402, 135, 402);
                                 e.Graphics.DrawLine(penArrow, 130, 401, 133, 401);
                                 e.Graphics.DrawLine(penArrow, 130, 400, 131, 400);
-                                e.Graphics.DrawLine(penArrow, 130, 403, 135, 403);
-                                e.Graphics.DrawLine(penArrow, 130, 404, 133, 404);
-                                e.Graphics.DrawLine(penArrow, 130, 405, 131, 405);
+                                e.Graphics.DrawLine(penArrow, 130, 404, 135, 404);
+                                e.Graphics.DrawLine(penArrow, 130, 405, 133, 405);
+                                e.Graphics.DrawLine(penArrow, 130, 406, 131, 406);
                             }
                             else
                             {
