@@ -474,6 +474,7 @@ namespace CynoNex
 
 			if( Config.ScaleDPI!=1 && Config.ScaleDPI!=0 )
 			{
+				fontDraw.Dispose();
 				fontDraw = new Font("Arial", 12 * Config.ScaleDPI, FontStyle.Bold);
 			}
 			pictureBoxM.Paint += PictureBoxM_Paint;
