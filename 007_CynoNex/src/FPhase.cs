@@ -625,6 +625,10 @@ namespace CynoNex
                         try
                         {
                             dValue = dImpS + dImpM * (dEncS * dMulS / dDivS) / (dEncM * dMulM / dDivM);
+                            if (double.IsInfinity(dValue))
+                            {
+                                dValue = double.NaN;
+                            }
                         }
                         catch
                         {
