@@ -15,6 +15,10 @@ namespace CynoNex
     /// </summary>
     public partial class FPos : TouchForm
     {
+        private System.Drawing.Font layoutTextFont;
+        private System.Drawing.Font layoutAddDelFont;
+        private System.Drawing.Font layoutDivideFont;
+
         private void MoveControls()
         {
             if (!bLoad)
@@ -33,9 +37,12 @@ namespace CynoNex
                 PosRemaind.ClearControls(3);
                 PosEnd.ClearControls(3);
 
-                PosAbsText.Font = new System.Drawing.Font(this.Font.Name, textsize, System.Drawing.FontStyle.Regular);
+                System.Drawing.Font oldTextFont = layoutTextFont;
+                System.Drawing.Font oldAddDelFont = layoutAddDelFont;
+                System.Drawing.Font oldDivideFont = layoutDivideFont;
+                PosAbsText.Font = layoutTextFont = new System.Drawing.Font(this.Font.Name, textsize, System.Drawing.FontStyle.Regular);
                 PosG54.Font = PosAbsText.Font;
-                PosRemaindAddDel.Font = new System.Drawing.Font("Arial", textsize, System.Drawing.FontStyle.Bold);
+                PosRemaindAddDel.Font = layoutAddDelFont = new System.Drawing.Font("Arial", textsize, System.Drawing.FontStyle.Bold);
 
                 divideText = PosAbsText.Font.Size * 0.9f;
                 if (divideText < 1)
@@ -76,7 +83,7 @@ namespace CynoNex
                     PosRemaind.SetVisible(true);
                     PosEnd.SetVisible(true);
 
-                    PosEndText.Font = new System.Drawing.Font(PosAbsText.Font.Name, divideText, PosAbsText.Font.Style);
+                    PosEndText.Font = layoutDivideFont = new System.Drawing.Font(PosAbsText.Font.Name, divideText, PosAbsText.Font.Style);
                     PosRemaindText.Font = PosEndText.Font;
 
                     PosRemaindText.Height = PosAbsText.Height;
@@ -114,7 +121,7 @@ namespace CynoNex
                     PosRemaind.SetVisible(false);
                     PosEnd.SetVisible(true);
 
-                    PosEndText.Font = new System.Drawing.Font(PosAbsText.Font.Name, divideText, PosAbsText.Font.Style);
+                    PosEndText.Font = layoutDivideFont = new System.Drawing.Font(PosAbsText.Font.Name, divideText, PosAbsText.Font.Style);
                     PosRemaindText.Font = PosEndText.Font;
 
                     PosEndText.Height = PosAbsText.Height;
@@ -146,7 +153,7 @@ namespace CynoNex
                     PosRemaind.SetVisible(true);
                     PosEnd.SetVisible(false);
 
-                    PosEndText.Font = new System.Drawing.Font(PosAbsText.Font.Name, divideText, PosAbsText.Font.Style);
+                    PosEndText.Font = layoutDivideFont = new System.Drawing.Font(PosAbsText.Font.Name, divideText, PosAbsText.Font.Style);
                     PosRemaindText.Font = PosEndText.Font;
 
                     PosRemaindText.Height = PosAbsText.Height;
@@ -178,7 +185,7 @@ namespace CynoNex
                     PosRemaind.SetVisible(false);
                     PosEnd.SetVisible(false);
 
-                    PosEndText.Font = new System.Drawing.Font(PosAbsText.Font.Name, divideText, PosAbsText.Font.Style);
+                    PosEndText.Font = layoutDivideFont = new System.Drawing.Font(PosAbsText.Font.Name, divideText, PosAbsText.Font.Style);
                     PosRemaindText.Font = PosEndText.Font;
 
                     PosAbs.Location = new System.Drawing.Point(0, PosAbsText.Height);
@@ -195,6 +202,15 @@ namespace CynoNex
                 PosRemaind.DrawControls(3);
                 PosEnd.DrawControls(3);
 
+                // a control keeps its font when the new one equals it (.NET): dispose only fonts that no control holds
+                Func<System.Drawing.Font, bool> held = f => f == PosAbsText.Font || f == PosG54.Font || f == comboWorkNr.Font
+                    || f == PosRemaindAddDel.Font || f == PosEndText.Font || f == PosRemaindText.Font;
+                if (oldTextFont != null && !held(oldTextFont))
+                    oldTextFont.Dispose();
+                if (oldAddDelFont != null && !held(oldAddDelFont))
+                    oldAddDelFont.Dispose();
+                if (oldDivideFont != null && !held(oldDivideFont))
+                    oldDivideFont.Dispose();
             }
             this.ResumeLayout(false);
         }
