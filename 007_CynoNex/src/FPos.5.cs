@@ -24,11 +24,11 @@ namespace CynoNex
                     return;
                 for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
                 {
+                    AxGlIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
                     if (AxGlIndex >= 0)
                     {
                         toDeg = !AlnoTo.Measure.Axes.AxData[AxGlIndex].Rotary;
                         string axName = "";
-                        AxGlIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
                         AxOrIndex = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(i, ChannelIndex);
                         if (AxOrIndex >= 0)
                         {
@@ -71,7 +71,6 @@ namespace CynoNex
                 if (AxIndex == AxGlIndex)
                 {
                     SetAxisTextBoxEnable(AxGlIndex, i);
-                    break;
                 }
             }
         }
