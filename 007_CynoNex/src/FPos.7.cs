@@ -997,7 +997,11 @@ namespace CynoNex
         {
             for (int LocalAxisIndex = 0; LocalAxisIndex < Positions.ChannelAxisList[base.ChannelIndex].Count; LocalAxisIndex++)
             {
-                RelPosOffset[LocalAxisIndex] =0;
+                int GlobalAxisIndex = Positions.CalGlobalAxisIndex(LocalAxisIndex, base.ChannelIndex);
+                if (GlobalAxisIndex > -1)
+                {
+                    RelPosOffset[GlobalAxisIndex] =0;
+                }
             }
         }
 
