@@ -80,6 +80,8 @@ namespace CynoNex
         private VelretorMenuItem misubpossetblt;
         private VelretorMenuItem misubpossetclt;
         private VelretorMenuItem miAutoChangeMach;
+        private VelretorMenuItem misubFixAngleFirst;
+        private VelretorMenuItem misubFixAngleSec;
         private VELRETORFontDialog velretorFontDialog1;
         private QuataVelControl PosAbs;
         private QuataVelControl PosRemaind;
@@ -372,8 +374,10 @@ namespace CynoNex
                     PosRemaind.SetLocalAxisIndex(100);
                     PosEnd.SetLocalAxisIndex(100);
                     PosEnd.SetTextBoxWriteEnable(100, true);
-                    VelretorMenuItem misubnew;
-                    misubnew = new VelretorMenuItem();
+                    VelretorMenuItem misubnew = misubFixAngleFirst;
+                    bool bNewItem = misubnew == null;
+                    if (bNewItem)
+                        misubnew = new VelretorMenuItem();
                     misubnew.Text = strAngle + " " + COffset_Language.WindowPosVisOnOff;
                     misubnew.MenuImage = null;
                     misubnew.Type = VelretorMenuItem.tItemMode.Check;
@@ -402,8 +406,13 @@ namespace CynoNex
                         PosEnd.SetControlVisible(100, bVis);
                     }
                     misubnew.ItemIndex = 100;
-                    misubnew.EventUp += new VelretorMenuItem.EventUpDelegate(misubonoff_EventUp);
-                    misubposonoff.MenuItems.Add(misubnew);
+                    if (bNewItem)
+                    {
+                        misubnew.EventUp += new VelretorMenuItem.EventUpDelegate(misubonoff_EventUp);
+                        misubFixAngleFirst = misubnew;
+                    }
+                    if (!misubposonoff.MenuItems.Contains(misubnew))   // RtInterface_EventRTInit empties the menu
+                        misubposonoff.MenuItems.Add(misubnew);
                 }
                 else
                 {
@@ -427,8 +436,10 @@ namespace CynoNex
                     PosRemaind.SetLocalAxisIndex(101);
                     PosEnd.SetLocalAxisIndex(101);
                     PosEnd.SetTextBoxWriteEnable(101, true);
-                    VelretorMenuItem misubnew;
-                    misubnew = new VelretorMenuItem();
+                    VelretorMenuItem misubnew = misubFixAngleSec;
+                    bool bNewItem = misubnew == null;
+                    if (bNewItem)
+                        misubnew = new VelretorMenuItem();
                     misubnew.Text = strAngle + " " + COffset_Language.WindowPosVisOnOff;
                     misubnew.MenuImage = null;
                     misubnew.Type = VelretorMenuItem.tItemMode.Check;
@@ -457,8 +468,13 @@ namespace CynoNex
                         PosEnd.SetControlVisible(101, bVis);
                     }
                     misubnew.ItemIndex = 101;
-                    misubnew.EventUp += new VelretorMenuItem.EventUpDelegate(misubonoff_EventUp);
-                    misubposonoff.MenuItems.Add(misubnew);
+                    if (bNewItem)
+                    {
+                        misubnew.EventUp += new VelretorMenuItem.EventUpDelegate(misubonoff_EventUp);
+                        misubFixAngleSec = misubnew;
+                    }
+                    if (!misubposonoff.MenuItems.Contains(misubnew))
+                        misubposonoff.MenuItems.Add(misubnew);
                 }
                 else
                 {

@@ -48,5 +48,30 @@ namespace Panel.Tests.CynoNexTests
                 Assert.True(drawn > 500, "pixels drawn: " + drawn);
             }
         }
+
+        [Fact]
+        public void TheFixAngleHasOneVisibilityItemHoweverOftenItsPropertyChanges()
+        {
+            shell.Show();
+            Press("Positions");
+            FPos pos = shell.Controls.OfType<FPos>().Single(c => c.Visible);
+            MenuItem onOff = (MenuItem)typeof(FPos).GetField("misubposonoff", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pos);
+            Ax5FixAngleProp first = COffsetInterface.Ax5FixAngleFirst[0];
+            try
+            {
+                COffsetInterface.Ax5FixAngleFirst[0].Enabled = true;                  // channel 1 uses a fixed 5-axis angle
+                COffset.EventChange5AxFixAnglePropertyFire(0);
+                COffset.EventChange5AxFixAnglePropertyFire(0);
+                Assert.Single(onOff.MenuItems.OfType<VelretorMenuItem>(), m => m.ItemIndex == 100);
+                // the kernel's start again: the menu is built anew, the angle's item with it
+                typeof(FPos).GetMethod("RtInterface_EventRTInit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pos, new object[] { null });
+                Assert.Single(onOff.MenuItems.OfType<VelretorMenuItem>(), m => m.ItemIndex == 100);
+            }
+            finally
+            {
+                COffsetInterface.Ax5FixAngleFirst[0] = first;
+                COffset.EventChange5AxFixAnglePropertyFire(0);
+            }
+        }
     }
 }
