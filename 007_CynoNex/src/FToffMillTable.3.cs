@@ -249,7 +249,7 @@ namespace CynoNex
 							val = 0;
 						}
 
-						COffsetInterface.ToolOffsetMill.RGeom[-1, globalNumber] = (offsetdat + (val));
+						COffsetInterface.ToolOffsetMill.RGeom[indexAbs, arrayNumber] = (offsetdat + (val));
 						curTab.NewOffsetValue = COffsetInterface.ToolOffsetMill.RGeom[indexAbs, arrayNumber];
 						curTab.ChannelIndex = ChannelIndex;
 						curTab.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_ToffMillEdit + errSrc;

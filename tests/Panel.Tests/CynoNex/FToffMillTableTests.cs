@@ -115,5 +115,42 @@ namespace Panel.Tests.CynoNexTests
             Assert.Contains("71202 -1 2 12.5", sets);                 // the global offset number 2 (no FRAM: channel -1)
             Assert.Empty(boxes);
         }
+
+        [Fact]
+        public void ARadiusTypedIntoARowInTheFramModeGoesToTheChannelsOwnRow()
+        {
+            Exception error = null;
+            bool fram = TelmeDor.Config.NewSaveToFram;
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    TelmeDor.Config.NewSaveToFram = true;                   // the tables of each channel: channel and local row
+                    CUser.CurrentUser = new CUser.usersProp("setter", 2);
+                    using (FToffMillTable f = new FToffMillTable(0, 0, FormClassEnum.formToffMillTable, ""))
+                    {
+                        DataListView list = (DataListView)typeof(OffsetTableBase).GetField("dataListViewTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        f.SetControlProperties();
+                        File.Delete(log);
+                        // row 2 = N3, column 3 = radius geometry
+                        typeof(FToffMillTable).GetMethod("dataListViewTable_ValidatingData", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(f, new object[] { list, "4", 0, 2, 3, new CancelEventArgs() });
+                        f.Close();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+                finally { TelmeDor.Config.NewSaveToFram = fram; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(60000), "the table did not return");
+            if (error != null) throw new Exception(error.ToString());
+
+            // ToolCompMillSerialize.SetToolOffsetMill_RGeom (71206): channel, offset, value
+            string[] sets = File.ReadAllLines(log).Where(l => l.StartsWith("71206 ")).ToArray();
+            Assert.Contains(sets, l => l.StartsWith("71206 0 2 "));   // channel 1's own row N3, as the table reads it back
+            Assert.DoesNotContain(sets, l => l.StartsWith("71206 -1 "));
+        }
     }
 }
