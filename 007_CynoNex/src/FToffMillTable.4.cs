@@ -115,6 +115,7 @@ namespace CynoNex {
                         channel = panel.ChannelIndex;
                     }
                     compResult = ToolCompMill.GetAll(channel, offsetIndex, ref lengthGeom, ref lengthWear, ref radiusGeom, ref radiusWear, ref millQValue);
+                    int millResult = compResult;
                     if (compResult != 0) {
                         CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0d,
                             "Offsetindex All I:" + offsetIndex + " ch:" + channel + " ret" + compResult);
@@ -124,7 +125,10 @@ namespace CynoNex {
                         compResult = 0;
                         solidResult = ToolSolid.GetAllData(channel, offsetIndex, ref toolType, ref noseRadius, ref solidLength, ref solidCount, ref pointAngle, ref noseRadiusWear, ref solidValue);
                         if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex]) {
-                            solidResult = ToolCompTurn.GetAllDataFirst(channel, offsetIndex, ref turnXGeom, ref turnXWear, ref turnYGeom, ref turnYWear, ref turnZGeom, ref turnZWear, ref turnNoseRadius, ref turnNoseRadiusWear, ref turnQValue);
+                            int turnResult = ToolCompTurn.GetAllDataFirst(channel, offsetIndex, ref turnXGeom, ref turnXWear, ref turnYGeom, ref turnYWear, ref turnZGeom, ref turnZWear, ref turnNoseRadius, ref turnNoseRadiusWear, ref turnQValue);
+                            if (solidResult == 0) {
+                                solidResult = turnResult;
+                            }
                             compResult = ToolSolidLathe.GetAllData(channel, offsetIndex, ref toolType, ref toolDir, ref latheToolCode, ref latheValueA, ref latheValueB, ref pointAngle, ref latheValueC, ref solidLength, ref latheValueD, ref latheValueE, ref latheAngle);
                         }
                         if (solidResult != 0 || compResult != 0) {
@@ -206,16 +210,16 @@ namespace CynoNex {
                         }
                         switch (dataColumn) {
                         case 0:
-                            rawValue = solidResult != 0 ? COffsetInterface.ToolOffsetMill.LGeom[channel, offsetIndex] : lengthGeom;
+                            rawValue = millResult != 0 ? COffsetInterface.ToolOffsetMill.LGeom[channel, offsetIndex] : lengthGeom;
                             break;
                         case 1:
-                            rawValue = solidResult != 0 ? COffsetInterface.ToolOffsetMill.LWear[channel, offsetIndex] : lengthWear;
+                            rawValue = millResult != 0 ? COffsetInterface.ToolOffsetMill.LWear[channel, offsetIndex] : lengthWear;
                             break;
                         case 2:
-                            rawValue = (solidResult != 0 ? COffsetInterface.ToolOffsetMill.RGeom[channel, offsetIndex] : radiusGeom) * diam;
+                            rawValue = (millResult != 0 ? COffsetInterface.ToolOffsetMill.RGeom[channel, offsetIndex] : radiusGeom) * diam;
                             break;
                         case 3:
-                            rawValue = (solidResult != 0 ? COffsetInterface.ToolOffsetMill.RWear[channel, offsetIndex] : radiusWear) * diam;
+                            rawValue = (millResult != 0 ? COffsetInterface.ToolOffsetMill.RWear[channel, offsetIndex] : radiusWear) * diam;
                             break;
                         case 4:
                             if (showsNoseRadius()) {
@@ -252,7 +256,7 @@ namespace CynoNex {
                         case 10:
                             if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex]) {
                                 text = turnQValue.ToString();
-                            } else if (solidResult != 0) {
+                            } else if (millResult != 0) {
                                 text = COffsetInterface.ToolOffsetMill.QValue[channel, offsetIndex].ToString();
                             } else {
                                 text = millQValue.ToString();
