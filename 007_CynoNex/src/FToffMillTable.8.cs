@@ -32,7 +32,7 @@ namespace CynoNex
                     COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex] == false)
                     OffsetNumber = 0;
             }
-            if (p > OffsetNumber)
+            if (p >= OffsetNumber)
                 return;
 
             if (AlnoTo.Common.State.NCAccessProtect[3])
