@@ -206,6 +206,7 @@ namespace CynoNex
             nctSaveFileDialog.FileName = strSaveFileName + ".nct";
             if (nctSaveFileDialog.ShowDialog() == DialogResult.OK)
             {
+                System.IO.TextWriter tw = null;
                 try
                 {
                     FileInfo file_info = new FileInfo(nctSaveFileDialog.FileName);
@@ -217,7 +218,7 @@ namespace CynoNex
                         return;
                     }
 
-                    System.IO.TextWriter tw = new StreamWriter(nctSaveFileDialog.FileName, false, Config.EncodingDefault, 512);
+                    tw = new StreamWriter(nctSaveFileDialog.FileName, false, Config.EncodingDefault, 512);
                     int iCnt = COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex];
 
                     string strData = "";
@@ -520,6 +521,7 @@ namespace CynoNex
                 }
                 catch (Exception excep)
                 {
+                    try { if (tw != null) tw.Close(); } catch { }
                     string str = Config.GetMemoryException(excep);
                     CMessages.SetMsgFromCSharp(0, 9, 902, (int)11, 1 + this.ChannelIndex, 0, 0, "Offs3: " + str);
                     VELRETORMessageBox.Show(this, str);

@@ -13,6 +13,7 @@ namespace CynoNex
 
     public override void ExportAll(ref CalraDor.FileDialogSaveNew velretorSaveFileDialog)
     {
+      TextWriter writer = null;
       try
       {
         velretorSaveFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterVelretor;
@@ -54,7 +55,7 @@ namespace CynoNex
             return;
           }
 
-          TextWriter writer = new StreamWriter(velretorSaveFileDialog.FileName, false, Config.EncodingDefault, 512);
+          writer = new StreamWriter(velretorSaveFileDialog.FileName, false, Config.EncodingDefault, 512);
           int count = COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex];
           string data = string.Empty;
           string format = string.Empty;
@@ -412,6 +413,17 @@ namespace CynoNex
       }
       catch (Exception exc)
       {
+        try
+        {
+          if (writer != null)
+          {
+            writer.Close();
+          }
+        }
+        catch
+        {
+        }
+
         string output = Config.GetMemoryException(exc);
         output += " - " + exc.StackTrace;
         
