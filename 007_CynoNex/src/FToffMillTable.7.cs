@@ -16,6 +16,7 @@ namespace CynoNex
     {
         protected override void ImportNCfiles(string filename)
         {
+            StreamReader SR = null;
             try
             {
                 #region Senza test
@@ -39,7 +40,7 @@ namespace CynoNex
                 #endregion
                 int At = 11;
                 // apro il file e lo leggo ---------------------------------------------------------------
-                StreamReader SR = new StreamReader(filename, Config.EncodingDefault, true, 512);
+                SR = new StreamReader(filename, Config.EncodingDefault, true, 512);
                 string Line = "";
                 System.Version version = new Version();
                 System.Version compversion = new Version(1, 1);
@@ -1288,6 +1289,7 @@ namespace CynoNex
             }
             catch (Exception ex)
             {
+                if (SR != null) SR.Close();
                 string ErrStrings = Config.GetMemoryException(ex);
                 ErrStrings = ErrStrings + " - " + ex.StackTrace;
                 MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, ErrStrings);

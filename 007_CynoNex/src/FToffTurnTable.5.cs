@@ -18,6 +18,7 @@ namespace CynoNex
         /// <param name="filename">String with filename.</param>
         protected override void ImportNCfiles(string filename)
         {
+            StreamReader sr = null;
             try
             {
                 if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename, COffset_Language.WindowCommonImp, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes) return;
@@ -29,7 +30,7 @@ namespace CynoNex
                 if (AlnoTo.Common.State.NCAccessProtect[3] && VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc03_COMPG + "\r\n" + TelmeDor.CommonText.TextContinue, TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
                 if (AlnoTo.Common.State.NCAccessProtect[4] && VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc04_COMPW + "\r\n" + TelmeDor.CommonText.TextContinue, TelmeDor.CommonText.TextContinue, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.No) return;
                 int iErrorCode = 11;
-                StreamReader sr = new StreamReader(filename, Config.EncodingDefault, true, 512);
+                sr = new StreamReader(filename, Config.EncodingDefault, true, 512);
                 string strBuf = "";
                 Version nVer = new Version();
                 Version NCTversionLathe = new Version(1, 1);
@@ -1481,6 +1482,7 @@ namespace CynoNex
             }
             catch (Exception ex)
             {
+                if (sr != null) sr.Close();
                 string errHH = Config.GetMemoryException(ex);
                 errHH += " - " + ex.StackTrace;
                 MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, errHH);

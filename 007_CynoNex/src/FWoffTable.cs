@@ -1459,6 +1459,7 @@ namespace CynoNex
         /// </summary>
         protected override void ImportNCfiles(string filename)
         {
+            StreamReader rd = null;
             try
             {
                 if (TelmeDor.VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile +"\r\n" + filename, COffset_Language.WindowCommonImp, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes)
@@ -1476,7 +1477,7 @@ namespace CynoNex
                     TelmeDor.VELRETOREventClass.EventSetMsgFromCSharpFire(Index, 9, 192,
                                             ChannelIndex + 1, "'" + filename + "'");
                     int error = 13;
-                    StreamReader rd = new StreamReader(filename, Config.EncodingDefault, true, 512);
+                    rd = new StreamReader(filename, Config.EncodingDefault, true, 512);
                     string text = "";
                     string number = "";
                     string attrTag1 = "";
@@ -2004,6 +2005,7 @@ namespace CynoNex
             }
             catch (Exception ex)
             {
+                if (rd != null) rd.Close();
                 string stackult = TelmeDor.Config.GetMemoryException(ex);
                 stackult=stackult+ " - "+ ex.StackTrace;
                 CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0f, stackult);

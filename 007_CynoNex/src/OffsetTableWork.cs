@@ -1097,6 +1097,7 @@ namespace CynoNex
 
         protected override void ImportNCfiles(string filename)                      // WOff datei importieren
         {
+            StreamReader sr = null;
             try
             {
                 if (VELRETORMessageBox.Show(this, TelmeDor.CommonText.TextImportThisFile + "\r\n" + filename, COffset_Language.WindowCommonImp,
@@ -1118,7 +1119,7 @@ namespace CynoNex
                     ChannelIndex + 1, "'" + filename + "'");
                 int msgGroup = 13;          // Import
 
-                StreamReader sr = new StreamReader(filename, NCTConfig.EncodingDefault, true, 512);
+                sr = new StreamReader(filename, NCTConfig.EncodingDefault, true, 512);
                 string zeile = "";              // inhalt der Aktuelle Zeile
                 string sText = "";              // Werte aus der Datei
                 string stest = "";              // Startet leere
@@ -1517,6 +1518,7 @@ namespace CynoNex
             }
             catch (Exception ex)
             {
+                if (sr != null) sr.Close();
                 string txt = Config.GetMemoryException(ex);
                 txt = txt + " - " + ex.StackTrace;
                 CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0d, txt);
