@@ -417,7 +417,7 @@ namespace CynoNex
                                 }
                                 if ((dataListViewTable.Items[copyIndexTo - 1].Visible) == false)
                                 {
-                                    notVisLine = " N" + copyIndexTo;
+                                    notVisLine += " N" + copyIndexTo;
                                 }
                                 if (notVisLine.Length > 0)
                                 {
