@@ -151,7 +151,7 @@ namespace CynoNex
                             }
 
                             WoffToUndoBuf.OldOffsetValue = COffsetInterface.ToolOffsetTurn.Geom[ChannelNewIndex, ToolGlobalCorrNumberNew, LocalAxisNumber, FirstTable];
-                            OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue / DiameterMultiply, ChannelIndex, !AlnoTo.Measure.Axes.AxData[GlobalAxisNr].Rotary);
+                            OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue / DiameterMultiply, ChannelIndex, !(GlobalAxisNr > -1 && AlnoTo.Measure.Axes.AxData[GlobalAxisNr].Rotary));
                             if (IValueSet) UndoValue = WoffToUndoBuf.OldOffsetValue;
                             else UndoValue = 0;
                             COffsetInterface.ToolOffsetTurn.Geom[ChannelNewIndex, ToolGlobalCorrNumberNew, LocalAxisNumber, FirstTable] = OffsetGeomDw + UndoValue;
@@ -204,7 +204,7 @@ namespace CynoNex
                                 return;
                             }
 
-                            OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue / DiameterMultiply, ChannelIndex, !AlnoTo.Measure.Axes.AxData[GlobalAxisNr].Rotary);
+                            OffsetGeomDw = Positions.InchDetCalculatorOut(ToSetValue / DiameterMultiply, ChannelIndex, !(GlobalAxisNr > -1 && AlnoTo.Measure.Axes.AxData[GlobalAxisNr].Rotary));
                             WoffToUndoBuf.OldOffsetValue = COffsetInterface.ToolOffsetTurn.Wear[ChannelNewIndex, ToolGlobalCorrNumberNew, LocalAxisNumber, FirstTable];
                             if (IValueSet)
                             {
