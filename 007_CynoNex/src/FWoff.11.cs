@@ -551,7 +551,7 @@ namespace CynoNex
                         woffUndoVal.ChannelIndex = ((VELRETORFormPanelBase)this).ChannelIndex;
                         woffUndoVal.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffMeas + " (2.)";
                         woffUndoVal.OffsetNumber = woN;
-                        woffUndoVal.LocalAxisNumber = iG92Axis;
+                        woffUndoVal.LocalAxisNumber = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(iG92Axis, ChannelIndex);
                         woffUndoVal.Type = COffset.UndoType.Woffoffset;
                         if (woffUndoVal.OldOffsetValue != woffUndoVal.NewOffsetValue) COffset.WoffToUndoList(woffUndoVal);
 
