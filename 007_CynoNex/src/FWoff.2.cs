@@ -1710,9 +1710,9 @@ namespace CynoNex
                             double MachPosSecond = MachPos[Correctionval];
                             if (COffsetInterface.SlantAngleValues[ChannelIndex].Enabled)
                             {
-                                MachPosSecond = COffset.GetMachPosWithSlant(ChannelIndex, GlobalIndex, ref second_slang_code);
+                                MachPosSecond = COffset.GetMachPosWithSlant(ChannelIndex, CorrectionAxisIndex, ref second_slang_code);
                             }
-                            double first_dist = val - WoffPos[LocalAxisIndex] - fSumOffSetCommon;
+                            double first_dist = val - WoffPos[LocalAxisIndex] - fSumOffSetCommon * DiaCorr;
                             double second_dist = MachPosSecond - WoffPos[Correctionval] - val_rot_off2;
                             string sbla = "";
                             if ((val_rot_off2 != 0) || (fSumOffSetCommon != 0))
@@ -1842,7 +1842,8 @@ namespace CynoNex
                                     {
                                         COffset.WoffToUndoList(undoval3);
                                     }
-                                    if ((CorrectionAxisIndex != CorrectionGlobalIndex) && (CorrectionAxisIndex > -1))
+                                    if ((CorrectionAxisIndex != CorrectionGlobalIndex) && (CorrectionAxisIndex > -1) &&
+                                        !strAxNameFirst.EndsWith(" (" + AlnoTo.Parameters.Params.Axis[CorrectionAxisIndex].DispName1 + ")"))
                                     {
                                         strAxNameFirst = strAxNameFirst + " (" + AlnoTo.Parameters.Params.Axis[CorrectionAxisIndex].DispName1 + ")";
                                     }
