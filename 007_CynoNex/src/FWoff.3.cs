@@ -380,7 +380,7 @@ namespace CynoNex
                             + " [0 - " + COffsetInterface.ToolOffsetOfChannels[ChannelIndex] + "]"); return;
                     }
                     tooloffsetnumberglobal = COffset.CalGlobalToolOffsetNumber(ChannelIndex, tooloffsetnumberwear, formTypeActive);
-                    if (tooloffsetnumberwear < 0) { return; }
+                    if (tooloffsetnumberglobal < 0) { return; }
 
                     if (Config.NewSaveToFram) { toffindex = tooloffsetnumberwear; }
                     else { toffindex = tooloffsetnumberglobal; }
