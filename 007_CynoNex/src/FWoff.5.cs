@@ -225,7 +225,10 @@ namespace CynoNex
 
                 if (bTouchT)
                 {
-                    saveWorkT = workoffsetnumberT;
+                    if (!lastbTouchT)
+                    {
+                        saveWorkT = workoffsetnumberT;
+                    }
                     workoffsetnumber = -2;
                     workoffsetnumberT = -2;
 
@@ -613,6 +616,7 @@ namespace CynoNex
                                                 COffset.WoffToUndoList(undoval2);
                                             }
                                             sscomment = "AUTO_TOOL N" + (tooloffsetnumberwear + 1).ToString().PadLeft(3, '0') + " " + name + COffset_Language.wear + " =" + undoval2.OldOffsetValue.ToString().Replace(",", ".") + " -> " + undoval2.NewOffsetValue.ToString().Replace(",", ".");
+                                            CMessages.SetMsgFromCSharp((int)CMessages.COMM_TYPE.NP3DATEN, 9, (uint)CMessages.NP9_COMM_ID.TOFFMPOS, (uint)iMessIndex, (uint)(ChannelIndex + 1), 0, 0.0, sscomment);
                                         }
                                     }
                                     sscomment = "AUTO_TOOL N" + (tooloffsetnumber + 1).ToString().PadLeft(3, '0');
