@@ -523,6 +523,7 @@ namespace CynoNex
                         {
                             // Successful
                             oval = dVal;
+                            return oval;
                         }
                     }
                     else if (retval == 0)
@@ -625,6 +626,14 @@ namespace CynoNex
                             lock (this.Lock)
                             {
                                 this.Data = new List<sItem>(value);
+                                for (int i = 0; i < value; i++)
+                                {
+                                    sItem item;
+                                    item.Offsetindex = -1;
+                                    item.Data = new object[this.pTable.DisplayData.Count];
+                                    item.LastResult = eOffsetResult.NoResult;
+                                    this.Data.Add(item);
+                                }
                             }
 
                             this.fRequestedNumbOfItems = value;
@@ -1850,8 +1859,11 @@ namespace CynoNex
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                string msgstr = Config.GetMemoryException(ex);
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 1 + this.ChannelIndex, 0, 0.0, msgstr);
+                VELRETORMessageBox.Show(null, msgstr);
             }
             finally
             {
@@ -2149,8 +2161,11 @@ namespace CynoNex
                     this.Import(velretorOpenFileDialog.FileName, iChIndex, senderForm);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                string msgstr = Config.GetMemoryException(ex);
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 1 + this.ChannelIndex, 0, 0.0, msgstr);
+                VELRETORMessageBox.Show(senderForm, msgstr);
             }
         }
 
@@ -2164,6 +2179,7 @@ namespace CynoNex
             {
                 // Primary table will play role. It needs to be import first
                 this.PrimaryOffsetData.Import(filename, chIndex, senderForm);
+                return;
             }
 
             VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 192, "'" + filename + "'");
@@ -2181,6 +2197,8 @@ namespace CynoNex
             SortedList<int, object[]> loadedSecData = new SortedList<int, object[]>();
             string[] impExParamVal = new string[this.ImpExParam.Count];
             int numofread = 0;
+            try
+            {
             while (!fileStreamReader.EndOfStream)
             {
                 iLine = fileStreamReader.ReadLine();
@@ -2201,7 +2219,7 @@ namespace CynoNex
                             tstr = tstr.Substring(0, 2);
                         }
 
-                        if (tstr.Length > 1 && tstr[1] < '0' && tstr[1] > '9')
+                        if (tstr.Length > 1 && (tstr[1] < '0' || tstr[1] > '9'))
                         {
                             tstr = tstr.Substring(0, 1);
                         }
@@ -2348,8 +2366,11 @@ namespace CynoNex
             }
 
             this.Import(fileStreamReader, ref loadedData);
-
-            fileStreamReader.Close();
+            }
+            finally
+            {
+                fileStreamReader.Close();
+            }
 
             // checke if all config is same as import file data
             int errorCnt = 0;
