@@ -445,7 +445,7 @@ namespace CynoNex
                     }
                     break;
                 case ColIdx_LatheExtraC:
-                        ToolSolidLathe.SetLengthExtraC(ChannelIndex, iRelOffsetIndex, dNewValue);
+                        iResult = ToolSolidLathe.SetLengthExtraC(ChannelIndex, iRelOffsetIndex, dNewValue);
                         base.GenerateUndoData(iCallerUndo, COffset.UndoType.MillShankDia, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
                     break;
                 case ColIdx_Remark:
