@@ -284,6 +284,7 @@ namespace CynoNex
 
                 iRetVal = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataFirst(ChannelIndex, iRelOffsetIndex, ref xlvlGeom, ref xlvlWear, ref xwvrGeom, ref xwvrWear,
                                             ref tQcode, ref tXExtraData1, ref tXExtraData2, ref tXPhaseAngle, ref tXwvrWidth);
+                if (iRetVal < 0) { return (eOffsetResult)iRetVal; }
                 oData[6] = (AlnoTo.NCdouble)xlvlGeom;
                 oData[7] = (AlnoTo.NCdouble)xlvlWear;
                 oData[8] = (AlnoTo.NCdouble)xwvrGeom;
@@ -310,7 +311,7 @@ namespace CynoNex
                 oData[ColIdx_LatheTWidth] = (AlnoTo.NCdouble)tXSolidToolWidth;
                 oData[ColIdx_LatheTAngleBottom] = (AlnoTo.NCdouble)tTurnAngleBottom;
                 oData[ColIdx_MillTeeht_LatheExtraC] = (AlnoTo.NCdouble)tXSolidToolExtraC;
-                oData[ColIdx_ToolWidth] = (AlnoTo.NCdouble)tXSolidToolWidth;
+                oData[ColIdx_ToolWidth] = (AlnoTo.NCdouble)tXSolidToolShank;
                 oData[ColIdx_LatheExtraD] = (AlnoTo.NCdouble)tTurnThink;
             }
             else
