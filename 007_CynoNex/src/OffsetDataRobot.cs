@@ -226,6 +226,7 @@ namespace CynoNex
 				}
 				catch
 				{
+					return (OffsetDataBase.eOffsetResult)(-99);
 				}
 			}
 			int result = -99;
