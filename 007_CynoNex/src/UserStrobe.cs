@@ -85,10 +85,11 @@ namespace CynoNex
         /// <param name="samedir">True if both values run in the same direction</param>
         public void SetValues(double value1, double value2, bool samedir)
         {
+            bool bDirChanged = (samedir != bS1S2SameDir);
             bS1S2SameDir = samedir;
 
             // Check if repaint necessary
-            bool bset = (!value1.Equals(dAngle1) || !value2.Equals(dAngle2));
+            bool bset = (bDirChanged || !value1.Equals(dAngle1) || !value2.Equals(dAngle2));
 
             // set values
             dAngle1 = value1;
@@ -180,6 +181,7 @@ namespace CynoNex
             {
                 // calculate the difference between them
                 dAngleDif = dAngleCalc2 - dAngleCalc1;
+                if (dAngleDif < 0) dAngleDif += 360.0;
             }
 
             // angle from calculated degrees to radians for drawing the line
@@ -189,6 +191,25 @@ namespace CynoNex
         #endregion
 
         #region GDI Overrides
+        /// <summary>
+        /// Creates all relevant Objects again if they were disposed
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            if (borderPen == null) borderPen = new Pen(Color.Silver);
+            if (penS1 == null) penS1 = new Pen(Color.Black);
+            if (penS2 == null) penS2 = new Pen(Color.Blue);
+            if (brushCtrl == null) brushCtrl = new SolidBrush(SystemColors.Control);
+            if (brushText == null) brushText = new SolidBrush(Color.Black);
+            if (sf == null)
+            {
+                sf = new StringFormat();
+                sf.Alignment = StringAlignment.Center;
+            }
+
+            base.OnHandleCreated(e);
+        }
+
         /// <summary>
         /// Dispose of all relevant Objects
         /// </summary>
@@ -228,6 +249,7 @@ namespace CynoNex
                 if (e.X > ((this.Width * 2) / 3))
                 {
                     bS2Reverse = !bS2Reverse;
+                    Calc();
                     this.Invalidate();
                 }
                 else
