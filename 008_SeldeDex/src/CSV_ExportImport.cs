@@ -211,6 +211,8 @@ namespace SeldeDex
                 // Fehlerprüfungsschlaufe
                 if (AlnoTo.Direct.PalletManagement.Init.setPalletTblSave() != 0)
                 {
+                    ErrorText = (SeldeDex_Language.palletimport_error + lineend);
+                    this.Invoke(SetReadyInvokeFunc);
                     return (-1);
                 }
 
@@ -264,6 +266,17 @@ namespace SeldeDex
 
                     byte[] UsedColumns = new byte[37];
 
+                    // check for header & used colum
+                    string line = csvread.ReadLine();
+                    string[] l = line.Split(separator);
+                    if (l[0] != "PALLET_START")
+                    {
+                        ErrorText = ("PALLET_START " + SeldeDex_Language.palletimport_notfound + lineend);
+                        AlnoTo.Direct.PalletManagement.Init.clrPalletTblSave();
+                        this.Invoke(SetReadyInvokeFunc);
+                        return (-1);
+                    }
+
                     // Clear tool-table
                     MessageText = (SeldeDex_Language.palletimport_cleartooltable + "...");
                     if (AlnoTo.Direct.PalletManagement.Init.setPallet_ClearTable
@@ -287,9 +300,6 @@ namespace SeldeDex
                         AlnoTo.Direct.PalletManagement.PalletTable.getPalletUsedUserData();
                     // get max index of CartTable
                     Int32 lenCart = PalletCart.getPalletCartTableLength();
-                    // check for header & used colum
-                    string line = csvread.ReadLine();
-                    string[] l = line.Split(separator);
                     // check for header & used colum
                     if (l.Length != 0)
                     {
@@ -474,7 +484,8 @@ namespace SeldeDex
                     {
                         Int32 CartId = Convert.ToInt32(LineData[UsedColumns[3]]);
                         Int32 PlaceId = Convert.ToInt32(LineData[UsedColumns[4]]);
-                        Int32 PalletID = Convert.ToInt32(LineData[UsedColumns[1]]);
+                        Int32 PalletID = (DataValid(UsedColumns[1], LineData) && AllNum(LineData[UsedColumns[1]]))
+                            ? Convert.ToInt32(LineData[UsedColumns[1]]) : 0;
 
                         if (CartId == 0)
                         {
@@ -690,7 +701,7 @@ namespace SeldeDex
                                             }
                                             else
                                             {
-                                                ErrorText = CreatePalletError_Invalid("PrgListLen", 7, LineData,
+                                                ErrorText = CreatePalletError_Invalid("CurrentPrgIdx", 8, LineData,
                                                  UsedColumns);
                                                 return (-1);
                                             }

@@ -70,5 +70,20 @@ namespace Panel.Tests.SeldeDexTests
             string[] ids = File.ReadAllLines(log).Select(l => l.Split(' ')[0]).ToArray();
             Assert.True(Array.IndexOf(ids, "110001") >= 0 && Array.LastIndexOf(ids, "110002") > Array.IndexOf(ids, "110001"));
         }
+
+        [Fact]
+        public void AnImportWithoutItsStartLineLeavesTheTableAsItWas()
+        {
+            File.WriteAllLines(csv, new[] { "RowId,ID,Cartridge,Place,Name,State,Priority,", "1,5,0,0,P1,0,10,", "PALLET_END," });
+            using (CSV_ExportImport import = new CSV_ExportImport(false, csv, true))
+            {
+                import.Handle.ToString();
+                Assert.Equal(-1, import.ToolCSVImport(csv, true));
+            }
+            // the table is not cleared (setPallet_ClearTable, 110006) and is released (110002)
+            string[] ids = File.ReadAllLines(log).Select(l => l.Split(' ')[0]).ToArray();
+            Assert.DoesNotContain("110006", ids);
+            Assert.Contains("110002", ids);
+        }
     }
 }
