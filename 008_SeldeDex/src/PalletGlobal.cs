@@ -609,22 +609,31 @@ namespace SeldeDex
                 var rKeyOpen = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
                 if (rKeyOpen == null)
                     return;
-                rKeyOpen.OpenSubKey(Config.RegistryPathName, false);
-                if (rKeyOpen == null)
-                    return;
-                rKeyOpen = rKeyOpen.OpenSubKey("Programs", false);
-                if (rKeyOpen == null)
-                    return;
-                rKeyOpen = rKeyOpen.OpenSubKey("CellWidths", false);
-                if (rKeyOpen == null)
-                    return;
+                using (var rKeyRoot = rKeyOpen)
+                {
+                    rKeyOpen.OpenSubKey(Config.RegistryPathName, false)?.Close();
+                    if (rKeyOpen == null)
+                        return;
+                    using (var rKeyPrograms = rKeyOpen.OpenSubKey("Programs", false))
+                    {
+                        rKeyOpen = rKeyPrograms;
+                        if (rKeyOpen == null)
+                            return;
+                        using (var rKeyCells = rKeyOpen.OpenSubKey("CellWidths", false))
+                        {
+                            rKeyOpen = rKeyCells;
+                            if (rKeyOpen == null)
+                                return;
 
-                string iVal = "";
-                iVal = string.Format("{0:D2}", 0);
+                            string iVal = "";
+                            iVal = string.Format("{0:D2}", 0);
 
-                PalletTable.ColumnWidthGlobal = (string)rKeyOpen.GetValue("Pallet" + iVal, "");
+                            PalletTable.ColumnWidthGlobal = (string)rKeyOpen.GetValue("Pallet" + iVal, "");
 
-                rKeyOpen.Close();
+                            rKeyOpen.Close();
+                        }
+                    }
+                }
             }
             catch(Exception exc)
             {
@@ -652,25 +661,28 @@ namespace SeldeDex
             try
             {
                 // Registry open
-                var rKeyOpen = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
+                using (var rKeyOpen = Config.RkeyMain.CreateSubKey(Config.RegistryPathName))
+                {
+                    rKeyOpen.OpenSubKey(Config.RegistryPathName, true)?.Close();
 
-                rKeyOpen.OpenSubKey(Config.RegistryPathName, true);
+                    using (var rKeyOpen1 = rKeyOpen.CreateSubKey("Programs"))
+                    {
+                        rKeyOpen1.OpenSubKey("Programs", true)?.Close();
 
-                var rKeyOpen1 = rKeyOpen.CreateSubKey("Programs");
+                        using (var rKeyOpen2 = rKeyOpen1.CreateSubKey("CellWidths"))
+                        {
+                            rKeyOpen2.OpenSubKey("CellWidths", true)?.Close();
 
-                rKeyOpen1.OpenSubKey("Programs", true);
+                            // Functions
+                            string iVal = "";
+                            iVal = string.Format("{0:D2}", 0);
 
-                var rKeyOpen2 = rKeyOpen1.CreateSubKey("CellWidths");
+                            rKeyOpen2.SetValue("Pallet" + iVal, PalletTable.ColumnWidthGlobal);
 
-                rKeyOpen2.OpenSubKey("CellWidths", true);
-
-                // Functions
-                string iVal = "";
-                iVal = string.Format("{0:D2}", 0);
-
-                rKeyOpen2.SetValue("Pallet" + iVal, PalletTable.ColumnWidthGlobal);
-
-                rKeyOpen2.Close();
+                            rKeyOpen2.Close();
+                        }
+                    }
+                }
             }
             catch (Exception exc)
             {
