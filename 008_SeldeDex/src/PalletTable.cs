@@ -198,7 +198,13 @@ namespace SeldeDex {
 							returnValue = PalletCart.setPalletCart_RowId(aCartID, aPlaceID, 0, true);
 						}
 						if (returnValue == 0) {
-							PalletCart.setPalletCart_RowId(aCartID, aPlaceID, typeToPut, true);
+							returnValue = PalletCart.setPalletCart_RowId(aCartID, aPlaceID, typeToPut, true);
+							if (returnValue < 0) {
+								if (typeToRemove > 0 && typeToRemove < Int32.MaxValue) {
+									PalletCart.setPalletCart_RowId(aCartID, aPlaceID, typeToRemove, true);
+								}
+								VELRETORMessageBox.Show(this, SeldeDex_Language.data_sendingerror, SeldeDex_Language.pallet_miAddPallet);
+							}
 							dataListViewManual.CurrentRowIndex = -1;
 							RefreshTable();
 							for (int ip = 0; ip < dataListViewManual.Items.Count; ip++) {
@@ -1094,7 +1100,7 @@ namespace SeldeDex {
 				if (0 < numbOfCols) {
 					ActRow[ColID_UserBit] = PalletGlobal.Bin_ToString((uint)onePalletData.UserBit);
 					numbOfCols--;
-					for (int i = 0; i < numbOfCols && i < 19; i++) {
+					for (int i = 0; i < numbOfCols && i < 3; i++) {
 						ActRow[ColID_UserDouble + i] = onePalletData.UserDouble[i].ToString().Replace(",", ".");
 					}
 				}
@@ -1147,7 +1153,7 @@ namespace SeldeDex {
 				if (0 < numbOfCols) {
 					ActRow[ColID_UserBit] = "";
 					numbOfCols--;
-					for (int i = 0; i < numbOfCols && i < 19; i++) {
+					for (int i = 0; i < numbOfCols && i < 3; i++) {
 						ActRow[ColID_UserDouble + i] = "";
 					}
 				}
@@ -1185,6 +1191,7 @@ namespace SeldeDex {
 					RefreshTable();
 					CMessages.SetMsgFromCSharp(0, 9, SendMessageCommand,
 					                              SendMessageCommandAndReadRowOnly, 0, 0, 0, importForm.GetResultData + " " + miImport.Text.Replace("!", "") + " <- '" + filename + "'");
+					importForm.Dispose();
 
 					TimerEnabled = true;
 				}
@@ -1292,7 +1299,9 @@ namespace SeldeDex {
 					return;
 				}
 				if (softkeyForm != null && 0 <= ToolDataId && ToolDataId < Int32.MaxValue) {
-					((VELRETORFormBase)new SinglePalletEdit(ToolDataId, cartid, placeid, this)).ShowDialog();
+					SinglePalletEdit editForm = new SinglePalletEdit(ToolDataId, cartid, placeid, this);
+					((VELRETORFormBase)editForm).ShowDialog();
+					editForm.Dispose();
 				}
 			} catch {
 			}
@@ -1344,6 +1353,10 @@ namespace SeldeDex {
 			}
 			if (addgetres == -6) {
 				VELRETORMessageBox.Show(this, SeldeDex_Language.pallet_msg_PalletTableFull1 + "\r\n" + SeldeDex_Language.pallet_msg_PalletTableFull2, SeldeDex_Language.pallet_miAddPallet);
+				return;
+			}
+			if (addgetres < 0) {
+				VELRETORMessageBox.Show(this, SeldeDex_Language.data_sendingerror, SeldeDex_Language.pallet_miAddPallet);
 				return;
 			}
 
@@ -1460,7 +1473,7 @@ namespace SeldeDex {
 				dataListViewAll.Columns[ColID_UserBit].Visible = menuOprColSHUserData.Checked;
 				dataListViewManual.Columns[ColID_UserBit].Visible = menuOprColSHUserData.Checked;
 				numbOfCols--;
-				for (int i = 0; i < numbOfCols && i < 19; i++) {
+				for (int i = 0; i < numbOfCols && i < 3; i++) {
 					dataListViewAll.Columns[ColID_UserDouble + i].Visible = menuOprColSHUserData.Checked;
 					dataListViewManual.Columns[ColID_UserDouble + i].Visible = menuOprColSHUserData.Checked;
 				}
