@@ -147,7 +147,7 @@ namespace SeldeDex.SingleEditPanels
 				if (AlnoTo.Common.State.NCAccessProtect[13])
 				{
 					VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc13_PTTAB);
-					return "";
+					return "nomsg";
 				}
 				return editPanelData.SendData();
 			}
