@@ -352,7 +352,7 @@ namespace SeldeDex
 
                 switch (auxTAB[0])
                 {
-                    case "ToolType":
+                    case "PalletID":
                         if (((NumericTextBox)sender).ReadOnly)
                         {
                             // es referencia de posicion en cambiador de piezas
@@ -452,7 +452,7 @@ namespace SeldeDex
                 if (AlnoTo.Common.State.NCAccessProtect[13])
                 {
                     VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc13_PTTAB);
-                    return string.Empty;
+                    return "nomsg";
                 }
 
                 int iRes = 0;
@@ -467,7 +467,13 @@ namespace SeldeDex
                 iRes = AlnoTo.Direct.PalletManagement.PalletTable.setPallet_Id(this.CartridgeId, this.PotId, nextId, true);
                 if (-2 == iRes)
                 {
-                    return SeldeDex_Language.pallet_ID + " " + SeldeDex_Language.value_out_of_range + ".";
+                    TelmeDor.VELRETORMessageBox.Show(this, SeldeDex_Language.data_mutex_err);
+                    return "nomsg";
+                }
+                else if (-3 == iRes)
+                {
+                    TelmeDor.VELRETORMessageBox.Show(this, SeldeDex_Language.data_writeprotect);
+                    return "nomsg";
                 }
                 else if (0 != iRes)
                 {
