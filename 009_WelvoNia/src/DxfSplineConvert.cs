@@ -216,6 +216,8 @@ namespace WelvoNia
 			/* 制御点にかかる係数 0 次式リスト作成 */
 			for (i = 0; i < knotNum - 1; i++)
 			{
+				for (j = 0; j <= MAX_SPLINE_DEG; j++)
+					Array.Clear(splineFunc.func[i][j], 0, MAX_SPLINE_DEG + 1);
 				splineFunc.func[i][0][0] = 1.0;
 			}
 
@@ -457,7 +459,7 @@ namespace WelvoNia
 								- points[fitNum - 1] * ((1.0 - m) * c2);
 				}
 
-				if (SolveLinEq(ref A, ref ctrlPnts, eqn) > 0)
+				if (SolveLinEq(ref A, ref ctrlPnts, eqn) != 0)
 				{
 					return -8;
 				}
@@ -465,6 +467,8 @@ namespace WelvoNia
 			/* 境界部分の制御点計算 */
 			splineFunc.ctrlPnts[0] = points[0];
 			splineFunc.ctrlPnts[ctrlNum - 1] = points[fitNum - 1];
+			if (fitNum == 2)
+				splineFunc.ctrlPnts[2] = (points[1] * (1.0 - m) + points[0] * (m * (1.0 - l))) * (1.0 / (1.0 - m * l));
 
 			splineFunc.ctrlPnts[1] = splineFunc.ctrlPnts[0] * (1.0 - l) + splineFunc.ctrlPnts[2] * l;
 			splineFunc.ctrlPnts[ctrlNum - 2] = splineFunc.ctrlPnts[ctrlNum - 1] * (1.0 - m) + splineFunc.ctrlPnts[ctrlNum - 3] * m;
@@ -544,7 +548,7 @@ namespace WelvoNia
 				if (num1 < pathEnd) pathEnd = (pathEnd + num1) / 2;
 
 				oResult[num++] = pathPoints[pathEnd];
-				if (resultMaxLen <= num) return 0;
+				if (resultMaxLen <= num) return num;
 			}
 			oResult[num++] = pathPoints[pathNum - 1];
 
@@ -644,7 +648,7 @@ namespace WelvoNia
 			int num = 0;	// oResult
 			if (splineFunc.degree == 0)
 				num = SplineCalcInit(flag, degree, knotNum, ctrlNum, knots, points);
-			if (num > 0)
+			if (num != 0)
 				return num;
 			return SplineToLines(resultMaxLen, oResult, precision);
 		}
@@ -668,7 +672,7 @@ namespace WelvoNia
 							double precision)
 		{
 			int num = SplineCalcInit(flag, fitNum, points);
-			if (num > 0)
+			if (num != 0)
 				return num;
 			return SplineToLines(resultMaxLen, oResult, precision);
 		}

@@ -29,5 +29,24 @@ namespace Panel.Tests.WelvoNiaTests
             for (int i = 0; i < n; i++)
                 Assert.Equal(2 * result[i].x - result[i].x * result[i].x / 5, result[i].y, 6);
         }
+
+        // A DXF spline given by its two fit points (0,10) and (10,0) is the straight line between them.
+        [Fact]
+        public void FitSplineOfTwoPoints_IsTheLineBetweenThem()
+        {
+            var fit = new[] { new DxfSplineConvert.t_xyz(0, 10, 0), new DxfSplineConvert.t_xyz(10, 0, 0) };
+            int maxLen = 200;
+            var result = new DxfSplineConvert.t_xyz[maxLen + 1];
+
+            int n = new DxfSplineConvert().SplineToLines(8, fit.Length, fit, ref maxLen, ref result, 0.01);
+
+            Assert.InRange(n, 2, 200);
+            Assert.Equal(0.0, result[0].x, 6);
+            Assert.Equal(10.0, result[0].y, 6);
+            Assert.Equal(10.0, result[n - 1].x, 6);
+            Assert.Equal(0.0, result[n - 1].y, 6);
+            for (int i = 0; i < n; i++)
+                Assert.Equal(10.0, result[i].x + result[i].y, 6);
+        }
     }
 }
