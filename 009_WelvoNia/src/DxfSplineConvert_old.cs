@@ -55,7 +55,7 @@ namespace WelvoNia
 
 			var s0 = new DxfSplineConvert.t_xyz();
 			var s1 = new DxfSplineConvert.t_xyz();
-			if (err > 0)
+			if (err != 0)
 				num = err;
 			else
 			{
@@ -168,6 +168,7 @@ namespace WelvoNia
 			for (i = 0; i < resultLen - 1; i++)
 			{
 				SplineBuf[0][i] = 1.0;
+				for (int n = 1; n < SplineBuf.Length; n++) SplineBuf[n][i] = 0.0;
 			}
 			for (i = 1; i <= degree; i++)
 			{	/* 曲線補間 */
