@@ -650,10 +650,6 @@ namespace WelvoNia
                             { // START POINT (Query Selected)
                                 end = false;
                             }
-                            if (maxXX * minYY - minXX * maxYY == 0)
-                            {
-                                continue;
-                            }
                             index = j;
                             break;
                         }
@@ -1124,20 +1120,26 @@ namespace WelvoNia
                                         for (int i1 = glidx1 + 1; i1 < glidx2; i1++)
                                         {
                                             lastIdx = polyStart + i1;
-                                            glist.Add(lastIdx);
-                                            fDxfTextGraph.GraphSelectListIndex.Add(lastIdx);
                                             lastDir = !(fDxfTextGraph.GraphObjectList[lastIdx].DeltaAngle < 0);
-                                            fDxfTextGraph.GraphSelectList.Add(lastDir);
+                                            if (!glist.Contains(lastIdx))
+                                            {
+                                                glist.Add(lastIdx);
+                                                fDxfTextGraph.GraphSelectListIndex.Add(lastIdx);
+                                                fDxfTextGraph.GraphSelectList.Add(lastDir);
+                                            }
                                         }
                                         if (spltclsed)
                                         {
                                             for (int i1 = 0; i1 < glidx1; i1++)
                                             {
                                                 lastIdx = polyStart + i1;
-                                                glist.Add(lastIdx);
-                                                fDxfTextGraph.GraphSelectListIndex.Add(lastIdx);
                                                 lastDir = !(fDxfTextGraph.GraphObjectList[lastIdx].DeltaAngle < 0);
-                                                fDxfTextGraph.GraphSelectList.Add(lastDir);
+                                                if (!glist.Contains(lastIdx))
+                                                {
+                                                    glist.Add(lastIdx);
+                                                    fDxfTextGraph.GraphSelectListIndex.Add(lastIdx);
+                                                    fDxfTextGraph.GraphSelectList.Add(lastDir);
+                                                }
                                             }
                                         }
                                     }
@@ -1146,20 +1148,26 @@ namespace WelvoNia
                                         for (int i1 = glidx1 - 1; i1 >= 0; i1--)
                                         {
                                             lastIdx = polyStart + i1;
-                                            glist.Add(lastIdx);
-                                            fDxfTextGraph.GraphSelectListIndex.Add(lastIdx);
                                             lastDir = fDxfTextGraph.GraphObjectList[lastIdx].DeltaAngle < 0;
-                                            fDxfTextGraph.GraphSelectList.Add(lastDir);
+                                            if (!glist.Contains(lastIdx))
+                                            {
+                                                glist.Add(lastIdx);
+                                                fDxfTextGraph.GraphSelectListIndex.Add(lastIdx);
+                                                fDxfTextGraph.GraphSelectList.Add(lastDir);
+                                            }
                                         }
                                         if (spltclsed)
                                         {
                                             for (int i1 = glidx2 - 1; i1 > glidx1; i1--)
                                             {
                                                 lastIdx = polyStart + i1;
-                                                glist.Add(lastIdx);
-                                                fDxfTextGraph.GraphSelectListIndex.Add(lastIdx);
                                                 lastDir = fDxfTextGraph.GraphObjectList[lastIdx].DeltaAngle < 0;
-                                                fDxfTextGraph.GraphSelectList.Add(lastDir);
+                                                if (!glist.Contains(lastIdx))
+                                                {
+                                                    glist.Add(lastIdx);
+                                                    fDxfTextGraph.GraphSelectListIndex.Add(lastIdx);
+                                                    fDxfTextGraph.GraphSelectList.Add(lastDir);
+                                                }
                                             }
                                         }
                                     }
