@@ -749,6 +749,7 @@ namespace WelvoNia
                 num28 = -1;
                 this.sf.Alignment = StringAlignment.Center;
                 int resultC = 0;
+                int num36 = num33;
                 num33 = 100;
                 if (num9 > 0)
                 {
@@ -792,7 +793,7 @@ namespace WelvoNia
                 left = x;
                 num28 = -1;
                 this.sf.Alignment = StringAlignment.Far;
-                for (int j = 0; j < 100; j++)
+                for (int j = 0; j < num36; j++)
                 {
                     bool flag2 = (j % 5) == resultB;
                     if (flag2)
@@ -830,7 +831,7 @@ namespace WelvoNia
                 }
                 num28 = -1;
                 this.sf.Alignment = StringAlignment.Center;
-                for (int m = 0; m < 100; m++)
+                for (int m = 0; m < num33; m++)
                 {
                     bool flag3 = (m % 5) == resultA;
                     resultC = 0;
