@@ -272,6 +272,7 @@ namespace WelvoNia
 					//no program
 					PerformTextGraphReady(true, graphicsBuffer0, bm, new List<string>(), null,
 						null);
+					if (bm != null) bm.Dispose();
 				}
 			}
 			catch
@@ -399,6 +400,7 @@ namespace WelvoNia
 				do
 				{
 					nCounter++;
+					Thread.Sleep(1);
 				}
 				while (nCounter <= 15000 && fDxfLoad.WorkRun);
 				if (fDxfLoad.WorkRun) tDxfLoad.Abort();
