@@ -587,7 +587,7 @@ namespace WelvoNia
 	        	if(clear || !(fDxfTextGraph.GraphSelectListIndex.Contains(i)))
 	        	{
 	        	  if(bWasShowChange) laname = fDxfTextGraph.GraphObjectList[i].Layer;
-	          if (laname == null || LayerList[laname].Visible )
+	          if (laname == null || !LayerList.ContainsKey(laname) || LayerList[laname].Visible )
 	          {
 	        
 	        if((fDxfTextGraph.GraphObjectList[i].Type == DxfItemType.Ellipse || 
