@@ -339,7 +339,7 @@ namespace WelvoNia
             if(!bchangeWas) {
                 bool t = (typeMod == SelectTypeProperty.ChangeWP ||
                     typeMod == SelectTypeProperty.ChangeCircleWP);
-                bchangeWas = (t == lastZPstate);
+                bchangeWas = (t != lastZPstate);
                 lastZPstate = t;
             }
 
@@ -650,7 +650,7 @@ namespace WelvoNia
             panelStatus.Controls.Add(labelStatus);
 
             labelPosStatus.Height = panelStatus.Height;
-            labelStatus.Bounds = new Rectangle(this.Width / 2, 0,
+            labelPosStatus.Bounds = new Rectangle(this.Width / 2, 0,
                 this.Width / 2, panelStatus.Height);
 
             labelPosStatus.Text = "X0.0 Y0.0 |  0°  |  mm  ";
