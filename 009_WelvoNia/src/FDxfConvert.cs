@@ -965,7 +965,7 @@ namespace WelvoNia
                     comboType.Items[0] = FDXFConvert_Language.MillLathe;
                     comboType.Items[1] = FDXFConvert_Language.MillLathe1;
                 }
-                if (dataLayer.Columns.Count == 2)
+                if (dataLayer.Columns.Count >= 2)
                 {
                     dataLayer.Columns[0].Text = FDXFConvert_Language.WindowLabel3;
                     dataLayer.Columns[1].Text = FDXFConvert_Language.WindowShow;
@@ -2112,6 +2112,7 @@ namespace WelvoNia
                         }
 
                         StreamWriter SaveFile = new StreamWriter(File.Open(saveAsFileName, FileMode.Create), Config.EncodingDefault, 512);
+                        using (SaveFile)
                         for (int i = 0; i < nctViewer1.Lines.Count; i++)
                         {
                             SaveFile.WriteLine(nctViewer1.Lines[i].strLine);
@@ -2147,7 +2148,7 @@ namespace WelvoNia
                         {
                             saveAsFileName = saveAsFileName + ".ini";
                         }
-                        FileInfo iFileInfo = new FileInfo(nctSaveFileDialog1.FileName);
+                        FileInfo iFileInfo = new FileInfo(saveAsFileName);
                         if (iFileInfo.Exists && AlnoTo.Common.State.NCAccessProtect[0])
                         {
                             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
@@ -2171,8 +2172,7 @@ namespace WelvoNia
                 saveAsFileName = saveAsFileName.Replace("\\", "");
                 nctSaveFileDialog2.FileName = saveAsFileName;
 
-                nctSaveFileDialog2.ShowDialog();
-                if (nctSaveFileDialog2.FileName != "")
+                if (nctSaveFileDialog2.ShowDialog() == DialogResult.OK && nctSaveFileDialog2.FileName != "")
                 {
                     try
                     {
@@ -2271,6 +2271,7 @@ namespace WelvoNia
             bool bFirstLine = false;
             int iVersionOffset = 1;
             StreamReader iStreamReader = new StreamReader(filename, Config.EncodingDefault, true, 512);
+            using (iStreamReader)
             while (!iStreamReader.EndOfStream)
             {
                 string sRead = iStreamReader.ReadLine();
