@@ -28,8 +28,18 @@ namespace WelvoNia
         public void SaveGraphThread()
         {
             fRun = true;
-            bitmapBuffer0.Save(FileName, IMF);
-            fRun = false;
+            try
+            {
+                bitmapBuffer0.Save(FileName, IMF);
+            }
+            catch (System.Exception ex)
+            {
+                VELRETOREventClass.EventSetMsgFromCSharpFire(12, 9, 902, "Dxf: " + ex.Message);
+            }
+            finally
+            {
+                fRun = false;
+            }
         }
     }
 }
