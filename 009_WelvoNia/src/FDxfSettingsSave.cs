@@ -50,8 +50,9 @@ namespace WelvoNia
                 Config.DirCreate(Config.PathNameMemConfig);
                 var fili = new FileInfo(Config.PathNameMemConfig + "DXFSettings.ini");
                 var ExistsBatch = new FileInfo(fili.FullName).Exists;
-                var fWriteStream = File.Open(fili.FullName, FileMode.Create);
-                var writeStreamer = new StreamWriter(fWriteStream, Config.EncodingDefault, 512);
+                using (var fWriteStream = File.Open(fili.FullName, FileMode.Create))
+                using (var writeStreamer = new StreamWriter(fWriteStream, Config.EncodingDefault, 512))
+                {
 
                 writeStreamer.WriteLine("Version: 1.1");
                 for (var C0Int = 0; C0Int < dxfConvert.LayerList.Count; C0Int++)
@@ -83,6 +84,7 @@ namespace WelvoNia
                 }
 
                 writeStreamer.Close();
+                }
 
                 var ExistsPath = new FileInfo(FileName).Exists;
 
