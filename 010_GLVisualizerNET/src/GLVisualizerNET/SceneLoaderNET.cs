@@ -14,7 +14,10 @@ namespace GLVisualizerNET {
         private void ReleaseInterface() {
             // Called only from Dispose(true); with no finalizer, an undisposed instance keeps the
             // native object alive.
-            Module1.delete(m_sceneLoaderInterface, 1UL);
+            if (m_sceneLoaderInterface != null) {
+                Module1.delete(m_sceneLoaderInterface, 1UL);
+                m_sceneLoaderInterface = null;
+            }
         }
         public RIGID_BODY_NET_2 GetRigidBody(int sceneID) {
             // Null means no body with that scene id, returned to callers as null.
