@@ -148,7 +148,7 @@ private unsafe void set_joint_limits(Double[] value)
   if(p_joint == null) return  ;
   // value must hold at least two elements, or indexing throws IndexOutOfRangeException; that
   // happens only after a joint was found, because an unresolved id returns first.
-  ExportInterface.setRange((AXIS_ROTATIONAL*)p_joint, value[0], value[1]); // 0 lower limit, 1 upper limit
+  ExportInterface.setRange((AXIS_TRANSLATIONAL*)p_joint, value[0], value[1]); // 0 lower limit, 1 upper limit
 }
 
 };
