@@ -265,11 +265,11 @@ namespace VPNConnect
 		{
 			if (TelmeDor.Config.GetPlatformCE)
 			{
-				return API_CE.RasSetEntryProperties(lpszPhoneBook, szEntry, ref lpEntry, dwEntrySize, ref lpb, dwSize);
+				return API_CE.RasSetEntryProperties(lpszPhoneBook, szEntry, ref lpEntry, dwEntrySize, lpb, dwSize);
 			}
 			else
 			{
-				return API_WIN.RasSetEntryProperties(lpszPhoneBook, szEntry, ref lpEntry, dwEntrySize, ref lpb, dwSize);
+				return API_WIN.RasSetEntryProperties(lpszPhoneBook, szEntry, ref lpEntry, dwEntrySize, lpb, dwSize);
 			}
 		}
 		public static uint RasSetEntryProperties(string lpszPhoneBook, string szEntry, ref RASENTRYW lpEntry, int dwEntrySize, IntPtr lpb, int dwSize)
@@ -729,7 +729,7 @@ namespace VPNConnect
 		private class API_CE
 		{
 			[DllImport("CoreDll.dll", CharSet = CharSet.Unicode)]
-			public static extern uint RasSetEntryProperties(String lpszPhoneBook, String szEntry, ref RASENTRYW lpEntry, int dwEntrySize, ref Byte[] lpb, int dwSize);
+			public static extern uint RasSetEntryProperties(String lpszPhoneBook, String szEntry, ref RASENTRYW lpEntry, int dwEntrySize, Byte[] lpb, int dwSize);
 			[DllImport("CoreDll.dll", CharSet = CharSet.Unicode)]
 			public static extern uint RasSetEntryProperties(String lpszPhoneBook, String szEntry, ref RASENTRYW lpEntry, int dwEntrySize, IntPtr lpb, int dwSize);
 
@@ -749,7 +749,7 @@ namespace VPNConnect
 			public static extern uint RasGetConnectStatus(IntPtr rasconn, ref RASCONNSTATUSW lprasconnstatus);
 
 			[DllImport("CoreDll.dll", EntryPoint = "RasDialW", CharSet = CharSet.Unicode)]
-			public static extern uint RasDial([MarshalAs(UnmanagedType.LPStruct)] RASDIALEXTENSIONS dialExtensions, String phoneBookPath, [MarshalAs(UnmanagedType.LPStruct)] RASDIALPARAMSW rasDialParam, uint NotifierType, IntPtr notifier, ref IntPtr pRasConn);
+			public static extern uint RasDial(ref RASDIALEXTENSIONS dialExtensions, String phoneBookPath, ref RASDIALPARAMSW rasDialParam, uint NotifierType, IntPtr notifier, ref IntPtr pRasConn);
 			[DllImport("CoreDll.dll", EntryPoint = "RasDialW", CharSet = CharSet.Unicode)]
 			public static extern uint RasDial(IntPtr dialExtensions, String phoneBookPath, ref RASDIALPARAMSW rasDialParam, uint NotifierType, IntPtr notifier, ref IntPtr pRasConn);
 
@@ -763,7 +763,7 @@ namespace VPNConnect
 		private class API_WIN
 		{
 			[DllImport("Rasapi32.dll", CharSet = CharSet.Unicode)]
-			public static extern uint RasSetEntryProperties(String lpszPhoneBook, String szEntry, ref RASENTRYW lpEntry, int dwEntrySize, ref Byte[] lpb, int dwSize);
+			public static extern uint RasSetEntryProperties(String lpszPhoneBook, String szEntry, ref RASENTRYW lpEntry, int dwEntrySize, Byte[] lpb, int dwSize);
 			[DllImport("Rasapi32.dll", CharSet = CharSet.Unicode)]
 			public static extern uint RasSetEntryProperties(String lpszPhoneBook, String szEntry, ref RASENTRYW lpEntry, int dwEntrySize, IntPtr lpb, int dwSize);
 
@@ -783,7 +783,7 @@ namespace VPNConnect
 			public static extern uint RasGetConnectStatus(IntPtr rasconn, ref RASCONNSTATUSW lprasconnstatus);
 
 			[DllImport("Rasapi32.dll", EntryPoint = "RasDialW", CharSet = CharSet.Unicode)]
-			public static extern uint RasDial([MarshalAs(UnmanagedType.LPStruct)] RASDIALEXTENSIONS dialExtensions, String phoneBookPath, [MarshalAs(UnmanagedType.LPStruct)] RASDIALPARAMSW rasDialParam, uint NotifierType, IntPtr notifier, ref IntPtr pRasConn);
+			public static extern uint RasDial(ref RASDIALEXTENSIONS dialExtensions, String phoneBookPath, ref RASDIALPARAMSW rasDialParam, uint NotifierType, IntPtr notifier, ref IntPtr pRasConn);
 			[DllImport("Rasapi32.dll", EntryPoint = "RasDialW", CharSet = CharSet.Unicode)]
 			public static extern uint RasDial(IntPtr dialExtensions, String phoneBookPath, ref RASDIALPARAMSW rasDialParam, uint NotifierType, IntPtr notifier, ref IntPtr pRasConn);
 
@@ -814,11 +814,11 @@ namespace VPNConnect
 		{
 			if (TelmeDor.Config.GetPlatformCE)
 			{
-				return API_CE.RasDial(dialExtensions, phoneBookPath, rasDialParam, NotifierType, notifier, ref pRasConn);
+				return API_CE.RasDial(ref dialExtensions, phoneBookPath, ref rasDialParam, NotifierType, notifier, ref pRasConn);
 			}
 			else
 			{
-				return API_WIN.RasDial(dialExtensions, phoneBookPath, rasDialParam, NotifierType, notifier, ref pRasConn);
+				return API_WIN.RasDial(ref dialExtensions, phoneBookPath, ref rasDialParam, NotifierType, notifier, ref pRasConn);
 			}
 		}
 		public static UInt32 RasDial(IntPtr dialExtensions, String phoneBookPath, ref RASDIALPARAMSW rasDialParam, uint NotifierType, IntPtr notifier, ref IntPtr pRasConn)
