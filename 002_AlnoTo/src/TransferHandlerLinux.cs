@@ -157,9 +157,8 @@ internal class TransferHandlerLinux : TransferHandlerBase, IDisposable
 
         try
         {
-            if (pSyncMemory != IntPtr.Zero)
+            if (SendFileDescr >= 0)
                 CloseSharedEvents( pSyncMemory, SendFileDescr, ReadyFielDescr);
-            pSyncMemory = IntPtr.Zero;
             SendFileDescr = -1;
             ReadyFielDescr = -1;    
         }
