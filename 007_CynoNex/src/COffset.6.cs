@@ -115,9 +115,7 @@ namespace CynoNex
                             s = s.Substring(0, firstSearchIndex);
                         }
 
-                        s = s.Trim();
-                        if (s.IndexOf('.') < 0) s += ".0";
-                        Vers = Version.Parse(s);
+                        Vers = ParseFileVersion(s);
                     }
 
                     firstSearchIndex = rLine.IndexOf("CommonM");

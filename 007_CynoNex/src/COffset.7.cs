@@ -13,6 +13,13 @@ namespace CynoNex
 {
     public static partial class COffset
     {
+        /// <summary>Version of a file header; a single number, "(Version 35)", is taken as 35.0.</summary>
+        internal static Version ParseFileVersion(string s)
+        {
+            s = s.Trim();
+            return Version.Parse(s.IndexOf('.') < 0 ? s + ".0" : s);
+        }
+
         /// <summary>
         /// načtení dat korekcí ze souboru t-offset
         /// </summary>
@@ -112,9 +119,7 @@ namespace CynoNex
                         str1 = tmp.Substring(7); // index 7 = mezera za Version
                         i = str1.IndexOf(")");
                         if (i > -1) str1 = str1.Substring(0, i);
-                        str1 = str1.Trim();
-                        if (str1.IndexOf('.') < 0) str1 += ".0";
-                        version = Version.Parse(str1);
+                        version = ParseFileVersion(str1);
                     }
                     // ;hlavička  Position cor  Level 2
                     //  ;Common T =4 Y =50 Z=40 (D1)

@@ -134,9 +134,7 @@ namespace CynoNex
                             tSlashSeparator = DefStr.IndexOf(")");
                             if (tSlashSeparator > -1)
                                 DefStr = DefStr.Substring(0, tSlashSeparator);
-                            DefStr = DefStr.Trim();
-                            if (DefStr.IndexOf('.') < 0) DefStr += ".0";
-                            version = Version.Parse(DefStr);
+                            version = COffset.ParseFileVersion(DefStr);
                         }
                         //Tipo di dati di usura e parte comune
                         tSlashSeparator = Line.IndexOf("PAR_TOL");

@@ -124,9 +124,7 @@ namespace CynoNex
                             iBuf = strCHCount.IndexOf(")");
                             if (iBuf > -1)
                                 strCHCount = strCHCount.Substring(0, iBuf);
-                            strCHCount = strCHCount.Trim();
-                            if (strCHCount.IndexOf('.') < 0) strCHCount += ".0";
-                            nVer = Version.Parse(strCHCount);
+                            nVer = COffset.ParseFileVersion(strCHCount);
                         }
                         iBuf = strBuf.IndexOf("Common");
                         if (iBuf != -1)

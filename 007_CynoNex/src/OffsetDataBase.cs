@@ -625,15 +625,7 @@ namespace CynoNex
                         {
                             lock (this.Lock)
                             {
-                                this.Data = new List<sItem>(value);
-                                for (int i = 0; i < value; i++)
-                                {
-                                    sItem item;
-                                    item.Offsetindex = -1;
-                                    item.Data = new object[this.pTable.DisplayData.Count];
-                                    item.LastResult = eOffsetResult.NoResult;
-                                    this.Data.Add(item);
-                                }
+                                this.NewData(value);
                             }
 
                             this.fRequestedNumbOfItems = value;
@@ -691,6 +683,21 @@ namespace CynoNex
             /// <summary>Gets the refreshed rows.</summary>
             public List<sItem> Data { get; private set; }
 
+            /// <summary>Makes the data of the given number of empty rows; called under the lock.</summary>
+            /// <param name="iNumbOfItems">Number of rows.</param>
+            private void NewData(int iNumbOfItems)
+            {
+                this.Data = new List<sItem>(iNumbOfItems);
+                for (int i = 0; i < iNumbOfItems; i++)
+                {
+                    sItem item;
+                    item.Offsetindex = -1;
+                    item.Data = new object[this.pTable.DisplayData.Count];
+                    item.LastResult = eOffsetResult.NoResult;
+                    this.Data.Add(item);
+                }
+            }
+
             /// <summary>Sets the range of the refreshed rows.</summary>
             /// <param name="iStartIdx">First offset index.</param>
             /// <param name="iNumbOfItems">Number of rows.</param>
@@ -706,15 +713,7 @@ namespace CynoNex
                 {
                     lock (this.Lock)
                     {
-                        this.Data = new List<sItem>(iNumbOfItems);
-                        for (int i = 0; i < iNumbOfItems; i++)
-                        {
-                            sItem item;
-                            item.Offsetindex = -1;
-                            item.Data = new object[this.pTable.DisplayData.Count];
-                            item.LastResult = eOffsetResult.NoResult;
-                            this.Data.Add(item);
-                        }
+                        this.NewData(iNumbOfItems);
 
                         this.RequestedStartIndex = iStartIdx;
                         this.fRequestedNumbOfItems = iNumbOfItems;
@@ -2254,9 +2253,7 @@ namespace CynoNex
                             tstr = tstr.Substring(0, pos);
                         }
 
-                        tstr = tstr.Trim();
-                        if (tstr.IndexOf('.') < 0) tstr += ".0";
-                        VerFile = Version.Parse(tstr);
+                        VerFile = COffset.ParseFileVersion(tstr);
                         continue;
                     }
                     else
