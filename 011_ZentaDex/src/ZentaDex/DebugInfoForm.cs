@@ -300,6 +300,7 @@ namespace ZentaDex
     {
       miItem9.Checked = TelmeDor.Config.Debug.DebugTest;
       miItem8.Checked = TelmeDor.ViewClass.bViewEnCatch;
+      miItem7.Checked = TelmeDor.Config.Debug.DebugTouch;
       RefreshInfo();
       base.OnLoad(e);
     }
@@ -345,30 +346,40 @@ namespace ZentaDex
       try
       {
         CalraDor.FileDialogSaveNew MyFileDialog = new CalraDor.FileDialogSaveNew(this);
-        MyFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterTxt;
-        MyFileDialog.FileName = "DebugInfo";
-
-        if (MyFileDialog.ShowDialog() == DialogResult.OK)
+        try
         {
-          string filename = MyFileDialog.FileName;
+          MyFileDialog.Filter = TelmeDor.CommonText.TextFilesFilterTxt;
+          MyFileDialog.FileName = "DebugInfo";
 
-          // Creo il file o lo sovrascrivo
-          bool bOld = System.IO.File.Exists(filename);
-          StreamWriter file = new StreamWriter(filename, false, System.Text.Encoding.Default, 512);
-
-          // Scrittura sul file
-          for (int i = 0; i < listboxInfo.Items.Count; i++)
+          if (MyFileDialog.ShowDialog() == DialogResult.OK)
           {
-            file.WriteLine(listboxInfo.Items[i]);
+            string filename = MyFileDialog.FileName;
+
+            // Creo il file o lo sovrascrivo
+            bool bOld = System.IO.File.Exists(filename);
+            StreamWriter file = new StreamWriter(filename, false, System.Text.Encoding.Default, 512);
+            try
+            {
+              // Scrittura sul file
+              for (int i = 0; i < listboxInfo.Items.Count; i++)
+              {
+                file.WriteLine(listboxInfo.Items[i]);
+              }
+            }
+            finally
+            {
+              //Chiudo il file
+              file.Close();
+            }
+
+            // send a Event for Export
+            TelmeDor.VELRETOREventClass.EventFileModifiedFire(filename, bOld);
           }
-
-          //Chiudo il file
-          file.Close();
-
-          // send a Event for Export
-          TelmeDor.VELRETOREventClass.EventFileModifiedFire(filename, bOld);
         }
-        MyFileDialog.Dispose();
+        finally
+        {
+          MyFileDialog.Dispose();
+        }
       }
       catch (Exception ex)
       {
