@@ -89,7 +89,7 @@ namespace ZentaDex
                 delLoad delValue = delLoad.number;
                 delPar delParam = delPar.ver;
 
-                using (StreamReader di = new StreamReader(new FileStream(filename, FileMode.Open)))
+                using (StreamReader di = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     while (di.Peek() >= 0 && nextLine == false)
                     {
@@ -186,7 +186,11 @@ namespace ZentaDex
                 }
                 dlistColoumns();
             }
-            catch { }
+            catch
+            {
+                VELRETORMessageBox.Show(fatherForm, ZentaDex_Resource.ECAT_drv_ParLoad + nError.ToString());
+                return 0;
+            }
             return 1;
         }
         #endregion
@@ -227,7 +231,7 @@ namespace ZentaDex
             }
             catch
             {
-                return 1;
+                return 0;
             }
         }
         #endregion
@@ -252,16 +256,16 @@ namespace ZentaDex
 
         private void openMoly(string filename)
         {
+            int nError = 0;
             try
             {
                 bool nextLine = false;
                 SortedList t_Mol = new SortedList();
                 int ind = 0;
                 int sep;
-                int nError = 0;
                 delNum delField = delNum.number;
                 string buffer = "";
-                using (StreamReader ra = new StreamReader(new FileStream(filename, FileMode.Open)))
+                using (StreamReader ra = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     while (ra.Peek() >= 0 && nextLine == false)
                     {
@@ -389,7 +393,10 @@ namespace ZentaDex
                     pMol = t_Mol;
                 }
             }
-            catch { }
+            catch
+            {
+                VELRETORMessageBox.Show(fatherForm, ZentaDex_Resource.ECAT_drv_MolyErr + nError.ToString());
+            }
         }
         #region Funs
         parVal textToPar(parType pType, string val)
@@ -456,7 +463,7 @@ namespace ZentaDex
                     p = new parVal[paramNum];
                     for (int num = 0; num < paramNum; num++)
                     {
-                        p[num] = getVal(num, table);
+                        p[num] = getVal(table, num);
                     }
                     pVal.Add(table, p);
                 }
