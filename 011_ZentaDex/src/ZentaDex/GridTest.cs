@@ -282,7 +282,8 @@ namespace ZentaDex
                     }
                     if (gtStat == Axes.GridTestStat.NoTest)
                     {
-                        reqList.Remove(req);
+                        reqList.RemoveAt(i);
+                        i--;
                         dListView1.Items[req.GrRowNr].SubItems[3].Text = actC.ToString();
                         dListView1.Items[req.GrRowNr].SubItems[4].Text = nomC.ToString();
                         dListView1.Items[req.GrRowNr].SubItems[2].Text = gtStat.GetDisplayName();
