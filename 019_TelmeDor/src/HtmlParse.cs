@@ -117,21 +117,64 @@ namespace TelmeDor
             }
         }
 
+        /// <summary>
+        /// Index of the close tag that belongs to an open tag of this name, passing over nested
+        /// elements of the same name; -1 if there is none.
+        /// </summary>
+        public static int FindCloseTag(string text, string tagName)
+        {
+            string open = "<" + tagName;
+            string close = "</" + tagName + ">";
+            int depth = 0;
+            int pos = 0;
+            while (true)
+            {
+                int c = text.IndexOf(close, pos);
+                if (c == -1)
+                    return -1;
+                int o = text.IndexOf(open, pos);
+                while (o != -1 && o < c && !(o + open.Length < text.Length && (text[o + open.Length] == ' ' || text[o + open.Length] == '>')))
+                    o = text.IndexOf(open, o + 1);
+                if (o != -1 && o < c)
+                {
+                    depth++;
+                    pos = o + open.Length;
+                }
+                else if (depth == 0)
+                    return c;
+                else
+                {
+                    depth--;
+                    pos = c + close.Length;
+                }
+            }
+        }
+
         private List<Attribute> theAttributes = new List<Attribute>();
 
         private void Attributes(string text)
         {
-            while (text.Length > 0)
+            while (text.Trim().Length > 0 && text.Trim() != "/")
             {
+                text = text.TrimStart();
                 Attribute attr = new Attribute();
 
                 try
                 {
-                    attr.Name = Literal2(ref text, new char[] { '=' });
-                    Character(ref text, '=');
-                    Character(ref text, '"');
-                    attr.Value = Literal2(ref text, new char[] { '"' });
-                    Character(ref text, '"');
+                    int end = text.IndexOfAny(new char[] { ' ', '=', '/' });
+                    if (end == -1)
+                        end = text.Length;
+                    attr.Name = text.Substring(0, end);
+                    text = text.Remove(0, end).TrimStart();
+                    if (text.Length > 0 && text[0] == '=')
+                    {
+                        Character(ref text, '=');
+                        Character(ref text, '"');
+                        attr.Value = Literal2(ref text, new char[] { '"' });
+                        Character(ref text, '"');
+                    }
+                    else
+                        attr.Value = string.Empty;
 
                     theAttributes.Add(attr);
                 }
@@ -223,7 +266,7 @@ namespace TelmeDor
                     else
                     {
                         fInnerText = Literal2(ref text, new char[] { '<' });
-                        int indexOfCloseTag = text.IndexOf("</" + TagName + ">");
+                        int indexOfCloseTag = FindCloseTag(text, TagName);
 
                         if (indexOfCloseTag == -1)
                             throw new ApplicationException("</" + TagName + "> is not found. \r\n");

@@ -136,16 +136,30 @@ namespace ZentaDex
 
         private void Attributes(string text)
         {
-            while (text.Length > 0)
+            while (text.Trim().Length > 0 && text.Trim() != "/")
             {
+                text = text.TrimStart();
                 Attribute XXX = new Attribute();
                 try
                 {
-                    XXX.Name = Literal2(ref text, "=".ToCharArray());
-                    Character(ref text, '=');
-                    Character(ref text, '"');
-                    XXX.Value = Literal2(ref text, "\"".ToCharArray());
-                    Character(ref text, '"');
+                    int end = text.IndexOfAny(" =/".ToCharArray());
+                    if (end == -1)
+                    {
+                        end = text.Length;
+                    }
+                    XXX.Name = text.Substring(0, end);
+                    text = text.Remove(0, end).TrimStart();
+                    if (text.Length > 0 && text[0] == '=')
+                    {
+                        Character(ref text, '=');
+                        Character(ref text, '"');
+                        XXX.Value = Literal2(ref text, "\"".ToCharArray());
+                        Character(ref text, '"');
+                    }
+                    else
+                    {
+                        XXX.Value = string.Empty;
+                    }
                     theAttributes.Add(XXX);
                 }
                 catch (Exception e)
@@ -247,7 +261,7 @@ namespace ZentaDex
                     else
                     {
                         fInnerText = Literal2(ref text, "<".ToCharArray());
-                        int indx = text.IndexOf("</" + this.TagName + ">");
+                        int indx = TelmeDor.HtmlElement.FindCloseTag(text, fTagName);
                         if (indx == -1)
                         {
                             throw new ApplicationException("</" + this.TagName + "> is not found. \r\n");

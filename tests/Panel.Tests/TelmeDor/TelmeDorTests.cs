@@ -224,5 +224,17 @@ namespace Panel.Tests.TelmeDorTests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void AMacroFormWithNestedBlocksAndAValuelessAttributeGivesItsInputs()
+        {
+            TelmeDor.HtmlElement.UnaryTagList = new List<string>();
+            TelmeDor.HtmlDocument doc = new TelmeDor.HtmlDocument("<div><div>Depth</div><input name=\"Z\" value=\"5\" checked></div>");
+
+            TelmeDor.HtmlElement input = Assert.Single(doc.GetAllElement("input"));
+            string value;
+            Assert.True(input.GetAttribute(out value, "value"));
+            Assert.Equal("5", value);
+        }
     }
 }
