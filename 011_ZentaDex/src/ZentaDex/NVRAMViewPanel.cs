@@ -336,7 +336,7 @@ namespace ZentaDex
                                 case Service.NVRAM.eNVDataType.Macro500:
                                     {
                                         ReadDataList(ref NVMacroData, iStartIndex);
-                                        res = Service.NVRAM.SetData<Service.NVRAM.sMACROVAR>(ref reqq, (Service.NVRAM.eNVDataType)(cb_NVRAM.SelectedIndex), iStartIndex, iArrIndex, NVMacroData);
+                                        res = Service.NVRAM.SetData<Service.NVRAM.sMACROVAR>(ref reqq, ((NVRAMItem)cb_NVRAM.SelectedItem).DataType, iStartIndex, iArrIndex, NVMacroData);
                                         label_NVStatus2.Text = "SetDataRes :" + res.ToString();
                                     }
                                     break;
@@ -411,6 +411,7 @@ namespace ZentaDex
                             }
                             break;
                     }
+                    NVRAMReqestID = reqq;
                     timer1.Enabled = true;
 
                 }
@@ -486,7 +487,7 @@ namespace ZentaDex
                 {
                     case TypeCode.SByte:
                     case TypeCode.Byte:
-                        oData[j] = (T)Convert.ChangeType(Convert.ToSByte(dataListView1.Items[j].SubItems[0].Text), typeof(T), null);
+                        oData[j] = (T)Convert.ChangeType(Convert.ToByte(dataListView1.Items[j].SubItems[0].Text), typeof(T), null);
                         break;
                     case TypeCode.Int16:
                     case TypeCode.UInt16:
@@ -555,11 +556,11 @@ namespace ZentaDex
             dataListView1.Columns[0].CellType = CellType.TextBox;
 
             dataListView1.Columns[1].Text = "LOG";
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[1].CellType = CellType.TextBox;
             dataListView1.Columns[1].TextAlign = TextAlignH.Left;
 
             dataListView1.Columns[2].Text = "INC";
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[2].CellType = CellType.TextBox;
             dataListView1.Columns[2].TextAlign = TextAlignH.Left;
 
             dataListView1.Columns[3].Text = "CRCOK";
@@ -597,8 +598,8 @@ namespace ZentaDex
             dataListView1.Columns[0].CellType = CellType.TextBox;
 
             dataListView1.Columns[1].Text = "CorrIdx";
-            dataListView1.Columns[0].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[1].TextAlign = TextAlignH.Center;
+            dataListView1.Columns[1].CellType = CellType.TextBox;
 
 
             dataListView1.Columns[2].Text = "CRCOK";
@@ -636,28 +637,28 @@ namespace ZentaDex
             dataListView1.Columns[0].CellType = CellType.TextBox;
 
             dataListView1.Columns[1].Text = "EndPtr";
-            dataListView1.Columns[0].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[1].TextAlign = TextAlignH.Center;
+            dataListView1.Columns[1].CellType = CellType.TextBox;
 
             dataListView1.Columns[2].Text = "IterNum";
-            dataListView1.Columns[0].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[2].TextAlign = TextAlignH.Center;
+            dataListView1.Columns[2].CellType = CellType.TextBox;
 
             dataListView1.Columns[3].Text = "DrillRepNum";
-            dataListView1.Columns[0].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[3].TextAlign = TextAlignH.Center;
+            dataListView1.Columns[3].CellType = CellType.TextBox;
 
             dataListView1.Columns[4].Text = "Depth";
-            dataListView1.Columns[0].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[4].TextAlign = TextAlignH.Center;
+            dataListView1.Columns[4].CellType = CellType.TextBox;
 
             dataListView1.Columns[5].Text = "CallSt";
-            dataListView1.Columns[0].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[5].TextAlign = TextAlignH.Center;
+            dataListView1.Columns[5].CellType = CellType.TextBox;
 
             dataListView1.Columns[6].Text = "PathExt";
-            dataListView1.Columns[0].TextAlign = TextAlignH.Center;
-            dataListView1.Columns[0].CellType = CellType.TextBox;
+            dataListView1.Columns[6].TextAlign = TextAlignH.Center;
+            dataListView1.Columns[6].CellType = CellType.TextBox;
 
             dataListView1.Columns[7].Text = "CRCOK";
             dataListView1.Columns[7].TextAlign = TextAlignH.Left;
