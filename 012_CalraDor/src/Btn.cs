@@ -1175,7 +1175,7 @@ namespace CalraDor
                     }
                 }
                 m.Result = new System.IntPtr(1);
-                break;
+                return;
             case 0x249: // WM_POINTERLEAVE
                 bIsTouchEvent = false;
                 break;
@@ -1324,6 +1324,11 @@ namespace CalraDor
                     WinCEAPI.UnregisterTouchWindow(Handle);
             }
             catch { }
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             if (fBorderPen != null)
             {
                 fBorderPen.Dispose();

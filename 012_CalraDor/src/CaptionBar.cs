@@ -1167,7 +1167,7 @@ namespace CalraDor
 						}
 						m.Result = new IntPtr(1);
 					}
-					break;
+					return;
 
 				#endregion Touch:
 

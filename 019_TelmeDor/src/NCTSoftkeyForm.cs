@@ -789,6 +789,7 @@ namespace TelmeDor
 																{
 																WinCEAPI.CloseTouchInputHandle (m.LParam);
 																}
+														bCallBase = false;
 														break;
 												case WM_DPICHANGED:
 														float load = (((Int32) m.WParam) & 0xffff) / 96.0f;

@@ -566,7 +566,7 @@ namespace TelmeDor
                         bhandled = true;
                         m.Result = new IntPtr(1);
 
-                        break;
+                        return;
                     }
                 case (int)WinCEAPI.WindowsMessages.WM_GESTURENOTIFY:
                     {

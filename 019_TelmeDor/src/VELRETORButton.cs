@@ -807,7 +807,7 @@ namespace TelmeDor
                         }
                     }
                     m.Result = new IntPtr(1);
-                    break;
+                    return;
 
                 case 0x0249: //WM_POINTERENTER
                     bIsTouchEvent = false;

@@ -284,7 +284,10 @@ namespace ScreenCleaning
             }
 
             if (handled)
+            {
                 m.Result = new IntPtr(1);
+                return;
+            }
 
             base.WndProc(ref m);
         }
