@@ -764,7 +764,7 @@ namespace CalraDor
 						//Esetleg meghajtó mellőzése
 						if (!(TelmeDor.Config.GetPlatformCE) && (splittext[0].Length > 0) && (splittext[0][splittext[0].Length - 1] == ':'))
 						{
-							string sttmp = splittext[0].Substring(splittext[0].Length - 3);
+							string sttmp = splittext[0].Substring(splittext[0].Length - 2);
 							splittext[0] = splittext[0].Remove(splittext[0].Length - 2, 2);
 							splittext[1] = sttmp + "\\" + splittext[1];
 						}
@@ -777,6 +777,7 @@ namespace CalraDor
 							r_sf.FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.NoClip;
 							r_sf.LineAlignment = TextAlignment.LineAlignment;
 							graphicsBuffer.DrawString(sttext, Font, fTextBrush, new PointF(textrect.X + textrect.Width, textrect.Y + textrect.Height / 2), r_sf);
+							r_sf.Dispose();
 							textrect.Width = (int)textwidth + textrect.Left;
 							textrect.Location = new Point(0, textrect.Top);
 
@@ -1262,6 +1263,11 @@ namespace CalraDor
 		#region Dispose: 
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
+			if (this.RecreatingHandle)
+			{
+				base.OnHandleDestroyed(e);
+				return;
+			}
 			this.fBackgroundImage = null;
 			if ((this.fBorderPen != null))
 			{

@@ -335,6 +335,71 @@ namespace Panel.Tests.CalraDorTests
         }
 
         [Fact]
+        public void OpenDialogUsedAgainReturnsTheFileTheCallerSetsBeforeIt()
+        {
+            File.WriteAllText(Path.Combine(tmp, "A.nc"), "N10\r\n");
+            File.WriteAllText(Path.Combine(tmp, "B.nc"), "N20\r\n");
+            using (TouchForm owner = new TouchForm())
+            {
+                FileDialogOpenNew dialog = new FileDialogOpenNew(owner);
+                dialog.Filter = "NC (*.nc)|*.nc";
+                dialog.FilterIndex = 1;
+                foreach (string name in new[] { "A.nc", "B.nc" })     // the same dialog, as a screen keeps it
+                {
+                    dialog.FileName = Path.Combine(tmp, name);
+                    Timer timer = OnDialog<TouchOpenForm>(form => Click(All(form).OfType<Btn>().First(b => b.Text == "OK")));
+                    Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+                    timer.Dispose();
+                    Assert.Equal(Path.Combine(tmp, name), dialog.FileName);
+                }
+            }
+        }
+
+        [Fact]
+        public void FolderDialogGivesBackThePresetFolderOnOk()
+        {
+            string other = Config.DialogDefInitDirectory;
+            Config.DialogDefInitDirectory = tmp;                       // where the dialog opens
+            try
+            {
+                using (TouchForm owner = new TouchForm())
+                using (FolderBrowserDialogNew dialog = new FolderBrowserDialogNew(owner))
+                {
+                    foreach (string name in new[] { "backup", "backup2" })   // the same dialog used again
+                    {
+                        string folder = Path.Combine(tmp, name);
+                        Directory.CreateDirectory(folder);
+                        dialog.SelectedPath = folder;
+                        Timer timer = OnDialog<TouchOpenForm>(form => Click(All(form).OfType<Btn>().First(b => b.Text == "OK")));
+                        Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+                        timer.Dispose();
+                        Assert.Equal(folder, dialog.SelectedPath);
+                    }
+                }
+            }
+            finally
+            {
+                Config.DialogDefInitDirectory = other;
+            }
+        }
+
+        [Fact]
+        public void ACaptionCutOffDrawsAPathThatStartsWithItsDrive()
+        {
+            using (Form host = new Form { Width = 400, Height = 100 })
+            {
+                CaptionBar bar = new CaptionBar { Dock = DockStyle.Top, EnableCaptionTextCutoff = true };
+                bar.Text = @"C:\NCPrograms\Turning\Shafts\LONGPROGRAMNAME.nc";
+                host.Controls.Add(bar);
+                host.Show();
+                bar.Width = 160;                                         // too narrow for the whole path
+                using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(bar.Width, bar.Height))
+                    bar.DrawToBitmap(shot, new System.Drawing.Rectangle(0, 0, shot.Width, shot.Height));
+                host.Close();
+            }
+        }
+
+        [Fact]
         public void TheViewerDrawsItsCurrentRowOnTheSelectionColour()
         {
             string file = Path.Combine(tmp, "PART.nc");
