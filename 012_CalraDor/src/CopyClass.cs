@@ -154,6 +154,7 @@ namespace CalraDor
                 if (fiDest.Exists)
                 {
                     IsExists = true;
+                    bReWrite = (result == VELRETORDialogResult.YesToAll);
                     if (result == VELRETORDialogResult.None)
                     {
                         bReWrite = false;
@@ -294,7 +295,7 @@ namespace CalraDor
 					}
                     fiDest = new FileInfo(dest);
                     FileInfo fiSrc3 = new FileInfo(src);
-                    if (fiSrc3.Exists && fiDest.Exists)
+                    if (bReady && !fBreak && fiSrc3.Exists && fiDest.Exists)
                     {
                         try
                         {
