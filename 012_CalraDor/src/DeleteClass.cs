@@ -156,10 +156,12 @@ namespace CalraDor
                     Files = di.GetFiles();
                 }
             }
-            catch
+            catch (Exception e1)
             {
                 Dir = null;
                 Files = null;
+                if (!fBreak && !fCf.DisposedForm) fCf.Invoke(fCf.SetMessage, new object[] { di.FullName + "\r\n" + e1.Message, ResourceMain.Warning });
+                return false;
             }
 
             if (Dir != null)
@@ -228,7 +230,7 @@ namespace CalraDor
                     }
                     if (bIsCE)
                     {
-                        if (strdiscname.Length > 0)
+                        if (strdiscname.Length > 0 && DirectoryWnd.GetEnableRecycle)
                         {
                             string txt = fCf.GetNextRecycleName(strdiscname);
                             file.CopyTo(strdiscname + "\\" + textrecycle + "\\$" + txt + file.Extension);
