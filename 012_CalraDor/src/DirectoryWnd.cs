@@ -738,7 +738,7 @@ public class DirectoryWnd : UserControl
 				theListView.theHeaderBar.ReadProcess = true;
 				bChangeFolder  = false;
 
-				bFirstRun = true;
+				bFirstRun = !bCreate;
 				if (bCreate)
 				{
 					tFill.Start();
@@ -856,7 +856,7 @@ public class DirectoryWnd : UserControl
 								for (int i = 0; i < theListView.theHeaderBar.buttons.Count; i++)
 									maxwidth += theListView.theHeaderBar.buttons[i].Width;
 								if (maxwidth + widthDiff > Width)
-									widthDiff = Width - (widthDiff + maxwidth);
+									widthDiff = Width - maxwidth;
 								if (widthDiff < 0)
 									widthDiff = 0;
 							}
@@ -876,6 +876,7 @@ public class DirectoryWnd : UserControl
 			bCreate = true;
 			if (bFirstRun)
 			{
+				bFirstRun = false;
 				tFill.Start();
 				Cursor.Current = Cursors.WaitCursor;
 			}
@@ -1684,6 +1685,8 @@ public class DirectoryWnd : UserControl
 				btnRootOk.Visible = false;
 				if (strPath.Length == 0)
 					return;
+				if (Directory.Exists(strPath) && !strPath.EndsWith("\\"))
+					strPath += "\\";
 				FileInfo finfo = new FileInfo(strPath);
 				if (finfo.Directory.Exists)
 				{
@@ -1849,10 +1852,10 @@ public class DirectoryWnd : UserControl
 								{
 									if (theListView.Items[i].Focused)
 									{
-										if ((i + 1) >= theListView.Items.Count)
-											theListView.Items[i-1].Focused = true;
-										else
+										if ((i + 1) < theListView.Items.Count)
 											theListView.Items[i+1].Focused = true;
+										else if (i > 0)
+											theListView.Items[i-1].Focused = true;
 									}
 
 									theListView.Items.RemoveAt(i);
@@ -1871,7 +1874,7 @@ public class DirectoryWnd : UserControl
 				}
 				if (existedFront)
 				{	//löschen des Verzeichnisses aller anderen Winfows
-					if (!brun && Folder.IndexOf(foldername) == 0)
+					if (!brun && Folder.IndexOf(foldername) == 0 && (foldername.EndsWith(backslash) || Folder[foldername.Length] == '\\'))
 						RefreshListView("\\");
 				}
 				if (!existedFront & brun)
