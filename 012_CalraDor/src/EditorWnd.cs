@@ -319,15 +319,19 @@ namespace CalraDor
 
         private string VelretorEditor_TurningCycleEvent1(int code, string iInput)
         {
-            var f = new G76Form { Inputstring = iInput };
-            f.ShowDialog();
-            return f.OutString;
+            using (var f = new G76Form { Inputstring = iInput })
+            {
+                f.ShowDialog();
+                return f.OutString;
+            }
         }
 
         private string velretorEditor_MacroEditorEvent(string iInputString, string iUrl)
         {
-            MacroEditorWnd wnd = new MacroEditorWnd();
-            return wnd.ShowFromEditor(iInputString, iUrl);
+            using (MacroEditorWnd wnd = new MacroEditorWnd())
+            {
+                return wnd.ShowFromEditor(iInputString, iUrl);
+            }
         }
 
         public override void DoResizeControls()
@@ -1238,8 +1242,18 @@ namespace CalraDor
                 }
                 base.OnDragDropPrivate(filenames, dropevent);
             }
-            catch
+            catch (Exception exception)
             {
+                string memoryException = Config.GetMemoryException(exception);
+                memoryException = memoryException + " - " + exception.StackTrace;
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 0x386, memoryException);
+                try
+                {
+                    VELRETORMessageBox.Show(null, memoryException);
+                }
+                catch
+                {
+                }
             }
         }
 

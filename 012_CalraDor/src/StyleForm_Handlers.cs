@@ -689,12 +689,14 @@ namespace CalraDor
 
         private void btnBackupPath_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialogNew dialog = new FolderBrowserDialogNew(this);
-            dialog.SelectedPath = labelBackupPath.Text;
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (FolderBrowserDialogNew dialog = new FolderBrowserDialogNew(this))
             {
-                labelBackupPath.Text = dialog.SelectedPath;
-                SetRegValue("BackupPath", dialog.SelectedPath);
+                dialog.SelectedPath = labelBackupPath.Text;
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    labelBackupPath.Text = dialog.SelectedPath;
+                    SetRegValue("BackupPath", dialog.SelectedPath);
+                }
             }
         }
 
