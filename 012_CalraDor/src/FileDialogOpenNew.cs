@@ -175,10 +175,7 @@ namespace CalraDor
         {
           openForm.FileName = value;
         }
-        else
-        {
-          strFileName = value;
-        }
+        strFileName = value;
       }
     }
 
@@ -250,7 +247,7 @@ namespace CalraDor
           iFilterindex = openFileDialog1.FilterIndex;
           if (strInitDir == null)
           {
-            Config.DialogDefInitDirectory = openFileDialog1.InitialDirectory;
+            Config.DialogDefInitDirectory = System.IO.Path.GetDirectoryName(openFileDialog1.FileName);
           }
           else
           {
