@@ -251,6 +251,7 @@ namespace CalraDor
             catch (Exception exception)
             {
               string str = exception.Message;
+              strFileName = value;
             }
           }
         }
@@ -333,7 +334,7 @@ namespace CalraDor
           iFilterindex = saveFileDialog1.FilterIndex;
           if (strInitDir == null)
           {
-            Config.DialogDefInitDirectory = saveFileDialog1.InitialDirectory;
+            Config.DialogDefInitDirectory = System.IO.Path.GetDirectoryName(saveFileDialog1.FileName);
           }
           else
           {
