@@ -156,6 +156,8 @@ namespace CalraDor
                     numberMax++;
                 }
                 numberMax += 3;
+                if (drivesList.Count > 0 && !fBreak && fParent != null && !fParent.DisposedForm)
+                    fParent.TheListView.theHeaderBar.NumberMax = numberMax;
                 uint volumeserialnumber = 0;
                 uint mlength = 0;
                 System.Text.StringBuilder lpVolumeNameBuffer_s = new System.Text.StringBuilder(256);
