@@ -94,7 +94,14 @@ namespace CalraDor
     //==========================================================================
     public void SetParentForm(VELRETORFormPanelBase parentForm)
     {
+      parentFormS = null;
       parentPanelS = parentForm;
+      if (openForm != null)
+      {
+        strDirName = openForm.SelectedName;
+        openForm.Dispose();
+        openForm = null;
+      }
     }
 
     private void CreateForm(VELRETORFormPanelBase parentPanel)
@@ -108,6 +115,7 @@ namespace CalraDor
           openForm = null;
         }
         openForm = new TouchOpenForm(parentPanel);
+        if (!string.IsNullOrEmpty(strDirName)) openForm.SelectedName = strDirName;
       }
       openForm.Filter = null;
       openForm.FilterIndex = -1;
@@ -134,6 +142,7 @@ namespace CalraDor
           openForm = null;
         }
         openForm = new TouchOpenForm(parentForm);
+        if (!string.IsNullOrEmpty(strDirName)) openForm.SelectedName = strDirName;
       }
       openForm.Filter = null;
       openForm.FilterIndex = -1;
@@ -183,10 +192,7 @@ namespace CalraDor
         {
           openForm.SelectedName = value;
         }
-        else
-        {
-          strDirName = value;
-        }
+        strDirName = value;
       }
     }
 
