@@ -313,6 +313,10 @@ namespace CalraDor
               }
 
               prevPos = symbolPos + symbolLength;
+              if (beginIndex < selS)
+              {
+                selS -= symbolLength;
+              }
             }
             beginIndex = strFirstSymbolIndex + 1;
           }
@@ -325,6 +329,10 @@ namespace CalraDor
                 strBuild.Append(str.Substring(beginIndex, symbolPos - beginIndex));
               }
               prevPos = symbolPos + symbolLength;
+              if (beginIndex < selS)
+              {
+                selS -= symbolLength;
+              }
             }
             strBuild.Append(str.Substring(prevPos, fullLength - prevPos));
             prevPos = fullLength;
