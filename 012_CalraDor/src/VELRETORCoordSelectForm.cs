@@ -506,7 +506,7 @@ namespace CalraDor
 			listSelItems.Capacity = chAxisNameSelectList[ChannelIndex].Count;
 			for(int i = 0; i < chAxisNameSelectList[ChannelIndex].Count; i++)
 			{
-				listSelItems.Add(chAxisNameSelectList[ChannelIndex][i].SelectIndex);
+				listSelItems.Add(chAxisNameSelectList[ChannelIndex][i].Select ? chAxisNameSelectList[ChannelIndex][i].SelectIndex : 0);
 			}
 			if(_eIns != null)
 				_eIns.Invoke(this, new EventArgs());
