@@ -584,7 +584,7 @@ namespace CalraDor
 					ufreeSpace = fParent.DiskFreeSpace;
 
 				//copy file on the same drive could result in an "no space left on device" exception
-				if(Convert.ToUInt64(fi.Length) >= ufreeSpace)
+				if((!bDeleteMode || (Config.GetPlatformCE && DirectoryWnd.GetEnableRecycle)) && Convert.ToUInt64(fi.Length) >= ufreeSpace)
 				{
 					bGo = false;
 					VELRETORMessageBox.Show(fParentDir, ResourceMain.CopyNoFreeSpace);
