@@ -358,6 +358,7 @@ namespace CalraDor {
 
 		#region Menus
 		private void miFind_Command() {
+			if (parent == null || subList == null) return;
 			//1.
 			int ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.SearchStartWithSRCHA);
 
@@ -395,6 +396,7 @@ namespace CalraDor {
 		}
 
 		private void miGoto_Command() {
+			if (parent == null || subList == null) return;
 			//1.
 			int ret = parent.SetRtProgramSearchState(AlnoTo.Direct.Channel.BlockSearch.BlockSearchState.SearchStartWithGOTOA);
 
