@@ -256,6 +256,7 @@ namespace GarviNia
             catch (Exception ex)
             {
                 string message = ex.Message;
+                MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

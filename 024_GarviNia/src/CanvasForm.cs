@@ -294,6 +294,7 @@ namespace GarviNia
 			catch(Exception ex)
 			{
 				string s = ex.Message;
+				MessageBox.Show(this, s, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}            
 		}
 
