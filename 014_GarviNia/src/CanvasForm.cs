@@ -73,8 +73,9 @@ namespace GarviNia
         {
             if (Config.HMIProgArguments!=null && Config.HMIProgArguments.Length != 0)
             {
-                try
-                { foreach (string s in Config.HMIProgArguments)
+                foreach (string s in Config.HMIProgArguments)
+                {
+                    try
                     {
                         if (s.Length > 3)
                         {
@@ -146,8 +147,11 @@ namespace GarviNia
                             }
                         }
                     }
+                    catch (Exception ex)
+                    {
+                        System.Diagnostics.Debug.WriteLine("Invalid program argument '" + s + "': " + ex.Message);
+                    }
                 }
-                catch { }
             }
         }
         #endregion

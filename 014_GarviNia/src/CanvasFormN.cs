@@ -101,9 +101,9 @@ namespace GarviNia
             
             if( Config.HMIProgArguments != null && Config.HMIProgArguments.Length!=0)
             {
-                try
+                foreach (string wArg in Config.HMIProgArguments)
                 {
-                    foreach (string wArg in Config.HMIProgArguments)
+                    try
                     {
                         if (wArg.Length > 3)
                         {
@@ -178,9 +178,11 @@ namespace GarviNia
                             }
                         }
                     }
-
+                    catch (Exception ex)
+                    {
+                        Debug.WriteLine("Invalid program argument '" + wArg + "': " + ex.Message);
+                    }
                 }
-                catch { }
             }                    
             InitializeComponent();
 

@@ -62,13 +62,12 @@ namespace GarviNia
 		{
 			string [] args = TelmeDor.Config.HMIProgArguments;
 			#region Parancsori paraméterek feldolgozása
-			// Any parse failure (bad number, bad culture name) jumps to the empty catch and
-			// abandons every argument after it, so order on the command line matters.
+			// A parse failure (bad number, bad culture name) skips only that argument.
 			if(args != null && args.Length>0)
 			{
-				try
+				foreach(string str in args)
 				{
-					foreach(string str in args)
+					try
 					{
 						if(str.Length>3 )
 						{
@@ -178,8 +177,11 @@ namespace GarviNia
 							}
 						}
 					}
+					catch(Exception ex)
+					{
+						System.Diagnostics.Debug.WriteLine("Invalid program argument '" + str + "': " + ex.Message);
+					}
 				}
-				catch{}
 			}
 			#endregion
 		}

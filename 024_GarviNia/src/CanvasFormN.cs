@@ -119,11 +119,11 @@ namespace GarviNia {
             // Style used unless a "style:" argument overrides it.
             int StyleIndex = 4;
             if (TelmeDor.Config.HMIProgArguments != null && TelmeDor.Config.HMIProgArguments.Length > 0) {
-                // One malformed entry, such as a non-numeric value, throws and abandons the
-                // remaining entries. Values parsed before it stay in effect.
-                try {
-                    String splitted;
-                    foreach (String ConfigEntry in TelmeDor.Config.HMIProgArguments) {
+                // A malformed entry, such as a non-numeric value, is skipped; the other entries
+                // still apply.
+                String splitted;
+                foreach (String ConfigEntry in TelmeDor.Config.HMIProgArguments) {
+                    try {
                         // Entries of three characters or fewer are ignored. The first three
                         // characters pick the branch without regard to case, and then the full
                         // keyword is checked, e.g. "progloc:100,200".
@@ -181,8 +181,10 @@ namespace GarviNia {
                                     break;
                             }
                         }
+                    } catch (Exception ex) {
+                        Debug.WriteLine("Invalid program argument '" + ConfigEntry + "': " + ex.Message);
                     }
-                } catch { }
+                }
             }
             try {
                 //we need to be sure the current dir. is the main dir., because all dll are loaded as second
