@@ -129,18 +129,24 @@ namespace GarviNia
 
         public void MsgBoxShowAndLog(string iText, string iCaption, eMsgType iType, eFbSourceType iSource, int iCh = 0)
         {
+            bool wNew = !_fbSrcReps.ContainsKey(iSource);
             LogMsg(iSource, iText, iCh);
-            MsgBoxShow(iText, iCaption, iType, iSource);
+            if (wNew) MsgBoxShow(iText, iCaption, iType);
+            else MsgBoxShow(iText, iCaption, iType, iSource);
         }
         public void SetMessageAndLog(string iMessage, string iDetails, eFbSourceType iSource, int iCh = 0)
         {
+            bool wNew = !_fbSrcReps.ContainsKey(iSource);
             LogMsg(iSource, iMessage + " " + iDetails, iCh);
-            SetMessage(iMessage, iDetails, iSource);
+            if (wNew) SetMessage(iMessage, iDetails);
+            else SetMessage(iMessage, iDetails, iSource);
         }
         public void SetAlarmAndLog(string iMessage, string iDetails, eFbSourceType iSource, int iCh = 0)
         {
+            bool wNew = !_fbSrcReps.ContainsKey(iSource);
             LogMsg(iSource, iMessage + " " + iDetails, iCh);
-            SetAlarm(iMessage, iDetails, iSource);
+            if (wNew) SetAlarm(iMessage, iDetails);
+            else SetAlarm(iMessage, iDetails, iSource);
         }
 
         public void LogMsg(eFbSourceType iSource, string iMsgText, int iCh = 0)
@@ -163,14 +169,14 @@ namespace GarviNia
 
         private void AddReqToList(Request iReq, eFbSourceType iSrc = eFbSourceType.Undefined)
         {
+            if (_parent != null && !_parent.InvokeRequired)
+            {
+                iReq.Invoke();
+                AddToHistory(iReq);
+                return;
+            }
             lock (_reqLock)
             {
-                if (_parent != null && !_parent.InvokeRequired)
-                {
-                    iReq.Invoke();
-                    AddToHistory(iReq);
-                }
-                else
                 {
                     if (iSrc != eFbSourceType.Undefined)
                     {
