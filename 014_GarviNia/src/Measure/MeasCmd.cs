@@ -30,7 +30,12 @@ namespace GarviNia.Measure
 				bRet = retb > 0;
 				if (bRet)
 				{
+					Channel.State.EventStartStop -= State_EventStartStop;
 					Channel.State.EventStartStop += State_EventStartStop;
+				}
+				else
+				{
+					ActiveMeas = null;
 				}
 
 			}
