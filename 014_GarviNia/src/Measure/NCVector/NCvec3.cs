@@ -145,16 +145,16 @@ namespace GarviNia.Measure.NCVector
 			if (Length > 0)
 			{
 				NCvec3 vek = this.Unit;
-				if (Math.Abs(1 - vek.x) < Eps)
+				if (Math.Abs(1 - Math.Abs(vek.x)) < Eps)
 				{
 					if (vek.x > 0) return EDirection.XP;
 					return EDirection.XN;
 				}
-				else if (Math.Abs(1 - vek.y) < Eps) {
+				else if (Math.Abs(1 - Math.Abs(vek.y)) < Eps) {
 					if (vek.y > 0) return EDirection.YP;
 					return EDirection.YN;
 				}
-				else if (Math.Abs(1 - vek.z) < Eps)
+				else if (Math.Abs(1 - Math.Abs(vek.z)) < Eps)
 				{
 					if (vek.z > 0) return EDirection.ZP;
 					return EDirection.ZN;
