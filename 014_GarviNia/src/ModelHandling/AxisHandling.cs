@@ -320,7 +320,7 @@ namespace GarviNia.ModelHandling
                                     }
                                     else
                                     {
-                                        cellAxis = Convert.ToInt16(ed);
+                                        if (!short.TryParse(ed, out cellAxis)) cellAxis = -1;
                                     }
                                 }
                                 else cellAxis = (short)IdxVal; //PLC cell is IdxVal by convention

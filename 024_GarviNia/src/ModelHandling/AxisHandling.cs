@@ -399,11 +399,10 @@ namespace GarviNia.ModelHandling
 									}
 									else
 									{
-										// Without a '.', the entry is an analog register. Unlike
-										// the bit branch, a parse failure here is not caught and
-										// throws out of LookupPhyAxisNodes. If the joint limits
-										// are equal, they are widened to a span of 1.
-										plcAdr = Convert.ToInt16(concPars);
+										// Without a '.', the entry is an analog register. As in
+										// the bit branch, a parse failure gives plcAdr=-1. If the
+										// joint limits are equal, they are widened to a span of 1.
+										if(!short.TryParse(concPars, out plcAdr)) plcAdr = -1;
 										if(minPos == maxPos)
 											maxPos = minPos + 1;
 									}
