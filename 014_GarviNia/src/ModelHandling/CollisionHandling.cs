@@ -700,7 +700,7 @@ namespace GarviNia.ModelHandling
                         // scale is written.
                         if (!DoubleArrayAreEqual(ActCollScale, toolScale)) // részletesebb vizsgálat
                         {
-                            Debug.Write("Collision UpdateSafetyTool " + rb.RB_Name + "(" + rb.RB_sceneID + ") set:" + ActCollScale[2] + ">>" + toolScale[0] + "/" + toolScale[1] + "/" + toolScale[2]);
+                            Debug.Write("Collision UpdateSafetyTool " + rb.RB_Name + "(" + rb.RB_sceneID + ") set:" + (((null != ActCollScale) && (ActCollScale.Length > 2)) ? ActCollScale[2].ToString() : "-") + ">>" + toolScale[0] + "/" + toolScale[1] + "/" + toolScale[2]);
                             vHandler.SetCollidingGeometryScale(rb.RB_sceneID, toolScale);
                             bUpd = true;
                             // Tool and stock collision geometry are updated right after each
