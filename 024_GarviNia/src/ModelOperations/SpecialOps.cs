@@ -383,9 +383,12 @@ namespace GarviNia.ModelOperations
                             else
                             {
                                 // An address with no dot leaves dirReadyBit at -1, and
-                                // ReadPLCChuckValue then treats that item as an error and stops
-                                // its read loop.
-                                dirReadyAddr = Convert.ToInt16(dirVal);
+                                // ReadPLCChuckValue then reads no register for that item.
+                                try
+                                {
+                                    dirReadyAddr = Convert.ToInt16(dirVal);
+                                }
+                                catch { dirReadyAddr = -1; }
                             }
                         }
 
@@ -1375,7 +1378,7 @@ namespace GarviNia.ModelOperations
                         if (dirBit > 31)
                             dirBit = -2;
 
-                        if (regAddr > 0 && regAddr < 9999)
+                        if (regAddr > 0 && regAddr < 9999 && dirBit >= 0)
                         {
                             if (lastRegPara != regAddr)
                             {

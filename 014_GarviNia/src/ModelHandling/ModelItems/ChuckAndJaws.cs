@@ -118,7 +118,14 @@ namespace GarviNia.ModelHandling.ModelItems
                         }
                         else
                         {
-                            sPLCDirAddr = Convert.ToInt16(strPLCInfo);
+                            try
+                            {
+                                sPLCDirAddr = Convert.ToInt16(strPLCInfo);
+                            }
+                            catch
+                            {
+                                sPLCDirAddr = -1;
+                            }
                         }
                     }
 
@@ -223,7 +230,7 @@ namespace GarviNia.ModelHandling.ModelItems
                         if (iDirBit > 31) iDirBit = -2;
 
                         //Valid value?
-                        if (iDirAddr > 0 && iDirAddr < 9999)
+                        if (iDirAddr > 0 && iDirAddr < 9999 && iDirBit >= 0)
                         {
                             if (lastreg!=iDirAddr)
                             {
