@@ -717,6 +717,7 @@ namespace GarviNia.ModelOperations
                                     else
                                     {
                                         nodeHolderID = -1;
+                                        int headItemID = listTempHeadRigID[i];
                                         //suche das dazugehörige TOOLHOLDER, das man auf der Maschine auch sehen will
                                         int headLastLinkID = -1;
                                         // A default head with no number is bound to the "spindle"
@@ -758,7 +759,7 @@ namespace GarviNia.ModelOperations
                                                             listTempHeadRigID.RemoveAt(i);
                                                             listTempHeadRigID.RemoveAt(j);
                                                         }
-
+                                                        i = i - 1;
                                                         break;
                                                     }
                                                 }
@@ -770,12 +771,12 @@ namespace GarviNia.ModelOperations
                                             // A holder ID of 0 is treated like "no holder" here
                                             // because of the > 0 test.
                                             if (nodeHolderID > 0)
-                                                listNodeHead.Add(new HeadItemData(listTempHeadRigID[i], mcode, nodeHolderID));
+                                                listNodeHead.Add(new HeadItemData(headItemID, mcode, nodeHolderID));
                                             else
-                                                listNodeHead.Add(new HeadItemData(listTempHeadRigID[i], mcode));
+                                                listNodeHead.Add(new HeadItemData(headItemID, mcode));
                                         }
                                         else
-                                            listNodeHead.Add(new HeadItemData(listTempHeadRigID[i], mcode, nodeHolderID, headLastLinkID));
+                                            listNodeHead.Add(new HeadItemData(headItemID, mcode, nodeHolderID, headLastLinkID));
                                     }
                                 }
                             }

@@ -65,6 +65,34 @@ namespace Panel.Tests.GarviNiaTests
             Assert.False(load.LoadSucceeded);
             Assert.Equal(new[] { handler.RootNodeID }, handler.AllNodeID);
         }
+
+        [Fact]
+        public void TheActiveHeadTakesItsOwnPartOutOfItsStore()
+        {
+            // heads for M31 and M32 (M group 6, channel 1); each head's part lies in its store
+            handler.LoadXMLFromString(
+                "<Machine><Link id='TransHead_CH1_M6_31'/>" +
+                "<Link id='Head_M31'/><Link id='Head_M31_Store'><Link id='Part31'/></Link>" +
+                "<Link id='Head_M32'/><Link id='Head_M32_Store'><Link id='Part32'/></Link></Machine>", "");
+            int[,] modal = AlnoTo.Channel.ModalInfo.Mgroup;
+            AlnoTo.Channel.ModalInfo.Mgroup = new int[8, 16];
+            AlnoTo.Channel.ModalInfo.Mgroup[0, 5] = 31;
+            try
+            {
+                // as the model motor does after loading: look up the heads, then show the active one
+                Type ops = typeof(ModelLoader).Assembly.GetType("GarviNia.ModelOperations.SpecialOps");
+                object specOp = Activator.CreateInstance(ops);
+                using (TempNodeHandler temp = new TempNodeHandler())
+                {
+                    ops.GetMethod("Init").Invoke(specOp, new object[] { new GarviNia.ModelHandling.ModellingData(handler, loader, temp, new Feedback(null)) });
+                    ops.GetMethod("LookupHeadNodes").Invoke(specOp, null);
+                }
+            }
+            finally { AlnoTo.Channel.ModalInfo.Mgroup = modal; }
+
+            Assert.Equal(handler.GetNodeID("Head_M31"), handler.GetParentLinkNode(handler.GetNodeID("Part31")));
+            Assert.Equal(handler.GetNodeID("Head_M32_Store"), handler.GetParentLinkNode(handler.GetNodeID("Part32")));
+        }
     }
 
     public class UndoMotorTests

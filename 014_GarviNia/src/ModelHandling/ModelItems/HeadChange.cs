@@ -208,6 +208,7 @@ namespace GarviNia.ModelHandling.ModelItems
                                         {
                                             linkNodeId = -1;
                                             int idLastLink = -1;
+                                            int itemId = luHeaditemsId[i];
 
                                             //zuerst nach der Spindel fragen
                                             if (group < 0)
@@ -252,6 +253,7 @@ namespace GarviNia.ModelHandling.ModelItems
                                                                     luHeaditemsId.RemoveAt(i);
                                                                     luHeaditemsId.RemoveAt(k);
                                                                 }
+                                                                i--;
                                                                 break;
                                                             }
                                                         }
@@ -261,12 +263,12 @@ namespace GarviNia.ModelHandling.ModelItems
                                                 if (idLastLink < 0)
                                                 {
                                                     if (linkNodeId > 0)
-                                                        _listNodeHead.Add(new HeadChange.HeadItemData(luHeaditemsId[i], group, linkNodeId));
+                                                        _listNodeHead.Add(new HeadChange.HeadItemData(itemId, group, linkNodeId));
                                                     else
-                                                        _listNodeHead.Add(new HeadChange.HeadItemData(luHeaditemsId[i], group));
+                                                        _listNodeHead.Add(new HeadChange.HeadItemData(itemId, group));
                                                 }
                                                 else
-                                                    _listNodeHead.Add(new HeadChange.HeadItemData(luHeaditemsId[i], group, linkNodeId, idLastLink));
+                                                    _listNodeHead.Add(new HeadChange.HeadItemData(itemId, group, linkNodeId, idLastLink));
                                             }
                                         }
                                     }
