@@ -504,7 +504,11 @@ namespace GarviNia.ModelOperations
                             }
                             else
                             {
-                                showAddr = Convert.ToInt16(dirVal);
+                                try
+                                {
+                                    showAddr = Convert.ToInt16(dirVal);
+                                }
+                                catch { showAddr = -1; }
                             }
                         }
 

@@ -67,6 +67,7 @@ namespace GarviNia.ModelHandling.ModelItems
                 if (_nodeHousingID != null)
                 {
                     _showHide.ShowItems(_nodeHousingID, show);
+                    ret = true;
                 }
             }
             catch (Exception ex)
@@ -95,6 +96,7 @@ namespace GarviNia.ModelHandling.ModelItems
 
         private List<ShowHide.ShowHideItemData> _listNodeRotTableVis = null;
         private List<RotTableJointID> _listNodeRotTableJt = null;
+        private List<int> _listRotTableVisJtIdx = null;             //Index in _listNodeRotTableJt je Eintrag in _listNodeRotTableVis
 
         private bool[] _lastShowHideValue = null;
         private bool[] _actShowHideValue = null;
@@ -163,7 +165,7 @@ namespace GarviNia.ModelHandling.ModelItems
 
                         string s = substr[1].Remove(0, "PLC".Length);
 
-                        if (s[0] == 'N')
+                        if (s.Length > 0 && s[0] == 'N')
                         {
                             negation = true;
                             s = s.Remove(0, 1);
@@ -185,7 +187,14 @@ namespace GarviNia.ModelHandling.ModelItems
                         }
                         else
                         {
-                            addr = Convert.ToInt16(s);
+                            try
+                            {
+                                addr = Convert.ToInt16(s);
+                            }
+                            catch
+                            {
+                                addr = -1;
+                            }
                         }
                     }
                 }
@@ -222,6 +231,11 @@ namespace GarviNia.ModelHandling.ModelItems
                         _listNodeRotTableVis = new List<ShowHide.ShowHideItemData>();
 
                     _listNodeRotTableVis.Add(new ShowHide.ShowHideItemData(luRotTableIDs[i], parentNodeID, addr, bit, negation));
+
+                    if (_listRotTableVisJtIdx == null)
+                        _listRotTableVisJtIdx = new List<int>();
+
+                    _listRotTableVisJtIdx.Add(_listNodeRotTableJt == null ? 0 : _listNodeRotTableJt.Count);
                 }
 
                 if (_listNodeRotTableJt == null)
@@ -314,7 +328,7 @@ namespace GarviNia.ModelHandling.ModelItems
                     if (_lastShowHideValue[i] != _actShowHideValue[i] || (_bFirstShowHideCall && !_actShowHideValue[i]))
                     {
                         _lastShowHideValue[i] = _actShowHideValue[i];
-                        allChanged = ShowHideChangeCmd(i, _actShowHideValue[i]);
+                        allChanged |= ShowHideChangeCmd(i, _actShowHideValue[i]);
                         TableVisibleChngd.Add(_listNodeRotTableVis[i].IDstorage, _actShowHideValue[i]);
                     }
                 }
@@ -380,7 +394,7 @@ namespace GarviNia.ModelHandling.ModelItems
                     {
                         if (_actShowHideValue[i])
                         {
-                            idx = i;
+                            idx = _listRotTableVisJtIdx[i];
                             break;
                         }
                     }
