@@ -233,6 +233,7 @@ namespace GarviNia.ModelOperations
                         s2 = "";
                         short readyAddr = -1;
                         short readyBit = -1;
+                        bool bNeg = false;
                         for (int chCnt = 0; chCnt < linkListTemp.Count; chCnt++)
                         {
                             mParamType = vHandler.GetTrNodeType(linkListTemp[chCnt]);
@@ -244,7 +245,7 @@ namespace GarviNia.ModelOperations
                                 string[] linkWords = s2.Split('_');
                                 if (linkWords.Length != 0 && (linkWords[0] == "ToolMeasProbe" || linkWords[0] == "MeasProbe"))
                                 {
-                                    bool bNeg = false;
+                                    bNeg = false;
                                     int probeIdx = -1;
                                     if (linkWords.Length > 1 && linkWords[1].Length > 1 && linkWords[1][0] == 'P')
                                         probeIdx = Convert.ToInt32(linkWords[1].Remove(0, 1)) - 1;
@@ -264,13 +265,10 @@ namespace GarviNia.ModelOperations
                                                 {
                                                     bNeg = true;
                                                     linkWords[2] = linkWords[2].Substring(1);
+                                                    ind = linkWords[2].IndexOf(".");
                                                 }
 
                                                 readyAddr = Convert.ToInt16(linkWords[2].Remove(ind));
-                                                // In "N100.5", once the leading N is removed, ind
-                                                // was still measured on the string that had the N,
-                                                // so the split here uses a position that is one
-                                                // character too far.
                                                 readyBit = Convert.ToInt16(linkWords[2].Remove(0, ind + 1)); //remove till last dot, PLC starts the Bit index with 0
                                                 bNoMeasItem = false;
                                             }
@@ -317,7 +315,7 @@ namespace GarviNia.ModelOperations
                         if (listNodeMeas == null)
                             listNodeMeas = new List<MeasItemData>();
 
-                        listNodeMeas.Add(new MeasItemData(listNodeTemp[i], ch, group, mcode, getIDStor, parentIDStorLink, readyAddr, readyBit, listHideStl));
+                        listNodeMeas.Add(new MeasItemData(listNodeTemp[i], ch, group, mcode, getIDStor, parentIDStorLink, readyAddr, readyBit, listHideStl) { InvBit = bNeg });
                     }
                 }
 
@@ -1118,7 +1116,7 @@ namespace GarviNia.ModelOperations
                         {
                             bitPattern.IntNumber = value;
                             if (visBit >= 0)
-                                actVisStateValue[i] = bitPattern[visBit];
+                                actVisStateValue[i] = bitPattern[visBit] != listNodeMeas[i].InvBit;
                         }
                     }
                 }
@@ -2070,6 +2068,7 @@ namespace GarviNia.ModelOperations
             public int IDprobe;
             public Int16 ReadyAddr;
             public Int16 ReadyBit;
+            public bool InvBit;
             public List<HideSTLitem> HideSTLlist; //Liste aller STL-Elemente, die bei SHOW/HIDE eines Meas-Objektes ebenfalls geschaltet werden sollen
 
 

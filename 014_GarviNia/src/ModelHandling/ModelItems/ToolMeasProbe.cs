@@ -24,6 +24,7 @@ namespace GarviNia.ModelHandling.ModelItems
 			public int IDprobe;
 			public short ReadyAddr;
 			public short ReadyBit;
+			public bool InvBit;
 
 			public MeasItemData(int nodeId, int ch, int group, int val)
 			{
@@ -155,6 +156,7 @@ namespace GarviNia.ModelHandling.ModelItems
 					TrNodeTypeNet subType;
 					string subId_Name = "";
 					short scfgAddr = -1, scfgBit = -1;
+					bool bInvBit = false;
 					for (int j = 0; j < subIds.Count; j++)
 					{
 						subType = vHandler.GetTrNodeType(subIds[j]);
@@ -165,7 +167,7 @@ namespace GarviNia.ModelHandling.ModelItems
 							string[] subNameArr = subId_Name.Split('_');
 							if (subNameArr.Length > 0 && (subNameArr[0] == "ToolMeasProbe" || subNameArr[0] == "MeasProbe"))
 							{
-								bool bInvBit = false;
+								bInvBit = false;
 								int probeIdx = -1;
 								if (subNameArr.Length > 1 && subNameArr[1].Length > 1 && subNameArr[1][0] == 'P') probeIdx =
 									Convert.ToInt32(subNameArr[1].Remove(0, 1)) - 1;
@@ -182,6 +184,7 @@ namespace GarviNia.ModelHandling.ModelItems
 											{
 												bInvBit = true;
 												subNameArr[2] = subNameArr[2].Substring(1);
+												pointPos = subNameArr[2].IndexOf('.');
 											}
 											scfgAddr = Convert.ToInt16(subNameArr[2].Remove(pointPos));
 											scfgBit = Convert.ToInt16(subNameArr[2].Remove(0, pointPos + 1));
@@ -209,7 +212,7 @@ namespace GarviNia.ModelHandling.ModelItems
 					}
 					if (_listNodeMeas == null) _listNodeMeas = new List<MeasItemData>();
 					if (probeId < 0 && ptStorage > 0) probeId = ptStorage;
-					_listNodeMeas.Add(new MeasItemData(luMeasIDs[i], ch, mg, mc, probeId, parentNodeID, scfgAddr, scfgBit));
+					_listNodeMeas.Add(new MeasItemData(luMeasIDs[i], ch, mg, mc, probeId, parentNodeID, scfgAddr, scfgBit) { InvBit = bInvBit });
 				}
 			}
 			if (_listNodeMeas != null)
@@ -267,7 +270,7 @@ namespace GarviNia.ModelHandling.ModelItems
 						if (AlnoTo.Common.State.NcReady)
 						{
 							bits.IntNumber = regVal;
-							if (bit >= 0) _actVisStateValue[i] = bits[bit];
+							if (bit >= 0) _actVisStateValue[i] = bits[bit] != _listNodeMeas[i].InvBit;
 						}
 					}
 				}
@@ -276,7 +279,7 @@ namespace GarviNia.ModelHandling.ModelItems
 					if (_lastVisStateValue[i] != _actVisStateValue[i] || (_bFirstMeasCall && !_actVisStateValue[i]))
 					{
 						_lastVisStateValue[i] = _actVisStateValue[i];
-						ret = MeasStateVisibleChangeCmd(i, _actVisStateValue[i]);
+						ret = MeasStateVisibleChangeCmd(i, _actVisStateValue[i]) || ret;
 					}
 				}
 
