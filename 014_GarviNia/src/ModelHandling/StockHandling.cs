@@ -297,7 +297,7 @@ namespace GarviNia.ModelHandling
             if (xb1.Equals(float.NaN) && !xb2.Equals(float.NaN))
             {
                 xb1 = Math.Abs(xb2) / 2 - (float)WorkOrigin.x;
-                xb2 = xb1 + xb2;
+                xb2 = xb1 - xb2;
             }
             else if (xb2.Equals(float.NaN) && !xb1.Equals(float.NaN))
             {
@@ -413,6 +413,8 @@ namespace GarviNia.ModelHandling
                 catch (Exception e)
                 {
                     string Message = e.Message;
+                    strErrText = Message;
+                    fb.MsgBoxShow(Message, "MachineModel exception", Feedback.eMsgType.Error, Feedback.eFbSourceType.StockChangeError);
                 }
 
                 NcStockType iType = (NcStockType)sToolAndWorkStructState.BType;

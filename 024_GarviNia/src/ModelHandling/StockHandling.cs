@@ -405,11 +405,11 @@ namespace GarviNia.ModelHandling
         cent.Z = 0;
 
       // Only one bound given on X: the missing bound is rebuilt from the given one and the work
-      // origin. Example: xBmax=100, xBmin=NaN, cent.x=0 gives xBmin=50, xBmax=150.
+      // origin. Example: xBmax=100, xBmin=NaN, cent.x=0 gives xBmin=50, xBmax=-50.
       if (xBmin.Equals(float.NaN) && !xBmax.Equals(float.NaN))
       {
         xBmin = Math.Abs(xBmax) / 2 - (float)cent.X;
-        xBmax = xBmin + xBmax;
+        xBmax = xBmin - xBmax;
       }
       else if (xBmax.Equals(float.NaN) && !xBmin.Equals(float.NaN))
       {
@@ -418,9 +418,8 @@ namespace GarviNia.ModelHandling
         xBmin = cc;
       }
 
-      // Same rebuild for Y, but the given bound is subtracted rather than added. Example:
-      // yBmax=40, cent.y=0 gives yBmin=20, yBmax=-20; the later min/max sort makes the order
-      // irrelevant.
+      // Same rebuild for Y. Example: yBmax=40, cent.y=0 gives yBmin=20, yBmax=-20; the later
+      // min/max sort makes the order irrelevant.
       if (yBmin.Equals(float.NaN) && !yBmax.Equals(float.NaN))
       {
         yBmin = Math.Abs(yBmax) / 2 - (float)cent.Y;
@@ -543,6 +542,8 @@ namespace GarviNia.ModelHandling
         catch (Exception ex)
         {
           String a = ex.Message;
+          strErrText = a;
+          fb.InvokeMsgBoxShow(a, "MachineModel exception", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
         }
 
         NcStockType stType = (NcStockType)ToolAndWorkStruct.BType;
