@@ -209,8 +209,12 @@ namespace GarviNia.ModelHandling
                                     {
                                         if (chStr[1].Length > 1 && chStr[1][0] == 'P')
                                         {
-                                            ProbeTIndex = Convert.ToInt32(chStr[1].Remove(0, 1)) - 1;
-                                            ToolProbePid[0] = ProbeTIndex;
+                                            int ptIdx;
+                                            if (int.TryParse(chStr[1].Remove(0, 1), out ptIdx))
+                                            {
+                                                ProbeTIndex = ptIdx - 1;
+                                                ToolProbePid[0] = ProbeTIndex;
+                                            }
                                         }
                                     }
                                 }
@@ -220,8 +224,9 @@ namespace GarviNia.ModelHandling
                                     {
                                         if (chStr[1].Length > 1 && chStr[1][0] == 'P')
                                         {
-                                            int pid = Convert.ToInt32(chStr[1].Remove(0, 1)) - 1;
-                                            ToolProbePid[ToolProbePid.Count - 1] = pid;
+                                            int pid;
+                                            if (int.TryParse(chStr[1].Remove(0, 1), out pid))
+                                                ToolProbePid[ToolProbePid.Count - 1] = pid - 1;
                                         }
                                     }
                                 }
@@ -747,9 +752,7 @@ namespace GarviNia.ModelHandling
                     ChLastToolCode[iCh] = toolCode;
                 if (ChToolNodeIdx[iCh].Count == 1)
                 {
-                    if (!ChToolNodeIdx[iCh].TryGetValue(0, out toolBoxIdx)) // choose single toolbox and update boxDirIdx
-                    {
-                    }
+                    toolBoxIdx = ChToolNodeIdx[iCh].Values[0]; // choose single toolbox and update boxDirIdx
                 }
                 else if (ChToolNodeIdx[iCh].Count > 1)
                 {
@@ -965,7 +968,7 @@ namespace GarviNia.ModelHandling
                                 !GetToolIsSame(ToolRead, ToolNodeActTool[ToolNodeId[toolBoxIdx]]))
                             {
                                 var currcoll = vHandler.GetCollidingGeometryScale(ToolNodeId[toolBoxIdx]);
-                                if (!(currcoll[0] == 1 && currcoll[0] == 2) || !(currcoll[0] == 3))
+                                if (!(currcoll[0] == 1 && currcoll[1] == 1 && currcoll[2] == 1))
                                 {
                                     TelmeDor.Config.Debug.Write($"Collision ResetSafetyTool ({ToolNodeId[toolBoxIdx]}) set:"+currcoll[0]+"/"+currcoll[1]+"/"+currcoll[2]+">>1/1/1");
                                 }
@@ -1032,7 +1035,7 @@ namespace GarviNia.ModelHandling
                             !GetToolIsSame(ToolRead, ToolNodeActTool[ToolNodeId[toolBoxIdx]]))
                         {
                             var currcoll = vHandler.GetCollidingGeometryScale(ToolNodeId[toolBoxIdx]);
-                            if (!(currcoll[0] == 1 && currcoll[0] == 2) || !(currcoll[0] == 3))
+                            if (!(currcoll[0] == 1 && currcoll[1] == 1 && currcoll[2] == 1))
                             {
                                 TelmeDor.Config.Debug.Write($"Collision ResetSafetyTool ({ToolNodeId[toolBoxIdx]}) set:" + currcoll[0] + "/" + currcoll[1] + "/" + currcoll[2] + ">>1/1/1");
                             }
@@ -1190,7 +1193,7 @@ namespace GarviNia.ModelHandling
                     if (ChToolNodeIdx[i] != null)
                     {
                         if (ChToolNodeIdx[i].Count == 1)
-                            toolCode = ChToolNodeIdx[i][0];
+                            toolCode = ChToolNodeIdx[i].Values[0];
                         else if (!ChToolNodeIdx[i].TryGetValue(ChLastToolCode[i], out toolCode))
                             toolCode = -1;
                     }
@@ -1301,12 +1304,15 @@ namespace GarviNia.ModelHandling
                         var ttype = ToolNodeActTool[iToolNodeID].ToolType;
                         if (1 <= (int)ttype && (int)ttype < 21)
                         {
-                            newScale[2] = (ToolNodeActTool[iToolNodeID].tdm.oLGeom - reductionLength) / ToolNodeActTool[iToolNodeID].tdm.oLGeom;
-                            newScale[1] = newScale[0] = (ToolNodeActTool[iToolNodeID].tdm.oRGeom - reductionLength) / ToolNodeActTool[iToolNodeID].tdm.oRGeom;
+                            if (ToolNodeActTool[iToolNodeID].tdm.oLGeom > reductionLength)
+                                newScale[2] = (ToolNodeActTool[iToolNodeID].tdm.oLGeom - reductionLength) / ToolNodeActTool[iToolNodeID].tdm.oLGeom;
+                            if (ToolNodeActTool[iToolNodeID].tdm.oRGeom > reductionLength)
+                                newScale[1] = newScale[0] = (ToolNodeActTool[iToolNodeID].tdm.oRGeom - reductionLength) / ToolNodeActTool[iToolNodeID].tdm.oRGeom;
                         }
                         else if (21 <= (int)ttype && (int)ttype <= 29)
                         {
-                            newScale[0] = newScale[1] = newScale[2] = 1 - reductionLength / ToolNodeActTool[iToolNodeID].tdl.valZgeo;
+                            if (Math.Abs(ToolNodeActTool[iToolNodeID].tdl.valZgeo) > reductionLength)
+                                newScale[0] = newScale[1] = newScale[2] = 1 - reductionLength / ToolNodeActTool[iToolNodeID].tdl.valZgeo;
                         }
                     }
                 }

@@ -398,18 +398,22 @@ namespace GarviNia.ModelHandling
                                     // "ToolMeasProbe_P2" gives index 1.
                                     if (ToolNameArr.Length > 1 && ToolNameArr[1].Length > 1 && ToolNameArr[1][0] == 'P')
                                     {
-                                        // A suffix that is not a number throws, and the empty
-                                        // catch stops the probe search at that point.
-                                        ProbeTIndex = Convert.ToInt32(ToolNameArr[1].Remove(0, 1)) - 1;
-                                        ToolProbePid[0] = ProbeTIndex;
+                                        // A suffix that is not a number is left out.
+                                        int ptIdx;
+                                        if (int.TryParse(ToolNameArr[1].Remove(0, 1), out ptIdx))
+                                        {
+                                            ProbeTIndex = ptIdx - 1;
+                                            ToolProbePid[0] = ProbeTIndex;
+                                        }
                                     }
                                 }
                                 else
                                 {
                                     if (ToolNameArr.Length > 1 && ToolNameArr[1].Length > 1 && ToolNameArr[1][0] == 'P')
                                     {
-                                        int pid = Convert.ToInt32(ToolNameArr[1].Remove(0, 1)) - 1;
-                                        ToolProbePid[ToolProbePid.Count - 1] = pid;
+                                        int pid;
+                                        if (int.TryParse(ToolNameArr[1].Remove(0, 1), out pid))
+                                            ToolProbePid[ToolProbePid.Count - 1] = pid - 1;
                                     }
                                 }
                             }
@@ -978,10 +982,7 @@ namespace GarviNia.ModelHandling
                 {
                     // A channel with a single tool node always uses that node, whatever tool ident
                     // arrives.
-                    if (!ChToolNodeIdx[iCh].TryGetValue(0, out tNewToolIdx))
-                    {
-                        ; // error handling
-                    }
+                    tNewToolIdx = ChToolNodeIdx[iCh].Values[0];
                 }
                 else if (ChToolNodeIdx[iCh].Count > 1)
                 {
@@ -1372,7 +1373,7 @@ namespace GarviNia.ModelHandling
                     if (ChToolNodeIdx[i] != null)
                     {
                         if (ChToolNodeIdx[i].Count == 1)
-                            ToolIdx = ChToolNodeIdx[i][0];
+                            ToolIdx = ChToolNodeIdx[i].Values[0];
                         else if (!ChToolNodeIdx[i].TryGetValue(ChLastToolCode[i], out ToolIdx))
                             ToolIdx = -1;
                     }
@@ -1489,14 +1490,16 @@ namespace GarviNia.ModelHandling
                         eSolidToolTypeNET toolType = ToolNodeActTool[iToolNodeID].ToolType;
                         if (1 <= (int)toolType && (int)toolType < 21)
                         {
-                            // A zero length or radius here would divide by zero; it is normally
-                            // kept at 0.001 or more when the tool is set.
-                            scaleArr[2] = (ToolNodeActTool[iToolNodeID].tdm.oLGeom - tDist) / ToolNodeActTool[iToolNodeID].tdm.oLGeom;
-                            scaleArr[1] = scaleArr[0] = (ToolNodeActTool[iToolNodeID].tdm.oRGeom - tDist) / ToolNodeActTool[iToolNodeID].tdm.oRGeom;
+                            // A length or radius not above tDist keeps its unit scale.
+                            if (ToolNodeActTool[iToolNodeID].tdm.oLGeom > tDist)
+                                scaleArr[2] = (ToolNodeActTool[iToolNodeID].tdm.oLGeom - tDist) / ToolNodeActTool[iToolNodeID].tdm.oLGeom;
+                            if (ToolNodeActTool[iToolNodeID].tdm.oRGeom > tDist)
+                                scaleArr[1] = scaleArr[0] = (ToolNodeActTool[iToolNodeID].tdm.oRGeom - tDist) / ToolNodeActTool[iToolNodeID].tdm.oRGeom;
                         }
                         else if (21 <= (int)toolType && (int)toolType <= 29)
                         {
-                            scaleArr[2] = scaleArr[1] = scaleArr[0] = 1 - tDist / (ToolNodeActTool[iToolNodeID].tdl.valZgeo);
+                            if (Math.Abs(ToolNodeActTool[iToolNodeID].tdl.valZgeo) > tDist)
+                                scaleArr[2] = scaleArr[1] = scaleArr[0] = 1 - tDist / (ToolNodeActTool[iToolNodeID].tdl.valZgeo);
                         }
                     }
                 }
