@@ -72,7 +72,7 @@ namespace GarviNia.ModelHandling
               if (System.IO.File.Exists("ViewPointUser.txt"))
               {
                 string[] content = System.IO.File.ReadAllText("ViewPointUser.txt").Split('_');
-                if (content.Length > 1)
+                if (content.Length > 3)
                 {
                   UserViewPoint = true;
 
@@ -236,7 +236,6 @@ namespace GarviNia.ModelHandling
           selViewPoint.nodeID = _cameraBaseID;
 
           selViewPoint.cameraMatrix = relTrans * selViewPoint.cameraMatrix;
-          vLoader.SetViewPoint(selViewPoint.cameraID, selViewPoint);
 
           if (0 != selViewPoint.cameraID
               || !UserViewPoint)
