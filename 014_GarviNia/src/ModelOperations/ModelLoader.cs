@@ -242,6 +242,7 @@ namespace GarviNia.ModelOperations
             }
             catch (ApplicationException e2)
             {
+                if (!fileKnown) Environment.CurrentDirectory = VELRETORDir; // set back environment
                 fb.SetAlarm("Machine model load error:", x3dpath);
                 fb.MsgBoxShow(e2.Message, "Application Exception!", Feedback.eMsgType.Warning);
                 LoadDefaultGL(iHandler); 
@@ -249,6 +250,7 @@ namespace GarviNia.ModelOperations
             }
             catch (Exception e)
             {
+                if (!fileKnown) Environment.CurrentDirectory = VELRETORDir; // set back environment
                 fb.SetAlarm("Machine model load error:", x3dpath);
                 fb.MsgBoxShow(e.Message, "Exception!", Feedback.eMsgType.Error);
                 LoadDefaultGL(iHandler);

@@ -278,7 +278,7 @@ namespace GarviNia.ModelOperations
                     fb.InvokeSetMessage("Loading machine model...", file.Name);
                     // The X3D loader runs with the model's folder as working directory, likely so
                     // relative references resolve there; the old directory is restored afterwards,
-                    // but not if loading throws.
+                    // also when loading throws.
                     if(!LoadFromOptions) System.Environment.CurrentDirectory = file.DirectoryName;
                     iHandler.LoadX3D(FoundFile, FileJsonName);
                     if(!LoadFromOptions) System.Environment.CurrentDirectory = CurrDir;
@@ -297,6 +297,7 @@ namespace GarviNia.ModelOperations
             }
             catch (ApplicationException exc)
             {
+                if(!LoadFromOptions) System.Environment.CurrentDirectory = CurrDir;
                 fb.InvokeSetMessage("Machine model load error:", FoundFile);
                 fb.InvokeMsgBoxShow(exc.Message, "Application Exception!!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 LoadDefaultGL(iHandler);
@@ -304,6 +305,7 @@ namespace GarviNia.ModelOperations
             }
             catch (Exception exc)
             {
+                if(!LoadFromOptions) System.Environment.CurrentDirectory = CurrDir;
                 fb.InvokeSetMessage("Machine model load error:", FoundFile);
                 fb.InvokeMsgBoxShow(exc.Message, "Exception!!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 LoadDefaultGL(iHandler);
