@@ -168,6 +168,7 @@ namespace GarviNia.ModelOperations
         private matH4 _origWrld2Mach = new matH4();
         private bool IsInitialized { get; set; } = false;
         private bool MainFuncRun = false;
+        private volatile bool StopRequested = false;
         public bool IsRunning { get; private set; } = false;
 
         private int LoadErr = 0;
@@ -375,7 +376,7 @@ namespace GarviNia.ModelOperations
                 vHandler.ThresholdMinDistance = -0.0001;
             }
             IsRunning = MainFuncRun;
-            while (MainFuncRun)
+            while (MainFuncRun && !StopRequested)
             {
                 try
                 {
@@ -449,7 +450,7 @@ namespace GarviNia.ModelOperations
                         }
                         catch (Exception e)
                         {
-                            string tst = e.Message;
+                            fb.MsgBoxShow(e.Message + "\r\n" + e.StackTrace, "MachineModel exception", Feedback.eMsgType.Error, Feedback.eFbSourceType.MachFuncError);
                         }
                     }
                     double t_nonreset = nonResetSW.Elapsed.Ticks;
@@ -504,8 +505,7 @@ namespace GarviNia.ModelOperations
 
                     TimeSpan t2 = nonResetSW.Elapsed;
 
-                    mySW.Stop();
-                    LastCommTime = mySW.ElapsedTicks / 10;
+                    LastCommTime = (t2.Ticks - t1.Ticks) / 10.0;
                     bool CheckCmd = true;
                     bool resetMeas = false;
                     if (cmdCnt == 0) // case for no change in movement but the collision status e. g. after parameter collision on/off
@@ -561,7 +561,8 @@ namespace GarviNia.ModelOperations
                             jointVals.CopyTo(oldJointVals);
 
                             collHandler.SetCollNC(chUsed, c);
-                            LastCmdTime[0] = (nonResetSW.Elapsed.Ticks - t1c.Ticks) / 10.0;
+                            if (chUsed < LastCmdTime.Length)
+                                LastCmdTime[chUsed] = (nonResetSW.Elapsed.Ticks - t1c.Ticks) / 10.0;
                         }
                         else // start if nothing changed
                         {
@@ -677,10 +678,10 @@ namespace GarviNia.ModelOperations
                     }
                     t2 = nonResetSW.Elapsed;
 
-                    LastCommTime += (t2.Ticks - t1.Ticks) / 10;
+                    LastCommTime += (t2.Ticks - t1.Ticks) / 10.0;
                 }
                 mySW.Stop();
-                LastTime = mySW.ElapsedTicks / 10;
+                LastTime = mySW.Elapsed.Ticks / 10.0;
 
                 if (MaxTime < LastTime) MaxTime = LastTime;
                 if (LastCommTime > MaxCommTime) MaxCommTime = LastCommTime;
@@ -980,6 +981,7 @@ namespace GarviNia.ModelOperations
         {
             AlnoTo.Channel.ModalInfo.EventMCode -= specOp.ModalInfo_EventMCode;
             if (mEditor != null) DisconnectEditor();
+            StopRequested = true;
             MainFuncRun = false;
             while (hMainFunc != null)
             {

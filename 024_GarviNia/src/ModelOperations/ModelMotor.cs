@@ -173,6 +173,10 @@ namespace GarviNia.ModelOperations {
     /// </summary>
     bool MainFuncRun = false;
     /// <summary>
+    /// set by Dispose; ends the main loop even when the load sets MainFuncRun afterwards
+    /// </summary>
+    volatile bool StopRequested = false;
+    /// <summary>
     /// main loop function, handling 3D model in graphics context running in parallel with machine NC data calculation
     /// </summary>
     private Thread hMainFunc;
@@ -379,7 +383,7 @@ namespace GarviNia.ModelOperations {
       }
       // The loop runs until Dispose clears MainFuncRun; each pass catches its own exceptions so
       // one failing pass does not end the thread.
-      while (MainFuncRun) {
+      while (MainFuncRun && !StopRequested) {
         try {
           // processing visibility, if required
           if (VisibleProps.VisibleChangeReq) {
@@ -481,11 +485,7 @@ namespace GarviNia.ModelOperations {
           Channel.Collision.sCollBuffMultiChElem[] collBuff = collHandler.GetCollVals();
           System.TimeSpan t0 = nonResetSW.Elapsed;
 
-          mySW.Stop();
-          // mySW.ElapsedTicks are raw Stopwatch ticks whose length depends on Stopwatch.Frequency,
-          // not the 100 ns TimeSpan ticks used elsewhere, so the divide by 10 gives microseconds
-          // only where the frequency is 10 MHz.
-          LastCommTime = (mySW.ElapsedTicks / 10);
+          LastCommTime = (t0.Ticks - t00.Ticks) / 10.0;
 
           bool hasRequest = true;
           bool isMill = false;
@@ -537,7 +537,7 @@ namespace GarviNia.ModelOperations {
               jointVals.CopyTo(oldJointVals);
               /// refresh colliders by the last coords
               collHandler.SetCollNC(chIdx, j);
-              LastCmdTime[0] = (nonResetSW.Elapsed.Ticks - t1.Ticks) / 10.0;
+              LastCmdTime[chIdx] = (nonResetSW.Elapsed.Ticks - t1.Ticks) / 10.0;
             } else {/// movement request
                     /// save time point for collision calculation
               System.TimeSpan t1 = nonResetSW.Elapsed;
@@ -676,10 +676,10 @@ namespace GarviNia.ModelOperations {
             collHandler.SetCollidingNames(j);
           }
           t0 = nonResetSW.Elapsed;
-          LastCommTime += ((t0.Ticks - t00.Ticks) / 10);
+          LastCommTime += ((t0.Ticks - t00.Ticks) / 10.0);
         }
         mySW.Stop();
-        LastTime = (mySW.ElapsedTicks / 10);
+        LastTime = (mySW.Elapsed.Ticks / 10.0);
         if (MaxTime < LastTime) MaxTime = LastTime;
         if (LastCommTime > MaxCommTime) MaxCommTime = LastCommTime;
         if (LastCommTime < MinCommTime) MinCommTime = LastCommTime;
@@ -993,6 +993,7 @@ namespace GarviNia.ModelOperations {
     public bool Dispose() {
       AlnoTo.Channel.ModalInfo.EventMCode -= new AlnoTo.Channel.ModalInfo.EventMCodeDelegate(specOp.ModalInfo_EventMCode);
       if (mEditor != null) DisconnectEditor();
+      StopRequested = true;
       MainFuncRun = false;
       // Disposal waits until the main thread clears its handle, and pumps messages meanwhile since
       // that thread calls Invoke on the UI thread and would otherwise deadlock.
