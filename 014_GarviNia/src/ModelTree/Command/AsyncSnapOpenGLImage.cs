@@ -21,11 +21,17 @@ namespace GarviNia.ModelTree.Command
         {
             bool ret= false;
             var img = vHandler.SnapOpenGLImage();
-            if (_stream != null)
-                img.Save(_stream, ImageFormat.Png);
-            else
-                img.Save(_filePath);
-            img.Dispose();
+            try
+            {
+                if (_stream != null)
+                    img.Save(_stream, ImageFormat.Png);
+                else
+                    img.Save(_filePath);
+            }
+            finally
+            {
+                img.Dispose();
+            }
             ret = true;
             return ret;
         }
