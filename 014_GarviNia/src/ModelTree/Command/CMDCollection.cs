@@ -128,13 +128,13 @@ namespace GarviNia.ModelTree.Command
             if (iParentID == -1) iParentID = fMethods.pGetVirtualSelected().CustomID;
             var vFunc = new CMDAddElement(iType, iParentID, iReloadTree);
             int vResult = CallEditorCMD(vFunc);
-            if (vResult > -1)
+            if (LastCMDSucceeded && vResult > -1)
             {
                 var vNode = fMethods.pGetNodeByID(vResult);
                 var vUndoCMD = GetUndoDeleteCMD(vNode, false, vFunc.Name);
                 Register(vUndoCMD, new CMDDeleteElement(vResult));
             }
-            else SendErrorMSG(vFunc.MSG);
+            else SendErrorMSG(LastCMDSucceeded ? vFunc.MSG : MSG);
             return vResult;
         }
 
@@ -144,13 +144,13 @@ namespace GarviNia.ModelTree.Command
             int vParentID = fMethods.pGetVirtualSelected().CustomID;
             var vAddStlCMD = new CMDAddSTLFile(iFilePath, vParentID);
             int vResult = CallEditorCMD(vAddStlCMD);
-            if (vResult > -1)
+            if (LastCMDSucceeded && vResult > -1)
             {
                 var vNode = fMethods.pGetNodeByID(vResult);
                 var vUndoCMD = GetUndoDeleteCMD(vNode, false, vAddStlCMD.Name);
                 Register(vUndoCMD, new CMDDeleteElement(vResult));
             }
-            else SendErrorMSG(vAddStlCMD.MSG);
+            else SendErrorMSG(LastCMDSucceeded ? vAddStlCMD.MSG : MSG);
             return vResult;
         }
 
@@ -160,12 +160,12 @@ namespace GarviNia.ModelTree.Command
             var vParentNode = fMethods.pGetVirtualSelected();
             var vUndoCMD = new CMDAddMeasurePoint();
             var vResult = CallEditorCMD(vUndoCMD);
-            if (vResult > -1)
+            if (LastCMDSucceeded && vResult > -1)
             {
                 var vRedoCMD = new CMDUndoDeleteFrame(false, vParentNode, vUndoCMD.Name);
                 Register(vRedoCMD, new CMDDeleteFrame(false, vParentNode));
             }
-            else SendErrorMSG(vUndoCMD.MSG);
+            else SendErrorMSG(LastCMDSucceeded ? vUndoCMD.MSG : MSG);
             return vResult;
         }
 
@@ -175,13 +175,13 @@ namespace GarviNia.ModelTree.Command
             int vParentID = fMethods.pGetVirtualSelected().CustomID;
             var vAddElementCMD = new CMDAddComplexElement(iData, vParentID);
             int vResult = CallEditorCMD(vAddElementCMD);
-            if (vResult > -1)
+            if (LastCMDSucceeded && vResult > -1)
             {
                 var vNode = fMethods.pGetNodeByID(vResult);
                 var vUndoCMD = GetUndoDeleteCMD(vNode, false, vAddElementCMD.Name);
                 Register(vUndoCMD, new CMDDeleteElement(vResult));
             }
-            else SendErrorMSG(vAddElementCMD.MSG);
+            else SendErrorMSG(LastCMDSucceeded ? vAddElementCMD.MSG : MSG);
             return vResult;
         }
 
@@ -190,7 +190,7 @@ namespace GarviNia.ModelTree.Command
             if (iInsertToID == -1) iInsertToID = fMethods.pGetVirtualSelected().CustomID;
             var vFunc = new CMDInsertElement(iType, iInsertToID, iReloadTree);
             int vResult = CallEditorCMD(vFunc);
-            if (vResult > -1)
+            if (LastCMDSucceeded && vResult > -1)
             {
                 var vInsertNode = fMethods.pGetNodeByID(vResult);
                 var vInsertTree = new PseudoTree(_aCMD, true);
@@ -201,7 +201,7 @@ namespace GarviNia.ModelTree.Command
                 var vUndoCMD = new CMDUndoInsertElement(vResult, iInsertToID);
                 Register(vRedoCMD, vUndoCMD);
             }
-            else SendErrorMSG(vFunc.MSG);
+            else SendErrorMSG(LastCMDSucceeded ? vFunc.MSG : MSG);
             return vResult;
         }
 
@@ -210,7 +210,7 @@ namespace GarviNia.ModelTree.Command
             int vParentID = fMethods.pGetVirtualSelected().CustomID;
             var vAddElementCMD = new CMDInsertComplexElement(iData, vParentID);
             int vResult = CallEditorCMD(vAddElementCMD);
-            if (vResult > -1)
+            if (LastCMDSucceeded && vResult > -1)
             {
                 var vInsertNode = fMethods.pGetNodeByID(vResult);
                 var vInsertTree = new PseudoTree(_aCMD, true);
@@ -221,7 +221,7 @@ namespace GarviNia.ModelTree.Command
                 var vUndoCMD = new CMDUndoInsertElement(vResult, vParentID);
                 Register(vRedoCMD, vUndoCMD);
             }
-            else SendErrorMSG(vAddElementCMD.MSG);
+            else SendErrorMSG(LastCMDSucceeded ? vAddElementCMD.MSG : MSG);
             return vResult;
         }
 
@@ -528,6 +528,7 @@ namespace GarviNia.ModelTree.Command
         private EditorCMD.tGetEditorCMDResult pGetEditorCMDResult = null;
         private EditorCMD.tIsEditorCMDFinished pIsEditorCMDFinished = null;
         public string MSG { get; private set; } = "";
+        protected bool LastCMDSucceeded { get; private set; } = false;
 
         /// <summary>
         /// Constructor. Defines functions that should be called from within the object.
@@ -547,6 +548,7 @@ namespace GarviNia.ModelTree.Command
         protected T CallEditorCMD<T>(EditorCMDBase<T> iFunc)
         {
             MSG = "";
+            LastCMDSucceeded = false;
             if (pAddEditorCMD != null && pIsEditorCMDFinished != null && pGetEditorCMDResult != null)
             {
                 if (pIsEditorCMDFinished())
@@ -569,6 +571,7 @@ namespace GarviNia.ModelTree.Command
                 if (vResult != null)
                 {
                     MSG = vMSG;
+                    LastCMDSucceeded = true;
                     return (T)vResult;
                 }
                 else MSG = "Command execution failed: " + vMSG;

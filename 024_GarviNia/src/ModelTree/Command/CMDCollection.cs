@@ -211,13 +211,23 @@ namespace GarviNia.ModelTree.Command
 
         #region document manip
 
+        /// <summary>
+        /// Runs an add or insert command and gives the new ID, or -1 when the command did not
+        /// succeed: a call that fails or throws leaves the default 0, which is no new ID.
+        /// </summary>
+        private int CallAddCMD(EditorCMDBase<int> iAddCMD)
+        {
+            int addedID = CallEditorCMD<int>(iAddCMD);
+            return iAddCMD.Success ? addedID : -1;
+        }
+
         private int AddElement(eNodeType iType, int iParentID = -1, bool iReloadTree = true)
         {
             // -1 means "use the selected node", or its complex rigid body when one exists.
             if (iParentID == -1) iParentID = GetParentIDForElemManip();
             var redoCMD = new CMDAddElement(iType, iParentID, iReloadTree);
             // Add commands return -1 on failure, in which case nothing is registered.
-            int addedID = CallEditorCMD<int>(redoCMD);
+            int addedID = CallAddCMD(redoCMD);
             if (addedID > -1)
             {
                 NodeView gN = fMethods.pGetNodeByID(addedID);
@@ -234,7 +244,7 @@ namespace GarviNia.ModelTree.Command
         {
             int parentID = GetParentIDForElemManip();
             var redoCMD = new CMDAddSTLFile(iFilePath, parentID);
-            int addedID = CallEditorCMD<int>(redoCMD);
+            int addedID = CallAddCMD(redoCMD);
             if (addedID > -1)
             {
                 NodeView gN = fMethods.pGetNodeByID(addedID);
@@ -249,7 +259,7 @@ namespace GarviNia.ModelTree.Command
         {
             NodeView parentNode = fMethods.pGetVirtualSelected();
             var redoCMD = new CMDAddMeasurePoint();
-            int addedID = CallEditorCMD<int>(redoCMD);
+            int addedID = CallAddCMD(redoCMD);
             if (addedID > -1)
             {
                 // The undo-delete command is built from the parent node selected before the add,
@@ -265,7 +275,7 @@ namespace GarviNia.ModelTree.Command
         {
             int parentID = GetParentIDForElemManip();
             var redoCMD = new CMDAddComplexElement(iData, parentID);
-            int addedID = CallEditorCMD<int>(redoCMD);
+            int addedID = CallAddCMD(redoCMD);
             if (addedID > -1)
             {
                 NodeView gN = fMethods.pGetNodeByID(addedID);
@@ -280,7 +290,7 @@ namespace GarviNia.ModelTree.Command
         {
             if (iInsertToID == -1) iInsertToID = GetParentIDForElemManip();
             var redoCMD = new CMDInsertElement(iType, iInsertToID, iReloadTree);
-            int addedID = CallEditorCMD<int>(redoCMD);
+            int addedID = CallAddCMD(redoCMD);
             if (addedID > -1)
             {
                 NodeView gN = fMethods.pGetNodeByID(addedID);
@@ -300,7 +310,7 @@ namespace GarviNia.ModelTree.Command
         {
             int parentID = GetParentIDForElemManip();
             var redoCMD = new CMDInsertComplexElement(iData, parentID);
-            int addedID = CallEditorCMD<int>(redoCMD);
+            int addedID = CallAddCMD(redoCMD);
             if (addedID > -1)
             {
                 NodeView gN = fMethods.pGetNodeByID(addedID);
