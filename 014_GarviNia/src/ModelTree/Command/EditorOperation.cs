@@ -34,6 +34,7 @@ namespace GarviNia.ModelTree.Command
         private DataHandling.STLHighlightHandler stlColoring;
 
         private NeutralMethods _methods = null;
+        private NodeView jointsOwner = null;
 
         #region Messaging
         private string Message = "";
@@ -183,7 +184,7 @@ namespace GarviNia.ModelTree.Command
         {
             if (iNode == null && !SelectedIsNull()) iNode = VirtualSelected;
             matH4 cur = vHandler.GetNodeWORLDTransformation(iNode.CustomID);
-            STL_GEOM_NET_2 moveIt = GetSelectedSTL();
+            STL_GEOM_NET_2 moveIt = GetSTL(iNode);
             if (moveIt != null) cur = moveIt.STL_Mx;
             if(cur != null)
             {
@@ -228,9 +229,9 @@ namespace GarviNia.ModelTree.Command
                     newFrameMatr = new matH4(curFData.FrameTrafo.FlatMatrix()); //Important: in case an axis pair is moved, the third component must be taken from current trafo
                     curFData.SetSelectedCorner(changedPt);
                     double[] movePt = curFData.GetSelectedPt(bbox);
-                    if (movePt[0] != double.NaN && Corner.IsX(changedPt)) newFrameMatr.w.x = movePt[0];
-                    if (movePt[1] != double.NaN && Corner.IsY(changedPt)) newFrameMatr.w.y = movePt[1];
-                    if (movePt[2] != double.NaN && Corner.IsZ(changedPt)) newFrameMatr.w.z = movePt[2];
+                    if (!double.IsNaN(movePt[0]) && Corner.IsX(changedPt)) newFrameMatr.w.x = movePt[0];
+                    if (!double.IsNaN(movePt[1]) && Corner.IsY(changedPt)) newFrameMatr.w.y = movePt[1];
+                    if (!double.IsNaN(movePt[2]) && Corner.IsZ(changedPt)) newFrameMatr.w.z = movePt[2];
 
                     if (iNode.ED.MeasData.HasFrame)
                     {
@@ -369,7 +370,10 @@ namespace GarviNia.ModelTree.Command
             }
 
             if(iNode.SD.JointsInSubtree.Count < 1)
+            {
+                jointsOwner = iNode;
                 GetJoints(iNode.CustomID, vLoader.GetAxisJoint(iNode.CustomID), vHandler.GetChildLinkNode(iNode.CustomID));
+            }
 
             stlColoring.RefreshColors();
             
@@ -1481,7 +1485,7 @@ namespace GarviNia.ModelTree.Command
         {
             if(iAx != null)
             {
-                VirtualSelected.SD.AddJointID(jointID, iAx, childLinkID);
+                jointsOwner.SD.AddJointID(jointID, iAx, childLinkID);
                 if (childLinkID < 0) return;
                 int[] childInfo = vHandler.GetChildrenNodeIDs(childLinkID);
                 for (int i = 0; i < childInfo.Length; i++)
@@ -1563,8 +1567,8 @@ namespace GarviNia.ModelTree.Command
                 for (int i = 0; i < matrIDs.Length; i++)
                 {
                     int aIndex = CallAsyncCMD(new AsyncCMDAddFrame(matrIDs[i], 100));
-                    bool iret = CallAsyncCMD(new AsyncCMDSetFramePlacement(matrIDs[i], toMv));
-                    iret = CallAsyncCMD(new AsyncCMDActivateFrameNode(matrIDs[i], true));
+                    bool iret = CallAsyncCMD(new AsyncCMDSetFramePlacement(aIndex, toMv));
+                    iret = CallAsyncCMD(new AsyncCMDActivateFrameNode(aIndex, true));
                     ret[0].Add(matrIDs[i], aIndex);
                     
                 }
@@ -1575,8 +1579,8 @@ namespace GarviNia.ModelTree.Command
                 for (int i = 0; i < matrIDs.Length; i++)
                 {
                     int aIndex = CallAsyncCMD(new AsyncCMDAddFrame(matrIDs[i], 100));
-                    bool iret = CallAsyncCMD(new AsyncCMDSetFramePlacement(matrIDs[i], toMv));
-                    iret = CallAsyncCMD(new AsyncCMDActivateFrameNode(matrIDs[i], true));
+                    bool iret = CallAsyncCMD(new AsyncCMDSetFramePlacement(aIndex, toMv));
+                    iret = CallAsyncCMD(new AsyncCMDActivateFrameNode(aIndex, true));
                     ret[1].Add(matrIDs[i], aIndex);
                     
                 }

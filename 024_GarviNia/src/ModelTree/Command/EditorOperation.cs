@@ -233,8 +233,7 @@ namespace GarviNia.ModelTree.Command
 			
 			// iNode must be given or a node must be selected; otherwise this throws on null.
 			var stlMxBeforeChng = vHandler.GetNodeWORLDTransformation(iNode.CustomID);
-			// Uses the virtual selection's STL, not iNode's, to read the before and after pose.
-			var geom = GetSelectedSTL();
+			var geom = GetSTL(iNode);
 			if (geom != null)
 				stlMxBeforeChng = geom.STL_Mx;
 			
@@ -301,13 +300,11 @@ namespace GarviNia.ModelTree.Command
 					newTrafo = new matH4(fd.FrameTrafo.FlatMatrix());
 					fd.SetSelectedCorner(changedPt);
 					double[] newCorner = fd.GetSelectedPt(bBox);
-					// A comparison with NaN using != is always true, so each coordinate is written
-					// whenever its axis belongs to the chosen corner.
-					if (newCorner[0] != double.NaN && Corner.IsX(changedPt))
+					if (!double.IsNaN(newCorner[0]) && Corner.IsX(changedPt))
 						newTrafo.w.X = newCorner[0];
-					if (newCorner[1] != double.NaN && Corner.IsY(changedPt))
+					if (!double.IsNaN(newCorner[1]) && Corner.IsY(changedPt))
 						newTrafo.w.Y = newCorner[1];
-					if (newCorner[2] != double.NaN && Corner.IsZ(changedPt))
+					if (!double.IsNaN(newCorner[2]) && Corner.IsZ(changedPt))
 						newTrafo.w.Z = newCorner[2];
 					//update corresponding frame of measured data
 					if (iNode.ED.MeasData.HasFrame)
@@ -530,7 +527,7 @@ namespace GarviNia.ModelTree.Command
 			}
 			// The joint chain of the subtree is collected only once, when the list is still empty.
 			if (iNode.SD.JointsInSubtree.Count < 1) //sort joints in order
-				GetJoints(iNode.CustomID, vLoader.GetAxisJoint(iNode.CustomID), vHandler.GetChildLinkNode(iNode.CustomID));
+				GetJoints(iNode, iNode.CustomID, vLoader.GetAxisJoint(iNode.CustomID), vHandler.GetChildLinkNode(iNode.CustomID));
 
 
 			stlColoring.RefreshColors();
@@ -1888,11 +1885,11 @@ namespace GarviNia.ModelTree.Command
 				ret = eSeqState.Locked;
 			return ret;
 		}
-		private void GetJoints(int jointID, AXIS_JOINT_NET iAx, int childLinkID)
+		private void GetJoints(NodeView iOwner, int jointID, AXIS_JOINT_NET iAx, int childLinkID)
 		{
 			if (iAx != null)
 			{
-				VirtualSelected.SD.AddJointID(jointID, iAx, childLinkID);
+				iOwner.SD.AddJointID(jointID, iAx, childLinkID);
 				// A negative child link ID ends the chain after the joint is recorded.
 				if (childLinkID < 0) return;
 				int[] childIDs = vHandler.GetChildrenNodeIDs(childLinkID);
@@ -1904,15 +1901,11 @@ namespace GarviNia.ModelTree.Command
 						int idA = vHandler.GetChildrenNodeIDs(childIDs.ElementAt<int>(i)).First<int>();
 						AXIS_JOINT_NET jt = vLoader.GetAxisJoint(idA);
 						int childRBLinkID = vHandler.GetChildLinkNode(idA);
-						GetJoints(idA, jt, childRBLinkID);
+						GetJoints(iOwner, idA, jt, childRBLinkID);
 					}
 				}
 
 			}
-		}
-		private STL_GEOM_NET_2 GetSelectedSTL()
-		{
-			return GetSTL(VirtualSelected);
 		}
 		public STL_GEOM_NET_2 GetSTL(NodeView iNode)
 		{
@@ -1979,10 +1972,9 @@ namespace GarviNia.ModelTree.Command
 				for (int i = 0; i < a.Length; i++)
 				{
 					int n = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(a[i], 100));
-					// Positions are set by the node ID and not by the returned frame ID n. The
-					// list maps node ID to frame ID, and Add throws on a duplicate node ID.
-					bool ok = this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(a[i], iMch));
-					ok = this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(a[i], true));
+					// The list maps node ID to frame ID, and Add throws on a duplicate node ID.
+					bool ok = this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(n, iMch));
+					ok = this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(n, true));
 					coordMarker[0].Add(a[i], n);
 				}
 
@@ -1992,8 +1984,8 @@ namespace GarviNia.ModelTree.Command
 				for (int i = 0; i < a2.Length; i++)
 				{
 					int n = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(a2[i], 100));
-					bool ok = this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(a2[i], iMch));
-					ok = this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(a2[i], true));
+					bool ok = this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(n, iMch));
+					ok = this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(n, true));
 					coordMarker[1].Add(a2[i], n);
 				}
 
