@@ -241,7 +241,7 @@ namespace GarviNia.ModelTree.DataHandling
                         return true;
                     NodeView gParent = parent.GetParent();
                     if (gParent != null)
-                        return IsIDEqualOrAboveNode(gParent, iID);
+                        return IsIDEqualOrAboveNode(gParent, iID, true);
                 }
             }
             return false;
@@ -428,7 +428,7 @@ namespace GarviNia.ModelTree.DataHandling
         {
             if (iNode.ED.MeasData.HasFrame)
             {
-                bool aboveRel = IsIDEqualOrAboveNode(iNode.ED.RefData.Node, iChangedID);
+                bool aboveRel = IsIDEqualOrAboveNode(iNode.ED.RefData.Node, iChangedID, true);
                 bool aboveMeas = IsIDEqualOrAboveNode(iNode, iChangedID, false);
                 if (aboveMeas && !aboveRel)
                     iNode.ED.MeasData.Frame.SetTrafo(iNode.ED.MeasData.Frame.Transformation * iChange);

@@ -186,38 +186,9 @@ namespace GarviNia.ModelTree.DataHandling
         if (parent.CustomID == iID)
           return true;
 
-        // The grandparent is handed to the private overload, which also checks that node's
-        // children, so siblings of the parent can match.
         NodeView ancestor = parent.GetParent();
         if (ancestor != null)
-          return IsIDEqualOrAboveNode(ancestor, iID);
-      }
-
-      return false;
-    }
-
-    /// <summary>
-    /// Overload without iEqAccept: a match on the node itself counts as true. Children of each
-    /// ancestor are also checked, so a sibling of a checked node can match too.
-    /// </summary>
-    private static bool IsIDEqualOrAboveNode(NodeView iNode, int iID)
-    {
-      if (iNode != null)
-      {
-        bool ret = false;
-
-        if (iNode.CustomID == iID)
-          return true;
-        for (int i = 0; i < iNode.Children.Count; i++)
-        {
-          if (iNode.Children[i].CustomID == iID)
-            return true;
-        }
-        NodeView ancestor = iNode.GetParent();
-        if (ancestor != null)
-          ret = IsIDEqualOrAboveNode(ancestor, iID);
-        if (ret)
-          return true;
+          return IsIDEqualOrAboveNode(ancestor, iID, true);
       }
 
       return false;
