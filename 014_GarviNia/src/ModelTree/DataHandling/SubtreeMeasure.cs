@@ -20,6 +20,7 @@ namespace GarviNia.ModelTree.DataHandling
         {
             this.MeasNode = st.MeasNode;
             this.JointsInSubtree = st.JointsInSubtree;
+            this.LinksInSubtree = st.LinksInSubtree;
             this.PrevJTrafo = st.PrevJTrafo;
         }
 

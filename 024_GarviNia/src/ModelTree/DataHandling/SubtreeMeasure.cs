@@ -44,10 +44,10 @@ namespace GarviNia.ModelTree.DataHandling
 		/// </summary>
 		public void Set(SubtreeMeasure st)
 		{
-			// LinksInSubtree is not taken over, and JointsInSubtree is shared by reference rather
-			// than copied.
+			// The joint and link lists are shared by reference rather than copied.
 			MeasNode = st.MeasNode;
 			JointsInSubtree = st.JointsInSubtree;
+			LinksInSubtree = st.LinksInSubtree;
 			PrevJTrafo = st.PrevJTrafo;
 		}
 
