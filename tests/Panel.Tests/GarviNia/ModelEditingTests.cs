@@ -98,5 +98,17 @@ namespace Panel.Tests.GarviNiaTests
             Assert.Equal(12, stl.Split(new[] { "facet normal" }, StringSplitOptions.None).Length - 1);
             Assert.Contains("vertex 5 10 30", stl);
         }
+
+        [Fact]
+        public void ACopiedFrameKeepsItsOwnCornerChoice()
+        {
+            TempFrameData frame = new TempFrameData(7);
+            TempFrameData copy = new TempFrameData(frame);
+
+            copy.SetSelectedCorner(eCorner.XP);
+
+            Assert.Equal(eCorner.XP, copy.SelectedCorner[0]);
+            Assert.Equal(new[] { eCorner.XOrig, eCorner.YOrig, eCorner.ZOrig }, frame.SelectedCorner);
+        }
     }
 }

@@ -79,7 +79,7 @@ namespace GarviNia.ModelTree.DataHandling
         public TempFrameData(TempFrameData iData)
         {
             ID = iData.ID;
-            SelectedCorner = iData.SelectedCorner;
+            SelectedCorner = (eCorner[])iData.SelectedCorner.Clone();
             Transformation = new matH4(iData.Transformation);
             FrameTrafo = new matH4(iData.FrameTrafo);
         }

@@ -49,9 +49,7 @@ namespace GarviNia.ModelTree.DataHandling
         public TempFrameData(TempFrameData iData)
         {
             ID = iData.ID;
-            // The corner array is shared with the source while both matrices are copied, so a
-            // corner change on either frame shows in both.
-            SelectedCorner = iData.SelectedCorner;
+            SelectedCorner = (eCorner[])iData.SelectedCorner.Clone();
             Transformation = new matH4(iData.Transformation);
             FrameTrafo = new matH4(iData.FrameTrafo);
         }
