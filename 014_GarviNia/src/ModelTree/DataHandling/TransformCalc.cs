@@ -414,11 +414,11 @@ namespace GarviNia.ModelTree.DataHandling
         }
         public static bool operator ==(TransformCalc lhs, TransformCalc rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
         public static bool operator !=(TransformCalc lhs, TransformCalc rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
         public override string ToString()
         {
@@ -439,7 +439,7 @@ namespace GarviNia.ModelTree.DataHandling
         /// <returns></returns>
         public string GetValString(eAxis iAxis, int iDecimalPlaces = 4)
         {
-            string digitFormat = "F4";
+            string digitFormat = iDecimalPlaces == 0 ? "0" : "F4";
             if (iDecimalPlaces > 0)
             {
                 digitFormat = "0.";
