@@ -300,7 +300,7 @@ namespace GarviNia.ModelTree.DataHandling
                     switch (rb.RB_Type)
                     {
                         case RIGID_BODY_TYPE.BASE:
-                            if (rb.RB_STLGeoms.Count() > 0)
+                            if (rb.RB_STLGeoms != null && rb.RB_STLGeoms.Count() > 0)
                             {
                                 LinkNodeV.NType = eNodeType.RigidBodyLink;
                             }
@@ -773,7 +773,7 @@ namespace GarviNia.ModelTree.DataHandling
                                 continue;
                             NodeView PNode = NodeHandler.GetNodeByID(fullTreeV, VisualRootNodeID[i]);
                             NodeView GNode = NodeHandler.GetNodeByID(fullTreeV, vHandler.GetParentLinkNode(VisualRootNodeID[i]));
-                            if (GNode != null)
+                            if (PNode != null && GNode != null)
                             {
                                 PNode.IsReadOnly = true;
                                 PNode.IsCustomSubtreeJt = (VisualRootName[i] != "" && !VisualRootName[i].StartsWith(_methods.pGetDefaultSubtreeName())) ? true : false;

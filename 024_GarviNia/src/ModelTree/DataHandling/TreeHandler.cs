@@ -989,7 +989,7 @@ namespace GarviNia.ModelTree.DataHandling
       NodeView machinist = NodeHandler.GetNodeByID(fullTreeV, visualTreeRootID);
       NodeView referencer = NodeHandler.GetNodeByID(fullTreeV, vHandler.GetParentLinkNode(visualTreeRootID));
 
-      if (referencer != null)
+      if (machinist != null && referencer != null)
       {
         machinist.IsReadOnly = true;
         referencer.IsReadOnly = true;
