@@ -56,7 +56,7 @@ namespace GarviNia.ModelTree.DataHandling
         public bool Add(ViewInfo.eViewType newType)
         {
             int resAdd = AddViewToScene(newType);
-            if (resAdd > 0)
+            if (resAdd >= 0)
             {
                 ViewPointNET newView = vLoader.GetViewPoint(resAdd);
                 ViewList.Add(new ViewData(vHandler, vLoader, newType, newView));
@@ -114,7 +114,7 @@ namespace GarviNia.ModelTree.DataHandling
                     ViewList.Insert(0, temp);
                     vLoader.ClearCameras();
                     for (int i = 0; i < ViewList.Count; i++)
-                        AddViewToScene(ViewList[i] as ViewData);
+                        AddViewToScene((ViewList[i] as ViewData).Type, i);
 
                     temp.SelectView();
                 }
@@ -226,16 +226,23 @@ namespace GarviNia.ModelTree.DataHandling
             {
                 case ViewInfo.eViewType.ISO1:
                     transX = System.Math.Min(workX, workY);
-                    return vecH4.V0(-transX / 2 / workX, -transX / 2 / workY, 1.5);
+                    return vecH4.V0(-HalfRatio(transX, workX), -HalfRatio(transX, workY), 1.5);
                 case ViewInfo.eViewType.ISO2:
                     transX = System.Math.Min(workX, workZ);
-                    return vecH4.V0(-transX / 2 / workX, 1.5, -transX / 2 / workZ);
+                    return vecH4.V0(-HalfRatio(transX, workX), 1.5, -HalfRatio(transX, workZ));
                 case ViewInfo.eViewType.ISO3:
                     transX = System.Math.Min(workY, workZ);
-                    return vecH4.V0(1.5, -transX / 2 / workY, -transX / 2 / workZ);
+                    return vecH4.V0(1.5, -HalfRatio(transX, workY), -HalfRatio(transX, workZ));
                 default:
                     return null;
             }
+        }
+        /// <summary>
+        /// Half of part relative to whole (0.5 when both are equal)
+        /// </summary>
+        private static double HalfRatio(double part, double whole)
+        {
+            return part == whole ? 0.5 : part / 2 / whole;
         }
         /// <summary>
         /// Get an up axis for given iso view type

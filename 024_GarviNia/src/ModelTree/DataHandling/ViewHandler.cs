@@ -45,8 +45,8 @@ namespace GarviNia.ModelTree.DataHandling
         public bool Add(ViewInfo.eViewType newType)
         {
             int element = AddViewToScene(newType);
-            // Only a positive element index counts as added; 0 is treated like a failure.
-            if(element > 0)
+            // The element index is zero-based; a negative one means nothing was added.
+            if(element >= 0)
             {
                 ViewPointNET vp = vLoader.GetViewPoint(element);
                 ViewList.Add(new ViewData(vHandler, vLoader, newType, vp));
@@ -162,16 +162,23 @@ namespace GarviNia.ModelTree.DataHandling
             {
                 case ViewInfo.eViewType.ISO1:
                     mLen = Math.Min(lenX, lenY);
-                    return vecH4.Direction(-mLen / 2 / lenX, -mLen / 2 / lenY, 1.5);
+                    return vecH4.Direction(-HalfRatio(mLen, lenX), -HalfRatio(mLen, lenY), 1.5);
                 case ViewInfo.eViewType.ISO2:
                     mLen = Math.Min(lenX, lenZ);
-                    return vecH4.Direction(-mLen / 2 / lenX, 1.5, -mLen / 2 / lenZ);
+                    return vecH4.Direction(-HalfRatio(mLen, lenX), 1.5, -HalfRatio(mLen, lenZ));
                 case ViewInfo.eViewType.ISO3:
                     mLen = Math.Min(lenY, lenZ);
-                    return vecH4.Direction(1.5, -mLen / 2 / lenY, -mLen / 2 / lenZ);
+                    return vecH4.Direction(1.5, -HalfRatio(mLen, lenY), -HalfRatio(mLen, lenZ));
                 default:
                     return null;
             }
+        }
+        /// <summary>
+        /// Half of part relative to whole; 0.5 when both are equal, so a flat box (0/0) gives no NaN.
+        /// </summary>
+        private static double HalfRatio(double part, double whole)
+        {
+            return part == whole ? 0.5 : part / 2 / whole;
         }
         /// <summary>
         /// Each ISO type's up axis matches the axis that carries the 1.5 component in GetPerspDir.
