@@ -104,7 +104,7 @@ namespace GarviNia.ModelTree.Fixture
                     }
 
                     newFix.Init(eM);
-                    Fixtures.Add(newFix.RootID, newFix);
+                    Fixtures.Add(iFixtureRoots[i].CustomID, newFix);
                 }
             }
 
