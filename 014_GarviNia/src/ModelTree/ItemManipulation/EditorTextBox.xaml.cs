@@ -68,6 +68,7 @@ namespace GarviNia.ModelTree.ItemManipulation
 					catch (Exception)
 					{
 						UpdateTarget(iTB);
+						return;
 					}
 					iTB.Text = str;
 				}

@@ -82,6 +82,7 @@ namespace GarviNia.ModelTree.ItemManipulation
                     catch (Exception)
                     {
                         UpdateTarget(tBox);
+                        return;
                     }
 
                     tBox.Text = V;
