@@ -345,7 +345,7 @@ namespace GarviNia.ModelTree.ItemManipulation
                 int iNodeID = ActiveNode.CustomID;
                 RIGID_BODY_NET_2 localRB = null;
                 AXIS_JOINT_NET localAXIS = vLoader.GetAxisJoint(iNodeID);
-                matH4 temp = new matH4();
+                matH4 temp = null;
                 switch (ActiveNode.NType)
                 {
                     case eNodeType.SubTreeJoint:

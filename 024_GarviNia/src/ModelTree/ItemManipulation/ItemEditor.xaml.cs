@@ -558,7 +558,7 @@ namespace GarviNia.ModelTree.ItemManipulation
                 int enumSceneID = ActiveNode.CustomID;
                 RIGID_BODY_NET_2 selectedRB = null;
                 AXIS_JOINT_NET joint = vLoader.GetAxisJoint(enumSceneID);
-                matH4 mx = new matH4();
+                matH4 mx = null;
                 switch (ActiveNode.NType)
                 {
                     case eNodeType.SubTreeJoint:
@@ -678,8 +678,7 @@ namespace GarviNia.ModelTree.ItemManipulation
                         break;
                 }
 
-                // Cases that don't assign mx keep the fresh matH4 created above. The scene lookup
-                // here runs only when a case assigned null.
+                // Cases that don't assign mx fall back to the node's own transformation.
                 if (mx != null)
                     NodeMatrix = mx;
                 else
