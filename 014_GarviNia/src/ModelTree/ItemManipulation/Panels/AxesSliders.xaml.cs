@@ -40,6 +40,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
         #region CONSTRUCTOR AND EVENTS
         public AxesSliders()
         {
+            this.SetCurrentValue(SliderListProperty, new ObservableCollection<SliderData>());
             this.InitializeComponent();
         }
         /// <summary>

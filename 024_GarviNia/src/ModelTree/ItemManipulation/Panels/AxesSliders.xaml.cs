@@ -17,6 +17,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
     {
         public AxesSliders()
         {
+            this.SetCurrentValue(SliderListProperty, new ObservableCollection<SliderData>());
             InitializeComponent();
         }
 
@@ -39,8 +40,8 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
         }
 
         /// <summary>
-        /// The default collection is created once in the metadata, so every AxesSliders that never
-        /// assigns SliderList shares that one instance, and Load clears and refills it.
+        /// The default collection in the metadata is shared by all instances, so each AxesSliders
+        /// sets its own in the constructor; Load clears and refills it.
         /// </summary>
         public static readonly DependencyProperty SliderListProperty =
             DependencyProperty.Register("SliderList", typeof(ObservableCollection<SliderData>),
