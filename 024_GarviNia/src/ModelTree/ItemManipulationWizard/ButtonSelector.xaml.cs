@@ -244,6 +244,9 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
           SourceList.Add(b);
           AllChildren.Add(b.Child);
         }
+
+        if (SelectedBtn != null && !SourceList.Contains(SelectedBtn))
+          SelectedBtn = null;
       }
       private void SelectBtn()
       {

@@ -110,6 +110,9 @@ namespace GarviNia.ModelTree.ItemManipulationWizard.MenuItems
                 Selection.Add(btn);
                 AllChildren.Add(btn.Child);
             }
+
+            if (SelectedBtn != null && !Selection.Contains(SelectedBtn))
+                SelectedBtn = null;
         }
 
         protected override void OnOpRequestUI(eOperation iRequestedOp, object iData = null) {
