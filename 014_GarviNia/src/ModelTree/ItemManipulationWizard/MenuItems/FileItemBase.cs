@@ -315,7 +315,7 @@ namespace GarviNia.ModelTree.ItemManipulationWizard.MenuItems
             else if (Extension.Contains(".stl")) iRet += ".stl";
             else if (Extension.Contains(".xml")) iRet += ".xml";
             FileInfo iTestInfo = new FileInfo(iRet);
-            if (!iTestInfo.Exists)
+            if (!iTestInfo.Exists && !System.IO.Path.IsPathRooted(iRet))
             {
                 string iUserDir = FColl.Ask.pGetUserDirectory();
                 if(iUserDir != null && iUserDir != "")
@@ -377,6 +377,11 @@ namespace GarviNia.ModelTree.ItemManipulationWizard.MenuItems
             if (iRequestedOp == eOperation.Specific)
             {
                 ShowOpenFileDialog();
+                if (SelectedFile != null && SelectedFile.Path != ResultFile)
+                {
+                    SelectedFile.IsSelected = false;
+                    SelectedFile = null;
+                }
                 ((UserFileSelect)UI).FileName = ResultText;
                 if (SelectedFile != null)
                     ((UserFileSelect)UI).ImgThumbnail = ModelFile.GetImgFromPath(SelectedFile.Img);
