@@ -24,7 +24,7 @@ namespace GarviNia.ModelTree.ItemManipulationWizard.MenuItems
             SetChildForTreeType();
 
             var sel = FColl.Ask.pGetVirtualSelected();
-            var sel2 = sel.SD.MeasNode;
+            var sel2 = sel?.SD.MeasNode;
 
             if (sel2 != null)
                 SelectItemOfID(sel2.CustomID);
