@@ -9,16 +9,17 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
     /// </summary>
     public partial class PathProgressState : UserControl, ItemManipulation.IEditorControl
     {
-        public static readonly DependencyProperty PrgListProperty = DependencyProperty.Register("PrgList", typeof(ObservableCollection<object>), typeof(ProgressData), new PropertyMetadata(new ObservableCollection<object>()));
-        public static readonly DependencyProperty FontSizeMProperty = DependencyProperty.Register("FontSizeM", typeof(double), typeof(PathProgressState), new PropertyMetadata());
+        public static readonly DependencyProperty PrgListProperty = DependencyProperty.Register("PrgList", typeof(ObservableCollection<object>), typeof(PathProgressState), new PropertyMetadata(new ObservableCollection<object>()));
+        public static readonly DependencyProperty FontSizeMProperty = DependencyProperty.Register("FontSizeM", typeof(double), typeof(PathProgressState), new PropertyMetadata(0.0, (d, e) => ((PathProgressState)d).BoxSize = (double)e.NewValue + 5));
         public static readonly DependencyProperty BoxSizeProperty = DependencyProperty.Register("BoxSize", typeof(double), typeof(PathProgressState), new PropertyMetadata());
 
         public PathProgressState()
         {
+            SetValue(PrgListProperty, new ObservableCollection<object>());
             InitializeComponent();            
         }
         public ObservableCollection<object> PrgList { get { return (ObservableCollection<object>)GetValue(PrgListProperty); } set { SetValue(PrgListProperty, value); } }
-        public double FontSizeM { get { return (double)GetValue(FontSizeMProperty); } set { SetValue(FontSizeMProperty, value); BoxSize = value + 5; } }
+        public double FontSizeM { get { return (double)GetValue(FontSizeMProperty); } set { SetValue(FontSizeMProperty, value); } }
         public double BoxSize { get { return (double)GetValue(BoxSizeProperty); } set { SetValue(BoxSizeProperty, value); } }
         public void Clear() { PrgList.Clear(); }
         public void Update(object activeItem)

@@ -8,13 +8,14 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
     /// </summary>
     public partial class PathProgressState : UserControl, ItemManipulation.IEditorControl
     {
-        public static readonly DependencyProperty PrgListProperty = DependencyProperty.Register("PrgList", typeof(System.Collections.ObjectModel.ObservableCollection<object>), typeof(ProgressData), new PropertyMetadata(new System.Collections.ObjectModel.ObservableCollection<object>()));
-        public static readonly DependencyProperty FontSizeMProperty = DependencyProperty.Register("FontSizeM", typeof(double), typeof(PathProgressState));
+        public static readonly DependencyProperty PrgListProperty = DependencyProperty.Register("PrgList", typeof(System.Collections.ObjectModel.ObservableCollection<object>), typeof(PathProgressState), new PropertyMetadata(new System.Collections.ObjectModel.ObservableCollection<object>()));
+        public static readonly DependencyProperty FontSizeMProperty = DependencyProperty.Register("FontSizeM", typeof(double), typeof(PathProgressState), new PropertyMetadata(0.0, (d, e) => ((PathProgressState)d).BoxSize = (double)e.NewValue + 5.0d));
         public static readonly DependencyProperty BoxSizeProperty = DependencyProperty.Register("BoxSize", typeof(double), typeof(PathProgressState));
 
         #region Construct
         public PathProgressState()
         {
+            SetValue(PrgListProperty, new System.Collections.ObjectModel.ObservableCollection<object>());
             InitializeComponent();
         }
         #endregion
@@ -27,9 +28,9 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
         public double FontSizeM
         {
             get { return (double)GetValue(FontSizeMProperty); }
-            // BoxSize follows the font size plus 5; for example, 12 gives a 17-unit box. This
-            // happens only when the value is set through this property.
-            set { SetValue(FontSizeMProperty, value); BoxSize = value + 5.0d; }
+            // BoxSize follows the font size plus 5 (property callback); for example, 12 gives a
+            // 17-unit box.
+            set { SetValue(FontSizeMProperty, value); }
         }
         public double BoxSize
         {

@@ -16,15 +16,16 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
     {
         public static readonly DependencyProperty FontSizeMProperty = DependencyProperty.Register("FontSizeM", typeof(double), typeof(SequentialSelector),
                                                                                                    new PropertyMetadata(12.0));
-        public static readonly DependencyProperty SelectionProperty = DependencyProperty.Register("SeqList", typeof(ObservableCollection<object>), typeof(ButtonSelector),
+        public static readonly DependencyProperty SelectionProperty = DependencyProperty.Register("SeqList", typeof(ObservableCollection<object>), typeof(SequentialSelector),
                                                                                                    new PropertyMetadata(new ObservableCollection<object>()));
-        public static readonly DependencyProperty ItemHeightProperty = DependencyProperty.Register("ItemHeight", typeof(double), typeof(ButtonSelector),
+        public static readonly DependencyProperty ItemHeightProperty = DependencyProperty.Register("ItemHeight", typeof(double), typeof(SequentialSelector),
                                                                                                    new PropertyMetadata(70.0));
 
         private EditorMethods FColl;
 
         public SequentialSelector() 
         {
+            SetValue(SelectionProperty, new ObservableCollection<object>());
             InitializeComponent();
         }
 
