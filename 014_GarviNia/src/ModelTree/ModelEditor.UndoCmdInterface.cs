@@ -114,8 +114,11 @@ namespace GarviNia.ModelTree
 			if(InstantValidationMode)
 				cmd.Validated = true;
 
-			UndoNames.Push(cmd.Name);
-			RedoNames.Clear();
+			if(success)
+			{
+				UndoNames.Push(cmd.Name);
+				RedoNames.Clear();
+			}
 			LastActionName = cmd.Name;
 			FireUndoActionExecuted(new UndoActionArgs(cmd, true, _actionMotor.UndoEmpty, _actionMotor.RedoEmpty, UndoActionArgs.eActionType.Do));
 
