@@ -196,7 +196,7 @@ namespace GarviNia.ModelTree
         {
             get
             {
-                return this.CheckAccess();
+                return !this.CheckAccess();
             }
         }
 
@@ -320,12 +320,29 @@ namespace GarviNia.ModelTree
 
         WinForms.DialogResult MsgBoxShow(string text, string caption, WinForms.MessageBoxButtons buttons, WinForms.MessageBoxIcon icon, WinForms.MessageBoxDefaultButton defaultButton)
         {
+            if (buttons == WinForms.MessageBoxButtons.AbortRetryIgnore || buttons == WinForms.MessageBoxButtons.RetryCancel)
+                return WinForms.MessageBox.Show(text, caption, buttons, icon, defaultButton);
+
             MessageBoxButton btn = (MessageBoxButton)buttons;
             MessageBoxImage img = (MessageBoxImage)icon;
-            MessageBoxResult result = (MessageBoxResult)defaultButton;
+            MessageBoxResult result = DefaultResult(btn, defaultButton);
 
             MessageBoxResult res = System.Windows.MessageBox.Show(text, caption, btn, img, result);
             return (WinForms.DialogResult)res;
+        }
+
+        private static MessageBoxResult DefaultResult(MessageBoxButton btn, WinForms.MessageBoxDefaultButton defaultButton)
+        {
+            MessageBoxResult[] order;
+            switch (btn)
+            {
+                case MessageBoxButton.OKCancel: order = new[] { MessageBoxResult.OK, MessageBoxResult.Cancel }; break;
+                case MessageBoxButton.YesNoCancel: order = new[] { MessageBoxResult.Yes, MessageBoxResult.No, MessageBoxResult.Cancel }; break;
+                case MessageBoxButton.YesNo: order = new[] { MessageBoxResult.Yes, MessageBoxResult.No }; break;
+                default: order = new[] { MessageBoxResult.OK }; break;
+            }
+            int idx = defaultButton == WinForms.MessageBoxDefaultButton.Button2 ? 1 : defaultButton == WinForms.MessageBoxDefaultButton.Button3 ? 2 : 0;
+            return idx < order.Length ? order[idx] : order[0];
         }
 
         #region Event Handling on ModelDataControl side

@@ -594,14 +594,32 @@ namespace GarviNia.ModelTree
             MessageBoxButtons buttons, MessageBoxIcon icon,
             MessageBoxDefaultButton defaultButton)
         {
-            // The Windows Forms enums are converted to the WPF message box enums by plain numeric
-            // cast. This depends on both sets sharing values, and the WPF result is cast back the
-            // same way.
+            // The WPF message box has no Abort/Retry/Ignore buttons; those sets stay with Windows
+            // Forms.
+            if (buttons == MessageBoxButtons.AbortRetryIgnore || buttons == MessageBoxButtons.RetryCancel)
+                return System.Windows.Forms.MessageBox.Show(text, caption, buttons, icon, defaultButton);
+
+            // Buttons, icons and results share their values in both sets of enums; the default
+            // button is a position (Button1..3), which names a result only in its button set.
             System.Windows.MessageBoxButton wMbb = (System.Windows.MessageBoxButton)buttons;
             System.Windows.MessageBoxImage wMbi = (System.Windows.MessageBoxImage)icon;
-            System.Windows.MessageBoxResult wMrr = (System.Windows.MessageBoxResult)defaultButton;
+            System.Windows.MessageBoxResult wMrr = DefaultResult(wMbb, defaultButton);
             System.Windows.MessageBoxResult wMr = MessageBox.Show(text, caption, wMbb, wMbi, wMrr);
             return (DialogResult)wMr;
+        }
+
+        private static System.Windows.MessageBoxResult DefaultResult(System.Windows.MessageBoxButton buttons, MessageBoxDefaultButton defaultButton)
+        {
+            System.Windows.MessageBoxResult[] order;
+            switch (buttons)
+            {
+                case System.Windows.MessageBoxButton.OKCancel: order = new[] { System.Windows.MessageBoxResult.OK, System.Windows.MessageBoxResult.Cancel }; break;
+                case System.Windows.MessageBoxButton.YesNoCancel: order = new[] { System.Windows.MessageBoxResult.Yes, System.Windows.MessageBoxResult.No, System.Windows.MessageBoxResult.Cancel }; break;
+                case System.Windows.MessageBoxButton.YesNo: order = new[] { System.Windows.MessageBoxResult.Yes, System.Windows.MessageBoxResult.No }; break;
+                default: order = new[] { System.Windows.MessageBoxResult.OK }; break;
+            }
+            int idx = defaultButton == MessageBoxDefaultButton.Button2 ? 1 : defaultButton == MessageBoxDefaultButton.Button3 ? 2 : 0;
+            return idx < order.Length ? order[idx] : order[0];
         }
 
         #endregion
