@@ -229,15 +229,21 @@ namespace GarviNia.ModelTree
                 IO.FileStream stream = GetStreamRead(iPath);
                 if (stream == null)
                     return im;
-                im = new Wmi.BitmapImage();
-                im.BeginInit();
-                im.CacheOption = Wmi.BitmapCacheOption.OnLoad;
-                im.StreamSource = stream;
-                im.EndInit();
+                try
+                {
+                    im = new Wmi.BitmapImage();
+                    im.BeginInit();
+                    im.CacheOption = Wmi.BitmapCacheOption.OnLoad;
+                    im.StreamSource = stream;
+                    im.EndInit();
 
-                im.Freeze();
-                stream.Close();
-                stream.Dispose();
+                    im.Freeze();
+                }
+                finally
+                {
+                    stream.Close();
+                    stream.Dispose();
+                }
             }
             return im;
         }
