@@ -16,6 +16,7 @@ namespace GarviNia.ModelTree
 
 		private UndoStack<IUndoAction> undoStack = new UndoStack<IUndoAction>();
 		private UndoStack<IUndoAction> redoStack = new UndoStack<IUndoAction>();
+		private readonly object startLock = new object();
 
 		public UndoMotor()
 		{
@@ -148,22 +149,25 @@ namespace GarviNia.ModelTree
 
 		bool StartAction()
 		{
-			int i = 0;
-			while(IsRunning && i < 200)
+			lock(startLock)
 			{
-				System.Threading.Thread.Sleep(10);
-				i++;
-			}
+				int i = 0;
+				while(IsRunning && i < 200)
+				{
+					System.Threading.Thread.Sleep(10);
+					i++;
+				}
 
-			IsRunning = true;
+				IsRunning = true;
 
-			if(i >= 200)
-			{
-				MSG = "Execution timeout: command aborted because previous command is still not finished!";
-				return false;
+				if(i >= 200)
+				{
+					MSG = "Execution timeout: command aborted because previous command is still not finished!";
+					return false;
+				}
+				else
+					return true;
 			}
-			else
-				return true;
 		}
 
 		public delegate void tActionExecuted(UndoActionArgs iArgs);
@@ -262,9 +266,18 @@ namespace GarviNia.ModelTree
 
 		public T[] ToArray()
 		{
-			T[] arr = new T[index];
-			for(int i = 0; i < index; i++)
-				arr[i] = data[i];
+			int count = 0;
+			for(int i = 0; i < SizeOfUndoStack; i++)
+				if(data[i] != null)
+					count++;
+			T[] arr = new T[count];
+			int n = 0;
+			for(int i = 0; i < SizeOfUndoStack; i++)
+			{
+				T item = data[(index + i) % SizeOfUndoStack];
+				if(item != null)
+					arr[n++] = item;
+			}
 			return arr;
 		}
 	}

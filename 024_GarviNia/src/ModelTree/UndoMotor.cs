@@ -35,6 +35,7 @@ namespace GarviNia.ModelTree
         /// pushes they hold names whose actions the ring buffer has already overwritten.
         /// </summary>
         private Stack<string> redoNames = new Stack<string>();
+        private readonly object startLock = new object();
 
         /// <summary>Event Type for action result handling by listener</summary>
         /// <param name="iArgs">Event-Arguments for listeners</param>
@@ -222,13 +223,16 @@ namespace GarviNia.ModelTree
         }
 
         /// <summary>
-        /// A busy-wait with a 10 ms sleep; there is no lock, so two threads passing the check at
-        /// the same moment can both proceed.
+        /// A busy-wait with a 10 ms sleep; the lock lets only one thread at a time pass the check
+        /// and set the flag.
         /// </summary>
         private void StartAction()
         {
-            while (IsRunning) System.Threading.Thread.Sleep(10);
-            IsRunning = true;
+            lock (startLock)
+            {
+                while (IsRunning) System.Threading.Thread.Sleep(10);
+                IsRunning = true;
+            }
         }
 
         private List<T> ArrayToList<T>(T[] iArray)
