@@ -223,7 +223,8 @@ namespace GarviNia.ModelTree.TreeViewModel
         #region DragDropMethods
         private void StartDrag()
         {
-            if(modelTree.SelectedItem != null && SelectedNode != null)
+            if (selTimer.IsEnabled) SelectedItemChangeExecute(selTimer, EventArgs.Empty);
+            if(modelTree.SelectedItem != null && SelectedNode != null && ReferenceEquals(modelTree.SelectedItem, SelectedNode))
             {
                 if (IsDragAllowed())
                 {
