@@ -127,6 +127,7 @@ namespace GarviNia.ModelTree.TreeViewModel
         }
         public void SetParent(NodeBase iParent)
         {
+            if (Parent != null) PropertyChanged -= Parent.Node_PropertyChanged;
             Parent = iParent;
             if (Parent != null) PropertyChanged += Parent.Node_PropertyChanged;
         }
