@@ -486,7 +486,15 @@ namespace GarviNia.ModelTree.TreeViewModel.Nodes
 
             foreach (KeyValuePair<ePath, OperationInfoLight> ePath in hJoint)
             {
-                OpAvailability.Add(ePath.Key, (OperationInfo)ePath.Value);
+                if (OpAvailability.ContainsKey(ePath.Key))
+                {
+                    OperationInfo hOld = OpAvailability[ePath.Key];
+                    OpAvailability[ePath.Key] = new OperationInfo(hOld.ElemID.Concat(new int[] { ePath.Value.ElemID }).ToArray(),
+                                                                  hOld.State.Concat(new eSeqState[] { ePath.Value.State }).ToArray(),
+                                                                  (hOld.ExtraTxt ?? new string[hOld.ElemID.Length]).Concat(new string[] { ePath.Value.ExtraTxt }).ToArray());
+                }
+                else
+                    OpAvailability.Add(ePath.Key, (OperationInfo)ePath.Value);
             }
         }
     }
