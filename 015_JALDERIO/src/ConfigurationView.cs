@@ -558,6 +558,7 @@ namespace JALDERIO
                             configProgressBar1.Value = 0;
                             configProgressBar1.Visible = true;
                             importState = ImportStates.stChkDownload;
+                            tryCount = 0;
                             timerStopped = false;
                         }
                         else
