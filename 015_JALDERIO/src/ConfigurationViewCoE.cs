@@ -787,6 +787,7 @@ namespace JALDERIO
                         }
                     }
                 }
+                tCoEAdvanced.Dispose();
             }
             private void nctButton_Watch_Click(object sender, EventArgs e)
             {
@@ -2025,7 +2026,7 @@ namespace JALDERIO
                         }
                         else
                         {
-                            sW.WriteLine("\t<InitCmd 0x" + tIndex.ToString("X4") + ":" + tSubIndex.ToString() + ">");
+                            sW.WriteLine("\t<InitCmd 0x" + tIndex.ToString("X4") + ":" + tSubIndex.ToString("X2") + ">");
                         }
                         sW.WriteLine("\t\tProtocol: " + StartupView.mailTypeToString((MailTypes)iInitCmdHeaderList[i].MailType));
                         sW.WriteLine("\t\tService: 0x" + iInitCmdHeaderList[i].Service.ToString("X2"));

@@ -397,65 +397,66 @@ namespace JALDERIO.ECAT
     {
       if (checkCurrentProgresses()) return;
 
-      AdvancedSoE dlg = new AdvancedSoE();
-
-      dlg.Init(actSlRef);
-
-      dlg.SelectedSettingFlag = (uint)SettingFlag;
-      dlg.SelectedChannel = actualChannel;
-      dlg.SelectedParamSet = actualParamSet;
-      dlg.SelectedParamType = actualParamType;
-      dlg.SelectedParamGroup = actualParamGroup;
-      dlg.ShowParamListSorted = showParamListSorted;
-
-      if (dlg.ShowDialog() == DialogResult.OK)
+      using (AdvancedSoE dlg = new AdvancedSoE())
       {
-        SettingFlag = (SettingFlags)dlg.SelectedSettingFlag;
+        dlg.Init(actSlRef);
 
-        if ((actualParamSet != dlg.SelectedParamSet) || (actualParamType != dlg.SelectedParamType) || (actualParamGroup != dlg.SelectedParamGroup) || (showParamListSorted != dlg.ShowParamListSorted))
+        dlg.SelectedSettingFlag = (uint)SettingFlag;
+        dlg.SelectedChannel = actualChannel;
+        dlg.SelectedParamSet = actualParamSet;
+        dlg.SelectedParamType = actualParamType;
+        dlg.SelectedParamGroup = actualParamGroup;
+        dlg.ShowParamListSorted = showParamListSorted;
+
+        if (dlg.ShowDialog() == DialogResult.OK)
         {
-          SetParamFilters(dlg.SelectedParamSet, dlg.SelectedParamType, dlg.SelectedParamGroup, dlg.ShowParamListSorted);
-          //nachfolgend immer ein neue liste füllen
-          fillListRdy = false;
-          return;
-        }
-        else
-        {
-          if (dlg.CopyRequest && !checkCurrentProgresses())
+          SettingFlag = (SettingFlags)dlg.SelectedSettingFlag;
+
+          if ((actualParamSet != dlg.SelectedParamSet) || (actualParamType != dlg.SelectedParamType) || (actualParamGroup != dlg.SelectedParamGroup) || (showParamListSorted != dlg.ShowParamListSorted))
           {
-            parSetSource = dlg.ParSetSource;
-            parSetDest = dlg.ParSetDest;
-            parSetModStartup = dlg.copyParSetStartup;
-
-            try
-            {
-              CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0, 0, 0.0, " (" + (actSlRef.physNum + 1).ToString() + ") " + res.DEVICE + ", " + CommonText.Copy + ": " + res.SOE_TXT_PARAMSET + parSetSource + " -> " + res.SOE_TXT_PARAMSET + parSetDest);
-            }
-
-            catch { }
-
-            parSetCopyState = parSetCopyStates.ChkS219List;
-            parSetCopyInProgress = true;
-            timerStopped = false;
-
+            SetParamFilters(dlg.SelectedParamSet, dlg.SelectedParamType, dlg.SelectedParamGroup, dlg.ShowParamListSorted);
+            //nachfolgend immer ein neue liste füllen
+            fillListRdy = false;
             return;
           }
           else
           {
-            //Kommentare speichern
-            if (dlg.CommentChanged)
+            if (dlg.CopyRequest && !checkCurrentProgresses())
             {
-              List<string> cmtList = dlg.CommentList();
-              if (cmtList != null)
+              parSetSource = dlg.ParSetSource;
+              parSetDest = dlg.ParSetDest;
+              parSetModStartup = dlg.copyParSetStartup;
+
+              try
               {
-                actSlRef.commentList = cmtList;
-                CommentDisplay(configDataListView, actSlRef.commentList, actualChannel);
+                CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0, 0, 0.0, " (" + (actSlRef.physNum + 1).ToString() + ") " + res.DEVICE + ", " + CommonText.Copy + ": " + res.SOE_TXT_PARAMSET + parSetSource + " -> " + res.SOE_TXT_PARAMSET + parSetDest);
+              }
+
+              catch { }
+
+              parSetCopyState = parSetCopyStates.ChkS219List;
+              parSetCopyInProgress = true;
+              timerStopped = false;
+
+              return;
+            }
+            else
+            {
+              //Kommentare speichern
+              if (dlg.CommentChanged)
+              {
+                List<string> cmtList = dlg.CommentList();
+                if (cmtList != null)
+                {
+                  actSlRef.commentList = cmtList;
+                  CommentDisplay(configDataListView, actSlRef.commentList, actualChannel);
+                }
               }
             }
           }
-        }
 
-        timerStopped = false;
+          timerStopped = false;
+        }
       }
     }
 

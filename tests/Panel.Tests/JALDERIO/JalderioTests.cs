@@ -81,6 +81,58 @@ namespace Panel.Tests.JALDERIOTests
             Assert.Contains(((System.Collections.Generic.List<string>)bad[1]), s => s.Contains("<DiagMessages>"));
         }
 
+        // A cause-remedy entry with its index attribute and no children: the reader goes on to the next entries and ends.
+        [Fact]
+        public void DiagXmlReader_EmptyCauseRemedyWithIndex_ReadsOn()
+        {
+            Type reader = typeof(tAttr).Assembly.GetType("JALDERIO.DiagXMLReader");
+            MethodInfo read = reader.GetMethod("ReadXmlDiagnostic");
+            object r = Activator.CreateInstance(reader, true);
+
+            string xml = "<DiagMessages><DiagMessage><TextId>#x4711</TextId><CauseRemedy Idx=\"1\"/><MessageText LcId=\"1033\">Motor too hot</MessageText></DiagMessage>" +
+                         "<DiagMessage><TextId>#x4712</TextId><MessageText LcId=\"1033\">Motor too cold</MessageText></DiagMessage></DiagMessages>";
+            XmlReader x = XmlReader.Create(new StringReader(xml));
+            x.MoveToContent();
+            object[] args = { x, null, null };
+            System.Threading.Tasks.Task<object> run = System.Threading.Tasks.Task.Run(() => read.Invoke(r, args));
+            Assert.True(run.Wait(10000), "the reader did not come to an end");
+            Assert.True((bool)run.Result);
+            Assert.NotNull(reader.GetMethod("FindErrorMessage").Invoke(null, new[] { args[2], (object)0x4711 }));
+            Assert.NotNull(reader.GetMethod("FindErrorMessage").Invoke(null, new[] { args[2], (object)0x4712 }));
+        }
+
+        // The init commands of a CoE device written to a parameter file come back with the sub-index they had.
+        [Fact]
+        public void CoEInitCmds_WrittenAndReadBack_KeepSubIndex()
+        {
+            AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader h = new AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader();
+            h.MailType = (byte)AlnoTo.Direct.EtherCAT.MailBox.MailTypes.ECT_MBXPROT_COE;
+            h.Service = 0x02;
+            h.OpCode = 0x01;
+            h.Index = 0x1C12;
+            h.SubIndex = 12;
+            h.ExtraFlag = 0x04;
+            using (StreamWriter w = new StreamWriter(new MemoryStream()))
+            {
+                MemoryStream ms = (MemoryStream)w.BaseStream;
+                Assert.Equal("", ConfigurationViewCoE.InitCmd_WriteFile(w, new System.Collections.Generic.List<byte[]> { new byte[] { 0x00, 0x16 } },
+                    new System.Collections.Generic.List<AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader> { h }, null, MailProt.COE));
+                w.Flush();
+                ms.Position = 0;
+                using (StreamReader rd = new StreamReader(ms))
+                {
+                    System.Collections.Generic.List<byte[]> datas;
+                    System.Collections.Generic.List<AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader> headers;
+                    int rows = 0;
+                    Assert.Equal("", ConfigurationViewCoE.InitCmd_ReadFile(rd, out datas, out headers, ref rows, new System.Collections.Generic.List<string>()));
+                    Assert.Single(headers);
+                    Assert.Equal(0x1C12, headers[0].Index);
+                    Assert.Equal(12, headers[0].SubIndex);
+                    Assert.Equal(new byte[] { 0x00, 0x16 }, datas[0]);
+                }
+            }
+        }
+
         // The "save configuration" question: its check box sets and clears the setting that the parameters are saved too.
         [Fact]
         public void SaveConfigForm_CheckBoxSetsSaveParamsFlag()
