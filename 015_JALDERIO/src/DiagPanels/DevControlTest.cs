@@ -67,13 +67,16 @@ namespace JALDERIO.DiagPanels
 						{
 							Direct.Common.SwMachineKeyb.SetFeedAxleyMax((short)num);
 						}
-						else if (num == 19880229)
+						else if (CUser.GetPermissions(this, 0))
 						{
-							Direct.Common.State.SetGroundState(1653235654u);
-						}
-						else
-						{
-							Direct.Common.State.SetGroundState(124537u);
+							if (num == 19880229)
+							{
+								Direct.Common.State.SetGroundState(1653235654u);
+							}
+							else
+							{
+								Direct.Common.State.SetGroundState(124537u);
+							}
 						}
 					}
 				}
