@@ -265,7 +265,7 @@ namespace JALDERIO.DiagPanels
             {
                 Row++;
                 RtStatusList.Items[Row].SubItems[1].Text = Interface.Connected.ToString();
-                RtStatusList.Items[Row].SubItems[2].Text = Interface.Connected.ToString();
+                RtStatusList.Items[Row].SubItems[2].Text = Interface.TimMaxVal.ToString().Replace(",",".");
                 Row++;
                 RtStatusList.Items[Row].SubItems[1].Text = AutoRefresh.RefreshTimeVal.ToString().Replace(",","."); 
                 RtStatusList.Items[Row].SubItems[2].Text = AutoRefresh.RefreshTimeMax.ToString().Replace(",","."); 
