@@ -1117,6 +1117,7 @@ namespace JALDERIO
                                 {
                                     diagCauseIdx = diagReader.Value;
                                 }
+                                diagReader.MoveToElement();
                             }
 
                             // Check empty element
