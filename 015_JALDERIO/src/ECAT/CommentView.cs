@@ -113,7 +113,7 @@ namespace JALDERIO.ECAT
             {
                 List<string> lines = new List<string>();
                 string[] separatingStrings = { "\r" };
-                string[] linesTmp = textBox_Comments.Text.Replace("\n", "").Split(separatingStrings, System.StringSplitOptions.None);
+                string[] linesTmp = textBox_Comments.Text.Length == 0 ? new string[0] : textBox_Comments.Text.Replace("\n", "").Split(separatingStrings, System.StringSplitOptions.None);
                 foreach (string tmp in linesTmp)
                 {
                     lines.Add(tmp);
@@ -159,16 +159,16 @@ namespace JALDERIO.ECAT
                             }
                         }
                     }
+                    else
+                    {
+                        throw new DirectoryNotFoundException();
+                    }
                 }
                 else // No comment then delete file
                 {
                     if (File.Exists(Config.PathECATDevice + "DeviceComments.txt"))
                     {
-                        try
-                        {
-                            System.IO.File.Delete(Config.PathECATDevice + "DeviceComments.txt");
-                        }
-                        catch { }
+                        System.IO.File.Delete(Config.PathECATDevice + "DeviceComments.txt");
                     }
                 }
                 return true;
