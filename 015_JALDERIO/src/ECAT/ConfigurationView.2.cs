@@ -216,8 +216,9 @@ namespace JALDERIO.ECAT
                 if (changeLayoutAddRemove) configDataListView.InvalidateScrollbar(true);
                 else if (changeLayout) configDataListView.InvalidateAll();
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.WriteLine("ConfigurationView.ToDo: " + ex);
             }
         }
 
@@ -500,8 +501,9 @@ namespace JALDERIO.ECAT
                 if ((configDataListView.VisibleItemsMin < selectedActLine) && (configDataListView.VisibleItemsMax > selectedActLine))
                     configDataListView.CurrentRowIndex = selectedActLine;
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.WriteLine("ConfigurationView.configDataListView_CreateRows: " + ex);
             }
         }
 
