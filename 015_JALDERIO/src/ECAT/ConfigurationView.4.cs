@@ -107,7 +107,7 @@ namespace JALDERIO.ECAT
                                     {
                                         rows++;
                                         readRow = txtFile.ReadLine();
-                                    } while ((readRow.Trim() != "<DriveInfo>") && (readRow != null));
+                                    } while ((readRow != null) && (readRow.Trim() != "<DriveInfo>"));
                                     //whether eof has been reached = file is corrupt 
                                     if (readRow == null)
                                         return ZentaDex_Resource.SOE_ERR_ERRORIMPORTFILE + " " + rows.ToString();
@@ -459,6 +459,7 @@ namespace JALDERIO.ECAT
                 } //using filestream
 
                 paramListArg = paramList;
+                paramAuxArg = paramAux;
                 startupPreOpArg = new List<ushort>();
                 foreach (KeyValuePair<ushort, ushort> kvp in StartupPreOp)
                 {
@@ -572,7 +573,7 @@ namespace JALDERIO.ECAT
                                     {
                                         rows++;
                                         readRow = txtFile.ReadLine();
-                                    } while ((readRow.Trim() != "<DeviceInfo>") && (readRow != null));
+                                    } while ((readRow != null) && (readRow.Trim() != "<DeviceInfo>"));
                                     //whether eof has been reached = file is corrupt 
                                     if (readRow == null)
                                         return ZentaDex_Resource.SOE_ERR_ERRORIMPORTFILE + " " + rows.ToString();
@@ -727,6 +728,7 @@ namespace JALDERIO.ECAT
                                         //reinicializate all parameter list 
                                         acParam = new tSoEParam(IDNVAL);
                                         actualAttr = 0;
+                                        actDataModified = false;
 
                                         // get param name
                                         try
