@@ -181,13 +181,15 @@ namespace JALDERIO.ECAT
 		{
 			oImportedListHeaders = new List<MBDataHeader>();
 			oImportedListDatas = new List<byte[]>();
+			StreamReader textReader = null;
+			XmlReader xmlReader = null;
 			try
 			{
 				if (filePathName == null || filePathName == "")
 				{
 					return false;
 				}
-				StreamReader textReader = new StreamReader(new FileStream(filePathName, FileMode.Open, FileAccess.Read, FileShare.Read), Config.EncodingDefault);
+				textReader = new StreamReader(new FileStream(filePathName, FileMode.Open, FileAccess.Read, FileShare.Read), Config.EncodingDefault);
 				XmlSerializer xmlSerializer = new XmlSerializer(typeof(EtherCATMailbox));
 				xmlSerializer.UnknownAttribute += xSerRead_UnknownAttribute;
 				xmlSerializer.UnknownElement += xSerRead_UnknownElement;
@@ -217,7 +219,7 @@ namespace JALDERIO.ECAT
 						return false;
 					}
 				}
-				XmlReader xmlReader = XmlReader.Create(textReader, xmlReaderSettings);
+				xmlReader = XmlReader.Create(textReader, xmlReaderSettings);
 				xmlReader.ReadToFollowing("EtherCATMailbox");
 				EtherCATMailbox etherCATMailbox = (EtherCATMailbox)xmlSerializer.Deserialize(xmlReader);
 				if (etherCATMailbox.SoE != null && etherCATMailbox.SoE.InitCmds != null)
@@ -353,6 +355,11 @@ namespace JALDERIO.ECAT
 			{
 				VELRETORMessageBox.Show(null, readEx.Message + "\n" + ((readEx.InnerException != null) ? readEx.InnerException.Message : ""), CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand);
 				return false;
+			}
+			finally
+			{
+				xmlReader?.Dispose();
+				textReader?.Dispose();
 			}
 		}
 
