@@ -3402,7 +3402,7 @@ namespace JALDERIO
             if (iSl != null)
             {
                 if (iSl.vendId != actualSlave.vendId ||
-                    (iSl.prodCode != actualSlave.prodCode && iSl.revNum != actualSlave.revNum || iSl.serNum != actualSlave.serNum))
+                    (iSl.prodCode != actualSlave.prodCode || iSl.revNum != actualSlave.revNum || iSl.serNum != actualSlave.serNum))
                 {
                     // error
                     return;

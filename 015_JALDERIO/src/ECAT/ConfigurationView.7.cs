@@ -522,7 +522,7 @@ namespace JALDERIO.ECAT
       {
         if (iSl.vendId != actSlRef.vendId) return;
 
-        if ((iSl.prodCode != actSlRef.prodCode && iSl.revNum != actSlRef.revNum) || iSl.serNum != actSlRef.serNum) return;
+        if ((iSl.prodCode != actSlRef.prodCode || iSl.revNum != actSlRef.revNum) || iSl.serNum != actSlRef.serNum) return;
       }
 
       clearDataListView();
