@@ -281,9 +281,11 @@ namespace JALDERIO.ECAT
                                     {
                                         if (par.Attr.Command == true)
                                         {
-                                            SoECommandForm procCommForm = new SoECommandForm();
-                                            procCommForm.Init(actSlRef, par, ((SettingFlag & SettingFlags.showAllProcedureCommands) == SettingFlags.showAllProcedureCommands));
-                                            procCommForm.ShowDialog();
+                                            using (SoECommandForm procCommForm = new SoECommandForm())
+                                            {
+                                                procCommForm.Init(actSlRef, par, ((SettingFlag & SettingFlags.showAllProcedureCommands) == SettingFlags.showAllProcedureCommands));
+                                                procCommForm.ShowDialog();
+                                            }
                                             chgVal = true;
                                         }
                                         else if (editParValue(par, actSlRef.ALstate, iRow))
@@ -426,7 +428,10 @@ namespace JALDERIO.ECAT
                                 temComList.Add(str);
                             }
                         }
-                        catch {}
+                        catch
+                        {
+                            temComList.Add(str);
+                        }
                     }
 
                     if ((iComment != null) && (iComment != ""))
