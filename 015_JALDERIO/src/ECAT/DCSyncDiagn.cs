@@ -171,6 +171,7 @@ namespace JALDERIO.ECAT
                     dListData.Items[5].SubItems[i].Text = "-";
                     dListData.Items[6].SubItems[i].Text = "-";
                     dListData.Items[7].SubItems[i].Text = "-";
+                    dListData.Items[8].SubItems[i].Text = "-";
                 }
             }
             }
