@@ -354,6 +354,7 @@ namespace JALDERIO.ECAT
                     String description = "";
                     foreach (DC dc in this.sl.dcOpt)
                     {
+                        description = "";
                         try
                         {
                             Byte[] b = System.Text.Encoding.Default.GetBytes(dc.description);
@@ -988,7 +989,7 @@ namespace JALDERIO.ECAT
                 if (iSl != null)
                 {
                     if ((iSl.vendId != sl.vendId)
-                      || ((iSl.prodCode != sl.prodCode) && (iSl.revNum != sl.revNum))
+                      || ((iSl.prodCode != sl.prodCode) || (iSl.revNum != sl.revNum))
                       || (iSl.serNum != sl.serNum))
                         return; // Slave entspricht nicht dem, für den gerade die Infos angezeigt werden
                 }
