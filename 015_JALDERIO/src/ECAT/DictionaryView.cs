@@ -62,11 +62,15 @@ namespace JALDERIO.ECAT {
         if (treeViewObjDict.SelectedNode != null &&
             treeViewObjDict.SelectedNode.Parent.Text == "Object Dictionary")
           foreach (string strComment in ((JALDERIO.Dict.ObjectType)(treeViewObjDict.SelectedNode.Tag)).Comment[0].Value.Trim().Split('\t'))
-            textBox_Comment.Text += strComment == "\t" ? " " : strComment;
+            textBox_Comment.Text += (textBox_Comment.Text.Length > 0 ? " " : "") + strComment;
       }
       catch {
         textBox_Comment.Text = "";
       }
+    }
+
+    private void nctButton_ReDraw_Click(object sender, EventArgs e) {
+      fillDictionaryTreeView(sl);
     }
 
     /// <summary>
@@ -234,6 +238,7 @@ namespace JALDERIO.ECAT {
       this.nctButton_ReDraw.Size = new System.Drawing.Size(167, 23);
       this.nctButton_ReDraw.TabIndex = 17;
       this.nctButton_ReDraw.Text = "Refill !";
+      this.nctButton_ReDraw.Click += new System.EventHandler(this.nctButton_ReDraw_Click);
       this.nctButton_ReDraw.VisibleFocus = true;
       // 
       // checkBox_CompoundTypes
