@@ -190,6 +190,7 @@ namespace JALDERIO.ECAT
       checkBox_DeleteExistingStartup.Checked = true;
 
       comboBox_SuggestedFile.Items.Clear();
+      comboBox_SuggestedFile.Enabled = true;
 
       ignoreAllError = false;
 
@@ -311,6 +312,7 @@ namespace JALDERIO.ECAT
 
                     mbHeader = new MBDataHeader();
                     MailBox.MBCallBack cBack = new MailBox.MBCallBack(MBStartUpCallBackIndex);
+                    callBackArrived = false;
                     mbHeader.Index = (ushort)IdnNumber.IDN_UPPER_LEVEL_P84;
                     mbHeader.SubIndex = sl.mailSoE.GetActDriveNo;
                     mbHeader.MailType = 0;
