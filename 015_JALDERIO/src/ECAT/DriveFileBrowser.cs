@@ -209,6 +209,7 @@ namespace JALDERIO.ECAT
                 {
                     if (DriveFileBrowser.GetDeviceFilename(vendId, prodCode, revNum, serNum, out this.selectedFile))
                     {
+                        this.selectedFromDeviceDir = true;
                         this.DialogResult = DialogResult.OK;
                         base.CloseItReally();
                         return;
@@ -232,19 +233,25 @@ namespace JALDERIO.ECAT
             {
                 foreach (FileInfo fileInfo in new DirectoryInfo(Config.PathECATDevice).GetFiles("*.bin"))
                 {
-                    using (NCTFileStream nctFileStream = new NCTFileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read))
+                    try
                     {
-                        using (BinaryReader binaryReader = new BinaryReader(nctFileStream))
+                        using (NCTFileStream nctFileStream = new NCTFileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read))
                         {
-                            binaryReader.ReadUInt32();
-                            binaryReader.ReadUInt32();
-                            uint pRev2 = binaryReader.ReadUInt32();
-                            uint num = binaryReader.ReadUInt32();
-                            uint num2 = binaryReader.ReadUInt32();
-                            uint num3 = binaryReader.ReadUInt32();
-                            ushort num4 = binaryReader.ReadUInt16();
-                            list.Add(new Slave(fileInfo.FullName, num, num2, num3, pRev2, 0, num4));
+                            using (BinaryReader binaryReader = new BinaryReader(nctFileStream))
+                            {
+                                binaryReader.ReadUInt32();
+                                binaryReader.ReadUInt32();
+                                uint pRev2 = binaryReader.ReadUInt32();
+                                uint num = binaryReader.ReadUInt32();
+                                uint num2 = binaryReader.ReadUInt32();
+                                uint num3 = binaryReader.ReadUInt32();
+                                ushort num4 = binaryReader.ReadUInt16();
+                                list.Add(new Slave(fileInfo.FullName, num, num2, num3, pRev2, 0, num4));
+                            }
                         }
+                    }
+                    catch (IOException)
+                    {
                     }
                 }
                 bool flag = false;
