@@ -199,7 +199,7 @@ namespace JALDERIO
                     }
                     return "b" + binValue;
 
-                case "STRING": return BitConverter.ToString(data, bytePos, (int)(en.bitlen / 8));
+                case "STRING": return Encoding.ASCII.GetString(data, bytePos, (int)(en.bitlen / 8)).TrimEnd('\0');
 
                 case "BITARR8":
                 case "BITARR16":

@@ -801,12 +801,12 @@ namespace JALDERIO.ECAT
           returnText = doData.ToString("F1", new System.Globalization.NumberFormatInfo());
           break;
         case "STRING":
-          string sData = BitConverter.ToString(data, ebyte, ((int)en.bitlen / 8));
+          string sData = Encoding.ASCII.GetString(data, ebyte, ((int)en.bitlen / 8)).TrimEnd('\0');
           returnText = sData;
           break;
         default:
           for (int i = ebyte; i < (ebyte + ((int)en.bitlen / 8)); i++)
-            returnText = returnText + (data[i]).ToString("X");
+            returnText = returnText + (data[i]).ToString("X2");
           break;
       }
       return returnText;
@@ -1720,6 +1720,11 @@ namespace JALDERIO.ECAT
               }
               else
               {
+                if (timeOutCounter++ > responseTimeoutLimit)
+                {
+                  errMessage = "Error: IDN timeout!";
+                  stateDriveSettings = driveSettignsStates.ExitWithError;
+                }
                 smRun = true;
               }
             }
@@ -1728,6 +1733,11 @@ namespace JALDERIO.ECAT
               if (tPar.CommunicationState == commStat.Stat_Error)
               {
                 tPar.ChangeCommunicationState(commStat.Stat_Init);
+              }
+              if (timeOutCounter++ > responseTimeoutLimit)
+              {
+                errMessage = "Error: IDN timeout!";
+                stateDriveSettings = driveSettignsStates.ExitWithError;
               }
               smRun = true;
             }
