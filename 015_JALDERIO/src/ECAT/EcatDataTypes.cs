@@ -36,17 +36,17 @@ namespace JALDERIO.ECAT
               case 0x09:
                 return "STRING(" + Act_Length.ToString() + ")";
               case 0x0A:
-                return "ARRAY [0.." + Act_Length.ToString() + "] OF BYTE";
+                return "ARRAY [0.." + (Act_Length - 1).ToString() + "] OF BYTE";
               case 0x0B:
-                return "ARRAY [0.." + (Act_Length / 2).ToString() + "] OF UINT";
+                return "ARRAY [0.." + (Act_Length / 2 - 1).ToString() + "] OF UINT";
               case 0x260:
-                return "ARRAY [0.." + (Act_Length / 2).ToString() + "] OF INT";
+                return "ARRAY [0.." + (Act_Length / 2 - 1).ToString() + "] OF INT";
               case 0x261:
-                return "ARRAY [0.." + Act_Length.ToString() + "] OF SINT";
+                return "ARRAY [0.." + (Act_Length - 1).ToString() + "] OF SINT";
               case 0x262:
-                return "ARRAY [0.." + (Act_Length / 4).ToString() + "] OF DINT";
+                return "ARRAY [0.." + (Act_Length / 4 - 1).ToString() + "] OF DINT";
               case 0x263:
-                return "ARRAY [0.." + (Act_Length / 4).ToString() + "] OF UDINT";
+                return "ARRAY [0.." + (Act_Length / 4 - 1).ToString() + "] OF UDINT";
               default:
                 return "unknown datatype";
             }
