@@ -267,7 +267,7 @@ namespace JALDERIO.ECAT
                 textBox_PulseLength.Text = (10*BitConverter.ToUInt16(dataArray, 4)).ToString() + " ns";
 
                 fillProtocolBox(dataArray[56]);
-                checkBox_DC.Checked = (dataArray[1] & 0x40) > 0;
+                checkBox_DC.Checked = (dataArray[1] & 0x04) > 0;
                 checkBox_StateEmulation.Checked = (dataArray[1] & 0x01) > 0;
                 checkBox_SYNC0_Enabled.Checked = (dataArray[3] & 0x04) > 0;
                 checkBox_SYNC0_PDIIRQ.Checked = (dataArray[3] & 0x08) > 0;
@@ -368,14 +368,14 @@ namespace JALDERIO.ECAT
                     textBox_Boot_In.Text = Convert.ToUInt16(textBox_Boot_In.Text.Substring(2, textBox_Boot_In.Text.IndexOf("/") - 2), 16).ToString() +
                         "/" + Convert.ToUInt16(textBox_Boot_In.Text.Substring(textBox_Boot_In.Text.IndexOf("/") + 3), 16).ToString();
 
-                    textBox_ProductCode.Text = Convert.ToUInt32(textBox_ProductCode.Text.Substring(2), 16).ToString();
-                    textBox_Revision.Text = Convert.ToUInt32(textBox_Revision.Text.Substring(2), 16).ToString();
-                    textBox_StationAlias.Text = Convert.ToUInt16(textBox_StationAlias.Text.Substring(2), 16).ToString();
-                    textBox_Vendor.Text = Convert.ToUInt32(textBox_Vendor.Text.Substring(2), 16).ToString();
+                    textBox_ProductCode.Text = Convert.ToUInt32(textBox_ProductCode.Text, 16).ToString();
+                    textBox_Revision.Text = Convert.ToUInt32(textBox_Revision.Text, 16).ToString();
+                    textBox_StationAlias.Text = Convert.ToUInt16(textBox_StationAlias.Text, 16).ToString();
+                    textBox_Vendor.Text = Convert.ToUInt32(textBox_Vendor.Text, 16).ToString();
 
-                    textBox_PDIControl.Text = Convert.ToUInt16(textBox_PDIControl.Text.Substring(2), 16).ToString();
-                    textBox_PDIConfiguration.Text = Convert.ToUInt16(textBox_PDIConfiguration.Text.Substring(2), 16).ToString();
-                    textBox_PDIExtended.Text = Convert.ToUInt16(textBox_PDIExtended.Text.Substring(2), 16).ToString();
+                    textBox_PDIControl.Text = Convert.ToUInt16(textBox_PDIControl.Text, 16).ToString();
+                    textBox_PDIConfiguration.Text = Convert.ToUInt16(textBox_PDIConfiguration.Text, 16).ToString();
+                    textBox_PDIExtended.Text = Convert.ToUInt16(textBox_PDIExtended.Text, 16).ToString();
                 }
             }
             catch (Exception x)
