@@ -443,7 +443,7 @@ namespace JALDERIO.ECAT
                 {
                     int paddingSize = 256 << comboBox_PaddigSize.SelectedIndex;
 
-                    if (dataSize < paddingSize)
+                    if (dataSize <= paddingSize)
                     {
                         dataSize = paddingSize;
                     }
@@ -2626,7 +2626,7 @@ namespace JALDERIO.ECAT
                 {
                     foreach (byte[] s in _sl.xmlCategoryList)
                     {
-                        if (Enum.IsDefined(typeof(Category), BitConverter.ToUInt16(s, 0)))
+                        if (Enum.IsDefined(typeof(CategoryTypes), BitConverter.ToUInt16(s, 0)))
                         {
                             VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC145\nThe xml device description contains explicily defined standard categories!\nThis standard categories will be omitted!",
                                 CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
@@ -2728,7 +2728,7 @@ namespace JALDERIO.ECAT
         /// <returns>twincat physic index</returns>
         private byte TwinCATPhysicalLayer(string physics)
         {
-            switch (physics.Trim())
+            switch ((physics ?? "").Trim())
             {
                 case "KK":
                     return (byte)12;
