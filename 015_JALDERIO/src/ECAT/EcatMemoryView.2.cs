@@ -65,8 +65,9 @@ namespace JALDERIO.ECAT
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    CMessages.SetMsgFromCSharp(0, 9, 166, 0, 0, 0, 0d, "PHYRegs.csv could not be read, default register names are used (" + ex.Message + ")");
                     return;
                 }
 
