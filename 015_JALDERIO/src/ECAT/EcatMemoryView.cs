@@ -396,7 +396,7 @@ namespace JALDERIO.ECAT
 
                         if (chBAutoUpdate.Checked)
                         {
-                            memStat = memoStateEnum.startEcat;
+                            memStat = chBPhyRead.Checked ? memoStateEnum.startPhy : memoStateEnum.startEcat;
                             nctButton_Update.Text = ZentaDex_Resource.MEM_VIEW_UPDATE + "..." + twiddle();
                         }
                         else
@@ -474,8 +474,8 @@ namespace JALDERIO.ECAT
                                         return;
                                 }
                             }
-                            memStat = chBAutoUpdate.Checked ? memoStateEnum.startPhy : memoStateEnum.idle;
-                            runTimer = chBAutoUpdate.Checked;
+                            memStat = memoStateEnum.schedulSt;
+                            runTimer = true;
                         }
 
                         #endregion
@@ -633,7 +633,10 @@ namespace JALDERIO.ECAT
                 runTimer = true;
                 writeMem = true;
             }
-            catch { }
+            catch (Exception ex)
+            {
+                TelmeDor.VELRETORMessageBox.Show(null, CommonText.TextError + ": " + ex.Message);
+            }
         }
 
         private void chBAutoUpdate_CheckStateChanged(object sender, System.EventArgs e)     //Check Status geändert
