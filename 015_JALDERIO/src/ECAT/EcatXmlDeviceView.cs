@@ -69,8 +69,8 @@ namespace JALDERIO.ECAT
             List<EcatGroup> groupList = new List<EcatGroup>();
 
             errString = DeviceXMLLister.EcatDeviceLister(iXmlFileInfoArray, ref vendors, ref groupList, ref slaves);
-            fillXmlTreeView(vendors, groupList, slaves, this.treeView_XmlDevices);
-            return "";
+            errString += fillXmlTreeView(vendors, groupList, slaves, this.treeView_XmlDevices);
+            return errString;
         }
 
         public Slave GetSelectedSlave{
@@ -191,10 +191,13 @@ namespace JALDERIO.ECAT
 
                 if (bmp.Width != size){
                     Bitmap srcBmp = (Bitmap)bmp.Clone();
+                    Bitmap orgBmp = bmp;
                     bmp = new Bitmap(size, size); // Create a bitmap that we can later draw resized image onto            
                     Graphics g = Graphics.FromImage(bmp);
                     g.DrawImage(srcBmp, new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, srcBmp.Width, srcBmp.Height, GraphicsUnit.Pixel, new System.Drawing.Imaging.ImageAttributes());
                     g.Dispose();
+                    srcBmp.Dispose();
+                    orgBmp.Dispose();
                 }
 
                 return (bmp);
