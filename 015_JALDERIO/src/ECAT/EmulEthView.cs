@@ -95,7 +95,10 @@ namespace JALDERIO.ECAT
                 {
                     // Select the first Adapter
                     if (AdapterSelect.Items.Count > 0)
+                    {
                         AdapterSelect.SelectedIndex = 0;
+                        SelectAdapter();
+                    }
                 }
                 AdaptersDetect = true;
             }
@@ -137,8 +140,9 @@ namespace JALDERIO.ECAT
                 {
                     GetEthernetAdapters();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show("GetEthernetAdapters Err: " + ex.Message);
                 }
             }
         }
