@@ -668,11 +668,11 @@ namespace JALDERIO.ECAT
         /// <summary>
         /// Update SoE attributes parameters from drive failed! Ask Req FAILED
         /// </summary>
-        ERRORSOETABWRITEASKREQ = 49100 + 218,
+        ERRORSOETABWRITEASKREQ = 49100 + 234,
         /// <summary>
         /// Command: copy now S-(section number) from drive 1 to drive number 2. Ask request FAILED
         /// </summary>
-        ERRORSOESETCOPYASKREQ = 49100 + 219,
+        ERRORSOESETCOPYASKREQ = 49100 + 235,
         /// <summary>
         /// Error in copy SoE set. Could not set data settings
         /// </summary>
