@@ -706,7 +706,7 @@ namespace JALDERIO.ECAT
                             break;
                         // Clear the existing error 
                         case scanStates.stErrClear:
-                            if (actSlave.mailCoE.ParamList.ContainsKey(0x1f50))
+                            if (actSlave.mailCoE.ParamList.ContainsKey(0xf030))
                             {
                                 foreach (tCoESDO actOd in actSlave.mailCoE.ParamList.Values)
                                 {
@@ -943,8 +943,7 @@ namespace JALDERIO.ECAT
                                 // Reading in second step
                                 for (byte i = 0x01; i <= actSlave.mailCoE.GetObject(0xf030).MaxSubIndexes; i++)
                                 {
-                                    actSlave.mailCoE.GetEntry(0xf030, i, ref entryCmd);
-                                    if (entryCmd.ValueState != InfoState.Err)
+                                    if (actSlave.mailCoE.GetEntry(0xf030, i, ref entryCmd) && entryCmd != null && entryCmd.ValueState != InfoState.Err)
                                     {
                                         byte[] db;
                                         if ((db = entryCmd.GetValue(tCoEData.dataSw.Value)) != null && db.Length == 4)
@@ -1008,7 +1007,7 @@ namespace JALDERIO.ECAT
                                         break;
                                     }
                                     treeView_DeviceSlots.Nodes[0].Nodes[slotCount].Nodes.Add(applyNode);
-                                    actSlave.slotConfiguration.Add((uint)slotCount, detectedModuleList[slotCount]);
+                                    actSlave.slotConfiguration.Add((uint)slotCount, (applyNode.Tag as tModule).ModuleIdent);
                                     // needs saving
                                     actSlave.savedSuccesfully = false;
                                     actSlave.slotConfigChanged = true;
@@ -1064,10 +1063,12 @@ namespace JALDERIO.ECAT
                 if (bBmap.Width != newWidth)
                 {
                     Bitmap tmpB = (Bitmap)bBmap.Clone();
+                    bBmap.Dispose();
                     bBmap = new Bitmap(newWidth, newWidth);
                     Graphics gB = Graphics.FromImage(bBmap);
                     gB.DrawImage(tmpB, new Rectangle(0, 0, bBmap.Width, bBmap.Height), 0, 0, tmpB.Width, tmpB.Height, GraphicsUnit.Pixel, new ImageAttributes());
                     gB.Dispose();
+                    tmpB.Dispose();
                 }
                 return bBmap;
 
