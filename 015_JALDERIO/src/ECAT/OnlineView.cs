@@ -698,6 +698,7 @@ namespace JALDERIO.ECAT
             if (AlnoTo.Common.State.NCAccessProtect[12])
             {
                 VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcSVRC);
+                e.Cancel = true;
                 return;
             }
             e.Cancel = true;
