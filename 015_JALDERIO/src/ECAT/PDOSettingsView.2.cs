@@ -286,7 +286,7 @@ namespace JALDERIO.ECAT{
 					dataListView_SyncManList.Items[cnt].SubItems[2].Text=(x.length/8).ToString();
 					dataListView_SyncManList.Items[cnt].SubItems[3].Text=x.name.ToString()+((x.virtualSm)?" (VIRTUAL)":"");
 					dataListView_SyncManList.Items[cnt].SubItems[4].Text="0x"+x.physStartAddr.ToString("X4");
-					dataListView_SyncManList.Items[cnt].SubItems[5].Text=(x.virtualSm)?"VIRTUAL":((x.controlByte & 0x02)==0)?"3buf":((x.controlByte & 0x02)==2)?"1buf":"Reserved";
+					dataListView_SyncManList.Items[cnt].SubItems[5].Text=(x.virtualSm)?"VIRTUAL":((x.controlByte & 0x03)==0)?"3buf":((x.controlByte & 0x03)==2)?"1buf":"Reserved";
 					dataListView_SyncManList.Items[cnt].SubItems[6].Text=GetFmmuName(slRef,x);
 					
 					if((x.name==FMMUName.MBoxIn || x.name==FMMUName.MBoxOut)){
