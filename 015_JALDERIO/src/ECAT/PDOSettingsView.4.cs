@@ -70,7 +70,11 @@ namespace JALDERIO.ECAT
                                               + " (xml)";
                                             nctLabel_PdoInfoState.Text = "PDOInfo: OK";
                                         }
-                                        catch { }
+                                        catch (Exception ex)
+                                        {
+                                            VELRETORMessageBox.Show(null, "Refreshing available variables from XML Dictionary failed!\n" + ex.Message,
+                                                CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
+                                        }
                                     }
                                     else
                                         VELRETORMessageBox.Show("Dictionary has been already read!\nRestart CNC controller to re-read XML Dictionary!");
