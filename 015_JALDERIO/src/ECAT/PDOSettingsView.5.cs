@@ -76,7 +76,10 @@ namespace JALDERIO.ECAT
                 nctLabel_PdoInfoState.Text = "PDOInfo: OK";
                 refreshPdoSettingView(null);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                VELRETORMessageBox.Show(null, "Process data information reading error!\n" + ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Hand);
+            }
         }
 
         private void GetSoEPDOInformation()
