@@ -734,7 +734,7 @@ namespace JALDERIO.ECAT
 
         public void refreshPdoSettingView(Slave iSl)
         {            
-            if (iSl != null && (iSl.vendId != slRef.vendId || (iSl.prodCode != slRef.prodCode && iSl.revNum != slRef.revNum || iSl.serNum != slRef.serNum)))
+            if (iSl != null && (iSl.vendId != slRef.vendId || iSl.prodCode != slRef.prodCode || iSl.revNum != slRef.revNum || iSl.serNum != slRef.serNum))
                 return;
             if (dataListView_SyncManList.CurrentRowIndex == 0)
                 dataListView_SyncManList_CurrentCellChanged(null, null);
@@ -750,7 +750,7 @@ namespace JALDERIO.ECAT
                 {
                     if (slRef.mailCoE != null)
                     {
-                        pdoUploadIsRunning = true;
+                        pdoDownloadIsRunning = true;
                         pdoUploadThread = new Thread(pdoDownloader);
                         pdoUploadThread.Name = "pdoDownloadThread";
                         pdoUploadThread.Start();
