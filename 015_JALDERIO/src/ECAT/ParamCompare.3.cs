@@ -306,7 +306,7 @@ namespace JALDERIO.ECAT
                                 soeList = false;
                                 if ((mailProt_A & MailProt.SOE) == MailProt.SOE && head_A.MailType == 5 && oParamList_A != null && oParamList_A.Count != 0)
                                 {
-                                    object obj = oParamList_A.Find(rObj => ((tSoEParam)rObj).GetIDNNum() == head_A.Index);
+                                    object obj = oParamList_A.Find(rObj => rObj != null && ((tSoEParam)rObj).GetIDNNum() == head_A.Index);
                                     if (obj != null && (int)(obj as tSoEParam).Attr.DataLen >= 4)
                                     {
                                         soeList = true;
@@ -348,7 +348,7 @@ namespace JALDERIO.ECAT
                         {
                             TreeNode Node_InitCmd_New_A = new TreeNode("");
                             TreeNode Node_InitCmd_New_B = new TreeNode("");
-                            if (head_A.Index != head_B.Index) //on new headerindex execute smaller
+                            if (head_A.Index != head_B.Index && !(mailProt_A == MailProt.SOE && head_A.SubIndex != head_B.SubIndex)) //on new headerindex execute smaller
                             {
                                 if (head_A.Index < head_B.Index)
                                 {

@@ -103,5 +103,65 @@ namespace Panel.Tests.JALDERIOTests
                 Assert.DoesNotContain(nodes, n => n.Text.StartsWith("P-0-0020") && n.BackColor == Color.DeepSkyBlue);
             }
         }
+
+        static MailBox.MBDataHeader SoEStartup(ushort idn, byte channel)
+        {
+            return new MailBox.MBDataHeader { Index = idn, SubIndex = channel, MailType = (byte)MailBox.MailTypes.ECT_MBXPROT_SOE, ExtraFlag = 0x0C };
+        }
+
+        // Startup lists of two SoE drives, A with one command more on channel A: the command that both have on
+        // channel B is paired, not shown as new on both sides.
+        [Fact]
+        public void Compare_SoEStartupOnTwoChannels_PairsCommonCommand()
+        {
+            using (ParamCompare pc = new ParamCompare())
+            {
+                foreach (string side in new[] { "A", "B" })
+                {
+                    List<MailBox.MBDataHeader> heads = new List<MailBox.MBDataHeader>();
+                    List<byte[]> datas = new List<byte[]>();
+                    if (side == "A")
+                    {
+                        heads.Add(SoEStartup(100, 0));
+                        datas.Add(BitConverter.GetBytes(1u));
+                    }
+                    heads.Add(SoEStartup(50, 1));
+                    datas.Add(BitConverter.GetBytes(2u));
+                    Set("paramObjList_" + side, new List<object> { Param(100, 1), Param(50, 2) });
+                    Set("initCmdDatas_" + side, datas);
+                    Set("initCmdHeads_" + side, heads);
+                    Set("fileComment_" + side, new List<string>());
+                    Set("fileInfo_" + side, new List<string>());
+                    Set("mailProt_" + side, MailProt.SOE);
+                    Set("listsOk_" + side, true);
+                }
+                Set("sourceType_A", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "PARSOEOLD"));
+                Set("sourceType_B", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "SLAVE"));
+
+                Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+                using (Timer t = new Timer { Interval = 100 })
+                {
+                    t.Tick += delegate
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible && !before.Contains(f)).ToArray())
+                            f.Close();
+                    };
+                    t.Start();
+                    typeof(ParamCompare).GetMethod("velretorButton_Compare_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pc, new object[] { null, EventArgs.Empty });
+                }
+
+                foreach (string tree in new[] { "treeView_A", "treeView_B" })
+                {
+                    List<TreeNode> nodes = new List<TreeNode>();
+                    Action<TreeNodeCollection> walk = null;
+                    walk = c => { foreach (TreeNode n in c) { nodes.Add(n); walk(n.Nodes); } };
+                    walk(((TreeView)pc.Controls.Find(tree, true).Single()).Nodes);
+                    Assert.Contains(nodes, n => n.Text.StartsWith("S-0-0050 (B)") && n.BackColor != Color.LightGreen);
+                    Assert.DoesNotContain(nodes, n => n.Text.StartsWith("S-0-0050 (B)") && n.BackColor == Color.LightGreen);
+                    if (tree == "treeView_A")
+                        Assert.Contains(nodes, n => n.Text.StartsWith("S-0-0100 (A)") && n.BackColor == Color.LightGreen);
+                }
+            }
+        }
     }
 }
