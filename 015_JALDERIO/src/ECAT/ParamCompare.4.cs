@@ -276,11 +276,13 @@ namespace JALDERIO.ECAT
                 {
                     if ((int)parList[_paramIndex].Attr.DataLen <= 4)
                     {
-                        EcatSoEEditDialog tmpEditForm = new EcatSoEEditDialog();
-                        tmpEditForm.SetData(parList[_paramIndex], tN.Text);
-                        if (tmpEditForm.ShowDialog() == DialogResult.Cancel)
+                        using (EcatSoEEditDialog tmpEditForm = new EcatSoEEditDialog())
                         {
-                            return true;
+                            tmpEditForm.SetData(parList[_paramIndex], tN.Text);
+                            if (tmpEditForm.ShowDialog() == DialogResult.Cancel)
+                            {
+                                return true;
+                            }
                         }
                         if(listsOk_A&&listsOk_B)
                         {
@@ -354,11 +356,13 @@ namespace JALDERIO.ECAT
             tSoEParam tmp_param = (tSoEParam)tN.Parent.Parent.Tag;
             if ((int)tmp_param.Attr.DataLen <= 4)
             {
-                EcatSoEEditDialog tmpEditForm = new EcatSoEEditDialog();
-                tmpEditForm.SetData(tmp_param, tN.Text);
-                if (tmpEditForm.ShowDialog() == DialogResult.OK)
+                using (EcatSoEEditDialog tmpEditForm = new EcatSoEEditDialog())
                 {
-                    refreshAll = true;
+                    tmpEditForm.SetData(tmp_param, tN.Text);
+                    if (tmpEditForm.ShowDialog() == DialogResult.OK)
+                    {
+                        refreshAll = true;
+                    }
                 }
             }
             else
@@ -373,13 +377,20 @@ namespace JALDERIO.ECAT
             tCoEEntry tmp_entry = (tCoEEntry)tN.Parent.Parent.Tag;
             if (tmp_entry.DataType < 0x0260)
             {
-                EcatCoEEditDialog tmpEditForm = new EcatCoEEditDialog();
-                tmpEditForm.SetData(tmp_entry, null, tmp_entry.GetValue(tCoEData.dataSw.Value));
-                if (tmpEditForm.ShowDialog() == DialogResult.OK)
+                using (EcatCoEEditDialog tmpEditForm = new EcatCoEEditDialog())
                 {
-                    _byteData = tmpEditForm.GetModValue();
-                    tmp_entry.SetValue(_byteData,0,(UInt16)_byteData.Length,false);
-                    refreshAll = true;
+                    tmpEditForm.SetData(tmp_entry, null, tmp_entry.GetValue(tCoEData.dataSw.Value));
+                    if (tmpEditForm.ShowDialog() == DialogResult.OK)
+                    {
+                        _byteData = tmpEditForm.GetModValue();
+                        if (_byteData != null)
+                        {
+                            tmp_entry.SetValue(_byteData,0,(UInt16)_byteData.Length,false);
+                            refreshAll = true;
+                        }
+                        else
+                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                    }
                 }
             }
             else
@@ -520,7 +531,7 @@ namespace JALDERIO.ECAT
                 {
                     foreach (object _obj in paramObjList_A)
                     {
-                        if (((tCoESDO)_obj).Index == qHead.Index)
+                        if (((tCoESDO)_obj).Index == qHead.Index && ((tCoESDO)_obj).EntryList != null)
                         {
                             foreach (tCoEEntry _entryy in ((tCoESDO)_obj).EntryList.Values)
                             {
@@ -537,7 +548,7 @@ namespace JALDERIO.ECAT
                 {
                     foreach (object _obj in paramObjList_B)
                     {
-                        if (((tCoESDO)_obj).Index == qHead.Index)
+                        if (((tCoESDO)_obj).Index == qHead.Index && ((tCoESDO)_obj).EntryList != null)
                         {
                             foreach (tCoEEntry _entryy in ((tCoESDO)_obj).EntryList.Values)
                             {
