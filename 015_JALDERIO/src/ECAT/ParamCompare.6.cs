@@ -26,6 +26,7 @@ namespace JALDERIO.ECAT
             {
                 bool valid = false;
                 int spin = 0;
+                bool parError = false;
                 tSoEParam rSoEParam = null;
                 List<tSoEParam> tParListSoE = new List<tSoEParam>();
 
@@ -77,6 +78,7 @@ namespace JALDERIO.ECAT
                                         break;
                                     }
                                     else szaml++;
+                                    if (rSoEParam.CommunicationState == commStat.Stat_Error && sentParList.Contains(rSoEParam)) parError = true;
                                 }
                             }
                             this.Invoke(new PBarDelegate(SetProgressBar), new object[] { 100 * szaml / tParListSoE.Count });
@@ -138,6 +140,17 @@ namespace JALDERIO.ECAT
                             VELRETORMessageBoxIcon.Error,
                             VELRETORMessageBoxDefaultButton.Button1);
                     }));
+                    return;
+                }
+
+                if (parError)
+                {
+                    this.Invoke(new GeneralVoidDelegate(() =>
+                    {
+                        VELRETORMessageBox.Show(null, "Copy error: parameter write failed!", CommonText.TextError, VELRETORMessageBoxButtons.OK,
+                            VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                    }));
+                    return;
                 }
 
                 this.Invoke(new GeneralVoidDelegate(() =>
@@ -683,9 +696,10 @@ namespace JALDERIO.ECAT
             oCopyMapping = false;
             oCopyTimeout = false;
             oCopyDcSync = false;
+            ParamCompareChoice fChoice = null;
             try
             {
-                ParamCompareChoice fChoice = new ParamCompareChoice();
+                fChoice = new ParamCompareChoice();
 
                 #region Paraméterek
                 if (targetSLAVE)
@@ -792,6 +806,11 @@ namespace JALDERIO.ECAT
                     VELRETORMessageBoxDefaultButton.Button1);
 
                 return false;
+            }
+            finally
+            {
+                if (fChoice != null)
+                    fChoice.Dispose();
             }
         }
 
@@ -977,6 +996,7 @@ namespace JALDERIO.ECAT
 
                         return;
                     }
+                    return;
                 }
                 else
                 {
