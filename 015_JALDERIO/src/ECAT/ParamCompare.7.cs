@@ -25,10 +25,10 @@ namespace JALDERIO.ECAT {
                             }
                         }
                     } else {
-                        tempParms = paramList;
+                        tempParms = paramList.ConvertAll(lPar => lPar.Clone());
                     }
                 } else {
-                    tempParms = paramList;
+                    tempParms = paramList.ConvertAll(lPar => lPar.Clone());
                 }
                 List<UInt16> trInitIDNs = new List<UInt16>();
                 List<UInt16> trStartIDNs = new List<UInt16>();
@@ -169,17 +169,19 @@ namespace JALDERIO.ECAT {
         private void SetParamSetError() {
             int Size_Up = 2;
             int Thick = 3;
-            Graphics grfx = nctPanel_Comp.CreateGraphics();
+            using (Graphics grfx = nctPanel_Comp.CreateGraphics())
+            using (Pen redPen = new Pen(Color.Red, Thick)) {
             int Xp = comboBox_ParSetA.Location.X - Size_Up;
             int Yp = comboBox_ParSetA.Location.Y - Size_Up;
             int Wp = comboBox_ParSetA.Width + Size_Up + 1;
             int Hp = comboBox_ParSetA.Height + Size_Up + 1;
-            grfx.DrawRectangle(new Pen(Color.Red, Thick), Xp, Yp, Wp, Hp);
+            grfx.DrawRectangle(redPen, Xp, Yp, Wp, Hp);
             Xp = comboBox_ParSetB.Location.X - Size_Up;
             Yp = comboBox_ParSetB.Location.Y - Size_Up;
             Wp = comboBox_ParSetB.Width + Size_Up + 1;
             Hp = comboBox_ParSetB.Height + Size_Up + 1;
-            grfx.DrawRectangle(new Pen(Color.Red, Thick), Xp, Yp, Wp, Hp);
+            grfx.DrawRectangle(redPen, Xp, Yp, Wp, Hp);
+            }
         }
         private bool IsIdnElementEqual(UInt16 Index_A, UInt16 Index_B, bool parSetOnly) {
             if (parSetOnly) {

@@ -163,5 +163,28 @@ namespace Panel.Tests.JALDERIOTests
                 }
             }
         }
+
+        // Saving in the old file format writes the startup value of a parameter, but leaves the compared list as it was.
+        [Fact]
+        public void SaveLegacyFile_WithStartupValue_KeepsParameterInList()
+        {
+            List<tSoEParam> pars = new List<tSoEParam> { Param(0x8000 + 20, 7) };
+            Set("initCmdHeads_Temp", new List<MailBox.MBDataHeader> { SoEStartup(0x8000 + 20, 0) });
+            Set("initCmdDatas_Temp", new List<byte[]> { BitConverter.GetBytes(9u) });
+            using (ParamCompare pc = new ParamCompare())
+            {
+                Assert.True((bool)typeof(ParamCompare).GetMethod("SaveLegacySoEParamFile", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(pc, new object[] { file, new List<string> { "test drive" }, pars }));
+            }
+            Assert.Equal(new[] { "7" }, pars[0].GetData());
+
+            List<string> errors = null, info = null;
+            double version = 0;
+            List<tSoEParam> fromFile = new List<tSoEParam>();
+            SortedList<ushort, configParamInfo> aux = new SortedList<ushort, configParamInfo>();
+            List<ushort> startup = new List<ushort>(), startupChk = new List<ushort>();
+            Assert.Equal("", ConfigurationView.TextFileOpen_Legacy(file, ref errors, ref info, ref version, ref fromFile, ref aux, ref startup, ref startupChk));
+            Assert.Equal(new[] { "9" }, fromFile.Single(p => p.GetIDNNum() == 0x8000 + 20).GetData());
+        }
     }
 }
