@@ -136,6 +136,7 @@ namespace JALDERIO.ECAT
             this.nctLabel_ActualProcedureCommand.BackColor = this.BackColor;
             this.nctLabel_ActualProcedureCommand.ForeColor = this.ForeColor;
             this.nctPanel1.BackColor              = this.BackColor;
+            ResumeLayout();
         }
 
         //----------------------------------------------------------
@@ -400,7 +401,7 @@ namespace JALDERIO.ECAT
         //---------------------------------------------------------
         private void nctButton_PCC_bit10_Click(object sender, EventArgs e)
         {
-            buttonClickGeneral(PCC.Set);
+            buttonClickGeneral(PCC.Bits10);
         }
         //---------------------------------------------------------
         /// <summary>
