@@ -163,7 +163,7 @@ namespace JALDERIO.ECAT
 							ListOp_DelAllFixedInitCmd();
 						if (checkBox_DelAllUserInitCmd.Checked)
 							ListOp_DelAllUserInitCmd();
-						else if (checkBox_DelAllSoEChnInitCmd.Checked)
+						if (checkBox_DelAllSoEChnInitCmd.Checked)
 							ListOp_DelAllSoEChnInitCmd(comboBox_DelSoEChannel.SelectedIndex);
 					}
 					break;
