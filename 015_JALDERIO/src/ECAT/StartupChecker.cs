@@ -83,7 +83,7 @@ namespace JALDERIO.ECAT
             nctButton_OK.Enabled = listMissingS18S19.Count > 0;
             checkBox_SkipS15S16S24.Checked = true;
             checkBox_DelStartup.Checked = false;
-            comboBox_SourceChannel.SelectedIndex = checkChannel;
+            comboBox_SourceChannel.SelectedIndex = checkChannel < comboBox_SourceChannel.Items.Count ? checkChannel : 0;
             comboBox_DelAtChannel.SelectedIndex = comboBox_SourceChannel.SelectedIndex;
             comboBox_StartupValue.SelectedIndex = 0;
 
