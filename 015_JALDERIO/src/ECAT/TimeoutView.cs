@@ -218,7 +218,7 @@ namespace JALDERIO.ECAT
         {
             try
             {
-                if (iSl != null && (iSl.vendId != this.sl.vendId || (iSl.prodCode != this.sl.prodCode && iSl.revNum != this.sl.revNum || iSl.serNum != this.sl.serNum)))
+                if (iSl != null && (iSl.vendId != this.sl.vendId || (iSl.prodCode != this.sl.prodCode || iSl.revNum != this.sl.revNum || iSl.serNum != this.sl.serNum)))
                 {
                     return;
                 }
