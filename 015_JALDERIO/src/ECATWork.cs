@@ -86,7 +86,7 @@ namespace JALDERIO
 			{
 				for(int i=0;i < dList_Text.Items.Count;i++)
 				{
-					if (dList_Text.Items[i].SubItems.Count >= 3 && dList_Text.Items[i].SubItems[3].Text.IndexOf("SOE") != -1)
+					if (dList_Text.Items[i].SubItems.Count > 3 && dList_Text.Items[i].SubItems[3].Text.IndexOf("SOE") != -1)
 					{
 						try { sum = sum + Convert.ToInt32(dList_Text.Items[i].SubItems[2].Text); } catch { sum = sum + 100; }
 						div = div + 1;
