@@ -386,10 +386,12 @@ namespace JALDERIO
                 if (bmp.Width != sizeTVBMP)
                 {
                     Bitmap bmpL = (Bitmap)bmp.Clone();
+                    bmp.Dispose();
                     bmp = new Bitmap(sizeTVBMP, sizeTVBMP);
                     Graphics gp = Graphics.FromImage(bmp);
                     gp.DrawImage(bmpL, new Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, bmpL.Width, bmpL.Height, GraphicsUnit.Pixel, new ImageAttributes());
                     gp.Dispose();
+                    bmpL.Dispose();
                 }
 
                 imL.Images.Add(bmp);
@@ -461,7 +463,7 @@ namespace JALDERIO
             // read local file
             try
             {
-                using (StreamReader sr = new StreamReader(TelmeDor.Config.PathECATXml + "xml.info", Encoding.Default))
+                using (StreamReader sr = new StreamReader(TelmeDor.Config.PathECATXml + "xml.info", Encoding.UTF8))
                 {
                     while (sr.Peek() >= 0)
                         actXmlNameDate.Add(sr.ReadLine());
