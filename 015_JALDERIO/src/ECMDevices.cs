@@ -144,6 +144,7 @@ namespace JALDERIO
     {
       tSlot SlotClone = new tSlot();
       SlotClone.Name = Name.Clone();
+      SlotClone.instanceIdentifier = instanceIdentifier;
       SlotClone.MinInstances = MinInstances;
       SlotClone.MaxInstances = MaxInstances;
       SlotClone.SlotPdoIncrement = SlotPdoIncrement;
