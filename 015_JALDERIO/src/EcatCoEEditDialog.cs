@@ -346,7 +346,7 @@ namespace JALDERIO
                 {
                     case (UInt16)tCoEEntry.CoeTypes.INT8:
                         sbyte src8 = (sbyte)iData[0];
-                        str = Convert.ToString((Int16)src8, iTargetBase);
+                        str = (iTargetBase == 10) ? Convert.ToString((Int16)src8, iTargetBase) : Convert.ToString(iData[0], iTargetBase);
                         break;
                     case (UInt16)tCoEEntry.CoeTypes.INT16:
                         Int16 src16 = BitConverter.ToInt16(iData, 0);
@@ -357,8 +357,10 @@ namespace JALDERIO
                         str = Convert.ToString(src32, iTargetBase);
                         break;
                     case (UInt16)tCoEEntry.CoeTypes.UINT8:
-                    case (UInt16)tCoEEntry.CoeTypes.BIT16:
                         str = Convert.ToString(iData[0], iTargetBase);
+                        break;
+                    case (UInt16)tCoEEntry.CoeTypes.BIT16:
+                        str = Convert.ToString(BitConverter.ToUInt16(iData, 0), iTargetBase);
                         break;
                     case (UInt16)tCoEEntry.CoeTypes.UINT16:
                         UInt16 src2 = BitConverter.ToUInt16(iData, 0);
@@ -485,7 +487,8 @@ namespace JALDERIO
         {
             if(Panel_Enum.Visible == true)
             {
-                parData = par.ConvertValue(combo_Enum.SelectedValue.ToString(), CoEDataType.Decimal);
+                if (combo_Enum.SelectedValue != null)
+                    parData = par.ConvertValue(combo_Enum.SelectedValue.ToString(), CoEDataType.Decimal);
             }
             else if (Panel_Boolean.Visible == true) 
             {
