@@ -182,15 +182,20 @@ namespace JALDERIO
                                 slvF.revNum = slvM.revNum;
                                 slvF.serNum = slvM.serNum;
                                 slvF.Connected = true;
+                                int idxF = slaves.IndexOf(slvF);
                                 slaves[slvM.physNum] = slvF;
-                                slaves.RemoveAt(slvF.physNum);
+                                if (idxF != slvM.physNum)
+                                    slaves.RemoveAt(idxF);
+                                fillTV(treeV_Machine, slaves, FillTVType.OnLine);
+                                fillTV(treeV_File, slaves, FillTVType.OffLine);
                             }
                         }
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                VELRETORMessageBox.Show(this, ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error);
             }
         }
 
