@@ -178,6 +178,7 @@ namespace JALDERIO
         velretorB_Save.Enabled = true;
         }
       velretorB_Save.Invalidate();
+      nTextB_Len.Text = textB_data.Text.Length.ToString();
       }
 
 
