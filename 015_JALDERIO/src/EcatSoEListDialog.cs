@@ -316,7 +316,11 @@ namespace JALDERIO
             velretorB_Delete.Enabled = false;
             velretorB_Edit.Enabled = false;
             velretorB_Insert.Enabled = false;
-            velretorB_Add.Enabled = data.Count < par.ValueListMaxLen;
+            bool writable = ( ((tALStatus.PreOp & slState) == tALStatus.PreOp) && (par.Attr.WrPrPOp == false))
+            ||  (((tALStatus.SafeOp & slState) == tALStatus.SafeOp) && (par.Attr.WrPrSOp == false))
+            ||  (((tALStatus.Op & slState) == tALStatus.Op) && (par.Attr.WrPrOp == false));
+            velretorB_Add.Enabled = writable && data.Count < par.ValueListMaxLen;
+            velretorB_Save.Enabled = writable;
 
         }
 
@@ -359,14 +363,20 @@ namespace JALDERIO
                     saveDialog.FileName = "";
                     if (saveDialog.ShowDialog() == DialogResult.OK)
                     {
-                        if (saveDialog.FileName != "")
+                        try
                         {
-                            using (System.IO.StreamWriter file = new System.IO.StreamWriter(saveDialog.FileName))
+                            if (saveDialog.FileName != "")
                             {
-                                foreach (string _line in data) file.WriteLine(_line);
-                            };
+                                using (System.IO.StreamWriter file = new System.IO.StreamWriter(saveDialog.FileName))
+                                {
+                                    foreach (string _line in data) file.WriteLine(_line);
+                                };
+                            }
                         }
-                        saveDialog.Dispose();
+                        finally
+                        {
+                            saveDialog.Dispose();
+                        }
                     }
                     else
                     {
