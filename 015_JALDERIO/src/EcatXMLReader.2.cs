@@ -1781,13 +1781,13 @@ namespace JALDERIO
 											if (Reader.IsEmptyElement)
 											{
 												Reader.Read(); Reader.MoveToContent();
-												xmlReaderState = xmlReaderStates.Devices_Device_Children;
+												xmlReaderState = xmlReaderStates.Device_RxPDO_Children;
 											}
 											else
 											{
 												Reader.Read(); Reader.MoveToContent();
 												if (Reader.NodeType == XmlNodeType.EndElement)
-													xmlReaderState = xmlReaderStates.Devices_Device_Children;
+													xmlReaderState = xmlReaderStates.Device_RxPDO_Children;
 												else
 													xmlReaderState = xmlReaderStates.Device_RxPDO_Entry_Children;
 											}
@@ -1993,7 +1993,7 @@ namespace JALDERIO
 											if (Reader.IsEmptyElement)
 											{
 												Reader.Read(); Reader.MoveToContent();
-												xmlReaderState = xmlReaderStates.Device_DC_Children;
+												xmlReaderState = xmlReaderStates.Device_TxPDO_Children;
 											}
 											else
 											{
@@ -3517,7 +3517,7 @@ namespace JALDERIO
 											if (Reader.IsEmptyElement)
 											{
 												Reader.Read(); Reader.MoveToContent();
-												xmlReaderState = xmlReaderStates.Descriptions_Children;
+												xmlReaderState = xmlReaderStates.Modules_Children;
 											}
 											else
 											{
@@ -3926,7 +3926,7 @@ namespace JALDERIO
 												if ((xmlMbxProtocols & MailProt.SOE) == MailProt.SOE && xmlSoEChannelCount > 1 && xmlPDOList != null)
 												{
 													// Add/overwrite SoE pdo entry subindex
-													bool invalidSubIndex = false;
+													bool invalidSubIndex = true;
 													foreach (PDO pdo in xmlPDOList)
 													{
 														if (pdo.entries != null)
@@ -4235,7 +4235,7 @@ namespace JALDERIO
 												}
 
 												// pdos must be twice of channels - INPUT & OUTPUT
-												if (2 * xmlSoEChannelCount != xmlPDOList.Count)
+												if (2 * xmlSoEChannelCount != (xmlPDOList == null ? 0 : xmlPDOList.Count))
 												{
 													if (callForm != null && !callForm.DisposedForm)
 													{
