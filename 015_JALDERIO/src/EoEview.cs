@@ -113,13 +113,18 @@ namespace JALDERIO
                 textB_DNS.Text = " 0 . 0 . 0 . 0";
                 textB_DNSName.Text = sl.eoeData.GetIP(4);
 
+                checkB_IP.CheckedChanged -= checkB_IP_CheckedChanged;
                 if (sl.eoeData.IPpar > 1)
+                {
                     checkB_IP.Checked = true;
+                    groupB_IP.Enabled = true;
+                }
                 else
                 {
                     checkB_IP.Checked = false;
                     groupB_IP.Enabled = false;
                 }
+                checkB_IP.CheckedChanged += checkB_IP_CheckedChanged;
             }
             else
             {
@@ -209,7 +214,7 @@ namespace JALDERIO
             {
                 if (e.KeyCode == Keys.Back)
                 {
-                    if ((listB_Err.Items.Count > 1) && (listB_Err.SelectedIndex >= 0))
+                    if ((listB_Err.Items.Count > 0) && (listB_Err.SelectedIndex >= 0))
                         listB_Err.Items.RemoveAt(listB_Err.SelectedIndex);
                 }
 
