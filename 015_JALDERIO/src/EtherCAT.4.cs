@@ -163,7 +163,8 @@ namespace JALDERIO
 												&& mPdo.sm != -1 && mPdo.sm == rSM.smid)
 											{
 												PDO param = rSM.pdos.Find(lPdo => lPdo.index != 0 && lPdo.index == mPdo.index && lPdo.name == mPdo.name);
-												pdos.Add(param != null ? param : mPdo);
+												if (param == null)
+													pdos.Add(mPdo);
 												mPdos[p] = null;
 											}
 										}
@@ -440,7 +441,7 @@ namespace JALDERIO
 								data[Office + 0] = 0x02;
 								data[Office + 1] = 0x01;
 								data[Office + 2] = 0x05;
-								data[Office + 3] = 10;
+								data[Office + 3] = 0x10;
 								data[Office + 4] = 0x01;
 								data[Office + 5] = (byte)(sl.physNum + 101);
 								Office += 6;
