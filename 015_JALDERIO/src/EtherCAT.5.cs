@@ -505,7 +505,6 @@ namespace JALDERIO
 			object[] findId = {tid, 0, addrid };
 			try
 			{
-				DataRow dr = ncData.Rows[5];
 				DataRow r = ncData.Rows.Find(findId);
 				if (r != null)
 				{
@@ -643,15 +642,15 @@ namespace JALDERIO
 							SM sm = new SM("", 0, 0);
 							byte enableByte = 4;
 
-							if (1 != AlnoTo.Direct.EtherCAT.SlaveSettings.GetSM(sl.physNum, 0, ref sm.fmmuId, ref sm.physStartAddr,
+							if (1 != AlnoTo.Direct.EtherCAT.SlaveSettings.GetSM(sl.physNum, ei, ref sm.fmmuId, ref sm.physStartAddr,
 									ref sm.defSize, ref sm.controlByte, ref sm.chEnable, ref enableByte))
 							{
 								break;
 							}
 							if (ei == 0)
-								sl.mailInBoot = sm;
-							else if (ei == 1)
 								sl.mailOutBoot = sm;
+							else if (ei == 1)
+								sl.mailInBoot = sm;
 						}
 
 						for (int pi = 0; pi < 128; pi++)
