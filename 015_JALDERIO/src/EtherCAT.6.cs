@@ -682,13 +682,15 @@ namespace JALDERIO
 
         private void nctB_Boot_Click()
         {
+            if (!GalveNia.CUser.GetPermissions(this, 0)) return;
+            if (!checkMachineSwitchedOn("Boot")) return;
             Slave sl = null;
 
             if (tVSlaves.SelectedNode != null)
             {
-                sl = (Slave)tVSlaves.SelectedNode.Tag;
+                sl = tVSlaves.SelectedNode.Tag as Slave;
 
-                if ((sl.ALstate & tALStatus.Init) == tALStatus.Init)
+                if (sl != null && (sl.ALstate & tALStatus.Init) == tALStatus.Init)
                 {
                     SlaveSettings.SetSlaveMode((byte)sl.physNum, (byte)SlaveSettings.SlaveMode.SlaveBootPos);
                     reqState = AlnoTo.Direct.EtherCAT.State.EcatStates.ECAT_Boot;
