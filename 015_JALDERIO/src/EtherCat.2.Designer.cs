@@ -251,6 +251,7 @@ namespace JALDERIO {
                     if (this.SaveBackupDriveFiles_Ready()) {
                         if (this.SaveBackupDriveFiles_GetErr() != "") {
                             this.textSavingIsRunning = false;
+                            this.pBarVisible(false); this.pBarValue(0);
                             MiriRel.CMessages.SetMsgFromCSharp(3, 9, 167, 0, 0, 0, 0, "Device TEXT parameter saving failed: " + this.SaveBackupDriveFiles_GetErr());
                         } else {
                             this.textSavingIsRunning = false;
