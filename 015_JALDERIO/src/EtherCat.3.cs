@@ -304,10 +304,15 @@ namespace JALDERIO
 				if (bm.Width != sizeTVBMP)
 				{
 					Bitmap bmSmall = (Bitmap)bm.Clone();
+					Bitmap bmSource = bm;
 					bm = new Bitmap(sizeTVBMP, sizeTVBMP);
 					Graphics g = Graphics.FromImage(bm);
-					g.DrawImage(bmSmall, new Rectangle(0, 0, bm.Width, bm.Height), 0, 0, bmSmall.Width, bmSmall.Height, GraphicsUnit.Pixel, new System.Drawing.Imaging.ImageAttributes());
+					System.Drawing.Imaging.ImageAttributes ia = new System.Drawing.Imaging.ImageAttributes();
+					g.DrawImage(bmSmall, new Rectangle(0, 0, bm.Width, bm.Height), 0, 0, bmSmall.Width, bmSmall.Height, GraphicsUnit.Pixel, ia);
+					ia.Dispose();
 					g.Dispose();
+					bmSmall.Dispose();
+					bmSource.Dispose();
 				}
 				imL.Images.Add(bm);
 				imL.Images.Add(NotConSign(bm));
