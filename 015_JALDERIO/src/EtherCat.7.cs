@@ -94,6 +94,10 @@ namespace JALDERIO
                             {
                                 if (!s.mailSoE.StartUploadStateMachine())
                                 {
+                                    foreach (Slave sTmp in sCurSlaves)
+                                    {
+                                        sTmp.mailSoE.resetBusyFlag();
+                                    }
                                     backupErrString = ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC100 (" + s.physNum + ")";
                                     backupIsRunning = false;
                                     return;
@@ -159,7 +163,7 @@ namespace JALDERIO
                                         }
                                         string portAssignment = getConnectionString(s);
                                         s.commentList.Add("Device assignment: " +
-                                            (portAssignment != null && portAssignment.IndexOf("/") < 0 ? "None" :
+                                            (portAssignment == null || portAssignment.IndexOf("/") < 0 ? "None" :
                                             portAssignment.Substring(0, portAssignment.LastIndexOf("/") + 1)));
                                     }
                                     catch (Exception ex)
