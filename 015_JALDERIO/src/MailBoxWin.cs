@@ -278,12 +278,12 @@ namespace JALDERIO
         {
             try
             {
-                if ((Keys.Back == (e.KeyData & Keys.Back)) && listB_Err.Items.Count > 1)
+                if ((e.KeyCode == Keys.Back) && listB_Err.Items.Count > 0 && listB_Err.SelectedIndex >= 0)
                 {
                     listB_Err.Items.RemoveAt(listB_Err.SelectedIndex);
                 }
                 //clear
-                if ((Keys.Delete == (e.KeyData & Keys.Delete)) && listB_Err.Items.Count > 0)
+                if ((e.KeyCode == Keys.Delete) && listB_Err.Items.Count > 0)
                 {
                     listB_Err.Items.Clear();
                 }
