@@ -288,7 +288,7 @@ namespace JALDERIO
                         }
                         else
                         {
-                            UInt32 enumIdx = BitConverter.ToUInt16(iData, offset);
+                            UInt32 enumIdx = BitConverter.ToUInt32(iData, offset);
                             offset += 4;
                             iLen = iLen - 4;
                             String valName = "";
@@ -574,7 +574,7 @@ namespace JALDERIO
                         {
                             newData[i] = iData[i];
                         }
-                        Int64 iInt64 = BitConverter.ToInt64(iData, 0);
+                        Int64 iInt64 = BitConverter.ToInt64(newData, 0);
                         oText = iInt64.ToString();
                         return true;
 
@@ -588,7 +588,7 @@ namespace JALDERIO
                         {
                             newDataU[i] = iData[i];
                         }
-                        UInt64 uInt64 = BitConverter.ToUInt64(iData, 0);
+                        UInt64 uInt64 = BitConverter.ToUInt64(newDataU, 0);
                         oText =  uInt64.ToString() ;
                         return true;
 
@@ -788,7 +788,7 @@ namespace JALDERIO
                         {
                             newData8[i] = iData[i];
                         }
-                        oTextList.Add(BitConverter.ToInt64(iData, 0).ToString());
+                        oTextList.Add(BitConverter.ToInt64(newData8, 0).ToString());
 
                         return true;
 
@@ -802,7 +802,7 @@ namespace JALDERIO
                         {
                             newDataU[i] = iData[i];
                         }
-                        oTextList.Add(BitConverter.ToUInt64(iData, 0).ToString());
+                        oTextList.Add(BitConverter.ToUInt64(newDataU, 0).ToString());
                         return true;
 
                     case 0x0030:        // Boolean1
@@ -1299,13 +1299,13 @@ namespace JALDERIO
                         }
                         else
                         {
-                            oBitLen = (ushort)(iTextValList.Count * 4);
+                            oBitLen = (ushort)(valStr.Length * 4);
                             if (valStr.Length % 2 == 0)
                             {
                                 newVal = new byte[(valStr.Length) / 2];
                                 for (int i = 0; i < valStr.Length; i += 2)
                                 {
-                                    newVal[i / 2] = Convert.ToByte(valStr.Substring(i, 2));
+                                    newVal[i / 2] = Convert.ToByte(valStr.Substring(i, 2), 16);
                                 }
                             }
                             else
@@ -1552,7 +1552,7 @@ namespace JALDERIO
                                                 {
                                                     foreach (Object item in devType.Items)
                                                     {
-                                                        int maxSubIndex = devType.Items.Length;
+                                                        int maxSubIndex = devType.Items.Length - 1;
                                                         if (item is SubItemType)
                                                         {
                                                             int objSubIndex = Convert.ToByte(((SubItemType)item).SubIdx);
@@ -2082,6 +2082,7 @@ namespace JALDERIO
                         }
                         else return false;
                     }
+                    else return false;
                 }             
                 return true;
             }
@@ -2256,6 +2257,8 @@ namespace JALDERIO
                     if (IsListRdy())
                     {
                         UInt16 objIdx;
+                        lock (stateChangeLock)
+                        {
                         foreach (tCoESDO esdo in ParamList.Values)
                         {
                             if (esdo != null)
@@ -2303,6 +2306,7 @@ namespace JALDERIO
                                     }
                                 }
                             }
+                        }
                         }
                     }
                     else 
@@ -2390,8 +2394,8 @@ namespace JALDERIO
                             for (byte subIdx = 0; subIdx <= GetObject(ListAllObjIndex(j)).MaxSubIndexes; subIdx++)
                             {
                                 if ((state1 = IsSDOInfoRdy(ListAllObjIndex(j), subIdx)) != InfoState.Rdy)
-                                    if ((state1 = IsSDOInfoRdy(ListAllObjIndex(j), subIdx)) != InfoState.Err)
-                                        if ((state1 = IsSDOInfoRdy(ListAllObjIndex(j), subIdx)) != InfoState.NotExist) continue;
+                                    if (state1 != InfoState.Err)
+                                        if (state1 != InfoState.NotExist) continue;
                                 rdyNum++;
                             }
                         }
@@ -2427,7 +2431,7 @@ namespace JALDERIO
                                                 }
 
                                                 if (entry.Access.MappingRxPDO) rxEntryList.Add(newEntry);
-                                                else txEntryList.Add(newEntry);
+                                                if (entry.Access.MappingTxPDO) txEntryList.Add(newEntry);
                                             }
                                         }
                                     }

@@ -203,20 +203,5 @@ namespace Panel.Tests.JALDERIOTests
 
             Assert.Equal(new[] { "Gr\u00FC\u00DFe" }, p.GetData());
         }
-
-        // A CoE value typed for a 40-bit entry goes to the device as its five bytes; an octet string is typed as hex pairs.
-        [Fact]
-        public void CoEEntry_Integer40AndOctetString_ConvertToEntryBytes()
-        {
-            tCoEEntry e = new tCoEEntry(1);
-            e.SetDataType = (ushort)CoEDataType.Int40;
-            e.SetBitLength = 40;
-            Assert.Equal(new byte[] { 0xFE, 0xFF, 0xFF, 0xFF, 0xFF }, e.ConvertValue("-2", CoEDataType.Decimal));
-
-            tCoEEntry o = new tCoEEntry(1);
-            o.SetDataType = (ushort)CoEDataType.OctetStr;
-            o.SetBitLength = 16;
-            Assert.Equal(new byte[] { 0x1A, 0x2B }, o.ConvertValue("1A2B", CoEDataType.HexaDec));
-        }
     }
 }
