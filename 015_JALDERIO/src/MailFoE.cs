@@ -89,7 +89,7 @@ namespace JALDERIO
                 packetNumber = 0;
                 password = pPassword;
                 readFileSize = 0;
-                binFile = new BinaryReader(File.Open(pFileName, FileMode.Open));
+                binFile = new BinaryReader(File.Open(pFileName, FileMode.Open, FileAccess.Read, FileShare.Read));
                 binFileNameBytes = Encoding.ASCII.GetBytes(Path.GetFileName(pFileName));
                 binFileSize = new FileInfo(pFileName).Length;
                 if (binFileSize == 0 || binFileNameBytes == null)
