@@ -140,7 +140,7 @@ namespace JALDERIO
                     {
                         return false;
                     }
-                    for (int i = 1; i < _driveNo; i++)
+                    for (int i = drvList.Count; i < _driveNo; i++)
                     {
                         SortedList<ushort, tSoEParam> tempSoe = new SortedList<ushort, tSoEParam>();
                         drvList.Add(tempSoe);
@@ -1102,28 +1102,28 @@ namespace JALDERIO
             }
         }
 
-        private void errHandler(ushort idn, uint errCode)
+        private void errHandler(SortedList<ushort, tSoEParam> list, ushort idn, uint errCode)
         {
             switch (errCode)
             {
                 case 0x00002001://AMS_R_NAME_UNDEFINED
-                    paramList[idn].AttrRdy |= attrReq.Name;
+                    list[idn].AttrRdy |= attrReq.Name;
                     break;
                 case 0x00004001://AMS_R_UNIT_UNDEFINED:
-                    paramList[idn].SetUnit("");
+                    list[idn].SetUnit("");
                     break;
                 case 0x00005001://AMS_R_MIN_UNDEFINED:
-                    paramList[idn].AttrRdy |= attrReq.Min;
+                    list[idn].AttrRdy |= attrReq.Min;
                     break;
                 case 0x00006001://AMS_R_MAX_UNDEFINED:
-                    paramList[idn].AttrRdy |= attrReq.Max;
+                    list[idn].AttrRdy |= attrReq.Max;
                     break;
                 case 0x00008001://AMS_R_DEFAULT_UNDEFINED:
-                    paramList[idn].AttrRdy |= attrReq.Default;
+                    list[idn].AttrRdy |= attrReq.Default;
                     break;
                 case 0x00000009://AMS_R_Service_Not_Supported
-                    paramList[idn].AttrRdy |= attrReq.Min;
-                    paramList[idn].AttrRdy |= attrReq.Max;
+                    list[idn].AttrRdy |= attrReq.Min;
+                    list[idn].AttrRdy |= attrReq.Max;
                     break;
             }
         }
@@ -1241,7 +1241,7 @@ namespace JALDERIO
                     {
                         try
                         {
-                            errHandler(iHeader.Index, iErrCode);
+                            errHandler(tempSoeParamList, iHeader.Index, iErrCode);
                             tempSoeParamList[iHeader.Index].ChangeCommunicationState(commStat.Stat_Error);
                         }
                         catch
@@ -1692,7 +1692,7 @@ namespace JALDERIO
 
                             streamWriter.WriteLine("\t<" + tempParam.IDN + ">");
                             streamWriter.WriteLine("\t\tName: " + tempParam.Name);
-                            streamWriter.WriteLine("\t\tFunction: " + (tempParam.Attr.Command ? "Command " : "Parameter ") + (CP2 ? "(Mandatory in PreOp)" : "") + (CP3 ? "(Mandatory in PreOp)" : ""));
+                            streamWriter.WriteLine("\t\tFunction: " + (tempParam.Attr.Command ? "Command " : "Parameter ") + (CP2 ? "(Mandatory in PreOp)" : "") + (CP3 ? "(Mandatory in SafeOp)" : ""));
                             streamWriter.WriteLine("\t\tData Length: " + tempParam.Attr.DataLen.ToString());
                             streamWriter.WriteLine("\t\tData Type: " + tempParam.Attr.DataType.ToString());
                             streamWriter.WriteLine("\t\tWrite Access: " + (tempParam.Attr.WrPrPOp ? "" : "PreOp ") + (tempParam.Attr.WrPrSOp ? "" : "SafeOp ") + (tempParam.Attr.WrPrOp ? "" : "Op ") + ((tempParam.Attr.WrPrPOp && tempParam.Attr.WrPrSOp && tempParam.Attr.WrPrOp) ? "Write protected" : ""));
