@@ -138,7 +138,7 @@ namespace JALDERIO
         if ((sl.type == SlType.PID) && (sl.prodCode == 54)) // PID-Modul EL3751
         {
           if (dataListV.CurrentRowIndex < 6)
-            fillNCCombo(Config.NumberOfAxes, SlType.DRIVE);
+            fillNCCombo(Config.NumberOfAxes + Config.NumberOfSpindles, SlType.DRIVE);
           else if (dataListV.CurrentRowIndex < 7)
             fillNCCombo(Config.NumberOfPLCOutputs * 4, SlType.ECAT_OUT);
           else if (dataListV.CurrentRowIndex < 8)
