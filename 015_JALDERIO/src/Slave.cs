@@ -268,10 +268,12 @@ namespace JALDERIO
                 {
                     mailSoE.PhysNum = physNum;
                 }
+                EtherCat.EventMailBox -= new EtherCat.MailBoxDelegate(MailSoE);
                 EtherCat.EventMailBox += new EtherCat.MailBoxDelegate(MailSoE);
             }
             else
             {
+                EtherCat.EventMailBox -= new EtherCat.MailBoxDelegate(MailSoE);
                 mailSoE = null;
             }
             if ((mailProt & MailProt.COE) == MailProt.COE)
@@ -297,6 +299,7 @@ namespace JALDERIO
 
         public void Close()
         {
+            EtherCat.EventMailBox -= new EtherCat.MailBoxDelegate(MailSoE);
             if (mailCoE != null)
             {
                 mailCoE.Dispose();
@@ -1043,6 +1046,14 @@ namespace JALDERIO
                     while ((sc = br.ReadInt32()) != 99)
                     {
                         SM s = new SM("SM", 0, 0);
+                        if (extraSM.Count > sc)
+                        {
+                            s = extraSM[sc];
+                        }
+                        else
+                        {
+                            extraSM.Add(s);
+                        }
                         s.smid = br.ReadInt32();
                         if (ver >= 0.2)
                         {
@@ -1770,6 +1781,10 @@ namespace JALDERIO
             try
             {
                 ReadNewErrList();
+                if (errListNewMessNumber > errList.Count)
+                {
+                    errListNewMessNumber = errList.Count;
+                }
                 if (errListNewMessNumber > 0)
                 {
                     List<string> retErrList = new List<string>();
