@@ -240,15 +240,15 @@ namespace JALDERIO
                     {
                         maxSubIndex = 0x00;
                     }
-                    for (byte i = 0x00; i <= maxSubIndex; i++)
+                    for (int i = 0x00; i <= maxSubIndex; i++)
                     {
                         try
                         {
                             if (entries.Count <= maxSubIndex + 1)
                             {
-                                if (!entries.ContainsKey(i))
+                                if (!entries.ContainsKey((byte)i))
                                 {
-                                    entries.Add(i, new tCoEEntry(0x00));
+                                    entries.Add((byte)i, new tCoEEntry((byte)i));
                                 }
                             }
                             else
@@ -278,6 +278,7 @@ namespace JALDERIO
                         try
                         {
                             char readChar;
+                            name = "";
                             for (int i = iStartIdx; i < (iStartIdx + iLen - 0x04); i++)
                             {
                                 readChar = Convert.ToChar(iData[i]);
@@ -976,7 +977,11 @@ namespace JALDERIO
 
                 if (!iSetVal) 
                 {
-                    value.SetData(iData, iStartIdx, iLen, tCoEData.dataSw.Value);
+                    if (!value.SetData(iData, iStartIdx, iLen, tCoEData.dataSw.Value))
+                    {
+                        valueState = InfoState.Err;
+                        return false;
+                    }
                     valueState = InfoState.Rdy;
                 }
                 else if (!value.SetData(iData, iStartIdx, iLen, tCoEData.dataSw.SetValue))
@@ -1243,7 +1248,7 @@ namespace JALDERIO
                         int i;
                         for (i = 0; i < iTextVal.Length; i += 2)
                         {
-                            writeValue[i / 2] = Convert.ToByte(iTextVal.Substring(i, 2));
+                            writeValue[i / 2] = Convert.ToByte(iTextVal.Substring(i, 2), 16);
                         }
                         break;
                     }
@@ -1255,6 +1260,10 @@ namespace JALDERIO
                 case 0x0015:
                     {
                         writeValue = BitConverter.GetBytes(Convert.ToInt64(iTextVal, numBase));
+                        if ((len > 0) && (len < writeValue.Length))
+                        {
+                            Array.Resize(ref writeValue, len);
+                        }
                         break;
                     }
                 case (UInt16)CoEDataType.Real64:
@@ -1269,6 +1278,10 @@ namespace JALDERIO
                 case (UInt16)CoEDataType.UInt64:
                     {
                         writeValue = BitConverter.GetBytes(Convert.ToUInt64(iTextVal, numBase)); ;
+                        if ((len > 0) && (len < writeValue.Length))
+                        {
+                            Array.Resize(ref writeValue, len);
+                        }
                         break;
                     }
                 default:
@@ -1281,7 +1294,7 @@ namespace JALDERIO
                         {
                             for (int i = 0; i < iTextVal.Length; i += 2)
                             {
-                                writeValue[i / 2] = Convert.ToByte(iTextVal.Substring(i, 2));
+                                writeValue[i / 2] = Convert.ToByte(iTextVal.Substring(i, 2), 16);
                             }
                         }
                         break;

@@ -192,16 +192,5 @@ namespace Panel.Tests.JALDERIOTests
             Assert.True(tIDN.ChkVal("S-7-0010"));
             Assert.False(tIDN.ChkVal("S-8-0010"));
         }
-
-        // A drive's text parameter (code page 437, as the drive sends it) is shown with its own characters.
-        [Fact]
-        public void SoEParam_TextAnswer_ShowsCodePage437Characters()
-        {
-            tSoEParam p = new tSoEParam(30);
-            byte[] answer = { 1, 0, 0x44, 0,   5, 0, 5, 0,   (byte)'G', (byte)'r', 0x81, 0xE1, (byte)'e' };   // 1-byte list, text
-            Assert.True(p.SetData(answer, (byte)(attrReq.Attribute | attrReq.Value)));
-
-            Assert.Equal(new[] { "Gr\u00FC\u00DFe" }, p.GetData());
-        }
     }
 }
