@@ -341,7 +341,7 @@ namespace JALDERIO
                             {
                                 for (int j = 0; j < stepSize; j++)
                                 {
-                                    strTemp += (Convert.ToChar(data[i + j]).ToString());
+                                    strTemp += Encoding.GetEncoding(437).GetString(data, i + j, 1);
 
                                 }
                             }
@@ -410,7 +410,7 @@ namespace JALDERIO
                 data = setDataVal(txt, attr);
                 if (attr.DataType == attrDataType.Text)
                 {
-                    length = (ushort)txt.Length;        //Textlänge = Datenlänge
+                    length = (ushort)data.Length;        //Textlänge = Datenlänge
                 }
                 return true;
             }

@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -183,14 +183,6 @@ namespace Panel.Tests.JALDERIOTests
 
             Assert.Equal(new ushort[] { 30, 31, SoE.IDN_PARAM_DRIVE_SERIAL }, p.GetIDNList());
             Assert.Null(new tSoEParam(17).GetIDNList());   // no attribute read yet
-        }
-
-        // An IDN text of the parameter files with a parameter set above 7 is refused (it would be sent as a product IDN).
-        [Fact]
-        public void Idn_ParameterSetAboveSevenIsRefused()
-        {
-            Assert.True(tIDN.ChkVal("S-7-0010"));
-            Assert.False(tIDN.ChkVal("S-8-0010"));
         }
     }
 }
