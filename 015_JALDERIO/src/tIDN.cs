@@ -88,6 +88,10 @@ namespace JALDERIO
                 prodData = 0;
                 parSet = Convert.ToByte(s.Substring(2, 1));
                 dataBlNum = Convert.ToUInt16(s.Substring(4, 4));
+                if (parSet > 7 || dataBlNum > 4095)
+                {
+                    throw new FormatException();
+                }
                 if (s.Substring(0, 2) == "P-" || s.Substring(0, 2) == "p-")
                 {
                     prodData = 1;
@@ -165,7 +169,7 @@ namespace JALDERIO
             {
                 return false;
             }
-            if (!Char.IsDigit(txt[2]))
+            if (!Char.IsDigit(txt[2]) || txt[2] > '7')
             {
                 return false;
             }

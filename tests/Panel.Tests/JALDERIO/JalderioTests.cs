@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -183,6 +184,58 @@ namespace Panel.Tests.JALDERIOTests
 
             Assert.Equal(new ushort[] { 30, 31, SoE.IDN_PARAM_DRIVE_SERIAL }, p.GetIDNList());
             Assert.Null(new tSoEParam(17).GetIDNList());   // no attribute read yet
+        }
+
+        // An IDN text of the parameter files with a parameter set above 7 is refused (it would be sent as a product IDN).
+        [Fact]
+        public void Idn_ParameterSetAboveSevenIsRefused()
+        {
+            Assert.True(tIDN.ChkVal("S-7-0010"));
+            Assert.False(tIDN.ChkVal("S-8-0010"));
+        }
+
+        // A drive's text parameter (code page 437, as the drive sends it) is shown with its own characters.
+        [Fact]
+        public void SoEParam_TextAnswer_ShowsCodePage437Characters()
+        {
+            tSoEParam p = new tSoEParam(30);
+            byte[] answer = { 1, 0, 0x44, 0,   5, 0, 5, 0,   (byte)'G', (byte)'r', 0x81, 0xE1, (byte)'e' };   // 1-byte list, text
+            Assert.True(p.SetData(answer, (byte)(attrReq.Attribute | attrReq.Value)));
+
+            Assert.Equal(new[] { "Gr\u00FC\u00DFe" }, p.GetData());
+        }
+
+        // A CoE value typed for a 40-bit entry goes to the device as its five bytes; an octet string is typed as hex pairs.
+        [Fact]
+        public void CoEEntry_Integer40AndOctetString_ConvertToEntryBytes()
+        {
+            tCoEEntry e = new tCoEEntry(1);
+            e.SetDataType = (ushort)CoEDataType.Int40;
+            e.SetBitLength = 40;
+            Assert.Equal(new byte[] { 0xFE, 0xFF, 0xFF, 0xFF, 0xFF }, e.ConvertValue("-2", CoEDataType.Decimal));
+
+            tCoEEntry o = new tCoEEntry(1);
+            o.SetDataType = (ushort)CoEDataType.OctetStr;
+            o.SetBitLength = 16;
+            Assert.Equal(new byte[] { 0x1A, 0x2B }, o.ConvertValue("1A2B", CoEDataType.HexaDec));
+        }
+
+        // The CoE values of the parameter file: a 40-bit unsigned value is written as its number, and a value of a
+        // type without its own format (hex pairs) reads back as the same bytes.
+        [Fact]
+        public void CoEParFile_ValuesWrittenAndReadBack()
+        {
+            List<string> text = new List<string>();
+            Assert.True(MailCoE.getSimpleTextFromValue(0x2000, 1, new byte[] { 1, 2, 3, 4, 5 }, (ushort)CoEDataType.UInt40, ref text));
+            Assert.Equal(new[] { "21542142465" }, text);
+
+            text = new List<string>();
+            Assert.True(MailCoE.getSimpleTextFromValue(0x2000, 2, new byte[] { 0xAB, 0x1F }, 0x0100, ref text));
+            byte[] data = null;
+            ushort bitLen;
+            Assert.True(MailCoE.getSimpleValueFromText(0x2000, 2, ref data, out bitLen, 0x0100, text));
+            Assert.Equal(new byte[] { 0xAB, 0x1F }, data);
+            Assert.Equal(16, bitLen);
         }
     }
 }
