@@ -178,6 +178,8 @@ namespace VelriMex
             {
                 if (Init.setToolTblSave() != 0)
                 {
+                    ErrorText = VelriMex_Language.toolimport_error + lineend;
+                    Invoke(SetReadyInvokeFunc);
                     return -1;
                 }
 
@@ -233,14 +235,14 @@ namespace VelriMex
 
 
 
-                    byte[] UsedColumns = new byte[37];
+                    byte[] UsedColumns = new byte[38];
                     // [0] = Number
                     // [1] = Left
                     // [2] = Right
                     // [3] = Up
                     // [4] = Down
                     // [5] = Figure
-                    // [36] = RowId
+                    // [37] = RowId
 
 
                     MessageText = VelriMex_Language.toolimport_clearcartridgetable + "...";
@@ -420,7 +422,7 @@ namespace VelriMex
                                 {
                                     case ("RowId"):
                                         {
-                                            UsedColumns[36] = w;
+                                            UsedColumns[37] = w;
                                             break;
                                         }
                                     case ("T"):
@@ -550,14 +552,14 @@ namespace VelriMex
 
                         // If the first element is END then this is it
                         // Any confusion will also end this section
-                        if ((readList2[0] != null && readList2[0] == "TOOL_END") || readList2.Count < 2 || !DataValid(UsedColumns[36], readList2))
+                        if ((readList2[0] != null && readList2[0] == "TOOL_END") || readList2.Count < 2 || !DataValid(UsedColumns[37], readList2))
                         {
                             break;
                         }
                         int Row = -1;
-                        if (AllNum(readList2[UsedColumns[36]]))
+                        if (AllNum(readList2[UsedColumns[37]]))
                         {
-                            Row = Convert.ToInt32(readList2[UsedColumns[36]]);
+                            Row = Convert.ToInt32(readList2[UsedColumns[37]]);
                             if (Row < MaxNumber)
                             {
                                 ImportOneTool(readList2, UsedColumns, Row, format, UsedUserData2);
@@ -569,13 +571,13 @@ namespace VelriMex
                             }
                             else
                             {
-                                ErrorText = "RowId[" + readList2[UsedColumns[36]] + "] " + VelriMex_Language.toolimport_tooltableindex_greater + lineend;
+                                ErrorText = "RowId[" + readList2[UsedColumns[37]] + "] " + VelriMex_Language.toolimport_tooltableindex_greater + lineend;
                                 break;
                             }
                         }
                         else
                         {
-                            ErrorText = "RowId[" + readList2[UsedColumns[36]] + "] "  + VelriMex_Language.toolimport_notanumber + lineend;
+                            ErrorText = "RowId[" + readList2[UsedColumns[37]] + "] "  + VelriMex_Language.toolimport_notanumber + lineend;
                         }
                         Invoke(PrgBarSetActValInv, (int)sr.BaseStream.Position);
                         
@@ -732,6 +734,12 @@ namespace VelriMex
 
 
             ToolTable.setToolRow_Info(Row, InfoField, false);
+            if (DataValid(UsedColumns[4], LineData))
+            {
+                InfoFromString = ToolGlobal.String_ToToolInfo(LineData[UsedColumns[4]]);
+
+            }
+
             if (DataValid(UsedColumns[0], LineData))
             {
                 if (AllNum(LineData[UsedColumns[0]]))
@@ -747,12 +755,6 @@ namespace VelriMex
                     ErrorText = CreateToolError_Invalid("T", 0, LineData, UsedColumns);
                 }
 
-
-            }
-
-            if (DataValid(UsedColumns[4], LineData))
-            {
-                InfoFromString = ToolGlobal.String_ToToolInfo(LineData[UsedColumns[4]]);
 
             }
 
@@ -913,8 +915,12 @@ namespace VelriMex
             {
                 LineData[UsedColumns[16]] = LineData[UsedColumns[16]].Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
                 LineData[UsedColumns[16]] = LineData[UsedColumns[16]].Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                double dData = Convert.ToDouble(LineData[UsedColumns[16]]);
-                if (0 > ToolTable.setToolRow_FeedRate(Row, dData, false))
+                double dData;
+                if (!double.TryParse(LineData[UsedColumns[16]], NumberStyles.Float | NumberStyles.AllowThousands, NumberFormatInfo.CurrentInfo, out dData))
+                {
+                    ErrorText = CreateToolError_Invalid("Feedrate", 16, LineData, UsedColumns);
+                }
+                else if (0 > ToolTable.setToolRow_FeedRate(Row, dData, false))
                 {
                     ErrorText = CreateToolError_OutOfRange("Feedrate", 16, LineData, UsedColumns);
                 }
@@ -953,8 +959,12 @@ namespace VelriMex
                 {
                     LineData[UsedColumns[18 + ic]] = LineData[UsedColumns[18 + ic]].Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
                     LineData[UsedColumns[18 + ic]] = LineData[UsedColumns[18 + ic]].Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                    double dData = Convert.ToDouble(LineData[UsedColumns[18 + ic]]);
-                    if (0 > ToolTable.setToolRow_UserDouble(Row, ic, dData, false))
+                    double dData;
+                    if (!double.TryParse(LineData[UsedColumns[18 + ic]], NumberStyles.Float | NumberStyles.AllowThousands, NumberFormatInfo.CurrentInfo, out dData))
+                    {
+                        ErrorText = CreateToolError_Invalid("UserData_" + (ic + 2).ToString(), 18 + ic, LineData, UsedColumns);
+                    }
+                    else if (0 > ToolTable.setToolRow_UserDouble(Row, ic, dData, false))
                     {
                         ErrorText = CreateToolError_OutOfRange("UserData_" + (ic + 2).ToString(), 18 + ic, LineData, UsedColumns);
                     }
@@ -998,7 +1008,7 @@ namespace VelriMex
 
             int CartridgeBigId = Convert.ToInt32(LineData[UsedColumns[2]]);
             int PotID = Convert.ToInt32(LineData[UsedColumns[3]]);
-            int Tool_T = Convert.ToInt32(LineData[UsedColumns[0]]);
+            int Tool_T = (DataValid(UsedColumns[0], LineData) && AllNum(LineData[UsedColumns[0]])) ? Convert.ToInt32(LineData[UsedColumns[0]]) : 0;
 
             if (CartridgeBigId != 0 && PotID != 0 && 0 < Tool_T && Tool_T <= 99999999)
             {
@@ -1110,11 +1120,11 @@ namespace VelriMex
         }
         private string CreateToolError_OutOfRange(string s_field, int i_field, List<string> LineData, byte[] UsedColumns)
         {
-            return "\"" + LineData[UsedColumns[i_field]] + "\" " + VelriMex_Language.toolimport_at + " " + s_field + " " + VelriMex_Language.toolimport_column + " RowId[" + LineData[UsedColumns[36]] + "] " + VelriMex_Language.toolimport_outofrange + lineend;
+            return "\"" + LineData[UsedColumns[i_field]] + "\" " + VelriMex_Language.toolimport_at + " " + s_field + " " + VelriMex_Language.toolimport_column + " RowId[" + LineData[UsedColumns[37]] + "] " + VelriMex_Language.toolimport_outofrange + lineend;
         }
         private string CreateToolError_Invalid(string s_field, int i_field, List<string> LineData, byte[] UsedColumns)
         {
-            return "\"" + LineData[UsedColumns[i_field]] + "\" " + VelriMex_Language.toolimport_at + " " + s_field + " " + VelriMex_Language.toolimport_column + " RowId[" + LineData[UsedColumns[36]] + "] " + VelriMex_Language.toolimport_invalid + lineend;
+            return "\"" + LineData[UsedColumns[i_field]] + "\" " + VelriMex_Language.toolimport_at + " " + s_field + " " + VelriMex_Language.toolimport_column + " RowId[" + LineData[UsedColumns[37]] + "] " + VelriMex_Language.toolimport_invalid + lineend;
         }
 
         private void OK_btn_Click(object sender, EventArgs e)

@@ -199,6 +199,25 @@ namespace Panel.Tests.VelriMexTests
                 + VelriMex_LanguageText("toolimport_invalid"), result);
         }
 
+        [Fact]
+        public void AnUnreadableFeedrateIsReportedAndTheNextToolIsStillImported()
+        {
+            string result = Import("TOOL_START,\r\nRowId,T,Feedrate\r\n4,12,x\r\n5,13,100\r\nTOOL_END,\r\n", true);
+            Assert.Contains("\"x\" " + VelriMex_LanguageText("toolimport_at") + " Feedrate " + VelriMex_LanguageText("toolimport_column") + " RowId[4] "
+                + VelriMex_LanguageText("toolimport_invalid"), result);
+            Assert.Contains(Log(), l => l.StartsWith("80121 5 13 "));                // setToolRow_Id of the next line's row 5
+        }
+
+        [Fact]
+        public void TheLastUserDataColumnDoesNotTakeTheRowIdsPlace()
+        {
+            // the columns as the export writes them with 20 user data: UserData_2 to UserData_20 are the 19 user doubles
+            string header = "RowId;T;" + string.Join(";", Enumerable.Range(2, 19).Select(u => "UserData_" + u));
+            Import("TOOL_START;\r\n" + header + "\r\n4;12" + new string(';', 18) + ";7\r\nTOOL_END;\r\n", false);
+            Assert.Contains(Log(), l => l.StartsWith("80121 4 12 "));                // setToolRow_Id of row 4, the RowId column
+            Assert.DoesNotContain(Log(), l => l.StartsWith("80121 7 "));
+        }
+
         static string VelriMex_LanguageText(string name)
         {
             return (string)typeof(ToolGlobal).Assembly.GetType("VelriMex.VelriMex_Language")
