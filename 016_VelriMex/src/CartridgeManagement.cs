@@ -93,6 +93,7 @@ namespace VelriMex
 					ArialFamily = ff;
 				}
 			}
+			iFC.Dispose();
 			if (ArialFamily != null)
 			{
 				Arial = new Font(ArialFamily, 10F, FontStyle.Regular);
@@ -242,6 +243,7 @@ namespace VelriMex
 					{
 						SingleToolEdit MessForm = new SingleToolEdit(NoWear, this);
 						MessForm.ShowDialog();
+						MessForm.Dispose();
 						MessForm = null;
 					}
 				}	
@@ -292,6 +294,7 @@ namespace VelriMex
 					{
 						SingleToolEdit MessForm = new SingleToolEdit(NoWear, this);
 						MessForm.ShowDialog();
+						MessForm.Dispose();
 						MessForm = null;
 					}
 				}	
@@ -576,6 +579,17 @@ namespace VelriMex
 							}
 						}
 					}
+					else
+					{
+						if (SpSby)
+						{
+							this.dataListView_Spindle.Items[RowCount].SubItems[3].Text = PatId.ToString();
+						}
+						else
+						{
+							this.dataListViewMan.Items[RowCount].SubItems[3].Text = PatId.ToString();
+						}
+					}
 				}
 				else
 				{
@@ -636,6 +650,7 @@ namespace VelriMex
 				form.ShowDialog();
 
 				CMessages.SetMsgFromCSharp(0, 9, 124, (short) (e), 0, 0, 0.0F, form.GetResultData + " " + miImport.Text.Replace("!", "") + " <- '" + FileName + "'");
+				form.Dispose();
 			}
 		}
 
@@ -711,6 +726,7 @@ namespace VelriMex
 					NCT_SelectionForm ToolForm = new NCT_SelectionForm(PotIndexVal, AlnoTo.Direct.ToolManagement.CartridgeTable.getCartridgeRow_CartridgeId(PotIndexVal), AlnoTo.Direct.ToolManagement.CartridgeTable.getCartridgeRow_PocketId(PotIndexVal));
 					ToolForm.refreshRowevent += new NCT_SelectionForm.refreshRow_delegate(listform_refreshRowevent);
 					ToolForm.ShowDialog();
+					ToolForm.Dispose();
 				}
 			}
 			catch
@@ -738,6 +754,7 @@ namespace VelriMex
 				{
 					SingleToolEdit MessForm = new SingleToolEdit(WearID, this);
 					MessForm.ShowDialog();
+					MessForm.Dispose();
 					MessForm = null;
 				}
 				

@@ -289,6 +289,7 @@ namespace VelriMex
 
             InstalledFontCollection fc = new InstalledFontCollection();
             FontFamily[] ff = fc.Families;
+            fc.Dispose();
             if (VELRETORFontFamily != null || ((VELRETORFontFamily == null) && dataListViewAll.Font.Size > 10))
             {
                 VELRETORFont = new Font(VELRETORFontFamily, 10.5f, FontStyle.Bold);
@@ -1286,11 +1287,13 @@ namespace VelriMex
                                 FEditToolType ToolEdit = new FEditToolType(ChannelIndex, hidx, didx, !(Params.Channel[ChannelIndex].Type == Params.FormTypeEnum.Lathe));
 
                                 ToolEdit.ShowDialog(this);
+                                ToolEdit.Dispose();
                             }
                             else
                             {
                                 SingleEdit.ShowDialog();
                             }
+                            SingleEdit.Dispose();
                         }
                         break;
                     case ColID_ToolTypeNumberText:
@@ -2349,6 +2352,7 @@ namespace VelriMex
                     CSV_FormIm.ShowDialog();
                     RefreshTable();
                     CMessages.SetMsgFromCSharp(0, 9, 124, mError, 0, 0, System.Convert.ToDouble(0), CSV_FormIm.GetResultData + " " + miImport.Text.Replace("!", "") + " <- '" + fn + "'");
+                    CSV_FormIm.Dispose();
                     TimerEnabled = true;
                 }
             }
@@ -2469,6 +2473,7 @@ namespace VelriMex
                     NCT_SelectionForm NTS = new NCT_SelectionForm(iCartTableIdx, CartridgeTable.getCartridgeRow_CartridgeId(iCartTableIdx), CartridgeTable.getCartridgeRow_PocketId(iCartTableIdx));
                     NTS.refreshRowevent += listform_refreshRowevent;
                     NTS.ShowDialog();
+                    NTS.Dispose();
                 }
             }
             catch
@@ -2493,6 +2498,7 @@ namespace VelriMex
                 {
                     SingleToolEdit SingleEdit = new SingleToolEdit(iToolRowID, this);
                     SingleEdit.ShowDialog();
+                    SingleEdit.Dispose();
                 }
             }
             catch

@@ -294,6 +294,7 @@ namespace VelriMex
 				// throws if the value is above 255.
 				BitSelectionForm dlgBitSelection = new BitSelectionForm(Convert.ToByte(ToolTable.getToolRow_Info(toolId)), toolId);
 				dlgBitSelection.ShowDialog();
+				dlgBitSelection.Dispose();
 				this.Focus();
 			}
 			if (col == 6)
@@ -301,6 +302,7 @@ namespace VelriMex
 				SingleEditPanels.SingleEditForm dialog;
 				dialog=new SingleEditPanels.SingleEditForm(toolId,this,typeof(SingleEditPanels.EditPanelToolLife));
 				dialog.ShowDialog();
+				dialog.Dispose();
 				this.Focus();
 			}
 		}
@@ -972,6 +974,7 @@ namespace VelriMex
 				    // the message.
 				    MiriRel.CMessages.SetMsgFromCSharp(0, 9, 124, log, 0, 0, 0, 
 				        dlg.GetResultData +" "+miImport.Text.Replace("!", "") + " <- '" + file + "'");
+				    dlg.Dispose();
 				
 				}
 			}
@@ -1029,6 +1032,7 @@ namespace VelriMex
 
 					SingleToolEdit form = new SingleToolEdit(Convert.ToInt32(dataListViewTool.Items[dataListViewTool.CurrentRowIndex].Text), this);
 					form.ShowDialog();
+					form.Dispose();
 				}
 			}
 			catch{}
