@@ -188,7 +188,10 @@ namespace VelriMex
                 refreshRowevent();
                 Close();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                VELRETORMessageBox.Show(this, ex.Message);
+            }
         }
 
         private void NCT_SelectionForm_Load(object sender, System.EventArgs e)
