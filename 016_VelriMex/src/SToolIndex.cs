@@ -101,7 +101,7 @@ namespace VelriMex
             val.DIndex = 0;
             val.GIndex = 0;
             val.WIndex = 0;
-            string[] temp = iString.Split(new char[] { ' ', '\r', '\n' });
+            string[] temp = iString.Split(new char[] { ' ', '\r', '\n', '|' });
             foreach (string str in temp)
             {
                 if (str.Length >= 2)
@@ -144,7 +144,7 @@ namespace VelriMex
                     }
                 }
             }
-            if (iString.Length < 4)
+            if (iString.Length < 3)
                 val.DataValid = false;
             else
                 val.DataValid = true;
