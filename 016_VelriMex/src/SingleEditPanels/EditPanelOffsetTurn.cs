@@ -667,6 +667,11 @@ namespace VelriMex.SingleEditPanels
             {
                 this.components.Dispose();
             }
+            if (disposing && (this.p != null))
+            {
+                this.p.Dispose();
+                this.p = null;
+            }
             base.Dispose(disposing);
         }
 
