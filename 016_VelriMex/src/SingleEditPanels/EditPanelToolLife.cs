@@ -152,7 +152,7 @@ namespace VelriMex.SingleEditPanels {
                         if (tempuint != uint.MaxValue) iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeCount, tempuint);
                         else iret = -1;
                         LifeState.SelectedIndex = SingleEditTool.gettestToolRow_dataInt(SingleEditTool.eDataTypes.tLifeState);
-                        if (iret == 0) TLifeMax.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
+                        if (iret == 0) TLifeCount.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
                         break;
                     case "LifeMax":
                         iVal = Convert.ToInt32(senderText);
@@ -170,7 +170,7 @@ namespace VelriMex.SingleEditPanels {
                         TLifeNotice.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
                         if (tempuint != uint.MaxValue) iret = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tLifeNotice, tempuint);
                         else iret = -1;
-                        if (iret == 0) TLifeMax.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
+                        if (iret == 0) TLifeNotice.TimeValue = new DateTime(tempuint * TimeSpan.TicksPerMillisecond);
                         break;
                 }
                 value = true; // return value for DataValidating
