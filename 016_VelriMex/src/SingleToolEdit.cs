@@ -582,7 +582,7 @@ namespace VelriMex
 				if (AlnoTo.Parameters.Params.Channel[Ni].Used)
 				{
 					Measure_Inch[Ni] = AlnoTo.Parameters.Params.Channel[Ni].Inch;	//-> Messsystem | true=inch
-					if (AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 06] == 20)	//-> programmed Inch (G20/G21)
+					if (AlnoTo.Channel.ModalInfo.Ggroup[Ni, 06] == 20)	//-> programmed Inch (G20/G21)
 						Input_Inch[Ni] = true;
 					else
 						Input_Inch[Ni] = false;
