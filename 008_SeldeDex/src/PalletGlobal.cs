@@ -83,7 +83,7 @@ namespace SeldeDex
         ///<summary> Tool table flush error </summary>
         public bool ToolTbl_FlushFileErr { get { return ((ResultVal & 0x40000000) != 0); } }
         ///<summary> Tool table old data loaded from file </summary>
-        public bool ToolTbl_ReadOldData { get { return ((ResultVal & 0x00200000) != 0); } }
+        public bool ToolTbl_ReadOldData { get { return ((ResultVal & 0x80000000) != 0); } }
     }
 
     /// <summary>

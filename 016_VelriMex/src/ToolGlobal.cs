@@ -71,7 +71,7 @@ namespace VelriMex
 
         public bool ToolTbl_FlushFileErr { get { return (this.ResultVal&0x40000000)!=0; } }
 
-        public bool ToolTbl_ReadOldData { get { return (this.ResultVal&0x200000)!=0; } }
+        public bool ToolTbl_ReadOldData { get { return (this.ResultVal&0x80000000)!=0; } }
     }
 
     public static class ToolGlobal
@@ -784,15 +784,19 @@ namespace VelriMex
                 if(RegKey==null)
                     return;
 
-                RegKey.OpenSubKey(Config.RegistryPathName, false);
+                RegKey.OpenSubKey(Config.RegistryPathName, false)?.Close();
                 if(RegKey==null)
                     return;
 
+                RegistryKey parentKey=RegKey;
                 RegKey=RegKey.OpenSubKey("Programs", false);
+                parentKey.Close();
                 if(RegKey==null)
                     return;
 
+                parentKey=RegKey;
                 RegKey=RegKey.OpenSubKey("CellWidths", false);
+                parentKey.Close();
                 if(RegKey==null)
                     return;
 
@@ -821,13 +825,15 @@ namespace VelriMex
             {
                 RegistryKey RegKey=Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
 
-                RegKey.OpenSubKey(Config.RegistryPathName, true);
+                RegKey.OpenSubKey(Config.RegistryPathName, true)?.Close();
 
                 RegistryKey regSubKey=RegKey.CreateSubKey("Programs");
-                regSubKey.OpenSubKey("Programs", true);
+                RegKey.Close();
+                regSubKey.OpenSubKey("Programs", true)?.Close();
 
                 RegistryKey regSubSubKey=regSubKey.CreateSubKey("CellWidths");
-                regSubSubKey.OpenSubKey("CellWidths", true);
+                regSubKey.Close();
+                regSubSubKey.OpenSubKey("CellWidths", true)?.Close();
 
                 string Index="";
 
