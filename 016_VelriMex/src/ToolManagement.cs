@@ -726,12 +726,11 @@ namespace VelriMex
 				// the id.
 				this.dataListViewTool.Items.Add((r+1).ToString());
 				// Each row gets one empty sub-item per column, so every column index has a cell
-				// before GetData writes to it; the visible column widths are added to width inside
-				// this loop.
+				// before GetData writes to it; the first row adds the visible column widths to width.
 				foreach(DataListView.DataColumnItem col in dataListViewTool.Columns)
 				{
 					dataListViewTool.Items[r].SubItems.Add("");
-					if(col.Visible)
+					if(r==0 && col.Visible)
 						width+=col.Width;
 				}
 				GetData(r);
