@@ -27,8 +27,7 @@ namespace VellaNex
             // Arguments are all parsed before any work starts, so their order on the command line
             // does not matter.
             LookupArgs(iArgs);
-            RefreshShareStatus();
-            return 0;
+            return RefreshShareStatus();
         }
 
         /// <summary>
@@ -151,7 +150,7 @@ namespace VellaNex
             }
         }
 
-        private static void RefreshShareStatus()
+        private static int RefreshShareStatus()
         {
             try
             {
@@ -202,21 +201,24 @@ namespace VellaNex
                         if (!bAlreadyExist)
                         {
                             string msg;
+                            sSharedName = ShareName;
                             bAlreadyExist = SharingHelper.ShareFolder(ShareDirPath, ShareName, Environment.MachineName, UserName, "NC programs share", out msg);
                         }
                         if (bAlreadyExist)
                         {
-                            // Uses ShareName from the command line, not the name found for an
-                            // existing share, so the permission change finds nothing when the two
-                            // differ.
-                            SharingHelper.AddPermissions(ShareName, Environment.MachineName, UserName, ShareDirPath);
+                            // Uses the name found for an existing share, or ShareName from the
+                            // command line for a newly created one.
+                            SharingHelper.AddPermissions(sSharedName, Environment.MachineName, UserName, ShareDirPath);
                         }
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.Error.WriteLine(ex.Message);
+                return 1;
             }
+            return 0;
         }
     }
 

@@ -50,7 +50,8 @@ namespace Panel.Tests.VellaNexTests
         /// <summary>
         /// The share steps of Program.RefreshShareStatus, as it joins them after the folder-rights
         /// step. A run through Main stops at that step under Mono (DirectorySecurity throws
-        /// PlatformNotSupportedException, which the run swallows), so they are taken from here.
+        /// PlatformNotSupportedException, which the run reports with exit code 1), so they are
+        /// taken from here.
         /// </summary>
         static void ShareSteps(string dirPath, string shareName, string userName)
         {
@@ -58,11 +59,12 @@ namespace Panel.Tests.VellaNexTests
             bool shared = SharingHelper.TryGetLocalFromUncDirectory(dirPath, out unc, out sharedName);
             if (!shared)
             {
+                sharedName = shareName;
                 shared = SharingHelper.ShareFolder(dirPath, shareName, Environment.MachineName, userName, "NC programs share", out msg);
             }
             if (shared)
             {
-                SharingHelper.AddPermissions(shareName, Environment.MachineName, userName, dirPath);
+                SharingHelper.AddPermissions(sharedName, Environment.MachineName, userName, dirPath);
             }
         }
 
@@ -110,6 +112,16 @@ namespace Panel.Tests.VellaNexTests
 
             Assert.Equal("False", Prop(Kept("Win32_UserAccount", "root"), "PasswordExpires").Value);
             Assert.Equal(new[] { "root.xml" }, Directory.GetFiles(Path.Combine(store, "Win32_UserAccount")).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void ARunWhoseStepFailsEndsWithExitCodeOne()
+        {
+            Directory.CreateDirectory(dir);
+
+            // The folder-rights step throws under Mono (see ShareSteps): the caller, StyleForm's
+            // "Fix network share" key, shows the exit code.
+            Assert.Equal(1, Run("/user:root", "/share:NC", "/dirpath:" + dir));
         }
 
         [Fact]
