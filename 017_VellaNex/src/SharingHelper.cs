@@ -345,7 +345,12 @@ namespace VellaNex
             setSecurityDescriptor["Descriptor"] = existingSecurityDescriptor;
 
             // save the new security descriptor
-            shareSecuritySetting.InvokeMethod("SetSecurityDescriptor", setSecurityDescriptor, null);
+            ManagementBaseObject setResult = shareSecuritySetting.InvokeMethod("SetSecurityDescriptor", setSecurityDescriptor, null);
+            int setReturnValue = setResult == null ? -1 : Convert.ToInt32(setResult.Properties["ReturnValue"].Value);
+            if (setReturnValue != 0)
+            {
+                throw new Exception(string.Format(CultureInfo.InvariantCulture, "Error setting security descriptor of the shared path {0}. Error Code{1}.", sharedFolderName, setReturnValue.ToString()));
+            }
         }
 
 
