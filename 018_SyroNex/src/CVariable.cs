@@ -145,7 +145,7 @@ namespace SyroNex {
                         if (lineData2.Length > 2) {
                             lineData2 = lineData2.Substring(0, 2);
                         }
-                        if ((lineData2.Length > 1) && ((lineData2[1] < '0') && (lineData2[1] > '9'))) {
+                        if ((lineData2.Length > 1) && ((lineData2[1] < '0') || (lineData2[1] > '9'))) {
                             lineData2 = lineData2.Substring(0, 1);
                         }
                         try {
@@ -261,9 +261,11 @@ namespace SyroNex {
                         if (crVersion == 11) {
                             // aus [some store] auslesen : 
                             if ((varNumber != chIndex) && (VELRETORMessageBox.Show(sendForm, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" + (varNumber + 1) + "<>CH" + (chIndex + 1) + ")" + "\r\n" + CommonText.TextContinue, (string) null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)) {
+                                textFile.Close();
                                 return;
                             }
                             if ((i2 != ParCommon500) && (VELRETORMessageBox.Show(sendForm, CommonText.TextAskDontMatch + "\r\n" + FVarCommon_Language.VariablesCommon + " (" + i2 + " <> " + ParCommon500 + ")\r\n" + CommonText.TextContinue, (string) null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)) {
+                                textFile.Close();
                                 return;
                             }
                             VELRETORDialogResult answer = VELRETORDialogResult.Yes;
@@ -439,7 +441,7 @@ namespace SyroNex {
                         if (lineData2.Length > 2) {
                             lineData2 = lineData2.Substring(0, 2);
                         }
-                        if ((lineData2.Length > 1) && ((lineData2[1] < '0') && (lineData2[1] > '9'))) {
+                        if ((lineData2.Length > 1) && ((lineData2[1] < '0') || (lineData2[1] > '9'))) {
                             lineData2 = lineData2.Substring(0, 1);
                         }
                         try {
@@ -555,9 +557,11 @@ namespace SyroNex {
                         if (crVersion == 11) {
                             // aus [some store] auslesen : 
                             if ((varNumber != chIndex) && (VELRETORMessageBox.Show(sendForm, CommonText.TextAskDontMatch + "\r\n" + CommonText.TextChannelIndex + " (CH" + (varNumber + 1) + "<>CH" + (chIndex + 1) + ")" + "\r\n" + CommonText.TextContinue, (string) null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)) {
+                                textFile.Close();
                                 return;
                             }
                             if ((i2 != ParCommon100) && (VELRETORMessageBox.Show(sendForm, CommonText.TextAskDontMatch + "\r\n" + FVarCommon_Language.VariablesCommon + " (" + i2 + " <> " + ParCommon100 + ")\r\n" + CommonText.TextContinue, (string) null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button2) != VELRETORDialogResult.Yes)) {
+                                textFile.Close();
                                 return;
                             }
                             VELRETORDialogResult answer = VELRETORDialogResult.Yes;
@@ -830,8 +834,11 @@ namespace SyroNex {
                                 VarComFileName="Variable500_xx.ini ("+FiU.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat)+")";
                                 FiU.CopyTo(_PathLoaded + iFileName, true);
     				            BinaryReader reader3=new BinaryReader(File.Open(_PathLoaded+iFileName, FileMode.Open));
-        	                    LoadVariableSub(reader3, true, i);
-    				            reader3.Close();
+                                try {
+        	                        LoadVariableSub(reader3, true, i);
+                                } finally {
+    				                reader3.Close();
+                                }
     				        } else {
            		                _VarComNoFile=true;
                                 FiU=new FileInfo(_Path + iFileOldName);
@@ -839,8 +846,11 @@ namespace SyroNex {
                                     VarComFileName="Variable500_xx.old ("+FiU.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat)+")";
                                     FiU.CopyTo(_PathLoaded + iFileOldName, true);
     				                BinaryReader reader3=new BinaryReader(File.Open(_PathLoaded+iFileOldName, FileMode.Open));
-                                    LoadVariableSub(reader3, false, i);
-    				                reader3.Close();
+                                    try {
+                                        LoadVariableSub(reader3, false, i);
+                                    } finally {
+                                        reader3.Close();
+                                    }
     				                _VarComNoFH=true;
            		                } else {
                                     VarComFileName="";
@@ -858,8 +868,11 @@ namespace SyroNex {
                             VarComFileName="Variable500_xx.old ("+FiO.LastWriteTime+")";
                             FiO.CopyTo(_PathLoaded + iFileOldName, true);
     				        BinaryReader reader3=new BinaryReader(File.Open(_PathLoaded+iFileOldName, FileMode.Open));
-                            LoadVariableSub(reader3, false, i);
-    				        reader3.Close();
+                            try {
+                                LoadVariableSub(reader3, false, i);
+                            } finally {
+                                reader3.Close();
+                            }
     				        _VarComNoFH=true;
            		        } else {
                		        VarComFileName="";
@@ -1079,7 +1092,6 @@ namespace SyroNex {
                             mACVal=Variable500.Value[tmVarUndo.VariabelNumber, tmVarUndo.ChannelIndex];
                             mVarType=new IntBits(Variable500.Null[tmVarUndo.VariabelNumber, tmVarUndo.ChannelIndex]);
                         }
-                        mVarType.IntNumber=Variable500.Null[tmVarUndo.VariabelNumber, tmVarUndo.ChannelIndex];
                         tmVarUndo.OldVariableValue=mACVal;
                         tmVarUndo.OldVariableNull=mVarType[0];
                         tmVarUndo.OldVariableIncr=mVarType[1];
@@ -1302,11 +1314,16 @@ namespace SyroNex {
 
         private void fvarundoredo_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e) {
             if(e.KeyCode==System.Windows.Forms.Keys.Return) {
-                this.UndoRedoCommand();
+                this.mifirst_Command();
             }
         }
 
         private void mifirst_Command() {
+            if(AlnoTo.Common.State.NCAccessProtect[6]==true) {
+                VELRETORMessageBox.Show(this.fvarundoredo, AlnoTo.Language.AccessPlc
+                    + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+                return;
+            }
             int actItem=-1;
             int nextItem=-1;
             string outString="-1";
@@ -1418,11 +1435,15 @@ namespace SyroNex {
             try {
                 RegistryKey RkSoftware = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
                 if (RkSoftware==null) return;
-                RkSoftware.OpenSubKey(Config.RegistryPathName, false);
+                RkSoftware.OpenSubKey(Config.RegistryPathName, false)?.Close();
                 if (RkSoftware==null) return;
+                RegistryKey RkParent = RkSoftware;
                 RkSoftware=RkSoftware.OpenSubKey("Programs", false);
+                RkParent.Close();
                 if (RkSoftware==null) return;
+                RkParent = RkSoftware;
                 RkSoftware=RkSoftware.OpenSubKey("CellWidths", false);
+                RkParent.Close();
                 if (RkSoftware==null) return;
                 
                 string nameKey="";
@@ -1447,11 +1468,15 @@ namespace SyroNex {
             try {
                 if(NeedSaving100 || NeedSaving500) {
                     RegistryKey RkSoftware = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-                    RkSoftware.OpenSubKey(Config.RegistryPathName, true);
+                    RkSoftware.OpenSubKey(Config.RegistryPathName, true)?.Close();
+                    RegistryKey RkParent = RkSoftware;
                     RkSoftware = RkSoftware.CreateSubKey("Programs");
-                    RkSoftware.OpenSubKey("Programs", true);
+                    RkParent.Close();
+                    RkSoftware.OpenSubKey("Programs", true)?.Close();
+                    RkParent = RkSoftware;
                     RkSoftware=RkSoftware.CreateSubKey("CellWidths");
-                    RkSoftware.OpenSubKey("CellWidths", true);
+                    RkParent.Close();
+                    RkSoftware.OpenSubKey("CellWidths", true)?.Close();
     
                     string nameKey="";
                     for(int i=0;i< Config.NumberOfChannels;i++) {

@@ -890,7 +890,7 @@ namespace SyroNex
 						{
 							part = part.Substring(0, 2);
 						}
-						if (part.Length > 1 && part[1] < '0' && part[1] > '9')
+						if (part.Length > 1 && (part[1] < '0' || part[1] > '9'))
 						{
 							part = part.Substring(0, 1);
 						}
