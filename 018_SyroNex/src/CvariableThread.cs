@@ -50,12 +50,13 @@ namespace SyroNex
             {
                 if (stop) break;
                 total = 100.0 * ii / Config.NumberOfChannels;
+                BinaryWriter binWriter = null;
                 try
                 {
                     string newfilename = "Variable500_" + (ii + 1).ToString().PadLeft(2, '0') + ".ini";
                     string oldfilename = "Variable500_" + (ii + 1).ToString().PadLeft(2, '0') + ".old";
                     FileExists = (new FileInfo(pathname + newfilename)).Exists;
-                    BinaryWriter binWriter = new BinaryWriter(File.Open(pathname + newfilename, FileMode.Create));
+                    binWriter = new BinaryWriter(File.Open(pathname + newfilename, FileMode.Create));
                     if (!PrivateThread)
                         VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Macro,(int) total ,  FVarCommon_Language.Variables_Save  );
                     binWriter.Write(CVariable.versionAct);
@@ -99,13 +100,11 @@ namespace SyroNex
                             }
                             catch { }
 
-                            try
                             {
                                 FileInfo FI = new FileInfo(Config.PathNameMemConfig + newfilename);
                                 if (FI.Exists)
                                     FI.CopyTo(Config.PathVarConfig + newfilename, true);
                             }
-                            catch { }
                             VELRETOREventClass.EventFileModifiedFire(Config.PathVarConfig + newfilename, false);
 
                         }
@@ -127,6 +126,8 @@ namespace SyroNex
                     if (ex.InnerException != null) Str += " - " + ex.InnerException.Message;
                     CMessages.SetMsgFromCSharp(MsgType, 9, 106, 0, 0, 0, 0, Str);
                     erroret = true;
+                    if (binWriter != null)
+                        try { binWriter.Close(); } catch { }
                 }
             }
             CVariable.ResetVarSaveEnable();
