@@ -72,6 +72,7 @@ namespace SyroNex
 			else if (AlnoTo.Common.State.NCAccessProtect[6])
 			{
 				TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+				e.Cancel = true;
 			}
 			else
 			{
@@ -759,6 +760,7 @@ namespace SyroNex
 			{
 				return;
 			}
+			TextWriter textWriter = null;
 			try
 			{
 				string fileName = nctSaveFileDialog.FileName;
@@ -768,7 +770,7 @@ namespace SyroNex
 					TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
 					return;
 				}
-				TextWriter textWriter = new StreamWriter(fileName, append: false, TelmeDor.Config.EncodingDefault, 512);
+				textWriter = new StreamWriter(fileName, append: false, TelmeDor.Config.EncodingDefault, 512);
 				textWriter.WriteLine("(Ch" + (base.ChannelIndex + 1) + " " + FVarCommon_Language.Titel100 + " " + date + ")");
 				textWriter.WriteLine("(Common100 = " + parent.ParCommon100 + ")");
 				textWriter.WriteLine("#1 = 0");
@@ -820,6 +822,10 @@ namespace SyroNex
 			}
 			catch (Exception ex)
 			{
+				if (textWriter != null)
+				{
+					textWriter.Close();
+				}
 				string details = TelmeDor.Config.GetMemoryException(ex);
 				MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, 0.0, "Var: " + details);
 				try

@@ -91,6 +91,7 @@ namespace SyroNex
             if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.MacroVariable])
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+                e.Cancel = true;
                 return;
             }
 
@@ -765,6 +766,7 @@ namespace SyroNex
 
             if (velretorSaveFileDialog.ShowDialog() == DialogResult.OK)
             {
+                TextWriter tsr = null;
                 try
                 {
                     string strFilePathVELRETOR = velretorSaveFileDialog.FileName;
@@ -781,7 +783,7 @@ namespace SyroNex
                         }
                     }
 
-                    TextWriter tsr = new StreamWriter(strFilePathVELRETOR, false, Config.EncodingDefault, 512);
+                    tsr = new StreamWriter(strFilePathVELRETOR, false, Config.EncodingDefault, 512);
                     //File
                     string line;
                     double varValue = 0;
@@ -837,6 +839,10 @@ namespace SyroNex
                 }
                 catch (Exception e)
                 {
+                    if (tsr != null)
+                    {
+                        tsr.Close();
+                    }
                     string strError = Config.GetMemoryException(e);
                     CMessages.SetMsgFromCSharp(0, 9, (int)AlarmMessageCSharp.PopupError, 10, 0, 0, 0, "Var: " + strError);
                     try

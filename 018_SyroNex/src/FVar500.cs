@@ -118,6 +118,7 @@ namespace SyroNex
             if (Common.State.NCAccessProtect[6])
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
+                e.Cancel = true;
             }
             else if (CUser.GetPermissions(this, 2))
             {
@@ -1034,6 +1035,7 @@ namespace SyroNex
 
             if (nctSaveFileDialog.ShowDialog() == DialogResult.OK)
             {
+                TextWriter tw = null;
                 try
                 {
                     string filename = nctSaveFileDialog.FileName;
@@ -1044,7 +1046,7 @@ namespace SyroNex
                         return;
                     }
 
-                    TextWriter tw = new StreamWriter(filename, false, TelmeDor.Config.EncodingDefault, 512);
+                    tw = new StreamWriter(filename, false, TelmeDor.Config.EncodingDefault, 512);
 
                     tw.WriteLine("(Ch" + (ChannelIndex + 1) + " " + FVarCommon_Language.Titel500 + " " + zeit + ")");
                     tw.WriteLine("(Common500 = " + parent.ParCommon500 + ")");
@@ -1107,6 +1109,10 @@ namespace SyroNex
                 }
                 catch (Exception e_catched)
                 {
+                    if (tw != null)
+                    {
+                        tw.Close();
+                    }
                     string msg = Config.GetMemoryException(e_catched);
                     CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, (Double)0, "Var: " + msg);
                     try

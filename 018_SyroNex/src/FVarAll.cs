@@ -189,6 +189,7 @@ namespace SyroNex
       if (Common.State.NCAccessProtect[ 6])
       {
         VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcMAC);
+        e.Cancel = true;
         return;
       }
       if (col == 1)
