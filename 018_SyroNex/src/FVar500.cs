@@ -919,7 +919,9 @@ namespace SyroNex
                     return;
                 }
 
-                if (dataListViewVar.CurrentRowIndex < 0)
+                if (dataListViewVar.CurrentRowIndex < 0
+                    || (dataListViewVar.CurrentRowIndex >= ProtectStart && dataListViewVar.CurrentRowIndex <= ProtectEnd)
+                    || !CUser.GetPermissions(this, 2))
                 {
                     return;
                 }

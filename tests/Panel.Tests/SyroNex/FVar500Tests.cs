@@ -116,6 +116,28 @@ namespace Panel.Tests.SyroNexTests
         }
 
         [Fact]
+        public void ClearOfTheSelectedVariableLeavesAWriteProtectedOneAlone()
+        {
+            // N1702 = N1703 = 500: #500 is write-protected; the page marks it as it does when those parameters change
+            page.parent.ParWriteStart[0] = 0;
+            page.parent.ParWriteEnd[0] = 0;
+            typeof(FVar500).GetMethod("RefreshProtectVarName", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, null);
+            Type(0, "");
+            using (Timer yes = new Timer { Interval = 50 })
+            {
+                yes.Tick += delegate
+                {
+                    foreach (VELRETORMessageForm f in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(f.Controls.Find("button1", true).First(), new object[] { EventArgs.Empty });
+                };
+                yes.Start();
+                ((VelretorMenuItem)typeof(FVarCommon).GetField("miviewvarcclear", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page)).Fire();
+            }
+            Assert.DoesNotContain(Requests(70404), l => l.StartsWith("70404 500 "));
+        }
+
+        [Fact]
         public void ACommentTypedAfterTheValueIsSentWithoutTheReturnsLineFeed()
         {
             Type(1, "7\rFeed\r");
