@@ -728,7 +728,11 @@ namespace SyroNex
         }
         else
         {
-          int iReadVarIndex = System.Convert.ToInt32(varname);
+          int iReadVarIndex;
+          if (!int.TryParse(varname, out iReadVarIndex))
+          {
+            return "#" + varname;
+          }
           if (iReadVarIndex == 0)
           {
             return "";
@@ -1624,6 +1628,7 @@ namespace SyroNex
             if (bExist && Common.State.NCAccessProtect[0] == true)
             {
               VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
+              fdSave.Dispose();
               return;
             }
             else
@@ -1640,8 +1645,11 @@ namespace SyroNex
               VELRETOREventClass.EventFileModifiedFire(fdSave.FileName, bExist);
             }
           }
-          catch
+          catch (Exception ex)
           {
+            string txtMem = Config.GetMemoryException(ex);
+            CMessages.SetMsgFromCSharp(0, 9, 902, this.ind100Logs, 0, 0, 0, "Var: " + txtMem);
+            VELRETORMessageBox.Show(this, txtMem);
           }
         }
       }
@@ -2431,6 +2439,7 @@ namespace SyroNex
       velretorSaveFileDialog1.FileName = strFile + ".velretor";
       if (velretorSaveFileDialog1.ShowDialog() == DialogResult.OK)
       {
+        System.IO.TextWriter writer = null;
         try
         {
           String strFilePath = velretorSaveFileDialog1.FileName;
@@ -2440,7 +2449,7 @@ namespace SyroNex
             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
             return;
           }
-          System.IO.TextWriter writer = new StreamWriter(strFilePath, false, Config.EncodingDefault, 512);
+          writer = new StreamWriter(strFilePath, false, Config.EncodingDefault, 512);
           writer.WriteLine("(Ch" + (this.ChannelIndex + 1) + "  " + strDate + ")");
           string varString = "";
           double value = 0;
@@ -2711,6 +2720,10 @@ namespace SyroNex
         }
         catch (Exception ex)
         {
+          if (writer != null)
+          {
+            writer.Close();
+          }
           string txtMem = Config.GetMemoryException(ex);
           CMessages.SetMsgFromCSharp(0, 9, 902, 10, 0, 0, 0, "Var: " + txtMem);
           try
@@ -2734,6 +2747,7 @@ namespace SyroNex
     }
     private void ImportNcFile(String filename)
     {
+      System.IO.StreamReader reader = null;
       try
       {
         // protect
@@ -2752,7 +2766,7 @@ namespace SyroNex
           return;
         }
         int buIndNr = 11;
-        System.IO.StreamReader reader = new StreamReader(filename, Config.EncodingDefault, true, 512);
+        reader = new StreamReader(filename, Config.EncodingDefault, true, 512);
         String line = "";
         String strIndex = "";
         String strTmp = "";
@@ -2783,7 +2797,7 @@ namespace SyroNex
               }
               if (strIndex.Length > 1)
               {
-                if (strIndex[1] < '0' && strIndex[1] > '9')
+                if (strIndex[1] < '0' || strIndex[1] > '9')
                 {
                   strIndex = strIndex.Substring(0, 1);
                 }
@@ -3031,6 +3045,10 @@ namespace SyroNex
       catch (Exception ex)
       {
         string txtMem = Config.GetMemoryException(ex);
+        if (reader != null)
+        {
+          reader.Close();
+        }
         if (ex.InnerException != null)
         {
           txtMem = txtMem + " - " + ex.InnerException.Message;

@@ -199,7 +199,9 @@ namespace SyroNex
 				}
 				else
 				{
-					int nIndexVarNumber = Convert.ToInt32(varname);
+					int nIndexVarNumber;
+					if(!int.TryParse(varname, out nIndexVarNumber))
+					{ return("#" + varname); }
 					if(nIndexVarNumber == 0)
 					{ return(""); }
 					if(nIndexVarNumber <= 33 && nIndexVarNumber > 0)

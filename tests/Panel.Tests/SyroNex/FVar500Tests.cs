@@ -138,6 +138,30 @@ namespace Panel.Tests.SyroNexTests
         }
 
         [Fact]
+        public void AReferenceThatIsNoVariableNumberIsRefusedAsAnInvalidValue()
+        {
+            var answered = new System.Collections.Generic.HashSet<Form>();
+            using (Timer ok = new Timer { Interval = 50 })
+            {
+                ok.Tick += delegate
+                {
+                    foreach (VELRETORMessageForm f in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                    {
+                        answered.Add(f);
+                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(f.Controls.Find("button1", true).First(), new object[] { EventArgs.Empty });
+                    }
+                };
+                ok.Start();
+                // the text of the value cell of #500 as the list hands it to the page when Return ends the entry
+                typeof(DataListView).GetMethod("DataCorrect", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                    new[] { typeof(string), typeof(int), typeof(int), typeof(int) }, null).Invoke(list, new object[] { "#1.5", 0, 0, 0 });
+            }
+            Assert.Single(answered);    // the message "Invalid value"
+            Assert.DoesNotContain(Requests(70404), l => l.StartsWith("70404 500 "));
+        }
+
+        [Fact]
         public void ACommentTypedAfterTheValueIsSentWithoutTheReturnsLineFeed()
         {
             Type(1, "7\rFeed\r");
