@@ -297,7 +297,8 @@ namespace SyroNex
                     this.ImportNcFile(velretorOpenFileDialog1.FileName);
                 }
 			}
-            catch { }
+            catch (Exception ex)
+            { VELRETORMessageBox.Show(this, ex.Message, FVarCommon_Language.MenuTextVarimp); }
 		}
 
 		protected override void OnDragDropPrivate(string[] filenames, int dropevent)
@@ -310,7 +311,8 @@ namespace SyroNex
                     ImportNcFile(filenames[0]);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            { VELRETORMessageBox.Show(this, ex.Message, FVarCommon_Language.MenuTextVarimp); }
 			base.OnDragDropPrivate(filenames, dropevent);
 		}
 
