@@ -185,6 +185,7 @@ namespace TelmeDor
 					{
 						leftWidth = 4;
 					}
+					ScrollBarOptions(true);
 				}
 			}
 		}
@@ -1070,7 +1071,7 @@ namespace TelmeDor
 		/// Multi Touch Move (Drag,....)
 		/// </summary>
 		/// <param name="control">Control there Event occurs</param>
-		/// <param name="type">0=move,1=start(CaptureChanged),2=end(Up)</param>
+		/// <param name="type">0=begin,1=pan,2=inertia,3=end</param>
 		/// <param name="movex">move x for this instant from start</param>
 		/// <param name="movey">move y for this instant from start</param>
 		public override void MultiTouchMove(Control control, byte type, int movex, int movey)
@@ -1271,6 +1272,12 @@ namespace TelmeDor
 		/// </summary>
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
+			if (RecreatingHandle)
+			{
+				base.OnHandleDestroyed(e);
+				return;
+			}
+
 			if (bitmapBuffer != null)
 			{
 				bitmapBuffer.Dispose();
