@@ -45,6 +45,61 @@ namespace Panel.Tests.JALDERIOTests
                     yield return s;
         }
 
+        // the parameters of a file in the old format, as the configuration view opens it
+        static List<tSoEParam> OpenLegacy(string path)
+        {
+            List<string> errors = null, info = null;
+            double version = 0;
+            List<tSoEParam> fromFile = new List<tSoEParam>();
+            SortedList<ushort, configParamInfo> aux = new SortedList<ushort, configParamInfo>();
+            List<ushort> startup = new List<ushort>(), startupChk = new List<ushort>();
+            Assert.Equal("", ConfigurationView.TextFileOpen_Legacy(path, ref errors, ref info, ref version, ref fromFile, ref aux, ref startup, ref startupChk));
+            return fromFile;
+        }
+
+        // side A (an old SoE file) or B (a drive) of the compare, with its parameters and startup list
+        static void SetSide(string side, List<object> pars, List<MailBox.MBDataHeader> heads, List<byte[]> datas)
+        {
+            Set("paramObjList_" + side, pars);
+            Set("initCmdDatas_" + side, datas);
+            Set("initCmdHeads_" + side, heads);
+            Set("fileComment_" + side, new List<string>());
+            Set("fileInfo_" + side, new List<string>());
+            Set("mailProt_" + side, MailProt.SOE);
+            Set("listsOk_" + side, true);
+            Set("sourceType_" + side, Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), side == "A" ? "PARSOEOLD" : "SLAVE"));
+        }
+
+        // presses Compare; the result comes as a touch message box: its text is noted and it is closed, as the user would
+        static List<string> PressCompare(ParamCompare pc)
+        {
+            List<string> boxes = new List<string>();
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();   // windows other tests left open are not this one's
+            using (Timer t = new Timer { Interval = 100 })
+            {
+                t.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible && !before.Contains(f)).ToArray())
+                    {
+                        boxes.Add(string.Join(" ", AllTexts(f)));
+                        f.Close();
+                    }
+                };
+                t.Start();
+                typeof(ParamCompare).GetMethod("velretorButton_Compare_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pc, new object[] { null, EventArgs.Empty });
+            }
+            return boxes;
+        }
+
+        static List<TreeNode> Nodes(ParamCompare pc, string tree)
+        {
+            List<TreeNode> nodes = new List<TreeNode>();
+            Action<TreeNodeCollection> walk = null;
+            walk = c => { foreach (TreeNode n in c) { nodes.Add(n); walk(n.Nodes); } };
+            walk(((TreeView)pc.Controls.Find(tree, true).Single()).Nodes);
+            return nodes;
+        }
+
         // A drive parameter file, read back, is compared with the values read from the drive: the differing parameter is marked.
         [Fact]
         public void Compare_ParameterFileWithDriveValues_MarksDifference()
@@ -53,52 +108,18 @@ namespace Panel.Tests.JALDERIOTests
             Assert.True(MailSoE.TextFileSave_Legacy(file, new List<string> { "test drive" }, saved, new List<ushort>(), new List<ushort>(),
                 new SortedList<ushort, configParamInfo>(), new List<ushort>(), new List<ushort>()));
 
-            List<string> errors = null, info = null;
-            double version = 0;
-            List<tSoEParam> fromFile = new List<tSoEParam>();
-            SortedList<ushort, configParamInfo> aux = new SortedList<ushort, configParamInfo>();
-            List<ushort> startup = new List<ushort>(), startupChk = new List<ushort>();
-            Assert.Equal("", ConfigurationView.TextFileOpen_Legacy(file, ref errors, ref info, ref version, ref fromFile, ref aux, ref startup, ref startupChk));
+            List<tSoEParam> fromFile = OpenLegacy(file);
 
             List<tSoEParam> fromDrive = new List<tSoEParam> { Param(0x8000 + 20, 7), Param(0x8000 + 85, 101) };
             using (ParamCompare pc = new ParamCompare())
             {
                 foreach (string side in new[] { "A", "B" })
-                {
-                    Set("paramObjList_" + side, (side == "A" ? fromFile : fromDrive).Cast<object>().ToList());
-                    Set("initCmdDatas_" + side, new List<byte[]>());
-                    Set("initCmdHeads_" + side, new List<MailBox.MBDataHeader>());
-                    Set("fileComment_" + side, new List<string>());
-                    Set("fileInfo_" + side, new List<string>());
-                    Set("mailProt_" + side, MailProt.SOE);
-                    Set("listsOk_" + side, true);
-                }
-                Set("sourceType_A", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "PARSOEOLD"));
-                Set("sourceType_B", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "SLAVE"));
+                    SetSide(side, (side == "A" ? fromFile : fromDrive).Cast<object>().ToList(), new List<MailBox.MBDataHeader>(), new List<byte[]>());
 
-                List<string> boxes = new List<string>();
-                Form[] before = Application.OpenForms.Cast<Form>().ToArray();   // windows other tests left open are not this one's
-                using (Timer t = new Timer { Interval = 100 })
-                {
-                    // the result comes as a touch message box: note its text and close it, as the user would
-                    t.Tick += delegate
-                    {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible && !before.Contains(f)).ToArray())
-                        {
-                            boxes.Add(string.Join(" ", AllTexts(f)));
-                            f.Close();
-                        }
-                    };
-                    t.Start();
-                    typeof(ParamCompare).GetMethod("velretorButton_Compare_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pc, new object[] { null, EventArgs.Empty });
-                }
+                List<string> boxes = PressCompare(pc);
                 Assert.Contains(boxes, b => b.Contains("Differences were found!"));
 
-                TreeView tA = (TreeView)pc.Controls.Find("treeView_A", true).Single();
-                List<TreeNode> nodes = new List<TreeNode>();
-                Action<TreeNodeCollection> walk = null;
-                walk = c => { foreach (TreeNode n in c) { nodes.Add(n); walk(n.Nodes); } };
-                walk(tA.Nodes);
+                List<TreeNode> nodes = Nodes(pc, "treeView_A");
                 Assert.Contains(nodes, n => n.Text.StartsWith("P-0-0085") && n.BackColor == Color.DeepSkyBlue);
                 Assert.DoesNotContain(nodes, n => n.Text.StartsWith("P-0-0020") && n.BackColor == Color.DeepSkyBlue);
             }
@@ -127,35 +148,14 @@ namespace Panel.Tests.JALDERIOTests
                     }
                     heads.Add(SoEStartup(50, 1));
                     datas.Add(BitConverter.GetBytes(2u));
-                    Set("paramObjList_" + side, new List<object> { Param(100, 1), Param(50, 2) });
-                    Set("initCmdDatas_" + side, datas);
-                    Set("initCmdHeads_" + side, heads);
-                    Set("fileComment_" + side, new List<string>());
-                    Set("fileInfo_" + side, new List<string>());
-                    Set("mailProt_" + side, MailProt.SOE);
-                    Set("listsOk_" + side, true);
+                    SetSide(side, new List<object> { Param(100, 1), Param(50, 2) }, heads, datas);
                 }
-                Set("sourceType_A", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "PARSOEOLD"));
-                Set("sourceType_B", Enum.Parse(typeof(ParamCompare).GetNestedType("sourceTypes", BindingFlags.NonPublic), "SLAVE"));
 
-                Form[] before = Application.OpenForms.Cast<Form>().ToArray();
-                using (Timer t = new Timer { Interval = 100 })
-                {
-                    t.Tick += delegate
-                    {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "VELRETORMessageForm" && f.Visible && !before.Contains(f)).ToArray())
-                            f.Close();
-                    };
-                    t.Start();
-                    typeof(ParamCompare).GetMethod("velretorButton_Compare_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pc, new object[] { null, EventArgs.Empty });
-                }
+                PressCompare(pc);
 
                 foreach (string tree in new[] { "treeView_A", "treeView_B" })
                 {
-                    List<TreeNode> nodes = new List<TreeNode>();
-                    Action<TreeNodeCollection> walk = null;
-                    walk = c => { foreach (TreeNode n in c) { nodes.Add(n); walk(n.Nodes); } };
-                    walk(((TreeView)pc.Controls.Find(tree, true).Single()).Nodes);
+                    List<TreeNode> nodes = Nodes(pc, tree);
                     Assert.Contains(nodes, n => n.Text.StartsWith("S-0-0050 (B)") && n.BackColor != Color.LightGreen);
                     Assert.DoesNotContain(nodes, n => n.Text.StartsWith("S-0-0050 (B)") && n.BackColor == Color.LightGreen);
                     if (tree == "treeView_A")
@@ -178,13 +178,7 @@ namespace Panel.Tests.JALDERIOTests
             }
             Assert.Equal(new[] { "7" }, pars[0].GetData());
 
-            List<string> errors = null, info = null;
-            double version = 0;
-            List<tSoEParam> fromFile = new List<tSoEParam>();
-            SortedList<ushort, configParamInfo> aux = new SortedList<ushort, configParamInfo>();
-            List<ushort> startup = new List<ushort>(), startupChk = new List<ushort>();
-            Assert.Equal("", ConfigurationView.TextFileOpen_Legacy(file, ref errors, ref info, ref version, ref fromFile, ref aux, ref startup, ref startupChk));
-            Assert.Equal(new[] { "9" }, fromFile.Single(p => p.GetIDNNum() == 0x8000 + 20).GetData());
+            Assert.Equal(new[] { "9" }, OpenLegacy(file).Single(p => p.GetIDNNum() == 0x8000 + 20).GetData());
         }
     }
 }

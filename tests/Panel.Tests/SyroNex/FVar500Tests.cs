@@ -69,6 +69,27 @@ namespace Panel.Tests.SyroNexTests
             return File.ReadAllLines(log).Where(l => l.Split(' ')[0] == methodId.ToString()).Select(l => l.Trim()).ToArray();
         }
 
+        /// <summary>Runs act while each message box that comes up is answered with its first key; gives the boxes answered.</summary>
+        static System.Collections.Generic.HashSet<Form> AnsweringEachBox(Action act)
+        {
+            var answered = new System.Collections.Generic.HashSet<Form>();
+            using (Timer yes = new Timer { Interval = 50 })
+            {
+                yes.Tick += delegate
+                {
+                    foreach (VELRETORMessageForm f in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                    {
+                        answered.Add(f);
+                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(f.Controls.Find("button1", true).First(), new object[] { EventArgs.Empty });
+                    }
+                };
+                yes.Start();
+                act();
+            }
+            return answered;
+        }
+
         static void Send(Control c, int msg, int wParam)
         {
             object[] args = { Message.Create(c.Handle, msg, (IntPtr)wParam, IntPtr.Zero) };
@@ -101,17 +122,7 @@ namespace Panel.Tests.SyroNexTests
         {
             Type(0, "12.5\r");
             Assert.Contains("70404 500 0 12.5 4", Requests(70404));    // MacroVariables.SetMacroGlobalVar: #500, channel, value, 1 decimal
-            using (Timer yes = new Timer { Interval = 50 })
-            {
-                yes.Tick += delegate
-                {
-                    foreach (VELRETORMessageForm f in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
-                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Invoke(f.Controls.Find("button1", true).First(), new object[] { EventArgs.Empty });
-                };
-                yes.Start();
-                ((VelretorMenuItem)typeof(FVarCommon).GetField("miviewvarnull", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page)).Fire();
-            }
+            AnsweringEachBox(() => ((VelretorMenuItem)typeof(FVarCommon).GetField("miviewvarnull", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page)).Fire());
             Assert.Contains("70404 500 0 0 0", Requests(70404));       // #500 nulled with #501..#999
         }
 
@@ -123,40 +134,16 @@ namespace Panel.Tests.SyroNexTests
             page.parent.ParWriteEnd[0] = 0;
             typeof(FVar500).GetMethod("RefreshProtectVarName", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, null);
             Type(0, "");
-            using (Timer yes = new Timer { Interval = 50 })
-            {
-                yes.Tick += delegate
-                {
-                    foreach (VELRETORMessageForm f in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
-                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Invoke(f.Controls.Find("button1", true).First(), new object[] { EventArgs.Empty });
-                };
-                yes.Start();
-                ((VelretorMenuItem)typeof(FVarCommon).GetField("miviewvarcclear", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page)).Fire();
-            }
+            AnsweringEachBox(() => ((VelretorMenuItem)typeof(FVarCommon).GetField("miviewvarcclear", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page)).Fire());
             Assert.DoesNotContain(Requests(70404), l => l.StartsWith("70404 500 "));
         }
 
         [Fact]
         public void AReferenceThatIsNoVariableNumberIsRefusedAsAnInvalidValue()
         {
-            var answered = new System.Collections.Generic.HashSet<Form>();
-            using (Timer ok = new Timer { Interval = 50 })
-            {
-                ok.Tick += delegate
-                {
-                    foreach (VELRETORMessageForm f in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
-                    {
-                        answered.Add(f);
-                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Invoke(f.Controls.Find("button1", true).First(), new object[] { EventArgs.Empty });
-                    }
-                };
-                ok.Start();
-                // the text of the value cell of #500 as the list hands it to the page when Return ends the entry
-                typeof(DataListView).GetMethod("DataCorrect", BindingFlags.Instance | BindingFlags.NonPublic, null,
-                    new[] { typeof(string), typeof(int), typeof(int), typeof(int) }, null).Invoke(list, new object[] { "#1.5", 0, 0, 0 });
-            }
+            // the text of the value cell of #500 as the list hands it to the page when Return ends the entry
+            var answered = AnsweringEachBox(() => typeof(DataListView).GetMethod("DataCorrect", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(string), typeof(int), typeof(int), typeof(int) }, null).Invoke(list, new object[] { "#1.5", 0, 0, 0 }));
             Assert.Single(answered);    // the message "Invalid value"
             Assert.DoesNotContain(Requests(70404), l => l.StartsWith("70404 500 "));
         }
