@@ -229,6 +229,7 @@ namespace TelmeDor
         }
         #endregion
         #region textbox control
+        private Font textboxZoomFont;
         private void CheckControl(int row, int col)
         {
             if (row < 0 || col < 0)// if no row is selected
@@ -354,7 +355,13 @@ namespace TelmeDor
                         rect.Top = 1 + hdif / 2;
                         rect.Bottom = rect.Bottom + hdif / 2;
                         if (hdif > 0)
-                            textbox.Font = new Font(textbox.Font.Name, (textbox.Height / 2) * Config.ScaleDPI);
+                        {
+                            Font oldZoomFont = textboxZoomFont;
+                            textboxZoomFont = new Font(textbox.Font.Name, (textbox.Height / 2) * Config.ScaleDPI);
+                            textbox.Font = textboxZoomFont;
+                            if (oldZoomFont != null)
+                                oldZoomFont.Dispose();
+                        }
                     }
                     else
                     {
@@ -646,7 +653,11 @@ namespace TelmeDor
                     {
                         textbox.BackColor = VELRETORColors.EditBackColor;
                         if (selectCol > -1)
+                        {
+                            for (int i = Items[selectLine].SubItems.Count; i <= selectCol; i++)
+                                Items[selectLine].SubItems.Add("");
                             Items[selectLine].SubItems[selectCol].Text = textbox.Text;
+                        }
                         btaborToRow = true;
                     }
                     else
@@ -804,7 +815,7 @@ namespace TelmeDor
             if (original.Length == 0)
                 return "";
             if (bfont)
-                measfont = (Font)Font.Clone();
+                measfont = Font;
             else
                measfont = fontColumn;
             float width;

@@ -837,7 +837,6 @@ namespace TelmeDor
             sffix = null;
             if (fontColumn != null) fontColumn.Dispose();
             fontColumn = null;
-            if (measfont != null) measfont.Dispose();
             measfont = null;
             if (brushText != null) brushText.Dispose();
             brushText = null;

@@ -810,6 +810,8 @@ namespace TelmeDor
 				if (DataCorrect(textbox.Text, 0))
 				{
 					textbox.BackColor = VELRETORColors.EditBackColor;
+					for (int i = Items[selectLine].SubItems.Count; i <= selectCol; i++)
+						Items[selectLine].SubItems.Add("");
 					Items[selectLine].SubItems[selectCol].Text = value;
 				}
 				else

@@ -143,6 +143,39 @@ namespace Panel.Tests.TelmeDorTests
             }
         }
 
+        /// <summary>Taps the cell of the first row in the grid's first column, as a user does.</summary>
+        private static void TapFirstCell(DataListView grid)
+        {
+            BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+            int x = (int)typeof(DataListView).GetField("widthMain", hidden).GetValue(grid) + 5;
+            int y = (int)typeof(DataListView).GetField("heightMain", hidden).GetValue(grid)
+                + (int)typeof(DataListView).GetField("lineHeight", hidden).GetValue(grid) / 2;
+            typeof(DataListView).GetMethod("OnMouseDown", hidden).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            typeof(DataListView).GetMethod("OnMouseUp", hidden).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            typeof(DataListView).GetMethod("OnClick", hidden).Invoke(grid, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void DataListView_TakesAValueTypedInACellItsRowLacks()
+        {
+            using (Form form = new Form { Width = 400, Height = 300 })
+            {
+                DataListView grid = new DataListView { Dock = DockStyle.Fill };
+                grid.Columns.Add("Value", CellType.TextBox);
+                grid.Items.Add(new DataListViewItem("T1"));     // a row without its value yet
+                form.Controls.Add(grid);
+                form.Show();
+                Application.DoEvents();
+                TapFirstCell(grid);
+                NumericTextBox textbox = (NumericTextBox)typeof(DataListView).GetField("textbox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
+                textbox.Text = "7";
+                typeof(DataListView).GetMethod("textbox_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { textbox, new KeyEventArgs(Keys.Return) });     // Return ends the entry
+                Assert.Equal("7", grid.Items[0].SubItems[0].Text);
+            }
+        }
+
         [Fact]
         public void DxfConverter_ReadsLinesAndArc()
         {
