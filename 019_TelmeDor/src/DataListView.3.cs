@@ -146,6 +146,7 @@ namespace TelmeDor
 				}
 				this.hScrollBar.Maximum = num4;
 				this.bsetline = false;
+				this.hScrollBar.ValueChanged -= this.hScrollBar_ValueChanged;
 				this.hScrollBar.ValueChanged += this.hScrollBar_ValueChanged;
 				this.hScrollBar.Bounds = new Rectangle(this.widthMain, base.Height - this.scrollsize - this.rowgotoHeightVis, base.ClientSize.Width - this.scrollWidth - this.widthMain, this.scrollsize);
 				return;
