@@ -151,6 +151,7 @@ namespace TelmeDor
                                 penTemp.Color = colorSelect;
                                 if (bFullrowSame)
                                 {
+                                    solidBrush.Dispose();
                                     solidBrush = brushBackSelect;
                                 }
                                 if (selectCol == j)
@@ -168,7 +169,7 @@ namespace TelmeDor
                                     }
                                     else
                                     {
-                                        if (Items[rowNr].SubItems[j].BackColor != Color.Empty)
+                                        if (Items[rowNr].SubItems.Count > j && Items[rowNr].SubItems[j].BackColor != Color.Empty)
                                         {
                                             brushDraw.Color = Items[rowNr].SubItems[j].BackColor;
                                             gr.FillRectangle(brushDraw, iAnfX + 1, i * lineHeight + heightMain + 1 + offsThick, item.Width - 1, lineHeight - offsThick * 2);
@@ -196,7 +197,7 @@ namespace TelmeDor
                                 }
                                 else
                                 {
-                                    if (Items[rowNr].SubItems[j].BackColor != Color.Empty)
+                                    if (Items[rowNr].SubItems.Count > j && Items[rowNr].SubItems[j].BackColor != Color.Empty)
                                     {
                                         brushDraw.Color = Items[rowNr].SubItems[j].BackColor;
                                         gr.FillRectangle(brushDraw, iAnfX + 1, i * lineHeight + heightMain + 1 + offsThick, item.Width - 1, lineHeight - offsThick * 2);

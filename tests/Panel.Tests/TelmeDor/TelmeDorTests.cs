@@ -177,6 +177,26 @@ namespace Panel.Tests.TelmeDorTests
         }
 
         [Fact]
+        public void DataListView_DrawsASelectedFullRowThatLacksACell()
+        {
+            using (Form form = new Form { Width = 400, Height = 300 })
+            {
+                DataListView grid = new DataListView { Dock = DockStyle.Fill, SelectFullRow = true };
+                grid.Columns.Add("Name", CellType.TextBox);
+                grid.Columns.Add("Value", CellType.TextBox);
+                DataListViewItem row = new DataListViewItem("T1");
+                row.SubItems.Add("Drill");      // its value not given yet
+                grid.Items.Add(row);
+                form.Controls.Add(grid);
+                form.Show();
+                Application.DoEvents();
+                grid.CurrentRowIndex = 0;
+                grid.InvalidateAll();
+                Assert.Equal(0, grid.CurrentRowIndex);
+            }
+        }
+
+        [Fact]
         public void DxfConverter_ReadsLinesAndArc()
         {
             string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".dxf");
