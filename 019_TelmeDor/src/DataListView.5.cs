@@ -295,7 +295,7 @@ namespace TelmeDor
                         {
                            if (bFullrow)
                            {
-                              Brush tempbrushBackSelect = new SolidBrush(colorSelectInactiv);
+                              Brush tempbrushBackSelect = bFullrowSame ? brushBackSelect : new SolidBrush(colorSelectInactiv);
 
                               penTemp.Color = colorSelect;
                               if (bFullrowSame)
