@@ -32,7 +32,7 @@ namespace TelmeDor
             if (RowHeadersClickable && selectCol == -1 && columns.Count > 0)
             {
                 int iTempCol = 0;
-                while (columns[iTempCol].Visible == false)
+                while (iTempCol < columns.Count && columns[iTempCol].Visible == false)
                 {
                     iTempCol++;
                 }
@@ -170,7 +170,7 @@ namespace TelmeDor
                         selectCol = iCol;
                         if (columns[selectCol].CellType == CellType.CheckLabel && columns[selectCol].ComboList != null)
                         {
-                            selectColTemp = columns[selectCol].ComboList.Count - 1;
+                            selectColTemp = columns[selectCol].ComboList.Count;
                         }
                         else
                         {
