@@ -11,6 +11,7 @@ namespace TelmeDor
         private static readonly int minCellwidth = 10;
         public static int HeightMinValue = 40;
         private const int WM_CHAR = 0x0102;
+        private bool bComboCharPending = false;
 
         public class DataComboListItem
         {
@@ -253,6 +254,16 @@ namespace TelmeDor
         }
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
+            if (bComboCharPending)
+            {
+                bComboCharPending = false;
+                if (Controls.Contains(combobox) && combobox.Visible)
+                {
+                    WinCEAPI.SendMessage(combobox.Handle, WM_CHAR, (int)e.KeyChar, 0);
+                    e.Handled = true;
+                    return;
+                }
+            }
             if (Controls.Contains(textbox) && textbox.Visible == true && textbox.ReadOnly == false)
             {
                 string str = e.KeyChar.ToString();
@@ -314,6 +325,7 @@ namespace TelmeDor
         }
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            bComboCharPending = false;
             try
             {
                 if (bSearchNextNoLabel && e.KeyCode >= Keys.D0 &&
@@ -379,7 +391,7 @@ namespace TelmeDor
                     bConFocus = false;
                     combobox.Visible = true;
                     combobox.Focus();
-                    WinCEAPI.SendMessage(combobox.Handle, WM_CHAR, e.KeyValue, 0);
+                    bComboCharPending = true;
                     return;
                 }
                 if (e.KeyCode == Keys.Enter && e.Alt == false)

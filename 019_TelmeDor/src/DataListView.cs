@@ -1198,7 +1198,7 @@ namespace TelmeDor
 		}
 		void textboxFocus_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (textbox != null && textbox.Focused)
+			if ((textbox != null && textbox.Focused) || bComboCharPending)
 				OnKeyPress(e);
 		}
 
