@@ -1164,11 +1164,13 @@ namespace TelmeDor
 				textboxRowGoto.GotFocus -= new EventHandler(textboxRowGoto_GotFocus);
 				textboxRowGoto.TextChanged -= new EventHandler(textboxRowGoto_TextChanged);
 
+				Font fontRowGoto = textboxRowGoto.Font;
 				textboxRowGoto.Dispose();
 				textboxRowGoto = null;
 
 				labelRowGoto.Dispose();
 				labelRowGoto = null;
+				fontRowGoto.Dispose();
 			}
 
 			SetLineNumber();
@@ -1232,6 +1234,10 @@ namespace TelmeDor
 					if (textboxRowGoto.Text.Length > 0)
 					{
 						rowgotoVal = Convert.ToInt32(textboxRowGoto.Text);
+					}
+					else
+					{
+						rowgotoVal = -1;
 					}
 				}
 				catch (Exception)
