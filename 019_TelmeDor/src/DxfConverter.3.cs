@@ -564,14 +564,18 @@ namespace TelmeDor
                         {
                             for (int i = 0; i < this.SplinePoints.Count; i++)
                             {
-                                this.SplinePoints[i].Scale(scaleVal);
+                                SplinePointsItem sp = this.SplinePoints[i];
+                                sp.Scale(scaleVal);
+                                this.SplinePoints[i] = sp;
                             }
                         }
                         if (this.SplineDef.FitPoints != null)
                         {
                             for (int i = 0; i < this.SplineDef.FitPoints.Count; i++)
                             {
-                                this.SplineDef.FitPoints[i].Scale(scaleVal);
+                                DoublePointXYZ fp = this.SplineDef.FitPoints[i];
+                                fp.Scale(scaleVal);
+                                this.SplineDef.FitPoints[i] = fp;
                             }
                         }
 
@@ -661,6 +665,7 @@ namespace TelmeDor
 
             if (CurrentObject.SplineDef.FitPoints != null)
             {
+                returnValue.SplineDef.FitPoints = new List<DoublePointXYZ>(CurrentObject.SplineDef.FitPoints);
                 for (int i = 0, j = 0; j < CurrentObject.SplineDef.FitPoints.Count; i++, j++)
                 {
                     TransPunkt = PointTrans(CurrentObject.SplineDef.FitPoints[i].X, CurrentObject.SplineDef.FitPoints[i].Y, TransStruct);
@@ -669,7 +674,7 @@ namespace TelmeDor
                 }
             }
 
-            returnValue.SplinePoints = CurrentObject.SplinePoints;
+            returnValue.SplinePoints = CurrentObject.SplinePoints != null ? new List<SplinePointsItem>(CurrentObject.SplinePoints) : null;
             double deltaAngle = 0;
             if (returnValue.SplinePoints != null)
             {
@@ -1111,11 +1116,10 @@ namespace TelmeDor
                 {
                     return;
                 }
+                // Alpha (and a hatch arc's PointZ) are angles in degrees: they stay, as in Transform
                 this.PointX *= scaleVal;
                 this.PointY *= scaleVal;
-                this.PointZ *= scaleVal;
                 this.Radius *= scaleVal;
-                this.Alpha *= scaleVal;
             }
         }
 

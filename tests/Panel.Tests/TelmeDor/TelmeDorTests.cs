@@ -197,6 +197,20 @@ namespace Panel.Tests.TelmeDorTests
         }
 
         [Fact]
+        public void DxfConverter_ScalesTheSplinePointsWithTheDrawing()
+        {
+            var spline = new DxfConverter.GraphObject("S1", DxfConverter.DxfItemType.Spline);
+            spline.EndPoint = new DxfConverter.DoublePoint(1, 2);
+            spline.SplinePoints = new List<DxfConverter.SplinePointsItem> { new DxfConverter.SplinePointsItem(1, 2, 0, 3, 90) };   // an arc of 90 degrees, radius 3
+            DxfConverter.GraphObject scaled = new DxfConverter().GetTransformObject(0, spline, 2);
+            Assert.Equal(2.0, scaled.EndPoint.X, 6);
+            Assert.Equal(2.0, scaled.SplinePoints[0].PointX, 6);
+            Assert.Equal(4.0, scaled.SplinePoints[0].PointY, 6);
+            Assert.Equal(6.0, scaled.SplinePoints[0].Radius, 6);
+            Assert.Equal(90.0, scaled.SplinePoints[0].Alpha, 6);     // an angle keeps its size
+        }
+
+        [Fact]
         public void DxfConverter_ReadsLinesAndArc()
         {
             string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".dxf");
