@@ -30,12 +30,13 @@ namespace TelmeDor
 				splinecount = 0, totalsplinecount = 0, textcount = 0, polylinecount = 0,
 				soliden_count=0, ellipsecount = 0, leadercount = 0, hatchcount = 0;
 				
+			StreamReader sr = null;
 			try
 			{
 				Encoding enc = Config.EncodingDefault;
 				enc = actualEncoding;
 				if (enc == null) enc = Config.EncodingDefault;
-				StreamReader sr = new StreamReader(filename, enc, true, 512);
+				sr = new StreamReader(filename, enc, true, 512);
 				int iReadCode = -1;
 				string strCode = "";
 				verDxf.Version = "";
@@ -5251,6 +5252,10 @@ namespace TelmeDor
 			}
 			catch
 			{
+			}
+			finally
+			{
+				if (sr != null) sr.Close();
 			}
 			return list;
 		}

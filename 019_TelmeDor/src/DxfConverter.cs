@@ -108,7 +108,7 @@ namespace TelmeDor
             retGObj.LineWidth = rd;
 
             int count90 = Convert.ToInt32((Angle % 360) / 90);
-            if (retGObj.SplinePoints.Count >= 3)
+            if (retGObj.SplinePoints.Count > 3)
             {
               for (int i = 0; i < count90; i++)
               {
@@ -142,7 +142,7 @@ namespace TelmeDor
 
           int count90 = Convert.ToInt32((RotationValue % 360) / 90);
           if (RotationValue < 0) count90 *= -1;
-          if (retGObj.SplinePoints.Count >= 3)
+          if (retGObj.SplinePoints.Count > 3)
           {
             for (int i = 0; i < count90; i++)
             {
@@ -257,6 +257,8 @@ namespace TelmeDor
       if (encoding == null) encoding = Config.EncodingDefault;
       actualEncoding = encoding;
       StreamReader reader = new StreamReader(filename, encoding, true, 512);
+      try
+      {
       bUnit = true;
       int groupCode = -1;
       string value = "";
@@ -512,8 +514,12 @@ namespace TelmeDor
           layerList.Add(layer.Name, layer);
         }
       }
-      reader.Close();
       return layerList;
+      }
+      finally
+      {
+        reader.Close();
+      }
     }
 
     // определяет кодировку файла
