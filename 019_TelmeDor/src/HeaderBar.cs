@@ -118,6 +118,11 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             if (sFormat != null) sFormat.Dispose();
             sFormat = null;
             if (brush != null) brush.Dispose();
@@ -153,7 +158,7 @@ namespace TelmeDor
             {
                 g++;
                 k = prestr[i - 1].ToString() + k;
-                if (g % 3 == 0) k = " " + k;
+                if (g % 3 == 0 && i > 1) k = " " + k;
             }
             return k;
         }
@@ -432,7 +437,8 @@ namespace TelmeDor
 
             Size = new System.Drawing.Size(buttonPos, newButton.Height + lineHeight);
 
-            theParent.theItemArea.Location = new System.Drawing.Point(0, Height);
+            if (theParent != null)
+                theParent.theItemArea.Location = new System.Drawing.Point(0, Height);
         }
 
         private void NewButton_KeyUp(object sender, KeyEventArgs e)
