@@ -77,6 +77,8 @@ namespace TelmeDor
                                         if (iMode == eReadMode.ChechkByList)
                                         {
                                             gIndex = GetGroupIndex(sBuf, iCaseSensitive);
+                                            // Unknown group: its entries are skipped
+                                            if (gIndex < 0) gIndex = -2;
                                         }
                                         else
                                         {
@@ -95,8 +97,8 @@ namespace TelmeDor
                                     index = sBuf.IndexOf("=");
                                     if (index > -1)
                                     {
-                                        eKey = sBuf.Substring(0, index);
-                                        eVal = sBuf.Substring(index + 1, sBuf.Length - index - 1);
+                                        eKey = sBuf.Substring(0, index).Trim();
+                                        eVal = sBuf.Substring(index + 1, sBuf.Length - index - 1).Trim();
                                     }
                                     else
                                     {
@@ -105,7 +107,7 @@ namespace TelmeDor
                                     }
 
 
-                                    if (eKey.Length > 0)
+                                    if (eKey.Length > 0 && gIndex != -2)
                                     {
                                         // Remove comments 
                                         index = eKey.IndexOf("(");
@@ -132,14 +134,14 @@ namespace TelmeDor
                                                 }
                                             }
 
-                                            if (eIndex >= 0) group.Values[eIndex] = eVal;
+                                            if (eIndex >= 0) group[group.Keys[eIndex]] = eVal;
                                         }
                                         else
                                         {
                                             int eIndex = group.IndexOfKey(eKey);
                                             if (eIndex >= 0)
                                             {
-                                                group.Values[eIndex] = eVal;
+                                                group[eKey] = eVal;
                                             }
                                             else
                                             {
@@ -282,7 +284,7 @@ namespace TelmeDor
             Int32 ret = 0;
             if (val != null)
             {
-                NumberStyles eType = NumberStyles.None;
+                NumberStyles eType = NumberStyles.Integer;
                 if (iHex) eType = NumberStyles.HexNumber;
                 if (Int32.TryParse((string)val, eType, null, out ret))
                 {
@@ -379,7 +381,8 @@ namespace TelmeDor
             object ret = null;
             if (val != null)
             {
-                ret = Enum.Parse(typeof(FontStyle), (string)val, false);
+                FontStyle fs;
+                if (Enum.TryParse((string)val, false, out fs)) ret = fs;
                 if (ret != null)
                 {
                     oVal = (FontStyle)ret;

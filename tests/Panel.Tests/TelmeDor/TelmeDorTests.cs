@@ -293,6 +293,25 @@ namespace Panel.Tests.TelmeDorTests
         }
 
         [Fact]
+        public void IniParser_ReadsASpacedNegativeValue()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".ini");
+            File.WriteAllText(file, "[Axis]\r\nOffset = -5\r\n");
+            try
+            {
+                IniParser ini = new IniParser();
+                ini.Load(file, IniParser.eReadMode.ReadAll, false);
+                int offset = 0;
+                Assert.True(ini.TryGetVal(ini.GetGroup("Axis", false), "Offset", ref offset));
+                Assert.Equal(-5, offset);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void AMacroFormWithNestedBlocksAndAValuelessAttributeGivesItsInputs()
         {
             TelmeDor.HtmlElement.UnaryTagList = new List<string>();
