@@ -760,6 +760,11 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             if (bitmapBuffer != null) bitmapBuffer.Dispose();
             bitmapBuffer = null;
             if (graphicsBuffer != null) graphicsBuffer.Dispose();
@@ -1158,7 +1163,7 @@ namespace TelmeDor
                         {
                             return;
                         }
-                        rec = theParent.theHeaderBar.buttons[viewItem.SubItems.IndexOf(s)].Bounds;
+                        rec = theParent.theHeaderBar.buttons[i2 - 1].Bounds;
                         if (i2 > 1) iwi = 0;
 
                         switch(i2)
@@ -1184,6 +1189,7 @@ namespace TelmeDor
                             StringFormat sf = new StringFormat();
                             sf.Alignment = StringAlignment.Far;
                             gr.DrawString(sw, Font, selfcolour, rec.Left+rec.Width-4 + iwi, i * lineHeight + iy, sf); 
+                            sf.Dispose();
                         }
                     }
                 }
