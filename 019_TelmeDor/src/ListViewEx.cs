@@ -157,6 +157,10 @@ namespace TelmeDor
                                 tempficCellFont = new Font(tempficCellFont.Name, 10, tempficCellFont.Style);
                             }
                             TextRenderer.DrawText(e.Graphics, e.Header.Text, tempficCellFont, boundsDraw, Color.White, flags);   //! e.Font Is Bad !
+                            if (!ReferenceEquals(tempficCellFont, e.Font))
+                            {
+                                tempficCellFont.Dispose();
+                            }
                         }
                     }
                 }
@@ -230,7 +234,7 @@ namespace TelmeDor
                                         if (item.SubItems[1].Bounds.Width > 0)
                                         {
                                             bounds.X = subItem.Bounds.Left;
-                                            bounds.Width = item.SubItems[1].Bounds.Left;
+                                            bounds.Width = item.SubItems[1].Bounds.Left - subItem.Bounds.Left;
                                         }
                                     }
 
