@@ -160,7 +160,7 @@ namespace TelmeDor
         {
             if (Enabled & !ReadOnly)
             {
-                if (bAllEnabled || char.IsNumber(chartext) || (bDec && (chartext == '.')))
+                if (bAllEnabled || char.IsNumber(chartext) || (bDec && (chartext == '.') && (Text.IndexOf('.') == -1)))
                 {
                     int selStart = this.SelectionStart;
                     SelectedText = chartext.ToString();
