@@ -16,6 +16,8 @@ namespace TelmeDor
 				static double piVal = Math.PI;
 				static float dpiX = 0;
 				static float dpiY = 0;
+				[DllImport ("user32.dll")]
+				private static extern bool CloseGestureInfoHandle (IntPtr hGestureInfo);
 				bool bsetWinQueryEnd;
                 bool penStarted = false;
 				protected bool DisabledWindowFlip = true;
@@ -571,10 +573,13 @@ namespace TelmeDor
 														lParamAct = m.LParam;
 														copyDataStruct = (WinCEAPI.COPYDATASTRUCT) System.Runtime.InteropServices.Marshal.PtrToStructure (m.LParam, typeof(WinCEAPI.COPYDATASTRUCT));
 														if (copyDataStruct.cbData > 0)
-																strCopyData = Marshal.PtrToStringUni (copyDataStruct.lpData);
+																strCopyData = Marshal.PtrToStringUni (copyDataStruct.lpData, (int) copyDataStruct.cbData / 2).Split ('\0')[0];
 														else
 																strCopyData = "";
-														Thread threadMess = new Thread (new ThreadStart (GetMessageFromProcessStart));
+														IntPtr wParamMess = wParamAct;
+														IntPtr lParamMess = lParamAct;
+														string strCopyMess = strCopyData;
+														Thread threadMess = new Thread (new ThreadStart (() => GetMessageFromProcess (wParamMess, lParamMess, strCopyMess)));
 														threadMess.Name = "threadMess";
 														threadMess.Start ();
 														break;
@@ -807,6 +812,8 @@ namespace TelmeDor
 						lEventTimeLast = lEventTimeAct;
 						if (bCallBase)
 								base.WndProc (ref m);
+						else if (m.Msg == WM_GESTURE)
+								CloseGestureInfoHandle (m.LParam);
 						if (MonitorStatus == 2 && !bSysCommand && m.Msg == 0x21) // if monitor off and mouse activates the window, set monitor on
 								{
 								MonitorStatus = -1;
@@ -1125,6 +1132,8 @@ namespace TelmeDor
 				{
 				try
 						{
+						if (sendchar != null && sendchar.Length == 1 && "+^%~(){}[]".IndexOf (sendchar) >= 0)
+								sendchar = "{" + sendchar + "}";
 						if (caps)
 								SendKeys.Send ("{CAPSLOCK}" + sendchar);
 						else
