@@ -420,11 +420,11 @@ namespace TelmeDor
                         ctrlSpindleTemp[index].ForeColor = QuataVelLabelList[listIndex].ForeColor;
                         if (ctrlSpindleTemp[index].MaxValueReal != 0)
                         {
-                            ctrlSpindleTemp[index].PositionReal = QuataVelLabelList[listIndex].CurrentValue;
+                            ctrlSpindleTemp[index].PositionReal = QuataVelLabelList[listIndex].TemperatureValue;
                         }
                         else
                         {
-                            ctrlSpindleTemp[index].Position = QuataVelLabelList[listIndex].CurrentValue;
+                            ctrlSpindleTemp[index].Position = (int)QuataVelLabelList[listIndex].TemperatureValue;
                         }
                     }
                 }
@@ -545,9 +545,10 @@ namespace TelmeDor
             bool open = false;
             if (TextBoxProperties.Visible)
             {
-                for (int i = TextBoxProperties.LocalSpindleIndex + 1; i < ViewControlList.Count; i++)
+                for (int v = 0; v < ViewControlList.Count; v++)
                 {
-                    if (OpenTextBox(i))
+                    int i = ViewControlList[v];
+                    if (i > TextBoxProperties.LocalSpindleIndex && OpenTextBox(i))
                     {
                         open = true;
                         break;
@@ -583,9 +584,10 @@ namespace TelmeDor
                 }
                 if (!open)
                 {
-                    for (int i = ViewControlList.Count - 1; i > TextBoxProperties.LocalSpindleIndex; i--)
+                    for (int v = ViewControlList.Count - 1; v >= 0; v--)
                     {
-                        if (OpenTextBox(i))
+                        int i = ViewControlList[v];
+                        if (i > TextBoxProperties.LocalSpindleIndex && OpenTextBox(i))
                         {
                             open = true;
                             break;
@@ -1060,6 +1062,7 @@ namespace TelmeDor
                 int offsetSize = scrollsize + 1;
                 if (!iVscrollVisible) offsetSize = 1;
                 var TempMBPLabel = QuataVelLabelProp.CopyQuataVelLabelProp(LSpindlelabel[0]);
+                var sharedFont = TempMBPLabel.Font;
                 if (SameLabelUnit)
                 {
                     TempMBPLabel.TextUnit = Llabel[0, 7].Text;
@@ -1081,12 +1084,16 @@ namespace TelmeDor
                         fontSize = 2;
                         break;
                     }
+                    var oldFont1 = TempMBPLabel.Font;
                     TempMBPLabel.Font = new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber);
+                    if (oldFont1 != sharedFont && oldFont1 != TempMBPLabel.Font) oldFont1.Dispose();
                 }
                 while (TempMBPLabel.FullWidth < (this.Width - offsetSize) * 0.75f)
                 {
                     fontSize++;
+                    var oldFont2 = TempMBPLabel.Font;
                     TempMBPLabel.Font = new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber);
+                    if (oldFont2 != sharedFont && oldFont2 != TempMBPLabel.Font) oldFont2.Dispose();
                 }
                 while (TempMBPLabel.FullWidth > (this.Width - offsetSize) * 0.75f)
                 {
@@ -1096,7 +1103,9 @@ namespace TelmeDor
                         fontSize = 2;
                         break;
                     }
+                    var oldFont3 = TempMBPLabel.Font;
                     TempMBPLabel.Font = new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber);
+                    if (oldFont3 != sharedFont && oldFont3 != TempMBPLabel.Font) oldFont3.Dispose();
                     if (TempMBPLabel.Font.Size != fontSize)
                     {
                         fontSize = TempMBPLabel.Font.Size;
@@ -1105,7 +1114,9 @@ namespace TelmeDor
 
                 if (fontSize < 2) fontSize = 2;
                 FontRatio = (this.ClientSize.Width - offsetSize) / fontSize;
+                var lastFont = TempMBPLabel.Font;
                 TempMBPLabel.Dispose();
+                if (lastFont != sharedFont) lastFont.Dispose();
             }
             return fontSize;
         }
@@ -1162,6 +1173,11 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             if (penBorder != null)
                 penBorder.Dispose();
             penBorder = null;
@@ -1707,6 +1723,12 @@ namespace TelmeDor
                 sumX += movex;
                 sumY += movey;
                 int vValue = saveV + sumY / oneControlHeight;
+                if (vScroll != null)
+                {
+                    int vMax = vScroll.Maximum - vScroll.LargeChange + 1;
+                    if (vValue > vMax) vValue = vMax;
+                    if (vValue < vScroll.Minimum) vValue = vScroll.Minimum;
+                }
                 if (vScroll != null && vScroll.Value != vValue)
                 {
                     vScroll.Value = vValue;
@@ -1816,9 +1838,9 @@ namespace TelmeDor
             var tempProp = new QuataVelLabelProperties();
             bool mustResetViewControlList = CheckProperties(localSpindleIndex, out tempProp);
             var newVal = true;
-            if (tempProp.CurrentValue == iCurrentValue)
+            if (tempProp.TemperatureValue == iCurrentValue)
                 newVal = false;
-            tempProp.CurrentValue = (int)iCurrentValue;
+            tempProp.TemperatureValue = iCurrentValue;
             QuataVelLabelList.Add(localSpindleIndex, tempProp);
             if (mustResetViewControlList)
             {
@@ -1852,9 +1874,9 @@ namespace TelmeDor
                 for (int i = 0; i < LastControlNumber; i++)
                 {
                     int ix = i;
-                    if (ViewControlList.Count > i)
+                    if (ViewControlList.Count > i + vScroll.Value)
                     {
-                        ix = ViewControlList[i];
+                        ix = ViewControlList[i + vScroll.Value];
                     }
                     if (PosEnabled[ix])
                     {
@@ -2010,6 +2032,10 @@ namespace TelmeDor
                             for (int j = 0; j < nrLlabel; j++)
                             {
                                 this.Controls.Remove(Llabel[i, j]);
+                            }
+                            for (int j = 0; j < 3; j++)
+                            {
+                                this.Controls.Remove(LClabel[i, j]);
                             }
                             if (ctrlSpindleCurrent[i] != null && this.Controls.Contains(ctrlSpindleCurrent[i]))
                             {
@@ -2885,6 +2911,7 @@ namespace TelmeDor
                         toolLenght = (int)Math.Log10(iPosValue) + 1;
                     }
                     catch { }
+                    if (toolLenght < 1) toolLenght = 1;
                     LSpindleTool[LocalControlIndex].LengthReal = toolLenght;
                     LSpindleTool[LocalControlIndex].Value = iPosValue;
                 }
@@ -2990,6 +3017,7 @@ namespace TelmeDor
         private struct QuataVelLabelProperties
         {
             public int CurrentValue;
+            public float TemperatureValue;
             public bool Enabled;
             public bool EnabledGraph;
             public Color ForeColor;
