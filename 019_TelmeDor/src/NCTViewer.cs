@@ -838,7 +838,7 @@ namespace TelmeDor
                         tSearchNr.Start();
                         return false;
                     }
-                    if (row > this.Lines.Count)
+                    if (row >= this.Lines.Count)
                     {
                         row = this.Lines.Count - 1;
                     }
@@ -1545,6 +1545,9 @@ namespace TelmeDor
                     else
                     {
                         this.iStatusHeight = 0;
+                        base.Controls.Remove(this.textSearch);
+                        base.Controls.Remove(this.buttonNext);
+                        base.Controls.Remove(this.buttonPrev);
                     }
                     this.SetButtonHeight();
                     this.ScrollBarOptions();
@@ -4366,9 +4369,9 @@ namespace TelmeDor
                             if (gPos > -1)
                             {
                                 char gC = ' ';
-                                for (int ig = gPos + 1; ig < 7; ig++)
+                                for (int ig = gPos + 1; ig < 7 && ig < curStr.Length; ig++)
                                 {
-                                    gC = lineStr[ig];
+                                    gC = curStr[ig];
                                     if ((gC < '0' || gC > '9') && gC != '.')
                                     {
                                         break;
@@ -4563,7 +4566,7 @@ namespace TelmeDor
 
         private string ReadFromFile(int rownr, int charcount)
         {
-            long charStart = 0;
+            long charStart = DNCmode ? lPosRead : 0;
             for (int i = 0; i < rownr; i++)
             {
                 charStart += Lines[i].iCharNumber;
@@ -6042,7 +6045,11 @@ namespace TelmeDor
             this.bCreate = true;
             if (this.bFirstRun)
             {
-                this.tView.Start();
+                this.bFirstRun = false;
+                if (this.tView != null && (this.tView.ThreadState & ThreadState.Unstarted) != 0)
+                {
+                    this.tView.Start();
+                }
             }
             base.OnHandleCreated(e);
         }

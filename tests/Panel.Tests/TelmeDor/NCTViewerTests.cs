@@ -61,6 +61,34 @@ namespace Panel.Tests.TelmeDorTests
         }
 
         [Fact]
+        public void Viewer_SearchKeyGoesToTheLastLine_ForTheLineNumberAfterIt()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".nc");
+            File.WriteAllText(file, "N10 G00 X0\nN20 G01 X10\nM30\n");
+            try
+            {
+                using (Form form = new Form { Width = 500, Height = 400 })
+                {
+                    NCTViewer viewer = new NCTViewer { Dock = DockStyle.Fill, StatusVisible = true, StatusSearchRowNumber = true };
+                    form.Controls.Add(viewer);
+                    form.Show();
+                    Assert.True(viewer.OpenText(file, true, 0));
+                    PumpUntil(() => viewer.Lines.Count == 3);
+
+                    viewer.Settextbox("4");     // one past the last line
+                    viewer.SearchString(true, false);   // its search key
+                    Application.DoEvents();
+                    Assert.Equal(2, viewer.GetLine());
+                    Assert.Equal("M30\n", viewer.GetActLine());
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void Viewer_MissingFile_ShowsNotFound()
         {
             using (Form form = new Form())
