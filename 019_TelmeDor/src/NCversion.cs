@@ -64,7 +64,7 @@ namespace TelmeDor
                 AlnoTo.Direct.Config.LoadConfigFromRt();
                 iRtTimeSlice = SystemStart.GetConfigRtParam(0);
                 if (iRtTimeSlice != -1)                
-                    RtTimeSlice = " - " + (iRtTimeSlice / 1000).ToString() + "msec";                
+                    RtTimeSlice = " - " + (iRtTimeSlice / 1000.0).ToString() + "msec";                
                 else RtTimeSlice = "";
 
                 fileInfo = new FileInfo(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("file:///", ""));
