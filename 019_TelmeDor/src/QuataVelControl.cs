@@ -661,7 +661,7 @@ namespace TelmeDor
         private int LengthReal = 6;
         public void SetLengthReal(int localAxisIndex, int iLengthReal)
         {
-            if (LengthReal != iLengthReal)
+            if (LengthReal != iLengthReal || !QuataVelLabelList.ContainsKey(localAxisIndex) || QuataVelLabelList[localAxisIndex].LengthReal != iLengthReal)
             {
                 LengthReal = iLengthReal;
                 QuataVelLabelProperties TempProperties = new QuataVelLabelProperties();
@@ -1495,16 +1495,19 @@ namespace TelmeDor
                                 this.dB_DisplayCtrl[i].Visible = true;
                                 if (!this.Controls.Contains(this.dB_DisplayCtrl[i])) this.Controls.Add(this.dB_DisplayCtrl[i]);
                             }
-                            if (enNewLoc)
+                            if (this.dB_DisplayCtrl[i] != null)
                             {
-                                this.dB_DisplayCtrl[i].Location = new Point(TempPoint.X + rectCurrent.Left, TempPoint.Y - Space * 3 / 4 - 1);
-                            }
-                            else this.dB_DisplayCtrl[i].Location = TempPoint;
+                                if (enNewLoc)
+                                {
+                                    this.dB_DisplayCtrl[i].Location = new Point(TempPoint.X + rectCurrent.Left, TempPoint.Y - Space * 3 / 4 - 1);
+                                }
+                                else this.dB_DisplayCtrl[i].Location = TempPoint;
 
-                            if (enNewLoc)
-                                TempPoint = new Point(TempPoint.X, this.dB_DisplayCtrl[i].Top + this.dB_DisplayCtrl[i].Height + Space + (Space * 3 / 4) + 1);
-                            else
-                                TempPoint = new Point(TempPoint.X, this.dB_DisplayCtrl[i].Top + this.dB_DisplayCtrl[i].Height + Space + 1);
+                                if (enNewLoc)
+                                    TempPoint = new Point(TempPoint.X, this.dB_DisplayCtrl[i].Top + this.dB_DisplayCtrl[i].Height + Space + (Space * 3 / 4) + 1);
+                                else
+                                    TempPoint = new Point(TempPoint.X, this.dB_DisplayCtrl[i].Top + this.dB_DisplayCtrl[i].Height + Space + 1);
+                            }
                         }
                         else
                         {
@@ -1618,6 +1621,7 @@ namespace TelmeDor
                 if (LPoslabel[0] != null)
                     TmpLabel = QuataVelLabelProp.CopyQuataVelLabelProp(LPoslabel[0]);
                 else TmpLabel = new QuataVelLabel();
+                Font sharedFont = TmpLabel.Font;
 
                 int ctrllength;
                 Scrollwidth = scrollsize;
@@ -1645,14 +1649,18 @@ namespace TelmeDor
                         iTempFontSize = minFontSize;
                         break;
                     }
+                    Font oldFont = TmpLabel.Font;
                     TmpLabel.Font = new Font(this.Font.Name, iTempFontSize, boldNormalstyle);
+                    if (oldFont != sharedFont && oldFont != TmpLabel.Font) oldFont.Dispose();
                     int[] widthChars = CalcWidthFullAxisName(iTempFontSize, false);
                     TmpLabel.LengthAxisName = widthChars[0];
                 }
                 while (TmpLabel.FullWidth < ctrllength)
                 {
                     iTempFontSize++;
+                    Font oldFont = TmpLabel.Font;
                     TmpLabel.Font = new Font(this.Font.Name, iTempFontSize, boldNormalstyle);
+                    if (oldFont != sharedFont && oldFont != TmpLabel.Font) oldFont.Dispose();
                     int[] widthChars = CalcWidthFullAxisName(iTempFontSize, false);
                     TmpLabel.LengthAxisName = widthChars[0];
                 }
@@ -1665,7 +1673,9 @@ namespace TelmeDor
                         iTempFontSize = minFontSize;
                         break;
                     }
+                    Font oldFont = TmpLabel.Font;
                     TmpLabel.Font = new Font(this.Font.Name, iTempFontSize, boldNormalstyle);
+                    if (oldFont != sharedFont && oldFont != TmpLabel.Font) oldFont.Dispose();
                     if (TmpLabel.Font.Size != iTempFontSize)
                         iTempFontSize = TmpLabel.Font.Size;
                     int[] widthChars = CalcWidthFullAxisName(iTempFontSize, false);
@@ -1675,7 +1685,9 @@ namespace TelmeDor
                 if (iTempFontSize < minFontSize) iTempFontSize = minFontSize;
                 this.Font = new Font(this.Font.Name, iTempFontSize, this.Font.Style);
                 FontRatio = ctrllength / iTempFontSize;
+                Font lastFont = TmpLabel.Font;
                 TmpLabel.Dispose();
+                if (lastFont != sharedFont) lastFont.Dispose();
             }
             CalcVScroll();
         }
@@ -1729,6 +1741,11 @@ namespace TelmeDor
         #region OnHandleDestroyed
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            if (this.RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             if (textBox1 != null)
             {
                 textBox1.KeyDown -= new KeyEventHandler(textBox1_KeyDown);
@@ -1892,7 +1909,11 @@ namespace TelmeDor
                 sumX += movex;
                 sumY += movey;
                 int act = saveV + (sumY / OneHeight);
-                if (vScroll != null && vScroll.Value != act) vScroll.Value = act;
+                if (vScroll != null)
+                {
+                    act = Math.Max(vScroll.Minimum, Math.Min(act, vScroll.Maximum - vScroll.LargeChange + 1));
+                    if (vScroll.Value != act) vScroll.Value = act;
+                }
                 if (type == 0xff)
                 {
                     bDown = false;
@@ -2727,7 +2748,8 @@ namespace TelmeDor
                         {
                             funcRes[0] = Math.Max(funcRes[0], QuataVelLabelList[localAxisIndex].TextAxis.Length);
                             if (gTmp != null)
-                                funcRes[1] = Math.Max(funcRes[1], (int)(gTmp.MeasureString(QuataVelLabelList[localAxisIndex].TextAxis, new Font(this.Font.Name, TempFontSize, boldNormalstyle)).Width * 1.1));
+                                using (Font measureFont = new Font(this.Font.Name, TempFontSize, boldNormalstyle))
+                                    funcRes[1] = Math.Max(funcRes[1], (int)(gTmp.MeasureString(QuataVelLabelList[localAxisIndex].TextAxis, measureFont).Width * 1.1));
                         }
                         else
                         {
