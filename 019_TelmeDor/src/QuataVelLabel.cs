@@ -189,6 +189,31 @@ namespace TelmeDor
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing)
+            {
+                if (bitmapBuffer != null) bitmapBuffer.Dispose(); bitmapBuffer = null;
+                if (graphicsBuffer != null) graphicsBuffer.Dispose(); graphicsBuffer = null;
+                if (stringF != null) stringF.Dispose(); stringF = null;
+
+                if (fontUnit != null) fontUnit.Dispose(); fontUnit = null;
+                if (fontGraph != null) fontGraph.Dispose(); fontGraph = null;
+                if (fontDiam != null) fontDiam.Dispose(); fontDiam = null;
+                if (fontName != null) fontName.Dispose(); fontName = null;
+
+                if (fTextBrush != null) fTextBrush.Dispose(); fTextBrush = null;
+                if (fPen != null) fPen.Dispose(); fPen = null;
+                if (fPenLimit != null) fPenLimit.Dispose(); fPenLimit = null;
+                if (brushPoint != null) brushPoint.Dispose(); brushPoint = null;
+
+                strValue = string.Empty;
+                strValueOld = string.Empty;
+                chAxis = string.Empty;
+                strAxisName = string.Empty;
+                strMach = null;
+                strMachOld = null;
+                strCh = string.Empty;
+                strUnit = string.Empty;
+            }
         }
 
         #region Property Rel
@@ -569,6 +594,7 @@ namespace TelmeDor
                 if (iLengthFrac == value || value < 0) return;
                 iLengthFrac = value;
                 MeasureWidth(4);
+                MeasureWidth(5);
 
                 MachminStep = Math.Pow(10, -value - 1);     // Wenn LengthFrac 3 dann 3 Kommsstellen z.B.
                 if (MachminStep > 0.1) MachminStep = 0.1;
@@ -1089,7 +1115,7 @@ namespace TelmeDor
 
             if (MinPos != MaxPos)
             {
-                if (!bVisibleHValue || !bVisibleRotValue)     // Wenn H-Wert gezeigt wird muss das Limit Zeichen nicht gezeichnet werden
+                if (!bVisibleHValue && !bVisibleRotValue)     // Wenn H-Wert gezeigt wird muss das Limit Zeichen nicht gezeichnet werden
                 {
                     // Da der StiftFarbe auf fPen.Color schaut der ja alle sind muss der originale eine änderung erfahren
                     Color savecol = fPen.Color;
@@ -1184,28 +1210,6 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            if (bitmapBuffer != null) bitmapBuffer.Dispose(); bitmapBuffer = null;
-            if (graphicsBuffer != null) graphicsBuffer.Dispose(); graphicsBuffer = null;
-            if (stringF != null) stringF.Dispose(); stringF = null;
-
-            if (fontUnit != null) fontUnit.Dispose(); fontUnit = null;
-            if (fontGraph != null) fontGraph.Dispose(); fontGraph = null;
-            if (fontDiam != null) fontDiam.Dispose(); fontDiam = null;
-            if (fontName != null) fontName.Dispose(); fontName = null;
-
-            if (fTextBrush != null) fTextBrush.Dispose(); fTextBrush = null;
-            if (fPen != null) fPen.Dispose(); fPen = null;
-            if (fPenLimit != null) fPenLimit.Dispose(); fPenLimit = null;
-            if (brushPoint != null) brushPoint.Dispose(); brushPoint = null;
-
-            strValue = string.Empty;
-            strValueOld = string.Empty;
-            chAxis = string.Empty;
-            strAxisName = string.Empty;
-            strMach = null;
-            strMachOld = null;
-            strCh = string.Empty;
-            strUnit = string.Empty;
             base.OnHandleDestroyed(e);
         }
 
