@@ -247,7 +247,7 @@ namespace TelmeDor
 					}
 					escButton.SetColors(softMenu.ButtonBackColorF12, softMenu.ButtonForeColorF12,
 						softMenu.ButtonBorderColorF12,
-						fButtonSelectColorF12, fButtonBackSelectColorF12);
+						softMenu.ButtonSelectedColorF12, softMenu.ButtonSelectedBackColorF12);
 
 					fButtonBackColorF12 = softMenu.ButtonBackColorF12;
 					fButtonBorderColorF12 = softMenu.ButtonBorderColorF12;
@@ -397,6 +397,7 @@ namespace TelmeDor
 		*/
 		public void ChangeText()
 		{
+			bool layoutSuspended = false;
 			try
 			{
 				if (softMenu != null && softMenu.ActiveMenu != null)
@@ -404,6 +405,7 @@ namespace TelmeDor
 					if (softKeyButtons == null)
 						return;
 					SuspendLayout();
+					layoutSuspended = true;
 
 					foreach (SoftKeyButton button in softKeyButtons)
 					{
@@ -593,12 +595,20 @@ namespace TelmeDor
 					}
 
 
+					layoutSuspended = false;
 					ResumeLayout();
 				}
 			}
 			catch(Exception exc)
 			{
 				string msg = exc.Message;
+				if (layoutSuspended)
+					ResumeLayout();
+				try
+				{
+					VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "ChangeText_error: " + msg);
+				}
+				catch { }
 			}
 		}
 		#endregion
@@ -901,7 +911,10 @@ namespace TelmeDor
         private void Button_MouseDown(object sender, MouseEventArgs e)
 		{
             if (sender == null || ((SoftKeyButton)sender).MouseEventFromTouch)
+            {
+                bMouseButton = true;
                 return;
+            }
 
 			int index = ((SoftKeyButton)sender).IndexItemNr;
 			if (index < 0)
@@ -1349,9 +1362,9 @@ namespace TelmeDor
 											nmi.Fire();
 											break;
 										case VelretorMenuItem.tItemMode.Radio:
-											foreach (VelretorMenuItem imi in softMenu.ActiveMenu.MenuItems)
+											foreach (MenuItem imi in softMenu.ActiveMenu.MenuItems)
 											{
-												if (imi.Type == VelretorMenuItem.tItemMode.Radio)
+												if (imi is VelretorMenuItem && ((VelretorMenuItem)imi).Type == VelretorMenuItem.tItemMode.Radio)
 												{
 													imi.Checked = false ;
 												}
@@ -1478,7 +1491,8 @@ namespace TelmeDor
 
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
-			DeleteButtons();
+			if (!RecreatingHandle)
+				DeleteButtons();
 			base.OnHandleDestroyed (e);
 		}
 
