@@ -272,6 +272,28 @@ namespace TelmeDor
 		}//protected override void OnHandleDestroyed(EventArgs e)
 
 		/// <summary>
+		/// legt die Zeichenmittel nach einem neuen Handle wieder an
+		/// </summary>
+		/// <param name="e"></param>
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			if(fBrushControl == null)
+			{
+				sf = new StringFormat();
+				sf.Alignment = StringAlignment.Center;
+				sf.LineAlignment = StringAlignment.Center;
+				fBrushControl = new SolidBrush(SystemColors.Control);
+				fBrushText = new SolidBrush(SystemColors.Control);
+				fpenDraw = new Pen(Color.White);
+				fpenContr = new Pen(SystemColors.Control);
+				oldwidth = -1;
+				CheckSize();
+				bPaintFirst = true;
+			}
+			base.OnHandleCreated (e);
+		}//protected override void OnHandleCreated(EventArgs e)
+
+		/// <summary>
 		/// zeichnet den Scahlter
 		/// </summary>
 		/// <param name="e"></param>
@@ -590,7 +612,7 @@ namespace TelmeDor
 		private bool CheckSize()
 		{
 			bool b = false;
-			if((Width != oldwidth) || (Height != oldheight))
+			if(((Width != oldwidth) || (Height != oldheight)) && (Width > 0) && (Height > 0))
 			{
 				b = true;
 				oldwidth = Width;
