@@ -210,11 +210,17 @@ namespace TelmeDor
                 {
                     lpartTimeMax = timeparts;
                 }
-                lpartTimeAvg = (lpartTimeAvg + timeparts) / 2;
+                lpartTimeAvg = lpartTimeAvg == 0 ? timeparts : (lpartTimeAvg + timeparts) / 2;
 
-                listofParttimes[0][day].TimeMin = lpartTimeMin;
-                listofParttimes[0][day].TimeMax = lpartTimeMax;
-                listofParttimes[0][day].TimeAvg = lpartTimeAvg;
+                if (listofParttimes[0][day].TimeMin > timeparts)
+                {
+                    listofParttimes[0][day].TimeMin = timeparts;
+                }
+                if (listofParttimes[0][day].TimeMax < timeparts)
+                {
+                    listofParttimes[0][day].TimeMax = timeparts;
+                }
+                listofParttimes[0][day].TimeAvg = listofParttimes[0][day].TimeAvg == 0 ? timeparts : (listofParttimes[0][day].TimeAvg + timeparts) / 2;
 
                 while (day >= listofParttimes[chM].Count)
                 {
@@ -229,7 +235,7 @@ namespace TelmeDor
                 {
                     listofParttimes[chM][day].TimeMax = timeparts;
                 }
-                listofParttimes[chM][day].TimeAvg = (listofParttimes[chM][day].TimeAvg + timeparts) / 2;
+                listofParttimes[chM][day].TimeAvg = listofParttimes[chM][day].TimeAvg == 0 ? timeparts : (listofParttimes[chM][day].TimeAvg + timeparts) / 2;
             }
         }//End PartsNext
 
@@ -426,10 +432,16 @@ namespace TelmeDor
 
                     for (int i = 0; i < listofParts.Length; i++)
                     {
-                        if (listofParts[i].Count > 0)
+                        if (listofParts[i].Count > deleteRowNr)
                         {
                             listofParts[i][deleteRowNr] = 0;
+                        }
+                        if (listofTcode[i].Count > deleteRowNr)
+                        {
                             listofTcode[i][deleteRowNr] = 0;
+                        }
+                        if (listofParttimes[i].Count > deleteRowNr)
+                        {
                             listofParttimes[i][deleteRowNr].TimeAvg = 0;
                             listofParttimes[i][deleteRowNr].TimeMax = 0;
                             listofParttimes[i][deleteRowNr].TimeMin = long.MaxValue;
@@ -444,7 +456,7 @@ namespace TelmeDor
 
         public Bitmap GetBitmapCircle()
         {
-            return new Bitmap(bitmapBuffer.Clone() as Bitmap);
+            return new Bitmap(bitmapBuffer);
         }//End GetBitmapCircle
         #endregion --- Open / Close / SetItemValues ---
 
@@ -1185,11 +1197,12 @@ namespace TelmeDor
                         + numOfTcodeAut[drawCH+1] + ")", this.fontText, brushText, posX + 2 * dia + 5 + textsize + 2, yanw);
                     yanw += 30;
 
+                    long lshowMin = lpartTimeMin;
                     if (numOfPartsAut[0] == 0 || lpartTimeMin == long.MaxValue)
                     {
-                        lpartTimeMin = 0;
+                        lshowMin = 0;
                     }
-                    dateDelta = new TimeSpan(lpartTimeMin);
+                    dateDelta = new TimeSpan(lshowMin);
                     sCalc = "\r\n" + ResourceDirectory.TextMin + ": " + dateDelta.ToString(@"dd\.hh\:mm\:ss\.fff");
                     dateDelta = new TimeSpan(lpartTimeMax);
                     sCalc = sCalc + "\r\n" + ResourceDirectory.TextMax + ": " + dateDelta.ToString(@"dd\.hh\:mm\:ss\.fff");
@@ -1203,19 +1216,20 @@ namespace TelmeDor
                     {
                         yanw += 80;
                         string psub = "";
+                        float pSum = this.powerAct;
                         if (powerActBack != 0)
                         {
                             psub = "\n" + (powerAct / 1000).ToString("F3").Replace(",", ".") + " kWh / " + (powerActBack / 1000).ToString("F3").Replace(",", ".") + " kWh";
-                            this.powerAct = this.powerAct + this.powerActBack;
+                            pSum = this.powerAct + this.powerActBack;
                         }
 
-                        if (this.powerAct < 1000 && this.powerAct > -1000)
+                        if (pSum < 1000 && pSum > -1000)
                         {
-                            gr.DrawString(ResourceDirectory.TextPower + ": " + this.powerAct.ToString("F2").Replace(",", ".")  + " Wh" + psub, this.fontText, brushText, posX + 2 * dia + 5 + textsize + 2, yanw);
+                            gr.DrawString(ResourceDirectory.TextPower + ": " + pSum.ToString("F2").Replace(",", ".")  + " Wh" + psub, this.fontText, brushText, posX + 2 * dia + 5 + textsize + 2, yanw);
                         }
                         else
                         {
-                            gr.DrawString(ResourceDirectory.TextPower + ": " + (powerAct / 1000).ToString("F3").Replace(",", ".") + " kWh" + psub, this.fontText, brushText, posX + 2 * dia + 5 + textsize + 2, yanw);
+                            gr.DrawString(ResourceDirectory.TextPower + ": " + (pSum / 1000).ToString("F3").Replace(",", ".") + " kWh" + psub, this.fontText, brushText, posX + 2 * dia + 5 + textsize + 2, yanw);
                         }
                     }
 
@@ -2059,6 +2073,8 @@ namespace TelmeDor
                 if (listofPower.Count > 0 && listofPower[0] == 0 && this.powerFirst != 0)
                 {
                     this.powerFirst = 0;
+                    this.powerFirstBack = 0;
+                    p = 0;
                     p2 = 0;
                 }
 
@@ -2511,7 +2527,7 @@ namespace TelmeDor
                     {
                         if (vScrollBar != null)
                         {
-                            vScrollBar.Value = vScrollBar.Maximum;
+                            vScrollBar.Value = Math.Max(vScrollBar.Minimum, vScrollBar.Maximum - vScrollBar.LargeChange + 1);
                         }
                     }
                     else
@@ -2528,13 +2544,13 @@ namespace TelmeDor
                     {
                         if (vScrollBar != null)
                         {
-                            if (vScrollBar.Value + lineNumber < vScrollBar.Maximum)
+                            if (vScrollBar.Value + lineNumber < vScrollBar.Maximum - vScrollBar.LargeChange + 1)
                             {
                                 vScrollBar.Value = vScrollBar.Value + lineNumber;
                             }
                             else
                             {
-                                vScrollBar.Value = vScrollBar.Maximum;
+                                vScrollBar.Value = Math.Max(vScrollBar.Minimum, vScrollBar.Maximum - vScrollBar.LargeChange + 1);
                             }
                         }
                     }
@@ -2631,13 +2647,13 @@ namespace TelmeDor
                 {
                     if (vScrollBar != null)
                     {
-                        if (vScrollBar.Value + 1 < vScrollBar.Maximum)
+                        if (vScrollBar.Value + 1 < vScrollBar.Maximum - vScrollBar.LargeChange + 1)
                         {
                             vScrollBar.Value = vScrollBar.Value + 1;
                         }
                         else
                         {
-                            vScrollBar.Value = vScrollBar.Maximum;
+                            vScrollBar.Value = Math.Max(vScrollBar.Minimum, vScrollBar.Maximum - vScrollBar.LargeChange + 1);
                         }
                     }
                 }
@@ -2663,7 +2679,7 @@ namespace TelmeDor
 
                 bool existBereits = fi.Exists;
 
-                using (StreamWriter sw = new StreamWriter(fi.FullName, false, Encoding.ASCII, 512))
+                using (StreamWriter sw = new StreamWriter(fi.FullName, false, new UTF8Encoding(false), 512))
                 {
                     sw.Write("\"" + ResourceDirectory.TextTime + "\";\"" + ResourceDirectory.TextModeNone + ": \";");//Kopfzeile 
                     sw.Write("\"" + ResourceDirectory.TextModePOn + ": \";");
@@ -2949,6 +2965,19 @@ namespace TelmeDor
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (fontText != null)
+                {
+                    fontText.Dispose();
+                    fontText = null;
+                }
+                if (fontText2 != null)
+                {
+                    fontText2.Dispose();
+                    fontText2 = null;
+                }
             }
             base.Dispose(disposing);
         }//End Dispose
