@@ -20,6 +20,10 @@ namespace TelmeDor
         /// Ha igaz, akkor volt a RegiszteTouchWindow függvény meghívva
         /// </summary>
         private bool bCallRegTouchWindow;
+        /// <summary>
+        /// Ha igaz, akkor az újra létrehozott handle-t is regisztrálni kell
+        /// </summary>
+        private bool bReRegTouchWindow;
 
         public int GetActiveTouchNr
         {
@@ -309,7 +313,7 @@ namespace TelmeDor
                 {
                     if (lastvsy != 0)
                     {
-                        if (lastvsx > lastvsy)
+                        if (Math.Abs(lastvsx) > Math.Abs(lastvsy))
                             lastvsy = 0;
                         else
                             lastvsx = 0;
@@ -352,13 +356,15 @@ namespace TelmeDor
         {
             try
             {
-                VELRETOREventClass.EventBaseTouchGestureEnabled -= VELRETOREventClass_EventBaseTouchGestureEnabled;
+                bReRegTouchWindow = RecreatingHandle && bCallRegTouchWindow;
+                if (!RecreatingHandle)
+                    VELRETOREventClass.EventBaseTouchGestureEnabled -= VELRETOREventClass_EventBaseTouchGestureEnabled;
                 if (bCallRegTouchWindow)
                 {
                     WinCEAPI.UnregisterTouchWindow(this.Handle);
                 }
                 bCallRegTouchWindow = false;
-                if (bload)
+                if (bload && !RecreatingHandle)
                 {
                     if (timerDinamic != null)
                         timerDinamic.Tick -= TimerDinamic_Tick;
@@ -370,6 +376,30 @@ namespace TelmeDor
             {
             }
             base.OnHandleDestroyed(e);
+        }
+
+        /// <summary>
+        /// Kezeli a HandleCreated eventot
+        /// </summary>
+        /// <param name="e">Az eventargs</param>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (bReRegTouchWindow)
+            {
+                bReRegTouchWindow = false;
+                try
+                {
+                    bCallRegTouchWindow = true;
+                    if (WinCEAPI.NoCallErrorRTW && !WinCEAPI.RegisterTouchWindow(this.Handle, 0))
+                        Config.Debug.Write("RegisterTouchWindow error: EventControl");
+                }
+                catch
+                {
+                    bCallRegTouchWindow = false;
+                    WinCEAPI.SetCallErrorRTW();
+                }
+            }
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -1278,6 +1308,8 @@ namespace TelmeDor
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                VELRETOREventClass.EventBaseTouchGestureEnabled -= VELRETOREventClass_EventBaseTouchGestureEnabled;
             if (disposing && (components != null))
             {
                 components.Dispose();
