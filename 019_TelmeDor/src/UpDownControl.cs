@@ -179,18 +179,6 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            if (brushText != null) brushText.Dispose();
-            brushText = null;
-            if (brushCtrl != null) brushCtrl.Dispose();
-            brushCtrl = null;
-            if (penDraw != null) penDraw.Dispose();
-            penDraw = null;
-            if (penBorder != null) penBorder.Dispose();
-            penBorder = null;
-            if (penSelect != null) penSelect.Dispose();
-            penSelect = null;
-            if (brushSelect != null) brushSelect.Dispose();
-            brushSelect = null;
             base.OnHandleDestroyed(e);
         }
 
@@ -383,6 +371,23 @@ namespace TelmeDor
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                timer.Enabled = false;
+                timer.Dispose();
+                if (brushText != null) brushText.Dispose();
+                brushText = null;
+                if (brushCtrl != null) brushCtrl.Dispose();
+                brushCtrl = null;
+                if (penDraw != null) penDraw.Dispose();
+                penDraw = null;
+                if (penBorder != null) penBorder.Dispose();
+                penBorder = null;
+                if (penSelect != null) penSelect.Dispose();
+                penSelect = null;
+                if (brushSelect != null) brushSelect.Dispose();
+                brushSelect = null;
             }
             base.Dispose(disposing);
         }
