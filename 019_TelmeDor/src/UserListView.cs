@@ -31,17 +31,6 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            if (selectIm != null)
-            {
-                selectIm.Dispose();
-            }
-            selectIm = null;
-            if (sf != null)
-            {
-                sf.Dispose();
-            }
-            sf = null;
-
             base.OnHandleDestroyed(e);
         }
 
@@ -100,9 +89,11 @@ namespace TelmeDor
                             e.Graphics.DrawImage(LargeImageList.Images[e.Item.ImageIndex], imgR);
                         }
                     }
-                    ImageAttributes img = new ImageAttributes();
-                    img.SetGamma(0.5f);
-                    e.Graphics.DrawImage(selectIm, r, 0, 0, selectIm.Width, selectIm.Height, GraphicsUnit.Pixel, img);                    
+                    using (ImageAttributes img = new ImageAttributes())
+                    {
+                        img.SetGamma(0.5f);
+                        e.Graphics.DrawImage(selectIm, r, 0, 0, selectIm.Width, selectIm.Height, GraphicsUnit.Pixel, img);
+                    }
                 }
                 else
                 {
@@ -168,6 +159,19 @@ namespace TelmeDor
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (selectIm != null)
+                {
+                    selectIm.Dispose();
+                }
+                selectIm = null;
+                if (sf != null)
+                {
+                    sf.Dispose();
+                }
+                sf = null;
             }
             base.Dispose(disposing);
         }
