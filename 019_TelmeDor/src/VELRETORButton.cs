@@ -91,6 +91,10 @@ namespace TelmeDor
                     {
                         Invalidate();
                     }
+                    else
+                    {
+                        Enabled = !bInactiv;
+                    }
                 }
             }
         }
@@ -871,7 +875,9 @@ namespace TelmeDor
             if (m.Msg == 0x00A4 || m.Msg == 0x00A5 || m.Msg == 0x0204 || m.Msg == 0x0205 || m.Msg == 0x0206 || m.Msg == 0x00A6)
             {
                 m.Result = new IntPtr(1);
+                return;
             }
+            if (msghandled) return;
 
             base.WndProc(ref m);
 
@@ -1104,7 +1110,7 @@ namespace TelmeDor
                                 e.Graphics.Clear(fSelBackColor);
                             }
                         }
-                        if (!bImageChangeClick && bImageChecked && bTransparent)
+                        else if (!bImageChangeClick && bImageChecked && bTransparent)
                         {
                             if (fSelBackColor.Equals(Color.Empty))
                             {
@@ -1115,6 +1121,10 @@ namespace TelmeDor
                                 e.Graphics.Clear(fSelBackColor);
                             }
 
+                        }
+                        else
+                        {
+                            e.Graphics.Clear(this.BackColor);
                         }
                     }
 
@@ -1370,11 +1380,6 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            if (bitmapBuffer != null) { bitmapBuffer.Dispose(); bitmapBuffer = null; }
-            if (graphicsBuffer != null) { graphicsBuffer.Dispose(); graphicsBuffer = null; }
-            if (fBorderPen != null) fBorderPen.Dispose(); fBorderPen = null;
-            if (buttonImage != null) buttonImage.Dispose(); buttonImage = null;
-            if (fTextBrush != null) fTextBrush.Dispose(); fTextBrush = null;
             imAttr.ClearColorKey();
             if (Lines != null) { Array.Clear(Lines, 0, Lines.Length); Lines = null; }
             try
@@ -1418,6 +1423,11 @@ namespace TelmeDor
             if (disposing)
             {
                 if (components != null) components.Dispose();
+                if (bitmapBuffer != null) { bitmapBuffer.Dispose(); bitmapBuffer = null; }
+                if (graphicsBuffer != null) { graphicsBuffer.Dispose(); graphicsBuffer = null; }
+                if (fBorderPen != null) fBorderPen.Dispose(); fBorderPen = null;
+                buttonImage = null;
+                if (fTextBrush != null) fTextBrush.Dispose(); fTextBrush = null;
             }
             base.Dispose(disposing);
         }
