@@ -51,7 +51,7 @@ namespace TelmeDor
             {
                 e.Graphics.Clear(this.BackColor);
             }
-            ControlPaint.DrawCheckBox(e.Graphics, boundsBox, Checked ? ButtonState.Checked : ButtonState.Normal);
+            ControlPaint.DrawCheckBox(e.Graphics, boundsBox, (Checked ? ButtonState.Checked : ButtonState.Normal) | (this.Enabled ? ButtonState.Normal : ButtonState.Inactive));
 
             if (!drawBase && this.Text != string.Empty)
             {
@@ -60,7 +60,7 @@ namespace TelmeDor
                                                      this.Width - size, this.Height - 2);
                 TextRenderer.DrawText(e.Graphics, this.Text,
                        this.Font, textBounds,
-                       SystemColors.ControlText, flags);
+                       this.Enabled ? this.ForeColor : SystemColors.GrayText, flags);
             }
         }
         #endregion  // OnPaint
