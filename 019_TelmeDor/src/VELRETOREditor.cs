@@ -258,7 +258,7 @@ namespace TelmeDor
 					{
 						while ((text = streamReader.ReadLine()) != null)
 						{
-							if (text.Substring(0, 2) != "//")
+							if (text.Length > 0 && !text.StartsWith("//", StringComparison.Ordinal))
 							{
 								int num = 0;
 								int item = 0;
@@ -790,7 +790,10 @@ namespace TelmeDor
 					{
 						this.textBox.Text = textReader.ReadToEnd();
 					}
-					textReader.Close();
+					if (this.stream == null)
+					{
+						textReader.Close();
+					}
 				}
 				this.bModified = false;
 				try
@@ -1687,6 +1690,7 @@ namespace TelmeDor
 								this.ShowFromEditor(strTemp, text5);
 							}
 						}
+						break;
 					}
 				}
 			}
@@ -2430,7 +2434,7 @@ namespace TelmeDor
 			{
 				num4 = 0;
 			}
-			if (text2.Substring(num4 + 1, 6) != "wizard")
+			if (text2.Length > 0 && !text2.Substring(num4 + 1).StartsWith("wizard", StringComparison.Ordinal))
 			{
 				this.CurrentIndex = text2;
 				return VELRETOREditor.OKCancelOther.Index;
