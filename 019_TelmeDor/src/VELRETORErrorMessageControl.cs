@@ -56,6 +56,7 @@ namespace TelmeDor
 		{
 			get
 			{
+				if(comboBoxMessage.SelectedItem==null) return string.Empty;
 				return comboBoxMessage.SelectedItem.ToString();
 			}
 		}
