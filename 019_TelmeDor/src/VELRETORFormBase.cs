@@ -74,7 +74,11 @@ namespace TelmeDor
         {
             get
             {
-                return this.Bounds;
+                if (this.FormBorderStyle == FormBorderStyle.None)
+                {
+                    return this.Bounds;
+                }
+                return new Rectangle(this.Bounds.X, this.Bounds.Y, this.Bounds.Width, this.ClientSize.Height);
             }
             set
             {
@@ -403,11 +407,11 @@ namespace TelmeDor
         #region SetViewState
         public virtual bool SetViewState(int viewIndex)
         {
+            ViewParam = viewIndex;
             if (this.softkeyForm != null && this.Activ == true)
             {
                 this.softkeyForm.SetActiveWindows(this.formClass, this.ViewParam, this.comment);
             }
-            ViewParam = viewIndex;
             return false;
         }
 
@@ -519,7 +523,14 @@ namespace TelmeDor
         public bool SetShowInTaskbar(bool show)
         {
             uint exstyle = WinCEAPI.APIGetWindowLong(this.Handle, WinCEAPI.APIConst.GWL_EXSTYLE);
-            exstyle |= 0x04000000u; // WS_EX_APPWINDOW
+            if (show)
+            {
+                exstyle |= 0x04000000u; // WS_EX_APPWINDOW
+            }
+            else
+            {
+                exstyle &= ~0x04000000u; // WS_EX_APPWINDOW
+            }
             return Convert.ToBoolean(WinCEAPI.APISetWindowLong(this.Handle, WinCEAPI.APIConst.GWL_EXSTYLE, exstyle));
         }
         #endregion
@@ -556,6 +567,9 @@ namespace TelmeDor
                 this.IsFormDisposed = true;
             }
             this.Disposed -= new EventHandler(this.VELRETORFormBase_Disposed);
+            VELRETOREventClass.EventChStepChange -= new EventHandler(this.VELRETOREventClass_EventChStepChange);
+            VELRETOREventClass.EventUserWinVisibleModified -= new EventHandler(this.VELRETOREventClass_EventUserWinVisibleModified);
+            VELRETOREventClass.EventLanguageModified -= new EventHandler(this.VELRETOREventClass_EventLanguageModified);
             this.softkeyForm = null;
             this.fatherForm = null;
             this.parentPanel = null;

@@ -731,7 +731,10 @@ namespace TelmeDor
 		{
 			uint dwExStyle =WinCEAPI.APIGetWindowLong(this.Handle, -20);
 
-			dwExStyle |= (uint)0x4000000;
+			if(show)
+				dwExStyle |= (uint)0x4000000;
+			else
+				dwExStyle &= ~(uint)0x4000000;
 			return Convert.ToBoolean(WinCEAPI.APISetWindowLong(this.Handle, -20,dwExStyle));
 		}
 
