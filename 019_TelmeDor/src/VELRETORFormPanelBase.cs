@@ -361,9 +361,9 @@ namespace TelmeDor
 		}
 		public virtual bool SetViewState(int viewIndex)
 		{
+			ViewParam = viewIndex;
 			if(softkeyForm != null && Activ)
 				softkeyForm.SetActiveWindows(formClass, ViewParam, comment);
-			ViewParam = viewIndex;
 			return false;
 		}
 		public virtual bool SetJumpState(int jumpIndex)
@@ -529,6 +529,7 @@ namespace TelmeDor
 			if(!bAlong)
 				bAlong = true;
 			bool bHide = bLoadCalling;
+			calldialog = true;
 			ShowWindow();
 			if(bHide || !bLoadCalling)
 			{
@@ -558,6 +559,7 @@ namespace TelmeDor
 		{
 			System.ComponentModel.CancelEventArgs VELRETOREventArgs = new System.ComponentModel.CancelEventArgs();
 			System.ComponentModel.CancelEventHandler invoker = this.Closing;
+			bool bAlongSaved = bAlong;
 			OnClosing(VELRETOREventArgs);
 			if (invoker != null) 
 			{
@@ -581,6 +583,10 @@ namespace TelmeDor
 				SetControlsDockNone();
 				Dispose(true);
 				bDisposed = true;
+			}
+			else
+			{
+				bAlong = bAlongSaved;
 			}
 		}
 
@@ -759,6 +765,10 @@ namespace TelmeDor
 		private void VELRETORFormBase_Disposed(object sender, EventArgs e)
 		{
 			this.Disposed -= new System.EventHandler(this.VELRETORFormBase_Disposed);
+			VELRETOREventClass.EventChStepChange -= new System.EventHandler(this.VELRETOREventClass_EventChStepChange);
+			VELRETOREventClass.EventUserWinVisibleModified -= new System.EventHandler(this.VELRETOREventClass_EventUserWinVisibleModified);
+			VELRETOREventClass.EventLanguageModified -= new System.EventHandler(this.VELRETOREventClass_EventLanguageModified);
+			GotFocusCatch -= new System.EventHandler(this.VELRETORFormPanelBase_GotFocusCatch);
 			softkeyForm = null;
 			parentPanel = null;
 			if(skeyAllMenu != null)
