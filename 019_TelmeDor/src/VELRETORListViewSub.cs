@@ -55,7 +55,7 @@ namespace TelmeDor
         {
             for (int iInd = 0; iInd < array.Length; iInd++)
             {
-                if (!(array.GetValue(iInd) is VELRETORListViewItem))
+                if (array.GetValue(iInd) != null && !(array.GetValue(iInd) is VELRETORListViewItem))
                 {
                     throw new Exception("Only VELRETORListViewItem class is expected");
                 }
@@ -70,6 +70,10 @@ namespace TelmeDor
         }
         public void Clear()
         {
+            foreach (VELRETORListViewItem lItem in controlList)
+            {
+                this.ReleaseItem(lItem);
+            }
             controlList.Clear();
             this.Controls.Clear();
             this.ReCalculateItems();
@@ -90,7 +94,14 @@ namespace TelmeDor
             }
             set
             {
+                VELRETORListViewItem oldItem = (VELRETORListViewItem)controlList[index];
+                this.ReleaseItem(oldItem);
+                this.Controls.Remove(oldItem);
+                this.PrepareItemToAdd(value);
+                value.ItemFrameVisible = itemFrameVisible;
+                this.Controls.Add(value);
                 controlList[index] = value;
+                ReCalculateItems();
             }
         }
         public void RemoveAt(int index)
@@ -99,6 +110,7 @@ namespace TelmeDor
         }
         public void Remove(VELRETORListViewItem value)
         {
+            this.ReleaseItem(value);
             controlList.Remove(value);
             this.Controls.Remove(value);
             this.ReCalculateItems();
@@ -237,6 +249,18 @@ namespace TelmeDor
             lItem.GotFocus += new EventHandler(lItem_GotFocus);
             lItem.Resize += new EventHandler(lItem_Resize);
             lItem.RefreshEventValue += 
+                new VELRETORListViewItem.RefreshEvent(lItem_RefreshEventValue);
+        }
+
+        private void ReleaseItem(VELRETORListViewItem lItem)
+        {
+            lItem.MouseUp -= new MouseEventHandler(lItem_MouseUp);
+            lItem.MouseDown -= new MouseEventHandler(lItem_MouseDown);
+            lItem.Click -= new EventHandler(lItem_Click);
+            lItem.KeyDown -= new KeyEventHandler(lItem_KeyDown);
+            lItem.GotFocus -= new EventHandler(lItem_GotFocus);
+            lItem.Resize -= new EventHandler(lItem_Resize);
+            lItem.RefreshEventValue -= 
                 new VELRETORListViewItem.RefreshEvent(lItem_RefreshEventValue);
         }
 
