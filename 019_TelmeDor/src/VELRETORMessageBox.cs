@@ -277,7 +277,7 @@ namespace TelmeDor
         public static bool Close(int chInd)
         {
             bool ret = false;
-            if (chInd >= Config.NumberOfChannels)
+            if (chInd >= mbWndArr.Length)
             {
                 chInd = -1;
             }
