@@ -288,7 +288,7 @@ namespace TelmeDor {
                         this.textBox1.SelectionStart = cursor + 1;
                     }
                 }
-                if(e.KeyChar == (char)46) {
+                if(e.KeyChar == (char)46 && decNumber) {
                     if(this.textBox1.Text.IndexOf(".") != -1) {
                         e.Handled = true;
                     }
@@ -561,6 +561,9 @@ namespace TelmeDor {
                 }
             }
             g.Dispose();
+            if(this.combo != null) {
+                this.combo.Location = new Point(this.textBox1.Left, this.velretorButtonOK.Top - this.combo.Height - 7);
+            }
             if(this.combo != null && this.selComboIndex < this.combo.Items.Count) {
                 this.combo.SelectedIndex = this.selComboIndex;
             }
