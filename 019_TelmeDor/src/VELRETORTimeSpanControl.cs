@@ -125,6 +125,13 @@ namespace TelmeDor
                         else
                             min = 2;
                     }
+                    if (graphicsBuffer != null)
+                    {
+                        if (bGDI) GDIEnd();
+                        GDIStart();
+                        MeasureSize();
+                        GDIEnd();
+                    }
                     InvalidateAll();
                 }
             }
@@ -145,7 +152,7 @@ namespace TelmeDor
                     bDrawEnabled = false;
                     tSpan = new TimeSpan(value.Ticks);
                     iAllHour = Convert.ToInt32(value.Ticks / new TimeSpan(1, 0, 0).Ticks);
-                    if (dTime.Day != value.Day && listDecVisible[4])
+                    if ((int)(dTime.Ticks / TimeSpan.TicksPerDay) != (int)tSpan.TotalDays && listDecVisible[4])
                     {
                         bDrawEnabled = true;
                         if (iRow == 4 && Controls.Contains(textBox) && !bModified)
@@ -154,12 +161,12 @@ namespace TelmeDor
                             textBox.SelectAll();
                         }
                     }
-                    if (dTime.Hour != value.Hour && listDecVisible[3])
+                    if ((typeTime > TimeValueType.HourMinSecMSec ? dTime.Hour != value.Hour : dTime.Ticks / TimeSpan.TicksPerHour != iAllHour) && listDecVisible[3])
                     {
                         bDrawEnabled = true;
                         if (iRow == 3 && Controls.Contains(textBox) && !bModified)
                         {
-                            textBox.Text = value.Hour.ToString().PadLeft(2, '0');
+                            textBox.Text = (typeTime > TimeValueType.HourMinSecMSec ? value.Hour : iAllHour).ToString().PadLeft(2, '0');
                             textBox.SelectAll();
                         }
                     }
@@ -191,6 +198,7 @@ namespace TelmeDor
                         }
                     }
                     dTime = value;
+                    dtimeTick = value.Ticks;
                     if (bDrawEnabled) InvalidateAll();
                 }
             }
@@ -215,7 +223,7 @@ namespace TelmeDor
                     try
                     {
                         DateTime dTemp = new DateTime(0);
-                        if (dtimeTick < DateTime.MaxValue.Ticks && dtimeTick > DateTime.MinValue.Ticks)
+                        if (dtimeTick <= DateTime.MaxValue.Ticks && dtimeTick >= DateTime.MinValue.Ticks)
                         {
                             dTemp = new DateTime(dtimeTick);
                         }
@@ -223,7 +231,7 @@ namespace TelmeDor
                         tSpan = new TimeSpan(dtimeTick);
                         iAllHour = Convert.ToInt32(dtimeTick / new TimeSpan(1, 0, 0).Ticks);
 
-                        if (dTime.Day != dTemp.Day && listDecVisible[4])
+                        if ((int)(dTime.Ticks / TimeSpan.TicksPerDay) != (int)tSpan.TotalDays && listDecVisible[4])
                         {
                             bDrawEnabled = true;
                             if (iRow == 4 && Controls.Contains(textBox) && !bModified)
@@ -232,12 +240,12 @@ namespace TelmeDor
                                 textBox.SelectAll();
                             }
                         }
-                        if (dTime.Hour != dTemp.Hour && listDecVisible[3])
+                        if ((typeTime > TimeValueType.HourMinSecMSec ? dTime.Hour != dTemp.Hour : dTime.Ticks / TimeSpan.TicksPerHour != iAllHour) && listDecVisible[3])
                         {
                             bDrawEnabled = true;
                             if (iRow == 3 && Controls.Contains(textBox) && !bModified)
                             {
-                                textBox.Text = dTemp.Hour.ToString().PadLeft(2, '0');
+                                textBox.Text = (typeTime > TimeValueType.HourMinSecMSec ? dTemp.Hour : iAllHour).ToString().PadLeft(2, '0');
                                 textBox.SelectAll();
                             }
                         }
@@ -275,7 +283,7 @@ namespace TelmeDor
                         string fs = fe.Message;
                         bWrongValue = true;
                     }
-                    if (bDrawEnabled) InvalidateAll();
+                    if (bDrawEnabled || bWrongValue) InvalidateAll();
                 }
             }
         }
@@ -731,7 +739,7 @@ namespace TelmeDor
                 {
                     if (bModified && this.Enabled && textBox.Text != "")
                     {
-                        int[] temp = new int[5] {dTime.Millisecond, dTime.Second, dTime.Minute, dTime.Hour, (int)tSpan.TotalDays};
+                        int[] temp = new int[5] {dTime.Millisecond, dTime.Second, dTime.Minute, (typeTime > TimeValueType.HourMinSecMSec) ? dTime.Hour : iAllHour, (int)tSpan.TotalDays};
                         if (temp[iRow] != Convert.ToInt32(textBox.Text))
                         {
                             if (iRow == 3 && TimeType <= TimeValueType.HourMinSecMSec) temp[4] = 0;
@@ -765,7 +773,7 @@ namespace TelmeDor
                 textBox.Text = "23";
             }
             
-			this.OnKeyDown(e);
+			this.OnKeyUp(e);
 		}
         #endregion
 

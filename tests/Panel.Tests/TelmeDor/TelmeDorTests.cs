@@ -267,6 +267,19 @@ namespace Panel.Tests.TelmeDorTests
         }
 
         [Fact]
+        public void TimeSpan_ATimerResetToZeroShowsZero()
+        {
+            using (VELRETORTimeSpanControl time = new VELRETORTimeSpanControl())
+            {
+                time.TimeType = VELRETORTimeSpanControl.TimeValueType.DayHourMinSec;
+                time.TimeValue = new DateTime(TimeSpan.FromMinutes(90).Ticks);     // as the part counters' screen loads a timer
+                time.TimeValueTicks = 0;                                            // the timer reset, as the screen's refresh hands it on
+                Assert.Equal(new DateTime(0), time.TimeValue);
+                Assert.Equal(0, time.TimeValueTicks);
+            }
+        }
+
+        [Fact]
         public void IniParser_ReadsKeys_AndRefusesABadNumber()
         {
             string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".ini");
