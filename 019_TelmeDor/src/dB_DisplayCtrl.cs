@@ -215,7 +215,7 @@ namespace TelmeDor
                 {
                     if (iActValue != iMaxValue)
                     {
-                        PositionReal = iMaxValue;
+                        PositionReal = dMaxValue;
                         EventPositionChangeFire();
                     }
                 }
@@ -224,14 +224,14 @@ namespace TelmeDor
             {
                 if (iActValue + iStep <= iMaxValue)
                 {
-                    PositionReal = dActValue + dStep;
+                    Position = iActValue + iStep;
                     EventPositionChangeFire();
                 }
                 else
                 {
                     if (iActValue != iMaxValue)
                     {
-                        PositionReal = iMaxValue;
+                        Position = iMaxValue;
                         EventPositionChangeFire();
                     }
                 }
@@ -242,7 +242,7 @@ namespace TelmeDor
         {
             if (dMaxValue != 0)
             {
-                if (dActValue - dStep >= iMinValue)
+                if (dActValue - dStep >= 0)
                 {
                     PositionReal = dActValue - dStep;
                     EventPositionChangeFire();
@@ -251,7 +251,7 @@ namespace TelmeDor
                 {
                     if (iActValue != iMinValue)
                     {
-                        PositionReal = iMinValue;
+                        PositionReal = 0;
                         EventPositionChangeFire();
                     }
                 }
@@ -260,7 +260,7 @@ namespace TelmeDor
             {
                 if (iActValue - iStep >= iMinValue)
                 {
-                    PositionReal = dActValue - dStep;
+                    Position = iActValue - iStep;
                     EventPositionChangeFire();
                 }
                 else
@@ -455,7 +455,7 @@ namespace TelmeDor
             {
                 dActValue = value;
                 if (dMaxValue != 0)
-                    Position = Convert.ToInt32(dActValue * (iMaxValue - iMinValue) / dMaxValue);
+                    Position = Convert.ToInt32(dActValue * (iMaxValue - iMinValue) / dMaxValue) + iMinValue;
                 else
                     Position = iMinValue;
 
@@ -608,6 +608,9 @@ namespace TelmeDor
         }
         public void SetColorRYG(Color redColor, Color yellowColor, Color greenColor)
         {
+            if (brushGreen != null) brushGreen.Dispose();
+            if (brushYellow != null) brushYellow.Dispose();
+            if (brushRed != null) brushRed.Dispose();
             brushGreen = new SolidBrush(greenColor);
             brushYellow = new SolidBrush(yellowColor);
             brushRed = new SolidBrush(redColor);
@@ -1254,6 +1257,12 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
+
             if (fTextBrush != null) fTextBrush.Dispose();
             fTextBrush = null;
 
@@ -1458,7 +1467,7 @@ namespace TelmeDor
                         }
                         else
                         {
-                            PositionReal = iMaxValue;
+                            PositionReal = dMaxValue;
                             EventPositionChangeFire();
                         }
                     }
@@ -1474,7 +1483,7 @@ namespace TelmeDor
                         }
                         else
                         {
-                            PositionReal = iMaxValue;
+                            PositionReal = dMaxValue;
                             EventPositionChangeFire();
                         }
                     }
@@ -1656,7 +1665,7 @@ namespace TelmeDor
 
                 if (dMaxValue != 0 && iActValue != newD)
                 {
-                    PositionReal = newD;
+                    PositionReal = (double)(newD - iMinValue) * dMaxValue / (iMaxValue - iMinValue);
                     EventPositionChangeFire();
                 }
             }
