@@ -117,7 +117,8 @@ namespace MiriRel
         {
             Encoding encType = Config.EncodingDefault;
             StreamReader sr = new StreamReader(FileName, encType, true, 512);
-
+            try
+            {
             FileTextListByNumber.Clear();
 
             while (!sr.EndOfStream)
@@ -135,7 +136,11 @@ namespace MiriRel
                 }
             }
             CMessages.SetMsgFromCSharp(0, 9, 22, 0, 0, 0, 0.0, "\'" + FileName + "\'");
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
 
         public static void LoadPLCErrorFile()
@@ -229,7 +234,7 @@ namespace MiriRel
                     }
                 }
 
-                if (iNumbOfMessages > 0 & refresh_msg)
+                if (MessageListByNegTime.Count > 0 & refresh_msg)
                 {
                     EventNewMessageFire((MessageListByNegTime[0].Ch * 1000000 + MessageListByNegTime[0].Gr * 100000 + MessageListByNegTime[0].Nr * 100 + MessageListByNegTime[0].Ind).ToString().PadLeft(8, (char)'0'));
 
@@ -691,7 +696,10 @@ namespace MiriRel
             string path = Config.PathBinLogs;
             FileStream LogFileStream = new FileStream(System.IO.Path.ChangeExtension(sfilename, ".blog"), FileMode.Create);
             BinaryWriter streamWriter = new BinaryWriter(LogFileStream, Encoding.Unicode, true);
-            StreamWriter streamWriterTxt = new StreamWriter(sfilename, false, Encoding.Unicode, 512);
+            StreamWriter streamWriterTxt = null;
+            try
+            {
+            streamWriterTxt = new StreamWriter(sfilename, false, Encoding.Unicode, 512);
             if (Directory.Exists(path))
             {
                 FileInfo[] files = (new DirectoryInfo(path)).GetFiles("*.blog");
@@ -797,11 +805,16 @@ namespace MiriRel
                 }
                 ExportWindwosNCRunTimeToFile(streamWriterTxt);
             }
-            streamWriterTxt.Close();
+            }
+            finally
+            {
+            if (streamWriterTxt != null)
+                streamWriterTxt.Close();
             if (streamWriter != null)
             {
                 streamWriter.Close();
                 LogFileStream.Close();
+            }
             }
         }
 
@@ -818,7 +831,7 @@ namespace MiriRel
                 long lOSrun = 0L;
                 if (Environment.Is64BitOperatingSystem)
                 {
-                    lOSrun = (long)WinCEAPI.GetTickCount64() & 0x7FFFFFFF;
+                    lOSrun = (long)WinCEAPI.GetTickCount64();
                 }
                 else
                 {
