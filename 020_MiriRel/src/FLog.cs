@@ -168,6 +168,7 @@ namespace MiriRel
 						{
 							image=new Bitmap(file.FullName);
 							g.DrawImage(image,new Rectangle(x,y,dest.Width,dest.Height),new Rectangle(0,0,image.Width/2,image.Height),GraphicsUnit.Pixel);
+							image.Dispose();
 						}
 					}
 					for(int i=0;i<20;i++)
@@ -265,6 +266,7 @@ namespace MiriRel
 						{
 							image=new Bitmap(file.FullName);
 							g.DrawImage(image,new Rectangle(x,y,dest.Width,dest.Height),new Rectangle(0,0,image.Width/2,image.Height),GraphicsUnit.Pixel);
+							image.Dispose();
 						}
 					}
 					g.Dispose();
@@ -292,6 +294,7 @@ namespace MiriRel
 						{
 							image=new Bitmap(file.FullName);
 							g1.DrawImage(image,new Rectangle(x,y,dest.Width,dest.Height),new Rectangle(0,0,image.Width/2,image.Height),GraphicsUnit.Pixel);
+							image.Dispose();
 						}
 						else
 						{
@@ -300,6 +303,7 @@ namespace MiriRel
 					}
 
 					g1.Dispose();
+					imageMOP.Dispose();
 					imageMOP=img;
 					simg.Dispose();
 					img=null;
@@ -777,6 +781,7 @@ namespace MiriRel
 			catch(Exception Exep)
 			{
 				string	strO=Exep.Message;
+				TelmeDor.VELRETORMessageBox.Show(this, strO);
 			}
 		}
 
@@ -1469,7 +1474,12 @@ namespace MiriRel
 				{
 					float	fsize=logViewerControl.Font.Size*(float)dScale;
 					if(fsize<4) fsize=4;
-					if(fontText.Size!=fsize) fontText=new Font(fontText.Name,fsize,fontText.Style);
+					if(fontText.Size!=fsize)
+					{
+						System.Drawing.Font fontOld=fontText;
+						fontText=new Font(fontOld.Name,fsize,fontOld.Style);
+						if(fontOld!=logViewerControl.Font) fontOld.Dispose();
+					}
 				}
 				int		yt=System.Convert.ToInt32(90*dScale);
 				if(drawBtnTip.Length>0)
@@ -2305,9 +2315,9 @@ namespace MiriRel
 			graphics.FillRectangle(brushWheel,System.Convert.ToInt32(1024*dScale)+xdif,System.Convert.ToInt32(10*dScale)+ydif,System.Convert.ToInt32(160*dScale),System.Convert.ToInt32(320*dScale));
 			RectangleF	destRect=new RectangleF(System.Convert.ToInt32(1025*dScale)+xdif,System.Convert.ToInt32(10*dScale)+ydif,sizeButX*4,sizeButX);
 			graphics.DrawString("HandWheel "+(hwInd+1),fontText, Brushes.White, destRect, sf);
-			destRect.Y=(float)(50.0*dScale);
+			destRect.Y=(float)(50.0*dScale+ydif);
 			graphics.DrawString("Axis",fontText, Brushes.White, destRect, sf);
-			destRect.Y=(float)(170.0*dScale);
+			destRect.Y=(float)(170.0*dScale+ydif);
 			graphics.DrawString("Incr",fontText, Brushes.White, destRect, sf);
 
 #region  левая группа кнопок
@@ -2568,7 +2578,10 @@ namespace MiriRel
 				if(str==".txt" || str==".log") logViewerControl.FileImport(filenames[0],false);
 				if(str==".blog") logViewerControl.FileImportBinLog(filenames[0]);
 			}
-			catch {}
+			catch(Exception Exep)
+			{
+				TelmeDor.VELRETORMessageBox.Show(this, Exep.Message);
+			}
 			base.OnDragDropPrivate (filenames, dropevent);
 		}
 
@@ -2634,6 +2647,7 @@ namespace MiriRel
 		{
 			if(logViewerControl!=null)logViewerControl.ControlActiv();
 			if(LogViewerControl.bReadJogButton != milogReadJog.Checked) milogReadJog.Checked = LogViewerControl.bReadJogButton;
+			if(fontText!=null && fontText!=logViewerControl.Font) fontText.Dispose();
 			fontText=logViewerControl.Font;
 			base.OnActivated (e);
 		}
