@@ -326,7 +326,7 @@ namespace MiriRel
                             {
                                 TickFrom = TickToSave;
                                 TickTo = TickFromSave;
-                                if (TickTo.Hour != 23 && TickTo.Minute != 59)
+                                if (TickTo.Hour != 23 || TickTo.Minute != 59)
                                 {
                                     TickTo = new DateTime(
                                         TickTo.Year,
@@ -343,7 +343,7 @@ namespace MiriRel
                             {
                                 TickFrom = TickFromSave;
                                 TickTo = TickToSave;
-                                if (TickTo.Hour != 23 && TickTo.Minute != 59)
+                                if (TickTo.Hour != 23 || TickTo.Minute != 59)
                                 {
                                     TickTo = new DateTime(
                                         TickTo.Year,

@@ -65,7 +65,7 @@ namespace MiriRel
       // Default ist TickTo (vom Control) ist 'DateTime.MaxValue.Ticks'
       // Bei PC-Version richtigen Wert setzen. NC = 23:59:59
       DateTime tickTo = TickTo;
-      if (tickTo.Hour != 23 && tickTo.Minute != 59)
+      if (tickTo.Hour != 23 || tickTo.Minute != 59)
         tickTo = new DateTime(tickTo.Year, tickTo.Month, tickTo.Day, 23, 59, 59, 999);
 
       LogFromBinFile(all, _Graphics, ref needProgress, ref found, ref quit, ref errorfile);
@@ -96,6 +96,7 @@ namespace MiriRel
 
 
           fileCount = 0;
+          StreamReader fr = null;
           try
           {
             ftpFile = strFile;
@@ -116,7 +117,7 @@ namespace MiriRel
               }
 
               found = true;
-              StreamReader fr = new StreamReader(strFile, Config.EncodingDefault, true, 512);
+              fr = new StreamReader(strFile, Config.EncodingDefault, true, 512);
               needProgress = fr.BaseStream.Length > 150000;
               fileLength = fr.BaseStream.Length;
               long oneProgressStep = fr.BaseStream.Length / 50;
@@ -163,6 +164,8 @@ namespace MiriRel
           catch
           {
             errorfile = true;
+            if (fr != null)
+              fr.Close();
             try
             {
               VS = new ViewerStruct();
@@ -250,7 +253,7 @@ namespace MiriRel
       // Default ist TickTo (vom Control) ist 'DateTime.MaxValue.Ticks'
       // Bei PC-Version richtigen Wert setzen. NC = 23:59:59
       DateTime tickTo = TickTo;
-      if (tickTo.Hour != 23 && tickTo.Minute != 59)
+      if (tickTo.Hour != 23 || tickTo.Minute != 59)
         tickTo = new DateTime(tickTo.Year, tickTo.Month, tickTo.Day, 23, 59, 59, 999);
 
       string strFile = "";
