@@ -1045,8 +1045,11 @@ namespace MiriRel
                       timeActNextDaystart = timeActstart.AddDays(1.0);
                       for (int i = 1; i <= Config.NumberOfChannels; i++)
                       {
-                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(
-                          (short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, n);
+                        if (i <= AlnoTo.Parameters.Params.NumbOfUsedChannels)
+                        {
+                          timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(
+                            (short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, n);
+                        }
                         timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month,
                           timeActNextDaystart.Day, 0, 0, 0);
                       }
