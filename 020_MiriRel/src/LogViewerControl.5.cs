@@ -1368,8 +1368,10 @@ namespace MiriRel
                 }
                 timeValLast = timeVal;
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.WriteLine(ex);
+                timeValLast = timeVal;
             }
         }
         #endregion
