@@ -77,8 +77,11 @@ namespace MiriRel
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            iLastMode = 0;
-            DisposeControl();
+            if (!RecreatingHandle)
+            {
+                iLastMode = 0;
+                DisposeControl();
+            }
             base.OnHandleDestroyed(e);
         }
         
