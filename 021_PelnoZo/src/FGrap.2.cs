@@ -229,8 +229,9 @@ namespace PelnoZo
             bool rb = false;
             try {
                 Microsoft.Win32.RegistryKey rkeyPrograms = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-                rkeyPrograms.OpenSubKey(Config.RegistryPathName, false);
-                rkeyPrograms = rkeyPrograms.OpenSubKey("Programs", false);
+                Microsoft.Win32.RegistryKey rkeyParent = rkeyPrograms;
+                using (Microsoft.Win32.RegistryKey rkeyPath = rkeyPrograms.OpenSubKey(Config.RegistryPathName, false)) { }
+                try { rkeyPrograms = rkeyPrograms.OpenSubKey("Programs", false); } finally { rkeyParent.Close(); }
                 string rkStr = "GraphParallel";
                 string nr = "";
                 string rp = "";
@@ -275,8 +276,9 @@ namespace PelnoZo
             if (GalveNia.CUser.CurrentPermis || Config.DemoMode) return rb;
             try {
                 Microsoft.Win32.RegistryKey rkeyPrograms = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-                rkeyPrograms.OpenSubKey(Config.RegistryPathName, true);
-                rkeyPrograms = rkeyPrograms.OpenSubKey("Programs", true);
+                Microsoft.Win32.RegistryKey rkeyParent = rkeyPrograms;
+                using (Microsoft.Win32.RegistryKey rkeyPath = rkeyPrograms.OpenSubKey(Config.RegistryPathName, true)) { }
+                try { rkeyPrograms = rkeyPrograms.OpenSubKey("Programs", true); } finally { rkeyParent.Close(); }
                 string rkStr = "GraphParallel";
                 string nr = "";
                 string rp = "";
