@@ -228,9 +228,10 @@ namespace PelnoZo
             this.graphControl.SetChannelsChecked(this.ChannelIndex, true); //Refresh of checked menu on ArrayChannelsUsed channels
             for (int i = 0; i < this.migraphchs.MenuItems.Count; i++)
             {
-                if (i != this.ChannelIndex)
+                int ch = ((VelretorMenuItem)this.migraphchs.MenuItems[i]).ItemIndex;
+                if (ch != this.ChannelIndex)
                 {
-                    this.migraphchs.MenuItems[i].Checked = this.graphControl.ChannelsChecked[i];
+                    this.migraphchs.MenuItems[i].Checked = this.graphControl.ChannelsChecked[ch];
                 }
                 else
                 {

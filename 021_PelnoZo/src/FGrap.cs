@@ -35,20 +35,21 @@ namespace PelnoZo
                     //kanaly
                     for (int i = 0; i < migraphchs.MenuItems.Count; i++)
                     {
-                        if (i == value)
+                        int ch = ((VelretorMenuItem)migraphchs.MenuItems[i]).ItemIndex;
+                        if (ch == value)
                         {
                             migraphchs.MenuItems[i].Checked = true;
                             migraphchs.MenuItems[i].Enabled = false;
-                            graphControl.SetChannelsChecked(i, true);
+                            graphControl.SetChannelsChecked(ch, true);
                         }
                         else
                         {
                             migraphchs.MenuItems[i].Checked = false;
                             migraphchs.MenuItems[i].Enabled = true;
-                            graphControl.SetChannelsChecked(i, false);
+                            graphControl.SetChannelsChecked(ch, false);
                         }
 
-                        if (!Params.ArrayChannelsUsed[i])
+                        if (!Params.ArrayChannelsUsed[ch])
                             migraphchs.MenuItems[i].Enabled = false;
                     }
 
