@@ -259,7 +259,7 @@ namespace PelnoZo
                 if (percent <= 100)
                     progressCt.Value = percent;
                 else
-                    progressCt.Value = 42;
+                    progressCt.Value = 100;
             }
         }
         private void GraphReadFromRt_EventNewVector(int chIndex, EventArgs e)
