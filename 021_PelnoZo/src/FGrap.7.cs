@@ -204,7 +204,7 @@ namespace PelnoZo
                         else
                           color_P3 = colorTestG1;
                       }
-                      else if (pVct.Code.Gcode < 59)
+                      else if (pVct.Code.Gcode < 100)
                       {
                         if (pVct.Code.Gcode == 40 || pVct.Code.Gcode == 45)
                           color_P3 = Color.DarkGray;
@@ -593,21 +593,23 @@ namespace PelnoZo
                           if (TandWS.D == 1)
                           {
                             // the stock file was not readed on client side
-                            return;
                           }
-                          // must read
-                          string nameFile = TandWS.STLFileName;
-                          graphControl.StockWPI = TandWS.WorkOriginX;
-                          graphControl.StockWPJ = TandWS.WorkOriginY;
-                          graphControl.StockWPK = TandWS.WorkOriginZ;
-                          graphControl.StockWPX = -wpX;
-                          graphControl.StockWPY = -wpY;
-                          graphControl.StockWPZ = -wpZ;
-                          graphControl.ActWPX = wpX;
-                          graphControl.ActWPY = wpY;
-                          graphControl.ActWPZ = wpZ;
+                          else
+                          {
+                            // must read
+                            string nameFile = TandWS.STLFileName;
+                            graphControl.StockWPI = TandWS.WorkOriginX;
+                            graphControl.StockWPJ = TandWS.WorkOriginY;
+                            graphControl.StockWPK = TandWS.WorkOriginZ;
+                            graphControl.StockWPX = -wpX;
+                            graphControl.StockWPY = -wpY;
+                            graphControl.StockWPZ = -wpZ;
+                            graphControl.ActWPX = wpX;
+                            graphControl.ActWPY = wpY;
+                            graphControl.ActWPZ = wpZ;
 
-                          GraphStockOpen(nameFile, false);
+                            GraphStockOpen(nameFile, false);
+                          }
 
                         }
                         if (bSplit)
@@ -716,7 +718,7 @@ namespace PelnoZo
               continue;
             if (InvalidDraw)
               continue;
-            Channel.GraphicsLine.GrapPuffDistanceBool[ChannelIndex] = false;
+            Channel.GraphicsLine.GrapPuffDistanceBool[i] = false;
           }
         }
       }
