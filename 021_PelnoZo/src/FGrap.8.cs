@@ -585,10 +585,15 @@ namespace PelnoZo
                         Bitmap bmp = WinCEAPI.GetDesktopImage(this);
                         if (bmp != null)
                         {
-                            bmp.Save(path, format);
-                            VELRETOREventClass.EventFileModifiedFire(path, fileExists);
-
-                            bmp.Dispose();
+                            try
+                            {
+                                bmp.Save(path, format);
+                                VELRETOREventClass.EventFileModifiedFire(path, fileExists);
+                            }
+                            finally
+                            {
+                                bmp.Dispose();
+                            }
                         }
                     }
                     else
