@@ -254,7 +254,8 @@ namespace PelnoZo
 				{
 					if (drawArea1x != drawArea2x || drawArea2y != drawArea3y)
 					{
-						Brush brush2 = new SolidBrush(Color.FromArgb(110, ColorDrawArea.R, ColorDrawArea.G, ColorDrawArea.B));
+						using (Brush brush2 = new SolidBrush(Color.FromArgb(110, ColorDrawArea.R, ColorDrawArea.G, ColorDrawArea.B)))
+						{
 						PointF[] points2 = new PointF[5];
 						points2[0] = new PointF(drawArea1x, drawArea1y);
 						points2[1] = new PointF(drawArea2x, drawArea2y);
@@ -262,7 +263,7 @@ namespace PelnoZo
 						points2[3] = new PointF(drawArea4x, drawArea4y);
 						points2[4] = new PointF(drawArea1x, drawArea1y);
 						e.Graphics.FillPolygon(brush2, points2);
-						brush2.Dispose();
+						}
 					}
 				}
 				catch
@@ -310,7 +311,7 @@ namespace PelnoZo
 							if (measXd != 0)
 								ss += ((Math.Atan(measYd / measXd) * 180 / Math.PI) + dd).ToString("F3").Replace(",", ".") + "° ";
 							else
-								if (measYd < 0) ss += "270°";
+								if (measYd < 0) ss += "270° ";
 							else ss += "90° ";
 							dd = 0;
 							if (measZd < 0) dd = 180;
@@ -515,6 +516,7 @@ namespace PelnoZo
 					if (bSetMeasure)
 						if (bDown || bDownTouch)
 						{
+							lock (graphLock)
 							for (int i = 0; i < imZoomPixel; i++)
 								for (int j = 0; j < imZoomPixel; j++)
 								{
