@@ -22,7 +22,7 @@ namespace PelnoZo
                 {
                     if(theBitmap!=null)
                         theBitmap.Dispose();
-                    theBitmap = new Bitmap(Width, Height);
+                    theBitmap = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1));
                     if(theGraphics!=null) 
                         theGraphics.Dispose();
                     theGraphics = Graphics.FromImage(theBitmap);                   

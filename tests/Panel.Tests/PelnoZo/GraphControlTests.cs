@@ -101,6 +101,16 @@ namespace Panel.Tests.PelnoZoTests
         }
 
         [Fact]
+        public void AGraphFoldedToNothingAndOpenedAgainPlots()
+        {
+            graph.Dock = DockStyle.None;
+            graph.Height = 0;       // its row folded away: the graph gets no height
+            graph.Height = 160;
+            graph.Fit();
+            Assert.NotEmpty(Plot());
+        }
+
+        [Fact]
         public void AViewChangeIsToldOnceWithWhatChanged()
         {
             var told = new System.Collections.Generic.List<bool[]>();
