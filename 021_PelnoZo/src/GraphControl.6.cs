@@ -270,7 +270,10 @@ namespace PelnoZo {
             if (bhalf)
                 tempMoveX = this.Height / 2;
             if (!Trans.AxChange) {
-                Trans.OY += tempMoveX;
+                if (!Trans.MirrorY)
+                    Trans.OY += tempMoveX;
+                else
+                    Trans.OY -= tempMoveX;
             }
             else {
                 if (!Trans.MirrorY)
@@ -285,7 +288,10 @@ namespace PelnoZo {
             if (bhalf)
                 tempMoveX = this.Height / 2;
             if (!Trans.AxChange) {
-                Trans.OY -= tempMoveX;
+                if (!Trans.MirrorY)
+                    Trans.OY -= tempMoveX;
+                else
+                    Trans.OY += tempMoveX;
             }
             else {
                 if (!Trans.MirrorY)

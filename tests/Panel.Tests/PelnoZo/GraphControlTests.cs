@@ -111,6 +111,15 @@ namespace Panel.Tests.PelnoZoTests
         }
 
         [Fact]
+        public void UpMovesTheYMirroredViewUp()
+        {
+            graph.SetViewXY(2);     // the XY view mirrored in Y
+            int top = Plot().Min(p => p.Y);
+            graph.MoveUp();
+            Assert.True(Plot().Min(p => p.Y) < top, "moved down");
+        }
+
+        [Fact]
         public void AViewChangeIsToldOnceWithWhatChanged()
         {
             var told = new System.Collections.Generic.List<bool[]>();
