@@ -91,7 +91,7 @@ namespace PelnoZo
 
             if (GraphReadFromRt.SegmentIntersectRectangle(endX, endY, startX, startY, xOne, yOne, xTwo, yTwo))
             {
-              if ((startX * endY - endX * startY) != 0)
+              if ((startX - endX) * (startY - endY) != 0)
               {
                 foundIndex = (int)a1;
 

@@ -120,6 +120,22 @@ namespace Panel.Tests.PelnoZoTests
         }
 
         [Fact]
+        public void AClickOnTheDrawnPathSelectsItsSegment()
+        {
+            graph.Fit();
+            graph.SetBuffers();
+            // plotted as the window does, each point with its number in the path
+            Func<int, GraphicTestVector> point = i => new GraphicTestVector(Path[i][0], Path[i][1], Path[i][2], Color.Lime, (uint)i);
+            for (int i = 0; i < Path.Length; i++)
+                graph.AddNewPoint(point(i), point(Math.Max(i - 1, 0)), 0, 1);
+            // a click on the first segment (0,0)-(40,0), drawn along the bottom, where the click's x and y are equal
+            int y = Enumerable.Range(0, graph.Height).Last(r => graph.GetPixel(graph.Width / 2, r).ToArgb() == Color.Lime.ToArgb());
+            typeof(GraphControl).GetMethod("SetClickPoint", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(graph, new object[] { y, y, false, 0f, 0f, 0f, 1f });
+            Assert.Equal(1, graph.GetClickItemIndex);
+        }
+
+        [Fact]
         public void AViewChangeIsToldOnceWithWhatChanged()
         {
             var told = new System.Collections.Generic.List<bool[]>();
