@@ -16,7 +16,7 @@ namespace PelnoZo.Solid
             string exeDIRECTORY;
             try
             {
-                exeDIRECTORY = System.IO.Directory.GetCurrentDirectory();
+                exeDIRECTORY = Application.StartupPath;
             }
             catch (NotSupportedException)
             {
