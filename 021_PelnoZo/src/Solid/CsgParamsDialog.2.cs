@@ -48,7 +48,14 @@ namespace PelnoZo.Solid
                 shockredTextBox.Text = Convert.ToString(colDialog.Color.R);
                 shockgreenTextBox.Text = Convert.ToString(colDialog.Color.G);
                 shockblueTextBox.Text = Convert.ToString(colDialog.Color.B);
-                colorchange();
+                try
+                {
+                    colorchange();
+                }
+                catch (FormatException)
+                {
+                    error = true;
+                }
 
             }
         }
@@ -158,7 +165,14 @@ namespace PelnoZo.Solid
                 basicredTextBox.Text = Convert.ToString(colDialog.Color.R);
                 basicgreenTextBox.Text = Convert.ToString(colDialog.Color.G);
                 basicblueTextBox.Text = Convert.ToString(colDialog.Color.B);
-                colorchange();
+                try
+                {
+                    colorchange();
+                }
+                catch (FormatException)
+                {
+                    error = true;
+                }
 
             }
         }
@@ -747,6 +761,10 @@ namespace PelnoZo.Solid
             {
                 bbodyictrl.GlyphImage = Solid.Fault;
             }
+            catch (OverflowException)
+            {
+                bbodyictrl.GlyphImage = Solid.Fault;
+            }
         }
         private void basicareasize_keyup(object sender, KeyEventArgs e)
         {
@@ -773,6 +791,10 @@ namespace PelnoZo.Solid
                 }
             }
             catch (FormatException)
+            {
+                bareaictrl.GlyphImage = Solid.Fault;
+            }
+            catch (OverflowException)
             {
                 bareaictrl.GlyphImage = Solid.Fault;
             }

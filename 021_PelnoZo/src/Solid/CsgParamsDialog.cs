@@ -599,7 +599,14 @@ namespace PelnoZo.Solid
                 BackColorTextBoxRed.Text = Convert.ToString(colorDialog.Color.R);
                 BackColorTextBoxGreen.Text = Convert.ToString(colorDialog.Color.G);
                 BackColorTextBoxBlue.Text = Convert.ToString(colorDialog.Color.B);
-                colorchange();
+                try
+                {
+                    colorchange();
+                }
+                catch (FormatException)
+                {
+                    error = true;
+                }
             }
         }
 
@@ -612,7 +619,14 @@ namespace PelnoZo.Solid
                 toolcolortextboxred.Text = Convert.ToString(colorDialog.Color.R);
                 toolcolortextboxgreen.Text = Convert.ToString(colorDialog.Color.G);
                 toolcolortextboxblue.Text = Convert.ToString(colorDialog.Color.B);
-                colorchange();
+                try
+                {
+                    colorchange();
+                }
+                catch (FormatException)
+                {
+                    error = true;
+                }
             }
         }
 
@@ -721,7 +735,14 @@ namespace PelnoZo.Solid
                 linecolortextboxred.Text = Convert.ToString(colorDialog.Color.R);
                 linecolortextboxgreen.Text = Convert.ToString(colorDialog.Color.G);
                 linecolortextboxblue.Text = Convert.ToString(colorDialog.Color.B);
-                colorchange();
+                try
+                {
+                    colorchange();
+                }
+                catch (FormatException)
+                {
+                    error = true;
+                }
             }
         }
 
