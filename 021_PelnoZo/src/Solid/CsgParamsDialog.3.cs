@@ -32,7 +32,7 @@ namespace PelnoZo.Solid
                     }
                 }
             }
-            catch (FormatException ex)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 lightpictrld.GlyphImage = Solid.Fault;
             }
@@ -343,7 +343,7 @@ namespace PelnoZo.Solid
                 {
                     return Convert.ToInt32(SectionSplitterNumbox.Text);
                 }
-                catch (FormatException ex)
+                catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                 {
                     error = true;
                     Parerror = 4;
