@@ -325,12 +325,14 @@ namespace PelnoZo.Solid
 
         private void usernumtextbox1_KeyDown(object sender, KeyEventArgs e)
         {
-            ChangeMCstepRes(Convert.ToSingle(usernumtextbox1.Text));
+            float sval;
+            if (float.TryParse(usernumtextbox1.Text, out sval)) ChangeMCstepRes(sval);
         }
 
         private void usernumtextbox1_KeyDown(object sender, System.EventArgs e)
         {
-            ChangeMCstepRes(Convert.ToSingle(usernumtextbox1.Text));
+            float sval;
+            if (float.TryParse(usernumtextbox1.Text, out sval)) ChangeMCstepRes(sval);
         }
 
 
