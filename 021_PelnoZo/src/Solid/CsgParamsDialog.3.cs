@@ -362,13 +362,13 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    epsilonMCnumtextbox.Text = epsilonMCnumtextbox.Text.Replace('.', ',');
+                    epsilonMCnumtextbox.Text = epsilonMCnumtextbox.Text.Replace(',', '.');
                     if (epsilonMCnumtextbox.Text == string.Empty || epsilonMCnumtextbox.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 4;
                     }
-                    return Convert.ToSingle(epsilonMCnumtextbox.Text);
+                    return Convert.ToSingle(epsilonMCnumtextbox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -390,13 +390,13 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    atomicnumtextbox.Text = atomicnumtextbox.Text.Replace('.', ',');
+                    atomicnumtextbox.Text = atomicnumtextbox.Text.Replace(',', '.');
                     if (atomicnumtextbox.Text == string.Empty || atomicnumtextbox.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 4;
                     }
-                    return Convert.ToSingle(atomicnumtextbox.Text);
+                    return Convert.ToSingle(atomicnumtextbox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -418,13 +418,13 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    maxErrornumtextbox.Text = maxErrornumtextbox.Text.Replace('.', ',');
+                    maxErrornumtextbox.Text = maxErrornumtextbox.Text.Replace(',', '.');
                     if (maxErrornumtextbox.Text == string.Empty || maxErrornumtextbox.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 4;
                     }
-                    return Convert.ToSingle(maxErrornumtextbox.Text);
+                    return Convert.ToSingle(maxErrornumtextbox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -446,14 +446,14 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    usernumtextbox1.Text = usernumtextbox1.Text.Replace('.', ',');
+                    usernumtextbox1.Text = usernumtextbox1.Text.Replace(',', '.');
                     if (usernumtextbox1.Text == string.Empty || usernumtextbox1.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 4;
                         usernumtextbox1.Text = "1";
                     }
-                    return Convert.ToSingle(usernumtextbox1.Text);
+                    return Convert.ToSingle(usernumtextbox1.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {

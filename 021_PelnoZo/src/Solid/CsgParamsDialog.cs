@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using TelmeDor;
 
@@ -288,14 +289,14 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    bbodycoordXtextbox.Text = bbodycoordXtextbox.Text.Replace('.', ',');
+                    bbodycoordXtextbox.Text = bbodycoordXtextbox.Text.Replace(',', '.');
                     if (bbodycoordXtextbox.Text == string.Empty || bbodycoordXtextbox.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 9;
                         bbodycoordXtextbox.Text = "0";
                     }
-                    return Convert.ToSingle(bbodycoordXtextbox.Text);
+                    return Convert.ToSingle(bbodycoordXtextbox.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -317,14 +318,14 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    bbodycoordYtextbox.Text = bbodycoordYtextbox.Text.Replace('.', ',');
+                    bbodycoordYtextbox.Text = bbodycoordYtextbox.Text.Replace(',', '.');
                     if (bbodycoordYtextbox.Text == string.Empty || bbodycoordYtextbox.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 10;
                         bbodycoordYtextbox.Text = "0";
                     }
-                    return Convert.ToSingle(bbodycoordYtextbox.Text);
+                    return Convert.ToSingle(bbodycoordYtextbox.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -346,14 +347,14 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    bbodycoordZtextbox.Text = bbodycoordZtextbox.Text.Replace('.', ',');
+                    bbodycoordZtextbox.Text = bbodycoordZtextbox.Text.Replace(',', '.');
                     if (bbodycoordZtextbox.Text == string.Empty || bbodycoordZtextbox.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 11;
                         bbodycoordZtextbox.Text = "0";
                     }
-                    return Convert.ToSingle(bbodycoordZtextbox.Text);
+                    return Convert.ToSingle(bbodycoordZtextbox.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -375,14 +376,14 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    basicareatextX.Text = basicareatextX.Text.Replace('.', ',');
+                    basicareatextX.Text = basicareatextX.Text.Replace(',', '.');
                     if (basicareatextX.Text == string.Empty || basicareatextX.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 12;
                         basicareatextX.Text = "100";
                     }
-                    return Convert.ToSingle(basicareatextX.Text);
+                    return Convert.ToSingle(basicareatextX.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -404,14 +405,14 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    basicareatestY.Text = basicareatestY.Text.Replace('.', ',');
+                    basicareatestY.Text = basicareatestY.Text.Replace(',', '.');
                     if (basicareatestY.Text == string.Empty || basicareatestY.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 13;
                         basicareatestY.Text = "100";
                     }
-                    return Convert.ToSingle(basicareatestY.Text);
+                    return Convert.ToSingle(basicareatestY.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -433,14 +434,14 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    basicareatestZ.Text = basicareatestZ.Text.Replace('.', ',');
+                    basicareatestZ.Text = basicareatestZ.Text.Replace(',', '.');
                     if (basicareatestZ.Text == string.Empty || basicareatestZ.Text.Length > 16)
                     {
                         error = true;
                         Parerror = 14;
                         basicareatestZ.Text = "0";
                     }
-                    return Convert.ToSingle(basicareatestZ.Text);
+                    return Convert.ToSingle(basicareatestZ.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {

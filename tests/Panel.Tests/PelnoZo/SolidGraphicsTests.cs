@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using AlnoTo.Parameters;
 using PelnoZo.Solid;
@@ -74,6 +76,41 @@ namespace Panel.Tests.PelnoZoTests
             SolidGraphCtrl.CubeMinSizeX = -7;
             SolidGraphCtrl.LoadPar();
             Assert.Equal(-7f, SolidGraphCtrl.CubeMinSizeX);
+        }
+
+        [Fact]
+        public void AStockFileCutShortIsNotRead()
+        {
+            Assert.True(SolidGraphCtrl.SaveTempOpglPar());
+            Assert.True(SolidGraphCtrl.SaveTempMCPar());
+            foreach (string name in new[] { "SolidGraphPar.s3d", "SolidGraphMCPar.s3d" })
+                using (FileStream f = File.Open(dir + name, FileMode.Open))
+                    f.SetLength(12);
+
+            Assert.False(SolidGraphCtrl.LoadPar());
+            Assert.False(SolidGraphCtrl.LoadParMC());
+        }
+
+        [Fact]
+        public void TheSettingsDialogHandsBackTheValuesItWasGiven()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                using (CsgParamsDialog dialog = new CsgParamsDialog())
+                {
+                    // as SolidGraphCtrl opens it and reads it back at OK
+                    dialog.CubecoordX = 12.5f;
+                    dialog.MCTresholdangleTbox = 0.93f;
+                    Assert.Equal(12.5f, dialog.CubecoordX);
+                    Assert.Equal(0.93f, dialog.MCTresholdangleTbox);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
