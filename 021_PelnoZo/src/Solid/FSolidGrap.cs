@@ -178,7 +178,7 @@ namespace PelnoZo.Solid
                     {
                         this.bG40 = true;
                     }
-                    AlnoTo.Direct.Channel.GraphicsLine.SetGraphStates(0, AlnoTo.Direct.Channel.GraphicsLine.enumGraphState.enumGrapg2D0Clear, this.bG40);
+                    AlnoTo.Direct.Channel.GraphicsLine.SetGraphStates(this.ChannelIndex, AlnoTo.Direct.Channel.GraphicsLine.enumGraphState.enumGrapg2D0Clear, this.bG40);
                 }
                 this.G40.Checked = this.bG40;
             }
@@ -232,7 +232,7 @@ namespace PelnoZo.Solid
                 }
                 try
                 {
-                    AlnoTo.Direct.Channel.GraphicsLine.SetGraphStates(0, AlnoTo.Direct.Channel.GraphicsLine.enumGraphState.enumGraphAutoClear, this.AutoClear.Checked);
+                    AlnoTo.Direct.Channel.GraphicsLine.SetGraphStates(this.ChannelIndex, AlnoTo.Direct.Channel.GraphicsLine.enumGraphState.enumGraphAutoClear, this.AutoClear.Checked);
                 }
                 catch
                 {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using AlnoTo.Parameters;
 using PelnoZo.Solid;
 using TelmeDor;
+using VELRETORInternal;
 using Xunit;
 
 namespace Panel.Tests.PelnoZoTests
@@ -110,6 +111,50 @@ namespace Panel.Tests.PelnoZoTests
             finally
             {
                 Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void TheSimulationWindowsKeysSetTheStatesOfItsOwnChannel()
+        {
+            string log = Path.Combine(dir, "kernel.log");
+            Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", log);
+            Interface.Close();
+            try
+            {
+                Assert.True(Interface.Init());
+                Params.InitVariablesOnly();
+                for (int i = 0; i < Params.Channel.Length; i++)
+                    Params.Channel[i] = Params.Channel[i] ?? new Params.Ch();
+                FSolidGrap window = new FSolidGrap(0, 1, FormClassEnum.Graphic, "");
+                try
+                {
+                    foreach (string key in new[] { "AutoClear", "miNolimit" })
+                    {
+                        // as the soft-key bar presses it: a check key toggles, then fires
+                        VelretorMenuItem item = (VelretorMenuItem)typeof(FSolidGrap).GetField(key, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                        if (item.Type == VelretorMenuItem.tItemMode.Check)
+                            item.Checked = !item.Checked;
+                        item.Fire();
+                        Assert.True(item.Checked);
+                    }
+                }
+                finally
+                {
+                    window.CloseItReally();
+                }
+                Interface.Close();
+
+                // SetGraphStates (70609): channel, state (0 auto clear, 4 no limit), value
+                string[] sets = File.ReadAllLines(log).Where(l => l.StartsWith("70609 ")).Select(l => l.Trim()).ToArray();
+                Assert.Equal("70609 1 0 1", sets.First());
+                Assert.Equal("70609 1 4 1", sets.Last());
+                Assert.All(sets, l => Assert.StartsWith("70609 1 ", l));
+            }
+            finally
+            {
+                Interface.Close();
+                Environment.SetEnvironmentVariable("KERNEL_STANDIN_LOG", null);
             }
         }
 
