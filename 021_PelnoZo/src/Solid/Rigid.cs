@@ -61,7 +61,7 @@ namespace PelnoZo.Solid
          for (int i = 0; i < 4; i++)
          {
             Vector3 p =
-              +squareEdges[i, 0] * w1 + squareEdges[i, 1] * w2;
+              (float)r * (squareEdges[i, 0] * w1 + squareEdges[i, 1] * w2);
             points[i] = p0 + p;
          }
       }
@@ -73,11 +73,11 @@ namespace PelnoZo.Solid
       private Vector3[] points;
       private bool Outside(Vector3 _is)
       {
-         return
+         return !(
             points[0].X <= _is.X && _is.X <= points[3].X
            && points[0].Y <= _is.Y && _is.Y <= points[1].Y
            && points[0].Z <= _is.Z && _is.Z <= points[4].Z
-           ;
+           );
       }
       private bool InterSection_SemiSection_SemiSpace(
          out Vector3 _is, CSemiSegment semiSegment, CSemiSegment semiSpace)
@@ -94,9 +94,9 @@ namespace PelnoZo.Solid
          float dirCosSpace = Vector3.Dot(w, m);
          if (Math.Abs(dirCosSpace) > 0)//交差している
          {
-            float kt = Vector3.Dot(w, t);
-            _is = t + kt * m;
-            return true;
+            float kt = -Vector3.Dot(w, t) / dirCosSpace;
+            _is = semiSegment.p + kt * m;
+            return kt >= 0;
          }
          else
          {
@@ -114,8 +114,8 @@ namespace PelnoZo.Solid
 
          if (Math.Abs(dirCosSpace) > 0)
          {
-            float k = -Vector3.Dot(w, tb) / dirCosSpace;
-            _is = k * ta + (1 - k) * tb;
+            float k = Vector3.Dot(w, tb) / dirCosSpace;
+            _is = semiSpace.p + k * ta + (1 - k) * tb;
             return true;
          }
          else
@@ -175,9 +175,9 @@ namespace PelnoZo.Solid
             new CSemiSegment(ipoints[0], new Vector3(-1, 0, 0) ),
             new CSemiSegment(ipoints[0], new Vector3(0, -1, 0) ),
             new CSemiSegment(ipoints[0], new Vector3(0, 0, -1) ),
-            new CSemiSegment(ipoints[0], new Vector3(+1, 0, 0) ),
-            new CSemiSegment(ipoints[0], new Vector3(0, 1, 0) ),
-            new CSemiSegment(ipoints[0], new Vector3(0, 0, 1) )
+            new CSemiSegment(ipoints[3], new Vector3(+1, 0, 0) ),
+            new CSemiSegment(ipoints[1], new Vector3(0, 1, 0) ),
+            new CSemiSegment(ipoints[4], new Vector3(0, 0, 1) )
          };
          points = ipoints;
       }
