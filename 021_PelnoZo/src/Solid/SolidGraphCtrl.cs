@@ -326,6 +326,11 @@ namespace PelnoZo.Solid
 							VersionSolidGraphics = 0;
 							return false;
 						}
+						catch(EndOfStreamException)
+						{
+							VersionSolidGraphics = 0;
+							return false;
+						}
 						
 					}
 				}	
@@ -400,6 +405,11 @@ namespace PelnoZo.Solid
 							}
 						}		
 						catch(FormatException)
+						{
+							VersionSolidGraphics = 0;
+							return false;
+						}
+						catch(EndOfStreamException)
 						{
 							VersionSolidGraphics = 0;
 							return false;
