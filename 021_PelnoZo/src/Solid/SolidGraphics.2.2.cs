@@ -5,6 +5,7 @@ namespace PelnoZo.Solid
 {
     partial class SolidGraphics
     {
+        private bool CrossOnOffpre;
         private void viewtoolclick(object sender, EventArgs e)
         {
             if (ViewToolf)
@@ -130,7 +131,7 @@ namespace PelnoZo.Solid
                 InactivDiscScr = true;
             }
            
-            if ((tooltypeintPrev != view_tooltype) || (CutOnOffpre != SolidGraphCtrl.MCSwitch[25]) || (ShankOnOffpre != SolidGraphCtrl.MCSwitch[24]) || (HolderOnOffpre != SolidGraphCtrl.MCSwitch[23]))//if the tool type has changed
+            if ((tooltypeintPrev != view_tooltype) || (CutOnOffpre != SolidGraphCtrl.MCSwitch[25]) || (ShankOnOffpre != SolidGraphCtrl.MCSwitch[24]) || (HolderOnOffpre != SolidGraphCtrl.MCSwitch[23]) || (CrossOnOffpre != SolidGraphCtrl.MCSwitch[22]))//if the tool type has changed
             {               
                 try
                 {
@@ -294,6 +295,7 @@ namespace PelnoZo.Solid
                     CutOnOffpre = SolidGraphCtrl.MCSwitch[25];
                     ShankOnOffpre = SolidGraphCtrl.MCSwitch[24];
                     HolderOnOffpre = SolidGraphCtrl.MCSwitch[23];
+                    CrossOnOffpre = SolidGraphCtrl.MCSwitch[22];
 
                 }
                 catch
