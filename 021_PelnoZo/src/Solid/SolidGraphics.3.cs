@@ -63,7 +63,7 @@ namespace PelnoZo.Solid
                 }
                 if (iStartIndex < StartIndex_)
                 {
-                    iStartIndex = StartIndex_ + num;
+                    iStartIndex = StartIndex_;
                 }
                 if (iStartIndex > maxNr)
                 {
@@ -683,7 +683,7 @@ namespace PelnoZo.Solid
                         G40_Enabled = true;
                         G40_off_btn.Show();
                     }
-                    SetGraphStates(0, enumGraphState.ManualTransfReset, G40_Enabled);
+                    SetGraphStates(ChannelIndex, enumGraphState.ManualTransfReset, G40_Enabled);
                 }
             }
             catch
