@@ -820,7 +820,7 @@ namespace PelnoZo.Solid
                 catch
                 {
                     SolidGraphCtrl.MCTresholdangleTbox = 0.9f;
-                    MCTrasholdangleLabel.Text = Convert.ToString(SolidGraphCtrl.MCTresholdangleTbox) + "°";
+                    MCTrasholdangleLabel.Text = Convert.ToInt32(Math.Acos(SolidGraphCtrl.MCTresholdangleTbox) * 180 / Math.PI + 0.5).ToString() + "°";
                 }
             }
         }
