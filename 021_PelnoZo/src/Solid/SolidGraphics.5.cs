@@ -29,7 +29,7 @@ namespace PelnoZo.Solid
                 {
                     return 0;
                 }
-                float temp = Solid_Res.High - SolidGraphCtrl.Resolution;
+                float temp = Solid_Res.High - MCres;
                 if(temp <= 0)
                 {
                     return 0;
@@ -469,7 +469,7 @@ namespace PelnoZo.Solid
             {
                 SetsectionTextbox.ForeColor = Color.Red;
                 
-                SetsectionTextbox.Text = "0";
+                SelectSectionScrollEvenENa = true;
                 
             }
 
@@ -498,8 +498,11 @@ namespace PelnoZo.Solid
             SelectSectionBarDataChange();
 
             SelectSectionTextBoxEvenENa = true;
-            Ena_Lathe_HalfView = false;
-            LatheHalfwiresect();
+            if (Ena_Lathe_HalfView)
+            {
+                Ena_Lathe_HalfView = false;
+                LatheHalfwiresect();
+            }
         }
         private void LatheHalfwiresect()
         {
