@@ -60,7 +60,11 @@ namespace PelnoZo.Solid
             if (ZoomDat > zoomslide.Minimum)
             {//when button is pushed slide up, and when slide is in minimum it can't go up anymore.
                 ZoomDat = ZoomDat - zoomDatModifyVal;
-                if (ZoomDat < zoomslide.Maximum && ZoomDat > zoomslide.Minimum)
+                if (ZoomDat < zoomslide.Minimum)
+                {
+                    ZoomDat = System.Convert.ToInt32(zoomslide.Minimum);
+                }
+                if (ZoomDat < zoomslide.Maximum && ZoomDat >= zoomslide.Minimum)
                 {
                     zoomslide.Value = System.Convert.ToDecimal(ZoomDat);
                 }
