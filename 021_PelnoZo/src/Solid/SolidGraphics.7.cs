@@ -263,7 +263,7 @@ namespace PelnoZo.Solid
                 rendering.GlyphImage = Solid.Fault;
                 errorlabel_Red.Text += Convert.ToString(e1.Message);
 
-                if (!rendering.Visible)
+                if (!errorlabel_Red.Visible)
                 {
                     errorlabel_Red.Show();
                 }
