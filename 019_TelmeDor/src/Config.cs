@@ -90,8 +90,9 @@ namespace TelmeDor
                 if (regkey == null)
                 {
                     openclose = false;
-                    regkey = RkeyMain.CreateSubKey(RegistryPathName);
-                    regkey = regkey.CreateSubKey("OpenSaveMRU");
+                    Microsoft.Win32.RegistryKey rKeyPath = RkeyMain.CreateSubKey(RegistryPathName);
+                    regkey = rKeyPath.CreateSubKey("OpenSaveMRU");
+                    rKeyPath.Close();
                     regkey.OpenSubKey("OpenSaveMRU", true);
                 }
                 if (string.IsNullOrEmpty(extention))
@@ -102,10 +103,8 @@ namespace TelmeDor
                 // Windows CE can not find extention. This read the last entry.
                 if (rKeyExt == null && regkey.GetSubKeyNames().Length != 0)
                 {
-                    // When no subkey matches the extension, the second-to-last subkey is opened;
-                    // with exactly one subkey this index is -1 and throws, which the outer catch
-                    // turns into an empty folder result.
-                    rKeyExt = regkey.OpenSubKey(regkey.GetSubKeyNames()[regkey.GetSubKeyNames().Length - 2]);
+                    // When no subkey matches the extension, the last subkey is opened.
+                    rKeyExt = regkey.OpenSubKey(regkey.GetSubKeyNames()[regkey.GetSubKeyNames().Length - 1]);
                 }
                 if (rKeyExt != null)
                 {
@@ -158,8 +157,9 @@ namespace TelmeDor
                     {
                         regkey.Close();
                     }
-                    regkey = RkeyMain.CreateSubKey(RegistryPathName);
-                    regkey = regkey.CreateSubKey("OpenSaveMRU");
+                    Microsoft.Win32.RegistryKey rKeyPath = RkeyMain.CreateSubKey(RegistryPathName);
+                    regkey = rKeyPath.CreateSubKey("OpenSaveMRU");
+                    rKeyPath.Close();
                     regkey.OpenSubKey("OpenSaveMRU", true);
                 }
                 // bounds
@@ -195,8 +195,9 @@ namespace TelmeDor
                 if (regkey == null)
                 {
                     openclose = false;
-                    regkey = RkeyMain.CreateSubKey(RegistryPathName);
-                    regkey = regkey.CreateSubKey("OpenSaveMRU");
+                    Microsoft.Win32.RegistryKey rKeyPath = RkeyMain.CreateSubKey(RegistryPathName);
+                    regkey = rKeyPath.CreateSubKey("OpenSaveMRU");
+                    rKeyPath.Close();
                     regkey.OpenSubKey("OpenSaveMRU", true);
                 }
 
@@ -209,12 +210,12 @@ namespace TelmeDor
                 Microsoft.Win32.RegistryKey rKeyExt = regkey.OpenSubKey(extention, true);
                 if (rKeyExt == null)
                 {
-                    rKeyExt = regkey.CreateSubKey(extention);
+                    rKeyExt = openclose ? Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\ComDlg32\\OpenSaveMRU\\" + extention) : regkey.CreateSubKey(extention);
                 }
                 // Windows CE can not find extention. This read the last entry.
                 if (rKeyExt == null && regkey.GetSubKeyNames().Length != 0)
                 {
-                    rKeyExt = regkey.OpenSubKey(regkey.GetSubKeyNames()[regkey.GetSubKeyNames().Length - 2]);
+                    rKeyExt = regkey.OpenSubKey(regkey.GetSubKeyNames()[regkey.GetSubKeyNames().Length - 1]);
                 }
 
                 // Nothing is written when the folder is empty, so an empty result from
@@ -254,8 +255,9 @@ namespace TelmeDor
                         {
                             regkey.Close();
                         }
-                        regkey = RkeyMain.CreateSubKey(RegistryPathName);
-                        regkey = regkey.CreateSubKey("OpenSaveMRU");
+                        Microsoft.Win32.RegistryKey rKeyPath = RkeyMain.CreateSubKey(RegistryPathName);
+                        regkey = rKeyPath.CreateSubKey("OpenSaveMRU");
+                        rKeyPath.Close();
                         regkey.OpenSubKey("OpenSaveMRU", true);
                     }
                     // bounds
