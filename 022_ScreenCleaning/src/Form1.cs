@@ -22,6 +22,7 @@ namespace ScreenCleaning
         SolidBrush brushDraw = new SolidBrush(Color.Blue);
         Pen penFill = new Pen(Color.Green);
         string strTime = "00:00.000";
+        Bitmap logoImage = ScreenCleaning.Properties.Resources.VELRETOR_LOGO_2017_1024px;
         /// <summary>
         /// -1 means no contact currently holds that target.
         /// </summary>
@@ -38,7 +39,7 @@ namespace ScreenCleaning
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
             sf.FormatFlags = StringFormatFlags.NoClip;
-            imagesource.Size = ScreenCleaning.Properties.Resources.VELRETOR_LOGO_2017_1024px.Size;
+            imagesource.Size = logoImage.Size;
             imagesource.Location = new Point(0, 0);
             penFill.Width = 18.0F;
             // dpiX and dpiY are static, so only the first form instance measures them.
@@ -162,7 +163,7 @@ namespace ScreenCleaning
                     e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixel;
                 if (bOnlyPng)
                 {
-                    e.Graphics.DrawImage(ScreenCleaning.Properties.Resources.VELRETOR_LOGO_2017_1024px, imagedest, imagesource, GraphicsUnit.Pixel);
+                    e.Graphics.DrawImage(logoImage, imagedest, imagesource, GraphicsUnit.Pixel);
                     e.Graphics.DrawString(strTime, drawFont, brushTimer, new RectangleF(0, imagedest.Y+imagedest.Height, this.ClientSize.Width, this.ClientSize.Height - imagedest.Y - imagedest.Height), sf);
                     if (bDownFirst)
                         e.Graphics.FillEllipse(brushTimer, startx1 + xmove1, starty1 + ymove1, 60, 60);
@@ -546,6 +547,8 @@ namespace ScreenCleaning
             {
                 components.Dispose();
             }
+            if (disposing && logoImage != null)
+                logoImage.Dispose();
             base.Dispose(disposing);
         }
 
@@ -711,7 +714,7 @@ namespace ScreenCleaning
         {
             get
             {
-                IntPtr p=new IntPtr(GetInt32(424+offs*2));
+                IntPtr p=(Marshal.SizeOf(typeof(IntPtr))==8)?new IntPtr(GetInt64(424+offs*2)):new IntPtr(GetInt32(424+offs*2));
                 if (p==IntPtr.Zero) return null;
                 return new IP_ADDR_STRING(p, 0);
             }
