@@ -122,6 +122,7 @@ namespace RALNERIO
                         ref List<NC_output> oContour) //Outputs toolpath
         {
             FCM_Errors.Errorcodes OpenCNCFeedback = FCM_Errors.Errorcodes.PathCalcStarted;
+            StreamWriter s = null;
 
             try
             {
@@ -392,13 +393,14 @@ namespace RALNERIO
                         return OpenCNCFeedback;
                     }
 
-                    // The closing point is appended only to the last solution polygon, but only
-                    // solution[0] is passed on below.
-                    solution[solution.Count - 1].Add(solution[solution.Count - 1][0]);      // close the gap
+                    // The closing point is appended to every solution polygon, and all of them
+                    // are passed on below.
+                    foreach (List<IntPoint> poly in solution) poly.Add(poly[0]);      // close the gap
                     //*********************
                     // remove inner part
                     //*********************
-                    List<List<IntPoint>> path_after_remove = FCM_Functions.RemoveSegmentsInsideRing(solution[0], helicalframepoints[0], helicalframepoints[1]);
+                    List<List<IntPoint>> path_after_remove = new List<List<IntPoint>>();
+                    foreach (List<IntPoint> poly in solution) path_after_remove.AddRange(FCM_Functions.RemoveSegmentsInsideRing(poly, helicalframepoints[0], helicalframepoints[1]));
                     // Both the order of the pieces and the points within each piece are reversed,
                     // so every ring is traversed backwards.
                     path_after_remove.Reverse();
@@ -427,7 +429,7 @@ namespace RALNERIO
 
 
                 //FILE WRITING
-                StreamWriter s = new StreamWriter(fajlnev5, false, Encoding.Default);
+                s = new StreamWriter(fajlnev5, false, Encoding.Default);
 
                 MUVELET_NR = 1;
 
@@ -437,9 +439,10 @@ namespace RALNERIO
 
 
                 // This is an early return after the StreamWriter has been opened, so the file is
-                // created empty and left open.
+                // created empty and closed here.
                 if (All_Pocket_tootpath_segments.Count == 0)
                 {
+                    s.Close();
                     OpenCNCFeedback = FCM_Errors.Errorcodes.ContCalcStarted;
                     FCM_ProgressEvent.ProgressEventFire(OpenCNCFeedback);
                     return OpenCNCFeedback;
@@ -458,9 +461,8 @@ namespace RALNERIO
                     {
                         x = (double)(All_Pocket_tootpath_segments[i][j][0].X) / (double)jumppercorr;
                         y = (double)(All_Pocket_tootpath_segments[i][j][0].Y) / (double)jumppercorr;
-                        // The point is rebuilt from the value that was already divided by 100, so
-                        // it is back in Clipper units for the ring test.
-                        IntPoint currentpoint = new IntPoint(x * jumppercorr, y * jumppercorr);
+                        // The point is taken in Clipper units for the ring test.
+                        IntPoint currentpoint = All_Pocket_tootpath_segments[i][j][0];
 
                         // island(s) checking, NOTE the first tool path is always on the outer contour,
                         // with the query we can detect if there is (are) island(s)
@@ -527,6 +529,7 @@ namespace RALNERIO
             }
             catch (Exception)
             {
+                if (s != null) s.Close();
                 FCM_ProgressEvent.ProgressEventFire(OpenCNCFeedback);
                 return OpenCNCFeedback;
             }

@@ -138,6 +138,26 @@ namespace Panel.Tests.RALNERIOTests
         }
 
         [Fact]
+        public void StepRoughingCutsEveryPartOfARing()
+        {
+            // A C-shaped stock open to the right between y -20 and 20, enlarged by 7 to bars that
+            // end at y -13 and 13 and x -13; the island of radius 5 sits in the lower bar at
+            // (35, -30). Ring 45 reaches across the opening into the upper bar before it reaches
+            // round through the left bar, so it falls into a part in each bar: both are cut.
+            var stock = new List<object> { G(1, -40, -40), G(1, 40, -40), G(1, 40, -20), G(1, -20, -20), G(1, -20, 20), G(1, 40, 20), G(1, 40, 40), G(1, -40, 40), G(1, -40, -40) };
+            var islands = new List<List<object>> { new List<object> { G(1, 40, -30), G(3, 40, -30, -5, 0) } };
+            List<NC_output> path = null;
+
+            var err = FCM_GenerateToolPathCalc.GenerateToolpath(stock, islands, Tech(10), new Axes("X", "Y", "Z", "I", "J"), ref path);
+
+            Assert.Equal(FCM_Errors.Errorcodes.NoErrors, err);
+            Func<NC_output, double> r = p => Math.Sqrt((p.X - 35) * (p.X - 35) + (p.Y + 30) * (p.Y + 30));
+            var ring45 = path.Where(p => p.G == 1 && Math.Abs(r(p) - 45) < 0.02).ToList();
+            Assert.Contains(ring45, p => p.Y > 13);
+            Assert.Contains(ring45, p => p.Y < -13);
+        }
+
+        [Fact]
         public void StepRoughingStopsWhenRetractHeightIsNotAboveTheTop()
         {
             var reported = new List<FCM_Errors.Errorcodes>();
