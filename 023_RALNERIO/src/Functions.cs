@@ -539,7 +539,7 @@ namespace RALNERIO
 			List<int> necessarypoints = new List<int>() { 0, 1 };
 			int n = 2;
 			while (n < points.Count) {
-				if (normaldistance(chord[chord.Count - 2], chord[chord.Count - 1], points[n]) > tolerance || Math.Abs(vectorangle(vectorminus(points[n - 1], points[n - 2])) - vectorangle(vectorminus(points[n], points[n - 1]))) > Math.PI / 6) {
+				if (normaldistance(chord[chord.Count - 2], chord[chord.Count - 1], points[n]) > tolerance || Math.Abs(anglebetweenvectors(vectorminus(points[n - 1], points[n - 2]), vectorminus(points[n], points[n - 1]))) > Math.PI / 6) {
 					if (point_point_distance(points[n - 1], chord[chord.Count - 1]) < tolerance) {
 						//a filtered toolpath-nak minden pontját a tolerancia sugarú környezeten kívül akarom tartani
 					} else {
@@ -549,8 +549,10 @@ namespace RALNERIO
 				}
 				n = n + 1;
 			}
-			chord.Add(points[points.Count - 1]);
-			necessarypoints.Add(points.Count - 1);
+			if (points.Count > 2) {
+				chord.Add(points[points.Count - 1]);
+				necessarypoints.Add(points.Count - 1);
+			}
 
 			return necessarypoints;
 
@@ -744,9 +746,12 @@ namespace RALNERIO
 						}
 					}
 
-					// This also adds the centre for the closing arc of a split full circle, so
-					// origolist keeps one entry per point.
-					origolist.Add(xorigovalue);
+					// The centre is added only when the point has none yet, so origolist keeps
+					// one entry per point.
+					if (origolist.Count < contourpointlist.Count)
+					{
+						origolist.Add(xorigovalue);
+					}
 				}
 
 				else
