@@ -684,9 +684,9 @@ namespace RALNERIO
 
                 // Search the element of the list with the maximum radius.
                 int maximum_pointer = 0;
-                // The search starts from the radius at index 0. Because the comparison is >=, a
+                // The search starts below any radius. Because the comparison is >=, a
                 // later sample wins a tie.
-                double maxradius = medialaxis_radius_list[0];
+                double maxradius = double.MinValue;
                 for (int i = 0; i < medialaxis_radius_list.Count; i++)
                 {
                     // We can not switch on the first island parts.
