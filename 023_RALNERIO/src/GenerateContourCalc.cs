@@ -98,7 +98,8 @@ namespace RALNERIO
             // Contour errors of the calculation to detect runtime errors.
             Errors.Errorcodes error = Errors.Errorcodes.ContCalcStarted;
 
-            // Hungarian culture settings.
+            // Hungarian culture settings; the caller's culture is restored when this method returns.
+            System.Globalization.CultureInfo savedCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture("hu-HU");
             
             try
@@ -840,6 +841,10 @@ namespace RALNERIO
                 // Unknown problem.
                 ProgressEvent.ProgressEventFire(error);
                 return error;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = savedCulture;
             }
             return error;
         }

@@ -99,9 +99,10 @@ namespace RALNERIO
             Errors.Errorcodes error = Errors.Errorcodes.OffsetCalcStarted;
 
             // hu-HU formats decimals with a comma, so the NC text is converted with Replace(",",
-            // ".") before writing. The culture stays set on the calling thread after this method
-            // returns.
+            // ".") before writing. The caller's culture is restored when this method returns.
+            System.Globalization.CultureInfo savedCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture("hu-HU");
+            System.IO.StreamWriter file2 = null;
             try
             {
                 //boolean
@@ -284,7 +285,7 @@ namespace RALNERIO
                                                 min_distance = Functions.point_arc_distance(half, all_element_type_list[ctr_index], all_element_startpoint_list[ctr_index], all_element_endpoint_list[ctr_index], all_element_origopoint_list[ctr_index], all_element_radius_list[ctr_index]);
                                             }
 
-                                            if (min_distance + 0.00000001 < distance)
+                                            if (min_distance + 0.0001 < distance)
                                             {
                                                 halptst = false;
                                             }
@@ -404,7 +405,7 @@ namespace RALNERIO
                 StringBuilder content = new StringBuilder();
                 // Writes to nc_offsetcurve.txt in the working directory, overwriting it, with
                 // Encoding.Default.
-                System.IO.StreamWriter file2 = new System.IO.StreamWriter(filename, false, System.Text.Encoding.Default);
+                file2 = new System.IO.StreamWriter(filename, false, System.Text.Encoding.Default);
                 NC_input ncdata = null;
                 var rowNo = 1;
                 // At least one point must have been kept. Otherwise [0] throws and the method
@@ -501,6 +502,11 @@ namespace RALNERIO
             {
                 ProgressEvent.ProgressEventFire(error);
                 return error;
+            }
+            finally
+            {
+                if (file2 != null) { file2.Dispose(); }
+                System.Threading.Thread.CurrentThread.CurrentCulture = savedCulture;
             }
         }
     }

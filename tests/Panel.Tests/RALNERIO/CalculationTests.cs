@@ -10,8 +10,8 @@ using Xunit;
 namespace Panel.Tests.RALNERIOTests
 {
     /// <summary>
-    /// The calculations write their NC text into the current directory and OffsetCalc leaves the
-    /// thread on hu-HU, so each test runs in a temp directory, restores both, and the collection
+    /// The calculations write their NC text into the current directory and work on the thread
+    /// under hu-HU, so each test runs in a temp directory, restores both, and the collection
     /// runs alone.
     /// </summary>
     [CollectionDefinition("RALNERIO", DisableParallelization = true)]
@@ -73,6 +73,22 @@ namespace Panel.Tests.RALNERIOTests
                 Assert.Equal(expected[k, 4], offset[k].J, 3);
             }
             Assert.Contains("N3 G3 X11.000 Y0.000 I0.000 J1.000", File.ReadAllText("nc_offsetcurve.txt"));
+        }
+
+        // The caller (the CAM screen) formats its own numbers after a calculation: its culture is
+        // as it was, not the hu-HU that the calculations use inside.
+        [Fact]
+        public void OffsetAndContourLeaveTheCallersCulture()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            var square = new List<NC_input> { G(1, 0, 0), G(1, 10, 0), G(1, 10, 10), G(1, 0, 10), G(1, 0, 0) };
+            var offset = new List<NC_input>();
+            GeometryData geom = null;
+
+            Assert.Equal(Errors.Errorcodes.NoErrors, OffsetCalc.xGenerateOffset(square, 1, 0.01, false, ref offset));
+            Assert.Equal(CultureInfo.InvariantCulture, Thread.CurrentThread.CurrentCulture);
+            GenerateContourCalc.xGenerateContour(square, new List<List<NC_input>> { new List<NC_input>() }, 4, 0, ref geom, new Axes("X", "Y", "Z", "I", "J"));
+            Assert.Equal(CultureInfo.InvariantCulture, Thread.CurrentThread.CurrentCulture);
         }
 
         [Fact]
