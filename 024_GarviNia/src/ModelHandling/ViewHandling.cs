@@ -87,6 +87,7 @@ namespace GarviNia.ModelHandling
             Image imageLib = null;
             Image activeImageLib = null;
             int numOfViewPoints = vHandler.ViewPointSize;
+            ViewList.Clear();
             // The scan stops at the first missing view point, even if ViewPointSize reports more.
             while (idx < numOfViewPoints && vLoader.GetViewPoint(idx) != null)
             {
@@ -241,8 +242,8 @@ namespace GarviNia.ModelHandling
                 idx++;
             }
 
-            // ViewList is a field that is never cleared, so each call appends the view points
-            // again.
+            // ViewList is a field that is cleared at the start of each call before the view points
+            // are added.
             return ViewList;
         }
 
@@ -255,8 +256,8 @@ namespace GarviNia.ModelHandling
             if (traceID != null)
                 for (int idx = 0; idx < traceID.Length; idx = idx + 1)
                 {
-                    vNode.ClearTrace(idx);
-                    vNode.ActivateTraceNode(idx, false);
+                    vNode.ClearTrace(traceID[idx]);
+                    vNode.ActivateTraceNode(traceID[idx], false);
                 }
 
             // After loading, the toolpath trace is cleared, deactivated and hidden until stock or
@@ -387,7 +388,7 @@ namespace GarviNia.ModelHandling
                     int[] traceID = vNode.GetAllTraceLineID();
                     if (traceID != null)
                         for (int idx = 0; idx < traceID.Length; idx = idx + 1){
-                            vNode.ActivateTraceNode(idx, true);
+                            vNode.ActivateTraceNode(traceID[idx], true);
                         }
                     // The trace nodes are activated before the trace hierarchy is made visible.
                     vHandler.SetVisibility(VisibilityTypeNET.vTrace, true);
@@ -403,8 +404,8 @@ namespace GarviNia.ModelHandling
                     if (traceID != null)
                         for (int idx = 0; idx < traceID.Length; idx = idx + 1)
                         {
-                            vNode.ClearTrace(idx);
-                            vNode.ActivateTraceNode(idx, false);
+                            vNode.ClearTrace(traceID[idx]);
+                            vNode.ActivateTraceNode(traceID[idx], false);
                         }
                 }
             }
@@ -431,7 +432,7 @@ namespace GarviNia.ModelHandling
                 return;
             for (int idx = 0; idx < traceID.Length; idx = idx + 1)
             {
-                vNode.ClearTrace(idx);
+                vNode.ClearTrace(traceID[idx]);
             }
         }
 
