@@ -132,6 +132,11 @@ namespace GarviNia.ModelTree.DataHandling
     }
     private void Reset()
     {
+      foreach (CPair pair in ActualCollisions)
+      {
+        if (pair.Node1 != null) pair.Node1.IsColliding = false;
+        if (pair.Node2 != null) pair.Node2.IsColliding = false;
+      }
       ActualCollisions.Clear();
       PreviousCollisions.Clear();
       LinksInCollision.Clear();
