@@ -387,7 +387,7 @@ namespace GarviNia.ModelTree.DataHandling
           node.IsSelected = true;
         }
         else if (SelectedNode != null)
-          vHandler.SelectLinkNode(SelectedNode.SceneID);
+          vHandler.SelectLinkNode(SelectedNode.CustomID);
       }
       else
       {
