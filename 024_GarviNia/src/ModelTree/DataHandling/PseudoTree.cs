@@ -228,6 +228,7 @@ namespace GarviNia.ModelTree.DataHandling
                     };
 
                     bool lSuccessful = CallAsyncCMD<bool>(new AsyncCMDAddSTLGeometry(lParentID, lSource));
+                    CallAsyncCMD<object>(new AsyncCMDRebuildRigidBodyGraph());
 
                     if (lSuccessful)
                     {
@@ -493,15 +494,15 @@ namespace GarviNia.ModelTree.DataHandling
                     // Mapping keys use NewID from a previous Recreate when there is one. Otherwise
                     // they use the identifier captured by Store.
                     int lOldJointID = lActJoint.NewID < 0 ? lActJoint.OldID : lActJoint.NewID;
-                    int lOldRBID = lPseudoLink.NewID < 0 ? lPseudoLink.OldID : lPseudoLink.NewID;
+                    int lOldRBID = lPseudoLink == null ? -1 : (lPseudoLink.NewID < 0 ? lPseudoLink.OldID : lPseudoLink.NewID);
 
                     IDChange.Add(lOldJointID, lNewJointID);
-                    IDChange.Add(lOldRBID, lNewRbID);
+                    if (lPseudoLink != null) IDChange.Add(lOldRBID, lNewRbID);
 
                     // The lists are indexed by OldID, because their keys are the scene identifiers
                     // captured at Store time.
                     Joints[lActJoint.OldID].Update(lNewJointID);
-                    Links[lPseudoLink.OldID].Update(lNewRbID);
+                    if (lPseudoLink != null) Links[lPseudoLink.OldID].Update(lNewRbID);
 
                     if (lPseudoLink != null && lNewRB.RB_STLGeoms != null)
                     {
