@@ -187,10 +187,10 @@ namespace GarviNia.ModelTree.DataHandling
 
 		private void RestoreColors(TreeViewModel.NodeView iNode)
 		{
-			if (iNode != null)
+			if (iNode != null || OrigiRefSTLColor != null || OrigiSTMeasSTLColor != null)
 			{
-				// Both saved sets are restored no matter which node was selected; a null node
-				// skips this and leaves any highlights as they are.
+				// Both saved sets are restored no matter which node was selected, including
+				// previews made while no node was selected.
 				RestoreSTLColors(ref OrigiRefSTLColor, ref OrigiRefID);
 				RestoreSTLColors(ref OrigiSTMeasSTLColor, ref OrigiSTMeasID);
 			}
