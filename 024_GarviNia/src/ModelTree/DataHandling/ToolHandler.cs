@@ -23,6 +23,7 @@ namespace GarviNia.ModelTree.DataHandling
 
         public ToolHandler()
         {
+            ToolRefIDVisible = -1;
         }
 
         #endregion
@@ -73,7 +74,7 @@ namespace GarviNia.ModelTree.DataHandling
                 TreeViewModel.NodeView node = _methods.pGetNodeByID(nodeID);
                 if (node != null)
                 {
-                    node.TData.Init(nodeID, GetToolFrameID(nodeID));
+                    node.TData.Init(nodeID, frameID > -1 ? frameID : GetToolFrameID(nodeID));
                     // The third size argument is 40% of the tool length, e.g. L = 50 gives 20.
                     vHandler.AddToolData(nodeID, node.TData.Type, (float)node.TData.L, (float)node.TData.D, (float)(node.TData.L * 0.4), (float)node.TData.D, 0);                                
                 }
