@@ -100,6 +100,21 @@ namespace Panel.Tests.GarviNiaTests
         }
 
         [Fact]
+        public void TheTreeShowsAJointAxisAsTheZAxisOfItsOrientation()
+        {
+            // a joint turned by A = 90 and C = 90 (as the tree reads JOINT_ORIENTATION) points along x
+            TransformCalc ori = new TransformCalc(0, 0, 0, 90, 0, 90);
+            vecH4 z = TransformCalc.AbcToMatr(ori) * vecH4.Direction(0, 0, 1);
+
+            double[] shown = TransformCalc.RpyToAxis(ori);
+
+            Assert.Equal(1, z.X, 9);
+            Assert.Equal(z.X, shown[0], 9);
+            Assert.Equal(z.Y, shown[1], 9);
+            Assert.Equal(z.Z, shown[2], 9);
+        }
+
+        [Fact]
         public void ACopiedFrameKeepsItsOwnCornerChoice()
         {
             TempFrameData frame = new TempFrameData(7);

@@ -172,12 +172,12 @@ namespace GarviNia.ModelTree.DataHandling
         }
 
         /// <summary>
-        /// This uses the factor order A, B, C, the reverse of AbcToMatr. The rotated local Z point
+        /// This uses the factor order C, B, A, the same as AbcToMatr. The rotated local Z point
         /// (0, 0, 1, 1) gives the axis, since Matr4x4 adds no translation.
         /// </summary>
         public static double[] RpyToAxis(TransformCalc iTC)
         {
-            matH4 m = Matr4x4(1, iTC.A) * Matr4x4(2, iTC.B) * Matr4x4(3, iTC.C);
+            matH4 m = Matr4x4(3, iTC.C) * Matr4x4(2, iTC.B) * Matr4x4(1, iTC.A);
             vecH4 p = m * new vecH4(0,0,1,1);
             return new double[3] { p.X, p.Y, p.Z };
         }
@@ -305,7 +305,8 @@ namespace GarviNia.ModelTree.DataHandling
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Equals compares within a tolerance, so only a constant hash keeps equal objects together.
+            return 0;
         } //from object
 
         /// <summary>
