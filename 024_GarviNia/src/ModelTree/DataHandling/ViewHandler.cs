@@ -95,7 +95,7 @@ namespace GarviNia.ModelTree.DataHandling
                         if (File.Exists("ViewPointUser.txt"))
                         {
                             string[] viewData = File.ReadAllText("ViewPointUser.txt").Split(ViewInfo.SplitChar);
-                            if(viewData.Length > 1)
+                            if(viewData.Length > 3)
                             {
                                 ViewPointNET nvPoint = new ViewPointNET();
                                 nvPoint.Name = viewData[0];
