@@ -291,6 +291,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
         /// </summary>
         public ReferenceNodeView()
         {
+            ReferenceList = new ObservableCollection<object>();
             InitializeComponent();
         }
 
