@@ -311,7 +311,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
 					double val = Double.NaN;
 					try
 					{
-						val = currentVal + Convert.ToDouble(s);
+						val = currentVal + Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
 						s = val.ToString();
 					}
 					catch (Exception)
