@@ -185,7 +185,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             ColorChoice.Color = HexCodeToColor(color.Text, ref Converted);
             if (ColorChoice.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                STLColor = ColorChoice.Color;
+                STLColor = System.Drawing.Color.FromArgb(STLColor.A, ColorChoice.Color);
                 EventColorChangedFire(STLColor);
             }
         }
@@ -200,7 +200,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
                 // are left alone.
                 if (Converted)
                 {
-                    STLColor = ChosenColor;
+                    STLColor = System.Drawing.Color.FromArgb(STLColor.A, ChosenColor);
                     EventColorChangedFire(STLColor);
                 }
 
