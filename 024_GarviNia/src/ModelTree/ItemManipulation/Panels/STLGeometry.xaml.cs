@@ -60,6 +60,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             // comes back unchanged, so the second pass sets the same value and the chain stops.
             STLGeometry STLGeometry = source as STLGeometry;
             string FileName = (string)e.NewValue;
+            if (FileName == null) return;
             STLGeometry.STLFileName = SafeFileName_Converter(FileName);
         }
 

@@ -59,6 +59,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             // value is set again.
             SubtreeView SubtreeView = source as SubtreeView;
             string FileName = (string)e.NewValue;
+            if (FileName == null) return;
             SubtreeView.SubtreeFileName = SafeFileName_Converter(FileName);
         }
 
