@@ -20,6 +20,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
         /// </summary>
         public VectorView()
         {
+            SetCurrentValue(MyVectorProperty, new GLVisualizerNET.vecH4());
             InitializeComponent();
         }
 
@@ -37,8 +38,8 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             VectorView), new PropertyMetadata(new GLVisualizerNET.vecH4(), OnMyVectorPropertyChanged));
 
         /// <summary>
-        /// The metadata default is one vecH4 instance, shared by every VectorView that is not given
-        /// its own vector.
+        /// The metadata default is one shared vecH4 instance; each VectorView starts with its own
+        /// vector instead, until it is given one.
         /// </summary>
         public GLVisualizerNET.vecH4 MyVector
         {
