@@ -60,6 +60,7 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
 
       public ButtonSelector()
       {
+        SetValue(BtnListProperty, new ObservableCollection<object>());
         InitializeComponent();
       }
       public event EventHandler OpRequest;
@@ -80,6 +81,8 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
             b.Visible = Visibility.Collapsed;
           BtnList.Add(b);
         }
+        if (!SourceList.Contains(SelectedBtn))
+          SelectedBtn = null;
         SelectBtn();
         // OpRequest is invoked without a null check, so a handler must be attached before Show.
         OnOperationRequest(new OpEventArgs(ID, HasSelected, true));
@@ -177,8 +180,8 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
         set { SetValue(BtnListProperty, value); }
       }
       /// <summary>
-      /// The default collection in the metadata is one instance shared by every ButtonSelector that
-      /// never sets BtnList.
+      /// The default collection in the metadata is one shared instance; each ButtonSelector gets its
+      /// own collection in the constructor.
       /// </summary>
       public static readonly DependencyProperty BtnListProperty =
         DependencyProperty.Register("BtnList", typeof(ObservableCollection<object>), typeof(ButtonSelector),
