@@ -470,6 +470,8 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
             // operation requests here. The Subscribed flag stops pages reachable from several
             // parents from being hooked twice.
             Subscribe(iRootMenu);
+            // The tool selector is only linked in later by BtnSelected, so it is hooked directly.
+            Subscribe(iMeasToolSelector);
 
             // store UI controls for programatic access
             UIControls.Add((int)eUIPage.MeasElementPath, iMeasSelector);
@@ -922,6 +924,7 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
             // Unhooks the same graph that CreateMenus subscribed. Init must have run first,
             // because RootElement is null until then.
             Unsubscribe((IMenuItem)RootElement);
+            Unsubscribe((IMenuItem)UIControls[(int)eUIPage.RefSelect]);
         }
     }
 }
