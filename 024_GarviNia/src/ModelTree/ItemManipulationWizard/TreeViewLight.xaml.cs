@@ -369,6 +369,8 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
                         subtreeMode = Mode == eLightTreeMode.SubtreeMeasureSelect ? 2 : 0;
                 }
 
+                if (anode == null)
+                    continue;
                 // Evaluated after the children, using the state restored for this node's level.
                 if (!EnabledTypes.Contains(anode.NType)
                     || anode.CustomID == mainSelectedID
