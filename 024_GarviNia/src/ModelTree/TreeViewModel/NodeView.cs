@@ -363,7 +363,7 @@ namespace GarviNia.ModelTree.TreeViewModel
 		/// <returns></returns>
 		public bool SetComplexNode(NodeView iNode)
 		{
-			if (!(iNode.NType == eNodeType.MachineRoot && iNode.NType == 0) || !(iNode.NType == eNodeType.STLGeometry))
+			if (!(iNode.NType == eNodeType.MachineRoot || iNode.NType == 0) && !(iNode.NType == eNodeType.STLGeometry))
 			{
 				//Assign the new NodeView object as a child.
 				if (IsRigidBody())
@@ -430,7 +430,7 @@ namespace GarviNia.ModelTree.TreeViewModel
 		}
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return CustomID.GetHashCode() ^ (TechnicalName?.GetHashCode() ?? 0);
 		}
 		public event PropertyChangedEventHandler PropertyChanged;
 
