@@ -89,6 +89,7 @@ namespace GarviNia.ModelTree.TreeViewModel
 
 		public ModelTreeView()
 		{
+			SetValue(CtxActionsProperty, new ObservableCollection<ContextAction>());
 			InitializeComponent();
 		}
 
@@ -305,7 +306,7 @@ namespace GarviNia.ModelTree.TreeViewModel
 		private void StartDrag()
 		{
 
-			if (modelTree.SelectedItem != null)
+			if (modelTree.SelectedItem != null && SelectedNode != null)
 			{
 				// Redirect first so IsDragAllowed tests the complex's rigid body, not the node
 				// that was clicked. The DataObject still carries the clicked node; Drop maps it to
