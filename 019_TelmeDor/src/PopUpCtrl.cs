@@ -224,6 +224,7 @@ namespace TelmeDor
                             // this removes the handler added in ShowItems.
                             this.Parent.Controls[iIdx].Click -= new EventHandler(SelectItem_Click);
                             this.Parent.Controls.RemoveAt(iIdx);
+                            PopUpCtrlList[i].Dispose();
                         }
                     }
                 }
