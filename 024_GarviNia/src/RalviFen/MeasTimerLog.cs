@@ -58,11 +58,11 @@ namespace RalviFen
 
         public void Close()
         {
-            lock (LockObject) // required to set enable as false and wait for thread exit!
+            lock (LockObject) // required to set enable as false; the wait for thread exit runs outside the lock
             {
                 ThreadRunEnable = false;
-                while (Thread != null) System.Threading.Thread.Sleep(5);
             }
+            while (Thread != null) System.Threading.Thread.Sleep(5);
         }
 
 
@@ -88,6 +88,9 @@ namespace RalviFen
                             else System.Threading.Thread.Sleep(10);
                         }
                     }
+                    // Lines queued before Close are still written out.
+                    string rest = null;
+                    while (sw != null && this.Pop(ref rest)) sw.WriteLine(rest);
                 }
 
                 // sw is cleared after closing so WriteToLog refuses later lines.
@@ -96,6 +99,9 @@ namespace RalviFen
             }
             catch
             {
+                // The writer stops here, so release the file and refuse later lines.
+                try { if (sw != null) sw.Dispose(); } catch { }
+                sw = null;
             }
             // Close polls until this is null.
             this.Thread = null;
@@ -115,7 +121,7 @@ namespace RalviFen
             lock (LockObject)
             {
                 if (LogEnable)
-                    if (this.PushIndex + 1 != this.PopIndex)
+                    if (this.PushIndex - this.PopIndex < Buffsize)
                     {
                         sTimeBuffItem it;
                         it = new sTimeBuffItem();
