@@ -180,7 +180,7 @@ namespace SELRADOR.Forms
             {
                 DataListViewItem item2 = new DataListViewItem();
                 item2.SubItems.Add(dataList[item].ToString());
-                item2.SubItems.Add(dataList[item]);
+                item2.SubItems.Add("1");
                 listViewVELRETOR.Items.Add(item2);
             }
             listViewVELRETOR.ValidatingData += ListViewVELRETOR_ValidatingData;

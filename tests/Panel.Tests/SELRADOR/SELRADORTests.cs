@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using SELRADOR.Forms;
 using SELRADOR.Macro;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
@@ -53,6 +57,20 @@ namespace Panel.Tests.SELRADORTests
             Assert.Equal(DialogresultData.VELRETORDialogResultData.Cancel, d.GetVELRETORDialogValue("Cancel"));
             Assert.Equal(DialogresultData.VELRETORDialogResultData.No, d.GetVELRETORDialogValue("No"));
             Assert.Equal(DialogresultData.VELRETORDialogResultData.OK, d.GetVELRETORDialogValue("Abort"));
+        }
+
+        // Import from a saved program (OperationBox): the chooser lists the program's operations by
+        // their positions, each shown ticked; OK gives the import every ticked position.
+        [Fact]
+        public void ImportChooserGivesEveryTickedOperation()
+        {
+            using (var parent = new Form())
+            using (var chooser = new DatalistFormBase(new SortedList<int, string> { { 0, "Face" }, { 1, "Pocket" } }, "Operation", parent) { ItemsUnique = false })
+            {
+                typeof(DatalistFormBase).GetMethod("OkBtn_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chooser, new object[] { null, EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, chooser.DialogResult);
+                Assert.Equal(new[] { "0", "1" }, (List<string>)chooser.SelectedItems);
+            }
         }
 
         // The SET button of a DXF feature, as the CAM screen builds it (InputCTRLFeature's "Object"
