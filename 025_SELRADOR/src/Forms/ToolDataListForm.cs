@@ -31,10 +31,10 @@ namespace SELRADOR.Forms
         int chInd = SELRADOR.MainCtrls.OperationListData.myChannelIndex;
         System.Globalization.NumberFormatInfo nfi = new System.Globalization.NumberFormatInfo();
         /// <summary>
-        /// Read once from channel 0. Both tool loops run from 0 to Max inclusive, so Max + 1 rows
+        /// Read once from the form's channel. Both tool loops run from 0 to Max inclusive, so Max + 1 rows
         /// are visited and row 0 is never listed.
         /// </summary>
-        int Max = CynoNex.COffsetInterface.ToolOffsetOfChannels[0];
+        int Max = CynoNex.COffsetInterface.ToolOffsetOfChannels[SELRADOR.MainCtrls.OperationListData.myChannelIndex];
         private AlnoTo.Direct.Channel.ToolSolid.eToolSolidType defaultToolType;
         SortedList<ToolSolid.eToolSolidType, int> ToolImageIndexList = new SortedList<ToolSolid.eToolSolidType, int>();
         private bool VisibleToolIcon = true;
