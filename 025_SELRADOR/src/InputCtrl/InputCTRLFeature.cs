@@ -508,11 +508,12 @@ namespace SELRADOR.InputCtrl
         #region Dispose
         /// <summary>
         /// The event handlers from the constructor are detached before the base handles
-        /// destruction.
+        /// destruction, unless the handle is only being recreated.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            AddOrRemoveEvents(false);
+            if (!RecreatingHandle)
+                AddOrRemoveEvents(false);
             base.OnHandleDestroyed(e);
         }
 
