@@ -334,7 +334,7 @@ namespace SELRADOR.InputCtrl
 
             if (!label1.Visible)
             {
-                comboBox1.Location = label1.Location;
+                comboBox1.Location = new Point(label1.Location.X, comboBox1.Location.Y);
             }
             else
             {
