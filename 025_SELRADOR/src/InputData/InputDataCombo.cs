@@ -33,7 +33,7 @@ namespace SELRADOR.InputData
             get {
                 if (DataSource != null)
                 {
-                    if ((DataSource as ComboListItemBase[]).Length > 0)
+                    if ((DataSource as ComboListItemBase[]).Length > 0 && SelectedIndex > -1)
                         return (DataSource as ComboListItemBase[])[SelectedIndex];
                     else
                         return null;
