@@ -271,7 +271,7 @@ namespace SELRADOR.InputData
 			this.IDataBtnMarker2.Visible = this.MarkerEnabled;
 			this.markerShowBtn.Visible = this.MarkerEnabled;
 			this.IDataSwitchSingleMarker.Visible = this.MarkerEnabled;
-			this.IDataSwitchZmeasure.Visible = (this.MarkerEnabled && this.ZmeasMode) ;
+			this.IDataSwitchZmeasure.Visible = (this.MarkerEnabled && this.ZmeasurementEnabled) ;
 			
 			this.Address = iAddress;
 			this.LabelText = iLabel;
@@ -790,8 +790,8 @@ namespace SELRADOR.InputData
 			}
 		}
 		/// <summary>
-		/// The Z switch is enabled only when the markers are enabled and the switch is currently
-		/// checked. For example, turning single marker mode on disables both marker buttons, the
+		/// The Z switch is enabled only when the markers are enabled and the Z-measurement setting
+		/// is on. For example, turning single marker mode on disables both marker buttons, the
 		/// show button and the Z switch.
 		/// </summary>
 		private void SetMarkersEnabled(bool iVisibleMarker)
@@ -799,7 +799,7 @@ namespace SELRADOR.InputData
 			IDataBtnMarker1.Enabled = iVisibleMarker;
 			IDataBtnMarker2.Enabled = iVisibleMarker;
 			this.markerShowBtn.Enabled = iVisibleMarker;
-			IDataSwitchZmeasure.Enabled = iVisibleMarker == true ? ZmeasMode : false;
+			IDataSwitchZmeasure.Enabled = iVisibleMarker == true ? ZmeasurementEnabled : false;
 		}
 
 		public string GetswitchDataNCWord()
