@@ -302,6 +302,7 @@ namespace SELRADOR.InputData
             this.HelpImage = iPicture;
             this.AllEnabled = isAllEnabled;
             this.fullscreen = isFullscreen;
+            this.upperCase = iUpperCase;
             this.ToleranceInput = isToleranceInput;
 
             // Both calls only overwrite fields when their type sets them. MinVal and MaxVal
