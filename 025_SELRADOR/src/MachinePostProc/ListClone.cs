@@ -116,8 +116,7 @@ namespace SELRADOR.MachinePostProc
         {
             List<List<RALNERIO.NC_input>> tmpK = new List<List<RALNERIO.NC_input>>();
       
-            // If anything throws, the contours finished so far are returned and the contour being
-            // built is dropped.
+            // If anything throws, the exception is passed on to the caller.
             try
             {
                 for (int pp = 0; pp < contour.Count; pp++)
@@ -163,13 +162,13 @@ namespace SELRADOR.MachinePostProc
                     tmpK.Add(ncInp);
                 }
             }
-            catch (System.Exception) { }
+            catch (System.Exception) { throw; }
             return tmpK;
         }
 
         /// <summary>
         /// Uses the same mapping as ToObjectListPanel. A missing key gives 0.0, and an exception
-        /// returns the contours already finished.
+        /// is passed on to the caller.
         /// </summary>
         public List<List<RALNERIO.NC_input>> ToObjectList(List<List<SubOpData.ContourPanelInputlistItem.ContourLine>> contour, AxesSpindles iAxes)
         {
@@ -216,7 +215,7 @@ namespace SELRADOR.MachinePostProc
                     tmpK.Add(ncInp);
                 }
             }
-            catch (System.Exception) { }
+            catch (System.Exception) { throw; }
             return tmpK;
         }
 
