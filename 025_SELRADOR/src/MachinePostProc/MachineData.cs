@@ -239,8 +239,8 @@ namespace SELRADOR.MachinePostProc
                 GetRotaryAxesNames(axisNames);
 
             }
-            catch
-            { }
+            catch (Exception ex)
+            { myMessage.SetMessage("MachineData", ex.Message, 151); }
         }
 
         private static void GetRotaryAxesNames(SortedList<string, Axis> axisNames)
@@ -581,7 +581,7 @@ namespace SELRADOR.MachinePostProc
 
             bool retVal = false;
 
-            if (GetControlisTurn()) // "Turn"
+            if (GetControlisTurn() && AxS != null) // "Turn"
             {
                 if (GetTurnMachineWithYFunction() || AxS.AxList.ContainsKey("C")) // "Turn" machine with milling functions
                 {
@@ -593,13 +593,13 @@ namespace SELRADOR.MachinePostProc
         }
 
         /// <summary>
-        /// Does not call GetMachineData, so AxS must already be built.
+        /// Does not call GetMachineData: without AxS built it gives false.
         /// </summary>
         public static bool GetTurnMachineWithYFunction()
         {
             bool retVal = false;
 
-            if (GetControlisTurn())// "Turn"
+            if (GetControlisTurn() && AxS != null)// "Turn"
             {
                 if (AxS.AxList.ContainsKey("Y")) // "Turn" machine with milling functions
                 {
