@@ -737,7 +737,9 @@ namespace SELRADOR.MachinePostProc
             return retLine;
         }
         //29.04.2011 14:13:00
-        public DateTime GetDateFromString(string dateString, char v)
+        // yearDigits: the leading characters of the third part that are read as the year (the
+        // macro dates give 4; the temporary licence's date check keeps its 2).
+        public DateTime GetDateFromString(string dateString, char v, int yearDigits = 2)
         {
             int year = 1901;
             int month = 1;
@@ -751,8 +753,8 @@ namespace SELRADOR.MachinePostProc
                 int dayInt = 0;
                 int monthInt = 0;
                 int yearInt = 0;
-                if (dateArr[2].Length > 2)
-                    dateArr[2] = dateArr[2].Remove(2);
+                if (dateArr[2].Length > yearDigits)
+                    dateArr[2] = dateArr[2].Remove(yearDigits);
                 string FinalYear = dateArr[2];
                 if (Int32.TryParse(dateArr[0], out dayInt) && Int32.TryParse(dateArr[1], out monthInt) && Int32.TryParse(FinalYear, out yearInt))
                 {

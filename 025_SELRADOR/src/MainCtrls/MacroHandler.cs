@@ -276,7 +276,7 @@ namespace SELRADOR.MainCtrls
                 });
                 if (macroDateFromLine.Length >= 2)
                 {
-                    macroDate = this.reader.GetDateFromString(macroDateFromLine[1], '.');
+                    macroDate = this.reader.GetDateFromString(macroDateFromLine[1], '.', 4);
                 }
             }
             catch (Exception errorMsg)
