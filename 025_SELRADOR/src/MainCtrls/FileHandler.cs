@@ -315,7 +315,7 @@ namespace SELRADOR.MainCtrls
         public string GetFileNameRemoved(string editedFile)
         {
             string filename = System.IO.Path.GetFileName(editedFile);
-            string replacedstring = editedFile.Replace(filename, "");
+            string replacedstring = editedFile.Substring(0, editedFile.Length - filename.Length);
             if (replacedstring.EndsWith("\\"))
             {
                 replacedstring = replacedstring.Remove(replacedstring.Length-1);
