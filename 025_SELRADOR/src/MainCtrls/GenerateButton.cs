@@ -25,6 +25,7 @@ namespace SELRADOR.MainCtrls
 
 		private BtnOnMouseHover _OnMouseHover;
 		private SelectedChangedEvent _SelectedChanged;
+		private ToolTip _cutDirToolTip;
 
 		public override bool isSelectBtn
 		{
@@ -115,8 +116,9 @@ namespace SELRADOR.MainCtrls
 		/// <param name="cutDir"></param>
 		public void BtnData_OpCutDirValue(object sender, EventArgs e, string cutDir)
 		{
-			ToolTip tooltip = new ToolTip();
-			tooltip.SetToolTip(this, cutDir);
+			if (_cutDirToolTip == null)
+				_cutDirToolTip = new ToolTip();
+			_cutDirToolTip.SetToolTip(this, cutDir);
 		}
 
 		/// <summary>
