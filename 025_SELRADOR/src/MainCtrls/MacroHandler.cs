@@ -171,7 +171,7 @@ namespace SELRADOR.MainCtrls
             {
                 macroVersionOk = this.CheckMacroVersion(macroName, macroLoc, showErrorLink);
             }
-            myFile.ShowMessageBoxEventValue -= new lorleToMainData.ShowMessageBoxEvent(ShowMessageBoxEventFire);
+            myFile.ShowMessageBoxEventValue -= new lorleToMainData.ShowMessageBoxEvent(Fh_ShowMessageBoxEventValue);
         }
 
         private void Fh_ShowMessageBoxEventValue(object sender, EventArgs e, string iSenderName, string iMSGBOXmsg)
