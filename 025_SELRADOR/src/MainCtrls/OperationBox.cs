@@ -76,6 +76,7 @@ namespace SELRADOR.MainCtrls
                     
                 }
             }
+            selectForm.Dispose();
            
         }
 
