@@ -205,6 +205,8 @@ namespace TelmeDor
         {
             get
             {
+                if (fTagName.StartsWith("!"))
+                    return true;
                 if (fUnaryTagList.Count == 0)
                 {
                     if (fTagName == "br" || fTagName == "input" || fTagName == "img")
@@ -251,7 +253,12 @@ namespace TelmeDor
             Character(ref text, '<');
 
             fTagName = Literal2(ref text, new char[] { ' ', '>' });
-            Attributes(Literal2(ref text, new char[] { '>' }));
+            // A declaration such as <!DOCTYPE html> has no name="value" pairs: its text stays as it is.
+            string attributes = Literal2(ref text, new char[] { '>' });
+            if (fTagName.StartsWith("!"))
+                fTagName = (fTagName + " " + attributes).Trim();
+            else
+                Attributes(attributes);
             Character(ref text, '>');
 
             try

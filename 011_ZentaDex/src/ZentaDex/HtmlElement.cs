@@ -188,6 +188,10 @@ namespace ZentaDex
         {
             get
             {
+                if (fTagName.StartsWith("!"))
+                {
+                    return true;
+                }
                 if (fUnaryTagList.Count == 0)
                 {
                     if (fTagName == "br" || fTagName == "input" || fTagName == "img")
@@ -246,7 +250,16 @@ namespace ZentaDex
 
             Character(ref text, '<');
             fTagName = Literal2(ref text, " >".ToCharArray());
-            Attributes(Literal2(ref text, ">".ToCharArray()));
+            // A declaration such as <!DOCTYPE html> has no name="value" pairs: its text stays as it is.
+            string attributes = Literal2(ref text, ">".ToCharArray());
+            if (fTagName.StartsWith("!"))
+            {
+                fTagName = (fTagName + " " + attributes).Trim();
+            }
+            else
+            {
+                Attributes(attributes);
+            }
             Character(ref text, '>');
             try
             {

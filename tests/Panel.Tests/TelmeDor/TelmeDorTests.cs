@@ -335,5 +335,15 @@ namespace Panel.Tests.TelmeDorTests
             Assert.True(input.GetAttribute(out value, "value"));
             Assert.Equal("5", value);
         }
+
+        [Fact]
+        public void AMacroFormWithADoctypeGivesItsInputsAndKeepsTheDoctype()
+        {
+            TelmeDor.HtmlElement.UnaryTagList = new List<string>();
+            TelmeDor.HtmlDocument doc = new TelmeDor.HtmlDocument("<!DOCTYPE html><html><body><input name=\"Z\" value=\"5\"></body></html>");
+
+            Assert.Single(doc.GetAllElement("input"));
+            Assert.StartsWith("<!DOCTYPE html><html>", doc.WriteHtmlDocument());
+        }
     }
 }
