@@ -241,6 +241,7 @@ namespace GarviNia
 				rBounds.Y += senderUserRect.Top;
 				rBounds.Width = senderUserRect.Width;
 				rBounds.Height = senderUserRect.Height;
+				Bounds = rBounds;
 			}
 
 			// The window always takes the full screen height; when it already has it, OnResize is
