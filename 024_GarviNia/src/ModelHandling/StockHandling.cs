@@ -130,7 +130,7 @@ namespace GarviNia.ModelHandling
         if (CoordSysID < 0)
           CoordSysID = vNode.AddFrame(ID, 100);
         bool b = vNode.SetFramePlacement(CoordSysID, new matH4());
-        b = vNode.ActivateFrameNode(CoordSysID, VisibleProps.VisibleCoordSys);
+        ok = b & vNode.ActivateFrameNode(CoordSysID, VisibleProps.VisibleCoordSys);
         return ok;
       }
 
@@ -222,6 +222,7 @@ namespace GarviNia.ModelHandling
       catch (Exception ex)
       {
         String a = ex.Message;
+        fb.InvokeMsgBoxShow(a, "MachineModel exception", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
       }
     }
 
@@ -322,7 +323,7 @@ namespace GarviNia.ModelHandling
       int offsInd = 0;
       // Map the G code to a work offset index: G54..G59 give 0..5, G54.1 Pn gives 5+n, G54.2 Pn
       // gives 104+n. Example: G54.1 P3 gives 8. Any other code falls back to index 0 (G54).
-      if (offsI2 < 60)
+      if (offsI2 >= 54 && offsI2 < 60)
       {
         offsInd = offsI2 - 54;
         NullPointName = "G" + offsI2.ToString();
