@@ -442,6 +442,7 @@ namespace GarviNia.ModelHandling
             catch (Exception ex)
             {
                 string Err = ex.Message;
+                fb.InvokeSetMessage("ToolError: " + Err, "");
             }
         }
 
@@ -974,6 +975,7 @@ namespace GarviNia.ModelHandling
             {
                 // A negative ident keeps the last tool code, so collision checks go on with the
                 // previous tool.
+                int tPrevToolCode = ChLastToolCode[iCh];
                 if (tToolIdent >= 0)
                     ChLastToolCode[iCh] = tToolIdent;
 
@@ -990,9 +992,9 @@ namespace GarviNia.ModelHandling
                     // the last positive tool code, and otherwise no node is chosen (-1).
                     if (ChToolNodeIdx[iCh].TryGetValue(tToolIdent, out tNewToolIdx))
                     { }
-                    else if (ChLastToolCode[iCh] > 0 && tToolIdent >= 0)
+                    else if (tPrevToolCode > 0)
                     {
-                        if (!ChToolNodeIdx[iCh].TryGetValue(ChLastToolCode[iCh], out tNewToolIdx))
+                        if (!ChToolNodeIdx[iCh].TryGetValue(tPrevToolCode, out tNewToolIdx))
                             tNewToolIdx = -1;
                     }
                     else
@@ -1729,8 +1731,8 @@ namespace GarviNia.ModelHandling
                         }
 
 
-                        // Only the RPY values are compared, so a change in translation alone does
-                        // not move the STL.
+                        // TransformCalc compares the translation and the RPY values, so a change
+                        // in either moves the STL.
                         if (TransformCalc.MatrToRpy(tSTLs[i].STL_Mx) != TransformCalc.MatrToRpy(refTrans))
                         {
                             tSTLs[i].ChangeMatrix(refTrans);
