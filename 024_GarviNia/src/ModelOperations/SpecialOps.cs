@@ -186,13 +186,11 @@ namespace GarviNia.ModelOperations
                 {
                     s = vHandler.GetNodeName(listNodeTemp[i]);
                     string[] words = s.Split('_');
-                    if (words.Length > 2)
+                    if (words.Length > 3)
                     {
                         // Node names have the form "transmeas_CH<n>_M<g>_<mcode>[_Vis]". Channel
                         // and group are 1-based in the name and stored 0-based, so CH1_M2 becomes
-                        // channel 0, group 1. words[3] is read even when only three parts exist,
-                        // and the IndexOutOfRange then ends the whole lookup through the outer
-                        // catch.
+                        // channel 0, group 1. Names with fewer than four parts are skipped.
                         int ch = Convert.ToInt32(words[1].Replace("CH", "")) - 1;
                         int group = Convert.ToInt32(words[2].Replace("M", "")) - 1;
                         int mcode = Convert.ToInt32(words[3]);
@@ -335,7 +333,7 @@ namespace GarviNia.ModelOperations
                 {
                     s = vHandler.GetNodeName(listNodeChuckTemp[i]);
                     string[] words = s.Split('_');
-                    if (words.Length > 2)
+                    if (words.Length > 3)
                     {
                         int ch = Convert.ToInt32(words[1].Replace("CH", "")) - 1;
                         int group = Convert.ToInt32(words[2].Replace("M", "")) - 1;
@@ -631,7 +629,7 @@ namespace GarviNia.ModelOperations
                 {
                     s = vHandler.GetNodeName(listTempTransHeadID[0]);
                     string[] words = s.Split('_');
-                    if (words.Length > 2)
+                    if (words.Length > 3)
                     {
                         int ch = Convert.ToInt32(words[1].Replace("CH", "")) - 1;
                         int group = Convert.ToInt32(words[2].Replace("M", "")) - 1;
@@ -707,10 +705,10 @@ namespace GarviNia.ModelOperations
                                                         listTempHeadRigID.RemoveAt(i);
                                                         listTempHeadRigID.RemoveAt(j);
                                                     }
-                                                    // Only one step back is taken, although two entries
-                                                    // are removed, so when j is less than i the entry
-                                                    // that moved into i-1 is skipped.
-                                                    i = i - 1;
+                                                    // One step back when j is above i, two when j is
+                                                    // below i, since then both removed entries lay
+                                                    // before the next one.
+                                                    i = (j > i) ? i - 1 : i - 2;
                                                     break;
                                                 }
                                             }
@@ -761,7 +759,7 @@ namespace GarviNia.ModelOperations
                                                             listTempHeadRigID.RemoveAt(i);
                                                             listTempHeadRigID.RemoveAt(j);
                                                         }
-                                                        i = i - 1;
+                                                        i = (j > i) ? i - 1 : i - 2;
                                                         break;
                                                     }
                                                 }
@@ -1164,12 +1162,10 @@ namespace GarviNia.ModelOperations
                         TrNodeTypeNet mType;
                         RIGID_BODY_NET_2 rigTemp;
 
-                        // The caller's list is cleared on each call, so when several items change
-                        // within one read only the last call's node IDs remain.
+                        // The caller's list collects the node IDs of every item that changes
+                        // within one read.
                         if (updatecollIDlist == null)
                             updatecollIDlist = new List<int>();
-                        else
-                            updatecollIDlist.Clear();
 
                         // Showing adds a geometry only if its shape ID is not attached yet. Hiding
                         // swaps it for an empty geometry, so repeated calls change nothing.
@@ -1319,11 +1315,9 @@ namespace GarviNia.ModelOperations
                             }
 
                             // Both jaw limits are swapped when the PLC direction bit and the
-                            // DirNegation flag from the node name disagree. lastChuckStateValue is
-                            // only allocated by ReadPLCChuckValue, so if this runs before the
-                            // first PLC read the null array throws and the outer catch skips the
-                            // whole chuck.
-                            bool bReverse = lastChuckStateValue[listCnt];
+                            // DirNegation flag from the node name disagree. Before the first PLC
+                            // read the direction bit counts as not set.
+                            bool bReverse = lastChuckStateValue != null && lastChuckStateValue[listCnt];
                             if (listItem.DirNegation)
                                 bReverse = !bReverse;
 
@@ -1797,14 +1791,14 @@ namespace GarviNia.ModelOperations
                 {
                     // This uses the same rule as the probe cache. The first call forces a hide for
                     // every entry that is false, and later calls react only to edges, so each
-                    // change adds exactly one entry to rVisChanges.
+                    // change sets the entry of its root item in rVisChanges.
                     if (lastShowHideValue[i] != actShowHideValue[i] || (bFirstShowHideCall && actShowHideValue[i] == false))
                     {
                         lastShowHideValue[i] = actShowHideValue[i];
                         ShowHideChangeCmd(i, actShowHideValue[i], stockHandler, ref updatecollIDlist);
 
                         //Fülle Callbackliste für NCT-Store und andere übergeordnete Module, da nur das Root-Element geändert wird
-                        rVisChanges.Add(listNodeShowHideItem[i].IDstorage, actShowHideValue[i]);
+                        rVisChanges[listNodeShowHideItem[i].IDstorage] = actShowHideValue[i];
                     }
                 }
 
@@ -1841,8 +1835,6 @@ namespace GarviNia.ModelOperations
 
                         if (updatecollIDlist == null)
                             updatecollIDlist = new List<int>();
-                        else
-                            updatecollIDlist.Clear();
 
                         foreach (HideSTLitem rig in listNodeShowHideItem[index].HideSTLlist)
                         {

@@ -93,6 +93,36 @@ namespace Panel.Tests.GarviNiaTests
             Assert.Equal(handler.GetNodeID("Head_M31"), handler.GetParentLinkNode(handler.GetNodeID("Part31")));
             Assert.Equal(handler.GetNodeID("Head_M32_Store"), handler.GetParentLinkNode(handler.GetNodeID("Part32")));
         }
+
+        [Fact]
+        public void AnOpenChuckShowsItsJawsOpenFromTheStart()
+        {
+            // a chuck that M10 of M group 5 closes on channel 1; the program stands at M11 (open)
+            handler.LoadXMLFromString(
+                "<Machine><Link id='TransChuck_CH1_M5_10'>" +
+                "<Joint id='Jaw' type='Translational' axis='1 0 0' min='-5' max='10'><Link id='JawBody'/></Joint></Link></Machine>", "");
+            int[,] modal = AlnoTo.Channel.ModalInfo.Mgroup;
+            AlnoTo.Channel.ModalInfo.Mgroup = new int[8, 16];
+            AlnoTo.Channel.ModalInfo.Mgroup[0, 4] = 11;
+            System.Collections.Generic.List<float> joints = new System.Collections.Generic.List<float> { 0 }, coll = new System.Collections.Generic.List<float> { 0 };
+            try
+            {
+                // as the model motor does: look up the nodes after loading, then read the chuck state each pass
+                Type ops = typeof(ModelLoader).Assembly.GetType("GarviNia.ModelOperations.SpecialOps");
+                object specOp = Activator.CreateInstance(ops);
+                using (TempNodeHandler temp = new TempNodeHandler())
+                {
+                    ops.GetMethod("Init").Invoke(specOp, new object[] { new GarviNia.ModelHandling.ModellingData(handler, loader, temp, new Feedback(null)) });
+                    ops.GetMethod("LookupMeasNodes").Invoke(specOp, null);
+                    object[] args = { joints, coll, new System.Collections.Generic.SortedList<int, AlnoTo.Direct.Channel.GraphicsSolid.sToolAndWorkStruct>() };
+                    ops.GetMethod("ReadPLCChuckValue").Invoke(specOp, args);
+                    ops.GetMethod("ReadPLCChuckValue").Invoke(specOp, args);
+                }
+            }
+            finally { AlnoTo.Channel.ModalInfo.Mgroup = modal; }
+
+            Assert.Equal(-5, joints[0]);
+        }
     }
 
     public class UndoMotorTests
