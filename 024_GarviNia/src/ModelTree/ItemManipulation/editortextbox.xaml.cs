@@ -77,7 +77,7 @@ namespace GarviNia.ModelTree.ItemManipulation
                     V = V.Substring(1, V.Length - 1);
                     try
                     {
-                        V = (Value + Convert.ToDouble(V)).ToString();
+                        V = (Value + Convert.ToDouble(V, System.Globalization.CultureInfo.InvariantCulture)).ToString();
                     }
                     catch (Exception)
                     {
