@@ -283,7 +283,7 @@ namespace Panel.Tests.TelmeDorTests
         public void IniParser_ReadsKeys_AndRefusesABadNumber()
         {
             string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".ini");
-            File.WriteAllText(file, "[Axis]\r\nName=X ; the first axis\r\nSpeed=1F\r\nLimit=abc\r\n");
+            File.WriteAllText(file, "[Axis]\r\nName=X ; the first axis\r\nSpeed=1F\r\nLimit=abc\r\nOffset = -5\r\n");
             try
             {
                 IniParser ini = new IniParser();
@@ -297,26 +297,10 @@ namespace Panel.Tests.TelmeDorTests
                 int limit = 7;
                 Assert.False(ini.TryGetVal(group, "Limit", ref limit));
                 Assert.Equal(7, limit);
-                Assert.Null(ini.GetGroup("Spindle", false));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
-
-        [Fact]
-        public void IniParser_ReadsASpacedNegativeValue()
-        {
-            string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".ini");
-            File.WriteAllText(file, "[Axis]\r\nOffset = -5\r\n");
-            try
-            {
-                IniParser ini = new IniParser();
-                ini.Load(file, IniParser.eReadMode.ReadAll, false);
                 int offset = 0;
-                Assert.True(ini.TryGetVal(ini.GetGroup("Axis", false), "Offset", ref offset));
+                Assert.True(ini.TryGetVal(group, "Offset", ref offset));
                 Assert.Equal(-5, offset);
+                Assert.Null(ini.GetGroup("Spindle", false));
             }
             finally
             {
