@@ -157,7 +157,6 @@ namespace CalraDor
                     bReWrite = (result == VELRETORDialogResult.YesToAll);
                     if (result == VELRETORDialogResult.None)
                     {
-                        bReWrite = false;
                         fResult = (VELRETORDialogResult)fCf.Invoke(fCf.SetOverWrite);
                         if (fResult == VELRETORDialogResult.NoToAll || fResult == VELRETORDialogResult.YesToAll) result = fResult;
                         if (result == VELRETORDialogResult.YesToAll) fResult = VELRETORDialogResult.Yes;

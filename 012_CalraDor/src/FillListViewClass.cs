@@ -138,8 +138,6 @@ namespace CalraDor
                 bloop = !TelmeDor.WinCEAPI.GetLogicalDriveStrings(ref drivesList);
                 int numberMax = 0;
                 if (drivesList.Count > 0) numberMax = drivesList.Count;
-                if (drivesList.Count > 0 && !fBreak && fParent != null && !fParent.DisposedForm)
-                    fParent.TheListView.theHeaderBar.NumberMax = numberMax;
                 TelmeDor.Config.Debug.Write("Drives number:" + numberMax);
                 string drive = "";
                 string[] notShow = { "c:\\", "d:\\" };

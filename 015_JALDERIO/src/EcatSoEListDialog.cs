@@ -316,19 +316,25 @@ namespace JALDERIO
             velretorB_Delete.Enabled = false;
             velretorB_Edit.Enabled = false;
             velretorB_Insert.Enabled = false;
-            bool writable = ( ((tALStatus.PreOp & slState) == tALStatus.PreOp) && (par.Attr.WrPrPOp == false))
-            ||  (((tALStatus.SafeOp & slState) == tALStatus.SafeOp) && (par.Attr.WrPrSOp == false))
-            ||  (((tALStatus.Op & slState) == tALStatus.Op) && (par.Attr.WrPrOp == false));
-            velretorB_Add.Enabled = writable && data.Count < par.ValueListMaxLen;
-            velretorB_Save.Enabled = writable;
+            velretorB_Add.Enabled = Writable && data.Count < par.ValueListMaxLen;
+            velretorB_Save.Enabled = Writable;
 
+        }
+
+        /// <summary>The parameter may be written in the slave's present state.</summary>
+        private bool Writable
+        {
+            get
+            {
+                return (((tALStatus.PreOp & slState) == tALStatus.PreOp) && (par.Attr.WrPrPOp == false))
+                    || (((tALStatus.SafeOp & slState) == tALStatus.SafeOp) && (par.Attr.WrPrSOp == false))
+                    || (((tALStatus.Op & slState) == tALStatus.Op) && (par.Attr.WrPrOp == false));
+            }
         }
 
         private void dataListView1_CurrentCellChanged(object sender, EventArgs e)
         {
-            if ( ( ((tALStatus.PreOp & slState) == tALStatus.PreOp) && (par.Attr.WrPrPOp == false)) 
-            ||  ((((tALStatus.SafeOp & slState) == tALStatus.SafeOp) && (par.Attr.WrPrSOp == false)))
-            ||  ((((tALStatus.Op & slState) == tALStatus.Op) && (par.Attr.WrPrOp == false))))
+            if (Writable)
             {
                 if (dataListView1.CurrentRowIndex >= 0)
                 {

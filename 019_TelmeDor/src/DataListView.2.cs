@@ -228,6 +228,13 @@ namespace TelmeDor
             return i;
         }
         #endregion
+        /// <summary>Sets the selected cell's text; a row that lacks the cell gets empty cells up to it.</summary>
+        private void SetSelectedCellText(string text)
+        {
+            for (int i = Items[selectLine].SubItems.Count; i <= selectCol; i++)
+                Items[selectLine].SubItems.Add("");
+            Items[selectLine].SubItems[selectCol].Text = text;
+        }
         #region textbox control
         private Font textboxZoomFont;
         private void CheckControl(int row, int col)
@@ -585,12 +592,7 @@ namespace TelmeDor
                     id = listID[combobox.SelectedIndex];
                 if (DataCorrect((string)combobox.SelectedItem, id))
                 {
-                    if (Items[selectLine].SubItems.Count <= selectCol)
-                    {
-                        for (int i = Items[selectLine].SubItems.Count; i <= selectCol; i++)
-                            Items[selectLine].SubItems.Add("");
-                    }
-                    Items[selectLine].SubItems[selectCol].Text = combobox.Text;
+                    SetSelectedCellText(combobox.Text);
                 }
             }
         }
@@ -653,11 +655,7 @@ namespace TelmeDor
                     {
                         textbox.BackColor = VELRETORColors.EditBackColor;
                         if (selectCol > -1)
-                        {
-                            for (int i = Items[selectLine].SubItems.Count; i <= selectCol; i++)
-                                Items[selectLine].SubItems.Add("");
-                            Items[selectLine].SubItems[selectCol].Text = textbox.Text;
-                        }
+                            SetSelectedCellText(textbox.Text);
                         btaborToRow = true;
                     }
                     else

@@ -147,13 +147,8 @@ namespace TelmeDor
                         {
                             if (bFullrow)
                             {
-                                Brush solidBrush = new SolidBrush(colorSelectInactiv);
+                                Brush solidBrush = bFullrowSame ? brushBackSelect : new SolidBrush(colorSelectInactiv);
                                 penTemp.Color = colorSelect;
-                                if (bFullrowSame)
-                                {
-                                    solidBrush.Dispose();
-                                    solidBrush = brushBackSelect;
-                                }
                                 if (selectCol == j)
                                 {
                                     if (!bFullrowSame)

@@ -298,8 +298,6 @@ namespace TelmeDor
                               Brush tempbrushBackSelect = bFullrowSame ? brushBackSelect : new SolidBrush(colorSelectInactiv);
 
                               penTemp.Color = colorSelect;
-                              if (bFullrowSame)
-                                 tempbrushBackSelect = brushBackSelect;
 
                               if (selectCol == c)
                               {

@@ -810,9 +810,7 @@ namespace TelmeDor
 				if (DataCorrect(textbox.Text, 0))
 				{
 					textbox.BackColor = VELRETORColors.EditBackColor;
-					for (int i = Items[selectLine].SubItems.Count; i <= selectCol; i++)
-						Items[selectLine].SubItems.Add("");
-					Items[selectLine].SubItems[selectCol].Text = value;
+					SetSelectedCellText(value);
 				}
 				else
 				{

@@ -934,10 +934,6 @@ namespace TelmeDor
 						return true;
 						}
 
-				void GetMessageFromProcessStart ()
-						{
-						GetMessageFromProcess (wParamAct, lParamAct, strCopyData);
-						}
 				void GetMessageFromProcess (IntPtr wParam, IntPtr lParam, string copyData)
 						{
 						try

@@ -1084,16 +1084,12 @@ namespace TelmeDor
                         fontSize = 2;
                         break;
                     }
-                    var oldFont1 = TempMBPLabel.Font;
-                    TempMBPLabel.Font = new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber);
-                    if (oldFont1 != sharedFont && oldFont1 != TempMBPLabel.Font) oldFont1.Dispose();
+                    QuataVelLabelProp.SetTempFont(TempMBPLabel, new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber), sharedFont);
                 }
                 while (TempMBPLabel.FullWidth < (this.Width - offsetSize) * 0.75f)
                 {
                     fontSize++;
-                    var oldFont2 = TempMBPLabel.Font;
-                    TempMBPLabel.Font = new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber);
-                    if (oldFont2 != sharedFont && oldFont2 != TempMBPLabel.Font) oldFont2.Dispose();
+                    QuataVelLabelProp.SetTempFont(TempMBPLabel, new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber), sharedFont);
                 }
                 while (TempMBPLabel.FullWidth > (this.Width - offsetSize) * 0.75f)
                 {
@@ -1103,9 +1099,7 @@ namespace TelmeDor
                         fontSize = 2;
                         break;
                     }
-                    var oldFont3 = TempMBPLabel.Font;
-                    TempMBPLabel.Font = new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber);
-                    if (oldFont3 != sharedFont && oldFont3 != TempMBPLabel.Font) oldFont3.Dispose();
+                    QuataVelLabelProp.SetTempFont(TempMBPLabel, new Font(this.Font.Name, (float)fontSize, Config.FontStyleForNumber), sharedFont);
                     if (TempMBPLabel.Font.Size != fontSize)
                     {
                         fontSize = TempMBPLabel.Font.Size;

@@ -1649,18 +1649,14 @@ namespace TelmeDor
                         iTempFontSize = minFontSize;
                         break;
                     }
-                    Font oldFont = TmpLabel.Font;
-                    TmpLabel.Font = new Font(this.Font.Name, iTempFontSize, boldNormalstyle);
-                    if (oldFont != sharedFont && oldFont != TmpLabel.Font) oldFont.Dispose();
+                    QuataVelLabelProp.SetTempFont(TmpLabel, new Font(this.Font.Name, iTempFontSize, boldNormalstyle), sharedFont);
                     int[] widthChars = CalcWidthFullAxisName(iTempFontSize, false);
                     TmpLabel.LengthAxisName = widthChars[0];
                 }
                 while (TmpLabel.FullWidth < ctrllength)
                 {
                     iTempFontSize++;
-                    Font oldFont = TmpLabel.Font;
-                    TmpLabel.Font = new Font(this.Font.Name, iTempFontSize, boldNormalstyle);
-                    if (oldFont != sharedFont && oldFont != TmpLabel.Font) oldFont.Dispose();
+                    QuataVelLabelProp.SetTempFont(TmpLabel, new Font(this.Font.Name, iTempFontSize, boldNormalstyle), sharedFont);
                     int[] widthChars = CalcWidthFullAxisName(iTempFontSize, false);
                     TmpLabel.LengthAxisName = widthChars[0];
                 }
@@ -1673,9 +1669,7 @@ namespace TelmeDor
                         iTempFontSize = minFontSize;
                         break;
                     }
-                    Font oldFont = TmpLabel.Font;
-                    TmpLabel.Font = new Font(this.Font.Name, iTempFontSize, boldNormalstyle);
-                    if (oldFont != sharedFont && oldFont != TmpLabel.Font) oldFont.Dispose();
+                    QuataVelLabelProp.SetTempFont(TmpLabel, new Font(this.Font.Name, iTempFontSize, boldNormalstyle), sharedFont);
                     if (TmpLabel.Font.Size != iTempFontSize)
                         iTempFontSize = TmpLabel.Font.Size;
                     int[] widthChars = CalcWidthFullAxisName(iTempFontSize, false);

@@ -1208,11 +1208,6 @@ namespace TelmeDor
 
         #region Component-Designer invoked
 
-        protected override void OnHandleDestroyed(EventArgs e)
-        {
-            base.OnHandleDestroyed(e);
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
             if (DoubleBuffered)             // If Double Buffer enabled

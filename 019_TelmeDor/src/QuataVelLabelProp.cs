@@ -4,6 +4,17 @@ namespace TelmeDor
 {
     public class QuataVelLabelProp
     {
+        /// <summary>
+        /// Gives a fit-measuring label a new font and disposes the one it replaced, unless that is the
+        /// shared font the label started with (the parent's or the default font).
+        /// </summary>
+        public static void SetTempFont(QuataVelLabel label, Font font, Font sharedFont)
+        {
+            Font old = label.Font;
+            label.Font = font;
+            if (old != sharedFont && old != label.Font) old.Dispose();
+        }
+
         public static QuataVelLabel CopyQuataVelLabelProp(QuataVelLabel OriginalPosLabel)
         {
             QuataVelLabel QuataVelLabelReturn = new QuataVelLabel();

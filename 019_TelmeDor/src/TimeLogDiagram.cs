@@ -212,32 +212,30 @@ namespace TelmeDor
                 }
                 lpartTimeAvg = lpartTimeAvg == 0 ? timeparts : (lpartTimeAvg + timeparts) / 2;
 
-                if (listofParttimes[0][day].TimeMin > timeparts)
-                {
-                    listofParttimes[0][day].TimeMin = timeparts;
-                }
-                if (listofParttimes[0][day].TimeMax < timeparts)
-                {
-                    listofParttimes[0][day].TimeMax = timeparts;
-                }
-                listofParttimes[0][day].TimeAvg = listofParttimes[0][day].TimeAvg == 0 ? timeparts : (listofParttimes[0][day].TimeAvg + timeparts) / 2;
+                AddPartTime(listofParttimes[0][day], timeparts);
 
                 while (day >= listofParttimes[chM].Count)
                 {
                     listofParttimes[chM].Add(new PartTimesItem());
                 }
 
-                if (listofParttimes[chM][day].TimeMin > timeparts)
-                {
-                    listofParttimes[chM][day].TimeMin = timeparts;
-                }
-                if (listofParttimes[chM][day].TimeMax < timeparts)
-                {
-                    listofParttimes[chM][day].TimeMax = timeparts;
-                }
-                listofParttimes[chM][day].TimeAvg = listofParttimes[chM][day].TimeAvg == 0 ? timeparts : (listofParttimes[chM][day].TimeAvg + timeparts) / 2;
+                AddPartTime(listofParttimes[chM][day], timeparts);
             }
         }//End PartsNext
+
+        /// <summary>Takes one part's time into a day's minimum, maximum and average.</summary>
+        private static void AddPartTime(PartTimesItem item, long timeparts)
+        {
+            if (item.TimeMin > timeparts)
+            {
+                item.TimeMin = timeparts;
+            }
+            if (item.TimeMax < timeparts)
+            {
+                item.TimeMax = timeparts;
+            }
+            item.TimeAvg = item.TimeAvg == 0 ? timeparts : (item.TimeAvg + timeparts) / 2;
+        }
 
         public void ToolNext(int chM, bool baut, int day)
         {

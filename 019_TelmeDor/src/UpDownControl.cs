@@ -177,11 +177,6 @@ namespace TelmeDor
             base.OnResize(e);
         }
 
-        protected override void OnHandleDestroyed(EventArgs e)
-        {
-            base.OnHandleDestroyed(e);
-        }
-
         protected override void OnKeyDown(KeyEventArgs e)
         {
             if (e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9)

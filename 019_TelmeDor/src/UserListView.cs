@@ -29,11 +29,6 @@ namespace TelmeDor
             }
         }
 
-        protected override void OnHandleDestroyed(EventArgs e)
-        {
-            base.OnHandleDestroyed(e);
-        }
-
         protected override void OnDrawItem(DrawListViewItemEventArgs e)
         {
             if (OwnerDraw)

@@ -877,7 +877,6 @@ namespace TelmeDor
                 m.Result = new IntPtr(1);
                 return;
             }
-            if (msghandled) return;
 
             base.WndProc(ref m);
 

@@ -217,7 +217,6 @@ namespace MiriRel
                 MessageListByNegTime.Clear();
                 MessageListByTime.Clear();
                 MessageListByNumber.Clear();
-                bool refresh_msg = true;
                 for (int cntr = iNumbOfMessages - 1; cntr >= 0; cntr--)
                 {
                     if (Messages.GetMsgToScreen(cntr, ref msg) >= 0)
@@ -227,14 +226,9 @@ namespace MiriRel
                         if (!MessageListByNumber.ContainsKey(key))
                             MessageListByNumber.Add(key, msg);
                     }
-                    else
-                    {
-                        if (iNumbOfMessages == 1)
-                            refresh_msg = false;
-                    }
                 }
 
-                if (MessageListByNegTime.Count > 0 & refresh_msg)
+                if (MessageListByNegTime.Count > 0)
                 {
                     EventNewMessageFire((MessageListByNegTime[0].Ch * 1000000 + MessageListByNegTime[0].Gr * 100000 + MessageListByNegTime[0].Nr * 100 + MessageListByNegTime[0].Ind).ToString().PadLeft(8, (char)'0'));
 

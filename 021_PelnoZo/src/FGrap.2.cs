@@ -228,10 +228,12 @@ namespace PelnoZo
         public static bool GetParallelFromRegistry() {
             bool rb = false;
             try {
-                Microsoft.Win32.RegistryKey rkeyPrograms = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-                Microsoft.Win32.RegistryKey rkeyParent = rkeyPrograms;
-                using (Microsoft.Win32.RegistryKey rkeyPath = rkeyPrograms.OpenSubKey(Config.RegistryPathName, false)) { }
-                try { rkeyPrograms = rkeyPrograms.OpenSubKey("Programs", false); } finally { rkeyParent.Close(); }
+                Microsoft.Win32.RegistryKey rkeyPrograms;
+                using (Microsoft.Win32.RegistryKey rkeyPath = Config.RkeyMain.CreateSubKey(Config.RegistryPathName))
+                {
+                    rkeyPath.OpenSubKey(Config.RegistryPathName, false)?.Close();
+                    rkeyPrograms = rkeyPath.OpenSubKey("Programs", false);
+                }
                 string rkStr = "GraphParallel";
                 string nr = "";
                 string rp = "";
@@ -275,10 +277,12 @@ namespace PelnoZo
             bool rb = false;
             if (GalveNia.CUser.CurrentPermis || Config.DemoMode) return rb;
             try {
-                Microsoft.Win32.RegistryKey rkeyPrograms = Config.RkeyMain.CreateSubKey(Config.RegistryPathName);
-                Microsoft.Win32.RegistryKey rkeyParent = rkeyPrograms;
-                using (Microsoft.Win32.RegistryKey rkeyPath = rkeyPrograms.OpenSubKey(Config.RegistryPathName, true)) { }
-                try { rkeyPrograms = rkeyPrograms.OpenSubKey("Programs", true); } finally { rkeyParent.Close(); }
+                Microsoft.Win32.RegistryKey rkeyPrograms;
+                using (Microsoft.Win32.RegistryKey rkeyPath = Config.RkeyMain.CreateSubKey(Config.RegistryPathName))
+                {
+                    rkeyPath.OpenSubKey(Config.RegistryPathName, true)?.Close();
+                    rkeyPrograms = rkeyPath.OpenSubKey("Programs", true);
+                }
                 string rkStr = "GraphParallel";
                 string nr = "";
                 string rp = "";

@@ -48,14 +48,7 @@ namespace PelnoZo.Solid
                 shockredTextBox.Text = Convert.ToString(colDialog.Color.R);
                 shockgreenTextBox.Text = Convert.ToString(colDialog.Color.G);
                 shockblueTextBox.Text = Convert.ToString(colDialog.Color.B);
-                try
-                {
-                    colorchange();
-                }
-                catch (FormatException)
-                {
-                    error = true;
-                }
+                colorchangeFromDialog();
 
             }
         }
@@ -165,14 +158,7 @@ namespace PelnoZo.Solid
                 basicredTextBox.Text = Convert.ToString(colDialog.Color.R);
                 basicgreenTextBox.Text = Convert.ToString(colDialog.Color.G);
                 basicblueTextBox.Text = Convert.ToString(colDialog.Color.B);
-                try
-                {
-                    colorchange();
-                }
-                catch (FormatException)
-                {
-                    error = true;
-                }
+                colorchangeFromDialog();
 
             }
         }
@@ -369,6 +355,19 @@ namespace PelnoZo.Solid
             }
         }
         
+
+        /// <summary>colorchange for a colour picked in a dialog; a value it cannot read marks the error.</summary>
+        private void colorchangeFromDialog()
+        {
+            try
+            {
+                colorchange();
+            }
+            catch (FormatException)
+            {
+                error = true;
+            }
+        }
 
         public void colorchange()
         {

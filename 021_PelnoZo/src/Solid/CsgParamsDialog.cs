@@ -600,14 +600,7 @@ namespace PelnoZo.Solid
                 BackColorTextBoxRed.Text = Convert.ToString(colorDialog.Color.R);
                 BackColorTextBoxGreen.Text = Convert.ToString(colorDialog.Color.G);
                 BackColorTextBoxBlue.Text = Convert.ToString(colorDialog.Color.B);
-                try
-                {
-                    colorchange();
-                }
-                catch (FormatException)
-                {
-                    error = true;
-                }
+                colorchangeFromDialog();
             }
         }
 
@@ -620,14 +613,7 @@ namespace PelnoZo.Solid
                 toolcolortextboxred.Text = Convert.ToString(colorDialog.Color.R);
                 toolcolortextboxgreen.Text = Convert.ToString(colorDialog.Color.G);
                 toolcolortextboxblue.Text = Convert.ToString(colorDialog.Color.B);
-                try
-                {
-                    colorchange();
-                }
-                catch (FormatException)
-                {
-                    error = true;
-                }
+                colorchangeFromDialog();
             }
         }
 
@@ -736,14 +722,7 @@ namespace PelnoZo.Solid
                 linecolortextboxred.Text = Convert.ToString(colorDialog.Color.R);
                 linecolortextboxgreen.Text = Convert.ToString(colorDialog.Color.G);
                 linecolortextboxblue.Text = Convert.ToString(colorDialog.Color.B);
-                try
-                {
-                    colorchange();
-                }
-                catch (FormatException)
-                {
-                    error = true;
-                }
+                colorchangeFromDialog();
             }
         }
 

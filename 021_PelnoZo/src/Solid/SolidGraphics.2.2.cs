@@ -5,7 +5,6 @@ namespace PelnoZo.Solid
 {
     partial class SolidGraphics
     {
-        private bool CrossOnOffpre;
         private void viewtoolclick(object sender, EventArgs e)
         {
             if (ViewToolf)

@@ -31,7 +31,7 @@ namespace PelnoZo.Solid
 
 	    SolidGraphics.eSolidToolType tooltypeintPrev = 0;
 		private bool Lathe_Tool;
-		private bool CutOnOffpre, HolderOnOffpre, ShankOnOffpre;
+		private bool CutOnOffpre, HolderOnOffpre, ShankOnOffpre, CrossOnOffpre;
 		private long FiveAxisControl;
 
         private bool bTOL;

@@ -543,7 +543,6 @@ namespace GarviNia.ModelHandling
         catch (Exception ex)
         {
           String a = ex.Message;
-          strErrText = a;
           fb.InvokeMsgBoxShow(a, "MachineModel exception", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
         }
 

@@ -187,13 +187,10 @@ namespace GarviNia.ModelTree.DataHandling
 
 		private void RestoreColors(TreeViewModel.NodeView iNode)
 		{
-			if (iNode != null || OrigiRefSTLColor != null || OrigiSTMeasSTLColor != null)
-			{
-				// Both saved sets are restored no matter which node was selected, including
-				// previews made while no node was selected.
-				RestoreSTLColors(ref OrigiRefSTLColor, ref OrigiRefID);
-				RestoreSTLColors(ref OrigiSTMeasSTLColor, ref OrigiSTMeasID);
-			}
+			// Both saved sets are restored no matter which node was selected, including
+			// previews made while no node was selected; a set not saved is left alone.
+			RestoreSTLColors(ref OrigiRefSTLColor, ref OrigiRefID);
+			RestoreSTLColors(ref OrigiSTMeasSTLColor, ref OrigiSTMeasID);
 		}
 
 		private void RestoreSTLColors(ref Color[] origiColors, ref int origiID)
