@@ -74,21 +74,8 @@ namespace Panel.Tests.GarviNiaTests
                 "<Machine><Link id='TransHead_CH1_M6_31'/>" +
                 "<Link id='Head_M31'/><Link id='Head_M31_Store'><Link id='Part31'/></Link>" +
                 "<Link id='Head_M32'/><Link id='Head_M32_Store'><Link id='Part32'/></Link></Machine>", "");
-            int[,] modal = AlnoTo.Channel.ModalInfo.Mgroup;
-            AlnoTo.Channel.ModalInfo.Mgroup = new int[8, 16];
-            AlnoTo.Channel.ModalInfo.Mgroup[0, 5] = 31;
-            try
-            {
-                // as the model motor does after loading: look up the heads, then show the active one
-                Type ops = typeof(ModelLoader).Assembly.GetType("GarviNia.ModelOperations.SpecialOps");
-                object specOp = Activator.CreateInstance(ops);
-                using (TempNodeHandler temp = new TempNodeHandler())
-                {
-                    ops.GetMethod("Init").Invoke(specOp, new object[] { new GarviNia.ModelHandling.ModellingData(handler, loader, temp, new Feedback(null)) });
-                    ops.GetMethod("LookupHeadNodes").Invoke(specOp, null);
-                }
-            }
-            finally { AlnoTo.Channel.ModalInfo.Mgroup = modal; }
+            // as the model motor does after loading: look up the heads, then show the active one
+            WithSpecialOps(5, 31, call => call("LookupHeadNodes", null));
 
             Assert.Equal(handler.GetNodeID("Head_M31"), handler.GetParentLinkNode(handler.GetNodeID("Part31")));
             Assert.Equal(handler.GetNodeID("Head_M32_Store"), handler.GetParentLinkNode(handler.GetNodeID("Part32")));
@@ -101,27 +88,39 @@ namespace Panel.Tests.GarviNiaTests
             handler.LoadXMLFromString(
                 "<Machine><Link id='TransChuck_CH1_M5_10'>" +
                 "<Joint id='Jaw' type='Translational' axis='1 0 0' min='-5' max='10'><Link id='JawBody'/></Joint></Link></Machine>", "");
-            int[,] modal = AlnoTo.Channel.ModalInfo.Mgroup;
-            AlnoTo.Channel.ModalInfo.Mgroup = new int[8, 16];
-            AlnoTo.Channel.ModalInfo.Mgroup[0, 4] = 11;
             System.Collections.Generic.List<float> joints = new System.Collections.Generic.List<float> { 0 }, coll = new System.Collections.Generic.List<float> { 0 };
-            try
+            WithSpecialOps(4, 11, call =>
             {
                 // as the model motor does: look up the nodes after loading, then read the chuck state each pass
+                call("LookupMeasNodes", null);
+                object[] args = { joints, coll, new System.Collections.Generic.SortedList<int, AlnoTo.Direct.Channel.GraphicsSolid.sToolAndWorkStruct>() };
+                call("ReadPLCChuckValue", args);
+                call("ReadPLCChuckValue", args);
+            });
+
+            Assert.Equal(-5, joints[0]);
+        }
+
+        /// <summary>
+        /// SpecialOps on this scene, set up as the model motor does after loading, while channel 1's M group
+        /// (0-based) stands at m; steps calls its methods by name.
+        /// </summary>
+        void WithSpecialOps(int group, int m, Action<Func<string, object[], object>> steps)
+        {
+            int[,] modal = AlnoTo.Channel.ModalInfo.Mgroup;
+            AlnoTo.Channel.ModalInfo.Mgroup = new int[8, 16];
+            AlnoTo.Channel.ModalInfo.Mgroup[0, group] = m;
+            try
+            {
                 Type ops = typeof(ModelLoader).Assembly.GetType("GarviNia.ModelOperations.SpecialOps");
                 object specOp = Activator.CreateInstance(ops);
                 using (TempNodeHandler temp = new TempNodeHandler())
                 {
                     ops.GetMethod("Init").Invoke(specOp, new object[] { new GarviNia.ModelHandling.ModellingData(handler, loader, temp, new Feedback(null)) });
-                    ops.GetMethod("LookupMeasNodes").Invoke(specOp, null);
-                    object[] args = { joints, coll, new System.Collections.Generic.SortedList<int, AlnoTo.Direct.Channel.GraphicsSolid.sToolAndWorkStruct>() };
-                    ops.GetMethod("ReadPLCChuckValue").Invoke(specOp, args);
-                    ops.GetMethod("ReadPLCChuckValue").Invoke(specOp, args);
+                    steps((name, args) => ops.GetMethod(name).Invoke(specOp, args));
                 }
             }
             finally { AlnoTo.Channel.ModalInfo.Mgroup = modal; }
-
-            Assert.Equal(-5, joints[0]);
         }
     }
 

@@ -125,15 +125,7 @@ namespace Panel.Tests.TelmeDorTests
                 form.Controls.Add(grid);
                 form.Show();
                 Application.DoEvents();
-                // a tap on the value cell of the first row
-                BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
-                int x = (int)typeof(DataListView).GetField("widthMain", hidden).GetValue(grid) + 5;
-                int y = (int)typeof(DataListView).GetField("heightMain", hidden).GetValue(grid)
-                    + (int)typeof(DataListView).GetField("lineHeight", hidden).GetValue(grid) / 2;
-                typeof(DataListView).GetMethod("OnMouseDown", hidden).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-                typeof(DataListView).GetMethod("OnMouseUp", hidden).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-                typeof(DataListView).GetMethod("OnClick", hidden).Invoke(grid, new object[] { EventArgs.Empty });
-                Application.DoEvents();
+                TapFirstCell(grid);     // a tap on the value cell of the first row
                 Assert.Equal(0, grid.CurrentRowIndex);
 
                 grid.SetString("12.5");
