@@ -131,12 +131,18 @@ namespace SELRADOR.MainCtrls
 
         void UpdateByDrag(GenerateButtonData data, int oldIndex, int index)
         {
-            // Both calls run before the list is reordered, so positions are read from the current
-            // order. Each call replaces the passed index with the button's group position, or
-            // leaves it as passed for a non-member.
+            // The first call reads the position from the current order, the second from the order
+            // after the move, which is applied only for that call and then undone. Each call
+            // replaces the passed index with the button's group position, or leaves it as passed
+            // for a non-member.
+            var listIndex = OperationsList.IndexOf(data);
             BuildOpIds(data, ref oldIndex);
+            OperationsList.Remove(data);
+            OperationsList.Insert(index, data);
             var newIndex = index;
             BuildOpIds(data, ref newIndex);
+            OperationsList.Remove(data);
+            OperationsList.Insert(listIndex, data);
 
             // Start, End, FiveD, group and touch-probe buttons are not group members, so no group
             // is re-addressed for them.
@@ -1006,8 +1012,8 @@ namespace SELRADOR.MainCtrls
         }
 
         /// <summary>
-        /// Group ids are GOPID plus a 1-based rank among the ops that are not Start, Group, End or
-        /// FiveD. The result holds list indices as strings, in list order. The prefix is stripped
+        /// Group ids are GOPID plus a 1-based rank among the ops that are not Start, Group,
+        /// TouchProbe, End or FiveD. The result holds list indices as strings, in list order. The prefix is stripped
         /// in the caller's list itself. Example: [Start, Drill, Group, Mill, End] with ids 1 and 2
         /// gives "1" and "3".
         /// </summary>
@@ -1023,7 +1029,7 @@ namespace SELRADOR.MainCtrls
             for (int i = 0; i < OperationsList.Count; i++)
             {
                 GenerateButtonData item = OperationsList[i];
-                if (!(item.myOperation is StartOperation) && !(item.myOperation is GroupOperation) && !(item.myOperation is EndOperation) && !(item.myOperation is FiveDOperation))
+                if (!(item.myOperation is StartOperation) && !(item.myOperation is GroupOperation) && !(item.myOperation is TouchProbeOperation) && !(item.myOperation is EndOperation) && !(item.myOperation is FiveDOperation))
                 {
                     iCount++;
                     foreach (var iterator in selectedOps)
@@ -1238,7 +1244,7 @@ namespace SELRADOR.MainCtrls
                             (item.myOperation as TouchProbeOperation).DeleteThisOpFromList(newOpPars, curOpId);
                         }
                     }
-                    else if (item.myOperation is StartOperation)
+                    else if (item.myOperation is StartOperation && iBnt == item)
                     {
                         (item.myOperation as StartOperation).FeatureFinderValue -= StartOp_FeatureFinderValue;
                     }
@@ -1553,9 +1559,9 @@ namespace SELRADOR.MainCtrls
             foreach (double iterator in holeDiams.Keys)
             {
                 AddNewItem(typeof(DrillingOperation), -1, iterator.ToString(), new List<string>(), true, "", EditedFile);
-                // The lookup is by name, so an op that already carries this diameter as its name
-                // is returned instead of the new one.
-                var newOp = GetThisBtn(iterator.ToString());
+                // AddNewItem leaves the new op selected; it is then named by the diameter.
+                var newOp = OperationsList[SelectTedBtnIndex];
+                newOp.CustomName = iterator.ToString();
                 if (newOp.CustomName == iterator.ToString())
                 {
                     if (newOp.myOperation is DrillingOperation)

@@ -278,5 +278,56 @@ namespace Panel.Tests.SELRADORTests
                 shell.CloseReally();
             }
         }
+
+        static lorleToMainData NewList(params string[] opTypes)
+        {
+            var main = new lorleToMainData();
+            main.boxData.opListData.LoadPostProcessor();
+            main.boxData.opListData.AddStartItems();
+            foreach (string opType in opTypes)
+                Add(main, opType);
+            return main;
+        }
+
+        /// <summary>Ticks the group's switch (GOP1 is its first member), as a touch on it does.</summary>
+        static void Tick(OperationBase group, string address)
+        {
+            var inputs = (System.Collections.IDictionary)typeof(SELRADOR.SubOpData.SubOpDataBase).GetField("WindowInput", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(group.InputPanelList[0]);
+            ((SELRADOR.InputData.InputDataSwitch)inputs[address]).Checked = true;
+        }
+
+        static List<string> Generated(lorleToMainData main) =>
+            main.boxData.opListData.GetGenerationControlList().Select(b => b.myOperation.GetType().Name).ToList();
+
+        // A touch probe step is no group member: the group's second switch is the pocket, and the
+        // group generates the pocket where it stands.
+        [Fact]
+        public void GroupAfterATouchProbeGeneratesTheOperationItsSwitchNames()
+        {
+            var main = NewList("TouchProbeOperation", "FaceOperation", "PocketOperation", "GroupOperation");
+            Tick(Op(main, "GroupOperation"), "GOP2");
+            Assert.Equal(new[] { "StartOperation", "TouchProbeOperation", "FaceOperation", "PocketOperation", "PocketOperation", "EndOperation" }, Generated(main));
+        }
+
+        // The face, ticked in the group, dragged behind the pocket: the tick moves with it, so the
+        // group still generates the face.
+        [Fact]
+        public void DraggedOperationKeepsItsTickInTheGroup()
+        {
+            var main = NewList("FaceOperation", "PocketOperation", "GroupOperation");
+            Tick(Op(main, "GroupOperation"), "GOP1");
+            main.boxData.opListData.MovetItem(1, 2);
+            Assert.Equal(new[] { "StartOperation", "PocketOperation", "FaceOperation", "FaceOperation", "EndOperation" }, Generated(main));
+        }
+
+        // The Start stock's DXF feature finder reports 6 mm holes: a drilling step named 6 is added.
+        [Fact]
+        public void FeatureFinderAddsADrillingNamedByTheHoleDiameter()
+        {
+            var main = NewList();
+            typeof(OperationListData).GetMethod("StartOp_FeatureFinderValue", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(main.boxData.opListData, new object[] { null, EventArgs.Empty, new SortedList<double, string> { { 6, Params("FeatureCombo", "1")[0] } } });
+            Assert.Equal("6", Op(main, "DrillingOperation").CustomName);
+        }
     }
 }
