@@ -252,7 +252,10 @@ namespace SELRADOR.MainCtrls
             {
                 if ((sender as OperationBtn).myInputPanel != SelectedInputCtrl)
                 {
-                    SubOperationBtnChangedClick(SelectedInputCtrl, new System.EventArgs());
+                    if (SubOperationBtnChangedClick != null)
+                    {
+                        SubOperationBtnChangedClick(SelectedInputCtrl, new System.EventArgs());
+                    }
                     //unselect all Ops
                     foreach (OperationBtn opBtn in Controls)
                     {
@@ -352,7 +355,7 @@ namespace SELRADOR.MainCtrls
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            if (BtnList != null)
+            if (BtnList != null && !RecreatingHandle)
             {
                 ClearAllItems();
 
@@ -360,8 +363,11 @@ namespace SELRADOR.MainCtrls
                 BtnList = null;
             }
             base.OnHandleDestroyed(e);
-            PatternPanel = null;
-            Patternindex = -1;
+            if (!RecreatingHandle)
+            {
+                PatternPanel = null;
+                Patternindex = -1;
+            }
         }
 
         /// <summary>
