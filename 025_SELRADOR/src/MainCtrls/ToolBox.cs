@@ -123,7 +123,7 @@ namespace SELRADOR.MainCtrls
             {
                 // the x loop
                 while ((pos < this.Controls.Count) &&
-                    ((baseXLoc + (x + 1) * (this.Controls[pos].Width + this.GapBetweenControls)) <= this.Width))
+                    (x == 0 || (baseXLoc + (x + 1) * (this.Controls[pos].Width + this.GapBetweenControls)) <= this.Width))
                 {
                     // Rows are 82 apart, starting at y 12.
                     this.Controls[pos].Location = new Point(baseXLoc + x * (this.Controls[pos].Width + this.GapBetweenControls),
