@@ -74,6 +74,7 @@ namespace SELRADOR.MainCtrls
             DialogResult dr = fod.ShowDialog();
             // The file name is copied back whatever button closed the dialog.
             ofdFileName = fod.FileName;
+            fod.Dispose();
             return dr;
         }
 
@@ -486,6 +487,7 @@ namespace SELRADOR.MainCtrls
             HelpForm HF = new HelpForm("lorleTo Smart Dialog: v 3.3.6", this);
 
             HF.ShowDialog();
+            HF.Dispose();
         }
 
         private void HelpBox1_LabelMouseDownVal(int index)
