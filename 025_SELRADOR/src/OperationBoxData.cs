@@ -446,8 +446,9 @@ namespace SELRADOR
                                             operationName, newOpText, false, enabledOp, opInternalId));
                                     }
                                     progBarData.SetCurrentValue(i);
-                                    // enabledOp is not reset here, so an operation without
-                                    // EnabledOp keeps the value from the previous one.
+                                    // enabledOp is reset here, so an operation without
+                                    // EnabledOp is loaded enabled.
+                                    enabledOp = true;
                                     OpStartTag = false;
                                     OpEndTag = false;
                                     operationName = "";
