@@ -284,8 +284,9 @@ namespace SELRADOR.Operations
                     retLines += "G0 " + OpData.MD.WorkingAxis + position + "\r\n";
                 }
             }
-            // Written once after the loop, whether or not a positioning plane is set.
-            retLines += GetPanelCoolantEndLineWithLineFeed(InputPanelList[panelId]); 
+            // Written once after the loop when no positioning plane is set.
+            if (patternPanel.GetPositioningPlaneValue() == "")
+                retLines += GetPanelCoolantEndLineWithLineFeed(InputPanelList[panelId]); 
             return retLines;
         }
         /// <summary>
