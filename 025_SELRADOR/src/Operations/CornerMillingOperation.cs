@@ -933,6 +933,7 @@ namespace SELRADOR.Operations
             // there is none, and the same value is passed to every panel.
             var WtoRot = GetRotationType(geometryPanel);
 
+            var nextOpFirstTool = genData.nextOpFirstTool;
             //loop to generate NC code from all input panels except the geometry panels
             for (var i = firstPanel + 1; i < InputPanelList.Count; i++)
             {
@@ -953,7 +954,7 @@ namespace SELRADOR.Operations
 
                     // nextOpFirstTool is refreshed for panel i before any of that panel's code is
                     // built.
-                    genData.nextOpFirstTool = GetNextTool(i, genData.nextOpFirstTool);
+                    genData.nextOpFirstTool = GetNextTool(i, nextOpFirstTool);
 
                     //add Code
                     var lineToAdd = GenerateOperationLines(genData, i, null, null, geometryInput, geometryPanel, genData.WorkWithW, WtoRot);
@@ -978,7 +979,7 @@ namespace SELRADOR.Operations
                     }
 
                     lNCCode += InputPanelList[i].GetRapidPos(genData.rapidPos);
-                    sCode += lNCCode;
+                    sCode = i == firstPanel + 1 ? lNCCode : sCode + lNCCode;
                     // Each emitted panel is appended to the returned sCode and also gets its own
                     // entry in genData.spNCCode, so the entries follow panel order.
                     genData.spNCCode.Add(InputPanelList[i].GetSubPanelNCCode(lNCCode));
