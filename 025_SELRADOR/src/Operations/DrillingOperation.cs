@@ -149,6 +149,8 @@ namespace SELRADOR.Operations
                 string g8xLine = InputPanelList[panelId].GetOperationNCCode(); // "G81 Z-1 M25"
                 string oneHoleNCCode = "";
                 string paralellandSingleMarkerCode = GetParalellandSingleMarkerStartCode(InputPanelList[panelId], patternPanel, workWithParallelAxisValue, ref oneHoleNCCode, g8xLine, singleMarkerMode);
+                if (oneHoleNCCode == "")
+                    g8xLine += GetG98G99Val(patternPanel);
 
                 int markerStartIndex = patternPanel.GetMarkerStartIndex();
                 int singleMarkerZHeight = patternPanel.GetMarkerZHeightIndex();
@@ -177,9 +179,9 @@ namespace SELRADOR.Operations
                     string zMarker = patternPanel.GetSingleMarkerCodeForKEKO(markerValueIndex);
                     if (zMarker != "")
                     {
-                        // The G8x cycle is restated after each marker line. This g8xLine never
-                        // carries the G98/G99 suffix, because that suffix is only added to a local
-                        // copy.
+                        // The G8x cycle is restated after each marker line. This g8xLine carries
+                        // the same G98/G99 suffix as the start code whenever the start code uses
+                        // the G8x line.
                         zMarker += g8xLine + "\r\n"; // G81...
                         markerANDzHeightlines.Add(zMarker);
                     }
