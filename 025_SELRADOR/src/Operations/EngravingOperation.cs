@@ -445,6 +445,10 @@ namespace SELRADOR.Operations
                     }
                     // Each position ends by resetting the G52 working-axis shift to 0.
                     subPanelOpLines += "G52 " + OpData.MD.WorkingAxis + "0\r\n";
+                    if (!usingFeetAsUnit && i < patternPositions.Count - 1)
+                    {
+                        subPanelOpLines += "G52 " + OpData.MD.WorkingAxis + geometryPanel.GetNCValue(GeometryPanelInput.EWorkingPlaneAddress.workPlane.ToString()) + "\r\n";
+                    }
                 }
             }
             subPanelOpLines += GetPanelCoolantEndLineWithLineFeed(InputPanelList[panelId]);

@@ -196,6 +196,23 @@ namespace Panel.Tests.SELRADORTests
             Assert.DoesNotContain(lines, l => l.StartsWith("G81"));
         }
 
+        // Text in the NCT font is engraved through the macro with the work plane shift G52 Z5: every
+        // position of the pattern is engraved under that shift, not only the first.
+        [Fact]
+        public void NctEngravingShiftsEveryPositionToTheWorkPlane()
+        {
+            var engrave = Add(NewProgram(), "EngravingOperation");
+            engrave.SetWindowValuesThisPanel(T("SubOpData.GeometryPanelInput"), Params("workPlane", "5", "bottomPoint", "4.8", "R", "2", "B", "10"), "", false);
+            engrave.SetWindowValuesThisPanel(T("SubOpData.PatternPanelInput"), Params("Pt1", "10;5", "Pt2", "30;5"), "", false);
+            engrave.SetWindowValuesThisPanel(T("SubOpData.EngravePanelInputListItem.EngravePanelInput"), Params("Tool", "4", "TEXT", "AB", "FontFamilies", "VELRETOR"), "", false);
+            var lines = Lines(Generate(engrave));
+            output.WriteLine(string.Join("\n", lines));
+
+            var macros = Enumerable.Range(0, lines.Count).Where(i => lines[i].Contains(@"Engrave\Params.NCT")).ToList();
+            Assert.Equal(2, macros.Count);
+            Assert.All(macros, m => Assert.Equal("G52 Z5", lines.Take(m).Last(l => l.StartsWith("G52"))));
+        }
+
         // Saved as .my.nct, the program keeps each operation's inputs in its comment tags and opens
         // back to the same operations with the same inputs.
         [Fact]
