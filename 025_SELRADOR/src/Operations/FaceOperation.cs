@@ -225,11 +225,12 @@ namespace SELRADOR.Operations
                     OpValidated = false;
                 }
             }          
+            string nextOpFirstTool = genData.nextOpFirstTool;
             for (int panelId = essentialPanelId + 1; panelId < InputPanelList.Count; panelId++)
             {
                 if (InputPanelList[panelId].InputEnable && InputPanelList[panelId].ControlsAdded)
                 {
-                    GetNextTool(panelId, genData.nextOpFirstTool);
+                    genData.nextOpFirstTool = GetNextTool(panelId, nextOpFirstTool);
                     allText += InputPanelList[panelId].GetToolNCCode(genData);
                     allText += InputPanelList[panelId].GetRapidLine(geometryRapidLine) + "\r\n";
                     if (IsStockSelected(geometryValues)) 

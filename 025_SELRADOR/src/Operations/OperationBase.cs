@@ -106,9 +106,17 @@ namespace SELRADOR.Operations
                 if (MachineData.GetControlisTurn())
                 {   // turning machine
                     CheckTurningMachineType(ref directionList);
-                    // The count and lastDir were taken before CheckTurningMachineType cleared the
-                    // Y directions, so they still include AxialY and RadialY when those were
-                    // enabled.
+                    // The count and lastDir are taken again after CheckTurningMachineType cleared
+                    // the Y directions.
+                    avalibledirCount = 0;
+                    foreach (ECuttingDirection item in directionList.Keys)
+                    {
+                        if (directionList[item])
+                        {
+                            avalibledirCount++;
+                            lastDir = item;
+                        }
+                    }
                     if (avalibledirCount == 1)
                     {
                         iOpData.SetCutdir(lastDir);
@@ -181,6 +189,7 @@ namespace SELRADOR.Operations
                         }
                     }
                 }
+                dlistForm.Dispose();
             }
             return direction;
         }
@@ -380,6 +389,7 @@ namespace SELRADOR.Operations
                 {
                     startSubPanelIndex = patternPanelId;
                 }
+                string nextOpFirstTool = genData.nextOpFirstTool;
                 for (int subPanelIndex = startSubPanelIndex + 1; subPanelIndex < InputPanelList.Count; subPanelIndex++)//generate op code
                 {
                     string subPanelInOutCode = "";
@@ -387,7 +397,7 @@ namespace SELRADOR.Operations
                     if (InputPanelList[subPanelIndex].InputEnable && InputPanelList[subPanelIndex].ControlsAdded)
                     {
                         // Set before GenerateOperationLines, which receives the same genData.
-                        genData.nextOpFirstTool = GetNextTool(subPanelIndex, genData.nextOpFirstTool);
+                        genData.nextOpFirstTool = GetNextTool(subPanelIndex, nextOpFirstTool);
                         string opLines = GenerateOperationLines(genData, subPanelIndex, patternPanel, patternPositions, fullGeometryLine, geomPanel, genData.WorkWithW, cutOnX);
                         bool toolRotationIsM3 = GetToolRotationIsM3(subPanelIndex);
                         string firstPos = "";
@@ -640,7 +650,11 @@ namespace SELRADOR.Operations
                     opLine += "G0 " + OpData.MD.WorkingAxis + planePos + "\r\n";
                 }
             }
-            opLine += GetPanelCoolantEndLineWithLineFeed(InputPanelList[panelId]);
+            // With a positioning plane the coolant end was already written at the last position.
+            if (patternPanel.GetPositioningPlaneValue() == "")
+            {
+                opLine += GetPanelCoolantEndLineWithLineFeed(InputPanelList[panelId]);
+            }
             return opLine;
         }
 
@@ -655,11 +669,11 @@ namespace SELRADOR.Operations
             for (int i = 0; i < patternPositions.Count; i++)
             {
                 val = patternPositions[i].GetPosVal();
-                if (val.Contains(OpData.MD.FirstAxis))
+                if (OpData.MD.FirstAxis != "" && val.Contains(OpData.MD.FirstAxis))
                 {
                     val = val.Replace(OpData.MD.FirstAxis, "X");
                 }
-                if (val.Contains(OpData.MD.SecondAxis))
+                if (OpData.MD.SecondAxis != "" && val.Contains(OpData.MD.SecondAxis))
                 {
                     val = val.Replace(OpData.MD.SecondAxis, "Y");
                 }
