@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SELRADOR.MachinePostProc;
 using SELRADOR.InputData;
@@ -266,11 +267,10 @@ namespace SELRADOR.Operations
                 if (!toolRotation)
                 {
                     // The else-if stops a W1 that was just turned into W2 from being turned back.
-                    // When a line holds both, only the W1 replacement runs, so the result holds
-                    // only W2.
+                    // When a line holds both, the W1 branch swaps W1 and W2 in a single pass.
                     if (subPanelOpLines.Contains("W1"))
                     {
-                        subPanelOpLines = subPanelOpLines.Replace("W1", "W2");
+                        subPanelOpLines = Regex.Replace(subPanelOpLines, "W[12]", m => m.Value == "W1" ? "W2" : "W1");
                     }
                     else if (subPanelOpLines.Contains("W2"))
                     {

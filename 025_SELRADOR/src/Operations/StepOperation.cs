@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using TelmeDor;
 using SELRADOR.SubOpData;
 using SELRADOR.InputData;
@@ -289,10 +290,9 @@ namespace SELRADOR.Operations
                 }
                 else if (geomPanel.GetNCWord("Strategy") == "M2" || toolRotation == false)
                 {
-                    // Only one direction is swapped. If the text holds both W1 and W2, every W1
-                    // becomes W2 and the W2s stay, so afterwards only W2 remains.
+                    // W1 and W2 are swapped; a text that holds both has them swapped in one pass.
                     if (subPanelOpLines.Contains("W1"))
-                        subPanelOpLines = subPanelOpLines.Replace("W1", "W2");
+                        subPanelOpLines = Regex.Replace(subPanelOpLines, "W[12]", m => m.Value == "W1" ? "W2" : "W1");
                     else if (subPanelOpLines.Contains("W2"))
                         subPanelOpLines = subPanelOpLines.Replace("W2", "W1");
                 }
