@@ -169,6 +169,7 @@ namespace SELRADOR.Operations
                     string ErrMsg = "Polygon invalid cutdir:" + OpData.CutDir.ToString();
                     myMessage.SetMessage(CustomName, ErrMsg, 600);
                     ShowMessageBoxEventFire(this, new EventArgs(), CustomName, ErrMsg);
+                    return "";
                 }
             }
 
@@ -213,8 +214,10 @@ namespace SELRADOR.Operations
             int axisOrder = GetAxisOrder(panelId);
 
             string NCCode = "";
+            bool coolantEnded = false;
             for (int i = 0; i < patternPositions.Count; i++)
             {
+                int posStart = NCCode.Length;
                 // newGeom holds a single entry here, so every position uses index 0.
                 int geomIndex = 0;
                 if (newGeom.Count > 1)
@@ -282,17 +285,19 @@ namespace SELRADOR.Operations
                 }
                 // Trimming has to come before the approach. With axis orders other than 1 and 3
                 // the approach puts a G0 line in second place, and TrimNCCode would then remove
-                // it. These calls work on the whole NCCode built so far, not only this position's
-                // part.
+                // it. These calls work only on this position's part of NCCode.
+                string posCode = NCCode.Substring(posStart);
+                NCCode = NCCode.Substring(0, posStart);
                 if (!isPolygon)
                 {
-                    TrimNCCode(ref NCCode);
+                    TrimNCCode(ref posCode);
                 }
-                GenerateApproachCode(ref NCCode, zClear, axisOrder);
+                GenerateApproachCode(ref posCode, zClear, axisOrder);
                 if (isPolygon)
                 {
-                    GenerateAbandonCode(ref NCCode, zClear, axisOrder);
+                    GenerateAbandonCode(ref posCode, zClear, axisOrder);
                 }
+                NCCode += posCode;
                 // The rotation is only added between positions, so the single default position
                 // never reaches this call.
                 if (i < patternPositions.Count - 1)
@@ -305,10 +310,14 @@ namespace SELRADOR.Operations
                 {
                     string coolant = GetPanelCoolantEndLineWithLineFeed(InputPanelList[panelId]);
                     NCCode += coolant;
+                    coolantEnded = true;
                     NCCode += "G0 " + OpData.MD.WorkingAxis + Reader.CommaToDot(patternPlaneVal) + "\r\n";
                 }
             }
-            NCCode += GetPanelCoolantEndLineWithLineFeed(InputPanelList[panelId]);
+            if (!coolantEnded)
+            {
+                NCCode += GetPanelCoolantEndLineWithLineFeed(InputPanelList[panelId]);
+            }
             return NCCode;
         }
 
