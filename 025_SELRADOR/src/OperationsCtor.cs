@@ -11,10 +11,13 @@ namespace SELRADOR
 
 		public bool AskDirection { get; private set; }
 
+		AxesSpindles originalMD;
+
 		public OperationsCtor(AxesSpindles iMachineData, bool iAskDirection, OperationBase.ECuttingDirection iCutDir)
 		{
 			AskDirection = iAskDirection;
 			CutDir = iCutDir;
+			originalMD = iMachineData;
 			// Must run after CutDir is assigned, because the axis layout is chosen from CutDir.
 			SetMAchineData(iMachineData);
 
@@ -119,12 +122,12 @@ namespace SELRADOR
 
 		/// <summary>
 		/// CutDir is set first because SetMAchineData reads it. The layout is rebuilt from the
-		/// current MD, not from the data given to the constructor.
+		/// data given to the constructor, not from the current MD.
 		/// </summary>
 		public void SetCutdir(OperationBase.ECuttingDirection newDir)
 		{
 			CutDir = newDir;
-			SetMAchineData(MD);
+			SetMAchineData(originalMD);
 		}
 	}
 }
