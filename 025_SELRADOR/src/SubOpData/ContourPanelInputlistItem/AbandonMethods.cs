@@ -320,7 +320,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 }
                 else if (aplha < 0 && endAplha < 0 && endAplha > aplha)
                 {
-                    gamma = aplha - endAplha;
+                    gamma = endAplha - aplha;
                 }
                 else if (aplha < 0 && endAplha < 0 && endAplha < aplha)
                 {
@@ -346,7 +346,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             }
             else if (aplha < 0 && endAplha < 0 && endAplha < aplha)
             {
-                gamma = endAplha - aplha;
+                gamma = aplha - endAplha;
             }
             else if (aplha < 0 && endAplha < 0 && endAplha > aplha)
             {
