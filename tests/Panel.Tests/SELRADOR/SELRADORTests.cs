@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SELRADOR.Forms;
@@ -47,6 +48,19 @@ namespace Panel.Tests.SELRADORTests
             var conv = new MacroNameConv("Macro_Pocket_Rect", "Macro_Pocket_Rect");
             Assert.Equal("Macro_Pocket_Rect", conv.OldName);
             Assert.Equal("LORLETO <Pocket\\Rect.NCT>", conv.NewName);
+        }
+
+        // Two arc-to-line corners rounded with ,R, a plain line between them: both corners get
+        // their rounding arc (the first must not spoil the running position for the second).
+        [Fact]
+        public void TwoRoundedArcToLineCornersAreBothRounded()
+        {
+            var calc = new SELRADOR.SubOpData.ContourPanelInputlistItem.CalcContourPoints("X", "Y", "test");
+            string e = "";
+            var flags = new List<bool>();
+            var contour = calc.ConvertListToDXFAndPocketRoughing(new List<string> {
+                "G1 X0 Y0", "G1 X10 Y0", "G3 X20 Y10 R10 ,R2", "G1 X30 Y10", "G3 X40 Y20 R10 ,R2", "G1 X50 Y20" }, false, false, ref e, ref flags);
+            Assert.Equal(2, contour.Count(l => l.CurrentContour["G"] == 2));
         }
 
         // The message box answer text maps to the CAM dialog result; an answer it does not know is OK.

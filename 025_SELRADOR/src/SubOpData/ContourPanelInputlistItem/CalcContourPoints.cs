@@ -202,7 +202,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                     // piece is an arc. Its centre offsets are taken from the entry before the
                     // current point, which already expresses that arc's centre from where the
                     // previous corner ended.
-                    if (isChamRadIncluded && (possibleFilletChamfer.First().CurrentContour["G"] == 2 || possibleFilletChamfer.First().CurrentContour["G"] == 2))//is the intersecting circle!
+                    if (isChamRadIncluded && (possibleFilletChamfer.First().CurrentContour["G"] == 2 || possibleFilletChamfer.First().CurrentContour["G"] == 3))//is the intersecting circle!
                     {
                         ContourLine prevLine = returnedList[returnedList.Count - 2]; //last one is already added..
                         ContourLine intersectionCircle = possibleFilletChamfer.First();
@@ -781,7 +781,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
 
         private ContourLine GetReversedCircle(ContourLine ncWordListPrev, ContourLine ncWordListstart, ref string errText)
         {
-            ContourLine pointCircle = new ContourLine(ncWordListPrev.CurrentContour, ContourLine.LineType.MidPointEnd);
+            ContourLine pointCircle = new ContourLine(new SortedList<string, double>(ncWordListPrev.CurrentContour), ContourLine.LineType.MidPointEnd);
             pointCircle.CurrentContour["G"] = ncWordListstart.CurrentContour["G"];
             pointCircle.CurrentContour["R"] = ncWordListstart.CurrentContour["R"];
 
