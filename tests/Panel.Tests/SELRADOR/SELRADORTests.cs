@@ -87,6 +87,20 @@ namespace Panel.Tests.SELRADORTests
             }
         }
 
+        // An increment-form arc on the X/Z pair that gives only I: the missing K counts as 0 and
+        // the radius is the length of the offsets.
+        [Fact]
+        public void ArcOnXZWithOnlyIGetsKZeroAndItsRadius()
+        {
+            var r = new NCCodeRader();
+            string e = "";
+            var start = r.GetNCWordsContourLine(r.BuildNCWordList("G1 X10 Z0", ref e));
+            var arc = r.GetNCWordsContourLine(r.BuildNCWordList("G2 X20 Z0 I5", ref e));
+            var converted = new SELRADOR.SubOpData.ContourPanelInputlistItem.CircleData("X", "Z").GetCircleConvertedCode(arc, start, true);
+            Assert.Equal(0.0, converted.CurrentContour["K"]);
+            Assert.Equal(5.0, converted.CurrentContour["R"]);
+        }
+
         // The SET button of a DXF feature, as the CAM screen builds it (InputCTRLFeature's "Object"
         // InputCtrlButton): a click at the button's centre reaches the button, not the label beside it.
         [Fact]

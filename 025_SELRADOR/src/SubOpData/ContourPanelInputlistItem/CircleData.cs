@@ -210,6 +210,10 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                     {
                         if (!isK) ncWordList.CurrentContour.Add("K", 0.0);
                     }
+                    else if (FirstAxis.StartsWith("Y"))
+                    {
+                        ncWordList.CurrentContour.Add("J", 0.0);
+                    }
                 }
                 if (!isSecondInc)
                 {
@@ -220,6 +224,10 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                     else if (SecondAxis.StartsWith("Y"))
                     {
                         if (!isSecondInc) ncWordList.CurrentContour.Add("J", 0.0);
+                    }
+                    else if (SecondAxis.StartsWith("Z"))
+                    {
+                        ncWordList.CurrentContour.Add("K", 0.0);
                     }
                 }
 
