@@ -385,11 +385,14 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             {
                 for (int k = 0; k < convertedPocketNCCodeList.Count; k++)
                 {
+                    // Each contour starts from the same side; the flips below apply to this
+                    // contour only.
+                    tmpNewG42orGForOpen = true;
 
-                    // NewContourList is the same list object as convertedPocketNCCodeList[0]. The
+                    // NewContourList is the same list object as convertedPocketNCCodeList[k]. The
                     // removal below therefore edits the stored contour, and the unreversed branch,
                     // which builds from that stored list, sees the cleaned version.
-                    List<ContourLine> NewContourList = convertedPocketNCCodeList[0];
+                    List<ContourLine> NewContourList = convertedPocketNCCodeList[k];
                     for (int i = 0; i < NewContourList.Count; i++)
                     {
                         //Circles with G from DXF and empty block
@@ -485,7 +488,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         List<List<NC_input>> tmpContList = cloner.ToObjectList(convertedPocketNCCodeList, AxS);
                         if (myParams.NCTOffset <= 1)
                         {
-                            OffsetCalc.xGenerateOffset(tmpContList[0], NCRad, Tol, tmpNewG42orGForOpen, ref NewInputContourList);
+                            OffsetCalc.xGenerateOffset(tmpContList[k], NCRad, Tol, tmpNewG42orGForOpen, ref NewInputContourList);
                             FinalContourList = ConvertToContourLine(NewInputContourList);
                         }
                         else
@@ -567,9 +570,9 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         Reader.AxisToDiameter(FirstAxis, FinalContourList);
                     }
 
-                    // With isApproach true, the moves are inserted at the very start of mOpCode,
-                    // ahead of anything already written, not appended.
-                    mOpCode = GetApproachAbandonCode(mOpCode, FinalContourList[0].CurrentContour[FirstAxis], FinalContourList[0].CurrentContour[SecondAxis], Clearance, true);
+                    // The approach moves are built on an empty text and appended after anything
+                    // already written.
+                    mOpCode = mOpCode + GetApproachAbandonCode("", FinalContourList[0].CurrentContour[FirstAxis], FinalContourList[0].CurrentContour[SecondAxis], Clearance, true);
                     // The loop body runs exactly once.
                     for (var execCycle = false; execCycle != true;)
                     {
@@ -600,17 +603,17 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             {
                 for (int k = 0; k < convertedIslandNCCodeList.Count; k++)
                 {
-                    List<ContourLine> NewContourList = convertedIslandNCCodeList[0];
+                    List<ContourLine> NewContourList = convertedIslandNCCodeList[k];
                     AbandonMethods OriCalc = new AbandonMethods(FirstAxis, SecondAxis);
                     string Message = "";
                     int OriVal = OriCalc.GetOrientationOfPolygon(NewContourList, ref Message); //Hol van a beadás és sorrend visszaadása
                     SendErrMsg(Message);
                     //Ne feledd, hogy ennél a cikluspár esetén fordítva kell azt kezelni, ami kintes esetén igaz a kivágásra
-                    if (G4142Orientation == EAddresses.InSide.ToString())
+                    if (k == 0 && G4142Orientation == EAddresses.InSide.ToString())
                     {
                         G4142Orientation = EAddresses.Outside.ToString();
                     }
-                    else if (G4142Orientation == EAddresses.Outside.ToString())
+                    else if (k == 0 && G4142Orientation == EAddresses.Outside.ToString())
                     {
                         G4142Orientation = EAddresses.InSide.ToString();
                     }
@@ -681,7 +684,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         List<List<NC_input>> tmpContList = cloner.ToObjectList(convertedIslandNCCodeList, AxS);
                         if (myParams.NCTOffset <= 1)
                         {
-                            OffsetCalc.xGenerateOffset(tmpContList[0], NCRad, Tol, tmpNewG42orGForOpen, ref NewInputContourList);
+                            OffsetCalc.xGenerateOffset(tmpContList[k], NCRad, Tol, tmpNewG42orGForOpen, ref NewInputContourList);
                             FinalContourList = ConvertToContourLine(NewInputContourList);
                         }
                         else
@@ -757,13 +760,13 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         Reader.AxisToDiameter(FirstAxis, FinalContourList);
                     }
 
-                    // This rapid to the first point is appended at the end, while the approach on
-                    // the next line goes to the start of the whole text. When pocket code was
-                    // written first, the island approach therefore lands ahead of it.
+                    // This rapid to the first point and the approach on the next line are both
+                    // appended after anything already written, so each island is approached just
+                    // before its own cuts.
                     mOpCode = mOpCode + "G0" + " " + FirstAxis + Reader.CommaToDot(FinalContourList[0].CurrentContour[FirstAxis]) +
                     " " + SecondAxis + Reader.CommaToDot(FinalContourList[0].CurrentContour[SecondAxis]) + "\r\n";
 
-                    mOpCode = GetApproachAbandonCode(mOpCode, FinalContourList[0].CurrentContour[FirstAxis], FinalContourList[0].CurrentContour[SecondAxis], Clearance, true);
+                    mOpCode = mOpCode + GetApproachAbandonCode("", FinalContourList[0].CurrentContour[FirstAxis], FinalContourList[0].CurrentContour[SecondAxis], Clearance, true);
                     for (; execCycle != true;)
                     {
                         foreach (var theZ in CutDepthList)
