@@ -257,6 +257,30 @@ namespace Panel.Tests.SELRADORTests
             Assert.False(face.OpValidated);
         }
 
+        // A contour step finished with smoothing (G5.1 Q2) and no G1 conversion: each pass that
+        // switches smoothing on switches it off again (G5.1 Q0) after the contour.
+        [Fact]
+        public void ContourFinishingSwitchesSmoothingOffAfterEachPass()
+        {
+            var op = Add(NewProgram(), "ContourRoughingOperation");
+            var r = new NCCodeRader();
+            op.InputPanelList.OfType<SELRADOR.SubOpData.ContourPanelInputlistItem.ContourPanelInput>().First().SetWindowInputs(new List<string> {
+                "BTNStartPoint " + r.CreateParam("Line", "G1") + r.CreateParam("X", "0") + r.CreateParam("Y", "0"),
+                "BTN1 " + r.CreateParam("Line", "G1") + r.CreateParam("X", "40") + r.CreateParam("Y", "0"),
+                "BTN2 " + r.CreateParam("Line", "G1") + r.CreateParam("X", "40") + r.CreateParam("Y", "30"),
+                "BTN3 " + r.CreateParam("Line", "G1") + r.CreateParam("X", "0") + r.CreateParam("Y", "30"),
+                "BTN4 " + r.CreateParam("Line", "G1") + r.CreateParam("X", "0") + r.CreateParam("Y", "0") }, 0, 4, "");
+            op.SetWindowValuesThisPanel(T("SubOpData.ContourPanelInputlistItem.ContourPanelInput"), Params("workPlane", "0", "bottomPoint", "-5"), "", false);
+            op.SetWindowValuesThisPanel(T("SubOpData.ContourPanelInputlistItem.ContourFinishingPanelInput"),
+                Params("Tool", "4", "Diameter", "10", "Feed", "500", "DepthOfCut", "2", "SmoothInterpolation", "SmoothInterpolation_Q2"), "", false);
+            var lines = Lines(Generate(op));
+            output.WriteLine(string.Join("\n", lines));
+
+            int on = lines.Count(l => l.StartsWith("G5.1 Q2"));
+            Assert.True(on > 0);
+            Assert.Equal(on, lines.Count(l => l == "G5.1 Q0"));
+        }
+
         // The Start stock's DXF date, as the save writes it (lorleToOpenFile.GetModificationDate), passes
         // the open's date check against a file of the same day and fails it against one of another day.
         [Fact]

@@ -801,6 +801,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         }
                         if (convertedIslandNCCodeList != null)
                         {
+                            string pocketTracking = contourTracking;
                             for (int l = 0; l < convertedIslandNCCodeList.Count; l++)
                             {
                                 Boolean onePass = false;
@@ -817,6 +818,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
 
                                 var approachId = GetApproachId();
 
+                                contourTracking = pocketTracking;
                                 if (contourTracking == EAddresses.InSide.ToString())
                                 {
                                     contourTracking = EAddresses.Outside.ToString();
@@ -1572,13 +1574,10 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         }
                     }
                 }
-                if (g2g3toG1isSelected)//convert to G1
+                if (g2g3toG1isSelected || (WindowInput[EAddresses.SmoothInterpolation.ToString()].NCWord != EAddresses.SmoothInterpolationOff.ToString()))
                 {
-                    if (WindowInput[EAddresses.SmoothInterpolation.ToString()].NCWord != EAddresses.SmoothInterpolationOff.ToString())
-                    {
-                        // Written only when arcs were converted and smoothing is not Off.
-                        code += "G5.1 Q0" + "\r\n";
-                    }
+                    // Written whenever smoothing was switched on above.
+                    code += "G5.1 Q0" + "\r\n";
                 }
             }
             code += "G0 " + WorkingAxis + Reader.CommaToDot(clearance) + "\r\n";
