@@ -57,7 +57,12 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         {
             base.SetDXFctrl(ref iCtrl, ref iFeatureList, ref iFullGraphList, ref iOrigoPoint);
             dxfControl.VisibleFreehandMenu = true;
-            dxfControl.EventAddNewDxfPoint += DxfControl_EventAddNewDxfPoint;
+            // Picks reach the panel only while it is shown; ContourPanelInput_VisibleChanged
+            // subscribes on show and unsubscribes on hide.
+            if (Visible)
+            {
+                dxfControl.EventAddNewDxfPoint += DxfControl_EventAddNewDxfPoint;
+            }
         }
 
         private void DxfControl_EventAddNewDxfPoint(double xcoor, double ycoor, double zcoor)
@@ -113,6 +118,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         {
             if (Visible)
             {
+                dxfControl.EventAddNewDxfPoint -= DxfControl_EventAddNewDxfPoint;
                 dxfControl.EventAddNewDxfPoint += DxfControl_EventAddNewDxfPoint;
             }
             else
@@ -1760,6 +1766,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 }
 
             }
+            ncCodeNCTrans.Add(currentFeatureContour);
             return ncCodeNCTrans;
         }
 
@@ -1805,7 +1812,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                     List<List<ContourLine>> contours = ConvertNCCodeForDXFANDContourRoughing(ref errorTxt, ref Cont1Q);
                     double g1Accuracy = Reader.ToDoubleFromString(GetNCValue("G1Accuracy"));
 
-                    for (int i = 0; i < contours.Count; i++)
+                    for (int i = 0; contours != null && i < contours.Count; i++)
                     {
                         string errorTxt_1 = "";
                         List<ContourLine> contour = g2G3ToG1.GetContourG1Code(contours[i], true, g1Accuracy, ref errorTxt_1);
