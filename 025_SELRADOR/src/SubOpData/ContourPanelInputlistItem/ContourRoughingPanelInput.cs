@@ -567,7 +567,9 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             if (thr != null && thr.IsAlive)
             {
                 thr.Abort();
-
+                thr.Join();
+                // The aborted run's catch blocks leave the abort message here; it is not shown.
+                errorText = "";
             }
             if (ValidateWindowinput(EAddresses.Allowance.ToString()))
             {
@@ -586,28 +588,26 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                                         if (GetStepValidateInputs())
                                         {
                                             // Closes the outer contour by appending its first
-                                            // point. This happens only when the end points differ
-                                            // in both X and Y, so a contour ending at (0,5) after
-                                            // starting at (0,0) stays open. Once it is closed,
+                                            // point. This happens when the end points differ
+                                            // in X or in Y. Once it is closed,
                                             // first equals last and nothing more is appended.
-                                            if (convertedExternalNCCodeList.Count > 0 && convertedExternalNCCodeList[0][0].X != convertedExternalNCCodeList[0][convertedExternalNCCodeList[0].Count - 1].X &&
-                                                convertedExternalNCCodeList[0][0].Y != convertedExternalNCCodeList[0][convertedExternalNCCodeList[0].Count - 1].Y)
+                                            if (convertedExternalNCCodeList.Count > 0 && (convertedExternalNCCodeList[0][0].X != convertedExternalNCCodeList[0][convertedExternalNCCodeList[0].Count - 1].X ||
+                                                convertedExternalNCCodeList[0][0].Y != convertedExternalNCCodeList[0][convertedExternalNCCodeList[0].Count - 1].Y))
                                                 convertedExternalNCCodeList[0].Add(convertedExternalNCCodeList[0][0]);
                                             // Subscribers get true here, and get false from the
                                             // worker thread when it ends. Handlers that touch
                                             // controls must marshal to the UI thread.
-                                            RoughCalcEventFire(this, new EventArgs(), true);
-                                            thr = new Thread(() => GenerateRoughing(onlyToolPathGen));
-                                            thr.Name = "lorleToPocketCalc";
-                                            thr.Start();
                                             // The text shown here comes from an earlier run. The
-                                            // thread started just above has had no chance to set
-                                            // it.
+                                            // new thread is started only after it is cleared.
                                             if (errorText.Length > 0)
                                             {
                                                 ShowMessageBoxEventFire(this, new EventArgs(), PanelName, errorText);
                                                 errorText = "";
                                             }
+                                            RoughCalcEventFire(this, new EventArgs(), true);
+                                            thr = new Thread(() => GenerateRoughing(onlyToolPathGen));
+                                            thr.Name = "lorleToPocketCalc";
+                                            thr.Start();
                                             return;
                                         }
                                     }
@@ -621,6 +621,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             }
 
             geomData = null;
+            contourOk = false;
         }
         /// <summary>
         /// HelicalRadius and HelicalFeed are validated only in pocket mode, because step mode has
@@ -723,8 +724,9 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         CalculatedContour = "";
                     }
                 }
-                catch (Exception)
+                catch (Exception exc)
                 {
+                    errorText = exc.Message;
                     CalculatedContour = "";
                     outContur = null;
                 }
@@ -918,6 +920,8 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             catch (Exception exc)
             {
                 var x = exc.Message;
+                errorText = x;
+                CalculatedContour = "";
                 outContur = null;
             }
             RoughCalcEventFire(this, new EventArgs(), false);
@@ -1172,6 +1176,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
         {
             // A running calculation is aborted before the base releases its resources.
             DisposeThread();
+            ProgressEvent.ProgressEventValue -= ProgressEvent_ProgressEventValue;
             base.myDispose();
         }
         private void DisposeThread()
