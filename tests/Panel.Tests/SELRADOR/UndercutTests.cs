@@ -52,6 +52,25 @@ namespace Panel.Tests.SELRADORTests
             }
         }
 
+        // M10 internal thread, standard undercut from X10 Z0 cutting left: the table gives dg = d + 0.5,
+        // g1 = 6.0, g2 = 7.8, r = 0.8. The undercut rises to X10.5 on its flank, runs along its bottom
+        // and ends with r, (g1 + g2) / 2 plus half the flank (0.433 / 2) from the start.
+        [Fact]
+        public void Din76InternalUndercutOfM10GivesTheTableDimensions()
+        {
+            using (var parent = new Form())
+            using (var form = new DIN76Form(parent))
+            {
+                // as the dialog's thread type switching to internal does
+                typeof(DIN76Form).GetMethod("DinPanelInput1_threadPlaceValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
+                ChooseRowAndOk(form, 1, "10");
+                bool corner = true;
+                var moves = Trim(form.CalcDin76(10, 0, ref corner));
+                output.WriteLine(string.Join("\n", moves));
+                Assert.Equal(new[] { "G1 Z-0.433 X10.5 ,R0.8", "G1 Z-6.317 X10.5", "G3 Z-7.117 X8.9 R0.8" }, moves);
+            }
+        }
+
         // DIN 509 form E, r 0.6, t1 0.2, f 2, with the shoulder corner at X20 Z0 (the dialog's first
         // place, the corner) cutting left: the undercut starts f + 0.1 before the corner, reaches
         // depth t1 + 0.05 on a 15 degree flank and ends on the corner with the radius r.

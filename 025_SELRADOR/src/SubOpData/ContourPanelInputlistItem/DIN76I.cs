@@ -90,6 +90,8 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 case 2:
                     break;
                 case 3:
+                    // DIN76Form builds the row with shifted fields: 2 dg, 3/4 g1 min A/B, 5/6 g2
+                    // max A/B, 7 r. Standard (length 1) takes the A columns, Short the B ones.
                     Dg = Convert.ToDouble(selectedDinItem.ItemArray[7]);
                     E1 = Convert.ToDouble(selectedDinItem.ItemArray[2]);
                     // shift and result_temp are shared by both length cases, which differ only in
@@ -98,8 +100,8 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                     switch (type_length[1])
                     {
                         case 1:
-                            E2 = Convert.ToDouble(selectedDinItem.ItemArray[2]);
-                            E3 = Convert.ToDouble(selectedDinItem.ItemArray[4]);
+                            E2 = Convert.ToDouble(selectedDinItem.ItemArray[3]);
+                            E3 = Convert.ToDouble(selectedDinItem.ItemArray[5]);
                             // 3*E1/2/√3 equals E1·√3/2. After the next three lines, E3−E2 is
                             // exactly E1·√3/2 and the midpoint (E2+E3)/2 is unchanged. For
                             // example, E1 2, E2 1 and E3 4 give E2 1.634 and E3 3.366: a gap of
@@ -122,8 +124,8 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                             }                            
                             break;
                         case 2:
-                            E2 = Convert.ToDouble(selectedDinItem.ItemArray[3]);
-                            E3 = Convert.ToDouble(selectedDinItem.ItemArray[5]);
+                            E2 = Convert.ToDouble(selectedDinItem.ItemArray[4]);
+                            E3 = Convert.ToDouble(selectedDinItem.ItemArray[6]);
                             shift = 3 * E1 / 2 / Math.Sqrt(3);
                             shift = (E3 - E2 - shift) / 2;
                             E2 += shift;
