@@ -100,14 +100,14 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             AbandonMethods am = new AbandonMethods(FirstAxis, SecondAxis);
             am.GetShiftPoints(a0, b0, contourangle, approachOverlap, firstLine, ref newX, ref newY);
             // The arc is kept as it is. A G1 line to the shifted point is inserted before its
-            // start point, and the first line becomes G1.
+            // start point, and the line ending at that start point becomes G1.
             if (firstLine)
             {
                 ContourLine temp2 = new ContourLine(new SortedList<string, double>(), ContourLine.LineType.Default);
                 temp2.CurrentContour.Add("G", 1.0);
                 temp2.CurrentContour.Add(FirstAxis, newX);
                 temp2.CurrentContour.Add(SecondAxis, newY);
-                temp[0].CurrentContour["G"] = 1.0;
+                temp[idOfVector - 1].CurrentContour["G"] = 1.0;
                 temp.Insert(idOfVector - 1, temp2);
             }
             if (!firstLine)
