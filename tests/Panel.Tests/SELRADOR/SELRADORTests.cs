@@ -7,6 +7,7 @@ using SELRADOR.Forms;
 using SELRADOR.Macro;
 using SELRADOR.MachinePostProc;
 using SELRADOR.MainCtrls;
+using SELRADOR.SubOpData.ContourPanelInputlistItem;
 using Xunit;
 
 namespace Panel.Tests.SELRADORTests
@@ -113,6 +114,28 @@ namespace Panel.Tests.SELRADORTests
                 var centre = new System.Drawing.Point(button.Left + button.Width / 2, button.Top + button.Height / 2);
                 Assert.Same(button, ctrl.GetChildAtPoint(centre));
             }
+        }
+
+        // A half moon: a clockwise half circle of radius 10 about (0,0) from (-10,0) over (0,10) to
+        // (10,0), closed along the diameter. The lead-in splits the arc, the longest element, at its
+        // middle, (0,10); no point of the contour may lie on the other half of the circle.
+        [Fact]
+        public void ClockwiseHalfCircleIsSplitOnTheArc()
+        {
+            ContourLine Line(params double[] gxyij)
+            {
+                var l = new SortedList<string, double> { { "G", gxyij[0] }, { "X", gxyij[1] }, { "Y", gxyij[2] } };
+                if (gxyij.Length > 3) { l.Add("I", gxyij[3]); l.Add("J", gxyij[4]); }
+                return new ContourLine(l, ContourLine.LineType.Default);
+            }
+            var contour = new List<ContourLine> { Line(1, -10, 0), Line(2, 10, 0, 10, 0), Line(1, -10, 0) };
+            var axes = new AxesSpindles(new SortedList<string, Axis>(), "X", "Y", "Z", "U", "V", "W", "A", "B", "S1", "S2", "S3");
+            bool chosen = false;
+            string err = "";
+            new ClosedContourAbandon(axes).GetLongestArcCode(ref contour, "Outside", 2, 4, true, true, -1, ref chosen, 0, false, 1, false, 1, ref err);
+            Assert.True(chosen);
+            Assert.Contains(contour, l => Math.Abs(l.CurrentContour["X"]) < 1e-6 && Math.Abs(l.CurrentContour["Y"] - 10) < 1e-6);
+            Assert.DoesNotContain(contour, l => l.CurrentContour["Y"] < -1e-6);
         }
     }
 }

@@ -403,12 +403,14 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 // For arcs over 180 degrees the arc midpoint lies on the far side of the centre
                 // from the chord midpoint, so the scale is negated.
                 if (arcAbove180) { gammaVal = -1 * gammaVal; }
-                // With maxGamma 180 the split point is the start rotated 90 degrees
-                // counterclockwise about the centre: start (10,0), centre (0,0) gives (0,10).
+                // With maxGamma 180 the split point is the start rotated 90 degrees about the
+                // centre in the arc's direction, clockwise for G2: start (10,0), centre (0,0)
+                // gives (0,10) for G3 and (0,-10) for G2.
                 if (maxGamma == 180)
                 {
-                    firstSecFirstAxis = -1 * (previousSecondAxis - firstCenterSecondAxis) + firstCenterFirstAxis;
-                    firstSecSecondAxis = (previousFirstAxis - firstCenterFirstAxis) + firstCenterSecondAxis;
+                    double rotSign = convertedPocketNCCodeList[idOfMaxArc].CurrentContour["G"] == 2 ? -1 : 1;
+                    firstSecFirstAxis = -1 * rotSign * (previousSecondAxis - firstCenterSecondAxis) + firstCenterFirstAxis;
+                    firstSecSecondAxis = rotSign * (previousFirstAxis - firstCenterFirstAxis) + firstCenterSecondAxis;
                 }
                 else
                 {
@@ -480,10 +482,10 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 midPointEndLine.CurrentContour.Remove("R");
                 midPointEndLine.CurrentContour.Add("I", firstCenterFirstAxis - previousFirstAxis);
                 midPointEndLine.CurrentContour.Add("J", firstCenterSecondAxis - previousSecondAxis);
-                midPointEndLine.CurrentContour.Remove("X");
-                midPointEndLine.CurrentContour.Add("X", newFirstAxis1);
-                midPointEndLine.CurrentContour.Remove("Y");
-                midPointEndLine.CurrentContour.Add("Y", newSecondAxis1);
+                midPointEndLine.CurrentContour.Remove(FirstAxis);
+                midPointEndLine.CurrentContour.Add(FirstAxis, newFirstAxis1);
+                midPointEndLine.CurrentContour.Remove(SecondAxis);
+                midPointEndLine.CurrentContour.Add(SecondAxis, newSecondAxis1);
 
                 // The original arc entry now starts where midPointLine ends, so its I/J are
                 // recomputed from that point; the centre stays the same.
