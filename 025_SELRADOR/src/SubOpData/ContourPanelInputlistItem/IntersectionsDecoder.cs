@@ -1018,7 +1018,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 // centres (5,0) and (13,0) with radii 5 give d 8, a 4, qt 3 and points (9,−3) and
                 // (9,3).
                 double a = (((r_0 * r_0) - (r_1 * r_1)) + (distance * distance)) / (2 * distance);
-                double qt = Math.Sqrt((r_0 * r_0) - (a * a));
+                double qt = Math.Sqrt(Math.Max(0, (r_0 * r_0) - (a * a)));
 
                 double x3 = cx_0 + (a * (cx_1 - cx_0)) / distance;
                 double y3 = cy_0 + (a * (cy_1 - cy_0)) / distance;
@@ -1029,14 +1029,8 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 intersection2_x = x3 - (qt * (cy_1 - cy_0)) / distance;
                 intersection2_y = y3 + (qt * (cx_1 - cx_0)) / distance;
 
-                nrOfIntersects = 2;
+                nrOfIntersects = qt > 0 ? 2 : 1;
             }
-
-            intersection1_x = 0.5 * (cx_0 + cx_1) + (((r_0 * r_0) - (r_1 * r_1)) / (2 * distance * distance)) * (cx_1 - cx_0) + 0.5 * Math.Sqrt(2 * ((r_0 * r_0) + (r_1 * r_1)) / (distance * distance) - ((r_0 * r_0) - (r_1 * r_1)) * ((r_0 * r_0) - (r_1 * r_1)) / (distance * distance * distance * distance) - 1) * (cy_1 - cy_0);
-            intersection2_x = 0.5 * (cx_0 + cx_1) + (((r_0 * r_0) - (r_1 * r_1)) / (2 * distance * distance)) * (cx_1 - cx_0) - 0.5 * Math.Sqrt(2 * ((r_0 * r_0) + (r_1 * r_1)) / (distance * distance) - ((r_0 * r_0) - (r_1 * r_1)) * ((r_0 * r_0) - (r_1 * r_1)) / (distance * distance * distance * distance) - 1) * (cy_1 - cy_0);
-
-            intersection1_y = 0.5 * (cy_0 + cy_1) + (((r_0 * r_0) - (r_1 * r_1)) / (2 * distance * distance)) * (cy_1 - cy_0) + 0.5 * Math.Sqrt(2 * ((r_0 * r_0) + (r_1 * r_1)) / (distance * distance) - ((r_0 * r_0) - (r_1 * r_1)) * ((r_0 * r_0) - (r_1 * r_1)) / (distance * distance * distance * distance) - 1) * (cx_0 - cx_1);
-            intersection2_y = 0.5 * (cy_0 + cy_1) + (((r_0 * r_0) - (r_1 * r_1)) / (2 * distance * distance)) * (cy_1 - cy_0) - 0.5 * Math.Sqrt(2 * ((r_0 * r_0) + (r_1 * r_1)) / (distance * distance) - ((r_0 * r_0) - (r_1 * r_1)) * ((r_0 * r_0) - (r_1 * r_1)) / (distance * distance * distance * distance) - 1) * (cx_0 - cx_1);
 
             return 0;
         }
