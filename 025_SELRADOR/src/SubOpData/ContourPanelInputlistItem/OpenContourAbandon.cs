@@ -207,29 +207,29 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         if (!fromPreLine.CurrentContour.ContainsKey(FirstAxis))
                         {
                             // A line may omit an axis it does not move. In that case the value is
-                            // taken from the second-to-last line, which must contain that axis.
-                            fromPreLine.CurrentContour.Add(FirstAxis, convertedPocketNCCodeList[convertedPocketNCCodeList.Count() - 2].CurrentContour[FirstAxis]);
+                            // taken from the nearest earlier line that contains that axis.
+                            fromPreLine.CurrentContour.Add(FirstAxis, GetLastAxisValue(convertedPocketNCCodeList, convertedPocketNCCodeList.Count() - 2, FirstAxis));
                         }
                         if (!fromPreLine.CurrentContour.ContainsKey(SecondAxis))
                         {
-                            fromPreLine.CurrentContour.Add(SecondAxis, convertedPocketNCCodeList[convertedPocketNCCodeList.Count() - 2].CurrentContour[SecondAxis]);
+                            fromPreLine.CurrentContour.Add(SecondAxis, GetLastAxisValue(convertedPocketNCCodeList, convertedPocketNCCodeList.Count() - 2, SecondAxis));
                         }
                     }
                 }
                 // Ifall inte den första iterationen ska fromPreline bli till värdena från föregående rad
                 else
                 {
-                    // The previous line must hold both FirstAxis and SecondAxis, or the lookups
-                    // below throw.
+                    // An axis missing from the previous line is taken from the nearest earlier
+                    // line that holds it.
                     fromPreLine = convertedPocketNCCodeList[i - 1];
                     // Orginalet linjentypen i den andra iterationen för reverse int fungerar
                     fromPreLine.LType = convertedPocketNCCodeList[i - 1].LType;
                 }
 
                 // X värdet från fromPreline
-                double xTarget = fromPreLine.CurrentContour[FirstAxis];
+                double xTarget = fromPreLine.CurrentContour.ContainsKey(FirstAxis) ? fromPreLine.CurrentContour[FirstAxis] : GetLastAxisValue(convertedPocketNCCodeList, i - 1, FirstAxis);
                 // Y värdet från fromPreline
-                double yTarget = fromPreLine.CurrentContour[SecondAxis];
+                double yTarget = fromPreLine.CurrentContour.ContainsKey(SecondAxis) ? fromPreLine.CurrentContour[SecondAxis] : GetLastAxisValue(convertedPocketNCCodeList, i - 1, SecondAxis);
 
                 ContourLine optimisedLine = new ContourLine(new SortedList<string, double>(), ContourLine.LineType.Default, "");
                 // Om linjen inte har någon g kod ska den ändras till g = 1 (Linjär)
@@ -258,9 +258,9 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                 }
 
                 // Ifall konturen är kluven ska denna linje ska i vissa fall placeras in en gång till för att konturen ska stänga
-                if (i == convertedPocketNCCodeList.Count() - 1)
+                if (i == convertedPocketNCCodeList.Count() - 1 && convertedReverseLines.Count() > 0)
                 {
-                    convertedReverseLines.Insert(0, convertedReverseLines[i]);
+                    convertedReverseLines.Insert(0, convertedReverseLines[convertedReverseLines.Count() - 1]);
                     convertedReverseLines.RemoveAt(convertedReverseLines.Count() - 1);
                 }
             }
@@ -378,6 +378,18 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             }
 
             return reversedLine;
+        }
+
+        private double GetLastAxisValue(List<ContourLine> lines, int fromIndex, string axis)
+        {
+            for (int k = fromIndex; k >= 0; k--)
+            {
+                if (lines[k].CurrentContour.ContainsKey(axis))
+                {
+                    return lines[k].CurrentContour[axis];
+                }
+            }
+            throw new KeyNotFoundException(axis);
         }
 
         /// <summary>
