@@ -85,7 +85,7 @@ namespace SELRADOR.SubOpData
                 // the earlier ones appended.
                 List<bool> myContourAppend = new List<bool>();
 
-                int count = selectedContoursGCode.Count;
+                int count = selectedContoursGCode?.Count ?? 0;
                 for (int i1 = 0; i1 < count; i1++)
                 {
                     var convert = ConvertNCCodeToDXF(selectedContoursGCode[i1], ref errorText, ref myContourAppend);
@@ -97,7 +97,7 @@ namespace SELRADOR.SubOpData
                     allSelectedContours = null;
                 }
 
-                foreach (var lc in allSelectedContours)
+                foreach (var lc in allSelectedContours ?? Enumerable.Empty<List<ContourPanelInputlistItem.ContourLine>>())
                 {
                     for (int i = 0; i < lc.Count; i++)
                     {
