@@ -137,5 +137,25 @@ namespace Panel.Tests.SELRADORTests
             Assert.Contains(contour, l => Math.Abs(l.CurrentContour["X"]) < 1e-6 && Math.Abs(l.CurrentContour["Y"] - 10) < 1e-6);
             Assert.DoesNotContain(contour, l => l.CurrentContour["Y"] < -1e-6);
         }
+
+        // A DXF contour of a line and a spline drawn back to the line's end, with the origin at X10:
+        // the spline is walked from the line's end to its other end and shifted by the origin like
+        // the line, so the contour stays joined.
+        [Fact]
+        public void DxfSplineFollowsTheContourShiftedByTheOrigin()
+        {
+            var calc = typeof(OperationListData).Assembly.GetType("SELRADOR.SubOpData.DXFPanelInputListItem.CalcGrapObj", true);
+            var origo = new[] { new CNCWord { Address = "X", Value = "10" }, new CNCWord { Address = "Y", Value = "0" }, new CNCWord { Address = "A", Value = "0" }, new CNCWord { Address = "S", Value = "1" } };
+            var line = new TelmeDor.DxfConverter.GraphObject("", TelmeDor.DxfConverter.DxfItemType.Line) { EndPoint = new TelmeDor.DxfConverter.DoublePoint(10, 0) };
+            var spline = new TelmeDor.DxfConverter.GraphObject("", TelmeDor.DxfConverter.DxfItemType.Spline)
+            {
+                StartPoint = new TelmeDor.DxfConverter.DoublePoint(20, 5), EndPoint = new TelmeDor.DxfConverter.DoublePoint(10, 0),
+                SplinePoints = new List<TelmeDor.DxfConverter.SplinePointsItem> { new TelmeDor.DxfConverter.SplinePointsItem(20, 5, 0, 0, 0), new TelmeDor.DxfConverter.SplinePointsItem(15, 2, 0, 0, 0), new TelmeDor.DxfConverter.SplinePointsItem(10, 0, 0, 0, 0) }
+            };
+            var chain = new List<SELRADOR.SubOpData.DXFPanelInputListItem.ConnectedGraphItem> { new SELRADOR.SubOpData.DXFPanelInputListItem.ConnectedGraphItem(0, false), new SELRADOR.SubOpData.DXFPanelInputListItem.ConnectedGraphItem(1, false) };
+            var args = new object[] { chain, new List<TelmeDor.DxfConverter.GraphObject> { line, spline }, new TelmeDor.DxfConverter.DoublePoint(0, 0), null, false, "", false, null };
+            var code = (List<string>)calc.GetMethod("GetThisGraphObjListGCode").Invoke(Activator.CreateInstance(calc, "X", "Y", origo), args);
+            Assert.Equal(new[] { "G0 X-10 Y0", "G1 X0 Y0", "G1 X5 Y2", "G1 X10 Y5" }, code);
+        }
     }
 }

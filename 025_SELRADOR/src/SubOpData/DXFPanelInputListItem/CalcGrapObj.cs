@@ -374,7 +374,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                     case DxfItemType.Spline:
                         // Spline code goes straight into iList and leaves sentence empty, so
                         // nothing more is added below.
-                        List<string> iSplinelist = GetSplineG1Code(grapObj.SplinePoints, currOffsetPoint);
+                        List<string> iSplinelist = GetSplineG1Code(grapObj.SplinePoints, currPoint, currOffsetPoint);
                         iList.AddRange(iSplinelist);
                         break;
 
@@ -502,9 +502,9 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                     for (int p = 0; p < iN; p++) {
                         DoublePoint orgPoint = new DoublePoint(M[p].x, M[p].y);
                         DoublePoint tempPoint = new DoublePoint();
-                        // Converted points lose only the origin offset. The marker-shifted point
-                        // is used only on the non-native branch.
-                        GetThisDoublePoint(ref tempPoint, orgPoint, OrigoPoint, ref errText);
+                        // Converted points are shifted by the same origin and marker offset as
+                        // the current point.
+                        GetThisDoublePoint(ref tempPoint, new DoublePoint(currentPoint.X - currentPointoffsetbyMarker.X, currentPoint.Y - currentPointoffsetbyMarker.Y), orgPoint, ref errText);
                         // CommaToDot keeps a dot as the decimal separator whatever the culture.
                         string sX = Reader.CommaToDot(Reader.Rounder(tempPoint.X).ToString());
                         string sY = Reader.CommaToDot(Reader.Rounder(tempPoint.Y).ToString());
@@ -512,7 +512,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                     }
                 }
             } else {
-                iList = GetSplineG1Code(graObj.SplinePoints, currentPointoffsetbyMarker);
+                iList = GetSplineG1Code(graObj.SplinePoints, currentPoint, currentPointoffsetbyMarker);
             }
             return iList;
         }
@@ -522,8 +522,9 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
         /// </summary>
         /// <param name="dxfSplinePoints">Dxf spline points.</param>
         /// <param name="currentPoint">Current polnt.</param>
+        /// <param name="currentPointOffset">Current point offset by origin and marker.</param>
         /// <returns>List of G-code.</returns>
-        private List<string> GetSplineG1Code(List<SplinePointsItem> dxfSplinePoints, DoublePoint currentPoint) {
+        private List<string> GetSplineG1Code(List<SplinePointsItem> dxfSplinePoints, DoublePoint currentPoint, DoublePoint currentPointOffset) {
             // If currentPoint matches neither end, start stays false and the forward order is
             // used. An empty point list throws on the index below.
             bool start = false;
@@ -534,6 +535,8 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
             }
             List<string> iList = new List<string>();
             List<PointF> points = new List<PointF>();
+            // Points are shifted by the same origin and marker offset as the current point.
+            DoublePoint shift = new DoublePoint(Reader.Rounder(currentPoint.X - currentPointOffset.X), Reader.Rounder(currentPoint.Y - currentPointOffset.Y));
             if (start) {
                 // Starts at the second-to-last point and walks back to the first. The forward
                 // branch skips the first point.
@@ -543,9 +546,8 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                     float Z = Convert.ToSingle(dxfSplinePoints[p].PointZ);
                     float Radius = Convert.ToSingle(dxfSplinePoints[p].Radius);
                     points.Add(new PointF(X, Y));
-                    // Points are emitted as stored, with no origin or marker offset, after being
-                    // narrowed to float precision.
-                    iList.Add(GenerateLinINTSentence(new DoublePoint(X, Y)));
+                    // Points are narrowed to float precision before the shift.
+                    iList.Add(GenerateLinINTSentence(new DoublePoint(X - shift.X, Y - shift.Y)));
                 }
             } else {
                 for (int p = 1; p < dxfSplinePoints.Count; p++) {
@@ -554,7 +556,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                     float Z = Convert.ToSingle(dxfSplinePoints[p].PointZ);
                     float Radius = Convert.ToSingle(dxfSplinePoints[p].Radius);
                     points.Add(new PointF(X, Y));
-                    iList.Add(GenerateLinINTSentence(new DoublePoint(X, Y)));
+                    iList.Add(GenerateLinINTSentence(new DoublePoint(X - shift.X, Y - shift.Y)));
                 }
             }
             if (points.Count > 0) {
@@ -564,6 +566,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                 points = new List<PointF>();
                 Patih.Flatten();
                 PointF[] pp = Patih.PathPoints;
+                Patih.Dispose();
             }
             return iList;
         }
@@ -753,7 +756,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                             center.X = markerPoint.X;
                             center.Y = markerPoint.Y;
                         }
-                        centerList.Add(new PatternPositions(FirstAxis + center.X + " " + SecondAxis + center.Y, 0));
+                        centerList.Add(new PatternPositions(FirstAxis + Reader.CommaToDot(center.X) + " " + SecondAxis + Reader.CommaToDot(center.Y), 0));
                     }
                 }
             }
@@ -789,7 +792,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                 List<ConnectedGraphItem> item = iSelected.SeparatedGeometries[i];
                 // Adds one position per separated group, in group order.
                 DoublePoint center = GetOneRechTangleCenterPoint(item, fullDXFGraphObjList, markerPoint, ref errText);
-                centerList.Add(new PatternPositions(FirstAxis + center.X + " " + SecondAxis + center.Y, 0));
+                centerList.Add(new PatternPositions(FirstAxis + Reader.CommaToDot(center.X) + " " + SecondAxis + Reader.CommaToDot(center.Y), 0));
             }
         }
 
@@ -833,10 +836,9 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                 if (item == "G1" || item.Contains("M") || item.Contains("T") || item.Contains("G43")) {
                     sSkipTag += item + "\r\n";
                 } else {
-                    // A line equal to the final line also starts a new segment, even in the middle
-                    // of the program. A segment is added only when a later split line closes it,
-                    // so the segment opened last is not returned.
-                    if (item.Contains("G0") || item == programList.Last()) {
+                    // A segment is added when a later split line closes it, and the segment
+                    // opened last is added after the loop.
+                    if (item.Contains("G0")) {
                         if (headerList.Count > 0) {
                             separateList.Add(headerList);
                             headerList = new List<string>();
@@ -846,6 +848,9 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem {
                         headerList.Add(item);
                     }
                 }
+            }
+            if (headerList.Count > 0) {
+                separateList.Add(headerList);
             }
             return separateList;
         }
