@@ -193,6 +193,9 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                             }
                         }
                     }
+
+                    startInd = -1;
+                    endInd = -1;
                 }
             }
         }
