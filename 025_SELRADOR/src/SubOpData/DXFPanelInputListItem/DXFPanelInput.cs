@@ -599,6 +599,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                     }
                 }
                 frm.DataListViewChangedEventValue -= new Forms.DatalistFormBase.DataListViewChangedEvent(this.DataList_DataListViewChangedEventValue);
+                frm.Dispose();
 
 
                 ShowHideLayers();
@@ -946,7 +947,9 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             }
             catch (Exception)
             {
-                //Nothing to Do Here
+                dxfFileinputEventActive = true;
+                dXFLoaderrors += lorleToLang.Message_DXFFileOpenError;
+                myMessage.SetMessage(PanelName, lorleToLang.Message_DXFFileOpenError, 600);
             }
 
         }
@@ -1732,7 +1735,9 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
             this.VisibleChangedValue -= DXFPanelInput_VisibleChanged;
             if (timeRefResh != null)
             {
+                timeRefResh.Stop();
                 timeRefResh.Tick -= new EventHandler(TimeRefResh_Tick);
+                timeRefResh.Dispose();
                 timeRefResh = null;
             }
 
