@@ -394,7 +394,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                 MyVector currentPoint = new MyVector(firstPoint.x, firstPoint.y);
                 // CheckConnenctions receives lastPoint by ref and moves it to the far end of the
                 // matched element, so the next pass continues from there.
-                bool checkConnectionOk = CheckConnenctions(geometryDXFGraphObjList, firstId, ref newObj, ref lastPoint, Ids, !reversedDir, tolerance);
+                bool checkConnectionOk = CheckConnenctions(geometryDXFGraphObjList, firstId, ref newObj, ref lastPoint, Ids, reversedDir, tolerance);
                 if (checkConnectionOk)
                 {
                     ConnectedGraphItem connectedId = newObj;
@@ -541,7 +541,7 @@ namespace SELRADOR.SubOpData.DXFPanelInputListItem
                 reader.Rounder(iCurrentPoint.y, tolerance) == reader.Rounder(currentObj.StartPoint.Y, tolerance))
             {
                 iCurrentPoint = new MyVector(currentObj.EndPoint.X, currentObj.EndPoint.Y);
-                dirReverse = true;
+                dirReverse = false;
                 return true;
             }
             return false;
