@@ -154,10 +154,10 @@ namespace SELRADOR.Operations
 
                 int markerStartIndex = patternPanel.GetMarkerStartIndex();
                 int singleMarkerZHeight = patternPanel.GetMarkerZHeightIndex();
-                // With O = "1" the loop starts at 1, so pattern position 0 gets no line of its own
-                // here.
+                // Optimized (O = "1", not reaming): the loop starts at 1, so pattern position 0 gets
+                // no line of its own here.
                 int index = 0; // without O (or O = 1)
-                if (InputPanelList[panelId].GetNCWord("O") == "1")
+                if (oneHoleNCCode != "")
                     index = 1;
 
                 for (int i = index; i < patternPositions.Count; i++)
@@ -165,7 +165,7 @@ namespace SELRADOR.Operations
                     List<string> markerANDzHeightlines = new List<string>();
                     string oneLine_ = "";
 
-                    if (InputPanelList[panelId].GetNCWord("O") == "1")
+                    if (oneHoleNCCode != "")
                         oneLine_ += GetRapidZPos(rapidZpos);
 
                     // Both marker indices are offset by i + 1. For example, a start index of 3 and
@@ -195,9 +195,9 @@ namespace SELRADOR.Operations
 
                     oneLine_ += "\r\n";
 
-                    // With O = "1" each hole is written as: rapid Z line, position, then the full
+                    // Optimized, each hole is written as: rapid Z line, position, then the full
                     // operation code with W.
-                    if (InputPanelList[panelId].GetNCWord("O") == "1")
+                    if (oneHoleNCCode != "")
                         oneLine_ += oneHoleNCCode + "\r\n";
 
                     markerANDzHeightlines.Add(oneLine_);

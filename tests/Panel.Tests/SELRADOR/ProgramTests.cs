@@ -213,6 +213,29 @@ namespace Panel.Tests.SELRADORTests
             Assert.All(macros, m => Assert.Equal("G52 Z5", lines.Take(m).Last(l => l.StartsWith("G52"))));
         }
 
+        // With optimized drilling offered and chosen, reaming (G85, which has no optimized form)
+        // is written as a plain canned cycle on every hole, so it is closed with G80.
+        [Fact]
+        public void ReamingWithOptimizedChosenIsClosedWithG80()
+        {
+            bool opt = myParams.OptimizedDrill;
+            myParams.OptimizedDrill = true;
+            try
+            {
+                var drill = Op(NewProgram(), "DrillingOperation");
+                drill.SetWindowValuesThisPanel(T("SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput"), Params("Type", "G85", "O", "1"), "", false);
+                var lines = Lines(Generate(drill));
+                output.WriteLine(string.Join("\n", lines));
+
+                Assert.Contains("G85 R2 Z-12 G99 L0", lines);
+                Assert.Equal(new[] { "X10 Y5", "X30 Y5", "G80" }, lines.SkipWhile(l => !l.StartsWith("G85")).Skip(1).Take(3));
+            }
+            finally
+            {
+                myParams.OptimizedDrill = opt;
+            }
+        }
+
         // Saved as .my.nct, the program keeps each operation's inputs in its comment tags and opens
         // back to the same operations with the same inputs.
         [Fact]

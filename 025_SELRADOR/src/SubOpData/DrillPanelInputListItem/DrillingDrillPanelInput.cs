@@ -559,7 +559,7 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
         res = res.Replace(funcName, newFuncName);
         // In optimized mode the dwell goes here, because the branch that normally writes P was
         // skipped.
-        if (GetNCWord("P") != "")
+        if (GetFuncGCode() == "G82" && GetNCWord("P") != "")
           res += " " + GetNCWord("P");
         // The optimized call also carries spindle, feed and tool angle from the tool values,
         // followed by the U, V and A words.
@@ -603,11 +603,11 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
     }    
 
     /// <summary>
-    /// G80 closes the canned cycle. It is left out whenever O is 1.
+    /// G80 closes the canned cycle. It is left out whenever O is 1, except for reaming.
     /// </summary>
     public override string SubOpEndTags()
     {
-      if (WindowInput.ContainsKey("O") && GetNCWord("O") == "1")
+      if (WindowInput.ContainsKey("O") && GetNCWord("O") == "1" && GetFuncGCode() != "G85")
         return "";
       return "G80";
     }
