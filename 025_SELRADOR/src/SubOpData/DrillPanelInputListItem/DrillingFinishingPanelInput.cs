@@ -262,7 +262,7 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
             // the nearest number, so "84.2", which may come out as 841.999..., still gives 842,
             // and "74" gives 740.
             short iCode = (short)(Convert.ToDouble(
-                iNCCode.Value.Replace(".", CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator)) * 10 + 0.5);
+                iNCCode.Value.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator)) * 10 + 0.5);
 
             eTappingType ett = eTappingType.Ridig;
             eRotationDir erd = eRotationDir.ClockWise;
