@@ -236,6 +236,20 @@ namespace Panel.Tests.SELRADORTests
             }
         }
 
+        // Thread milling of pitch 0.7 from R0 to Z-2.1 (three whole pitches) keeps its start point
+        // R0 on every pass.
+        [Fact]
+        public void ThreadMillingOverWholePitchesKeepsItsStartPoint()
+        {
+            var drill = Op(NewProgram(), "DrillingOperation");
+            drill.SetWindowValuesThisPanel(T("SubOpData.DrillPanelInputListItem.DrillingThreadMilling"), Params("Tool", "4", "F", "0.7", "D", "4", "X", "3.3", "R", "0", "Z", "-2.1"), "", false);
+            var lines = Lines(drill.InputPanelList.First(p => p is SELRADOR.SubOpData.DrillPanelInputListItem.DrillingThreadMilling).GetOperationNCCode()).Where(l => l != "").ToList();
+            output.WriteLine(string.Join("\n", lines));
+
+            Assert.NotEmpty(lines);
+            Assert.All(lines, l => Assert.Contains(" R0 Z", l));
+        }
+
         // Saved as .my.nct, the program keeps each operation's inputs in its comment tags and opens
         // back to the same operations with the same inputs.
         [Fact]

@@ -226,9 +226,10 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
             // The start point is raised until R - Z is a whole number of pitches. For example, R
             // 10, Z 0 and pitch 1.5 give 10 / 1.5 = 6.67, which rounds up to 7 and moves R to
             // 10.5.
-            if ((_dStartPoint - _dEndPoint) % _dThreadPitch != 0)
+            double _dPitchCount = (_dStartPoint - _dEndPoint) / _dThreadPitch;
+            if (Math.Abs(_dPitchCount - Math.Round(_dPitchCount)) > 1e-9)
             {
-                _dStartPoint = (Math.Ceiling((_dStartPoint - _dEndPoint) / _dThreadPitch) * _dThreadPitch) + _dEndPoint;
+                _dStartPoint = (Math.Ceiling(_dPitchCount) * _dThreadPitch) + _dEndPoint;
             }
             List<double> _zValuesList = Reader.CutDepthList(_dStartPoint, _dEndPoint, _dzSafety);
 
