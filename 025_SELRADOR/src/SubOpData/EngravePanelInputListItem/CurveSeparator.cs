@@ -52,26 +52,31 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
 				{
 					if (subEndPoint | endPoint)
 					{
-						// After drawing the closing line, this falls through to the line branch
-						// below, which draws from the previous point and emits this point again.
+						// The edge to this point and the closing line back to the contour's first
+						// point are drawn here, each point emitted once, without the line branch below.
 						if (subEndPoint && ptType == (int)GraphPointTypes.enumPointtype.Line)
 						{
 							bool contLast = (subEndPoint & isLastContour);
+							if (drawDXF == true) dxfControl.AddDxfLine(contLast, last.X, last.Y, next2.X, next2.Y, contLayerName);
 							if (drawDXF == true) dxfControl.AddDxfLine(contLast, next.X, next.Y, next2.X, next2.Y, contLayerName);
 							AddOneContourList(oneCharContoursList, FirstAxis, next2.X, varSecondAxis, next2.Y);
 							AddOneContourList(oneCharContoursList, FirstAxis, next.X, varSecondAxis, next.Y);
+							if (NextIsBezier(iGraphList, i, ref errText)) bezierPoints.Add(iGraphList[i]);
+							last = next2;
+							continue;
 						}
 						else if (ptType == (int)GraphPointTypes.enumPointtype.Bezier)					// Bezier
 						{
 							bool contLast = (endPoint & isLastContour);
 
 							bezierPoints.Add(iGraphList[i]);
-							oneCharContoursList.AddRange(BezierCalcCurve(bezierPoints, contLast, varSecondAxis, dxfControl, ref errText));
+							oneCharContoursList.AddRange(BezierCalcCurve(bezierPoints, contLast, varSecondAxis, drawDXF ? dxfControl : null, ref errText));
 							bezierPoints.Clear();
 
 							if (drawDXF == true) dxfControl.AddDxfLine(contLast, next2.X, next2.Y, next.X, next.Y, contLayerName);
 							AddOneContourList(oneCharContoursList, FirstAxis, next2.X, varSecondAxis, next2.Y);
 							AddOneContourList(oneCharContoursList, FirstAxis, next.X, varSecondAxis, next.Y);
+							last = next2;
 							continue;
 						}
 					}
@@ -82,13 +87,13 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
                         // following point is not a Bezier kind.
                         if (i < iGraphList.Count - 1 && ((iGraphList[i + 1].Type != bezierType) && (iGraphList[i + 1].Type != endBezierType) && (iGraphList[i + 1].Type != subEndBezierType)))
 						{
-							oneCharContoursList.AddRange(BezierCalcCurve(bezierPoints, false, varSecondAxis, dxfControl, ref errText));
+							oneCharContoursList.AddRange(BezierCalcCurve(bezierPoints, false, varSecondAxis, drawDXF ? dxfControl : null, ref errText));
 							bezierPoints.Clear();
 						}
                         // The final list element flushes any run still open.
                         if (i == iGraphList.Count - 1 && bezierPoints.Count > 0)
                         {
-                            oneCharContoursList.AddRange(BezierCalcCurve(bezierPoints, endPoint, varSecondAxis, dxfControl, ref errText));
+                            oneCharContoursList.AddRange(BezierCalcCurve(bezierPoints, endPoint, varSecondAxis, drawDXF ? dxfControl : null, ref errText));
                             bezierPoints.Clear();                            
                         }
 					}
@@ -199,7 +204,7 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
 					MyVector last = vectorList[i];
 					if (vectorList[i] == vectorList.Last<MyVector>() && drawLast == true) drawLast2 = true;
 
-					dxfControl.AddDxfLine(drawLast2, next.x, next.y, last.x, last.y, contLayerName);
+					if (dxfControl != null) dxfControl.AddDxfLine(drawLast2, next.x, next.y, last.x, last.y, contLayerName);
                     SortedList<string, double> oneCoordinate = new SortedList<string, double>();
                     oneCoordinate.Add(FirstAxis, last.x);
                     oneCoordinate.Add(iVarSecondAxis, last.y);
