@@ -411,7 +411,7 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
 
         private void HandlingKey(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            System.Text.RegularExpressions.Regex regexp = new System.Text.RegularExpressions.Regex(@"[^a-zA-Z0-9á-űÁ-Ű\s\b,/-].:&");
+            System.Text.RegularExpressions.Regex regexp = new System.Text.RegularExpressions.Regex(@"[^a-zA-Z0-9á-űÁ-Ű\s\b,/\-.:&?!+\p{Cc}]");
             if (regexp.IsMatch(e.KeyChar.ToString()))
             {
                 e.Handled = true;
@@ -496,6 +496,9 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
                     charCodes.Add(curveSeparator.DrawGraphList(points[i], isZUp, true, dxfControl, ref errMsg));
                     SendErrMsg(errMsg);
                 }
+                gp.Dispose();
+                fontFamily.Dispose();
+                stringFormat.Dispose();
             }
             return charCodes;
         }
@@ -659,8 +662,13 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
             foreach (char c in text)
             {
                 // Each character takes the next MacroAddresses letter, A for the first. Past the
-                // 22nd character GetName returns null, which appends no letter.
+                // 22nd character GetName returns null, and the rest of the text is dropped with a message.
                 string macroNrStr = Enum.GetName(typeof(MacroAddresses), ++charDescribeVarNumber);
+                if (macroNrStr == null)
+                {
+                    ShowMessageBoxEventFire(this, new EventArgs(), PanelName, "Text too long for engraving");
+                    break;
+                }
                 retCode += macroNrStr;
 
                 switch (c)
