@@ -102,6 +102,21 @@ namespace Panel.Tests.SELRADORTests
             Assert.Equal(5.0, converted.CurrentContour["R"]);
         }
 
+        // A zero of the built-in engraving font (NCTFont) is cut in two strokes: between them the
+        // tool goes up to the retract height before any rapid move, and plunges again with feed.
+        [Fact]
+        public void EngravedZeroRetractsBeforeRapidMoves()
+        {
+            string nc = new SELRADOR.SubOpData.EngravePanelInputListItem.NCTFont("X", "Y", "Z", false, false).GetThisTextGCode("0", 10, 1, 2, 100, 0, 0);
+            bool down = false;
+            foreach (string l in nc.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (l == "G0 Z2") down = false;
+                else if (l.StartsWith("G0")) Assert.False(down || l.StartsWith("G0 Z"), l);
+                else if (l.StartsWith("G1 Z-")) down = true;
+            }
+        }
+
         // The SET button of a DXF feature, as the CAM screen builds it (InputCTRLFeature's "Object"
         // InputCtrlButton): a click at the button's centre reaches the button, not the label beside it.
         [Fact]

@@ -594,8 +594,8 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
                         "\r\nG2 "+FirstAxis+ firstDiamInt*((firstAxPos)+hW2)+" "+SecondAxis+g71mod*hCW5+
                         " "+R+hW2+"\r\nG1 "+SecondAxis+g71mod*(m*hCW5)+"\r\n"+"G2 "+FirstAxis+
                         firstDiamInt*((firstAxPos)+(m*hW2))+" "+SecondAxis+g71mod*(m*hCW5)+" "+R+hW2+
-                        "\r\n"+"G0 "+FirstAxis+ firstDiamInt*((firstAxPos)+hW2)+" "+SecondAxis+g71mod*hCW5+"\r\n"+"G0 "+WorkingAxis+
-                        backDistance+"\r\n"+"G0 "+FirstAxis+ firstDiamInt*((firstAxPos)+(m*hW2))+"\r\n"+"G0 "+WorkingAxis+(m*dof)+"\r\n"+
+                        "\r\n"+"G0 "+WorkingAxis+backDistance+"\r\n"+"G0 "+FirstAxis+ firstDiamInt*((firstAxPos)+hW2)+" "+SecondAxis+g71mod*hCW5+"\r\n"+"G0 "+WorkingAxis+
+                        backDistance+"\r\n"+"G0 "+FirstAxis+ firstDiamInt*((firstAxPos)+(m*hW2))+"\r\n"+"G1 "+WorkingAxis+(m*dof)+"\r\n"+
                         "G1 "+SecondAxis+g71mod*(m*hCW5)+"\r\n"+"G0 "+WorkingAxis+backDistance+"\r\n"+"";
                     break;
                 // A character without a case, including a space or any lowercase letter, gets only
@@ -612,18 +612,18 @@ namespace SELRADOR.SubOpData.EngravePanelInputListItem
         public string AddG52Line(string iAxis, bool iIncrement,double iVal,string secAx,double secVal)
         {
             string sec = "";
-            // The second axis word is added only when secAx has text. secVal is appended as it is
-            // formatted.
+            // The second axis word is added only when secAx has text. secVal passes through
+            // CommaToDot before it is appended.
             if (secAx != "")
             {
-                sec = " " + secAx + secVal;
+                sec = " " + secAx + reader.CommaToDot(secVal);
             }
             string inc = "";
             if(iIncrement)
             {
                 inc = 'I'.ToString();
             }
-            // Only iVal passes through CommaToDot here. The line ends with CRLF, like the glyph
+            // iVal also passes through CommaToDot here. The line ends with CRLF, like the glyph
             // lines.
             return "G52 " + iAxis + inc + reader.CommaToDot(iVal) + sec + "\r\n";
         }
