@@ -80,7 +80,7 @@ namespace SELRADOR.SubOpData.FiveDPanelInputListItem
                 line += "Y" + Reader.CommaToDot(trans5AxList.G682Y) + " ";
                 line += "Z" + Reader.CommaToDot(trans5AxList.G682Z) + " ";
             }
-            line += "R" + trans5AxList.G683_R + "\r\n";
+            line += "R" + Reader.CommaToDot(trans5AxList.G683_R) + "\r\n";
             return line;
         }
 
@@ -104,29 +104,29 @@ namespace SELRADOR.SubOpData.FiveDPanelInputListItem
 
             if (angleOfRot != 0)
             {
-                line += "G68.2 P2 Q1 X" + xPos + " Y" + yPos + " Z" + zPos + "\r\n";
+                line += "G68.2 P2 Q1 X" + Reader.CommaToDot(xPos) + " Y" + Reader.CommaToDot(yPos) + " Z" + Reader.CommaToDot(zPos) + "\r\n";
 
 
                 // Example for First with origin 0,0,0 and angle 30: Q2 sits at X1, and Q3 sits at
                 // Y 10*COS30 = 8.66 and Z 10*SIN30 = 5. The plane is therefore tilted about X.
                 if (axOfRot == PlaneDefining.EWindowInputs.First.ToString())
                 {
-                    line += "G68.2 P2 Q2 X[" + xPos + "+ 1] Y" + yPos + " Z" + zPos + "\r\n";
-                    line += "G68.2 P2 Q3 X" + xPos + " Y[" + yPos + "+ 10 * COS" + angleOfRot + "] Z[" + zPos + "+ 10 * SIN" + angleOfRot + "] \r\n";
+                    line += "G68.2 P2 Q2 X[" + Reader.CommaToDot(xPos) + "+ 1] Y" + Reader.CommaToDot(yPos) + " Z" + Reader.CommaToDot(zPos) + "\r\n";
+                    line += "G68.2 P2 Q3 X" + Reader.CommaToDot(xPos) + " Y[" + Reader.CommaToDot(yPos) + "+ 10 * COS" + Reader.CommaToDot(angleOfRot) + "] Z[" + Reader.CommaToDot(zPos) + "+ 10 * SIN" + Reader.CommaToDot(angleOfRot) + "] \r\n";
                 }
                 else if (axOfRot == PlaneDefining.EWindowInputs.Second.ToString())
                 {
                     // Second tilts about Y: Q2 leans in X and Z, with the Z part subtracted, and
                     // Q3 is one unit along Y.
-                    line += "G68.2 P2 Q2 X[" + xPos + "+ 10 * COS" + angleOfRot + "] Y" + yPos + " Z[" + zPos + "- 10 * SIN" + angleOfRot + "] \r\n";
-                    line += "G68.2 P2 Q3 X" + xPos + " Y[" + yPos + "+ 1] Z" + zPos + "\r\n";
+                    line += "G68.2 P2 Q2 X[" + Reader.CommaToDot(xPos) + "+ 10 * COS" + Reader.CommaToDot(angleOfRot) + "] Y" + Reader.CommaToDot(yPos) + " Z[" + Reader.CommaToDot(zPos) + "- 10 * SIN" + Reader.CommaToDot(angleOfRot) + "] \r\n";
+                    line += "G68.2 P2 Q3 X" + Reader.CommaToDot(xPos) + " Y[" + Reader.CommaToDot(yPos) + "+ 1] Z" + Reader.CommaToDot(zPos) + "\r\n";
                 }
                 else if (axOfRot == PlaneDefining.EWindowInputs.Third.ToString())
                 {
                     // Third turns about Z: Q2 lies in the XY plane and Q3 is one unit below the
                     // origin.
-                    line += "G68.2 P2 Q2 X[" + xPos + "+ 10 * COS" + angleOfRot + "] Y[" + yPos + " + 10 * SIN" + angleOfRot + "] Z" + zPos + "\r\n";
-                    line += "G68.2 P2 Q3 X" + xPos + " Y" + yPos + " Z[" + zPos + " - 1]\r\n";
+                    line += "G68.2 P2 Q2 X[" + Reader.CommaToDot(xPos) + "+ 10 * COS" + Reader.CommaToDot(angleOfRot) + "] Y[" + Reader.CommaToDot(yPos) + " + 10 * SIN" + Reader.CommaToDot(angleOfRot) + "] Z" + Reader.CommaToDot(zPos) + "\r\n";
+                    line += "G68.2 P2 Q3 X" + Reader.CommaToDot(xPos) + " Y" + Reader.CommaToDot(yPos) + " Z[" + Reader.CommaToDot(zPos) + " - 1]\r\n";
                 }
             }
             return line;
