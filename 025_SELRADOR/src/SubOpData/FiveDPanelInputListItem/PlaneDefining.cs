@@ -919,6 +919,10 @@ namespace SELRADOR.SubOpData.FiveDPanelInputListItem
                 if (WindowInput.ContainsKey(IdString))
                     WindowInput[IdString].Visible = visible45AngleHeadTypeInputs;
             }
+            if (visible45AngleHeadTypeInputs && WindowInput.ContainsKey(EHeadWinInputs.Rotation.ToString())
+                && WindowInput.ContainsKey(EHeadWinInputs.NominalDirection.ToString()))
+                WindowInput[EHeadWinInputs.Rotation.ToString()].Visible =
+                    GetNCValue(EHeadWinInputs.NominalDirection.ToString()) != "1";
         }
 
         public enum EG682
