@@ -332,6 +332,7 @@ namespace SELRADOR.SubOpData
             {
                 idCbb.SelectedIndex = iFeatureInd;
             }
+            featureSelected = iFeatureInd >= 0;
             (WindowInput[ComboName] as InputDataComboBox).SetDefaultDataSource(!featureSelected);
         }
 
@@ -546,10 +547,10 @@ namespace SELRADOR.SubOpData
                                         double yv = circlecenters[i].Y;
                                         yv = Reader.Rounder(yv);
 
-                                        CNCWord cW1 = new CNCWord() { Address = "X", Value = xv.ToString() };
-                                        CNCWord cW2 = new CNCWord() { Address = "Y", Value = yv.ToString() };
-                                        ncWordList.Add(cW1);
-                                        ncWordList.Add(cW2);
+                                        CNCWord cW1 = new CNCWord() { Address = "X", Value = Reader.CommaToDot(xv.ToString()) };
+                                        CNCWord cW2 = new CNCWord() { Address = "Y", Value = Reader.CommaToDot(yv.ToString()) };
+                                        iWordList.Add(cW1);
+                                        iWordList.Add(cW2);
                                     }
                                     // The first word, which carried the type selection, is
                                     // replaced by the circle cycle code with no value.
@@ -608,10 +609,10 @@ namespace SELRADOR.SubOpData
                                         double margin2 = yv * (-1);
                                         margin2 = Reader.Rounder(margin2);
 
-                                        CNCWord cW1 = new CNCWord() { Address = "X", Value = margin.ToString() };
-                                        CNCWord cW2 = new CNCWord() { Address = "Y", Value = margin2.ToString() };
-                                        ncWordList.Add(cW1);
-                                        ncWordList.Add(cW2);
+                                        CNCWord cW1 = new CNCWord() { Address = "X", Value = Reader.CommaToDot(margin.ToString()) };
+                                        CNCWord cW2 = new CNCWord() { Address = "Y", Value = Reader.CommaToDot(margin2.ToString()) };
+                                        iWordList.Add(cW1);
+                                        iWordList.Add(cW2);
                                     }
                                     ncWordList[0].Address = gcodeValue;
                                     ncWordList[0].Value = "";
@@ -628,8 +629,10 @@ namespace SELRADOR.SubOpData
 
                                     FeatureGeometries featureGeoms = new FeatureGeometries(OrigoPoint);
 
-                                    List<double> radiuses = calcGrapObj.GetThisGraphObjListRadius(selctedfea.GeometryList, FullDXFGraphObjList);
-                                    List<DoublePoint> circlecenters = calcGrapObj.GetThisCircleGraphObjListCenters(selctedfea.GeometryList, FullDXFGraphObjList);
+                                    // Only the elements of this track, in GeometryList order.
+                                    List<DXFGraphObjData> trackGeometry = selctedfea.GeometryList.FindAll(g => selctedfea.SeparatedGeometries[i].Exists(c => c.Id == g.GraObjId));
+                                    List<double> radiuses = calcGrapObj.GetThisGraphObjListRadius(trackGeometry, FullDXFGraphObjList);
+                                    List<DoublePoint> circlecenters = calcGrapObj.GetThisCircleGraphObjListCenters(trackGeometry, FullDXFGraphObjList);
                                     // Zero radii are dropped together with their centres, so the
                                     // two lists stay index-aligned. The angle and length below
                                     // need at least two centres left after this.

@@ -222,13 +222,9 @@ namespace SELRADOR.SubOpData.Marker
                                 }
                                 else if (feat.GeometryType == InputDataFeature.EGeometryTypes.RechTangle || feat.GeometryType == InputDataFeature.EGeometryTypes.RechTangleWithRounder)
                                 {
-                                    for (int recNr = 0; recNr < feat.SeparatedGeometries.Count; recNr++)
-                                    {
-                                        var recAddress = feat.SeparatedGeometries[recNr];
-                                        DoublePoint recCenter = new DoublePoint(0, 0);
+                                    DoublePoint recCenter = new DoublePoint(0, 0);
 
-                                        marker2Center = calcGeo.GetOneRechTangleCenterPoint(feat.SeparatedGeometries[recNr], fullDXFGraphObjList, recCenter, ref errText);
-                                    }
+                                    marker2Center = calcGeo.GetOneRechTangleCenterPoint(feat.SeparatedGeometries[i], fullDXFGraphObjList, recCenter, ref errText);
                                 }
 
                                 addFiMCode = 1;
