@@ -328,8 +328,8 @@ namespace SELRADOR.SubOpData.LaserPanelInputListItem
 					// The peak power is shown as a percentage of avgLaserPower, rounded to 3
 					// decimals, with any comma decimal separator replaced by a dot. For example,
 					// 150 against 400 gives 37.5.
-					WindowInput[SubOpDataBase.LaserAddresses.PeakPowPercent.ToString()].NCValue =
-							Reader.CommaToDot(Math.Round(((peakPower * 100) / avgLaserPower), 3).ToString());
+					WindowInput[SubOpDataBase.LaserAddresses.PeakPowPercent.ToString()].NCValue = avgLaserPower != 0 ?
+							Reader.CommaToDot(Math.Round(((peakPower * 100) / avgLaserPower), 3).ToString()) : string.Empty;
 					WindowInput[SubOpDataBase.LaserAddresses.LasOverlap.ToString()].NCValue = laserOverlap.ToString();
 				}
 				else
@@ -360,7 +360,7 @@ namespace SELRADOR.SubOpData.LaserPanelInputListItem
 				avgLaserPower = settingsIniPeakPower;
 
 			}
-			if (GetNCValue(SubOpDataBase.LaserAddresses.PeakPow.ToString()) != "")
+			if (GetNCValue(SubOpDataBase.LaserAddresses.PeakPow.ToString()) != "" && avgLaserPower != 0)
 			{
 				WindowInput[SubOpDataBase.LaserAddresses.PeakPowPercent.ToString()].NCValue =
 						Reader.CommaToDot(Math.Round(
