@@ -160,10 +160,10 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
             else if ((outOfDepth > Math.Round((offset - offsetChamfer),3)) || (outOffset > Reader.ToDoubleFromString(geometryLine[0][dIndex].Value)))
             {
                 // The reported limit is the smaller of the flank room left after the chamfer and
-                // the corner depth minus the chamfer. Flank room 3 and depth 2.5 with chamfer 1
+                // the corner depth minus the chamfer offset. Flank room 3 and depth 2.5 with chamfer 1
                 // report 1.5. The check above rounds to 3 decimals so floating noise in the
                 // tangent math does not trip it.
-                double calculedDepth = (offset - offsetChamfer > Reader.ToDoubleFromString(geometryLine[0][dIndex].Value) - chamferAmount) ? Reader.ToDoubleFromString(geometryLine[0][dIndex].Value) - chamferAmount : (offset - offsetChamfer);
+                double calculedDepth = (offset - offsetChamfer > Reader.ToDoubleFromString(geometryLine[0][dIndex].Value) - offsetChamfer) ? Reader.ToDoubleFromString(geometryLine[0][dIndex].Value) - offsetChamfer : (offset - offsetChamfer);
                 string message = lorleToLang.Error_OutOfDepthValue + " " + calculedDepth + " " + SubOpDataBase.Unit.mm;
                 ValidateErrorEventFire(message);
             }
