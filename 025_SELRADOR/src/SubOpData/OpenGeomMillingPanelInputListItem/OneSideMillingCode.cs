@@ -113,6 +113,8 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
         {
             CheckForWarnings(geometryLine, 0, bottomAllowance, ref err);
             string output = "";
+            if (err != OpenGeomMillingPanelInputBase.EErrors.No)
+                return output;
             switch (geometryLine[0][0].Address)
             {
                 case "P1":
@@ -479,6 +481,10 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
 
             double Direction = side == "P2" ? 1.0 : -1.0;
 
+            if (depthOfCut == "-1")
+            {
+                depthOfCut = toWorkplane.ToString();
+            }
             List<string> cutDepthList = reader.CutDepthList(TopPoint.ToString(), bottompoint.ToString(), depthOfCut);
 
             double xPos1, yPos1, xPos2, yPos2;
