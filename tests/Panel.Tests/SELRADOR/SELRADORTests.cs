@@ -117,6 +117,23 @@ namespace Panel.Tests.SELRADORTests
             }
         }
 
+        // Roughing an open pocket open on side T2 (40 x 30, corner radius 10, 5 deep) with a tool of
+        // 8: the corner cleanup after the passes feeds down to the depth as the passes do, never rapids.
+        [Fact]
+        public void OpenPocketT2CornerCleanupFeedsDownToDepth()
+        {
+            var mill = Activator.CreateInstance(typeof(OperationListData).Assembly.GetType("SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem.ThreeSideMillingCode", true), "X", "Y", "Z");
+            var geometry = new List<List<CNCWord>> { new List<CNCWord> {
+                new CNCWord { Address = "T2", Value = "" }, new CNCWord { Address = "sX", Value = "25" }, new CNCWord { Address = "sY", Value = "0" },
+                new CNCWord { Address = "L", Value = "40" }, new CNCWord { Address = "W", Value = "30" }, new CNCWord { Address = "R", Value = "10" },
+                new CNCWord { Address = "Z", Value = "-5" }, new CNCWord { Address = "B", Value = "5" } } };
+            var code = (string)mill.GetType().GetMethod("GetThreeSideRoughCode").Invoke(mill, new object[] { geometry, 8.0, 3.0, "-1", 0.0, 0.0, 2.0, "UP" });
+            var lines = code.Split(new[] { "\r\n" }, StringSplitOptions.None);
+
+            Assert.Contains("G2 XI6 YI6 R6", lines);
+            Assert.DoesNotContain("G0 Z-5", lines);
+        }
+
         // The SET button of a DXF feature, as the CAM screen builds it (InputCTRLFeature's "Object"
         // InputCtrlButton): a click at the button's centre reaches the button, not the label beside it.
         [Fact]

@@ -311,7 +311,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
 
                     //Make first arc
                     code += "G2 " + FirstAxis + (startFirstAxis - s * radius) + " " + SecondAxis +
-                    (startSecndAxis - s * length + s * cuttingDiam) + " I" + (-s * (radius - halfCuttingDiam)) + "J0\r\n";
+                    (startSecndAxis - s * length + s * halfCuttingDiam) + " I" + (-s * (radius - halfCuttingDiam)) + "J0\r\n";
 
                     //Line to end of first arc
                     code += "G1 " + FirstAxis + (startFirstAxis + s * (-width + radius)) + "\r\n";
@@ -372,7 +372,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
 
                     //Make first arc
                     code += "G3 " + FirstAxis + (startFirstAxis - s * width + s * radius) + " " + SecondAxis +
-                    (startSecndAxis - s * length + s * cuttingDiam) + " I" + s * (radius - halfCuttingDiam) + "J0\r\n";
+                    (startSecndAxis - s * length + s * halfCuttingDiam) + " I" + s * (radius - halfCuttingDiam) + "J0\r\n";
 
                     //Line to end of first arc
                     code += "G1 " + FirstAxis + (startFirstAxis - s * radius) + "\r\n";
@@ -1038,7 +1038,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
                 }
 
                 code += "G0 " + FirstAxis + (xCent - enterY * enterX * xDistOutToCent) + " " + SecondAxis + (yCent + enterX * (length - startFirstAxis)) + "\r\n";
-                code += "G0 " + WorkingAxis + depth + "\r\n";
+                code += "G1 " + WorkingAxis + depth + "\r\n";
                 code += arcdir + " " + FirstAxis + "I" + (enterY * enterX * (startFirstAxis - toolrad)) + " " +
                     SecondAxis + "I" + (enterX * (startFirstAxis - toolrad)) + " R" + (startFirstAxis - toolrad) + "\r\n";
                 code += "G1 " + FirstAxis + "I" + (enterY * enterX * (width - startFirstAxis * 2)) + "\r\n";
