@@ -131,7 +131,7 @@ namespace SELRADOR.SubOpData.OpenGeomMillingPanelInputListItem
                 {
                     // Between layers the tool stays at the start point and feeds straight down to
                     // the next depth; it does not retract.
-                    retCode += "G1 " + WorkingAxis + cutDepthList[i] + "\r\n";
+                    retCode += "G1 " + WorkingAxis + reader.CommaToDot(cutDepthList[i]) + "\r\n";
                     for (int j = 0; j < radialCutWidthList.Count; j++)
                     {
                         double firstAxisStartPoint=0;
