@@ -249,7 +249,7 @@ namespace SELRADOR.SubOpData
                     // -2 gives 25.
                     depthVal = ((myReader.ToDoubleFromString(GetNCValue(EPartingAddresses.StartFirstAx.ToString()))) - Math.Max(myReader.ToDoubleFromString(GetNCValue("J")),0)) / 2;
                     peckVal = chamferFirstAx - 0.1;
-                    if (GetNCValue(EPartingAddresses.SafetyMargin.ToString()) != "")
+                    if (GetNCValue(EPartingAddresses.SafetyMargin.ToString()) != "" && chamferVal != 0)
                     {
                         // The margin is added in the chamfer's sign direction. Example: Z 0,
                         // chamfer -1 and margin 0.5 give -1.5.
@@ -320,7 +320,7 @@ namespace SELRADOR.SubOpData
             //Bereich abspanen, Y-Achse soweit
             code += myReader.CommaToDot("G1 " + WorkingAxis + "I" + sigmaBack + "\r\n");
             //Rückzug zu Startposition
-            code += "G0 " + FirstAxis + val1 + "\r\n";
+            code += "G0 " + FirstAxis + myReader.Rounder(val1) + "\r\n";
             code = myReader.CommaToDot(code);
 
             // Catcher off is appended after the comma conversion, so it is emitted exactly as
