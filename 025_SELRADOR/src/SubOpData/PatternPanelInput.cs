@@ -575,11 +575,15 @@ namespace SELRADOR.SubOpData
             {
                 if (comboBox.NCWord == patternList[i].SubTypeId)
                 {
-                    return patternList[i].CalculateSecondPoints(ncWordList, FirstAxis, SecondAxis, isRotating, AxS.AxList, ref ErrMessages);
+                    List<PatternPositions> secondPositions = patternList[i].CalculateSecondPoints(ncWordList, FirstAxis, SecondAxis, isRotating, AxS.AxList, ref ErrMessages);
+                    SendErrMsg(ErrMessages);
+                    return secondPositions;
                 }
                 else if (patternList[i].TypeId == comboBox.NCWord)
                 {
-                    return patternList[i].CalculatePoints(ncWordList, FirstAxis, SecondAxis, isRotating, AxS.AxList, ref ErrMessages);
+                    List<PatternPositions> positions = patternList[i].CalculatePoints(ncWordList, FirstAxis, SecondAxis, isRotating, AxS.AxList, ref ErrMessages);
+                    SendErrMsg(ErrMessages);
+                    return positions;
                 }
 
             }
