@@ -68,11 +68,21 @@ namespace SELRADOR.SubOpData.Patterns
                     // previous line has to hold the plain key.
                     if (!sortedNCWordDicts[i].ContainsKey(firstAxis) && !sortedNCWordDicts[i].ContainsKey(firstAxis + "I"))
                     {
+                        if (i == 0)
+                        {
+                            errMsg = "The first coordinate line has no " + firstAxis + " value.";
+                            return patPosList;
+                        }
                         var firstAxisDouble = sortedNCWordDicts[i - 1][firstAxis];
                         sortedNCWordDicts[i].Add(firstAxis, firstAxisDouble);
                     }
                     if (!sortedNCWordDicts[i].ContainsKey(secondAxis) && !sortedNCWordDicts[i].ContainsKey(secondAxis + "I"))
                     {
+                        if (i == 0)
+                        {
+                            errMsg = "The first coordinate line has no " + secondAxis + " value.";
+                            return patPosList;
+                        }
                         var secondAxisDouble = sortedNCWordDicts[i - 1][secondAxis];
                         sortedNCWordDicts[i].Add(secondAxis, secondAxisDouble);
                     }
@@ -93,8 +103,13 @@ namespace SELRADOR.SubOpData.Patterns
                     sortedNCWordDicts.Add(Reader.GetNCWordsSortedList(sortedNcWords[i]));
                     // With only one axis, only the first axis value is carried over from the
                     // previous line.
-                    if (!sortedNCWordDicts[i].ContainsKey(firstAxis.ToUpper()) && !sortedNCWordDicts[i].ContainsKey(firstAxis.ToUpper()))
+                    if (!sortedNCWordDicts[i].ContainsKey(firstAxis.ToUpper()) && !sortedNCWordDicts[i].ContainsKey(firstAxis.ToUpper() + "I"))
                     {
+                        if (i == 0)
+                        {
+                            errMsg = "The first coordinate line has no " + firstAxis + " value.";
+                            return patPosList;
+                        }
                         var firstAxisDouble = sortedNCWordDicts[i - 1][firstAxis.ToUpper()];
                         sortedNCWordDicts[i].Add(firstAxis.ToUpper(), firstAxisDouble);
                     }
