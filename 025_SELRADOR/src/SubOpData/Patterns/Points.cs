@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using SELRADOR.MachinePostProc;
 using System.Windows.Forms;
+using System.Globalization;
 using SELRADOR.InputData;
 using MiriRel;
 namespace SELRADOR.SubOpData.Patterns
@@ -134,7 +135,14 @@ namespace SELRADOR.SubOpData.Patterns
                                 // a struct), so the caller's word changes too. The first point
                                 // therefore needs both values.
                                 if (Words[i + 1].Value == "")
+                                {
+                                    if (i == 0)
+                                    {
+                                        errMsg = "The first point has no " + secondAxis + " value.";
+                                        return patternPositions;
+                                    }
                                     Words[i + 1].Value = Words[i - 1].Value;
+                                }
                                 ptpResult += newPoint.NCWord + " ";
                             }
                             else if (newPoint.Address == secondAxis)
@@ -144,6 +152,11 @@ namespace SELRADOR.SubOpData.Patterns
                                 // point) and is written here, before the second axis word.
                                 if (Words[i - 1].Value == "")
                                 {
+                                    if (i == 1)
+                                    {
+                                        errMsg = "The first point has no " + firsAxis + " value.";
+                                        return patternPositions;
+                                    }
                                     Words[i - 1].Value = Words[i - 3].Value;
                                     ptpResult += Words[i - 1].NCWord + " ";
                                 }
@@ -222,7 +235,7 @@ namespace SELRADOR.SubOpData.Patterns
                         yAddVal = GetPolarToDescartes(0, yKordD, xKordD, false) * yDiam;
                         var polpol = firstAxis + xKord + " " + secondAxis + yKord;
                         var polpolText = Reader.CommentThis(lorleToLang.Pattern_PointsPolar + ": " + polpol);
-                        ptpResult = firstAxis + xAddVal + " " + secondAxis + yAddVal + " " + polpolText;
+                        ptpResult = firstAxis + ((decimal)xAddVal).ToString(CultureInfo.InvariantCulture) + " " + secondAxis + ((decimal)yAddVal).ToString(CultureInfo.InvariantCulture) + " " + polpolText;
                         patternPositions.Add(new PatternPositions(ptpResult, 0));
                         ptpResult = "";
                     }
