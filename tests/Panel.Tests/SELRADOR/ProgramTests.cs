@@ -151,6 +151,21 @@ namespace Panel.Tests.SELRADORTests
             Assert.Equal(new[] { "X10 Y5", "X30 Y5", "G80", "M9" }, lines.Skip(cycle + 1).Take(4));
         }
 
+        // Drilling on a grid (Square, sub type Grid) of one row: the holes lie on that row.
+        [Fact]
+        public void GridOfOneRowDrillsOnThatRow()
+        {
+            var drill = Op(NewProgram(), "DrillingOperation");
+            drill.SetWindowValuesThisPanel(T("SubOpData.PatternPanelInput"),
+                Params("Type", "Grid", "SSPX", "0", "SSPY", "5", "HHoles", "3", "VHoles", "1", "SLengthX", "20", "SLengthY", "10"), "", false);
+            var lines = Lines(Generate(drill));
+            output.WriteLine(string.Join("\n", lines));
+
+            int cycle = lines.IndexOf("G81 R2 Z-12 G99 L0");
+            Assert.True(cycle > 0);
+            Assert.Equal(new[] { "X0 Y5", "X10 Y5", "X20 Y5", "G80" }, lines.Skip(cycle + 1).Take(4));
+        }
+
         // On a machine that changes tools with M6 (bit 0 of N1338, here through the post
         // processor's unit-test switch), the face operation's tool call is T1 D1, M6, then the
         // next operation's first tool (T3 of the drilling) called ahead.

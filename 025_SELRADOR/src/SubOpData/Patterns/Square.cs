@@ -252,7 +252,7 @@ namespace SELRADOR.SubOpData.Patterns
 			yp = yp / vondsm;
 			// Start one row pitch before the entered point so that the first single-step pass
 			// lands on it. For example, breadth 20 with M=3 gives a pitch of 10.
-			yp = yp - (yl / (M - 1));
+			yp = yp - (M > 1 ? yl / (M - 1) : 0);
 			cx = xp * vondm;
 			cy = yp * vondsm;
 			// Each row takes two passes. Odd passes step one row along the second axis and add the
@@ -278,7 +278,7 @@ namespace SELRADOR.SubOpData.Patterns
 					// Setting y to 2 makes the inner loop run once.
 					y = 2;
 					stepx = 0;
-					stepy = yl / (M - 1);
+					stepy = M > 1 ? yl / (M - 1) : 0;
 				}
 				for (int j = 0; j < y - 1; j++)
 				{
