@@ -351,6 +351,27 @@ namespace Panel.Tests.SELRADORTests
             Assert.Equal("DXF File Date error!", dxf.DXFLoadErrors);
         }
 
+        // In assisted manufacturing the start panel has no work coordinate lists: the program's
+        // work coordinates come back empty instead of the lookup failing.
+        [Fact]
+        public void AssistedManufacturingStartHasNoWorkPieces()
+        {
+            bool am = myParams.AssistedManufacturing;
+            try
+            {
+                var main = new lorleToMainData();
+                main.boxData.opListData.LoadPostProcessor();
+                myParams.AssistedManufacturing = true;
+                main.boxData.opListData.AddStartItems();
+                var start = Op(main, "StartOperation");
+                Assert.Empty((List<string>)start.GetType().GetMethod("GetWorkPieces").Invoke(start, null));
+            }
+            finally
+            {
+                myParams.AssistedManufacturing = am;
+            }
+        }
+
         // Opened from the main window (Program > CAM), the screen's load puts the start items (Start stock,
         // END) into its operation list once.
         [Fact]

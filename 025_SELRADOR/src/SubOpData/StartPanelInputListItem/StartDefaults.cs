@@ -835,12 +835,12 @@ namespace SELRADOR.SubOpData.StartPanelInputListItem
                     // K is shifted by the top of the model. Example: max Z 25 with K0 gives K-25.
                     stockList["K"] = Reader.Rounder(-max_z + stockList["K"]);
                 }
-                else if (stockList.ContainsKey("I"))
+                if (stockList.ContainsKey("I"))
                 {
                     double centerX = (min_x + max_x) / 2;
                     stockList["I"] = Reader.Rounder(-centerX + stockList["I"]);
                 }
-                else if (stockList.ContainsKey("J"))
+                if (stockList.ContainsKey("J"))
                 {
                     double centerY = (min_y + max_y) / 2;
                     stockList["J"] = Reader.Rounder(-centerY + stockList["J"]);
@@ -875,7 +875,7 @@ namespace SELRADOR.SubOpData.StartPanelInputListItem
                 selectedStartWorkPiece = (WindowInput[eAddresses.WorkPiece.ToString()] as InputDataComboBox).SelectedIndex;
 
             int selectedEndWorkPiece = 0;
-            if (!isTurn)
+            if (!isTurn && WindowInput.ContainsKey(eAddresses.WorkPieceEnd.ToString()))
                 selectedEndWorkPiece = (WindowInput[eAddresses.WorkPieceEnd.ToString()] as InputDataComboBox).SelectedIndex;
 
             // With multiple work coordinates hidden, the end combo is forced back to "---" so only
@@ -883,7 +883,8 @@ namespace SELRADOR.SubOpData.StartPanelInputListItem
             if (MachinePostProc.myParams.HideMultiWorkCoord)
             {
                 selectedEndWorkPiece = 0;
-                (WindowInput[eAddresses.WorkPieceEnd.ToString()] as InputDataComboBox).SelectedIndex = 0;
+                if (WindowInput.ContainsKey(eAddresses.WorkPieceEnd.ToString()))
+                    (WindowInput[eAddresses.WorkPieceEnd.ToString()] as InputDataComboBox).SelectedIndex = 0;
             }
 
             // Taking items from the start combo up to selectedEndWorkPiece-1 includes both the
@@ -1299,8 +1300,9 @@ namespace SELRADOR.SubOpData.StartPanelInputListItem
         }
 
         /// <summary>
-        /// Produces work-offset Z code only when the switch is on, the stock is DXF and the machine
-        /// parameter allows it. The Z input is used as the shift. A line break is added only when
+        /// Produces work-offset Z code only when the switch is on, the stock is DXF, the machine
+        /// parameter allows it and a work coordinate combo exists (none in assisted manufacturing).
+        /// The Z input is used as the shift. A line break is added only when
         /// code was generated.
         /// </summary>
         public string SetAsWorkOffsetZCode()
@@ -1309,7 +1311,7 @@ namespace SELRADOR.SubOpData.StartPanelInputListItem
 
             // Add WorkpieceZero Code Command if DXF
             if ((WindowInput[eAddresses.SetAsWorkOffsetZ.ToString()] as InputDataSwitch).Checked == true && GetNCWord(eAddresses.Stock.ToString()) == eStockCode.DXF.ToString()
-                && MachinePostProc.myParams.ShowSetAsWorkOffsetZ)
+                && MachinePostProc.myParams.ShowSetAsWorkOffsetZ && WindowInput.ContainsKey(eAddresses.WorkPiece.ToString()))
             {
                 var gws = new GenerateWSetCode();
                 var workPiece = WindowInput[eAddresses.WorkPiece.ToString()].NCWord;
