@@ -1451,18 +1451,15 @@ namespace SELRADOR.SubOpData
             try
             {
 
-                ToolDataListForm f6 = new ToolDataListForm(null, DefaultToolType, true);
-                if (f6.ShowDialog() == DialogResult.OK)
+                using (ToolDataListForm f6 = new ToolDataListForm(null, DefaultToolType, true))
                 {
-                    List<string> selected = new List<string>();
-                    selected.AddRange(f6.SelectedItems as List<string>);
+                    if (f6.ShowDialog() == DialogResult.OK)
+                    {
+                        List<string> selected = new List<string>();
+                        selected.AddRange(f6.SelectedItems as List<string>);
 
-                    SetMAchineTools(selected);
-
-                    f6.Close();
-                    f6.Dispose();
-
-                    
+                        SetMAchineTools(selected);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1484,14 +1481,13 @@ namespace SELRADOR.SubOpData
         {
             try
             {
-                ToolDataListForm f6 = new ToolDataListForm(null, DefaultToolType,false);
-                List<string> selected = new List<string>();
-                selected = f6.GetThisTool(DefaultToolType, diameter);
+                using (ToolDataListForm f6 = new ToolDataListForm(null, DefaultToolType,false))
+                {
+                    List<string> selected = new List<string>();
+                    selected = f6.GetThisTool(DefaultToolType, diameter);
 
-                SetMAchineTools(selected);
-
-                f6.Dispose();
-
+                    SetMAchineTools(selected);
+                }
             }
             catch (Exception ex)
             {
@@ -2972,15 +2968,15 @@ namespace SELRADOR.SubOpData
                             string ifnofFirstAxis = "IF" + Reader.BracketThis(
                                 "#" + adressabc + " NE " + cCompStr) + " ";
                             machCode += ifnofFirstAxis + " G0 " + FirstRotaryAxis + "0\r\n";
-                            machCode += "G0 " + SecondRotaryAxis + trans5AxList.SecondRotaryAxisPos + "\r\n";
-                            machCode += "G0 " + FirstRotaryAxis + trans5AxList.FirstRotaryAxisPos + "\r\n";
+                            machCode += "G0 " + SecondRotaryAxis + cCompStr + "\r\n";
+                            machCode += "G0 " + FirstRotaryAxis + Reader.CommaToDot(trans5AxList.FirstRotaryAxisPos) + "\r\n";
                         }
                         else
                         {
                             machCode += "G0 " + FirstRotaryAxis + Reader.CommaToDot(trans5AxList.FirstRotaryAxisPos) + " " + SecondRotaryAxis + Reader.CommaToDot(trans5AxList.SecondRotaryAxisPos) + "\r\n";
                         }
                     }
-                    else
+                    else if (!Mill5Ax.IsHeadHeadMachine())
                     {
                         machCode = machCode + "G43 H" + GetNCToolCorrectionNumber() + " " + WorkingAxis + workingAxis + "\r\n";
                     }
@@ -3309,13 +3305,13 @@ namespace SELRADOR.SubOpData
                             }
                         }
 
-                        if (togetherAx == 2)
+                        if (togetherAx == 3)
                         {
                             retMachCode = retMachCode + "G0 "
                                 + gcodeStr + secondAxisCompStr + "\r\nG0 "
                                 + gcodeStr + firstAxisCompStr;
                         }
-                        else if (togetherAx == 3)
+                        else if (togetherAx == 2)
                         {
                             retMachCode = retMachCode + "G0 " + gcodeStr
                                 + firstAxisCompStr + "\r\nG0 "

@@ -144,5 +144,20 @@ namespace Panel.Tests.SELRADORTests
                 Assert.Contains("Line=\"G2\" X=\"18.8\" Y=\"-28.7\"", added.Last());
             }
         }
+
+        // Rapid approach axes "X first" on the turning contour's finishing panel: the move to the
+        // rapid position X100 Z5 goes X first, then Z.
+        [Fact]
+        public void RapidApproachXFirstMovesXBeforeZ()
+        {
+            var main = new lorleToMainData();
+            main.boxData.opListData.LoadPostProcessor();
+            main.boxData.opListData.AddStartItems();
+            var op = ProgramTests.Add(main, "TurningContourOperation");
+            var finish = op.InputPanelList.Last(p => p.GetWindowInputList().Any(i => i.Address == "RapidMovementType"));
+            op.SetWindowValuesThisPanel(finish.GetType(), new List<string> { new NCCodeRader().CreateParam("RapidMovementType", "XFirst") }, "", false);
+            var pos = new List<CNCWord> { new CNCWord { Address = "X", Value = "100" }, new CNCWord { Address = "Z", Value = "5" } };
+            Assert.Equal("G0 X100\r\nG0 Z5\r\n", finish.GetRapidPos(pos));
+        }
     }
 }

@@ -66,7 +66,7 @@ namespace Panel.Tests.SELRADORTests
             return l;
         }
 
-        static OperationBase Add(lorleToMainData main, string opType)
+        internal static OperationBase Add(lorleToMainData main, string opType)
         {
             var list = main.boxData.opListData;
             list.AddNewItem(T("Operations." + opType), -1, "", null, true, "", "");
