@@ -315,7 +315,7 @@ namespace SELRADOR.SubOpData
 
         public void RefreshDrawingInput(Control.ControlCollection iControls, List<string> addresses)
         {
-            int visControlId = -this.VerticalScroll.Value;
+            int visControlId = 0;
 
             for (int i = 0; i < addresses.Count; i++)
             {
@@ -327,7 +327,7 @@ namespace SELRADOR.SubOpData
 
                     if (inputCtrl != null && inputCtrl.Address == addresses[i] && this.Controls[j].Visible)
                     {
-                        iControls[j].Location = new Point(2, visControlId * (iControls[j].Height + GapBetweenControls) + GapBetweenControls);
+                        iControls[j].Location = new Point(2, visControlId * (iControls[j].Height + GapBetweenControls) + GapBetweenControls - this.VerticalScroll.Value);
                         visControlId++;
                     }
                 }
@@ -777,7 +777,7 @@ namespace SELRADOR.SubOpData
             {
                 cPanel.VerticalScroll.Visible = false;
             }
-            int allHeight = -this.HorizontalScroll.Value;
+            int allHeight = 0;
             for (int i = 0; i < cPanel.Controls.Count; i++)
             {
                 cPanel.Controls[i].Location = new Point(GapBetweenControls, 
