@@ -128,7 +128,7 @@ namespace SELRADOR.SubOpData
                             // toolRadius 5, 100*1000/5/π rounds to 6366.
                             double sr = Math.Round((dblSValue * 1000) / dblToolRadius / Math.PI);
                             ncCodeValue += " (S" + sr + ")\r\n";
-                        } else ncCodeValue +="G96 " + GetSpindleName(newSpindle, AxS) + "=" + Math.Round((dblSValue * 1000) / dblToolRadius / Math.PI) + "\r\n";
+                        } else ncCodeValue +="G97 " + GetSpindleName(newSpindle, AxS) + "=" + Math.Round((dblSValue * 1000) / dblToolRadius / Math.PI) + "\r\n";
                         //scale to 1000 (our sValue is in meter by default on turning page.)
                         
                     }

@@ -117,6 +117,28 @@ namespace Panel.Tests.SELRADORTests
             }
         }
 
+        // A driven tool on a lathe with its speed as cutting speed (G96, 100 m/min), tool diameter 10
+        // (the caller passes the Diameter field): with assisted manufacturing the computed rpm goes
+        // out under G97, since G96 would take it as m/min.
+        [Fact]
+        public void TurnToolCuttingSpeedGoesOutAsRpmUnderG97()
+        {
+            bool assisted = myParams.AssistedManufacturing;
+            myParams.AssistedManufacturing = true;
+            try
+            {
+                var ttc = Activator.CreateInstance(typeof(OperationListData).Assembly.GetType("SELRADOR.SubOpData.TurnToolChange", true), false, "M3", "M8", "F100");
+                var axs = new AxesSpindles(new SortedList<string, Axis>(), "X", "Y", "Z", "", "", "", "C", "", "S1", "S2", "");
+                var code = ttc.GetType().GetMethod("GetNCSpindleCode", BindingFlags.Instance | BindingFlags.NonPublic)
+                              .Invoke(ttc, new object[] { 2, "G96 ", "100", axs, "01", "10" });
+                Assert.Equal("G97 S2=3183\r\n", code);
+            }
+            finally
+            {
+                myParams.AssistedManufacturing = assisted;
+            }
+        }
+
         // Roughing an open pocket open on side T2 (40 x 30, corner radius 10, 5 deep) with a tool of
         // 8: the corner cleanup after the passes feeds down to the depth as the passes do, never rapids.
         [Fact]
