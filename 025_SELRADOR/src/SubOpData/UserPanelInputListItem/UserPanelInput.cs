@@ -52,6 +52,7 @@ namespace SELRADOR.SubOpData.UserPanelInputListItem
         WindowInput[""].NCValue = WindowInput[""].NCValue + whileForm.GetNCCode();
         whileForm.Close();
       }
+      whileForm.Dispose();
     }
 
     public override string GetPanelNCCode(int panelId, GenerateNCData genData)
