@@ -509,9 +509,12 @@ namespace SELRADOR
                 //Open the window
                 this.EventNewWindowFire(fWindowType, "", channelIndex, -1, this, true);
                 this.softkeyForm.GetSearchWindow(fWindowType, "", channelIndex, -1, 0, ref searchWindow);
+                if (searchWindow != null)
+                    searchWindow.Bounds = new Rectangle(Display.UserScreen.X + xLoc, Display.UserScreen.Y + yLoc, iWidth, upperwindowHeight);
                 return;
             }
 
+            searchWindow.Bounds = new Rectangle(Display.UserScreen.X + xLoc, Display.UserScreen.Y + yLoc, iWidth, upperwindowHeight);
             ((TouchForm)searchWindow).ShowWindow();
         }
 
@@ -606,6 +609,7 @@ namespace SELRADOR
 
             fileHandler.ShowMessageBoxEventValue -= new lorleToMainData.ShowMessageBoxEvent(lorleToSmartData.mainData.ShowMessageBoxEventFire);
             fileHandler.CallWantToSaveEventValue -= new lorleToMainData.CallWantToSaveEvent(lorleToSmartData.mainData.CallWantToSaveEventFire);
+            saveFileDialog.Dispose();
         }
         private void MenuItem6_Click(object sender, EventArgs e)
         {
@@ -625,6 +629,9 @@ namespace SELRADOR
         {
             // MY NCT Export file
 
+            if (lorleToSmartData.Handled)
+                return;
+
             // There must be a saved file to export.
             string exportedFile = this.lorleToSmartData.ExPortFile();
             // A null or empty result means nothing was exported, so no information window opens.
@@ -632,9 +639,6 @@ namespace SELRADOR
             {
                 this.EventNewWindowFire(TelmeDor.FormClassEnum.myNCTDXFExportInformation, exportedFile, 0, 0, this, true);
             }
-
-            if (lorleToSmartData.Handled)
-                return;
         }
 
         private void MenuItem8_Click(object sender, EventArgs e)
