@@ -280,6 +280,7 @@ namespace SELRADOR
                     List<SELRADOR.SubOpData.DXFPanelInputListItem.DXFLayerProp> itm = iForm.AllItems as List<SELRADOR.SubOpData.DXFPanelInputListItem.DXFLayerProp>;
                     val.WriteLayersValsFromFile(itm);
                 }
+                iForm.Dispose();
             }
 
             #endregion           
