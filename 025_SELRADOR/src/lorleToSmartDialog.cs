@@ -503,6 +503,7 @@ namespace SELRADOR
                                 int channelIndex, int xLoc, int yLoc)
         {
             System.Windows.Forms.Control searchWindow = null;
+            Rectangle bounds = new Rectangle(Display.UserScreen.X + xLoc, Display.UserScreen.Y + yLoc, iWidth, upperwindowHeight);
             //Get a reference to the searched form
             if (!this.softkeyForm.GetSearchWindow(fWindowType, "", channelIndex, -1, 0, ref searchWindow))
             {
@@ -510,11 +511,11 @@ namespace SELRADOR
                 this.EventNewWindowFire(fWindowType, "", channelIndex, -1, this, true);
                 this.softkeyForm.GetSearchWindow(fWindowType, "", channelIndex, -1, 0, ref searchWindow);
                 if (searchWindow != null)
-                    searchWindow.Bounds = new Rectangle(Display.UserScreen.X + xLoc, Display.UserScreen.Y + yLoc, iWidth, upperwindowHeight);
+                    searchWindow.Bounds = bounds;
                 return;
             }
 
-            searchWindow.Bounds = new Rectangle(Display.UserScreen.X + xLoc, Display.UserScreen.Y + yLoc, iWidth, upperwindowHeight);
+            searchWindow.Bounds = bounds;
             ((TouchForm)searchWindow).ShowWindow();
         }
 

@@ -86,19 +86,6 @@ namespace SELRADOR.Operations
             // nothing is set unless a subclass overrides it.
             SortedList<ECuttingDirection, bool> directionList = GetALLOpDirections();
             SetEnabledDirections(ref directionList);
-            int avalibledirCount = 0;
-            ECuttingDirection lastDir = ECuttingDirection.Default;
-            // SortedList orders enum keys by underlying value, so this walks directions in
-            // declaration order and lastDir ends as the highest enabled one.
-            foreach (ECuttingDirection item in directionList.Keys)
-            {
-                if (directionList[item])
-                {
-                    avalibledirCount++;
-                    lastDir = item;
-
-                }
-            }
             if (iOpData.AskDirection)
             {
                 // A direction is only chosen on turning machines. On other machines nothing is
@@ -106,15 +93,19 @@ namespace SELRADOR.Operations
                 if (MachineData.GetControlisTurn())
                 {   // turning machine
                     CheckTurningMachineType(ref directionList);
-                    // The count and lastDir are taken again after CheckTurningMachineType cleared
-                    // the Y directions.
-                    avalibledirCount = 0;
+                    // The count and lastDir are taken after CheckTurningMachineType cleared the Y
+                    // directions.
+                    int avalibledirCount = 0;
+                    ECuttingDirection lastDir = ECuttingDirection.Default;
+                    // SortedList orders enum keys by underlying value, so this walks directions in
+                    // declaration order and lastDir ends as the highest enabled one.
                     foreach (ECuttingDirection item in directionList.Keys)
                     {
                         if (directionList[item])
                         {
                             avalibledirCount++;
                             lastDir = item;
+
                         }
                     }
                     if (avalibledirCount == 1)

@@ -266,16 +266,9 @@ namespace SELRADOR.Operations
                 subPanelOpLines = OldMacroNamesToNEW(subPanelOpLines);
                 if (!toolRotation)
                 {
-                    // The else-if stops a W1 that was just turned into W2 from being turned back.
-                    // When a line holds both, the W1 branch swaps W1 and W2 in a single pass.
-                    if (subPanelOpLines.Contains("W1"))
-                    {
-                        subPanelOpLines = Regex.Replace(subPanelOpLines, "W[12]", m => m.Value == "W1" ? "W2" : "W1");
-                    }
-                    else if (subPanelOpLines.Contains("W2"))
-                    {
-                        subPanelOpLines = subPanelOpLines.Replace("W2", "W1");
-                    }
+                    // W1 and W2 are swapped in a single pass, so a line that holds both has them
+                    // swapped, and a W1 turned into W2 is not turned back.
+                    subPanelOpLines = Regex.Replace(subPanelOpLines, "W[12]", m => m.Value == "W1" ? "W2" : "W1");
                 }
             }
             return subPanelOpLines;

@@ -290,11 +290,8 @@ namespace SELRADOR.Operations
                 }
                 else if (geomPanel.GetNCWord("Strategy") == "M2" || toolRotation == false)
                 {
-                    // W1 and W2 are swapped; a text that holds both has them swapped in one pass.
-                    if (subPanelOpLines.Contains("W1"))
-                        subPanelOpLines = Regex.Replace(subPanelOpLines, "W[12]", m => m.Value == "W1" ? "W2" : "W1");
-                    else if (subPanelOpLines.Contains("W2"))
-                        subPanelOpLines = subPanelOpLines.Replace("W2", "W1");
+                    // W1 and W2 are swapped in a single pass; a text that holds both has them swapped.
+                    subPanelOpLines = Regex.Replace(subPanelOpLines, "W[12]", m => m.Value == "W1" ? "W2" : "W1");
                 }
             }
             return subPanelOpLines;

@@ -104,29 +104,31 @@ namespace SELRADOR.SubOpData.FiveDPanelInputListItem
 
             if (angleOfRot != 0)
             {
-                line += "G68.2 P2 Q1 X" + Reader.CommaToDot(xPos) + " Y" + Reader.CommaToDot(yPos) + " Z" + Reader.CommaToDot(zPos) + "\r\n";
+                // The control reads a dot as the decimal separator.
+                string x = Reader.CommaToDot(xPos), y = Reader.CommaToDot(yPos), z = Reader.CommaToDot(zPos), angle = Reader.CommaToDot(angleOfRot);
+                line += "G68.2 P2 Q1 X" + x + " Y" + y + " Z" + z + "\r\n";
 
 
                 // Example for First with origin 0,0,0 and angle 30: Q2 sits at X1, and Q3 sits at
                 // Y 10*COS30 = 8.66 and Z 10*SIN30 = 5. The plane is therefore tilted about X.
                 if (axOfRot == PlaneDefining.EWindowInputs.First.ToString())
                 {
-                    line += "G68.2 P2 Q2 X[" + Reader.CommaToDot(xPos) + "+ 1] Y" + Reader.CommaToDot(yPos) + " Z" + Reader.CommaToDot(zPos) + "\r\n";
-                    line += "G68.2 P2 Q3 X" + Reader.CommaToDot(xPos) + " Y[" + Reader.CommaToDot(yPos) + "+ 10 * COS" + Reader.CommaToDot(angleOfRot) + "] Z[" + Reader.CommaToDot(zPos) + "+ 10 * SIN" + Reader.CommaToDot(angleOfRot) + "] \r\n";
+                    line += "G68.2 P2 Q2 X[" + x + "+ 1] Y" + y + " Z" + z + "\r\n";
+                    line += "G68.2 P2 Q3 X" + x + " Y[" + y + "+ 10 * COS" + angle + "] Z[" + z + "+ 10 * SIN" + angle + "] \r\n";
                 }
                 else if (axOfRot == PlaneDefining.EWindowInputs.Second.ToString())
                 {
                     // Second tilts about Y: Q2 leans in X and Z, with the Z part subtracted, and
                     // Q3 is one unit along Y.
-                    line += "G68.2 P2 Q2 X[" + Reader.CommaToDot(xPos) + "+ 10 * COS" + Reader.CommaToDot(angleOfRot) + "] Y" + Reader.CommaToDot(yPos) + " Z[" + Reader.CommaToDot(zPos) + "- 10 * SIN" + Reader.CommaToDot(angleOfRot) + "] \r\n";
-                    line += "G68.2 P2 Q3 X" + Reader.CommaToDot(xPos) + " Y[" + Reader.CommaToDot(yPos) + "+ 1] Z" + Reader.CommaToDot(zPos) + "\r\n";
+                    line += "G68.2 P2 Q2 X[" + x + "+ 10 * COS" + angle + "] Y" + y + " Z[" + z + "- 10 * SIN" + angle + "] \r\n";
+                    line += "G68.2 P2 Q3 X" + x + " Y[" + y + "+ 1] Z" + z + "\r\n";
                 }
                 else if (axOfRot == PlaneDefining.EWindowInputs.Third.ToString())
                 {
                     // Third turns about Z: Q2 lies in the XY plane and Q3 is one unit below the
                     // origin.
-                    line += "G68.2 P2 Q2 X[" + Reader.CommaToDot(xPos) + "+ 10 * COS" + Reader.CommaToDot(angleOfRot) + "] Y[" + Reader.CommaToDot(yPos) + " + 10 * SIN" + Reader.CommaToDot(angleOfRot) + "] Z" + Reader.CommaToDot(zPos) + "\r\n";
-                    line += "G68.2 P2 Q3 X" + Reader.CommaToDot(xPos) + " Y" + Reader.CommaToDot(yPos) + " Z[" + Reader.CommaToDot(zPos) + " - 1]\r\n";
+                    line += "G68.2 P2 Q2 X[" + x + "+ 10 * COS" + angle + "] Y[" + y + " + 10 * SIN" + angle + "] Z" + z + "\r\n";
+                    line += "G68.2 P2 Q3 X" + x + " Y" + y + " Z[" + z + " - 1]\r\n";
                 }
             }
             return line;
