@@ -18,16 +18,16 @@ namespace CynoNex
                 else
                 {
                     int index = 0;
-                    double num1 = 0.0;
+                    double rotateAngle = 0.0;
                     for (index = 0; index < 3; ++index)
                     {
-                        num1 = COffsetInterface.WorkOffset.Rotate[this.ChannelIndex, this.workoffsetnumber, index];
-                        if (num1 != 0.0)
+                        rotateAngle = COffsetInterface.WorkOffset.Rotate[this.ChannelIndex, this.workoffsetnumber, index];
+                        if (rotateAngle != 0.0)
                             break;
                     }
-                    if (num1 != 0.0)
+                    if (rotateAngle != 0.0)
                     {
-                        this.dRot = num1 / 180.0 * Math.PI;
+                        this.dRot = rotateAngle / 180.0 * Math.PI;
                         if (index == 0)
                         {
                             this.ax1 = this.axX;
@@ -56,221 +56,221 @@ namespace CynoNex
             }
             else
                 this.dRot = 0.0;
-            bool flag1 = TelmeDor.Config.Debug.CountNr == 0;
-            int num2 = -1;
-            int num3 = -1;
-            bool flag2 = COffsetInterface.EnabledDynamicWorkOffset[base.ChannelIndex] && this.workoffsetnumber > this.nrSubWork + 5;
-            if (flag2)
+            bool writeDebug = TelmeDor.Config.Debug.CountNr == 0;
+            int rotFirstLocal = -1;
+            int rotSecLocal = -1;
+            bool dynamicWorkOffset = COffsetInterface.EnabledDynamicWorkOffset[base.ChannelIndex] && this.workoffsetnumber > this.nrSubWork + 5;
+            if (dynamicWorkOffset)
             {
-                double num4 = 0.0;
-                double num5 = 0.0;
-                double num6 = 0.0;
-                double num7 = 0.0;
+                double rotFirstPos = 0.0;
+                double rotSecPos = 0.0;
+                double rotFirstOffset = 0.0;
+                double rotSecOffset = 0.0;
                 if (this.axRotFirst >= 0 && this.axRotFirst < TelmeDor.Config.NumberOfAxes)
                 {
-                    num2 = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(this.axRotFirst, base.ChannelIndex);
-                    if (num2 > -1)
+                    rotFirstLocal = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(this.axRotFirst, base.ChannelIndex);
+                    if (rotFirstLocal > -1)
                     {
                         if (!FWoff.NeedMachPos)
                         {
-                            if (this.AbsPos.Count > 0 && num2 < this.AbsPos.Count)
-                                num4 = this.AbsPos[num2];
+                            if (this.AbsPos.Count > 0 && rotFirstLocal < this.AbsPos.Count)
+                                rotFirstPos = this.AbsPos[rotFirstLocal];
                             if (!FWoff.NeedCommonAngle)
-                                num4 -= COffsetInterface.WorkOffset.Offset[-1, this.axRotFirst];
+                                rotFirstPos -= COffsetInterface.WorkOffset.Offset[-1, this.axRotFirst];
                         }
-                        else if (this.MachPos.Count > 0 && num2 < this.MachPos.Count)
-                            num4 = this.MachPos[num2];
+                        else if (this.MachPos.Count > 0 && rotFirstLocal < this.MachPos.Count)
+                            rotFirstPos = this.MachPos[rotFirstLocal];
                     }
                 }
                 if (this.axRotSec >= 0 && this.axRotSec < TelmeDor.Config.NumberOfAxes)
                 {
-                    num3 = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(this.axRotSec, base.ChannelIndex);
-                    if (num3 > -1)
+                    rotSecLocal = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(this.axRotSec, base.ChannelIndex);
+                    if (rotSecLocal > -1)
                     {
                         if (!FWoff.NeedMachPos)
                         {
-                            if (this.AbsPos.Count > 0 && num3 < this.AbsPos.Count)
-                                num5 = this.AbsPos[num3];
+                            if (this.AbsPos.Count > 0 && rotSecLocal < this.AbsPos.Count)
+                                rotSecPos = this.AbsPos[rotSecLocal];
                             if (!FWoff.NeedCommonAngle)
-                                num5 -= COffsetInterface.WorkOffset.Offset[-1, this.axRotSec];
+                                rotSecPos -= COffsetInterface.WorkOffset.Offset[-1, this.axRotSec];
                         }
-                        else if (this.MachPos.Count > 0 && num3 < this.MachPos.Count)
-                            num5 = this.MachPos[num3];
+                        else if (this.MachPos.Count > 0 && rotSecLocal < this.MachPos.Count)
+                            rotSecPos = this.MachPos[rotSecLocal];
                     }
                 }
-                if (flag1)
-                    TelmeDor.Config.Debug.Write("A" + (object)this.axRotFirst + "(" + (object)num2 + ") " + (object)num4 + " A" + (object)this.axRotSec + "(" + (object)num3 + ") " + (object)num5);
+                if (writeDebug)
+                    TelmeDor.Config.Debug.Write("A" + this.axRotFirst + "(" + rotFirstLocal + ") " + rotFirstPos + " A" + this.axRotSec + "(" + rotSecLocal + ") " + rotSecPos);
                 CMatrixVector cmatrixVector = new CMatrixVector();
                 if (this.c5DTyp == '2')
                 {
                     CMatrixVector vector = new CMatrixVector(this.dRot1X, this.dRot1Y, this.dRot1Z);
-                    CMatrixVector cmatrixVector1 = new CMatrixVector(this.dRot2X, this.dRot2Y, this.dRot2Z);
+                    CMatrixVector vectorRot2 = new CMatrixVector(this.dRot2X, this.dRot2Y, this.dRot2Z);
                     if (this.axRotFirst >= 0 && this.axRotFirst < TelmeDor.Config.NumberOfAxes)
                     {
-                        num6 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.axRotFirst];
-                        num6 += COffsetInterface.WorkOffset.Offset[-1, this.axRotFirst];
+                        rotFirstOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.axRotFirst];
+                        rotFirstOffset += COffsetInterface.WorkOffset.Offset[-1, this.axRotFirst];
                     }
                     else
-                        num6 = 0.0;
+                        rotFirstOffset = 0.0;
                     if (this.axRotSec >= 0 && this.axRotSec < TelmeDor.Config.NumberOfAxes)
                     {
-                        num7 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.axRotSec];
-                        num7 += COffsetInterface.WorkOffset.Offset[-1, this.axRotSec];
+                        rotSecOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.axRotSec];
+                        rotSecOffset += COffsetInterface.WorkOffset.Offset[-1, this.axRotSec];
                     }
                     else
-                        num7 = 0.0;
-                    this.CalcMatrix(num6, num7);
-                    this.vectorOffs5D = this.matrix1 * cmatrixVector1 + vector;
-                    if (flag1)
-                        TelmeDor.Config.Debug.Write("5D x: " + (object)this.vectorOffs5D.X + " y: " + (object)this.vectorOffs5D.Y + " z: " + (object)this.vectorOffs5D.Z);
+                        rotSecOffset = 0.0;
+                    this.CalcMatrix(rotFirstOffset, rotSecOffset);
+                    this.vectorOffs5D = this.matrix1 * vectorRot2 + vector;
+                    if (writeDebug)
+                        TelmeDor.Config.Debug.Write("5D x: " + this.vectorOffs5D.X + " y: " + this.vectorOffs5D.Y + " z: " + this.vectorOffs5D.Z);
                 }
                 if (this.c5DTyp == '3')
                 {
                     CMatrixVector vector = new CMatrixVector(this.dRot1X, this.dRot1Y, this.dRot1Z);
-                    double num9;
+                    double secAxisOffset;
                     if (this.axRotSec >= 0 && this.axRotSec < TelmeDor.Config.NumberOfAxes)
                     {
-                        num9 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.axRotSec];
-                        num9 += COffsetInterface.WorkOffset.Offset[-1, this.axRotSec];
+                        secAxisOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.axRotSec];
+                        secAxisOffset += COffsetInterface.WorkOffset.Offset[-1, this.axRotSec];
                     }
                     else
-                        num9 = 0.0;
+                        secAxisOffset = 0.0;
                     this.vectorOffs5D = vector;
-                    if (flag1)
-                        TelmeDor.Config.Debug.Write("5D x: " + (object)this.vectorOffs5D.X + " y: " + (object)this.vectorOffs5D.Y + " z: " + (object)this.vectorOffs5D.Z);
+                    if (writeDebug)
+                        TelmeDor.Config.Debug.Write("5D x: " + this.vectorOffs5D.X + " y: " + this.vectorOffs5D.Y + " z: " + this.vectorOffs5D.Z);
                 }
             }
             else
             {
                 this.vectorOffs5D.Clear();
-                if (flag1)
-                    TelmeDor.Config.Debug.Write("5D x: " + (object)this.vectorOffs5D.X + " y: " + (object)this.vectorOffs5D.Y + " z: " + (object)this.vectorOffs5D.Z);
+                if (writeDebug)
+                    TelmeDor.Config.Debug.Write("5D x: " + this.vectorOffs5D.X + " y: " + this.vectorOffs5D.Y + " z: " + this.vectorOffs5D.Z);
             }
-            int index1 = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, this.tooloffsetnumber, this.formTypeActive);
-            int index2 = -1;
-            int num10 = -1;
-            int num11 = index1;
+            int globalToolNr = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, this.tooloffsetnumber, this.formTypeActive);
+            int globalAxisIndex = -1;
+            int toolChannel = -1;
+            int toolNr = globalToolNr;
             if (TelmeDor.Config.NewSaveToFram)
             {
-                num10 = this.ChannelIndex;
-                num11 = this.tooloffsetnumber;
+                toolChannel = this.ChannelIndex;
+                toolNr = this.tooloffsetnumber;
             }
-            int num12 = 0;
+            int lengthCellNr = 0;
             if (this.c5DTyp != '0')
             {
                 if (this.axZ > -1 && AlnoTo.Channel.Positions.AxPosAllData[this.axZ].LengthCellNr != 0)
-                    num12 = AlnoTo.Channel.Positions.AxPosAllData[this.axZ].LengthCellNr;
-                if (num12 == 0 && this.axY > -1 && AlnoTo.Channel.Positions.AxPosAllData[this.axY].LengthCellNr != 0)
-                    num12 = AlnoTo.Channel.Positions.AxPosAllData[this.axY].LengthCellNr;
-                if (num12 == 0 && this.axX > -1 && AlnoTo.Channel.Positions.AxPosAllData[this.axX].LengthCellNr != 0)
-                    num12 = AlnoTo.Channel.Positions.AxPosAllData[this.axX].LengthCellNr;
+                    lengthCellNr = AlnoTo.Channel.Positions.AxPosAllData[this.axZ].LengthCellNr;
+                if (lengthCellNr == 0 && this.axY > -1 && AlnoTo.Channel.Positions.AxPosAllData[this.axY].LengthCellNr != 0)
+                    lengthCellNr = AlnoTo.Channel.Positions.AxPosAllData[this.axY].LengthCellNr;
+                if (lengthCellNr == 0 && this.axX > -1 && AlnoTo.Channel.Positions.AxPosAllData[this.axX].LengthCellNr != 0)
+                    lengthCellNr = AlnoTo.Channel.Positions.AxPosAllData[this.axX].LengthCellNr;
             }
             for (int localAxisIndex = 0; localAxisIndex < AlnoTo.Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; ++localAxisIndex)
             {
-                index2 = AlnoTo.Channel.Positions.CalGlobalAxisIndex(localAxisIndex, this.ChannelIndex);
-                double num4 = AlnoTo.Channel.Positions.AxPosAllData[index2].Machine_ActPos;
-                double num5 = 0.0;
-                double num6 = 0.0;
-                if (flag2 && index2 > -1)
+                globalAxisIndex = AlnoTo.Channel.Positions.CalGlobalAxisIndex(localAxisIndex, this.ChannelIndex);
+                double machinePos = AlnoTo.Channel.Positions.AxPosAllData[globalAxisIndex].Machine_ActPos;
+                double workOffsetValue = 0.0;
+                double offset5D = 0.0;
+                if (dynamicWorkOffset && globalAxisIndex > -1)
                 {
-                    if (index2 == this.axX)
-                        num6 = this.vectorOffs5D.X;
-                    if (index2 == this.axY)
-                        num6 = this.vectorOffs5D.Y;
-                    if (index2 == this.axZ)
-                        num6 = this.vectorOffs5D.Z;
+                    if (globalAxisIndex == this.axX)
+                        offset5D = this.vectorOffs5D.X;
+                    if (globalAxisIndex == this.axY)
+                        offset5D = this.vectorOffs5D.Y;
+                    if (globalAxisIndex == this.axZ)
+                        offset5D = this.vectorOffs5D.Z;
                 }
-                double num7 = 0.0;
-                double num13 = 0.0;
+                double toolCorr = 0.0;
+                double lengthCorr = 0.0;
                 if (this.formTypeActive == Params.FormTypeEnum.Mill)
                 {
-                    if (index2 == -1)
+                    if (globalAxisIndex == -1)
                         return;
                     if (localAxisIndex == this.RefAxis)
                     {
                         if (this.workoffsetnumber > -1)
-                            num5 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, index2];
-                        if (index1 > -1)
+                            workOffsetValue = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, globalAxisIndex];
+                        if (globalToolNr > -1)
                         {
                             if (TelmeDor.Config.NewSaveToFram)
-                                num7 = COffsetInterface.ToolOffsetMill.LGeom[this.ChannelIndex, this.tooloffsetnumber] + COffsetInterface.ToolOffsetMill.LWear[this.ChannelIndex, this.tooloffsetnumber];
+                                toolCorr = COffsetInterface.ToolOffsetMill.LGeom[this.ChannelIndex, this.tooloffsetnumber] + COffsetInterface.ToolOffsetMill.LWear[this.ChannelIndex, this.tooloffsetnumber];
                             else
-                                num7 = COffsetInterface.ToolOffsetMill.LGeom[-1, index1] + COffsetInterface.ToolOffsetMill.LWear[-1, index1];
+                                toolCorr = COffsetInterface.ToolOffsetMill.LGeom[-1, globalToolNr] + COffsetInterface.ToolOffsetMill.LWear[-1, globalToolNr];
                             if (this.bRefAxisNeg)
-                                num7 *= -1.0;
-                            num13 = num7;
+                                toolCorr *= -1.0;
+                            lengthCorr = toolCorr;
                         }
                     }
                     else
                     {
                         if (this.workoffsetnumber > -1)
-                            num5 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, index2];
-                        if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && (localAxisIndex == this.axLocX || localAxisIndex == this.axLocY || localAxisIndex == this.axLocZ) && index1 > -1)
+                            workOffsetValue = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, globalAxisIndex];
+                        if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && (localAxisIndex == this.axLocX || localAxisIndex == this.axLocY || localAxisIndex == this.axLocZ) && globalToolNr > -1)
                         {
                             int r = 0;
                             if (localAxisIndex == this.axLocY)
                                 r = 1;
                             else if (localAxisIndex == this.axLocZ)
                                 r = 2;
-                            num7 = COffsetInterface.ToolOffsetTurn.Geom[num10, num11, r, true];
-                            num7 += COffsetInterface.ToolOffsetTurn.Wear[num10, num11, r, true];
+                            toolCorr = COffsetInterface.ToolOffsetTurn.Geom[toolChannel, toolNr, r, true];
+                            toolCorr += COffsetInterface.ToolOffsetTurn.Wear[toolChannel, toolNr, r, true];
                             if (this.bRefAxisNeg)
-                                num7 *= -1.0;
-                            num13 = num7;
+                                toolCorr *= -1.0;
+                            lengthCorr = toolCorr;
                         }
                     }
-                    num5 += COffsetInterface.WorkOffset.Offset[-1, index2];
+                    workOffsetValue += COffsetInterface.WorkOffset.Offset[-1, globalAxisIndex];
                 }
                 else if (this.formTypeActive == Params.FormTypeEnum.Lathe)
                 {
-                    int correctionAxis = this.GetCorrectionAxis(index2);
+                    int correctionAxis = this.GetCorrectionAxis(globalAxisIndex);
                     if (correctionAxis > 2)
                         correctionAxis = -1;
                     int wayValue = 1;
-                    num7 = this.GetSecondCorrection(correctionAxis, index1, this.tooloffsetnumber, ref wayValue);
+                    toolCorr = this.GetSecondCorrection(correctionAxis, globalToolNr, this.tooloffsetnumber, ref wayValue);
                     int globalToolOffsetNumber = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, this.tooloffsetnumberwear, this.formTypeActive);
-                    if (this.workoffsetnumber > -2 && index2 != -1)
-                        num5 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, index2];
-                    num5 += COffsetInterface.WorkOffset.Offset[-1, index2];
-                    double num8 = 0.0;
-                    double num9 = 0.0;
+                    if (this.workoffsetnumber > -2 && globalAxisIndex != -1)
+                        workOffsetValue = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, globalAxisIndex];
+                    workOffsetValue += COffsetInterface.WorkOffset.Offset[-1, globalAxisIndex];
+                    double turnGeom = 0.0;
+                    double turnWear = 0.0;
                     if (correctionAxis != -1)
                     {
-                        if (index1 > -1)
+                        if (globalToolNr > -1)
                         {
                             if (TelmeDor.Config.NewSaveToFram)
-                                num8 = COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.tooloffsetnumber, correctionAxis, true];
+                                turnGeom = COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.tooloffsetnumber, correctionAxis, true];
                             else
-                                num8 = COffsetInterface.ToolOffsetTurn.Geom[-1, index1, correctionAxis, true];
+                                turnGeom = COffsetInterface.ToolOffsetTurn.Geom[-1, globalToolNr, correctionAxis, true];
                         }
                         if (globalToolOffsetNumber > -1)
                         {
                             if (TelmeDor.Config.NewSaveToFram)
-                                num9 = COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.tooloffsetnumberwear, correctionAxis, true];
+                                turnWear = COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.tooloffsetnumberwear, correctionAxis, true];
                             else
-                                num9 = COffsetInterface.ToolOffsetTurn.Wear[-1, globalToolOffsetNumber, correctionAxis, true];
+                                turnWear = COffsetInterface.ToolOffsetTurn.Wear[-1, globalToolOffsetNumber, correctionAxis, true];
                         }
                     }
-                    num13 += (num8 + num7 + num9) * (double)wayValue;
+                    lengthCorr += (turnGeom + toolCorr + turnWear) * (double)wayValue;
                 }
-                if (index2 > -1 && AlnoTo.Measure.Axes.AxData[index2].Diam)
-                    num13 *= 2.0;
+                if (globalAxisIndex > -1 && AlnoTo.Measure.Axes.AxData[globalAxisIndex].Diam)
+                    lengthCorr *= 2.0;
                 if (this.miwoffCorrAct.Checked && this.bStateWork)
                 {
-                    if (index2 > -1)
-                        num13 = AlnoTo.Channel.Positions.AxPosAllData[index2].DynLengthCorr;
+                    if (globalAxisIndex > -1)
+                        lengthCorr = AlnoTo.Channel.Positions.AxPosAllData[globalAxisIndex].DynLengthCorr;
                     else
-                        num13 = 0.0;
+                        lengthCorr = 0.0;
                 }
-                if (AlnoTo.Measure.Axes.AxData[index2].Diam)
-                    num5 *= 2.0;
-                if (index2 > -1 && AlnoTo.Measure.Axes.AxData[index2].Diam)
-                    num7 *= 2.0;
-                double num14 = num4;
-                if (COffsetInterface.SlantAngleValues[base.ChannelIndex].Enabled && index2 > -1)
+                if (AlnoTo.Measure.Axes.AxData[globalAxisIndex].Diam)
+                    workOffsetValue *= 2.0;
+                if (globalAxisIndex > -1 && AlnoTo.Measure.Axes.AxData[globalAxisIndex].Diam)
+                    toolCorr *= 2.0;
+                double slantMachPos = machinePos;
+                if (COffsetInterface.SlantAngleValues[base.ChannelIndex].Enabled && globalAxisIndex > -1)
                 {
                     sbyte slantIndex = 0;
-                    num14 = COffset.GetMachPosWithSlant(base.ChannelIndex, index2, ref slantIndex);
+                    slantMachPos = COffset.GetMachPosWithSlant(base.ChannelIndex, globalAxisIndex, ref slantIndex);
                     double slantAngle = 0.0;
                     if ((int)slantIndex < 0)
                     {
@@ -282,341 +282,341 @@ namespace CynoNex
                     }
                     this.PosAbs.SetSlantValue(localAxisIndex, (byte)slantIndex, slantAngle);
                 }
-                double newValue = num14 - AlnoTo.Channel.Positions.InchDetCalculatorIn(num5 + num6 + num13, this.ChannelIndex, !AlnoTo.Measure.Axes.AxData[index2].Rotary);
-                double num18 = num14 - AlnoTo.Channel.Positions.InchDetCalculatorIn(num5 + num6, this.ChannelIndex, !AlnoTo.Measure.Axes.AxData[index2].Rotary);
-                this.PosMach.SetValue(localAxisIndex, num4);
+                double newValue = slantMachPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(workOffsetValue + offset5D + lengthCorr, this.ChannelIndex, !AlnoTo.Measure.Axes.AxData[globalAxisIndex].Rotary);
+                double posNoToolCorr = slantMachPos - AlnoTo.Channel.Positions.InchDetCalculatorIn(workOffsetValue + offset5D, this.ChannelIndex, !AlnoTo.Measure.Axes.AxData[globalAxisIndex].Rotary);
+                this.PosMach.SetValue(localAxisIndex, machinePos);
                 if (this.MachPos.ContainsKey(localAxisIndex))
                     this.MachPos.Remove(localAxisIndex);
-                this.MachPos.Add(localAxisIndex, num4);
+                this.MachPos.Add(localAxisIndex, machinePos);
                 bool bRotated = false;
-                if (index2 == this.ax1 || index2 == this.ax2)
+                if (globalAxisIndex == this.ax1 || globalAxisIndex == this.ax2)
                 {
                     if (this.dRot != 0.0)
                     {
                         if (!this.miwoffNoRot.Enabled || !this.miwoffNoRot.Checked)
                         {
-                            double num8 = 0.0;
-                            double num9 = 0.0;
-                            double num15 = 0.0;
-                            double a = num18;
-                            if (index2 == this.ax1)
+                            double otherAxisPos = 0.0;
+                            double otherToolCorr = 0.0;
+                            double otherLengthCorr = 0.0;
+                            double axisPos = posNoToolCorr;
+                            if (globalAxisIndex == this.ax1)
                             {
                                 this.PosAbs.SetRotValue(localAxisIndex, (byte)1, this.dRot * 180.0 / Math.PI);
                                 if (this.ax2 > -1)
                                 {
-                                    double value1 = 0.0;
-                                    sbyte index3;
+                                    double otherWorkOffset = 0.0;
+                                    sbyte otherSlantIndex;
                                     if (this.formTypeActive == Params.FormTypeEnum.Mill)
                                     {
                                         if (this.bRTM)
-                                            a -= num13;
+                                            axisPos -= lengthCorr;
                                         if (this.axLoc2 == this.RefAxis)
                                         {
                                             if (this.workoffsetnumber > -1)
-                                                value1 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax2];
-                                            if (index1 > -1)
+                                                otherWorkOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax2];
+                                            if (globalToolNr > -1)
                                             {
                                                 if (TelmeDor.Config.NewSaveToFram)
-                                                    num9 = COffsetInterface.ToolOffsetMill.LGeom[this.ChannelIndex, this.tooloffsetnumber] + COffsetInterface.ToolOffsetMill.LWear[this.ChannelIndex, this.tooloffsetnumber];
+                                                    otherToolCorr = COffsetInterface.ToolOffsetMill.LGeom[this.ChannelIndex, this.tooloffsetnumber] + COffsetInterface.ToolOffsetMill.LWear[this.ChannelIndex, this.tooloffsetnumber];
                                                 else
-                                                    num9 = COffsetInterface.ToolOffsetMill.LGeom[-1, index1] + COffsetInterface.ToolOffsetMill.LWear[-1, index1];
+                                                    otherToolCorr = COffsetInterface.ToolOffsetMill.LGeom[-1, globalToolNr] + COffsetInterface.ToolOffsetMill.LWear[-1, globalToolNr];
                                                 if (this.bRefAxisNeg)
-                                                    num9 *= -1.0;
-                                                num15 = num9;
+                                                    otherToolCorr *= -1.0;
+                                                otherLengthCorr = otherToolCorr;
                                                 if (this.bRTM)
-                                                    num8 -= num15;
+                                                    otherAxisPos -= otherLengthCorr;
                                             }
                                         }
                                         else
                                         {
                                             if (this.workoffsetnumber > -1)
-                                                value1 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax2];
-                                            if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && (this.axLoc2 == this.axLocX || this.axLoc2 == this.axLocY || this.axLoc2 == this.axLocZ) && index1 > -1)
+                                                otherWorkOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax2];
+                                            if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && (this.axLoc2 == this.axLocX || this.axLoc2 == this.axLocY || this.axLoc2 == this.axLocZ) && globalToolNr > -1)
                                             {
                                                 int r = 0;
                                                 if (this.axLoc2 == this.axLocY)
                                                     r = 1;
                                                 if (this.axLoc2 == this.axLocZ)
                                                     r = 2;
-                                                num9 = COffsetInterface.ToolOffsetTurn.Geom[num10, num11, r, true];
-                                                num9 += COffsetInterface.ToolOffsetTurn.Wear[num10, num11, r, true];
+                                                otherToolCorr = COffsetInterface.ToolOffsetTurn.Geom[toolChannel, toolNr, r, true];
+                                                otherToolCorr += COffsetInterface.ToolOffsetTurn.Wear[toolChannel, toolNr, r, true];
                                                 if (this.bRefAxisNeg)
-                                                    num9 *= -1.0;
-                                                num15 = num9;
+                                                    otherToolCorr *= -1.0;
+                                                otherLengthCorr = otherToolCorr;
                                                 if (this.bRTM)
-                                                    num8 -= num15;
+                                                    otherAxisPos -= otherLengthCorr;
                                             }
                                         }
-                                        value1 += COffsetInterface.WorkOffset.Offset[-1, this.ax2];
+                                        otherWorkOffset += COffsetInterface.WorkOffset.Offset[-1, this.ax2];
                                     }
                                     else if (this.formTypeActive == Params.FormTypeEnum.Lathe)
                                     {
                                         if (this.bRTL)
-                                            a -= num13;
+                                            axisPos -= lengthCorr;
                                         int correctionAxis = this.GetCorrectionAxis(this.ax2);
                                         if (correctionAxis > 2)
                                             correctionAxis = -1;
                                         int wayValue = 1;
-                                        num9 = this.GetSecondCorrection(correctionAxis, index1, this.tooloffsetnumber, ref wayValue);
+                                        otherToolCorr = this.GetSecondCorrection(correctionAxis, globalToolNr, this.tooloffsetnumber, ref wayValue);
                                         int globalToolOffsetNumber = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, this.tooloffsetnumberwear, this.formTypeActive);
                                         if (this.workoffsetnumber > -2 && this.ax2 != -1)
-                                            value1 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax2];
-                                        value1 += COffsetInterface.WorkOffset.Offset[-1, this.ax2];
-                                        double num21 = 0.0;
-                                        double num22 = 0.0;
+                                            otherWorkOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax2];
+                                        otherWorkOffset += COffsetInterface.WorkOffset.Offset[-1, this.ax2];
+                                        double otherTurnGeom = 0.0;
+                                        double otherTurnWear = 0.0;
                                         if (correctionAxis != -1)
                                         {
-                                            if (index1 > -1)
+                                            if (globalToolNr > -1)
                                             {
                                                 if (TelmeDor.Config.NewSaveToFram)
-                                                    num21 = COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.tooloffsetnumber, correctionAxis, true];
+                                                    otherTurnGeom = COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.tooloffsetnumber, correctionAxis, true];
                                                 else
-                                                    num21 = COffsetInterface.ToolOffsetTurn.Geom[-1, index1, correctionAxis, true];
+                                                    otherTurnGeom = COffsetInterface.ToolOffsetTurn.Geom[-1, globalToolNr, correctionAxis, true];
                                             }
                                             if (globalToolOffsetNumber > -1)
                                             {
                                                 if (TelmeDor.Config.NewSaveToFram)
-                                                    num22 = COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.tooloffsetnumberwear, correctionAxis, true];
+                                                    otherTurnWear = COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.tooloffsetnumberwear, correctionAxis, true];
                                                 else
-                                                    num22 = COffsetInterface.ToolOffsetTurn.Wear[-1, globalToolOffsetNumber, correctionAxis, true];
+                                                    otherTurnWear = COffsetInterface.ToolOffsetTurn.Wear[-1, globalToolOffsetNumber, correctionAxis, true];
                                             }
                                         }
-                                        num15 += (num21 + num9 + num22) * (double)wayValue;
+                                        otherLengthCorr += (otherTurnGeom + otherToolCorr + otherTurnWear) * (double)wayValue;
                                     }
                                     if (AlnoTo.Measure.Axes.AxData[this.ax2].Diam)
-                                        num15 *= 2.0;
+                                        otherLengthCorr *= 2.0;
                                     if (this.miwoffCorrAct.Checked && this.bStateWork)
                                     {
                                         if (this.ax2 > -1)
-                                            num15 = AlnoTo.Channel.Positions.AxPosAllData[this.ax2].DynLengthCorr;
+                                            otherLengthCorr = AlnoTo.Channel.Positions.AxPosAllData[this.ax2].DynLengthCorr;
                                         else
-                                            num15 = 0.0;
+                                            otherLengthCorr = 0.0;
                                     }
                                     if (AlnoTo.Measure.Axes.AxData[this.ax2].Diam)
-                                        value1 *= 2.0;
+                                        otherWorkOffset *= 2.0;
                                     if (this.ax2 > -1 && AlnoTo.Measure.Axes.AxData[this.ax2].Diam)
-                                        num9 *= 2.0;
-                                    index3 = (sbyte)0;
-                                    num8 = COffset.GetMachPosWithSlant(base.ChannelIndex, this.ax2, ref index3);
-                                    num8 -= AlnoTo.Channel.Positions.InchDetCalculatorIn(value1, this.ChannelIndex, !AlnoTo.Measure.Axes.AxData[this.ax2].Rotary);
+                                        otherToolCorr *= 2.0;
+                                    otherSlantIndex = (sbyte)0;
+                                    otherAxisPos = COffset.GetMachPosWithSlant(base.ChannelIndex, this.ax2, ref otherSlantIndex);
+                                    otherAxisPos -= AlnoTo.Channel.Positions.InchDetCalculatorIn(otherWorkOffset, this.ChannelIndex, !AlnoTo.Measure.Axes.AxData[this.ax2].Rotary);
                                     if (AlnoTo.Measure.Axes.AxData[this.ax2].Diam)
-                                        num8 /= 2.0;
+                                        otherAxisPos /= 2.0;
                                     if (this.bRTL)
                                     {
                                         if (AlnoTo.Measure.Axes.AxData[this.ax2].Diam)
                                         {
-                                            num8 -= num15 / 2.0;
+                                            otherAxisPos -= otherLengthCorr / 2.0;
                                         }
                                         else
                                         {
-                                            num8 -= num15;
+                                            otherAxisPos -= otherLengthCorr;
                                         }
                                     }
                                 }
-                                if (AlnoTo.Measure.Axes.AxData[index2].Diam)
-                                    a /= 2.0;
-                                double num19 = a * Math.Cos(this.dRot) + num8 * Math.Sin(this.dRot);
-                                if (AlnoTo.Measure.Axes.AxData[index2].Diam)
-                                    num19 *= 2.0;
-                                double num20 = num19 - (AlnoTo.Channel.Positions.AxPosAllData[index2].NullShift + AlnoTo.Channel.Positions.AxPosAllData[index2].NullSet);
+                                if (AlnoTo.Measure.Axes.AxData[globalAxisIndex].Diam)
+                                    axisPos /= 2.0;
+                                double rotatedPos = axisPos * Math.Cos(this.dRot) + otherAxisPos * Math.Sin(this.dRot);
+                                if (AlnoTo.Measure.Axes.AxData[globalAxisIndex].Diam)
+                                    rotatedPos *= 2.0;
+                                double displayPos = rotatedPos - (AlnoTo.Channel.Positions.AxPosAllData[globalAxisIndex].NullShift + AlnoTo.Channel.Positions.AxPosAllData[globalAxisIndex].NullSet);
                                 if (!this.bRTL && this.formTypeActive == Params.FormTypeEnum.Lathe)
-                                    num20 -= num13;
+                                    displayPos -= lengthCorr;
                                 if (!this.bRTM && this.formTypeActive == Params.FormTypeEnum.Mill)
                                 {
                                     if (AlnoTo.Measure.Axes.AxData[this.ax1].Diam && this.ax2 > -1 && !AlnoTo.Measure.Axes.AxData[this.ax2].Diam)
                                     {
-                                        num20 = num20 - num13 * Math.Cos(this.dRot) - num15 * 2.0 * Math.Sin(this.dRot);
+                                        displayPos = displayPos - lengthCorr * Math.Cos(this.dRot) - otherLengthCorr * 2.0 * Math.Sin(this.dRot);
                                     }
                                     else if (!AlnoTo.Measure.Axes.AxData[this.ax1].Diam && this.ax2 > -1 && AlnoTo.Measure.Axes.AxData[this.ax2].Diam)
                                     {
-                                        num20 = num20 - num13 * Math.Cos(this.dRot) - num15 / 2.0 * Math.Sin(this.dRot);
+                                        displayPos = displayPos - lengthCorr * Math.Cos(this.dRot) - otherLengthCorr / 2.0 * Math.Sin(this.dRot);
                                     }
                                     else
                                     {
-                                        num20 = num20 - num13 * Math.Cos(this.dRot) - num15 * Math.Sin(this.dRot);
+                                        displayPos = displayPos - lengthCorr * Math.Cos(this.dRot) - otherLengthCorr * Math.Sin(this.dRot);
                                     }
                                 }
-                                a = num20;
+                                axisPos = displayPos;
                             }
-                            if (index2 == this.ax2)
+                            if (globalAxisIndex == this.ax2)
                             {
                                 this.PosAbs.SetRotValue(localAxisIndex, (byte)2, this.dRot * 180.0 / Math.PI);
                                 if (this.ax1 > -1)
                                 {
-                                    double value1 = 0.0;
-                                    sbyte index3;
+                                    double otherWorkOffset = 0.0;
+                                    sbyte otherSlantIndex;
                                     if (this.formTypeActive == Params.FormTypeEnum.Mill)
                                     {
                                         if (this.bRTM)
-                                            a -= num13;
+                                            axisPos -= lengthCorr;
                                         if (this.axLoc1 == this.RefAxis)
                                         {
                                             if (this.workoffsetnumber > -1)
-                                                value1 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax1];
-                                            if (index1 > -1)
+                                                otherWorkOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax1];
+                                            if (globalToolNr > -1)
                                             {
                                                 if (TelmeDor.Config.NewSaveToFram)
-                                                    num9 = COffsetInterface.ToolOffsetMill.LGeom[this.ChannelIndex, this.tooloffsetnumber] + COffsetInterface.ToolOffsetMill.LWear[this.ChannelIndex, this.tooloffsetnumber];
+                                                    otherToolCorr = COffsetInterface.ToolOffsetMill.LGeom[this.ChannelIndex, this.tooloffsetnumber] + COffsetInterface.ToolOffsetMill.LWear[this.ChannelIndex, this.tooloffsetnumber];
                                                 else
-                                                    num9 = COffsetInterface.ToolOffsetMill.LGeom[-1, index1] + COffsetInterface.ToolOffsetMill.LWear[-1, index1];
+                                                    otherToolCorr = COffsetInterface.ToolOffsetMill.LGeom[-1, globalToolNr] + COffsetInterface.ToolOffsetMill.LWear[-1, globalToolNr];
                                                 if (this.bRefAxisNeg)
-                                                    num9 *= -1.0;
-                                                num15 = num9;
+                                                    otherToolCorr *= -1.0;
+                                                otherLengthCorr = otherToolCorr;
                                                 if (this.bRTM)
-                                                    num8 -= num15;
+                                                    otherAxisPos -= otherLengthCorr;
                                             }
                                         }
                                         else
                                         {
                                             if (this.workoffsetnumber > -1)
-                                                value1 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax1];
-                                            if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && (this.axLoc1 == this.axLocX || this.axLoc1 == this.axLocY || this.axLoc1 == this.axLocZ) && index1 > -1)
+                                                otherWorkOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax1];
+                                            if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && (this.axLoc1 == this.axLocX || this.axLoc1 == this.axLocY || this.axLoc1 == this.axLocZ) && globalToolNr > -1)
                                             {
                                                 int r = 0;
                                                 if (this.axLoc1 == this.axLocY)
                                                     r = 1;
                                                 else if (this.axLoc1 == this.axLocZ)
                                                     r = 2;
-                                                num9 = COffsetInterface.ToolOffsetTurn.Geom[num10, num11, r, true];
-                                                num9 += COffsetInterface.ToolOffsetTurn.Wear[num10, num11, r, true];
+                                                otherToolCorr = COffsetInterface.ToolOffsetTurn.Geom[toolChannel, toolNr, r, true];
+                                                otherToolCorr += COffsetInterface.ToolOffsetTurn.Wear[toolChannel, toolNr, r, true];
                                                 if (this.bRefAxisNeg)
-                                                    num9 *= -1.0;
-                                                num15 = num9;
+                                                    otherToolCorr *= -1.0;
+                                                otherLengthCorr = otherToolCorr;
                                                 if (this.bRTM)
-                                                    num8 -= num15;
+                                                    otherAxisPos -= otherLengthCorr;
                                             }
                                         }
-                                        value1 += COffsetInterface.WorkOffset.Offset[-1, this.ax1];
+                                        otherWorkOffset += COffsetInterface.WorkOffset.Offset[-1, this.ax1];
                                     }
                                     else if (this.formTypeActive == Params.FormTypeEnum.Lathe)
                                     {
                                         if (this.bRTL)
-                                            a -= num13;
+                                            axisPos -= lengthCorr;
                                         int correctionAxis = this.GetCorrectionAxis(this.ax1);
                                         if (correctionAxis > 2)
                                             correctionAxis = -1;
                                         int wayValue = 1;
-                                        num9 = this.GetSecondCorrection(correctionAxis, index1, this.tooloffsetnumber, ref wayValue);
+                                        otherToolCorr = this.GetSecondCorrection(correctionAxis, globalToolNr, this.tooloffsetnumber, ref wayValue);
                                         int globalToolOffsetNumber = COffset.CalGlobalToolOffsetNumber(this.ChannelIndex, this.tooloffsetnumberwear, this.formTypeActive);
                                         if (this.workoffsetnumber > -2 && this.ax1 != -1)
-                                            value1 = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax1];
-                                        value1 += COffsetInterface.WorkOffset.Offset[-1, this.ax1];
-                                        double num21 = 0.0;
-                                        double num22 = 0.0;
+                                            otherWorkOffset = COffsetInterface.WorkOffset.Offset[this.workoffsetnumber, this.ax1];
+                                        otherWorkOffset += COffsetInterface.WorkOffset.Offset[-1, this.ax1];
+                                        double otherTurnGeom = 0.0;
+                                        double otherTurnWear = 0.0;
                                         if (correctionAxis != -1)
                                         {
-                                            if (index1 > -1)
+                                            if (globalToolNr > -1)
                                             {
                                                 if (TelmeDor.Config.NewSaveToFram)
-                                                    num21 = COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.tooloffsetnumber, correctionAxis, true];
+                                                    otherTurnGeom = COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.tooloffsetnumber, correctionAxis, true];
                                                 else
-                                                    num21 = COffsetInterface.ToolOffsetTurn.Geom[-1, index1, correctionAxis, true];
+                                                    otherTurnGeom = COffsetInterface.ToolOffsetTurn.Geom[-1, globalToolNr, correctionAxis, true];
                                             }
                                             if (globalToolOffsetNumber > -1)
                                             {
                                                 if (TelmeDor.Config.NewSaveToFram)
-                                                    num22 = COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.tooloffsetnumberwear, correctionAxis, true];
+                                                    otherTurnWear = COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.tooloffsetnumberwear, correctionAxis, true];
                                                 else
-                                                    num22 = COffsetInterface.ToolOffsetTurn.Wear[-1, globalToolOffsetNumber, correctionAxis, true];
+                                                    otherTurnWear = COffsetInterface.ToolOffsetTurn.Wear[-1, globalToolOffsetNumber, correctionAxis, true];
                                             }
                                         }
-                                        num15 += (num21 + num9 + num22) * (double)wayValue;
+                                        otherLengthCorr += (otherTurnGeom + otherToolCorr + otherTurnWear) * (double)wayValue;
                                     }
                                     if (this.ax1 > -1 && AlnoTo.Measure.Axes.AxData[this.ax1].Diam)
-                                        num15 *= 2.0;
+                                        otherLengthCorr *= 2.0;
                                     if (this.miwoffCorrAct.Checked && this.bStateWork)
                                     {
                                         if (this.ax1 > -1)
-                                            num15 = AlnoTo.Channel.Positions.AxPosAllData[this.ax1].DynLengthCorr;
+                                            otherLengthCorr = AlnoTo.Channel.Positions.AxPosAllData[this.ax1].DynLengthCorr;
                                         else
-                                            num15 = 0.0;
+                                            otherLengthCorr = 0.0;
                                     }
                                     if (AlnoTo.Measure.Axes.AxData[this.ax1].Diam)
-                                        value1 *= 2.0;
+                                        otherWorkOffset *= 2.0;
                                     if (this.ax1 > -1 && AlnoTo.Measure.Axes.AxData[this.ax1].Diam)
-                                        num9 *= 2.0;
-                                    index3 = (sbyte)0;
-                                    num8 = COffset.GetMachPosWithSlant(base.ChannelIndex, this.ax1, ref index3);
-                                    num8 -= AlnoTo.Channel.Positions.InchDetCalculatorIn(value1, this.ChannelIndex, !AlnoTo.Measure.Axes.AxData[this.ax1].Rotary);
+                                        otherToolCorr *= 2.0;
+                                    otherSlantIndex = (sbyte)0;
+                                    otherAxisPos = COffset.GetMachPosWithSlant(base.ChannelIndex, this.ax1, ref otherSlantIndex);
+                                    otherAxisPos -= AlnoTo.Channel.Positions.InchDetCalculatorIn(otherWorkOffset, this.ChannelIndex, !AlnoTo.Measure.Axes.AxData[this.ax1].Rotary);
                                     if (AlnoTo.Measure.Axes.AxData[this.ax1].Diam)
-                                        num8 /= 2.0;
+                                        otherAxisPos /= 2.0;
                                     if (this.bRTL)
                                     {
                                         if (AlnoTo.Measure.Axes.AxData[this.ax1].Diam)
                                         {
-                                            num8 -= num15 / 2.0;
+                                            otherAxisPos -= otherLengthCorr / 2.0;
                                         }
                                         else
                                         {
-                                            num8 -= num15;
+                                            otherAxisPos -= otherLengthCorr;
                                         }
                                     }
                                 }
-                                if (AlnoTo.Measure.Axes.AxData[index2].Diam)
-                                    a /= 2.0;
-                                double num19 = a * Math.Cos(this.dRot) - num8 * Math.Sin(this.dRot);
-                                if (AlnoTo.Measure.Axes.AxData[index2].Diam)
-                                    num19 *= 2.0;
-                                double num20 = num19 - (AlnoTo.Channel.Positions.AxPosAllData[index2].NullShift + AlnoTo.Channel.Positions.AxPosAllData[index2].NullSet);
+                                if (AlnoTo.Measure.Axes.AxData[globalAxisIndex].Diam)
+                                    axisPos /= 2.0;
+                                double rotatedPos = axisPos * Math.Cos(this.dRot) - otherAxisPos * Math.Sin(this.dRot);
+                                if (AlnoTo.Measure.Axes.AxData[globalAxisIndex].Diam)
+                                    rotatedPos *= 2.0;
+                                double displayPos = rotatedPos - (AlnoTo.Channel.Positions.AxPosAllData[globalAxisIndex].NullShift + AlnoTo.Channel.Positions.AxPosAllData[globalAxisIndex].NullSet);
                                 if (!this.bRTL && this.formTypeActive == Params.FormTypeEnum.Lathe)
-                                    num20 -= num13;
+                                    displayPos -= lengthCorr;
                                 if (!this.bRTM && this.formTypeActive == Params.FormTypeEnum.Mill)
                                 {
                                     if (AlnoTo.Measure.Axes.AxData[this.ax2].Diam && this.ax1 > -1 && !AlnoTo.Measure.Axes.AxData[this.ax1].Diam)
                                     {
-                                        num20 = num20 - num13 * Math.Cos(this.dRot) + num15 * 2.0 * Math.Sin(this.dRot);
+                                        displayPos = displayPos - lengthCorr * Math.Cos(this.dRot) + otherLengthCorr * 2.0 * Math.Sin(this.dRot);
                                     }
                                     else if (!AlnoTo.Measure.Axes.AxData[this.ax2].Diam && this.ax1 > -1 && AlnoTo.Measure.Axes.AxData[this.ax1].Diam)
                                     {
-                                        num20 = num20 - num13 * Math.Cos(this.dRot) + num15 / 2.0 * Math.Sin(this.dRot);
+                                        displayPos = displayPos - lengthCorr * Math.Cos(this.dRot) + otherLengthCorr / 2.0 * Math.Sin(this.dRot);
                                     }
                                     else
                                     {
-                                        num20 = num20 - num13 * Math.Cos(this.dRot) + num15 * Math.Sin(this.dRot);
+                                        displayPos = displayPos - lengthCorr * Math.Cos(this.dRot) + otherLengthCorr * Math.Sin(this.dRot);
                                     }
                                 }
-                                a = num20;
+                                axisPos = displayPos;
                             }
-                            newValue = a;
+                            newValue = axisPos;
                             bRotated = true;
                         }
                     }
                 }
                 if (!bRotated)
                     this.PosAbs.SetRotValue(localAxisIndex, (byte)0, 0.0);
-                double circVal = AlnoTo.Measure.Axes.AxData[index2].CircVal;
+                double circVal = AlnoTo.Measure.Axes.AxData[globalAxisIndex].CircVal;
                 if (circVal > 0.0)
                 {
                     newValue %= circVal;
                     if (newValue < 0.0)
                         newValue += circVal;
                 }
-                int num16 = 0;
-                if (num7 != 0.0 || !this.bLathe)
-                    num16 = this.tooloffsetnumber + 1;
+                int hNumber = 0;
+                if (toolCorr != 0.0 || !this.bLathe)
+                    hNumber = this.tooloffsetnumber + 1;
                 if (!this.bLathe && localAxisIndex != this.RefAxis)
                 {
                     if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                     {
                         if (localAxisIndex != this.axLocX && localAxisIndex != this.axLocY && localAxisIndex != this.axLocZ)
-                            num16 = 0;
-                        else if ((localAxisIndex == this.axLocX || localAxisIndex == this.axLocY) && num7 == 0.0)
-                            num16 = 0;
+                            hNumber = 0;
+                        else if ((localAxisIndex == this.axLocX || localAxisIndex == this.axLocY) && toolCorr == 0.0)
+                            hNumber = 0;
                     }
                     else
-                        num16 = 0;
+                        hNumber = 0;
                 }
-                if (this.miwoffCorrAct.Checked && this.bStateWork && !this.bLathe && index2 > -1)
+                if (this.miwoffCorrAct.Checked && this.bStateWork && !this.bLathe && globalAxisIndex > -1)
                 {
-                    num16 = AlnoTo.Channel.Positions.AxPosAllData[index2].LengthCellNr;
+                    hNumber = AlnoTo.Channel.Positions.AxPosAllData[globalAxisIndex].LengthCellNr;
                     if (this.c5DTyp != '0' && (localAxisIndex == this.axLocX || localAxisIndex == this.axLocY || localAxisIndex == this.axLocZ))
                     {
-                        if (num16 == 0)
-                            num16 = num12;
-                        num7 = AlnoTo.Channel.Positions.AxPosAllData[index2].DynLengthCorr;
+                        if (hNumber == 0)
+                            hNumber = lengthCellNr;
+                        toolCorr = AlnoTo.Channel.Positions.AxPosAllData[globalAxisIndex].DynLengthCorr;
                     }
                 }
-                this.PosAbs.SetHValue(localAxisIndex, num16, num7, true);
+                this.PosAbs.SetHValue(localAxisIndex, hNumber, toolCorr, true);
                 this.PosAbs.SetValue(localAxisIndex, newValue);
                 if (this.AbsPos.ContainsKey(localAxisIndex))
                     this.AbsPos.Remove(localAxisIndex);
@@ -626,12 +626,12 @@ namespace CynoNex
 
         private int GetCorrectionAxis(int globalAxis)
         {
-            long num = 0;
+            long paramValue = 0;
             TypeCode typeCode = TypeCode.Empty;
             int correctionAxis = -1;
-            if (AlnoTo.Direct.Parameters.Params.GetInt64(103U, (uint)globalAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref num, ref typeCode) >= 0 && !((long)(num - 1L) > 6L))
+            if (AlnoTo.Direct.Parameters.Params.GetInt64(103U, (uint)globalAxis, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref paramValue, ref typeCode) >= 0 && !((paramValue - 1L) > 6L))
             {
-                switch (num - 1L)
+                switch (paramValue - 1L)
                 {
                     case 0:
                         correctionAxis = 0;
@@ -658,7 +658,7 @@ namespace CynoNex
 
         private double GetSecondCorrection(int axis, int globalTool, int localTool, ref int wayValue)
         {
-            double num = 0.0;
+            double secondCorr = 0.0;
             wayValue = 1;
             if (axis > -1 && axis < 3)
             {
@@ -670,14 +670,14 @@ namespace CynoNex
                 if (wayValue != 0 && globalTool > -1)
                 {
                     if (TelmeDor.Config.NewSaveToFram)
-                        num = COffsetInterface.ToolOffsetTurn.Geom[base.ChannelIndex, localTool, axis, false];
+                        secondCorr = COffsetInterface.ToolOffsetTurn.Geom[base.ChannelIndex, localTool, axis, false];
                     else
-                        num = COffsetInterface.ToolOffsetTurn.Geom[-1, globalTool, axis, false];
+                        secondCorr = COffsetInterface.ToolOffsetTurn.Geom[-1, globalTool, axis, false];
                 }
                 if (wayValue == 0)
                     wayValue = 1;
             }
-            return num;
+            return secondCorr;
         }
 
         private void EventTextBoxMove(TelmeDor.QuataVelControl sender, int LocalAxisIndex, int Direction, double Value, EventArgs e)
