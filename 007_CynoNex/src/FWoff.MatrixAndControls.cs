@@ -49,16 +49,16 @@ namespace CynoNex
 				aVector = new CMatrixVector(1.0, 0.0, 0.0);
 				bVector = new CMatrixVector(0.0, Cos(fi1), 0.0 - Sin(fi1));
 				cVector = new CMatrixVector(0.0, Sin(fi1), Cos(fi1));
-				CMatrix lhs = new CMatrix(aVector, bVector, cVector);
-				CMatrixVector aVector2 = new CMatrixVector(Cos(dRot1Angle), 0.0 - Sin(dRot1Angle), 0.0);
-				CMatrixVector bVector2 = new CMatrixVector(Sin(dRot1Angle), Cos(dRot1Angle), 0.0);
-				CMatrixVector cVector2 = new CMatrixVector(0.0, 0.0, 1.0);
-				CMatrix rhs = new CMatrix(aVector2, bVector2, cVector2);
-				CMatrixVector aVector3 = new CMatrixVector(Cos(0.0 - dRot1Angle), 0.0 - Sin(0.0 - dRot1Angle), 0.0);
-				CMatrixVector bVector3 = new CMatrixVector(Sin(0.0 - dRot1Angle), Cos(0.0 - dRot1Angle), 0.0);
-				CMatrixVector cVector3 = new CMatrixVector(0.0, 0.0, 1.0);
-				CMatrix rhs2 = new CMatrix(aVector3, bVector3, cVector3);
-				matrix1 = rhs * lhs * rhs2;
+				CMatrix rotation = new CMatrix(aVector, bVector, cVector);
+				CMatrixVector tiltA = new CMatrixVector(Cos(dRot1Angle), 0.0 - Sin(dRot1Angle), 0.0);
+				CMatrixVector tiltB = new CMatrixVector(Sin(dRot1Angle), Cos(dRot1Angle), 0.0);
+				CMatrixVector tiltC = new CMatrixVector(0.0, 0.0, 1.0);
+				CMatrix tilt = new CMatrix(tiltA, tiltB, tiltC);
+				CMatrixVector tiltBackA = new CMatrixVector(Cos(0.0 - dRot1Angle), 0.0 - Sin(0.0 - dRot1Angle), 0.0);
+				CMatrixVector tiltBackB = new CMatrixVector(Sin(0.0 - dRot1Angle), Cos(0.0 - dRot1Angle), 0.0);
+				CMatrixVector tiltBackC = new CMatrixVector(0.0, 0.0, 1.0);
+				CMatrix tiltBack = new CMatrix(tiltBackA, tiltBackB, tiltBackC);
+				matrix1 = tilt * rotation * tiltBack;
 				break;
 			}
 			case 5:
@@ -66,16 +66,16 @@ namespace CynoNex
 				aVector = new CMatrixVector(Cos(fi1), 0.0, Sin(fi1));
 				bVector = new CMatrixVector(0.0, 1.0, 0.0);
 				cVector = new CMatrixVector(0.0 - Sin(fi1), 0.0, Cos(fi1));
-				CMatrix lhs2 = new CMatrix(aVector, bVector, cVector);
-				CMatrixVector aVector4 = new CMatrixVector(1.0, 0.0, 0.0);
-				CMatrixVector bVector4 = new CMatrixVector(0.0, Cos(dRot1Angle), 0.0 - Sin(dRot1Angle));
-				CMatrixVector cVector4 = new CMatrixVector(0.0, Sin(dRot1Angle), Cos(dRot1Angle));
-				CMatrix rhs3 = new CMatrix(aVector4, bVector4, cVector4);
-				CMatrixVector aVector5 = new CMatrixVector(1.0, 0.0, 0.0);
-				CMatrixVector bVector5 = new CMatrixVector(0.0, Cos(0.0 - dRot1Angle), 0.0 - Sin(0.0 - dRot1Angle));
-				CMatrixVector cVector5 = new CMatrixVector(0.0, Sin(0.0 - dRot1Angle), Cos(0.0 - dRot1Angle));
-				CMatrix rhs4 = new CMatrix(aVector5, bVector5, cVector5);
-				matrix1 = rhs3 * lhs2 * rhs4;
+				CMatrix rotation = new CMatrix(aVector, bVector, cVector);
+				CMatrixVector tiltA = new CMatrixVector(1.0, 0.0, 0.0);
+				CMatrixVector tiltB = new CMatrixVector(0.0, Cos(dRot1Angle), 0.0 - Sin(dRot1Angle));
+				CMatrixVector tiltC = new CMatrixVector(0.0, Sin(dRot1Angle), Cos(dRot1Angle));
+				CMatrix tilt = new CMatrix(tiltA, tiltB, tiltC);
+				CMatrixVector tiltBackA = new CMatrixVector(1.0, 0.0, 0.0);
+				CMatrixVector tiltBackB = new CMatrixVector(0.0, Cos(0.0 - dRot1Angle), 0.0 - Sin(0.0 - dRot1Angle));
+				CMatrixVector tiltBackC = new CMatrixVector(0.0, Sin(0.0 - dRot1Angle), Cos(0.0 - dRot1Angle));
+				CMatrix tiltBack = new CMatrix(tiltBackA, tiltBackB, tiltBackC);
+				matrix1 = tilt * rotation * tiltBack;
 				break;
 			}
 			case 6:
@@ -83,16 +83,16 @@ namespace CynoNex
 				aVector = new CMatrixVector(Cos(fi1), 0.0 - Sin(fi1), 0.0);
 				bVector = new CMatrixVector(Sin(fi1), Cos(fi1), 0.0);
 				cVector = new CMatrixVector(0.0, 0.0, 1.0);
-				CMatrix lhs3 = new CMatrix(aVector, bVector, cVector);
-				CMatrixVector aVector6 = new CMatrixVector(Cos(dRot1Angle), 0.0, Sin(dRot1Angle));
-				CMatrixVector bVector6 = new CMatrixVector(0.0, 1.0, 0.0);
-				CMatrixVector cVector6 = new CMatrixVector(0.0 - Sin(dRot1Angle), 0.0, Cos(dRot1Angle));
-				CMatrix rhs5 = new CMatrix(aVector6, bVector6, cVector6);
-				CMatrixVector aVector7 = new CMatrixVector(Cos(0.0 - dRot1Angle), 0.0, Sin(0.0 - dRot1Angle));
-				CMatrixVector bVector7 = new CMatrixVector(0.0, 1.0, 0.0);
-				CMatrixVector cVector7 = new CMatrixVector(0.0 - Sin(0.0 - dRot1Angle), 0.0, Cos(0.0 - dRot1Angle));
-				CMatrix rhs6 = new CMatrix(aVector7, bVector7, cVector7);
-				matrix1 = rhs5 * lhs3 * rhs6;
+				CMatrix rotation = new CMatrix(aVector, bVector, cVector);
+				CMatrixVector tiltA = new CMatrixVector(Cos(dRot1Angle), 0.0, Sin(dRot1Angle));
+				CMatrixVector tiltB = new CMatrixVector(0.0, 1.0, 0.0);
+				CMatrixVector tiltC = new CMatrixVector(0.0 - Sin(dRot1Angle), 0.0, Cos(dRot1Angle));
+				CMatrix tilt = new CMatrix(tiltA, tiltB, tiltC);
+				CMatrixVector tiltBackA = new CMatrixVector(Cos(0.0 - dRot1Angle), 0.0, Sin(0.0 - dRot1Angle));
+				CMatrixVector tiltBackB = new CMatrixVector(0.0, 1.0, 0.0);
+				CMatrixVector tiltBackC = new CMatrixVector(0.0 - Sin(0.0 - dRot1Angle), 0.0, Cos(0.0 - dRot1Angle));
+				CMatrix tiltBack = new CMatrix(tiltBackA, tiltBackB, tiltBackC);
+				matrix1 = tilt * rotation * tiltBack;
 				break;
 			}
 			}
@@ -130,16 +130,16 @@ namespace CynoNex
 				aVector = new CMatrixVector(1.0, 0.0, 0.0);
 				bVector = new CMatrixVector(0.0, Cos(fi2), 0.0 - Sin(fi2));
 				cVector = new CMatrixVector(0.0, Sin(fi2), Cos(fi2));
-				CMatrix lhs4 = new CMatrix(aVector, bVector, cVector);
-				CMatrixVector aVector8 = new CMatrixVector(Cos(dRot2Angle), 0.0 - Sin(dRot2Angle), 0.0);
-				CMatrixVector bVector8 = new CMatrixVector(Sin(dRot2Angle), Cos(dRot2Angle), 0.0);
-				CMatrixVector cVector8 = new CMatrixVector(0.0, 0.0, 1.0);
-				CMatrix rhs7 = new CMatrix(aVector8, bVector8, cVector8);
-				CMatrixVector aVector9 = new CMatrixVector(Cos(0.0 - dRot2Angle), 0.0 - Sin(0.0 - dRot2Angle), 0.0);
-				CMatrixVector bVector9 = new CMatrixVector(Sin(0.0 - dRot2Angle), Cos(0.0 - dRot2Angle), 0.0);
-				CMatrixVector cVector9 = new CMatrixVector(0.0, 0.0, 1.0);
-				CMatrix rhs8 = new CMatrix(aVector9, bVector9, cVector9);
-				matrix2 = rhs7 * lhs4 * rhs8;
+				CMatrix rotation = new CMatrix(aVector, bVector, cVector);
+				CMatrixVector tiltA = new CMatrixVector(Cos(dRot2Angle), 0.0 - Sin(dRot2Angle), 0.0);
+				CMatrixVector tiltB = new CMatrixVector(Sin(dRot2Angle), Cos(dRot2Angle), 0.0);
+				CMatrixVector tiltC = new CMatrixVector(0.0, 0.0, 1.0);
+				CMatrix tilt = new CMatrix(tiltA, tiltB, tiltC);
+				CMatrixVector tiltBackA = new CMatrixVector(Cos(0.0 - dRot2Angle), 0.0 - Sin(0.0 - dRot2Angle), 0.0);
+				CMatrixVector tiltBackB = new CMatrixVector(Sin(0.0 - dRot2Angle), Cos(0.0 - dRot2Angle), 0.0);
+				CMatrixVector tiltBackC = new CMatrixVector(0.0, 0.0, 1.0);
+				CMatrix tiltBack = new CMatrix(tiltBackA, tiltBackB, tiltBackC);
+				matrix2 = tilt * rotation * tiltBack;
 				break;
 			}
 			case 5:
@@ -147,16 +147,16 @@ namespace CynoNex
 				aVector = new CMatrixVector(Cos(fi2), 0.0, Sin(fi2));
 				bVector = new CMatrixVector(0.0, 1.0, 0.0);
 				cVector = new CMatrixVector(0.0 - Sin(fi2), 0.0, Cos(fi2));
-				CMatrix lhs5 = new CMatrix(aVector, bVector, cVector);
-				CMatrixVector aVector10 = new CMatrixVector(1.0, 0.0, 0.0);
-				CMatrixVector bVector10 = new CMatrixVector(0.0, Cos(dRot2Angle), 0.0 - Sin(dRot2Angle));
-				CMatrixVector cVector10 = new CMatrixVector(0.0, Sin(dRot2Angle), Cos(dRot2Angle));
-				CMatrix rhs9 = new CMatrix(aVector10, bVector10, cVector10);
-				CMatrixVector aVector11 = new CMatrixVector(1.0, 0.0, 0.0);
-				CMatrixVector bVector11 = new CMatrixVector(0.0, Cos(0.0 - dRot2Angle), 0.0 - Sin(0.0 - dRot2Angle));
-				CMatrixVector cVector11 = new CMatrixVector(0.0, Sin(0.0 - dRot2Angle), Cos(0.0 - dRot2Angle));
-				CMatrix rhs10 = new CMatrix(aVector11, bVector11, cVector11);
-				matrix2 = rhs9 * lhs5 * rhs10;
+				CMatrix rotation = new CMatrix(aVector, bVector, cVector);
+				CMatrixVector tiltA = new CMatrixVector(1.0, 0.0, 0.0);
+				CMatrixVector tiltB = new CMatrixVector(0.0, Cos(dRot2Angle), 0.0 - Sin(dRot2Angle));
+				CMatrixVector tiltC = new CMatrixVector(0.0, Sin(dRot2Angle), Cos(dRot2Angle));
+				CMatrix tilt = new CMatrix(tiltA, tiltB, tiltC);
+				CMatrixVector tiltBackA = new CMatrixVector(1.0, 0.0, 0.0);
+				CMatrixVector tiltBackB = new CMatrixVector(0.0, Cos(0.0 - dRot2Angle), 0.0 - Sin(0.0 - dRot2Angle));
+				CMatrixVector tiltBackC = new CMatrixVector(0.0, Sin(0.0 - dRot2Angle), Cos(0.0 - dRot2Angle));
+				CMatrix tiltBack = new CMatrix(tiltBackA, tiltBackB, tiltBackC);
+				matrix2 = tilt * rotation * tiltBack;
 				break;
 			}
 			case 6:
@@ -164,16 +164,16 @@ namespace CynoNex
 				aVector = new CMatrixVector(Cos(fi2), 0.0 - Sin(fi2), 0.0);
 				bVector = new CMatrixVector(Sin(fi2), Cos(fi2), 0.0);
 				cVector = new CMatrixVector(0.0, 0.0, 1.0);
-				CMatrix lhs6 = new CMatrix(aVector, bVector, cVector);
-				CMatrixVector aVector12 = new CMatrixVector(Cos(dRot2Angle), 0.0, Sin(dRot2Angle));
-				CMatrixVector bVector12 = new CMatrixVector(0.0, 1.0, 0.0);
-				CMatrixVector cVector12 = new CMatrixVector(0.0 - Sin(dRot2Angle), 0.0, Cos(dRot2Angle));
-				CMatrix rhs11 = new CMatrix(aVector12, bVector12, cVector12);
-				CMatrixVector aVector13 = new CMatrixVector(Cos(0.0 - dRot2Angle), 0.0, Sin(0.0 - dRot2Angle));
-				CMatrixVector bVector13 = new CMatrixVector(0.0, 1.0, 0.0);
-				CMatrixVector cVector13 = new CMatrixVector(0.0 - Sin(0.0 - dRot2Angle), 0.0, Cos(0.0 - dRot2Angle));
-				CMatrix rhs12 = new CMatrix(aVector13, bVector13, cVector13);
-				matrix2 = rhs11 * lhs6 * rhs12;
+				CMatrix rotation = new CMatrix(aVector, bVector, cVector);
+				CMatrixVector tiltA = new CMatrixVector(Cos(dRot2Angle), 0.0, Sin(dRot2Angle));
+				CMatrixVector tiltB = new CMatrixVector(0.0, 1.0, 0.0);
+				CMatrixVector tiltC = new CMatrixVector(0.0 - Sin(dRot2Angle), 0.0, Cos(dRot2Angle));
+				CMatrix tilt = new CMatrix(tiltA, tiltB, tiltC);
+				CMatrixVector tiltBackA = new CMatrixVector(Cos(0.0 - dRot2Angle), 0.0, Sin(0.0 - dRot2Angle));
+				CMatrixVector tiltBackB = new CMatrixVector(0.0, 1.0, 0.0);
+				CMatrixVector tiltBackC = new CMatrixVector(0.0 - Sin(0.0 - dRot2Angle), 0.0, Cos(0.0 - dRot2Angle));
+				CMatrix tiltBack = new CMatrix(tiltBackA, tiltBackB, tiltBackC);
+				matrix2 = tilt * rotation * tiltBack;
 				break;
 			}
 			}
@@ -181,11 +181,11 @@ namespace CynoNex
 		
 		private void GetAxisDiamIs()
 		{
-			int num = 0;
+			int globalAxis = 0;
 			for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
 			{
-				num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
-				if (AlnoTo.Measure.Axes.AxData[num].Diam)
+				globalAxis = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+				if (AlnoTo.Measure.Axes.AxData[globalAxis].Diam)
 				{
 					bDiam = true;
 					return;
@@ -230,27 +230,27 @@ namespace CynoNex
 		
 		private void SetControlSize()
 		{
-			int num = 0;
+			int labelHeight = 0;
 			if (base.ClientSizeMain != WindowsSize)
 			{
 				clientSize = base.ClientSizeMain;
-				num = textBoxNr.Height;
-				if (num > 36)
+				labelHeight = textBoxNr.Height;
+				if (labelHeight > 36)
 				{
-					num = 36;
+					labelHeight = 36;
 				}
-				LMachpos.Size = new Size((clientSize.Width - 12) / 2, num);
+				LMachpos.Size = new Size((clientSize.Width - 12) / 2, labelHeight);
 				LAbspos.Size = LMachpos.Size;
-				int num2 = clientSize.Width / 3;
-				LWorkoffset.Size = new Size(num2 - 1, num);
+				int thirdWidth = clientSize.Width / 3;
+				LWorkoffset.Size = new Size(thirdWidth - 1, labelHeight);
 				LTooloffset.Size = new Size(3 * (clientSize.Width - 14) / 12, textBoxNr.Height);
-				LTooloffsetTb.Size = new Size(num2 - LTooloffset.Width, textBoxNr.Height);
+				LTooloffsetTb.Size = new Size(thirdWidth - LTooloffset.Width, textBoxNr.Height);
 				LRefaxis.Size = new Size(3 * (clientSize.Width - 14) / 12, textBoxNr.Height);
-				LRefaxisTb.Size = new Size(num2 - LRefaxis.Width, textBoxNr.Height);
-				LWorkoffsetTb.Size = new Size(num2 - 1, textBoxNr.Height);
+				LRefaxisTb.Size = new Size(thirdWidth - LRefaxis.Width, textBoxNr.Height);
+				LWorkoffsetTb.Size = new Size(thirdWidth - 1, textBoxNr.Height);
 				RWorkoffsetTb = new Rectangle(LWorkoffsetTb.Left, LWorkoffsetTb.Top, LWorkoffsetTb.Width, textBoxNr.Height);
-				LGeom.Size = new Size(num2 - 1, num);
-				LWear.Size = new Size(clientSize.Width - 2 * num2, num);
+				LGeom.Size = new Size(thirdWidth - 1, labelHeight);
+				LWear.Size = new Size(clientSize.Width - 2 * thirdWidth, labelHeight);
 				comboQValue.Size = LWorkoffsetTb.Size;
 				heightRQ = 0;
 				if (bNeedRQ)
@@ -280,16 +280,15 @@ namespace CynoNex
 				{
 					sizeComPict = 0;
 				}
-				int num3 = clientSize.Height - (LMachpos.Height + LWorkoffset.Height + LWorkoffsetTb.Height + heightRQ);
-				int num4 = (clientSize.Width - scrollSize - sizeComPict) / 2;
-				int num5 = num2;
-				int num6 = num3 * num4 / (num4 + num5);
-				int num7 = num3 * num5 / (num4 + num5);
-				PosAbs.Size = new Size(num4 + scrollSize + sizeComPict, num6);
-				PosMach.Size = new Size(num4, num6);
-				PosToffg.Size = new Size(num5 - 1, num7);
-				PosToffw.Size = new Size(num5 - 1, num7);
-				PosWoff.Size = new Size(num5 - 1, num7);
+				int freeHeight = clientSize.Height - (LMachpos.Height + LWorkoffset.Height + LWorkoffsetTb.Height + heightRQ);
+				int machWidth = (clientSize.Width - scrollSize - sizeComPict) / 2;
+				int machHeight = freeHeight * machWidth / (machWidth + thirdWidth);
+				int offsetHeight = freeHeight * thirdWidth / (machWidth + thirdWidth);
+				PosAbs.Size = new Size(machWidth + scrollSize + sizeComPict, machHeight);
+				PosMach.Size = new Size(machWidth, machHeight);
+				PosToffg.Size = new Size(thirdWidth - 1, offsetHeight);
+				PosToffw.Size = new Size(thirdWidth - 1, offsetHeight);
+				PosWoff.Size = new Size(thirdWidth - 1, offsetHeight);
 				ControlRatio = (double)PosMach.Height / (double)PosWoff.Height;
 			}
 		}
@@ -308,11 +307,11 @@ namespace CynoNex
 				PosAbs.SetChannelIndex(ChannelIndex, false);
 				PosWoff.SetChannelIndex(ChannelIndex, false);
 			}
-			int num = -1;
+			int globalAxis = -1;
 			for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
 			{
-				num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
-				SetAxisText(num, i);
+				globalAxis = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+				SetAxisText(globalAxis, i);
 			}
 		}
 		
@@ -328,64 +327,64 @@ namespace CynoNex
 		private void SetControlLocation()
 		{
 			_ = (clientSize.Width - scrollSize - LMachpos.Width - LAbspos.Width) / 3;
-			int num = (clientSize.Height - LMachpos.Height - LWorkoffset.Height - LWorkoffsetTb.Height - heightRQ - PosMach.Height - PosWoff.Height) / 5;
-			int num2 = clientSize.Height - (LMachpos.Height + LWorkoffset.Height + LWorkoffsetTb.Height + heightRQ + PosMach.Height + PosWoff.Height + 6 * num);
-			int num3 = (LAbspos.Height - heightBmp) / 2;
-			if (num3 < 0)
+			int rowGap = (clientSize.Height - LMachpos.Height - LWorkoffset.Height - LWorkoffsetTb.Height - heightRQ - PosMach.Height - PosWoff.Height) / 5;
+			int topGap = clientSize.Height - (LMachpos.Height + LWorkoffset.Height + LWorkoffsetTb.Height + heightRQ + PosMach.Height + PosWoff.Height + 6 * rowGap);
+			int iconMargin = (LAbspos.Height - heightBmp) / 2;
+			if (iconMargin < 0)
 			{
-				num3 = 0;
+				iconMargin = 0;
 			}
-			LMachpos.Location = new Point(0, num + num2 / 2);
+			LMachpos.Location = new Point(0, rowGap + topGap / 2);
 			LAbspos.Location = new Point(clientSize.Width - LAbspos.Width, LMachpos.Top);
-			pictMode.Bounds = new Rectangle(LMachpos.Left + LMachpos.Width, LAbspos.Top, LAbspos.Height - num3 * 2, LAbspos.Height);
-			int num4 = LAbspos.Top + LAbspos.Height + num;
-			PosMach.Location = new Point(0, num4);
-			PosAbs.Location = new Point(PosMach.Width, num4);
-			num4 = PosMach.Top + PosMach.Height + num;
-			int num5 = (clientSize.Width - scrollSize - LWorkoffset.Width - LTooloffset.Width - LTooloffsetTb.Width - LRefaxis.Width - LRefaxisTb.Width) / 6;
+			pictMode.Bounds = new Rectangle(LMachpos.Left + LMachpos.Width, LAbspos.Top, LAbspos.Height - iconMargin * 2, LAbspos.Height);
+			int rowTop = LAbspos.Top + LAbspos.Height + rowGap;
+			PosMach.Location = new Point(0, rowTop);
+			PosAbs.Location = new Point(PosMach.Width, rowTop);
+			rowTop = PosMach.Top + PosMach.Height + rowGap;
+			int labelGap = (clientSize.Width - scrollSize - LWorkoffset.Width - LTooloffset.Width - LTooloffsetTb.Width - LRefaxis.Width - LRefaxisTb.Width) / 6;
 			if (NewEnReplaceLoc)
 			{
-				int num6 = clientSize.Width / 3;
+				int panelWidth = clientSize.Width / 3;
 				if (bStateWork)
 				{
-					panelTootlG.Bounds = new Rectangle(0, num4, num6, base.Height - num4);
-					panelTootlW.Bounds = new Rectangle(panelTootlG.Left + panelTootlG.Width - 1, num4, num6, base.Height - num4);
-					panelNp.Bounds = new Rectangle(panelTootlW.Left + panelTootlW.Width - 1, num4, base.Width - panelTootlW.Left - panelTootlW.Width, base.Height - num4);
+					panelTootlG.Bounds = new Rectangle(0, rowTop, panelWidth, base.Height - rowTop);
+					panelTootlW.Bounds = new Rectangle(panelTootlG.Left + panelTootlG.Width - 1, rowTop, panelWidth, base.Height - rowTop);
+					panelNp.Bounds = new Rectangle(panelTootlW.Left + panelTootlW.Width - 1, rowTop, base.Width - panelTootlW.Left - panelTootlW.Width, base.Height - rowTop);
 				}
 				else
 				{
-					panelNp.Bounds = new Rectangle(0, num4, num6, base.Height - num4);
-					panelTootlG.Bounds = new Rectangle(panelNp.Width - 1, num4, num6, base.Height - num4);
-					panelTootlW.Bounds = new Rectangle(panelTootlG.Left + panelTootlG.Width - 1, num4, base.Width - panelTootlG.Left - panelTootlG.Width, base.Height - num4);
+					panelNp.Bounds = new Rectangle(0, rowTop, panelWidth, base.Height - rowTop);
+					panelTootlG.Bounds = new Rectangle(panelNp.Width - 1, rowTop, panelWidth, base.Height - rowTop);
+					panelTootlW.Bounds = new Rectangle(panelTootlG.Left + panelTootlG.Width - 1, rowTop, base.Width - panelTootlG.Left - panelTootlG.Width, base.Height - rowTop);
 				}
 			}
 			else
 			{
-				panelNp.Bounds = new Rectangle(0, num4, base.Width / 3, base.Height - num4);
-				panelTootlG.Bounds = new Rectangle(panelNp.Width - 1, num4, base.Width / 3, base.Height - num4);
-				panelTootlW.Bounds = new Rectangle(panelTootlG.Left + panelTootlG.Width - 1, num4, base.Width - panelTootlG.Left - panelTootlG.Width, base.Height - num4);
+				panelNp.Bounds = new Rectangle(0, rowTop, base.Width / 3, base.Height - rowTop);
+				panelTootlG.Bounds = new Rectangle(panelNp.Width - 1, rowTop, base.Width / 3, base.Height - rowTop);
+				panelTootlW.Bounds = new Rectangle(panelTootlG.Left + panelTootlG.Width - 1, rowTop, base.Width - panelTootlG.Left - panelTootlG.Width, base.Height - rowTop);
 			}
-			LWorkoffset.Location = new Point(1, 1 + num2 / 2);
+			LWorkoffset.Location = new Point(1, 1 + topGap / 2);
 			LTooloffset.Location = new Point(1, LWorkoffset.Top);
 			LTooloffsetTb.Location = new Point(LTooloffset.Left + LTooloffset.Width, LTooloffset.Top);
 			locToolNr = new Point(LTooloffsetTb.Left + panelTootlG.Left, LTooloffsetTb.Top + panelTootlG.Top);
 			LRefaxis.Location = new Point(1, LTooloffsetTb.Top);
 			LRefaxisTb.Location = new Point(LRefaxis.Left + LRefaxis.Width, LRefaxis.Top);
 			_ = (clientSize.Width - LWorkoffsetTb.Width - LGeom.Width - LWear.Width) / 2;
-			LGeom.Location = new Point(1, LTooloffsetTb.Top + LTooloffsetTb.Height + num);
+			LGeom.Location = new Point(1, LTooloffsetTb.Top + LTooloffsetTb.Height + rowGap);
 			LWear.Location = new Point(1, LGeom.Top);
 			LWorkoffsetTb.Location = new Point(1, LGeom.Top);
 			if (NewEnReplaceLoc)
 			{
-				LWorkoffsetTb.Location = new Point(1, 1 + num2 / 2);
+				LWorkoffsetTb.Location = new Point(1, 1 + topGap / 2);
 				LWorkoffset.Location = new Point(1, LGeom.Top);
 			}
 			locWorkNr = new Point(LWorkoffsetTb.Left + panelNp.Left, LWorkoffsetTb.Top + panelNp.Top);
 			RWorkoffsetTb = new Rectangle(LWorkoffsetTb.Left, LWorkoffsetTb.Top, LWorkoffsetTb.Width, textBoxNr.Height);
-			num4 = LWear.Top + LWear.Height + heightRQ + num;
-			PosWoff.Location = new Point(1, num4);
-			PosToffg.Location = new Point(1, num4);
-			PosToffw.Location = new Point(1, num4);
+			rowTop = LWear.Top + LWear.Height + heightRQ + rowGap;
+			PosWoff.Location = new Point(1, rowTop);
+			PosToffg.Location = new Point(1, rowTop);
+			PosToffw.Location = new Point(1, rowTop);
 			if (NewEnReplaceLoc)
 			{
 				labelQValue.Bounds = new Rectangle(LWorkoffset.Left, LWorkoffset.Top + LWorkoffset.Height, LWorkoffsetTb.Width, LWorkoffsetTb.Height);
@@ -405,11 +404,11 @@ namespace CynoNex
 
 		private void SetPosLabelColor()
 		{
-			int num = -1;
+			int globalAxis = -1;
 			for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; i++)
 			{
-				num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
-				SetAxisLabelColor(num, i);
+				globalAxis = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, ChannelIndex);
+				SetAxisLabelColor(globalAxis, i);
 			}
 		}
     }
