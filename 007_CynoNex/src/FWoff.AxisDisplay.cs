@@ -115,30 +115,30 @@ namespace CynoNex
             {
                 if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Lathe)
                 {
-                    long num = 0L;
+                    long corrAxisParam = 0L;
                     TypeCode typeCode = TypeCode.Empty;
-                    bool flag2 = true;
-                    if (AlnoTo.Direct.Parameters.Params.GetInt64(103u, (uint)AxIndexGlobal, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref num, ref typeCode) >= 0L)
+                    bool hideToff = true;
+                    if (AlnoTo.Direct.Parameters.Params.GetInt64(103u, (uint)AxIndexGlobal, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref corrAxisParam, ref typeCode) >= 0L)
                     {
-                        long num2 = num - 1L;
-                        if (num2 >= 0L && num2 <= 2L)
+                        long corrAxis = corrAxisParam - 1L;
+                        if (corrAxis >= 0L && corrAxis <= 2L)
                         {
-                            flag2 = false;
+                            hideToff = false;
                         }
                         else
                         {
-                            flag2 = true;
+                            hideToff = true;
                         }
                     }
                     else
                     {
                         if (AxIndexLocal > -1 && (AxIndexLocal == this.axLocX || AxIndexLocal == this.axLocY || AxIndexLocal == this.axLocZ))
                         {
-                            flag2 = false;
+                            hideToff = false;
                         }
                     }
-                    this.PosToffg.SetHide(AxIndexLocal, flag2);
-                    this.PosToffw.SetHide(AxIndexLocal, flag2);
+                    this.PosToffg.SetHide(AxIndexLocal, hideToff);
+                    this.PosToffw.SetHide(AxIndexLocal, hideToff);
                     if (!NewEnReplaceLoc)
                     {
                         this.PosToffg.SetTextAxis(AxIndexLocal, "");
@@ -273,16 +273,16 @@ namespace CynoNex
         }
         private void SetTextBoxEnable()
         {
-            bool flag = Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Jog + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Incr + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Hndl));
-            if (flag)
+            bool manualMode = Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Jog + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Incr + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Hndl);
+            if (manualMode)
             {
-                flag = !Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].TEST + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].MLOCK));
+                manualMode = !Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].TEST + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].MLOCK);
             }
-            int num = -1;
+            int globalAxis = -1;
             for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
             {
-                num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
-                if (flag && AlnoTo.Measure.Axes.AxData[num].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[num].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[num].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopClosed && AlnoTo.Measure.Axes.AxData[num].RefOk && AlnoTo.Measure.Axes.AxData[num].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[num].Lock)
+                globalAxis = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
+                if (manualMode && AlnoTo.Measure.Axes.AxData[globalAxis].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[globalAxis].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[globalAxis].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopClosed && AlnoTo.Measure.Axes.AxData[globalAxis].RefOk && AlnoTo.Measure.Axes.AxData[globalAxis].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[globalAxis].Lock)
                 {
                     this.PosAbs.SetTextBoxWriteEnable(i, true);
                 }
@@ -291,15 +291,15 @@ namespace CynoNex
                     this.PosAbs.SetTextBoxWriteEnable(i, false);
                 }
                 this.PosWoff.SetTextBoxWriteEnable(i, this.bStateWork);
-                if (AlnoTo.Measure.Axes.AxData[num].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill && i != this.RefAxis))
+                if (AlnoTo.Measure.Axes.AxData[globalAxis].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill && i != this.RefAxis))
                 {
-                    bool flag2 = false;
+                    bool toffWritable = false;
                     if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex] && this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill && (i == this.axLocX || i == this.axLocY || i == this.axLocZ))
                     {
-                        flag2 = !this.bStateWork;
+                        toffWritable = !this.bStateWork;
                     }
-                    this.PosToffg.SetTextBoxWriteEnable(i, flag2);
-                    this.PosToffw.SetTextBoxWriteEnable(i, flag2);
+                    this.PosToffg.SetTextBoxWriteEnable(i, toffWritable);
+                    this.PosToffw.SetTextBoxWriteEnable(i, toffWritable);
                 }
                 else
                 {
@@ -314,12 +314,12 @@ namespace CynoNex
             {
                 return false;
             }
-            bool flag = Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Jog + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Incr + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Hndl));
-            if (flag)
+            bool manualMode = Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Jog + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Incr + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].Hndl);
+            if (manualMode)
             {
-                flag = !Convert.ToBoolean((int)(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].TEST + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].MLOCK));
+                manualMode = !Convert.ToBoolean(AlnoTo.Channel.State.ChMemState[this.ChannelIndex].TEST + AlnoTo.Channel.State.ChMemState[this.ChannelIndex].MLOCK);
             }
-            if (flag && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopClosed && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].RefOk && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Lock)
+            if (manualMode && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status < AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status <= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxLoopClosed && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].RefOk && AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status != AlnoTo.Direct.Measure.Axes.PhysAxStates.AxDisabled && !AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Lock)
             {
                 this.PosAbs.SetTextBoxWriteEnable(AxIndexLocal, true);
             }
@@ -330,20 +330,20 @@ namespace CynoNex
             this.PosWoff.SetTextBoxWriteEnable(AxIndexLocal, this.bStateWork);
             if (AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Status >= AlnoTo.Direct.Measure.Axes.PhysAxStates.AxAlarm || ((this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill || this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill2) && AxIndexLocal != this.RefAxis))
             {
-                bool flag2 = false;
+                bool toffWritable = false;
                 if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
                 {
                     if (this.formTypeActive == AlnoTo.Parameters.Params.FormTypeEnum.Mill && (AxIndexLocal == this.axLocX || AxIndexLocal == this.axLocY || AxIndexLocal == this.axLocZ))
                     {
-                        flag2 = !this.bStateWork;
+                        toffWritable = !this.bStateWork;
                     }
                     else
                     {
-                        flag2 = false;
+                        toffWritable = false;
                     }
                 }
-                this.PosToffg.SetTextBoxWriteEnable(AxIndexLocal, flag2);
-                this.PosToffw.SetTextBoxWriteEnable(AxIndexLocal, flag2);
+                this.PosToffg.SetTextBoxWriteEnable(AxIndexLocal, toffWritable);
+                this.PosToffw.SetTextBoxWriteEnable(AxIndexLocal, toffWritable);
             }
             else
             {
@@ -358,11 +358,11 @@ namespace CynoNex
             {
                 return;
             }
-            int num = -1;
+            int globalAxis = -1;
             for (int i = 0; i < AlnoTo.Channel.Positions.ChannelAxisList[this.ChannelIndex].Count; i++)
             {
-                num = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
-                this.SetAxisTextUnit(num, i);
+                globalAxis = AlnoTo.Channel.Positions.CalGlobalAxisIndex(i, this.ChannelIndex);
+                this.SetAxisTextUnit(globalAxis, i);
             }
         }
         private void SetVisible(int LocalAxisIndex, int globalAxisIndex, bool Value)
