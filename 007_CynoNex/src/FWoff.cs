@@ -28,12 +28,12 @@ public partial class FWoff : TouchForm
         }
         for (int j = 0; j < this.miwoffmix3.MenuItems.Count; j++) {
             if (this.miwoffmix3.MenuItems[j].Enabled) {
-                int num = ((TelmeDor.VelretorMenuItem)this.miwoffmix3.MenuItems[j]).ItemIndex;
-                if (this.GetRefAxisParallel(plane, num)) {
+                int axisIndex = ((TelmeDor.VelretorMenuItem)this.miwoffmix3.MenuItems[j]).ItemIndex;
+                if (this.GetRefAxisParallel(plane, axisIndex)) {
                     this.comboWorkNr.Items.Add(this.miwoffmix3.MenuItems[j].Text);
-                    this.listID.Add(num);
+                    this.listID.Add(axisIndex);
                     this.comboWorkNr.Items.Add(this.miwoffmix3.MenuItems[j].Text + "- (G44)");
-                    this.listID.Add(num);
+                    this.listID.Add(axisIndex);
                 }
             }
         }
@@ -129,16 +129,16 @@ public partial class FWoff : TouchForm
         for (int i = 0; i < 7; i++) {
             this.comboWorkNr.Items.Add("G5" + (3 + i).ToString());
         }
-        int num = 0;
+        int dynWorkCount = 0;
         if (COffsetInterface.EnabledDynamicWorkOffset[this.ChannelIndex]) {
-            num = 8;
+            dynWorkCount = 8;
         }
         Rectangle bounds = this.LWorkoffsetTb.Bounds;
         if (!this.WorkNrSeparated) {
             for (int j = 1; j < this.nrSubWork + 1; j++) {
                 this.comboWorkNr.Items.Add("G54.1 P" + j.ToString().PadLeft(2, '0'));
             }
-            for (int k = 1; k < num + 1; k++) {
+            for (int k = 1; k < dynWorkCount + 1; k++) {
                 this.comboWorkNr.Items.Add("G54.2 P" + k);
             }
             if (this.workoffsetnumber + 1 < 0) {
@@ -151,7 +151,7 @@ public partial class FWoff : TouchForm
         else {
             this.comboWorkNr2.BeginUpdate();
             this.comboWorkNr.Items.Add("G54.1");
-            if (num > 0) {
+            if (dynWorkCount > 0) {
                 this.comboWorkNr.Items.Add("G54.2");
             }
             if (this.workoffsetnumber + 1 < 0) {
@@ -166,9 +166,9 @@ public partial class FWoff : TouchForm
                 this.comboWorkNr2.SelectedIndex = selectedIndex;
             }
             else {
-                int selectedIndex2 = this.workoffsetnumber - 6 - this.nrSubWork;
+                int selectedIndex = this.workoffsetnumber - 6 - this.nrSubWork;
                 this.comboWorkNr.SelectedIndex = 8;
-                this.comboWorkNr2.SelectedIndex = selectedIndex2;
+                this.comboWorkNr2.SelectedIndex = selectedIndex;
             }
             this.comboWorkNr2.Enabled = this.bEnWorkNr;
             this.comboWorkNr2.Font = this.LWorkoffsetTb.Font;
@@ -199,10 +199,10 @@ public partial class FWoff : TouchForm
         this.comboWorkNr.IntegralHeight = false;
         this.comboWorkNr.MaxDropDownItems = 9;
         this.comboWorkNr.EndUpdate();
-        bool flag = false;
+        bool mainDropped = false;
         if (this.comboWorkNr.Enabled) {
             if (!this.WorkNrSeparated || this.comboWorkNr2.Items.Count < 1) {
-                flag = true;
+                mainDropped = true;
                 this.comboWorkNr.DroppedDown = true;
             }
         }
@@ -212,11 +212,11 @@ public partial class FWoff : TouchForm
                 this.comboWorkNr2.DroppedDown = true;
             }
             this.comboWorkNr2.BringToFront();
-            if (!flag) {
+            if (!mainDropped) {
                 this.comboWorkNr2.Focus();
             }
         }
-        if (flag) {
+        if (mainDropped) {
             this.comboWorkNr.Focus();
         }
     }
