@@ -146,9 +146,9 @@ namespace CynoNex
                     DiaCorr2 = 2;
                 }
                 //Selected axis common offset
-                string str1 = "";
+                string commonList = "";
                 string unit = "";
-                string str2 = "";
+                string commonValueText = "";
                 string CommentName = "";
                 if (CorrectionAxisIndex > -1)
                 {
@@ -179,13 +179,13 @@ namespace CynoNex
                             unit = TelmeDor.CommonText.TextUnitMm;
                         }
                     }
-                    str2 = supplement_common.ToString("F" + decround).Replace(",", ".");
-                    str2 = str2.TrimEnd('0');  // delete ending '0'
-                    if ((str2.Length > 0) && (str2[str2.Length - 1] == '.')) // delete the last '.' 
+                    commonValueText = supplement_common.ToString("F" + decround).Replace(",", ".");
+                    commonValueText = commonValueText.TrimEnd('0');  // delete ending '0'
+                    if ((commonValueText.Length > 0) && (commonValueText[commonValueText.Length - 1] == '.')) // delete the last '.' 
                     {
-                        str2 = str2.Remove(str2.Length - 1);
+                        commonValueText = commonValueText.Remove(commonValueText.Length - 1);
                     };
-                    str1 = strAxNameDia + strAxName + "=" + str2 + unit + " ";
+                    commonList = strAxNameDia + strAxName + "=" + commonValueText + unit + " ";
                 }
                 if (CorrectionAxisIndex > -1)
                     supplement_common = COffsetInterface.WorkOffset.Offset[-1, CorrectionAxisIndex];
@@ -210,15 +210,15 @@ namespace CynoNex
                             unit = TelmeDor.CommonText.TextUnitMm;
                         }
                     }
-                    str2 = supplement_common.ToString("F" + decround).Replace(",", ".");
-                    str2 = str2.TrimEnd('0'); // delete ending '0'
-                    if ((str2.Length > 0) && (str2[str2.Length - 1] == '.')) // delete '.' at the end 
+                    commonValueText = supplement_common.ToString("F" + decround).Replace(",", ".");
+                    commonValueText = commonValueText.TrimEnd('0'); // delete ending '0'
+                    if ((commonValueText.Length > 0) && (commonValueText[commonValueText.Length - 1] == '.')) // delete '.' at the end 
                     {
-                        str2 = str2.Remove(str2.Length - 1);
+                        commonValueText = commonValueText.Remove(commonValueText.Length - 1);
                     };
-                    str1 = str1 + strAxNameFirst + "=" + str2 + unit;
+                    commonList = commonList + strAxNameFirst + "=" + commonValueText + unit;
                 }
-                if (str1.Length > 0)
+                if (commonList.Length > 0)
                 {
                     if ((workoffsetnumber >= 0) || (!bStateWork))
                     {
@@ -234,7 +234,7 @@ namespace CynoNex
                                miwoffmest.Text.Replace("!", "") + " " + strAxNameDia + strAxName + CommentName;
                         }
                         VELRETORDialogResult result =
-                        VELRETORMessageBox.Show(this, COffset_Language.UseCommonOrNot + "\r\n" + str1, cliptxt,
+                        VELRETORMessageBox.Show(this, COffset_Language.UseCommonOrNot + "\r\n" + commonList, cliptxt,
                         VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1);
                         if (result == VELRETORDialogResult.Cancel)
                         {
