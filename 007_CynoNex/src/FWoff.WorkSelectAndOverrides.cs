@@ -508,7 +508,7 @@ namespace CynoNex
                 if (iwo > 59)
                 {
                     if (iwo == 154) iwoOld = 5 + AlnoTo.Channel.ModalInfo.Ggroup14_P[ChannelIndex];
-                    else if (iwo == 254) iwoOld = 5 + (int)nrSubWork + AlnoTo.Channel.ModalInfo.Ggroup14_P[ChannelIndex];
+                    else if (iwo == 254) iwoOld = 5 + nrSubWork + AlnoTo.Channel.ModalInfo.Ggroup14_P[ChannelIndex];
                     else iwoOld = workoffsetnumber;
                 }
                 if ((workoffsetnumber) != iwoOld)
@@ -546,9 +546,9 @@ namespace CynoNex
                     {
                         iG92Axis = AlnoTo.Channel.Positions.CalGlobalAxisIndex(iG92Axis, ChannelIndex);
                         woffUndoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[woN, iG92Axis];
-                        COffsetInterface.WorkOffset.Offset[woN, iG92Axis] = AlnoTo.Channel.Positions.InchDetCalculatorOut(woffValue, ((VELRETORFormPanelBase)this).ChannelIndex, !AlnoTo.Measure.Axes.AxData[iG92Axis].Rotary);
+                        COffsetInterface.WorkOffset.Offset[woN, iG92Axis] = AlnoTo.Channel.Positions.InchDetCalculatorOut(woffValue, ChannelIndex, !AlnoTo.Measure.Axes.AxData[iG92Axis].Rotary);
                         woffUndoVal.NewOffsetValue = COffsetInterface.WorkOffset.Offset[woN, iG92Axis];
-                        woffUndoVal.ChannelIndex = ((VELRETORFormPanelBase)this).ChannelIndex;
+                        woffUndoVal.ChannelIndex = ChannelIndex;
                         woffUndoVal.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffMeas + " (2.)";
                         woffUndoVal.OffsetNumber = woN;
                         woffUndoVal.LocalAxisNumber = AlnoTo.Channel.Positions.CalLocalAxisIndexFromGlobal(iG92Axis, ChannelIndex);
@@ -561,9 +561,9 @@ namespace CynoNex
                     else theCommand2 = "";
 
                     woffUndoVal.OldOffsetValue = COffsetInterface.WorkOffset.Offset[woN, axisNumber];
-                    COffsetInterface.WorkOffset.Offset[woN, axisNumber] = AlnoTo.Channel.Positions.InchDetCalculatorOut(result, ((VELRETORFormPanelBase)this).ChannelIndex, !AlnoTo.Measure.Axes.AxData[axisNumber].Rotary);
+                    COffsetInterface.WorkOffset.Offset[woN, axisNumber] = AlnoTo.Channel.Positions.InchDetCalculatorOut(result, ChannelIndex, !AlnoTo.Measure.Axes.AxData[axisNumber].Rotary);
                     woffUndoVal.NewOffsetValue = COffsetInterface.WorkOffset.Offset[woN, axisNumber];
-                    woffUndoVal.ChannelIndex = ((VELRETORFormPanelBase)this).ChannelIndex;
+                    woffUndoVal.ChannelIndex = ChannelIndex;
                     woffUndoVal.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.Undo_WoffMeas;
                     woffUndoVal.OffsetNumber = woN;
                     woffUndoVal.LocalAxisNumber = localAxis;
@@ -571,8 +571,8 @@ namespace CynoNex
                     if (woffUndoVal.OldOffsetValue != woffUndoVal.NewOffsetValue) COffset.WoffToUndoList(woffUndoVal);
 
                     theCommand = String.Format(theCommand, woffUndoVal.OldOffsetValue.ToString().Replace(",", ".") + " -> " + woffUndoVal.NewOffsetValue.ToString().Replace(",", "."));
-                    CMessages.SetMsgFromCSharp(0, 9, 128, iMessIndex, 1 + ((VELRETORFormPanelBase)this).ChannelIndex, 0, 0, theCommand);
-                    if (theCommand2.Length > 0) CMessages.SetMsgFromCSharp(0, 9, 128, iMessIndex, 1 + ((VELRETORFormPanelBase)this).ChannelIndex, 0, 0, theCommand2);
+                    CMessages.SetMsgFromCSharp(0, 9, 128, iMessIndex, 1 + ChannelIndex, 0, 0, theCommand);
+                    if (theCommand2.Length > 0) CMessages.SetMsgFromCSharp(0, 9, 128, iMessIndex, 1 + ChannelIndex, 0, 0, theCommand2);
                     AlnoTo.Direct.Channel.ActiveToolComp.RefreshWorkOffsAndToolComp(this.ChannelIndex, true, false);
                 }
                 else return retval;
@@ -594,12 +594,12 @@ namespace CynoNex
 
         private void miwoffundo_Command()
         {
-            COffset.WoffUndoRedoListShow(this, ((VELRETORFormPanelBase)this).ChannelIndex, true);
+            COffset.WoffUndoRedoListShow(this, ChannelIndex, true);
         }
 
         private void miwoffredo_Command()
         {
-            COffset.WoffUndoRedoListShow(this, ((VELRETORFormPanelBase)this).ChannelIndex, false);
+            COffset.WoffUndoRedoListShow(this, ChannelIndex, false);
         }
 
         #endregion
