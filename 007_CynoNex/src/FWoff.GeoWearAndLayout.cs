@@ -376,9 +376,9 @@ namespace CynoNex
             GetAxisDiamIs();
 
             int i = -1;
-            bool isLathe = Convert.ToBoolean(AlnoTo.Direct.Channel.State.GetGCode((int)ChannelIndex, 6, ref i));
+            bool isLathe = Convert.ToBoolean(AlnoTo.Direct.Channel.State.GetGCode(ChannelIndex, 6, ref i));
             if (isLathe) RtInterface_EventGCode(ChannelIndex, 6, i, new EventArgs());
-            isLathe = Convert.ToBoolean(AlnoTo.Direct.Channel.State.GetGCode((int)ChannelIndex, 8, ref i));
+            isLathe = Convert.ToBoolean(AlnoTo.Direct.Channel.State.GetGCode(ChannelIndex, 8, ref i));
             if (isLathe) RtInterface_EventGCode(ChannelIndex, 8, i, new EventArgs());
 
             SetRefAxisNameFromParam();
