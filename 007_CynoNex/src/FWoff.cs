@@ -285,9 +285,9 @@ public partial class FWoff : TouchForm
         if (AlnoTo.Channel.Positions.ChannelAxisList.Count <= base.ChannelIndex) {
             return;
         }
-        int count = AlnoTo.Channel.Positions.ChannelAxisList[base.ChannelIndex].Count;
-        int count2 = AlnoTo.Channel.Positions.ChannelAxisList[NewChannelIndex].Count;
-        for (int i = count2; i < count; i++) {
+        int oldAxisCount = AlnoTo.Channel.Positions.ChannelAxisList[base.ChannelIndex].Count;
+        int newAxisCount = AlnoTo.Channel.Positions.ChannelAxisList[NewChannelIndex].Count;
+        for (int i = newAxisCount; i < oldAxisCount; i++) {
             this.PosMach.ClearFromList(i);
             this.PosAbs.ClearFromList(i);
             this.PosWoff.ClearFromList(i);
