@@ -117,10 +117,10 @@ namespace CynoNex
         private void PosRemaind_EventFontReSize(Font iFont, object sender) 
         {
             //Restzielanzeige wird neu zentriert.
-            if (this.miposend.Checked || (bool)this.miposdis.Checked)
+            if (this.miposend.Checked || this.miposdis.Checked)
             {
 				int trennerMitte = 0;
-				if (!(bool)this.miposdis.Checked)	
+				if (!this.miposdis.Checked)	
 				{
 					trennerMitte = this.PosEnd.Width - this.PosEnd.TextBoxSize.Left - this.PosEnd.TextBoxSize.Width;
 				}
@@ -352,7 +352,7 @@ namespace CynoNex
         /// <param name="e">EventArgs.</param> 
         protected override void OnActivated(EventArgs e)
         {
-            if (FPos.AutoChangeMachPos != (bool)this.miAutoChangeMach.Checked)
+            if (FPos.AutoChangeMachPos != this.miAutoChangeMach.Checked)
             {
                 this.miAutoChangeMach.Checked = FPos.AutoChangeMachPos;
                 if (this.softkeyForm!=null&&this.softkeyForm.softkey!=null)
@@ -800,8 +800,8 @@ namespace CynoNex
                 this.miposdis.Checked=false;
             }
 
-            this.IntPostype[this.IntPosValue][3]= (bool)this.miposdis.Checked;
-            this.misubposrest.Checked= (bool)this.miposend.Checked & (bool)this.miposdis.Checked;
+            this.IntPostype[this.IntPosValue][3]= this.miposdis.Checked;
+            this.misubposrest.Checked= this.miposend.Checked & this.miposdis.Checked;
             SetEndRemaind(false);
             SetIntPostype();
         }
@@ -817,8 +817,8 @@ namespace CynoNex
                 this.miposend.Checked=false;
             }
 
-            this.IntPostype[this.IntPosValue][4]= (bool)this.miposend.Checked;
-            this.misubposrest.Checked= (bool)this.miposend.Checked & (bool)this.miposdis.Checked;
+            this.IntPostype[this.IntPosValue][4]= this.miposend.Checked;
+            this.misubposrest.Checked= this.miposend.Checked & this.miposdis.Checked;
             SetEndRemaind(false);
             SetIntPostype();
         }
@@ -854,7 +854,7 @@ namespace CynoNex
 		/// </summary>
 		private void miposG40_Command()
 		{
-			G40position = (bool)this.miposG40.Checked;
+			G40position = this.miposG40.Checked;
 		    TelmeDor.Config.G40position = G40position;
 		}
 
@@ -865,7 +865,7 @@ namespace CynoNex
         private void miAutoChangeMach_Command()
         {
             this.bSetMachinebyProg = false;
-            FPos.AutoChangeMachPos = (bool)this.miAutoChangeMach.Checked;
+            FPos.AutoChangeMachPos = this.miAutoChangeMach.Checked;
         }
 
 		#endregion 
@@ -920,10 +920,10 @@ namespace CynoNex
         /// </summary>
         private void misubposrest_Command() 
         {
-            this.miposend.Checked = (bool)this.misubposrest.Checked;
-            this.miposdis.Checked = (bool)this.misubposrest.Checked;
-            this.IntPostype[this.IntPosValue][3] = (bool)this.miposdis.Checked;
-            this.IntPostype[this.IntPosValue][4] = (bool)this.miposend.Checked;
+            this.miposend.Checked = this.misubposrest.Checked;
+            this.miposdis.Checked = this.misubposrest.Checked;
+            this.IntPostype[this.IntPosValue][3] = this.miposdis.Checked;
+            this.IntPostype[this.IntPosValue][4] = this.miposend.Checked;
             SetIntPostype();
             base.SetFormProperties(8, this.misubposrest.Checked.ToString());
   		}
@@ -934,12 +934,12 @@ namespace CynoNex
 		private void misubposcurr_Command() 
 		{
             base.SetFormProperties(2, this.misubposcurr.Checked.ToString());
-            this.PosAbs.SetCurrentControlEnable((bool)this.misubposcurr.Checked);
+            this.PosAbs.SetCurrentControlEnable(this.misubposcurr.Checked);
             this.PosRemaind.SetCurrentControlEnable(false);
             this.PosEnd.SetCurrentControlEnable(false);
-            this.PosAbs.SetCurrentControlSpaceEnable((bool)this.misubposcurr.Checked);
-            this.PosRemaind.SetCurrentControlSpaceEnable((bool)this.misubposcurr.Checked);
-            this.PosEnd.SetCurrentControlSpaceEnable((bool)this.misubposcurr.Checked);
+            this.PosAbs.SetCurrentControlSpaceEnable(this.misubposcurr.Checked);
+            this.PosRemaind.SetCurrentControlSpaceEnable(this.misubposcurr.Checked);
+            this.PosEnd.SetCurrentControlSpaceEnable(this.misubposcurr.Checked);
         }
 
 		// An oder Aus
@@ -1069,7 +1069,7 @@ namespace CynoNex
         /// <param name="e">Ereignisargument.</param> 
 		private void misubnoformat_Click(object sender, System.EventArgs e) 
 		{
-            this.PosRemaind.VisibleRealValue = (bool)this.misubnoformat.Checked;
+            this.PosRemaind.VisibleRealValue = this.misubnoformat.Checked;
 		}
 
 
