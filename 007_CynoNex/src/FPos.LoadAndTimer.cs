@@ -448,7 +448,7 @@ namespace CynoNex
 					int Current=0;
 					if (AlnoTo.Common.State.MchOn==true){
 						if(AlnoTo.Measure.Axes.AxData[LocLengthAx].ComVel !=0){
-							Current=(int)rand.Next(200);
+							Current=rand.Next(200);
 						}
 						else{
 							Current=12;
