@@ -120,9 +120,9 @@ namespace CynoNex
                
                     try
                     {
-                        string s1 = GetFormProperties(n + 10);
-                        if (s1 != "")
-                            visible = Convert.ToBoolean(s1);
+                        string storedVisible = GetFormProperties(n + 10);
+                        if (storedVisible != "")
+                            visible = Convert.ToBoolean(storedVisible);
                         else
                             visible = CViewAxisList.GetViewAxisListItem(ChannelIndex, n);
                     }
@@ -555,8 +555,8 @@ namespace CynoNex
             }
             catch (Exception exc)
             {
-                string s1 = Config.GetMemoryException(exc);
-                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, "Pos: " + s1);
+                string memoryException = Config.GetMemoryException(exc);
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0, "Pos: " + memoryException);
             }
         }
         private void PosG54_DoubleClick(Object sender, EventArgs e)
