@@ -98,10 +98,10 @@ namespace CynoNex
                     }
                     else if (formTypeActive == Params.FormTypeEnum.Mill)//t state
                     {
-                        string s = comboWorkNr.Items[comboWorkNr.SelectedIndex].ToString();
-                        int i = s.IndexOf(" ");
-                        if (i > -1) s = s.Substring(0, i);
-                        LRefaxisTb.Text = s;
+                        string refAxisText = comboWorkNr.Items[comboWorkNr.SelectedIndex].ToString();
+                        int i = refAxisText.IndexOf(" ");
+                        if (i > -1) refAxisText = refAxisText.Substring(0, i);
+                        LRefaxisTb.Text = refAxisText;
 
                         bRefAxisNeg = false;
                         if (comboWorkNr.SelectedIndex % 2 == 1) bRefAxisNeg = true;
@@ -118,9 +118,9 @@ namespace CynoNex
             }
             catch (Exception ex)
             {
-                String s = Config.GetMemoryException(ex);
-                s += " - " + ex.StackTrace;
-                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0d, "FWoff1 " + s);
+                String memoryException = Config.GetMemoryException(ex);
+                memoryException += " - " + ex.StackTrace;
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0d, "FWoff1 " + memoryException);
             }
         }
 
@@ -169,9 +169,9 @@ namespace CynoNex
             }
             catch (Exception ex)
             {
-                String s = Config.GetMemoryException(ex);
-                s += " - " + ex.StackTrace;
-                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0d, "FWoff2 " + s);
+                String memoryException = Config.GetMemoryException(ex);
+                memoryException += " - " + ex.StackTrace;
+                CMessages.SetMsgFromCSharp(0, 9, 902, 11, 0, 0, 0.0d, "FWoff2 " + memoryException);
             }
         }
 
