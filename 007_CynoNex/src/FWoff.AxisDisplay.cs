@@ -218,7 +218,7 @@ namespace CynoNex
             {
                 if (!AlnoTo.Measure.Axes.AxData[AxIndexGlobal].Rotary)
                 {
-                    if (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == (short)20 || AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == (short)70)
+                    if (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 20 || AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 6] == 70)
                     {
                         this.PosMach.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
                         this.PosAbs.SetTextUnit(AxIndexLocal, TelmeDor.CommonText.TextUnitInch);
