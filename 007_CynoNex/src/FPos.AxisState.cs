@@ -94,10 +94,10 @@ namespace CynoNex
                 AlnoTo.Channel.State.ChMemState[ChannelIndex].Incr == 1 || AlnoTo.Channel.State.ChMemState[ChannelIndex].Hndl == 1) &&
                 AlnoTo.Channel.State.ChMemState[ChannelIndex].Sbex == 0;
             {
-                var tmpCount = misubposonoff.MenuItems.Count;
-                for (int i = 0; i < tmpCount; i++)
+                var itemCount = misubposonoff.MenuItems.Count;
+                for (int i = 0; i < itemCount; i++)
                 {
-                    misubposonoff.MenuItems.Remove(misubposonoff.MenuItems[tmpCount - 1 - i]);
+                    misubposonoff.MenuItems.Remove(misubposonoff.MenuItems[itemCount - 1 - i]);
                 }
             }
             GetAxisDiamIs();
@@ -106,15 +106,15 @@ namespace CynoNex
             int axorigindx = 0;
             for (int n = 0; n < AlnoTo.Channel.Positions.ChannelAxisList[ChannelIndex].Count; n++)
             {
-                string tmp = "xx";
+                string axisName = "xx";
                 AxIndexGlobal = AlnoTo.Channel.Positions.CalGlobalAxisIndex(n, ChannelIndex);
 				axorigindx = AlnoTo.Channel.Positions.CalGlobalAxisOriginIndex(n, ChannelIndex);
                 VelretorMenuItem subposonoff = new VelretorMenuItem();
                 subposonoff.MenuImage = null;
                 subposonoff.Type = VelretorMenuItem.tItemMode.Command;
                 if(axorigindx > -1)
-                    tmp = Params.Axis[axorigindx].DispName1;
-                subposonoff.Text = tmp + " " + COffset_Language.WindowPosVisOnOff;
+                    axisName = Params.Axis[axorigindx].DispName1;
+                subposonoff.Text = axisName + " " + COffset_Language.WindowPosVisOnOff;
                 subposonoff.Checked = true;
                 bool visible = false;
                
@@ -144,7 +144,7 @@ namespace CynoNex
                 PosRemaind.SetControlVisible(n, true);
                 PosEnd.SetControlVisible(n, true);
                 #region TEXT
-                PosAbs.SetTextAxis(n, tmp);
+                PosAbs.SetTextAxis(n, axisName);
                 SetAxisTextUnit(AxIndexGlobal, n, !IntPostype[IntPosValue][0]);
                 PosRemaind.SetTextAxis(n, "");
                 PosEnd.SetTextAxis(n, "");
