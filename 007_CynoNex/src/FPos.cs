@@ -386,10 +386,10 @@ namespace CynoNex
                     bool bVis = true;
                     try
                     {
-                        string str = GetFormProperties(localAxIndex + 10);
-                        if (str != "")
+                        string storedVisible = GetFormProperties(localAxIndex + 10);
+                        if (storedVisible != "")
                         {
-                            bVis = Convert.ToBoolean(str);
+                            bVis = Convert.ToBoolean(storedVisible);
                         }
                         else
                             bVis = true;
@@ -448,10 +448,10 @@ namespace CynoNex
                     bool bVis = true;
                     try
                     {
-                        string str = GetFormProperties(localAxIndex + 10);
-                        if (str != "")
+                        string storedVisible = GetFormProperties(localAxIndex + 10);
+                        if (storedVisible != "")
                         {
-                            bVis = Convert.ToBoolean(str);
+                            bVis = Convert.ToBoolean(storedVisible);
                         }
                         else
                             bVis = true;
