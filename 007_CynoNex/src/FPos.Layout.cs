@@ -522,11 +522,11 @@ namespace CynoNex
         {
             this.PosAbsText.Text = strCap;
 
-            if ((AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, 14] < 100))
+            if ((AlnoTo.Channel.ModalInfo.Ggroup[ChannelIndex, (int)AlnoTo.Channel.GGroup.WorkOffset] < 100))
             {
                 bNeedSmall = true;
-                workoffsetnumber = AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] - 54;
-                PosG54.Text = "G" + AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14];
+                workoffsetnumber = AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, (int)AlnoTo.Channel.GGroup.WorkOffset] - 54;
+                PosG54.Text = "G" + AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, (int)AlnoTo.Channel.GGroup.WorkOffset];
                 PosG54.Visible = !IntPostype[IntPosValue][0] && !IntPostype[IntPosValue][2];
                 PosG54.Width = widthG54;
                 comboWorkNr.Width = widthG541 + 30;
@@ -545,10 +545,10 @@ namespace CynoNex
             else
             {
                 bNeedSmall = false;
-                string strG = "G" + (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] % 100) + "." + (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] / 100);
+                string strG = "G" + (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, (int)AlnoTo.Channel.GGroup.WorkOffset] % 100) + "." + (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, (int)AlnoTo.Channel.GGroup.WorkOffset] / 100);
 
                 workoffsetnumber = 5;
-                if (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, 14] != 154)
+                if (AlnoTo.Channel.ModalInfo.Ggroup[this.ChannelIndex, (int)AlnoTo.Channel.GGroup.WorkOffset] != 154)
                     workoffsetnumber += Config.NumberOfSubWorkOffset;
 
                 if (AlnoTo.Channel.ModalInfo.Ggroup14_P[this.ChannelIndex] != -1)
