@@ -581,7 +581,7 @@ namespace CynoNex
                     if (AlnoTo.Parameters.Params.Channel[ChannelIndex].Type != AlnoTo.Parameters.Params.FormTypeEnum.Robot)
                         SetPosAbsTextOnly();
             }
-            if (Group == 14) // Nullpunktverschiebung G54-G59
+            if (Group == (int)AlnoTo.Channel.GGroup.WorkOffset) // Nullpunktverschiebung G54-G59
                 SetPosAbsText();
             if (Group == 6) // G20/G21 inch/mm
             {
