@@ -779,10 +779,10 @@ namespace CynoNex
                             undoval.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, CorrectionAxisIndex];
                             COffsetInterface.WorkOffset.Offset[workoffsetnumber, CorrectionAxisIndex] = AlnoTo.Channel.Positions.InchDetCalculatorOut(MachPos[Correctionval] /
                             DiaCorr2 - val_rot_off2 - second_offset, ChannelIndex, !(AlnoTo.Measure.Axes.AxData[CorrectionAxisIndex].Rotary));
-                            string sbla = "";
+                            string commonSuffix = "";
                             if (val_rot_off2 != 0)
                             {
-                                sbla = " /" + COffset_Language.Offset_common + "=" + val_rot_off2.ToString().Replace(",", ".") + "/";
+                                commonSuffix = " /" + COffset_Language.Offset_common + "=" + val_rot_off2.ToString().Replace(",", ".") + "/";
                             }
                             undoval.NewOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, CorrectionAxisIndex];
                             undoval.ChannelIndex = ChannelIndex;
@@ -800,7 +800,7 @@ namespace CynoNex
                             }
                             msg2 = msg1 + message + "(2.)" + strAxNameFirst + HelpVarName + " =" + undoval.OldOffsetValue.ToString().Replace(",", ".") + " -> " +
                                         undoval.NewOffsetValue.ToString().Replace(",", ".") +
-                                        " /" + sinus_alpha.ToString().Replace(",", ".") + "°/" + sbla;
+                                        " /" + sinus_alpha.ToString().Replace(",", ".") + "°/" + commonSuffix;
                         }
 
                         if (TelmeDor.Config.Debug.DebugTest)
@@ -1537,10 +1537,10 @@ namespace CynoNex
                             undoval.OldOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, CorrectionAxisIndex];
                             COffsetInterface.WorkOffset.Offset[workoffsetnumber, CorrectionAxisIndex] = AlnoTo.Channel.Positions.InchDetCalculatorOut(MachPosSecond / DiaCorr2 - val_rot_off2 - second_offset,
                                 ChannelIndex, !(AlnoTo.Measure.Axes.AxData[CorrectionAxisIndex].Rotary));
-                            string sbla = "";
+                            string commonSuffix = "";
                             if (val_rot_off2 != 0)
                             {
-                                sbla = " /" + COffset_Language.Offset_common + "=" + val_rot_off2.ToString().Replace(",", ".") + "/";
+                                commonSuffix = " /" + COffset_Language.Offset_common + "=" + val_rot_off2.ToString().Replace(",", ".") + "/";
                             }
                             if (second_slang_code > 0)
                             {
@@ -1550,7 +1550,7 @@ namespace CynoNex
                                     helst2 = "+";
                                     second_slang_code -= 2;
                                 }
-                                sbla += " /Slant " + second_slang_code + helst2 + "/";
+                                commonSuffix += " /Slant " + second_slang_code + helst2 + "/";
                             }
                             undoval.NewOffsetValue = COffsetInterface.WorkOffset.Offset[workoffsetnumber, CorrectionAxisIndex];
                             undoval.ChannelIndex = ChannelIndex;
@@ -1567,7 +1567,7 @@ namespace CynoNex
                                 strAxNameFirst = strAxNameFirst + " (" + AlnoTo.Parameters.Params.Axis[CorrectionAxisIndex].DispName1 + ")";
                             }
                             msg2 = msg1 + message1 + "(2.)" + strAxNameFirst + HelpVarName + " =" + undoval.OldOffsetValue.ToString().Replace(",", ".") + " -> " +
-                                undoval.NewOffsetValue.ToString().Replace(",", ".") + " /" + sinus_alpha.ToString().Replace(",", ".") + "°/" + sbla;
+                                undoval.NewOffsetValue.ToString().Replace(",", ".") + " /" + sinus_alpha.ToString().Replace(",", ".") + "°/" + commonSuffix;
                         }
 
                         if (TelmeDor.Config.Debug.DebugTest)
@@ -1714,10 +1714,10 @@ namespace CynoNex
                             }
                             double first_dist = val - WoffPos[LocalAxisIndex] - fSumOffSetCommon * DiaCorr;
                             double second_dist = MachPosSecond - WoffPos[Correctionval] - val_rot_off2;
-                            string sbla = "";
+                            string commonSuffix = "";
                             if ((val_rot_off2 != 0) || (fSumOffSetCommon != 0))
                             {
-                                sbla = " /" + COffset_Language.Offset_common + "=" + fSumOffSetCommon.ToString().Replace(",", ".") + " (2)=" + val_rot_off2.ToString().Replace(",", ".") + "/";
+                                commonSuffix = " /" + COffset_Language.Offset_common + "=" + fSumOffSetCommon.ToString().Replace(",", ".") + " (2)=" + val_rot_off2.ToString().Replace(",", ".") + "/";
                             }
                             if (second_slang_code > 0)
                             {
@@ -1727,7 +1727,7 @@ namespace CynoNex
                                     helst2 = "+";
                                     second_slang_code -= 2;
                                 }
-                                sbla += " /Slant " + second_slang_code + helst2 + "/";
+                                commonSuffix += " /Slant " + second_slang_code + helst2 + "/";
                             }
                             first_dist = first_dist / DiaCorr;
                             second_dist = second_dist / DiaCorr2;
@@ -1797,7 +1797,7 @@ namespace CynoNex
                             }
                             msg2 = msg1 + command_line + "(2.)" + strAxNameFirst + HelpVarName + COffset_Language.geometry +
                                 " =" + undoval2.OldOffsetValue.ToString().Replace(",", ".") + " -> " + undoval2.NewOffsetValue.ToString().Replace(",", ".") +
-                                " /" + sinus_alpha.ToString().Replace(",", ".") + "°/" + sbla;
+                                " /" + sinus_alpha.ToString().Replace(",", ".") + "°/" + commonSuffix;
 
                             char val_correct_slope2 = '0';
                             if ((tooloffsetnumberwear > -1) && (val_correct_slope2 == '0'))
