@@ -13,12 +13,12 @@ namespace CynoNex
     {
       try
       {
-ModalInfo_EventGCode(this.ChannelIndex, 6, -1, (EventArgs) null);
+ModalInfo_EventGCode(this.ChannelIndex, 6, -1, null);
 this.GetLimitWearValue();
 if (this.modCellNr == this.modCellNrWear)
-  this.Text = this.Caption + " N" + (object) (this.modCellNr + 1).ToString("D3");
+  this.Text = this.Caption + " N" + (this.modCellNr + 1).ToString("D3");
 else
-  this.Text = this.Caption + " N" + (object) (this.modCellNr + 1).ToString("D3") + " (" + COffset_Language.wear + " N" + (object) (this.modCellNrWear + 1).ToString("D3") + ")";
+  this.Text = this.Caption + " N" + (this.modCellNr + 1).ToString("D3") + " (" + COffset_Language.wear + " N" + (this.modCellNrWear + 1).ToString("D3") + ")";
 int modCellNr = this.modCellNr;
 int channelIndex = this.ChannelIndex;
 int resultSolid = -1;
@@ -43,10 +43,10 @@ if (this.modMill)
     comment = "";
   result = AlnoTo.Direct.Channel.ToolCompMill.GetAll(channelIndex, modCellNr, ref lengthGeo, ref lengthWear, ref radiusGeo, ref radiusWear, ref toolCounter);
   if (result != 0)
-    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All I:" + (object) modCellNr + " ch:" + (object) channelIndex + " ret" + (object) result);
+    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All I:" + modCellNr + " ch:" + channelIndex + " ret" + result);
   resultSolid = AlnoTo.Direct.Channel.ToolSolid.GetAllData(channelIndex, modCellNr, ref toolSolidType, ref cornerRadiusGeo, ref cutLength, ref teethNumber, ref tipAngle, ref cornerRadiusWear, ref shaftDia);
   if (resultSolid != 0)
-    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All3D I:" + (object) modCellNr + " ch:" + (object) channelIndex + " ret" + (object) resultSolid);
+    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All3D I:" + modCellNr + " ch:" + channelIndex + " ret" + resultSolid);
   AlnoTo.Direct.Channel.ToolSolid.eToolSolidType turnSolidType = default(AlnoTo.Direct.Channel.ToolSolid.eToolSolidType);
   AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir dir = default(AlnoTo.Direct.Channel.ToolSolidLathe.eSolidToolDir);
   byte turnToolCounter = 0;
@@ -90,9 +90,9 @@ if (this.modMill)
     this.labelHolderError.Text = COffset_Language.TurnHolderNotUsed;
     this.textTDia.Enabled = false;
     this.panelLatheMain.SuspendLayout();
-    if (!this.panelLatheMain.Controls.Contains((Control) this.labelUnit))
+    if (!this.panelLatheMain.Controls.Contains(this.labelUnit))
     {
-      this.panelLatheMain.Controls.Add((Control) this.labelUnit);
+      this.panelLatheMain.Controls.Add(this.labelUnit);
       this.labelUnit.Location = new Point(456, 0);
       this.labelUnit.TextAlign = ContentAlignment.MiddleLeft;
     }
@@ -108,21 +108,21 @@ if (this.modMill)
     this.textYgeo.Top = top2;
     this.textYwear.Top = top2;
     this.comboDir.Enabled = false;
-    this.panelLatheMain.Controls.Add((Control) this.labelPlus1);
-    this.panelLatheMain.Controls.Add((Control) this.labelPlus2);
-    this.panelLatheMain.Controls.Add((Control) this.labelPlus3);
-    this.panelLatheMain.Controls.Add((Control) this.btnClearM1);
-    this.panelLatheMain.Controls.Add((Control) this.btnClearM2);
-    this.panelLatheMain.Controls.Add((Control) this.btnClearM3);
-    this.panelLatheMain.Controls.Add((Control) this.btnClearM4);
-    this.panelLatheMain.Controls.SetChildIndex((Control) this.btnClearM1, 1);
-    this.panelLatheMain.Controls.SetChildIndex((Control) this.btnClearM2, 2);
-    this.panelLatheMain.Controls.SetChildIndex((Control) this.btnClearM3, 3);
-    this.panelLatheMain.Controls.SetChildIndex((Control) this.btnClearM4, 4);
-    this.panelLatheMain.Controls.Add((Control) this.labelSum1);
-    this.panelLatheMain.Controls.Add((Control) this.labelSum2);
-    this.panelLatheMain.Controls.Add((Control) this.labelSum3);
-    this.panelLatheMain.Controls.Add((Control) this.labelSum4);
+    this.panelLatheMain.Controls.Add(this.labelPlus1);
+    this.panelLatheMain.Controls.Add(this.labelPlus2);
+    this.panelLatheMain.Controls.Add(this.labelPlus3);
+    this.panelLatheMain.Controls.Add(this.btnClearM1);
+    this.panelLatheMain.Controls.Add(this.btnClearM2);
+    this.panelLatheMain.Controls.Add(this.btnClearM3);
+    this.panelLatheMain.Controls.Add(this.btnClearM4);
+    this.panelLatheMain.Controls.SetChildIndex(this.btnClearM1, 1);
+    this.panelLatheMain.Controls.SetChildIndex(this.btnClearM2, 2);
+    this.panelLatheMain.Controls.SetChildIndex(this.btnClearM3, 3);
+    this.panelLatheMain.Controls.SetChildIndex(this.btnClearM4, 4);
+    this.panelLatheMain.Controls.Add(this.labelSum1);
+    this.panelLatheMain.Controls.Add(this.labelSum2);
+    this.panelLatheMain.Controls.Add(this.labelSum3);
+    this.panelLatheMain.Controls.Add(this.labelSum4);
     this.labelPlus1.Location = new Point(this.textXgeo.Left + this.textXgeo.Width, this.textXgeo.Top);
     this.labelPlus1.Width = this.textXwear.Left - this.textXgeo.Left - this.textXgeo.Width;
     this.labelPlus2.Width = this.labelPlus1.Width;
@@ -203,7 +203,7 @@ if (this.modMill)
       {
         rGeo = 0.0;
         rWear = 0.0;
-        turnToolCounter = (byte) 0;
+        turnToolCounter = 0;
       }
       if (result != 0)
       {
@@ -221,7 +221,7 @@ if (this.modMill)
         extraD = 0.0;
         extraE = 0.0;
       }
-      CMessages.SetMsgFromCSharp(0, 9, 902, msgCode, 0, 0, 0.0, "Offsetindex All3D I:" + (object) modCellNr + " ch:" + (object) channelIndex + " ret" + (object) resultSolid);
+      CMessages.SetMsgFromCSharp(0, 9, 902, msgCode, 0, 0, 0.0, "Offsetindex All3D I:" + modCellNr + " ch:" + channelIndex + " ret" + resultSolid);
     }
     try
     {
@@ -239,38 +239,38 @@ if (this.modMill)
   else
     this.SetVisibleMillLathe(this.modMill);
   this.comboType.Items.Clear();
-  this.comboType.Items.Add((object) COffset_Language.MillTypeNone);
-  this.comboType.Items.Add((object) COffset_Language.MillType1);
-  this.comboType.Items.Add((object) COffset_Language.MillType2);
-  this.comboType.Items.Add((object) COffset_Language.MillType3);
-  this.comboType.Items.Add((object) COffset_Language.MillType4);
-  this.comboType.Items.Add((object) COffset_Language.MillType5);
-  this.comboType.Items.Add((object) COffset_Language.MillType6);
-  this.comboType.Items.Add((object) COffset_Language.MillType7);
-  this.comboType.Items.Add((object) COffset_Language.MillType8);
-  this.comboType.Items.Add((object) COffset_Language.MillType9);
-  this.comboType.Items.Add((object) COffset_Language.MillType10);
-  this.comboType.Items.Add((object) COffset_Language.MillType11);
+  this.comboType.Items.Add(COffset_Language.MillTypeNone);
+  this.comboType.Items.Add(COffset_Language.MillType1);
+  this.comboType.Items.Add(COffset_Language.MillType2);
+  this.comboType.Items.Add(COffset_Language.MillType3);
+  this.comboType.Items.Add(COffset_Language.MillType4);
+  this.comboType.Items.Add(COffset_Language.MillType5);
+  this.comboType.Items.Add(COffset_Language.MillType6);
+  this.comboType.Items.Add(COffset_Language.MillType7);
+  this.comboType.Items.Add(COffset_Language.MillType8);
+  this.comboType.Items.Add(COffset_Language.MillType9);
+  this.comboType.Items.Add(COffset_Language.MillType10);
+  this.comboType.Items.Add(COffset_Language.MillType11);
   int typeIndex = (int) toolSolidType;
   if (COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex])
   {
     this.comboTypeT.Items.Clear();
-    this.comboTypeT.Items.Add((object) COffset_Language.MillTypeNone);
-    this.comboTypeT.Items.Add((object) COffset_Language.LatheType1);
-    this.comboTypeT.Items.Add((object) COffset_Language.LatheType2);
-    this.comboTypeT.Items.Add((object) COffset_Language.LatheType3);
-    this.comboTypeT.Items.Add((object) COffset_Language.LatheType4);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType1);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType2);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType3);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType4);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType5);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType6);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType7);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType8);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType9);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType10);
-    this.comboTypeT.Items.Add((object) COffset_Language.MillType11);
+    this.comboTypeT.Items.Add(COffset_Language.MillTypeNone);
+    this.comboTypeT.Items.Add(COffset_Language.LatheType1);
+    this.comboTypeT.Items.Add(COffset_Language.LatheType2);
+    this.comboTypeT.Items.Add(COffset_Language.LatheType3);
+    this.comboTypeT.Items.Add(COffset_Language.LatheType4);
+    this.comboTypeT.Items.Add(COffset_Language.MillType1);
+    this.comboTypeT.Items.Add(COffset_Language.MillType2);
+    this.comboTypeT.Items.Add(COffset_Language.MillType3);
+    this.comboTypeT.Items.Add(COffset_Language.MillType4);
+    this.comboTypeT.Items.Add(COffset_Language.MillType5);
+    this.comboTypeT.Items.Add(COffset_Language.MillType6);
+    this.comboTypeT.Items.Add(COffset_Language.MillType7);
+    this.comboTypeT.Items.Add(COffset_Language.MillType8);
+    this.comboTypeT.Items.Add(COffset_Language.MillType9);
+    this.comboTypeT.Items.Add(COffset_Language.MillType10);
+    this.comboTypeT.Items.Add(COffset_Language.MillType11);
     this.listTurnType.Clear();
     this.listTurnType.Add(0);
     this.listTurnType.Add(21);
@@ -285,13 +285,13 @@ if (this.modMill)
   {
     this.comboTypeT.Items.Clear();
     foreach (string str in this.comboType.Items)
-      this.comboTypeT.Items.Add((object) str);
+      this.comboTypeT.Items.Add(str);
   }
   this.bsetTtype = true;
   if (typeIndex < this.comboTypeT.Items.Count)
     this.comboTypeT.SelectedIndex = typeIndex;
   this.bsetTtype = false;
-  int counterIndex = (int) toolCounter;
+  int counterIndex = toolCounter;
   if (counterIndex < this.comboQ.Items.Count)
     this.comboQ.SelectedIndex = counterIndex;
   if (!this.modMill && counterIndex < this.comboQT.Items.Count)
@@ -299,57 +299,57 @@ if (this.modMill)
   this.textComment.Text = comment;
   double value = AlnoTo.Channel.Positions.InchDetCalculatorIn(lengthGeo, this.ChannelIndex, true);
   this.dActLg = value;
-  string text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textLgeo.Text = text;
+  string valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textLgeo.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(lengthWear, this.ChannelIndex, true);
   this.dActLw = value;
   this.dActL = this.dActLg + this.dActLw;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textLwear.Text = text;
-  text = string.Format(this.FormatString, (object) this.dActL).Replace(",", ".").TrimEnd('0');
-  this.labelSum1.Text = "= " + text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textLwear.Text = valueText;
+  valueText = string.Format(this.FormatString, this.dActL).Replace(",", ".").TrimEnd('0');
+  this.labelSum1.Text = "= " + valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(radiusGeo * 2.0, this.ChannelIndex, true);
   this.dActDg = value;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textDgeo.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textDgeo.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(radiusWear * 2.0, this.ChannelIndex, true);
   this.dActDw = value;
   this.dActD = this.dActDg + this.dActDw;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textDwear.Text = text;
-  text = string.Format(this.FormatString, (object) this.dActD).Replace(",", ".").TrimEnd('0');
-  this.labelSum2.Text = "= " + text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textDwear.Text = valueText;
+  valueText = string.Format(this.FormatString, this.dActD).Replace(",", ".").TrimEnd('0');
+  this.labelSum2.Text = "= " + valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(cornerRadiusGeo, this.ChannelIndex, true);
   this.dActRg = value;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textRgeo.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textRgeo.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(cornerRadiusWear, this.ChannelIndex, true);
   this.dActRw = value;
   this.dActR = this.dActRg + this.dActRw;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textRwear.Text = text;
-  text = string.Format(this.FormatString, (object) this.dActR).Replace(",", ".").TrimEnd('0');
-  this.labelSum3.Text = "= " + text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textRwear.Text = valueText;
+  valueText = string.Format(this.FormatString, this.dActR).Replace(",", ".").TrimEnd('0');
+  this.labelSum3.Text = "= " + valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(cutLength, this.ChannelIndex, true);
   this.dActLc = value;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textCutlength.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textCutlength.Text = valueText;
   if (value < 0.0 && (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Lollipop || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.CornerRounder))
-    this.ComboTypeT_SelectedIndexChanged((object) null, (EventArgs) null);
+    this.ComboTypeT_SelectedIndexChanged(null, null);
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(tipAngle, this.ChannelIndex, false);
   this.dActAngle = value;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textTipAngle.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textTipAngle.Text = valueText;
   if (value < 0.0 && toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill)
-    this.ComboTypeT_SelectedIndexChanged((object) null, (EventArgs) null);
+    this.ComboTypeT_SelectedIndexChanged(null, null);
   if ((Decimal) teethNumber >= this.numTeeth.Minimum && (Decimal) teethNumber <= this.numTeeth.Maximum)
     this.numTeeth.Value = (Decimal) teethNumber;
   else
     this.numTeeth.Value = new Decimal(2);
   this.CalcDminmaxValue(toolSolidType);
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(shaftDia, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textShaftDia.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textShaftDia.Text = valueText;
   if (COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex])
   {
     this.bsetTtype = true;
@@ -414,36 +414,36 @@ if (this.modMill)
     this.dActXg = xGeo;
     this.dActXw = xWear;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(xGeo * this.dDiamX, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textXgeo.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textXgeo.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(xWear * this.dDiamX, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textXwear.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textXwear.Text = valueText;
     this.textXgeo.Enabled = COffsetInterface.TurnBaseAxisGlobal[channelIndex][0] > -1;
     this.textXwear.Enabled = this.textXgeo.Enabled;
-    this.labelSum1.Text = "= " + string.Format(this.FormatString, (object) ((this.dActXg + this.dActXw + this.dActXsec) * this.dDiamX)).Replace(",", ".").TrimEnd('0') + this.strSecX;
+    this.labelSum1.Text = "= " + string.Format(this.FormatString, ((this.dActXg + this.dActXw + this.dActXsec) * this.dDiamX)).Replace(",", ".").TrimEnd('0') + this.strSecX;
     this.dActYg = yGeo;
     this.dActYw = yWear;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(yGeo * this.dDiamY, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textYgeo.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textYgeo.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(yWear * this.dDiamY, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textYwear.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textYwear.Text = valueText;
     this.textYgeo.Enabled = COffsetInterface.TurnBaseAxisGlobal[channelIndex][1] > -1;
     this.textYwear.Enabled = this.textYgeo.Enabled;
-    this.labelSum2.Text = "= " + string.Format(this.FormatString, (object) ((this.dActYg + this.dActYw + this.dActYsec) * this.dDiamY)).Replace(",", ".").TrimEnd('0') + this.strSecY;
+    this.labelSum2.Text = "= " + string.Format(this.FormatString, ((this.dActYg + this.dActYw + this.dActYsec) * this.dDiamY)).Replace(",", ".").TrimEnd('0') + this.strSecY;
     this.dActZg = zGeo;
     this.dActZw = zWear;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(zGeo * this.dDiamZ, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textZgeo.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textZgeo.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(zWear * this.dDiamZ, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textZwear.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textZwear.Text = valueText;
     this.textZgeo.Enabled = COffsetInterface.TurnBaseAxisGlobal[channelIndex][2] > -1;
     this.textZwear.Enabled = this.textZgeo.Enabled;
-    this.labelSum3.Text = "= " + string.Format(this.FormatString, (object) ((this.dActZg + this.dActZw + this.dActZsec) * this.dDiamZ)).Replace(",", ".").TrimEnd('0') + this.strSecZ;
+    this.labelSum3.Text = "= " + string.Format(this.FormatString, ((this.dActZg + this.dActZw + this.dActZsec) * this.dDiamZ)).Replace(",", ".").TrimEnd('0') + this.strSecZ;
     if (this.bDiamOrRadius)
     {
       if (this.comboTypeT.SelectedIndex != -1 && this.listTurnType.Count > this.comboTypeT.SelectedIndex && (this.listTurnType[this.comboTypeT.SelectedIndex] < 20 && this.listTurnType[this.comboTypeT.SelectedIndex] > 0))
@@ -455,70 +455,70 @@ if (this.modMill)
     this.dActRw = radiusWear * this.dDiamD;
     this.dActR = this.dActRg + this.dActRw;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(radiusGeo * this.dDiamD, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textRgeoT.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textRgeoT.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(radiusWear * this.dDiamD, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textRwearT.Text = text;
-    this.labelSum4.Text = "= " + string.Format(this.FormatString, (object) this.dActR).Replace(",", ".").TrimEnd('0');
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textRwearT.Text = valueText;
+    this.labelSum4.Text = "= " + string.Format(this.FormatString, this.dActR).Replace(",", ".").TrimEnd('0');
     this.labelSum1.ForeColor = Display.ColorEditText;
     this.labelSum2.ForeColor = Display.ColorEditText;
     this.labelSum3.ForeColor = Display.ColorEditText;
     this.labelSum4.ForeColor = Display.ColorEditText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(angle, this.ChannelIndex, false);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textTAngle.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textTAngle.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(diameter, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textTDia.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textTDia.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(thickness, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textThink.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textThink.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(width, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textTwidth.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textTwidth.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(length, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textTlength.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textTlength.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(extraC, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textExtraC.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textExtraC.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(extraD, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textExtraD.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textExtraD.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(extraE, this.ChannelIndex, false);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textExtraE.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textExtraE.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(holderHeight, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxHolderHeight.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxHolderHeight.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(shaftLength, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxShaftLength.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxShaftLength.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(shaftWidth, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxShaftWidth.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxShaftWidth.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborLength, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxArborLength.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxArborLength.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborWidth, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxArborWidth.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxArborWidth.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborCornLength, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxArborCornLength.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxArborCornLength.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborCornWidth, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxArborCornWidth.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxArborCornWidth.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborAngle, this.ChannelIndex, false);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxArborAngle.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxArborAngle.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborOverLength, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxArborOverLength.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxArborOverLength.Text = valueText;
     value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborOverWidth, this.ChannelIndex, true);
-    text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-    this.textboxArborOverWidth.Text = text;
+    valueText = string.Format(this.FormatString, value).Replace(",", ".");
+    this.textboxArborOverWidth.Text = valueText;
   }
 }
 else
@@ -575,7 +575,7 @@ else
     comment = "";
   result = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataFirst(channelIndex, modCellNr, ref xGeo, ref xWear, ref yGeo, ref yWear, ref zGeo, ref zWear, ref rGeo, ref rWear, ref toolCounter);
   if (result != 0)
-    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All I:" + (object) modCellNr + " ch:" + (object) channelIndex + " ret" + (object) result);
+    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All I:" + modCellNr + " ch:" + channelIndex + " ret" + result);
   result = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataSec(channelIndex, modCellNr, ref xsec1, ref ysec1, ref zsec1);
   if (result == 0)
   {
@@ -612,7 +612,7 @@ else
   }
   resultSolid = AlnoTo.Direct.Channel.ToolSolidLathe.GetAllData(channelIndex, modCellNr, ref toolSolidType, ref dir, ref subType, ref thickness, ref diameter, ref angle, ref width, ref length, ref extraC, ref extraD, ref extraE);
   if (resultSolid != 0)
-    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All3D I:" + (object) modCellNr + " ch:" + (object) channelIndex + " ret" + (object) resultSolid);
+    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All3D I:" + modCellNr + " ch:" + channelIndex + " ret" + resultSolid);
   try
   {
     resultSolid = AlnoTo.Direct.Channel.ToolHolderLathe.GetAllData(channelIndex, modCellNr, ref holderType, ref holderHeight, ref shaftLength, ref shaftWidth, ref arborLength, ref arborWidth, ref arborCornLength, ref arborCornWidth, ref arborAngle, ref arborOverLength, ref arborOverWidth);
@@ -622,7 +622,7 @@ else
     resultSolid = -1;
   }
   if (resultSolid != 0)
-    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex AllHolder I:" + (object) modCellNr + " ch:" + (object) channelIndex + " ret" + (object) resultSolid);
+    CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex AllHolder I:" + modCellNr + " ch:" + channelIndex + " ret" + resultSolid);
   if (this.modCellNr != this.modCellNrWear)
   {
     int modCellNrWear = this.modCellNrWear;
@@ -637,7 +637,7 @@ else
     double wearRWear = 0.0;
     result = AlnoTo.Direct.Channel.ToolCompTurn.GetAllDataFirst(channelIndex, modCellNrWear, ref wearXGeo, ref wearXWear, ref wearYGeo, ref wearYWear, ref wearZGeo, ref wearZWear, ref wearRGeo, ref wearRWear, ref wearToolCounter);
     if (result != 0)
-      CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All I:" + (object) modCellNrWear + " ch:" + (object) channelIndex + " ret" + (object) result);
+      CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0.0, "Offsetindex All I:" + modCellNrWear + " ch:" + channelIndex + " ret" + result);
     xWear = wearXWear;
     yWear = wearYWear;
     zWear = wearZWear;
@@ -646,22 +646,22 @@ else
       toolCounter = wearToolCounter;
   }
   this.comboTypeT.Items.Clear();
-  this.comboTypeT.Items.Add((object) COffset_Language.MillTypeNone);
-  this.comboTypeT.Items.Add((object) COffset_Language.LatheType1);
-  this.comboTypeT.Items.Add((object) COffset_Language.LatheType2);
-  this.comboTypeT.Items.Add((object) COffset_Language.LatheType3);
-  this.comboTypeT.Items.Add((object) COffset_Language.LatheType4);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType1);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType2);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType3);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType4);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType5);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType6);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType7);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType8);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType9);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType10);
-  this.comboTypeT.Items.Add((object) COffset_Language.MillType11);
+  this.comboTypeT.Items.Add(COffset_Language.MillTypeNone);
+  this.comboTypeT.Items.Add(COffset_Language.LatheType1);
+  this.comboTypeT.Items.Add(COffset_Language.LatheType2);
+  this.comboTypeT.Items.Add(COffset_Language.LatheType3);
+  this.comboTypeT.Items.Add(COffset_Language.LatheType4);
+  this.comboTypeT.Items.Add(COffset_Language.MillType1);
+  this.comboTypeT.Items.Add(COffset_Language.MillType2);
+  this.comboTypeT.Items.Add(COffset_Language.MillType3);
+  this.comboTypeT.Items.Add(COffset_Language.MillType4);
+  this.comboTypeT.Items.Add(COffset_Language.MillType5);
+  this.comboTypeT.Items.Add(COffset_Language.MillType6);
+  this.comboTypeT.Items.Add(COffset_Language.MillType7);
+  this.comboTypeT.Items.Add(COffset_Language.MillType8);
+  this.comboTypeT.Items.Add(COffset_Language.MillType9);
+  this.comboTypeT.Items.Add(COffset_Language.MillType10);
+  this.comboTypeT.Items.Add(COffset_Language.MillType11);
   this.listTurnType.Clear();
   this.listTurnType.Add(0);
   this.listTurnType.Add(21);
@@ -692,7 +692,7 @@ else
   if (subtypeIndex < this.comboSubtype.Items.Count)
     this.comboSubtype.SelectedIndex = subtypeIndex;
   this.bsetTtype = false;
-  int counterIndex = (int) toolCounter;
+  int counterIndex = toolCounter;
   if (counterIndex < this.comboQT.Items.Count)
     this.comboQT.SelectedIndex = counterIndex;
   int dirIndex = (int) dir;
@@ -739,36 +739,36 @@ else
   this.dActXg = xGeo;
   this.dActXw = xWear;
   double value = AlnoTo.Channel.Positions.InchDetCalculatorIn(xGeo * this.dDiamX, this.ChannelIndex, true);
-  string text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textXgeo.Text = text;
+  string valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textXgeo.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(xWear * this.dDiamX, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textXwear.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textXwear.Text = valueText;
   this.textXgeo.Enabled = COffsetInterface.TurnBaseAxisGlobal[channelIndex][0] > -1;
   this.textXwear.Enabled = this.textXgeo.Enabled;
-  this.labelSum1.Text = "= " + string.Format(this.FormatString, (object) ((this.dActXg + this.dActXw + this.dActXsec) * this.dDiamX)).Replace(",", ".").TrimEnd('0') + this.strSecX;
+  this.labelSum1.Text = "= " + string.Format(this.FormatString, ((this.dActXg + this.dActXw + this.dActXsec) * this.dDiamX)).Replace(",", ".").TrimEnd('0') + this.strSecX;
   this.dActYg = yGeo;
   this.dActYw = yWear;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(yGeo * this.dDiamY, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textYgeo.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textYgeo.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(yWear * this.dDiamY, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textYwear.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textYwear.Text = valueText;
   this.textYgeo.Enabled = COffsetInterface.TurnBaseAxisGlobal[channelIndex][1] > -1;
   this.textYwear.Enabled = this.textYgeo.Enabled;
-  this.labelSum2.Text = "= " + string.Format(this.FormatString, (object) ((this.dActYg + this.dActYw + this.dActYsec) * this.dDiamY)).Replace(",", ".").TrimEnd('0') + this.strSecY;
+  this.labelSum2.Text = "= " + string.Format(this.FormatString, ((this.dActYg + this.dActYw + this.dActYsec) * this.dDiamY)).Replace(",", ".").TrimEnd('0') + this.strSecY;
   this.dActZg = zGeo;
   this.dActZw = zWear;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(zGeo * this.dDiamZ, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textZgeo.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textZgeo.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(zWear * this.dDiamZ, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textZwear.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textZwear.Text = valueText;
   this.textZgeo.Enabled = COffsetInterface.TurnBaseAxisGlobal[channelIndex][2] > -1;
   this.textZwear.Enabled = this.textZgeo.Enabled;
-  this.labelSum3.Text = "= " + string.Format(this.FormatString, (object) ((this.dActZg + this.dActZw + this.dActZsec) * this.dDiamZ)).Replace(",", ".").TrimEnd('0') + this.strSecZ;
+  this.labelSum3.Text = "= " + string.Format(this.FormatString, ((this.dActZg + this.dActZw + this.dActZsec) * this.dDiamZ)).Replace(",", ".").TrimEnd('0') + this.strSecZ;
   if (this.bDiamOrRadius)
   {
     try
@@ -786,76 +786,76 @@ else
   this.dActRw = rWear * this.dDiamD;
   this.dActR = this.dActRg + this.dActRw;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(rGeo * this.dDiamD, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textRgeoT.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textRgeoT.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(rWear * this.dDiamD, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textRwearT.Text = text;
-  this.labelSum4.Text = "= " + string.Format(this.FormatString, (object) this.dActR).Replace(",", ".").TrimEnd('0');
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textRwearT.Text = valueText;
+  this.labelSum4.Text = "= " + string.Format(this.FormatString, this.dActR).Replace(",", ".").TrimEnd('0');
   this.labelSum1.ForeColor = Display.ColorEditText;
   this.labelSum2.ForeColor = Display.ColorEditText;
   this.labelSum3.ForeColor = Display.ColorEditText;
   this.labelSum4.ForeColor = Display.ColorEditText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(angle, this.ChannelIndex, false);
   this.dActAngle = value;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textTAngle.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textTAngle.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(diameter, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textTDia.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textTDia.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(thickness, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textThink.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textThink.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(width, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textTwidth.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textTwidth.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(length, this.ChannelIndex, true);
   this.dActLc = value;
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textTlength.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textTlength.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(extraC, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textExtraC.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textExtraC.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(extraD, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textExtraD.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textExtraD.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(extraE, this.ChannelIndex, false);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textExtraE.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textExtraE.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(holderHeight, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxHolderHeight.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxHolderHeight.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(shaftLength, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxShaftLength.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxShaftLength.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(shaftWidth, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxShaftWidth.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxShaftWidth.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborLength, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxArborLength.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxArborLength.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborWidth, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxArborWidth.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxArborWidth.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborCornLength, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxArborCornLength.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxArborCornLength.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborCornWidth, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxArborCornWidth.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxArborCornWidth.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborAngle, this.ChannelIndex, false);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxArborAngle.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxArborAngle.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborOverLength, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxArborOverLength.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxArborOverLength.Text = valueText;
   value = AlnoTo.Channel.Positions.InchDetCalculatorIn(arborOverWidth, this.ChannelIndex, true);
-  text = string.Format(this.FormatString, (object) value).Replace(",", ".");
-  this.textboxArborOverWidth.Text = text;
+  valueText = string.Format(this.FormatString, value).Replace(",", ".");
+  this.textboxArborOverWidth.Text = valueText;
   if (this.dActLc < 0.0 && (toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.Lollipop || toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.CornerRounder))
-    this.ComboTypeT_SelectedIndexChanged((object) null, (EventArgs) null);
+    this.ComboTypeT_SelectedIndexChanged(null, null);
   if (this.dActAngle < 0.0 && toolSolidType == AlnoTo.Direct.Channel.ToolSolid.eToolSolidType.TaperMill)
-    this.ComboTypeT_SelectedIndexChanged((object) null, (EventArgs) null);
+    this.ComboTypeT_SelectedIndexChanged(null, null);
 }
       }
       catch (Exception ex)
@@ -863,7 +863,7 @@ else
         this.bsetTtype = false;
         string message = ex.Message;
         CMessages.SetMsgFromCSharp(0, 9, 902, 0, this.ChannelIndex, 0, 0.0, "Load ToolData: " + message);
-        VELRETORMessageBox.Show((Control) this, "Error:" + message);
+        VELRETORMessageBox.Show(this, "Error:" + message);
       }
       this.bAfterLoad = true;
       base.OnLoad(e);
