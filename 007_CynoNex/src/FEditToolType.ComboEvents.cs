@@ -53,10 +53,10 @@ namespace CynoNex
         {
             if (e.Index >= 0)
             {
-                object obj = ((ComboBox)sender).Items[e.Index];
+                object item = ((ComboBox)sender).Items[e.Index];
                 int height = ((ComboBox)sender).ItemHeight;
-                bool flag = sender == comboQ | sender == comboQT;
-                bool flag2 = sender == comboDir;
+                bool isQCombo = sender == comboQ | sender == comboQT;
+                bool isDirCombo = sender == comboDir;
                 e.DrawBackground();
                 using (Brush brush = new SolidBrush(e.ForeColor))
                 {
@@ -68,12 +68,12 @@ namespace CynoNex
                         stringFormat.Alignment = StringAlignment.Near;
                         stringFormat.FormatFlags = (StringFormatFlags.NoWrap | StringFormatFlags.NoClip);
                         e.Graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
-                        if (flag && imQs.Length > e.Index && imQs[e.Index] != null)
+                        if (isQCombo && imQs.Length > e.Index && imQs[e.Index] != null)
                         {
                             e.Graphics.DrawImage(imQs[e.Index], e.Bounds.X, e.Bounds.Y, height, height);
                             rectangle.X += height;
                         }
-                        if (flag2 && imDir.Length > e.Index)
+                        if (isDirCombo && imDir.Length > e.Index)
                         {
                             if (imDir[e.Index] != null)
                             {
@@ -81,7 +81,7 @@ namespace CynoNex
                             }
                             rectangle.X += height;
                         }
-                        e.Graphics.DrawString(obj.ToString(), ((ComboBox)sender).Font, brush, rectangle, stringFormat);
+                        e.Graphics.DrawString(item.ToString(), ((ComboBox)sender).Font, brush, rectangle, stringFormat);
                     }
                 }
                 e.DrawFocusRectangle();
@@ -92,10 +92,10 @@ namespace CynoNex
         {
             if (e.Index >= 0)
             {
-                object obj = ((ComboBox)sender).Items[e.Index];
+                object item = ((ComboBox)sender).Items[e.Index];
                 e.ItemWidth = 260;
                 e.ItemHeight = FEditToolType.HeightMinValue;
-                System.Drawing.Size size = e.Graphics.MeasureString(obj.ToString(), ((Control)sender).Font).ToSize();
+                System.Drawing.Size size = e.Graphics.MeasureString(item.ToString(), ((Control)sender).Font).ToSize();
                 e.ItemWidth = size.Width;
                 if (FEditToolType.HeightMinValue < 1)
                 {
@@ -186,12 +186,12 @@ namespace CynoNex
                     tabpageInsert.Controls.Add(panelOk);
                     if (!tabpageInsert.Controls.Contains(labelStandard))
                     {
-                        isoStandard[1] = ((Control)textboxStandard).Text;
+                        isoStandard[1] = textboxStandard.Text;
                         tabpageInsert.Controls.Add(btnClearStandard);
                         tabpageInsert.Controls.Add(btnOkStandard);
                         tabpageInsert.Controls.Add(textboxStandard);
                         tabpageInsert.Controls.Add(labelStandard);
-                        ((Control)textboxStandard).Text = isoStandard[0];
+                        textboxStandard.Text = isoStandard[0];
                     }
                     if (!tabpageInsert.Controls.Contains(comboType))
                     {
@@ -221,13 +221,13 @@ namespace CynoNex
                     tabpageHolder.Controls.Add(panelOk);
                     if (!tabpageHolder.Controls.Contains(labelStandard))
                     {
-                        isoStandard[0] = ((Control)textboxStandard).Text;
+                        isoStandard[0] = textboxStandard.Text;
                         tabpageHolder.Controls.Add(btnClearStandard);
                         tabpageHolder.Controls.Add(btnOkStandard);
                         tabpageHolder.Controls.Add(textboxStandard);
                         tabpageHolder.Controls.Add(labelStandard);
                     }
-                    ((Control)textboxStandard).Text = isoStandard[1];
+                    textboxStandard.Text = isoStandard[1];
                     tabpageHolder.ResumeLayout(false);
                     if (!blastShowHolder)
                     {
