@@ -80,7 +80,7 @@ namespace CynoNex {
             ToolSolid.eToolSolidType displayToolType = ToolSolid.eToolSolidType.NotDefined;
             byte millQValue = 0;
             byte turnQValue = 0;
-            string text = "";
+            string cellText = "";
             ToolSolidLathe.eSolidToolDir toolDir = ToolSolidLathe.eSolidToolDir.Axial;
             int latheToolCode = 0;
             double latheValueA = 0d;
@@ -201,7 +201,7 @@ namespace CynoNex {
                     bool yDiameter = axisY > -1 && Axes.AxData[axisY].Diam;
 
                     for (int col = PlusCol; col < dataListViewTable.Columns.Count; col++) {
-                        text = "";
+                        cellText = "";
                         dataColumn = col - PlusCol;
                         var subItems = dataListViewTable.Items[row].SubItems;
                         if (globalNumber <= -1) {
@@ -224,59 +224,59 @@ namespace CynoNex {
                         case 4:
                             if (showsNoseRadius()) {
                                 rawValue = noseRadius;
-                                text = formatConverted(noseRadius, true);
+                                cellText = formatConverted(noseRadius, true);
                             } else {
-                                text = "---";
+                                cellText = "---";
                             }
                             break;
                         case 5:
                             if (showsNoseRadius()) {
                                 rawValue = noseRadiusWear;
-                                text = formatConverted(noseRadiusWear, true);
+                                cellText = formatConverted(noseRadiusWear, true);
                             } else {
-                                text = "---";
+                                cellText = "---";
                             }
                             break;
                         case 6:
                             if (bMoreCell || COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex]) {
-                                text = formatAxis(turnXGeom, xDiameter);
+                                cellText = formatAxis(turnXGeom, xDiameter);
                             } else {
-                                text = COffsetInterface.ToolOffsetMill.Comment[channel, offsetIndex];
+                                cellText = COffsetInterface.ToolOffsetMill.Comment[channel, offsetIndex];
                             }
                             break;
                         case 7:
-                            text = formatAxis(turnXWear, xDiameter);
+                            cellText = formatAxis(turnXWear, xDiameter);
                             break;
                         case 8:
-                            text = formatAxis(turnYGeom, yDiameter);
+                            cellText = formatAxis(turnYGeom, yDiameter);
                             break;
                         case 9:
-                            text = formatAxis(turnYWear, yDiameter);
+                            cellText = formatAxis(turnYWear, yDiameter);
                             break;
                         case 10:
                             if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex]) {
-                                text = turnQValue.ToString();
+                                cellText = turnQValue.ToString();
                             } else if (millResult != 0) {
-                                text = COffsetInterface.ToolOffsetMill.QValue[channel, offsetIndex].ToString();
+                                cellText = COffsetInterface.ToolOffsetMill.QValue[channel, offsetIndex].ToString();
                             } else {
-                                text = millQValue.ToString();
+                                cellText = millQValue.ToString();
                             }
                             break;
                         case 11:
-                            text = bMoreCell ? ((int)toolDir).ToString() : COffsetInterface.ToolOffsetMill.Comment[channel, offsetIndex];
+                            cellText = bMoreCell ? ((int)toolDir).ToString() : COffsetInterface.ToolOffsetMill.Comment[channel, offsetIndex];
                             break;
                         case 12:
                             displayToolType = toolType;
-                            text = ((int)toolType).ToString();
+                            cellText = ((int)toolType).ToString();
                             break;
                         case 13:
-                            text = latheToolCode.ToString();
+                            cellText = latheToolCode.ToString();
                             break;
                         case 14:
-                            text = formatConverted(latheValueC, true);
+                            cellText = formatConverted(latheValueC, true);
                             break;
                         case 15:
-                            text = formatConverted(solidLength, true);
+                            cellText = formatConverted(solidLength, true);
                             break;
                         case 16:
                             if (displayToolType == ToolSolid.eToolSolidType.Drill
@@ -284,48 +284,48 @@ namespace CynoNex {
                                 || displayToolType == ToolSolid.eToolSolidType.Drill
                                 || displayToolType == ToolSolid.eToolSolidType.Drill
                                 || (int)displayToolType >= FirstLatheToolType) {
-                                text = formatValue(pointAngle);
+                                cellText = formatValue(pointAngle);
                             } else {
-                                text = "---";
+                                cellText = "---";
                             }
                             break;
                         case 17:
-                            text = formatConverted(latheAngle, false);
+                            cellText = formatConverted(latheAngle, false);
                             break;
                         case 18:
                             if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex]) {
-                                text = formatConverted(latheValueA, true);
+                                cellText = formatConverted(latheValueA, true);
                             } else {
-                                text = formatConverted(solidValue, true);
+                                cellText = formatConverted(solidValue, true);
                             }
                             break;
                         case 19:
                             if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex]) {
-                                text = formatConverted(latheValueD, true);
+                                cellText = formatConverted(latheValueD, true);
                             } else {
-                                text = solidCount.ToString();
+                                cellText = solidCount.ToString();
                             }
                             break;
                         case 20:
-                            text = formatConverted(latheValueE, true);
+                            cellText = formatConverted(latheValueE, true);
                             break;
                         case 21:
-                            text = COffsetInterface.ToolOffsetMill.Comment[channel, offsetIndex];
+                            cellText = COffsetInterface.ToolOffsetMill.Comment[channel, offsetIndex];
                             break;
                         default:
-                            text = "0";
+                            cellText = "0";
                             break;
                         }
-                        if (dataColumn < 6 && text.Length == 0) {
-                            text = formatConverted(rawValue, true);
+                        if (dataColumn < 6 && cellText.Length == 0) {
+                            cellText = formatConverted(rawValue, true);
                         }
 
                         DataColumnItem column = dataListViewTable.Columns[col];
                         if (column.CellType == CellType.ComboBox && column.ComboList != null) {
                             int selected = -1;
                             int id = -1;
-                            if (text.Length > 0) {
-                                id = Convert.ToInt32(text);
+                            if (cellText.Length > 0) {
+                                id = Convert.ToInt32(cellText);
                             }
                             for (int idx = 0; idx < column.ComboList.Count; idx++) {
                                 if (column.ComboList[idx].ID == id) {
@@ -334,14 +334,14 @@ namespace CynoNex {
                                 }
                             }
                             if (selected > -1 && selected < column.ComboList.Count) {
-                                text = column.ComboList[selected].Text;
+                                cellText = column.ComboList[selected].Text;
                             } else {
-                                text = "None";
+                                cellText = "None";
                             }
                         }
-                        subItems[col].Text = text;
+                        subItems[col].Text = cellText;
                         if (PlusCol > 0 && col == subItems.Count - 1) {
-                            subItems[0].Text = text;
+                            subItems[0].Text = cellText;
                         }
                     }
                 }
