@@ -865,7 +865,7 @@ namespace CynoNex
 						retVal = ToolSolidLathe.GetCutWidth(indexAbs, arrayNumber, ref dblData);
 						if (retVal == 0)
 						{
-							curTab.OldOffsetValue = (double)dblData;
+							curTab.OldOffsetValue = dblData;
 						}
 						else
 						{
@@ -888,7 +888,7 @@ namespace CynoNex
 						retVal = ToolSolidLathe.GetCutWidth(indexAbs, arrayNumber, ref dblData);
 						if (retVal == 0)
 						{
-							curTab.NewOffsetValue = (double)dblData;
+							curTab.NewOffsetValue = dblData;
 						}
 						else
 						{
@@ -915,7 +915,7 @@ namespace CynoNex
 							retVal = ToolSolidLathe.GetCutLength(indexAbs, arrayNumber, ref dblData);
 							if (retVal == 0)
 							{
-								curTab.OldOffsetValue = (double)dblData;
+								curTab.OldOffsetValue = dblData;
 							}
 							else
 							{
@@ -938,7 +938,7 @@ namespace CynoNex
 							retVal = ToolSolidLathe.GetCutLength(indexAbs, arrayNumber, ref dblData);
 							if (retVal == 0)
 							{
-								curTab.NewOffsetValue = (double)dblData;
+								curTab.NewOffsetValue = dblData;
 							}
 							else
 							{
