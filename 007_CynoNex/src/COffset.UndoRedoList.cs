@@ -238,44 +238,44 @@ namespace CynoNex {
         }
 
         private static void ListView1_ItemActivate(object sender, EventArgs e) {
-            int i1 = -1;
-            int i2 = -1;
+            int runStart = -1;
+            int runEnd = -1;
             string words = "-1";
             if (fwoffundoredo.ListView1.SelectedIndices.Count > 0) {
-                i1 = fwoffundoredo.ListView1.SelectedIndices[0];
-                i2 = i1;
-                words = (i1 + 1).ToString();
+                runStart = fwoffundoredo.ListView1.SelectedIndices[0];
+                runEnd = runStart;
+                words = (runStart + 1).ToString();
             }
             if (fwoffundoredo.ListView1.SelectedIndices.Count > 1) {
                 for (int i = 1; i < fwoffundoredo.ListView1.SelectedIndices.Count; i++) {
-                    int i3 = fwoffundoredo.ListView1.SelectedIndices[i];
-                    if (i1 < fwoffundoredo.ListView1.SelectedIndices[i]) {
-                        if (i2 + 1 == fwoffundoredo.ListView1.SelectedIndices[i]) {   // Необходимо проверять на последовательность индексов
-                            i2 = fwoffundoredo.ListView1.SelectedIndices[i];
+                    int selIndex = fwoffundoredo.ListView1.SelectedIndices[i];
+                    if (runStart < fwoffundoredo.ListView1.SelectedIndices[i]) {
+                        if (runEnd + 1 == fwoffundoredo.ListView1.SelectedIndices[i]) {   // Необходимо проверять на последовательность индексов
+                            runEnd = fwoffundoredo.ListView1.SelectedIndices[i];
                         } else {
-                            if (i1 != i2)
-                                words = words + "-" + (i2 + 1) + "," + (i3 + 1);
+                            if (runStart != runEnd)
+                                words = words + "-" + (runEnd + 1) + "," + (selIndex + 1);
                             else
-                                words = words + "," + (i3 + 1);
-                            i1 = fwoffundoredo.ListView1.SelectedIndices[i];
-                            i2 = i1;
+                                words = words + "," + (selIndex + 1);
+                            runStart = fwoffundoredo.ListView1.SelectedIndices[i];
+                            runEnd = runStart;
                         }
                     } else {
-                        if (i2 - 1 == fwoffundoredo.ListView1.SelectedIndices[i])
+                        if (runEnd - 1 == fwoffundoredo.ListView1.SelectedIndices[i])
                             // Необходимо проверять на последовательность индексов
-                            i2 = fwoffundoredo.ListView1.SelectedIndices[i];
+                            runEnd = fwoffundoredo.ListView1.SelectedIndices[i];
                         else {
-                            if (i1 != i2)
-                                words = words + "-" + (i2 + 1) + "," + (i3 + 1);
+                            if (runStart != runEnd)
+                                words = words + "-" + (runEnd + 1) + "," + (selIndex + 1);
                             else
-                                words = words + "," + (i3 + 1);
-                            i1 = fwoffundoredo.ListView1.SelectedIndices[i];
-                            i2 = i1;
+                                words = words + "," + (selIndex + 1);
+                            runStart = fwoffundoredo.ListView1.SelectedIndices[i];
+                            runEnd = runStart;
                         }
                     }
                 }
-                if (i1 != i2)
-                    words = words + "-" + (i2 + 1);
+                if (runStart != runEnd)
+                    words = words + "-" + (runEnd + 1);
             }
             if (VELRETORMessageBox.Show(fwoffundoredo, COffset_Language.ReallyUndo + " " + words,
                 null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes) {
@@ -284,44 +284,44 @@ namespace CynoNex {
         }
 
         private static void mifirst_Command() {
-            int i1 = -1;
-            int i2 = -1;
+            int runStart = -1;
+            int runEnd = -1;
             string words = "-1";
             if (fwoffundoredo.ListView1.SelectedIndices.Count > 0) {
-                i1 = fwoffundoredo.ListView1.SelectedIndices[0];
-                i2 = i1;
-                words = (i1 + 1).ToString();
+                runStart = fwoffundoredo.ListView1.SelectedIndices[0];
+                runEnd = runStart;
+                words = (runStart + 1).ToString();
             }
             if (fwoffundoredo.ListView1.SelectedIndices.Count > 1) {
                 for (int i = 1; i < fwoffundoredo.ListView1.SelectedIndices.Count; i++) {
-                    int i3 = fwoffundoredo.ListView1.SelectedIndices[i];
-                    if (i1 < fwoffundoredo.ListView1.SelectedIndices[i]) {
-                        if (i2 + 1 == fwoffundoredo.ListView1.SelectedIndices[i]) {  // Необходимо проверять на последовательность индексов
-                            i2 = fwoffundoredo.ListView1.SelectedIndices[i];
+                    int selIndex = fwoffundoredo.ListView1.SelectedIndices[i];
+                    if (runStart < fwoffundoredo.ListView1.SelectedIndices[i]) {
+                        if (runEnd + 1 == fwoffundoredo.ListView1.SelectedIndices[i]) {  // Необходимо проверять на последовательность индексов
+                            runEnd = fwoffundoredo.ListView1.SelectedIndices[i];
                         } else {
-                            if (i1 != i2)
-                                words = words + "-" + (i2 + 1) + "," + (i3 + 1);
+                            if (runStart != runEnd)
+                                words = words + "-" + (runEnd + 1) + "," + (selIndex + 1);
                             else
-                                words = words + "," + (i3 + 1);
-                            i1 = i3;
-                            i2 = i1;
+                                words = words + "," + (selIndex + 1);
+                            runStart = selIndex;
+                            runEnd = runStart;
                         }
                     } else {
-                        if (i2 - 1 == fwoffundoredo.ListView1.SelectedIndices[i])
+                        if (runEnd - 1 == fwoffundoredo.ListView1.SelectedIndices[i])
                             // Необходимо проверять на последовательность индексов
-                            i2 = fwoffundoredo.ListView1.SelectedIndices[i];
+                            runEnd = fwoffundoredo.ListView1.SelectedIndices[i];
                         else {
-                            if (i1 != i2)
-                                words = words + "-" + (i2 + 1) + "," + (i3 + 1);
+                            if (runStart != runEnd)
+                                words = words + "-" + (runEnd + 1) + "," + (selIndex + 1);
                             else
-                                words = words + "," + (i3 + 1);
-                            i1 = fwoffundoredo.ListView1.SelectedIndices[i];
-                            i2 = i1;
+                                words = words + "," + (selIndex + 1);
+                            runStart = fwoffundoredo.ListView1.SelectedIndices[i];
+                            runEnd = runStart;
                         }
                     }
                 }
-                if (i1 != i2)
-                    words = words + "-" + (i2 + 1);
+                if (runStart != runEnd)
+                    words = words + "-" + (runEnd + 1);
             }
             if (VELRETORMessageBox.Show(fwoffundoredo, COffset_Language.ReallyUndo + " " + words, null,
                 VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes) {
@@ -360,13 +360,13 @@ namespace CynoNex {
         }
 
         private static void UndoRedoCommand() {
-            int i1 = -1;
+            int firstSelected = -1;
             if (fwoffundoredo.ListView1.SelectedIndices.Count > 0) {
-                i1 = fwoffundoredo.ListView1.SelectedIndices[0];
+                firstSelected = fwoffundoredo.ListView1.SelectedIndices[0];
             }
-            if (i1 < 0)
+            if (firstSelected < 0)
                 return;
-            string value = fwoffundoredo.ListView1.Items[i1].SubItems[0].Text;
+            string value = fwoffundoredo.ListView1.Items[firstSelected].SubItems[0].Text;
 
             List<string> values = new List<string>();
             values.Add(value);
@@ -376,13 +376,13 @@ namespace CynoNex {
                 }
             }
 
-            int i2 = -1;
+            int valueIndex = -1;
             foreach (string s in values) {
-                i2++;
-                int num = System.Convert.ToInt32(s) - 1 - i2;
+                valueIndex++;
+                int listIndex = System.Convert.ToInt32(s) - 1 - valueIndex;
                 // Ограничение доступа
                 if (fwoffundoredo.Comment == "Undo") {
-                    WoffUndoVal woffval = COffset.WoffUndoList[num];
+                    WoffUndoVal woffval = COffset.WoffUndoList[listIndex];
                     if (woffval.Type == UndoType.WoffRotate || woffval.Type == UndoType.Woffoffset) {
                         if (State.NCAccessProtect[2]) {
                             VELRETORMessageBox.Show(fwoffundoredo, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
@@ -418,10 +418,10 @@ namespace CynoNex {
                             return;
                         }
                     }
-                    WoffDataUndoRedo(woffval, true, num);
+                    WoffDataUndoRedo(woffval, true, listIndex);
                 }
                 if (fwoffundoredo.Comment == "Redo") {
-                    WoffUndoVal woffval = COffset.WoffRedoList[num];
+                    WoffUndoVal woffval = COffset.WoffRedoList[listIndex];
                     if (woffval.Type == UndoType.WoffRotate || woffval.Type == UndoType.Woffoffset) {
                         if (State.NCAccessProtect[2]) {
                             VELRETORMessageBox.Show(fwoffundoredo, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc02_WOFFS);
@@ -457,7 +457,7 @@ namespace CynoNex {
                             return;
                         }
                     }
-                    WoffDataUndoRedo(woffval, false, num);
+                    WoffDataUndoRedo(woffval, false, listIndex);
                 }
             }
             fwoffundoredo.Close();
