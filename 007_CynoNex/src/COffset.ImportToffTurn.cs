@@ -468,7 +468,7 @@ namespace CynoNex
                 bool lsetok = false;
 
                 int ft = -1;
-                int i5 = 0;
+                int storeIndex = 0;
                 int m = 0;
                 if (Config.NewSaveToFram) ft = chIndex;
                 int imaxoffsetsch = COffsetInterface.ToolOffsetOfChannels[chIndex]; //Current Lathe count
@@ -568,14 +568,14 @@ namespace CynoNex
                     for (int i4 = 0; i4 < listTurnGeom_X.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_X[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnGeom_X[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnGeom_X[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnGeom_X[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             if (listTurnGeom_X[i4].axisOrPlane > -1 && listTurnGeom_X[i4].axisOrPlane < COffsetInterface.TurnBaseAxisGlobal[chIndex].Length)
                             {
                                 var temp = COffsetInterface.TurnBaseAxisGlobal[chIndex][listTurnGeom_X[i4].axisOrPlane];
                             }
-                            COffsetInterface.ToolOffsetTurn.Geom[ft, i5, listTurnGeom_X[i4].axisOrPlane, firsttable] = listTurnGeom_X[i4].Value;
+                            COffsetInterface.ToolOffsetTurn.Geom[ft, storeIndex, listTurnGeom_X[i4].axisOrPlane, firsttable] = listTurnGeom_X[i4].Value;
                             // korekce lze nahrávat okamžitě, ostatní komentář by se těžko zjišťoval a zpomalil by práci
                         }
                     }
@@ -584,10 +584,10 @@ namespace CynoNex
                         for (int i4 = 0; i4 < listTurnGeom_R.Count; i4++)
                         {
                             i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_R[i4].index, Params.FormTypeEnum.Lathe);
-                            if (Config.NewSaveToFram) i5 = listTurnGeom_R[i4].index; else i5 = i;
+                            if (Config.NewSaveToFram) storeIndex = listTurnGeom_R[i4].index; else storeIndex = i;
                             if ((i > -1) && (listTurnGeom_R[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                             {
-                                COffsetInterface.ToolOffsetTurn.RGeom[ft, i5, firsttable] = listTurnGeom_R[i4].Value;
+                                COffsetInterface.ToolOffsetTurn.RGeom[ft, storeIndex, firsttable] = listTurnGeom_R[i4].Value;
                                 // korekce lze nahrávat okamžitě, ostatní komentář by se těžko zjišťoval a zpomalil by práci
                             }
                         }
@@ -600,14 +600,14 @@ namespace CynoNex
                         for (int i4 = 0; i4 < listTurnWear_X.Count; i4++)
                         {
                             i = CalGlobalToolOffsetNumber(chIndex, listTurnWear_X[i4].index, Params.FormTypeEnum.Lathe);
-                            if (Config.NewSaveToFram) i5 = listTurnWear_X[i4].index; else i5 = i;
+                            if (Config.NewSaveToFram) storeIndex = listTurnWear_X[i4].index; else storeIndex = i;
                             if ((i > -1) && (listTurnWear_X[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                             {
                                 if (listTurnWear_X[i4].axisOrPlane > -1 && listTurnWear_X[i4].axisOrPlane < COffsetInterface.TurnBaseAxisGlobal[chIndex].Length)
                                 {
                                     var temp = COffsetInterface.TurnBaseAxisGlobal[chIndex][listTurnWear_X[i4].axisOrPlane];
                                 }
-                                COffsetInterface.ToolOffsetTurn.Wear[ft, i5, listTurnWear_X[i4].axisOrPlane, firsttable] = listTurnWear_X[i4].Value;
+                                COffsetInterface.ToolOffsetTurn.Wear[ft, storeIndex, listTurnWear_X[i4].axisOrPlane, firsttable] = listTurnWear_X[i4].Value;
                                 // openwind korekce lze nahrávat okamžitě, ostatní komentář by se těžko zjišťoval a zpomalil by práci
                             }
                         }
@@ -617,10 +617,10 @@ namespace CynoNex
                         for (int i4 = 0; i4 < listTurnWear_R.Count; i4++)
                         {
                             i = CalGlobalToolOffsetNumber(chIndex, listTurnWear_R[i4].index, Params.FormTypeEnum.Lathe);
-                            if (Config.NewSaveToFram) i5 = listTurnWear_R[i4].index; else i5 = i;
+                            if (Config.NewSaveToFram) storeIndex = listTurnWear_R[i4].index; else storeIndex = i;
                             if ((i > -1) && (listTurnWear_R[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                             {
-                                COffsetInterface.ToolOffsetTurn.RWear[ft, i5, firsttable] = listTurnWear_R[i4].Value;
+                                COffsetInterface.ToolOffsetTurn.RWear[ft, storeIndex, firsttable] = listTurnWear_R[i4].Value;
                                 // openwind korekce lze nahrávat okamžitě, ostatní komentář by se těžko zjišťoval a zpomalil by práci
                             }
                         }
@@ -633,10 +633,10 @@ namespace CynoNex
                         for (int i4 = 0; i4 < listTurnGeom_T.Count; i4++)
                         {
                             i = CalGlobalToolOffsetNumber(chIndex, listTurnGeom_T[i4].index, Params.FormTypeEnum.Lathe);
-                            if (Config.NewSaveToFram) i5 = listTurnGeom_T[i4].index; else i5 = i;
+                            if (Config.NewSaveToFram) storeIndex = listTurnGeom_T[i4].index; else storeIndex = i;
                             if ((i > -1) && (listTurnGeom_T[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                             {
-                                COffsetInterface.ToolOffsetTurn.QValue[ft, i5, firsttable] = (int)listTurnGeom_T[i4].Value;
+                                COffsetInterface.ToolOffsetTurn.QValue[ft, storeIndex, firsttable] = (int)listTurnGeom_T[i4].Value;
                             }
                         }
                     }
@@ -644,10 +644,10 @@ namespace CynoNex
                 for (int i4 = 0; i4 < listTurnComment.Count; i4++)
                 {
                     i = CalGlobalToolOffsetNumber(chIndex, listTurnComment[i4].index, Params.FormTypeEnum.Lathe);
-                    if (Config.NewSaveToFram) i5 = listTurnComment[i4].index; else i5 = i;
+                    if (Config.NewSaveToFram) storeIndex = listTurnComment[i4].index; else storeIndex = i;
                     if ((i > -1) && (listTurnComment[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                     {
-                        COffsetInterface.ToolOffsetTurn.Comment[ft, i5, firsttable] = listTurnComment[i4].Text;
+                        COffsetInterface.ToolOffsetTurn.Comment[ft, storeIndex, firsttable] = listTurnComment[i4].Text;
                     }
                 }
                 if ((State.NCAccessProtect[3] == false) && firsttable)
@@ -659,7 +659,7 @@ namespace CynoNex
                     for (int i4 = 0; i4 < listTurnTType.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnTType[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnTType[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnTType[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnTType[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             if (lsetok)
@@ -671,16 +671,16 @@ namespace CynoNex
                                     Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + lpoms + " <- " + filename,
                                     OffsetNumber = listTurnTType[i4].index
                                 };
-                                m = Direct.Channel.ToolSolidLathe.GetToolSolidLathe_Type(ft, i5, ref solidType);
-                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 53 I:" + i5 + " ch:" + ft + " ret" + m);
+                                m = Direct.Channel.ToolSolidLathe.GetToolSolidLathe_Type(ft, storeIndex, ref solidType);
+                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 53 I:" + storeIndex + " ch:" + ft + " ret" + m);
                                 else UndoValue_offset.OldOffsetValue = (int)solidType;
                             }
-                            m = Direct.Channel.ToolSolidLathe.SetToolSolidLathe_Type(ft, i5, (Direct.Channel.ToolSolid.eToolSolidType)listTurnTType[i4].axisOrPlane);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 54 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetToolSolidLathe_Type(ft, storeIndex, (Direct.Channel.ToolSolid.eToolSolidType)listTurnTType[i4].axisOrPlane);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 54 I:" + storeIndex + " ch:" + ft + " ret" + m);
                             if (lsetok)
                             {
-                                m = Direct.Channel.ToolSolidLathe.GetToolSolidLathe_Type(ft, i5, ref solidType);
-                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 53 I:" + i5 + " ch:" + ft + " ret" + m);
+                                m = Direct.Channel.ToolSolidLathe.GetToolSolidLathe_Type(ft, storeIndex, ref solidType);
+                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 53 I:" + storeIndex + " ch:" + ft + " ret" + m);
                                 else UndoValue_offset.NewOffsetValue = (int)solidType;
                                 if (sendForm != null && UndoValue_offset.OldOffsetValue != UndoValue_offset.NewOffsetValue)
                                 {
@@ -692,7 +692,7 @@ namespace CynoNex
                     for (int i4 = 0; i4 < listTurnTSubType.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnTSubType[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnTSubType[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnTSubType[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnTSubType[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             if (lsetok)
@@ -704,16 +704,16 @@ namespace CynoNex
                                     Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + lpoms + " <- " + filename,
                                     OffsetNumber = listTurnTSubType[i4].index
                                 };
-                                m = Direct.Channel.ToolSolidLathe.GetToolTypeSub(ft, i5, ref subType);
-                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 55 I:" + i5 + " ch:" + ft + " ret" + m);
+                                m = Direct.Channel.ToolSolidLathe.GetToolTypeSub(ft, storeIndex, ref subType);
+                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 55 I:" + storeIndex + " ch:" + ft + " ret" + m);
                                 else UndoValue_offset.OldOffsetValue = subType;
                             }
-                            m = Direct.Channel.ToolSolidLathe.SetToolTypeSub(ft, i5, listTurnTSubType[i4].axisOrPlane);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 56 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetToolTypeSub(ft, storeIndex, listTurnTSubType[i4].axisOrPlane);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 56 I:" + storeIndex + " ch:" + ft + " ret" + m);
                             if (lsetok)
                             {
-                                m = Direct.Channel.ToolSolidLathe.GetToolTypeSub(ft, i5, ref subType);
-                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 55 I:" + i5 + " ch:" + ft + " ret" + m);
+                                m = Direct.Channel.ToolSolidLathe.GetToolTypeSub(ft, storeIndex, ref subType);
+                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 55 I:" + storeIndex + " ch:" + ft + " ret" + m);
                                 else UndoValue_offset.NewOffsetValue = subType;
                                 if (sendForm != null && UndoValue_offset.OldOffsetValue != UndoValue_offset.NewOffsetValue)
                                 {
@@ -725,7 +725,7 @@ namespace CynoNex
                     for (int i4 = 0; i4 < listTurnTDirType.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnTDirType[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnTDirType[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnTDirType[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnTDirType[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
                             if (lsetok)
@@ -737,17 +737,17 @@ namespace CynoNex
                                     Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + lpoms + " <- " + filename,
                                     OffsetNumber = listTurnTDirType[i4].index
                                 };
-                                m = Direct.Channel.ToolSolidLathe.GetToolDir(ft, i5, ref toolDir);
-                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 51 I:" + i5 + " ch:" + ft + " ret" + m);
+                                m = Direct.Channel.ToolSolidLathe.GetToolDir(ft, storeIndex, ref toolDir);
+                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 51 I:" + storeIndex + " ch:" + ft + " ret" + m);
                                 else UndoValue_offset.OldOffsetValue = (int)toolDir;
                             }
-                            m = Direct.Channel.ToolSolidLathe.SetToolDir(ft, i5,
+                            m = Direct.Channel.ToolSolidLathe.SetToolDir(ft, storeIndex,
                                 (Direct.Channel.ToolSolidLathe.eSolidToolDir)(listTurnTDirType[i4].axisOrPlane));
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 52 I:" + i5 + " ch:" + ft + " ret" + m);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 52 I:" + storeIndex + " ch:" + ft + " ret" + m);
                             if (lsetok)
                             {
-                                m = Direct.Channel.ToolSolidLathe.GetToolDir(ft, i5, ref toolDir);
-                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 51 I:" + i5 + " ch:" + ft + " ret" + m);
+                                m = Direct.Channel.ToolSolidLathe.GetToolDir(ft, storeIndex, ref toolDir);
+                                if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 51 I:" + storeIndex + " ch:" + ft + " ret" + m);
                                 else UndoValue_offset.NewOffsetValue = (int)toolDir;
                                 if (sendForm != null && UndoValue_offset.OldOffsetValue != UndoValue_offset.NewOffsetValue)
                                 {
@@ -759,191 +759,191 @@ namespace CynoNex
                     for (int i4 = 0; i4 < listTurnFormAngle.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnFormAngle[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnFormAngle[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnFormAngle[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnFormAngle[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            m = Direct.Channel.ToolSolidLathe.SetFormAngle(ft, i5, listTurnFormAngle[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 72 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetFormAngle(ft, storeIndex, listTurnFormAngle[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 72 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < listTurnFormAngleB.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnFormAngleB[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnFormAngleB[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnFormAngleB[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnFormAngleB[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            m = Direct.Channel.ToolSolidLathe.SetLengthExtraE(ft, i5, listTurnFormAngleB[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 60 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetLengthExtraE(ft, storeIndex, listTurnFormAngleB[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 60 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < listTurnThick.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnThick[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnThick[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnThick[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnThick[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            m = Direct.Channel.ToolSolidLathe.SetThickness(ft, i5, listTurnThick[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 66 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetThickness(ft, storeIndex, listTurnThick[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 66 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < listTurnCutL.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnCutL[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnCutL[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnCutL[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnCutL[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            m = Direct.Channel.ToolSolidLathe.SetCutLength(ft, i5, listTurnCutL[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 64 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetCutLength(ft, storeIndex, listTurnCutL[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 64 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < listTurnCutW.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnCutW[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnCutW[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnCutW[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnCutW[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            m = Direct.Channel.ToolSolidLathe.SetCutWidth(ft, i5, listTurnCutW[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 62 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetCutWidth(ft, storeIndex, listTurnCutW[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 62 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < listTurnLExtraC.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnLExtraC[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnLExtraC[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnLExtraC[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnLExtraC[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            m = Direct.Channel.ToolSolidLathe.SetLengthExtraC(ft, i5, listTurnLExtraC[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 68 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetLengthExtraC(ft, storeIndex, listTurnLExtraC[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 68 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < listTurnLExtraD.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnLExtraD[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = listTurnLExtraD[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = listTurnLExtraD[i4].index; else storeIndex = i;
                         if ((i > -1) && (listTurnLExtraD[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            m = Direct.Channel.ToolSolidLathe.SetLengthExtraD(ft, i5, listTurnLExtraD[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 70 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolSolidLathe.SetLengthExtraD(ft, storeIndex, listTurnLExtraD[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 70 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_Type.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Type[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_Type[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_Type[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_Type[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            m = Direct.Channel.ToolHolderLathe.SetLatheType(ft, i5, (Direct.Channel.ToolHolderLathe.eToolHolder)list_Turn_Type[i4].axisOrPlane);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 102 I:" + i5 + " ch:" + ft + " ret" + m);
+                            m = Direct.Channel.ToolHolderLathe.SetLatheType(ft, storeIndex, (Direct.Channel.ToolHolderLathe.eToolHolder)list_Turn_Type[i4].axisOrPlane);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 102 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_Height.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Height[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_Height[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_Height[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_Height[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 103;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.HolderHeight, list_Turn_Height[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 103;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.HolderHeight, list_Turn_Height[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_Length.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Length[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_Length[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_Length[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_Length[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 105;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftLength, list_Turn_Length[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 105;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftLength, list_Turn_Length[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_WidthShaft.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthShaft[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_WidthShaft[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_WidthShaft[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_WidthShaft[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 107;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftWidth, list_Turn_WidthShaft[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 107;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ShaftWidth, list_Turn_WidthShaft[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_LengthArbor.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthArbor[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_LengthArbor[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_LengthArbor[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_LengthArbor[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 109;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborLength, list_Turn_LengthArbor[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 109;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborLength, list_Turn_LengthArbor[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_WidthArbor.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthArbor[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_WidthArbor[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_WidthArbor[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_WidthArbor[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 111;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborWidth, list_Turn_WidthArbor[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 111;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborWidth, list_Turn_WidthArbor[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_LengthChamfer.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthChamfer[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_LengthChamfer[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_LengthChamfer[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_LengthChamfer[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 113;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferLength, list_Turn_LengthChamfer[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 113;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferLength, list_Turn_LengthChamfer[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_WidthChamfer.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthChamfer[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_WidthChamfer[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_WidthChamfer[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_WidthChamfer[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 115;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferWidth, list_Turn_WidthChamfer[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 115;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborChamferWidth, list_Turn_WidthChamfer[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_Angle.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_Angle[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_Angle[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_Angle[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_Angle[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 117;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborAngle, list_Turn_Angle[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 117;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborAngle, list_Turn_Angle[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_LengthOver.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_LengthOver[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_LengthOver[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_LengthOver[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_LengthOver[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 119;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverLength, list_Turn_LengthOver[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 119;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverLength, list_Turn_LengthOver[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                     for (int i4 = 0; i4 < list_Turn_WidthOver.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, list_Turn_WidthOver[i4].index, Params.FormTypeEnum.Lathe);
-                        if (Config.NewSaveToFram) i5 = list_Turn_WidthOver[i4].index; else i5 = i;
+                        if (Config.NewSaveToFram) storeIndex = list_Turn_WidthOver[i4].index; else storeIndex = i;
                         if ((i > -1) && (list_Turn_WidthOver[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
                         {
-                            int i6 = 121;
-                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, i5, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverWidth, list_Turn_WidthOver[i4].Value);
-                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (i6 + 1) + " I:" + i5 + " ch:" + ft + " ret" + m);
+                            int msgNr = 121;
+                            m = Direct.Channel.ToolHolderLathe.SetLathePartData(ft, storeIndex, Direct.Channel.ToolHolderLathe.eToolHolderPartItem.ArborOverWidth, list_Turn_WidthOver[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex " + (msgNr + 1) + " I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
                 }
