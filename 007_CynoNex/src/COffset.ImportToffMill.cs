@@ -148,27 +148,27 @@ namespace CynoNex
                 firstSearchIndex = rLine.IndexOf("G2");
                 if (firstSearchIndex != -1)
                 {
-                    string s1 = rLine.Substring(firstSearchIndex + 2);
-                    if (s1.Length > 2)
+                    string unitCode = rLine.Substring(firstSearchIndex + 2);
+                    if (unitCode.Length > 2)
                     {
-                        s1 = s1.Substring(0, 2);
+                        unitCode = unitCode.Substring(0, 2);
                     }
 
-                    if (s1.Length > 1)
+                    if (unitCode.Length > 1)
                     {
-                        if (((s1[1] < '0') || (s1[1] > '9')) && (s1[1] != '.'))
+                        if (((unitCode[1] < '0') || (unitCode[1] > '9')) && (unitCode[1] != '.'))
                         {
-                            s1 = s1.Substring(0, 1);
+                            unitCode = unitCode.Substring(0, 1);
                         }
                         else
                         {
-                            s1 = "";
+                            unitCode = "";
                         }
                     }
 
-                    if (s1.Length > 0)
+                    if (unitCode.Length > 0)
                     {
-                        if (s1[0] == '0')
+                        if (unitCode[0] == '0')
                         {
                             if (!Params.Channel[chIndex].Inch)
                                 GL2Mult = 25.4;
@@ -176,7 +176,7 @@ namespace CynoNex
                                 GL2Mult = 1.0;
                         }
 
-                        if (s1[0] == '1')
+                        if (unitCode[0] == '1')
                         {
                             if (Params.Channel[chIndex].Inch)
                                 GL2Mult = 1.0 / 25.4;
