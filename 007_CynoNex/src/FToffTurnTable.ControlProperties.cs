@@ -367,19 +367,19 @@ namespace CynoNex
 
 				if(cInd != colCount - 1) // Comment
 				{
-					int val1 = (cInd / 2);
+					int baseAxis = (cInd / 2);
 					if(!FirstTable)
-						val1 = (cInd);
+						baseAxis = (cInd);
 
-					if(val1 < 3)
+					if(baseAxis < 3)
 					{
-						int iAxis = COffsetInterface.TurnBaseAxisGlobal[ChannelIndex][val1];
+						int iAxis = COffsetInterface.TurnBaseAxisGlobal[ChannelIndex][baseAxis];
 						string val = "";
 
                         if (iAxis > -1 && AlnoTo.Measure.Axes.AxData[iAxis].Diam)
 							val = "Ø";
 
-						val += COffsetInterface.TurnBaseAxisGlobalName[ChannelIndex][val1] + " ";
+						val += COffsetInterface.TurnBaseAxisGlobalName[ChannelIndex][baseAxis] + " ";
 						if (FirstTable && ((cInd + 1) % 2) != 1)
 							val += COffset_Language.wear;
 						else
