@@ -359,32 +359,32 @@ namespace CynoNex
                 return;
             }
             fParams = new OffsetDataBase[Direct.Config.NumberOfChannels];
-            int num = 0;
-            while (num < AlnoTo.Parameters.Params.ArrayChannelsUsed.Length)
+            int chIndex = 0;
+            while (chIndex < AlnoTo.Parameters.Params.ArrayChannelsUsed.Length)
             {
-                if (AlnoTo.Parameters.Params.ArrayChannelsUsed[num])
+                if (AlnoTo.Parameters.Params.ArrayChannelsUsed[chIndex])
                 {
-                    AlnoTo.Parameters.Params.FormTypeEnum type = AlnoTo.Parameters.Params.Channel[num].Type;
+                    AlnoTo.Parameters.Params.FormTypeEnum type = AlnoTo.Parameters.Params.Channel[chIndex].Type;
                     switch (type)
                     {
                         case AlnoTo.Parameters.Params.FormTypeEnum.Mill:
                             {
-                                fParams[num] = new OffsetDataMill(num);
+                                fParams[chIndex] = new OffsetDataMill(chIndex);
                                 break;
                             }
                         case AlnoTo.Parameters.Params.FormTypeEnum.Lathe:
                             {
-                                fParams[num] = new OffsetDataLathe(num);
+                                fParams[chIndex] = new OffsetDataLathe(chIndex);
                                 break;
                             }
                         case AlnoTo.Parameters.Params.FormTypeEnum.Robot:
                             {
-                                fParams[num] = new OffsetDataRobot(num);
+                                fParams[chIndex] = new OffsetDataRobot(chIndex);
                                 break;
                             }
                     }
                 }
-                num++;
+                chIndex++;
             }
         }
     }
