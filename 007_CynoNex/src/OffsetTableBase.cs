@@ -855,9 +855,9 @@ namespace CynoNex
                     int maxItem = Math.Min(dataListViewTable.Items.Count, dataListViewTable.VisibleItemsMax);
                     for (int iRow = iVisibleItemMimimum; iRow < maxItem; ++iRow)
                     {
-                        string text = dataListViewTable.Items[iRow].Text;
+                        string rowText = dataListViewTable.Items[iRow].Text;
                         object[] displayValues = new object[numColumns];
-                        if (OffsetData.GetFieldsValue(OffsetData.GetOffsetIndexFromRowID(Convert.ToInt32(text.Substring(1, text.Length - 1))), ref displayValues) == OffsetDataBase.eOffsetResult.Success)
+                        if (OffsetData.GetFieldsValue(OffsetData.GetOffsetIndexFromRowID(Convert.ToInt32(rowText.Substring(1, rowText.Length - 1))), ref displayValues) == OffsetDataBase.eOffsetResult.Success)
                         {
                             for (int iCol = 0; iCol < numColumns; ++iCol)
                             {
