@@ -33,11 +33,11 @@ namespace CynoNex
 			dataListViewTable.EventClickOnColumn += DataListViewTable_EventClickOnColumn;
 			if (!Params.Channel[initChIndex].Used)
 			{
-				int num = 0;
-				for (num = 0; num < Params.Channel.Length && !Params.Channel[num].Used; num++)
+				int usedChIndex = 0;
+				for (usedChIndex = 0; usedChIndex < Params.Channel.Length && !Params.Channel[usedChIndex].Used; usedChIndex++)
 				{
 				}
-				initChIndex = num;
+				initChIndex = usedChIndex;
 			}
 			ChannelIndex = initChIndex;
 			ReInitTable(initChIndex);
@@ -139,23 +139,23 @@ namespace CynoNex
 			{
 				if (row >= 0 && col >= 0)
 				{
-					int num = row;
-					string text = dataListViewTable.Items[row].Text;
-					num = Convert.ToInt32(text.Substring(1, text.Length - 1));
-					if (OffsetData.GroupMultiplier == 0 || num < OffsetData.GroupMultiplier)
+					int offsetIndex = row;
+					string rowText = dataListViewTable.Items[row].Text;
+					offsetIndex = Convert.ToInt32(rowText.Substring(1, rowText.Length - 1));
+					if (OffsetData.GroupMultiplier == 0 || offsetIndex < OffsetData.GroupMultiplier)
 					{
-						num--;
+						offsetIndex--;
 					}
 					OffsetDataBase.eOffsetResult eOffsetResult = OffsetDataBase.eOffsetResult.NotImplemented;
 					switch (dataListViewTable.Columns[col].CellType)
 					{
 					case CellType.ComboBox:
-						eOffsetResult = OffsetData.SetFieldValue(num, ColumnOrderDisp[col], id, OffsetDataBase.eSetFiledCaller.Normal, null);
+						eOffsetResult = OffsetData.SetFieldValue(offsetIndex, ColumnOrderDisp[col], id, OffsetDataBase.eSetFiledCaller.Normal, null);
 						break;
 					case CellType.CheckBox:
 						break;
 					default:
-						eOffsetResult = OffsetData.SetFieldValue(num, ColumnOrderDisp[col], value, OffsetDataBase.eSetFiledCaller.Normal, null);
+						eOffsetResult = OffsetData.SetFieldValue(offsetIndex, ColumnOrderDisp[col], value, OffsetDataBase.eSetFiledCaller.Normal, null);
 						break;
 					case CellType.CheckLabel:
 						break;
