@@ -51,15 +51,15 @@ namespace CynoNex
         /// <summary>The milling tool types (ids 0..11), with their images.</summary>
         public static DataListView.DataComboList GetMillTools()
         {
-            string[] text = { COffset_Language.MillTypeNone, COffset_Language.MillType1, COffset_Language.MillType2, COffset_Language.MillType3,
+            string[] typeNames = { COffset_Language.MillTypeNone, COffset_Language.MillType1, COffset_Language.MillType2, COffset_Language.MillType3,
                               COffset_Language.MillType4, COffset_Language.MillType5, COffset_Language.MillType6, COffset_Language.MillType7,
                               COffset_Language.MillType8, COffset_Language.MillType9, COffset_Language.MillType10, COffset_Language.MillType11 };
             Image[] im = { ResourceBitmap.TType0, ResourceBitmap.TType1, ResourceBitmap.TType2, ResourceBitmap.TType3,
                            ResourceBitmap.TType4, ResourceBitmap.TType5, ResourceBitmap.TType6, ResourceBitmap.TType7,
                            ResourceBitmap.TType8, ResourceBitmap.TType9, ResourceBitmap.TType10, ResourceBitmap.TType11 };
             DataListView.DataComboList list = new DataListView.DataComboList();
-            for (int i = 0; i < text.Length; i++)
-                list.Add(text[i], i, im[i]);
+            for (int i = 0; i < typeNames.Length; i++)
+                list.Add(typeNames[i], i, im[i]);
             return list;
         }
 
