@@ -491,7 +491,7 @@ namespace CynoNex
                     }
                 }
 
-                bool tmp = false;
+                bool onlyLastIndex = false;
                 int iCount = ToolOffsetOfChannels[chIndex];
                 if ((Params.Channel[chIndex].Type != Params.FormTypeEnum.Mill) && ((Params.Channel[chIndex].Type != Params.FormTypeEnum.Lathe) || (!EnabledMillLatheCorr[chIndex])))
                 {
@@ -501,48 +501,48 @@ namespace CynoNex
                 if ((cCom.Count <= 1) && (rcG.Count <= 1) && (rdG.Count <= 1) && (rcW.Count <= 1) && (rdW.Count <= 1) &&
                     (rzPrez.Count <= 1) && (rcGcor.Count <= 1) && (rcWcor.Count <= 1))
                 {
-                    tmp = true;
+                    onlyLastIndex = true;
                     if ((rcG.Count > 0) && (rcG[0].index != maxIndex))
                     {
-                        tmp = false;
+                        onlyLastIndex = false;
                     }
 
-                    if ((tmp) && (rdG.Count > 0) && (rdG[0].index != maxIndex))
+                    if ((onlyLastIndex) && (rdG.Count > 0) && (rdG[0].index != maxIndex))
                     {
-                        tmp = false;
+                        onlyLastIndex = false;
                     }
 
-                    if ((tmp) && (rcW.Count > 0) && (rcW[0].index != maxIndex))
+                    if ((onlyLastIndex) && (rcW.Count > 0) && (rcW[0].index != maxIndex))
                     {
-                        tmp = false;
+                        onlyLastIndex = false;
                     }
 
-                    if ((tmp) && (rdW.Count > 0) && (rdW[0].index != maxIndex))
+                    if ((onlyLastIndex) && (rdW.Count > 0) && (rdW[0].index != maxIndex))
                     {
-                        tmp = false;
+                        onlyLastIndex = false;
                     }
 
-                    if ((tmp) && (rzPrez.Count > 0) && (rzPrez[0].index != maxIndex))
+                    if ((onlyLastIndex) && (rzPrez.Count > 0) && (rzPrez[0].index != maxIndex))
                     {
-                        tmp = false;
+                        onlyLastIndex = false;
                     }
 
-                    if ((tmp) && (cCom.Count > 0) && (cCom[0].index != maxIndex))
+                    if ((onlyLastIndex) && (cCom.Count > 0) && (cCom[0].index != maxIndex))
                     {
-                        tmp = false;
+                        onlyLastIndex = false;
                     }
 
-                    if ((tmp) && (rcGcor.Count > 0) && (rcGcor[0].index != maxIndex))
+                    if ((onlyLastIndex) && (rcGcor.Count > 0) && (rcGcor[0].index != maxIndex))
                     {
-                        tmp = false;
+                        onlyLastIndex = false;
                     }
 
-                    if ((tmp) && (rcWcor.Count > 0) && (rcWcor[0].index != maxIndex))
+                    if ((onlyLastIndex) && (rcWcor.Count > 0) && (rcWcor[0].index != maxIndex))
                     {
-                        tmp = false;
+                        onlyLastIndex = false;
                     }
 
-                    if ((tmp) && (iCount > 0) && (maxIndex < iCount))
+                    if ((onlyLastIndex) && (iCount > 0) && (maxIndex < iCount))
                     {
                         maxIndex = iCount - 1;
                     }
@@ -583,7 +583,7 @@ namespace CynoNex
                     Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, false);
                 }
 
-                if ((sendForm != null) && (!tmp) && OffsetTableBase.DeleteAllBeforeImport && (VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskDelAll + "\r\nN1 - N" + iCount, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes))
+                if ((sendForm != null) && (!onlyLastIndex) && OffsetTableBase.DeleteAllBeforeImport && (VELRETORMessageBox.Show(sendForm, TelmeDor.CommonText.TextAskDelAll + "\r\nN1 - N" + iCount, null, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Yes))
                 {
                     ((FWoffTable)sendForm).DeleteAll(false, chIndex);
                 }
