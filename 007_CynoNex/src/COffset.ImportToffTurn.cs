@@ -35,7 +35,7 @@ namespace CynoNex
             string str2 = "";
             string str3 = "";
             bool isComment = false;
-            bool lpom = (!firsttable);
+            bool fileSecondTable = (!firsttable);
             bool fversion = false;
             double dVal = 0;
             // pokud je offset ve 2. tabulce, nesmí se tam (až na komentáře) ničím plnit
@@ -132,15 +132,15 @@ namespace CynoNex
                     if (i != -1)
                     {
                         str1 = tmp.Substring(0, i);
-                        if (str1 == "L1") lpom = false;
-                        if (str1 == "L2") lpom = true;
+                        if (str1 == "L1") fileSecondTable = false;
+                        if (str1 == "L2") fileSecondTable = true;
                         str1 = tmp.Substring(i + 6);
                         if ((str1.Length > 0) && (str1[0] == 'L'))
                         {
                             str2 = "";
                             if (str1.Length > 1) str2 = str1[1].ToString();
-                            if (str2 == "1") lpom = false;
-                            if (str2 == "2") lpom = true;
+                            if (str2 == "1") fileSecondTable = false;
+                            if (str2 == "2") fileSecondTable = true;
                         }
                         i = str1.IndexOf("=");
                         if (i != -1)
@@ -454,9 +454,9 @@ namespace CynoNex
                                 (TelmeDor.VELRETORMessageBoxDefaultButton.Button2)) != TelmeDor.VELRETORDialogResult.Yes) return;
                 }
                 // kdy je nahraná 1. tabulka a načítá pro ní platíc2. tak je to správně, opak je chyba
-                if (firsttable == lpom)
+                if (firsttable == fileSecondTable)
                 {
-                    if (lpom) str2 = (COffset_Language.Offset_Loading_ToffTurnB);
+                    if (fileSecondTable) str2 = (COffset_Language.Offset_Loading_ToffTurnB);
                     else str2 = COffset_Language.Offset_Loading_ToffTurnA;
                     if (TelmeDor.VELRETORMessageBox.Show(sendForm, str2 + "\r\n"
                             + TelmeDor.CommonText.TextContinue,
