@@ -233,9 +233,9 @@ namespace CynoNex
                             {
                                 try
                                 {
-                                    int tmp = Convert.ToInt32(axisString.Substring(5));
-                                    if (tmp > 53 && tmp < 60)
-                                        index = tmp - 54;
+                                    int suffixNr = Convert.ToInt32(axisString.Substring(5));
+                                    if (suffixNr > 53 && suffixNr < 60)
+                                        index = suffixNr - 54;
                                 }
                                 catch
                                 {
@@ -246,9 +246,9 @@ namespace CynoNex
                             {
                                 try
                                 {
-                                    int tmp = Convert.ToInt32(axisString.Substring(5));
-                                    if (tmp > 0 && tmp < nrSubWork + 1)
-                                        index = tmp + 5;
+                                    int suffixNr = Convert.ToInt32(axisString.Substring(5));
+                                    if (suffixNr > 0 && suffixNr < nrSubWork + 1)
+                                        index = suffixNr + 5;
                                 }
                                 catch
                                 {
@@ -259,9 +259,9 @@ namespace CynoNex
                             {
                                 try
                                 {
-                                    int tmp = Convert.ToInt32(axisString.Substring(6));
-                                    if (tmp > 0 && tmp < 9)
-                                        index = tmp + nrSubWork + 5;
+                                    int suffixNr = Convert.ToInt32(axisString.Substring(6));
+                                    if (suffixNr > 0 && suffixNr < 9)
+                                        index = suffixNr + nrSubWork + 5;
                                 }
                                 catch
                                 {
