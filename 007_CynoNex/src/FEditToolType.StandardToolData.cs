@@ -14,8 +14,8 @@ namespace CynoNex
                 infotext = infotext.Replace(" ", "");
                 if (tabcontrolMain.SelectedIndex == 1) // Mill
                 {
-                    string stmp;
-                    int itmp;
+                    string codePart;
+                    int insertSize;
                     bool bButton = false;
                     string[] sArr = infotext.ToUpper().Split(new char[] { '-' });
                     if(sArr.Length == 0 || sArr[0].Length <= 0 || sArr[0].Length < 10  ) { return; }
@@ -129,15 +129,15 @@ namespace CynoNex
 
                     // CutWidth
                     // Leftboundary not used
-                    stmp = sArr[0][4].ToString() + sArr[0][5].ToString();
-                    itmp = 0;
-                    try { itmp = Convert.ToInt32(stmp); } catch { }
-                    textTwidth.Text = itmp.ToString();
+                    codePart = sArr[0][4].ToString() + sArr[0][5].ToString();
+                    insertSize = 0;
+                    try { insertSize = Convert.ToInt32(codePart); } catch { }
+                    textTwidth.Text = insertSize.ToString();
 
-                    textTlength.Text = itmp.ToString();
+                    textTlength.Text = insertSize.ToString();
 
                     // CutLength
-                    stmp = sArr[0][6].ToString() + sArr[0][7].ToString();
+                    codePart = sArr[0][6].ToString() + sArr[0][7].ToString();
                     bButton = (sArr[0][6] == '0');
 
                     switch (sArr[0][7])
@@ -145,82 +145,82 @@ namespace CynoNex
                         case '1':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "1.59";
-                                else stmp = String.Format(FormatString, 1.59 / 25.4);
+                                if (GetMMorInchinput()) codePart = "1.59";
+                                else codePart = String.Format(FormatString, 1.59 / 25.4);
                             }
                             else if (sArr[0][6] == 'T')
                             {
-                                if (GetMMorInchinput()) stmp = "1.98";
-                                else stmp = String.Format(FormatString, 1.98 / 25.4);
+                                if (GetMMorInchinput()) codePart = "1.98";
+                                else codePart = String.Format(FormatString, 1.98 / 25.4);
                             }
                             break;
                         case '2':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "2.38";
-                                else stmp = String.Format(FormatString, 2.38 / 25.4);
+                                if (GetMMorInchinput()) codePart = "2.38";
+                                else codePart = String.Format(FormatString, 2.38 / 25.4);
                             }
                             break;
                         case '3':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "3.18";
-                                else stmp = String.Format(FormatString, 3.18 / 25.4);
+                                if (GetMMorInchinput()) codePart = "3.18";
+                                else codePart = String.Format(FormatString, 3.18 / 25.4);
                             }
                             else if (sArr[0][6] == 'T')
                             {
-                                if (GetMMorInchinput()) stmp = "3.97";
-                                else stmp = String.Format(FormatString, 3.97 / 25.4);
+                                if (GetMMorInchinput()) codePart = "3.97";
+                                else codePart = String.Format(FormatString, 3.97 / 25.4);
                             }
                             break;
                         case '4':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "4.76";
-                                else stmp = String.Format(FormatString, 4.76 / 25.4);
+                                if (GetMMorInchinput()) codePart = "4.76";
+                                else codePart = String.Format(FormatString, 4.76 / 25.4);
                             }
                             break;
                         case '5':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "5.56";
-                                else stmp = String.Format(FormatString, 5.56 / 25.4);
+                                if (GetMMorInchinput()) codePart = "5.56";
+                                else codePart = String.Format(FormatString, 5.56 / 25.4);
                             }
                             break;
                         case '6':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "6.35";
-                                else stmp = String.Format(FormatString, 6.35 / 25.4);
+                                if (GetMMorInchinput()) codePart = "6.35";
+                                else codePart = String.Format(FormatString, 6.35 / 25.4);
                             }
                             break;
                         case '7':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "7.94";
-                                else stmp = String.Format(FormatString, 7.94 / 25.4);
+                                if (GetMMorInchinput()) codePart = "7.94";
+                                else codePart = String.Format(FormatString, 7.94 / 25.4);
                             }
                             break;
                         case '8':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "8.00";
-                                else stmp = String.Format(FormatString, 8.0 / 25.4);
+                                if (GetMMorInchinput()) codePart = "8.00";
+                                else codePart = String.Format(FormatString, 8.0 / 25.4);
                             }
                             break;
                         case '9':
                             if (bButton)
                             {
-                                if (GetMMorInchinput()) stmp = "9.52";
-                                else stmp = String.Format(FormatString, 9.52 / 25.4);
+                                if (GetMMorInchinput()) codePart = "9.52";
+                                else codePart = String.Format(FormatString, 9.52 / 25.4);
                             }
                             break;
                     }
-                    textThink.Text = stmp;
+                    textThink.Text = codePart;
 
                     // Corner radius
-                    stmp = sArr[0][8].ToString() + sArr[0][9].ToString();
-                    if (stmp == "M0") { textRgeoT.Text = "0"; textRwearT.Text = "0"; }
+                    codePart = sArr[0][8].ToString() + sArr[0][9].ToString();
+                    if (codePart == "M0") { textRgeoT.Text = "0"; textRwearT.Text = "0"; }
                     if (sArr[0][8] >= '0' && sArr[0][8] <= '9')
                     {
                         textRgeoT.Text = sArr[0][8].ToString() + "." + sArr[0][9].ToString();
@@ -434,16 +434,16 @@ namespace CynoNex
                             comboHandType.SelectedIndex = 0;
                             break;
                     }
-                    string sTemp = sArr[0].Substring(5, 2);
+                    string codePart = sArr[0].Substring(5, 2);
 
                     // Holder height
-                    if (GetMMorInchinput()) textboxHolderHeight.Text = sTemp;
-                    else textboxHolderHeight.Text = String.Format(FormatString, Int32.Parse(sTemp) / 25.4);
+                    if (GetMMorInchinput()) textboxHolderHeight.Text = codePart;
+                    else textboxHolderHeight.Text = String.Format(FormatString, Int32.Parse(codePart) / 25.4);
 
                     // Shaft with
-                    sTemp = sArr[0].Substring(7, 2);
-                    if (GetMMorInchinput()) textboxShaftWidth.Text = sTemp;
-                    else textboxShaftWidth.Text = String.Format(FormatString, Int32.Parse(sTemp) / 25.4);
+                    codePart = sArr[0].Substring(7, 2);
+                    if (GetMMorInchinput()) textboxShaftWidth.Text = codePart;
+                    else textboxShaftWidth.Text = String.Format(FormatString, Int32.Parse(codePart) / 25.4);
 
                     int iSLength = 0;
                     char cfTest = ' ';
@@ -499,12 +499,12 @@ namespace CynoNex
                     // Check if visible
                     if (sArr.Length > 1 && sArr[1].Length > 2)
                     {
-                        sTemp = sArr[1].Substring(1, 2);
-                        if (!GetMMorInchinput()) sTemp = String.Format(FormatString, Int32.Parse(sTemp) / 25.4);
-                        textCutlength.Text = sTemp;
+                        codePart = sArr[1].Substring(1, 2);
+                        if (!GetMMorInchinput()) codePart = String.Format(FormatString, Int32.Parse(codePart) / 25.4);
+                        textCutlength.Text = codePart;
 
-                        textTlength.Text = sTemp;
-                        textTwidth.Text = sTemp;
+                        textTlength.Text = codePart;
+                        textTwidth.Text = codePart;
                     }
                 }
             }
