@@ -115,16 +115,16 @@ namespace CynoNex
                 if ((BaseY > -1) && Axes.AxData[BaseY].Diam)
                     std = "Ø";
 
-                string temp;
+                string lengthPrefix;
                 for (i = 0; i < cnt; i++)
                 {
                     if ((PlusCol > 0) && (i == 0))
                         dataListViewTable.Columns[i].Visible = bitsVisibleColumnsM[3] && VisibleCommentFront;
-                    temp = "L ";
-                    if (COffsetInterface.EnabledMillLatheCorr[ChannelIndex]) temp = "L/Z ";
+                    lengthPrefix = "L ";
+                    if (COffsetInterface.EnabledMillLatheCorr[ChannelIndex]) lengthPrefix = "L/Z ";
 
-                    if (i == PlusCol) dataListViewTable.Columns[i].Text = temp + COffset_Language.geometry;
-                    else if (i == 1 + PlusCol) dataListViewTable.Columns[i].Text = temp + COffset_Language.wear;
+                    if (i == PlusCol) dataListViewTable.Columns[i].Text = lengthPrefix + COffset_Language.geometry;
+                    else if (i == 1 + PlusCol) dataListViewTable.Columns[i].Text = lengthPrefix + COffset_Language.wear;
 
                     else if (i == 2 + PlusCol)
                     {
