@@ -59,7 +59,7 @@ namespace CynoNex
           int count = COffsetInterface.ToolOffsetOfChannels[this.ChannelIndex];
           string data = string.Empty;
           string format = string.Empty;
-          double temp = 0;
+          double offsetValue = 0;
           double mul = 1;
           int index;
 
@@ -183,14 +183,14 @@ namespace CynoNex
                   data = "#_OFS" + axis + "G[" + (k + 1) + "] = ";
                   if (Config.NewSaveToFram)
                   {
-                    temp = COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, k, n, this.FirstTable];
+                    offsetValue = COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, k, n, this.FirstTable];
                   }
                   else
                   {
-                    temp = COffsetInterface.ToolOffsetTurn.Geom[-1, indexG, n, this.FirstTable];
+                    offsetValue = COffsetInterface.ToolOffsetTurn.Geom[-1, indexG, n, this.FirstTable];
                   }
 
-                  data += " " + string.Format(format, temp * mul).Replace(",", ".") + TEXT26;
+                  data += " " + string.Format(format, offsetValue * mul).Replace(",", ".") + TEXT26;
                   writer.WriteLine(data);
 
                   if (this.FirstTable)
@@ -198,14 +198,14 @@ namespace CynoNex
                     data = "#_OFS" + axis + "W[" + (k + 1) + "] = ";
                     if (Config.NewSaveToFram)
                     {
-                      temp = COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, k, n, this.FirstTable];
+                      offsetValue = COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, k, n, this.FirstTable];
                     }
                     else
                     {
-                      temp = COffsetInterface.ToolOffsetTurn.Wear[-1, indexG, n, this.FirstTable];
+                      offsetValue = COffsetInterface.ToolOffsetTurn.Wear[-1, indexG, n, this.FirstTable];
                     }
 
-                    data += " " + string.Format(format, temp * mul).Replace(",", ".") + TEXT26;
+                    data += " " + string.Format(format, offsetValue * mul).Replace(",", ".") + TEXT26;
                     writer.WriteLine(data);
                   }
                 }
@@ -227,40 +227,40 @@ namespace CynoNex
                 data = "#_OFSRG[" + (k + 1) + "] = ";
                 if (Config.NewSaveToFram)
                 {
-                  temp = COffsetInterface.ToolOffsetTurn.RGeom[this.ChannelIndex, k, this.FirstTable];
+                  offsetValue = COffsetInterface.ToolOffsetTurn.RGeom[this.ChannelIndex, k, this.FirstTable];
                 }
                 else
                 {
-                  temp = COffsetInterface.ToolOffsetTurn.RGeom[-1, indexG, this.FirstTable];
+                  offsetValue = COffsetInterface.ToolOffsetTurn.RGeom[-1, indexG, this.FirstTable];
                 }
 
-                data += " " + string.Format(format, temp).Replace(",", ".");
+                data += " " + string.Format(format, offsetValue).Replace(",", ".");
                 writer.WriteLine(data);
 
                 data = "#_OFSRW[" + (k + 1) + "] = ";
                 if (Config.NewSaveToFram)
                 {
-                  temp = COffsetInterface.ToolOffsetTurn.RWear[this.ChannelIndex, k, this.FirstTable];
+                  offsetValue = COffsetInterface.ToolOffsetTurn.RWear[this.ChannelIndex, k, this.FirstTable];
                 }
                 else
                 {
-                  temp = COffsetInterface.ToolOffsetTurn.RWear[-1, indexG, this.FirstTable];
+                  offsetValue = COffsetInterface.ToolOffsetTurn.RWear[-1, indexG, this.FirstTable];
                 }
 
-                data += " " + string.Format(format, temp).Replace(",", ".");
+                data += " " + string.Format(format, offsetValue).Replace(",", ".");
                 writer.WriteLine(data);
 
                 data = "#_OFST[" + (k + 1) + "] = ";
                 if (Config.NewSaveToFram)
                 {
-                  temp = COffsetInterface.ToolOffsetTurn.QValue[this.ChannelIndex, k, this.FirstTable];
+                  offsetValue = COffsetInterface.ToolOffsetTurn.QValue[this.ChannelIndex, k, this.FirstTable];
                 }
                 else
                 {
-                  temp = COffsetInterface.ToolOffsetTurn.QValue[-1, indexG, this.FirstTable];
+                  offsetValue = COffsetInterface.ToolOffsetTurn.QValue[-1, indexG, this.FirstTable];
                 }
 
-                data += " " + string.Format(format, temp).Replace(",", ".");
+                data += " " + string.Format(format, offsetValue).Replace(",", ".");
                 writer.WriteLine(data);
               }
 
