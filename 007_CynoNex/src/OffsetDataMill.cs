@@ -435,24 +435,24 @@ namespace CynoNex
                                      DisplayData[iFieldIndex].Name, iPresVal, iUndoDetails);
                     break;
                 case ColIdx_QVal:
-                    byte ttq = Convert.ToByte(iExistingVal);
-                    byte nnq = Convert.ToByte(iNewValue);
-                    iRetVal = AlnoTo.Direct.Channel.ToolCompTurn.SetQValue(ChannelIndex, iRelOffsetIndex, nnq);
-                    GenerateUndoData(iCallerUndo, COffset.UndoType.TurnIQ, iRelOffsetIndex, ttq, nnq,
+                    byte oldQ = Convert.ToByte(iExistingVal);
+                    byte newQ = Convert.ToByte(iNewValue);
+                    iRetVal = AlnoTo.Direct.Channel.ToolCompTurn.SetQValue(ChannelIndex, iRelOffsetIndex, newQ);
+                    GenerateUndoData(iCallerUndo, COffset.UndoType.TurnIQ, iRelOffsetIndex, oldQ, newQ,
                                      DisplayData[iFieldIndex].Name, null, iUndoDetails);
                     break;
                 case ColIdx_ToolType:
-                    eToolSolidType ttt = (eToolSolidType)(Convert.ToInt32(iExistingVal));
-                    eToolSolidType ntt = (eToolSolidType)(Convert.ToInt32(iNewValue));
-                    iRetVal = AlnoTo.Direct.Channel.ToolSolid.SetToolSolidMill_Type(ChannelIndex, iRelOffsetIndex, ntt);
-                    GenerateUndoData(iCallerUndo, COffset.UndoType.MillType, iRelOffsetIndex, (double)ttt, (double)ntt,
+                    eToolSolidType oldType = (eToolSolidType)(Convert.ToInt32(iExistingVal));
+                    eToolSolidType newType = (eToolSolidType)(Convert.ToInt32(iNewValue));
+                    iRetVal = AlnoTo.Direct.Channel.ToolSolid.SetToolSolidMill_Type(ChannelIndex, iRelOffsetIndex, newType);
+                    GenerateUndoData(iCallerUndo, COffset.UndoType.MillType, iRelOffsetIndex, (double)oldType, (double)newType,
                                      DisplayData[iFieldIndex].Name, null, iUndoDetails);
                     break;
                 case ColIdx_LatheDir:
-                    eSolidToolDir tt2 = (eSolidToolDir)(Convert.ToInt32(iExistingVal));
-                    eSolidToolDir nn2 = (eSolidToolDir)(Convert.ToInt32(iNewValue));
-                    iRetVal = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolDir(ChannelIndex, iRelOffsetIndex, nn2);
-                    GenerateUndoData(iCallerUndo, COffset.UndoType.MillType, iRelOffsetIndex, (double)tt2, (double)nn2,
+                    eSolidToolDir oldDir = (eSolidToolDir)(Convert.ToInt32(iExistingVal));
+                    eSolidToolDir newDir = (eSolidToolDir)(Convert.ToInt32(iNewValue));
+                    iRetVal = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolDir(ChannelIndex, iRelOffsetIndex, newDir);
+                    GenerateUndoData(iCallerUndo, COffset.UndoType.MillType, iRelOffsetIndex, (double)oldDir, (double)newDir,
                                      DisplayData[iFieldIndex].Name, null, iUndoDetails);
                     break;
                 case ColIdx_MillCutLength:
