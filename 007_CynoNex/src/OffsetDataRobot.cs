@@ -249,7 +249,7 @@ namespace CynoNex
 				AlnoTo.Direct.Channel.ToolSolid.eToolSolidType oldType = (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)Convert.ToInt32(oldValue);
 				AlnoTo.Direct.Channel.ToolSolid.eToolSolidType newType = (AlnoTo.Direct.Channel.ToolSolid.eToolSolidType)Convert.ToInt32(iNewValue);
 				result = AlnoTo.Direct.Channel.ToolSolid.SetToolSolidMill_Type(ChannelIndex, iRelOffsetIndex, newType);
-				GenerateUndoData(iCallerUndo, COffset.UndoType.MillType, iRelOffsetIndex, (double)(int)oldType, (double)(int)newType, DisplayData[iFieldIndex].Name, (string)null, iUndoDetails);
+				GenerateUndoData(iCallerUndo, COffset.UndoType.MillType, iRelOffsetIndex, (int)oldType, (int)newType, DisplayData[iFieldIndex].Name, null, iUndoDetails);
 				break;
 			}
 			case 7:
