@@ -205,69 +205,69 @@ namespace PelnoZo
                 if ((this.MouseCoordsList.Count > 2) && !base.MouseEventFromTouch)
                 {
                     this.lStartFitTime = DateTime.Now.Ticks;
-                    int left = this.MinMax[0];
-                    int num2 = this.MinMax[1];
-                    int top = this.MinMax[2];
-                    int num4 = this.MinMax[3];
-                    if ((Math.Abs((int)(left - num2)) > minPixel) || (Math.Abs((int)(top - num4)) > minPixel))
+                    int right = this.MinMax[0];
+                    int left = this.MinMax[1];
+                    int bottom = this.MinMax[2];
+                    int top = this.MinMax[3];
+                    if ((Math.Abs(right - left) > minPixel) || (Math.Abs(bottom - top) > minPixel))
                     {
-                        if (((this.bZoomMoveSelect != 1) && !this.bSketch) && ((left >= num2) && (top >= num4)))
+                        if (((this.bZoomMoveSelect != 1) && !this.bSketch) && ((right >= left) && (bottom >= top)))
                         {
                             if (e.Button == MouseButtons.Middle)
                             {
                                 int index = this.MouseCoordsList.Count - 1;
-                                double num6 = this.MouseCoordsList[0].iPoint.X - this.MouseCoordsList[index].iPoint.X;
-                                double num7 = this.MouseCoordsList[index].iPoint.Y - this.MouseCoordsList[0].iPoint.Y;
+                                double deltaX = this.MouseCoordsList[0].iPoint.X - this.MouseCoordsList[index].iPoint.X;
+                                double deltaY = this.MouseCoordsList[index].iPoint.Y - this.MouseCoordsList[0].iPoint.Y;
                                 if (this.Trans.MirrorX)
                                 {
-                                    num6 *= -1.0;
+                                    deltaX *= -1.0;
                                 }
                                 if (this.Trans.MirrorY)
                                 {
-                                    num7 *= -1.0;
+                                    deltaY *= -1.0;
                                 }
                                 if (!this.Trans.AxChange)
                                 {
-                                    this.Trans.SetOX_OY((this.Trans.OX) - num6, (this.Trans.OY) - num7);
+                                    this.Trans.SetOX_OY((this.Trans.OX) - deltaX, (this.Trans.OY) - deltaY);
                                 }
                                 else
                                 {
-                                    this.Trans.SetOX_OY((this.Trans.OX) - num7, (this.Trans.OY) - num6);
+                                    this.Trans.SetOX_OY((this.Trans.OX) - deltaY, (this.Trans.OY) - deltaX);
                                 }
                             }
                             else
                             {
-                                double num8 = this.sizeSave.Width;
-                                if (left > num2)
+                                double scaleX = this.sizeSave.Width;
+                                if (right > left)
                                 {
-                                    num8 = ((double)this.sizeSave.Width) / ((double)(left - num2));
+                                    scaleX = ((double)this.sizeSave.Width) / ((double)(right - left));
                                 }
-                                double num9 = this.sizeSave.Height;
-                                if (top > num4)
+                                double scaleY = this.sizeSave.Height;
+                                if (bottom > top)
                                 {
-                                    num9 = ((double)this.sizeSave.Height) / ((double)(top - num4));
+                                    scaleY = ((double)this.sizeSave.Height) / ((double)(bottom - top));
                                 }
-                                double scaling = Math.Min(num8, num9);
+                                double scaling = Math.Min(scaleX, scaleY);
+                                bottom = (this.sizeSave.Height - 1) - bottom;
                                 top = (this.sizeSave.Height - 1) - top;
-                                num4 = (this.sizeSave.Height - 1) - num4;
-                                double num11 = (this.sizeSave.Width - left - num2) / 2;
-                                double num12 = (this.sizeSave.Height - top - num4) / 2;
+                                double offsetX = (this.sizeSave.Width - right - left) / 2;
+                                double offsetY = (this.sizeSave.Height - bottom - top) / 2;
                                 if (this.Trans.MirrorX)
                                 {
-                                    num11 = ((left + num2) - this.sizeSave.Width) / 2;
+                                    offsetX = ((right + left) - this.sizeSave.Width) / 2;
                                 }
                                 if (this.Trans.MirrorY)
                                 {
-                                    num12 = ((top + num4) - this.sizeSave.Height) / 2;
+                                    offsetY = ((bottom + top) - this.sizeSave.Height) / 2;
                                 }
                                 this.Trans.SetEventStartStop(true);
                                 if (!this.Trans.AxChange)
                                 {
-                                    this.Trans.SetOX_OY((this.Trans.OX) + num11, (this.Trans.OY) + num12);
+                                    this.Trans.SetOX_OY((this.Trans.OX) + offsetX, (this.Trans.OY) + offsetY);
                                 }
                                 else
                                 {
-                                    this.Trans.SetOX_OY((this.Trans.OX) + num12, (this.Trans.OY) + num11);
+                                    this.Trans.SetOX_OY((this.Trans.OX) + offsetY, (this.Trans.OY) + offsetX);
                                 }
                                 this.Zoom(scaling, 50, 50);
                             }
@@ -469,8 +469,8 @@ namespace PelnoZo
                 }
                 else if (!this.StockChange)
                 {
-                    bool flag = (this.bMouseZoom || this.bMouseClear) || this.bMouseIso;
-                    if (flag)
+                    bool onCornerButton = (this.bMouseZoom || this.bMouseClear) || this.bMouseIso;
+                    if (onCornerButton)
                     {
                         TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(0, 32649));
                     }
@@ -478,7 +478,7 @@ namespace PelnoZo
                     {
                         TelmeDor.WinCEAPI.APISetCursor(TelmeDor.WinCEAPI.APILoadCursor(0, 32512));
                     }
-                    if (!flag)
+                    if (!onCornerButton)
                     {
                         this.Sketch = true;
                         this.MinMax[0] = e.X;
@@ -674,23 +674,23 @@ namespace PelnoZo
                 {
                     if (e.Button == MouseButtons.Left)
                     {
-                        double num3 = this.MouseCoordsList[index - 1].iPoint.X - this.MouseCoordsList[index].iPoint.X;
-                        double num4 = this.MouseCoordsList[index].iPoint.Y - this.MouseCoordsList[index - 1].iPoint.Y;
+                        double deltaX = this.MouseCoordsList[index - 1].iPoint.X - this.MouseCoordsList[index].iPoint.X;
+                        double deltaY = this.MouseCoordsList[index].iPoint.Y - this.MouseCoordsList[index - 1].iPoint.Y;
                         if (this.Trans.MirrorX)
                         {
-                            num3 *= -1.0;
+                            deltaX *= -1.0;
                         }
                         if (this.Trans.MirrorY)
                         {
-                            num4 *= -1.0;
+                            deltaY *= -1.0;
                         }
                         if (!this.Trans.AxChange)
                         {
-                            this.Trans.SetOX_OY((this.Trans.OX) - num3, (this.Trans.OY) - num4);
+                            this.Trans.SetOX_OY((this.Trans.OX) - deltaX, (this.Trans.OY) - deltaY);
                         }
                         else
                         {
-                            this.Trans.SetOX_OY((this.Trans.OX) - num4, (this.Trans.OY) - num3);
+                            this.Trans.SetOX_OY((this.Trans.OX) - deltaY, (this.Trans.OY) - deltaX);
                         }
                     }
                     if (e.Button == MouseButtons.Right)
@@ -704,9 +704,9 @@ namespace PelnoZo
                     System.Drawing.Pen crossPen = this.CrossPen;
                     int x = this.MouseCoordsList[index - 1].iPoint.intX;
                     int y = this.MouseCoordsList[index - 1].iPoint.intY;
-                    int num7 = this.MouseCoordsList[index].iPoint.intX;
-                    int num8 = this.MouseCoordsList[index].iPoint.intY;
-                    this.BitmapLine(crossPen, x, y, num7, num8, false);
+                    int toX = this.MouseCoordsList[index].iPoint.intX;
+                    int toY = this.MouseCoordsList[index].iPoint.intY;
+                    this.BitmapLine(crossPen, x, y, toX, toY, false);
                 }
             }
             base.OnMouseMove(e);
@@ -734,7 +734,7 @@ namespace PelnoZo
                 this.savePoint = eventData.Location;
                 System.Drawing.Point point = base.PointToClient(eventData.Location);
                 this.savePointLocal = point;
-                bool flag3;
+                bool onCornerButton;
                 if ((point.Y < this.iBmpsize) && (point.X < this.iBmpsize))
                 {
                     this.bMouseZoom = true;
@@ -767,7 +767,7 @@ namespace PelnoZo
                 {
                     this.bMouseIso = false;
                 }
-                flag3 = (this.bMouseZoom || this.bMouseClear) || (this.bMouseIso || this.bMouseMeas);
+                onCornerButton = (this.bMouseZoom || this.bMouseClear) || (this.bMouseIso || this.bMouseMeas);
                 this.bDownTouch = !this.bMouseMeas && !this.bMouseClear;
                 if (this.bMouseMeas)
                 {
@@ -835,7 +835,7 @@ namespace PelnoZo
                         GraphReadFromRt.breakSearchGraph = (this.bZoomMoveSelect != 2);
                         base.Invalidate();
                     }
-                    if ((!this.StockChange && !flag3) && (this.bZoomMoveSelect == 0))
+                    if ((!this.StockChange && !onCornerButton) && (this.bZoomMoveSelect == 0))
                     {
                         this.Sketch = true;
                         this.MinMax[0] = point.X;
@@ -894,44 +894,44 @@ namespace PelnoZo
                 {
                     this.lStartFitTime = DateTime.Now.Ticks;
                     int right = this.MinMax[0];
-                    int num2 = this.MinMax[1];
-                    int top = this.MinMax[2];
-                    int num4 = this.MinMax[3];
-                    if ((Math.Abs((int)(right - num2)) > minPixel) || (Math.Abs((int)(top - num4)) > minPixel))
+                    int left = this.MinMax[1];
+                    int bottom = this.MinMax[2];
+                    int top = this.MinMax[3];
+                    if ((Math.Abs(right - left) > minPixel) || (Math.Abs(bottom - top) > minPixel))
                     {
-                        if (((this.bZoomMoveSelect == 0) && !this.bSketch) && ((right >= num2) && (top >= num4)))
+                        if (((this.bZoomMoveSelect == 0) && !this.bSketch) && ((right >= left) && (bottom >= top)))
                         {
-                            double num5 = this.sizeSave.Width;
-                            if (right > num2)
+                            double scaleX = this.sizeSave.Width;
+                            if (right > left)
                             {
-                                num5 = ((double)this.sizeSave.Width) / ((double)(right - num2));
+                                scaleX = ((double)this.sizeSave.Width) / ((double)(right - left));
                             }
-                            double num6 = this.sizeSave.Height;
-                            if (top > num4)
+                            double scaleY = this.sizeSave.Height;
+                            if (bottom > top)
                             {
-                                num6 = ((double)this.sizeSave.Height) / ((double)(top - num4));
+                                scaleY = ((double)this.sizeSave.Height) / ((double)(bottom - top));
                             }
-                            double scaling = Math.Min(num5, num6);
+                            double scaling = Math.Min(scaleX, scaleY);
+                            bottom = (this.sizeSave.Height - 1) - bottom;
                             top = (this.sizeSave.Height - 1) - top;
-                            num4 = (this.sizeSave.Height - 1) - num4;
-                            double num8 = (this.sizeSave.Width - right - num2) / 2;
-                            double num9 = (this.sizeSave.Height - top - num4) / 2;
+                            double offsetX = (this.sizeSave.Width - right - left) / 2;
+                            double offsetY = (this.sizeSave.Height - bottom - top) / 2;
                             if (this.Trans.MirrorX)
                             {
-                                num8 = ((right + num2) - this.sizeSave.Width) / 2;
+                                offsetX = ((right + left) - this.sizeSave.Width) / 2;
                             }
                             if (this.Trans.MirrorY)
                             {
-                                num9 = ((top + num4) - this.sizeSave.Height) / 2;
+                                offsetY = ((bottom + top) - this.sizeSave.Height) / 2;
                             }
                             this.Trans.SetEventStartStop(true);
                             if (!this.Trans.AxChange)
                             {
-                                this.Trans.SetOX_OY((this.Trans.OX) + num8, (this.Trans.OY) + num9);
+                                this.Trans.SetOX_OY((this.Trans.OX) + offsetX, (this.Trans.OY) + offsetY);
                             }
                             else
                             {
-                                this.Trans.SetOX_OY((this.Trans.OX) + num9, (this.Trans.OY) + num8);
+                                this.Trans.SetOX_OY((this.Trans.OX) + offsetY, (this.Trans.OY) + offsetX);
                             }
                             this.Zoom(scaling, 50, 50);
                         }
