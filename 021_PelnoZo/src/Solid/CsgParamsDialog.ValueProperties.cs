@@ -20,10 +20,10 @@ namespace PelnoZo.Solid
                 }
                 else
                 {
-                    int num1 = Convert.ToInt32(LightdirectionX.Text);
-                    int num2 = Convert.ToInt32(LightdirectionY.Text);
-                    int num3 = Convert.ToInt32(LightdirectionZ.Text);
-                    if (num1 < 101 && num1 >= 0 && (num2 < 101 && num2 >= 0) && (num3 < 101 && num3 >= 0))
+                    int lightX = Convert.ToInt32(LightdirectionX.Text);
+                    int lightY = Convert.ToInt32(LightdirectionY.Text);
+                    int lightZ = Convert.ToInt32(LightdirectionZ.Text);
+                    if (lightX < 101 && lightX >= 0 && (lightY < 101 && lightY >= 0) && (lightZ < 101 && lightZ >= 0))
                         lightpictrld.BackColor = Color.FromArgb(0, 180, 0);
                     else
                     {
