@@ -48,7 +48,7 @@ namespace PelnoZo.Solid
             try
             {
                 ulong VertStructSize = ((ulong)Marshal.SizeOf(typeof(CGraphVector)));
-                uint num = ioVects;
+                uint maxVects = ioVects;
                 ioVects = 0u;
                 GraphReadFromRt.GraphData dataBuffer = GraphReadFromRt.GetGraphData(ch);
                 maxNr = dataBuffer.NumberOfAllVectors;
@@ -80,7 +80,7 @@ namespace PelnoZo.Solid
                 }
                 int ValUnvalCnt = 0;
                 bool MinMoveFlag = false;
-                for (uint i = 0u; i < num; i++)
+                for (uint i = 0u; i < maxVects; i++)
                 {
                     CGraphVector? point_loc_ = dataBuffer.getListItem((iStartIndex + i), false);
                     CGraphVector? point_old_ = dataBuffer.getListItem((iStartIndex + i) - 1u, false);
@@ -199,11 +199,11 @@ namespace PelnoZo.Solid
                                 VectValidflag = true;
                             }
                         }
-                        if ((vector.Code.Gcode < 70 || vector.Code.Gcode > 215) | MinMoveFlag || vector.Code.IsGraphEndPoint || vector.Code.IsCommandCode || vector.Code.IsRotAxMovPos || ioVects >= (num - 1u))
+                        if ((vector.Code.Gcode < 70 || vector.Code.Gcode > 215) | MinMoveFlag || vector.Code.IsGraphEndPoint || vector.Code.IsCommandCode || vector.Code.IsRotAxMovPos || ioVects >= (maxVects - 1u))
                         {
                             if (VectValidflag || vector.Code.IsCommandCode || vector.Code.IsGraphEndPoint)
                             {
-                                Marshal.StructureToPtr(vector, (IntPtr)((long)(IntPtr)oCoords + (VendValidCount * (long)VertStructSize)), false);
+                                Marshal.StructureToPtr(vector, (IntPtr)((long)oCoords + (VendValidCount * (long)VertStructSize)), false);
                                 VendValidCount++;
                                 VectValidflag = false;
                                 ValUnvalCnt = 0;
