@@ -742,7 +742,7 @@ namespace PelnoZo
       {
         double value = 0;
         double multtimer = 1.0;
-        double val = 0;
+        double axisOffset = 0;
 
         int axisWPInd = -1;
         int axisWPIndY = -1;
@@ -774,13 +774,13 @@ namespace PelnoZo
             {
               value = 0;
             }
-            val = value;
+            axisOffset = value;
 
             if (CommonOffsetWith && 0 == Direct.Channel.WorkOffsets.Get_Offset(-1, axisWPInd, ref value))
-              val += (float)value;
+              axisOffset += (float)value;
 
-            val = Channel.Positions.InchDetCalculatorIn(val * multtimer, getch, !Measure.Axes.AxData[axisWPInd].Rotary);
-            wpX += val;
+            axisOffset = Channel.Positions.InchDetCalculatorIn(axisOffset * multtimer, getch, !Measure.Axes.AxData[axisWPInd].Rotary);
+            wpX += axisOffset;
             if (Config.GraphicValueList[getch][13] == 0)
               break;
           }
@@ -810,13 +810,13 @@ namespace PelnoZo
             {
               value = 0;
             }
-            val = value;
+            axisOffset = value;
 
             if (CommonOffsetWith && 0 == Direct.Channel.WorkOffsets.Get_Offset(-1, axisWPIndY, ref value))
-              val += (float)value;
+              axisOffset += (float)value;
 
-            val = Channel.Positions.InchDetCalculatorIn(val * multtimer, getch, !Measure.Axes.AxData[axisWPIndY].Rotary);
-            wpY += val;
+            axisOffset = Channel.Positions.InchDetCalculatorIn(axisOffset * multtimer, getch, !Measure.Axes.AxData[axisWPIndY].Rotary);
+            wpY += axisOffset;
             if (Config.GraphicValueList[getch][13] == 0)
               break;
           }
@@ -845,12 +845,12 @@ namespace PelnoZo
             {
               value = 0;
             }
-            val = value;
+            axisOffset = value;
             if (CommonOffsetWith && 0 == Direct.Channel.WorkOffsets.Get_Offset(-1, axisWPIndZ, ref value))
-              val += (float)value;
+              axisOffset += (float)value;
 
-            val = Channel.Positions.InchDetCalculatorIn(val * multtimer, getch, !Measure.Axes.AxData[axisWPIndZ].Rotary);
-            wpZ += val;
+            axisOffset = Channel.Positions.InchDetCalculatorIn(axisOffset * multtimer, getch, !Measure.Axes.AxData[axisWPIndZ].Rotary);
+            wpZ += axisOffset;
             if (Config.GraphicValueList[getch][13] == 0)
               break;
           }
