@@ -316,11 +316,11 @@ namespace PelnoZo
       s[5] = Trans.MirrorX.ToString();
       s[6] = Trans.MirrorY.ToString();
       s[7] = Trans.AxChange.ToString();
-      int val = 0;
+      int changeViewCode = 0;
       int m = 0;
       for (int j = (changeView.Length - 1); j > -1; j--)
       {
-        val += changeView[j] * (int)Math.Pow(10, m);
+        changeViewCode += changeView[j] * (int)Math.Pow(10, m);
         m++;
       }
       TelmeDor.Config.GraphicValueList[chIndex][0] = Trans.Fi;
@@ -335,7 +335,7 @@ namespace PelnoZo
       TelmeDor.Config.GraphicValueList[chIndex][9] = Convert.ToDouble(bSetAutoClear);
       TelmeDor.Config.GraphicValueList[chIndex][10] = Convert.ToDouble(bSetG40);
       TelmeDor.Config.GraphicValueList[chIndex][11] = Convert.ToDouble(bSetG53);
-      TelmeDor.Config.GraphicValueList[chIndex][12] = val;
+      TelmeDor.Config.GraphicValueList[chIndex][12] = changeViewCode;
       TelmeDor.Config.GraphicValueList[chIndex][13] = Convert.ToDouble(bSetParallel);
       return s;
     }
@@ -527,32 +527,32 @@ namespace PelnoZo
 
     public void SetMirrorX(bool MirrorXState)
     {
-      double val = Trans.OX;
+      double oldOX = Trans.OX;
       Trans.MirrorX = MirrorXState;
       if (MirrorXState)
-        Trans.OX = val - sizeSave.Width;
+        Trans.OX = oldOX - sizeSave.Width;
       else
-        Trans.OX = val + sizeSave.Width;
+        Trans.OX = oldOX + sizeSave.Width;
     }
 
     public void SetMirrorY(bool MirrorYState)
     {
-      double val = Trans.OY;
+      double oldOY = Trans.OY;
       Trans.MirrorY = MirrorYState;
       if (MirrorYState)
-        Trans.OY = val - sizeSave.Height;
+        Trans.OY = oldOY - sizeSave.Height;
       else
-        Trans.OY = val + sizeSave.Height;
+        Trans.OY = oldOY + sizeSave.Height;
     }
 
     public void SetAxisChange(bool AxChangeState)
     {
-      double val = sizeSave.Width - sizeSave.Height;
+      double sizeDifference = sizeSave.Width - sizeSave.Height;
       Trans.AxChange = AxChangeState;
       if (AxChangeState)
-        Trans.SetOX_OY(Trans.OX - val, Trans.OY + val);
+        Trans.SetOX_OY(Trans.OX - sizeDifference, Trans.OY + sizeDifference);
       else
-        Trans.SetOX_OY(Trans.OX + val, Trans.OY - val);
+        Trans.SetOX_OY(Trans.OX + sizeDifference, Trans.OY - sizeDifference);
     }
 
     public void SetViewAll()
