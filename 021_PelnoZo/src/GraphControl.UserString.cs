@@ -9,22 +9,22 @@ namespace PelnoZo
     {
         public void DrawUserString(Color BackColor, Font currentFont)
         {
-            double val = 3.5e7;
+            double scaleBarLength = 3.5e7;
             if (Trans.Scaling > 0.000001)
             {
-                val = 35 / Trans.Scaling;
+                scaleBarLength = 35 / Trans.Scaling;
             }
             
-            if (val>10)
+            if (scaleBarLength>10)
             {
                 iFixPt = 100;
                 iUnit = minDigit - 1;
  
-                if (val>100)
+                if (scaleBarLength>100)
                 {
                     iFixPt = 1000;
                     iUnit = minDigit - 2;
-                    if (val > 1000)
+                    if (scaleBarLength > 1000)
                     {
                         iFixPt = 10000;
                         iUnit = minDigit - 3;
@@ -497,7 +497,7 @@ namespace PelnoZo
                     theGraphics.DrawLine(penMeas, sizeSave.Width - 5, 15, sizeSave.Width - 5, 25);
                     theGraphics.DrawLine(penMeas, sizeSave.Width - 40, 15, sizeSave.Width - 40, 25);
 
-                    string s = val.ToString("F" + iUnit).Replace(",", ".");
+                    string s = scaleBarLength.ToString("F" + iUnit).Replace(",", ".");
 
                     theGraphics.DrawString(s, currentFont, brushBlue, sizeSave.Width - 2, 0, sf);
                 }
@@ -531,7 +531,7 @@ namespace PelnoZo
                     newGraphics.DrawLine(penMeas, sizeSave.Width - 5, 15, sizeSave.Width - 5, 25);
                     newGraphics.DrawLine(penMeas, sizeSave.Width - 40, 15, sizeSave.Width - 40, 25);
 
-                    string s = val.ToString("F" + iUnit).Replace(",", ".");
+                    string s = scaleBarLength.ToString("F" + iUnit).Replace(",", ".");
 
                     newGraphics.DrawString(s, currentFont, brushBlue, sizeSave.Width - 2, 0, sf);
 
