@@ -42,15 +42,15 @@ namespace PelnoZo
 
             if (TransFi == 0)
             {
-                drawPlane = 17;
+                drawPlane = (int)TelmeDor.TGrPlane.XY;
             }
             else if (TransFi == FiXZ)
             {
-                drawPlane = 18;
+                drawPlane = (int)TelmeDor.TGrPlane.XZ;
             }
             else if (TransFi == 270)
             {
-                drawPlane = 19;
+                drawPlane = (int)TelmeDor.TGrPlane.YZ;
             }
 
             if (toolRval * Trans.Scaling < 10000)
