@@ -221,8 +221,8 @@ namespace PelnoZo
             GraphData gd = GetGraphData(chIndex);
             CGraphVector[] list;
             lock (gd.list) list = gd.list.ToArray();
-            Func<double, double, double, double> h = (vx, vy, vz) => plane == 19 ? vy : vx;
-            Func<double, double, double, double> v = (vx, vy, vz) => plane == 17 ? vy : vz;
+            Func<double, double, double, double> h = (vx, vy, vz) => plane == (int)TelmeDor.TGrPlane.YZ ? vy : vx;
+            Func<double, double, double, double> v = (vx, vy, vz) => plane == (int)TelmeDor.TGrPlane.XY ? vy : vz;
             double px = h(x, y, z), py = v(x, y, z);
             for (int i = 1; i < list.Length && !breakSearchGraph; i++)
             {
