@@ -207,13 +207,13 @@ namespace PelnoZo
             {
                 switch (iPlane)
                 {
-                    case 17: /* XY */
+                    case (int)TelmeDor.TGrPlane.XY: /* XY */
                         graphControl.SetViewXY(graphControl.GetViewXYZ(iPlane - 17));
                         break;
-                    case 18: /* XZ */
+                    case (int)TelmeDor.TGrPlane.XZ: /* XZ */
                         graphControl.SetViewXZ(graphControl.GetViewXYZ(iPlane - 17));
                         break;
-                    case 19: /* ZY */
+                    case (int)TelmeDor.TGrPlane.YZ: /* ZY */
                         graphControl.SetViewYZ(graphControl.GetViewXYZ(iPlane - 17)); 
                         break;
                 }
