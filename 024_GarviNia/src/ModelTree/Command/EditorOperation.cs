@@ -1965,28 +1965,26 @@ namespace GarviNia.ModelTree.Command
 					coordMarker[i] = new SortedList<int, int>();
 				}
 
-				int[] a;
-				a = null;
+				int[] wrfNodes;
 				matH4 iMch = new matH4();
-				a = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.trWRFTrafoType);
-				for (int i = 0; i < a.Length; i++)
+				wrfNodes = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.trWRFTrafoType);
+				for (int i = 0; i < wrfNodes.Length; i++)
 				{
-					int n = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(a[i], 100));
+					int frameID = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(wrfNodes[i], 100));
 					// The list maps node ID to frame ID, and Add throws on a duplicate node ID.
-					bool ok = this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(n, iMch));
-					ok = this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(n, true));
-					coordMarker[0].Add(a[i], n);
+					bool ok = this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(frameID, iMch));
+					ok = this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(frameID, true));
+					coordMarker[0].Add(wrfNodes[i], frameID);
 				}
 
-				int[] a2;
-				a2 = null;
-				a2 = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.trLinkTrafoType);
-				for (int i = 0; i < a2.Length; i++)
+				int[] linkNodes;
+				linkNodes = vHandler.FilterNodes(vHandler.AllNodeID, TrNodeTypeNet.trLinkTrafoType);
+				for (int i = 0; i < linkNodes.Length; i++)
 				{
-					int n = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(a2[i], 100));
-					bool ok = this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(n, iMch));
-					ok = this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(n, true));
-					coordMarker[1].Add(a2[i], n);
+					int frameID = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(linkNodes[i], 100));
+					bool ok = this.CallAsyncCMD<bool>(new AsyncCMDSetFramePlacement(frameID, iMch));
+					ok = this.CallAsyncCMD<bool>(new AsyncCMDActivateFrameNode(frameID, true));
+					coordMarker[1].Add(linkNodes[i], frameID);
 				}
 
 				return coordMarker;
