@@ -31,11 +31,11 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
             // Reverse lookup by label relies on values and keys enumerating in matching order,
             // which holds for this dictionary since nothing is ever removed; labels are unique, so
             // the first match is the only one.
-            int tmp = cBoxCorner.Values.ToList().IndexOf(iString);
-            if (tmp >= 0)
+            int cornerIndex = cBoxCorner.Values.ToList().IndexOf(iString);
+            if (cornerIndex >= 0)
             {
                 // An unknown label throws instead of falling back to a default corner.
-                return cBoxCorner.Keys.ElementAt(tmp);
+                return cBoxCorner.Keys.ElementAt(cornerIndex);
             }
             else
                 throw new InvalidOperationException("Cannot convert \"" + iString + "\" to eCorner value");
