@@ -106,14 +106,14 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
         {
             // The cast cannot fail here because Show calls this only after the FileDialog type
             // check.
-            var tmp = ExternalUI as Microsoft.Win32.FileDialog;
-            tmp.Filter = FColl.Ask.pGetFileFilter();
-            tmp.Title = ItemName;
-            tmp.FileName = FColl.Ask.pGetFileDefName();
+            var fileDialog = ExternalUI as Microsoft.Win32.FileDialog;
+            fileDialog.Filter = FColl.Ask.pGetFileFilter();
+            fileDialog.Title = ItemName;
+            fileDialog.FileName = FColl.Ask.pGetFileDefName();
             // ShowDialog returns a nullable bool, so comparing with true treats both false and
             // null as cancel and steps back.
-            if (tmp.ShowDialog() == true)
-                FileDialogSuccess(tmp.FileName);
+            if (fileDialog.ShowDialog() == true)
+                FileDialogSuccess(fileDialog.FileName);
             else
                 OnOperationRequest(new OpEventArgs(ID, eOperation.Back));
         }
