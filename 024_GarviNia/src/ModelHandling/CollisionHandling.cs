@@ -334,35 +334,35 @@ namespace GarviNia.ModelHandling
       // Run modes below 2 always count as collision checking off. Bit 6 of parameter 1337 for
       // channel 0 is the on/off flag.
       if (iRunMode < 2) return false;
-      Int64 val = 0;
+      Int64 prm1337Value = 0;
       TypeCode tc = TypeCode.Empty;
       bool bCAE = false;
-      int ret = AlnoTo.Direct.Parameters.Params.GetInt64(1337, (UInt32)chi, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref tc);
+      int ret = AlnoTo.Direct.Parameters.Params.GetInt64(1337, (UInt32)chi, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref prm1337Value, ref tc);
       if (ret == 0)
       {
-        bCAE = ((val >> 6) & 1) != 0;
+        bCAE = ((prm1337Value >> 6) & 1) != 0;
       }
       return bCAE;
     }
     public Boolean SetPrmCollisionEnable(Boolean iNewValue, Int32 iRunMode)
     {
       if (iRunMode < 2) return false;
-      Int64 val = 0;
+      Int64 prm1337Value = 0;
       TypeCode tc = TypeCode.Empty;
       int ret = -1;
       for (int chi = 0; chi < Config.NumberOfChannels; chi++)
       {
         if (Params.Channel[chi].Used)
         {
-          ret = AlnoTo.Direct.Parameters.Params.GetInt64(1337, (UInt32)chi, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref tc);
+          ret = AlnoTo.Direct.Parameters.Params.GetInt64(1337, (UInt32)chi, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref prm1337Value, ref tc);
           if (ret == 0)
           {
             if (iNewValue)
-              val |= 1 << 6;
+              prm1337Value |= 1 << 6;
             else
-              val &= ~(1 << 6);
+              prm1337Value &= ~(1 << 6);
             // The read uses the channel index chi and the write uses chi + 1.
-            ret = AlnoTo.Direct.Parameters.Params.SetInt64(1337, (UInt32)(chi + 1), tc, AlnoTo.Direct.Parameters.Params.ePrmCaller.HMI, val);
+            ret = AlnoTo.Direct.Parameters.Params.SetInt64(1337, (UInt32)(chi + 1), tc, AlnoTo.Direct.Parameters.Params.ePrmCaller.HMI, prm1337Value);
             if (ret == 0)
             {
               if (iNewValue)
@@ -429,7 +429,7 @@ namespace GarviNia.ModelHandling
       if (countStl <= 0) return false;//TCP_CHAIN_POINT and SPHERE_NOMINAL are often unset, but we don't need to bother
 
       bool measReduce = false;
-      double val = GenSafetyDist;
+      double safetyOffset = GenSafetyDist;
 
       if (listMeasCollSafety.Count > 0)
       {
@@ -438,13 +438,13 @@ namespace GarviNia.ModelHandling
         // is above 3, else -3.0, so it can touch without reporting a collision.
         if(measReduce && listMeasCollSafety[node.RB_sceneID] && PrmCAE)
         {
-          if (((int)AlnoTo.Common.State.RtInfo.EmType) > 3) val = -0.001;
-          else val = -fSafetyDistance;
+          if (((int)AlnoTo.Common.State.RtInfo.EmType) > 3) safetyOffset = -0.001;
+          else safetyOffset = -fSafetyDistance;
         }
       }
 
-      var ret = vHandler.SetCollidingGeometryOffset(node.RB_sceneID, new double[] { val, val, val });
-      Debug.Write("Collision UpdateSafetyDistance " + ret.ToString() + " " + node.RB_Name + "(" + node.RB_sceneID + ") set:" + val);
+      var ret = vHandler.SetCollidingGeometryOffset(node.RB_sceneID, new double[] { safetyOffset, safetyOffset, safetyOffset });
+      Debug.Write("Collision UpdateSafetyDistance " + ret.ToString() + " " + node.RB_Name + "(" + node.RB_sceneID + ") set:" + safetyOffset);
       if (!ret) return false;
       // Returns true only when the offset was applied, telling the caller to rebuild.
       return toRebuild = true;
