@@ -117,18 +117,18 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
 
         public bool Validate()
         {
-            var val1 = GetTargetValues();
+            var enteredValues = GetTargetValues();
             // The stored matrix is converted to the same roll-pitch-yaw form as the boxes so both
             // sides compare in one representation.
-            var val2 = IsRefFrame ? TransformCalc.MatrToRpy(FColl.Ask.pGetRefMatrix()) :
+            var storedValues = IsRefFrame ? TransformCalc.MatrToRpy(FColl.Ask.pGetRefMatrix()) :
                                     TransformCalc.MatrToRpy(FColl.Ask.pGetMeasFrame());
-            var sel1 = GetTargetSelection();
-            var sel2 = IsRefFrame ? FColl.Ask.pGetRefCorner() : FColl.Ask.pGetMeasCorner();
+            var enteredCorners = GetTargetSelection();
+            var storedCorners = IsRefFrame ? FColl.Ask.pGetRefCorner() : FColl.Ask.pGetMeasCorner();
 
             // The step is valid only when the boxes and all three corner choices match the stored
             // state; the == operator of TransformCalc decides value equality. Corner arrays must
             // hold at least three entries.
-            return val1 == val2 && sel1[0] == sel2[0] && sel1[1] == sel2[1] && sel1[2] == sel2[2];
+            return enteredValues == storedValues && enteredCorners[0] == storedCorners[0] && enteredCorners[1] == storedCorners[1] && enteredCorners[2] == storedCorners[2];
         }
 
         public bool CheckValidity()
