@@ -453,8 +453,8 @@ namespace PelnoZo
                             base.RemoveControlEventToForm(graphSplit[i]);
                         }
                     }
-                    int k = saveView / 10;
-                    switch (k) {
+                    int viewGroup = saveView / 10;
+                    switch (viewGroup) {
                         case 1:
                             graphControl.SetViewCar(saveView % 10);
                             break;

@@ -139,39 +139,39 @@ namespace PelnoZo
 
         private void SetMenuG40G53 ()
         {
-            bool ch = false;
-            bool b;
-            b = Channel.State.ArrayTest[ChannelIndex] && Channel.Programs.ChProgLevelMdiAut[ChannelIndex, 1].ProgramRun == 0;
-            if (migraphG40.Enabled != b)
+            bool changed = false;
+            bool enable;
+            enable = Channel.State.ArrayTest[ChannelIndex] && Channel.Programs.ChProgLevelMdiAut[ChannelIndex, 1].ProgramRun == 0;
+            if (migraphG40.Enabled != enable)
             {
-                ch = true;
-                migraphG40.Enabled = b;
+                changed = true;
+                migraphG40.Enabled = enable;
             }
-            if (migraphLimitNo.Enabled != b)
+            if (migraphLimitNo.Enabled != enable)
             {
-                ch = true;
+                changed = true;
                 migraphLimitNo.Enabled = migraphG40.Enabled;
             }
-            if (misubIntErr.Enabled != b)
+            if (misubIntErr.Enabled != enable)
             {
-                ch = true;
+                changed = true;
                 misubIntErr.Enabled = migraphG40.Enabled;
             }
             
-            b = (Channel.Programs.ChProgLevelMdiAut[ChannelIndex, 1].ProgramRun == 0);
-            if (migraphG53.Enabled != b)
+            enable = (Channel.Programs.ChProgLevelMdiAut[ChannelIndex, 1].ProgramRun == 0);
+            if (migraphG53.Enabled != enable)
             {
-                ch = true;
-                migraphG53.Enabled = b;
+                changed = true;
+                migraphG53.Enabled = enable;
             }
-            if(migraphParallelEnabled.Enabled != b)
+            if(migraphParallelEnabled.Enabled != enable)
             {
-                ch = true;
+                changed = true;
                 migraphParallelEnabled.Enabled = migraphG53.Enabled;
             }
-            if (misubUnwrap.Enabled != b)
+            if (misubUnwrap.Enabled != enable)
             {
-                ch = true;
+                changed = true;
                 misubUnwrap.Enabled = migraphG53.Enabled;
             }
             miParallelX.Enabled = bShowParallel && migraphParallelEnabled.Enabled;
@@ -194,7 +194,7 @@ namespace PelnoZo
 
             if (softkeyForm != null && Activ)
             {
-                if (ch) softkeyForm.softkey.ChangeText();
+                if (changed) softkeyForm.softkey.ChangeText();
             }
         }
 

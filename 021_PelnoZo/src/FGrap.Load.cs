@@ -461,15 +461,15 @@ namespace PelnoZo
             this.bitsXpar.IntNumber = listAxisParallel[chIndex, 0];
             this.bitsYpar.IntNumber = listAxisParallel[chIndex, 1];
             this.bitsZpar.IntNumber = listAxisParallel[chIndex, 2];
-            bool b = false; //Parallelo disabilitato inizialmente
+            bool parallelEnabled = false; //Parallelo disabilitato inizialmente
             if (this.DescartesAxis.Length > chIndex && this.DescartesAxis[chIndex].X != null)
             {
-                b = this.DescartesAxis[chIndex].X.Count > 1 || this.DescartesAxis[chIndex].Y.Count > 1 || this.DescartesAxis[chIndex].Z.Count > 1;
+                parallelEnabled = this.DescartesAxis[chIndex].X.Count > 1 || this.DescartesAxis[chIndex].Y.Count > 1 || this.DescartesAxis[chIndex].Z.Count > 1;
             }
 
-            if (b)
+            if (parallelEnabled)
             {
-                b = this.migraphParallel.MenuItems.Contains(this.miParallelX) || this.migraphParallel.MenuItems.Contains(this.miParallelY) || this.migraphParallel.MenuItems.Contains(this.miParallelZ);
+                parallelEnabled = this.migraphParallel.MenuItems.Contains(this.miParallelX) || this.migraphParallel.MenuItems.Contains(this.miParallelY) || this.migraphParallel.MenuItems.Contains(this.miParallelZ);
                 //#1206
                 this.miParallelX.MenuItems.Clear();
                 int axIndex = -1;
@@ -546,7 +546,7 @@ namespace PelnoZo
                 }
             }
 
-            this.migraphParallel.Enabled = b;
+            this.migraphParallel.Enabled = parallelEnabled;
             if (this.migraphParallelEnabled.Checked && !this.migraphParallel.Enabled)
             {
                 this.SetGraphStateToRT(GraphicsLine.enumGraphState.Parallel, false);
@@ -560,19 +560,19 @@ namespace PelnoZo
             this.bitsXpar.IntNumber = 0;
             for (int i = 0; i < this.miParallelX.MenuItems.Count; i++)
             {
-                VelretorMenuItem m = (VelretorMenuItem)this.miParallelX.MenuItems[i];
-                int k = m.ItemIndex;
-                if (k > -1)
+                VelretorMenuItem menuItem = (VelretorMenuItem)this.miParallelX.MenuItems[i];
+                int axisIndex = menuItem.ItemIndex;
+                if (axisIndex > -1)
                 {
-                    this.bitsXpar[k] = m.Checked;
+                    this.bitsXpar[axisIndex] = menuItem.Checked;
                 }
             }
 
-            VelretorMenuItem m1 = (VelretorMenuItem)sender;
-            int k1 = m1.ItemIndex;
-            if (k1 > -1)
+            VelretorMenuItem clickedItem = (VelretorMenuItem)sender;
+            int clickedAxisIndex = clickedItem.ItemIndex;
+            if (clickedAxisIndex > -1)
             {
-                this.bitsXpar[k1] = m1.Checked;
+                this.bitsXpar[clickedAxisIndex] = clickedItem.Checked;
             }
 
             listAxisParallel[this.ChannelIndex, 0] = this.bitsXpar.IntNumber;
@@ -584,19 +584,19 @@ namespace PelnoZo
             this.bitsYpar.IntNumber = 0;
             for (int i = 0; i < this.miParallelY.MenuItems.Count; i++)
             {
-                VelretorMenuItem m = (VelretorMenuItem)this.miParallelY.MenuItems[i];
-                int k = m.ItemIndex;
-                if (k > -1)
+                VelretorMenuItem menuItem = (VelretorMenuItem)this.miParallelY.MenuItems[i];
+                int axisIndex = menuItem.ItemIndex;
+                if (axisIndex > -1)
                 {
-                    this.bitsYpar[k] = m.Checked;
+                    this.bitsYpar[axisIndex] = menuItem.Checked;
                 }
             }
 
-            VelretorMenuItem m1 = (VelretorMenuItem)sender;
-            int k1 = m1.ItemIndex;
-            if (k1 > -1)
+            VelretorMenuItem clickedItem = (VelretorMenuItem)sender;
+            int clickedAxisIndex = clickedItem.ItemIndex;
+            if (clickedAxisIndex > -1)
             {
-                this.bitsYpar[k1] = m1.Checked;
+                this.bitsYpar[clickedAxisIndex] = clickedItem.Checked;
             }
 
             listAxisParallel[this.ChannelIndex, 1] = this.bitsYpar.IntNumber;
@@ -608,19 +608,19 @@ namespace PelnoZo
             this.bitsZpar.IntNumber = 0;
             for (int i = 0; i < this.miParallelZ.MenuItems.Count; i++)
             {
-                VelretorMenuItem m = (VelretorMenuItem)this.miParallelZ.MenuItems[i];
-                int k = m.ItemIndex;
-                if (k > -1)
+                VelretorMenuItem menuItem = (VelretorMenuItem)this.miParallelZ.MenuItems[i];
+                int axisIndex = menuItem.ItemIndex;
+                if (axisIndex > -1)
                 {
-                    this.bitsZpar[k] = m.Checked;
+                    this.bitsZpar[axisIndex] = menuItem.Checked;
                 }
             }
 
-            VelretorMenuItem m1 = (VelretorMenuItem)sender;
-            int k1 = m1.ItemIndex;
-            if (k1 > -1)
+            VelretorMenuItem clickedItem = (VelretorMenuItem)sender;
+            int clickedAxisIndex = clickedItem.ItemIndex;
+            if (clickedAxisIndex > -1)
             {
-                this.bitsZpar[k1] = m1.Checked;
+                this.bitsZpar[clickedAxisIndex] = clickedItem.Checked;
             }
 
             listAxisParallel[this.ChannelIndex, 2] = this.bitsZpar.IntNumber;
