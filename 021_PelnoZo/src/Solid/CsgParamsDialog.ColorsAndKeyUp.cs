@@ -592,8 +592,8 @@ namespace PelnoZo.Solid
             {
                 if (toolresolution.Text != String.Empty && toolresolution.Text.Length < 4)
                 {
-                    float tmp = Convert.ToSingle(toolresolution.Text);
-                    if (tmp > 1 && tmp < 360)
+                    float resolutionValue = Convert.ToSingle(toolresolution.Text);
+                    if (resolutionValue > 1 && resolutionValue < 360)
                     {
                         Toolresctrldi.GlyphImage = Solid.toolres;
                         this.Toolresctrldi.BackColor = System.Drawing.Color.FromArgb(0, 100, 0);
@@ -641,8 +641,8 @@ namespace PelnoZo.Solid
             {
                 if (contrast.Text != String.Empty && contrast.Text.Length < 4)
                 {
-                    float tmp = Convert.ToSingle(contrast.Text);
-                    if (tmp > -30 && tmp < 1001)
+                    float contrastValue = Convert.ToSingle(contrast.Text);
+                    if (contrastValue > -30 && contrastValue < 1001)
                     {
                         imageControl4.GlyphImage = Solid.cp2_0010_contrast;
                         this.imageControl4.BackColor = System.Drawing.Color.FromArgb(0, 100, 0);
@@ -671,8 +671,8 @@ namespace PelnoZo.Solid
             {
                 if (drawtimeout.Text != String.Empty && drawtimeout.Text.Length < 8)
                 {
-                    float tmp = Convert.ToSingle(drawtimeout.Text);
-                    if (tmp > 200 && tmp < 30001)
+                    float timeoutValue = Convert.ToSingle(drawtimeout.Text);
+                    if (timeoutValue > 200 && timeoutValue < 30001)
                     {
                         imageControl10.GlyphImage = Solid.cp2_0011_timeout;
                         this.imageControl10.BackColor = System.Drawing.Color.FromArgb(0, 100, 0);

@@ -283,9 +283,9 @@ namespace PelnoZo.Solid
                     }
                     else
                     {
-                        float o = Sval;
-                        o = o * 100;
-                        MCstepRes.Value = Convert.ToInt32(o);
+                        float scaled = Sval;
+                        scaled = scaled * 100;
+                        MCstepRes.Value = Convert.ToInt32(scaled);
                     }
                 }
                 else { MCstepRes.Value = 100; }
