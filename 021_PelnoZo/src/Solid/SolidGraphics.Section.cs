@@ -29,12 +29,12 @@ namespace PelnoZo.Solid
                 {
                     return 0;
                 }
-                float temp = Solid_Res.High - MCres;
-                if(temp <= 0)
+                float trackbarOffset = Solid_Res.High - MCres;
+                if(trackbarOffset <= 0)
                 {
                     return 0;
                 }
-                return temp;
+                return trackbarOffset;
             }
             catch { return 0; }
         }

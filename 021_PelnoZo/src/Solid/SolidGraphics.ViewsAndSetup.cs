@@ -623,17 +623,17 @@ namespace PelnoZo.Solid
 
         private void RefreshDataSetupdata()
         {
-            int tmp = Convert.ToInt32(SolidGraphCtrl.Resolution);
-            if ((32 < tmp) && (tmp < 128))
-                MCQuality.Value = tmp;
+            int resolution = Convert.ToInt32(SolidGraphCtrl.Resolution);
+            if ((32 < resolution) && (resolution < 128))
+                MCQuality.Value = resolution;
             else
                 MCQuality.Value = 128;
             MCresolutionLabel.Text = Convert.ToString(SolidGraphCtrl.Resolution);
 
             PathLineWtrackbar.Value = Convert.ToInt32(SolidGraphCtrl.usernumtextbox1);
 
-            int tmp1 = Convert.ToInt32(SolidGraphCtrl.MCTresholdangleTbox * 100);
-            if ((MCTresholdangleTbar.Minimum <= tmp1) && (MCTresholdangleTbar.Maximum >= tmp1))
+            int thresholdAngle = Convert.ToInt32(SolidGraphCtrl.MCTresholdangleTbox * 100);
+            if ((MCTresholdangleTbar.Minimum <= thresholdAngle) && (MCTresholdangleTbar.Maximum >= thresholdAngle))
                 MCTresholdangleTbar.Value = Convert.ToInt32(SolidGraphCtrl.MCTresholdangleTbox * 100);
             else
                 MCTresholdangleTbar.Value = 90;
@@ -840,10 +840,10 @@ namespace PelnoZo.Solid
             {
                 try
                 {
-                    float tmp = Convert.ToSingle(Transparency_colorSlider.Value) / 10;
-                    if (tmp!= SolidGraphCtrl.Transparent)
+                    float transparency = Convert.ToSingle(Transparency_colorSlider.Value) / 10;
+                    if (transparency!= SolidGraphCtrl.Transparent)
                     {
-                        SolidGraphCtrl.Transparent = tmp;
+                        SolidGraphCtrl.Transparent = transparency;
                         Transparency_label.Text = Convert.ToString(SolidGraphCtrl.Transparent);
                         SolidGraphCtrl.SendPdiadSetup = true;
                     }
