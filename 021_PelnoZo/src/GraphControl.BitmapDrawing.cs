@@ -122,21 +122,21 @@ namespace PelnoZo
                     GraphicProjectPhase.NVector n = GraphicProjectPhase.CalculateNormalVector(Color.Empty, Trans.Trans);
                     GraphicProjectPhase.cPoint P = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(V, Trans.Trans, n), Trans.Trans);
 
-                    double d = 10;
-                    d = 30 /Trans.Scaling; 
+                    double axisLength = 10;
+                    axisLength = 30 /Trans.Scaling; 
                     GraphicProjectPhase.cPoint p2 = GraphicProjectPhase.ProjectPhaseII(
                                                     GraphicProjectPhase.ProjectPhaseI(
-                                                        new GraphicTestVector(d, 0, 0, Color.Empty), Trans.Trans, n), Trans.Trans);
+                                                        new GraphicTestVector(axisLength, 0, 0, Color.Empty), Trans.Trans, n), Trans.Trans);
                     BitmapLine(redPen, P.iPoint.intX, P.iPoint.intY, p2.iPoint.intX, p2.iPoint.intY, true);
 
                     p2 = GraphicProjectPhase.ProjectPhaseII(
                          GraphicProjectPhase.ProjectPhaseI(
-                             new GraphicTestVector(0, d, 0, Color.Empty), Trans.Trans, n), Trans.Trans);
+                             new GraphicTestVector(0, axisLength, 0, Color.Empty), Trans.Trans, n), Trans.Trans);
                     BitmapLine(greenPen, P.iPoint.intX, P.iPoint.intY, p2.iPoint.intX, p2.iPoint.intY, true);
 
                     p2 = GraphicProjectPhase.ProjectPhaseII(
                          GraphicProjectPhase.ProjectPhaseI(
-                             new GraphicTestVector(0, 0, d, Color.Empty), Trans.Trans, n), Trans.Trans);
+                             new GraphicTestVector(0, 0, axisLength, Color.Empty), Trans.Trans, n), Trans.Trans);
                     BitmapLine(bluePen, P.iPoint.intX, P.iPoint.intY, p2.iPoint.intX, p2.iPoint.intY, true);
 
                     GraphicTestVector[] wk = new GraphicTestVector[6];
@@ -160,17 +160,17 @@ namespace PelnoZo
                                 P = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(wk[i], Trans.Trans, n), Trans.Trans);
                                 p2 = GraphicProjectPhase.ProjectPhaseII(
                                         GraphicProjectPhase.ProjectPhaseI(
-                                            new GraphicTestVector(d+wk[i].X, wk[i].Y, wk[i].Z, Color.Empty), Trans.Trans, n), Trans.Trans);
+                                            new GraphicTestVector(axisLength+wk[i].X, wk[i].Y, wk[i].Z, Color.Empty), Trans.Trans, n), Trans.Trans);
                                 BitmapLine(redPen, P.iPoint.intX, P.iPoint.intY, p2.iPoint.intX, p2.iPoint.intY, true);
 
                                 p2 = GraphicProjectPhase.ProjectPhaseII(
                                      GraphicProjectPhase.ProjectPhaseI(
-                                         new GraphicTestVector(wk[i].X, d + wk[i].Y, wk[i].Z, Color.Empty), Trans.Trans, n), Trans.Trans);
+                                         new GraphicTestVector(wk[i].X, axisLength + wk[i].Y, wk[i].Z, Color.Empty), Trans.Trans, n), Trans.Trans);
                                 BitmapLine(greenPen, P.iPoint.intX, P.iPoint.intY, p2.iPoint.intX, p2.iPoint.intY, true);
 
                                 p2 = GraphicProjectPhase.ProjectPhaseII(
                                      GraphicProjectPhase.ProjectPhaseI(
-                                         new GraphicTestVector(wk[i].X, wk[i].Y, d + wk[i].Z, Color.Empty), Trans.Trans, n), Trans.Trans);
+                                         new GraphicTestVector(wk[i].X, wk[i].Y, axisLength + wk[i].Z, Color.Empty), Trans.Trans, n), Trans.Trans);
                                 BitmapLine(bluePen, P.iPoint.intX, P.iPoint.intY, p2.iPoint.intX, p2.iPoint.intY, true);
                             }
                         }
@@ -210,9 +210,9 @@ namespace PelnoZo
                  }
                 else
                 {
-                    Graphics d = Graphics.FromImage(theBitmap);
-                    d.DrawRectangle(Pens.Black, rec);
-                    d.Dispose();
+                    Graphics bitmapGraphics = Graphics.FromImage(theBitmap);
+                    bitmapGraphics.DrawRectangle(Pens.Black, rec);
+                    bitmapGraphics.Dispose();
                 }
             }
         }
@@ -427,9 +427,9 @@ namespace PelnoZo
                             theGraphics.DrawLine(iPen, SPX, SPY, EPX, EPY);
                         else
                         {
-                            Graphics d = Graphics.FromImage(theBitmap);
-                            d.DrawLine(iPen, SPX, SPY, EPX, EPY);
-                            d.Dispose();
+                            Graphics bitmapGraphics = Graphics.FromImage(theBitmap);
+                            bitmapGraphics.DrawLine(iPen, SPX, SPY, EPX, EPY);
+                            bitmapGraphics.Dispose();
                         }
                     }
                     catch(Exception e)

@@ -29,57 +29,57 @@ namespace PelnoZo
 
 						GraphicProjectPhase.NVector vp = GraphicProjectPhase.CalculateNormalVector(Color.Empty, Trans.Trans);
 
-						GraphicProjectPhase.cPoint ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmin, LimitZmin, Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						GraphicProjectPhase.cPoint corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmin, LimitZmin, Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
-						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmax, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
-						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
-						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmax, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
+						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmin, LimitYmax, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
+						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
+
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmax, LimitZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
+						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
+
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(LimitXmax, LimitYmin, LimitZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 					}
 					else
@@ -111,57 +111,57 @@ namespace PelnoZo
 
 						GraphicProjectPhase.NVector vp = GraphicProjectPhase.CalculateNormalVector(Color.Empty, Trans.Trans);
 
-						GraphicProjectPhase.cPoint ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmin, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						GraphicProjectPhase.cPoint corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmin, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
-						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmax, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
-						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
-						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmax, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
-
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
+						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX1 = ss.iPoint.intX; iY1 = sizeSave.Height - ss.iPoint.intY - 1;
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmin, StockYmax, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 
-						ss = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
-						iX2 = ss.iPoint.intX; iY2 = sizeSave.Height - ss.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
+						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
+
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX1 = corner.iPoint.intX; iY1 = sizeSave.Height - corner.iPoint.intY - 1;
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmax, StockZmin, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
+						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
+
+						corner = GraphicProjectPhase.ProjectPhaseII(GraphicProjectPhase.ProjectPhaseI(new GraphicTestVector(StockXmax, StockYmin, StockZmax, System.Drawing.Color.Black), Trans.Trans, vp), Trans.Trans);
+						iX2 = corner.iPoint.intX; iY2 = sizeSave.Height - corner.iPoint.intY - 1;
 						e.Graphics.DrawLine(penTool, iX1, iY1, iX2, iY2);
 					}
 					else
@@ -275,53 +275,53 @@ namespace PelnoZo
 				{
 					if ((!bMeasFirst && !bMeasSec) || (bMeasFirst && bMeasSec))
 					{
-						string ss = " ";
-						double dd = 0;
+						string angleAndDistance = " ";
+						double quadrantOffset = 0;
 						if (TransFi == 0)
 						{
-							if (measXd < 0) dd = 180;
+							if (measXd < 0) quadrantOffset = 180;
 							if (measXd != 0)
-								ss += ((Math.Atan(measYd / measXd) * 180 / Math.PI) + dd).ToString("F3").Replace(",", ".") + "°";
+								angleAndDistance += ((Math.Atan(measYd / measXd) * 180 / Math.PI) + quadrantOffset).ToString("F3").Replace(",", ".") + "°";
 							else
-								if (measYd < 0) ss += "270°";
-							else ss += "90°";
+								if (measYd < 0) angleAndDistance += "270°";
+							else angleAndDistance += "90°";
 						}
 						else if (TransFi == FiXZ)
 						{
-							if (measZd < 0) dd = 180;
+							if (measZd < 0) quadrantOffset = 180;
 							if (measZd != 0)
-								ss += ((Math.Atan(measXd / measZd) * 180 / Math.PI) + dd).ToString("F3").Replace(",", ".") + "°";
+								angleAndDistance += ((Math.Atan(measXd / measZd) * 180 / Math.PI) + quadrantOffset).ToString("F3").Replace(",", ".") + "°";
 							else
-								if (measXd < 0) ss += "270°";
-							else ss += "90°";
+								if (measXd < 0) angleAndDistance += "270°";
+							else angleAndDistance += "90°";
 						}
 						else if (TransFi == 270)
 						{
-							if (measYd < 0) dd = 180;
+							if (measYd < 0) quadrantOffset = 180;
 							if (measYd != 0)
-								ss += ((Math.Atan(measZd / measYd) * 180 / Math.PI) + dd).ToString("F3").Replace(",", ".") + "°";
+								angleAndDistance += ((Math.Atan(measZd / measYd) * 180 / Math.PI) + quadrantOffset).ToString("F3").Replace(",", ".") + "°";
 							else
-								if (measZd < 0) ss += "270°";
-							else ss += "90°";
+								if (measZd < 0) angleAndDistance += "270°";
+							else angleAndDistance += "90°";
 						}
 						else
 						{
 
-							if (measXd < 0) dd = 180;
+							if (measXd < 0) quadrantOffset = 180;
 							if (measXd != 0)
-								ss += ((Math.Atan(measYd / measXd) * 180 / Math.PI) + dd).ToString("F3").Replace(",", ".") + "° ";
+								angleAndDistance += ((Math.Atan(measYd / measXd) * 180 / Math.PI) + quadrantOffset).ToString("F3").Replace(",", ".") + "° ";
 							else
-								if (measYd < 0) ss += "270° ";
-							else ss += "90° ";
-							dd = 0;
-							if (measZd < 0) dd = 180;
+								if (measYd < 0) angleAndDistance += "270° ";
+							else angleAndDistance += "90° ";
+							quadrantOffset = 0;
+							if (measZd < 0) quadrantOffset = 180;
 							if (measZd != 0)
-								ss += ((Math.Atan(measXd / measZd) * 180 / Math.PI) + dd).ToString("F3").Replace(",", ".") + "°";
+								angleAndDistance += ((Math.Atan(measXd / measZd) * 180 / Math.PI) + quadrantOffset).ToString("F3").Replace(",", ".") + "°";
 							else
-								if (measXd < 0) ss += "270°";
-							else ss += "90°";
+								if (measXd < 0) angleAndDistance += "270°";
+							else angleAndDistance += "90°";
 						}
-						ss += "  " + Math.Sqrt(measXd * measXd + measYd * measYd + measZd * measZd).ToString("F" + iUnit).Replace(",", ".");
+						angleAndDistance += "  " + Math.Sqrt(measXd * measXd + measYd * measYd + measZd * measZd).ToString("F" + iUnit).Replace(",", ".");
 
 						e.Graphics.DrawString(strDiamX + ":" + (measX * measDiamX).ToString("F" + iUnit).Replace(",", ".") +
 							" " + strDiamY + ":" + (measY * measDiamY).ToString("F" + iUnit).Replace(",", ".") +
@@ -331,7 +331,7 @@ namespace PelnoZo
 							"  " + (measZd * measDiamZ).ToString("F" + iUnit).Replace(",", ".") + ")\r\n" +
 							 strDiamX + ":" + ((measX + measXd) * measDiamX).ToString("F" + iUnit).Replace(",", ".") +
 							" " + strDiamY + ":" + ((measY + measYd) * measDiamY).ToString("F" + iUnit).Replace(",", ".") +
-							" " + strDiamZ + ":" + ((measZ + measZd) * measDiamZ).ToString("F" + iUnit).Replace(",", ".") + " (" + ss + ")"
+							" " + strDiamZ + ":" + ((measZ + measZd) * measDiamZ).ToString("F" + iUnit).Replace(",", ".") + " (" + angleAndDistance + ")"
 							,
 							this.Font, brushBlue, 2, 2);//distance
 

@@ -191,13 +191,13 @@ namespace PelnoZo
       {
         this._eGraphClick(this, new System.EventArgs());
       }
-      string x = "found=" + foundIndex;
+      string debugText = "found=" + foundIndex;
 
       if (foundIndex > -1)
-        x += " c:" + currPointC + " X" + clickPointX + " Y" + clickPointY + " Z" + clickPointZ + " " + areaSize;
+        debugText += " c:" + currPointC + " X" + clickPointX + " Y" + clickPointY + " Z" + clickPointZ + " " + areaSize;
       else
-        x += " noFound X" + clickPointX + " Y" + clickPointY + " Z" + clickPointZ + " " + areaSize;
-      Config.Debug.Write("GraphControl " + x + " " + DateTime.Now.ToString("mm:ss.ffff"));
+        debugText += " noFound X" + clickPointX + " Y" + clickPointY + " Z" + clickPointZ + " " + areaSize;
+      Config.Debug.Write("GraphControl " + debugText + " " + DateTime.Now.ToString("mm:ss.ffff"));
     }
     #endregion
 
