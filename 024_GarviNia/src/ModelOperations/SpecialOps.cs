@@ -1579,7 +1579,7 @@ namespace GarviNia.ModelOperations
                                 if (stockParams.BType == 1) //Tube
                                 {
                                     //section orientation X, Y or Z, domain is 0.990 .... -0.990 because of mirrored axis ;-(
-                                    double val = 1.0;
+                                    double sign = 1.0;
                                     // The tube axis is the first of X, Y, Z whose min value is not
                                     // zero. Depth is the diameter and Height runs from 0 in the
                                     // direction of the sign.
@@ -1592,8 +1592,8 @@ namespace GarviNia.ModelOperations
                                         dYmin = -stockParams.Depth / 2.0;
 
                                         if (stockParams.Xbmin < 0)
-                                            val = -1;
-                                        dXmin = -stockParams.Height * val;
+                                            sign = -1;
+                                        dXmin = -stockParams.Height * sign;
                                         dXmax = 0.0;
                                         if (dXmin > dXmax)
                                         {
@@ -1606,12 +1606,12 @@ namespace GarviNia.ModelOperations
                                     {
                                         stockType = 1;
                                         if (stockParams.Ybmin < 0)
-                                            val = -1;
+                                            sign = -1;
                                         dXmin = -stockParams.Depth / 2.0;
                                         dXmax = +stockParams.Depth / 2.0;
                                         dZmin = -stockParams.Depth / 2.0;
                                         dZmax = +stockParams.Depth / 2.0;
-                                        dYmin = -stockParams.Height * val;
+                                        dYmin = -stockParams.Height * sign;
                                         dYmax = 0.0;
                                         if (dYmin > dYmax)
                                         {
@@ -1624,12 +1624,12 @@ namespace GarviNia.ModelOperations
                                     {
                                         stockType = 0;
                                         if (stockParams.Zbmin < 0)
-                                            val = -1;
+                                            sign = -1;
                                         dXmin = -stockParams.Depth / 2.0;
                                         dXmax = +stockParams.Depth / 2.0;
                                         dYmin = -stockParams.Depth / 2.0;
                                         dYmax = +stockParams.Depth / 2.0;
-                                        dZmin = -stockParams.Height * val;
+                                        dZmin = -stockParams.Height * sign;
                                         dZmax = 0.0;
                                         if (dZmin > dZmax)
                                         {
