@@ -308,11 +308,11 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
 					string s = t.Text;
 					s = s.Substring(1, s.Length-1);
 					double currentVal = GetValueFromTBox(t.Name);
-					double val = Double.NaN;
+					double newValue = Double.NaN;
 					try
 					{
-						val = currentVal + Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
-						s = val.ToString();
+						newValue = currentVal + Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
+						s = newValue.ToString();
 					}
 					catch (Exception)
 					{
@@ -370,12 +370,12 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
 		{
 			TextBox tbox = sender as TextBox;
 			// NaN equals nothing, so text that fails to convert is always replaced.
-			Double val = Double.NaN;
+			Double enteredValue = Double.NaN;
 				try
 				{
 					// Dots become commas before converting with the current culture, the reverse
 					// of the swap TextChanged makes.
-					val = Convert.ToDouble(tbox.Text.Replace('.', ','));
+					enteredValue = Convert.ToDouble(tbox.Text.Replace('.', ','));
 				}
 				catch (Exception)
 				{
@@ -387,39 +387,39 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
 				{
 
 					case "X":
-						if (val != Xvalue)
+						if (enteredValue != Xvalue)
 							tbox.Text = Convert.ToString(Xvalue).Replace(',', '.');
 						break;
 					case "Y":
-						if (val != Yvalue)
+						if (enteredValue != Yvalue)
 							tbox.Text = Convert.ToString(Yvalue).Replace(',', '.');
 						break;
 					case "Z":
-						if (val != Zvalue)
+						if (enteredValue != Zvalue)
 							tbox.Text = Convert.ToString(Zvalue).Replace(',', '.');
 						break;
 					case "A":
-						if (val != Avalue)
+						if (enteredValue != Avalue)
 							tbox.Text = Convert.ToString(Avalue).Replace(',', '.');
 						break;
 					case "B":
-						if (val != Bvalue)
+						if (enteredValue != Bvalue)
 							tbox.Text = Convert.ToString(Bvalue).Replace(',', '.');
 						break;
 					case "C":
-						if (val != Cvalue)
+						if (enteredValue != Cvalue)
 							tbox.Text = Convert.ToString(Cvalue).Replace(',', '.');
 						break;
 					case "Cx":
-						if (val != Cxvalue)
+						if (enteredValue != Cxvalue)
 							tbox.Text = Convert.ToString(Cxvalue).Replace(',', '.');
 						break;
 					case "Cy":
-						if (val != Cyvalue)
+						if (enteredValue != Cyvalue)
 							tbox.Text = Convert.ToString(Cyvalue).Replace(',', '.');
 						break;
 					case "Cz":
-						if (val != Czvalue)
+						if (enteredValue != Czvalue)
 							tbox.Text = Convert.ToString(Czvalue).Replace(',', '.');
 						break;
 
