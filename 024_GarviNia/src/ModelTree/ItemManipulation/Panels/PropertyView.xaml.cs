@@ -155,9 +155,9 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
 				AxisProps values = GetActualValues();
 				// If parsing fails, the previous order is kept, but the event still fires with the
 				// unchanged values.
-				int val = values.Order;
+				int newOrder = values.Order;
 				String s = (sender as TextBox).Text;
-				if (Int32.TryParse(s, out val)) values.Order = val;
+				if (Int32.TryParse(s, out newOrder)) values.Order = newOrder;
 				EventAxisPropChangedFire(values);
 			}
 			else if (e.Key == Key.Escape)
@@ -169,11 +169,11 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
 			if (e.Key == Key.Return)
 			{
 				AxisProps values = GetActualValues();
-				Double val = values.Offset;
+				Double newOffset = values.Offset;
 				String s = (sender as TextBox).Text;
 				// Parsed as typed with the current culture, with no comma swap. If parsing fails,
 				// the old offset is kept and the event still fires.
-				if (Double.TryParse(s, out val)) values.Offset = val;
+				if (Double.TryParse(s, out newOffset)) values.Offset = newOffset;
 				EventAxisPropChangedFire(values);
 			}
 			else if (e.Key == Key.Escape)
