@@ -42,36 +42,36 @@ namespace GarviNia.ModelHandling
         // of it.
         OrigPlacement = vHandler.GetNodeTransformation(ID);
         CoordSysID = vNode.AddFrame(ID, 100);
-        bool b = vNode.SetFramePlacement(CoordSysID, new matH4());
-        b = vNode.ActivateFrameNode(CoordSysID, VisibleProps.VisibleCoordSys);
+        bool ok = vNode.SetFramePlacement(CoordSysID, new matH4());
+        ok = vNode.ActivateFrameNode(CoordSysID, VisibleProps.VisibleCoordSys);
         try
         {
           RIGID_BODY_NET_2 rgBody = vLoader.GetRigidBody(ID);
           if (rgBody != null)
           {
-            string str = rgBody.RB_Name;
-            if (str != null)
+            string bodyName = rgBody.RB_Name;
+            if (bodyName != null)
             {
               // Node names are split on '_'. The second token may be "ch<n>", a 1-based channel
               // stored 0-based, followed by "p<n>". Otherwise the second token may itself be
               // "p<n>". Example: "Stock_ch2_p5" gives OriginalCh=1 and Stock_P=5.
-              string[] strText = str.Split('_');
-              if (strText.Length > 1)
+              string[] nameParts = bodyName.Split('_');
+              if (nameParts.Length > 1)
               {
                 bool IsCh = false;
-                if (strText[1].ToLower().StartsWith("ch"))
+                if (nameParts[1].ToLower().StartsWith("ch"))
                 {
                   IsCh = true;
-                  string strCh = strText[1].Remove(0, 2);
+                  string strCh = nameParts[1].Remove(0, 2);
                   int tryCh = -1;
                   if (int.TryParse(strCh, out tryCh))
                     OriginalCh = tryCh - 1;
                 }
-                if (strText.Length > 2)
+                if (nameParts.Length > 2)
                 {
-                  if (strText[2].ToLower().StartsWith("p"))
+                  if (nameParts[2].ToLower().StartsWith("p"))
                   {
-                    string strP = strText[2].Remove(0, 1);
+                    string strP = nameParts[2].Remove(0, 1);
                     int tryP = -1;
                     if (int.TryParse(strP, out tryP))
                       Stock_P = tryP;
@@ -79,9 +79,9 @@ namespace GarviNia.ModelHandling
                 }
                 else if (!IsCh)
                 {
-                  if (strText[1].ToLower().StartsWith("p"))
+                  if (nameParts[1].ToLower().StartsWith("p"))
                   {
-                    string strP = strText[1].Remove(0, 1);
+                    string strP = nameParts[1].Remove(0, 1);
                     int tryP = -1;
                     if (int.TryParse(strP, out tryP))
                       Stock_P = tryP;
@@ -129,8 +129,8 @@ namespace GarviNia.ModelHandling
           vHandler.AddStock(ID, StockTypeNET.eCylst, new List<float>() { 0.0f, 0.0f, 0.0f });
         if (CoordSysID < 0)
           CoordSysID = vNode.AddFrame(ID, 100);
-        bool b = vNode.SetFramePlacement(CoordSysID, new matH4());
-        ok = b & vNode.ActivateFrameNode(CoordSysID, VisibleProps.VisibleCoordSys);
+        bool placed = vNode.SetFramePlacement(CoordSysID, new matH4());
+        ok = placed & vNode.ActivateFrameNode(CoordSysID, VisibleProps.VisibleCoordSys);
         return ok;
       }
 
@@ -142,7 +142,7 @@ namespace GarviNia.ModelHandling
           vHandler.SetStocktype(ID, iType, iDim);
           // The new placement is multiplied onto the original node transformation instead of
           // replacing it.
-          bool b = vHandler.SetNodeTransformation(ID, OrigPlacement * iNewPlacement);
+          bool ok = vHandler.SetNodeTransformation(ID, OrigPlacement * iNewPlacement);
           if (CoordSysID >= 0)
           {
             // The frame origin is the work origin translation, followed by the back rotation that
@@ -152,9 +152,9 @@ namespace GarviNia.ModelHandling
             m.w.Y = iCoordSysPlacement.Y;
             m.w.Z = iCoordSysPlacement.Z;
             m = m * iRotBackCoord;
-            b &= vNode.SetFramePlacement(CoordSysID, m);
+            ok &= vNode.SetFramePlacement(CoordSysID, m);
           }
-          return b;
+          return ok;
         }
         else
           return false;
@@ -165,7 +165,7 @@ namespace GarviNia.ModelHandling
         {
           float[] stockParam = new float[3];
           vHandler.SetStocktype(ID, iSTLFileName);
-          bool b = vHandler.SetNodeTransformation(ID, OrigPlacement * iNewPlacement);
+          bool ok = vHandler.SetNodeTransformation(ID, OrigPlacement * iNewPlacement);
           if (CoordSysID >= 0)
           {
             matH4 m = new matH4();
@@ -173,9 +173,9 @@ namespace GarviNia.ModelHandling
             m.w.Y = iCoordSysPlacement.Y;
             m.w.Z = iCoordSysPlacement.Z;
             m = m * iRotBackCoord;
-            b &= vNode.SetFramePlacement(CoordSysID, m);
+            ok &= vNode.SetFramePlacement(CoordSysID, m);
           }
-          return b;
+          return ok;
         }
         else
           return false;
