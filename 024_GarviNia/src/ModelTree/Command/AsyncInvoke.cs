@@ -21,7 +21,7 @@ namespace GarviNia.ModelTree.Command
 
         protected T CallAsyncCMD<T>(AsyncCMDBase<T> func)
         {
-            object obj = default(T);
+            object result = default(T);
 
             // Fallback result for every failure path: default(T), except -1 for int and -1.0 for
             // double so a failure differs from a valid zero id or length.
@@ -54,10 +54,10 @@ namespace GarviNia.ModelTree.Command
                     System.Threading.Thread.Sleep(10);
                 }
 
-                obj = this.pGetAsyncCMDResult.Invoke();
+                result = this.pGetAsyncCMDResult.Invoke();
                 // A null result leaves the fallback; a result of another type throws on the cast.
-                if (obj != null)
-                    return (T)obj;
+                if (result != null)
+                    return (T)result;
             }
 
             return retVal;
