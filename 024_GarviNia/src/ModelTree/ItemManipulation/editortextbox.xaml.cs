@@ -136,11 +136,11 @@ namespace GarviNia.ModelTree.ItemManipulation
         private void UpdateSource(TextBox iTBox = null)
         {
             if (iTBox == null) iTBox = textBox;
-            BindingExpression b = BindingOperations.GetBindingExpression(iTBox, TextBox.TextProperty);
+            BindingExpression binding = BindingOperations.GetBindingExpression(iTBox, TextBox.TextProperty);
 
-            if (b != null)
+            if (binding != null)
             {
-                b.UpdateSource();
+                binding.UpdateSource();
                 // ValueChanged is raised after every commit attempt, whether or not validation
                 // accepted the text.
                 EventValueChangedFire();
