@@ -1602,8 +1602,7 @@ namespace GarviNia.ModelHandling
             // programmed tool offsets; the offsets themselves are zeroed in this local copy only
             // after being read into TpW.
             matH4 TMat = new matH4(-TpW[0], +TpW[1], -TpW[2]); // Because 3D handles Y -X of programmed geometry
-            matH4 newTrans = TMat * DirToOrigin * QvalRotMat;
-            return newTrans;
+            return TMat * DirToOrigin * QvalRotMat;
         }
         /// <summary>
         /// Lathe / robot tool trafo
