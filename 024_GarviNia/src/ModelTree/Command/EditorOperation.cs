@@ -1996,8 +1996,7 @@ namespace GarviNia.ModelTree.Command
 		{
 			if (Permission >= TreeEditorInterface.ePermission.MachEditor)
 			{
-				int n = this.CallAsyncCMD<int>(new AsyncCMDAddFrame(nodeID, 100));
-				return n;
+				return this.CallAsyncCMD<int>(new AsyncCMDAddFrame(nodeID, 100));
 			}
 			else
 				return -1;
