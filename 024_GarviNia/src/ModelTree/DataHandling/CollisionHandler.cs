@@ -194,8 +194,7 @@ namespace GarviNia.ModelTree.DataHandling
       PreviousCollisions = new List<CPair>(ActualCollisions); //Collision list reupdate
       ActualCollisions = new List<CPair>(collidingPairs);
       ExamineChanges();
-      List<CChange> changes = RefreshAndDefineChanges();
-      return changes;
+      return RefreshAndDefineChanges();
     }
 
     private bool ChangeOccurred(int[,] actPairs)
