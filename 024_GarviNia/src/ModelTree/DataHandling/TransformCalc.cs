@@ -167,8 +167,7 @@ namespace GarviNia.ModelTree.DataHandling
         public static TransformCalc AxisToRpy(double[] iAxis)
         {
             matH4 m = AxisToMatr(iAxis);
-            TransformCalc tc = MatrToRpy(m);
-            return tc;
+            return MatrToRpy(m);
         }
 
         /// <summary>
