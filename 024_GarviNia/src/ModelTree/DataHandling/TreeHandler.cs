@@ -379,8 +379,7 @@ namespace GarviNia.ModelTree.DataHandling
           rootDictionary.Add(joint.JOINT_SCENE_ID, joint_node);
       }
 
-      NodeTreeView tree = new NodeTreeView(new List<NodeView>() { root });
-      return tree;
+      return new NodeTreeView(new List<NodeView>() { root });
     }
     /// <summary>
     /// Breadth-first walk over scene nodes that shows only rigid, tool and stock nodes. Other node
@@ -483,8 +482,7 @@ namespace GarviNia.ModelTree.DataHandling
       }
       #endregion
 
-      NodeTreeView tree = new NodeTreeView(new List<NodeView>() { root });
-      return tree;
+      return new NodeTreeView(new List<NodeView>() { root });
     }
     /// <summary>
     /// Like LoadLinkTree, but revolute and prismatic joints also get nodes, labelled with their
@@ -605,8 +603,7 @@ namespace GarviNia.ModelTree.DataHandling
       }
       #endregion
 
-      NodeTreeView tree = new NodeTreeView(new List<NodeView>() { root });
-      return tree;
+      return new NodeTreeView(new List<NodeView>() { root });
     }
     /// <summary>
     /// Like LoadMachineTree, but rigid links without geometry are left out. Their children attach
@@ -728,8 +725,7 @@ namespace GarviNia.ModelTree.DataHandling
         }
       }
       #endregion
-      NodeTreeView tree = new NodeTreeView(new List<NodeView>() { root });
-      return tree;
+      return new NodeTreeView(new List<NodeView>() { root });
     }
     /// <summary>
     /// Like LoadLinkTree, but each link also lists its STL files as children.
@@ -853,8 +849,7 @@ namespace GarviNia.ModelTree.DataHandling
 
       }
       #endregion
-      NodeTreeView tree = new NodeTreeView(new List<NodeView>() { root });
-      return tree;
+      return new NodeTreeView(new List<NodeView>() { root });
     }
     /// <summary>
     /// Joint-centred layout. For a normal link, the joint node is shown and its link is hidden
@@ -961,8 +956,7 @@ namespace GarviNia.ModelTree.DataHandling
           rootDictionary.Add(joint.JOINT_SCENE_ID, main_joint_node);
       }
 
-      NodeTreeView tree = new NodeTreeView(new List<NodeView>() { root });
-      return tree;
+      return new NodeTreeView(new List<NodeView>() { root });
     }
     #endregion
     #region Visual Tree
