@@ -297,8 +297,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
         private static string SafeFileName_Converter(string FileName)
         {
             int LastBackSlash = FileName.LastIndexOf("\\");
-            string RelName = FileName.Substring(LastBackSlash + 1);
-            return RelName;
+            return FileName.Substring(LastBackSlash + 1);
         }
 
         private System.Drawing.Color HexCodeToColor(String inputColor, ref bool successful)
