@@ -113,8 +113,7 @@ namespace GarviNia.ModelTree.ItemManipulation.Panels
             if (LastBackSlash < 0) LastBackSlash = FileName.LastIndexOf(".\\");
             if (LastBackSlash < 0) LastBackSlash = FileName.LastIndexOf("\\");
             if (LastBackSlash < 0) return FileName;
-            string RelName = FileName.Substring(LastBackSlash);
-            return RelName;
+            return FileName.Substring(LastBackSlash);
         }
 
     }
