@@ -13,8 +13,8 @@ namespace GLVisualizerNET
         public EventStringArgs(sbyte* arg)
         {
 
-            IntPtr str = (IntPtr)arg;
-            this.m_msg = Marshal.PtrToStringAnsi(str);
+            IntPtr msgPtr = (IntPtr)arg;
+            this.m_msg = Marshal.PtrToStringAnsi(msgPtr);
         }
         public string HMIMessage
         {
