@@ -226,7 +226,7 @@ namespace PelnoZo
             GetDeniedAreaValue();
         }
         public static bool GetParallelFromRegistry() {
-            bool rb = false;
+            bool ok = false;
             try {
                 Microsoft.Win32.RegistryKey rkeyPrograms;
                 using (Microsoft.Win32.RegistryKey rkeyPath = Config.RkeyMain.CreateSubKey(Config.RegistryPathName))
@@ -235,30 +235,30 @@ namespace PelnoZo
                     rkeyPrograms = rkeyPath.OpenSubKey("Programs", false);
                 }
                 string rkStr = "GraphParallel";
-                string nr = "";
-                string rp = "";
+                string channelNr = "";
+                string axesText = "";
                 for(int i = 0; i < Config.NumberOfChannels; i++) {
-                    nr = string.Format("{0:D2}", i + 1);
-                    if (rkeyPrograms != null) rp = rkeyPrograms.GetValue(rkStr + nr, "").ToString();
-                    else rp = "";
-                    if (rp.Length > 0) {
-                        int ii = 0;
-                        string st = "";
-                        int ci = 0;
+                    channelNr = string.Format("{0:D2}", i + 1);
+                    if (rkeyPrograms != null) axesText = rkeyPrograms.GetValue(rkStr + channelNr, "").ToString();
+                    else axesText = "";
+                    if (axesText.Length > 0) {
+                        int axisMask = 0;
+                        string field = "";
+                        int sepIndex = 0;
                         for (int iax = 0; iax < 3; iax++) {
-                            ci = rp.IndexOf(";");
-                            if (ci == -1) {
-                                ii = -1;
+                            sepIndex = axesText.IndexOf(";");
+                            if (sepIndex == -1) {
+                                axisMask = -1;
                             } else {
-                                st = rp.Substring(0, ci);
-                                rp = rp.Remove(0, ci + 1);
+                                field = axesText.Substring(0, sepIndex);
+                                axesText = axesText.Remove(0, sepIndex + 1);
                                 try {
-                                    ii = Convert.ToInt32(st);
+                                    axisMask = Convert.ToInt32(field);
                                 } catch {
-                                    ii = -1;
+                                    axisMask = -1;
                                 }
                             }
-                            listAxisParallel[i, iax] = ii;
+                            listAxisParallel[i, iax] = axisMask;
                         }
                     } else {
                         bOldParallel = true;
@@ -269,9 +269,9 @@ namespace PelnoZo
 
                 }
                 if (rkeyPrograms != null) rkeyPrograms.Close();
-                rb = true;
+                ok = true;
             } catch { }
-            return rb;
+            return ok;
         }
         public static bool SetParallelToRegistry() {
             bool rb = false;

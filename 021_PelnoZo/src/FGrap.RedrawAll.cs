@@ -187,12 +187,12 @@ namespace PelnoZo
 			{
 				if (sv[8] && !change)
 					change = migraphviewXY.Checked != (graphControl.GetThetaXY && graphControl.GetFiXY);
-				var baa = false;
+				var isFirstMenuItem = false;
 				if (!change)
 				{
 					if (softkeyForm != null)
-						baa = softkeyForm.GetFirstMenuItem(miviewXY1);
-					if (baa)
+						isFirstMenuItem = softkeyForm.GetFirstMenuItem(miviewXY1);
+					if (isFirstMenuItem)
 					{
 						sv[0] = miviewXY1.Checked;
 						sv[1] = miviewXY2.Checked;
@@ -279,7 +279,7 @@ namespace PelnoZo
 							break;
 					}
 				}
-				if (baa)
+				if (isFirstMenuItem)
 				{
 					change = sv[0] != miviewXY1.Checked;
 					if (!change)
@@ -302,12 +302,12 @@ namespace PelnoZo
 			{
 				if (sv[8] && !change)
 					change = migraphviewZX.Checked != (graphControl.GetThetaXZ && graphControl.GetFiXZ);
-				var baa = false;
+				var isFirstMenuItem = false;
 				if (!change)
 				{
 					if (softkeyForm != null)
-						baa = softkeyForm.GetFirstMenuItem(miviewxz1);
-					if (baa)
+						isFirstMenuItem = softkeyForm.GetFirstMenuItem(miviewxz1);
+					if (isFirstMenuItem)
 					{
 						sv[0] = miviewxz1.Checked;
 						sv[1] = miviewxz2.Checked;
@@ -394,7 +394,7 @@ namespace PelnoZo
 							break;
 					}
 				}
-				if (baa)
+				if (isFirstMenuItem)
 				{
 					change = sv[0] != miviewxz1.Checked;
 					if (!change)
@@ -417,12 +417,12 @@ namespace PelnoZo
 			{
 				if (sv[8] && !change)
 					change = migraphviewZY.Checked != (graphControl.GetThetaZY && graphControl.GetFiZY);
-				var baa = false;
+				var isFirstMenuItem = false;
 				if (!change)
 				{
 					if (softkeyForm != null)
-						baa = softkeyForm.GetFirstMenuItem(miviewYZ1);
-					if (baa)
+						isFirstMenuItem = softkeyForm.GetFirstMenuItem(miviewYZ1);
+					if (isFirstMenuItem)
 					{
 						sv[0] = miviewZY1.Checked;
 						sv[1] = miviewZY2.Checked;
@@ -509,7 +509,7 @@ namespace PelnoZo
 							break;
 					}
 				}
-				if (baa)
+				if (isFirstMenuItem)
 				{
 					change = sv[0] != miviewZY1.Checked;
 					if (!change)
