@@ -191,11 +191,11 @@ namespace PelnoZo
       else
         bMill = false;
       
-      long val = 0;
+      long prm3200Value = 0;
       TypeCode tc = TypeCode.Empty;
-      if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64( 3200, (uint)chIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref val, ref tc))
+      if (0 <= AlnoTo.Direct.Parameters.Params.GetInt64( 3200, (uint)chIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref prm3200Value, ref tc))
       {
-        if (val != 0)
+        if (prm3200Value != 0)
           b5D = true;
         else
           b5D = false;
@@ -317,11 +317,11 @@ namespace PelnoZo
       s[6] = Trans.MirrorY.ToString();
       s[7] = Trans.AxChange.ToString();
       int changeViewCode = 0;
-      int m = 0;
+      int power = 0;
       for (int j = (changeView.Length - 1); j > -1; j--)
       {
-        changeViewCode += changeView[j] * (int)Math.Pow(10, m);
-        m++;
+        changeViewCode += changeView[j] * (int)Math.Pow(10, power);
+        power++;
       }
       TelmeDor.Config.GraphicValueList[chIndex][0] = Trans.Fi;
       TelmeDor.Config.GraphicValueList[chIndex][1] = Trans.Theta;
@@ -332,11 +332,11 @@ namespace PelnoZo
       TelmeDor.Config.GraphicValueList[chIndex][6] = Convert.ToDouble(Trans.MirrorY);
       TelmeDor.Config.GraphicValueList[chIndex][7] = Convert.ToDouble(Trans.AxChange);
       TelmeDor.Config.GraphicValueList[chIndex][8] = channelsChecked.IntNumber;
-      TelmeDor.Config.GraphicValueList[chIndex][9] = Convert.ToDouble(bSetAutoClear);
-      TelmeDor.Config.GraphicValueList[chIndex][10] = Convert.ToDouble(bSetG40);
-      TelmeDor.Config.GraphicValueList[chIndex][11] = Convert.ToDouble(bSetG53);
+      TelmeDor.Config.GraphicValueList[chIndex][(int)VelretorGraphPosition.ClearView] = Convert.ToDouble(bSetAutoClear);
+      TelmeDor.Config.GraphicValueList[chIndex][(int)VelretorGraphPosition.G40] = Convert.ToDouble(bSetG40);
+      TelmeDor.Config.GraphicValueList[chIndex][(int)VelretorGraphPosition.G53] = Convert.ToDouble(bSetG53);
       TelmeDor.Config.GraphicValueList[chIndex][12] = changeViewCode;
-      TelmeDor.Config.GraphicValueList[chIndex][13] = Convert.ToDouble(bSetParallel);
+      TelmeDor.Config.GraphicValueList[chIndex][(int)VelretorGraphPosition.Paralell] = Convert.ToDouble(bSetParallel);
       return s;
     }
 
@@ -353,10 +353,10 @@ namespace PelnoZo
       Trans.AxChange = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][7]);
       Trans.SetEventStartStop(false);
       channelsChecked.IntNumber = Convert.ToInt32(TelmeDor.Config.GraphicValueList[chIndex][8]);
-      bSetAutoClear = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][9]);
-      bSetG40 = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][10]);
-      bSetG53 = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][11]);
-      bSetParallel = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][13]);
+      bSetAutoClear = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][(int)VelretorGraphPosition.ClearView]);
+      bSetG40 = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][(int)VelretorGraphPosition.G40]);
+      bSetG53 = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][(int)VelretorGraphPosition.G53]);
+      bSetParallel = Convert.ToBoolean(TelmeDor.Config.GraphicValueList[chIndex][(int)VelretorGraphPosition.Paralell]);
       bitsGraph.IntNumber= Convert.ToInt32(TelmeDor.Config.GraphicValueList[chIndex][14]);
       SetViewAll();
     }
@@ -559,12 +559,12 @@ namespace PelnoZo
     {
       if (TelmeDor.Config.GraphicValueList[chIndex][12] != 0)
       {
-        string sP = ((int)TelmeDor.Config.GraphicValueList[chIndex][12]).ToString().PadLeft(changeView.Length, '0');
+        string viewDigits = ((int)TelmeDor.Config.GraphicValueList[chIndex][12]).ToString().PadLeft(changeView.Length, '0');
         // ReSharper disable once ForCanBeConvertedToForeach
         for (int k = 0; k < changeView.Length; k++)
         {
-          if (sP.Length > k)
-            changeView[k] = sP[k] - 48;
+          if (viewDigits.Length > k)
+            changeView[k] = viewDigits[k] - 48;
         }
         if (changeView[0] < 0 || changeView[0] > 4)
           changeView = new[] { 0, 1, 1, 1, 7, 1 };
