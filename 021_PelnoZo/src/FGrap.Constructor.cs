@@ -329,21 +329,21 @@ namespace PelnoZo
         public static byte SetParallelToRT(int setch) {
             if (bOldParallel && Direct.Config.RT_OK) {
                 CMath.IntBits rp = new CMath.IntBits();
-                if (listAxisParallel[setch, 0] < 0 && Config.GraphicValueList[setch][13] == 0) {
+                if (listAxisParallel[setch, 0] < 0 && Config.GraphicValueList[setch][(int)VelretorGraphPosition.Paralell] == 0) {
                     rp.IntNumber = 0;
                     if (axisX[setch] > -1) {
                         rp[axisX[setch]] = true;
                         listAxisParallel[setch, 0] = rp.IntNumber;
                     }
                 }
-                if (listAxisParallel[setch, 1] < 0 && Config.GraphicValueList[setch][13] == 0) {
+                if (listAxisParallel[setch, 1] < 0 && Config.GraphicValueList[setch][(int)VelretorGraphPosition.Paralell] == 0) {
                     rp.IntNumber = 0;
                     if (axisY[setch] > -1) {
                         rp[axisY[setch]] = true;
                         listAxisParallel[setch, 1] = rp.IntNumber;
                     }
                 }
-                if (listAxisParallel[setch, 2] < 0 && Config.GraphicValueList[setch][13] == 0) {
+                if (listAxisParallel[setch, 2] < 0 && Config.GraphicValueList[setch][(int)VelretorGraphPosition.Paralell] == 0) {
                     rp.IntNumber = 0;
                     if (axisZ[setch] > -1) {
                         rp[axisZ[setch]] = true;

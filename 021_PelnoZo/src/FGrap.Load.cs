@@ -85,10 +85,10 @@ namespace PelnoZo
             bool newRotY = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][6]);
             bool newRotZ = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][7]);
             int graphQuota = Convert.ToInt32(Config.GraphicValueList[this.ChannelIndex][8]);
-            this.migraphAutoClear.Checked = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][9]);
-            this.migraphG40.Checked = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][10]); //Refresh dello stato G40/G41-G42
-            this.migraphG53.Checked = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][11]); //Refresh dello stato di G53
-            this.bShowParallel = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][13]);
+            this.migraphAutoClear.Checked = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][(int)VelretorGraphPosition.ClearView]);
+            this.migraphG40.Checked = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][(int)VelretorGraphPosition.G40]); //Refresh dello stato G40/G41-G42
+            this.migraphG53.Checked = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][(int)VelretorGraphPosition.G53]); //Refresh dello stato di G53
+            this.bShowParallel = Convert.ToBoolean(Config.GraphicValueList[this.ChannelIndex][(int)VelretorGraphPosition.Paralell]);
             this.bitsGraphState.IntNumber = Convert.ToInt32(Config.GraphicValueList[this.ChannelIndex][14]);
             this.misubIntErr.Checked = this.bitsGraphState[4];
             this.misubUnwrap.Checked = this.bitsGraphState[5];

@@ -22,10 +22,10 @@ namespace PelnoZo
       graphControl.SetPV();
       if (bSplit)
         graphControl.SetViewIso(1);
-      migraphAutoClear.Checked = Convert.ToBoolean(Config.GraphicValueList[ChannelIndex][9]);
-      migraphG40.Checked = Convert.ToBoolean(Config.GraphicValueList[ChannelIndex][10]);
-      migraphG53.Checked = Convert.ToBoolean(Config.GraphicValueList[ChannelIndex][11]);
-      bShowParallel = Convert.ToBoolean(Config.GraphicValueList[ChannelIndex][13]);
+      migraphAutoClear.Checked = Convert.ToBoolean(Config.GraphicValueList[ChannelIndex][(int)VelretorGraphPosition.ClearView]);
+      migraphG40.Checked = Convert.ToBoolean(Config.GraphicValueList[ChannelIndex][(int)VelretorGraphPosition.G40]);
+      migraphG53.Checked = Convert.ToBoolean(Config.GraphicValueList[ChannelIndex][(int)VelretorGraphPosition.G53]);
+      bShowParallel = Convert.ToBoolean(Config.GraphicValueList[ChannelIndex][(int)VelretorGraphPosition.Paralell]);
       bitsGraphState.IntNumber = Convert.ToInt32(Config.GraphicValueList[ChannelIndex][14]);
       misubIntErr.Checked = bitsGraphState[4];
       misubUnwrap.Checked = bitsGraphState[5];
@@ -752,7 +752,7 @@ namespace PelnoZo
         wpZ = 0;
         for (int forch = 0; forch < DescartesAxis[getch].X.Count; forch++)
         {
-          if (Config.GraphicValueList[getch][13] == 0)
+          if (Config.GraphicValueList[getch][(int)VelretorGraphPosition.Paralell] == 0)
           {
             if (DescartesAxis[getch].X.Count > 0)
               axisWPInd = DescartesAxis[getch].X[forch];
@@ -781,14 +781,14 @@ namespace PelnoZo
 
             axisOffset = Channel.Positions.InchDetCalculatorIn(axisOffset * multtimer, getch, !Measure.Axes.AxData[axisWPInd].Rotary);
             wpX += axisOffset;
-            if (Config.GraphicValueList[getch][13] == 0)
+            if (Config.GraphicValueList[getch][(int)VelretorGraphPosition.Paralell] == 0)
               break;
           }
         }
 
         for (int forch = 0; forch < DescartesAxis[getch].Y.Count; forch++)
         {
-          if (Config.GraphicValueList[getch][13] == 0)
+          if (Config.GraphicValueList[getch][(int)VelretorGraphPosition.Paralell] == 0)
           {
             if (DescartesAxis[getch].Y.Count > 0)
               axisWPIndY = DescartesAxis[getch].Y[forch];
@@ -817,13 +817,13 @@ namespace PelnoZo
 
             axisOffset = Channel.Positions.InchDetCalculatorIn(axisOffset * multtimer, getch, !Measure.Axes.AxData[axisWPIndY].Rotary);
             wpY += axisOffset;
-            if (Config.GraphicValueList[getch][13] == 0)
+            if (Config.GraphicValueList[getch][(int)VelretorGraphPosition.Paralell] == 0)
               break;
           }
         }
         for (int forch = 0; forch < DescartesAxis[getch].Z.Count; forch++)
         {
-          if (Config.GraphicValueList[getch][13] == 0)
+          if (Config.GraphicValueList[getch][(int)VelretorGraphPosition.Paralell] == 0)
           {
             if (DescartesAxis[getch].Z.Count > 0)
               axisWPIndZ = DescartesAxis[getch].Z[forch];
@@ -851,7 +851,7 @@ namespace PelnoZo
 
             axisOffset = Channel.Positions.InchDetCalculatorIn(axisOffset * multtimer, getch, !Measure.Axes.AxData[axisWPIndZ].Rotary);
             wpZ += axisOffset;
-            if (Config.GraphicValueList[getch][13] == 0)
+            if (Config.GraphicValueList[getch][(int)VelretorGraphPosition.Paralell] == 0)
               break;
           }
         }
