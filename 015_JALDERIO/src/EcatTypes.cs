@@ -117,7 +117,7 @@ namespace JALDERIO
     }
 
     /// <summary>Transition of a start-up command (ExtraFlag bits 1-4; bit 0 = fixed). PS = 12, SO = 22 and
-    /// all (excluded) = 30 are the numbers the start-up import writes (ConfigurationView.5.cs); the others are free ones.</summary>
+    /// all (excluded) = 30 are the numbers the start-up import writes (ConfigurationView.BinaryAndTwinCATImport.cs); the others are free ones.</summary>
     [Flags]
     public enum ExtraFlags : byte
     {
