@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace JALDERIO
 {
     // Classes of the EtherCAT device description (ESI) schema that the generated classes in
-    // ConfigESIfile.cs and EtherCat.3.Designer.cs build on, with the members that are read.
+    // ConfigESIfile.cs and EtherCat.InitializeComponentAndEsiInfo.cs build on, with the members that are read.
 
     /// <summary>A language dependent text (LcId attribute, text content).</summary>
     [Serializable]
