@@ -143,13 +143,13 @@ namespace JALDERIO.ECAT
             try
             {
                 this.listBoxFiles.Items.Clear();
-                int num = 1;
+                int entryNumber = 1;
                 using (List<Slave>.Enumerator enumerator = this.allSlaveList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
                         Slave current = enumerator.Current;
-                        this.listBoxFiles.Items.Add((num++).ToString() + "  " + ((current.Connected ? "Connected" : "    X    ") + "  " + current.name));
+                        this.listBoxFiles.Items.Add((entryNumber++).ToString() + "  " + ((current.Connected ? "Connected" : "    X    ") + "  " + current.name));
                     }
                 }
                 if (this.allSlaveList.Count > 0)
@@ -227,7 +227,7 @@ namespace JALDERIO.ECAT
         private static bool GetDeviceFilename(uint pVend, uint pProd, uint pRev, uint pSer, out string oFilename)
         {
             oFilename = "";
-            List<Slave> list = new List<Slave>();
+            List<Slave> fileSlaves = new List<Slave>();
             bool result;
             try
             {
@@ -241,12 +241,12 @@ namespace JALDERIO.ECAT
                             {
                                 binaryReader.ReadUInt32();
                                 binaryReader.ReadUInt32();
-                                uint pRev2 = binaryReader.ReadUInt32();
-                                uint num = binaryReader.ReadUInt32();
-                                uint num2 = binaryReader.ReadUInt32();
-                                uint num3 = binaryReader.ReadUInt32();
-                                ushort num4 = binaryReader.ReadUInt16();
-                                list.Add(new Slave(fileInfo.FullName, num, num2, num3, pRev2, 0, num4));
+                                uint vendId = binaryReader.ReadUInt32();
+                                uint prodCode = binaryReader.ReadUInt32();
+                                uint revNum = binaryReader.ReadUInt32();
+                                uint serNum = binaryReader.ReadUInt32();
+                                ushort mailProt = binaryReader.ReadUInt16();
+                                fileSlaves.Add(new Slave(fileInfo.FullName, prodCode, revNum, serNum, vendId, 0, mailProt));
                             }
                         }
                     }
@@ -254,14 +254,14 @@ namespace JALDERIO.ECAT
                     {
                     }
                 }
-                bool flag = false;
-                foreach (Slave slave in list)
+                bool found = false;
+                foreach (Slave slave in fileSlaves)
                 {
                     if (pVend == slave.vendId && pProd == slave.prodCode && pRev == slave.revNum && pSer == slave.serNum)
                     {
-                        if (!flag)
+                        if (!found)
                         {
-                            flag = true;
+                            found = true;
                             oFilename = slave.name;
                         }
                         else
@@ -285,7 +285,7 @@ namespace JALDERIO.ECAT
 
         public static bool ParseDeviceBIN(string deviceFilename, ref Slave tSlave, ref uint fileVersion, ref List<MBDataHeader> oListHeaders, ref List<byte[]> oListDatas)
         {
-            byte b = 0;
+            byte percent = 0;
             bool result;
             try
             {
@@ -333,15 +333,15 @@ namespace JALDERIO.ECAT
                             }
                             int num2 = 0;
                             num2 = binaryReader.ReadInt32();
-                            int num3;
-                            for (num3 = 0; num3 < num2; num3++)
+                            int i;
+                            for (i = 0; i < num2; i++)
                             {
                                 binaryReader.ReadByte();
                                 binaryReader.ReadBytes(16);
                             }
                             int num4 = 0;
                             num4 = binaryReader.ReadInt32();
-                            for (num3 = 0; num3 < num4; num3++)
+                            for (i = 0; i < num4; i++)
                             {
                                 binaryReader.ReadByte();
                                 binaryReader.ReadUInt32();
@@ -349,14 +349,14 @@ namespace JALDERIO.ECAT
                             }
                             int num5 = 0;
                             num5 = binaryReader.ReadInt32();
-                            for (num3 = 0; num3 < num5; num3++)
+                            for (i = 0; i < num5; i++)
                             {
                                 binaryReader.ReadUInt32();
                                 binaryReader.ReadUInt16();
                             }
                             int num6 = 0;
                             num6 = binaryReader.ReadInt32();
-                            for (num3 = 0; num3 < num6; num3++)
+                            for (i = 0; i < num6; i++)
                             {
                                 binaryReader.ReadUInt16();
                                 binaryReader.ReadUInt16();
@@ -366,7 +366,7 @@ namespace JALDERIO.ECAT
                             }
                             int num7 = 0;
                             num7 = binaryReader.ReadInt32();
-                            for (num3 = 0; num3 < num7; num3++)
+                            for (i = 0; i < num7; i++)
                             {
                                 binaryReader.ReadUInt16();
                                 binaryReader.ReadByte();
@@ -381,13 +381,13 @@ namespace JALDERIO.ECAT
                             }
                             if (binaryReader.ReadByte() == 1)
                             {
-                                for (num3 = 0; num3 < 2; num3++)
+                                for (i = 0; i < 2; i++)
                                 {
                                     binaryReader.ReadByte();
                                     binaryReader.ReadBytes(8);
                                 }
                             }
-                            if (tSlave.mailProt != MailProt.None && !DriveFileBrowser.StartUpListFileLoad(binaryReader, ref b, ref oListHeaders, ref oListDatas))
+                            if (tSlave.mailProt != MailProt.None && !DriveFileBrowser.StartUpListFileLoad(binaryReader, ref percent, ref oListHeaders, ref oListDatas))
                             {
                                 result = false;
                             }
@@ -461,38 +461,38 @@ namespace JALDERIO.ECAT
                 }
                 else
                 {
-                    ushort num = 0;
+                    ushort cmdCount = 0;
                     pListHeaders = new List<MBDataHeader>();
                     pListDatas = new List<byte[]>();
-                    num = bReader.ReadUInt16();
-                    if (num >= 1000)
+                    cmdCount = bReader.ReadUInt16();
+                    if (cmdCount >= 1000)
                     {
                         result = false;
                     }
                     else
                     {
-                        for (int i = 0; i < (int)num; i++)
+                        for (int i = 0; i < cmdCount; i++)
                         {
-                            oPercent = (byte)(80.0 + (double)(i + 1) * 20.0 / (double)num);
+                            oPercent = (byte)(80.0 + (double)(i + 1) * 20.0 / (double)cmdCount);
                             bReader.ReadByte();
-                            byte[] array = bReader.ReadBytes(10);
-                            MBDataHeader item = new MBDataHeader
+                            byte[] headerBytes = bReader.ReadBytes(10);
+                            MBDataHeader header = new MBDataHeader
                             {
-                                Service = array[0],
-                                OpCode = array[1],
-                                Index = BitConverter.ToUInt16(array, 2),
-                                SubIndex = array[4],
-                                Flag = array[5],
-                                MailType = array[6],
-                                ExtraFlag = array[7],
-                                ListIndex = BitConverter.ToUInt16(array, 8)
+                                Service = headerBytes[0],
+                                OpCode = headerBytes[1],
+                                Index = BitConverter.ToUInt16(headerBytes, 2),
+                                SubIndex = headerBytes[4],
+                                Flag = headerBytes[5],
+                                MailType = headerBytes[6],
+                                ExtraFlag = headerBytes[7],
+                                ListIndex = BitConverter.ToUInt16(headerBytes, 8)
                             };
                             ushort count = bReader.ReadUInt16();
-                            byte[] item2 = bReader.ReadBytes((int)count);
-                            if ((item.ExtraFlag & 1) != 1)
+                            byte[] cmdData = bReader.ReadBytes(count);
+                            if ((header.ExtraFlag & 1) != 1)
                             {
-                                pListHeaders.Add(item);
-                                pListDatas.Add(item2);
+                                pListHeaders.Add(header);
+                                pListDatas.Add(cmdData);
                             }
                         }
                         result = true;
