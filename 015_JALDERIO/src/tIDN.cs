@@ -191,17 +191,17 @@ namespace JALDERIO
         /// <returns>Als UInt16</returns>
         public static UInt16 ConvNum(string txt)
         {
-            UInt16 num = 0;
+            UInt16 idn = 0;
             if (txt[0] == 'P')
             {
-                num = 32768;
+                idn = 32768;
             }
-            UInt16 _temp = Convert.ToByte(txt[2]);
-            _temp <<= 12;
-            num |= _temp;
-            _temp = Convert.ToUInt16(txt.Substring(4, 4));
-            num |= _temp;
-            return num;
+            UInt16 part = Convert.ToByte(txt[2]);
+            part <<= 12;
+            idn |= part;
+            part = Convert.ToUInt16(txt.Substring(4, 4));
+            idn |= part;
+            return idn;
         }
 
         /// <summary>
