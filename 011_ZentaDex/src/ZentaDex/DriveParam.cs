@@ -212,13 +212,13 @@ namespace ZentaDex
                         parVal[] par = (parVal[])pVal[table];
 
                         wrBuffer = "";
-                        for (int num = 0; num < paramNum; num++)
+                        for (int parNum = 0; parNum < paramNum; parNum++)
                         {
                             wrBuffer = "P" + table.ToString() +
-                                       ":" + num.ToString() + "\t=\t";
-                            wrBuffer += parToText(m.pType, par[num]) + "\t;" + m.pUnit + "\t";
+                                       ":" + parNum.ToString() + "\t=\t";
+                            wrBuffer += parToText(m.pType, par[parNum]) + "\t;" + m.pUnit + "\t";
 
-                            if (num == 0)
+                            if (parNum == 0)
                             {
                                 wrBuffer += m.pName + "\t";
                                 wrBuffer += parToText(m.pType, m.pDef);
@@ -446,10 +446,10 @@ namespace ZentaDex
             if (start < txt.Length) return txt.Length;
             return -1;
         }
-        parVal getVal(int table, int num)
+        parVal getVal(int table, int parNum)
         {
             parVal val = new parVal();
-            val.iVal = num;
+            val.iVal = parNum;
             return val;
         }
         private void fillParVal()
@@ -461,9 +461,9 @@ namespace ZentaDex
                 foreach (int table in pMol.Keys)
                 {
                     p = new parVal[paramNum];
-                    for (int num = 0; num < paramNum; num++)
+                    for (int parNum = 0; parNum < paramNum; parNum++)
                     {
-                        p[num] = getVal(table, num);
+                        p[parNum] = getVal(table, parNum);
                     }
                     pVal.Add(table, p);
                 }
