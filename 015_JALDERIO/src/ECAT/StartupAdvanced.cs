@@ -42,17 +42,17 @@ namespace JALDERIO.ECAT
 			base.CloseReally = true;
 			base.Location = CalraDor.Display.Center(base.Size);
 			this.comboBoxListOperations.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBoxListOperations.Items.Add((object)ZentaDex_Resource.STARTUP_LISTOP_ADDS18S19);
-			this.comboBoxListOperations.Items.Add((object)ZentaDex_Resource.STARTUP_LISTOP_CHECKS18S19);
-			this.comboBoxListOperations.Items.Add((object)ZentaDex_Resource.STARTUP_LISTOP_DELALL);
-			this.comboBoxListOperations.Items.Add((object)ZentaDex_Resource.STARTUP_LISTOP_CHANGEPROPERTIES);
-			this.comboBoxListOperations.Items.Add((object)ZentaDex_Resource.STARTUP_LISTOP_INITCMDFROMXML);
+			this.comboBoxListOperations.Items.Add(ZentaDex_Resource.STARTUP_LISTOP_ADDS18S19);
+			this.comboBoxListOperations.Items.Add(ZentaDex_Resource.STARTUP_LISTOP_CHECKS18S19);
+			this.comboBoxListOperations.Items.Add(ZentaDex_Resource.STARTUP_LISTOP_DELALL);
+			this.comboBoxListOperations.Items.Add(ZentaDex_Resource.STARTUP_LISTOP_CHANGEPROPERTIES);
+			this.comboBoxListOperations.Items.Add(ZentaDex_Resource.STARTUP_LISTOP_INITCMDFROMXML);
 			this.comboBoxListOperations.SelectedIndex = 0;
-			this.checkBox_IfNotExist.Text = string.Format(ZentaDex_Resource.STARTUP_LISTOP_ADDIFNOTEXIST, (object)" ");
+			this.checkBox_IfNotExist.Text = string.Format(ZentaDex_Resource.STARTUP_LISTOP_ADDIFNOTEXIST, " ");
 			this.nctLabel_NewTransiton.Text = "New state transition: ";
 			foreach (string temp in StartupView.generateTransitionList())
 			{
-				this.comboBox_Transition.Items.Add((object)(" " + temp));
+				this.comboBox_Transition.Items.Add(" " + temp);
 			}
 
 			this.comboBox_Transition.SelectedIndex = 0;
