@@ -188,7 +188,7 @@ namespace JALDERIO.ECAT
             try
             {
                 //calculate time in ns
-                UInt64 valueInNs = (UInt64)((timeHigh << 16) + timeLow);
+                UInt64 valueInNs = (timeHigh << 16) + timeLow;
 
                 string tmpStr = "N/A";
                 if(valueInNs < 1000)
@@ -197,13 +197,13 @@ namespace JALDERIO.ECAT
                 }
                 else if(valueInNs < 1000000)
                 {
-                    double valueInUs    = (double)valueInNs / 1000.0;
+                    double valueInUs    = valueInNs / 1000.0;
                     tmpStr              = valueInUs.ToString("F2");
                     tmpStr              = tmpStr + " us";
                 }
                 else
                 {
-                    double valueInMs    = (double)valueInNs / 1000000.0;
+                    double valueInMs    = valueInNs / 1000000.0;
                     tmpStr              = valueInMs.ToString("F2");
                     tmpStr              = tmpStr + " ms";
                 }
