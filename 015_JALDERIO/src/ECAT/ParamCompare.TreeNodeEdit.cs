@@ -264,7 +264,7 @@ namespace JALDERIO.ECAT
             {
                 if (refreshListView)
                 {
-                    if (VELRETORMessageBox.Show((Control)null, "The SetValue in the device will be overwritten!\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
+                    if (VELRETORMessageBox.Show(null, "The SetValue in the device will be overwritten!\n" + CommonText.TextContinue, CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.No)
                     {
                         return true;
                     }
@@ -347,7 +347,7 @@ namespace JALDERIO.ECAT
             }
             catch (Exception _ex)
             {
-                VELRETORMessageBox.Show((Control)null, "Unknown data editing error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C7\n" + _ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "Unknown data editing error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C7\n" + _ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
         private void editSoE(TreeNode tN,out bool refreshAll)
@@ -389,7 +389,7 @@ namespace JALDERIO.ECAT
                             refreshAll = true;
                         }
                         else
-                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }
             }
@@ -485,16 +485,16 @@ namespace JALDERIO.ECAT
                                     initCmdDatas_B[(int)tN.Parent.Parent.Tag] = _byteData2;
                             }
                             else
-                                VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                         else
                         {
-                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC044", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                     else
                     {
-                        VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC045", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC045", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     }
                 }
                 else
@@ -565,7 +565,7 @@ namespace JALDERIO.ECAT
 
             if (_dataType != 0)
             {
-                _entry.SetDataType = (UInt16)(2048 <= _dataType && _dataType <= 4095 ? (UInt16)7 : _dataType);
+                _entry.SetDataType = 2048 <= _dataType && _dataType <= 4095 ? (UInt16)7 : _dataType;
                 _entry.SetBitLength = (UInt16)(8 * qData.Length);
                 if (_entry.SetValue(qData, 0, (UInt16)qData.Length, false))
                 {
@@ -586,18 +586,18 @@ namespace JALDERIO.ECAT
 
                                 }
                                 else
-                                    VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B4", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B4", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                             }
                         }
                         else
                         {
-                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC047", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC047", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         }
                     }
                 }
                 else
                 {
-                    VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC048", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, ZentaDex_Resource.STARTUP_INVALIDATAFORMAT + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC048", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                     return;
                 }
             }
@@ -614,12 +614,12 @@ namespace JALDERIO.ECAT
         {
             if(isRunning)
             {
-                VELRETORMessageBox.Show((Control)null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
             if(!listsOk_A)
             {
-                VELRETORMessageBox.Show((Control)null, "No data to export!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "No data to export!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
 
@@ -638,12 +638,12 @@ namespace JALDERIO.ECAT
         {
             if (isRunning)
             {
-                VELRETORMessageBox.Show((Control)null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "Progress is running!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
             if (!listsOk_B)
             {
-                VELRETORMessageBox.Show((Control)null, "No data to export!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, "No data to export!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                 return;
             }
             paramObjList_Temp = paramObjList_B;
