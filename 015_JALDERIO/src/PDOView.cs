@@ -2385,7 +2385,7 @@ namespace JALDERIO
                 {
                     tSoEParam par = null;
 
-                    if (sl.mailSoE.GetSoEPar((ushort)currEn.index, (byte)iDet, ref par) && par != null)
+                    if (sl.mailSoE.GetSoEPar((ushort)currEn.index, iDet, ref par) && par != null)
                     {
                         if ((par.AttrRdy & attrReq.Attribute) == attrReq.Attribute)
                         {
@@ -2395,7 +2395,7 @@ namespace JALDERIO
 
                                 if (tpar.SetAttr(par.Attr.GetsaveData(), 0, ref ulen))
                                 {
-                                    tData td = new tData(new byte[tpar.Attr.DataObjectLen], (UInt16)tpar.Attr.DataObjectLen, 0xFFFF);
+                                    tData td = new tData(new byte[tpar.Attr.DataObjectLen], tpar.Attr.DataObjectLen, 0xFFFF);
 
                                     if (td.SetData(valueText, tpar.Attr))
                                     {
@@ -3008,7 +3008,7 @@ namespace JALDERIO
                     else if (i + 1 == dByLen)
                     {
                         byte mask = (byte)(allBits >> (byteLen - ((dstStartBit + bitLength) % byteLen)));
-                        mask = (byte)(mask > 0 ? mask : allBits);
+                        mask = mask > 0 ? mask : allBits;
 
                         dstArray[dby] = (byte)((dstArray[dby] & ~mask) | (curByte & mask));
                     }
@@ -3051,7 +3051,7 @@ namespace JALDERIO
                     else if (i + 1 == dByLen)
                     {
                         byte mask = (byte)(allBits >> (8 - ((dstStartBit + bitLength) % 8)));
-                        mask = (byte)(mask > 0 ? mask : allBits);
+                        mask = mask > 0 ? mask : allBits;
 
                         dstArray[dby] = (byte)((dstArray[dby] & ~mask) | (curByte & mask));
                     }
