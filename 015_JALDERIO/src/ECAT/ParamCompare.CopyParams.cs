@@ -349,13 +349,13 @@ namespace JALDERIO.ECAT
             try
             {
                 oHead = new MBDataHeader();
-                oHead.Index = (ushort)iParam.GetIDNNum();
+                oHead.Index = iParam.GetIDNNum();
                 oHead.SubIndex = 0x0000;
                 oHead.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                 oHead.ExtraFlag = (byte)iTransiton;
                 oHead.Service = (byte)MBoxSoE.ServiceChannel.Parameter_Write_Request;
                 oHead.OpCode = (byte)MBoxSoE.OpCodes.Parameter_Write;
-                oHead.Flag = (byte)((byte)attrReq.Value | 0x00);
+                oHead.Flag = (byte)attrReq.Value | 0x00;
                 oHead.ListIndex = 0x00;
 
                 oData = iParam.GetDataByte2(attrReq.Value);
@@ -911,10 +911,10 @@ namespace JALDERIO.ECAT
 
                                     MBDataHeader beallMB = new MBDataHeader();//mailbox
                                     beallMB.Index = tParData.GetIDNNum();
-                                    beallMB.SubIndex = (byte)0x00;
+                                    beallMB.SubIndex = 0x00;
                                     beallMB.Service = (byte)MBoxSoE.ServiceChannel.Parameter_Write_Request;
                                     beallMB.OpCode = (byte)MBoxSoE.OpCodes.Parameter_Write;
-                                    beallMB.Flag = (byte)((byte)attrReq.Value | 0x00);
+                                    beallMB.Flag = (byte)attrReq.Value | 0x00;
                                     beallMB.MailType = (byte)MailTypes.ECT_MBXPROT_SOE;
                                     beallMB.ExtraFlag = 0x0C;
 
