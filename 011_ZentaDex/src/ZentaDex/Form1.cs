@@ -606,7 +606,7 @@ namespace ZentaDex
 		private void RtStatusList_EventClickOnColumn(object sender, int changedcol)
 		{
 			if (changedcol == 0)
-				MaxResetButton_Click((object)sender, new System.EventArgs());
+				MaxResetButton_Click(sender, new System.EventArgs());
 			return;
 		}
 
