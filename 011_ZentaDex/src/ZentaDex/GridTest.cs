@@ -263,22 +263,22 @@ namespace ZentaDex
                     {
                         if (req.Sp)
                         {
-                            Spindles.CancelSpGridT((int)req.AxNr - 1);
+                            Spindles.CancelSpGridT(req.AxNr - 1);
                         }
                         else
                         {
-                            Axes.CancelAxGridT((int)req.AxNr - 1);
+                            Axes.CancelAxGridT(req.AxNr - 1);
                         }
                     }
                     
                     Axes.GridTestStat gtStat;
                     if (req.Sp)
                     {
-                        gtStat = Spindles.GetSpGridT((int)req.AxNr - 1, ref nomC, ref actC);                        
+                        gtStat = Spindles.GetSpGridT(req.AxNr - 1, ref nomC, ref actC);                        
                     }
                     else
                     {
-                        gtStat = Axes.GetAxGridT((int)req.AxNr - 1, ref nomC, ref actC);                        
+                        gtStat = Axes.GetAxGridT(req.AxNr - 1, ref nomC, ref actC);                        
                     }
                     if (gtStat == Axes.GridTestStat.NoTest)
                     {
