@@ -593,7 +593,7 @@ namespace JALDERIO
                 foreach (uint u in rPDO.excludedPDOs)
                 {
                     ushort idx = (ushort)u;
-                    result.excludedPDOs.Add((uint)idx);
+                    result.excludedPDOs.Add(idx);
                 }
             }
             if (rPDO.excludedSMs != null)
@@ -601,7 +601,7 @@ namespace JALDERIO
                 foreach (uint u in rPDO.excludedSMs)
                 {
                     ushort idx = (ushort)u;
-                    result.excludedSMs.Add((uint)idx);
+                    result.excludedSMs.Add(idx);
                 }
             }
 
