@@ -731,7 +731,7 @@ namespace JALDERIO
                         configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add(""); configDataListView.Items[i].SubItems.Add("");
                         configDataListView.Items[i].SubItems[(int)Col.Value].Text = "---";
                         UInt16 iListAllObj = actualSlave.ListAllObjIndex(m);
-                        configDataListView.Items[i].Tag = (int)0;
+                        configDataListView.Items[i].Tag = 0;
 
                         configDataListView.Items[i].SubItems[(int)Col.Index].Text = iListAllObj.ToString();
                         configDataListView.Items[i].SubItems[(int)Col.Subindex].Text = "0";
@@ -1035,7 +1035,7 @@ namespace JALDERIO
                             }
 
                             CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0x00, 0x00, 0x00, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
-                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
+                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
                             actualSlave.AddToErrorList(ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
                             stopTimer = false;
                         }
@@ -1183,8 +1183,8 @@ namespace JALDERIO
                 {
                     if (iHeader.ListIndex <= (listHeaders.Count - 1))
                     {
-                        listHeaders[(int)iHeader.ListIndex] = iHeader;
-                        listDatas[(int)iHeader.ListIndex] = iData;
+                        listHeaders[iHeader.ListIndex] = iHeader;
+                        listDatas[iHeader.ListIndex] = iData;
                     }
                     else
                     {
@@ -1708,7 +1708,7 @@ namespace JALDERIO
 
                             iscrVar2 = iscrVar1.Substring(iscrVar1.LastIndexOf("x") + 1);
                             iscrVar2 = iscrVar2.Trim();
-                            tHeader.ExtraFlag = (byte)(Convert.ToByte(iscrVar2, 0x10));
+                            tHeader.ExtraFlag = Convert.ToByte(iscrVar2, 0x10);
 
                             //Read transition
                             do
@@ -1729,7 +1729,7 @@ namespace JALDERIO
                                 }
                                 tHeader.ExtraFlag = (byte)((tHeader.ExtraFlag & 0xE1) | (byte)StartupView.tranFromStr(iscrVar1));
 
-                                if ((byte)StartupView.tranFromStr(iscrVar1) == 0x00)
+                                if (StartupView.tranFromStr(iscrVar1) == 0x00)
                                 {
                                     errList.Add(("Error at line " + (numOfReadLines) + " Error: 0xC016 (Unknown transition state!)"));
                                 }
@@ -1804,7 +1804,7 @@ namespace JALDERIO
                                         }
                                         else if (tHeader.MailType == (byte)MailTypes.ECT_MBXPROT_SOE)
                                         {
-                                            tSoEParam tempSoEParam = new tSoEParam((ushort)0x00);
+                                            tSoEParam tempSoEParam = new tSoEParam(0x00);
                                             int wrLength = 0x00;
                                             if (tempSoEParam.SetAttr(BitConverter.GetBytes(tInitCmdDataState), 0x00, ref wrLength) && (wrLength == 0x04))
                                             {
@@ -1814,7 +1814,7 @@ namespace JALDERIO
                                                     //Simple text
                                                     if ((UInt16)tempSoEParam.Attr.DataLen <= 0x0004)
                                                     {
-                                                        tData tempValue = new tData(new byte[(int)tempSoEParam.Attr.DataObjectLen], (UInt16)tempSoEParam.Attr.DataObjectLen, UInt16.MaxValue);
+                                                        tData tempValue = new tData(new byte[tempSoEParam.Attr.DataObjectLen], tempSoEParam.Attr.DataObjectLen, UInt16.MaxValue);
                                                         if (tempValue.SetData(instList[0x00], tempSoEParam.Attr))
                                                         {
                                                             tempSoEParam.Value = tempValue;
@@ -1833,7 +1833,7 @@ namespace JALDERIO
                                                     //Array (TwinCAT I/O list type) text
                                                     else
                                                     {
-                                                        tData tempValue = new tData(new byte[(int)tempSoEParam.Attr.DataObjectLen], 0x00, UInt16.MaxValue);
+                                                        tData tempValue = new tData(new byte[tempSoEParam.Attr.DataObjectLen], 0x00, UInt16.MaxValue);
                                                         if (tempValue.SetData(instList, tempSoEParam.Attr))
                                                         {
                                                             tempSoEParam.Value = tempValue;
@@ -2070,7 +2070,7 @@ namespace JALDERIO
                             {
                                 if ((iInitCmdHeaderList[i].MailType == (byte)MailTypes.ECT_MBXPROT_SOE) && (soeParamList.ContainsKey(iInitCmdHeaderList[i].Index)) && ((soeParamList[iInitCmdHeaderList[i].Index].AttrRdy & attrReq.Attribute) == attrReq.Attribute))
                                 {
-                                    tempSoEParam = new tSoEParam((ushort)0x00);
+                                    tempSoEParam = new tSoEParam(0x00);
                                     if (tempSoEParam.SetAttr(soeParamList[iInitCmdHeaderList[i].Index].Attr.GetsaveData(), 0x00, ref wrLength))
                                     {
                                         if (tempSoEParam.SetData(iInitCmdDataList[i], 0x40))
