@@ -60,7 +60,7 @@ namespace JALDERIO.DiagPanels
             PhysAxisList.Columns[PhysAxisList.Columns.Count - 1].Width = 90;
             PhysAxisList.Columns.Add("Foll.err.");					// [15]
             PhysAxisList.Columns.Add("Pos.err.");					// [16]
-            ((System.Collections.Generic.List<TelmeDor.DataListViewItem>)PhysAxisList.Items).Clear();
+            PhysAxisList.Items.Clear();
 
             for (int i = 0; i < TelmeDor.Config.NumberOfAxes; i++)
             {
@@ -89,7 +89,7 @@ namespace JALDERIO.DiagPanels
         {
             double ToolLengthCorr = 0;
             int ItemCounter = 1;
-            for (i = 0; i < (Int32)AlnoTo.Direct.Config.NumberOfAxes; i++)
+            for (i = 0; i < AlnoTo.Direct.Config.NumberOfAxes; i++)
             {
                 ItemCounter = 1;
 
