@@ -301,7 +301,7 @@ namespace JALDERIO.ECAT
                         {
                             if (AlnoTo.Common.State.MchOn)
                             {
-                                VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.PAR_MSG_IMPORTDENIEDMACHON + "\n" + ZentaDex_Resource.PAR_MSG_PRESSEMERGENCYBTN
+                                VELRETORMessageBox.Show(null, ZentaDex_Resource.PAR_MSG_IMPORTDENIEDMACHON + "\n" + ZentaDex_Resource.PAR_MSG_PRESSEMERGENCYBTN
                                     + "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC14A");
                                 MiriRel.CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0, 0, 0.0, ZentaDex_Resource.SOE_ERR_IMPORT +
                                     " " + ZentaDex_Resource.PAR_MSG_IMPORTDENIEDMACHON + " (0xC14A)");
@@ -325,7 +325,7 @@ namespace JALDERIO.ECAT
                     }
                 }
                 MiriRel.CMessages.SetMsgFromCSharp(0, 9, 166, actSlRef.physNum + 1, 0, 0, 0.0, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
-                VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
                 actualSlave.AddToErrorList(ZentaDex_Resource.SOE_MSG_IMPORTCOMPLETE);
                 timerStopped = false;
             }
