@@ -276,7 +276,7 @@ namespace JALDERIO.ECAT
               {
                 byte[] bDataSrc = srcPar.GetDataByte(attrReq.Value);
 
-                if (!trgPar.SetData(bDataSrc, (byte)0x40))
+                if (!trgPar.SetData(bDataSrc, 0x40))
                 {
                   if (VELRETORMessageBox.Show(null, res.SOE_ERR_ERRORCODE + " 0xC0A8 (" + srcPar.IDN + " -> " + trgPar.IDN + ")\n" + res.SOE_MSG_CONTINUE, CommonText.TextError, VELRETORMessageBoxButtons.AbortRetryIgnore, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Abort)
                   {
