@@ -369,13 +369,13 @@ namespace JALDERIO.ECAT
                                                 acParamAux.ModifiedImport = true;
                                                 if ((int)acParam.Attr.DataLen <= 4)
                                                 {
-                                                    tData tmpValData = new tData(new byte[(int)acParam.Attr.DataObjectLen], (ushort)acParam.Attr.DataObjectLen, UInt16.MaxValue);
+                                                    tData tmpValData = new tData(new byte[acParam.Attr.DataObjectLen], acParam.Attr.DataObjectLen, UInt16.MaxValue);
                                                     acParamAux.ErrorImport = !tmpValData.SetData(listParamData[0], acParam.Attr);
                                                     acParam.Value = acParamAux.ErrorImport ? null : tmpValData;
                                                 }
                                                 else
                                                 {
-                                                    tData tmpValData = new tData(new byte[(int)acParam.Attr.DataObjectLen], 0, UInt16.MaxValue);
+                                                    tData tmpValData = new tData(new byte[acParam.Attr.DataObjectLen], 0, UInt16.MaxValue);
                                                     acParamAux.ErrorImport = !tmpValData.SetData(listParamData, acParam.Attr);
                                                     acParam.Value = acParamAux.ErrorImport ? null : tmpValData;
                                                 }
@@ -805,13 +805,13 @@ namespace JALDERIO.ECAT
                                             {
                                                 if ((int)acParam.Attr.DataLen <= 4)
                                                 {
-                                                    tData tmpValData = new tData(new byte[(int)acParam.Attr.DataObjectLen], (ushort)acParam.Attr.DataObjectLen, UInt16.MaxValue);
+                                                    tData tmpValData = new tData(new byte[acParam.Attr.DataObjectLen], acParam.Attr.DataObjectLen, UInt16.MaxValue);
                                                     actDataModified = !tmpValData.SetData(listParamData[0], acParam.Attr);
                                                     acParam.Value = actDataModified ? null : tmpValData;
                                                 }
                                                 else
                                                 {
-                                                    tData tmpValData = new tData(new byte[(int)acParam.Attr.DataObjectLen], 0, UInt16.MaxValue);
+                                                    tData tmpValData = new tData(new byte[acParam.Attr.DataObjectLen], 0, UInt16.MaxValue);
                                                     actDataModified = !tmpValData.SetData(listParamData, acParam.Attr);
                                                     acParam.Value = actDataModified ? null : tmpValData;
                                                 }
@@ -956,7 +956,7 @@ namespace JALDERIO.ECAT
                                 MBDataHeader jMBData = new MBDataHeader();
                                 jMBData.Index = aImpPar.GetIDNNum();
                                 jMBData.SubIndex = (byte)actualChannel;
-                                jMBData.Service = (byte)0x00;
+                                jMBData.Service = 0x00;
                                 jMBData.OpCode = 3;
                                 jMBData.Flag = 0x40;
                                 jMBData.MailType = 0x05;
