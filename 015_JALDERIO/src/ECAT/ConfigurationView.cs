@@ -386,7 +386,7 @@ namespace JALDERIO.ECAT
         private void configDataListView_ValidatingData(object sender, string value, int id, int row, int col, System.ComponentModel.CancelEventArgs e)
         {
             Col iCol = (Col)col;
-            int iRow = (int)row;
+            int iRow = row;
             
             switch (iCol)
             {
