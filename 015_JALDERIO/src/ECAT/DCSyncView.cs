@@ -433,11 +433,11 @@ namespace JALDERIO.ECAT
                         byte rc;
                         if (reqToggle)
                         {
-                            rc = Memory.GetECatMemory(sl.physNum, (uint)0x0, 2, ref data);
+                            rc = Memory.GetECatMemory(sl.physNum, 0x0, 2, ref data);
                             if (rc == 0) return;
                             if (rc == 1)
                             {
-                                if ((ushort)BitConverter.ToUInt16(data, 0) == 0x0012)
+                                if (BitConverter.ToUInt16(data, 0) == 0x0012)
                                 {
                                     getRegTimer.Enabled = false;
                                     checkBox_SyncHwEnabled.Checked = true;
@@ -445,7 +445,7 @@ namespace JALDERIO.ECAT
                                 }
                                 else
                                 {
-                                    if ((ushort)BitConverter.ToUInt16(data, 0) == 0x0011)
+                                    if (BitConverter.ToUInt16(data, 0) == 0x0011)
                                     {
                                         checkBox_SyncHwEnabled.Text = "SYNC HW enable (ET1100)";
                                         reqToggle = false;
@@ -467,7 +467,7 @@ namespace JALDERIO.ECAT
                         //reqToggle
                         else
                         {
-                            rc = Memory.GetECatMemory(sl.physNum, (uint)0x141, 1, ref data);
+                            rc = Memory.GetECatMemory(sl.physNum, 0x141, 1, ref data);
                             if (rc == 0) return;
                             if (rc == 1)
                             {
@@ -819,7 +819,7 @@ namespace JALDERIO.ECAT
                         if ((val[1] & 0x08) > 0) radioButton_DCSyncInEna.Checked = true;
                         else radioButton_DCSyncInDisa.Checked = true;
 
-                        int i = (int)val[3] & 3;
+                        int i = val[3] & 3;
                         switch (i)
                         {
                             case 0: radioButton_Sync0_PPAL.Checked = true; break;
@@ -828,7 +828,7 @@ namespace JALDERIO.ECAT
                             case 3: radioButton_Sync0_OSAH.Checked = true; break;
                         }
 
-                        i = ((int)val[3] & 0x30) >> 4;
+                        i = (val[3] & 0x30) >> 4;
                         switch (i)
                         {
                             case 0: radioButton_Sync1_PPAL.Checked = true; break;
@@ -837,11 +837,11 @@ namespace JALDERIO.ECAT
                             case 3: radioButton_Sync1_OSAH.Checked = true; break;
                         }
 
-                        nctLabel_SyncLach0.Text = "DC0: " + (((int)val[3] & 4) > 0 ? "SYNC0 Output" : "LATCH0 Input");
-                        nctLabel_SyncLach1.Text = "DC1: " + (((int)val[3] & 0x40) > 0 ? "SYNC1 Output" : "LATCH1 Input");
+                        nctLabel_SyncLach0.Text = "DC0: " + ((val[3] & 4) > 0 ? "SYNC0 Output" : "LATCH0 Input");
+                        nctLabel_SyncLach1.Text = "DC1: " + ((val[3] & 0x40) > 0 ? "SYNC1 Output" : "LATCH1 Input");
 
-                        nctLabel_EventMap0.Text = "SYNC0: " + (((int)val[3] & 8) > 0 ? "Enabled (0x220.2)" : "Mapping disabled");
-                        nctLabel_EventMap1.Text = "SYNC1: " + (((int)val[3] & 0x80) > 0 ? "Enabled (0x220.3)" : "Mapping disabled");
+                        nctLabel_EventMap0.Text = "SYNC0: " + ((val[3] & 8) > 0 ? "Enabled (0x220.2)" : "Mapping disabled");
+                        nctLabel_EventMap1.Text = "SYNC1: " + ((val[3] & 0x80) > 0 ? "Enabled (0x220.3)" : "Mapping disabled");
 
                         numTextBox_PulseLEngth.Text = (10 * BitConverter.ToUInt16(new byte[] { val[4], val[5] }, 0)).ToString() + " ns";
 
@@ -955,12 +955,12 @@ namespace JALDERIO.ECAT
                     UInt32 assignMask = 0;
                     switch ((sender as CheckBox).Name)
                     {
-                        case "checkBox_DcUnitEnabled": cb = checkBox_DcUnitEnabled; assignMask = (UInt32)0x00000100; break;
-                        case "checkBox_Sync0Enabled": cb = checkBox_Sync0Enabled; assignMask = (UInt32)0x00000200; break;
-                        case "checkBox_Sync1Enabled": cb = checkBox_Sync1Enabled; assignMask = (UInt32)0x00000400; break;
-                        case "checkBox_PDIControlSync": cb = checkBox_PDIControlSync; assignMask = (UInt32)0x00000001; break;
-                        case "checkBox_PDIControlLatch0": cb = checkBox_PDIControlLatch0; assignMask = (UInt32)0x00000010; break;
-                        case "checkBox_PDIControlLatch1": cb = checkBox_PDIControlLatch1; assignMask = (UInt32)0x00000020; break;
+                        case "checkBox_DcUnitEnabled": cb = checkBox_DcUnitEnabled; assignMask = 0x00000100; break;
+                        case "checkBox_Sync0Enabled": cb = checkBox_Sync0Enabled; assignMask = 0x00000200; break;
+                        case "checkBox_Sync1Enabled": cb = checkBox_Sync1Enabled; assignMask = 0x00000400; break;
+                        case "checkBox_PDIControlSync": cb = checkBox_PDIControlSync; assignMask = 0x00000001; break;
+                        case "checkBox_PDIControlLatch0": cb = checkBox_PDIControlLatch0; assignMask = 0x00000010; break;
+                        case "checkBox_PDIControlLatch1": cb = checkBox_PDIControlLatch1; assignMask = 0x00000020; break;
                         default: return;
                     }
                     // nur in numTextBox_AssignActReg schreiben, wenn tatsaechlich ein Unterschied besteht
