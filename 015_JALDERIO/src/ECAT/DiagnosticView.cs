@@ -976,7 +976,7 @@ namespace JALDERIO.ECAT
                             if (storedDiagMessages != null && storedDiagMessages.ContainsKey (curErrCode))
                             {
                                 if (storedDiagMessages[curErrCode] != null)
-                                   dMsg = (tDiagMessage) storedDiagMessages[curErrCode];
+                                   dMsg = storedDiagMessages[curErrCode];
                             }
                             else
                             {
