@@ -273,11 +273,11 @@ namespace JALDERIO.ECAT
                             case 0x261:
                                 if (isHex)
                                 {
-                                    Array.Copy(BitConverter.GetBytes((short)Convert.ToSByte(HexDigits(value, 2), 16)), 0, this.arrayData, row, 1);
+                                    Array.Copy(BitConverter.GetBytes(Convert.ToSByte(HexDigits(value, 2), 16)), 0, this.arrayData, row, 1);
                                 }
                                 else
                                 {
-                                    Array.Copy(BitConverter.GetBytes((short)Convert.ToSByte(value)), 0, this.arrayData, row, 1);
+                                    Array.Copy(BitConverter.GetBytes(Convert.ToSByte(value)), 0, this.arrayData, row, 1);
                                 }
                                 break;
                             case 0x262:
