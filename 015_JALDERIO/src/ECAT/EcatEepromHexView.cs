@@ -142,9 +142,9 @@ namespace JALDERIO.ECAT
         
         private EcatEepromHexView.eepromErrors ErrorFromEsc(byte Reg503)
         {
-            if ((Reg503 & (byte)0x80) > 0) { return eepromErrors.eepromErrorBusy; }
-            if ((Reg503 & (byte)0x40) > 0) { return eepromErrors.eepromErrorWrNoEn; }
-            if ((Reg503 & (byte)0x20) > 0) { return eepromErrors.eepromErrorNoAck; }
+            if ((Reg503 & 0x80) > 0) { return eepromErrors.eepromErrorBusy; }
+            if ((Reg503 & 0x40) > 0) { return eepromErrors.eepromErrorWrNoEn; }
+            if ((Reg503 & 0x20) > 0) { return eepromErrors.eepromErrorNoAck; }
             return eepromErrors.unknowError;
         }
 
@@ -380,7 +380,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.initMode_CheckAccessResp:
-                        byte replyC = (byte)Memory.GetECatMemory(actSl.physNum, 0x0500, 0x0004, ref this.data);
+                        byte replyC = Memory.GetECatMemory(actSl.physNum, 0x0500, 0x0004, ref this.data);
                         if (replyC == 0) { } else if (replyC == 1)
                         {
                             if ((this.data[0] & 0x01) == 1) //EEPROM kontrol a PDI-nál van
@@ -405,7 +405,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.sendError; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.initMode_WriteAccessResp:
-                        byte replyW = (byte)Memory.SetECatMemory(actSl.physNum, 0x0500, 0x001, ref this.data);
+                        byte replyW = Memory.SetECatMemory(actSl.physNum, 0x0500, 0x001, ref this.data);
                         if (replyW == 0) { }
                         else if (replyW == 1)
                         {
@@ -419,7 +419,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.sendError; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.initMode_ClearAccessReq:
-                        byte replyA = (byte)Memory.SetECatMemory(actSl.physNum, 0x0500, 0x0001, ref this.data);
+                        byte replyA = Memory.SetECatMemory(actSl.physNum, 0x0500, 0x0001, ref this.data);
                         if (replyA == 0) { }
                         else if (replyA == 1)
                         {
@@ -436,7 +436,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.initMode_ClearErrorResp:
-                        byte replyE = (byte)Memory.SetECatMemory(actSl.physNum, 0x0502, 0x0002, ref this.data);
+                        byte replyE = Memory.SetECatMemory(actSl.physNum, 0x0502, 0x0002, ref this.data);
                         if (replyE == 0) { }
                         else if (replyE == 1)
                         {
@@ -476,7 +476,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.readMode_ReadRowResp:
-                        byte replyR = (byte)Memory.SetECatMemory(actSl.physNum, 0x0503, 0x0005, ref this.data);
+                        byte replyR = Memory.SetECatMemory(actSl.physNum, 0x0503, 0x0005, ref this.data);
                         if (replyR == 0) { }
                         else if (replyR == 1)
                         {
@@ -497,7 +497,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.readMode_DataResp:
-                        byte replyD = (byte)Memory.GetECatMemory(actSl.physNum, 0x0503, 0x000D, ref this.data);
+                        byte replyD = Memory.GetECatMemory(actSl.physNum, 0x0503, 0x000D, ref this.data);
                         if (replyD == 0) { }
                         else if (replyD == 1)
                         {
@@ -546,7 +546,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.writeMode_CheckBusy:
-                        byte replyB = (byte)Memory.GetECatMemory(actSl.physNum, 0x0503, 0x0001, ref this.data);
+                        byte replyB = Memory.GetECatMemory(actSl.physNum, 0x0503, 0x0001, ref this.data);
                         if (replyB == 0) { }
                         else if (replyB == 1)
                         {
@@ -576,7 +576,7 @@ namespace JALDERIO.ECAT
                         else { stateView = stateEepromView.writeMode_CheckRead; byteCounter = 0; reTryCounter = 0; }
                         break;
                     case stateEepromView.writeMode_SendCheck:
-                        byte replyS = (byte)Memory.SetECatMemory(actSl.physNum, 0x0502, 0x0008, ref this.data);
+                        byte replyS = Memory.SetECatMemory(actSl.physNum, 0x0502, 0x0008, ref this.data);
                         if (replyS == 0) { }
                         else if (replyS == 1)
                         {
@@ -597,7 +597,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.writeMode_CheckStatus:
-                        byte replyT = (byte)Memory.GetECatMemory(actSl.physNum, 0x0503, 0x0002, ref this.data);
+                        byte replyT = Memory.GetECatMemory(actSl.physNum, 0x0503, 0x0002, ref this.data);
                         if (replyT == 0) { }
                         else if (replyT == 1)
                         {
@@ -653,7 +653,7 @@ namespace JALDERIO.ECAT
                         }
                         break;
                     case stateEepromView.writeMode_CheckReadResp:
-                        byte replyF = (byte)Memory.SetECatMemory(actSl.physNum, 0x0503, 0x0005, ref this.data);
+                        byte replyF = Memory.SetECatMemory(actSl.physNum, 0x0503, 0x0005, ref this.data);
                         if (replyF == 0) { }
                         else if (replyF == 1)
                         {
@@ -674,11 +674,11 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.writeMode_CheckDataResp:
-                        byte replyH = (byte)Memory.GetECatMemory(actSl.physNum, 0x0503, 0x000D, ref this.data);
+                        byte replyH = Memory.GetECatMemory(actSl.physNum, 0x0503, 0x000D, ref this.data);
                         if (replyH == 0) { }
                         else if (replyH == 1)
                         {
-                            if (((this.data[0] & (byte)0xE0) == (byte)0x00))
+                            if (((this.data[0] & 0xE0) == 0x00))
                             {
                                 for (int i = 0; i < readByteGroup; i++)
                                 {
@@ -727,7 +727,7 @@ namespace JALDERIO.ECAT
                         } else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.writeMode_ReloadResp:
-                        byte replyL = (byte)Memory.SetECatMemory(actSl.physNum, 0x0503, 0x0001, ref this.data);
+                        byte replyL = Memory.SetECatMemory(actSl.physNum, 0x0503, 0x0001, ref this.data);
                         if (replyL == 0) { }
                         else if (replyL == 1)
                         {
@@ -757,7 +757,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.byteMode_StartResp:
-                        byte replyX = (byte)Memory.SetECatMemory(actSl.physNum, 0x0502, 0x0008, ref this.data);
+                        byte replyX = Memory.SetECatMemory(actSl.physNum, 0x0502, 0x0008, ref this.data);
                         if (replyX == 0) { }
                         else if (replyX == 1)
                         {
@@ -778,11 +778,11 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.byteMode_CheckData:
-                        byte replyU = (byte)Memory.GetECatMemory(actSl.physNum, 0x0503, 0x0002, ref this.data);
+                        byte replyU = Memory.GetECatMemory(actSl.physNum, 0x0503, 0x0002, ref this.data);
                         if (replyU == 0) { }
                         else if (replyU == 1)
                         {
-                            if ((this.data[0] & (byte)0xE0) == '\0')
+                            if ((this.data[0] & 0xE0) == '\0')
                             {
                                 if (cellWrNewCRC < 256)
                                 {
@@ -825,7 +825,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.byteMode_WriteCRCResp:
-                        byte replyY = (byte)Memory.SetECatMemory(actSl.physNum, 0x0502, 0x0008, ref this.data);
+                        byte replyY = Memory.SetECatMemory(actSl.physNum, 0x0502, 0x0008, ref this.data);
                         if (replyY == 0) { }
                         else if (replyY == 1)
                         {
@@ -846,11 +846,11 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.byteMode_CheckCRCStatus:
-                        byte replyZ = (byte)Memory.GetECatMemory(actSl.physNum, 0x0503, 0x0002, ref this.data);
+                        byte replyZ = Memory.GetECatMemory(actSl.physNum, 0x0503, 0x0002, ref this.data);
                         if (replyZ == 0) { }
                         else if (replyZ == 1)
                         {
-                            if ((this.data[0] & (byte)0xE0) == '\0')
+                            if ((this.data[0] & 0xE0) == '\0')
                             {
                                 if ((bool)(this.Invoke(new BoolVoidDelegate(this.CheckReloadState))))
                                 {
@@ -884,7 +884,7 @@ namespace JALDERIO.ECAT
                         } else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.byteMode_ReloadEepromResp:
-                        byte replyM = (byte)Memory.SetECatMemory(actSl.physNum, 0x0503, 0x0001, ref this.data);
+                        byte replyM = Memory.SetECatMemory(actSl.physNum, 0x0503, 0x0001, ref this.data);
                         if (replyM == 0) { }
                         else if (replyM == 1)
                         {
@@ -910,7 +910,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.accessMode_CheckBusy:
-                        byte replyG = (byte)Memory.GetECatMemory(actSl.physNum, 0x0500, 0x0004, ref this.data);
+                        byte replyG = Memory.GetECatMemory(actSl.physNum, 0x0500, 0x0004, ref this.data);
                         if (replyG == 0) { }
                         else if (replyG == 1)
                         {
@@ -935,7 +935,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.sendError; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.accessMode_WriteResp:
-                        byte replyN = (byte)Memory.SetECatMemory(actSl.physNum, 0x0500, 0x001, ref this.data);
+                        byte replyN = Memory.SetECatMemory(actSl.physNum, 0x0500, 0x001, ref this.data);
                         if (replyN == 0) { }
                         else if (replyN == 1)
                         {
@@ -958,7 +958,7 @@ namespace JALDERIO.ECAT
                         else { errorCode = eepromErrors.interfaceBusy; stateView = stateEepromView.errorState; }
                         break;
                     case stateEepromView.accessMode_ClearResp:
-                        byte replyK = (byte)Memory.SetECatMemory(actSl.physNum, 0x0500, 0x001, ref this.data);
+                        byte replyK = Memory.SetECatMemory(actSl.physNum, 0x0500, 0x001, ref this.data);
                         if (replyK == 0) { }
                         else if (replyK == 1)
                         {
@@ -1241,7 +1241,7 @@ namespace JALDERIO.ECAT
                 }
                 if (VELRETORMessageBox.Show(null, "The full ESI EEPROM content will be deleted!\nThis operation can distroy the slave device!\nAre you sure to continue?", CommonText.TextWarning, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Error) == VELRETORDialogResult.Yes)
                 {
-                    int sel = (int)this.comboBoxEepromSize.SelectedIndex;
+                    int sel = this.comboBoxEepromSize.SelectedIndex;
                     switch (sel)
                     {
                         case 0: { binFileSize = 128; break; }
