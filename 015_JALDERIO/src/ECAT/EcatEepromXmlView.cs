@@ -1481,7 +1481,7 @@ namespace JALDERIO.ECAT
                 }
                 else
                 {
-                    oArray[oIdx++] = (byte)oArray[0];
+                    oArray[oIdx++] = oArray[0];
                 }
 
                 oArray[oIdx++] = 0x00;
@@ -2731,26 +2731,26 @@ namespace JALDERIO.ECAT
             switch ((physics ?? "").Trim())
             {
                 case "KK":
-                    return (byte)12;
+                    return 12;
                 case "YY":
-                    return (byte)1;
+                    return 1;
                 case "YK":
-                    return (byte)3;
+                    return 3;
                 case "KY":
-                    return (byte)10;
+                    return 10;
                 case "YYY":
-                    return (byte)4;
+                    return 4;
                 case "YYYY":
-                    return (byte)30;
+                    return 30;
                 case "Y YK":
                 case "YY K":
-                    return (byte)0;
+                    return 0;
                 case "YYK":
-                    return (byte)5;
+                    return 5;
                 case "YKY":
-                    return (byte)2;
+                    return 2;
                 default:
-                    return (byte)0;
+                    return 0;
             }
         }
 
