@@ -347,11 +347,11 @@ namespace JALDERIO.ECAT
                     {
                         if (this.GetSoESetParam(value, ref this.fPar))
                         {
-                            this.configListOf_MDT.Insert(fixSetCount, new tIDN((ushort)value).IDN_txt + " " + this.fPar.Name);
+                            this.configListOf_MDT.Insert(fixSetCount, new tIDN(value).IDN_txt + " " + this.fPar.Name);
                             fixSetCount += 1;
                         }
                         else
-                            error_MDT += (error_MDT == "" ? "" : "\n") + String.Format(ZentaDex_Resource.SOE_MSG_DOESNTEXISTINDRIVE, new tIDN((ushort)value).IDN_txt);
+                            error_MDT += (error_MDT == "" ? "" : "\n") + String.Format(ZentaDex_Resource.SOE_MSG_DOESNTEXISTINDRIVE, new tIDN(value).IDN_txt);
 
                     }
                 }
@@ -438,11 +438,11 @@ namespace JALDERIO.ECAT
                     {
                         if (this.GetSoESetParam(value, ref this.fPar))
                         {
-                            this.configListOf_AT.Insert(fixSetCount, new tIDN((ushort)value).IDN_txt + " " + this.fPar.Name);
+                            this.configListOf_AT.Insert(fixSetCount, new tIDN(value).IDN_txt + " " + this.fPar.Name);
                             fixSetCount += 1;
                         }
                         else
-                            info_AT += (info_AT == "" ? "" : "\n") + String.Format(ZentaDex_Resource.SOE_MSG_DOESNTEXISTINDRIVE, new tIDN((ushort)value).IDN_txt);
+                            info_AT += (info_AT == "" ? "" : "\n") + String.Format(ZentaDex_Resource.SOE_MSG_DOESNTEXISTINDRIVE, new tIDN(value).IDN_txt);
 
                     }
                 }
@@ -1147,7 +1147,7 @@ namespace JALDERIO.ECAT
                 {
                     if (GetSoESetParam(0x0F, ref this.mPar))
                     {
-                        if (!this.mPar.SetData(BitConverter.GetBytes((ushort)numericTelegarmType[this.comboBox_TelegramType.SelectedIndex]), 64))
+                        if (!this.mPar.SetData(BitConverter.GetBytes(numericTelegarmType[this.comboBox_TelegramType.SelectedIndex]), 64))
                         { setError = true; }
                     }
                     else
@@ -1156,7 +1156,7 @@ namespace JALDERIO.ECAT
                 #endregion
 
                 #region operation modes
-                if (idnListOfAll.Contains((ushort)32))
+                if (idnListOfAll.Contains(32))
                 {
                     i = 0;
                     while (this.dataListView_OpModes.Items[i].SubItems[0].Text != "S-0-0032")
@@ -1164,7 +1164,7 @@ namespace JALDERIO.ECAT
                         i++;
                     }
 
-                    if (GetSoESetParam((ushort)32, ref this.mPar))
+                    if (GetSoESetParam(32, ref this.mPar))
                     {
                         String s = this.dataListView_OpModes.Items[i].SubItems[2].Text;
                         s = s.Substring(0, s.IndexOf(" "));
@@ -1176,7 +1176,7 @@ namespace JALDERIO.ECAT
                         { setError = true; }
                     }
                 }
-                if (idnListOfAll.Contains((ushort)33))
+                if (idnListOfAll.Contains(33))
                 {
                     i = 0;
                     while (this.dataListView_OpModes.Items[i].SubItems[0].Text != "S-0-0033")
@@ -1184,7 +1184,7 @@ namespace JALDERIO.ECAT
                         i++;
                     }
 
-                    if (GetSoESetParam((ushort)33, ref this.mPar))
+                    if (GetSoESetParam(33, ref this.mPar))
                     {
                         String s = this.dataListView_OpModes.Items[i].SubItems[2].Text;
                         s = s.Substring(0, s.IndexOf(" "));
@@ -1196,7 +1196,7 @@ namespace JALDERIO.ECAT
                         { setError = true; }
                     }
                 }
-                if (idnListOfAll.Contains((ushort)34))
+                if (idnListOfAll.Contains(34))
                 {
                     i = 0;
                     while (this.dataListView_OpModes.Items[i].SubItems[0].Text != "S-0-0034")
@@ -1204,7 +1204,7 @@ namespace JALDERIO.ECAT
                         i++;
                     }
 
-                    if (GetSoESetParam((ushort)34, ref this.mPar))
+                    if (GetSoESetParam(34, ref this.mPar))
                     {
                         String s = this.dataListView_OpModes.Items[i].SubItems[2].Text;
                         s = s.Substring(0, s.IndexOf(" "));
@@ -1216,7 +1216,7 @@ namespace JALDERIO.ECAT
                         { setError = true; }
                     }
                 }
-                if (idnListOfAll.Contains((ushort)35))
+                if (idnListOfAll.Contains(35))
                 {
                     i = 0;
                     while (this.dataListView_OpModes.Items[i].SubItems[0].Text != "S-0-0035")
@@ -1224,7 +1224,7 @@ namespace JALDERIO.ECAT
                         i++;
                     }
 
-                    if (GetSoESetParam((ushort)35, ref this.mPar))
+                    if (GetSoESetParam(35, ref this.mPar))
                     {
                         String s = this.dataListView_OpModes.Items[i].SubItems[2].Text;
                         s = s.Substring(0, s.IndexOf(" "));
@@ -1237,7 +1237,7 @@ namespace JALDERIO.ECAT
                     }
                 }
 
-                if (idnListOfAll.Contains((ushort)284))
+                if (idnListOfAll.Contains(284))
                 {
                     i = 0;
                     while (this.dataListView_OpModes.Items[i].SubItems[0].Text != "S-0-0284")
@@ -1245,7 +1245,7 @@ namespace JALDERIO.ECAT
                         i++;
                     }
 
-                    if (GetSoESetParam((ushort)284, ref this.mPar))
+                    if (GetSoESetParam(284, ref this.mPar))
                     {
                         String s = this.dataListView_OpModes.Items[i].SubItems[2].Text;
                         s = s.Substring(0, s.IndexOf(" "));
@@ -1257,7 +1257,7 @@ namespace JALDERIO.ECAT
                         { setError = true; }
                     }
                 }
-                if (idnListOfAll.Contains((ushort)285))
+                if (idnListOfAll.Contains(285))
                 {
                     i = 0;
                     while (this.dataListView_OpModes.Items[i].SubItems[0].Text != "S-0-0285")
@@ -1265,7 +1265,7 @@ namespace JALDERIO.ECAT
                         i++;
                     }
 
-                    if (GetSoESetParam((ushort)285, ref this.mPar))
+                    if (GetSoESetParam(285, ref this.mPar))
                     {
                         String s = this.dataListView_OpModes.Items[i].SubItems[2].Text;
                         s = s.Substring(0, s.IndexOf(" "));
@@ -1277,7 +1277,7 @@ namespace JALDERIO.ECAT
                         { setError = true; }
                     }
                 }
-                if (idnListOfAll.Contains((ushort)286))
+                if (idnListOfAll.Contains(286))
                 {
                     i = 0;
                     while (this.dataListView_OpModes.Items[i].SubItems[0].Text != "S-0-0286")
@@ -1285,7 +1285,7 @@ namespace JALDERIO.ECAT
                         i++;
                     }
 
-                    if (GetSoESetParam((ushort)286, ref this.mPar))
+                    if (GetSoESetParam(286, ref this.mPar))
                     {
                         String s = this.dataListView_OpModes.Items[i].SubItems[2].Text;
                         s = s.Substring(0, s.IndexOf(" "));
@@ -1297,7 +1297,7 @@ namespace JALDERIO.ECAT
                         { setError = true; }
                     }
                 }
-                if (idnListOfAll.Contains((ushort)287))
+                if (idnListOfAll.Contains(287))
                 {
                     i = 0;
                     while (this.dataListView_OpModes.Items[i].SubItems[0].Text != "S-0-0287")
@@ -1305,7 +1305,7 @@ namespace JALDERIO.ECAT
                         i++;
                     }
 
-                    if (GetSoESetParam((ushort)287, ref this.mPar))
+                    if (GetSoESetParam(287, ref this.mPar))
                     {
                         String s = this.dataListView_OpModes.Items[i].SubItems[2].Text;
                         s = s.Substring(0, s.IndexOf(" "));
@@ -1362,7 +1362,7 @@ namespace JALDERIO.ECAT
                 }
 
                 //set AT and MDT in slave
-                if (idnListOfAll.Contains((ushort)16))
+                if (idnListOfAll.Contains(16))
                 {
                     if (GetSoESetParam(0x0010, ref this.mPar))
                     {
@@ -1372,7 +1372,7 @@ namespace JALDERIO.ECAT
                     else
                         setError = true;
                 }
-                if (idnListOfAll.Contains((ushort)24))
+                if (idnListOfAll.Contains(24))
                 {
                     if (GetSoESetParam(0x0018, ref this.mPar))
                     {
