@@ -667,19 +667,19 @@ namespace JALDERIO.ECAT
 
             switch ((ushort)sl.ALStCode)
             {
-                case (ushort)0x0000:
-                case (ushort)0x001D:
-                case (ushort)0x001E:
-                case (ushort)0x0024:
-                case (ushort)0x0025:
-                case (ushort)0x0045:
+                case 0x0000:
+                case 0x001D:
+                case 0x001E:
+                case 0x0024:
+                case 0x0025:
+                case 0x0045:
                     this.textB_ErrCode.Text = sl.ALStCode.ToString();
                     break;
                 default:
                     break;
             }
 
-            if ((ushort)sl.ALStCode == 0)
+            if (sl.ALStCode == 0)
             {
                 this.textBox_StateMachineErrorMsg.Visible = false;
                 this.label_StateMachineErrorMsg.Visible = false;
