@@ -47,7 +47,7 @@ namespace JALDERIO.ECAT
 				}
 				else
 				{
-					VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17A", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Exclamation , VELRETORMessageBoxDefaultButton.Button1);
+					VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17A", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Exclamation , VELRETORMessageBoxDefaultButton.Button1);
 					nctPanel_AllPDOs.Visible = false;
 				}
 			}
@@ -87,7 +87,7 @@ namespace JALDERIO.ECAT
 						}
 						else
 						{
-							VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17B", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button1);
+							VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17B", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Exclamation, VELRETORMessageBoxDefaultButton.Button1);
 						}
                     }
 				}
@@ -368,7 +368,7 @@ namespace JALDERIO.ECAT
 					{
 						if (slaveSMList[dataListView_SyncManList.CurrentRowIndex].chEnable == 1)
 						{
-							if (VELRETORMessageBox.Show((Control)null, "The SyncManager is enabled!\nWould like to disable it?", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo,VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
+							if (VELRETORMessageBox.Show(null, "The SyncManager is enabled!\nWould like to disable it?", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo,VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
 							{
 								slaveSMList[dataListView_SyncManList.CurrentRowIndex].chEnable = 0;
                                 filldListView_SyncManList();
@@ -376,7 +376,7 @@ namespace JALDERIO.ECAT
 						}
 						else
 						{
-                            if (VELRETORMessageBox.Show((Control)null, "The SyncManager is disabled!\nWould like to enable it?", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
+                            if (VELRETORMessageBox.Show(null, "The SyncManager is disabled!\nWould like to enable it?", CommonText.TextQuestion, VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                             {
                                 slaveSMList[dataListView_SyncManList.CurrentRowIndex].chEnable = 1;
                                 filldListView_SyncManList();
