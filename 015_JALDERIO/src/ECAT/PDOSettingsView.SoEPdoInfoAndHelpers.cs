@@ -107,7 +107,7 @@ namespace JALDERIO.ECAT
             {
                 NCTProgressBarBox.SetValue(100);
 
-                enableControls((slRef.ALstate & (tALStatus)(~tALStatus.Error)) <= tALStatus.PreOp);
+                enableControls((slRef.ALstate & (~tALStatus.Error)) <= tALStatus.PreOp);
 
                 for (byte drivNo = 0; drivNo <= slRef.mailSoE.GetMaxDriveNo; drivNo++)
                 {
@@ -320,7 +320,7 @@ namespace JALDERIO.ECAT
         {
             try
             {
-                oEntry = new Entry(iObject.Name[0].Value, HexDecValueToUint(iObject.Index), (byte)0, (uint)iObject.BitSize, SlType.UNKNOWN);
+                oEntry = new Entry(iObject.Name[0].Value, HexDecValueToUint(iObject.Index), 0, (uint)iObject.BitSize, SlType.UNKNOWN);
                 oEntry.dataType = iObject.Type;
             }
 
@@ -682,7 +682,7 @@ namespace JALDERIO.ECAT
                 return false;
             }
 
-            if (((slRef.ALstate & (tALStatus)(~tALStatus.Error))) != tALStatus.PreOp && slRef.Connected)
+            if (((slRef.ALstate & (~tALStatus.Error))) != tALStatus.PreOp && slRef.Connected)
             {
                 VELRETORMessageBox.Show(null, "PDO settings are changeable only in PreOp state!", CommonText.TextWarning, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Warning);
                 return false;
