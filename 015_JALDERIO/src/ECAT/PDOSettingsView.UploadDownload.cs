@@ -18,7 +18,7 @@ namespace JALDERIO.ECAT
             {
                 stPdoUpload = pdoUploadStates.stStart;
                 stErrString = "";
-                timeoutCounter = (int)(10); // 500ms
+                timeoutCounter = 10; // 500ms
                 upLoadedPDOList?.Clear();
                 while (pdoUploadIsRunning)
                 {
@@ -609,7 +609,7 @@ namespace JALDERIO.ECAT
                                                     pdo.entries = new List<Entry>();
                                                 }
                                                 byte[] dataBuff = tEntry.GetValue(tCoEData.dataSw.Value);
-                                                uint value = (uint)BitConverter.ToUInt16(dataBuff, 2);
+                                                uint value = BitConverter.ToUInt16(dataBuff, 2);
                                                 Entry entry = new Entry("", value, dataBuff[1], dataBuff[0], SlType.UNKNOWN);
                                                 pdo.entries.Add(entry);
                                                 if (tEntry.InfoReqState == InfoState.Err || tEntry.InfoReqState == InfoState.NotExist)
@@ -667,7 +667,7 @@ namespace JALDERIO.ECAT
                                     {
                                         tCoEEntry tE = tSdo.EntryList[(byte)e.subindex];
                                         e.name = tE.Description;
-                                        e.dataType = EcatDataTypes.GetType((int)tE.DataType) == null ? "UNKNOWN" : EcatDataTypes.GetType((int)tE.DataType).NameXml;
+                                        e.dataType = EcatDataTypes.GetType(tE.DataType) == null ? "UNKNOWN" : EcatDataTypes.GetType(tE.DataType).NameXml;
                                     }
                                     else
                                     {
