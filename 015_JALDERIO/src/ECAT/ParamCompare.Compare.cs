@@ -245,14 +245,14 @@ namespace JALDERIO.ECAT
                 #region Build basic lists
                 //FileInfo
                 TreeNode root_FileInfo_A = new TreeNode("FileInfo (" + deviceIdentifier_A + ")");
-                foreach (string tF1 in fileInfo_A) { root_FileInfo_A.Nodes.Add((string)tF1); }
+                foreach (string tF1 in fileInfo_A) { root_FileInfo_A.Nodes.Add(tF1); }
                 TreeNode root_FileInfo_B = new TreeNode("FileInfo (" + deviceIdentifier_B + ")");
-                foreach (string tF2 in fileInfo_B) { root_FileInfo_B.Nodes.Add((string)tF2); }
+                foreach (string tF2 in fileInfo_B) { root_FileInfo_B.Nodes.Add(tF2); }
                 //FileComment
                 TreeNode root_FileComment_A = new TreeNode("FileComment");
-                foreach (string tFComm1 in fileComment_A) { root_FileComment_A.Nodes.Add((string)tFComm1); }
+                foreach (string tFComm1 in fileComment_A) { root_FileComment_A.Nodes.Add(tFComm1); }
                 TreeNode root_FileComment_B = new TreeNode("FileComment");
-                foreach (string tFComm2 in fileComment_B) { root_FileComment_B.Nodes.Add((string)tFComm2); }
+                foreach (string tFComm2 in fileComment_B) { root_FileComment_B.Nodes.Add(tFComm2); }
                 //Init Commands
                 TreeNode root_StartUp_A;
                 TreeNode root_StarupA_A;
