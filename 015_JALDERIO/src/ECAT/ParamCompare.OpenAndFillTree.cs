@@ -60,7 +60,7 @@ namespace JALDERIO.ECAT
                                 {//old file type
                                     if (!((mailProt_Temp & MailProt.SOE) == MailProt.SOE ^ (mailProt_Temp & MailProt.COE) == MailProt.COE))
                                     {
-                                        VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0AD" + "\nInvalid protocol!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0AD" + "\nInvalid protocol!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                         return false;
                                     }
 
@@ -71,7 +71,7 @@ namespace JALDERIO.ECAT
                                             ref fileVers, ref paramList_DRV, ref cfgPInfo, ref initCmdList_DRV, ref initCmdChkList_DRV);
                                         if (errMessage != "")
                                         {
-                                            VELRETORMessageBox.Show((Control)null, errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                            VELRETORMessageBox.Show(null, errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                             return false;
                                         }
                                         else
@@ -135,7 +135,7 @@ namespace JALDERIO.ECAT
                                     }
                                     else
                                     {
-                                        VELRETORMessageBox.Show((Control)null, "Invalid protocol!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                        VELRETORMessageBox.Show(null, "Invalid protocol!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                         return false;
                                     }
 
@@ -150,7 +150,7 @@ namespace JALDERIO.ECAT
                                             out fileVers, out fileComment_Temp, out objDict_COE, out initCmdDatas_Temp, out initCmdHeads_Temp);
                                         if (errMessage != "")
                                         {
-                                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_IMPORT + "\n" + errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_IMPORT + "\n" + errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                             return false;
                                         }
                                         else
@@ -174,7 +174,7 @@ namespace JALDERIO.ECAT
                                             ref fileComment_Temp, out fileVers, out paramList_DRV, out initCmdHeads_Temp, out initCmdDatas_Temp);
                                         if (errMessage != "")
                                         {
-                                            VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_IMPORT + "\n" + errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                            VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_IMPORT + "\n" + errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                             return false;
                                         }
                                         else
@@ -194,7 +194,7 @@ namespace JALDERIO.ECAT
                                 }
                                 else
                                 {
-                                    VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0AD" + "\nInvalid protocol!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0AD" + "\nInvalid protocol!", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                     return false;
                                 }
 
@@ -206,7 +206,7 @@ namespace JALDERIO.ECAT
                                     str += loadResult[i] + "\n";
                                 if (loadResult.Count > 10)
                                     str += "...";
-                                VELRETORMessageBox.Show((Control)null, str, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBox.Show(null, str, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                 break;
                             case "OLD":
                             case "DRV":
@@ -305,7 +305,7 @@ namespace JALDERIO.ECAT
                                 }
                                 else
                                 {
-                                    VELRETORMessageBox.Show((Control)null, errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show(null, errMessage, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                     return false;
                                 }
                             case "BIN":
@@ -347,12 +347,12 @@ namespace JALDERIO.ECAT
                                 }
                                 else
                                 {
-                                    VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_IMPORT, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                    VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_IMPORT, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                     return false;
                                 }
                                 break;
                             case "XML": //TwinCAT
-                                if (VELRETORMessageBox.Show((Control)null, "This file will be considered as TwinCAT startup file!", "Info", VELRETORMessageBoxButtons.OKCancel, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.OK)
+                                if (VELRETORMessageBox.Show(null, "This file will be considered as TwinCAT startup file!", "Info", VELRETORMessageBoxButtons.OKCancel, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.OK)
                                 {
                                     if (ConfigurationView.TwinCAT_StartUp_Import_V2(fDS.FileName, null, ref initCmdHeads_Temp, ref initCmdDatas_Temp, false))
                                     {
@@ -377,7 +377,7 @@ namespace JALDERIO.ECAT
                                     }
                                     else
                                     {
-                                        VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B9", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);//XML import error
+                                        VELRETORMessageBox.Show(null, ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0B9", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);//XML import error
                                         return false;
                                     }
                                 }
@@ -388,7 +388,7 @@ namespace JALDERIO.ECAT
 
                                 break;
                             default:
-                                VELRETORMessageBox.Show((Control)null, "Unknown file extension: " + fileType, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                                VELRETORMessageBox.Show(null, "Unknown file extension: " + fileType, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                                 return false;
                         }
 
@@ -429,7 +429,7 @@ namespace JALDERIO.ECAT
             }
             catch
             {
-                VELRETORMessageBox.Show((Control)null, ZentaDex_Resource.PAR_TXT_FILEFORMATUNKNOWN, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ZentaDex_Resource.PAR_TXT_FILEFORMATUNKNOWN, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 return false;
             }
         }
@@ -598,13 +598,13 @@ namespace JALDERIO.ECAT
                 }
                 else
                 {//Unknown Protocol
-                    VELRETORMessageBox.Show((Control)null, "Unknown protocol!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C8", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "Unknown protocol!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C8", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
 
                 //Display NULL error
                 if (nullPointer)
                 {
-                    VELRETORMessageBox.Show((Control)null, "NULL parameter was found!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0AF", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "NULL parameter was found!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0AF", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
 
                 //Color error
@@ -619,7 +619,7 @@ namespace JALDERIO.ECAT
                 {
                     root3.ForeColor = colorErrF;
                     root3.BackColor = colorErrB;
-                    VELRETORMessageBox.Show((Control)null, "Startup reading error occured!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C6", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                    VELRETORMessageBox.Show(null, "Startup reading error occured!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C6", CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                 }
 
                 //IF BINARY FILE
@@ -646,7 +646,7 @@ namespace JALDERIO.ECAT
             {
                 listsOk_A = false;
                 listsOk_B = false;
-                VELRETORMessageBox.Show((Control)null, ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                VELRETORMessageBox.Show(null, ex.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
             }
         }
 
