@@ -417,8 +417,8 @@ namespace JALDERIO.ECAT
                                         }
                                     }
                                     if ((sl.vendId == 0x0000052e) && (sl.prodCode == 100) &&
-                                        !(sl.mailSoE.GetIDNList()).Contains((ushort)30) &&
-                                        !(sl.mailSoE.GetIDNList()).Contains((ushort)31) &&
+                                        !(sl.mailSoE.GetIDNList()).Contains(30) &&
+                                        !(sl.mailSoE.GetIDNList()).Contains(31) &&
                                         sl.mailSoE.GetSoEPar(32789, 0, ref par))
                                     {   // Slave has ident #32789 (Sw version), check it
                                         if (par != null)
