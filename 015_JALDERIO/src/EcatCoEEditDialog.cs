@@ -346,7 +346,7 @@ namespace JALDERIO
                 {
                     case (UInt16)tCoEEntry.CoeTypes.INT8:
                         sbyte src8 = (sbyte)iData[0];
-                        str = (iTargetBase == 10) ? Convert.ToString((Int16)src8, iTargetBase) : Convert.ToString(iData[0], iTargetBase);
+                        str = (iTargetBase == 10) ? Convert.ToString(src8, iTargetBase) : Convert.ToString(iData[0], iTargetBase);
                         break;
                     case (UInt16)tCoEEntry.CoeTypes.INT16:
                         Int16 src16 = BitConverter.ToInt16(iData, 0);
