@@ -556,7 +556,7 @@ namespace JALDERIO
                 return (byte)transIndex;
             }
             else
-                return (byte)30;
+                return 30;
         }
 
         /// <summary>
@@ -877,7 +877,7 @@ namespace JALDERIO
             //DC (durchgereicht)
             xmlDcOptList = null;
 
-            xmlMbxProtocols = (MailProt)0;
+            xmlMbxProtocols = 0;
         }
 
         /// <summary>
