@@ -4389,14 +4389,14 @@ namespace JALDERIO
 											sx.xmlPreserveSiiData = xmlPreserveData;
 											if (xmlEepromBootStrap.Length == 16)
 											{
-												sx.mailInBoot = new SM("MailBoxIn_Boot", (ushort)0, 1);
+												sx.mailInBoot = new SM("MailBoxIn_Boot", 0, 1);
 												sx.mailInBoot.physStartAddr = ushort.Parse(xmlEepromBootStrap.Substring(10, 2) + xmlEepromBootStrap.Substring(8, 2), System.Globalization.NumberStyles.HexNumber);
 												sx.mailInBoot.length = 8u * ushort.Parse(xmlEepromBootStrap.Substring(14, 2) + xmlEepromBootStrap.Substring(12, 2), System.Globalization.NumberStyles.HexNumber);
 												sx.mailInBoot.defSize = ushort.Parse(xmlEepromBootStrap.Substring(14, 2) + xmlEepromBootStrap.Substring(12, 2), System.Globalization.NumberStyles.HexNumber);
 												sx.mailInBoot.controlByte = sx.mail ? sx.mailIn.controlByte : (byte)0x22;
 												sx.mailInBoot.chEnable = 1;
 
-												sx.mailOutBoot = new SM("MailBoxOut_Boot", (ushort)0, 0);
+												sx.mailOutBoot = new SM("MailBoxOut_Boot", 0, 0);
 												sx.mailOutBoot.physStartAddr = ushort.Parse(xmlEepromBootStrap.Substring(2, 2) + xmlEepromBootStrap.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
 												sx.mailOutBoot.length = 8u * ushort.Parse(xmlEepromBootStrap.Substring(6, 2) + xmlEepromBootStrap.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
 												sx.mailOutBoot.defSize = ushort.Parse(xmlEepromBootStrap.Substring(6, 2) + xmlEepromBootStrap.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
