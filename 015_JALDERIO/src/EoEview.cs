@@ -63,8 +63,8 @@ namespace JALDERIO
             {
                 if (c is VELRETORLabel)
                 {
-                    ((VELRETORLabel)(c as VELRETORLabel)).BackColor = this.BackColor;
-                    ((VELRETORLabel)(c as VELRETORLabel)).ForeColor = this.ForeColor;
+                    (c as VELRETORLabel).BackColor = this.BackColor;
+                    (c as VELRETORLabel).ForeColor = this.ForeColor;
                 }
             }
         }
