@@ -277,7 +277,7 @@ namespace JALDERIO
                 {
                     Invoke(new GeneralVoidDelegate(() =>
                     {
-                        VELRETORMessageBox.Show((Control)null, "EtherCAT window thread open error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17E\n" + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
+                        VELRETORMessageBox.Show(null, "EtherCAT window thread open error!\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17E\n" + e.Message, CommonText.TextError, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Error, VELRETORMessageBoxDefaultButton.Button1);
                         CMessages.SetMsgFromCSharp(MiriRel.CMessages.NCCMD.NCCMD_EVENT, MiriRel.CMessages.NCTOOL.NCEOL_SWITCH, 166, 0, 0, 0, 0.0, "EtherCAT window thread open error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC17E");
                     }));
                 }
