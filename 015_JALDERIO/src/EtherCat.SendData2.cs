@@ -47,7 +47,7 @@ namespace JALDERIO
 									foreach (var rSlot in sl.slotConfiguration.Keys)
 									{
 										tModule rModule = Modules.Find(lModule => lModule.vendorId == sl.vendId && lModule.ModuleIdent == sl.slotConfiguration[rSlot]);
-										if ((rModule != null) && ((long)rSlot < slots.Count))
+										if ((rModule != null) && (rSlot < slots.Count))
 										{
 											if (rModule.RxPDOs != null)
 											{
@@ -87,7 +87,7 @@ namespace JALDERIO
 											tModule mModule = Modules.Find(lModule => lModule.vendorId == sl.vendId && lModule.ModuleIdent == sl.slotConfiguration[rSlot]);
 											if (mModule != null)
 											{
-												if (mModule.ModulePdoGroup == rPdoGroup && ((long)rSlot < slots.Count))
+												if (mModule.ModulePdoGroup == rPdoGroup && (rSlot < slots.Count))
 												{
 													if (mModule.RxPDOs != null)
 													{
