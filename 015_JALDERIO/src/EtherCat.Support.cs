@@ -34,13 +34,13 @@ namespace JALDERIO
 				{
 					foreach (string ex in exceptionList)
 					{
-						MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ADVICE, 9, 166, (int)newSlave.physNum + 1, 0, 0, 0, ex);
+						MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ADVICE, 9, 166, newSlave.physNum + 1, 0, 0, 0, ex);
 					}
 				}
 
 				if (!pdoSettingOk)
 				{
-					MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ERROR, 9, 166, (int)newSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " PDO error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC118");
+					MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ERROR, 9, 166, newSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " PDO error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC118");
 					TelmeDor.VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n PDO error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC118", TelmeDor.CommonText.TextError, TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Stop, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
 
 					deviceReplacingOk &= ret;
@@ -59,7 +59,7 @@ namespace JALDERIO
 
 					if (b != (byte)ResultCoE.OK)
 					{
-						MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ERROR, 9, 166, (int)newSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " Startup error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11A");
+						MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ERROR, 9, 166, newSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + " Startup error! " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11A");
 						TelmeDor.VELRETORMessageBox.Show(this, ZentaDex_Resource.DEVICEREPLEACE_FAILED + "\n Startup error! \n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11A" + " (" + ser + ")", TelmeDor.CommonText.TextError, TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Stop, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
 
 						deviceReplacingOk &= ret;
@@ -72,7 +72,7 @@ namespace JALDERIO
 			}
 			catch
 			{
-				MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ERROR, 9, 166, (int)newSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC172");
+				MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ERROR, 9, 166, newSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.DEVICEREPLEACE_FAILED + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC172");
 
 				return false;
 			}
@@ -127,7 +127,7 @@ namespace JALDERIO
 								case "LW_EQ_HW_EQ_OR_G":
 									{
 
-										result = ((oldSlave.revNum & 0xFFFF) == (newSlave.revNum & 0xFFFF)) && !((uint)(oldSlave.revNum & 0xFFFF0000) > (uint)(newSlave.revNum & 0xFFFF0000));
+										result = ((oldSlave.revNum & 0xFFFF) == (newSlave.revNum & 0xFFFF)) && !((oldSlave.revNum & 0xFFFF0000) > (newSlave.revNum & 0xFFFF0000));
 										break;
 									}
 
@@ -141,7 +141,7 @@ namespace JALDERIO
 								case "HW_EQ_LW_EQ_OR_G":
 									{
 
-										result = ((oldSlave.revNum & 0xFFFF0000) == (newSlave.revNum & 0xFFFF0000)) && !((uint)(oldSlave.revNum & 0xFFFF) > (uint)(newSlave.revNum & 0xFFFF));
+										result = ((oldSlave.revNum & 0xFFFF0000) == (newSlave.revNum & 0xFFFF0000)) && !((oldSlave.revNum & 0xFFFF) > (newSlave.revNum & 0xFFFF));
 										break;
 									}
 
@@ -155,7 +155,7 @@ namespace JALDERIO
 						}
 						if (oldSlave.serNum != newSlave.serNum && newSlave.xmlCheckSerialNo == "EQ")
 						{
-							MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ERROR, 9, 166, (int)newSlave.physNum + 1, 0, 0, 0, "Device replacing is forbidden by SerialNo!" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11B");
+							MiriRel.CMessages.SetMsgFromCSharp((int)MiriRel.SEVERITY_CODES.ERROR, 9, 166, newSlave.physNum + 1, 0, 0, 0, "Device replacing is forbidden by SerialNo!" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC11B");
 							result = false;
 						}
 					}
@@ -474,7 +474,7 @@ namespace JALDERIO
 							}
 							if (sl.dcSyncUsed == true)
 							{
-								SlaveSettings.SetDcSync(i_n, 0, (int)sl.dcConf.assignActivate);
+								SlaveSettings.SetDcSync(i_n, 0, sl.dcConf.assignActivate);
 								SlaveSettings.SetDcSync(i_n, 1, sl.dcConf.cycleT0);
 								SlaveSettings.SetDcSync(i_n, 2, sl.dcConf.shiftT0);
 								SlaveSettings.SetDcSync(i_n, 3, sl.dcConf.cycleT1);
