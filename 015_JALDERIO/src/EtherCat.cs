@@ -939,7 +939,7 @@ namespace JALDERIO
 
 		        byte[] valStat = new byte[1];
 
-                valStat[0] = (byte)0;
+                valStat[0] = 0;
                 SlaveInfo.GetSlData(ref valStat, 1, i, (int)SlaveInfo.SlData.Connected);
                 if (valStat[0] == 1)
                     slconn = true;
@@ -961,7 +961,7 @@ namespace JALDERIO
 						sl.Deleted = false;
 						sl.physNum = i;
 
-						valStat[0] = (byte) 0;
+						valStat[0] = 0;
 						SlaveInfo.GetSlData(ref valStat, 1, sl.physNum, (int)SlaveInfo.SlData.DeviceControl);
                         if ((valStat[0] & 0x1) == 0x1)
                             sl.Disabled = true;
@@ -1028,7 +1028,7 @@ namespace JALDERIO
                                     slave[i].revNum, slave[i].serNum, slave[i].vendorId, i, slave[i].mailProt);
                     newSlave.Connected = slconn;
 
-                    valStat[0] = (byte) 0;
+                    valStat[0] = 0;
                     SlaveInfo.GetSlData(ref valStat, 1, i, (int)SlaveInfo.SlData.DeviceControl);
                     if ((valStat[0] & 0x1) == 0x1)
                         newSlave.Disabled = true;
