@@ -966,9 +966,9 @@ namespace JALDERIO
                             valStr = valStr.Remove(0, 2);
                             valStr = valStr.Replace("-", "");
                             valStr = valStr.Trim();
-                            newVal = BitConverter.GetBytes((Int16)Convert.ToSByte(valStr, 16));
+                            newVal = BitConverter.GetBytes(Convert.ToSByte(valStr, 16));
                         }
-                        else newVal = BitConverter.GetBytes((Int16)Convert.ToSByte(valStr, 10));
+                        else newVal = BitConverter.GetBytes(Convert.ToSByte(valStr, 10));
                         break;
                     case 0x0003:        // Int16
                         oBitLen = 16;
@@ -1028,7 +1028,7 @@ namespace JALDERIO
                             valStr = valStr.Remove(0, 2);
                             valStr = valStr.Replace("-", "");
                             valStr = valStr.Trim();
-                            newVal = (BitConverter.GetBytes((Int16)Convert.ToByte(valStr, 2)));
+                            newVal = (BitConverter.GetBytes(Convert.ToByte(valStr, 2)));
                         }
                         else throw new ArgumentNullException();
                         break;
@@ -1385,14 +1385,14 @@ namespace JALDERIO
                     if (ReadXmlDictionaryFromFile(parentSl, out errMsg) && BuildCoEParamsFromDictionary(parentSl, out errMsg))
                     {
                         VELRETORMessageBox.Show(null, "Object Dictionary reading: OK", "Info", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
-                        CMessages.SetMsgFromCSharp(0, 9, 167, parentSl.physNum + 1, 0, 0, (double)0, " Object Dictionary reading: OK");
+                        CMessages.SetMsgFromCSharp(0, 9, 167, parentSl.physNum + 1, 0, 0, 0, " Object Dictionary reading: OK");
                         listState = InfoState.Rdy;
                         paramsFromXmlDictionary = true;
                         dicionaryAlreadyFailed = false;
                         dicionaryInProcress = false;
                         return true;
                     }
-                    CMessages.SetMsgFromCSharp(0, 9, 167, parentSl.physNum + 1, 0, 0, (double)0, ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + errMsg);
+                    CMessages.SetMsgFromCSharp(0, 9, 167, parentSl.physNum + 1, 0, 0, 0, ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + errMsg);
                     listState = InfoState.NotExist;
                     paramsFromXmlDictionary = false;
                     dicionaryAlreadyFailed = true;
@@ -1540,7 +1540,7 @@ namespace JALDERIO
 
                                                     String errS = "SubItem has less than two Items! INDEX: 0x" + coeSdo.IndexString(0) +
                                                               "\n" + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0D2";
-                                                    CMessages.SetMsgFromCSharp(0, 9, 167, pSlave.physNum + 1, 0, 0, (double)0, ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + errS);
+                                                    CMessages.SetMsgFromCSharp(0, 9, 167, pSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + errS);
                                                 }
 
                                                 coeSdo.SetObjectName = obj.Name[0].Value;
@@ -1602,7 +1602,7 @@ namespace JALDERIO
                                                                     oErrMessage = "Aborted...";
                                                                     return false;
                                                                 }
-                                                                CMessages.SetMsgFromCSharp(0, 9, 167, pSlave.physNum + 1, 0, 0, (double)0, ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + errS);
+                                                                CMessages.SetMsgFromCSharp(0, 9, 167, pSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + errS);
                                                             }
 
                                                             tCoEEntry newEntry = new tCoEEntry(objSubIndex);
@@ -1686,7 +1686,7 @@ namespace JALDERIO
                                                                                     oErrMessage = "Aborted...";
                                                                                     return false;
                                                                                 }
-                                                                                CMessages.SetMsgFromCSharp(0, 9, 167, pSlave.physNum + 1, 0, 0, (double)0, ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + errS);
+                                                                                CMessages.SetMsgFromCSharp(0, 9, 167, pSlave.physNum + 1, 0, 0, 0, ZentaDex_Resource.PAR_ERR_OBJDICTERROR + "\n" + errS);
                                                                             }
 
                                                                             
