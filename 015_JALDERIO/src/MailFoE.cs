@@ -147,7 +147,7 @@ namespace JALDERIO
                     }
                     break;
                 case downloadStates.AckInd:
-                    if (Convert.ToBoolean(AlnoTo.Direct.EtherCAT.MailBox.ECatMailRead(ref respArray, ref respstate, (int)sl.mailInBoot.defSize, sl.physNum)))
+                    if (Convert.ToBoolean(AlnoTo.Direct.EtherCAT.MailBox.ECatMailRead(ref respArray, ref respstate, sl.mailInBoot.defSize, sl.physNum)))
                     {
                         switch ((AlnoTo.Direct.EtherCAT.MailBox.MBDataState)respstate)
                         {
