@@ -2459,7 +2459,7 @@ namespace JALDERIO
                                 }
                                 else
                                 {
-                                    oPBarValue = pBarMaximum > 1 ? (int)Math.Floor(100.0 * ((double)i / pBarMaximum)) : 0;
+                                    oPBarValue = pBarMaximum > 1 ? (int)Math.Floor(100.0 * (i / pBarMaximum)) : 0;
                                 }
                                 return true;
                             }
