@@ -605,7 +605,7 @@ namespace JALDERIO
                         tb = br.ReadByte() > 0;
                         s.chEnable = br.ReadByte();
                         tb = br.ReadByte() > 0;
-                        uint exPdocounter = (uint)0x682;
+                        uint exPdocounter = 0x682;
                         while ((pc = br.ReadInt32()) != 99)
                         {
 
@@ -1618,7 +1618,7 @@ namespace JALDERIO
             {
                 s = tALStatus.Bootstrap.ToString();
             }
-            if ((ALstate & tALStatus.Error) == tALStatus.Error && (ushort)ALStCode != 0)
+            if ((ALstate & tALStatus.Error) == tALStatus.Error && ALStCode != 0)
             {
                 s = s + " Error:" + ALStCode.ToString();
             }
@@ -1645,7 +1645,7 @@ namespace JALDERIO
                     }
                     if (Convert.ToBoolean(AlnoTo.Direct.EtherCAT.SlaveInfo.GetSlData(ref val, 2, physNum, 7)))
                     {
-                        return (int)val[1];
+                        return val[1];
                     }
                     else
                     {
