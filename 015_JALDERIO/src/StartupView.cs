@@ -986,7 +986,7 @@ namespace JALDERIO
                                     (byte)CMessages.enumRefresh.MSGBAR_ALL,
                                     (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                                     (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,
-                                    (char)((int)actualSlave.physNum + 1), 0, 0, 0,
+                                    (char)(actualSlave.physNum + 1), 0, 0, 0,
                                     "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", 0x" + tempHead.Index.ToString("X4") + ":" + tempHead.SubIndex.ToString("X2") + ", " + ZentaDex_Resource.STARTUP_INITCMDMODERROR + " " + ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC039");
                             }
                             // modify the start up list
@@ -3267,7 +3267,7 @@ namespace JALDERIO
                 CMessages.SetMsgFromCSharp((byte)CMessages.enumRefresh.MSGBAR_ALL,
                                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,
-                                   (char)((int)actualSlave.physNum + 1), 0, 0, 0,
+                                   (char)(actualSlave.physNum + 1), 0, 0, 0,
                                    "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", Prot:" + mailT + ", " + strOperation +
                                    ", " + indexToStr(iInitCmdHead.MailType, iInitCmdHead.Index, iInitCmdHead.SubIndex) + ", " + ((extraString == null) ? "" : extraString));
                 
@@ -3277,7 +3277,7 @@ namespace JALDERIO
                 CMessages.SetMsgFromCSharp((byte)CMessages.enumRefresh.MSGBAR_ALL,
                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,
-                   (char)((int)actualSlave.physNum + 1), 0, 0, 0,
+                   (char)(actualSlave.physNum + 1), 0, 0, 0,
                    ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C1 " + ex.Message);
             }
         }
@@ -3298,7 +3298,7 @@ namespace JALDERIO
                     CMessages.SetMsgFromCSharp((byte)CMessages.enumRefresh.MSGBAR_ALL,
                                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,                                   
-                                   (char)((int)actualSlave.physNum + 1), 0, 0, 0,
+                                   (char)(actualSlave.physNum + 1), 0, 0, 0,
                                    "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", Prot: SoE, " + indexToStr((byte)MailTypes.ECT_MBXPROT_SOE, iPar.GetIDNNum(), iCh) +
                                    ((iName != "") ? " '"+ iName +"' " : "") +
                                    ZentaDex_Resource.PARLOG_MSG_WRITING +
@@ -3310,7 +3310,7 @@ namespace JALDERIO
                     CMessages.SetMsgFromCSharp((byte)CMessages.enumRefresh.MSGBAR_ALL,
                                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,
-                                   (char)((int)actualSlave.physNum + 1), 0, 0, 0,
+                                   (char)(actualSlave.physNum + 1), 0, 0, 0,
                                    "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", Prot: SoE, " + indexToStr((byte)MailTypes.ECT_MBXPROT_SOE, iPar.GetIDNNum(), iCh) +
                                    ((iName != "") ? " '" + iName + "' " : "") +
                                    ZentaDex_Resource.PARLOG_MSG_WRITING +
@@ -3322,7 +3322,7 @@ namespace JALDERIO
                 CMessages.SetMsgFromCSharp((byte)CMessages.enumRefresh.MSGBAR_ALL,
                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,
-                   (char)((int)actualSlave.physNum + 1), 0, 0, 0,
+                   (char)(actualSlave.physNum + 1), 0, 0, 0,
                    ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C2 " + ex.Message);
             }
         }
@@ -3352,7 +3352,7 @@ namespace JALDERIO
                 CMessages.SetMsgFromCSharp((byte)CMessages.enumRefresh.MSGBAR_ALL,
                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,
-                   (char)((int)actualSlave.physNum + 1), 0, 0, 0,
+                   (char)(actualSlave.physNum + 1), 0, 0, 0,
                    "STARTUP, (" + (actualSlave.physNum + 1).ToString() + ") " + ZentaDex_Resource.DEVICE + ", Prot: CoE, 0x" + iIndex.ToString("X4") + ":" + iSubindex.ToString("X2") +
                    ((iName != "") ? " '" + iName + "' " : "") +
                    ZentaDex_Resource.PARLOG_MSG_WRITING +
@@ -3364,7 +3364,7 @@ namespace JALDERIO
                 CMessages.SetMsgFromCSharp((byte)CMessages.enumRefresh.MSGBAR_ALL,
                    (byte)CMessages.enumErrorNumber.MBAPP_ERR,
                    (byte)CMessages.enumMessageCode.ADDITIONAL_MESSAGE,
-                   (char)((int)actualSlave.physNum + 1), 0, 0, 0,
+                   (char)(actualSlave.physNum + 1), 0, 0, 0,
                    ZentaDex_Resource.SOE_ERR_ERRORCODE + " 0xC0C3 " + ex.Message);
             }
         }
