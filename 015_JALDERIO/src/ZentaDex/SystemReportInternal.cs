@@ -548,7 +548,7 @@ namespace ZentaDex
 					if (iSoEParam.Name != null && iSoEParam.Name != "SpeedOffset")
 					{
 						val = (iSoEParam.GetData() == null ? "N/A" : iSoEParam.GetData()[0]);
-						oEcatProperty.Add("Drive type"); oEcatValue.Add(EtherCat.DescriptionCodeToDriveType(iSoEParam) + " (" + val + ") " + EtherCat.GetDevicePortType((int)iSl.physNum));
+						oEcatProperty.Add("Drive type"); oEcatValue.Add(EtherCat.DescriptionCodeToDriveType(iSoEParam) + " (" + val + ") " + EtherCat.GetDevicePortType(iSl.physNum));
 					}
 					else
 					{
