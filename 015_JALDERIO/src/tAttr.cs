@@ -133,7 +133,7 @@ namespace JALDERIO
             attrjoin[2] |= (byte)((byte)dType << 4);
 
             //Dezimalpunkt
-            attrjoin[3] = (byte)(decimalPoint);
+            attrjoin[3] = decimalPoint;
 
             //P-Schutz
             if (writeProtPOp)
