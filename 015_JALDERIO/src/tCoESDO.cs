@@ -105,13 +105,13 @@ namespace JALDERIO
                 {
                     inData = new byte[length];
                     Array.Clear(inData, 0, inData.Length);
-                    Array.Copy(iData, iStartIdx, inData, 0, (int)iLen);
+                    Array.Copy(iData, iStartIdx, inData, 0, iLen);
                 }
                 else if (varLength)
                 {
                     inData = new byte[iLen];
                     Array.Clear(inData, 0, inData.Length);
-                    Array.Copy(iData, iStartIdx, inData, 0, (int)iLen);
+                    Array.Copy(iData, iStartIdx, inData, 0, iLen);
                 }
                 else
                 {
@@ -234,7 +234,7 @@ namespace JALDERIO
                     iStartIdx += 2;
                     try
                     {
-                        maxSubIndex = (byte)iData[iStartIdx];
+                        maxSubIndex = iData[iStartIdx];
                     }
                     catch
                     {
@@ -317,7 +317,7 @@ namespace JALDERIO
             {
                 if (iLen > 0x01)
                 {
-                    subIndex = (byte)iData[iStartIdx];
+                    subIndex = iData[iStartIdx];
                     iStartIdx++;
                     if (entries.ContainsKey(subIndex))
                     {
@@ -1190,7 +1190,7 @@ namespace JALDERIO
                     }
                 case (UInt16)CoEDataType.Int8:
                     {
-                        writeValue[0] = BitConverter.GetBytes((short)Convert.ToSByte(iTextVal, numBase))[0];
+                        writeValue[0] = BitConverter.GetBytes(Convert.ToSByte(iTextVal, numBase))[0];
                         break;
                     }
                 case (UInt16)CoEDataType.Int16:
