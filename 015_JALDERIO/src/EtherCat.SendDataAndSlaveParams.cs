@@ -31,17 +31,17 @@ namespace JALDERIO
 				{
 					if (numSl < numSlave && sl.Connected)
 					{
-						int num = 0;
+						int fmmuIndex = 0;
 						foreach (FMMU fm in sl.fmmu)
 						{
 							byte[] fmmuData = fm.GetData();
 							
-							AlnoTo.Direct.EtherCAT.SlaveSettings.SetFmmu(ref fmmuData, num, numSl, (byte)fm.name);
+							AlnoTo.Direct.EtherCAT.SlaveSettings.SetFmmu(ref fmmuData, fmmuIndex, numSl, (byte)fm.name);
 
 							foreach (SM smm in fm.sm)   // configure SMs
 							{
 								byte[] smData = smm.GetData();
-								AlnoTo.Direct.EtherCAT.SlaveSettings.SetSm(ref smData, smm.smid, numSl, num);
+								AlnoTo.Direct.EtherCAT.SlaveSettings.SetSm(ref smData, smm.smid, numSl, fmmuIndex);
 
 								foreach (PDO pdo in smm.pdos)   // configure PDOs
 								{
@@ -83,7 +83,7 @@ namespace JALDERIO
 									}
 								}
 							}
-							num++;
+							fmmuIndex++;
 						}
 						sl.conf = true;
 						foreach (SM smm in sl.extraSM)   // configure SMs
