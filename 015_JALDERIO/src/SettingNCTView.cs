@@ -382,11 +382,11 @@ namespace JALDERIO
       }
     }
     // ---------------------------------------------
-    private void fillNCCombo(int num, SlType typ)
+    private void fillNCCombo(int count, SlType typ)
     {
       dataListV.Columns[1].ComboList.Clear();
       dataListV.Columns[1].ComboList.Add(ZentaDex_Resource.NOTUSED, -1);
-      for (int i = 0; i < num; ++i)
+      for (int i = 0; i < count; ++i)
       {
         dataListV.Columns[1].ComboList.Add(sl.GetTypePLCString(i, typ), i);
       }
