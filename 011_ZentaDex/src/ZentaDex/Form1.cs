@@ -359,8 +359,8 @@ namespace ZentaDex
 
 		static TimeSpan GetTimeSpanFromFileTime(WinCEAPI.FILETIME time)
 		{
-			double num = ((ulong)time.DateTimeHigh << 32) + time.DateTimeLow;
-			return TimeSpan.FromMilliseconds(num * 1e-6);
+			double fileTime = ((ulong)time.DateTimeHigh << 32) + time.DateTimeLow;
+			return TimeSpan.FromMilliseconds(fileTime * 1e-6);
 		}
 
 		private void Form1_TimerTick(object sender, System.EventArgs e)
