@@ -158,8 +158,7 @@ namespace JALDERIO
         /// <returns>Dezimalzahl der Attribute (2^32)</returns>
         public uint GetAttrNum()//Stellt die 4-Byte-Attributdaten als uint-Zahl dar
         {
-            uint num = BitConverter.ToUInt32(GetsaveData(), 0);
-            return num;
+            return BitConverter.ToUInt32(GetsaveData(), 0);
         }
 
 
