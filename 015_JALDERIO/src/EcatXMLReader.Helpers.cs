@@ -288,8 +288,7 @@ namespace JALDERIO
             try
             {
                 MemoryStream ms = new MemoryStream(bmpData);
-                Bitmap bmp = new Bitmap(ms);
-                return bmp;
+                return new Bitmap(ms);
             }
             catch
             {
