@@ -45,14 +45,12 @@ namespace JALDERIO
 
             public bool stopConfigWin()
             {
-                bool retVal = false;
-                return retVal;
+                return false;
             }
 
             public bool startConfigWin()
             {
-                bool retVal = false;
-                return retVal;
+                return false;
             }
 
             // Package Name    : ECAT
