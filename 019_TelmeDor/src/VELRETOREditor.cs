@@ -246,39 +246,39 @@ namespace TelmeDor
 			this.textBox.MouseDown += new MouseEventHandler(textBox_MouseDown);
 			this.textBox.MouseUp += new MouseEventHandler(textBox_MouseUp);
 			this.textBox.DoubleClick += new EventHandler(TextBox_DoubleClick);
-			string text = "";
+			string line = "";
 			this.fWizardExists = true;
-			bool flag = false;
-			string text2 = "";
+			bool dotSeen = false;
+			string codeText = "";
 			try
 			{
 				if (File.Exists(Config.PathHelpHTM + "WizardCodes.ini"))
 				{
 					using (StreamReader streamReader = new StreamReader(Config.PathHelpHTM + "WizardCodes.ini"))
 					{
-						while ((text = streamReader.ReadLine()) != null)
+						while ((line = streamReader.ReadLine()) != null)
 						{
-							if (text.Length > 0 && !text.StartsWith("//", StringComparison.Ordinal))
+							if (line.Length > 0 && !line.StartsWith("//", StringComparison.Ordinal))
 							{
-								int num = 0;
-								int item = 0;
-								flag = false;
-								text2 = "";
-								for (int i = 0; i < text.Length; i++)
+								int code = 0;
+								int codeSign = 0;
+								dotSeen = false;
+								codeText = "";
+								for (int i = 0; i < line.Length; i++)
 								{
-									if (text[i] == Convert.ToChar("."))
+									if (line[i] == Convert.ToChar("."))
 									{
-										item = Convert.ToInt32(Convert.ToString(text[i + 1]));
-										flag = true;
+										codeSign = Convert.ToInt32(Convert.ToString(line[i + 1]));
+										dotSeen = true;
 									}
-									else if (!flag)
+									else if (!dotSeen)
 									{
-										text2 += Convert.ToString(text[i]);
+										codeText += Convert.ToString(line[i]);
 									}
 								}
-								num = Convert.ToInt32(text2);
-								this.gCodes.Add(num);
-								this.gCodesSign.Add(item);
+								code = Convert.ToInt32(codeText);
+								this.gCodes.Add(code);
+								this.gCodesSign.Add(codeSign);
 							}
 						}
 					}
@@ -293,21 +293,21 @@ namespace TelmeDor
 				string message = ex.Message;
 				this.fWizardExists = false;
 			}
-			string str = Config.PathNameSystem + "Config\\";
-			if (File.Exists(str + "unarytags.ini"))
+			string configPath = Config.PathNameSystem + "Config\\";
+			if (File.Exists(configPath + "unarytags.ini"))
 			{
-				List<string> list = new List<string>();
+				List<string> unaryTags = new List<string>();
 				try
 				{
-					using (StreamReader streamReader2 = new StreamReader(str + "unarytags.ini"))
+					using (StreamReader streamReader2 = new StreamReader(configPath + "unarytags.ini"))
 					{
-						string item2 = "";
-						while ((item2 = streamReader2.ReadLine()) != null)
+						string tag = "";
+						while ((tag = streamReader2.ReadLine()) != null)
 						{
-							list.Add(item2);
+							unaryTags.Add(tag);
 						}
 					}
-					HtmlElement.UnaryTagList = list;
+					HtmlElement.UnaryTagList = unaryTags;
 				}
 				catch (Exception ex2)
 				{
@@ -414,18 +414,18 @@ namespace TelmeDor
 				Params.FormTypeEnum type = Params.Channel[0].Type;
 				if (File.Exists(Config.PathHelpHTM + Config.LanguageHelp + "\\Wizard\\index.html"))
 				{
-					string text = "file://" + Config.PathHelpHTM + Config.LanguageHelp + "\\Wizard";
+					string indexUrl = "file://" + Config.PathHelpHTM + Config.LanguageHelp + "\\Wizard";
 					if (type == Params.FormTypeEnum.Lathe)
 					{
-						text += "\\indexlathe.html";
+						indexUrl += "\\indexlathe.html";
 					}
 					else
 					{
-						text += "\\index.html";
+						indexUrl += "\\index.html";
 					}
-					this.NextString = text;
-					this.CurrentIndex = text;
-					Uri url = new Uri(text);
+					this.NextString = indexUrl;
+					this.CurrentIndex = indexUrl;
+					Uri url = new Uri(indexUrl);
 					this.macroEditor.Url = url;
 				}
 			}
@@ -689,14 +689,14 @@ namespace TelmeDor
 		{
 			try
 			{
-				int num = -1;
+				int scrollPos = -1;
 				if (this.bneedrefresh)
 				{
 					this.textBox.SuspendLayout();
 					this.si.fMask = 4u;
 					if (WinCEAPI.APIGetScrollInfo(this.textBox.Handle, 1, ref this.si))
 					{
-						num = this.si.nPos;
+						scrollPos = this.si.nPos;
 					}
 					this.GetRowNumberCalc();
 				}
@@ -704,10 +704,10 @@ namespace TelmeDor
 				if (this.bneedrefresh)
 				{
 					this.GetRowNumberCalc();
-					if (this.textBox.GetType() == typeof(NumericTextBox) && WinCEAPI.APIGetScrollInfo(this.textBox.Handle, 1, ref this.si) && num != -1 && num != this.si.nPos)
+					if (this.textBox.GetType() == typeof(NumericTextBox) && WinCEAPI.APIGetScrollInfo(this.textBox.Handle, 1, ref this.si) && scrollPos != -1 && scrollPos != this.si.nPos)
 					{
-						WinCEAPI.APISetScrollPos(this.textBox.Handle, Orientation.Vertical, num, true);
-						WinCEAPI.SendMessage(this.textBox.Handle, 182, 0, num);
+						WinCEAPI.APISetScrollPos(this.textBox.Handle, Orientation.Vertical, scrollPos, true);
+						WinCEAPI.SendMessage(this.textBox.Handle, 182, 0, scrollPos);
 					}
 					this.textBox.ScrollToCaret();
 					this.textBox.ResumeLayout();
@@ -722,12 +722,12 @@ namespace TelmeDor
 
 		public int TextForefrontInsert(string strText)
 		{
-			int num = this.textBox.Text.LastIndexOf("\n", this.textBox.SelectionStart);
+			int prevLineBreak = this.textBox.Text.LastIndexOf("\n", this.textBox.SelectionStart);
 			if (strText == null)
 			{
-				return num;
+				return prevLineBreak;
 			}
-			this.textBox.Select(num + 1, 0);
+			this.textBox.Select(prevLineBreak + 1, 0);
 			return this.TextInsert(strText);
 		}
 
@@ -935,157 +935,157 @@ namespace TelmeDor
 				return 0;
 			}
 			string text = this.textBox.Text;
-			int num = 0;
-			string text2 = "";
-			int num2 = this.textBox.SelectionStart;
-			int num3 = num2;
-			int num4 = num3 + this.textBox.SelectionLength;
-			if (num3 == num4)
+			int numberedCount = 0;
+			string numberText = "";
+			int caretPos = this.textBox.SelectionStart;
+			int lineStart = caretPos;
+			int rangeEnd = lineStart + this.textBox.SelectionLength;
+			if (lineStart == rangeEnd)
 			{
-				num3 = 0;
-				num4 = textLength;
+				lineStart = 0;
+				rangeEnd = textLength;
 			}
-			int num5 = 0;
-			int num6 = -1;
-			if (num3 > 0)
+			int scanPos = 0;
+			int lineBreak = -1;
+			if (lineStart > 0)
 			{
-				num6 = text.LastIndexOf("\n", num3);
+				lineBreak = text.LastIndexOf("\n", lineStart);
 			}
-			if (num6 != -1)
+			if (lineBreak != -1)
 			{
-				num3 = num6 + 1;
+				lineStart = lineBreak + 1;
 			}
 			else
 			{
-				num3 = 0;
-				num6 = text.IndexOf("\n", num3);
-				if (num6 != -1)
+				lineStart = 0;
+				lineBreak = text.IndexOf("\n", lineStart);
+				if (lineBreak != -1)
 				{
-					num3 = num6 + 1;
+					lineStart = lineBreak + 1;
 				}
 			}
-			num6 = text.LastIndexOf("\n", textLength);
-			if (num6 != -1 && num4 > num6)
+			lineBreak = text.LastIndexOf("\n", textLength);
+			if (lineBreak != -1 && rangeEnd > lineBreak)
 			{
-				num4 = num6;
+				rangeEnd = lineBreak;
 			}
-			if (num3 > num4)
+			if (lineStart > rangeEnd)
 			{
 				return 0;
 			}
-			int num7 = 0;
+			int insertPos = 0;
 			do
 			{
 				if (!VELRETOREditor.CaseSensitive)
 				{
-					num5 = text.IndexOf(chN.ToString(), num3, StringComparison.OrdinalIgnoreCase);
+					scanPos = text.IndexOf(chN.ToString(), lineStart, StringComparison.OrdinalIgnoreCase);
 				}
 				else
 				{
-					num5 = text.IndexOf(chN.ToString(), num3);
+					scanPos = text.IndexOf(chN.ToString(), lineStart);
 				}
-				if (num5 != -1)
+				if (scanPos != -1)
 				{
-					int num8 = num5;
+					int oldNumberStart = scanPos;
 					char c = ' ';
 					do
 					{
-						num5++;
-						if (num5 >= num4)
+						scanPos++;
+						if (scanPos >= rangeEnd)
 						{
 							break;
 						}
-						c = text[num5];
+						c = text[scanPos];
 					}
 					while (c >= '0' && c <= '9');
-					if (num5 - num8 > 1)
+					if (scanPos - oldNumberStart > 1)
 					{
-						text = text.Remove(num8, num5 - num8);
-						num4 -= num5 - num8;
-						if (num3 < num2)
+						text = text.Remove(oldNumberStart, scanPos - oldNumberStart);
+						rangeEnd -= scanPos - oldNumberStart;
+						if (lineStart < caretPos)
 						{
-							num2 -= num5 - num8;
+							caretPos -= scanPos - oldNumberStart;
 						}
 					}
 				}
 				if (iStep == 0)
 				{
-					text2 = "";
+					numberText = "";
 				}
 				else
 				{
-					text2 = chN.ToString() + (iStart + num * iStep).ToString() + nextString;
+					numberText = chN.ToString() + (iStart + numberedCount * iStep).ToString() + nextString;
 				}
-				bool flag = false;
-				bool flag2 = true;
-				num7 = num3;
-				char c2 = ' ';
-				num5 = num3;
-				bool flag3 = true;
-				bool flag4 = false;
+				bool skipLine = false;
+				bool firstChar = true;
+				insertPos = lineStart;
+				char lineChar = ' ';
+				scanPos = lineStart;
+				bool scanning = true;
+				bool afterSlash = false;
 				do
 				{
-					c2 = text[num5];
-					if (flag4)
+					lineChar = text[scanPos];
+					if (afterSlash)
 					{
-						if (c2 < '0' || c2 > '9')
+						if (lineChar < '0' || lineChar > '9')
 						{
-							flag3 = false;
-							if (num3 != num5)
+							scanning = false;
+							if (lineStart != scanPos)
 							{
-								num7 = num5;
+								insertPos = scanPos;
 							}
-							num3 = num5;
+							lineStart = scanPos;
 						}
 					}
 					else
 					{
-						flag4 = (c2 == '/');
-						if (flag2)
+						afterSlash = (lineChar == '/');
+						if (firstChar)
 						{
-							flag2 = false;
-							flag = (c2 == '\r' || c2 == '\n' || c2 == '%');
+							firstChar = false;
+							skipLine = (lineChar == '\r' || lineChar == '\n' || lineChar == '%');
 						}
-						switch (c2)
+						switch (lineChar)
 						{
 						case ' ':
 						case '/':
 							break;
 						default:
-							flag3 = false;
+							scanning = false;
 							break;
 						}
 					}
-					num5++;
+					scanPos++;
 				}
-				while (flag3);
-				if (!flag)
+				while (scanning);
+				if (!skipLine)
 				{
-					text = text.Insert(num7, text2);
-					num4 += text2.Length;
-					if (num3 < num2)
+					text = text.Insert(insertPos, numberText);
+					rangeEnd += numberText.Length;
+					if (lineStart < caretPos)
 					{
-						num2 += text2.Length;
+						caretPos += numberText.Length;
 					}
 				}
-				num6 = text.IndexOf("\n", num3);
-				if (num6 != -1)
+				lineBreak = text.IndexOf("\n", lineStart);
+				if (lineBreak != -1)
 				{
-					num3 = num6 + 1;
+					lineStart = lineBreak + 1;
 				}
-				if (!flag)
+				if (!skipLine)
 				{
-					num++;
+					numberedCount++;
 				}
 			}
-			while (num6 != -1 && num6 < num4);
-			if (num > 0)
+			while (lineBreak != -1 && lineBreak < rangeEnd);
+			if (numberedCount > 0)
 			{
 				this.textBox.Text = text;
-				this.textBox.Select(num2, 0);
+				this.textBox.Select(caretPos, 0);
 			}
 			text = null;
-			return num;
+			return numberedCount;
 		}
 
 		public bool WordWrap
@@ -1155,12 +1155,12 @@ namespace TelmeDor
 				}
 				else
 				{
-					int num = this.textBox.Text.IndexOf(Environment.NewLine, firstCharIndexOfCurrentLine);
-					if (num < 0)
+					int lineEnd = this.textBox.Text.IndexOf(Environment.NewLine, firstCharIndexOfCurrentLine);
+					if (lineEnd < 0)
 					{
-						num = this.textBox.Text.Length;
+						lineEnd = this.textBox.Text.Length;
 					}
-					this.textBox.Select(firstCharIndexOfCurrentLine, num - firstCharIndexOfCurrentLine);
+					this.textBox.Select(firstCharIndexOfCurrentLine, lineEnd - firstCharIndexOfCurrentLine);
 				}
 				this.textBox.ScrollToCaret();
 			}
@@ -1216,25 +1216,25 @@ namespace TelmeDor
 
 		private string GetUnterLine()
 		{
-			string text = "";
-			string text2 = "";
+			string modifiedText = "";
+			string modeText = "";
 			if (this.bModified)
 			{
-				text = ResourceDirectory.EditorModified;
+				modifiedText = ResourceDirectory.EditorModified;
 			}
 			else
 			{
-				text = ResourceDirectory.EditorUnmodified;
+				modifiedText = ResourceDirectory.EditorUnmodified;
 			}
 			if (this.bInsert)
 			{
-				text2 = ResourceDirectory.EditorInsert;
+				modeText = ResourceDirectory.EditorInsert;
 			}
 			else
 			{
-				text2 = ResourceDirectory.EditorOverwrite;
+				modeText = ResourceDirectory.EditorOverwrite;
 			}
-			return "| " + text + " | " + text2;
+			return "| " + modifiedText + " | " + modeText;
 		}
 
 		private int iRowNumber = 1;
@@ -1249,25 +1249,25 @@ namespace TelmeDor
 
 		private int GetRowNumberFromChar(int startChar)
 		{
-			int num = WinCEAPI.SendMessage(this.textBox.Handle, 201, -1, 0) + 1;
-			int value = WinCEAPI.SendMessage(this.textBox.Handle, 187, -1, 0);
-			int num2 = 0;
-			if (this.textBox.SelectionLength > 0 && this.textBox.SelectionStart < value)
+			int row = WinCEAPI.SendMessage(this.textBox.Handle, WinCEAPI.EM_LINEFROMCHAR, -1, 0) + 1;
+			int lineStartChar = WinCEAPI.SendMessage(this.textBox.Handle, WinCEAPI.EM_LINEINDEX, -1, 0);
+			int col = 0;
+			if (this.textBox.SelectionLength > 0 && this.textBox.SelectionStart < lineStartChar)
 			{
-				num = WinCEAPI.SendMessage(this.textBox.Handle, 201, startChar, 0) + 1;
-				num2 = this.textBox.SelectionStart + this.textBox.SelectionLength - value;
+				row = WinCEAPI.SendMessage(this.textBox.Handle, WinCEAPI.EM_LINEFROMCHAR, startChar, 0) + 1;
+				col = this.textBox.SelectionStart + this.textBox.SelectionLength - lineStartChar;
 			}
 			else
 			{
-				num2 = this.textBox.SelectionStart - value;
+				col = this.textBox.SelectionStart - lineStartChar;
 			}
-			if (this.iRowNumber != num || this.iColNumber != num2)
+			if (this.iRowNumber != row || this.iColNumber != col)
 			{
-				this.iRowNumber = num;
-				this.iColNumber = num2;
+				this.iRowNumber = row;
+				this.iColNumber = col;
 				base.Invalidate(new Rectangle(0, this.Height - this.iHeight, this.Width, this.iHeight));
 			}
-			return num;
+			return row;
 		}
 
 		public void NewFile(string text)
@@ -1342,28 +1342,28 @@ namespace TelmeDor
 					if (this.bModified || !this.bInsert)
 					{
 						SolidBrush solidBrush = new SolidBrush(VELRETORColors.WarningColor);
-						int num = 0;
-						int num2 = 0;
+						int markX = 0;
+						int markWidth = 0;
 						if (!this.bInsert)
 						{
-							num2 = this.measM3;
-							num = this.Width - 5 - num2 + this.measDif;
-							e.Graphics.FillRectangle(solidBrush, num, this.Height - this.iHeight, num2, this.iHeight);
+							markWidth = this.measM3;
+							markX = this.Width - 5 - markWidth + this.measDif;
+							e.Graphics.FillRectangle(solidBrush, markX, this.Height - this.iHeight, markWidth, this.iHeight);
 						}
 						if (this.bModified)
 						{
 							solidBrush.Color = VELRETORColors.ErrorColor;
-							num2 = this.measM1;
+							markWidth = this.measM1;
 							if (this.bInsert)
 							{
-								num = this.Width - 5 - this.measM1 - this.measM2 + this.measDif;
+								markX = this.Width - 5 - this.measM1 - this.measM2 + this.measDif;
 							}
 							else
 							{
-								num = this.Width - 5 - this.measM1 - this.measM3 + this.measDif;
+								markX = this.Width - 5 - this.measM1 - this.measM3 + this.measDif;
 							}
-							this.widthSX = num;
-							e.Graphics.FillRectangle(solidBrush, num, this.Height - this.iHeight, num2, this.iHeight);
+							this.widthSX = markX;
+							e.Graphics.FillRectangle(solidBrush, markX, this.Height - this.iHeight, markWidth, this.iHeight);
 						}
 						solidBrush.Dispose();
 					}
@@ -1404,34 +1404,34 @@ namespace TelmeDor
 
 		private void RefreshLayout()
 		{
-			int num = this.Width / 2;
+			int textboxWidth = this.Width / 2;
 			if (this.macroEditor.Url != null && this.macroEditor.Url.AbsoluteUri != null)
 			{
 				if (this.macroEditor.Url.AbsoluteUri.IndexOf("index.html") >= 0)
 				{
-					num = 80 * this.Width / 100;
+					textboxWidth = 80 * this.Width / 100;
 				}
 				else if (this.macroEditor.Url.AbsoluteUri.IndexOf("wizard_") < 0)
 				{
-					num = 60 * this.Width / 100;
+					textboxWidth = 60 * this.Width / 100;
 				}
 			}
 			if (!this.WizardOn)
 			{
-				num = this.Width;
+				textboxWidth = this.Width;
 			}
 			if (!this.WizardOn || this.fWizardAutSize || this.LastWidth != this.Width)
 			{
-				this.SetWebbar(num);
+				this.SetWebbar(textboxWidth);
 			}
 			this.LastWidth = this.Width;
 		}
 
 		private void SetWebbar(int textboxWidth)
 		{
-			int num = this.Width - textboxWidth;
+			int webbarWidth = this.Width - textboxWidth;
 			this.textBox.Size = new Size(textboxWidth, this.Height - this.iHeight);
-			this.macroEditor.Size = new Size(num, this.Height - this.iHeight);
+			this.macroEditor.Size = new Size(webbarWidth, this.Height - this.iHeight);
 			this.macroEditor.Location = new Point(textboxWidth, 0);
 			this.macroEditor.Visible = true;
 		}
@@ -1536,10 +1536,10 @@ namespace TelmeDor
 		private string CalcUrl(int number, int numberpp)
 		{
 			Params.FormTypeEnum type = Params.Channel[0].Type;
-			string text = string.Empty;
+			string latheSuffix = string.Empty;
 			if ((number == 73 || number == 74) && type == Params.FormTypeEnum.Lathe)
 			{
-				text = "lathe";
+				latheSuffix = "lathe";
 			}
 			if (numberpp > 0)
 			{
@@ -1550,7 +1550,7 @@ namespace TelmeDor
 					Config.LanguageHelp,
 					"\\Wizard\\wizard_G",
 					number,
-					text,
+					latheSuffix,
 					".",
 					numberpp,
 					".html"
@@ -1563,7 +1563,7 @@ namespace TelmeDor
 				Config.LanguageHelp,
 				"\\Wizard\\wizard_G",
 				number,
-				text,
+				latheSuffix,
 				".html"
 			});
 		}
@@ -1584,97 +1584,96 @@ namespace TelmeDor
 				}
 				if (this.fWizardExists)
 				{
-					int num;
-					int num2;
-					this.GetLine(out num, out num2);
-					string strTemp = this.textBox.Text.Substring(num, num2 - num);
-					int num3 = strTemp.IndexOf('(');
-					int num4 = -1;
-					if (num3 != -1)
+					int lineStart;
+					int lineEnd;
+					this.GetLine(out lineStart, out lineEnd);
+					string strTemp = this.textBox.Text.Substring(lineStart, lineEnd - lineStart);
+					int commentOpen = strTemp.IndexOf('(');
+					int commentClose = -1;
+					if (commentOpen != -1)
 					{
-						num4 = strTemp.IndexOf(')', num3);
-						if (num4 > num3)
+						commentClose = strTemp.IndexOf(')', commentOpen);
+						if (commentClose > commentOpen)
 						{
-							strTemp = strTemp.Substring(0, num3) + strTemp.Substring(num4 + 1);
+							strTemp = strTemp.Substring(0, commentOpen) + strTemp.Substring(commentClose + 1);
 						}
 					}
-					string[] array = strTemp.Split(new char[]
+					string[] words = strTemp.Split(new char[]
 					{
 						' ',
 						'\t'
 					}, StringSplitOptions.RemoveEmptyEntries);
-					string[] array2 = new string[array.Length];
-					string text = "";
-					int num5 = 0;
-					for (int i = 0; i < array.Length; i++)
+					string[] gWords = new string[words.Length];
+					string gWord = "";
+					int gWordCount = 0;
+					for (int i = 0; i < words.Length; i++)
 					{
-						if (array[i].Length > 0 && (array[i][0] == 'G' || array[i][0] == 'g'))
+						if (words[i].Length > 0 && (words[i][0] == 'G' || words[i][0] == 'g'))
 						{
-							text = array[i];
-							array2[num5++] = text;
+							gWord = words[i];
+							gWords[gWordCount++] = gWord;
 						}
 					}
-					string text2 = "";
-					string text3 = "";
+					string codeText = "";
+					string subCodeText = "";
 					this.numberp = 0;
-					int num6 = 0;
-					int num7 = 0;
-					for (int j = 0; j < array2.Length; j++)
+					int codeEnd = 0;
+					int gWordIndex = 0;
+					for (int j = 0; j < gWords.Length; j++)
 					{
 						if (this.textBox.SelectedText != "")
 						{
-							for (num7 = 0; this.textBox.SelectedText == array2[num7] && num7 >= array2.Length; num7++)
+							for (gWordIndex = 0; this.textBox.SelectedText == gWords[gWordIndex] && gWordIndex >= gWords.Length; gWordIndex++)
 							{
 							}
-							text = this.textBox.SelectedText;
-							string text4 = this.textBox.SelectedText;
+							gWord = this.textBox.SelectedText;
 							char[] trimChars = new char[0];
-							text = text4.TrimEnd(trimChars);
+							gWord = this.textBox.SelectedText.TrimEnd(trimChars);
 						}
 						else
 						{
-							array2[num7] = text;
+							gWords[gWordIndex] = gWord;
 						}
-						int num8 = VELRETOREditor.calcMaxInd(text);
-						if (num8 > -1)
+						int gIndex = VELRETOREditor.calcMaxInd(gWord);
+						if (gIndex > -1)
 						{
-							num6 = num8 + 1;
-							while (num6 < text.Length && (('a' > text[num6] || text[num6] > 'z') && ('A' > text[num6] || text[num6] > 'Z')))
+							codeEnd = gIndex + 1;
+							while (codeEnd < gWord.Length && (('a' > gWord[codeEnd] || gWord[codeEnd] > 'z') && ('A' > gWord[codeEnd] || gWord[codeEnd] > 'Z')))
 							{
-								num6++;
+								codeEnd++;
 							}
 						}
-						if (num6 < text.Length)
+						if (codeEnd < gWord.Length)
 						{
-							text = text.Substring(1, num6 - 1);
+							gWord = gWord.Substring(1, codeEnd - 1);
 						}
 						else
 						{
-							text = text.Substring(1);
+							gWord = gWord.Substring(1);
 						}
-						for (int k = 0; k < text.Length; k++)
+						for (int k = 0; k < gWord.Length; k++)
 						{
-							if (text[k] == '.')
+							if (gWord[k] == '.')
 							{
-								text3 = Convert.ToString(text[k + 1]);
-								this.numberp = Convert.ToInt32(text3);
+								subCodeText = Convert.ToString(gWord[k + 1]);
+								this.numberp = Convert.ToInt32(subCodeText);
 								break;
 							}
-							text2 += text[k].ToString();
+							codeText += gWord[k].ToString();
 						}
-						int num9 = Convert.ToInt32(text2);
-						if (dblClick && this.gCodes.IndexOf(num9) == -1)
+						int gCode = Convert.ToInt32(codeText);
+						if (dblClick && this.gCodes.IndexOf(gCode) == -1)
 						{
 							return;
 						}
-						string text5 = "";
+						string cycleUrl = "";
 						Params.FormTypeEnum type = Params.Channel[0].Type;
-						if (num9 == 76 && type == Params.FormTypeEnum.Lathe)
+						if (gCode == 76 && type == Params.FormTypeEnum.Lathe)
 						{
 							if (this.WizardOn)
 							{
-								strTemp = this.textBox.Text.Substring(num, num2 - num);
-								this.OutputString = this.TurningCycleDlg(num9, strTemp);
+								strTemp = this.textBox.Text.Substring(lineStart, lineEnd - lineStart);
+								this.OutputString = this.TurningCycleDlg(gCode, strTemp);
 								if (this.OutputString != string.Empty)
 								{
 									this.InsertMacro(VELRETOREditor.OKCancelOther.OK);
@@ -1683,11 +1682,11 @@ namespace TelmeDor
 						}
 						else
 						{
-							text5 = this.CalcUrl(num9, this.numberp);
-							this.currentCycle = text5;
-							if (File.Exists(text5.Substring(7)))
+							cycleUrl = this.CalcUrl(gCode, this.numberp);
+							this.currentCycle = cycleUrl;
+							if (File.Exists(cycleUrl.Substring(7)))
 							{
-								this.ShowFromEditor(strTemp, text5);
+								this.ShowFromEditor(strTemp, cycleUrl);
 							}
 						}
 						break;
@@ -1702,13 +1701,13 @@ namespace TelmeDor
 
 		private static int calcMaxInd(string Temp)
 		{
-			int num = Temp.IndexOf('G');
-			int num2 = Temp.IndexOf('g');
-			if (num > num2)
+			int upperIndex = Temp.IndexOf('G');
+			int lowerIndex = Temp.IndexOf('g');
+			if (upperIndex > lowerIndex)
 			{
-				return num;
+				return upperIndex;
 			}
-			return num2;
+			return lowerIndex;
 		}
 
 		private void GetLine(out int first, out int end)
@@ -1750,14 +1749,14 @@ namespace TelmeDor
 				}
 				if (this.KeyChar == ' ')
 				{
-					int num;
-					int num2;
-					this.GetLine(out num, out num2);
+					int lineStart;
+					int lineEnd;
+					this.GetLine(out lineStart, out lineEnd);
 					this.gState = eGState.None;
-					string text = this.textBox.Text.Substring(num, num2 - num);
-					for (int i = 0; i < text.Length; i++)
+					string lineText = this.textBox.Text.Substring(lineStart, lineEnd - lineStart);
+					for (int i = 0; i < lineText.Length; i++)
 					{
-						char c = text[i];
+						char c = lineText[i];
 						if (this.gState == eGState.None && (c == 'G' || c == 'g'))
 						{
 							this.gState = eGState.G;
@@ -1798,25 +1797,25 @@ namespace TelmeDor
 								}
 								else
 								{
-									int num3 = 0;
-									foreach (int num4 in this.gCodes)
+									int codeIndex = 0;
+									foreach (int gCode in this.gCodes)
 									{
 										this.sign = this.numbersign;
-										if (this.numbersign > 0 && num3 < this.gCodesSign.Count)
+										if (this.numbersign > 0 && codeIndex < this.gCodesSign.Count)
 										{
-											this.sign = Convert.ToInt32(this.gCodesSign[num3]);
+											this.sign = Convert.ToInt32(this.gCodesSign[codeIndex]);
 										}
-										if (this.number == num4 && this.numbersign == this.sign)
+										if (this.number == gCode && this.numbersign == this.sign)
 										{
-											string text2 = this.CalcUrl(this.number, this.sign);
-											this.currentCycle = text2;
-											if (File.Exists(text2.Substring(7)))
+											string cycleUrl = this.CalcUrl(this.number, this.sign);
+											this.currentCycle = cycleUrl;
+											if (File.Exists(cycleUrl.Substring(7)))
 											{
 												this.textBox_Wizard(false);
 												break;
 											}
 										}
-										num3++;
+										codeIndex++;
 									}
 								}
 							}
@@ -1985,37 +1984,37 @@ namespace TelmeDor
 
 		public int CheckAndRepairEnter()
 		{
-			int num = 0;
+			int insertedCount = 0;
 			try
 			{
 				this.ReplaceNr = 0;
 				this.TextMessage = "";
 				this.fbreakRepl = false;
 				int selectionStart = this.textBox.SelectionStart;
-				int num2 = this.textBox.SelectionStart;
-				int num3 = this.textBox.SelectionLength;
-				if (num3 == 0)
+				int scanPos = this.textBox.SelectionStart;
+				int rangeEnd = this.textBox.SelectionLength;
+				if (rangeEnd == 0)
 				{
-					num2 = 0;
-					num3 = this.textBox.TextLength;
+					scanPos = 0;
+					rangeEnd = this.textBox.TextLength;
 				}
-				num3 = num2 + num3;
-				string text = null;
+				rangeEnd = scanPos + rangeEnd;
+				string newText = null;
 				this.textBox.SuspendLayout();
-				int num4 = 0;
+				int lineBreak = 0;
 				do
 				{
-					if (text != null)
+					if (newText != null)
 					{
-						num4 = text.IndexOf("\n", num2);
+						lineBreak = newText.IndexOf("\n", scanPos);
 					}
 					else
 					{
-						num4 = this.textBox.Text.IndexOf("\n", num2);
+						lineBreak = this.textBox.Text.IndexOf("\n", scanPos);
 					}
-					if (num4 < 0)
+					if (lineBreak < 0)
 					{
-						num2 = num3;
+						scanPos = rangeEnd;
 					}
 					else
 					{
@@ -2023,48 +2022,48 @@ namespace TelmeDor
 						{
 							break;
 						}
-						if (text != null)
+						if (newText != null)
 						{
-							if (num4 - num2 == 0 || text[num4 - 1] != '\r')
+							if (lineBreak - scanPos == 0 || newText[lineBreak - 1] != '\r')
 							{
-								text = text.Insert(num4, "\r");
-								num++;
-								this.ReplaceNr = num;
-								num3++;
-								num4++;
-								if (num % 10 == 0)
+								newText = newText.Insert(lineBreak, "\r");
+								insertedCount++;
+								this.ReplaceNr = insertedCount;
+								rangeEnd++;
+								lineBreak++;
+								if (insertedCount % 10 == 0)
 								{
 									Application.DoEvents();
 								}
 							}
 						}
-						else if (num4 - num2 == 0 || this.textBox.Text[num4 - 1] != '\r')
+						else if (lineBreak - scanPos == 0 || this.textBox.Text[lineBreak - 1] != '\r')
 						{
-							text = this.textBox.Text.Insert(num4, "\r");
-							num++;
-							this.ReplaceNr = num;
-							num3++;
-							num4++;
+							newText = this.textBox.Text.Insert(lineBreak, "\r");
+							insertedCount++;
+							this.ReplaceNr = insertedCount;
+							rangeEnd++;
+							lineBreak++;
 						}
-						num2 = num4 + 1;
+						scanPos = lineBreak + 1;
 					}
 				}
-				while (num2 < num3);
-				if (text != null)
+				while (scanPos < rangeEnd);
+				if (newText != null)
 				{
-					this.textBox.Text = text;
+					this.textBox.Text = newText;
 					this.textBox.Select(selectionStart, 0);
 				}
-				text = null;
+				newText = null;
 				this.textBox.ResumeLayout();
 			}
 			catch (Exception ex)
 			{
-				num = -1;
+				insertedCount = -1;
 				this.TextMessage = ex.Message;
 				this.textBox.ResumeLayout();
 			}
-			return num;
+			return insertedCount;
 		}
 
 		public int Replace(string what, string change, bool bback)
@@ -2072,17 +2071,17 @@ namespace TelmeDor
 			int result = 0;
 			try
 			{
-				string text = "";
+				string replacedText = "";
 				int selectionStart = this.textBox.SelectionStart;
 				StringComparison stringComparison = StringComparison.OrdinalIgnoreCase;
 				if (VELRETOREditor.CaseSensitive)
 				{
 					stringComparison = StringComparison.Ordinal;
 				}
-				text = StringOperation.Replace(this.textBox.Text, what, change, stringComparison, ref result);
+				replacedText = StringOperation.Replace(this.textBox.Text, what, change, stringComparison, ref result);
 				if (result > 0)
 				{
-					this.textBox.Text = text;
+					this.textBox.Text = replacedText;
 					this.textBox.SelectionLength = 0;
 					if (bback)
 					{
@@ -2094,7 +2093,7 @@ namespace TelmeDor
 					}
 					this.textBox.Focus();
 				}
-				text = null;
+				replacedText = null;
 			}
 			catch
 			{
@@ -2136,12 +2135,12 @@ namespace TelmeDor
 			this.WebBarOn = true;
 			this.InputString = iInputString;
 			Uri uri = new Uri(iUrl);
-			string text = this.CreateHtml2Box(uri);
+			string boxUrl = this.CreateHtml2Box(uri);
 			try
 			{
-				if (text != uri.AbsolutePath)
+				if (boxUrl != uri.AbsolutePath)
 				{
-					this.macroEditor.Url = new Uri(text);
+					this.macroEditor.Url = new Uri(boxUrl);
 				}
 				else
 				{
@@ -2155,26 +2154,26 @@ namespace TelmeDor
 
 		private string CreateHtml2Box(Uri u)
 		{
-			string text = Convert.ToString(u);
-			text = VELRETOREditor.RemoveChar("file:///", Convert.ToString(u), 8, 0);
-			int num = text.LastIndexOf('/');
-			int num2 = text.IndexOf('.', num);
-			int num3 = text.IndexOf('.', num2 + 1);
-			if (num3 != -1)
+			string path = Convert.ToString(u);
+			path = VELRETOREditor.RemoveChar("file:///", Convert.ToString(u), 8, 0);
+			int lastSlash = path.LastIndexOf('/');
+			int extDot = path.IndexOf('.', lastSlash);
+			int nextDot = path.IndexOf('.', extDot + 1);
+			if (nextDot != -1)
 			{
-				num2 = num3;
+				extDot = nextDot;
 			}
-			char c = text[num2 - 1];
-			if (text.IndexOf("lathe") == num2 - 5)
+			char c = path[extDot - 1];
+			if (path.IndexOf("lathe") == extDot - 5)
 			{
-				c = text[num2 - 6];
+				c = path[extDot - 6];
 			}
 			string result = "";
 			if ('0' <= c && c <= '9')
 			{
-				text = text.Substring(0, num2) + "box.html";
+				path = path.Substring(0, extDot) + "box.html";
 				result = this.CreateHtml2(Convert.ToString(u), Convert.ToString(u));
-				this.CreateHtml2(text, text);
+				this.CreateHtml2(path, path);
 			}
 			else
 			{
@@ -2187,7 +2186,7 @@ namespace TelmeDor
 
 		private void webBrowser1_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
 		{
-			string text = "";
+			string indexUrl = "";
 			VELRETOREditor.OKCancelOther okcancelOther = this.DocCompleted(e);
 			switch (okcancelOther)
 			{
@@ -2220,11 +2219,11 @@ namespace TelmeDor
 			case VELRETOREditor.OKCancelOther.Index:
 				try
 				{
-					text = VELRETOREditor.RemoveChar("file:///", Convert.ToString(e.Url), 8, 0);
-					text = VELRETOREditor.RemoveChar("file://", text, 7, 0);
-					if (text != this.LastPage)
+					indexUrl = VELRETOREditor.RemoveChar("file:///", Convert.ToString(e.Url), 8, 0);
+					indexUrl = VELRETOREditor.RemoveChar("file://", indexUrl, 7, 0);
+					if (indexUrl != this.LastPage)
 					{
-						this.macroEditor.Url = new Uri(text);
+						this.macroEditor.Url = new Uri(indexUrl);
 					}
 					this.LastPage = VELRETOREditor.RemoveChar("file:///", Convert.ToString(e.Url), 8, 0);
 					this.LastPage = VELRETOREditor.RemoveChar("file://", this.LastPage, 7, 0);
@@ -2252,10 +2251,10 @@ namespace TelmeDor
 
 		private void SetNextUrl()
 		{
-			string text = Config.PathHelpHTM + Config.LanguageHelp + "\\Wizard\\" + this.NextString;
-			if (File.Exists(text))
+			string nextPath = Config.PathHelpHTM + Config.LanguageHelp + "\\Wizard\\" + this.NextString;
+			if (File.Exists(nextPath))
 			{
-				string url = this.CreateHtml2Box(new Uri(text));
+				string url = this.CreateHtml2Box(new Uri(nextPath));
 				this.macroEditor.Url = new Uri(url);
 			}
 		}
@@ -2263,38 +2262,38 @@ namespace TelmeDor
 		private void InsertMacro(VELRETOREditor.OKCancelOther oko)
 		{
 			this.gState = eGState.None;
-			int num;
-			int num2;
-			this.GetLine(out num, out num2);
-			string str = string.Empty;
+			int lineStart;
+			int lineEnd;
+			this.GetLine(out lineStart, out lineEnd);
+			string newLine = string.Empty;
 			if (!this.fDoubleClick)
 			{
-				str = "\r\n";
+				newLine = "\r\n";
 			}
 			int firstCharIndexOfCurrentLine = this.textBox.GetFirstCharIndexOfCurrentLine();
-			string text = this.OutputString;
-			int num3 = this.OutputString.IndexOf("return");
-			if (num3 != -1)
+			string macroText = this.OutputString;
+			int returnIndex = this.OutputString.IndexOf("return");
+			if (returnIndex != -1)
 			{
-				text = this.OutputString.Substring(0, num3) + str;
+				macroText = this.OutputString.Substring(0, returnIndex) + newLine;
 			}
 			else
 			{
-				text = this.OutputString + str;
+				macroText = this.OutputString + newLine;
 			}
-			this.textBox.Text = this.textBox.Text.Substring(0, num) + text + this.textBox.Text.Substring(num2);
-			this.Select(firstCharIndexOfCurrentLine + text.Length, 0);
+			this.textBox.Text = this.textBox.Text.Substring(0, lineStart) + macroText + this.textBox.Text.Substring(lineEnd);
+			this.Select(firstCharIndexOfCurrentLine + macroText.Length, 0);
 			this.KeyChar = '\0';
 			this.fDoubleClick = false;
 		}
 
 		private string Trim(string s)
 		{
-			int num = 0;
-			for (num = 1; num < s.Length && ('A' > s[num] || s[num] > 'Z'); num++)
+			int upperPos = 0;
+			for (upperPos = 1; upperPos < s.Length && ('A' > s[upperPos] || s[upperPos] > 'Z'); upperPos++)
 			{
 			}
-			return s.Substring(num);
+			return s.Substring(upperPos);
 		}
 
 		private void SetAttrib(HtmlElement input, string attrib, string val)
@@ -2314,111 +2313,111 @@ namespace TelmeDor
 
 		private VELRETOREditor.OKCancelOther DocCompleted(WebBrowserDocumentCompletedEventArgs e)
 		{
-			string text = Convert.ToString(e.Url);
-			text = VELRETOREditor.RemoveChar("file:///", text, 8, 0);
-			text = VELRETOREditor.RemoveChar("file://", text, 7, 0);
-			string text2 = text;
+			string url = Convert.ToString(e.Url);
+			url = VELRETOREditor.RemoveChar("file:///", url, 8, 0);
+			url = VELRETOREditor.RemoveChar("file://", url, 7, 0);
+			string pageUrl = url;
 			if (!e.Url.IsFile)
 			{
-				text2 = "";
+				pageUrl = "";
 			}
-			text = text.Replace("%20", " ");
-			text = text.Replace("%3F", "?");
-			text2 = text2.Replace("%20", " ");
-			text2 = text2.Replace("%3F", "?");
-			string[] array = text.Split(new char[]
+			url = url.Replace("%20", " ");
+			url = url.Replace("%3F", "?");
+			pageUrl = pageUrl.Replace("%20", " ");
+			pageUrl = pageUrl.Replace("%3F", "?");
+			string[] urlParts = url.Split(new char[]
 			{
 				'?'
 			});
-			if (array.Length == 2)
+			if (urlParts.Length == 2)
 			{
-				text = array[0];
+				url = urlParts[0];
 				this.OutputString = "";
 				string b = "";
-				foreach (string s in array[1].Split(new char[]
+				foreach (string s in urlParts[1].Split(new char[]
 				{
 					'&'
 				}))
 				{
-					string[] array3 = s.Split(new char[]
+					string[] keyValue = s.Split(new char[]
 					{
 						'='
 					});
-					if (array3.Length == 2 && array3[1].Length > 0)
+					if (keyValue.Length == 2 && keyValue[1].Length > 0)
 					{
-						string str = string.Concat(array3[0].ToLower(), array3[1]);
-						if (array3[0].Length == 1 || array3[0] == "return" || array3[0] == "next")
+						string lowerKeyValue = string.Concat(keyValue[0].ToLower(), keyValue[1]);
+						if (keyValue[0].Length == 1 || keyValue[0] == "return" || keyValue[0] == "next")
 						{
 							if (b != "g71" && b != "g72" && b != "g73" && b != "g74" && b != "g75")
 							{
-								this.OutputString = this.OutputString + array3[0] + array3[1] + " ";
+								this.OutputString = this.OutputString + keyValue[0] + keyValue[1] + " ";
 							}
 							else
 							{
-								this.WriteTheOutput(array3);
+								this.WriteTheOutput(keyValue);
 							}
 						}
-						else if (array3[0].Length == 3)
+						else if (keyValue[0].Length == 3)
 						{
-							this.WriteTheOutput(array3);
+							this.WriteTheOutput(keyValue);
 						}
-						if (array3[0] == "comment")
+						if (keyValue[0] == "comment")
 						{
-							string text3 = array3[1];
-							text3 = Uri.UnescapeDataString(text3);
-							text3 = text3.Replace("%C1", "Á");
-							text3 = text3.Replace("%C9", "É");
-							text3 = text3.Replace("%CD", "Í");
-							text3 = text3.Replace("%D3", "Ó");
-							text3 = text3.Replace("%D6", "Ö");
-							text3 = text3.Replace("%DA", "Ú");
-							text3 = text3.Replace("%DC", "Ü");
-							text3 = text3.Replace("%E1", "á");
-							text3 = text3.Replace("%E9", "é");
-							text3 = text3.Replace("%ED", "í");
-							text3 = text3.Replace("%F3", "ó");
-							text3 = text3.Replace("%F6", "ö");
-							text3 = text3.Replace("%FA", "ú");
-							text3 = text3.Replace("%FC", "ü");
-							text3 = text3.Replace("%F5", "ő");
-							text3 = text3.Replace("%D5", "Ő");
-							text3 = text3.Replace("%FB", "ű");
-							text3 = text3.Replace("%DB", "Ű");
-							text3 = text3.Replace("%2C", ",");
-							text3 = text3.Replace("+", " ");
-							this.OutputString = this.OutputString + "(" + text3 + ") ";
+							string commentText = keyValue[1];
+							commentText = Uri.UnescapeDataString(commentText);
+							commentText = commentText.Replace("%C1", "Á");
+							commentText = commentText.Replace("%C9", "É");
+							commentText = commentText.Replace("%CD", "Í");
+							commentText = commentText.Replace("%D3", "Ó");
+							commentText = commentText.Replace("%D6", "Ö");
+							commentText = commentText.Replace("%DA", "Ú");
+							commentText = commentText.Replace("%DC", "Ü");
+							commentText = commentText.Replace("%E1", "á");
+							commentText = commentText.Replace("%E9", "é");
+							commentText = commentText.Replace("%ED", "í");
+							commentText = commentText.Replace("%F3", "ó");
+							commentText = commentText.Replace("%F6", "ö");
+							commentText = commentText.Replace("%FA", "ú");
+							commentText = commentText.Replace("%FC", "ü");
+							commentText = commentText.Replace("%F5", "ő");
+							commentText = commentText.Replace("%D5", "Ő");
+							commentText = commentText.Replace("%FB", "ű");
+							commentText = commentText.Replace("%DB", "Ű");
+							commentText = commentText.Replace("%2C", ",");
+							commentText = commentText.Replace("+", " ");
+							this.OutputString = this.OutputString + "(" + commentText + ") ";
 						}
 					}
 				}
 				VELRETOREditor.OKCancelOther result = VELRETOREditor.OKCancelOther.Cancel;
-				int num = this.OutputString.IndexOf("return");
-				if (num > -1)
+				int returnIndex = this.OutputString.IndexOf("return");
+				if (returnIndex > -1)
 				{
-					int num2 = this.OutputString.IndexOf("next");
-					if (num2 != -1)
+					int nextStart = this.OutputString.IndexOf("next");
+					if (nextStart != -1)
 					{
-						num2 += 4;
-						int num3 = this.OutputString.IndexOf(' ', num2);
-						if (num3 == -1)
+						nextStart += 4;
+						int nextEnd = this.OutputString.IndexOf(' ', nextStart);
+						if (nextEnd == -1)
 						{
-							num3 = this.OutputString.Length;
+							nextEnd = this.OutputString.Length;
 						}
-						this.NextString = this.OutputString.Substring(num2, num3 - num2);
+						this.NextString = this.OutputString.Substring(nextStart, nextEnd - nextStart);
 					}
-					if (this.OutputString.IndexOf("OK", num) > -1)
+					if (this.OutputString.IndexOf("OK", returnIndex) > -1)
 					{
-						this.OutputString = this.OutputString.Substring(0, num);
+						this.OutputString = this.OutputString.Substring(0, returnIndex);
 						result = VELRETOREditor.OKCancelOther.OK;
 					}
-					else if (this.OutputString.IndexOf("Next", num) > -1)
+					else if (this.OutputString.IndexOf("Next", returnIndex) > -1)
 					{
 						result = VELRETOREditor.OKCancelOther.Next;
 					}
-					else if (this.OutputString.IndexOf("Skip", num) > -1)
+					else if (this.OutputString.IndexOf("Skip", returnIndex) > -1)
 					{
 						result = VELRETOREditor.OKCancelOther.Skip;
 					}
-					else if (this.OutputString.IndexOf("Home", num) > -1)
+					else if (this.OutputString.IndexOf("Home", returnIndex) > -1)
 					{
 						result = VELRETOREditor.OKCancelOther.Home;
 					}
@@ -2429,14 +2428,14 @@ namespace TelmeDor
 					return result;
 				}
 			}
-			int num4 = text2.LastIndexOf('/');
-			if (num4 == -1)
+			int lastSlash = pageUrl.LastIndexOf('/');
+			if (lastSlash == -1)
 			{
-				num4 = 0;
+				lastSlash = 0;
 			}
-			if (text2.Length > 0 && !text2.Substring(num4 + 1).StartsWith("wizard", StringComparison.Ordinal))
+			if (pageUrl.Length > 0 && !pageUrl.Substring(lastSlash + 1).StartsWith("wizard", StringComparison.Ordinal))
 			{
-				this.CurrentIndex = text2;
+				this.CurrentIndex = pageUrl;
 				return VELRETOREditor.OKCancelOther.Index;
 			}
 			return VELRETOREditor.OKCancelOther.Other;
@@ -2444,20 +2443,18 @@ namespace TelmeDor
 
 		private static string RemoveChar(string RemoveChar, string input, int Count, int IStrart)
 		{
-			string text = input;
 			if (input.Length < IStrart + Count || RemoveChar.Length < IStrart + Count)
 			{
 				return input;
 			}
 			for (int i = IStrart; i < Count + IStrart; i++)
 			{
-				if (text[i] != RemoveChar[i])
+				if (input[i] != RemoveChar[i])
 				{
 					return input;
 				}
 			}
-			text = text.Remove(IStrart, Count);
-			return text;
+			return input.Remove(IStrart, Count);
 		}
 
 		private string CreateHtml2(string s, string sl)
@@ -2467,29 +2464,28 @@ namespace TelmeDor
 			sl = sl.Replace("%20", " ");
 			sl = sl.Replace("%3F", "?");
 			string result = "";
-			string[] array = this.InputString.ToLower().Split(new char[]
+			string[] inputWords = this.InputString.ToLower().Split(new char[]
 			{
 				' '
 			});
-			string text = VELRETOREditor.RemoveChar("file:///", s, 8, 0);
-			text = VELRETOREditor.RemoveChar("file://", text, 7, 0);
-			string[] array2 = new string[array.Length];
-			string text2 = "";
-			string text3 = "";
-			string text4 = "";
-			bool flag = true;
-			string text5 = this.InputString.ToLower();
+			string resultUrl = VELRETOREditor.RemoveChar("file:///", s, 8, 0);
+			resultUrl = VELRETOREditor.RemoveChar("file://", resultUrl, 7, 0);
+			string[] sortedWords = new string[inputWords.Length];
+			string otherGName = "";
+			string firstG = "";
+			bool awaitingFirstG = true;
+			string lowerInput = this.InputString.ToLower();
 			this.InputString = "";
-			for (int i = 0; i < text5.Length; i++)
+			for (int i = 0; i < lowerInput.Length; i++)
 			{
-				if (i < text5.Length - 1 && (('0' <= text5[i] && text5[i] <= '9') || text5[i] == '.') && 'a' <= text5[i + 1] && text5[i + 1] <= 'z')
+				if (i < lowerInput.Length - 1 && (('0' <= lowerInput[i] && lowerInput[i] <= '9') || lowerInput[i] == '.') && 'a' <= lowerInput[i + 1] && lowerInput[i + 1] <= 'z')
 				{
-					this.InputString += text5[i].ToString();
+					this.InputString += lowerInput[i].ToString();
 					this.InputString += " ";
 				}
 				else
 				{
-					this.InputString += text5[i].ToString();
+					this.InputString += lowerInput[i].ToString();
 				}
 			}
 			try
@@ -2500,42 +2496,41 @@ namespace TelmeDor
 					using (StreamReader streamReader = new StreamReader(sl, Encoding.UTF8))
 					{
 						HtmlDocument htmlDocument = new HtmlDocument(streamReader.ReadToEnd());
-						for (int j = 0; j < array.Length; j++)
+						for (int j = 0; j < inputWords.Length; j++)
 						{
-							text2 = array[j];
-							array2[j] = text2;
+							sortedWords[j] = inputWords[j];
 						}
-						this.Sort(array2, this.NoWindowOpener);
+						this.Sort(sortedWords, this.NoWindowOpener);
 						foreach (HtmlElement input in htmlDocument.GetAllElement("input"))
 						{
-							string text6 = "";
+							string inputName = "";
 							this.SetCtrlLang(input);
 							if (this.InputString.Length > 0)
 							{
-								foreach (string text7 in array2)
+								foreach (string inputWord in sortedWords)
 								{
-									if (!flag && text7 != text4 && text6.Length == 3 && text7.Length > 0 && input.GetAttribute(out text6, "name"))
+									if (!awaitingFirstG && inputWord != firstG && inputName.Length == 3 && inputWord.Length > 0 && input.GetAttribute(out inputName, "name"))
 									{
-										text3 = text7.Substring(0, 1) + text6.Substring(1);
+										otherGName = inputWord.Substring(0, 1) + inputName.Substring(1);
 									}
-									if (input.GetAttribute(out text6, "name") && text7.Length > 0 && (text6.ToLower() == text7.Substring(0, 1) || text6.ToLower() == text3 || text6.ToLower() == "▲d" || text6.ToLower() == "▲u"))
+									if (input.GetAttribute(out inputName, "name") && inputWord.Length > 0 && (inputName.ToLower() == inputWord.Substring(0, 1) || inputName.ToLower() == otherGName || inputName.ToLower() == "▲d" || inputName.ToLower() == "▲u"))
 									{
 										try
 										{
-											if (text6.Length == 1)
+											if (inputName.Length == 1)
 											{
-												if (text6.ToLower()[0] != 'g')
+												if (inputName.ToLower()[0] != 'g')
 												{
-													input.SetAttribute("value", text7.Substring(1));
+													input.SetAttribute("value", inputWord.Substring(1));
 												}
-												else if (text6.ToLower()[0] == 'g' & flag)
+												else if (inputName.ToLower()[0] == 'g' & awaitingFirstG)
 												{
-													input.SetAttribute("value", text7.Substring(1));
-													text4 = text7;
-													flag = false;
+													input.SetAttribute("value", inputWord.Substring(1));
+													firstG = inputWord;
+													awaitingFirstG = false;
 												}
 											}
-											this.whichCode(text6, text7, flag, text4, input);
+											this.whichCode(inputName, inputWord, awaitingFirstG, firstG, input);
 										}
 										catch
 										{
@@ -2547,7 +2542,7 @@ namespace TelmeDor
 						result = htmlDocument.WriteHtmlDocument();
 						this.macroEditor.DocumentText = result;
 					}
-					text = s + "2";
+					resultUrl = s + "2";
 					using (StreamWriter streamWriter2 = new StreamWriter(sl + "2", false, Encoding.UTF8))
 					{
 						streamWriter2.Write(result);
@@ -2558,38 +2553,38 @@ namespace TelmeDor
 			{
 				VELRETORMessageBox.Show(ex.Message);
 			}
-			return text;
+			return resultUrl;
 		}
 
 		private void WriteTheOutput(string[] vals)
 		{
 			if (vals[0].Length == 3 && vals[0].ToLower().Substring(0, 1) == "g")
 			{
-				int num = Convert.ToInt32(vals[0].Substring(1));
-				this.gValue[num] = vals[1];
-				this.OutputString = this.OutputString + vals[0].Substring(0, 1) + this.gValue[num] + " ";
+				int gIndex = Convert.ToInt32(vals[0].Substring(1));
+				this.gValue[gIndex] = vals[1];
+				this.OutputString = this.OutputString + vals[0].Substring(0, 1) + this.gValue[gIndex] + " ";
 				return;
 			}
 			if (vals[0].Length == 3 && vals[0].ToLower().Substring(0, 1) == "m")
 			{
-				int num2 = Convert.ToInt32(vals[0].Substring(1));
-				this.mValue[num2] = vals[1];
-				this.OutputString = this.OutputString + vals[0].Substring(0, 1) + this.mValue[num2] + " ";
+				int mIndex = Convert.ToInt32(vals[0].Substring(1));
+				this.mValue[mIndex] = vals[1];
+				this.OutputString = this.OutputString + vals[0].Substring(0, 1) + this.mValue[mIndex] + " ";
 			}
 		}
 
 		private void whichCode(string name, string addr, bool OtherG, string firstG, HtmlElement input)
 		{
-			int num = Convert.ToInt32(addr.Substring(1));
-			int num2 = this.gGroupAssign[num];
-			int num3 = Convert.ToInt32(addr.Substring(1));
-			int num4 = this.mGroupAssign[num3];
-			if (name.ToLower()[0] == 'g' && name.Length == 3 && !OtherG && addr != firstG && addr != "" && num2 == Convert.ToInt32(name.Substring(1)))
+			int gCode = Convert.ToInt32(addr.Substring(1));
+			int gGroup = this.gGroupAssign[gCode];
+			int mCode = Convert.ToInt32(addr.Substring(1));
+			int mGroup = this.mGroupAssign[mCode];
+			if (name.ToLower()[0] == 'g' && name.Length == 3 && !OtherG && addr != firstG && addr != "" && gGroup == Convert.ToInt32(name.Substring(1)))
 			{
 				try
 				{
-					this.gValue[num2] = addr.Substring(1);
-					input.SetAttribute("value", this.gValue[num2]);
+					this.gValue[gGroup] = addr.Substring(1);
+					input.SetAttribute("value", this.gValue[gGroup]);
 					return;
 				}
 				catch
@@ -2597,13 +2592,13 @@ namespace TelmeDor
 					return;
 				}
 			}
-			if (name.ToLower()[0] == 'm' && name.Length == 3 && addr != "" && num4 == Convert.ToInt32(name.Substring(1)))
+			if (name.ToLower()[0] == 'm' && name.Length == 3 && addr != "" && mGroup == Convert.ToInt32(name.Substring(1)))
 			{
 				Convert.ToInt32(name.Substring(1));
 				try
 				{
-					this.mValue[num4] = addr.Substring(1);
-					input.SetAttribute("value", this.mValue[num4]);
+					this.mValue[mGroup] = addr.Substring(1);
+					input.SetAttribute("value", this.mValue[mGroup]);
 				}
 				catch
 				{
@@ -2613,23 +2608,23 @@ namespace TelmeDor
 
 		private void Sort(string[] helper, string[] NoWindowOpener)
 		{
-			string text = "";
+			string swap = "";
 			for (int i = 0; i < helper.Length - 1; i++)
 			{
 				for (int j = 0; j < NoWindowOpener.Length; j++)
 				{
 					if (NoWindowOpener[j].Equals(helper[i]))
 					{
-						text = helper[i];
+						swap = helper[i];
 						if (helper[1] == "" && NoWindowOpener[j].Contains(helper[i - 1]))
 						{
 							helper[i] = helper[i - 1];
-							helper[i - 1] = text;
+							helper[i - 1] = swap;
 						}
 						else if (helper[i + 1] != "")
 						{
 							helper[i] = helper[i + 1];
-							helper[i + 1] = text;
+							helper[i + 1] = swap;
 						}
 					}
 				}
@@ -2647,8 +2642,8 @@ namespace TelmeDor
 			{
 				this.SetAttrib(input, "ctrltype", "mill");
 			}
-			string text = Language.Culture.Name.ToLower();
-			if (text == "en-en" || text == "en-us")
+			string cultureName = Language.Culture.Name.ToLower();
+			if (cultureName == "en-en" || cultureName == "en-us")
 			{
 				this.SetAttrib(input, "language", "en-en");
 				return;
