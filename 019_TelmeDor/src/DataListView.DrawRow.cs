@@ -243,13 +243,13 @@ namespace TelmeDor
                                 {
                                     if (Items[rowNr].SubItems[j].Visible)
                                     {
-                                        bool flag = Items[rowNr].SubItems[j].CheckNumber();
+                                        bool isNumber = Items[rowNr].SubItems[j].CheckNumber();
                                         gr.FillRectangle(brushWhite, iAnfX + (item.Width - 14) / 2, i * lineHeight + (lineHeight - 14) / 2 + heightMain, 14, 14);
-                                        if (!CheckBoxNumber || !flag)
+                                        if (!CheckBoxNumber || !isNumber)
                                         {
                                             gr.DrawRectangle(penControl, iAnfX + (item.Width - 14) / 2, i * lineHeight + (lineHeight - 14) / 2 + heightMain, 14, 14);
                                         }
-                                        if (flag)
+                                        if (isNumber)
                                         {
                                             if (CheckBoxNumber)
                                             {
@@ -269,43 +269,43 @@ namespace TelmeDor
                                 }
                                 else
                                 {
-                                    string text = Items[rowNr].SubItems[j].Text;
+                                    string cellText = Items[rowNr].SubItems[j].Text;
                                     if (Items[rowNr].SubItems[j].Visible)
                                     {
-                                        string text2 = CutText(text, item.Width, true);
+                                        string shownText = CutText(cellText, item.Width, true);
                                         if (bFullrow)
                                         {
                                             if (bFullrowSame && selectCol == j)
                                             {
-                                                gr.DrawString(text2, Font, brushText, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain + offsThick, item.Width, lineHeight - offsThick * 2), sf);
+                                                gr.DrawString(shownText, Font, brushText, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain + offsThick, item.Width, lineHeight - offsThick * 2), sf);
                                             }
                                             else
                                             {
-                                                gr.DrawString(text2, Font, brushTextSelect, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain, item.Width, lineHeight), sf);
+                                                gr.DrawString(shownText, Font, brushTextSelect, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain, item.Width, lineHeight), sf);
                                             }
                                         }
                                         else if (selectColTemp < 1)
                                         {
-                                            gr.DrawString(text2, Font, brushTextSelect, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain, item.Width, lineHeight), sf);
+                                            gr.DrawString(shownText, Font, brushTextSelect, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain, item.Width, lineHeight), sf);
                                         }
                                         else
                                         {
-                                            gr.DrawString(text2, Font, brushText, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain, item.Width, lineHeight), sf);
+                                            gr.DrawString(shownText, Font, brushText, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain, item.Width, lineHeight), sf);
                                         }
                                     }
                                     if (item.CellType == CellType.CheckLabel && item.ComboList != null)
                                     {
-                                        if (text.Length != item.ComboList.Count)
+                                        if (cellText.Length != item.ComboList.Count)
                                         {
-                                            text = text.PadLeft(item.ComboList.Count, '0');
-                                            if (text.Length > item.ComboList.Count)
+                                            cellText = cellText.PadLeft(item.ComboList.Count, '0');
+                                            if (cellText.Length > item.ComboList.Count)
                                             {
-                                                text = text.Substring(text.Length - item.ComboList.Count, item.ComboList.Count);
+                                                cellText = cellText.Substring(cellText.Length - item.ComboList.Count, item.ComboList.Count);
                                             }
                                         }
-                                        if (text.Length > 8)
+                                        if (cellText.Length > 8)
                                         {
-                                            text = text.Substring(text.Length - 8, 8);
+                                            cellText = cellText.Substring(cellText.Length - 8, 8);
                                         }
                                         for (int n = 0; n < 8; n++)
                                         {
@@ -316,7 +316,7 @@ namespace TelmeDor
                                             if (Items[rowNr].SubItems[j].Visible)
                                             {
                                                 gr.DrawRectangle(penControl, iAnfX + item.Width + (checkwidth - 14) / 2, i * lineHeight + (lineHeight - 14) / 2 + heightMain, 14, 14);
-                                                if (text[n] == '1')
+                                                if (cellText[n] == '1')
                                                 {
                                                     gr.DrawLine(penCheck, iAnfX + item.Width + (checkwidth - 14) / 2 + 3, i * lineHeight + (lineHeight - 14) / 2 + 5 + heightMain, iAnfX + item.Width + (checkwidth - 14) / 2 + 6, i * lineHeight + (lineHeight - 14) / 2 + 8 + heightMain);
                                                     gr.DrawLine(penCheck, iAnfX + item.Width + (checkwidth - 14) / 2 + 3, i * lineHeight + (lineHeight - 14) / 2 + 6 + heightMain, iAnfX + item.Width + (checkwidth - 14) / 2 + 6, i * lineHeight + (lineHeight - 14) / 2 + 9 + heightMain);
@@ -365,12 +365,12 @@ namespace TelmeDor
                             {
                                 if (Items[rowNr].SubItems[j].Visible)
                                 {
-                                    bool flag2 = Items[rowNr].SubItems[j].CheckNumber();
-                                    if (!CheckBoxNumber || !flag2)
+                                    bool isNumber = Items[rowNr].SubItems[j].CheckNumber();
+                                    if (!CheckBoxNumber || !isNumber)
                                     {
                                         gr.DrawRectangle(penControl, iAnfX + (item.Width - 14) / 2, i * lineHeight + (lineHeight - 14) / 2 + heightMain, 14, 14);
                                     }
-                                    if (flag2)
+                                    if (isNumber)
                                     {
                                         if (CheckBoxNumber)
                                         {
@@ -390,39 +390,39 @@ namespace TelmeDor
                             }
                             else
                             {
-                                string text3 = Items[rowNr].SubItems[j].Text;
+                                string cellText = Items[rowNr].SubItems[j].Text;
                                 if (Items[rowNr].SubItems[j].Visible)
                                 {
-                                    string text4 = CutText(text3, item.Width, true);
-                                    if (text4 != null && text4.Length > 0)
+                                    string shownText = CutText(cellText, item.Width, true);
+                                    if (shownText != null && shownText.Length > 0)
                                     {
-                                        gr.DrawString(text4, Font, brushText, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain, item.Width, lineHeight), sf);
+                                        gr.DrawString(shownText, Font, brushText, new RectangleF(iAnfX + 1, i * lineHeight + 2 + heightMain, item.Width, lineHeight), sf);
                                     }
                                 }
                                 if (item.CellType == CellType.CheckLabel && item.ComboList != null)
                                 {
-                                    if (text3.Length != item.ComboList.Count)
+                                    if (cellText.Length != item.ComboList.Count)
                                     {
-                                        text3 = text3.PadLeft(item.ComboList.Count, '0');
-                                        if (text3.Length > item.ComboList.Count)
+                                        cellText = cellText.PadLeft(item.ComboList.Count, '0');
+                                        if (cellText.Length > item.ComboList.Count)
                                         {
-                                            text3 = text3.Substring(text3.Length - item.ComboList.Count, item.ComboList.Count);
+                                            cellText = cellText.Substring(cellText.Length - item.ComboList.Count, item.ComboList.Count);
                                         }
                                     }
-                                    if (text3.Length > 8)
+                                    if (cellText.Length > 8)
                                     {
-                                        text3 = text3.Substring(text3.Length - 8, 8);
+                                        cellText = cellText.Substring(cellText.Length - 8, 8);
                                     }
-                                    for (int num = 0; num < 8; num++)
+                                    for (int n = 0; n < 8; n++)
                                     {
-                                        if (item.ComboList.Count <= num)
+                                        if (item.ComboList.Count <= n)
                                         {
                                             break;
                                         }
                                         if (Items[rowNr].SubItems[j].Visible)
                                         {
                                             gr.DrawRectangle(penControl, iAnfX + item.Width + (checkwidth - 14) / 2, i * lineHeight + (lineHeight - 14) / 2 + heightMain, 14, 14);
-                                            if (text3[num] == '1')
+                                            if (cellText[n] == '1')
                                             {
                                                 gr.DrawLine(penCheck, iAnfX + item.Width + (checkwidth - 14) / 2 + 3, i * lineHeight + (lineHeight - 14) / 2 + 5 + heightMain, iAnfX + item.Width + (checkwidth - 14) / 2 + 6, i * lineHeight + (lineHeight - 14) / 2 + 8 + heightMain);
                                                 gr.DrawLine(penCheck, iAnfX + item.Width + (checkwidth - 14) / 2 + 3, i * lineHeight + (lineHeight - 14) / 2 + 6 + heightMain, iAnfX + item.Width + (checkwidth - 14) / 2 + 6, i * lineHeight + (lineHeight - 14) / 2 + 9 + heightMain);
@@ -572,16 +572,16 @@ namespace TelmeDor
                 {
                     gr.DrawLine(penGrid, 0, i * lineHeight + heightMain + 1, widthMain, i * lineHeight + heightMain + 1);
                 }
-                string text5 = CutText(Items[rowNr].Text, widthMain - InsertWidth, true);
-                if (text5 != null && text5.Length > 0)
+                string headerText = CutText(Items[rowNr].Text, widthMain - InsertWidth, true);
+                if (headerText != null && headerText.Length > 0)
                 {
                     if (RowHeadersTextCenter)
                     {
-                        gr.DrawString(text5, Font, brushTextCol, new RectangleF(0, i * lineHeight + 2 + heightMain, widthMain - InsertWidth, lineHeight), sffix);
+                        gr.DrawString(headerText, Font, brushTextCol, new RectangleF(0, i * lineHeight + 2 + heightMain, widthMain - InsertWidth, lineHeight), sffix);
                     }
                     else
                     {
-                        gr.DrawString(text5, Font, brushTextCol, new RectangleF(2, i * lineHeight + 2 + heightMain + (lineHeight - lineHeightReal) / 2, widthMain - InsertWidth, lineHeight));
+                        gr.DrawString(headerText, Font, brushTextCol, new RectangleF(2, i * lineHeight + 2 + heightMain + (lineHeight - lineHeightReal) / 2, widthMain - InsertWidth, lineHeight));
                     }
                 }
             }

@@ -166,11 +166,11 @@ namespace TelmeDor
         }
         private void MeasCheckWidth()
         {
-            float tmp1 = graphicsBuffer.MeasureString("TMW", fontColumn).Width;
-            float tmp2 = graphicsBuffer.MeasureString("MRW", fontColumn).Width;
-            if (tmp2 > tmp1)
-                tmp1 = tmp2;
-            checkwidth = Convert.ToInt32(tmp1) + 4;
+            float tmwWidth = graphicsBuffer.MeasureString("TMW", fontColumn).Width;
+            float mrwWidth = graphicsBuffer.MeasureString("MRW", fontColumn).Width;
+            if (mrwWidth > tmwWidth)
+                tmwWidth = mrwWidth;
+            checkwidth = Convert.ToInt32(tmwWidth) + 4;
             if (checkwidth < 18)
                 checkwidth = 18;
         }
@@ -249,9 +249,9 @@ namespace TelmeDor
                             this.Focus();
                         EventEditDataEndFire();
                         textbox.Visible = false;
-                        bool tmp = this.Focused; 
+                        bool hadFocus = this.Focused; 
                         Controls.Remove(textbox);
-                        if (tmp && !this.Focused)
+                        if (hadFocus && !this.Focused)
                             this.Focus();
                     }
                     if (combobox != null && Controls.Contains(combobox))
@@ -259,9 +259,9 @@ namespace TelmeDor
                         if (combobox.Focused)
                             this.Focus();
                         combobox.Visible = false;
-                        bool tmp = this.Focused; 
+                        bool hadFocus = this.Focused; 
                         Controls.Remove(combobox);
-                        if (tmp && !this.Focused)
+                        if (hadFocus && !this.Focused)
                             this.Focus();
                         listID.Clear();
                     }
@@ -324,20 +324,20 @@ namespace TelmeDor
                 if (columns[col].ComboList != null)
                 {
                     int i = 0;
-                    bool[] tmp = { false, true, true, false, false };// dec,     neg,     add,   hash
+                    bool[] keyEnabled = { false, true, true, false, false };// dec,     neg,     add,   hash
                     for (i = 0; i < columns[col].ComboList.Count; i++)
                     {
-                        if (i >= tmp.Length)
+                        if (i >= keyEnabled.Length)
                             break;
-                        tmp[i] = false;
+                        keyEnabled[i] = false;
                         if (columns[col].ComboList[i].Text.ToLower() == "true")
-                            tmp[i] = true;
+                            keyEnabled[i] = true;
                     }
-                    textbox.AllEnabled = tmp[0];
-                    textbox.VisibleDecimal = tmp[1];
-                    textbox.VisibleNegative = tmp[2];
-                    textbox.VisibleIncrement = tmp[3];
-                    textbox.VisibleHashMark = tmp[4];
+                    textbox.AllEnabled = keyEnabled[0];
+                    textbox.VisibleDecimal = keyEnabled[1];
+                    textbox.VisibleNegative = keyEnabled[2];
+                    textbox.VisibleIncrement = keyEnabled[3];
+                    textbox.VisibleHashMark = keyEnabled[4];
                 }
 
                 bChEnable = false;
@@ -397,9 +397,9 @@ namespace TelmeDor
                     this.Focus();
                 EventEditDataEndFire();
                 textbox.Visible = false;
-                bool tmp = this.Focused; 
+                bool hadFocus = this.Focused; 
                 Controls.Remove(textbox);
-                if (tmp && !this.Focused)
+                if (hadFocus && !this.Focused)
                     this.Focus();
             }
             #endregion
@@ -473,9 +473,9 @@ namespace TelmeDor
                 if (combobox.Focused)
                     this.Focus();
                 combobox.Visible = false;
-                bool tmp = this.Focused; 
+                bool hadFocus = this.Focused; 
                 Controls.Remove(combobox);
-                if (tmp && !this.Focused)
+                if (hadFocus && !this.Focused)
                     this.Focus();
                 listID.Clear();
             }
@@ -541,13 +541,13 @@ namespace TelmeDor
         private int CalcComboMaxWidth(ComboBox cb)
         {
             int maxWidth = 0;
-            int temp = 0;
-            foreach (object obj in cb.Items)
+            int itemWidth = 0;
+            foreach (object item in cb.Items)
             {
-                temp = TextRenderer.MeasureText((string)obj, cb.Font).Width;
-                if (temp > maxWidth)
+                itemWidth = TextRenderer.MeasureText((string)item, cb.Font).Width;
+                if (itemWidth > maxWidth)
                 {
-                    maxWidth = temp;
+                    maxWidth = itemWidth;
                 }
             }
             if (selComboList != null && selComboList.Count > 1 && selComboList[1].Image != null)
@@ -877,30 +877,30 @@ namespace TelmeDor
             {
                 int c = -1;
                 original = "";
-                foreach (String tmp in oristrings)
+                foreach (String part in oristrings)
                 {
                     c++;
                     i = 1;
-                    size = graphicsBuffer.MeasureString(tmp, measfont);
+                    size = graphicsBuffer.MeasureString(part, measfont);
                     width = size.Width;
                     if (width > maxlength)
                     {
-                        size = graphicsBuffer.MeasureString(tmp.Substring(0, tmp.Length / 2), measfont);
+                        size = graphicsBuffer.MeasureString(part.Substring(0, part.Length / 2), measfont);
                         width = size.Width;
                         if (width + iGroundW < maxlength)
                         {
-                            i = tmp.Length / 2;
+                            i = part.Length / 2;
                             while (width < maxlength - iGroundW)
                             {
                                 i += 1;
-                                if (i < tmp.Length)
+                                if (i < part.Length)
                                 {
-                                    size = graphicsBuffer.MeasureString(tmp.Substring(0, i), measfont);
+                                    size = graphicsBuffer.MeasureString(part.Substring(0, i), measfont);
                                     width = size.Width;
                                 }
                                 else
                                 {
-                                    size = graphicsBuffer.MeasureString(tmp, measfont);
+                                    size = graphicsBuffer.MeasureString(part, measfont);
                                     width = size.Width;
                                 }
                             }
@@ -909,12 +909,12 @@ namespace TelmeDor
                         }
                         else
                         {
-                            size = graphicsBuffer.MeasureString(tmp.Substring(0, 1), measfont);
+                            size = graphicsBuffer.MeasureString(part.Substring(0, 1), measfont);
                             width = size.Width;
                             while (width < maxlength - iGroundW)
                             {
                                 i += 1;
-                                size = graphicsBuffer.MeasureString(tmp.Substring(0, i), measfont);
+                                size = graphicsBuffer.MeasureString(part.Substring(0, i), measfont);
                                 width = size.Width;
                             }
                             if (width > maxlength - iGroundW)
@@ -923,7 +923,7 @@ namespace TelmeDor
                         if (i < 1)
                             oristrings[c] = "...";
                         else
-                            oristrings[c] = tmp.Substring(0, i) + "...";
+                            oristrings[c] = part.Substring(0, i) + "...";
                     }
                     if (c > 0)
                         original = original + "\r\n" + oristrings[c];
@@ -936,7 +936,7 @@ namespace TelmeDor
         private int GetHideLinesCount(int actline)
         {
             int hideLinesCount = 0;
-            int tmp = 0;
+            int extraLine = 0;
             if (actline < 0)
             {
                 iHideItemVisNr = 0;
@@ -946,7 +946,7 @@ namespace TelmeDor
             {
                 int counter = 0;
                 if (plusLine)
-                    tmp = 1;
+                    extraLine = 1;
                 for (int i = 0; i < Items.Count; i++)
                 {
                     if (i == actline)
@@ -963,9 +963,9 @@ namespace TelmeDor
                         {
                             if (counter < vscrollValue)
                                 iHideItemStartNr++;
-                            else if (counter < lineNumber + tmp + vscrollValue)
+                            else if (counter < lineNumber + extraLine + vscrollValue)
                                 iHideItemVisNr++;
-                            if (actline == -10 && counter >= lineNumber + tmp + vscrollValue)
+                            if (actline == -10 && counter >= lineNumber + extraLine + vscrollValue)
                                 break;
                         }
                     }

@@ -266,7 +266,7 @@ namespace TelmeDor
             }
             if (Controls.Contains(textbox) && textbox.Visible == true && textbox.ReadOnly == false)
             {
-                string str = e.KeyChar.ToString();
+                string typedText = e.KeyChar.ToString();
                 if (!textbox.AllEnabled)
                 {
                     if (e.KeyChar < '0' || e.KeyChar > '9')
@@ -276,45 +276,45 @@ namespace TelmeDor
                         {
                             if (!textbox.VisibleDecimal)
                             {
-                                str = "";
+                                typedText = "";
                             }
                             else
                             {
-                                str = ".";
+                                typedText = ".";
                             }
                         }
                         else if (e.KeyChar == '-' || e.KeyChar == 'm')
                         {
                             if (!textbox.VisibleNegative)
                             {
-                                str = "";
+                                typedText = "";
                             }
                             else
                             {
-                                str = "-";
+                                typedText = "-";
                             }
                         }
                         else if (e.KeyChar == 'i' || e.KeyChar == 'I')
                         {
                             if (!textbox.VisibleIncrement)
                             {
-                                str = "";
+                                typedText = "";
                             }
                             else
                             {
-                                str = "I";
+                                typedText = "I";
                             }
                         }
                         else
                         {
-                            str = "";
+                            typedText = "";
                         }
 
                     }
                 }
-                if (str.Length > 0)
+                if (typedText.Length > 0)
                 {
-                    textbox.Text = str;
+                    textbox.Text = typedText;
                     textbox.SelectionStart = (textbox.Text).Length;
                 }
             }

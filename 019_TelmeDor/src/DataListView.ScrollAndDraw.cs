@@ -12,23 +12,23 @@ namespace TelmeDor
 			{
 				return;
 			}
-			int num = 0;
+			int visibleCount = 0;
 			if (this.Items != null)
 			{
-				num = this.Items.Count;
+				visibleCount = this.Items.Count;
 			}
 			int hideLinesCount = this.GetHideLinesCount(-2);
-			num -= hideLinesCount;
-			if (this.selectLine >= num + hideLinesCount)
+			visibleCount -= hideLinesCount;
+			if (this.selectLine >= visibleCount + hideLinesCount)
 			{
-				this.selectLine = num - 1;
+				this.selectLine = visibleCount - 1;
 				if (!this.bVisAllItem)
 				{
-					this.selectLine = this.GetSelectLineAct(num - 1, 0, false);
+					this.selectLine = this.GetSelectLineAct(visibleCount - 1, 0, false);
 				}
 				this.CellChangeFire();
 			}
-			if (this.hmaxLength < base.ClientSize.Width && num * this.lineHeight < base.Height - this.heightMain - this.rowgotoHeightVis)
+			if (this.hmaxLength < base.ClientSize.Width && visibleCount * this.lineHeight < base.Height - this.heightMain - this.rowgotoHeightVis)
 			{
 				this.bsetline = true;
 				if (base.Controls.Contains(this.vScrollBar))
@@ -62,7 +62,7 @@ namespace TelmeDor
 				this.scrollHeight = this.scrollsize;
 			}
 			this.scrollWidth = 0;
-			if (num * this.lineHeight > base.Height - this.heightMain - this.rowgotoHeightVis)
+			if (visibleCount * this.lineHeight > base.Height - this.heightMain - this.rowgotoHeightVis)
 			{
 				this.scrollWidth = this.scrollsize;
 			}
@@ -70,11 +70,11 @@ namespace TelmeDor
 			{
 				this.scrollHeight = this.scrollsize;
 			}
-			if (num * this.lineHeight > base.Height - this.scrollHeight - this.heightMain - this.rowgotoHeightVis)
+			if (visibleCount * this.lineHeight > base.Height - this.scrollHeight - this.heightMain - this.rowgotoHeightVis)
 			{
 				this.scrollWidth = this.scrollsize;
 			}
-			if (num * this.lineHeight > base.Height - this.scrollHeight - this.heightMain - this.rowgotoHeightVis)
+			if (visibleCount * this.lineHeight > base.Height - this.scrollHeight - this.heightMain - this.rowgotoHeightVis)
 			{
 				this.SetLineNumber();
 				this.bsetline = true;
@@ -84,27 +84,27 @@ namespace TelmeDor
 					this.vScrollBar.BringToFront();
 				}
 				this.vScrollBar.Minimum = 0;
-				int num2 = 0;
-				if (num - this.lineNumber + 9 > 0)
+				int vScrollMax = 0;
+				if (visibleCount - this.lineNumber + 9 > 0)
 				{
-					num2 = num - this.lineNumber + 9;
+					vScrollMax = visibleCount - this.lineNumber + 9;
 				}
-				if (this.vScrollBar.Value + 9 > num2)
+				if (this.vScrollBar.Value + 9 > vScrollMax)
 				{
-					this.vScrollBar.Value = num2 - 9;
+					this.vScrollBar.Value = vScrollMax - 9;
 				}
-				this.vScrollBar.Maximum = num2;
+				this.vScrollBar.Maximum = vScrollMax;
 				this.bsetline = false;
-				int num3 = 0;
+				int vScrollTop = 0;
 				if (this.bVisCaption)
 				{
-					num3 = this.lineHeightCap;
+					vScrollTop = this.lineHeightCap;
 				}
 				if (!this.ScrollBarVTop)
 				{
-					num3 = this.heightMain;
+					vScrollTop = this.heightMain;
 				}
-				this.vScrollBar.Bounds = new Rectangle(base.Width - this.scrollsize, num3, this.scrollsize, base.Height - this.scrollHeight - num3 - this.rowgotoHeightVis);
+				this.vScrollBar.Bounds = new Rectangle(base.Width - this.scrollsize, vScrollTop, this.scrollsize, base.Height - this.scrollHeight - vScrollTop - this.rowgotoHeightVis);
 			}
 			else if (this.vScrollBar != null)
 			{
@@ -131,20 +131,20 @@ namespace TelmeDor
 					base.Controls.Add(this.hScrollBar);
 				}
 				this.hScrollBar.Minimum = 0;
-				int num4 = 0;
+				int hScrollMax = 0;
 				if (this.hmaxLength - (base.ClientSize.Width - this.scrollWidth) + 10 > 0)
 				{
-					num4 = (this.hmaxLength - (base.ClientSize.Width - this.scrollWidth)) / 10 + 10;
+					hScrollMax = (this.hmaxLength - (base.ClientSize.Width - this.scrollWidth)) / 10 + 10;
 				}
 				else
 				{
-					num4 = 0;
+					hScrollMax = 0;
 				}
-				if (this.hScrollBar.Value + 9 > num4)
+				if (this.hScrollBar.Value + 9 > hScrollMax)
 				{
-					this.hScrollBar.Value = num4 - 9;
+					this.hScrollBar.Value = hScrollMax - 9;
 				}
-				this.hScrollBar.Maximum = num4;
+				this.hScrollBar.Maximum = hScrollMax;
 				this.bsetline = false;
 				this.hScrollBar.ValueChanged -= this.hScrollBar_ValueChanged;
 				this.hScrollBar.ValueChanged += this.hScrollBar_ValueChanged;
@@ -181,25 +181,25 @@ namespace TelmeDor
 				if (this.vScrollBar != null)
 				{
 					Delta /= -40;
-					int num = this.lineNumber;
-					if (num < 1)
+					int maxStep = this.lineNumber;
+					if (maxStep < 1)
 					{
-						num = 1;
+						maxStep = 1;
 					}
 					if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						Delta = Delta / Math.Abs(Delta) * this.lineNumber;
 					}
-					if (Math.Abs(Delta) > num)
+					if (Math.Abs(Delta) > maxStep)
 					{
-						Delta = Delta / Math.Abs(Delta) * num;
+						Delta = Delta / Math.Abs(Delta) * maxStep;
 					}
-					int num2 = this.vScrollBar.Value + Delta;
-					if (num2 >= this.vScrollBar.Minimum && num2 < this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1)
+					int newValue = this.vScrollBar.Value + Delta;
+					if (newValue >= this.vScrollBar.Minimum && newValue < this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1)
 					{
 						this.vScrollBar.Value += Delta;
 					}
-					else if (num2 < 0)
+					else if (newValue < 0)
 					{
 						this.vScrollBar.Value = this.vScrollBar.Minimum;
 					}
@@ -215,24 +215,24 @@ namespace TelmeDor
 		}
 		private void ScrollMove(int dif)
 		{
-			int num = this.vScrollBar.Value + dif;
-			if (num > this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1)
+			int newValue = this.vScrollBar.Value + dif;
+			if (newValue > this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1)
 			{
-				num = this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1;
+				newValue = this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1;
 			}
-			if (this.vScrollBar.Maximum == 0 && num > this.vScrollBar.Maximum)
+			if (this.vScrollBar.Maximum == 0 && newValue > this.vScrollBar.Maximum)
 			{
-				num = this.vScrollBar.Maximum;
+				newValue = this.vScrollBar.Maximum;
 			}
-			if (num < this.vScrollBar.Minimum)
+			if (newValue < this.vScrollBar.Minimum)
 			{
-				num = this.vScrollBar.Minimum;
+				newValue = this.vScrollBar.Minimum;
 			}
-			if (num != this.vScrollBar.Value)
+			if (newValue != this.vScrollBar.Value)
 			{
 				int value = this.vScrollBar.Value;
-				this.vScrollBar.Value = num;
-				this.oldIndex -= dif - (num - value);
+				this.vScrollBar.Value = newValue;
+				this.oldIndex -= dif - (newValue - value);
 				if (this.oldIndex < 0)
 				{
 					this.oldIndex = 0;
@@ -253,24 +253,24 @@ namespace TelmeDor
 			{
 				return;
 			}
-			int num = this.hScrollBar.Value - difh / 10;
-			if (num > this.hScrollBar.Maximum - this.hScrollBar.LargeChange + 1)
+			int newValue = this.hScrollBar.Value - difh / 10;
+			if (newValue > this.hScrollBar.Maximum - this.hScrollBar.LargeChange + 1)
 			{
-				num = this.hScrollBar.Maximum - this.hScrollBar.LargeChange + 1;
+				newValue = this.hScrollBar.Maximum - this.hScrollBar.LargeChange + 1;
 			}
-			if (this.hScrollBar.Maximum == 0 && num > this.hScrollBar.Maximum)
+			if (this.hScrollBar.Maximum == 0 && newValue > this.hScrollBar.Maximum)
 			{
-				num = this.hScrollBar.Maximum;
+				newValue = this.hScrollBar.Maximum;
 			}
-			if (num < this.hScrollBar.Minimum)
+			if (newValue < this.hScrollBar.Minimum)
 			{
-				num = this.hScrollBar.Minimum;
+				newValue = this.hScrollBar.Minimum;
 			}
-			if (num != this.hScrollBar.Value)
+			if (newValue != this.hScrollBar.Value)
 			{
 				int value = this.hScrollBar.Value;
-				this.hScrollBar.Value = num;
-				this.oldX += difh + (num - value) * 10;
+				this.hScrollBar.Value = newValue;
+				this.oldX += difh + (newValue - value) * 10;
 				if (this.oldX < 0)
 				{
 					this.oldX = 0;
@@ -287,11 +287,11 @@ namespace TelmeDor
 		}
 		private bool ScrollAuto(int index, bool bmiddle, bool bupper)
 		{
-			bool flag = false;
-			int num = this.lineNumber;
+			bool scrolled = false;
+			int visibleLines = this.lineNumber;
 			if (bupper && this.lineNumber > 1)
 			{
-				num = 1;
+				visibleLines = 1;
 			}
 			try
 			{
@@ -301,109 +301,109 @@ namespace TelmeDor
 				}
 				if (index > -1 && index < this.Items.Count)
 				{
-					int num2 = this.vScrollBar.Value;
-					int num3 = this.iHideItemStartNr;
-					num3 = this.GetHideLinesCount(index);
+					int newValue = this.vScrollBar.Value;
+					int hiddenBefore = this.iHideItemStartNr;
+					hiddenBefore = this.GetHideLinesCount(index);
 					if (!bmiddle)
 					{
-						if (num2 + num < index - num3 + 1)
+						if (newValue + visibleLines < index - hiddenBefore + 1)
 						{
-							num2 = index - num3 + 1 - num;
+							newValue = index - hiddenBefore + 1 - visibleLines;
 						}
-						if (num2 > index - num3)
+						if (newValue > index - hiddenBefore)
 						{
-							num2 = index - num3;
+							newValue = index - hiddenBefore;
 						}
 					}
 					else
 					{
-						num -= this.iHideItemVisNr;
-						int num4 = 2;
-						if (this.vScrollBar.Value + num / num4 < index - num3 + 1)
+						visibleLines -= this.iHideItemVisNr;
+						int divisor = 2;
+						if (this.vScrollBar.Value + visibleLines / divisor < index - hiddenBefore + 1)
 						{
-							num2 = index - num3 + 1 - num / num4;
+							newValue = index - hiddenBefore + 1 - visibleLines / divisor;
 						}
-						if (num2 + num / num4 > index - num3)
+						if (newValue + visibleLines / divisor > index - hiddenBefore)
 						{
-							num2 = index - num3 - num / num4;
+							newValue = index - hiddenBefore - visibleLines / divisor;
 						}
 					}
 					if (this.vScrollBar.Maximum > 0)
 					{
-						if (num2 > this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1)
+						if (newValue > this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1)
 						{
-							num2 = this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1;
+							newValue = this.vScrollBar.Maximum - this.vScrollBar.LargeChange + 1;
 						}
 					}
-					else if (num2 > this.vScrollBar.Maximum)
+					else if (newValue > this.vScrollBar.Maximum)
 					{
-						num2 = this.vScrollBar.Maximum;
+						newValue = this.vScrollBar.Maximum;
 					}
-					if (num2 < this.vScrollBar.Minimum)
+					if (newValue < this.vScrollBar.Minimum)
 					{
-						num2 = this.vScrollBar.Minimum;
+						newValue = this.vScrollBar.Minimum;
 					}
-					if (num2 != this.vScrollBar.Value)
+					if (newValue != this.vScrollBar.Value)
 					{
 						this.bsetline = true;
-						this.vScrollBar.Value = num2;
+						this.vScrollBar.Value = newValue;
 						this.bsetline = false;
-						flag = true;
+						scrolled = true;
 					}
 				}
 			}
 			catch
 			{
 			}
-			return flag;
+			return scrolled;
 		}
 		private bool HScrollAuto()
 		{
 			if (this.selectCol > -1 && this.selectCol < this.columns.Count)
 			{
-				int num = this.GetItemLocation(this.selectCol);
+				int cellX = this.GetItemLocation(this.selectCol);
 				int width = this.columns[this.selectCol].Width;
 				if (this.hScrollBar != null)
 				{
-					num += this.selectColTemp * this.checkwidth;
-					int num2 = this.hscrollValue;
-					bool flag = false;
-					if (num - this.widthMain < num2)
+					cellX += this.selectColTemp * this.checkwidth;
+					int newScrollX = this.hscrollValue;
+					bool scrollRight = false;
+					if (cellX - this.widthMain < newScrollX)
 					{
-						num2 = num - this.widthMain - 2;
+						newScrollX = cellX - this.widthMain - 2;
 					}
-					if (num2 + base.ClientSize.Width - this.scrollWidth < num + width)
+					if (newScrollX + base.ClientSize.Width - this.scrollWidth < cellX + width)
 					{
-						num2 = num + width - base.ClientSize.Width + this.scrollWidth + 2;
-						flag = true;
+						newScrollX = cellX + width - base.ClientSize.Width + this.scrollWidth + 2;
+						scrollRight = true;
 					}
-					if (num2 < this.hScrollBar.Minimum * 10)
+					if (newScrollX < this.hScrollBar.Minimum * 10)
 					{
-						num2 = this.hScrollBar.Minimum * 10;
+						newScrollX = this.hScrollBar.Minimum * 10;
 					}
-					if (num2 > this.hScrollBar.Maximum * 10)
+					if (newScrollX > this.hScrollBar.Maximum * 10)
 					{
-						num2 = this.hScrollBar.Maximum * 10;
+						newScrollX = this.hScrollBar.Maximum * 10;
 					}
-					int num3 = num2 / 10;
-					if (num3 * 10 != num2)
+					int newValue = newScrollX / 10;
+					if (newValue * 10 != newScrollX)
 					{
-						if (flag)
+						if (scrollRight)
 						{
-							num3++;
+							newValue++;
 						}
 						else
 						{
-							num3--;
+							newValue--;
 						}
-						if (num3 < this.hScrollBar.Minimum)
+						if (newValue < this.hScrollBar.Minimum)
 						{
-							num3 = this.hScrollBar.Minimum;
+							newValue = this.hScrollBar.Minimum;
 						}
 					}
-					if (this.hScrollBar.Value != num3)
+					if (this.hScrollBar.Value != newValue)
 					{
-						this.hScrollBar.Value = num3;
+						this.hScrollBar.Value = newValue;
 						return true;
 					}
 				}
@@ -420,14 +420,14 @@ namespace TelmeDor
 			{
 				base.Focus();
 			}
-			int num = this.vScrollBar.Value - this.vscrollValue;
+			int lineDelta = this.vScrollBar.Value - this.vscrollValue;
 			if (base.Controls.Contains(this.combobox))
 			{
-				this.combobox.Location = new Point(this.combobox.Left, this.combobox.Top - num * this.lineHeight);
+				this.combobox.Location = new Point(this.combobox.Left, this.combobox.Top - lineDelta * this.lineHeight);
 			}
 			if (base.Controls.Contains(this.textbox))
 			{
-				this.textbox.Location = new Point(this.textbox.Left, this.textbox.Top - num * this.lineHeight);
+				this.textbox.Location = new Point(this.textbox.Left, this.textbox.Top - lineDelta * this.lineHeight);
 			}
 			this.vscrollValue = this.vScrollBar.Value;
 			try
@@ -649,25 +649,25 @@ namespace TelmeDor
 		private void DrawColumn(Graphics gr)
 		{
 			gr.FillRectangle(this.brushColumn, 0, 0, base.Width, this.heightMain);
-			int num = 0;
+			int colX = 0;
 			if (this.bRowVis)
 			{
-				num += this.widthMain;
+				colX += this.widthMain;
 			}
-			int num2 = 0;
-			int num3 = 0;
+			int columnTop = 0;
+			int checksWidth = 0;
 			StringFormat stringFormat = new StringFormat();
 			stringFormat.LineAlignment = StringAlignment.Center;
 			stringFormat.FormatFlags = StringFormatFlags.NoWrap;
 			if (this.bVisCaption)
 			{
 				this.DrawCaption();
-				num2 = this.lineHeightCap;
+				columnTop = this.lineHeightCap;
 			}
-			bool flag = false;
+			bool colVisible = false;
 			for (int i = 0; i < this.columns.Count; i++)
 			{
-				num3 = 0;
+				checksWidth = 0;
 				if (this.columns[i].CellType == CellType.CheckLabel)
 				{                    
                     int count = 0;
@@ -680,18 +680,18 @@ namespace TelmeDor
 					{
 						count = 8;
 					}
-					num3 = count * this.checkwidth;
+					checksWidth = count * this.checkwidth;
 				}
-				flag = this.columns[i].Visible;
+				colVisible = this.columns[i].Visible;
 				if (this.ishowOnlyOneColumn >= 0)
 				{
-					flag = (this.ishowOnlyOneColumn == i && this.columns[i].Visible);
+					colVisible = (this.ishowOnlyOneColumn == i && this.columns[i].Visible);
 				}
-				if (num - this.widthMain - this.hscrollValue + this.columns[i].Width + num3 > -1)
+				if (colX - this.widthMain - this.hscrollValue + this.columns[i].Width + checksWidth > -1)
 				{
-					if (num - this.hscrollValue < base.ClientSize.Width - this.scrollWidth)
+					if (colX - this.hscrollValue < base.ClientSize.Width - this.scrollWidth)
 					{
-						if (!flag)
+						if (!colVisible)
 						{
 							continue;
 						}
@@ -699,11 +699,11 @@ namespace TelmeDor
 						{
 							if (this.bVisCaption)
 							{
-								gr.FillRectangle(this.brushCommon, num - this.hscrollValue, this.lineHeightCap, this.columns[i].Width + num3, this.lineHeight);
+								gr.FillRectangle(this.brushCommon, colX - this.hscrollValue, this.lineHeightCap, this.columns[i].Width + checksWidth, this.lineHeight);
 							}
 							else
 							{
-								gr.FillRectangle(this.brushCommon, num - this.hscrollValue, 0, this.columns[i].Width + num3, this.lineHeight);
+								gr.FillRectangle(this.brushCommon, colX - this.hscrollValue, 0, this.columns[i].Width + checksWidth, this.lineHeight);
 							}
 						}
 						stringFormat.Alignment = StringAlignment.Center;
@@ -715,15 +715,15 @@ namespace TelmeDor
 						{
 							stringFormat.Alignment = StringAlignment.Far;
 						}
-						gr.DrawRectangle(this.penControl, num - this.hscrollValue, num2, this.columns[i].Width, this.heightMain - num2);
+						gr.DrawRectangle(this.penControl, colX - this.hscrollValue, columnTop, this.columns[i].Width, this.heightMain - columnTop);
 						if (!VELRETORColors.bStyleFlat)
 						{
-							gr.DrawLine(this.penWhite, num + 1 - this.hscrollValue, 1 + num2, num + 1 + this.columns[i].Width - 2 - this.hscrollValue, 1 + num2);
-							gr.DrawLine(this.penWhite, num + 1 - this.hscrollValue, 1 + num2, num + 1 - this.hscrollValue, 1 + this.heightMain - 2);
+							gr.DrawLine(this.penWhite, colX + 1 - this.hscrollValue, 1 + columnTop, colX + 1 + this.columns[i].Width - 2 - this.hscrollValue, 1 + columnTop);
+							gr.DrawLine(this.penWhite, colX + 1 - this.hscrollValue, 1 + columnTop, colX + 1 - this.hscrollValue, 1 + this.heightMain - 2);
 						}
 						string s = this.CutText(this.columns[i].Text, this.columns[i].Width, false);
-						gr.DrawString(s, this.fontColumn, this.brushTextCol, new RectangleF((float)(num + 3 - this.hscrollValue), (float)num2, (float)(this.columns[i].Width - 4), (float)this.lineHeight), stringFormat);
-						num += this.columns[i].Width;
+						gr.DrawString(s, this.fontColumn, this.brushTextCol, new RectangleF((float)(colX + 3 - this.hscrollValue), (float)columnTop, (float)(this.columns[i].Width - 4), (float)this.lineHeight), stringFormat);
+						colX += this.columns[i].Width;
 						if (this.columns[i].CellType == CellType.CheckLabel && this.columns[i].ComboList != null)
 						{
 							StringFormat stringFormat2 = new StringFormat();
@@ -736,14 +736,14 @@ namespace TelmeDor
 							}
 							while (j >= 0)
 							{
-								gr.DrawRectangle(this.penControl, num - this.hscrollValue, num2, this.checkwidth, this.heightMain - num2);
+								gr.DrawRectangle(this.penControl, colX - this.hscrollValue, columnTop, this.checkwidth, this.heightMain - columnTop);
 								if (!VELRETORColors.bStyleFlat)
 								{
-									gr.DrawLine(this.penWhite, num + 1 - this.hscrollValue, 1 + num2, num + 1 + this.checkwidth - 2 - this.hscrollValue, 1 + num2);
-									gr.DrawLine(this.penWhite, num + 1 - this.hscrollValue, 1 + num2, num + 1 - this.hscrollValue, 1 + this.heightMain - 2);
+									gr.DrawLine(this.penWhite, colX + 1 - this.hscrollValue, 1 + columnTop, colX + 1 + this.checkwidth - 2 - this.hscrollValue, 1 + columnTop);
+									gr.DrawLine(this.penWhite, colX + 1 - this.hscrollValue, 1 + columnTop, colX + 1 - this.hscrollValue, 1 + this.heightMain - 2);
 								}
-								gr.DrawString(this.CutText(this.columns[i].ComboList[j].Text, this.checkwidth, false), this.fontColumn, this.brushTextCol, new RectangleF((float)(num - this.hscrollValue), (float)num2, (float)this.checkwidth, (float)this.lineHeight), stringFormat2);
-								num += this.checkwidth;
+								gr.DrawString(this.CutText(this.columns[i].ComboList[j].Text, this.checkwidth, false), this.fontColumn, this.brushTextCol, new RectangleF((float)(colX - this.hscrollValue), (float)columnTop, (float)this.checkwidth, (float)this.lineHeight), stringFormat2);
+								colX += this.checkwidth;
 								j--;
 							}
 							stringFormat2.Dispose();
@@ -751,13 +751,13 @@ namespace TelmeDor
 						continue;
 					}
 				}
-				if (num - this.hscrollValue > base.ClientSize.Width - this.scrollWidth)
+				if (colX - this.hscrollValue > base.ClientSize.Width - this.scrollWidth)
 				{
 					break;
 				}
 				if (this.columns[i].Visible)
 				{
-					num += this.columns[i].Width + num3;
+					colX += this.columns[i].Width + checksWidth;
 				}
 			}
 			stringFormat.Dispose();
@@ -767,15 +767,15 @@ namespace TelmeDor
 			}
 			StringFormat stringFormat3 = new StringFormat();
 			stringFormat3.Alignment = StringAlignment.Center;
-			gr.FillRectangle(this.brushColumn, 0, num2, this.widthMain, this.heightMain - num2);
+			gr.FillRectangle(this.brushColumn, 0, columnTop, this.widthMain, this.heightMain - columnTop);
 			if (!VELRETORColors.bStyleFlat)
 			{
-				gr.DrawRectangle(this.penWhite, 1, 1 + num2, this.widthMain, this.heightMain - num2);
+				gr.DrawRectangle(this.penWhite, 1, 1 + columnTop, this.widthMain, this.heightMain - columnTop);
 			}
-			gr.DrawRectangle(this.penControl, 0, num2, this.widthMain, this.heightMain - num2);
+			gr.DrawRectangle(this.penControl, 0, columnTop, this.widthMain, this.heightMain - columnTop);
 			if (this.strFix.Length > 0)
 			{
-				gr.DrawString(this.CutText(this.strFix, this.widthMain - 2, false), this.fontColumn, this.brushTextCol, new RectangleF(2f, (float)(num2 + (this.lineHeight - this.lineHeightReal) / 2), (float)(this.widthMain - 2), (float)this.lineHeight), stringFormat3);
+				gr.DrawString(this.CutText(this.strFix, this.widthMain - 2, false), this.fontColumn, this.brushTextCol, new RectangleF(2f, (float)(columnTop + (this.lineHeight - this.lineHeightReal) / 2), (float)(this.widthMain - 2), (float)this.lineHeight), stringFormat3);
 			}
 			stringFormat3.Dispose();
 		}
