@@ -49,11 +49,11 @@ namespace TelmeDor
 			SND_MEMORY = 4,
 			SND_LOOP = 8,
 			SND_NOSTOP = 16,
-			SND_NOWAIT = unchecked((int)0x00002000),
-			SND_ALIAS = unchecked((int)0x00010000),
-			SND_ALIAS_ID = unchecked((int)0x00110000),
-			SND_FILENAME = unchecked((int)0x00020000),
-			SND_RESOURCE = unchecked((int)0x00040004)
+			SND_NOWAIT = 0x00002000,
+			SND_ALIAS = 0x00010000,
+			SND_ALIAS_ID = 0x00110000,
+			SND_FILENAME = 0x00020000,
+			SND_RESOURCE = 0x00040004
 		}
 
 		public Sound(string fileName)
