@@ -334,24 +334,24 @@ namespace TelmeDor
             /// </summary>
             public object Clone()
             {
-                GraphObject temp = (GraphObject)this.MemberwiseClone();
+                GraphObject copy = (GraphObject)this.MemberwiseClone();
                 if (this.SplinePoints != null)
                 {
-                    temp.SplinePoints = new List<SplinePointsItem>();
+                    copy.SplinePoints = new List<SplinePointsItem>();
                     for (int i = 0; i < this.SplinePoints.Count; i++)
                     {
-                        temp.SplinePoints.Add((SplinePointsItem)this.SplinePoints[i].Clone());
+                        copy.SplinePoints.Add((SplinePointsItem)this.SplinePoints[i].Clone());
                     }
                 }
                 if (this.SplineDef.FitPoints != null)
                 {
-                    temp.SplineDef.FitPoints = new List<DoublePointXYZ>();
+                    copy.SplineDef.FitPoints = new List<DoublePointXYZ>();
                     for (int i = 0; i < this.SplineDef.FitPoints.Count; i++)
                     {
-                        temp.SplineDef.FitPoints.Add((DoublePointXYZ)this.SplineDef.FitPoints[i].Clone());
+                        copy.SplineDef.FitPoints.Add((DoublePointXYZ)this.SplineDef.FitPoints[i].Clone());
                     }
                 }
-                return temp;
+                return copy;
             }
 
             /// <summary>
@@ -376,143 +376,143 @@ namespace TelmeDor
                 bool value = false;
                 if (obj.GetType() == typeof(GraphObject))
                 {
-                    GraphObject tempObj = (GraphObject)obj;
-                    value = this.Type.Equals(tempObj.Type);
+                    GraphObject other = (GraphObject)obj;
+                    value = this.Type.Equals(other.Type);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.Name.Equals(tempObj.Name);
+                    value = this.Name.Equals(other.Name);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.CenterPoint.Equals(tempObj.CenterPoint);
+                    value = this.CenterPoint.Equals(other.CenterPoint);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.StartPoint.Equals(tempObj.StartPoint);
+                    value = this.StartPoint.Equals(other.StartPoint);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.EndPoint.Equals(tempObj.EndPoint);
+                    value = this.EndPoint.Equals(other.EndPoint);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.ColorIndex.Equals(tempObj.ColorIndex);
+                    value = this.ColorIndex.Equals(other.ColorIndex);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.StartAngle.Equals(tempObj.StartAngle);
+                    value = this.StartAngle.Equals(other.StartAngle);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.EndAngle.Equals(tempObj.EndAngle);
+                    value = this.EndAngle.Equals(other.EndAngle);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.DeltaAngle.Equals(tempObj.DeltaAngle);
+                    value = this.DeltaAngle.Equals(other.DeltaAngle);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.Radius.Equals(tempObj.Radius);
+                    value = this.Radius.Equals(other.Radius);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.PolyIndex.Equals(tempObj.PolyIndex);
+                    value = this.PolyIndex.Equals(other.PolyIndex);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.Layer.Equals(tempObj.Layer);
+                    value = this.Layer.Equals(other.Layer);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.FontName.Equals(tempObj.FontName);
+                    value = this.FontName.Equals(other.FontName);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.Handle.Equals(tempObj.Handle);
+                    value = this.Handle.Equals(other.Handle);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.LineWidth.Equals(tempObj.LineWidth);
+                    value = this.LineWidth.Equals(other.LineWidth);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.Text.Equals(tempObj.Text);
+                    value = this.Text.Equals(other.Text);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.TextAlign.Equals(tempObj.TextAlign);
+                    value = this.TextAlign.Equals(other.TextAlign);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.TextHeight.Equals(tempObj.TextHeight);
+                    value = this.TextHeight.Equals(other.TextHeight);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.TextRotate.Equals(tempObj.TextRotate);
+                    value = this.TextRotate.Equals(other.TextRotate);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.MirX.Equals(tempObj.MirX);
+                    value = this.MirX.Equals(other.MirX);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.ExDir1.Equals(tempObj.ExDir1);
+                    value = this.ExDir1.Equals(other.ExDir1);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.ExDir2.Equals(tempObj.ExDir2);
+                    value = this.ExDir2.Equals(other.ExDir2);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.ExDir3.Equals(tempObj.ExDir3);
+                    value = this.ExDir3.Equals(other.ExDir3);
                     if (!value)
                     {
                         return value;
                     }
-                    value = this.SplineDef.Equals(tempObj.SplineDef);
+                    value = this.SplineDef.Equals(other.SplineDef);
                     if (!value)
                     {
                         return value;
                     }
                     if (this.SplinePoints == null)
                     {
-                        value = tempObj.SplinePoints == null;
+                        value = other.SplinePoints == null;
                     }
                     else
                     {
-                        value = tempObj.SplinePoints != null;
+                        value = other.SplinePoints != null;
                         if (value)
                         {
-                            if (this.SplinePoints.Count != tempObj.SplinePoints.Count)
+                            if (this.SplinePoints.Count != other.SplinePoints.Count)
                             {
                                 return false;
                             }
                             for (int i = 0; i < this.SplinePoints.Count; i++)
                             {
-                                value = this.SplinePoints[i].Equals(tempObj.SplinePoints[i]);
+                                value = this.SplinePoints[i].Equals(other.SplinePoints[i]);
                                 if (!value)
                                 {
                                     break;
