@@ -584,8 +584,8 @@ namespace TelmeDor
 														threadMess.Start ();
 														break;
                                                 case WinCEAPI.WM_DEVICECHANGE:
-                                                        int num = m.WParam.ToInt32();
-                                                        switch (num)
+                                                        int deviceEvent = m.WParam.ToInt32();
+                                                        switch (deviceEvent)
                                                                 {
                                                                 case DBT_DEVICEARRIVAL:
                                                                         repeatCall = 0;
