@@ -1672,14 +1672,14 @@ namespace TelmeDor
             if (vScroll != null)
             {
                 if (Delta != 0) Delta = -1 * Delta / Math.Abs(Delta);
-                int tmp = vScroll.Value + Delta;
-                if (tmp >= vScroll.Minimum && tmp < (vScroll.Maximum - vScroll.LargeChange + 1))
+                int newValue = vScroll.Value + Delta;
+                if (newValue >= vScroll.Minimum && newValue < (vScroll.Maximum - vScroll.LargeChange + 1))
                 {
                     vScroll.Value = vScroll.Value + Delta;
                 }
                 else
                 {
-                    if (tmp < 0)
+                    if (newValue < 0)
                     {
                         vScroll.Value = vScroll.Minimum;
                     }
@@ -2009,18 +2009,18 @@ namespace TelmeDor
                     value = 1;
                 if (LastControlNumber != value)
                 {
-                    int tmp = LastControlNumber;
+                    int oldCount = LastControlNumber;
                     LastControlNumber = value;
-                    if (value > tmp)
+                    if (value > oldCount)
                     {
-                        for (int i = tmp; i < value; i++)
+                        for (int i = oldCount; i < value; i++)
                         {
                             AddNewControl(i);
                         }
                     }
                     else
                     {
-                        for (int i = value; i < tmp; i++)
+                        for (int i = value; i < oldCount; i++)
                         {
                             this.Controls.Remove(LSpindlelabel[i]);
                             for (int j = 0; j < nrLlabel; j++)
@@ -2046,7 +2046,7 @@ namespace TelmeDor
                         }
                     }
                     LastControlNumber = value;
-                    if (tmp == 0)
+                    if (oldCount == 0)
                     {
                         if (!this.bRefreshAll)
                         {
