@@ -3666,15 +3666,15 @@ namespace TelmeDor
                 this.SetButtonHeight();
                 if (this.textSearch != null)
                 {
-                    int size2 = this.Width / 16;
-                    if (size2 < 25)
+                    int buttonWidth = this.Width / 16;
+                    if (buttonWidth < 25)
                     {
-                        size2 = 25;
+                        buttonWidth = 25;
                     }
-                    int size = Convert.ToInt32(80f / Config.ScaleDPI);
-                    this.textSearch.Bounds = new Rectangle(size, this.Height - this.fixHeight - this.textSearch.Height, base.Width - size - 2 * size2, this.fixHeight);
-                    this.buttonNext.Bounds = new Rectangle(base.Width - size2, this.Height - this.fixHeight - this.textSearch.Height, size2, this.textSearch.Height);
-                    this.buttonPrev.Bounds = new Rectangle(base.Width - 2 * size2, this.Height - this.fixHeight - this.textSearch.Height, size2, this.textSearch.Height);
+                    int searchLeft = Convert.ToInt32(80f / Config.ScaleDPI);
+                    this.textSearch.Bounds = new Rectangle(searchLeft, this.Height - this.fixHeight - this.textSearch.Height, base.Width - searchLeft - 2 * buttonWidth, this.fixHeight);
+                    this.buttonNext.Bounds = new Rectangle(base.Width - buttonWidth, this.Height - this.fixHeight - this.textSearch.Height, buttonWidth, this.textSearch.Height);
+                    this.buttonPrev.Bounds = new Rectangle(base.Width - 2 * buttonWidth, this.Height - this.fixHeight - this.textSearch.Height, buttonWidth, this.textSearch.Height);
                 }
                 ScrollBarOptions();
                 base.OnResize(e);
