@@ -1012,10 +1012,10 @@ namespace TelmeDor
                     {
                         if (textBox1.Top == LPoslabel[ControlIndex].TextBoxLocation.Y && !stopRefresh)
                         {
-                            string temp = string.Format("{0:F" + LPoslabel[ControlIndex].LengthFrac.ToString() + "}", LPoslabel[ControlIndex].Value).Replace(",", ".");
-                            if (textBox1.Text != temp)
+                            string valueText = string.Format("{0:F" + LPoslabel[ControlIndex].LengthFrac.ToString() + "}", LPoslabel[ControlIndex].Value).Replace(",", ".");
+                            if (textBox1.Text != valueText)
                             {
-                                textBox1.Text = temp;
+                                textBox1.Text = valueText;
                                 textBox1.SelectAll();
                             }
                         }
@@ -2307,8 +2307,8 @@ namespace TelmeDor
                 if (!this.Controls.Contains(textBox1)) this.Controls.Add(textBox1);
                 textBox1.Visible = true;
                 textBox1.BringToFront();
-                string temp = "{0:F" + TempPosLabel.LengthFrac.ToString() + "}";
-                textBox1.Text = String.Format(temp, TempPosLabel.Value).Replace(",", ".");
+                string format = "{0:F" + TempPosLabel.LengthFrac.ToString() + "}";
+                textBox1.Text = String.Format(format, TempPosLabel.Value).Replace(",", ".");
                 textBox1.ResumeLayout();
                 textBox1.Focus();
                 if (!textBox1.Visible)
