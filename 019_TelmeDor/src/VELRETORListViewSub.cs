@@ -40,9 +40,9 @@ namespace TelmeDor
             this.PrepareItemToAdd(value);
             value.ItemFrameVisible = itemFrameVisible;
             this.Controls.Add(value);
-            int temp = controlList.Add(value);
+            int addedIndex = controlList.Add(value);
             ReCalculateItems();
-            return temp;
+            return addedIndex;
         }
         public int Count
         {
