@@ -739,13 +739,13 @@ namespace TelmeDor
                 {
                     if (bModified && this.Enabled && textBox.Text != "")
                     {
-                        int[] temp = new int[5] {dTime.Millisecond, dTime.Second, dTime.Minute, (typeTime > TimeValueType.HourMinSecMSec) ? dTime.Hour : iAllHour, (int)tSpan.TotalDays};
-                        if (temp[iRow] != Convert.ToInt32(textBox.Text))
+                        int[] timeParts = new int[5] {dTime.Millisecond, dTime.Second, dTime.Minute, (typeTime > TimeValueType.HourMinSecMSec) ? dTime.Hour : iAllHour, (int)tSpan.TotalDays};
+                        if (timeParts[iRow] != Convert.ToInt32(textBox.Text))
                         {
-                            if (iRow == 3 && TimeType <= TimeValueType.HourMinSecMSec) temp[4] = 0;
-                            temp[iRow] = Convert.ToInt32(textBox.Text);
+                            if (iRow == 3 && TimeType <= TimeValueType.HourMinSecMSec) timeParts[4] = 0;
+                            timeParts[iRow] = Convert.ToInt32(textBox.Text);
 
-                            TimeSpan tim = new TimeSpan(temp[4], temp[3], temp[2], temp[1], temp[0]);
+                            TimeSpan tim = new TimeSpan(timeParts[4], timeParts[3], timeParts[2], timeParts[1], timeParts[0]);
                             
                             EventTimeValueChangeFire(tim);
                         }
@@ -931,16 +931,16 @@ namespace TelmeDor
         public string subDir;
         public OpenList Copy()
         {
-			OpenList temp = new OpenList();
-            temp.fileName = this.fileName;
-            temp.subDir = this.subDir;
-			temp.rowNumber = this.rowNumber;
-			temp.repeatNumber = this.repeatNumber;
-			temp.charNumber = this.charNumber;
-			temp.charNumberCall = this.charNumberCall;
-			temp.bracketLevel = this.bracketLevel;
+			OpenList copy = new OpenList();
+            copy.fileName = this.fileName;
+            copy.subDir = this.subDir;
+			copy.rowNumber = this.rowNumber;
+			copy.repeatNumber = this.repeatNumber;
+			copy.charNumber = this.charNumber;
+			copy.charNumberCall = this.charNumberCall;
+			copy.bracketLevel = this.bracketLevel;
 
-			return temp;
+			return copy;
 		}
     }
 }
