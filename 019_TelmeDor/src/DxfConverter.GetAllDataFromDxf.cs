@@ -1023,10 +1023,10 @@ namespace TelmeDor
 												{
 													if (dScaleX != 1)
 													{
-														NewPoint.StartPoint.X = (double)(NewPoint.StartPoint.X * dScaleX);
-														NewPoint.EndPoint.X = (double)(NewPoint.EndPoint.X * dScaleX);
-														NewPoint.CenterPoint.X = (double)(NewPoint.CenterPoint.X * dScaleX);
-														NewPoint.Radius = (double)(NewPoint.Radius * dScaleX);
+														NewPoint.StartPoint.X = NewPoint.StartPoint.X * dScaleX;
+														NewPoint.EndPoint.X = NewPoint.EndPoint.X * dScaleX;
+														NewPoint.CenterPoint.X = NewPoint.CenterPoint.X * dScaleX;
+														NewPoint.Radius = NewPoint.Radius * dScaleX;
 														if (NewPoint.Type == DxfItemType.Text)
 															NewPoint.LineWidth = (NewPoint.LineWidth * dScaleX);
 														if (NewPoint.SplineDef.FitPoints != null)
@@ -1049,11 +1049,11 @@ namespace TelmeDor
 														double dScaleYXB = 1;
 														if (dScaleX == dScaleY)
 															dScaleYXB = dScaleY;
-														NewPoint.StartPoint.Y = (double)(NewPoint.StartPoint.Y * dScaleY);
-														NewPoint.EndPoint.Y = (double)(NewPoint.EndPoint.Y * dScaleY);
-														NewPoint.CenterPoint.Y = (double)(NewPoint.CenterPoint.Y * dScaleY);
+														NewPoint.StartPoint.Y = NewPoint.StartPoint.Y * dScaleY;
+														NewPoint.EndPoint.Y = NewPoint.EndPoint.Y * dScaleY;
+														NewPoint.CenterPoint.Y = NewPoint.CenterPoint.Y * dScaleY;
 														if (NewPoint.Type == DxfItemType.Text)
-															NewPoint.TextHeight = (double)(NewPoint.TextHeight * dScaleY);
+															NewPoint.TextHeight = NewPoint.TextHeight * dScaleY;
 														if (NewPoint.SplineDef.FitPoints != null)
 														{
 															for (int iFitCt = 0; iFitCt < NewPoint.SplineDef.FitNum; iFitCt++)
