@@ -736,7 +736,7 @@ namespace TelmeDor
 																					}
 
 																			bHandled = MultiTouchRotate(Control.FromHandle(gi.hwndTarget), drot, drotdif,
-																				(int)_ptFirst.X, (int)_ptFirst.Y);
+																				_ptFirst.X, _ptFirst.Y);
 																			bCallBase = !bHandled;
 																			break;
 																	case WinCEAPI.eGestureID.GID_TWOFINGERTAP:
@@ -766,7 +766,7 @@ namespace TelmeDor
 																Config.Debug.Write ("SoftkeyWndPoc WM_TOUCH " + (m.Result).ToString () + " " + DateTime.Now.ToString ("ss.ffff"));
 														try
 																{
-																int inputsCount = (int)(Int32)m.WParam;
+																int inputsCount = (int)m.WParam;
 																WinCEAPI.TOUCHINPUT[] touchInputs = new WinCEAPI.TOUCHINPUT[inputsCount];
 																int cbSize = Marshal.SizeOf(typeof(WinCEAPI.TOUCHINPUT));
 																if (touchInputs != null)
