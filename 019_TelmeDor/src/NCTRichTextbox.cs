@@ -196,7 +196,7 @@ namespace TelmeDor
             if ((int)e.KeyChar == 1)
             {
                 SelectionStart = 0;
-                this.SelectionLength = (int)this.TextLength;
+                this.SelectionLength = this.TextLength;
             }
             if (!bAllEnabled && !ReadOnly)
             {
