@@ -478,7 +478,7 @@ namespace TelmeDor
             {
                 this.IsActivateDisableCall = false;
                 uint exstyle = WinCEAPI.APIGetWindowLong(this.Handle, WinCEAPI.APIConst.GWL_EXSTYLE);
-                exstyle &= (uint)(~WinCEAPI.WindowStylesEx.WS_EX_NOACTIVATE);
+                exstyle &= ~WinCEAPI.WindowStylesEx.WS_EX_NOACTIVATE;
                 WinCEAPI.APISetWindowLong(this.Handle, WinCEAPI.APIConst.GWL_EXSTYLE, exstyle);
             }
         }
