@@ -71,7 +71,7 @@ namespace TelmeDor
                 }
                 else
                 {
-                    listDec[3] = (int)value + 2;
+                    listDec[3] = value + 2;
                 }
                 InvalidateAll();
             }
