@@ -40,19 +40,19 @@ namespace TelmeDor
          iOffTemp = row - vscrollValue - iHideItemStartNr;
          if (!bVisAllItem)
          {
-            int i1, i2;
+            int firstIndex, visibleNr;
 
-            i1 = vscrollValue + iHideItemStartNr;
-            i2 = -1;
+            firstIndex = vscrollValue + iHideItemStartNr;
+            visibleNr = -1;
 
-            for (int i = i1; i < Items.Count; i++)
+            for (int i = firstIndex; i < Items.Count; i++)
             {
                if (Items[i].Visible)
                {
-                  i2++;
+                  visibleNr++;
                   if (i == row)
                   {
-                     iOffTemp = i2;
+                     iOffTemp = visibleNr;
                   }
                }
                else

@@ -24,8 +24,8 @@ namespace TelmeDor
             if (rowNr < -1)
             {
                 rowNr = i + vscrollValue;
-                int ii = 0;
-                int iii = 0;
+                int visibleCount = 0;
+                int hiddenCount = 0;
 
                 if (i == 0)
                 {
@@ -33,21 +33,21 @@ namespace TelmeDor
                 }
                 else
                 {
-                    ii = vscrollValue;
+                    visibleCount = vscrollValue;
                 }
                 if (!bVisAllItem)
                 {
-                    int iiii = vscrollValue + iHideItemStartNr;
+                    int itemIndex = vscrollValue + iHideItemStartNr;
                     if (i == 0)
                     {
-                        iiii = 0;
+                        itemIndex = 0;
                     }
-                    for (; iiii < Items.Count; iiii++)
+                    for (; itemIndex < Items.Count; itemIndex++)
                     {
-                        if (Items[iiii].Visible)
+                        if (Items[itemIndex].Visible)
                         {
-                            ii++;
-                            if (ii >= vscrollValue + i + 1)
+                            visibleCount++;
+                            if (visibleCount >= vscrollValue + i + 1)
                             {
                                 break;
                             }
@@ -60,11 +60,11 @@ namespace TelmeDor
                             }
                             else
                             {
-                                iii++;
+                                hiddenCount++;
                             }
                         }
                     }
-                    rowNr = rowNr + iii + iHideItemStartNr;
+                    rowNr = rowNr + hiddenCount + iHideItemStartNr;
                 }
             }
 
