@@ -277,20 +277,20 @@ namespace TelmeDor
             {
                 bset = true;
                 vScrollBar.Minimum = 0;
-                int ii = 1;
-                if (lineNumber > 1) ii = lineNumber - 1;
-                int ii1 = ii - lineNumber - 1;
+                int pageLines = 1;
+                if (lineNumber > 1) pageLines = lineNumber - 1;
+                int maxOffset = pageLines - lineNumber - 1;
                 int iMax = vScrollBar.Maximum;
-                if (Items.Count + ii1 > 0)
+                if (Items.Count + maxOffset > 0)
                 {
-                    iMax = Items.Count + ii1;
+                    iMax = Items.Count + maxOffset;
                     if (bPlusLine) iMax++;
                 }
                 else
                 {
                     iMax = 0;
                 }
-                vScrollBar.LargeChange = ii;
+                vScrollBar.LargeChange = pageLines;
                 vscrollValue = vScrollBar.Value;
                 if (vScrollBar.Value > iMax - vScrollBar.LargeChange + 1)
                 {
@@ -550,10 +550,10 @@ namespace TelmeDor
                 }
                 if (bLeftSide)
                 {
-                    int ii = e.Y / lineHeight + vscrollValue;
-                    if (oldIndex != ii && bDown)                                //        Mausbewegung gedrückt
+                    int mouseIndex = e.Y / lineHeight + vscrollValue;
+                    if (oldIndex != mouseIndex && bDown)                                //        Mausbewegung gedrückt
                     {
-                        ScrollMove(oldIndex - ii);
+                        ScrollMove(oldIndex - mouseIndex);
                     }
                 }
                 base.OnMouseMove(e);
@@ -701,9 +701,9 @@ namespace TelmeDor
             }
             catch (System.Exception err)
             {
-                int i1 = -1;
-                if (Items != null) i1 = Items.Count;
-                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "ItemArea click: " + iposclick+" o:"+oldIndex+" c:"+i1+" " + err.Message);
+                int itemCount = -1;
+                if (Items != null) itemCount = Items.Count;
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "ItemArea click: " + iposclick+" o:"+oldIndex+" c:"+itemCount+" " + err.Message);
             }
             base.OnClick(e);
         }
@@ -711,14 +711,14 @@ namespace TelmeDor
         protected override void OnDoubleClick(EventArgs e)                      // Double Click Event started
         {
             int iposclick = 0;
-            int i1 = -1;
+            int itemCount = -1;
             short stype = 0;
             try
             {
                 iposclick = mousePoint.Y / lineHeight;
                 iposclick += vscrollValue;                 // Index auf scroll anpassen
-                i1 = Items.Count;
-                if (i1 > iposclick)
+                itemCount = Items.Count;
+                if (itemCount > iposclick)
                 {
                     MultiListViewItem item = Items[iposclick];
 
@@ -743,9 +743,9 @@ namespace TelmeDor
             }
             catch (System.Exception err)
             {
-                int i2 = -1;
-                if (Items != null) i2 = Items.Count;
-                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "ItemArea dclick: " + iposclick+"("+stype+") ci:"+clickIndex+" c:"+i2+"/"+i1+" " + err.Message);
+                int countAtError = -1;
+                if (Items != null) countAtError = Items.Count;
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "ItemArea dclick: " + iposclick+"("+stype+") ci:"+clickIndex+" c:"+countAtError+"/"+itemCount+" " + err.Message);
             }
             clickIndex = -1;
 
@@ -802,11 +802,11 @@ namespace TelmeDor
             int iselect = Items.IndexOf(mItem);
             if (iselect != -1)
             {
-                int i1 = lineNumber;
-                if (bPlusLine && lineNumber > 0) i1--;
+                int visibleLines = lineNumber;
+                if (bPlusLine && lineNumber > 0) visibleLines--;
 
                 int iVScroll = vScrollBar.Value;
-                if (iVScroll + i1 < iselect + 1) { iVScroll = iselect + 1 - i1; }
+                if (iVScroll + visibleLines < iselect + 1) { iVScroll = iselect + 1 - visibleLines; }
                 if (iVScroll > iselect) { iVScroll = iselect; }
 
                 if (iVScroll > vScrollBar.Maximum) { iVScroll = vScrollBar.Maximum; }
@@ -820,11 +820,11 @@ namespace TelmeDor
             if (vScrollBar != null)
             {
                 Delta = Delta / -40;
-                int ii = lineNumber - 1;
-                if (ii < 1) { ii = 1; }
-                if (Math.Abs(Delta) > ii)
+                int maxStep = lineNumber - 1;
+                if (maxStep < 1) { maxStep = 1; }
+                if (Math.Abs(Delta) > maxStep)
                 {
-                    Delta = Delta / Math.Abs(Delta) * ii;
+                    Delta = Delta / Math.Abs(Delta) * maxStep;
                 }
                 int iSaveValue = vScrollBar.Value + Delta;
                 if (iSaveValue >= vScrollBar.Minimum && iSaveValue < vScrollBar.Maximum - vScrollBar.LargeChange + 1)
@@ -1051,9 +1051,9 @@ namespace TelmeDor
                         }
                         else
                         {
-                            string s1 = "";
-                            if(viewItem.SubItems.Count>1)s1=viewItem.SubItems[1].ToLower();
-                            if (s1 == ".exe") 
+                            string extension = "";
+                            if(viewItem.SubItems.Count>1)extension=viewItem.SubItems[1].ToLower();
+                            if (extension == ".exe") 
                             {
                                 bunders = false;
                                 if (bIconBig) 
@@ -1061,7 +1061,7 @@ namespace TelmeDor
                                 else
                                     gr.DrawImage(ResourceBitmap.FileExe, new Rectangle(0, i * lineHeight + iy, iIco, iIco), 0, 0, 16, 16, GraphicsUnit.Pixel, imageAttr);
                             }
-                            if (bunders && s1 == ".dll")
+                            if (bunders && extension == ".dll")
                             {
                                 bunders = false;
                                 if (bIconBig)
@@ -1071,7 +1071,7 @@ namespace TelmeDor
                             }
                             if (bunders)
                             {
-                                if (s1 == ".bmp" || s1 == ".jpg" || s1 == ".gif" || s1 == ".jpeg" || s1 == ".tif" || s1 == ".png") 
+                                if (extension == ".bmp" || extension == ".jpg" || extension == ".gif" || extension == ".jpeg" || extension == ".tif" || extension == ".png") 
                                 {
                                     bunders = false;
                                     if (bIconBig)
@@ -1080,7 +1080,7 @@ namespace TelmeDor
                                         gr.DrawImage(ResourceBitmap.FileBmp, new Rectangle(0, i * lineHeight + iy, iIco, iIco), 0, 0, 16, 16, GraphicsUnit.Pixel, imageAttr);
                                 }
                             }
-                            if (bunders && s1 == ".txt") 
+                            if (bunders && extension == ".txt") 
                             {
                                 bunders = false;
                                 if (bIconBig)
@@ -1088,7 +1088,7 @@ namespace TelmeDor
                                 else
                                     gr.DrawImage(ResourceBitmap.FileTxt, new Rectangle(0, i * lineHeight + iy, iIco, iIco), 0, 0, 16, 16, GraphicsUnit.Pixel, imageAttr);
                             }
-                            if (bunders && s1 == ".par")
+                            if (bunders && extension == ".par")
                             {
                                 bunders = false;
                                 if (bIconBig)
@@ -1096,7 +1096,7 @@ namespace TelmeDor
                                 else
                                     gr.DrawImage(ResourceBitmap.FilePar, new Rectangle(0, i * lineHeight + iy, iIco, iIco), 0, 0, 16, 16, GraphicsUnit.Pixel, imageAttr);
                             }
-                            if (bunders && s1 == ".plc")
+                            if (bunders && extension == ".plc")
                             {
                                 bunders = false;
                                 if (bIconBig)
@@ -1104,7 +1104,7 @@ namespace TelmeDor
                                 else
                                     gr.DrawImage(ResourceBitmap.FilePlc, new Rectangle(0, i * lineHeight + iy, iIco, iIco), 0, 0, 16, 16, GraphicsUnit.Pixel, imageAttr);
                             }
-                            if (bunders && s1 == ".zip") 
+                            if (bunders && extension == ".zip") 
                             {
                                 bunders = false;
                                 if (bIconBig)
@@ -1114,7 +1114,7 @@ namespace TelmeDor
                             }
                             if (bunders)
                             {
-                                if (s1 == ".velretor" || s1 == ".nc" || s1 == ".prg") 
+                                if (extension == ".velretor" || extension == ".nc" || extension == ".prg") 
                                 {
                                     bunders = false;
                                     if (bIconBig)
@@ -1123,7 +1123,7 @@ namespace TelmeDor
                                         gr.DrawImage(ResourceBitmap.FileNc, new Rectangle(0, i * lineHeight + iy, iIco, iIco), 0, 0, 16, 16, GraphicsUnit.Pixel, imageAttr);
                                 }
                             }
-                            if (bunders && s1 == ".pdf")
+                            if (bunders && extension == ".pdf")
                             {
                                 bunders = false;
                                 if (bIconBig)
@@ -1131,7 +1131,7 @@ namespace TelmeDor
                                 else
                                     gr.DrawImage(ResourceBitmap.FilePdf, new Rectangle(0, i * lineHeight + iy, iIco, iIco), 0, 0, 16, 16, GraphicsUnit.Pixel, imageAttr);
                             }
-                            if (bunders && s1 == ".dxf") 
+                            if (bunders && extension == ".dxf") 
                             {
                                 bunders = false;
                                 if (bIconBig)
@@ -1153,20 +1153,20 @@ namespace TelmeDor
                 iy = (lineHeight - lineHeightReal) / 2; 
                 if (viewItem.All)
                 {
-                    int i2 = 0;
+                    int columnNr = 0;
                     int ipos = 0;
                     Rectangle rec;
                     foreach (string s in viewItem.SubItems)
                     {
-                        i2++;
-                        if (i2 > theParent.theHeaderBar.buttons.Count)
+                        columnNr++;
+                        if (columnNr > theParent.theHeaderBar.buttons.Count)
                         {
                             return;
                         }
-                        rec = theParent.theHeaderBar.buttons[i2 - 1].Bounds;
-                        if (i2 > 1) iwi = 0;
+                        rec = theParent.theHeaderBar.buttons[columnNr - 1].Bounds;
+                        if (columnNr > 1) iwi = 0;
 
-                        switch(i2)
+                        switch(columnNr)
                         {
                             case 2:
                             case 3:
@@ -1182,7 +1182,7 @@ namespace TelmeDor
                         }
 
                         string sw = Trim(s, rec.Width - 1 - iwi,ipos);
-                        if (i2 != 3)
+                        if (columnNr != 3)
                             gr.DrawString(sw, Font, selfcolour, rec.Left + 1 + iwi, i * lineHeight + iy);  
                         else
                         {
