@@ -23,31 +23,31 @@ namespace WelvoNia
             PointF point1, point2;
             double d = circle1.x - circle2.x;
             double yd = circle1.y - circle2.y;
-            double d2 = Math.Sqrt(d * d + yd * yd);
-            if (d2 > (circle1.r + circle2.r))
+            double centerDistance = Math.Sqrt(d * d + yd * yd);
+            if (centerDistance > (circle1.r + circle2.r))
             {
                 point1 = new PointF(float.NaN, float.NaN);
                 point2 = new PointF(float.NaN, float.NaN);
                 return false;
             }
-            if (d2 < Math.Abs(circle1.r - circle2.r))
+            if (centerDistance < Math.Abs(circle1.r - circle2.r))
             {
                 point1 = new PointF(float.NaN, float.NaN);
                 point2 = new PointF(float.NaN, float.NaN);
                 return false;
             }
-            if ((d2 == 0) && (circle1.r == circle2.r))
+            if ((centerDistance == 0) && (circle1.r == circle2.r))
             {
                 point1 = new PointF(float.NaN, float.NaN);
                 point2 = new PointF(float.NaN, float.NaN);
                 return false;
             }
-            double a = ((circle1.r * circle1.r) - (circle2.r * circle2.r) + (d2 * d2)) / (2.0 * d2);
+            double a = ((circle1.r * circle1.r) - (circle2.r * circle2.r) + (centerDistance * centerDistance)) / (2.0 * centerDistance);
             double b = Math.Sqrt((circle1.r * circle1.r) -( a * a));
-            double x = circle1.x + (a * (circle2.x - circle1.x) / d2);
-            double y = circle1.y + (a * (circle2.y - circle1.y) / d2);
-            point1 = new PointF((float)(x + (b * (circle2.y - circle1.y) / d2)), (float)(y - (b * (circle2.x - circle1.x) / d2)));
-            point2 = new PointF((float)(x - (b * (circle2.y - circle1.y) / d2)), (float)(y + (b * (circle2.x - circle1.x) / d2)));
+            double x = circle1.x + (a * (circle2.x - circle1.x) / centerDistance);
+            double y = circle1.y + (a * (circle2.y - circle1.y) / centerDistance);
+            point1 = new PointF((float)(x + (b * (circle2.y - circle1.y) / centerDistance)), (float)(y - (b * (circle2.x - circle1.x) / centerDistance)));
+            point2 = new PointF((float)(x - (b * (circle2.y - circle1.y) / centerDistance)), (float)(y + (b * (circle2.x - circle1.x) / centerDistance)));
             return true;
         }
         /// <summary>
@@ -136,12 +136,12 @@ namespace WelvoNia
                 }
 
                 int j = this.fDxfTextGraph.GraphSelectListIndex[this.fDxfTextGraph.GraphSelectListIndex.Count - 1];
-                bool flag = this.fDxfTextGraph.GraphSelectList[this.fDxfTextGraph.GraphSelectList.Count - 1];
+                bool forward = this.fDxfTextGraph.GraphSelectList[this.fDxfTextGraph.GraphSelectList.Count - 1];
                 double x;
                 double y;
                 if (next)
                 {
-                    if (flag)
+                    if (forward)
                     {
                         x = this.fDxfTextGraph.GraphObjectList[j].EndPoint.X;
                         y = this.fDxfTextGraph.GraphObjectList[j].EndPoint.Y;
@@ -158,26 +158,26 @@ namespace WelvoNia
                     {
                         return false;
                     }
-                    int num2 = this.fDxfTextGraph.GraphSelectListIndex[this.fDxfTextGraph.GraphSelectListIndex.Count - 2];
-                    flag = this.fDxfTextGraph.GraphSelectList[this.fDxfTextGraph.GraphSelectList.Count - 2];
-                    if (flag)
+                    int prevIndex = this.fDxfTextGraph.GraphSelectListIndex[this.fDxfTextGraph.GraphSelectListIndex.Count - 2];
+                    forward = this.fDxfTextGraph.GraphSelectList[this.fDxfTextGraph.GraphSelectList.Count - 2];
+                    if (forward)
                     {
-                        x = this.fDxfTextGraph.GraphObjectList[num2].EndPoint.X;
-                        y = this.fDxfTextGraph.GraphObjectList[num2].EndPoint.Y;
+                        x = this.fDxfTextGraph.GraphObjectList[prevIndex].EndPoint.X;
+                        y = this.fDxfTextGraph.GraphObjectList[prevIndex].EndPoint.Y;
                     }
                     else
                     {
-                        x = this.fDxfTextGraph.GraphObjectList[num2].StartPoint.X;
-                        y = this.fDxfTextGraph.GraphObjectList[num2].StartPoint.Y;
+                        x = this.fDxfTextGraph.GraphObjectList[prevIndex].StartPoint.X;
+                        y = this.fDxfTextGraph.GraphObjectList[prevIndex].StartPoint.Y;
                     }
-                    if ((bPolyCont == true) && (this.fDxfTextGraph.GraphObjectList[num2].PolyIndex > -1))
+                    if ((bPolyCont == true) && (this.fDxfTextGraph.GraphObjectList[prevIndex].PolyIndex > -1))
                     {
-                        int Prob = this.fDxfTextGraph.GraphObjectList[num2].PolyIndex;
-                        int CtrlNum = this.fDxfTextGraph.GraphObjectList[num2].SplineDef.CtrlNum;
+                        int Prob = this.fDxfTextGraph.GraphObjectList[prevIndex].PolyIndex;
+                        int CtrlNum = this.fDxfTextGraph.GraphObjectList[prevIndex].SplineDef.CtrlNum;
                         if (!((Prob == 0) || (Prob == CtrlNum)))
                         {
 
-                            int index2 = num2;
+                            int index2 = prevIndex;
                             bool bb = false;
                             bool aa = (this.fDxfTextGraph.GraphObjectList[j].PolyIndex >= 0) && (this.fDxfTextGraph.GraphObjectList[j].SplineDef.CtrlNum == CtrlNum);
                             bool cc = true;
@@ -215,8 +215,8 @@ namespace WelvoNia
                                     {
                                         index2 = this.fDxfTextGraph.GraphSelectListIndex[--i];
                                     }
-                                    flag = this.fDxfTextGraph.GraphSelectList[i];
-                                    if (flag)
+                                    forward = this.fDxfTextGraph.GraphSelectList[i];
+                                    if (forward)
                                     {
                                         x = this.fDxfTextGraph.GraphObjectList[index2].EndPoint.X;
                                         y = this.fDxfTextGraph.GraphObjectList[index2].EndPoint.Y;
@@ -234,44 +234,44 @@ namespace WelvoNia
                 }
                 bool result = false;
                 int index = 0;
-                int num4 = 0;
-                int num5 = 0;
-                double num6 = 0.0;
-                int num7 = this.fDxfTextGraph.GraphObjectList.Count * this.fDxfTextGraph.GraphObjectList.Count;
-                for (num4 = j + 1; num4 < num7; num4++)
+                int probe = 0;
+                int stepsWithoutMatch = 0;
+                double dy = 0.0;
+                int probeLimit = this.fDxfTextGraph.GraphObjectList.Count * this.fDxfTextGraph.GraphObjectList.Count;
+                for (probe = j + 1; probe < probeLimit; probe++)
                 {
-                    num5++;
-                    index = num4 % this.fDxfTextGraph.GraphObjectList.Count;
+                    stepsWithoutMatch++;
+                    index = probe % this.fDxfTextGraph.GraphObjectList.Count;
                     if (!this.fDxfTextGraph.GraphSelectListIndex.Contains(index))
                     {
                         if (this.fDxfTextGraph.GraphObjectList[index].Layer != null)
                         {
                             if (LayerList[this.fDxfTextGraph.GraphObjectList[index].Layer].Visible == false)
                             {
-                                if (num5 > this.fDxfTextGraph.GraphObjectList.Count)
+                                if (stepsWithoutMatch > this.fDxfTextGraph.GraphObjectList.Count)
                                 {
                                     break;
                                 }
                                 continue;
                             }
                         }
-                        double right = x - this.fDxfTextGraph.GraphObjectList[index].StartPoint.X;
-                        num6 = y - this.fDxfTextGraph.GraphObjectList[index].StartPoint.Y;
+                        double dx = x - this.fDxfTextGraph.GraphObjectList[index].StartPoint.X;
+                        dy = y - this.fDxfTextGraph.GraphObjectList[index].StartPoint.Y;
 
                         #region QQQQQ
-                        if (Math.Abs(right) < minToleranceValue && Math.Abs(num6) < minToleranceValue)
+                        if (Math.Abs(dx) < minToleranceValue && Math.Abs(dy) < minToleranceValue)
                         {
-                            num5 = 0;
+                            stepsWithoutMatch = 0;
                             if (!next)
                             {
-                                int num8 = this.fDxfTextGraph.GraphSelectListIndex[this.fDxfTextGraph.GraphSelectListIndex.Count - 1];
+                                int removed = this.fDxfTextGraph.GraphSelectListIndex[this.fDxfTextGraph.GraphSelectListIndex.Count - 1];
                                 this.fDxfTextGraph.GraphSelectListIndex.RemoveAt(this.fDxfTextGraph.GraphSelectListIndex.Count - 1);
                                 this.fDxfTextGraph.GraphSelectList.RemoveAt(this.fDxfTextGraph.GraphSelectList.Count - 1);
                                 if ((bPolyCont == true) && 
-                                    (this.fDxfTextGraph.GraphObjectList[num8].PolyIndex > -1) &&
+                                    (this.fDxfTextGraph.GraphObjectList[removed].PolyIndex > -1) &&
                                     (this.fDxfTextGraph.GraphSelectListIndex.Count > 0))
                                 {
-                                    DelPolyLineIndexsFromSelectList(num8);
+                                    DelPolyLineIndexsFromSelectList(removed);
 
                                 }
                                 
@@ -283,57 +283,57 @@ namespace WelvoNia
                             result = true;
                             if ((this.fDxfTextGraph.GraphObjectList[index].PolyIndex > -1) & (bPolyCont == true))
                             {
-                                int num9 = this.fDxfTextGraph.GraphObjectList[index].PolyIndex;
-                                int num10 = this.fDxfTextGraph.GraphObjectList[index].SplineDef.CtrlNum;
-                                if (num9 == 0)
+                                int polyIndex = this.fDxfTextGraph.GraphObjectList[index].PolyIndex;
+                                int polyEnd = this.fDxfTextGraph.GraphObjectList[index].SplineDef.CtrlNum;
+                                if (polyIndex == 0)
                                 {
-                                    for (int num11 = index + 1; num11 < this.fDxfTextGraph.GraphObjectList.Count; num11++)
+                                    for (int polyItem = index + 1; polyItem < this.fDxfTextGraph.GraphObjectList.Count; polyItem++)
                                     {
-                                        if (this.fDxfTextGraph.GraphObjectList[num11].PolyIndex != ((num11 - index) + num9))
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex != ((polyItem - index) + polyIndex))
                                         {
                                             break;
                                         }
-                                        this.fDxfTextGraph.GraphSelectListIndex.Add(num11);
+                                        this.fDxfTextGraph.GraphSelectListIndex.Add(polyItem);
                                         this.fDxfTextGraph.GraphSelectList.Add(true);
-                                        x = this.fDxfTextGraph.GraphObjectList[num11].EndPoint.X;
-                                        y = this.fDxfTextGraph.GraphObjectList[num11].EndPoint.Y;
-                                        if (this.fDxfTextGraph.GraphObjectList[num11].PolyIndex == num10)
+                                        x = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.X;
+                                        y = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.Y;
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex == polyEnd)
                                         {
                                             break;
                                         }
                                     }
                                 }
-                                else if (num9 == num10)
+                                else if (polyIndex == polyEnd)
                                 {
-                                    for (int num12 = index - 1; num12 >= 0; num12--)
+                                    for (int polyItem = index - 1; polyItem >= 0; polyItem--)
                                     {
-                                        if (this.fDxfTextGraph.GraphObjectList[num12].PolyIndex != ((num12 - index) + num9))
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex != ((polyItem - index) + polyIndex))
                                         {
                                             break;
                                         }
-                                        this.fDxfTextGraph.GraphSelectListIndex.Add(num12);
+                                        this.fDxfTextGraph.GraphSelectListIndex.Add(polyItem);
                                         this.fDxfTextGraph.GraphSelectList.Add(true);
-                                        x = this.fDxfTextGraph.GraphObjectList[num12].EndPoint.X;
-                                        y = this.fDxfTextGraph.GraphObjectList[num12].EndPoint.Y;
-                                        if (this.fDxfTextGraph.GraphObjectList[num12].PolyIndex == 0)
+                                        x = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.X;
+                                        y = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.Y;
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex == 0)
                                         {
                                             break;
                                         }
                                     }
                                 }
-                                else if (flag)
+                                else if (forward)
                                 {
-                                    for (int num13 = index + 1; num13 < this.fDxfTextGraph.GraphObjectList.Count; num13++)
+                                    for (int polyItem = index + 1; polyItem < this.fDxfTextGraph.GraphObjectList.Count; polyItem++)
                                     {
-                                        if (this.fDxfTextGraph.GraphObjectList[num13].PolyIndex != ((num13 - index) + num9))
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex != ((polyItem - index) + polyIndex))
                                         {
                                             break;
                                         }
-                                        this.fDxfTextGraph.GraphSelectListIndex.Add(num13);
+                                        this.fDxfTextGraph.GraphSelectListIndex.Add(polyItem);
                                         this.fDxfTextGraph.GraphSelectList.Add(true);
-                                        x = this.fDxfTextGraph.GraphObjectList[num13].EndPoint.X;
-                                        y = this.fDxfTextGraph.GraphObjectList[num13].EndPoint.Y;
-                                        if (this.fDxfTextGraph.GraphObjectList[num13].PolyIndex == num10)
+                                        x = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.X;
+                                        y = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.Y;
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex == polyEnd)
                                         {
                                             break;
                                         }
@@ -341,17 +341,17 @@ namespace WelvoNia
                                 }
                                 else
                                 {
-                                    for (int num14 = index - 1; num14 >= 0; num14--)
+                                    for (int polyItem = index - 1; polyItem >= 0; polyItem--)
                                     {
-                                        if (this.fDxfTextGraph.GraphObjectList[num14].PolyIndex != ((num14 - index) + num9))
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex != ((polyItem - index) + polyIndex))
                                         {
                                             break;
                                         }
-                                        this.fDxfTextGraph.GraphSelectListIndex.Add(num14);
+                                        this.fDxfTextGraph.GraphSelectListIndex.Add(polyItem);
                                         this.fDxfTextGraph.GraphSelectList.Add(true);
-                                        x = this.fDxfTextGraph.GraphObjectList[num14].EndPoint.X;
-                                        y = this.fDxfTextGraph.GraphObjectList[num14].EndPoint.Y;
-                                        if (this.fDxfTextGraph.GraphObjectList[num14].PolyIndex == 0)
+                                        x = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.X;
+                                        y = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.Y;
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex == 0)
                                         {
                                             break;
                                         }
@@ -362,22 +362,22 @@ namespace WelvoNia
                         }
                         #endregion
 
-                        right = x - this.fDxfTextGraph.GraphObjectList[index].EndPoint.X;
-                        num6 = y - this.fDxfTextGraph.GraphObjectList[index].EndPoint.Y;
+                        dx = x - this.fDxfTextGraph.GraphObjectList[index].EndPoint.X;
+                        dy = y - this.fDxfTextGraph.GraphObjectList[index].EndPoint.Y;
                         #region QQQQQ
-                        if (Math.Abs(right) < minToleranceValue && Math.Abs(num6) < minToleranceValue)
+                        if (Math.Abs(dx) < minToleranceValue && Math.Abs(dy) < minToleranceValue)
                         {
-                            num5 = 0;
+                            stepsWithoutMatch = 0;
                             if (!next)
                             {
-                                int num15 = this.fDxfTextGraph.GraphSelectListIndex[this.fDxfTextGraph.GraphSelectListIndex.Count - 1];
+                                int removed = this.fDxfTextGraph.GraphSelectListIndex[this.fDxfTextGraph.GraphSelectListIndex.Count - 1];
                                 this.fDxfTextGraph.GraphSelectListIndex.RemoveAt(this.fDxfTextGraph.GraphSelectListIndex.Count - 1);
                                 this.fDxfTextGraph.GraphSelectList.RemoveAt(this.fDxfTextGraph.GraphSelectList.Count - 1);
                                 if ((bPolyCont == true) && 
-                                    (this.fDxfTextGraph.GraphObjectList[num15].PolyIndex > -1) &&
+                                    (this.fDxfTextGraph.GraphObjectList[removed].PolyIndex > -1) &&
                                     (this.fDxfTextGraph.GraphSelectListIndex.Count > 0))
                                 {
-                                    DelPolyLineIndexsFromSelectList(num15);
+                                    DelPolyLineIndexsFromSelectList(removed);
                                 }
                             }
                             this.fDxfTextGraph.GraphSelectListIndex.Add(index);
@@ -387,57 +387,57 @@ namespace WelvoNia
                             result = true;
                             if ((this.fDxfTextGraph.GraphObjectList[index].PolyIndex > -1) & (bPolyCont == true))
                             {
-                                int num16 = this.fDxfTextGraph.GraphObjectList[index].PolyIndex;
-                                int num17 = this.fDxfTextGraph.GraphObjectList[index].SplineDef.CtrlNum;
-                                if (num16 == 0)
+                                int polyIndex = this.fDxfTextGraph.GraphObjectList[index].PolyIndex;
+                                int polyEnd = this.fDxfTextGraph.GraphObjectList[index].SplineDef.CtrlNum;
+                                if (polyIndex == 0)
                                 {
-                                    for (int num18 = index + 1; num18 < this.fDxfTextGraph.GraphObjectList.Count; num18++)
+                                    for (int polyItem = index + 1; polyItem < this.fDxfTextGraph.GraphObjectList.Count; polyItem++)
                                     {
-                                        if (this.fDxfTextGraph.GraphObjectList[num18].PolyIndex != ((num18 - index) + num16))
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex != ((polyItem - index) + polyIndex))
                                         {
                                             break;
                                         }
-                                        this.fDxfTextGraph.GraphSelectListIndex.Add(num18);
+                                        this.fDxfTextGraph.GraphSelectListIndex.Add(polyItem);
                                         this.fDxfTextGraph.GraphSelectList.Add(false);
-                                        x = this.fDxfTextGraph.GraphObjectList[num18].EndPoint.X;
-                                        y = this.fDxfTextGraph.GraphObjectList[num18].EndPoint.Y;
-                                        if (this.fDxfTextGraph.GraphObjectList[num18].PolyIndex == num17)
+                                        x = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.X;
+                                        y = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.Y;
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex == polyEnd)
                                         {
                                             break;
                                         }
                                     }
                                 }
-                                else if (num16 == num17)
+                                else if (polyIndex == polyEnd)
                                 {
-                                    for (int num19 = index - 1; num19 >= 0; num19--)
+                                    for (int polyItem = index - 1; polyItem >= 0; polyItem--)
                                     {
-                                        if (this.fDxfTextGraph.GraphObjectList[num19].PolyIndex != ((num19 - index) + num16))
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex != ((polyItem - index) + polyIndex))
                                         {
                                             break;
                                         }
-                                        this.fDxfTextGraph.GraphSelectListIndex.Add(num19);
+                                        this.fDxfTextGraph.GraphSelectListIndex.Add(polyItem);
                                         this.fDxfTextGraph.GraphSelectList.Add(false);
-                                        x = this.fDxfTextGraph.GraphObjectList[num19].EndPoint.X;
-                                        y = this.fDxfTextGraph.GraphObjectList[num19].EndPoint.Y;
-                                        if (this.fDxfTextGraph.GraphObjectList[num19].PolyIndex == 0)
+                                        x = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.X;
+                                        y = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.Y;
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex == 0)
                                         {
                                             break;
                                         }
                                     }
                                 }
-                                else if (flag)
+                                else if (forward)
                                 {
-                                    for (int num20 = index + 1; num20 < this.fDxfTextGraph.GraphObjectList.Count; num20++)
+                                    for (int polyItem = index + 1; polyItem < this.fDxfTextGraph.GraphObjectList.Count; polyItem++)
                                     {
-                                        if (this.fDxfTextGraph.GraphObjectList[num20].PolyIndex != ((num20 - index) + num16))
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex != ((polyItem - index) + polyIndex))
                                         {
                                             break;
                                         }
-                                        this.fDxfTextGraph.GraphSelectListIndex.Add(num20);
+                                        this.fDxfTextGraph.GraphSelectListIndex.Add(polyItem);
                                         this.fDxfTextGraph.GraphSelectList.Add(false);
-                                        x = this.fDxfTextGraph.GraphObjectList[num20].EndPoint.X;
-                                        y = this.fDxfTextGraph.GraphObjectList[num20].EndPoint.Y;
-                                        if (this.fDxfTextGraph.GraphObjectList[num20].PolyIndex == num17)
+                                        x = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.X;
+                                        y = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.Y;
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex == polyEnd)
                                         {
                                             break;
                                         }
@@ -445,17 +445,17 @@ namespace WelvoNia
                                 }
                                 else
                                 {
-                                    for (int num21 = index - 1; num21 >= 0; num21--)
+                                    for (int polyItem = index - 1; polyItem >= 0; polyItem--)
                                     {
-                                        if (this.fDxfTextGraph.GraphObjectList[num21].PolyIndex != ((num21 - index) + num16))
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex != ((polyItem - index) + polyIndex))
                                         {
                                             break;
                                         }
-                                        this.fDxfTextGraph.GraphSelectListIndex.Add(num21);
+                                        this.fDxfTextGraph.GraphSelectListIndex.Add(polyItem);
                                         this.fDxfTextGraph.GraphSelectList.Add(false);
-                                        x = this.fDxfTextGraph.GraphObjectList[num21].EndPoint.X;
-                                        y = this.fDxfTextGraph.GraphObjectList[num21].EndPoint.Y;
-                                        if (this.fDxfTextGraph.GraphObjectList[num21].PolyIndex == 0)
+                                        x = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.X;
+                                        y = this.fDxfTextGraph.GraphObjectList[polyItem].EndPoint.Y;
+                                        if (this.fDxfTextGraph.GraphObjectList[polyItem].PolyIndex == 0)
                                         {
                                             break;
                                         }
@@ -471,7 +471,7 @@ namespace WelvoNia
                             break;
                         }
                     }
-                    if (num5 > this.fDxfTextGraph.GraphObjectList.Count)
+                    if (stepsWithoutMatch > this.fDxfTextGraph.GraphObjectList.Count)
                     {
                         break;
                     }
@@ -551,101 +551,101 @@ namespace WelvoNia
                     myGridText = new SolidBrush(SystemColors.WindowText);
                     fontGrid = new Font("Arial", 8, FontStyle.Regular);
                 }
-                double num = (this.ClientSizeMain.Width - ((this.fDxfTextGraph.maxX - this.fDxfTextGraph.minX) * this.fDxfTextGraph.GetRatio)) / 2.0;
-                double num2 = (this.ClientSizeMain.Height - ((this.fDxfTextGraph.maxY - this.fDxfTextGraph.minY) * this.fDxfTextGraph.GetRatio)) / 2.0;
+                double marginX = (this.ClientSizeMain.Width - ((this.fDxfTextGraph.maxX - this.fDxfTextGraph.minX) * this.fDxfTextGraph.GetRatio)) / 2.0;
+                double marginY = (this.ClientSizeMain.Height - ((this.fDxfTextGraph.maxY - this.fDxfTextGraph.minY) * this.fDxfTextGraph.GetRatio)) / 2.0;
                 DoublePoint pt;
-                pt.X = (((0.0 - fDxfTextGraph.GetZoomOffsetX) - num) / this.fDxfTextGraph.GetRatio) +
+                pt.X = (((0.0 - fDxfTextGraph.GetZoomOffsetX) - marginX) / this.fDxfTextGraph.GetRatio) +
                     this.fDxfTextGraph.minX;
-                pt.Y = (((0.0 + fDxfTextGraph.GetZoomOffsetY) - num2) / this.fDxfTextGraph.GetRatio) +
+                pt.Y = (((0.0 + fDxfTextGraph.GetZoomOffsetY) - marginY) / this.fDxfTextGraph.GetRatio) +
                     this.fDxfTextGraph.minY;
                 pt.X -= this.fDxfTextGraph.OrigoPoint.X;
                 pt.Y -= this.fDxfTextGraph.OrigoPoint.Y;
-                DoublePoint point2;
-                point2.X = (((this.ClientSizeMain.Width - fDxfTextGraph.GetZoomOffsetX) - num) /
+                DoublePoint ptEnd;
+                ptEnd.X = (((this.ClientSizeMain.Width - fDxfTextGraph.GetZoomOffsetX) - marginX) /
                     this.fDxfTextGraph.GetRatio) + this.fDxfTextGraph.minX;
-                point2.Y = (((this.ClientSizeMain.Height + fDxfTextGraph.GetZoomOffsetY) - num2) /
+                ptEnd.Y = (((this.ClientSizeMain.Height + fDxfTextGraph.GetZoomOffsetY) - marginY) /
                     this.fDxfTextGraph.GetRatio) + this.fDxfTextGraph.minY;
-                point2.X -= this.fDxfTextGraph.OrigoPoint.X;
-                point2.Y -= this.fDxfTextGraph.OrigoPoint.Y;
-                double d = point2.X - pt.X;
-                double num5 = 0.0;
-                double num6 = 1.0;
+                ptEnd.X -= this.fDxfTextGraph.OrigoPoint.X;
+                ptEnd.Y -= this.fDxfTextGraph.OrigoPoint.Y;
+                double d = ptEnd.X - pt.X;
+                double unitsPerPixel = 0.0;
+                double gridStep = 1.0;
                 float left = 10f;
                 float y = 10f;
-                float num9 = 20f;
+                float stepPixels = 20f;
                 int resultA = 0;
                 int resultB = 0;
-                double num12 = 0.0;
-                double num13 = 0.0;
-                double num14 = 0.0;
+                double firstMajorX = 0.0;
+                double firstMajorY = 0.0;
+                double gridValue = 0.0;
                 if (this.ClientSizeMain.Width > 0)
                 {
-                    num5 = d / ((double)this.ClientSizeMain.Width);
-                    double num16 = 20.0 * num5;
-                    string str = num16.ToString("F10", nfi);
+                    unitsPerPixel = d / ((double)this.ClientSizeMain.Width);
+                    double rawStep = 20.0 * unitsPerPixel;
+                    string str = rawStep.ToString("F10", nfi);
                     int index = str.IndexOf(".");
                     if (index > -1)
                     {
-                        double num18 = 1.0;
-                        if (num16 >= 1.0)
+                        double magnitude = 1.0;
+                        if (rawStep >= 1.0)
                         {
-                            num18 = Math.Pow(10.0, index - 1);
+                            magnitude = Math.Pow(10.0, index - 1);
                         }
                         else
                         {
-                            int num19 = 0;
+                            int digitCount = 0;
                             foreach (char ch in str)
                             {
-                                if ((num19 > index) && (ch != '0'))
+                                if ((digitCount > index) && (ch != '0'))
                                 {
                                     break;
                                 }
-                                num19++;
+                                digitCount++;
                             }
-                            num18 = Math.Pow(10.0, (-num19 + 1));
+                            magnitude = Math.Pow(10.0, (-digitCount + 1));
                         }
-                        double num20 = num18 * 1.0;
-                        double num21 = num18 * 2.0;
-                        double num22 = num18 * 4.0;
-                        if (((double)(num22 / num5)) < 50.0)
+                        double fineStep = magnitude * 1.0;
+                        double midStep = magnitude * 2.0;
+                        double coarseStep = magnitude * 4.0;
+                        if ((coarseStep / unitsPerPixel) < 50.0)
                         {
-                            num21 = num18 * 10.0;
-                            if (((double)(num22 / num5)) > 10.0)
+                            midStep = magnitude * 10.0;
+                            if ((coarseStep / unitsPerPixel) > 10.0)
                             {
-                                num6 = num22;
+                                gridStep = coarseStep;
                             }
                             else
                             {
-                                num6 = num21;
+                                gridStep = midStep;
                             }
                         }
-                        else if ((((double)(num21 / num5)) < 50.0) && (((double)(num21 / num5)) > 10.0))
+                        else if (((midStep / unitsPerPixel) < 50.0) && ((midStep / unitsPerPixel) > 10.0))
                         {
-                            num6 = num21;
+                            gridStep = midStep;
                         }
                         else
                         {
-                            if (((double)(num20 / num5)) < 10.0)
+                            if ((fineStep / unitsPerPixel) < 10.0)
                             {
-                                num20 = num18 * 0.4f;
+                                fineStep = magnitude * 0.4f;
                             }
-                            num6 = num20;
+                            gridStep = fineStep;
                         }
-                        num9 = (float)(num6 / num5);
-                        d = pt.X - (((int)(pt.X / num6)) * num6);
-                        num12 = pt.X - d;
-                        if (num12 < pt.X)
+                        stepPixels = (float)(gridStep / unitsPerPixel);
+                        d = pt.X - (((int)(pt.X / gridStep)) * gridStep);
+                        firstMajorX = pt.X - d;
+                        if (firstMajorX < pt.X)
                         {
-                            d = pt.X - ((((int)(pt.X / num6)) + 1) * num6);
-                            num12 = pt.X - d;
+                            d = pt.X - ((((int)(pt.X / gridStep)) + 1) * gridStep);
+                            firstMajorX = pt.X - d;
                         }
-                        double num26 = num12 - (((int)(num12 / (num6 * 5.0))) * (num6 * 5.0));
-                        num14 = num26 / num6;
-                        resultA = Convert.ToInt32(num14);
-                        num12 -= num26;
-                        if (num12 < pt.X)
+                        double majorRestX = firstMajorX - (((int)(firstMajorX / (gridStep * 5.0))) * (gridStep * 5.0));
+                        gridValue = majorRestX / gridStep;
+                        resultA = Convert.ToInt32(gridValue);
+                        firstMajorX -= majorRestX;
+                        if (firstMajorX < pt.X)
                         {
-                            num12 += num6 * 5.0;
+                            firstMajorX += gridStep * 5.0;
                             if (resultA < 0)
                             {
                                 resultA += 5;
@@ -664,21 +664,21 @@ namespace WelvoNia
                             resultA *= -1;
                         }
                         resultA = resultA % 5;
-                        left = (float)(d / num5);
-                        d = point2.Y - (((int)(point2.Y / num6)) * num6);
-                        num13 = point2.Y - d;
-                        if (num13 > point2.Y)
+                        left = (float)(d / unitsPerPixel);
+                        d = ptEnd.Y - (((int)(ptEnd.Y / gridStep)) * gridStep);
+                        firstMajorY = ptEnd.Y - d;
+                        if (firstMajorY > ptEnd.Y)
                         {
-                            d = point2.Y - ((((int)(point2.Y / num6)) - 1) * num6);
-                            num13 = point2.Y - d;
+                            d = ptEnd.Y - ((((int)(ptEnd.Y / gridStep)) - 1) * gridStep);
+                            firstMajorY = ptEnd.Y - d;
                         }
-                        double num27 = num13 - (((int)(num13 / (num6 * 5.0))) * (num6 * 5.0));
-                        num14 = num27 / num6;
-                        resultB = Convert.ToInt32(num14);
-                        num13 -= num27;
-                        if (num13 > point2.Y)
+                        double majorRestY = firstMajorY - (((int)(firstMajorY / (gridStep * 5.0))) * (gridStep * 5.0));
+                        gridValue = majorRestY / gridStep;
+                        resultB = Convert.ToInt32(gridValue);
+                        firstMajorY -= majorRestY;
+                        if (firstMajorY > ptEnd.Y)
                         {
-                            num13 -= num6 * 5.0;
+                            firstMajorY -= gridStep * 5.0;
                             if (resultB < 0)
                             {
                                 resultB += 5;
@@ -697,34 +697,34 @@ namespace WelvoNia
                             resultB *= -1;
                         }
                         resultB = resultB % 5;
-                        y = (float)(d / num5);
+                        y = (float)(d / unitsPerPixel);
                     }
                 }
                 if (Config.GetDebug && (this.fontGrid != null))
                 {
-                    e.Graphics.DrawString((num9.ToString() + " " + num6 + " " + pt.X + "/" + point2.Y), this.fontGrid, this.myGridText, 10f, 10f);
+                    e.Graphics.DrawString((stepPixels.ToString() + " " + gridStep + " " + pt.X + "/" + ptEnd.Y), this.fontGrid, this.myGridText, 10f, 10f);
                 }
                 this.sf.Alignment = StringAlignment.Far;
-                int num28 = -1;
-                float num29 = y;
+                int majorCount = -1;
+                float startY = y;
                 float x = left;
-                float num31 = left;
+                float lastLeft = left;
                 SizeF getPiecesTextSize = this.fDxfTextGraph.GetPiecesTextSize;
-                float num32 = 0f;
-                int num33 = 100;
-                if (num9 > 0f)
+                float textReserve = 0f;
+                int lineCount = 100;
+                if (stepPixels > 0f)
                 {
-                    float num34 = ((float)this.ClientSizeMain.Height) / num9;
-                    if ((num34 < 1000f) && (num34 > 99f))
+                    float rowsFit = ((float)this.ClientSizeMain.Height) / stepPixels;
+                    if ((rowsFit < 1000f) && (rowsFit > 99f))
                     {
-                        num33 = Convert.ToInt32(num34) + 1;
+                        lineCount = Convert.ToInt32(rowsFit) + 1;
                     }
                 }
-                for (int i = 0; i < num33; i++)
+                for (int i = 0; i < lineCount; i++)
                 {
                     if ((i % 5) == resultB)
                     {
-                        num28++;
+                        majorCount++;
                         this.gridPen.Color = SystemColors.ControlDark;
                     }
                     else
@@ -733,40 +733,40 @@ namespace WelvoNia
                     }
                     if (y < getPiecesTextSize.Height)
                     {
-                        num32 = getPiecesTextSize.Width;
+                        textReserve = getPiecesTextSize.Width;
                     }
                     else
                     {
-                        num32 = 0f;
+                        textReserve = 0f;
                     }
-                    e.Graphics.DrawLine(this.gridPen, ((float)0f), (float)(y + this.topFixHeight), (float)( this.ClientSizeMain.Width - num32), (float)(y + this.topFixHeight));
-                    y += num9;
+                    e.Graphics.DrawLine(this.gridPen, 0f, y + this.topFixHeight, this.ClientSizeMain.Width - textReserve, y + this.topFixHeight);
+                    y += stepPixels;
                     if (y >= this.ClientSizeMain.Height)
                     {
                         break;
                     }
                 }
-                num28 = -1;
+                majorCount = -1;
                 this.sf.Alignment = StringAlignment.Center;
                 int resultC = 0;
-                int num36 = num33;
-                num33 = 100;
-                if (num9 > 0)
+                int rowCount = lineCount;
+                lineCount = 100;
+                if (stepPixels > 0)
                 {
-                    float num35 = ((float)this.ClientSizeMain.Width) / num9;
-                    if ((num35 < 1000f) && (num35 > 99f))
+                    float colsFit = ((float)this.ClientSizeMain.Width) / stepPixels;
+                    if ((colsFit < 1000f) && (colsFit > 99f))
                     {
-                        num33 = Convert.ToInt32(num35) + 1;
+                        lineCount = Convert.ToInt32(colsFit) + 1;
                     }
                 }
-                for (int k = 0; k < num33; k++)
+                for (int k = 0; k < lineCount; k++)
                 {
-                    bool flag = (k % 5) == resultA;
+                    bool isMajor = (k % 5) == resultA;
                     resultC = 0;
-                    if (flag)
+                    if (isMajor)
                     {
                         resultC = 11;
-                        num28++;
+                        majorCount++;
                         this.gridPen.Color = SystemColors.ControlDark;
                     }
                     else
@@ -775,80 +775,80 @@ namespace WelvoNia
                     }
                     if (left > (this.ClientSizeMain.Width - getPiecesTextSize.Width))
                     {
-                        num32 = getPiecesTextSize.Height;
+                        textReserve = getPiecesTextSize.Height;
                     }
                     else
                     {
-                        num32 = 0f;
+                        textReserve = 0f;
                     }
-                    e.Graphics.DrawLine(this.gridPen, left, (float)(topFixHeight + num32), left, (float)((this.ClientSizeMain.Height - resultC) + topFixHeight));
-                    left += num9;
+                    e.Graphics.DrawLine(this.gridPen, left, topFixHeight + textReserve, left, (float)((this.ClientSizeMain.Height - resultC) + topFixHeight));
+                    left += stepPixels;
                     if (left >= this.ClientSizeMain.Width)
                     {
                         break;
                     }
-                    num31 = left;
+                    lastLeft = left;
                 }
-                y = num29;
+                y = startY;
                 left = x;
-                num28 = -1;
+                majorCount = -1;
                 this.sf.Alignment = StringAlignment.Far;
-                for (int j = 0; j < num36; j++)
+                for (int j = 0; j < rowCount; j++)
                 {
-                    bool flag2 = (j % 5) == resultB;
-                    if (flag2)
+                    bool isMajor = (j % 5) == resultB;
+                    if (isMajor)
                     {
-                        num28++;
+                        majorCount++;
                     }
-                    if (flag2)
+                    if (isMajor)
                     {
-                        num14 = num13 - ((num28 * 5) * num6);
-                        if ((num14 < num6) && (num14 > -num6))
+                        gridValue = firstMajorY - ((majorCount * 5) * gridStep);
+                        if ((gridValue < gridStep) && (gridValue > -gridStep))
                         {
-                            num14 = 0.0;
+                            gridValue = 0.0;
                         }
-                        SizeF sized2 = e.Graphics.MeasureString(num14.ToString(nfi), fontGrid);
-                        if (num31 > (this.ClientSizeMain.Width - sized2.Width))
+                        SizeF labelSize = e.Graphics.MeasureString(gridValue.ToString(nfi), fontGrid);
+                        if (lastLeft > (this.ClientSizeMain.Width - labelSize.Width))
                         {
-                            int xByf = Convert.ToInt32(y + topFixHeight);
-                            int xBym = Convert.ToInt32(y + topFixHeight + sized2.Height);
+                            int labelTop = Convert.ToInt32(y + topFixHeight);
+                            int labelBottom = Convert.ToInt32(y + topFixHeight + labelSize.Height);
                             for (int i = 0; i < 6; i++)
                             {
-                                if (!(num31 - (i * num9) > (this.ClientSizeMain.Width - sized2.Width)))
+                                if (!(lastLeft - (i * stepPixels) > (this.ClientSizeMain.Width - labelSize.Width)))
                                 {
                                     break;
                                 }
-                                e.Graphics.DrawLine(Pens.White, num31 - (i * num9), (xByf + 1), num31 - (i * num9), (xBym - 2));
+                                e.Graphics.DrawLine(Pens.White, lastLeft - (i * stepPixels), (labelTop + 1), lastLeft - (i * stepPixels), (labelBottom - 2));
                             }
                         }
-                        e.Graphics.DrawString(num14.ToString(nfi), fontGrid, myGridText, this.ClientSizeMain.Width, y + topFixHeight, this.sf);
+                        e.Graphics.DrawString(gridValue.ToString(nfi), fontGrid, myGridText, this.ClientSizeMain.Width, y + topFixHeight, this.sf);
                     }
-                    y += num9;
+                    y += stepPixels;
                     if (y >= this.ClientSizeMain.Height)
                     {
                         break;
                     }
                 }
-                num28 = -1;
+                majorCount = -1;
                 this.sf.Alignment = StringAlignment.Center;
-                for (int m = 0; m < num33; m++)
+                for (int m = 0; m < lineCount; m++)
                 {
-                    bool flag3 = (m % 5) == resultA;
+                    bool isMajor = (m % 5) == resultA;
                     resultC = 0;
-                    if (flag3)
+                    if (isMajor)
                     {
-                        num28++;
+                        majorCount++;
                     }
-                    if (flag3)
+                    if (isMajor)
                     {
-                        num14 = num12 + (num28 * 5 * num6);
-                        if ((num14 < num6) && (num14 > -num6))
+                        gridValue = firstMajorX + (majorCount * 5 * gridStep);
+                        if ((gridValue < gridStep) && (gridValue > -gridStep))
                         {
-                            num14 = 0.0;
+                            gridValue = 0.0;
                         }
-                        e.Graphics.DrawString(num14.ToString(nfi), fontGrid, myGridText, left, ((this.ClientSizeMain.Height - 12) + topFixHeight), this.sf);
+                        e.Graphics.DrawString(gridValue.ToString(nfi), fontGrid, myGridText, left, ((this.ClientSizeMain.Height - 12) + topFixHeight), this.sf);
                     }
-                    left += num9;
+                    left += stepPixels;
                     if (left >= this.ClientSizeMain.Width)
                     {
                         break;
@@ -875,31 +875,31 @@ namespace WelvoNia
         /// <param name="e">Paint esemény PainEventArgs</param>
         private void DrawSelectRect(PaintEventArgs e)
         {
-            int xByf = this.ptAct.X - this.ptStart.X;
-            int xBym = this.ptAct.Y - this.ptStart.Y;
-            if ((xByf != 0) && (xBym != 0))
+            int rectWidth = this.ptAct.X - this.ptStart.X;
+            int rectHeight = this.ptAct.Y - this.ptStart.Y;
+            if ((rectWidth != 0) && (rectHeight != 0))
             {
                 this.penCross.Width = 3f;
                 this.penCross.DashStyle = DashStyle.Dash;
-                if ((xByf < 0) || (xBym < 0))
+                if ((rectWidth < 0) || (rectHeight < 0))
                 {
                     int x = 0;
                     int y = 0;
-                    if (xByf < 0)
+                    if (rectWidth < 0)
                     {
-                        x = xByf;
-                        xByf = -1 * xByf;
+                        x = rectWidth;
+                        rectWidth = -1 * rectWidth;
                     }
-                    if (xBym < 0)
+                    if (rectHeight < 0)
                     {
-                        y = xBym;
-                        xBym = -1 * xBym;
+                        y = rectHeight;
+                        rectHeight = -1 * rectHeight;
                     }
-                    e.Graphics.DrawRectangle(this.penCross, (this.ptStart.X + x), (this.ptStart.Y + y), xByf, xBym);
+                    e.Graphics.DrawRectangle(this.penCross, (this.ptStart.X + x), (this.ptStart.Y + y), rectWidth, rectHeight);
                 }
                 else
                 {
-                    e.Graphics.DrawRectangle(this.penCross, this.ptStart.X, this.ptStart.Y, xByf, xBym);
+                    e.Graphics.DrawRectangle(this.penCross, this.ptStart.X, this.ptStart.Y, rectWidth, rectHeight);
                 }
                 this.penCross.Width = 1f;
                 this.penCross.DashStyle = DashStyle.Solid;
