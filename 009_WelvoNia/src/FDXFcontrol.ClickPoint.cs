@@ -611,9 +611,9 @@ namespace WelvoNia
                                         }
                                         else
                                         {
-                                            var d11 = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
-                                            var d12 = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
-                                            if (d11 < d12)
+                                            var arcEndDistSq = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
+                                            var arcStartDistSq = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
+                                            if (arcEndDistSq < arcStartDistSq)
                                             {
                                                 end = true;
                                                 break;
@@ -628,21 +628,21 @@ namespace WelvoNia
                                 }
                                 continue;
                             }
-                            var x4 = o.StartPoint.X;
-                            var y4 = o.StartPoint.Y;
-                            var x5 = o.EndPoint.X;
-                            var y5 = o.EndPoint.Y;
-                            var minXX = clickPointX + pd;
-                            var minYY = clickPointY + pd;
-                            var maxXX = clickPointX - pd;
-                            var maxYY = clickPointY - pd;
-                            if (!SegmentIntersectRectangle(maxXX, maxYY, minXX, minYY, x4, y4, x5, y5))
+                            var startX = o.StartPoint.X;
+                            var startY = o.StartPoint.Y;
+                            var endX = o.EndPoint.X;
+                            var endY = o.EndPoint.Y;
+                            var boxMaxX = clickPointX + pd;
+                            var boxMaxY = clickPointY + pd;
+                            var boxMinX = clickPointX - pd;
+                            var boxMinY = clickPointY - pd;
+                            if (!SegmentIntersectRectangle(boxMinX, boxMinY, boxMaxX, boxMaxY, startX, startY, endX, endY))
                             {
                                 continue;
                             }
-                            double d1 = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
-                            var d2 = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
-                            if (d1 < d2)
+                            double endDistSq = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
+                            var startDistSq = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
+                            if (endDistSq < startDistSq)
                             { // Direction END POINT Nearest Point
                                 end = true;
                             }
@@ -729,9 +729,9 @@ namespace WelvoNia
                                         end = (kx >= 180);
                                         break;
                                     }
-                                    var d11 = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
-                                    var d12 = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
-                                    if (d11 < d12)
+                                    var arcEndDistSq = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
+                                    var arcStartDistSq = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
+                                    if (arcEndDistSq < arcStartDistSq)
                                     {
                                         end = true;
                                         break;
@@ -743,22 +743,22 @@ namespace WelvoNia
                             continue;
                         }
                         {
-                            var x4 = o.StartPoint.X;
-                            var y4 = o.StartPoint.Y;
-                            var x5 = o.EndPoint.X;
-                            var y5 = o.EndPoint.Y;
-                            var minXX = clickPointX + pd;
-                            var minYY = clickPointY + pd;
-                            var maxXX = clickPointX - pd;
-                            var maxYY = clickPointY - pd;
-                            if (!SegmentIntersectRectangle(maxXX, maxYY, minXX, minYY, x4, y4, x5, y5))
+                            var startX = o.StartPoint.X;
+                            var startY = o.StartPoint.Y;
+                            var endX = o.EndPoint.X;
+                            var endY = o.EndPoint.Y;
+                            var boxMaxX = clickPointX + pd;
+                            var boxMaxY = clickPointY + pd;
+                            var boxMinX = clickPointX - pd;
+                            var boxMinY = clickPointY - pd;
+                            if (!SegmentIntersectRectangle(boxMinX, boxMinY, boxMaxX, boxMaxY, startX, startY, endX, endY))
                             {
                                 continue;
                             }
                             index = j;
-                            double d1 = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
-                            var d2 = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
-                            if (d1 < d2)
+                            double endDistSq = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
+                            var startDistSq = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
+                            if (endDistSq < startDistSq)
                             { // Direction END POINT Nearest Point
                                 end = true;
                             }
@@ -847,9 +847,9 @@ namespace WelvoNia
                                         end = (kx >= 180);
                                         break;
                                     }
-                                    var d11 = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
-                                    var d12 = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
-                                    if (d11 < d12)
+                                    var arcEndDistSq = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
+                                    var arcStartDistSq = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
+                                    if (arcEndDistSq < arcStartDistSq)
                                     {
                                         end = true;
                                         break;
@@ -861,22 +861,22 @@ namespace WelvoNia
                             continue;
                         }
                         {
-                            var x4 = o.StartPoint.X;
-                            var y4 = o.StartPoint.Y;
-                            var x5 = o.EndPoint.X;
-                            var y5 = o.EndPoint.Y;
-                            var minXX = clickPointX + pd;
-                            var minYY = clickPointY + pd;
-                            var maxXX = clickPointX - pd;
-                            var maxYY = clickPointY - pd;
-                            if (!SegmentIntersectRectangle(maxXX, maxYY, minXX, minYY, x4, y4, x5, y5))
+                            var startX = o.StartPoint.X;
+                            var startY = o.StartPoint.Y;
+                            var endX = o.EndPoint.X;
+                            var endY = o.EndPoint.Y;
+                            var boxMaxX = clickPointX + pd;
+                            var boxMaxY = clickPointY + pd;
+                            var boxMinX = clickPointX - pd;
+                            var boxMinY = clickPointY - pd;
+                            if (!SegmentIntersectRectangle(boxMinX, boxMinY, boxMaxX, boxMaxY, startX, startY, endX, endY))
                             {
                                 continue;
                             }
                             index = j;
-                            double d1 = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
-                            var d2 = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
-                            if (d1 < d2)
+                            double endDistSq = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
+                            var startDistSq = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
+                            if (endDistSq < startDistSq)
                             { // Direction END POINT Nearest Point
                                 end = true;
                             }
@@ -964,9 +964,9 @@ namespace WelvoNia
                                         end = (kx >= 180);
                                         break;
                                     }
-                                    var d11 = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
-                                    var d12 = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
-                                    if (d11 < d12)
+                                    var arcEndDistSq = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
+                                    var arcStartDistSq = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
+                                    if (arcEndDistSq < arcStartDistSq)
                                     {
                                         end = true;
                                         break;
@@ -978,22 +978,22 @@ namespace WelvoNia
                             continue;
                         }
                         {
-                            var x4 = o.StartPoint.X;
-                            var y4 = o.StartPoint.Y;
-                            var x5 = o.EndPoint.X;
-                            var y5 = o.EndPoint.Y;
-                            var minXX = clickPointX + pd;
-                            var minYY = clickPointY + pd;
-                            var maxXX = clickPointX - pd;
-                            var maxYY = clickPointY - pd;
-                            if (!SegmentIntersectRectangle(maxXX, maxYY, minXX, minYY, x4, y4, x5, y5))
+                            var startX = o.StartPoint.X;
+                            var startY = o.StartPoint.Y;
+                            var endX = o.EndPoint.X;
+                            var endY = o.EndPoint.Y;
+                            var boxMaxX = clickPointX + pd;
+                            var boxMaxY = clickPointY + pd;
+                            var boxMinX = clickPointX - pd;
+                            var boxMinY = clickPointY - pd;
+                            if (!SegmentIntersectRectangle(boxMinX, boxMinY, boxMaxX, boxMaxY, startX, startY, endX, endY))
                             {
                                 continue;
                             }
                             index = j;
-                            double d1 = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
-                            var d2 = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
-                            if (d1 < d2)
+                            double endDistSq = (o.EndPoint.X - clickPointX) * (o.EndPoint.X - clickPointX) + (o.EndPoint.Y - clickPointY) * (o.EndPoint.Y - clickPointY);
+                            var startDistSq = (o.StartPoint.X - clickPointX) * (o.StartPoint.X - clickPointX) + (o.StartPoint.Y - clickPointY) * (o.StartPoint.Y - clickPointY);
+                            if (endDistSq < startDistSq)
                             { // Direction END POINT Nearest Point
                                 end = true;
                             }
