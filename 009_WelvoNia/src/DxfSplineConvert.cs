@@ -488,7 +488,7 @@ namespace WelvoNia
 		{
 			if (splineFunc.knotNum < 1) return -1;
 
-			int num = 0;    // oResult
+			int resultCount = 0;    // oResult
 
 			/* 曲線定義の始点終点 */
 			int pathNum = resultMaxLen + 1;
@@ -504,7 +504,7 @@ namespace WelvoNia
 				pathPoints[i] = CalcSplineVal((i * tU) + t0);
 			}
 
-			oResult[num++] = pathPoints[0];
+			oResult[resultCount++] = pathPoints[0];
 
 			// 始点側から除く
 			int pathEnd = pathNum - 1;
@@ -524,10 +524,10 @@ namespace WelvoNia
 				if (pathOld < pathNew) break;
 			}
 
-			int num1 = pathOld + 1; // 始点側で除く点の数
+			int skipCount = pathOld + 1; // 始点側で除く点の数
 
 			// 終点側から除く
-			for (int pathOld1 = 0; pathOld1 < num1; pathOld1 = pathEnd)
+			for (int pathOld1 = 0; pathOld1 < skipCount; pathOld1 = pathEnd)
 			{
 				int pathNew;
 				var s0 = pathPoints[pathOld1];
@@ -545,14 +545,14 @@ namespace WelvoNia
 				}
 
 				pathEnd--;
-				if (num1 < pathEnd) pathEnd = (pathEnd + num1) / 2;
+				if (skipCount < pathEnd) pathEnd = (pathEnd + skipCount) / 2;
 
-				oResult[num++] = pathPoints[pathEnd];
-				if (resultMaxLen <= num) return num;
+				oResult[resultCount++] = pathPoints[pathEnd];
+				if (resultMaxLen <= resultCount) return resultCount;
 			}
-			oResult[num++] = pathPoints[pathNum - 1];
+			oResult[resultCount++] = pathPoints[pathNum - 1];
 
-			return num;
+			return resultCount;
 		}
 
 		/**	スプラインの計算
@@ -645,11 +645,11 @@ namespace WelvoNia
 						ref t_xyz[] oResult,
 						double precision)
 		{
-			int num = 0;	// oResult
+			int err = 0;	// oResult
 			if (splineFunc.degree == 0)
-				num = SplineCalcInit(flag, degree, knotNum, ctrlNum, knots, points);
-			if (num != 0)
-				return num;
+				err = SplineCalcInit(flag, degree, knotNum, ctrlNum, knots, points);
+			if (err != 0)
+				return err;
 			return SplineToLines(resultMaxLen, oResult, precision);
 		}
 
@@ -671,9 +671,9 @@ namespace WelvoNia
 							ref t_xyz[] oResult,
 							double precision)
 		{
-			int num = SplineCalcInit(flag, fitNum, points);
-			if (num != 0)
-				return num;
+			int err = SplineCalcInit(flag, fitNum, points);
+			if (err != 0)
+				return err;
 			return SplineToLines(resultMaxLen, oResult, precision);
 		}
 	}

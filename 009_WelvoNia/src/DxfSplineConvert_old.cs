@@ -47,7 +47,7 @@ namespace WelvoNia
 						ref DxfSplineConvert.t_xyz[] oResult,
 						double precision)
 		{
-			int num = 0;	// oResult
+			int result = 0;	// oResult
 			int pathNum = MAX_SPLINE_LEN;
 			var pathPoints = new DxfSplineConvert.t_xyz[pathNum];
 			int err = SplineCalc(
@@ -56,19 +56,19 @@ namespace WelvoNia
 			var s0 = new DxfSplineConvert.t_xyz();
 			var s1 = new DxfSplineConvert.t_xyz();
 			if (err != 0)
-				num = err;
+				result = err;
 			else
 			{
 				if (resultMaxLen <= 1)
 				{
-					num = 0;
+					result = 0;
 				}
 				else
 				{
 					int s;
 					int p0;
 
-					oResult[num++] = pathPoints[0];
+					oResult[result++] = pathPoints[0];
 
 					// 始点側から除く
 					int p2 = pathNum - 1;
@@ -105,16 +105,16 @@ namespace WelvoNia
 						}
 						p2--;
 						if (r < p2) p2 = (p2 + r) / 2;
-						oResult[num++] = pathPoints[p2];
-						if (resultMaxLen <= num)
+						oResult[result++] = pathPoints[p2];
+						if (resultMaxLen <= result)
 						{
 							return 0; // err_buffover
 						}
 					}
-					oResult[num++] = pathPoints[pathNum - 1];
+					oResult[result++] = pathPoints[pathNum - 1];
 				}
 			}
-			return num;
+			return result;
 		}
 
 		/**	スプラインの計算
