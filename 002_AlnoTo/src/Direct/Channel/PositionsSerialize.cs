@@ -168,9 +168,9 @@ namespace AlnoTo.Direct.Channel
 		public static int[] GetAxisPosition(int[] iChIdx, int[] iAxIdx, ref Positions.sAxisData[] oAxPositions, ref bool[] oAxStateChanged)
 		{
 			// streamline function calls
-			int num = Math.Min(iChIdx.Length, Math.Min(iAxIdx.Length, oAxPositions.Length));
-			PositionsSerialize.s_70209[] s_s = new PositionsSerialize.s_70209[num];
-			for(int i = 0; i < num; ++i)
+			int count = Math.Min(iChIdx.Length, Math.Min(iAxIdx.Length, oAxPositions.Length));
+			PositionsSerialize.s_70209[] s_s = new PositionsSerialize.s_70209[count];
+			for(int i = 0; i < count; ++i)
 			{
 				s_s[i].Init();
 				s_s[i].ChIdx_Data = iChIdx[i];
@@ -182,8 +182,8 @@ namespace AlnoTo.Direct.Channel
 			if(!VELRETORInternal.Interface.TransferStatusData(ref s_s)) return null;
 
 			//receive via structure
-			int[] ret = new int[num];
-			for(int i = 0; i < num; ++i)
+			int[] ret = new int[count];
+			for(int i = 0; i < count; ++i)
 			{
 				if(iAxIdx[i] >= 0)
 				{
@@ -262,13 +262,13 @@ namespace AlnoTo.Direct.Channel
 			if(!VELRETORInternal.Interface.TransferData(ref s_)) return -1;
 
 			//receive via structure
-			int num = System.Runtime.InteropServices.Marshal.SizeOf(oCoords[0]) / 8;
+			int valuesPerCoord = System.Runtime.InteropServices.Marshal.SizeOf(oCoords[0]) / 8;
 			for(int i = 0; i < oCoords.Length; ++i)
 			{
-				oCoords[i].Fi1 = s_.OutData[num * i + 0];
-				oCoords[i].Fi2 = s_.OutData[num * i + 1];
-				oCoords[i].ErrFi1 = s_.OutData[num * i + 2];
-				oCoords[i].ErrFi2 = s_.OutData[num * i + 3];
+				oCoords[i].Fi1 = s_.OutData[valuesPerCoord * i + 0];
+				oCoords[i].Fi2 = s_.OutData[valuesPerCoord * i + 1];
+				oCoords[i].ErrFi1 = s_.OutData[valuesPerCoord * i + 2];
+				oCoords[i].ErrFi2 = s_.OutData[valuesPerCoord * i + 3];
 			}
 			return s_.Return_Data;
 		}
