@@ -96,20 +96,17 @@ namespace VellaNex
         /// </summary>
         public static bool ShareFolder(string FolderPath, string ShareName, string iDomain, string iUserName, string Description, out string msg)
         {
-            String FolderName = FolderPath;
-            String ShareFolder = ShareName;
-            String ShareDescription = Description;
             msg = String.Empty;
             try
             {
                 // Creates the folder first, since Win32_Share.Create needs an existing path; an
                 // existing folder is left as it is.
-                System.IO.Directory.CreateDirectory(FolderName);
-                ManagementClass manag = new System.Management.ManagementClass("Win32_Share");
-                ManagementBaseObject parameters = manag.GetMethodParameters("Create");
-                parameters["Description"] = ShareDescription;
-                parameters["Name"] = ShareFolder;
-                parameters["Path"] = FolderName;
+                System.IO.Directory.CreateDirectory(FolderPath);
+                ManagementClass shareClass = new System.Management.ManagementClass("Win32_Share");
+                ManagementBaseObject parameters = shareClass.GetMethodParameters("Create");
+                parameters["Description"] = Description;
+                parameters["Name"] = ShareName;
+                parameters["Path"] = FolderPath;
                 // Type 0 requests a disk drive share.
                 parameters["Type"] = 0;
                 // At most five users can connect to the share at once.
@@ -119,7 +116,7 @@ namespace VellaNex
                 parameters["Access"] = null;
                 parameters["Password"] = null;
 
-                ManagementBaseObject output = manag.InvokeMethod("Create", parameters, null);
+                ManagementBaseObject output = shareClass.InvokeMethod("Create", parameters, null);
 
                 // Any nonzero WMI return code counts as failure; msg then holds the exception
                 // message, not the code.
@@ -128,7 +125,7 @@ namespace VellaNex
                     msg = "There is a problem while sharing the directory.";
                     throw new Exception("There is a problem while sharing the directory.");
                 }
-                msg = "Share Folder has been created with the name :" + ShareFolder;                
+                msg = "Share Folder has been created with the name :" + ShareName;                
                 return true;
             }
             catch (Exception ex)
@@ -216,11 +213,11 @@ namespace VellaNex
         {
             try
             {
-                using (ManagementObject obj = new ManagementObject(@"root\cimv2", "Win32_Share.Name='" + EscapeWql(shareName) + "'", null))
+                using (ManagementObject share = new ManagementObject(@"root\cimv2", "Win32_Share.Name='" + EscapeWql(shareName) + "'", null))
                 {
                     // Any failure, such as a share that does not exist, is reported as 1 instead
                     // of a thrown exception.
-                    return (uint)obj.InvokeMethod("delete", null, null).Properties["ReturnValue"].Value;
+                    return (uint)share.InvokeMethod("delete", null, null).Properties["ReturnValue"].Value;
                 }
             }
             catch (Exception)
