@@ -96,10 +96,10 @@ namespace VellaNex
                             // ends; everything from it up to the last character is cut. For
                             // example C:\Data" x becomes C:\Datax, while a quote at index 0 is
                             // kept.
-                            int iK = ShareDirPath.LastIndexOf('\"');
-                            if (iK > 0)
+                            int quoteIndex = ShareDirPath.LastIndexOf('\"');
+                            if (quoteIndex > 0)
                             {
-                                ShareDirPath = ShareDirPath.Remove(iK, ShareDirPath.Length - 1 - iK);
+                                ShareDirPath = ShareDirPath.Remove(quoteIndex, ShareDirPath.Length - 1 - quoteIndex);
                             }
                             // Only one trailing backslash is removed, so the path matches the form
                             // used for share paths in the WMI query.
