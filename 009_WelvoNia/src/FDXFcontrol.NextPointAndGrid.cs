@@ -178,38 +178,38 @@ namespace WelvoNia
                         {
 
                             int index2 = prevIndex;
-                            bool bb = false;
-                            bool aa = (this.fDxfTextGraph.GraphObjectList[j].PolyIndex >= 0) && (this.fDxfTextGraph.GraphObjectList[j].SplineDef.CtrlNum == CtrlNum);
-                            bool cc = true;
-                            if (aa)
+                            bool directionKnown = false;
+                            bool lastInPoly = (this.fDxfTextGraph.GraphObjectList[j].PolyIndex >= 0) && (this.fDxfTextGraph.GraphObjectList[j].SplineDef.CtrlNum == CtrlNum);
+                            bool polyAscending = true;
+                            if (lastInPoly)
                             {
                                 if (this.fDxfTextGraph.GraphObjectList[index2].PolyIndex != Prob)
                                 {
-                                    bb = true;
+                                    directionKnown = true;
                                 }
-                                if (bb)
+                                if (directionKnown)
                                 {
-                                    cc = this.fDxfTextGraph.GraphObjectList[index2].PolyIndex < Prob;
+                                    polyAscending = this.fDxfTextGraph.GraphObjectList[index2].PolyIndex < Prob;
                                 }
                             }
                             for (int i = this.fDxfTextGraph.GraphSelectListIndex.Count - 2; i >= 0; i--)
                             {
                                 index2 = this.fDxfTextGraph.GraphSelectListIndex[i];
-                                if (!bb)
+                                if (!directionKnown)
                                 {
                                     if ((this.fDxfTextGraph.GraphObjectList[index2].PolyIndex >= 0) && (this.fDxfTextGraph.GraphObjectList[index2].SplineDef.CtrlNum == CtrlNum))
                                     {
                                         if (this.fDxfTextGraph.GraphObjectList[index2].PolyIndex != Prob)
                                         {
-                                            bb = true;
+                                            directionKnown = true;
                                         }
-                                        if (bb)
+                                        if (directionKnown)
                                         {
-                                            cc = this.fDxfTextGraph.GraphObjectList[index2].PolyIndex < Prob;
+                                            polyAscending = this.fDxfTextGraph.GraphObjectList[index2].PolyIndex < Prob;
                                         }
                                     }
                                 }
-                                if ((cc && (this.fDxfTextGraph.GraphObjectList[index2].PolyIndex == 0)) || ((!cc && (this.fDxfTextGraph.GraphObjectList[index2].PolyIndex == CtrlNum))))
+                                if ((polyAscending && (this.fDxfTextGraph.GraphObjectList[index2].PolyIndex == 0)) || ((!polyAscending && (this.fDxfTextGraph.GraphObjectList[index2].PolyIndex == CtrlNum))))
                                 {
                                     if (i > 0)
                                     {
