@@ -142,14 +142,14 @@ namespace WelvoNia
             return;
           }
           
-          if (typeModDown == typeMod && (short)typeMod == 0)
+          if (typeModDown == typeMod && typeMod == SelectTypeProperty.Select)
           {
-            bool old = false;
-            int xx = e.X - ptStart.X;
-            int yx = e.Y - ptStart.Y;
-            old = Math.Abs(xx) < 4 || Math.Abs(yx) < 4;
+            bool thinRect = false;
+            int dragX = e.X - ptStart.X;
+            int dragY = e.Y - ptStart.Y;
+            thinRect = Math.Abs(dragX) < 4 || Math.Abs(dragY) < 4;
             SelectRectangleEnd(e);
-            if (old)
+            if (thinRect)
             {
               Invalidate();
             }
@@ -157,14 +157,14 @@ namespace WelvoNia
         }
         else
         {
-          if (typeModDown == typeMod && (short)typeMod == 0)
+          if (typeModDown == typeMod && typeMod == SelectTypeProperty.Select)
           {
-            bool old = false;
-            int xx = e.X - ptStart.X;
-            int yx = e.Y - ptStart.Y;
-            old = Math.Abs(xx) < 4 || Math.Abs(yx) < 4;
+            bool thinRect = false;
+            int dragX = e.X - ptStart.X;
+            int dragY = e.Y - ptStart.Y;
+            thinRect = Math.Abs(dragX) < 4 || Math.Abs(dragY) < 4;
             SelectRectangleEnd(e);
-            if (old)
+            if (thinRect)
             {
               Invalidate();
             }
@@ -496,7 +496,7 @@ namespace WelvoNia
       {
         strU += CommonText.TextUnitInch;
       }
-      if ((short)typeMod >= 5 && (short)typeMod <= 7)
+      if (typeMod >= SelectTypeProperty.ChangeWP && typeMod <= SelectTypeProperty.ChangeWPback)
       {
         labelPosStatus.Text = strPosStatus;
       }
@@ -525,11 +525,11 @@ namespace WelvoNia
       {
         dx = 0.9090909090909091;
       }
-      int hs1 = e.X;
-      int hs2 = e.Y - (topFixHeight);
-      double dr1 = ClientSizeMain.Width/2.0 - hs1;
-      double dr2 = ClientSizeMain.Height/2.0 - hs2;
-      if ((short)typeMod < 7)
+      int mouseX = e.X;
+      int mouseY = e.Y - (topFixHeight);
+      double dr1 = ClientSizeMain.Width/2.0 - mouseX;
+      double dr2 = ClientSizeMain.Height/2.0 - mouseY;
+      if (typeMod < SelectTypeProperty.ChangeWPback)
       {
         Zoom(dx, dr1, dr2);
       }
