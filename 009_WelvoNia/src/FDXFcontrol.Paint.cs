@@ -44,15 +44,15 @@ namespace WelvoNia
             {
                 if (bFixButtonBar)
                 {
-                    int ii = (int)typeMod;
-                    if (ii < 5)
+                    int buttonIndex = (int)typeMod;
+                    if (buttonIndex < 5)
                     {
-                        if (ii > 2)
-                            ii -= 3;
+                        if (buttonIndex > 2)
+                            buttonIndex -= 3;
                         else
-                            ii += 2;
+                            buttonIndex += 2;
                     }
-                    e.Graphics.DrawRectangle(Pens.Red, widthZ / 3 - 2 + (widthZ * 4 * ii / 3), topFix - 2, widthZ + 5, widthZ + 4);
+                    e.Graphics.DrawRectangle(Pens.Red, widthZ / 3 - 2 + (widthZ * 4 * buttonIndex / 3), topFix - 2, widthZ + 5, widthZ + 4);
 
                     e.Graphics.FillEllipse(brushBack, widthZ / 3, topFix, widthZ, widthZ);
                     e.Graphics.DrawEllipse(penBorder, widthZ / 3, topFix, widthZ, widthZ);
