@@ -225,7 +225,7 @@ namespace WelvoNia
         #region OnKeyDown
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            if (typeMod == SelectTypeProperty.Zoom || typeMod == SelectTypeProperty.Move || typeMod == 0)
+            if (typeMod == SelectTypeProperty.Zoom || typeMod == SelectTypeProperty.Move || typeMod == SelectTypeProperty.Select)
             {
                 if (e.KeyCode == Keys.Add)
                 {

@@ -491,7 +491,7 @@ namespace WelvoNia
             set
             {
                 if(typeMod != value) {
-                    if((short)typeMod < 0 || (short)typeMod > 14) {
+                    if(typeMod < SelectTypeProperty.Select || typeMod > SelectTypeProperty.FreeHand) {
                         typeMod = SelectTypeProperty.Select;
                     } else {
                         typeMod = value;
@@ -780,7 +780,7 @@ namespace WelvoNia
         {
             typeModDown = SelectTypeProperty.None;
 
-            if((short)typeMod != 0) {
+            if(typeMod != SelectTypeProperty.Select) {
                 if(typeMod == SelectTypeProperty.ChangeWP ||
                   typeMod == SelectTypeProperty.ChangeCircleWP) {
                     typeMod = SelectTypeProperty.Select;
@@ -799,8 +799,8 @@ namespace WelvoNia
         {
             int ix = labelPosStatus.Width - e.X;
 
-            if(((short)typeMod < 5) ||
-              ((short)typeMod > 7)) {
+            if((typeMod < SelectTypeProperty.ChangeWP) ||
+              (typeMod > SelectTypeProperty.ChangeWPback)) {
                 if(ix < iWidthAngleUnit) {
                     if(fDxfTextGraph == null)
                         return;
@@ -904,8 +904,8 @@ namespace WelvoNia
         private void LabelPosStatus_Paint(object sender,
            System.Windows.Forms.PaintEventArgs e)
         {
-            if(((short)typeMod >= 5) &&
-              ((short)typeMod <= 7)) {
+            if((typeMod >= SelectTypeProperty.ChangeWP) &&
+              (typeMod <= SelectTypeProperty.ChangeWPback)) {
                 if((posStop & 1) != 0)
                     e.Graphics.FillRectangle(Brushes.Yellow,
                           new RectangleF(labelPosStatus.Width - iWidthPos2 - 2,
