@@ -29,9 +29,9 @@ namespace WelvoNia
             int boxdir = endpx - startpx; // NO Involve the Multiple of ZOOM
             int boxdiry = endpy - startpy; // NO Involve the Multiple of ZOOM
             double x = clickPointX, y = clickPointY, x1x = 0, y1x = 0;
-            bool cwx = false;
+            bool inPolyline = false;
             int pidx1 = -1;
-            bool cwx3 = true;
+            bool boxRightward = true;
             if ((boxdir != 0) && (boxdiry != 0))
             {
                 if (fDxfTextGraph.GetRatio != 0)
@@ -41,7 +41,7 @@ namespace WelvoNia
                     x1x = ((endpx - fDxfTextGraph.GetZoomOffsetX - zoomoffsetX) / fDxfTextGraph.GetRatio + fDxfTextGraph.minX);
                     y1x = ((endpy + fDxfTextGraph.GetZoomOffsetY - zoomoffsetY) / fDxfTextGraph.GetRatio + fDxfTextGraph.minY);
                 }
-                cwx3 = (boxdir > 0);
+                boxRightward = (boxdir > 0);
                 if (boxdir < 0)
                 {
                     x = x1x;
@@ -184,31 +184,31 @@ namespace WelvoNia
                         y2x = y1;
                         y3x = y0;
                     }
-                    bool cwx2 = y2x > y3x;
+                    bool yBoundsSwapped = y2x > y3x;
                     if ((o.Type == DD.DxfItemType.Lwpline) || (o.Type == DD.DxfItemType.Polyline))
                     {
-                        if (cwx && (o.PolyIndex == 0))
+                        if (inPolyline && (o.PolyIndex == 0))
                         {
-                            cwx = false; // New Line
+                            inPolyline = false; // New Line
                             pidx1 = -1;
                         }
                     }
                     else
                     {
-                        cwx = false;
+                        inPolyline = false;
                         pidx1 = -1;
                     }
                     // box selection Both 
-                    if (cwx3 && (x <= x2x) && (x3x <= x1x) && (!cwx2 && (y <= y2x) && (y3x <= y1x)
-                        || cwx2 && (y <= y3x) && (y2x <= y1x))
+                    if (boxRightward && (x <= x2x) && (x3x <= x1x) && (!yBoundsSwapped && (y <= y2x) && (y3x <= y1x)
+                        || yBoundsSwapped && (y <= y3x) && (y2x <= y1x))
                         // box selection ONLY
-                        || !cwx3 && (cwx || (((x <= x2x && x2x <= x1x) && (y <= y2x && y2x <= y1x)) || ((x <= x3x && x3x <= x1x) && (y <= y3x && y3x <= y1x)))))
+                        || !boxRightward && (inPolyline || (((x <= x2x && x2x <= x1x) && (y <= y2x && y2x <= y1x)) || ((x <= x3x && x3x <= x1x) && (y <= y3x && y3x <= y1x)))))
                     {
-                        if (!cwx && !cwx3)
+                        if (!inPolyline && !boxRightward)
                         {
                             if ((o.Type == DD.DxfItemType.Lwpline) || (o.Type == DD.DxfItemType.Polyline))
                             {
-                                cwx = true;
+                                inPolyline = true;
                                 pidx1 = o.PolyIndex;
                                 if (pidx1 > 0)
                                 {
@@ -235,7 +235,7 @@ namespace WelvoNia
                         if (!fDxfTextGraph.GraphSelectListIndex.Contains(index))
                         {
                             fDxfTextGraph.GraphSelectListIndex.Add(index);
-                            if (cwx && o.DeltaAngle < 0)
+                            if (inPolyline && o.DeltaAngle < 0)
                             {
                                 fDxfTextGraph.GraphSelectList.Add(false);
                             }
@@ -1266,7 +1266,7 @@ namespace WelvoNia
                                                                 glidx1 = fDxfTextGraph.GraphObjectList[xhgl].PolyIndex;
                                                                 glidx2 = xhgl - glidx1;
                                                                 var glidx3 = -1;
-                                                                bool cwx2 = end;
+                                                                bool selForward = end;
                                                                 for (int i1 = glidx1 - 1; i1 >= 0; i1--)
                                                                 {
                                                                     if (glist.Contains(glidx2 + i1))
@@ -1276,12 +1276,12 @@ namespace WelvoNia
                                                                     glidx3 = glidx2 + i1;
                                                                     glist.Add(glidx3);
                                                                     fDxfTextGraph.GraphSelectListIndex.Add(glidx3);
-                                                                    cwx2 = fDxfTextGraph.GraphObjectList[glidx3].DeltaAngle < 0;
-                                                                    fDxfTextGraph.GraphSelectList.Add(cwx2);
+                                                                    selForward = fDxfTextGraph.GraphObjectList[glidx3].DeltaAngle < 0;
+                                                                    fDxfTextGraph.GraphSelectList.Add(selForward);
                                                                 }
                                                                 if (glidx3 > -1)
                                                                 {
-                                                                    if (cwx2)
+                                                                    if (selForward)
                                                                     {
                                                                         rx = fDxfTextGraph.GraphObjectList[glidx3].EndPoint.X;
                                                                         ry = fDxfTextGraph.GraphObjectList[glidx3].EndPoint.Y;
