@@ -370,7 +370,7 @@ namespace CalvoLio
             }
         }
 
-        /* Renishaw straightness file (.stx), laid out as the .rtl files (Form_Compen.3):
+        /* Renishaw straightness file (.stx), laid out as the .rtl files (Form_Compen.LaserFiles):
          * HEADER:: / STX / ... Target-count: n / the n target positions / Flags ... / Run-count: 1 /
          * Run Target Data: / one line a target: <target> ... <straightness error [um]>
          */
