@@ -20,8 +20,8 @@ namespace MiriRel
         {
             try
             {
-                bool flag = new FileInfo(nameFile).Exists;
-                if (flag && Common.State.NCAccessProtect[0])
+                bool fileExisted = new FileInfo(nameFile).Exists;
+                if (fileExisted && Common.State.NCAccessProtect[0])
                 {
                     VELRETORMessageBox.Show(
                         GetParentRect(),
@@ -39,78 +39,78 @@ namespace MiriRel
                         )
                     )
                     {
-                        string str1 = "(";
-                        string str2 =
-                            "CH" + (object)Parameters.Params.NumbOfUsedChannels + " ";
-                        int num1 = 9;
-                        for (int index = 0; index <= num1; ++index)
+                        string buttonFilter = "(";
+                        string channelsText =
+                            "CH" + Parameters.Params.NumbOfUsedChannels + " ";
+                        int lastButtonIndex = 9;
+                        for (int index = 0; index <= lastButtonIndex; ++index)
                         {
                             switch (index)
                             {
                                 case 0:
-                                    str1 = str1 + btn0.Text + ":";
+                                    buttonFilter = buttonFilter + btn0.Text + ":";
                                     break;
                                 case 1:
-                                    str1 = str1 + btn1.Text + ":";
+                                    buttonFilter = buttonFilter + btn1.Text + ":";
                                     break;
                                 case 2:
-                                    str1 = str1 + btn2.Text + ":";
+                                    buttonFilter = buttonFilter + btn2.Text + ":";
                                     break;
                                 case 3:
-                                    str1 = str1 + btn3.Text + ":";
+                                    buttonFilter = buttonFilter + btn3.Text + ":";
                                     break;
                                 case 4:
-                                    str1 = str1 + btn4.Text + ":";
+                                    buttonFilter = buttonFilter + btn4.Text + ":";
                                     break;
                                 case 5:
-                                    str1 = str1 + btn5.Text + ":";
+                                    buttonFilter = buttonFilter + btn5.Text + ":";
                                     break;
                                 case 6:
-                                    str1 = str1 + btn6.Text + ":";
+                                    buttonFilter = buttonFilter + btn6.Text + ":";
                                     break;
                                 case 7:
-                                    str1 = str1 + btn7.Text + ":";
+                                    buttonFilter = buttonFilter + btn7.Text + ":";
                                     break;
                                 case 8:
-                                    str1 = str1 + btn8.Text + ":";
+                                    buttonFilter = buttonFilter + btn8.Text + ":";
                                     break;
                                 case 9:
-                                    str1 = str1 + btn9.Text + ":";
+                                    buttonFilter = buttonFilter + btn9.Text + ":";
                                     break;
                             }
                             if (bitsBut[index])
                             {
-                                str1 += "1";
+                                buttonFilter += "1";
                             }
                             else
                             {
-                                str1 += "0";
+                                buttonFilter += "0";
                             }
                             if (index != 9)
                             {
-                                str1 += "; ";
+                                buttonFilter += "; ";
                             }
                         }
-                        string str3 = str1 + ")";
+                        string filterText = buttonFilter + ")";
                         streamWriter.WriteLine(
-                            str2
+                            channelsText
                                 + MiriRel_Language.Text_Log
                                 + " "
-                                + (object)TickFrom.Year
+                                + TickFrom.Year
                                 + "."
                                 + TickFrom.Month.ToString().PadLeft(2, '0')
                                 + "."
                                 + TickFrom.Day.ToString().PadLeft(2, '0')
                                 + "->"
-                                + (object)TickTo.Year
+                                + TickTo.Year
                                 + "."
                                 + TickTo.Month.ToString().PadLeft(2, '0')
                                 + "."
                                 + TickTo.Day.ToString().PadLeft(2, '0')
                                 + " "
-                                + str3
+                                + filterText
                         );
-                        string str4 = "";
+                        string logLine = "";
                         if (bDateOrder)
                         {
                             CMessages.ExportWindwosNCRunTimeToFile(streamWriter);
@@ -130,17 +130,17 @@ namespace MiriRel
                                 streamWriter.WriteLine(CommonText.TextAborted);
                                 break;
                             }
-                            str4 = velretorViewer1.Lines[index].strLine;
-                            str4 = str4.Replace('\n', ' ');
-                            str4 = str4.Replace('\r', ' ');
-                            streamWriter.WriteLine(str4);
+                            logLine = velretorViewer1.Lines[index].strLine;
+                            logLine = logLine.Replace('\n', ' ');
+                            logLine = logLine.Replace('\r', ' ');
+                            streamWriter.WriteLine(logLine);
                         }
                         if (!bDateOrder)
                         {
                             CMessages.ExportWindwosNCRunTimeToFile(streamWriter);
                         }
                         streamWriter.Close();
-                        VELRETOREventClass.EventFileModifiedFire(nameFile, flag);
+                        VELRETOREventClass.EventFileModifiedFire(nameFile, fileExisted);
                         if (!PCVersion)
                         {
                             CMessages.SetMsgFromCSharp(
@@ -157,7 +157,7 @@ namespace MiriRel
                     }
                     if (timeLogDiagram != null)
                     {
-                        if (((Control)timeLogDiagram).Visible)
+                        if (timeLogDiagram.Visible)
                         {
                             timeLogDiagram.SaveData(nameFile);
                         }
@@ -173,17 +173,17 @@ namespace MiriRel
 
         public void FileImport(string nameFile, bool bAgain)
         {
-            bool flag1 = false;
+            bool firstLineRead = false;
             try
             {
-                string str = "";
-                bool flag2 = false;
-                bool flag3 = false;
+                string line = "";
+                bool needProgress = false;
+                bool validFile = false;
                 using (StreamReader streamReader = new StreamReader(nameFile, Config.EncodingDefault, true, 512))
                 {
-                    str = streamReader.ReadLine();
+                    line = streamReader.ReadLine();
                 }
-                flag1 = true;
+                firstLineRead = true;
                 DateTime TickFromSave = TickFrom;
                 DateTime TickToSave = TickTo;
                 if (PCVersion && !bAgain)
@@ -191,32 +191,32 @@ namespace MiriRel
                     TickFrom = new DateTime(0L);
                     TickFromSave = TickFrom;
                 }
-                int num1 = -1;
-                flag3 = false;
-                int num2 = str.IndexOf("PLC:");
-                if (num2 != -1)
+                int channelNrMax = -1;
+                validFile = false;
+                int keyIndex = line.IndexOf("PLC:");
+                if (keyIndex != -1)
                 {
-                    num2 = str.IndexOf("MEAS:", num2 + 1);
-                    if (num2 != -1)
+                    keyIndex = line.IndexOf("MEAS:", keyIndex + 1);
+                    if (keyIndex != -1)
                     {
-                        flag3 = true;
+                        validFile = true;
                     }
                     try
                     {
-                        if (flag3 && num2 > 3)
+                        if (validFile && keyIndex > 3)
                         {
-                            string str2 = "";
-                            if (str.Substring(0, 2) == "CH")
+                            string channelText = "";
+                            if (line.Substring(0, 2) == "CH")
                             {
-                                str2 = str[2].ToString();
-                                if (str[3] >= '0' && str[3] <= '9')
+                                channelText = line[2].ToString();
+                                if (line[3] >= '0' && line[3] <= '9')
                                 {
-                                    str2 += str[3].ToString();
+                                    channelText += line[3].ToString();
                                 }
                             }
-                            if (str2.Length > 0)
+                            if (channelText.Length > 0)
                             {
-                                num1 = Convert.ToInt32(str2);
+                                channelNrMax = Convert.ToInt32(channelText);
                             }
                         }
                     }
@@ -224,40 +224,40 @@ namespace MiriRel
                     {
                     }
                 }
-                if (!flag3)
+                if (!validFile)
                 {
-                    int num3 = str.IndexOf(".");
-                    if (num3 == 4)
+                    int firstDot = line.IndexOf(".");
+                    if (firstDot == 4)
                     {
-                        int num4 = str.IndexOf(".", num3 + 1);
-                        if (num4 == 7 && str.Length > 9)
+                        int secondDot = line.IndexOf(".", firstDot + 1);
+                        if (secondDot == 7 && line.Length > 9)
                         {
                             try
                             {
-                                string[] strArray = str.Substring(0, 10).Split('.');
+                                string[] strArray = line.Substring(0, 10).Split('.');
                                 TickFromSave = new DateTime(
                                     Convert.ToInt32(strArray[0]),
                                     Convert.ToInt32(strArray[1]),
                                     Convert.ToInt32(strArray[2])
                                 );
-                                flag3 = true;
+                                validFile = true;
                             }
                             catch
                             {
-                                flag3 = false;
+                                validFile = false;
                             }
                         }
                         else
                         {
-                            flag3 = false;
+                            validFile = false;
                         }
                     }
                     else
                     {
-                        flag3 = false;
+                        validFile = false;
                     }
                 }
-                if (!flag3)
+                if (!validFile)
                 {
                     VELRETORMessageBox.Show(GetParentRect(), CommonText.TextInvalidFile);
                 }
@@ -266,12 +266,12 @@ namespace MiriRel
                     if (PCVersion)
                     {
                         timeLogDiagram.SetChannelNrMax(-1);
-                        if (num1 > -1)
+                        if (channelNrMax > -1)
                         {
-                            timeLogDiagram.SetChannelNrMax(num1);
+                            timeLogDiagram.SetChannelNrMax(channelNrMax);
                         }
                     }
-                    bool flag4 = strLogFile == nameFile & bAgain;
+                    bool checkDate = strLogFile == nameFile & bAgain;
                     strLogFile = nameFile;
                     SetDateViewClear();
                     velretorViewer1.Lines.Clear();
@@ -279,11 +279,11 @@ namespace MiriRel
                         GetParentRect(),
                         MiriRel_Language.All_logs_read
                     );
-                    Graphics graphics = ((Control)velretorViewer1).CreateGraphics();
-                    ReadLogFile(nameFile, graphics, flag4, ref flag2);
+                    Graphics graphics = velretorViewer1.CreateGraphics();
+                    ReadLogFile(nameFile, graphics, checkDate, ref needProgress);
                     graphics.Dispose();
                     NCTProgressBarBox.SetValue(100);
-                    if (flag3)
+                    if (validFile)
                     {
                         try
                         {
@@ -291,10 +291,10 @@ namespace MiriRel
                             {
                                 for (int index = 0; index < 6 && velretorViewer1.Lines.Count - 1 - index >= 1; ++index)
                                 {
-                                    str = velretorViewer1.Lines[velretorViewer1.Lines.Count - 1 - index].strLine;
-                                    if (str.Length > 0 && str[0] >= '0' && str[0] <= '9')
+                                    line = velretorViewer1.Lines[velretorViewer1.Lines.Count - 1 - index].strLine;
+                                    if (line.Length > 0 && line[0] >= '0' && line[0] <= '9')
                                     {
-                                        string[] strArray = str.Substring(0, 10).Split('.');
+                                        string[] strArray = line.Substring(0, 10).Split('.');
                                         TickToSave = new DateTime(
                                             Convert.ToInt32(strArray[0]),
                                             Convert.ToInt32(strArray[1]),
@@ -315,8 +315,8 @@ namespace MiriRel
                                 GetParentRect(),
                                 string.Format(
                                     MiriRel_Language.SettingDate,
-                                    (object)errorDayNr,
-                                    (object)strErrDay
+                                    errorDayNr,
+                                    strErrDay
                                 )
                             );
                         }
@@ -357,9 +357,9 @@ namespace MiriRel
                                 }
                             }
                         }
-                        ((Control)LDateFrom).Text = TickFrom.ToString(Language.GetDateFormat);
-                        ((Control)LDateTo).Text = TickTo.ToString(Language.GetDateFormat);
-                        ((Control)velretorViewer1).Visible = true;
+                        LDateFrom.Text = TickFrom.ToString(Language.GetDateFormat);
+                        LDateTo.Text = TickTo.ToString(Language.GetDateFormat);
+                        velretorViewer1.Visible = true;
                         velretorViewer1.SetScrollBar();
                         SetDateViewFinish();
                     }
@@ -368,7 +368,7 @@ namespace MiriRel
             catch (Exception ex)
             {
                 string Message = ex.Message;
-                if (!flag1)
+                if (!firstLineRead)
                 {
                     VELRETORMessageBox.Show(GetParentRect(), Message);
                 }
@@ -382,16 +382,16 @@ namespace MiriRel
           ref bool bNeedProgress
         )
         {
-            bool flag1 = false;
+            bool aborted = false;
             blogNCside = false;
             readVerNr = new Version();
             bitStartSave.IntNumber = 0;
             lastActualDate = new DateTime(0L);
             StreamReader streamReader = new StreamReader(FullName, Config.EncodingDefault, true, 512);
             bNeedProgress = streamReader.BaseStream.Length > 150000L;
-            long num1 = streamReader.BaseStream.Length / 50L;
-            int num2 = 0;
-            bool flag2 = false;
+            long progressStep = streamReader.BaseStream.Length / 50L;
+            int progressSteps = 0;
+            bool abortRequested = false;
             errorDayNr = 0;
             strErrDay = "";
             int index = -1;
@@ -402,7 +402,7 @@ namespace MiriRel
                 if (CheckFiltering(VS.strLine, bCheckDate))
                 {
                     VS.iLineLength = Convert.ToInt32(
-                        g.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
+                        g.MeasureString(VS.strLine, velretorViewer1.Font).Width
                     );
                     index = velretorViewer1.Lines.Count;
                     if (bDateOrder)
@@ -419,16 +419,16 @@ namespace MiriRel
                         velretorViewer1.Lines.Add(VS);
                     }
                 }
-                if (bNeedProgress && streamReader.BaseStream.Position > (long)num1 * (long)num2)
+                if (bNeedProgress && streamReader.BaseStream.Position > progressStep * progressSteps)
                 {
-                    ++num2;
-                    if (flag2)
+                    ++progressSteps;
+                    if (abortRequested)
                     {
-                        flag1 = true;
+                        aborted = true;
                         VS = new ViewerStruct();
                         VS.strLine = CommonText.TextAborted;
                         VS.iLineLength = Convert.ToInt32(
-                            g.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
+                            g.MeasureString(VS.strLine, velretorViewer1.Font).Width
                         );
                         if (bDateOrder)
                         {
@@ -442,7 +442,7 @@ namespace MiriRel
             }
             streamReader.Close();
             ReadDataForDiagram(null, null);
-            return flag1;
+            return aborted;
         }
 
         public void GetStateFromTo()
@@ -450,7 +450,7 @@ namespace MiriRel
             iLastMode = 1;
             strLogFile = null;
             SetViewBasicControl(false);
-            ((Control)LDateTo).Text = TickTo.ToString(Language.GetDateFormat);
+            LDateTo.Text = TickTo.ToString(Language.GetDateFormat);
             if (TickFrom <= TickTo)
             {
                 LogFromFile(false);
@@ -479,12 +479,12 @@ namespace MiriRel
                 );
             }
             TickTo = DateTime.Now;
-            ((Control)LDateFrom).Text = TickFrom.ToString(Language.GetDateFormat);
-            ((Control)LDateTo).Text = TickTo.ToString(Language.GetDateFormat);
+            LDateFrom.Text = TickFrom.ToString(Language.GetDateFormat);
+            LDateTo.Text = TickTo.ToString(Language.GetDateFormat);
             SetDateViewClear();
             velretorViewer1.ClearAllItems(false);
             velretorViewer1.SetHmax(-1, -1);
-            Graphics graphics = ((Control)velretorViewer1).CreateGraphics();
+            Graphics graphics = velretorViewer1.CreateGraphics();
             string fname = "";
             errorDayNr = 0;
             strErrDay = "";
@@ -516,29 +516,29 @@ namespace MiriRel
         public void SetLanguageModified()
         {
             MiriRel_Language.Culture = Language.Culture;
-            ((Control)LViewer).Text = MiriRel_Language.Lviewer;
-            ((Control)btn0).Text = MiriRel_Language.GroupPLC;
-            ((Control)btn1).Text = MiriRel_Language.GroupMeas;
-            ((Control)btn2).Text = MiriRel_Language.GroupCH + "NC";
-            ((Control)btn3).Text = MiriRel_Language.GroupCH;
-            ((Control)btn4).Text = "#3000";
-            ((Control)btn5).Text = "#3006";
-            ((Control)btn6).Text = "-";
-            ((Control)btn7).Text = MiriRel_Language.GroupBTN;
-            ((Control)btn8).Text = MiriRel_Language.GroupSYS + "NC";
-            ((Control)btn9).Text = MiriRel_Language.GroupSYS;
-            ((Control)btnRefresh).Text = CommonText.MenuRefresh;
+            LViewer.Text = MiriRel_Language.Lviewer;
+            btn0.Text = MiriRel_Language.GroupPLC;
+            btn1.Text = MiriRel_Language.GroupMeas;
+            btn2.Text = MiriRel_Language.GroupCH + "NC";
+            btn3.Text = MiriRel_Language.GroupCH;
+            btn4.Text = "#3000";
+            btn5.Text = "#3006";
+            btn6.Text = "-";
+            btn7.Text = MiriRel_Language.GroupBTN;
+            btn8.Text = MiriRel_Language.GroupSYS + "NC";
+            btn9.Text = MiriRel_Language.GroupSYS;
+            btnRefresh.Text = CommonText.MenuRefresh;
             Text = MiriRel_Language.Text_Log;
             if (velretorViewer1 != null)
             {
-                if (((Control)velretorViewer1).IsHandleCreated)
+                if (velretorViewer1.IsHandleCreated)
                 {
                     velretorViewer1.RefreshStatusControl();
                 }
             }
             if (timeLogDiagram != null)
             {
-                if (((Control)timeLogDiagram).IsHandleCreated)
+                if (timeLogDiagram.IsHandleCreated)
                 {
                     timeLogDiagram.InvalidateAll();
                 }
@@ -551,7 +551,7 @@ namespace MiriRel
             SetDateViewClear();
             velretorViewer1.ClearAllItems(false);
             velretorViewer1.SetHmax(-1, -1);
-            Graphics graphics = ((Control)velretorViewer1).CreateGraphics();
+            Graphics graphics = velretorViewer1.CreateGraphics();
             DateTime dateStart = DateTime.Now;
             DateTime dateEnd = DateTime.Now;
             GetBinLogFile(fname, graphics, ref dateStart, ref dateEnd);
@@ -565,8 +565,8 @@ namespace MiriRel
                 TickFrom = dateEnd;
                 TickTo = dateStart;
             }
-            ((Control)LDateFrom).Text = TickFrom.ToString(Language.GetDateFormat);
-            ((Control)LDateTo).Text = TickTo.ToString(Language.GetDateFormat);
+            LDateFrom.Text = TickFrom.ToString(Language.GetDateFormat);
+            LDateTo.Text = TickTo.ToString(Language.GetDateFormat);
             if (velretorViewer1.Lines.Count > 0)
             {
                 SetViewBasicControl(true);
@@ -591,7 +591,7 @@ namespace MiriRel
           ref DateTime dateEnd
         )
         {
-            bool flag = false;
+            bool fileRead = false;
             try
             {
                 bool bFirst = true;
@@ -646,11 +646,11 @@ namespace MiriRel
                             }
                             bFirst = false;
                             Msg.T = (Direct.Common.Messages.tMsgT)binaryReader.ReadByte();
-                            if ((Direct.Common.Messages.tMsgT)5 == Msg.T)
+                            if (Direct.Common.Messages.tMsgT.StartLog == Msg.T)
                             {
                                 binaryReader.ReadInt32();
                             }
-                            else if ((Direct.Common.Messages.tMsgT)6 == Msg.T)
+                            else if (Direct.Common.Messages.tMsgT.EndLog == Msg.T)
                             {
                                 binaryReader.ReadUInt32();
                             }
@@ -678,37 +678,37 @@ namespace MiriRel
                                 }
                             }
                             VS = new ViewerStruct();
-                            bool flag2 = false;
+                            bool showLine = false;
                             ReadBinDataForDiagram(Msg, d);
-                            if ((Direct.Common.Messages.tMsgT)5 == Msg.T)
+                            if (Direct.Common.Messages.tMsgT.StartLog == Msg.T)
                             {
                                 VS = new ViewerStruct();
                                 VS.strLine =
                                     d.ToString("yyyy.MM.dd HH:mm:ss.ffff")
                                     + " -----------------LOG START----------------";
-                                flag2 = true;
+                                showLine = true;
                             }
-                            else if ((Direct.Common.Messages.tMsgT)6 == Msg.T)
+                            else if (Direct.Common.Messages.tMsgT.EndLog == Msg.T)
                             {
                                 VS = new ViewerStruct();
                                 VS.strLine =
                                     d.ToString("yyyy.MM.dd HH:mm:ss.ffff")
                                     + " ------------------LOG END-----------------";
-                                flag2 = true;
+                                showLine = true;
                             }
                             else if (bitsBut[Msg.Gr])
                             {
                                 VS = new ViewerStruct();
-                                int num = 0;
-                                string text = CMessages.MessageToString(Msg, ref num);
+                                int priority = 0;
+                                string text = CMessages.MessageToString(Msg, ref priority);
                                 if (Msg.Prior == 0)
                                 {
-                                    Msg.Prior = (byte)num;
+                                    Msg.Prior = (byte)priority;
                                 }
-                                string str =
-                                    (Direct.Common.Messages.tMsgT)3 == Msg.T
+                                string typeLetter =
+                                    Direct.Common.Messages.tMsgT.Alarm == Msg.T
                                         ? "A"
-                                        : Msg.T != (Direct.Common.Messages.tMsgT)0
+                                        : Msg.T != Direct.Common.Messages.tMsgT.Warning
                                             ? ""
                                             : "W";
                                 VS.strLine =
@@ -723,32 +723,32 @@ namespace MiriRel
                                     ).ToString()
                                     .PadLeft(8, '0')
                                     + " "
-                                    + str
+                                    + typeLetter
                                     + ": "
                                     + text;
-                                flag2 = true;
+                                showLine = true;
                             }
-                            if (flag2)
+                            if (showLine)
                             {
                                 int index = -1;
-                                string[] strArray1 = VS.strLine.Split('\n');
-                                if (strArray1.Length > 1 && strArray1[1].Length > 0)
+                                string[] lineParts = VS.strLine.Split('\n');
+                                if (lineParts.Length > 1 && lineParts[1].Length > 0)
                                 {
-                                    int num = 0;
-                                    if (strArray1[strArray1.Length - 1].Length == 0)
+                                    int trailingEmpty = 0;
+                                    if (lineParts[lineParts.Length - 1].Length == 0)
                                     {
-                                        num = 1;
+                                        trailingEmpty = 1;
                                     }
-                                    int index1;
-                                    for (index1 = 0;
-                                         index1 < strArray1.Length - 1 - num;
-                                         ++index1)
+                                    int partIndex;
+                                    for (partIndex = 0;
+                                         partIndex < lineParts.Length - 1 - trailingEmpty;
+                                         ++partIndex)
                                     {
-                                        VS.strLine = strArray1[index1];
+                                        VS.strLine = lineParts[partIndex];
                                         VS.iLineLength = Convert.ToInt32(
                                             g.MeasureString(
                                                     VS.strLine,
-                                                    ((Control)velretorViewer1).Font
+                                                    velretorViewer1.Font
                                                 )
                                                 .Width
                                         );
@@ -767,7 +767,7 @@ namespace MiriRel
                                             velretorViewer1.Lines.Add(VS);
                                         }
                                     }
-                                    VS.strLine = strArray1[index1];
+                                    VS.strLine = lineParts[partIndex];
                                 }
                                 index = velretorViewer1.Lines.Count;
                                 if (bDateOrder)
@@ -775,7 +775,7 @@ namespace MiriRel
                                     index = 0;
                                 }
                                 VS.iLineLength = Convert.ToInt32(
-                                    g.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
+                                    g.MeasureString(VS.strLine, velretorViewer1.Font).Width
                                 );
                                 velretorViewer1.SetHmax(VS.iLineLength, index);
                                 if (bDateOrder)
@@ -793,110 +793,110 @@ namespace MiriRel
                     {
                     }
                 }
-                flag = true;
+                fileRead = true;
             }
             catch
             {
             }
-            return flag;
+            return fileRead;
         }
 
         private void SetActStateBinForDiagram(Graphics g)
         {
-            int num = -1;
+            int insertIndex = -1;
             for (int index = 0; index < Config.NumberOfChannels; ++index)
             {
                 if (Parameters.Params.ArrayChannelsUsed[index])
                 {
                     VS = new ViewerStruct();
-                    int number = 9;
-                    string str1 = "";
-                    string str2 = "W";
+                    int priority = 9;
+                    string modes = "";
+                    string typeLetter = "W";
 
                     if (Channel.State.ChMemState[index].Jog == 1U)
                     {
-                        str1 += "JOG ";
+                        modes += "JOG ";
                     }
 
                     if (Channel.State.ChMemState[index].Incr == 1U)
                     {
-                        str1 += "INCR ";
+                        modes += "INCR ";
                     }
 
                     if (Channel.State.ChMemState[index].Hndl == 1U)
                     {
-                        str1 += "HNDL ";
+                        modes += "HNDL ";
                     }
 
                     if (Channel.State.ChMemState[index].Ref == 1U)
                     {
-                        str1 += "REF ";
+                        modes += "REF ";
                     }
 
                     if (Channel.State.ChMemState[index].Edit == 1)
                     {
-                        str1 += "EDIT ";
+                        modes += "EDIT ";
                     }
 
                     if (Channel.State.ChMemState[index].Aut == 1U)
                     {
-                        str1 += "AUTM ";
+                        modes += "AUTM ";
                     }
 
                     if (Channel.State.ChMemState[index].Mdi == 1U)
                     {
-                        str1 += "MDI ";
+                        modes += "MDI ";
                     }
 
                     if (Channel.State.ChMemState[index].Sbex == 1)
                     {
-                        str1 = str1 + "SBLOCK(" + Channel.Programs.ActiveSingleBlock[index] + ") ";
+                        modes = modes + "SBLOCK(" + Channel.Programs.ActiveSingleBlock[index] + ") ";
                     }
 
                     if (Channel.State.ChMemState[index].TEST == 1)
                     {
-                        str1 += "TEST ";
+                        modes += "TEST ";
                     }
 
                     if (Channel.State.ChMemState[index].MLOCK == 1)
                     {
-                        str1 += "M.LOCK ";
+                        modes += "M.LOCK ";
                     }
 
                     if (Channel.State.ChMemState[index].FLOCK == 1)
                     {
-                        str1 += "F.LOCK ";
+                        modes += "F.LOCK ";
                     }
 
                     if (Channel.State.ChMemState[index].DRYRUN == 1)
                     {
-                        str1 += "DRY RUN ";
+                        modes += "DRY RUN ";
                     }
 
                     if (Channel.State.ChMemState[index].INTD == 1)
                     {
-                        str1 += "INTD ";
+                        modes += "INTD ";
                     }
 
                     VS.strLine =
                         DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss.ffff")
                         + " "
-                        + number
+                        + priority
                         + " "
                         + (index + 1).ToString().PadLeft(2, '0')
                         + "990101 "
-                        + str2
+                        + typeLetter
                         + ": "
-                        + str1;
+                        + modes;
                     VS.iLineLength = Convert.ToInt32(
-                        g.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
+                        g.MeasureString(VS.strLine, velretorViewer1.Font).Width
                     );
-                    num = velretorViewer1.Lines.Count;
+                    insertIndex = velretorViewer1.Lines.Count;
                     if (bDateOrder)
                     {
-                        num = 0;
+                        insertIndex = 0;
                     }
-                    velretorViewer1.SetHmax(VS.iLineLength, num);
+                    velretorViewer1.SetHmax(VS.iLineLength, insertIndex);
                     if (bDateOrder)
                     {
                         velretorViewer1.Lines.Insert(0, VS);
@@ -923,10 +923,10 @@ namespace MiriRel
         private void SetDateViewClear()
         {
             timeLogDiagram.ToolClear();
-            ((List<TimeLogDiagram.TimeLogItem>)timeLogDiagram.Items).Clear();
+            timeLogDiagram.Items.Clear();
             for (int index = 0; index < lastState.Length; ++index)
             {
-                lastState[index] = (TimeLogDiagram.TimeLogState)0;
+                lastState[index] = TimeLogDiagram.TimeLogState.None;
             }
             timeValLast = new DateTime();
             timeActstart = timeValLast;
@@ -942,18 +942,18 @@ namespace MiriRel
         {
             if (CheckFiltering(NewLine, false))
             {
-                Graphics graphics = ((Control)velretorViewer1).CreateGraphics();
+                Graphics graphics = velretorViewer1.CreateGraphics();
                 VS = new ViewerStruct();
                 VS.strLine = NewLine;
                 VS.iLineLength = Convert.ToInt32(
-                    graphics.MeasureString(VS.strLine, ((Control)velretorViewer1).Font).Width
+                    graphics.MeasureString(VS.strLine, velretorViewer1.Font).Width
                 );
-                int num = velretorViewer1.Lines.Count;
+                int insertIndex = velretorViewer1.Lines.Count;
                 if (bDateOrder)
                 {
-                    num = 0;
+                    insertIndex = 0;
                 }
-                velretorViewer1.SetHmax(VS.iLineLength, num);
+                velretorViewer1.SetHmax(VS.iLineLength, insertIndex);
                 if (bDateOrder)
                 {
                     velretorViewer1.Lines.Insert(0, VS);
@@ -978,8 +978,8 @@ namespace MiriRel
             bAllRead = true;
             TickFrom = new DateTime(0L);
             TickTo = DateTime.Now;
-            ((Control)LDateFrom).Text = TickFrom.ToString(Language.GetDateFormat);
-            ((Control)LDateTo).Text = TickTo.ToString(Language.GetDateFormat);
+            LDateFrom.Text = TickFrom.ToString(Language.GetDateFormat);
+            LDateTo.Text = TickTo.ToString(Language.GetDateFormat);
             Refresh();
             LogFromFile(true);
             bAllRead = false;
