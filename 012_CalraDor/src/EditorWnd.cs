@@ -199,12 +199,12 @@ namespace CalraDor
             this.labelWhereto.Font = new Font(Config.FontNameForm, 10f, Config.FontStyleText);
             this.textBoxWhat.Font = new Font(Config.FontNameForm, 10f, Config.FontStyleText);
             this.textBoxWhereto.Font = new Font(Config.FontNameForm, 10f, Config.FontStyleText);
-            this.labelWhat.Bounds = new Rectangle(2, (base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height), 100, ((Control) this.textBoxWhat).Height);
-            this.labelWhereto.Bounds = new Rectangle((((Control) this.textBoxWhereto).Location.X - this.labelWhereto.Width), (base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height), 100, ((Control) this.textBoxWhat).Height);
+            this.labelWhat.Bounds = new Rectangle(2, (base.ClientSizeMain.Height - this.textBoxWhat.Height), 100, this.textBoxWhat.Height);
+            this.labelWhereto.Bounds = new Rectangle((this.textBoxWhereto.Location.X - this.labelWhereto.Width), (base.ClientSizeMain.Height - this.textBoxWhat.Height), 100, this.textBoxWhat.Height);
             this.labelWhat.Text = ResourceMain.EditorReplaceWhat;
             this.labelWhereto.Text = ResourceMain.EditorReplaceWhereto;
-            this.textBoxWhat.Bounds = new Rectangle((this.labelWhat.Location.X + this.labelWhat.Width), ((base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height) - 2), 80, 0x17);
-            this.textBoxWhereto.Bounds = new Rectangle(((base.ClientSizeMain.Width - 80) - 2), ((base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height) - 2), 80, 0x17);
+            this.textBoxWhat.Bounds = new Rectangle((this.labelWhat.Location.X + this.labelWhat.Width), ((base.ClientSizeMain.Height - this.textBoxWhat.Height) - 2), 80, 0x17);
+            this.textBoxWhereto.Bounds = new Rectangle(((base.ClientSizeMain.Width - 80) - 2), ((base.ClientSizeMain.Height - this.textBoxWhat.Height) - 2), 80, 0x17);
             this.textBoxWhat.AllEnabled = true;
             this.textBoxWhereto.AllEnabled = true;
             this.textBoxWhat.Name = "textBoxWhat";
@@ -302,17 +302,16 @@ namespace CalraDor
                 RegistryKey subKey = Config.RkeyMain.OpenSubKey(Config.RegistryPathName + @"\" + regkey);
                 if (subKey != null)
                 {
-                    string str = (string)subKey.GetValue("Checked");
+                    string checkedValue = (string)subKey.GetValue("Checked");
                     subKey.Close();
-                    if (str == "true")
+                    if (checkedValue == "true")
                     {
                         return true;
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string str2 = ex.Message;
             }
             return false;
         }
@@ -510,7 +509,7 @@ namespace CalraDor
         {
             if (enable)
             {
-                this.velretorEditor.Size = new Size(base.ClientSizeMain.Width, ((base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height) - 2));
+                this.velretorEditor.Size = new Size(base.ClientSizeMain.Width, ((base.ClientSizeMain.Height - this.textBoxWhat.Height) - 2));
             }
             else
             {
@@ -697,47 +696,47 @@ namespace CalraDor
 
         private bool SaveVerify(string strFullFileName)
         {
-            bool flag = false;
+            bool inWritePath = false;
             string strFullPath = Path.GetFullPath(strFullFileName);   // "Programs/../X" lies outside Programs
             if ((strFullPath.Length >= this.strWritePath.Length) && (strFullPath.Remove(this.strWritePath.Length, strFullPath.Length - this.strWritePath.Length) == this.strWritePath))
             {
-                flag = true;
+                inWritePath = true;
             }
-            if (!flag && (this.securityValue > 1))
+            if (!inWritePath && (this.securityValue > 1))
             {
-                bool flag2 = false;
-                DirectoryInfo info3 = new DirectoryInfo(strFullFileName);
+                bool allowedDrive = false;
+                DirectoryInfo directory = new DirectoryInfo(strFullFileName);
                 if (strFullFileName.IndexOf(@"\Network\") == 0)
                 {
-                    if ((info3.Parent != null) && (info3.Parent.Name != @"\"))
+                    if ((directory.Parent != null) && (directory.Parent.Name != @"\"))
                     {
-                        flag2 = true;
+                        allowedDrive = true;
                     }
                 }
                 if (strFullFileName.IndexOf(@"\Hard Disk") == 0)
                 {
-                    flag2 = true;
+                    allowedDrive = true;
                 }
-                if (!flag2)
+                if (!allowedDrive)
                 {
                     VELRETORMessageBox.Show(this, ResourceMain.CopyNoAuthorization + "\r\n" + string.Format(ResourceMain.EditorOnlyThisDir, this.strWritePath));
                     return false;
                 }
             }
-            int num = -1;
+            int charIndex = -1;
             if (strFullFileName.Length > 0)
             {
-                num = strFullFileName.IndexOf(Config.PathNameConfig);
+                charIndex = strFullFileName.IndexOf(Config.PathNameConfig);
             }
-            if ((num == 0) && (this.securityValue > 0))
+            if ((charIndex == 0) && (this.securityValue > 0))
             {
-                string str2 = "";
-                num = strFullFileName.LastIndexOf(".");
-                if (num > -1)
+                string extension = "";
+                charIndex = strFullFileName.LastIndexOf(".");
+                if (charIndex > -1)
                 {
-                    str2 = strFullFileName.Remove(0, num).ToLower();
+                    extension = strFullFileName.Remove(0, charIndex).ToLower();
                 }
-                if ((str2 != ".txt") && (str2 != ".ini"))
+                if ((extension != ".txt") && (extension != ".ini"))
                 {
                     VELRETORMessageBox.Show(this, ResourceMain.CopyNoAuthorization);
                     return false;
@@ -908,15 +907,15 @@ namespace CalraDor
 
         public void PerformSetSelectedText(string text)
         {
-            int num = -1;
+            int selStart = -1;
             if (this.searchPrev)
             {
-                num = this.velretorEditor.SelectionStart;
+                selStart = this.velretorEditor.SelectionStart;
             }
             this.velretorEditor.SelectedText = text;
-            if (num > -1)
+            if (selStart > -1)
             {
-                this.velretorEditor.Select(num, -1);
+                this.velretorEditor.Select(selStart, -1);
             }
         }
 
@@ -944,12 +943,12 @@ namespace CalraDor
             {
                 newtext = "\r\n";
             }
-            bool flag = true;
+            bool found = true;
             if (this.velretorEditor.SelectedTextLower != text)
             {
-                flag = this.SearchNextPrev(text, this.searchPrev);
+                found = this.SearchNextPrev(text, this.searchPrev);
             }
-            if (flag)
+            if (found)
             {
                 if (this.velretorEditor.SelectedTextLower != text)
                 {
@@ -964,18 +963,18 @@ namespace CalraDor
         private bool SearchNextPrev(string text, bool directionBack)
         {
             this.searchPrev = directionBack;
-            int num = 0;
+            int matchIndex = 0;
             if (directionBack)
             {
-                num = this.velretorEditor.IndexOfLast(text, this.velretorEditor.SelectionStart - 1);
+                matchIndex = this.velretorEditor.IndexOfLast(text, this.velretorEditor.SelectionStart - 1);
             }
             else
             {
-                num = this.velretorEditor.IndexOf(text, this.velretorEditor.SelectionStart + 1);
+                matchIndex = this.velretorEditor.IndexOf(text, this.velretorEditor.SelectionStart + 1);
             }
-            if (num != -1)
+            if (matchIndex != -1)
             {
-                this.velretorEditor.Select(num, text.Length);
+                this.velretorEditor.Select(matchIndex, text.Length);
                 return true;
             }
             return false;
@@ -1422,17 +1421,17 @@ namespace CalraDor
                 {
                     if (base.ClientPanel.Controls.Contains(this.labelWhat))
                     {
-                        this.velretorEditor.Size = new Size(base.ClientSizeMain.Width, ((base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height) - 2));
+                        this.velretorEditor.Size = new Size(base.ClientSizeMain.Width, ((base.ClientSizeMain.Height - this.textBoxWhat.Height) - 2));
                     }
                     else
                     {
                         this.velretorEditor.Size = new Size(base.ClientSizeMain.Width, base.ClientSizeMain.Height);
                     }
                 }
-                this.labelWhat.Location = new Point(2, (base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height));
-                this.textBoxWhat.Location = new Point((this.labelWhat.Location.X + this.labelWhat.Width), ((base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height) - 2));
-                this.textBoxWhereto.Location = new Point(((base.ClientSizeMain.Width - ((Control) this.textBoxWhereto).Width) - 2), ((base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height) - 2));
-                this.labelWhereto.Location = new Point((((Control) this.textBoxWhereto).Location.X - this.labelWhereto.Width), (base.ClientSizeMain.Height - ((Control) this.textBoxWhat).Height));
+                this.labelWhat.Location = new Point(2, (base.ClientSizeMain.Height - this.textBoxWhat.Height));
+                this.textBoxWhat.Location = new Point((this.labelWhat.Location.X + this.labelWhat.Width), ((base.ClientSizeMain.Height - this.textBoxWhat.Height) - 2));
+                this.textBoxWhereto.Location = new Point(((base.ClientSizeMain.Width - this.textBoxWhereto.Width) - 2), ((base.ClientSizeMain.Height - this.textBoxWhat.Height) - 2));
+                this.labelWhereto.Location = new Point((this.textBoxWhereto.Location.X - this.labelWhereto.Width), (base.ClientSizeMain.Height - this.textBoxWhat.Height));
                 base.OnResize(e);
             }
         }
@@ -1512,8 +1511,8 @@ namespace CalraDor
 
         protected override void OnKeyUp(KeyEventArgs e)
         {
-            bool flag = false;
-            string str = "";
+            bool toolWordFound = false;
+            string toolDigits = "";
             if (e.KeyCode == Keys.Space)
             {
                 int colNumber = this.velretorEditor.GetColNumber;
@@ -1525,21 +1524,21 @@ namespace CalraDor
                         char charText = this.velretorEditor.GetCharText(selectionStart - colNumber);
                         if (charText.ToString().ToLower() == "t")
                         {
-                            flag = true;
-                            str = "";
+                            toolWordFound = true;
+                            toolDigits = "";
                         }
-                        else if (flag && ((charText <= '9') && (charText >= '0')))
+                        else if (toolWordFound && ((charText <= '9') && (charText >= '0')))
                         {
-                            str = str + charText.ToString();
+                            toolDigits = toolDigits + charText.ToString();
                         }
                         colNumber--;
                     }
                 }
             }
             base.OnKeyUp(e);
-            if (flag && (str.Length > 0))
+            if (toolWordFound && (toolDigits.Length > 0))
             {
-                string toffsetCom = this.GetToffsetCom(str);
+                string toffsetCom = this.GetToffsetCom(toolDigits);
                 if (toffsetCom.Length > 0)
                 {
                     this.velretorEditor.SelectedText = toffsetCom;
@@ -1709,8 +1708,8 @@ namespace CalraDor
                         }
                         else if (File.Exists(this.fileName))
                         {
-                            FileInfo info3 = new FileInfo(this.fileName);
-                            string extension = info3.Extension.ToLower();
+                            FileInfo existingFile = new FileInfo(this.fileName);
+                            string extension = existingFile.Extension.ToLower();
                             if (!AlnoTo.Channel.Programs.CheckFileExtensionForNC(extension) && ((extension != ".ini") && ((extension != ".btn") && ((extension != ".mcd") && (extension != ".mes")))))
                             {
                                 VELRETORMessageBox.Show(this, this.fileName + "\r\n" + ResourceMain.EditorCannotSave);
@@ -1842,10 +1841,10 @@ namespace CalraDor
                         {
                             this.fileName = this.fileName + extension;
                         }
-                        FileInfo info2 = new FileInfo(this.fileName);
-                        if (info2.Exists)
+                        FileInfo targetFile = new FileInfo(this.fileName);
+                        if (targetFile.Exists)
                         {
-                            if ((info2.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+                            if ((targetFile.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                             {
                                 VELRETORMessageBox.Show(this, ResourceMain.EditorOnlyRead);
                                 return;
@@ -1872,7 +1871,7 @@ namespace CalraDor
                                 base.Text = this.strMDI + ResourceMain.EditorCaption + ResourceMain.EditorNoname;
                             }
                             base.Comment = this.fileName;
-                            VELRETOREventClass.EventFileModifiedFire(this.fileName, info2.Exists);
+                            VELRETOREventClass.EventFileModifiedFire(this.fileName, targetFile.Exists);
                             this.EventSaveChangeFire(0x7d, ResourceMain.Security_sSaving + " '" + this.fileName + "'");
                         }
                         else
@@ -2088,17 +2087,17 @@ namespace CalraDor
             this.tSearch.Name = "EditorSearchAThread" + base.Index;
             if (this.bFastReplaceText)
             {
-                int num;
+                int changeCount;
                 try
                 {
-                    num = this.velretorEditor.Replace(text, newtext, this.searchPrev);
+                    changeCount = this.velretorEditor.Replace(text, newtext, this.searchPrev);
                 }
                 catch
                 {
-                    num = -1;
+                    changeCount = -1;
                 }
                 this.velretorEditor.TextMessage = "";
-                VELRETORMessageBox.Show(this, string.Format(ResourceMain.EditorChangeHappened, num));
+                VELRETORMessageBox.Show(this, string.Format(ResourceMain.EditorChangeHappened, changeCount));
                 this.VisibleSearchEnd();
             }
             else
@@ -2139,17 +2138,17 @@ namespace CalraDor
         {
             this.VisibleSearchStart();
             this.velretorEditor.SearchAllStart = true;
-            int num = 0;
+            int changeCount = 0;
             try
             {
-                num = this.velretorEditor.CheckAndRepairEnter();
+                changeCount = this.velretorEditor.CheckAndRepairEnter();
             }
             catch
             {
-                num = -1;
+                changeCount = -1;
             }
             this.velretorEditor.SearchAllStart = false;
-            VELRETORMessageBox.Show(this, string.Format(ResourceMain.EditorChangeHappened, num));
+            VELRETORMessageBox.Show(this, string.Format(ResourceMain.EditorChangeHappened, changeCount));
             this.velretorEditor.TextMessage = "";
             this.velretorEditor.TextFocus();
             this.VisibleSearchEnd();
@@ -2175,40 +2174,40 @@ namespace CalraDor
                     return;
                 }
                 int selectionStart = this.velretorEditor.SelectionStart;
-                int num2 = this.velretorEditor.SelectionStart + this.velretorEditor.SelectionLength;
-                int num3 = this.velretorEditor.TextForefrontInsert(null);
-                int index = this.velretorEditor.IndexOf("\n", num2);
+                int selEnd = this.velretorEditor.SelectionStart + this.velretorEditor.SelectionLength;
+                int firstBreak = this.velretorEditor.TextForefrontInsert(null);
+                int index = this.velretorEditor.IndexOf("\n", selEnd);
                 if (index < 0)
                 {
                     index = this.velretorEditor.TextLength + 1;
                 }
-                int num5 = index;
-                int num6 = this.velretorEditor.IndexOfLast("\n", num5 - 1);
-                if ((((num6 < selectionStart) && (num5 > num2)) && (this.velretorEditor.SelectionLength > 0)))
+                int lineEnd = index;
+                int prevBreak = this.velretorEditor.IndexOfLast("\n", lineEnd - 1);
+                if ((((prevBreak < selectionStart) && (lineEnd > selEnd)) && (this.velretorEditor.SelectionLength > 0)))
                 {
-                    num5 = num2 + 1;
-                    num6 = selectionStart - 1;
-                    num3 = num6;
+                    lineEnd = selEnd + 1;
+                    prevBreak = selectionStart - 1;
+                    firstBreak = prevBreak;
                 }
                 this.velretorEditor.LockUpdate(true);
-                while (num6 >= num3)
+                while (prevBreak >= firstBreak)
                 {
-                    char ch = this.velretorEditor.GetcharFromPos(num6 + 1);
+                    char ch = this.velretorEditor.GetcharFromPos(prevBreak + 1);
                     if (((ch != '(') && (ch != '\0')) && (ch != '\r'))
                     {
-                        this.velretorEditor.Select(num5 - 1, 0);
+                        this.velretorEditor.Select(lineEnd - 1, 0);
                         this.velretorEditor.TextInsert(")");
-                        this.velretorEditor.Select(num6 + 1, 0);
+                        this.velretorEditor.Select(prevBreak + 1, 0);
                         this.velretorEditor.TextInsert("(");
                     }
-                    num5 = num6;
-                    if (num5 > 0)
+                    lineEnd = prevBreak;
+                    if (lineEnd > 0)
                     {
-                        num6 = this.velretorEditor.IndexOfLast("\n", num5 - 1);
+                        prevBreak = this.velretorEditor.IndexOfLast("\n", lineEnd - 1);
                     }
                     else
                     {
-                        num6 = -2;
+                        prevBreak = -2;
                     }
                 }
                 this.velretorEditor.LockUpdate(false);
@@ -2249,74 +2248,74 @@ namespace CalraDor
                     return;
                 }
                 int selectionStart = this.velretorEditor.SelectionStart;
-                int num2 = this.velretorEditor.SelectionStart + this.velretorEditor.SelectionLength;
-                int num3 = this.velretorEditor.TextForefrontInsert(null);
+                int selEnd = this.velretorEditor.SelectionStart + this.velretorEditor.SelectionLength;
+                int firstBreak = this.velretorEditor.TextForefrontInsert(null);
                 char c = '\0';
-                int index = this.velretorEditor.IndexOf("\n", num2);
-                bool flag = false;
+                int index = this.velretorEditor.IndexOf("\n", selEnd);
+                bool atTextEnd = false;
                 if (index < 0)
                 {
-                    flag = true;
+                    atTextEnd = true;
                     index = this.velretorEditor.TextLength;
                 }
-                int num5 = index;
-                int num6 = this.velretorEditor.IndexOfLast("\n", num5 - 1);
-                if (num6 > 0)
+                int lineEnd = index;
+                int prevBreak = this.velretorEditor.IndexOfLast("\n", lineEnd - 1);
+                if (prevBreak > 0)
                 {
-                    c = this.velretorEditor.GetcharFromPos(num6 - 1);
+                    c = this.velretorEditor.GetcharFromPos(prevBreak - 1);
                 }
                 else
                 {
-                    c = this.velretorEditor.GetcharFromPos(num5 - 1);
+                    c = this.velretorEditor.GetcharFromPos(lineEnd - 1);
                 }
                 int startIndex = 0;
                 if (c == '\r')
                 {
                     startIndex = 1;
                 }
-                if ((((num6 < selectionStart) && (num5 > num2)) && (this.velretorEditor.SelectionLength > 0)))
+                if ((((prevBreak < selectionStart) && (lineEnd > selEnd)) && (this.velretorEditor.SelectionLength > 0)))
                 {
-                    num5 = num2;
-                    num6 = selectionStart - 1;
-                    num3 = num6;
+                    lineEnd = selEnd;
+                    prevBreak = selectionStart - 1;
+                    firstBreak = prevBreak;
                     startIndex = 0;
                 }
                 this.velretorEditor.LockUpdate(true);
-                while (num6 >= num3)
+                while (prevBreak >= firstBreak)
                 {
-                    char ch2;
-                    if (flag)
+                    char closeChar;
+                    if (atTextEnd)
                     {
-                        ch2 = this.velretorEditor.GetcharFromPos(num5 - 1);
+                        closeChar = this.velretorEditor.GetcharFromPos(lineEnd - 1);
                     }
                     else
                     {
-                        ch2 = this.velretorEditor.GetcharFromPos((num5 - 1) - startIndex);
+                        closeChar = this.velretorEditor.GetcharFromPos((lineEnd - 1) - startIndex);
                     }
-                    c = this.velretorEditor.GetcharFromPos(num6 + 1);
-                    if ((c == '(') && (ch2 == ')'))
+                    c = this.velretorEditor.GetcharFromPos(prevBreak + 1);
+                    if ((c == '(') && (closeChar == ')'))
                     {
-                        if (flag)
+                        if (atTextEnd)
                         {
-                            this.velretorEditor.Select(num5 - 1, 1);
+                            this.velretorEditor.Select(lineEnd - 1, 1);
                         }
                         else
                         {
-                            this.velretorEditor.Select((num5 - 1) - startIndex, 1);
+                            this.velretorEditor.Select((lineEnd - 1) - startIndex, 1);
                         }
                         this.velretorEditor.TextInsert("");
-                        this.velretorEditor.Select(num6 + 1, 1);
+                        this.velretorEditor.Select(prevBreak + 1, 1);
                         this.velretorEditor.TextInsert("");
                     }
-                    flag = false;
-                    num5 = num6;
-                    if (num5 > 0)
+                    atTextEnd = false;
+                    lineEnd = prevBreak;
+                    if (lineEnd > 0)
                     {
-                        num6 = this.velretorEditor.IndexOfLast("\n", num5 - 1);
+                        prevBreak = this.velretorEditor.IndexOfLast("\n", lineEnd - 1);
                     }
                     else
                     {
-                        num6 = -2;
+                        prevBreak = -2;
                     }
                 }
                 this.velretorEditor.LockUpdate(false);
