@@ -248,43 +248,43 @@ namespace CalraDor
           }
           bool skip = false;
           bool iFirstStep = true;
-          char ch2;
+          char nextChar;
           i = beginIndex;
-          bool flag = true;
+          bool scanning = true;
           bool slash = false;
-          while (flag)
+          while (scanning)
           {
             if (i < str.Length)
             {
-              ch2 = str[i];
+              nextChar = str[i];
             }
             else 
             {
-              ch2 = (char)0;
+              nextChar = (char)0;
             }
             if (slash)
             {
-              if (ch2 < '0' || ch2 > '9')
+              if (nextChar < '0' || nextChar > '9')
               {
-                flag = false;
+                scanning = false;
                 beginIndex = i;
               }
             }
             else
             {
-              slash = (ch2 == '/');
+              slash = (nextChar == '/');
               if (iFirstStep)
               {
                 iFirstStep = false;
-                skip = (ch2 == '\r' || ch2 == '\n' || ch2 == '%' || ch2 == (char)0);
+                skip = (nextChar == '\r' || nextChar == '\n' || nextChar == '%' || nextChar == (char)0);
               }
-              switch (ch2)
+              switch (nextChar)
               {
                 case ' ':
                 case '/':
                   break;
                 default:
-                  flag = false;
+                  scanning = false;
                   break;
               }
             }
@@ -434,19 +434,19 @@ namespace CalraDor
         bool skip = false;
         bool iFirstStep = true;
 
-        char ch2 = ' ';
+        char nextChar = ' ';
         i = beginIndex;
-        bool flag = true;
+        bool scanning = true;
         bool slash = false;
 
-        while (flag)
+        while (scanning)
         {
-          ch2 = (char)fEditor.Invoke(fEditor.GetChar, new Object[] { i });
+          nextChar = (char)fEditor.Invoke(fEditor.GetChar, new Object[] { i });
           if (slash)
           {
-            if (ch2 < '0' || ch2 > '9')
+            if (nextChar < '0' || nextChar > '9')
             {
-              flag = false;
+              scanning = false;
               if (beginIndex != i)
               {
                 fEditor.Invoke(fEditor.SetSelectProp, new Object[] { i, 0 });
@@ -456,19 +456,19 @@ namespace CalraDor
           }
           else
           {
-            slash = (ch2 == '/');
+            slash = (nextChar == '/');
             if (iFirstStep)
             {
               iFirstStep = false;
-              skip = (ch2 == '\r' || ch2 == '\n' || ch2 == '%');
+              skip = (nextChar == '\r' || nextChar == '\n' || nextChar == '%');
             }
-            switch (ch2)
+            switch (nextChar)
             {
               case ' ':
               case '/':
                 break;
               default:
-                flag = false;
+                scanning = false;
                 break;
             }
           }
