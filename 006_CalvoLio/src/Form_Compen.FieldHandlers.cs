@@ -17,19 +17,19 @@ namespace CalvoLio {
 				double _stepPoint = Convert.ToDouble(prg_numTBOffAxDistance.Text, inNumFormat);
 				double _overrun = Convert.ToDouble(prg_numTBOffAxOverrun.Text, inNumFormat);
 
-				Int32 num = (Int32)(Math.Floor(_endPoint - _startPoint - 1) / _stepPoint);
-				if (num > 0)
+				Int32 count = (Int32)(Math.Floor(_endPoint - _startPoint - 1) / _stepPoint);
+				if (count > 0)
 				{
-					num++;
+					count++;
 					if (checkBox_OffAxis_Bidir.Checked)
-						num *= 2;
-					prg_numTBOffAxCells.Text = num.ToString();
+						count *= 2;
+					prg_numTBOffAxCells.Text = count.ToString();
 				}
 				else
 					prg_numTBOffAxCells.Text = "0";
 
-				num = (Int32)(Math.Abs(_endPoint - _startPoint) / _stepPoint) + 1;
-				prg_numTBOffAxPoints.Text = (num > 0 ? num : 0).ToString();
+				count = (Int32)(Math.Abs(_endPoint - _startPoint) / _stepPoint) + 1;
+				prg_numTBOffAxPoints.Text = (count > 0 ? count : 0).ToString();
 
 				Convert.ToDouble(numericTB_OffAxis_Offset.Text, inNumFormat);
 
