@@ -215,7 +215,7 @@ namespace CalvoLio
         /// <param name="_filename">file da aprire</param>
         private void openfile(string _filename)
         {
-            uint num = 0;
+            uint elementId = 0;
             int idxEl = -1;
             int idxVal = -1;
             BaseElements be;
@@ -224,10 +224,10 @@ namespace CalvoLio
             {
                 while (reader.BaseStream.Length > reader.BaseStream.Position)
                 {
-                    num = reader.ReadUInt32();
-                    if (ElementsList.TryGetValue(num, out be))
+                    elementId = reader.ReadUInt32();
+                    if (ElementsList.TryGetValue(elementId, out be))
                     {
-                        idxEl = ElementsList.IndexOfKey(num);
+                        idxEl = ElementsList.IndexOfKey(elementId);
                         while ((idxVal = reader.ReadInt32()) != 99)
                         {
                             {
