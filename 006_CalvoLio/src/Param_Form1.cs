@@ -297,7 +297,7 @@ namespace CalvoLio {
         }
 
         void pClass_MessageEvent(string _message) {
-            if (!((Control)this).InvokeRequired) {
+            if (!this.InvokeRequired) {
                 if (!DisposedForm) {
                     textStatus.Text = _message;
                 }
@@ -382,30 +382,30 @@ namespace CalvoLio {
             try {
                 treeView1.Nodes.Clear();
                 nodeTable.Clear();
-                string str;
+                string numberText;
                 int grCount, elCount;
                 DataRow dtRow;
                 TreeNode grNode;
                 for (grCount = 0; grCount < pClass.ParamGroup.Count; grCount++) {
-                    str = "";
-                    if (pClass.ParamGroup[grCount].Count > 0) str = "N" + pClass.ParamGroup[grCount][0].Number.ToString("D4") + " ";
+                    numberText = "";
+                    if (pClass.ParamGroup[grCount].Count > 0) numberText = "N" + pClass.ParamGroup[grCount][0].Number.ToString("D4") + " ";
                     grNode = new TreeNode();
-                    grNode.Text = str + pClass.ParamGroup[grCount].Name;
+                    grNode.Text = numberText + pClass.ParamGroup[grCount].Name;
                     grNode.Tag = grCount;
-                    int iTmp = treeView1.Nodes.Add(grNode);
+                    int groupNodeIndex = treeView1.Nodes.Add(grNode);
                     bool bAdd = false;
                     for (elCount = 0; elCount < pClass.ParamGroup[grCount].Count; elCount++) {
                         if (pClass.ParamGroup[grCount][elCount].Effect == Params.parEffect.Hidden || pClass.ParamGroup[grCount][elCount].Security < this.security) continue;
-                        str = "N" + pClass.ParamGroup[grCount][elCount].Number.ToString("D4");
+                        numberText = "N" + pClass.ParamGroup[grCount][elCount].Number.ToString("D4");
                         grNode = new TreeNode();
-                        grNode.Text = str + " " + pClass.ParamGroup[grCount][elCount].Name;
+                        grNode.Text = numberText + " " + pClass.ParamGroup[grCount][elCount].Name;
                         grNode.Tag = elCount;
-                        int iTmp2 = treeView1.Nodes[iTmp].Nodes.Add(grNode);
+                        int paramNodeIndex = treeView1.Nodes[groupNodeIndex].Nodes.Add(grNode);
                         dtRow = nodeTable.NewRow();
                         dtRow[0] = pClass.ParamGroup[grCount][elCount].Name;
-                        dtRow[1] = str;
-                        dtRow[2] = iTmp;
-                        dtRow[3] = iTmp2;
+                        dtRow[1] = numberText;
+                        dtRow[2] = groupNodeIndex;
+                        dtRow[3] = paramNodeIndex;
                         dtRow[4] = -1;
                         nodeTable.Rows.Add(dtRow);
                         bAdd = true;
@@ -1130,7 +1130,7 @@ namespace CalvoLio {
             }
             if (treeView1 != null) {
                 if (treeView1.SelectedNode != null) {
-                    if (!((Control)treeView1).Focused) {
+                    if (!treeView1.Focused) {
                         treeView1.SelectedNode.BackColor = VELRETORColors.InActiveCaptionColor;
                         treeView1.SelectedNode.ForeColor = VELRETORColors.InActiveTextColor;
                     }
