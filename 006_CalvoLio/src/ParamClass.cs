@@ -837,8 +837,8 @@ namespace CalvoLio
                     filename=filename + ".par";
                 //se il file esiste lo prendo "by reference" per mandare un evento di file modified
                 FileInfo fi = new FileInfo(filename);
-                bool flag = false;
-                if (fi.Exists) flag = true;
+                bool fileExisted = false;
+                if (fi.Exists) fileExisted = true;
 
                 UpdateTimersCounter();
 
@@ -921,7 +921,7 @@ namespace CalvoLio
                         }
                     }
                 }
-                VELRETOREventClass.EventFileModifiedFire(filename, flag);
+                VELRETOREventClass.EventFileModifiedFire(filename, fileExisted);
                 if (_MsEv != null)
                 {
                     _MsEv("");
