@@ -100,8 +100,8 @@ namespace MelbeDor
 					using (BinaryWriter binWriter = new BinaryWriter(File.Create(path + "\\cur" + i + ".cur")))
 					{
 						// Write the cursor resource to the file.
-						object obj = ToolbarImages.ResourceManager.GetObject("cur" + i);
-						binWriter.Write((byte[])obj);
+						object cursorData = ToolbarImages.ResourceManager.GetObject("cur" + i);
+						binWriter.Write((byte[])cursorData);
 					}
 
 
