@@ -381,13 +381,13 @@ namespace MiriRel
 
 		private bool GetMessage(bool bButton, string strLine)
 		{
-			bool	flag=false;
+			bool	recognized=false;
 			try
 			{
 				if(strLine.Length>36)
 				{
 					string	strNumber=strLine.Substring(27,8);
-					if(strNumber[0]<0x30 || strNumber[0]>0x39) return flag;
+					if(strNumber[0]<0x30 || strNumber[0]>0x39) return recognized;
 					string	strbit=strLine.Substring(36);
 					int		ind=0, ch=0;
 					string	strGroup=strNumber.Substring(0,6);
@@ -398,7 +398,7 @@ namespace MiriRel
 
 					if(strGroup=="007002")
 					{
-						flag=true;
+						recognized=true;
 						ind=strbit.IndexOf(": 0x");
 						if(ind!=-1)
 						{
@@ -412,7 +412,7 @@ namespace MiriRel
 					}
 					else if((strGroup=="007000" || strGroup=="007025"))
 					{
-						flag=true;
+						recognized=true;
 						ind=strbit.IndexOf(": 0x");
 						if(ind!=-1)
 						{
@@ -426,7 +426,7 @@ namespace MiriRel
 					}
 					else if(strGroup=="007001" || strGroup=="007026")
 					{
-						flag=true;
+						recognized=true;
 						ind=strbit.IndexOf(": 0x");
 						if(ind!=-1)
 						{
@@ -440,7 +440,7 @@ namespace MiriRel
 					}
 					else if(strGroup=="007005")
 					{
-						flag=true;
+						recognized=true;
 						ind=strbit.IndexOf(": 0x");
 						if(ind!=-1)
 						{
@@ -454,7 +454,7 @@ namespace MiriRel
 					}
 					else if(strGroup=="007020")
 					{
-						flag=true;
+						recognized=true;
 						iPushPlc=iChan;
 						ind=strbit.IndexOf(": 0x");
 						if(ind!=-1)
@@ -562,10 +562,10 @@ namespace MiriRel
 			}
 			catch(Exception Exep)
 			{
-				flag=false;
+				recognized=false;
 				TelmeDor.VELRETORMessageBox.Show(this, Exep.Message);
 			}
-			return flag;
+			return recognized;
 		}
 
 		#endregion Methods
