@@ -299,9 +299,8 @@ namespace MiriRel
                     }
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                string temp = exc.Message;
             }
         }
 
@@ -400,11 +399,11 @@ namespace MiriRel
                     if (sourceIndex == -1) break;
 
                     sAddRight = sOrigMessage.Substring(sourceIndex + 1, sOrigMessage.Length - (sourceIndex + 1));
-                    int temp = sOrigMessage.LastIndexOf('{', sourceIndex);
-                    if (temp != -1)
+                    int braceIndex = sOrigMessage.LastIndexOf('{', sourceIndex);
+                    if (braceIndex != -1)
                     {
-                        sReplaceString = sOrigMessage.Substring(temp, sourceIndex - temp + 1);
-                        sAddLeft = sOrigMessage.Substring(0, temp);
+                        sReplaceString = sOrigMessage.Substring(braceIndex, sourceIndex - braceIndex + 1);
+                        sAddLeft = sOrigMessage.Substring(0, braceIndex);
                     }
                     if (sReplaceString.Length > 1)
                     {
@@ -598,47 +597,47 @@ namespace MiriRel
         {
             try
             {
-                tMessage temp = new tMessage();
+                tMessage message = new tMessage();
                 if (iStream.BaseStream.Position < iStream.BaseStream.Length)
                 {
-                    temp.Year = iStream.ReadUInt16();
-                    temp.Month = iStream.ReadByte();
-                    temp.Day = iStream.ReadByte();
-                    temp.Hour = iStream.ReadByte();
-                    temp.Min = iStream.ReadByte();
-                    temp.Sec = iStream.ReadByte();
-                    temp.Ms = iStream.ReadUInt16();
+                    message.Year = iStream.ReadUInt16();
+                    message.Month = iStream.ReadByte();
+                    message.Day = iStream.ReadByte();
+                    message.Hour = iStream.ReadByte();
+                    message.Min = iStream.ReadByte();
+                    message.Sec = iStream.ReadByte();
+                    message.Ms = iStream.ReadUInt16();
                     DateTimeKind kind = DateTimeKind.Unspecified; if (AlnoTo.Direct.Config.VELRETOR300Mode) kind = DateTimeKind.Utc;
-                    DateTime dt = new DateTime(temp.Year, temp.Month, temp.Day, temp.Hour, temp.Min, temp.Sec, temp.Ms, kind);
+                    DateTime dt = new DateTime(message.Year, message.Month, message.Day, message.Hour, message.Min, message.Sec, message.Ms, kind);
                     if (AlnoTo.Direct.Config.VELRETOR300Mode)
                         dt = dt.ToLocalTime();
-                    temp.T = (tMsgT)iStream.ReadByte();
+                    message.T = (tMsgT)iStream.ReadByte();
 
-                    if (temp.T == tMsgT.MessageStart)
+                    if (message.T == tMsgT.MessageStart)
                     {
                         iStream.ReadUInt32();
                     }
-                    else if (temp.T == tMsgT.MessageReset)
+                    else if (message.T == tMsgT.MessageReset)
                     {
                         iStream.ReadUInt32();
                     }
                     else
                     {
-                        temp.Prior = iStream.ReadByte();
+                        message.Prior = iStream.ReadByte();
                         int iCode = iStream.ReadInt32();
-                        temp.Ch = (int)iCode / 1000000;
-                        temp.Gr = (int)iCode / 100000 % 10;
-                        temp.Nr = (int)iCode / 100 % 1000;
-                        temp.Ind = (int)iCode % 100;
-                        temp.P = iStream.ReadInt32();
-                        temp.Pd = iStream.ReadDouble();
+                        message.Ch = iCode / 1000000;
+                        message.Gr = iCode / 100000 % 10;
+                        message.Nr = iCode / 100 % 1000;
+                        message.Ind = iCode % 100;
+                        message.P = iStream.ReadInt32();
+                        message.Pd = iStream.ReadDouble();
                         if (iStream.ReadByte() != 0)
                         {
-                            temp.Ps = iStream.ReadString();
+                            message.Ps = iStream.ReadString();
                         }
                         else
                         {
-                            temp.Ps = "";
+                            message.Ps = "";
                         }
                         if (iStream.ReadByte() != 0)
                         {
@@ -647,12 +646,12 @@ namespace MiriRel
                     }
 
                     bool rv = false;
-                    if (temp.T == tMsgT.MessageStart)
+                    if (message.T == tMsgT.MessageStart)
                     {
                         oMsgText = dt.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " -----------------LOG START----------------";
                         rv = true;
                     }
-                    else if (temp.T == tMsgT.MessageReset)
+                    else if (message.T == tMsgT.MessageReset)
                     {
                         oMsgText = dt.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " ------------------LOG END-----------------";
                         rv = true;
@@ -660,24 +659,24 @@ namespace MiriRel
                     else
                     {
                         int iPrior = 0;
-                        string text = MessageToString(temp, ref iPrior);
-                        if (temp.Prior == 0) temp.Prior = (byte)iPrior;
+                        string text = MessageToString(message, ref iPrior);
+                        if (message.Prior == 0) message.Prior = (byte)iPrior;
 
                         string AW = "";
-                        if (temp.T == tMsgT.Alarm)
+                        if (message.T == tMsgT.Alarm)
                         {
                             AW = "A";
                         }
-                        else if (temp.T == tMsgT.Warning)
+                        else if (message.T == tMsgT.Warning)
                         {
                             AW = "W";
                         }
-                        oMsgText = dt.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " " + (temp.Prior).ToString() + " "
-                                 + (temp.Ch * 1000000 + temp.Gr * 100000 + temp.Nr * 100 + temp.Ind).ToString().PadLeft(8, '0')
+                        oMsgText = dt.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " " + (message.Prior).ToString() + " "
+                                 + (message.Ch * 1000000 + message.Gr * 100000 + message.Nr * 100 + message.Ind).ToString().PadLeft(8, '0')
                                  + " " + AW + ": " + text;
                         rv = true;
                     }
-                    oMsg = temp;
+                    oMsg = message;
                     return rv;
                 }
             }
@@ -780,7 +779,6 @@ namespace MiriRel
                             }
                             catch (Exception exc)
                             {
-                                string temp = exc.Message;
                                 CMessages.SetMsgFromCSharp(0, 9, 902, 3, 0, 0, 0.0, "Read binlogs error: " + exc.Message);
                             }
                         }
@@ -867,16 +865,16 @@ namespace MiriRel
                 {
                     try
                     {
-                        tMessage temp = new tMessage();
-                        temp.Year = reader.ReadUInt16();
-                        temp.Month = reader.ReadByte();
-                        temp.Day = reader.ReadByte();
-                        temp.Hour = reader.ReadByte();
-                        temp.Min = reader.ReadByte();
-                        temp.Sec = reader.ReadByte();
-                        temp.Ms = reader.ReadUInt16();
+                        tMessage message = new tMessage();
+                        message.Year = reader.ReadUInt16();
+                        message.Month = reader.ReadByte();
+                        message.Day = reader.ReadByte();
+                        message.Hour = reader.ReadByte();
+                        message.Min = reader.ReadByte();
+                        message.Sec = reader.ReadByte();
+                        message.Ms = reader.ReadUInt16();
                         DateTimeKind kind = DateTimeKind.Unspecified; if (AlnoTo.Direct.Config.VELRETOR300Mode) kind = DateTimeKind.Utc;
-                        DateTime dt = new DateTime(temp.Year, temp.Month, temp.Day, temp.Hour, temp.Min, temp.Sec, temp.Ms, kind);
+                        DateTime dt = new DateTime(message.Year, message.Month, message.Day, message.Hour, message.Min, message.Sec, message.Ms, kind);
                         if (AlnoTo.Direct.Config.VELRETOR300Mode)
                             dt = dt.ToLocalTime();
                         oEndTicks = dt.Ticks;
@@ -891,35 +889,35 @@ namespace MiriRel
                         while (reader.BaseStream.Position < reader.BaseStream.Length - 2)
                         {
                             lastp = (int)reader.BaseStream.Position;
-                            temp.Year = reader.ReadUInt16();
-                            if (1990 < temp.Year && temp.Year < 2100)
+                            message.Year = reader.ReadUInt16();
+                            if (1990 < message.Year && message.Year < 2100)
                             {
                                 if (reader.BaseStream.Position == reader.BaseStream.Length) break;
-                                temp.Month = reader.ReadByte();
-                                if (1 <= temp.Month && temp.Month <= 12)
+                                message.Month = reader.ReadByte();
+                                if (1 <= message.Month && message.Month <= 12)
                                 {
                                     if (reader.BaseStream.Position == reader.BaseStream.Length) break;
-                                    temp.Day = reader.ReadByte();
-                                    if (1 <= temp.Day && temp.Day <= 31)
+                                    message.Day = reader.ReadByte();
+                                    if (1 <= message.Day && message.Day <= 31)
                                     {
                                         if (reader.BaseStream.Position == reader.BaseStream.Length) break;
-                                        temp.Hour = reader.ReadByte();
-                                        if (0 <= temp.Hour && temp.Hour <= 23)
+                                        message.Hour = reader.ReadByte();
+                                        if (0 <= message.Hour && message.Hour <= 23)
                                         {
                                             if (reader.BaseStream.Position == reader.BaseStream.Length) break;
-                                            temp.Min = reader.ReadByte();
-                                            if (0 <= temp.Min && temp.Min <= 59)
+                                            message.Min = reader.ReadByte();
+                                            if (0 <= message.Min && message.Min <= 59)
                                             {
                                                 if (reader.BaseStream.Position == reader.BaseStream.Length) break;
-                                                temp.Sec = reader.ReadByte();
-                                                if (0 <= temp.Sec && temp.Sec <= 59)
+                                                message.Sec = reader.ReadByte();
+                                                if (0 <= message.Sec && message.Sec <= 59)
                                                 {
                                                     if (reader.BaseStream.Position == reader.BaseStream.Length) break;
-                                                    temp.Ms = reader.ReadUInt16();
-                                                    if (temp.Ms < 1000)
+                                                    message.Ms = reader.ReadUInt16();
+                                                    if (message.Ms < 1000)
                                                     {
                                                         kind = DateTimeKind.Unspecified; if (AlnoTo.Direct.Config.VELRETOR300Mode) kind = DateTimeKind.Utc;
-                                                        dt = new DateTime(temp.Year, temp.Month, temp.Day, temp.Hour, temp.Min, temp.Sec, temp.Ms, kind);
+                                                        dt = new DateTime(message.Year, message.Month, message.Day, message.Hour, message.Min, message.Sec, message.Ms, kind);
                                                         if (AlnoTo.Direct.Config.VELRETOR300Mode)
                                                             dt = dt.ToLocalTime();
                                                         oEndTicks = dt.Ticks;
@@ -931,43 +929,43 @@ namespace MiriRel
                                                             while (reader.BaseStream.Position < reader.BaseStream.Length)
                                                             {
                                                                 lastp = (int)reader.BaseStream.Position;
-                                                                temp.Year = reader.ReadUInt16();
-                                                                temp.Month = reader.ReadByte();
-                                                                temp.Day = reader.ReadByte();
-                                                                temp.Hour = reader.ReadByte();
-                                                                temp.Min = reader.ReadByte();
-                                                                temp.Sec = reader.ReadByte();
-                                                                temp.Ms = reader.ReadUInt16();
-                                                                dt = new DateTime(temp.Year, temp.Month, temp.Day, temp.Hour, temp.Min, temp.Sec, temp.Ms, kind);
+                                                                message.Year = reader.ReadUInt16();
+                                                                message.Month = reader.ReadByte();
+                                                                message.Day = reader.ReadByte();
+                                                                message.Hour = reader.ReadByte();
+                                                                message.Min = reader.ReadByte();
+                                                                message.Sec = reader.ReadByte();
+                                                                message.Ms = reader.ReadUInt16();
+                                                                dt = new DateTime(message.Year, message.Month, message.Day, message.Hour, message.Min, message.Sec, message.Ms, kind);
                                                                 if (AlnoTo.Direct.Config.VELRETOR300Mode)
                                                                     dt = dt.ToLocalTime();
-                                                                temp.T = (tMsgT)reader.ReadByte();
+                                                                message.T = (tMsgT)reader.ReadByte();
 
-                                                                if (temp.T == tMsgT.MessageStart)
+                                                                if (message.T == tMsgT.MessageStart)
                                                                 {
                                                                     reader.ReadUInt32();
                                                                 }
-                                                                else if (temp.T == tMsgT.MessageReset)
+                                                                else if (message.T == tMsgT.MessageReset)
                                                                 {
                                                                     reader.ReadUInt32();
                                                                 }
                                                                 else
                                                                 {
-                                                                    temp.Prior = reader.ReadByte();
+                                                                    message.Prior = reader.ReadByte();
                                                                     int iCode = reader.ReadInt32();
-                                                                    temp.Ch = (int)iCode / 1000000;
-                                                                    temp.Gr = (int)iCode / 100000 % 10;
-                                                                    temp.Nr = (int)iCode / 100 % 1000;
-                                                                    temp.Ind = (int)iCode % 100;
-                                                                    temp.P = reader.ReadInt32();
-                                                                    temp.Pd = reader.ReadDouble();
+                                                                    message.Ch = iCode / 1000000;
+                                                                    message.Gr = iCode / 100000 % 10;
+                                                                    message.Nr = iCode / 100 % 1000;
+                                                                    message.Ind = iCode % 100;
+                                                                    message.P = reader.ReadInt32();
+                                                                    message.Pd = reader.ReadDouble();
                                                                     if (reader.ReadByte() != 0)
                                                                     {
-                                                                        temp.Ps = reader.ReadString();
+                                                                        message.Ps = reader.ReadString();
                                                                     }
                                                                     else
                                                                     {
-                                                                        temp.Ps = "";
+                                                                        message.Ps = "";
                                                                     }
                                                                     if (reader.ReadByte() != 0)
                                                                     {
@@ -991,16 +989,14 @@ namespace MiriRel
                             }
                         }
                     }
-                    catch (Exception exc)
+                    catch (Exception)
                     {
-                        string temp = exc.Message;
                     }
                 }
                 return r;
             }
-            catch(Exception exc)
+            catch(Exception)
             {
-                string temp = exc.Message;
                 return false;
             }
         }
@@ -1047,7 +1043,6 @@ namespace MiriRel
                             }
                             catch (Exception exc)
                             {
-                                string temp = exc.Message;
                                 CMessages.SetMsgFromCSharp(0, 9, 902, 3, 0, 0, 0.0, "Read logs error: " + exc.Message);
                             }
                         }
