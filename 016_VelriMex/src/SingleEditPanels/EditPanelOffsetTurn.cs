@@ -51,25 +51,23 @@ namespace VelriMex.SingleEditPanels
             this.lWindex.Text = VelriMex_Language.tool_W_index;
             this.panel_lathe.Visible = true;
             base.ResumeLayout();
-            TelmeDor.NumericTextBox[] boxArray1 = new TelmeDor.NumericTextBox[] { this.lathe_G_X, this.lathe_G_Y, this.lathe_G_Z, this.lathe_G_R, this.lathe_Q };
-            TelmeDor.NumericTextBox[] boxArray2 = new TelmeDor.NumericTextBox[] { this.lathe_W_X, this.lathe_W_Y, this.lathe_W_Z, this.lathe_W_R };
-            TelmeDor.NumericTextBox[] boxArray3 = boxArray1;
-            for (int j = 0; j < boxArray3.Length; j++)
+            TelmeDor.NumericTextBox[] geomBoxes = new TelmeDor.NumericTextBox[] { this.lathe_G_X, this.lathe_G_Y, this.lathe_G_Z, this.lathe_G_R, this.lathe_Q };
+            TelmeDor.NumericTextBox[] wearBoxes = new TelmeDor.NumericTextBox[] { this.lathe_W_X, this.lathe_W_Y, this.lathe_W_Z, this.lathe_W_R };
+            for (int j = 0; j < geomBoxes.Length; j++)
             {
-                boxArray3[j].BackColor = base.velretorPanel1.BackColor;
+                geomBoxes[j].BackColor = base.velretorPanel1.BackColor;
             }
-            for (int i = 0; i < boxArray2.Length; i++)
+            for (int i = 0; i < wearBoxes.Length; i++)
             {
-                boxArray2[i].BackColor = base.velretorPanel1.BackColor;
+                wearBoxes[i].BackColor = base.velretorPanel1.BackColor;
             }
-            boxArray3 = boxArray1;
-            for (int j = 0; j < boxArray3.Length; j++)
+            for (int j = 0; j < geomBoxes.Length; j++)
             {
-                boxArray3[j].ReadOnly = true;
+                geomBoxes[j].ReadOnly = true;
             }
-            for (int i = 0; i < boxArray2.Length; i++)
+            for (int i = 0; i < wearBoxes.Length; i++)
             {
-                boxArray2[i].ReadOnly = true;
+                wearBoxes[i].ReadOnly = true;
             }
             this.Windex.ReadOnly = this.ParLatheTCM;
         }
@@ -78,11 +76,11 @@ namespace VelriMex.SingleEditPanels
         {
             try
             {
-                long num = 0L;
+                long paramValue = 0L;
                 TypeCode empty = TypeCode.Empty;
-                if (AlnoTo.Direct.Parameters.Params.GetInt64(0x586, (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref num, ref empty) == 0)
+                if (AlnoTo.Direct.Parameters.Params.GetInt64(0x586, (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref paramValue, ref empty) == 0)
                 {
-                    this.ParLatheTCM = (num & 1L) != 0L;
+                    this.ParLatheTCM = (paramValue & 1L) != 0L;
                 }
             }
             catch
@@ -115,9 +113,9 @@ namespace VelriMex.SingleEditPanels
 
         private int GetDiamValueMes()
         {
-            long num = 0L;
+            long paramValue = 0L;
             TypeCode empty = TypeCode.Empty;
-            return ((AlnoTo.Direct.Parameters.Params.GetInt64(0x57a, (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref num, ref empty) >= 0) ? (((num & 1L) != 0L) ? 2 : 1) : 0);
+            return ((AlnoTo.Direct.Parameters.Params.GetInt64(0x57a, (uint)this.ChannelIndex, AlnoTo.Direct.Parameters.Params.ePrmSrc.Machine, ref paramValue, ref empty) >= 0) ? (((paramValue & 1L) != 0L) ? 2 : 1) : 0);
         }
 
         public override void GetData(int iToolRow)
@@ -131,8 +129,8 @@ namespace VelriMex.SingleEditPanels
         {
             try
             {
-                int num = (int)CartAndPotNum.CartridgeId;
-                int cartridgeId = (int)oneToolData.CartridgeId;
+                int activeCartridgeId = CartAndPotNum.CartridgeId;
+                int cartridgeId = oneToolData.CartridgeId;
                 this.Gindex_int = oneToolData.G_index;
                 this.Gindex.Text = this.Gindex_int.ToString();
                 this.ReadToolComp_Geom_Value();
@@ -148,39 +146,39 @@ namespace VelriMex.SingleEditPanels
 
         private int ReadToolComp_Geom_Value()
         {
-            int num = 0;
-            int num2 = -1;
+            int qValue = 0;
+            int offsetIndex = -1;
             if (TelmeDor.Config.NewSaveToFram)
             {
                 if (this.Gindex_int > 0)
                 {
-                    double num3 = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.Gindex_int - 1, 0, true];
-                    double num4 = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.Gindex_int - 1, 1, true];
-                    double num5 = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.Gindex_int - 1, 2, true];
-                    double num6 = CynoNex.COffsetInterface.ToolOffsetTurn.RGeom[this.ChannelIndex, this.Gindex_int - 1, true];
-                    num = CynoNex.COffsetInterface.ToolOffsetTurn.QValue[this.ChannelIndex, this.Gindex_int - 1, true];
-                    this.lathe_G_X.Text = num3.ToString().Replace(',', '.');
-                    this.lathe_G_Y.Text = num4.ToString().Replace(',', '.');
-                    this.lathe_G_Z.Text = num5.ToString().Replace(',', '.');
-                    this.lathe_G_R.Text = num6.ToString().Replace(',', '.');
-                    this.lathe_Q.Text = num.ToString();
+                    double geomX = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.Gindex_int - 1, 0, true];
+                    double geomY = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.Gindex_int - 1, 1, true];
+                    double geomZ = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, this.Gindex_int - 1, 2, true];
+                    double geomR = CynoNex.COffsetInterface.ToolOffsetTurn.RGeom[this.ChannelIndex, this.Gindex_int - 1, true];
+                    qValue = CynoNex.COffsetInterface.ToolOffsetTurn.QValue[this.ChannelIndex, this.Gindex_int - 1, true];
+                    this.lathe_G_X.Text = geomX.ToString().Replace(',', '.');
+                    this.lathe_G_Y.Text = geomY.ToString().Replace(',', '.');
+                    this.lathe_G_Z.Text = geomZ.ToString().Replace(',', '.');
+                    this.lathe_G_R.Text = geomR.ToString().Replace(',', '.');
+                    this.lathe_Q.Text = qValue.ToString();
                 }
             }
             else
             {
-                num2 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(this.Gindex_int, this.ChannelIndex, this.formTypeActive);
-                if (num2 > -1)
+                offsetIndex = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(this.Gindex_int, this.ChannelIndex, this.formTypeActive);
+                if (offsetIndex > -1)
                 {
-                    double num7 = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, num2, 0, true];
-                    double num8 = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, num2, 1, true];
-                    double num9 = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, num2, 2, true];
-                    double num10 = CynoNex.COffsetInterface.ToolOffsetTurn.RGeom[-1, num2, true];
-                    num = CynoNex.COffsetInterface.ToolOffsetTurn.QValue[-1, num2, true];
-                    this.lathe_G_X.Text = num7.ToString().Replace(',', '.');
-                    this.lathe_G_Y.Text = num8.ToString().Replace(',', '.');
-                    this.lathe_G_Z.Text = num9.ToString().Replace(',', '.');
-                    this.lathe_G_R.Text = num10.ToString().Replace(',', '.');
-                    this.lathe_Q.Text = num.ToString();
+                    double geomX = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, offsetIndex, 0, true];
+                    double geomY = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, offsetIndex, 1, true];
+                    double geomZ = CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, offsetIndex, 2, true];
+                    double geomR = CynoNex.COffsetInterface.ToolOffsetTurn.RGeom[-1, offsetIndex, true];
+                    qValue = CynoNex.COffsetInterface.ToolOffsetTurn.QValue[-1, offsetIndex, true];
+                    this.lathe_G_X.Text = geomX.ToString().Replace(',', '.');
+                    this.lathe_G_Y.Text = geomY.ToString().Replace(',', '.');
+                    this.lathe_G_Z.Text = geomZ.ToString().Replace(',', '.');
+                    this.lathe_G_R.Text = geomR.ToString().Replace(',', '.');
+                    this.lathe_Q.Text = qValue.ToString();
                 }
             }
             if (this.Gindex_int == 0)
@@ -197,35 +195,35 @@ namespace VelriMex.SingleEditPanels
         private int ReadToolComp_Wear_Value()
         {
             int index = -1;
-            double num2 = 0.0;
-            double num3 = 0.0;
-            double num4 = 0.0;
-            double num5 = 0.0;
+            double wearX = 0.0;
+            double wearY = 0.0;
+            double wearZ = 0.0;
+            double wearR = 0.0;
             if (!TelmeDor.Config.NewSaveToFram)
             {
                 index = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(this.Windex_int, this.ChannelIndex, this.formTypeActive);
                 if (index > -1)
                 {
-                    num2 = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, index, 0, true];
-                    num3 = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, index, 1, true];
-                    num4 = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, index, 2, true];
-                    num5 = CynoNex.COffsetInterface.ToolOffsetTurn.RWear[-1, index, true];
-                    this.lathe_W_X.Text = num2.ToString().Replace(',', '.');
-                    this.lathe_W_Y.Text = num3.ToString().Replace(',', '.');
-                    this.lathe_W_Z.Text = num4.ToString().Replace(',', '.');
-                    this.lathe_W_R.Text = num5.ToString().Replace(',', '.');
+                    wearX = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, index, 0, true];
+                    wearY = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, index, 1, true];
+                    wearZ = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, index, 2, true];
+                    wearR = CynoNex.COffsetInterface.ToolOffsetTurn.RWear[-1, index, true];
+                    this.lathe_W_X.Text = wearX.ToString().Replace(',', '.');
+                    this.lathe_W_Y.Text = wearY.ToString().Replace(',', '.');
+                    this.lathe_W_Z.Text = wearZ.ToString().Replace(',', '.');
+                    this.lathe_W_R.Text = wearR.ToString().Replace(',', '.');
                 }
             }
             else if (this.Windex_int > 0)
             {
-                num2 = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.Windex_int - 1, 0, true];
-                num3 = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.Windex_int - 1, 1, true];
-                num4 = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.Windex_int - 1, 2, true];
-                num5 = CynoNex.COffsetInterface.ToolOffsetTurn.RWear[this.ChannelIndex, this.Windex_int - 1, true];
-                this.lathe_W_X.Text = num2.ToString().Replace(',', '.');
-                this.lathe_W_Y.Text = num3.ToString().Replace(',', '.');
-                this.lathe_W_Z.Text = num4.ToString().Replace(',', '.');
-                this.lathe_W_R.Text = num5.ToString().Replace(',', '.');
+                wearX = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.Windex_int - 1, 0, true];
+                wearY = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.Windex_int - 1, 1, true];
+                wearZ = CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, this.Windex_int - 1, 2, true];
+                wearR = CynoNex.COffsetInterface.ToolOffsetTurn.RWear[this.ChannelIndex, this.Windex_int - 1, true];
+                this.lathe_W_X.Text = wearX.ToString().Replace(',', '.');
+                this.lathe_W_Y.Text = wearY.ToString().Replace(',', '.');
+                this.lathe_W_Z.Text = wearZ.ToString().Replace(',', '.');
+                this.lathe_W_R.Text = wearR.ToString().Replace(',', '.');
             }
             if (this.Windex_int == 0)
             {
@@ -252,51 +250,50 @@ namespace VelriMex.SingleEditPanels
 
         private bool DataValidating_Event(object sender)
         {
-            bool flag = false;
+            bool validated = false;
             try
             {
-                int num = 0;
+                int testResult = 0;
                 string name = "";
-                string text = "";
+                string inputText = "";
                 if (sender is TelmeDor.NumericTextBox)
                 {
                     name = ((TelmeDor.NumericTextBox)sender).Name;
-                    text = ((TelmeDor.NumericTextBox)sender).Text;
+                    inputText = ((TelmeDor.NumericTextBox)sender).Text;
                 }
                 else if (sender is System.Windows.Forms.ComboBox)
                 {
                     name = ((System.Windows.Forms.ComboBox)sender).Name;
-                    text = ((System.Windows.Forms.ComboBox)sender).Text;
+                    inputText = ((System.Windows.Forms.ComboBox)sender).Text;
                 }
-                string[] strArray = name.Split(new char[] { ' ' });
-                bool flag2 = false;
-                int num2 = 0;
-                bool flag3 = false;
-                string str2 = strArray[0];
-                switch (str2)
+                string[] nameParts = name.Split(new char[] { ' ' });
+                bool changed = false;
+                int enteredInt = 0;
+                bool invalid = false;
+                switch (nameParts[0])
                 {
                     case "Gindex":
                         {
-                            num2 = Convert.ToInt32(text);
-                            if (AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_Gindex(CartAndPotNum.ToolRow) != num2)
+                            enteredInt = Convert.ToInt32(inputText);
+                            if (AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_Gindex(CartAndPotNum.ToolRow) != enteredInt)
                             {
-                                flag2 = true;
+                                changed = true;
                             }
-                            if (num2 != this.Gindex_int)
+                            if (enteredInt != this.Gindex_int)
                             {
-                                this.Gindex_int = num2;
-                                num = AlnoTo.Direct.ToolManagement.SingleEditTool.testToolRow_dataInt(AlnoTo.Direct.ToolManagement.SingleEditTool.eDataTypes.tG_index, Convert.ToInt32(text));
-                                int num3 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(num2, this.ChannelIndex, this.formTypeActive);
-                                if ((num == 0) && (num3 > -1) && (num2 > 0))
+                                this.Gindex_int = enteredInt;
+                                testResult = AlnoTo.Direct.ToolManagement.SingleEditTool.testToolRow_dataInt(AlnoTo.Direct.ToolManagement.SingleEditTool.eDataTypes.tG_index, Convert.ToInt32(inputText));
+                                int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(enteredInt, this.ChannelIndex, this.formTypeActive);
+                                if ((testResult == 0) && (offsetNumber > -1) && (enteredInt > 0))
                                 {
                                     this.ReadToolComp_Geom_Value();
                                 }
-                                else if (num2 != 0)
+                                else if (enteredInt != 0)
                                 {
-                                    flag3 = true;
+                                    invalid = true;
                                 }
                             }
-                            if (num2 == 0)
+                            if (enteredInt == 0)
                             {
                                 this.lathe_G_X.Text = "0";
                                 this.lathe_G_Y.Text = "0";
@@ -308,14 +305,14 @@ namespace VelriMex.SingleEditPanels
                             {
                                 this.Windex_int = this.Gindex_int;
                                 this.Windex.Text = this.Windex_int.ToString();
-                                if (num2 == 0)
+                                if (enteredInt == 0)
                                 {
                                     this.lathe_W_X.Text = "0";
                                     this.lathe_W_Y.Text = "0";
                                     this.lathe_W_Z.Text = "0";
                                     this.lathe_W_R.Text = "0";
                                 }
-                                else if (!flag3)
+                                else if (!invalid)
                                 {
                                     this.ReadToolComp_Wear_Value();
                                 }
@@ -324,92 +321,92 @@ namespace VelriMex.SingleEditPanels
                         }
                     case "lathe_G_X":
                         {
-                            text = text.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            text = text.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            double num21 = Convert.ToDouble(text);
-                            int num4 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
-                            if ((num4 > -1) && (num21 != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, 0, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, num4, 0, true])))
+                            inputText = inputText.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            inputText = inputText.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            double enteredValue = Convert.ToDouble(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
+                            if ((offsetNumber > -1) && (enteredValue != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, 0, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, offsetNumber, 0, true])))
                             {
-                                flag2 = true;
+                                changed = true;
                             }
                             break;
                         }
                     case "lathe_G_Y":
                         {
-                            text = text.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            text = text.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            double num22 = Convert.ToDouble(text);
-                            int num5 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
-                            if ((num5 > -1) && (num22 != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, num5, 1, true])))
+                            inputText = inputText.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            inputText = inputText.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            double enteredValue = Convert.ToDouble(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
+                            if ((offsetNumber > -1) && (enteredValue != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, offsetNumber, 1, true])))
                             {
-                                flag2 = true;
+                                changed = true;
                             }
                             break;
                         }
                     case "lathe_G_Z":
                         {
-                            text = text.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            text = text.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            double num23 = Convert.ToDouble(text);
-                            int num6 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
-                            if ((num6 > -1) && (num23 != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, 2, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, num6, 2, true])))
+                            inputText = inputText.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            inputText = inputText.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            double enteredValue = Convert.ToDouble(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
+                            if ((offsetNumber > -1) && (enteredValue != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Geom[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, 2, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Geom[-1, offsetNumber, 2, true])))
                             {
-                                flag2 = true;
+                                changed = true;
                             }
                             break;
                         }
                     case "lathe_G_R":
                         {
-                            text = text.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            text = text.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            double num24 = Convert.ToDouble(text);
-                            int num7 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
-                            if ((num7 > -1) && (num24 != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.RGeom[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.RGeom[-1, num7, true])))
+                            inputText = inputText.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            inputText = inputText.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            double enteredValue = Convert.ToDouble(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
+                            if ((offsetNumber > -1) && (enteredValue != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.RGeom[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.RGeom[-1, offsetNumber, true])))
                             {
-                                flag2 = true;
+                                changed = true;
                             }
                             break;
                         }
                     case "lathe_Q":
                         {
-                            num2 = Convert.ToInt32(text);
-                            int num25 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
-                            if (num25 > -1)
+                            enteredInt = Convert.ToInt32(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Gindex.Text), this.ChannelIndex, this.formTypeActive);
+                            if (offsetNumber > -1)
                             {
-                                int num26 = TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.QValue[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.QValue[-1, num25, true];
-                                if (num2 != num26)
+                                int storedQ = TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.QValue[this.ChannelIndex, Convert.ToInt32(this.Gindex.Text) - 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.QValue[-1, offsetNumber, true];
+                                if (enteredInt != storedQ)
                                 {
-                                    flag2 = true;
+                                    changed = true;
                                 }
                             }
-                            if (!((num2 >= 0) && (9 >= num2)))
+                            if (!((enteredInt >= 0) && (9 >= enteredInt)))
                             {
-                                flag3 = true;
+                                invalid = true;
                             }
                             break;
                         }
                     case "Windex":
                         {
-                            num2 = Convert.ToInt32(text);
-                            if (AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_Windex(CartAndPotNum.ToolRow) != num2)
+                            enteredInt = Convert.ToInt32(inputText);
+                            if (AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_Windex(CartAndPotNum.ToolRow) != enteredInt)
                             {
-                                flag2 = true;
+                                changed = true;
                             }
-                            if (num2 != this.Windex_int)
+                            if (enteredInt != this.Windex_int)
                             {
-                                this.Windex_int = num2;
-                                num = AlnoTo.Direct.ToolManagement.SingleEditTool.testToolRow_dataInt(AlnoTo.Direct.ToolManagement.SingleEditTool.eDataTypes.tW_index, Convert.ToInt32(text));
-                                int num8 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(num2, this.ChannelIndex, this.formTypeActive);
-                                if ((num == 0) && (num8 > -1) && (num2 > 0))
+                                this.Windex_int = enteredInt;
+                                testResult = AlnoTo.Direct.ToolManagement.SingleEditTool.testToolRow_dataInt(AlnoTo.Direct.ToolManagement.SingleEditTool.eDataTypes.tW_index, Convert.ToInt32(inputText));
+                                int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(enteredInt, this.ChannelIndex, this.formTypeActive);
+                                if ((testResult == 0) && (offsetNumber > -1) && (enteredInt > 0))
                                 {
                                     this.ReadToolComp_Wear_Value();
                                 }
-                                else if (num2 != 0)
+                                else if (enteredInt != 0)
                                 {
-                                    flag3 = true;
+                                    invalid = true;
                                 }
                             }
-                            if (num2 == 0)
+                            if (enteredInt == 0)
                             {
                                 this.lathe_W_X.Text = "0";
                                 this.lathe_W_Y.Text = "0";
@@ -420,54 +417,54 @@ namespace VelriMex.SingleEditPanels
                         }
                     case "lathe_W_X":
                         {
-                            text = text.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            text = text.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            double num27 = Convert.ToDouble(text);
-                            int num11 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Windex.Text), this.ChannelIndex, this.formTypeActive);
-                            if ((num11 > -1) && (num27 != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, Convert.ToInt32(this.Windex.Text) - 1, 0, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, num11, 0, true])))
+                            inputText = inputText.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            inputText = inputText.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            double enteredValue = Convert.ToDouble(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Windex.Text), this.ChannelIndex, this.formTypeActive);
+                            if ((offsetNumber > -1) && (enteredValue != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, Convert.ToInt32(this.Windex.Text) - 1, 0, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, offsetNumber, 0, true])))
                             {
-                                flag2 = true;
+                                changed = true;
                             }
                             break;
                         }
                     case "lathe_W_Y":
                         {
-                            text = text.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            text = text.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            double num28 = Convert.ToDouble(text);
-                            int num12 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Windex.Text), this.ChannelIndex, this.formTypeActive);
-                            if ((num12 > -1) && (num28 != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, Convert.ToInt32(this.Windex.Text) - 1, 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, num12, 1, true])))
+                            inputText = inputText.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            inputText = inputText.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            double enteredValue = Convert.ToDouble(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Windex.Text), this.ChannelIndex, this.formTypeActive);
+                            if ((offsetNumber > -1) && (enteredValue != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, Convert.ToInt32(this.Windex.Text) - 1, 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, offsetNumber, 1, true])))
                             {
-                                flag2 = true;
+                                changed = true;
                             }
                             break;
                         }
                     case "lathe_W_Z":
                         {
-                            text = text.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            text = text.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            double num29 = Convert.ToDouble(text);
-                            int num13 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Windex.Text), this.ChannelIndex, this.formTypeActive);
-                            if ((num13 > -1) && (num29 != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, Convert.ToInt32(this.Windex.Text) - 1, 2, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, num13, 2, true])))
+                            inputText = inputText.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            inputText = inputText.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            double enteredValue = Convert.ToDouble(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Windex.Text), this.ChannelIndex, this.formTypeActive);
+                            if ((offsetNumber > -1) && (enteredValue != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.Wear[this.ChannelIndex, Convert.ToInt32(this.Windex.Text) - 1, 2, true] : CynoNex.COffsetInterface.ToolOffsetTurn.Wear[-1, offsetNumber, 2, true])))
                             {
-                                flag2 = true;
+                                changed = true;
                             }
                             break;
                         }
                     case "lathe_W_R":
                         {
-                            text = text.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            text = text.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                            double num30 = Convert.ToDouble(text);
-                            int num14 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Windex.Text), this.ChannelIndex, this.formTypeActive);
-                            if ((num14 > -1) && (num30 != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.RWear[this.ChannelIndex, Convert.ToInt32(this.Windex.Text) - 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.RWear[-1, num14, true])))
+                            inputText = inputText.Replace(',', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            inputText = inputText.Replace('.', NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+                            double enteredValue = Convert.ToDouble(inputText);
+                            int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(Convert.ToInt32(this.Windex.Text), this.ChannelIndex, this.formTypeActive);
+                            if ((offsetNumber > -1) && (enteredValue != (TelmeDor.Config.NewSaveToFram ? CynoNex.COffsetInterface.ToolOffsetTurn.RWear[this.ChannelIndex, Convert.ToInt32(this.Windex.Text) - 1, true] : CynoNex.COffsetInterface.ToolOffsetTurn.RWear[-1, offsetNumber, true])))
                             {
-                                flag2 = true;
+                                changed = true;
                             }
                             break;
                         }
                 }
-                flag = true;
+                validated = true;
                 bool isReadOnly = true;
                 if (sender is TelmeDor.NumericTextBox)
                 {
@@ -475,11 +472,11 @@ namespace VelriMex.SingleEditPanels
                 }
                 if (!isReadOnly)
                 {
-                    if ((num != 0) || flag3)
+                    if ((testResult != 0) || invalid)
                     {
                         ((System.Windows.Forms.Control)sender).BackColor = System.Drawing.Color.Tomato;
                     }
-                    else if (flag2)
+                    else if (changed)
                     {
                         ((System.Windows.Forms.Control)sender).BackColor = System.Drawing.Color.SpringGreen;
                     }
@@ -493,50 +490,50 @@ namespace VelriMex.SingleEditPanels
             {
                 ((System.Windows.Forms.Control)sender).BackColor = System.Drawing.Color.Tomato;
             }
-            return flag;
+            return validated;
         }
 
         public override string SendData()
         {
             try
             {
-                int num = 0;
+                int setResult = 0;
                 int gIndex = Convert.ToInt32(this.Gindex.Text);
-                int num2 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(gIndex, this.ChannelIndex, this.formTypeActive);
-                if ((num2 == -1) && (gIndex != 0))
+                int offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(gIndex, this.ChannelIndex, this.formTypeActive);
+                if ((offsetNumber == -1) && (gIndex != 0))
                 {
                     return (VelriMex_Language.tool_G_index + " " + VelriMex_Language.value_out_of_range + ".");
                 }
-                num = AlnoTo.Direct.ToolManagement.ToolTable.setToolRow_Gindex(CartAndPotNum.ToolRow, gIndex, true);
-                if ((num != 0) || ((num2 == -1) && (gIndex != 0)))
+                setResult = AlnoTo.Direct.ToolManagement.ToolTable.setToolRow_Gindex(CartAndPotNum.ToolRow, gIndex, true);
+                if ((setResult != 0) || ((offsetNumber == -1) && (gIndex != 0)))
                 {
                     return (VelriMex_Language.tool_G_index + " " + VelriMex_Language.value_out_of_range + ".");
                 }
                 int wIndex = Convert.ToInt32(this.Windex.Text);
-                num2 = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(wIndex, this.ChannelIndex, this.formTypeActive);
-                if ((num != 0) || ((num2 == -1) && (wIndex != 0)))
+                offsetNumber = CynoNex.COffset.CalGlobalToolOffsetNumberStatic(wIndex, this.ChannelIndex, this.formTypeActive);
+                if ((setResult != 0) || ((offsetNumber == -1) && (wIndex != 0)))
                 {
                     return (VelriMex_Language.tool_W_index + " " + VelriMex_Language.value_out_of_range + ".");
                 }
-                num = AlnoTo.Direct.ToolManagement.ToolTable.setToolRow_Windex(CartAndPotNum.ToolRow, wIndex, true);
-                if ((num != 0) || ((num2 == -1) && (wIndex != 0)))
+                setResult = AlnoTo.Direct.ToolManagement.ToolTable.setToolRow_Windex(CartAndPotNum.ToolRow, wIndex, true);
+                if ((setResult != 0) || ((offsetNumber == -1) && (wIndex != 0)))
                 {
                     return (VelriMex_Language.tool_W_index + " " + VelriMex_Language.value_out_of_range + ".");
                 }
-                if (num == -1)
+                if (setResult == -1)
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, VelriMex_Language.data_outofrange);
                 }
-                else if (num == -2)
+                else if (setResult == -2)
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, VelriMex_Language.data_mutex_err);
                 }
-                else if (num == -3)
+                else if (setResult == -3)
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, VelriMex_Language.data_writeprotect);
                 }
                 this.GetData(CartAndPotNum.ToolRow);
-                if (num != 0)
+                if (setResult != 0)
                 {
                     this.GetData(CartAndPotNum.ToolRow);
                     return "nomsg";
@@ -580,16 +577,16 @@ namespace VelriMex.SingleEditPanels
                     }
                 case AlnoTo.Direct.ToolManagement.SingleEditTool.eDataTypes.tW_index:
                     {
-                        int num2 = -1;
+                        int result = -1;
                         try
                         {
-                            num2 = Convert.ToInt32(iData);
+                            result = Convert.ToInt32(iData);
                         }
                         catch
                         {
                             return -3;
                         }
-                        this.Windex.Text = num2.ToString();
+                        this.Windex.Text = result.ToString();
                         this.DataValidating_Event(this.Windex);
                         return 0;
                     }
