@@ -297,19 +297,19 @@ namespace VelriMex
 			bool ret = false;
 			try
 			{
-				string text = "";
-				string tag = "";
+				string controlName = "";
+				string inputText = "";
 				if (sender is NumericTextBox)
 				{
-					text = ((NumericTextBox)sender).Name;
-					tag = ((NumericTextBox)sender).Text;
+					controlName = ((NumericTextBox)sender).Name;
+					inputText = ((NumericTextBox)sender).Text;
 				}
 				else if (sender is ComboBox)
 				{
-					text = ((ComboBox)sender).Name;
-					tag = ((ComboBox)sender).Text;
+					controlName = ((ComboBox)sender).Name;
+					inputText = ((ComboBox)sender).Text;
 				}
-				string[] terms = text.Split(' ');
+				string[] terms = controlName.Split(' ');
 				bool DataDirectAccept = false;
 				int toolDataType = 0;
 				bool toolDataResetIndex = false;
@@ -320,7 +320,7 @@ namespace VelriMex
 						if (((NumericTextBox)sender).ReadOnly) { }  //nur aus rvers daten ändern möglich
 						else
 						{
-						int tmpTool=Convert.ToInt32(tag);
+						int tmpTool=Convert.ToInt32(inputText);
 						//Checking compinbility with default specific attributes then prepare to set
 						bool mustupdateHIndex=false;
 						ToolTable.getToolRow_Hindex(ToolRow);
@@ -345,17 +345,17 @@ namespace VelriMex
 						}
 						break;
 					case "Spindle":
-						int tmpSpindle=Convert.ToInt32(tag);
+						int tmpSpindle=Convert.ToInt32(inputText);
 						if (ToolTable.getToolRow_SpindleSpeed(ToolRow) != (uint)tmpSpindle)
 						{
 							DataDirectAccept = true;
-							toolDataType = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tSpindleSpeed, Convert.ToUInt32(tag));
+							toolDataType = SingleEditTool.testToolRow_dataUInt(SingleEditTool.eDataTypes.tSpindleSpeed, Convert.ToUInt32(inputText));
 						}
 						break;
 					case "Feed":
-						tag = tag.Replace(',', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-						tag = tag.Replace('.', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-						double tmpFeed = Convert.ToDouble(tag);
+						inputText = inputText.Replace(',', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+						inputText = inputText.Replace('.', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+						double tmpFeed = Convert.ToDouble(inputText);
 						double defFeed = 0;
 						ToolTable.getToolRow_FeedRate(ToolRow, ref defFeed);
 						if (defFeed != tmpFeed) DataDirectAccept = true;
@@ -363,20 +363,20 @@ namespace VelriMex
 					case "NickName":
 						string nickname="";
 						ToolTable.getToolRow_NickName(ToolRow, ref nickname);
-						if (nickname != tag)
+						if (nickname != inputText)
 						{
 							DataDirectAccept = true;
-							toolDataType = SingleEditTool.testToolRow_dataString(tag);
+							toolDataType = SingleEditTool.testToolRow_dataString(inputText);
 						}
 						break;
 					case "UserData":
 						int idx=Convert.ToInt32(terms[1]);
-						tag = tag.Replace(',', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-						tag = tag.Replace('.', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-						toolDataType = SingleEditTool.testToolRow_dataDouble(idx-2, Convert.ToDouble(tag));
+						inputText = inputText.Replace(',', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+						inputText = inputText.Replace('.', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
+						toolDataType = SingleEditTool.testToolRow_dataDouble(idx-2, Convert.ToDouble(inputText));
 						break;
 					case "UserBit":
-						uint bitFlagsNew=ToolGlobal.BINString_ToBin(tag);
+						uint bitFlagsNew=ToolGlobal.BINString_ToBin(inputText);
 						if (UInt32.MaxValue == bitFlagsNew)
 						{
 							toolDataType=-1;
