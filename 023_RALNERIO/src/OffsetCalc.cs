@@ -66,11 +66,11 @@ namespace RALNERIO
             {
                 if (Contour.Count > 0)
                 {
-                    foreach(object obj in Contour)
+                    foreach(object element in Contour)
                     {
-                        if(obj is NC_input)
+                        if(element is NC_input)
                         {
-                            xContour.Add(obj as NC_input);
+                            xContour.Add(element as NC_input);
                         }
                     }
                 }
