@@ -75,12 +75,12 @@ namespace SELRADOR.Operations
 			SortedList<string, string> sortedList = new SortedList<string, string>();
 			try
 			{
-				string text = opId.Remove(0, YOURID.Length);
-				string text2 = GetYourOpDirectoryPath() + "\\" + text;
-				if (Directory.Exists(text2))
+				string folderName = opId.Remove(0, YOURID.Length);
+				string opFolder = GetYourOpDirectoryPath() + "\\" + folderName;
+				if (Directory.Exists(opFolder))
 				{
-					string[] files = Directory.GetFiles(text2);
-					string item = text2 + "\\Operation.json";
+					string[] files = Directory.GetFiles(opFolder);
+					string item = opFolder + "\\Operation.json";
 					if (files.Contains(item))
 					{
 						Array.IndexOf(files, item);
@@ -99,22 +99,22 @@ namespace SELRADOR.Operations
 		private List<string> LoadOPPanels()
 		{
 			List<string> list = new List<string>();
-			string text = opId.Remove(0, YOURID.Length);
-			string text2 = GetYourOpDirectoryPath() + "\\" + text;
-			if (Directory.Exists(text2))
+			string folderName = opId.Remove(0, YOURID.Length);
+			string opFolder = GetYourOpDirectoryPath() + "\\" + folderName;
+			if (Directory.Exists(opFolder))
 			{
-				string[] files = Directory.GetFiles(text2);
+				string[] files = Directory.GetFiles(opFolder);
 				for (int i = 0; i < files.Length; i++)
 				{
-					string text3 = files[i];
+					string filePath = files[i];
 					// Strips the folder path and the leading separator. For example,
 					// "dir\abc\Panel1.json" under "dir\abc" becomes "Panel1.json". Files named
 					// Panel* that contain "Inputs" are excluded.
-					string text4 = text3.Remove(0, text2.Length);
-					text4 = text4.TrimStart('\\');
-					if (text4.StartsWith("Panel") && !text4.Contains("Inputs"))
+					string fileName = filePath.Remove(0, opFolder.Length);
+					fileName = fileName.TrimStart('\\');
+					if (fileName.StartsWith("Panel") && !fileName.Contains("Inputs"))
 					{
-						list.Add(text4);
+						list.Add(fileName);
 					}
 				}
 			}
