@@ -57,70 +57,70 @@ namespace SELRADOR.Operations
 
 		/// <summary>
 		/// Output order is: workpiece Z height, then roughing and finishing code, then the contour
-		/// code collected separately in text2. If the finish panel is not both enabled and built,
+		/// code collected separately in contourCode. If the finish panel is not both enabled and built,
 		/// the contour block is wrapped in a GOTO to its N label, so the machine jumps over it.
 		/// </summary>
 		public override string GenerateNCCode(GenerateNCData genData)
 		{
-			string text = "";
-			text += genData.WorkPieceZHeight;
-			string text2 = "";
-			int num = -1;
-			bool flag = true;
+			string ncCode = "";
+			ncCode += genData.WorkPieceZHeight;
+			string contourCode = "";
+			int contourPanelIndex = -1;
+			bool finishEnabled = true;
 			for (int i = 0; i < InputPanelList.Count; i++)
 			{
 				if (InputPanelList[i].InputEnable && InputPanelList[i].ControlsAdded)
 				{
 					if (InputPanelList[i] is ContourPanelInput)
 					{
-						text2 += InputPanelList[i].GetToolNCCode(genData);
-						text2 += InputPanelList[i].GetOperationNCCode();
-						num = i;
+						contourCode += InputPanelList[i].GetToolNCCode(genData);
+						contourCode += InputPanelList[i].GetOperationNCCode();
+						contourPanelIndex = i;
 					}
 					else
 					{
-						string text3 = "";
-						text3 += InputPanelList[i].GetToolNCCode(genData);
-						text3 += InputPanelList[i].GetOperationNCCode(genData);
-						text += text3;
-						genData.spNCCode.Add(InputPanelList[i].GetSubPanelNCCode(text3));
+						string panelCode = "";
+						panelCode += InputPanelList[i].GetToolNCCode(genData);
+						panelCode += InputPanelList[i].GetOperationNCCode(genData);
+						ncCode += panelCode;
+						genData.spNCCode.Add(InputPanelList[i].GetSubPanelNCCode(panelCode));
 						if (InputPanelList[i] is TurnContourPanelInput)
 						{
 							// Roughing output always ends with coolant off.
-							text = text + InputPanelList[i].GetNCCoolantEnd() + "\r\n";
+							ncCode = ncCode + InputPanelList[i].GetNCCoolantEnd() + "\r\n";
 						}
 					}
 				}
 				else if (InputPanelList[i] is TurnContourFinishPanelInput)
 				{
-					flag = false;
+					finishEnabled = false;
 				}
 			}
-			if (flag)
+			if (finishEnabled)
 			{
-				text += text2;
+				ncCode += contourCode;
 				if (!genData.OptimizedRapidPos)
 				{
 					// Index 2 is the finish panel and index 1 is the roughing panel, following the
 					// order set in SetPanels.
-					text += InputPanelList[2].GetRapidPos(genData.rapidPos);
+					ncCode += InputPanelList[2].GetRapidPos(genData.rapidPos);
 				}
-				text = text + InputPanelList[2].GetNCCoolantEnd() + "\r\n";
+				ncCode = ncCode + InputPanelList[2].GetNCCoolantEnd() + "\r\n";
 			}
 			else
 			{
-				text = text + "GOTO" + TurnContourGotocounter + "\r\n";
-				text += text2;
-				text = text + "N" + TurnContourGotocounter + "\r\n";
+				ncCode = ncCode + "GOTO" + TurnContourGotocounter + "\r\n";
+				ncCode += contourCode;
+				ncCode = ncCode + "N" + TurnContourGotocounter + "\r\n";
 				if (!genData.OptimizedRapidPos)
 				{
-					text += InputPanelList[1].GetRapidPos(genData.rapidPos);
+					ncCode += InputPanelList[1].GetRapidPos(genData.rapidPos);
 				}
 			}
-			// Requires the contour panel to be enabled and built. Otherwise num stays -1 and this
+			// Requires the contour panel to be enabled and built. Otherwise contourPanelIndex stays -1 and this
 			// index fails.
-			genData.spNCCode.Add(InputPanelList[num].GetSubPanelNCCode(text2));
-			return text;
+			genData.spNCCode.Add(InputPanelList[contourPanelIndex].GetSubPanelNCCode(contourCode));
+			return ncCode;
 		}
 	}
 }
