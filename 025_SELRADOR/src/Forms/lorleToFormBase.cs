@@ -40,21 +40,21 @@ namespace SELRADOR.Forms
 					this.skeyAllMenu.ParentMenu = gmySELRADOR.skeyAllMenu.MenuValue;
 					this.softkeyForm = gmySELRADOR.softkeyForm;
 				}
-				int num = 0;
-				int num2 = 0;
+				int formLeft = 0;
+				int formTop = 0;
 				if (gmySELRADOR != null)
 				{
-					num = gmySELRADOR.Left;
-					num2 = gmySELRADOR.Top;
+					formLeft = gmySELRADOR.Left;
+					formTop = gmySELRADOR.Top;
 				}
 				if (Config.MainForm != null)
 				{
-					// num3 is the side frame width. For a form 816 wide with an 800-wide client
-					// area, num3 = 8. With height 639 and client height 600, the top offset is 39
+					// frameWidth is the side frame width. For a form 816 wide with an 800-wide client
+					// area, frameWidth = 8. With height 639 and client height 600, the top offset is 39
 					// - 8 = 31.
-					int num3 = (Config.MainForm.Width - Config.MainForm.ClientSize.Width) / 2;
-					num += Config.MainForm.Left + num3;
-					num2 += Config.MainForm.Top + (Config.MainForm.Height - Config.MainForm.ClientSize.Height) - num3;
+					int frameWidth = (Config.MainForm.Width - Config.MainForm.ClientSize.Width) / 2;
+					formLeft += Config.MainForm.Left + frameWidth;
+					formTop += Config.MainForm.Top + (Config.MainForm.Height - Config.MainForm.ClientSize.Height) - frameWidth;
 				}
 				if (gmySELRADOR != null)
 				{
@@ -64,14 +64,14 @@ namespace SELRADOR.Forms
 					// Otherwise that axis stays at the panel's edge.
 					if (width >= base.Width)
 					{
-						num += width / 2 - base.Width / 2;
+						formLeft += width / 2 - base.Width / 2;
 					}
 					if (height >= base.Height)
 					{
-						num2 += height / 2 - base.Height / 2;
+						formTop += height / 2 - base.Height / 2;
 					}
 				}
-				base.Location = new Point(num, num2);
+				base.Location = new Point(formLeft, formTop);
 				return;
 			}
 			// With a null parent the location is left unchanged and only a message is posted.
