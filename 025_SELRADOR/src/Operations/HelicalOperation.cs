@@ -80,13 +80,13 @@ namespace SELRADOR.Operations
 
 		protected override string CreateGeometryLine(List<CNCWord> geometryLinegeomId, bool workWithW, PatternPositions patternPositions)
 		{
-			string text = base.CreateGeometryLine(geometryLinegeomId, workWithW, patternPositions.GetRotVal());
-			int num = 1;
+			string geometryLine = base.CreateGeometryLine(geometryLinegeomId, workWithW, patternPositions.GetRotVal());
+			int iWordValue = 1;
 			if (workWithW)
 			{
-				num *= 5;
+				iWordValue *= 5;
 			}
-			return text + " I" + num;
+			return geometryLine + " I" + iWordValue;
 		}
 	}
 }
