@@ -45,7 +45,7 @@ namespace SELRADOR.Operations
 			ContourPanelInput contourPanelInput = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Pocket_DefaultName, lorleToLang.Pocket_DefaultName, isOnVision: true, enable: true, iOpData), -1, false, false);
 			contourPanelInput.MyIcon = "geometry";
 			InputPanelList.Insert(0, contourPanelInput);
-			int num = 1;
+			int patternIndex = 1;
 			// The step contour panel is added only when this option check passes. When it is, the
 			// pattern index moves from 1 to 2.
 			if (State.CheckOption(10, 15, 3))
@@ -53,11 +53,11 @@ namespace SELRADOR.Operations
 				ContourPanelInput contourPanelInput2 = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Step_DefaultName, lorleToLang.Step_DefaultName, isOnVision: true, enable: true, iOpData), -1, false, true);
 				contourPanelInput2.MyIcon = "geometry";
 				InputPanelList.Insert(1, contourPanelInput2);
-				num++;
+				patternIndex++;
 			}
 			PatternPanelInput patternPanelInput = new PatternPanelInput(new SubPanelCtor("square", lorleToLang.PatternHelpText, lorleToLang.Pattern, isOnVision: false, enable: true, iOpData), PatternPanelInput.eOperationType.Contour);
 			patternPanelInput.MyIcon = "pattern";
-			InputPanelList.Insert(num, patternPanelInput);
+			InputPanelList.Insert(patternIndex, patternPanelInput);
 			AddPocketChangedEventToPanels();
 		}
 	}
