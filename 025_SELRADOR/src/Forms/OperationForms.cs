@@ -45,13 +45,13 @@ namespace SELRADOR.Forms
 
 		private void BuildOpList(bool is5ax)
 		{
-			string text = "";
-			// The builder reports problems through text, and an empty string means there is
+			string errorText = "";
+			// The builder reports problems through errorText, and an empty string means there is
 			// nothing to show.
-			OperationListBuilder operationListBuilder = new OperationListBuilder(is5ax, ref text);
-			if (text != "")
+			OperationListBuilder operationListBuilder = new OperationListBuilder(is5ax, ref errorText);
+			if (errorText != "")
 			{
-				myMessage.ShowMessageBox(this, text);
+				myMessage.ShowMessageBox(this, errorText);
 			}
 			List<Operation> opList = operationListBuilder.OpList;
 			for (int i = 0; i < opList.Count; i++)
