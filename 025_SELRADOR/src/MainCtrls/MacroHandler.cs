@@ -208,8 +208,8 @@ namespace SELRADOR.MainCtrls
         private DateTime GetThisResourceFileDate(string macroName)
         {
             byte[] item = this.FileNamesList[macroName];
-            string text = Config.EncodingDefault.GetString(item);
-            List<string> resLines = this.reader.SplitbyChar(text, '\n');
+            string resourceText = Config.EncodingDefault.GetString(item);
+            List<string> resLines = this.reader.SplitbyChar(resourceText, '\n');
             return GetDateFromThisLines(resLines);
         }
 
