@@ -896,7 +896,7 @@ namespace SELRADOR.MainCtrls
             catch (Exception ex)
             {
                 FullName = "";
-                var text = ex.Message;
+                var message = ex.Message;
             }
             return FullName;
         }
