@@ -138,10 +138,10 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             AddInputControl(inpSmoothV);
 
 
-            string text = lorleToLang.ApproachOverlap;
+            string labelText = lorleToLang.ApproachOverlap;
             string helpText = lorleToLang.ApproachOverlapHelpText;
 
-            InputDataTextBox inpApproachOverlap = new InputDataTextBox(EAddresses.ApproachOverlap.ToString(), text, InputDataBase.eLinkType.NCDirectAddress, currentInfo,
+            InputDataTextBox inpApproachOverlap = new InputDataTextBox(EAddresses.ApproachOverlap.ToString(), labelText, InputDataBase.eLinkType.NCDirectAddress, currentInfo,
                 false, false, false, false, false, "abandon_overlap", helpText, InputDataTextBox.eValueType.DoubleGE0);
             AddInputControl(inpApproachOverlap);
 
