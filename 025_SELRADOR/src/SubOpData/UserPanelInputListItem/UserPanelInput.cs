@@ -62,25 +62,25 @@ namespace SELRADOR.SubOpData.UserPanelInputListItem
 
     public override void SetWindowInputs(List<string> nCCode, int startLineId, int endlineId, string iFileName)
     {
-      string text = "";
+      string buffer = "";
       // Lines startLineId through endlineId inclusive are joined with \r\n, the last without one,
       // so "A","B" gives "A\r\nB". The result is appended to the current text, not replacing it.
       for (int i = startLineId; i <= endlineId; i++)      
       {        
         if (i != endlineId)
         {
-          text = text + nCCode[i] + "\r\n";
+          buffer = buffer + nCCode[i] + "\r\n";
           // At every index divisible by 500, the buffered text goes into the text box and the
           // buffer restarts, which keeps the joined string short.
           if ((i % 500) == 0)
           {
-            WindowInput[""].NCValue = WindowInput[""].NCValue + text;
-            text = "";
+            WindowInput[""].NCValue = WindowInput[""].NCValue + buffer;
+            buffer = "";
           }
         }
-        else text = text + nCCode[i];
+        else buffer = buffer + nCCode[i];
       }
-      WindowInput[""].NCValue = WindowInput[""].NCValue + text;
+      WindowInput[""].NCValue = WindowInput[""].NCValue + buffer;
     }
 
     public override List<string> GetWindowLine()
