@@ -201,7 +201,7 @@ namespace SELRADOR
             }
             lorletoCommons lorletoCommons = new lorletoCommons();
             int height = Convert.ToInt32((double)this.softkeyForm.softkey.Height * 0.65);
-            int num = (this.softkeyForm.softkey.Height - height) / 2;
+            int topMargin = (this.softkeyForm.softkey.Height - height) / 2;
             resizedimage = lorletoCommons.SetImageSize(resizedimage, height, height);
             return resizedimage;
         }
@@ -214,7 +214,7 @@ namespace SELRADOR
             }
             catch (Exception ex)
             {
-                string text = ex.Message;
+                string message = ex.Message;
             }
         }
 
