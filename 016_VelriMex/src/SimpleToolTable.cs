@@ -2362,7 +2362,7 @@ namespace VelriMex
             if (sd.ShowDialog() == DialogResult.OK)
             {
                 string fn = sd.FileName;
-                if (File.Exists(fn) && State.NCAccessProtect[0])
+                if (File.Exists(fn) && State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.DiskLocalWrite])
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);     //test for owerwrite
                     return;
