@@ -663,7 +663,7 @@ namespace VelriMex
 
 				if (File.Exists(FileName))
 				{
-					if (AlnoTo.Common.State.NCAccessProtect[0])
+					if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.DiskLocalWrite])
 					{
 						VELRETORMessageBox.Show (this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
 						return;
