@@ -1625,7 +1625,7 @@ namespace SyroNex
           Boolean bExist = new FileInfo(fdSave.FileName).Exists;
           try
           {
-            if (bExist && Common.State.NCAccessProtect[0] == true)
+            if (bExist && Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.DiskLocalWrite] == true)
             {
               VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
               fdSave.Dispose();
@@ -2444,7 +2444,7 @@ namespace SyroNex
         {
           String strFilePath = velretorSaveFileDialog1.FileName;
           Boolean bExist = new FileInfo(strFilePath).Exists;
-          if (bExist && Common.State.NCAccessProtect[0] == true)
+          if (bExist && Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.DiskLocalWrite] == true)
           {
             VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
             return;
