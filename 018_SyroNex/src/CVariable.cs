@@ -1295,7 +1295,7 @@ namespace SyroNex {
                 }
                 if(actItem!=nextItem) outString=outString+"-"+(nextItem+1).ToString();
             }                
-            if(AlnoTo.Common.State.NCAccessProtect[6]==true) {
+            if(AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.MacroVariable]==true) {
                 VELRETORMessageBox.Show(this.fvarundoredo, AlnoTo.Language.AccessPlc
                     + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                 return;                
@@ -1319,7 +1319,7 @@ namespace SyroNex {
         }
 
         private void mifirst_Command() {
-            if(AlnoTo.Common.State.NCAccessProtect[6]==true) {
+            if(AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.MacroVariable]==true) {
                 VELRETORMessageBox.Show(this.fvarundoredo, AlnoTo.Language.AccessPlc
                     + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                 return;
