@@ -115,7 +115,7 @@ namespace SyroNex
         /// </summary>
         private void dataListViewVar_ValidatingData(object sender, string strValSet, Int32 id, Int32 row, Int32 col, CancelEventArgs e)
         {
-            if (Common.State.NCAccessProtect[6])
+            if (Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.MacroVariable])
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                 e.Cancel = true;
@@ -712,7 +712,7 @@ namespace SyroNex
         {
             try
             {
-                if (AlnoTo.Common.State.NCAccessProtect[6])
+                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.MacroVariable])
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                     return;
@@ -913,7 +913,7 @@ namespace SyroNex
         {
             try
             {
-                if (AlnoTo.Common.State.NCAccessProtect[6])
+                if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.MacroVariable])
                 {
                     TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                     return;
@@ -1042,7 +1042,7 @@ namespace SyroNex
                 {
                     string filename = nctSaveFileDialog.FileName;
                     Boolean exists = (new FileInfo(filename).Exists);
-                    if (exists && Common.State.NCAccessProtect[0])
+                    if (exists && Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.DiskLocalWrite])
                     {
                         VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;
@@ -1143,7 +1143,7 @@ namespace SyroNex
 
         public override void ImportNcFile(string filename)
         {
-            if (AlnoTo.Common.State.NCAccessProtect[6])
+            if (AlnoTo.Common.State.NCAccessProtect[(int)AlnoTo.Common.CommonConst.NcAccessProtectIndex.MacroVariable])
             {
                 TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc06_MAC);
                 return;
