@@ -353,24 +353,24 @@ namespace SELRADOR.InputCtrl
         private int DropDownWidth(ComboBox myCombo)
         {
             int maxWidth = 0;
-            int temp = 0;
-            Label label1 = new Label();
+            int itemWidth = 0;
+            Label measureLabel = new Label();
 
-            foreach (var obj in myCombo.Items)
+            foreach (var item in myCombo.Items)
             {
-                if (obj is ComboListItemBase)
+                if (item is ComboListItemBase)
                 {
-                    var asd = (ComboListItemBase)obj;
+                    var listItem = (ComboListItemBase)item;
 
-                    label1.Text = asd.Val.ToString();
-                    temp = label1.PreferredWidth;
-                    if (temp > maxWidth)
+                    measureLabel.Text = listItem.Val.ToString();
+                    itemWidth = measureLabel.PreferredWidth;
+                    if (itemWidth > maxWidth)
                     {
-                        maxWidth = temp;
+                        maxWidth = itemWidth;
                     }
                 }
             }
-            label1.Dispose();
+            measureLabel.Dispose();
 
             return maxWidth;
         }
