@@ -290,9 +290,9 @@ namespace SELRADOR.MachinePostProc
                             }
                             else
                             {
-                                string str = "N542 " + axN + " " + lorleToLang.Axis + " S" + tmpVal + " " + lorleToLang.SpindleConnection;
+                                string message = "N542 " + axN + " " + lorleToLang.Axis + " S" + tmpVal + " " + lorleToLang.SpindleConnection;
 
-                                myMessage.SetMessage("MachineData", str, 151);
+                                myMessage.SetMessage("MachineData", message, 151);
                             }
                         }
                         else
@@ -301,8 +301,8 @@ namespace SELRADOR.MachinePostProc
                             // rotary axes are skipped without a message.
                             if (axN.StartsWith("C") || axN.StartsWith("B"))
                             {
-                                string str = "N542 " + axN + " " + lorleToLang.Axis + " " + lorleToLang.SpindleConnectionMissing;
-                                myMessage.SetMessageLogState(myMessage.MyMessageVals.SpindleConnectionMissing, "MachineData", str);
+                                string message = "N542 " + axN + " " + lorleToLang.Axis + " " + lorleToLang.SpindleConnectionMissing;
+                                myMessage.SetMessageLogState(myMessage.MyMessageVals.SpindleConnectionMissing, "MachineData", message);
                             }
                         }
                     }
@@ -383,8 +383,8 @@ namespace SELRADOR.MachinePostProc
 
         private static void SetDoubleRotAxSpindle(string axName, string alreadyUsedAxName, Int64 sInd)
         {
-            string str = "N542 " + axName + " " + alreadyUsedAxName + " " + lorleToLang.Axes + " " + "S" + sInd + " " + lorleToLang.SpindleConnection;
-            myMessage.SetMessage("MachineData", str, 151);
+            string message = "N542 " + axName + " " + alreadyUsedAxName + " " + lorleToLang.Axes + " " + "S" + sInd + " " + lorleToLang.SpindleConnection;
+            myMessage.SetMessage("MachineData", message, 151);
         }
 
         private static void AddFirstRotaryAxis(string axName)
