@@ -35,33 +35,33 @@ namespace SELRADOR.MachinePostProc
 
         public string GetToolProbeNCCode()
         {
-            string str = "";
-            str = str + "G1854" + " " + toolId;
+            string ncCode = "";
+            ncCode = ncCode + "G1854" + " " + toolId;
             if (h != "")
             {
-                str += "H" + h + " ";
+                ncCode += "H" + h + " ";
             }
             if (d != "")
             {
-                str += "D" + d + " ";
+                ncCode += "D" + d + " ";
             }
 
             if (isToolShift)
             {
-                str += "B" + "1" + " ";
+                ncCode += "B" + "1" + " ";
             }
             // The C word is always written last: -1 for M4 rotation, 1 otherwise. Example: toolId
             // "T3 ", h "3", no d, shift set, M4 gives "G1854 T3 H3 B1 C-1".
             if (isM4Rot)
             {
-                str += "C" + "-1";
+                ncCode += "C" + "-1";
             }
             else if (!isM4Rot)
             {
-                str += "C" + "1";
+                ncCode += "C" + "1";
             }
 
-            return str;
+            return ncCode;
         }
     }
 }
