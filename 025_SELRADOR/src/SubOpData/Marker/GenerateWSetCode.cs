@@ -19,10 +19,10 @@ namespace SELRADOR.SubOpData.Marker
             {
                 // The bracket index is AxBaseZ plus one, so 2 gives 3.
                 ++index;
-                string str0 = "G54.1 ";
-                if (workNr.Contains(str0))
+                string g54Prefix = "G54.1 ";
+                if (workNr.Contains(g54Prefix))
                 {
-                    workNr = workNr.Replace(str0, "");
+                    workNr = workNr.Replace(g54Prefix, "");
                 }
                 if (zVal != "")
                 {
