@@ -65,10 +65,10 @@ namespace SELRADOR.MainCtrls
                             // example, lines = 5 with one blank line among them returns at most 4
                             // entries.
                             c++;
-                            string sor1 = MyReader.ReadLine();
-                            if (sor1 != "")
+                            string line = MyReader.ReadLine();
+                            if (line != "")
                             {
-                                myCode.Add(sor1);
+                                myCode.Add(line);
                             }
                             if (lines > 0 && c == lines)
                             {
@@ -109,10 +109,10 @@ namespace SELRADOR.MainCtrls
                         while (!MyReader.EndOfStream)
                         {
                             c++;
-                            string sor1 = MyReader.ReadLine();
-                            if (sor1 != "")
+                            string line = MyReader.ReadLine();
+                            if (line != "")
                             {
-                                myCode = myCode + sor1 + "\r\n";
+                                myCode = myCode + line + "\r\n";
                             }
                             if (lines > 0 && c == lines)
                             {
