@@ -105,23 +105,23 @@ namespace SELRADOR.Forms
             selectedItems = new List<DXFLayerProp>();
             allItems = new List<DXFLayerProp>();
             // The form widens by one column width whether or not the feed column is added.
-            AddColumns(firstColumnName, 300, true, true); var ddd = 150;
-            AddColumnsCheckBox(lorleToLang.Enable, ddd);
-            Width = Width + ddd;
+            AddColumns(firstColumnName, 300, true, true); var columnWidth = 150;
+            AddColumnsCheckBox(lorleToLang.Enable, columnWidth);
+            Width = Width + columnWidth;
             if(showFeedColumn)
-                AddColumns(lorleToLang.Tool_Feed + " %", ddd, true, true);
+                AddColumns(lorleToLang.Tool_Feed + " %", columnWidth, true, true);
 
             if (dataList != null)
             {
                 foreach (string item in dataList.Keys)
                 {
-                    DataListViewItem item2 = new DataListViewItem();
-                    item2.SubItems.Add(item);
-                    item2.SubItems.Add(dataList[item].IsVisible.ToString());
+                    DataListViewItem listItem = new DataListViewItem();
+                    listItem.SubItems.Add(item);
+                    listItem.SubItems.Add(dataList[item].IsVisible.ToString());
                     // The feed is always stored as the third subitem, even when its column is not
                     // shown, because OK reads SubItems[2].
-                    item2.SubItems.Add(dataList[item].CuttingFeed.ToString());
-                    listViewVELRETOR.Items.Add(item2);
+                    listItem.SubItems.Add(dataList[item].CuttingFeed.ToString());
+                    listViewVELRETOR.Items.Add(listItem);
                 }
             }
             listViewVELRETOR.ValidatingData += ListViewVELRETOR_ValidatingData;
@@ -144,12 +144,12 @@ namespace SELRADOR.Forms
 
             foreach (var item in dataList)
             {
-                DataListViewItem item2 = new DataListViewItem();
-                item2.SubItems.Add(item.Id);
-                item2.SubItems.Add(item.UserName);
+                DataListViewItem listItem = new DataListViewItem();
+                listItem.SubItems.Add(item.Id);
+                listItem.SubItems.Add(item.UserName);
                 // Stores the flag as "1" or "0", the values the checkbox logic compares against.
-                item2.SubItems.Add(Convert.ToInt16(item.Selected).ToString());
-                listViewVELRETOR.Items.Add(item2);
+                listItem.SubItems.Add(Convert.ToInt16(item.Selected).ToString());
+                listViewVELRETOR.Items.Add(listItem);
             }
             listViewVELRETOR.ValidatingData += ListViewVELRETOR_ValidatingData;
             listViewVELRETOR.EventClickOnColumn += new DataListView.EventClickOnColumnDelegate(ListViewVELRETOR_EventClickOnColumn);
@@ -178,10 +178,10 @@ namespace SELRADOR.Forms
             // Rows follow the key order, and the keys themselves are not displayed.
             foreach (int item in dataList.Keys)
             {
-                DataListViewItem item2 = new DataListViewItem();
-                item2.SubItems.Add(dataList[item].ToString());
-                item2.SubItems.Add("1");
-                listViewVELRETOR.Items.Add(item2);
+                DataListViewItem listItem = new DataListViewItem();
+                listItem.SubItems.Add(dataList[item].ToString());
+                listItem.SubItems.Add("1");
+                listViewVELRETOR.Items.Add(listItem);
             }
             listViewVELRETOR.ValidatingData += ListViewVELRETOR_ValidatingData;
             listViewVELRETOR.EventClickOnColumn += new DataListView.EventClickOnColumnDelegate(ListViewVELRETOR_EventClickOnColumn);
@@ -489,25 +489,25 @@ namespace SELRADOR.Forms
         /// </summary>
         public void AddColumns(string text, int width, bool visible = true, bool isWriteable = false)
         {
-            DataListView.DataColumnItem item3 = new DataListView.DataColumnItem();
+            DataListView.DataColumnItem column = new DataListView.DataColumnItem();
             if (isWriteable)
-                item3.CellType = CellType.ComboBox;
-            item3.ComboList.Clear();
-            item3.ComboList.Add("True");
-            item3.Visible = visible;
-            item3.Text = text;
-            item3.Width = width;
-            item3.TextAlign = TextAlignH.Left;
-            listViewVELRETOR.Columns.Add(item3);
+                column.CellType = CellType.ComboBox;
+            column.ComboList.Clear();
+            column.ComboList.Add("True");
+            column.Visible = visible;
+            column.Text = text;
+            column.Width = width;
+            column.TextAlign = TextAlignH.Left;
+            listViewVELRETOR.Columns.Add(column);
         }
         public void AddColumnsCheckBox(string text, int width)
         {
-            DataListView.DataColumnItem item3 = new DataListView.DataColumnItem();
-            item3.Text = text;
-            item3.Width = width;
-            item3.TextAlign = TextAlignH.Left;
-            item3.CellType = CellType.CheckBox;
-            listViewVELRETOR.Columns.Add(item3);
+            DataListView.DataColumnItem column = new DataListView.DataColumnItem();
+            column.Text = text;
+            column.Width = width;
+            column.TextAlign = TextAlignH.Left;
+            column.CellType = CellType.CheckBox;
+            listViewVELRETOR.Columns.Add(column);
         }
 
         /// <summary>
