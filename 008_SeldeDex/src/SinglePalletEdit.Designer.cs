@@ -398,8 +398,8 @@ namespace SeldeDex
                         int iOptId = System.Convert.ToInt32(auxTAB[1]);
                         sText = sText.Replace('.', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
                         sText = sText.Replace(',', System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0]);
-                        double num = System.Convert.ToDouble(sText);
-                        iRes = AlnoTo.Direct.ToolManagement.SingleEditTool.testToolRow_dataDouble(iOptId - 2, num);
+                        double userDataValue = System.Convert.ToDouble(sText);
+                        iRes = AlnoTo.Direct.ToolManagement.SingleEditTool.testToolRow_dataDouble(iOptId - 2, userDataValue);
                         break;
 
                     default:
