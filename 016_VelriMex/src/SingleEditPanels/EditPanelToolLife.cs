@@ -67,10 +67,10 @@ namespace VelriMex.SingleEditPanels {
                 int iret = 0;
                 string senderName = "";
                 if (sender is VELRETORTimeSpanControl) senderName = ((VELRETORTimeSpanControl)sender).Name;
-                string[] t1 = senderName.Split(' ');
+                string[] nameParts = senderName.Split(' ');
                 bool ohneAenderung = false;
                 uint orgValue = (uint)(neuvalue.Ticks / TimeSpan.TicksPerMillisecond);
-                switch (t1[0]) {
+                switch (nameParts[0]) {
                     case "TLifeCount":
                         if (ToolTable.getToolRow_LifeCount(CartAndPotNum.ToolRow) != orgValue) ohneAenderung = true; // testen auf Änderung
                         TLifeCount.TimeValue = new DateTime(neuvalue.Ticks); // Org-Wert an das des Bedieners anpassen
@@ -132,12 +132,12 @@ namespace VelriMex.SingleEditPanels {
                     senderName = ((ComboBox)sender).Name;
                     senderText = ((ComboBox)sender).Text;
                 }
-                string[] t1 = senderName.Split(' ');
+                string[] nameParts = senderName.Split(' ');
                 bool ohneAenderung = false; // Wert noch nicht geändert
                 int iVal = 0; // for test
                 bool einGesperrterText = false;  // 有编辑时的错误    
 
-                switch (t1[0]) {
+                switch (nameParts[0]) {
                     case "LifeState":
                         iVal = Convert.ToInt32(senderText);
                         if (ToolTable.getToolRow_LifeState(CartAndPotNum.ToolRow) != iVal) { // testen auf Änderung
