@@ -25,23 +25,23 @@ namespace SELRADOR.Operations
 		/// </summary>
 		protected override List<List<InputValues>> GeometryInputList()
 		{
-			string iAddress = GeometryPanelInput.EWorkingPlaneAddress.workPlane.ToString();
-			InputValues item = new InputValues(iAddress, lorleToLang.WorkingPlane, "G430_B", lorleToLang.WorkingPlaneHelpText, InputDataTextBox.eValueType.DoubleAny);
-			string iAddress2 = GeometryPanelInput.EWorkingPlaneAddress.bottomPoint.ToString();
-			InputValues item2 = new InputValues(iAddress2, lorleToLang.BottomPoint, "G430_Z", lorleToLang.BottomPointHelpText, InputDataTextBox.eValueType.DoubleAny);
-			List<InputValues> list2 = new List<InputValues>();
-            InputValues item3 = new InputValues(myG.Pocket_Circle.NewName, lorleToLang.Geometry_Circle, "circle_Geo", lorleToLang.Geometry_CircleHelpText, InputDataTextBox.eValueType.DoubleAny);
-			list2.Add(item3);
-			InputValues item4 = new InputValues("R", lorleToLang.Geometry_Radius, "G431_R", lorleToLang.Geometry_RadiusHelpText, InputDataTextBox.eValueType.DoubleGT0);
-			list2.Add(item4);
-			list2.Add(item);
-			list2.Add(item2);
-			List<List<InputValues>> list3 = new List<List<InputValues>>();
+			string workPlaneAddress = GeometryPanelInput.EWorkingPlaneAddress.workPlane.ToString();
+			InputValues zeroPointPlane = new InputValues(workPlaneAddress, lorleToLang.WorkingPlane, "G430_B", lorleToLang.WorkingPlaneHelpText, InputDataTextBox.eValueType.DoubleAny);
+			string bottomPointAddress = GeometryPanelInput.EWorkingPlaneAddress.bottomPoint.ToString();
+			InputValues zeroPointDepth = new InputValues(bottomPointAddress, lorleToLang.BottomPoint, "G430_Z", lorleToLang.BottomPointHelpText, InputDataTextBox.eValueType.DoubleAny);
+			List<InputValues> circleGroup = new List<InputValues>();
+            InputValues circleInput = new InputValues(myG.Pocket_Circle.NewName, lorleToLang.Geometry_Circle, "circle_Geo", lorleToLang.Geometry_CircleHelpText, InputDataTextBox.eValueType.DoubleAny);
+			circleGroup.Add(circleInput);
+			InputValues radiusInput = new InputValues("R", lorleToLang.Geometry_Radius, "G431_R", lorleToLang.Geometry_RadiusHelpText, InputDataTextBox.eValueType.DoubleGT0);
+			circleGroup.Add(radiusInput);
+			circleGroup.Add(zeroPointPlane);
+			circleGroup.Add(zeroPointDepth);
+			List<List<InputValues>> geometryGroups = new List<List<InputValues>>();
 			if (!MachinePostProc.myParams.OnlyFeatureGeometries)
 			{
-				list3.Add(list2);
+				geometryGroups.Add(circleGroup);
 			}
-			return list3;
+			return geometryGroups;
 		}
 
 		public HelicalOperation(OperationsCtor iOpData)
@@ -60,20 +60,20 @@ namespace SELRADOR.Operations
 			AddInputPanel(patternPanelInput);
 			// The initial enable state of each machining panel comes from the post-processor
 			// parameters, not from the operation.
-			bool enable = MachinePostProc.myParams.PocketRoughAct;
-            HelicalRoughingPanelInput helicalRoughingPanelInput = new HelicalRoughingPanelInput(new SubPanelCtor("G435", lorleToLang.Rough_HelpText, lorleToLang.Rough_Name, isOnVision: true, enable, iOpData));
+			bool addRoughing = MachinePostProc.myParams.PocketRoughAct;
+            HelicalRoughingPanelInput helicalRoughingPanelInput = new HelicalRoughingPanelInput(new SubPanelCtor("G435", lorleToLang.Rough_HelpText, lorleToLang.Rough_Name, isOnVision: true, addRoughing, iOpData));
 			helicalRoughingPanelInput.MyIcon = "RoughingG435";
 			AddInputPanel(helicalRoughingPanelInput);
-			bool enable2 = MachinePostProc.myParams.PocketBottomAct;
-            HelicalBottomPanelInput helicalBottomPanelInput = new HelicalBottomPanelInput(new SubPanelCtor("G436", lorleToLang.BottomFinishHelpText, lorleToLang.BottomFinishName, isOnVision: true, enable2, iOpData));
+			bool addBottom = MachinePostProc.myParams.PocketBottomAct;
+            HelicalBottomPanelInput helicalBottomPanelInput = new HelicalBottomPanelInput(new SubPanelCtor("G436", lorleToLang.BottomFinishHelpText, lorleToLang.BottomFinishName, isOnVision: true, addBottom, iOpData));
 			helicalBottomPanelInput.MyIcon = "BottomFinishG436";
 			AddInputPanel(helicalBottomPanelInput);
-			bool enable3 = MachinePostProc.myParams.PocketSideAct;
-            HelicalSidePanelInput helicalSidePanelInput = new HelicalSidePanelInput(new SubPanelCtor("G437", lorleToLang.SideFinishHelpText, lorleToLang.SideFinishName, isOnVision: true, enable3, iOpData));
+			bool addSide = MachinePostProc.myParams.PocketSideAct;
+            HelicalSidePanelInput helicalSidePanelInput = new HelicalSidePanelInput(new SubPanelCtor("G437", lorleToLang.SideFinishHelpText, lorleToLang.SideFinishName, isOnVision: true, addSide, iOpData));
 			helicalSidePanelInput.MyIcon = "SideFinishG437";
 			AddInputPanel(helicalSidePanelInput);
-			bool enable4 = MachinePostProc.myParams.PocketChamferAct;
-            SubOpData.PocketPanelInputListItem.PocketChamferPanelInput pocketChamferPanelInput = new SubOpData.PocketPanelInputListItem.PocketChamferPanelInput(new SubPanelCtor("G438", lorleToLang.ChamferHelpText, lorleToLang.ChamferName, isOnVision: true, enable4, iOpData));
+			bool addChamfer = MachinePostProc.myParams.PocketChamferAct;
+            SubOpData.PocketPanelInputListItem.PocketChamferPanelInput pocketChamferPanelInput = new SubOpData.PocketPanelInputListItem.PocketChamferPanelInput(new SubPanelCtor("G438", lorleToLang.ChamferHelpText, lorleToLang.ChamferName, isOnVision: true, addChamfer, iOpData));
 			pocketChamferPanelInput.MyIcon = "ChampferG438";
 			AddInputPanel(pocketChamferPanelInput);
 		}
