@@ -24,25 +24,25 @@ namespace SELRADOR.Operations
 		/// </summary>
 		protected override List<List<InputValues>> GeometryInputList()
 		{
-			string iAddress = GeometryPanelInput.EWorkingPlaneAddress.workPlane.ToString();
-			InputValues item = new InputValues(iAddress, lorleToLang.WorkingPlane, "G430_B", lorleToLang.WorkingPlaneHelpText, InputDataTextBox.eValueType.DoubleAny);
-			string iAddress2 = GeometryPanelInput.EWorkingPlaneAddress.bottomPoint.ToString();
-			InputValues item2 = new InputValues(iAddress2, lorleToLang.BottomPoint, "G430_Z", lorleToLang.BottomPointHelpText, InputDataTextBox.eValueType.DoubleAny);
-			List<InputValues> list2 = new List<InputValues>();
-            InputValues item3 = new InputValues(myG.Step_Circle.NewName, lorleToLang.Geometry_Circle, "circle_Geo", lorleToLang.Geometry_CircleHelpText, InputDataTextBox.eValueType.DoubleAny);
-			list2.Add(item3);
-			InputValues item4 = new InputValues("O", lorleToLang.StartingRadius, "G431_O", lorleToLang.Geometry_RadiusHelpText, InputDataTextBox.eValueType.DoubleGT0);
-			list2.Add(item4);
-			InputValues item5 = new InputValues("R", lorleToLang.FinishedRadius, "G431_R", lorleToLang.Geometry_RadiusHelpText, InputDataTextBox.eValueType.DoubleGT0);
-			list2.Add(item5);
-			list2.Add(item);
-			list2.Add(item2);
-			List<List<InputValues>> list3 = new List<List<InputValues>>();
+			string workPlaneAddress = GeometryPanelInput.EWorkingPlaneAddress.workPlane.ToString();
+			InputValues zeroPointPlane = new InputValues(workPlaneAddress, lorleToLang.WorkingPlane, "G430_B", lorleToLang.WorkingPlaneHelpText, InputDataTextBox.eValueType.DoubleAny);
+			string bottomPointAddress = GeometryPanelInput.EWorkingPlaneAddress.bottomPoint.ToString();
+			InputValues zeroPointDepth = new InputValues(bottomPointAddress, lorleToLang.BottomPoint, "G430_Z", lorleToLang.BottomPointHelpText, InputDataTextBox.eValueType.DoubleAny);
+			List<InputValues> circleGroup = new List<InputValues>();
+            InputValues circleInput = new InputValues(myG.Step_Circle.NewName, lorleToLang.Geometry_Circle, "circle_Geo", lorleToLang.Geometry_CircleHelpText, InputDataTextBox.eValueType.DoubleAny);
+			circleGroup.Add(circleInput);
+			InputValues startRadiusInput = new InputValues("O", lorleToLang.StartingRadius, "G431_O", lorleToLang.Geometry_RadiusHelpText, InputDataTextBox.eValueType.DoubleGT0);
+			circleGroup.Add(startRadiusInput);
+			InputValues finishRadiusInput = new InputValues("R", lorleToLang.FinishedRadius, "G431_R", lorleToLang.Geometry_RadiusHelpText, InputDataTextBox.eValueType.DoubleGT0);
+			circleGroup.Add(finishRadiusInput);
+			circleGroup.Add(zeroPointPlane);
+			circleGroup.Add(zeroPointDepth);
+			List<List<InputValues>> geometryGroups = new List<List<InputValues>>();
 			if (!MachinePostProc.myParams.OnlyFeatureGeometries)
 			{
-				list3.Add(list2);
+				geometryGroups.Add(circleGroup);
 			}
-			return list3;
+			return geometryGroups;
 		}
 
 		public HelicalStepOperation(OperationsCtor iOpData)
@@ -61,20 +61,20 @@ namespace SELRADOR.Operations
 			PatternPanelInput patternPanelInput = new PatternPanelInput(new SubPanelCtor("square", lorleToLang.PatternHelpText, lorleToLang.Pattern, isOnVision: false, enable: true, iOpData), PatternPanelInput.eOperationType.Default);
 			patternPanelInput.MyIcon = "pattern";
 			AddInputPanel(patternPanelInput);
-			bool enable = MachinePostProc.myParams.StepRoughAct;
-            HelicalStepRoughingPanelInput helicalStepRoughingPanelInput = new HelicalStepRoughingPanelInput(new SubPanelCtor("G435", lorleToLang.Rough_HelpText, lorleToLang.Rough_Name, isOnVision: true, enable, iOpData));
+			bool addRoughing = MachinePostProc.myParams.StepRoughAct;
+            HelicalStepRoughingPanelInput helicalStepRoughingPanelInput = new HelicalStepRoughingPanelInput(new SubPanelCtor("G435", lorleToLang.Rough_HelpText, lorleToLang.Rough_Name, isOnVision: true, addRoughing, iOpData));
 			helicalStepRoughingPanelInput.MyIcon = "RoughingG435";
 			AddInputPanel(helicalStepRoughingPanelInput);
-			bool enable2 = MachinePostProc.myParams.StepBottomAct;
-            HelicalStepBottomPanelInput helicalStepBottomPanelInput = new HelicalStepBottomPanelInput(new SubPanelCtor("G436", lorleToLang.BottomFinishHelpText, lorleToLang.BottomFinishName, isOnVision: true, enable2, iOpData));
+			bool addBottom = MachinePostProc.myParams.StepBottomAct;
+            HelicalStepBottomPanelInput helicalStepBottomPanelInput = new HelicalStepBottomPanelInput(new SubPanelCtor("G436", lorleToLang.BottomFinishHelpText, lorleToLang.BottomFinishName, isOnVision: true, addBottom, iOpData));
 			helicalStepBottomPanelInput.MyIcon = "BottomFinishG436";
 			AddInputPanel(helicalStepBottomPanelInput);
-			bool enable3 = MachinePostProc.myParams.StepSideAct;
-            HelicalStepSidePanelInput helicalStepSidePanelInput = new HelicalStepSidePanelInput(new SubPanelCtor("G437", lorleToLang.SideFinishHelpText, lorleToLang.SideFinishName, isOnVision: true, enable3, iOpData));
+			bool addSide = MachinePostProc.myParams.StepSideAct;
+            HelicalStepSidePanelInput helicalStepSidePanelInput = new HelicalStepSidePanelInput(new SubPanelCtor("G437", lorleToLang.SideFinishHelpText, lorleToLang.SideFinishName, isOnVision: true, addSide, iOpData));
 			helicalStepSidePanelInput.MyIcon = "SideFinishG437";
 			AddInputPanel(helicalStepSidePanelInput);
-			bool enable4 = MachinePostProc.myParams.StepChamferAct;
-            SubOpData.StepPanelInputListItem.StepChamferPanelInput stepChamferPanelInput = new SubOpData.StepPanelInputListItem.StepChamferPanelInput(new SubPanelCtor("G438", lorleToLang.ChamferHelpText, lorleToLang.ChamferName, isOnVision: true, enable4, iOpData));
+			bool addChamfer = MachinePostProc.myParams.StepChamferAct;
+            SubOpData.StepPanelInputListItem.StepChamferPanelInput stepChamferPanelInput = new SubOpData.StepPanelInputListItem.StepChamferPanelInput(new SubPanelCtor("G438", lorleToLang.ChamferHelpText, lorleToLang.ChamferName, isOnVision: true, addChamfer, iOpData));
 			stepChamferPanelInput.MyIcon = "ChampferG438";
 			AddInputPanel(stepChamferPanelInput);
 		}
