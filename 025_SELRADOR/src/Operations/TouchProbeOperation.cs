@@ -21,25 +21,25 @@ namespace SELRADOR.Operations
 
 		protected override List<List<InputValues>> GeometryInputList()
 		{
-			string iAddress = GeometryPanelInput.EWorkingPlaneAddress.workPlane.ToString();
-			InputValues item = new InputValues(iAddress, lorleToLang.WorkingPlane, "G430_B", lorleToLang.WorkingPlaneHelpText, InputDataTextBox.eValueType.DoubleAny);
-			string iAddress2 = GeometryPanelInput.EWorkingPlaneAddress.bottomPoint.ToString();
-			InputValues item2 = new InputValues(iAddress2, lorleToLang.BottomPoint, "G430_Z", lorleToLang.BottomPointHelpText, InputDataTextBox.eValueType.DoubleAny);
-			List<InputValues> list = new List<InputValues>();
+			string workPlaneAddress = GeometryPanelInput.EWorkingPlaneAddress.workPlane.ToString();
+			InputValues zeroPointPlane = new InputValues(workPlaneAddress, lorleToLang.WorkingPlane, "G430_B", lorleToLang.WorkingPlaneHelpText, InputDataTextBox.eValueType.DoubleAny);
+			string bottomPointAddress = GeometryPanelInput.EWorkingPlaneAddress.bottomPoint.ToString();
+			InputValues zeroPointDepth = new InputValues(bottomPointAddress, lorleToLang.BottomPoint, "G430_Z", lorleToLang.BottomPointHelpText, InputDataTextBox.eValueType.DoubleAny);
+			List<InputValues> circleGroup = new List<InputValues>();
 			// The geometry id is the fixed word G1110 and the size is entered as diameter D,
 			// whereas the other circle operations take a radius.
-			InputValues item3 = new InputValues("G1110", lorleToLang.Geometry_Circle, "circle_Geo", lorleToLang.Geometry_CircleHelpText, InputDataTextBox.eValueType.DoubleAny);
-			list.Add(item3);
-			InputValues item4 = new InputValues("D", lorleToLang.Stock_Diameter, "G431_R", lorleToLang.Geometry_RadiusHelpText, InputDataTextBox.eValueType.DoubleGT0);
-			list.Add(item4);
-			list.Add(item);
-			list.Add(item2);
-			List<List<InputValues>> list2 = new List<List<InputValues>>();
+			InputValues circleInput = new InputValues("G1110", lorleToLang.Geometry_Circle, "circle_Geo", lorleToLang.Geometry_CircleHelpText, InputDataTextBox.eValueType.DoubleAny);
+			circleGroup.Add(circleInput);
+			InputValues diameterInput = new InputValues("D", lorleToLang.Stock_Diameter, "G431_R", lorleToLang.Geometry_RadiusHelpText, InputDataTextBox.eValueType.DoubleGT0);
+			circleGroup.Add(diameterInput);
+			circleGroup.Add(zeroPointPlane);
+			circleGroup.Add(zeroPointDepth);
+			List<List<InputValues>> geometryGroups = new List<List<InputValues>>();
 			if (!MachinePostProc.myParams.OnlyFeatureGeometries)
 			{
-				list2.Add(list);
+				geometryGroups.Add(circleGroup);
 			}
-			return list2;
+			return geometryGroups;
 		}
 
 		public TouchProbeOperation(OperationsCtor iOpData)
