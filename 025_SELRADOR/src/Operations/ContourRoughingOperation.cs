@@ -50,9 +50,9 @@ namespace SELRADOR.Operations
 			// pattern index moves from 1 to 2.
 			if (State.CheckOption(10, 15, 3))
 			{
-				ContourPanelInput contourPanelInput2 = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Step_DefaultName, lorleToLang.Step_DefaultName, isOnVision: true, enable: true, iOpData), -1, false, true);
-				contourPanelInput2.MyIcon = "geometry";
-				InputPanelList.Insert(1, contourPanelInput2);
+				ContourPanelInput stepContourPanelInput = new ContourPanelInput(new SubPanelCtor(DXFPanelInput.dxfHelpIMG, lorleToLang.Step_DefaultName, lorleToLang.Step_DefaultName, isOnVision: true, enable: true, iOpData), -1, false, true);
+				stepContourPanelInput.MyIcon = "geometry";
+				InputPanelList.Insert(1, stepContourPanelInput);
 				patternIndex++;
 			}
 			PatternPanelInput patternPanelInput = new PatternPanelInput(new SubPanelCtor("square", lorleToLang.PatternHelpText, lorleToLang.Pattern, isOnVision: false, enable: true, iOpData), PatternPanelInput.eOperationType.Contour);
