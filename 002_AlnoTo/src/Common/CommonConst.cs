@@ -5,7 +5,7 @@ namespace AlnoTo.Common
 {
     public static class CommonConst
     {
-        /// <summary>Index into State.NCAccessProtect; 0 and 6 inferred from FVar500/FVarAll, which index it directly.</summary>
+        /// <summary>Index into State.NCAccessProtect: 0 guards writing to the local disk, 6 the macro variables (as the messages that the screens show on them read).</summary>
         public enum NcAccessProtectIndex
         {
             DiskLocalWrite = 0,
