@@ -1628,7 +1628,7 @@ namespace TelmeDor
 							}
 							gWord = this.textBox.SelectedText;
 							char[] trimChars = new char[0];
-							gWord = this.textBox.SelectedText.TrimEnd(trimChars);
+							gWord = gWord.TrimEnd(trimChars);
 						}
 						else
 						{
