@@ -69,6 +69,7 @@ namespace ScrollableControl
         public void FireMouseDown(MouseEventArgs e) { OnMouseDown(e); }
         public void FireMouseMove(MouseEventArgs e) { OnMouseMove(e); }
         public void FireMouseUp(MouseEventArgs e) { OnMouseUp(e); }
+        public void FireClick(EventArgs e) { OnClick(e); }
         public void FireDoubleClick(EventArgs e) { OnDoubleClick(e); }
         public void FireOnKeyDown(KeyEventArgs e) { OnKeyDown(e); }
         public void FireOnKeyUp(KeyEventArgs e) { OnKeyUp(e); }

@@ -343,7 +343,7 @@ namespace ScrollableControl
                 }
                 else
                 {
-                    ((MyScrollableControl)Parent).FireDoubleClick(e);
+                    ((MyScrollableControl)Parent).FireClick(e);
                 }
             }
         }
@@ -397,6 +397,10 @@ namespace ScrollableControl
                 {
                     TelmeDor.Config.Debug.Write("se.OnDoubleClick " + item);
                     item.OnDoubleClick();
+                }
+                else
+                {
+                    ((MyScrollableControl)Parent).FireDoubleClick(e);
                 }
             }
         }

@@ -226,5 +226,26 @@ namespace Panel.Tests.MelbeDorTests
                 Assert.Same(ladder.Elements[5, 4], ladder.YellowFocused);
             }
         }
+
+        [Fact]
+        public void ClickBesideTheCellsIsTheDiagramsClickAndOnlyADoubleClickItsDoubleClick()
+        {
+            using (LadderDiagramCtrl ladder = new LadderDiagramCtrl())
+            {
+                int clicks = 0, doubleClicks = 0;
+                ladder.Click += delegate { clicks++; };
+                ladder.DoubleClick += delegate { doubleClicks++; };
+                // a touch right of the last column: no element takes it
+                var beside = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, ladder.GetArraySizeX() * ladder.bmpSize + 3, 3, 0);
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", flags).Invoke(ladder.ClientArea, new object[] { beside });
+                typeof(System.Windows.Forms.Control).GetMethod("OnClick", flags).Invoke(ladder.ClientArea, new object[] { System.EventArgs.Empty });
+                Assert.Equal(1, clicks);
+                Assert.Equal(0, doubleClicks);
+
+                typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", flags).Invoke(ladder.ClientArea, new object[] { System.EventArgs.Empty });
+                Assert.Equal(1, doubleClicks);
+            }
+        }
     }
 }
