@@ -166,7 +166,7 @@ namespace ServiceApps
       ChSourcePick.BorderStyle = BorderStyle.FixedSingle;
 
       VELRETORLabel[] labCh = new VELRETORLabel[] { labelCh1color, labelCh2color, labelCh3color, labelCh4color, labelCh5color, labelCh6color, labelCh7color, labelCh8color };
-      for (int ch = 0; ch < 8; ch++)
+      for (int ch = 0; ch < 8 && ch < this.maxCh; ch++)
       {
         Color ccolor = oscilloscopeCtrl1.channels[ch].Color;
         double sum = 0.2126 * ccolor.R + 0.7152 * ccolor.G + 0.0722 * ccolor.B;

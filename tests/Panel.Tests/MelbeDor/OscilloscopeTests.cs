@@ -194,5 +194,21 @@ namespace Panel.Tests.MelbeDorTests
             string header = File.ReadAllLines(csv)[0];
             Assert.StartsWith("\" (_ Offset:0 Div:4)\";", header);
         }
+
+        [Fact]
+        public void StyleIsSetOnAScopeOfFourChannels()
+        {
+            using (NewOscilloscopeForm scope = new NewOscilloscopeForm())
+            {
+                // the scope's default of four channels (the stand-in's kernel answers eight)
+                object ctrl = Field<object>(scope, "oscilloscopeCtrl1");
+                FieldInfo channels = ctrl.GetType().GetField("channels");
+                Array eight = (Array)channels.GetValue(ctrl), four = Array.CreateInstance(eight.GetType().GetElementType(), 4);
+                Array.Copy(eight, four, 4);
+                channels.SetValue(ctrl, four);
+                typeof(NewOscilloscopeForm).GetField("maxCh", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(scope, 4);
+                Assert.Null(Record.Exception(() => scope.SetFormStyle()));
+            }
+        }
     }
 }
