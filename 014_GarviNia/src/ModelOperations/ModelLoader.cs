@@ -46,9 +46,10 @@ namespace GarviNia.ModelOperations
                 int mode = 0;
                 LoaderNC ld = new LoaderNC();
                 bool waiting = true;
+                int waitCnt = 0;
 
                 fb.SetMessage("Initializing...", "Waiting for NCReady signal");
-                while (!Common.State.NcReady && waiting) { Thread.Sleep(500); } // 500 ms
+                while (!Common.State.NcReady && waiting) { Thread.Sleep(500); waiting = ++waitCnt < 120; } // 500 ms, 60 s at most
                 if (!waiting) { fb.ClearMessage(); ld.Failed(-2); return ld; }
 
                 waiting = false;
