@@ -203,10 +203,10 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
             {
                 if (RootElement != null)
                 {
+                    ActiveItem = RootElement;
                     UpdateStatusList();
                     ResetMenuProgress();
                     PathHistory.Clear();
-                    ActiveItem = RootElement;
                     ActiveItem.ShowNext();
                 }
             }

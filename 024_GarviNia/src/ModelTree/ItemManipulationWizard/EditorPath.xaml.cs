@@ -280,11 +280,11 @@ namespace GarviNia.ModelTree.ItemManipulationWizard
         {
             if (RootElement is IMenuItem)
             {
+                ActiveUI = RootElement;
                 UpdateStatusList();
                 ResetMenuProgress();
                 PathHistory.Clear();
 
-                ActiveUI = RootElement;
                 (ActiveUI as IMenuItem).Show();
             }
         }
