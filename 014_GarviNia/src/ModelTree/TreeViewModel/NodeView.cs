@@ -175,7 +175,7 @@ namespace GarviNia.ModelTree.TreeViewModel
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return CustomID.GetHashCode() ^ (TechnicalName?.GetHashCode() ?? 0);
         }
         #region Events
         #region OnPropertyChanged
