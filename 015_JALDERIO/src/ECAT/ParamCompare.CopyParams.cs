@@ -344,7 +344,7 @@ namespace JALDERIO.ECAT
             { return null; }
         }
         //SoE Paraméterből Parancsok
-        public static bool soeParamToInitCmd(tSoEParam iParam, Transitions iTransiton, out MBDataHeader oHead, byte[] oData)
+        public static bool soeParamToInitCmd(tSoEParam iParam, Transitions iTransiton, out MBDataHeader oHead, out byte[] oData)
         {
             try
             {

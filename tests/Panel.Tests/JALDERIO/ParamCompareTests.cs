@@ -180,5 +180,15 @@ namespace Panel.Tests.JALDERIOTests
 
             Assert.Equal(new[] { "9" }, OpenLegacy(file).Single(p => p.GetIDNNum() == 0x8000 + 20).GetData());
         }
+
+        // A parameter made into a startup command: the write command of its IDN comes with the parameter's value.
+        [Fact]
+        public void SoEParamToInitCmd_GivesWriteCommandWithValue()
+        {
+            object[] args = { Param(0x8000 + 85, 100), Transitions.PS, null, null };
+            Assert.True((bool)typeof(ParamCompare).GetMethod("soeParamToInitCmd").Invoke(null, args));
+            Assert.Equal(0x8000 + 85, ((MailBox.MBDataHeader)args[2]).Index);
+            Assert.Equal(BitConverter.GetBytes(100u), (byte[])args[3]);
+        }
     }
 }
