@@ -2329,7 +2329,7 @@ namespace JALDERIO
                                     listAllIDNs = actualSlave.mailSoE.GetIDNList();
                                     if (listAllIDNs != null)
                                     {
-                                        if (actualSlave.mailSoE.GetSoEPar(18, checkChannelNo, ref gParS18) || actualSlave.mailSoE.GetSoEPar(19, checkChannelNo, ref gParS19))
+                                        if (actualSlave.mailSoE.GetSoEPar(18, checkChannelNo, ref gParS18) | actualSlave.mailSoE.GetSoEPar(19, checkChannelNo, ref gParS19))
                                         {
                                             if (gParS19 != null)
                                             {

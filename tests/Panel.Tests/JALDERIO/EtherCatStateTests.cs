@@ -149,5 +149,40 @@ namespace Panel.Tests.JALDERIOTests
                 AlnoTo.EtherCAT.MailBox.Close();
             }
         }
+
+        // The startup check of a drive that has both lists, S-0-0018 and S-0-0019: its first step asks the drive for both.
+        [Fact]
+        public void StartupCheck_DriveWithS18AndS19_AsksForBoth()
+        {
+            AlnoTo.EtherCAT.MailBox.Init();
+            try
+            {
+                Slave drive = new Slave("Drive", 0x1234, 1, 7, 1326, 2, 0) { Connected = true, mailProt = MailProt.SOE };
+                drive.mailSoE = new MailSoE(2, drive);
+                tSoEParam s17 = new tSoEParam(17), s18 = new tSoEParam(18), s19 = new tSoEParam(19);
+                Assert.True(s17.SetData(new byte[] { 0, 0, 0x55, 0,   4, 0, 4, 0,   18, 0, 19, 0 }, (byte)(attrReq.Attribute | attrReq.Value)));
+                System.Collections.Generic.SortedList<ushort, tSoEParam> pars = (System.Collections.Generic.SortedList<ushort, tSoEParam>)typeof(MailSoE)
+                    .GetField("paramList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drive.mailSoE);
+                pars.Add(17, s17);
+                pars.Add(18, s18);
+                pars.Add(19, s19);
+
+                using (StartupView view = new StartupView())
+                {
+                    view.SetDisEnaMenuFunc(() => { }, () => { });
+                    typeof(StartupView).GetField("actualSlave", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, drive);
+                    FieldInfo step = typeof(StartupView).GetField("stStartupCheck", BindingFlags.Instance | BindingFlags.NonPublic);
+                    step.SetValue(view, Enum.Parse(step.FieldType, "GetS17"));
+                    Call(view, "stateMachineStartupChecker");
+                }
+                Assert.Equal(commStat.Stat_Reading, s18.CommunicationState);
+                Assert.Equal(commStat.Stat_Reading, s19.CommunicationState);
+            }
+            finally
+            {
+                global::TelmeDor.NCTProgressBarBox.SetValue(100);
+                AlnoTo.EtherCAT.MailBox.Close();
+            }
+        }
     }
 }
