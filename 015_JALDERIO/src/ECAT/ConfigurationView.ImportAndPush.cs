@@ -504,13 +504,13 @@ namespace JALDERIO.ECAT
                         if ((rTmpSm = rFMMU.sm.Find(lSm => lSm.name == FMMUName.Inputs)) != null)
                         { //If there is input SM find PDO with ActualChannel Index
                             if ((rTmpPDO = rTmpSm.pdos.Find(lPdo => PDOSettingsView.GetChannelFromPDOIndex(lPdo.index) == iParamChannel)) == null)
-                                rTmpPDO = new PDO(true, "AT " + iParamChannel, (uint)(0x0010 + (iParamChannel << 12)));
+                                rTmpSm.pdos.Add(rTmpPDO = new PDO(true, "AT " + iParamChannel, (uint)(0x0010 + (iParamChannel << 12))));
                             rTmpPDO.entries = pTx;
                         }
                         if ((rTmpSm = rFMMU.sm.Find(lSm => lSm.name == FMMUName.Outputs)) != null)
                         {
                             if ((rTmpPDO = rTmpSm.pdos.Find(lPdo => PDOSettingsView.GetChannelFromPDOIndex(lPdo.index) == iParamChannel)) == null)
-                                rTmpPDO = new PDO(false, "MDT " + iParamChannel, (uint)(0x0018 + (iParamChannel << 12)));
+                                rTmpSm.pdos.Add(rTmpPDO = new PDO(false, "MDT " + iParamChannel, (uint)(0x0018 + (iParamChannel << 12))));
                             rTmpPDO.entries = pRx;
                         }
                     }

@@ -237,5 +237,41 @@ namespace Panel.Tests.JALDERIOTests
             Assert.Equal(new byte[] { 0xAB, 0x1F }, data);
             Assert.Equal(16, bitLen);
         }
+
+        // Imported PDO settings of a drive channel that has no PDO in the sync managers yet: the channel's AT and MDT
+        // PDOs are added there with the imported IDNs.
+        [Fact]
+        public void ImportSoEPdoSettings_ChannelWithoutPdo_AddsPdosToSyncManagers()
+        {
+            Slave sl = new Slave("Drive", 0x1234, 1, 7, 1326, 1, 0);
+            FMMU outputs = new FMMU("Outputs"), inputs = new FMMU("Inputs");
+            outputs.sm.Add(new SM("Outputs", 0x1800, 2));
+            inputs.sm.Add(new SM("Inputs", 0x1C00, 3));
+            sl.fmmu = new List<FMMU> { outputs, inputs };
+            List<AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader> heads = new List<AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader>
+            {
+                new AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader { Index = 0x0010, SubIndex = 1, ExtraFlag = 1 },
+                new AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader { Index = 0x0018, SubIndex = 1, ExtraFlag = 1 }
+            };
+            List<byte[]> datas = new List<byte[]> { new byte[] { 2, 0, 2, 0, 51, 0 }, new byte[] { 2, 0, 2, 0, 47, 0 } };
+            List<tSoEParam> pars = new List<tSoEParam>();
+            foreach (ushort idn in new ushort[] { 51, 47 })
+            {
+                tSoEParam p = new tSoEParam(idn);
+                Assert.True(p.SetData(new byte[] { 1, 0, 0x22, 0,   0, 0, 0, 0 }, (byte)(attrReq.Attribute | attrReq.Value)));   // 4-byte signed
+                pars.Add(p);
+            }
+            using (ConfigurationView view = new ConfigurationView())
+            {
+                Assert.Equal("", typeof(ConfigurationView).GetMethod("Push_SoE_PDOSettingsToSlave", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { sl, heads, datas, pars, 1 }));
+            }
+            PDO at = Assert.Single(inputs.sm[0].pdos);
+            Assert.Equal(0x1010u, at.index);
+            Assert.Equal(new uint[] { 51 }, at.entries.ConvertAll(e => e.index).ToArray());
+            PDO mdt = Assert.Single(outputs.sm[0].pdos);
+            Assert.Equal(0x1018u, mdt.index);
+            Assert.Equal(new uint[] { 47 }, mdt.entries.ConvertAll(e => e.index).ToArray());
+        }
     }
 }
