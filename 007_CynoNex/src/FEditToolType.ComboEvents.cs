@@ -226,8 +226,8 @@ namespace CynoNex
                         tabpageHolder.Controls.Add(btnOkStandard);
                         tabpageHolder.Controls.Add(textboxStandard);
                         tabpageHolder.Controls.Add(labelStandard);
+                        textboxStandard.Text = isoStandard[1];
                     }
-                    textboxStandard.Text = isoStandard[1];
                     tabpageHolder.ResumeLayout(false);
                     if (!blastShowHolder)
                     {

@@ -16,7 +16,8 @@ namespace Panel.Tests.CynoNexTests
 {
     /// <summary>
     /// The tool edit dialog (FEditToolType, opened from the tool tables): OK writes the tool only for a user
-    /// with the rights for it; a user without them is refused and nothing reaches the kernel.
+    /// with the rights for it; a user without them is refused and nothing reaches the kernel. A standard typed on
+    /// the holder tab stays there when the user goes to another tab and back.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class FEditToolTypeTests : IDisposable
@@ -94,6 +95,37 @@ namespace Panel.Tests.CynoNexTests
             Assert.Single(boxes);
             Assert.Contains(TelmeDor.CommonText.TextDemo, boxes[0]);
             Assert.False(File.Exists(log) && File.ReadAllLines(log).Any(l => l.StartsWith("712")));   // no tool value written
+        }
+
+        [Fact]
+        public void TheStandardTypedOnTheHolderTabStaysAfterAVisitToTheCommonTab()
+        {
+            string shown = null;
+            Exception error = null;
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    using (FEditToolType f = new FEditToolType(0, 2, 2, false))     // a turning tool: the tabs common, cutting part, holder part
+                    {
+                        TabControl tabs = (TabControl)typeof(FEditToolType).GetField("tabcontrolMain", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        Control standard = (Control)typeof(FEditToolType).GetField("textboxStandard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        GC.KeepAlive(tabs.Handle);          // the tabs tell a change of tab once they have their window
+                        tabs.SelectedIndex = 2;             // the holder tab: the standard box moves there
+                        standard.Text = "PCLNR2525M12";     // the holder's standard typed
+                        tabs.SelectedIndex = 0;             // the common tab
+                        tabs.SelectedIndex = 2;             // back on the holder tab
+                        shown = standard.Text;
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            Assert.True(t.Join(60000), "the dialog did not return");
+            if (error != null) throw new Exception(error.ToString());
+
+            Assert.Equal("PCLNR2525M12", shown);
         }
     }
 }
