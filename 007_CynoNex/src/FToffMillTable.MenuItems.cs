@@ -141,7 +141,7 @@ namespace CynoNex
                 dataListViewTable.Columns[4 + PlusCol].Visible = (visible) && (bitsVisibleColumnsM[(int)Config.ColVisibles.LGeom]);
                 dataListViewTable.Columns[5 + PlusCol].Visible = (visible) && (bitsVisibleColumnsM[(int)Config.ColVisibles.LWear]);
             }
-            else if (type == (int)Config.ColVisibles.RWear)
+            else if (type == (int)Config.ColVisibles.RSum)
             {
                 if (bMoreCell)
                 {
@@ -152,7 +152,7 @@ namespace CynoNex
                     }
                 }
             }
-            else if (type == (int)Config.ColVisibles.RSum)
+            else if (type == (int)Config.ColVisibles.RWear)
             {
                 if (bMoreCell)
                 {
@@ -163,7 +163,7 @@ namespace CynoNex
                     }
                 }
             }
-            else if (type == (int)Config.ColVisibles.RCompCur)
+            else if (type == (int)Config.ColVisibles.RCompTot)
             {
                 if (bMoreCell)
                 {
@@ -174,7 +174,7 @@ namespace CynoNex
                     }
                 }
             }
-            else if (type == (int)Config.ColVisibles.RCompTot)
+            else if (type == (int)Config.ColVisibles.RCompCur)
             {
                 if (bMoreCell)
                 {

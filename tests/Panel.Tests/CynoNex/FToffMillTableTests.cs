@@ -17,7 +17,7 @@ namespace Panel.Tests.CynoNexTests
 {
     /// <summary>
     /// The mill tool offset table screen (FToffMillTable): a length typed into a row by a user with the rights
-    /// goes to the kernel's tool offset table.
+    /// goes to the kernel's tool offset table; a column item of its menu shows or hides that item's own column.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class FToffMillTableTests : IDisposable
@@ -151,6 +151,45 @@ namespace Panel.Tests.CynoNexTests
             string[] sets = File.ReadAllLines(log).Where(l => l.StartsWith("71206 ")).ToArray();
             Assert.Contains(sets, l => l.StartsWith("71206 0 2 "));   // channel 1's own row N3, as the table reads it back
             Assert.DoesNotContain(sets, l => l.StartsWith("71206 -1 "));
+        }
+
+        [Fact]
+        public void AColumnItemOfTheMenuShowsOrHidesItsOwnColumn()
+        {
+            Exception error = null;
+            string[] texts = null;
+            bool[] visible = null;
+            FieldInfo moreCell = typeof(FToffMillTable).GetField("bMoreCell", BindingFlags.Static | BindingFlags.NonPublic);
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    moreCell.SetValue(null, true);                          // the table with the tool's data columns and their menu items
+                    using (FToffMillTable f = new FToffMillTable(0, 0, FormClassEnum.formToffMillTable, ""))
+                    {
+                        DataListView list = (DataListView)typeof(OffsetTableBase).GetField("dataListViewTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        int plus = (int)typeof(OffsetTableBase).GetProperty("PlusCol", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        f.SetControlProperties();
+                        MethodInfo item = typeof(FToffMillTable).GetMethod("SetVisibleMenuItem", BindingFlags.Instance | BindingFlags.NonPublic);
+                        // the items cutting length and shank (the menu's third and fifth column items) switched off
+                        item.Invoke(f, new object[] { (int)Config.ColVisibles.RWear, false });
+                        item.Invoke(f, new object[] { (int)Config.ColVisibles.RCompCur, false });
+                        texts = new[] { 15, 16, 18, 19 }.Select(i => list.Columns[i + plus].Text).ToArray();
+                        visible = new[] { 15, 16, 18, 19 }.Select(i => list.Columns[i + plus].Visible).ToArray();
+                        f.Close();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+                finally { moreCell.SetValue(null, false); }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(60000), "the table did not return");
+            if (error != null) throw new Exception(error.ToString());
+
+            Assert.Equal(new[] { COffset_Language.MillCutLength, COffset_Language.PhaseAngle, COffset_Language.MillShank.Replace("!", ""), COffset_Language.MillNrTeeth }, texts);
+            Assert.Equal(new[] { false, true, false, true }, visible);   // cutting length and shank hidden, the phase angle and teeth shown
         }
     }
 }
