@@ -150,9 +150,9 @@ namespace CynoNex
             if (!CUser.GetPermissions(this, 2))
             { return; }
             int noOfDefinedOff = COffsetInterface.ToolOffsetOfChannels[chIndex];
-            if (AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.Mill && AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type != Params.FormTypeEnum.MillTurn)
+            if (AlnoTo.Parameters.Params.Channel[chIndex].Type != Params.FormTypeEnum.Mill && AlnoTo.Parameters.Params.Channel[chIndex].Type != Params.FormTypeEnum.MillTurn)
             {
-                if (!(AlnoTo.Parameters.Params.Channel[this.ChannelIndex].Type == Params.FormTypeEnum.Lathe && COffsetInterface.EnabledMillLatheCorr[this.ChannelIndex]))
+                if (!(AlnoTo.Parameters.Params.Channel[chIndex].Type == Params.FormTypeEnum.Lathe && COffsetInterface.EnabledMillLatheCorr[chIndex]))
                 {
                     noOfDefinedOff = 0;
                 }

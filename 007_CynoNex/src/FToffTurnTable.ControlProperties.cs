@@ -542,9 +542,9 @@ namespace CynoNex
             }
 
 			int toolOffsetCount = COffsetInterface.ToolOffsetOfChannels[chIndex];
-			if(Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Lathe)
+			if(Params.Channel[chIndex].Type != Params.FormTypeEnum.Lathe)
 			{
-                if (Params.Channel[ChannelIndex].Type != Params.FormTypeEnum.Mill || !COffsetInterface.EnabledMillLatheCorr[ChannelIndex])
+                if (Params.Channel[chIndex].Type != Params.FormTypeEnum.Mill || !COffsetInterface.EnabledMillLatheCorr[chIndex])
                     toolOffsetCount = 0;
 			}
 			

@@ -57,5 +57,21 @@ namespace Panel.Tests.CynoNexTests
             Assert.DoesNotContain(File.ReadAllLines(log), l => l.StartsWith("10405 ") && l.Contains(" 902 "));
             Assert.Contains("back B", row);
         }
+
+        [Fact]
+        public void DeletingAllOfAMillChannelClearsNoTurningOffset()
+        {
+            FToffTurnTable table = OpenFromFolder<FToffTurnTable>("Offsets", "Tool turn 2");
+            int count = COffsetInterface.ToolOffsetOfChannels[1];
+            AlnoTo.Parameters.Params.Channel[1] = AlnoTo.Parameters.Params.Channel[1] ?? new AlnoTo.Parameters.Params.Ch();
+            AlnoTo.Parameters.Params.Channel[1].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;   // channel 2: a mill without turning offsets
+            COffsetInterface.ToolOffsetOfChannels[1] = 10;
+            File.Delete(log);
+            try { table.DeleteAll(false, 1); }
+            finally { COffsetInterface.ToolOffsetOfChannels[1] = count; }
+            table.CloseItReally();
+            // ToolCompTurnSerialize.SetToolOffsetTurn_Len (71302): no turning length set to 0
+            Assert.DoesNotContain(File.Exists(log) ? File.ReadAllLines(log) : new string[0], l => l.StartsWith("71302 "));
+        }
     }
 }
