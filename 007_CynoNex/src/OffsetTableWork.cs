@@ -227,9 +227,9 @@ namespace CynoNex
                     double value = double.NaN;
                     double Halving = 1;                                                                                         // Halbierung für Durchmesser
                     int row = dataListViewTable.CurrentRowIndex - 4;
-                    if (dataListViewTable.CurrentRowIndex == -4) row = -1;
-                    else if (dataListViewTable.CurrentRowIndex == -3) row = -4;
-                    else if (dataListViewTable.CurrentRowIndex == -1) row = -3;
+                    if (row == -4) row = -1;
+                    else if (row == -3) row = -4;
+                    else if (row == -1) row = -3;
 
                     int FirstRotCol = CViewAxisList.GetViewAxisListCount(ChannelIndex);
                     if (col < FirstRotCol)

@@ -17,7 +17,7 @@ namespace Panel.Tests.CynoNexTests
 {
     /// <summary>
     /// The work offset table screen (FWoffTable): a value typed into a cell of G54 by a user with the rights
-    /// goes to the kernel's work offset table.
+    /// goes to the kernel's work offset table; halving on the G92 row of the work table (OffsetTableWork) halves the G92 shift.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class FWoffTableTests : IDisposable
@@ -113,6 +113,42 @@ namespace Panel.Tests.CynoNexTests
             // WorkOffsetsSerialize.SetWorkOffset_Offset (71102): offset index, axis, value
             Assert.Contains("71102 0 0 12.5", sets);
             Assert.Empty(boxes);
+        }
+
+        [Fact]
+        public void HalvingOnTheG92RowOfTheWorkTableHalvesTheG92Shift()
+        {
+            Exception error = null;
+            double g92 = AlnoTo.Channel.Positions.AxPosAllData[0].NullSet;
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    CUser.CurrentUser = new CUser.usersProp("setter", 2);
+                    AlnoTo.Channel.Positions.AxPosAllData[0].NullSet = 8;   // X's G92 shift
+                    using (OffsetTableWork f = new OffsetTableWork(0, 0, FormClassEnum.WOffTable, ""))
+                    {
+                        DataListView list = (DataListView)typeof(OffsetTableBase).GetField("dataListViewTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        int plus = (int)typeof(OffsetTableBase).GetProperty("PlusCol", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        f.SetControlProperties();
+                        list.CurrentRowIndex = 3;                                     // rows: common, handwheel, G52, G92, G53, G54, ...
+                        typeof(DataListView).GetField("selectCol", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(list, plus);   // X
+                        File.Delete(log);
+                        typeof(OffsetTableWork).GetMethod("miofftblDim_Command", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
+                        f.Close();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+                finally { AlnoTo.Channel.Positions.AxPosAllData[0].NullSet = g92; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(60000), "the table did not return");
+            if (error != null) throw new Exception(error.ToString());
+
+            // ActiveToolCompSerialize.SetWorkShiftSet (70508): G92 (1), axis 0, the change from 8 to its half 4
+            Assert.Contains("70508 1 0 -4", File.ReadAllLines(log));
         }
     }
 }
