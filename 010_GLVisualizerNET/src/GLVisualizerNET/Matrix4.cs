@@ -53,13 +53,12 @@ namespace GLVisualizerNET
 		/// <param name="mx">4x4 matrix</param>
 		public Matrix4(Matrix4 mx) : this()
 		{
-			// Assigns references, not copies, so both matrices share the same column vectors and
-			// an element write through either one shows in both; the identity columns made by
-			// this() are discarded.
-			XColumn = mx.XColumn;
-			YColumn = mx.YColumn;
-			ZColumn = mx.ZColumn;
-			WColumn = mx.WColumn;
+			// Copies the column vectors, so an element write through either matrix leaves the
+			// other as it was; the identity columns made by this() are discarded.
+			XColumn = new vecH4(mx.XColumn);
+			YColumn = new vecH4(mx.YColumn);
+			ZColumn = new vecH4(mx.ZColumn);
+			WColumn = new vecH4(mx.WColumn);
 		}
 		/// <summary>
 		/// Constructor creating a rotation matrix rotating about the specified axis for a given angle
@@ -230,9 +229,8 @@ namespace GLVisualizerNET
 		public Matrix4 Inverse()
 		{
 			Matrix4 mt;
-			// inv shares the X, Y and Z columns with this matrix, but WColumn is replaced by a new
-			// object, so this matrix itself is never modified. Dropping the translation leaves
-			// only the rotation block for the transpose.
+			// inv is a copy of this matrix, so this matrix itself is never modified. Dropping the
+			// translation leaves only the rotation block for the transpose.
 			Matrix4 inv = new Matrix4(this);
 			inv.WColumn = new vecH4(0.0, 0.0, 0.0, 1.0);
 

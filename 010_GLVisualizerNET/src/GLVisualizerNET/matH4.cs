@@ -1,7 +1,7 @@
 /*
  * Homogeneous 4x4 transformation of the visualizer's scene: the columns x, y, z (rotation part)
  * and w (translation, w.W = 1), stored as in Matrix4, whose indexer, FlatMatrix and comparison it
- * shares. Unlike Matrix4, the copy constructors copy the columns, and the products return matH4.
+ * shares. Like Matrix4's, the copy constructors copy the columns, and the products return matH4.
  */
 using System;
 using System.Globalization;
