@@ -165,6 +165,14 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void ProgramSearchCarriesItsIterationNumber()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, BlockSearch.SetProgramSearch(0, 1, "O1000.nc", 0, 0, 300));
+            Assert.Equal("70801 0 1 \"O1000.nc\" 0 0 300", Assert.Single(Requests(70801)).Trim());
+        }
+
+        [Fact]
         public void TransferWhileNotConnectedFailsWithoutReachingTheKernel()
         {
             Assert.False(Interface.Connected);

@@ -176,7 +176,7 @@ namespace AlnoTo.Direct.Channel
 				this.linelength_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.linelength_Head.Length = ((ushort)(4));
 				this.iternumber_Head.Dir = InterfaceConfig.eDataDir.d_in;
-				this.iternumber_Head.Length = ((ushort)(1));
+				this.iternumber_Head.Length = ((ushort)(4));
 				this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
 				this.Return_Head.Length = ((ushort)(4));
 				this.Return_Data = 0;
