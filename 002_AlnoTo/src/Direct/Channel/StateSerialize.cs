@@ -293,6 +293,8 @@ namespace AlnoTo.Direct.Channel
                 GCodes_Head.Length = 144;
                 MCodes_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 MCodes_Head.Length = 64;
+                Timers_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                Timers_Head.Length = 40;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 4;
                 Return_Data = 0;
