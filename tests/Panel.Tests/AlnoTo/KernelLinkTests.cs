@@ -173,6 +173,15 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void LatheHolderPartValueIsSentAndTheKernelsReturnRead()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, ToolHolderLathe.SetLathePartData(0, 1, ToolHolderLathe.eToolHolderPartItem.HolderHeight, 12.5));
+            double value = -1;
+            Assert.Equal(0, ToolHolderLathe.GetLathePartData(0, 1, ToolHolderLathe.eToolHolderPartItem.HolderHeight, ref value));
+        }
+
+        [Fact]
         public void TransferWhileNotConnectedFailsWithoutReachingTheKernel()
         {
             Assert.False(Interface.Connected);

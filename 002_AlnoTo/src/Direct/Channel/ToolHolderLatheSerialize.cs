@@ -425,7 +425,7 @@ namespace AlnoTo.Direct.Channel
 
             private void Init()
             {
-                this.MethodID.NumOfParams = 4;
+                this.MethodID.NumOfParams = 5;
                 this.chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in; this.chIndex_Head.Length = 4;
                 this.offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in; this.offsetIndex_Head.Length = 4;
                 this.partIndex_Head.Dir = InterfaceConfig.eDataDir.d_in; this.partIndex_Head.Length = 4;
