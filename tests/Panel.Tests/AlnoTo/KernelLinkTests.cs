@@ -177,6 +177,7 @@ namespace Panel.Tests.AlnoToTests
         {
             Assert.True(Interface.Init());
             Assert.Equal(0, ToolHolderLathe.SetLathePartData(0, 1, ToolHolderLathe.eToolHolderPartItem.HolderHeight, 12.5));
+            Assert.Equal("71806 0 1 0 12.5", Assert.Single(Requests(71806)).Trim());
             double value = -1;
             Assert.Equal(0, ToolHolderLathe.GetLathePartData(0, 1, ToolHolderLathe.eToolHolderPartItem.HolderHeight, ref value));
         }

@@ -190,7 +190,7 @@ namespace AlnoTo.Direct.Channel
             {
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_Type;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
 
             }
 
@@ -198,7 +198,7 @@ namespace AlnoTo.Direct.Channel
             {
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_Type;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
 
             }
 
@@ -267,7 +267,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_Height;
                 this.partIndex_Data = 0;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
 
@@ -276,7 +276,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_Height;
                 this.partIndex_Data = 0;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetShaftLength()
@@ -284,7 +284,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ShaftLength;
                 this.partIndex_Data = 1;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetShaftLength()
@@ -292,7 +292,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ShaftLength;
                 this.partIndex_Data = 1;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetShaftWidth()
@@ -300,7 +300,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ShaftWidth;
                 this.partIndex_Data = 2;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetShaftWidth()
@@ -308,7 +308,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ShaftWidth;
                 this.partIndex_Data = 2;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborLength()
@@ -316,7 +316,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ArborLength;
                 this.partIndex_Data = 3;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborLength()
@@ -324,7 +324,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ArborLength;
                 this.partIndex_Data = 3;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborWidth()
@@ -332,7 +332,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ArborWidth;
                 this.partIndex_Data = 4;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborWidth()
@@ -340,7 +340,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ArborWidth;
                 this.partIndex_Data = 4;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborChamferLength()
@@ -348,7 +348,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ArborChamferLength;
                 this.partIndex_Data = 5;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborChamferLength()
@@ -356,7 +356,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ArborChamferLength;
                 this.partIndex_Data = 5;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborChamferWidth()
@@ -364,7 +364,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ArborChamferWidth;
                 this.partIndex_Data = 6;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborChamferWidth()
@@ -372,7 +372,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ArborChamferWidth;
                 this.partIndex_Data = 6;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborAngle()
@@ -380,7 +380,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ArborAngle;
                 this.partIndex_Data = 7;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborAngle()
@@ -388,7 +388,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ArborAngle;
                 this.partIndex_Data = 7;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborOverLength()
@@ -396,7 +396,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ArborOverLength;
                 this.partIndex_Data = 8;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborOverLength()
@@ -404,7 +404,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ArborOverLength;
                 this.partIndex_Data = 8;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborOverWidth()
@@ -412,7 +412,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_GetToolHolderLathe_ArborOverWidth;
                 this.partIndex_Data = 9;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborOverWidth()
@@ -420,7 +420,7 @@ namespace AlnoTo.Direct.Channel
                 Init();
                 this.MethodID.MethodID = ToolHolderLatheSerialize.M_SetToolHolderLathe_ArborOverWidth;
                 this.partIndex_Data = 9;
-                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             private void Init()
