@@ -699,7 +699,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_SetEnableAxisSimMode;
-                MethodID.NumOfParams = (byte)1;
+                MethodID.NumOfParams = (byte)2;
 
                 set_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 set_Head.Length = 1;
@@ -727,7 +727,7 @@ namespace AlnoTo.Direct.Measure
             public void Init()
             {
                 MethodID.MethodID = AxesSerialize.M_SetAxisSimMachinePosition;
-                MethodID.NumOfParams = (byte)2;
+                MethodID.NumOfParams = (byte)3;
 
                 AxNr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 AxNr_Head.Length = 4;
