@@ -72,8 +72,8 @@ namespace AlnoTo.Direct.Service
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = 4;
 
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = 4;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = 4;
                 Return_Data = -1;
             }
         }
@@ -118,8 +118,8 @@ namespace AlnoTo.Direct.Service
                 Data_head.Dir = InterfaceConfig.eDataDir.d_in;
                 Data_head.Length = 80 * 64; //rovna se velikosti pole WriteData
 
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = 4;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = 4;
                 Return_Data = -1;
             }
         }
@@ -158,8 +158,8 @@ namespace AlnoTo.Direct.Service
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = 4;
 
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = 4;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = 4;
                 Return_Data = -1;
             }
         }
