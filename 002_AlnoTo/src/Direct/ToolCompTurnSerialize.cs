@@ -454,7 +454,7 @@ namespace AlnoTo.Direct {
       st.Init();
 
       st.iOffsetType_Data = iOffsetType;
-      iArrayLen = st.iArrayLen_Data;
+      st.iArrayLen_Data = iArrayLen;
 
       if (VELRETORInternal.Interface.TransferData(ref st) == false) {
         return 0;
