@@ -183,6 +183,15 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void ToolNicknameIsAskedForNotSent()
+        {
+            Assert.True(Interface.Init());
+            string nickname = "old";
+            AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_NickName(5, ref nickname);
+            Assert.Equal("80104 5", Assert.Single(Requests(80104)).Trim());       // only the row goes in; the name comes back
+        }
+
+        [Fact]
         public void TransferWhileNotConnectedFailsWithoutReachingTheKernel()
         {
             Assert.False(Interface.Connected);

@@ -141,7 +141,7 @@ namespace AlnoTo.Direct.ToolManagement
                 n_Head.Dir = eDataDir.d_in;
                 n_Head.Length = 4;
 
-                data_Head.Dir = eDataDir.d_in;
+                data_Head.Dir = eDataDir.d_out;
                 data_Head.Length = 1024;
 
                 Return_Head.Dir = eDataDir.d_void;
