@@ -953,7 +953,7 @@ namespace INtime
         /// </summary>
         /// <param name="iLocation">Location handle</param>
         /// <param name="iNodeInfo">node info structure</param>
-        public static ushort GetRtNodeInfo(IntPtr iLocation, NTXNODEINFO iNodeInfo)
+        public static ushort GetRtNodeInfo(IntPtr iLocation, ref NTXNODEINFO iNodeInfo)
         {
             if (iNodeInfo.netId == null)
                 iNodeInfo.netId = new byte[16];
