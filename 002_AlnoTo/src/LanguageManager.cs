@@ -29,14 +29,13 @@ namespace AlnoTo
         public static void SetLanguage(string cultureName)
         {
             LanguageManager.CurrentCulture = new CultureInfo(cultureName);
+            Language.Culture = CurrentCulture;
 
             if (LanguageManager.LanguageChanged != null)
             {
                 LanguageManager.LanguageChanged(null, new EventArgs());
                 
             }
-
-            Language.Culture = CurrentCulture;
         }
 
         public static void Register(Action<CultureInfo> handler)

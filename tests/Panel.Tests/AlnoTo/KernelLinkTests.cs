@@ -192,6 +192,24 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void LanguageChangeHandlersReadTheNewLanguage()
+        {
+            System.Globalization.CultureInfo before = AlnoTo.Language.Culture, seen = null;
+            EventHandler onChange = (s, e) => seen = AlnoTo.Language.Culture;
+            AlnoTo.LanguageManager.LanguageChanged += onChange;
+            try
+            {
+                AlnoTo.LanguageManager.SetLanguage("de-DE");
+                Assert.Equal("de-DE", seen == null ? null : seen.Name);
+            }
+            finally
+            {
+                AlnoTo.LanguageManager.LanguageChanged -= onChange;
+                AlnoTo.Language.Culture = before;
+            }
+        }
+
+        [Fact]
         public void TransferWhileNotConnectedFailsWithoutReachingTheKernel()
         {
             Assert.False(Interface.Connected);
