@@ -173,6 +173,20 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void NvramReadAsksForItsRequestAndElementLength()
+        {
+            Assert.True(Interface.Init());
+            AlnoTo.Direct.Common.State.eResultVal result = new AlnoTo.Direct.Common.State.eResultVal();
+            AlnoTo.Direct.Service.NVRAM.GetRequestState(7, ref result);
+            Assert.Equal("90704 7", Assert.Single(Requests(90704)).Trim());
+
+            int[] data = new int[2];
+            byte[] crc = new byte[2];
+            AlnoTo.Direct.Service.NVRAM.GetData(7, 0, 2, ref data, ref crc);
+            Assert.Equal("90705 7 0 2 4", Assert.Single(Requests(90705)).Trim());
+        }
+
+        [Fact]
         public void LatheHolderPartValueIsSentAndTheKernelsReturnRead()
         {
             Assert.True(Interface.Init());

@@ -180,7 +180,7 @@ namespace AlnoTo.Direct.Service
                 MethodID.MethodID = M_NVGetRequestState;
                 MethodID.NumOfParams = 3;
 
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 RequestID_Head.Length = 4;
                 Result_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 Result_Head.Length = 4;
@@ -215,7 +215,7 @@ namespace AlnoTo.Direct.Service
                 MethodID.MethodID = M_NVGetDataByte;
                 MethodID.NumOfParams = 5;
 
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 RequestID_Head.Length = 4;
 
                 StartIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -223,6 +223,9 @@ namespace AlnoTo.Direct.Service
 
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = 4;
+
+                OneDataLen_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                OneDataLen_Head.Length = 4;
 
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 4;
@@ -266,7 +269,7 @@ namespace AlnoTo.Direct.Service
                 MethodID.MethodID = M_NVGetDataByte;
                 MethodID.NumOfParams = 5;
 
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 RequestID_Head.Length = 4;
 
                 StartIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -274,6 +277,9 @@ namespace AlnoTo.Direct.Service
 
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = 4;
+
+                OneDataLen_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                OneDataLen_Head.Length = 4;
 
                 Data_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 Data_Head.Length = 80 * 64;
