@@ -173,11 +173,8 @@ namespace ServiceApps
         Color fcolor = Color.White;
         if (sum > 128)
           fcolor = Color.Black;
-        if (this.maxCh > ch)
-        {
-          labCh[ch].ForeColor = fcolor;
-          labCh[ch].BackColor = ccolor;
-        }
+        labCh[ch].ForeColor = fcolor;
+        labCh[ch].BackColor = ccolor;
       }
 
       btnChTextValue.BackColor = SystemColors.ControlLight;
