@@ -206,6 +206,16 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void ProgramIntdDataCarriesItsLastToolChangeFlag()
+        {
+            Assert.True(Interface.Init());
+            string file = "";
+            int ptr = 0, len = 0, iter = 0;
+            Assert.Equal(0, BlockSearch.GetProgramIntdData(0, 3, true, ref file, ref ptr, ref len, ref iter));
+            Assert.Equal("70808 0 3 1", Assert.Single(Requests(70808)).Trim());
+        }
+
+        [Fact]
         public void LanguageChangeHandlersReadTheNewLanguage()
         {
             System.Globalization.CultureInfo before = AlnoTo.Language.Culture, seen = null;

@@ -432,7 +432,7 @@ namespace AlnoTo.Direct.Channel
 			
 			public void Init() {
 				this.MethodID.MethodID = BlockSearchSerialize.M_GetProgramIntdData;
-				this.MethodID.NumOfParams = ((byte)(6));
+				this.MethodID.NumOfParams = ((byte)(8));
 				this.ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				this.ch_Head.Length = ((ushort)(4));
 				this.ItemIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -445,8 +445,10 @@ namespace AlnoTo.Direct.Channel
 				this.IntdLineLen_Head.Length = ((ushort)(4));
 				this.IterNum_Head.Dir = InterfaceConfig.eDataDir.d_out;
 				this.IterNum_Head.Length = ((ushort)(4));
+				this.LastToolChange_Head.Dir = InterfaceConfig.eDataDir.d_in;
+				this.LastToolChange_Head.Length = ((ushort)(1));
 				this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-				this.Return_Head.Length = ((ushort)(1));
+				this.Return_Head.Length = ((ushort)(4));
 				this.Return_Data = 0;
 			}
 		}
