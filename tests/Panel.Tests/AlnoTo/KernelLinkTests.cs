@@ -206,6 +206,17 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void TraceRecordIsAskedForNotSent()
+        {
+            Assert.True(Interface.Init());
+            int time = 0;
+            string name = "";
+            double p1 = 0, p2 = 0;
+            AlnoTo.Direct.Development.Trace.GetRec(3, ref time, ref name, ref p1, ref p2);
+            Assert.Equal("100206 3", Assert.Single(Requests(100206)).Trim());     // only the record's index goes in
+        }
+
+        [Fact]
         public void ProgramIntdDataCarriesItsLastToolChangeFlag()
         {
             Assert.True(Interface.Init());

@@ -116,13 +116,13 @@ namespace AlnoTo.Direct.Development
                 MethodID.NumOfParams = 6;
                 i_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 i_Head.Length = 4;
-                Time_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                Time_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 Time_Head.Length = 4;
-                Name_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                Name_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 Name_Head.Length = 1024;
-                P1_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                P1_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 P1_Head.Length = 8;
-                P2_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                P2_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 P2_Head.Length = 8;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 1;
