@@ -206,6 +206,15 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void ToolRowUserDoubleIsAskedForNotSent()
+        {
+            Assert.True(Interface.Init());
+            double value = 1.5;
+            AlnoTo.Direct.ToolManagement.ToolTable.getToolRow_UserDouble(5, 2, ref value);
+            Assert.Equal("80118 5 2", Assert.Single(Requests(80118)).Trim());     // the row and index go in; the value comes back
+        }
+
+        [Fact]
         public void TraceRecordIsAskedForNotSent()
         {
             Assert.True(Interface.Init());

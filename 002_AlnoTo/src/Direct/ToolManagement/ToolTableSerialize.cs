@@ -530,7 +530,7 @@ namespace AlnoTo.Direct.ToolManagement
                 iIndex_Head.Dir = eDataDir.d_in;
                 iIndex_Head.Length = 4;
 
-                oData_Head.Dir = eDataDir.d_in;
+                oData_Head.Dir = eDataDir.d_out;
                 oData_Head.Length = 8;
 
                 Return_Head.Dir = eDataDir.d_ret;
