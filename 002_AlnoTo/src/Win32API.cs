@@ -169,7 +169,7 @@ namespace AlnoTo
 		[DllImport("NetApi32.dll", SetLastError = true, EntryPoint = "NetUseAdd", CharSet = CharSet.Unicode)]
 		internal static extern uint NetUseAdd(string UncServerName, uint Level, ref USE_INFO_2 Buf, out uint ParmError);
 		[DllImport("NetApi32.dll", SetLastError = true, EntryPoint = "NetUseDel", CharSet = CharSet.Unicode)]
-		internal static extern uint NetUseDel(string UncServerName, uint UseName, uint ForceCond);
+		internal static extern uint NetUseDel(string UncServerName, string UseName, uint ForceCond);
 		[DllImport("Mpr.dll", SetLastError = true, EntryPoint = "WNetAddConnection2W", CharSet = CharSet.Unicode)]
 		internal static extern uint WNetAddConnection2W(ref NETRESOURCE lpNetResource, string lpPassword, string lpUsername, uint dwFlags);
 		[DllImport("Mpr.dll", SetLastError = true, EntryPoint = "WNetCancelConnection2W", CharSet = CharSet.Unicode)]
