@@ -434,8 +434,9 @@ namespace SELRADOR.MachinePostProc
             {
                 if (RemoveBrackets(nCCode[i]).StartsWith(startTag))
                 {
+                    bool isTag = IsThisLinemyVELRETORTag(nCCode[i]);
                     nCCode[i] = RemoveBrackets(nCCode[i]);
-                    if (nCCode[i].Contains('=') && IsThisLinemyVELRETORTag(nCCode[i]))
+                    if (nCCode[i].Contains('=') && isTag)
                     {
                         foreach (KeyValuePair<string, string> addrVal in SplitLine(RemoveBrackets(nCCode[i])))
                         {
