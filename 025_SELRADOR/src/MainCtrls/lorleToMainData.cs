@@ -451,9 +451,9 @@ namespace SELRADOR.MainCtrls
 
         /// <summary>
         /// If the list is rebuilt while there are unsaved changes, the user is asked Yes/No/Cancel
-        /// first. Yes saves, and Cancel sets cancelled and stops. A non-empty fullPath is opened
-        /// directly. An empty one shows the open dialog instead. Any exception sets errorOccured
-        /// and clears isNewFileOpened instead of propagating.
+        /// first. Yes saves, and Cancel, or a Yes that saved nothing, sets cancelled and stops. A
+        /// non-empty fullPath is opened directly. An empty one shows the open dialog instead. Any
+        /// exception sets errorOccured and clears isNewFileOpened instead of propagating.
         /// </summary>
         public void OpenFile(ref string fullPath, ref bool isNewFileOpened, bool rebuildOperationList, ref bool errorOccured, ref bool cancelled)
         {
@@ -465,11 +465,12 @@ namespace SELRADOR.MainCtrls
                     if (boxData.opListData.BNoSaved)
                     {
                         DialogresultData.VELRETORDialogResultData digResData = GetWantToSaveData("", "", VELRETORMessageBoxButtons.YesNoCancel);
-                        // Any answer other than Cancel lets the open continue.
+                        // No lets the open continue, and so does Yes when the save left nothing unsaved.
                         switch (digResData)
                         {
                             case DialogresultData.VELRETORDialogResultData.Yes:
                                 SaveBtn_Click(this, new EventArgs());
+                                commandOK = !boxData.opListData.BNoSaved;
 
                                 break;
                             case DialogresultData.VELRETORDialogResultData.No:
@@ -566,8 +567,8 @@ namespace SELRADOR.MainCtrls
 
         /// <summary>
         /// A validation failure is only reported, and the save goes on. A generation failure
-        /// returns before anything is written and leaves BNoSaved set. The file is written only
-        /// when EditedFile is set.
+        /// returns before anything is written and leaves BNoSaved set. The file is written, and
+        /// BNoSaved cleared, only when EditedFile is set.
         /// </summary>
         public void SaveBtn_Click(object sender, EventArgs e)
         {
@@ -593,9 +594,9 @@ namespace SELRADOR.MainCtrls
                 fileHand.WriteNCCodeToFile(EditedFile, NCCode);
                 fileHand.ShowMessageBoxEventValue -= new lorleToMainData.ShowMessageBoxEvent(ShowMessageBoxEventFire);
                 fileHand.CallWantToSaveEventValue -= new lorleToMainData.CallWantToSaveEvent(CallWantToSaveEventFire);
+                // Reached only after generation succeeded and the file was written.
+                boxData.opListData.BNoSaved = false;
             }
-            // Reached only after generation succeeded.
-            boxData.opListData.BNoSaved = false;
         }
 
         /// <summary>

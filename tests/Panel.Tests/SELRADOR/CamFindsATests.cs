@@ -60,5 +60,25 @@ namespace Panel.Tests.SELRADORTests
             var words = new NCCodeRader().BuildNCWordList(code, 0, 2, "Pattern", ref e);
             Assert.Equal(new[] { "Id=1", "Name=Two holes", "Oper=Pattern" }, words.Select(w => w.Address + "=" + w.Value));
         }
+
+        // Open with unsaved changes and no file edited (as a new water-jet program is): Yes to the
+        // save question has no file to write to, so the open stops and the changes stay, unsaved.
+        [Fact]
+        public void YesToSaveWithNoFileEditedKeepsTheChanges()
+        {
+            NewList("FaceOperation").exportNCCode(file, false);
+            var main = NewList("PocketOperation");
+            main.boxData.opListData.BNoSaved = true;
+            main.CallWantToSaveEventValue += (object s, EventArgs a, ref DialogresultData.VELRETORDialogResultData answer, string path, string header, VELRETORMessageBoxButtons buttons) =>
+                answer = DialogresultData.VELRETORDialogResultData.Yes;
+
+            string toOpen = file;
+            bool isNew = false, error = false, cancelled = false;
+            main.OpenFile(ref toOpen, ref isNew, true, ref error, ref cancelled);
+
+            Assert.True(cancelled, "the open went on");
+            Assert.True(main.boxData.opListData.BNoSaved, "the changes count as saved");
+            Assert.Equal(new[] { "StartOperation", "PocketOperation", "EndOperation" }, Ops(main));
+        }
     }
 }
