@@ -79,7 +79,7 @@ namespace SELRADOR.SubOpData.DrillPanelInputListItem
       InputStruct I = new InputStruct("I");
 
       List<InputStruct> LTG81 = new List<InputStruct> { R, Z, P, typeInputStructWithADrill };
-      List<InputStruct> LTG83 = new List<InputStruct> { R, Z, P, Q, E, typeInputStructWithADrill };
+      List<InputStruct> LTG83 = new List<InputStruct> { R, Z, Q, E, typeInputStructWithADrill };
       List<InputStruct> LTG73 = new List<InputStruct> { R, Z, Q, E, typeInputStructWithADrill };
       List<InputStruct> LTG85 = new List<InputStruct> { R, Z, I };
 
