@@ -58,7 +58,7 @@ namespace GarviNia.ModelTree.Command
                     ccb = new CornerCBox(_jp.RotCenterCorner[1]);
                 else if (_jp.RotCenterCorner[2] != 0)
                     ccb = new CornerCBox(_jp.RotCenterCorner[2]);
-                _propVal = ccb.ToString();
+                if (ccb != null) _propVal = ccb.ToString();
             }
             else if (_jp.LabelSet)
             {

@@ -104,8 +104,9 @@ namespace GarviNia.ModelTree.Command
                     c = new CornerCBox(_jp.RotCenterCorner[1]);
                 else if (_jp.RotCenterCorner[2] != eCorner.None)
                     c = new CornerCBox(_jp.RotCenterCorner[2]);
-                // If all three corner entries are eCorner.None, c stays null and this line throws.
-                _propVal = c.ToString();
+                // If all three corner entries are eCorner.None, c stays null and the value stays
+                // empty.
+                if (c != null) _propVal = c.ToString();
             }
         }
 
