@@ -41,6 +41,7 @@ namespace WelvoNia
             var dxfClass = new DxfConverter();
             var encoding = dxfClass.GetDxfEncoding;
             var Unit_mm = true;
+            var finished = true;
 
             if (filename == null || dxfConvert == null) return;
 
@@ -69,10 +70,11 @@ namespace WelvoNia
                 catch (Exception exSave)
                 {
                     exSave.Message.ToString();
+                    finished = false;
                 }
 
             fRun = false;
-            if (!fBreak && !dxfConvert.DisposedForm) dxfConvert.InvokeReady(dxfConvert.LoadReady, true, Unit_mm, LayerList, encoding);
+            if (!fBreak && !dxfConvert.DisposedForm) dxfConvert.InvokeReady(dxfConvert.LoadReady, finished, Unit_mm, LayerList, encoding);
         }
 
         // subroutines

@@ -114,6 +114,38 @@ namespace Panel.Tests.WelvoNiaTests
             }
         }
 
+        // A drawing that another program still holds open cannot be read: its layers are not reported as loaded.
+        [Fact]
+        public void ADrawingThatCannotBeRead_IsNotReportedAsLoaded()
+        {
+            string file = WriteDrawing();
+            FileStream held = new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+            using (Form form = new Form { ClientSize = new Size(400, 300) })
+            {
+                FDXFcontrol dxf = new FDXFcontrol { Dock = DockStyle.Fill };
+                form.Controls.Add(dxf);
+                form.Show();
+                var layers = new List<bool>();
+                dxf.EventLoadDxfFile += (index, start, finished, sender) =>
+                {
+                    if (index == FDXFcontrol.ChangeIndex.LayerChange) layers.Add(finished);
+                };
+                try
+                {
+                    dxf.DxfFileRead(file);
+                    // the first report is the load's start, the second its end
+                    Assert.True(Pump(() => layers.Count > 1), "the load did not end");
+                    Assert.False(layers[1]);
+                }
+                finally
+                {
+                    form.Close();
+                    held.Dispose();
+                    File.Delete(file);
+                }
+            }
+        }
+
         // The screen starts the next run on the same worker when the last one has not yet begun (WorkRun still false)
         // or was aborted inside GDI+: two runs started together each draw while the other has left its picture alone.
         [Fact]
