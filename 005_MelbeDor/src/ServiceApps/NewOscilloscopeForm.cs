@@ -1822,7 +1822,14 @@ namespace ServiceApps
         string ext = fi.Extension.ToLower();
         if (ext == ".csv")
         {
-          this.OpenScopeData(filenames[0]);
+          try
+          {
+            this.OpenScopeData(filenames[0]);
+          }
+          catch (Exception ee)
+          {
+            VELRETORMessageBox.Show(this, PLC_Language.ServiceErrorFileOpen + ": " + ee.Message);
+          }
         }
         if (ext == ".sco")
         {

@@ -196,6 +196,20 @@ namespace Panel.Tests.MelbeDorTests
         }
 
         [Fact]
+        public void AnEmptyCsvDroppedOnTheScreenIsReportedAsNotOpened()
+        {
+            string csv = Path.Combine(tmp, "empty.csv");
+            File.WriteAllText(csv, "");
+            List<string> shown = new List<string>();
+            using (NewOscilloscopeForm scope = new NewOscilloscopeForm())
+            using (new Answerer(shown))
+            {
+                Assert.Null(Record.Exception(() => Call(scope, "OnDragDropPrivate", new string[] { csv }, 0)));
+                Assert.Single(shown);
+            }
+        }
+
+        [Fact]
         public void StyleIsSetOnAScopeOfFourChannels()
         {
             using (NewOscilloscopeForm scope = new NewOscilloscopeForm())
