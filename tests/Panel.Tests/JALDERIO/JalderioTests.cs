@@ -174,6 +174,17 @@ namespace Panel.Tests.JALDERIOTests
             Assert.Equal(new[] { "-12.345" }, p.GetData());
         }
 
+        // A parameter read with its data state is saved as its IDN, attribute, value and then the state, each whole.
+        [Fact]
+        public void SoEParam_SavedWithDataState_KeepsValueWholeAndStateAfterIt()
+        {
+            tSoEParam p = new tSoEParam(30);
+            byte[] answer = { 3, 0,   1, 0, 0x22, 0x03,   0xC7, 0xCF, 0xFF, 0xFF };   // state Set|Enabled, 4-byte signed decimal, -12345
+            Assert.True(p.SetData(answer, (byte)(attrReq.DataState | attrReq.Attribute | attrReq.Value)));
+
+            Assert.Equal(new byte[] { 30, 0,   1, 0, 0x22, 0x03,   0xC7, 0xCF, 0xFF, 0xFF,   3, 0 }, p.GetSaveData());
+        }
+
         // The IDN list of a drive (S-0-0017: a list of 2-byte IDNs with its length head) gives the drive's parameters.
         [Fact]
         public void SoEParam_IdnListAnswer_GivesIdns()
