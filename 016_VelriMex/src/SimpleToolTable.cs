@@ -292,7 +292,7 @@ namespace VelriMex
             fc.Dispose();
             if (VELRETORFontFamily != null || ((VELRETORFontFamily == null) && dataListViewAll.Font.Size > 10))
             {
-                VELRETORFont = new Font(VELRETORFontFamily, 10.5f, FontStyle.Bold);
+                VELRETORFont = new Font(VELRETORFontFamily ?? dataListViewAll.Font.FontFamily, 10.5f, FontStyle.Bold);
                 dataListViewAll.Font = VELRETORFont;
                 dataListViewManual.Font = VELRETORFont;
                 BtnCartToManual.Font = VELRETORFont;

@@ -319,6 +319,27 @@ namespace Panel.Tests.VelriMexTests
             Assert.Contains(Log(), l => l.StartsWith("80121 2 3 "));
         }
 
+        // On a desktop whose default font is larger than 10 pt (here the Mono theme's, which the forms take) the tool
+        // table opens with its lists in 10.5 pt bold.
+        [Fact]
+        public void SimpleToolTableOpensOnADesktopWithALargeDefaultFont()
+        {
+            object theme = typeof(Control).Assembly.GetType("System.Windows.Forms.ThemeEngine").GetField("theme", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            FieldInfo defaultFont = theme.GetType().BaseType.GetField("default_font", BindingFlags.Instance | BindingFlags.NonPublic);
+            object before = defaultFont.GetValue(theme);
+            defaultFont.SetValue(theme, new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 11f));
+            try
+            {
+                using (SimpleToolTable table = new SimpleToolTable())
+                {
+                    System.Drawing.Font font = Field<TelmeDor.DataListView>(table, "dataListViewAll").Font;
+                    Assert.Equal(10.5f, font.Size);
+                    Assert.True(font.Bold);
+                }
+            }
+            finally { defaultFont.SetValue(theme, before); }
+        }
+
         static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
