@@ -19,6 +19,12 @@ namespace TelmeDor
 
 		string m_fileName;
 
+		/// <summary>
+		/// The bytes that play now, pinned: an asynchronous play from memory reads them after
+		/// PlaySound returns, until the next Play stops it.
+		/// </summary>
+		static GCHandle s_playingBytes;
+
 		[DllImport("winmm.dll", SetLastError = true)]
 		[return: MarshalAs(UnmanagedType.U1)]
 		static extern bool PlaySound(
@@ -90,6 +96,7 @@ namespace TelmeDor
 					PlaySound(null, IntPtr.Zero,
 						(Flags.SND_ASYNC | Flags.SND_MEMORY));
 				}
+				if (s_playingBytes.IsAllocated) s_playingBytes.Free();
 
 				if (m_fileName != null)
 				{
@@ -106,6 +113,7 @@ namespace TelmeDor
 				}
 				else
 				{
+					s_playingBytes = GCHandle.Alloc(m_soundBytes, GCHandleType.Pinned);
 					if (Config.GetPlatformCE)
 					{
 						WCE_PlaySoundBytes(m_soundBytes, IntPtr.Zero,

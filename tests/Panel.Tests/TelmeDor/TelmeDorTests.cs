@@ -321,5 +321,29 @@ namespace Panel.Tests.TelmeDorTests
             Assert.Single(doc.GetAllElement("input"));
             Assert.StartsWith("<!DOCTYPE html><html>", doc.WriteHtmlDocument());
         }
+
+        /// <summary>Plays a sound from bytes as a button's click does: a Sound of its own, dropped after Play.</summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static WeakReference PlayFromBytes()
+        {
+            byte[] wave = new byte[64];
+            new Sound(wave).Play();
+            return new WeakReference(wave);
+        }
+
+        // A sound from memory plays on after Play returns, so its bytes stay in place until the next Play stops it.
+        [Fact]
+        public void Sound_FromBytes_KeepsItsBytesUntilTheNextPlay()
+        {
+            WeakReference wave = PlayFromBytes();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.True(wave.IsAlive);
+
+            new Sound(new byte[64]).Play();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(wave.IsAlive);
+        }
     }
 }
