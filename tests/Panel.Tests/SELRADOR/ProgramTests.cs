@@ -443,5 +443,53 @@ namespace Panel.Tests.SELRADORTests
                 .Invoke(main.boxData.opListData, new object[] { null, EventArgs.Empty, new SortedList<double, string> { { 6, Params("FeatureCombo", "1")[0] } } });
             Assert.Equal("6", Op(main, "DrillingOperation").CustomName);
         }
+
+        // A panel's start tag as the program writes it, read between two line ids: its parameters
+        // come by name and the tag's own name under Oper.
+        [Fact]
+        public void TagLineBetweenTheIdsIsReadByItsParameters()
+        {
+            var code = new List<string> { "G0 X0", "(<Pattern Id=\"1\" Name=\"Two holes\">)", "(</Pattern>)" };
+            string e = "";
+            var words = new NCCodeRader().BuildNCWordList(code, 0, 2, "Pattern", ref e);
+            Assert.Equal(new[] { "Id=1", "Name=Two holes", "Oper=Pattern" }, words.Select(w => w.Address + "=" + w.Value));
+        }
+
+        // Open with unsaved changes and no file edited (as a new water-jet program is): Yes to the
+        // save question has no file to write to, so the open stops and the changes stay, unsaved.
+        [Fact]
+        public void YesToSaveWithNoFileEditedKeepsTheChanges()
+        {
+            NewList("FaceOperation").exportNCCode(file, false);
+            var main = NewList("PocketOperation");
+            main.boxData.opListData.BNoSaved = true;
+            main.CallWantToSaveEventValue += (object s, EventArgs a, ref DialogresultData.VELRETORDialogResultData answer, string path, string header, TelmeDor.VELRETORMessageBoxButtons buttons) =>
+                answer = DialogresultData.VELRETORDialogResultData.Yes;
+
+            string toOpen = file;
+            bool isNew = false, error = false, cancelled = false;
+            main.OpenFile(ref toOpen, ref isNew, true, ref error, ref cancelled);
+
+            Assert.True(cancelled, "the open went on");
+            Assert.True(main.boxData.opListData.BNoSaved, "the changes count as saved");
+            var list = main.boxData.opListData;
+            Assert.Equal(new[] { "StartOperation", "PocketOperation", "EndOperation" }, Enumerable.Range(0, list.OperationsCount()).Select(i => list.GetThisOperation(i).myOperation.GetType().Name));
+        }
+
+        // A dwell of 0 typed for plain drilling (G81) is refused there; switched to peck drilling
+        // (G83), which hides the dwell and never writes it, the drilling is valid again.
+        [Fact]
+        public void PeckDrillingIgnoresTheHiddenDwell()
+        {
+            var drill = Op(NewList("DrillingOperation"), "DrillingOperation");
+            var type = T("SubOpData.DrillPanelInputListItem.DrillingDrillPanelInput");
+            var panel = drill.InputPanelList.First(p => p.GetType() == type);
+
+            drill.SetWindowValuesThisPanel(type, Params("Type", "G81", "Tool", "3", "Spindle", "2000", "Feed", "120", "R", "2", "Z", "-12", "P", "0"), "", false);
+            Assert.False(panel.ValidateNCCode());
+
+            drill.SetWindowValuesThisPanel(type, Params("Type", "G83", "Q", "2", "E", "1"), "", false);
+            Assert.True(panel.ValidateNCCode());
+        }
     }
 }
