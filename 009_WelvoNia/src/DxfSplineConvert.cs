@@ -645,7 +645,7 @@ namespace WelvoNia
 						ref t_xyz[] oResult,
 						double precision)
 		{
-			int err = 0;	// oResult
+			int err = 0;
 			if (splineFunc.degree == 0)
 				err = SplineCalcInit(flag, degree, knotNum, ctrlNum, knots, points);
 			if (err != 0)

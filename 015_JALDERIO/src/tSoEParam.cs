@@ -614,8 +614,7 @@ namespace JALDERIO
 
             if ((attreq & attrReq.DataState) == attrReq.DataState)
             {
-                if (rtList.Count > 0) idx = rtList.Count;
-                rtList.InsertRange(idx, BitConverter.GetBytes((ushort)this.dataSt));
+                rtList.AddRange(BitConverter.GetBytes((ushort)this.dataSt));
             }
 
             return rtList.ToArray();

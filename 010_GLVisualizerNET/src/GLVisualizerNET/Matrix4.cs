@@ -51,15 +51,10 @@ namespace GLVisualizerNET
 		/// Copy constructor
 		/// </summary>
 		/// <param name="mx">4x4 matrix</param>
-		public Matrix4(Matrix4 mx) : this()
-		{
+		public Matrix4(Matrix4 mx)
 			// Copies the column vectors, so an element write through either matrix leaves the
-			// other as it was; the identity columns made by this() are discarded.
-			XColumn = new vecH4(mx.XColumn);
-			YColumn = new vecH4(mx.YColumn);
-			ZColumn = new vecH4(mx.ZColumn);
-			WColumn = new vecH4(mx.WColumn);
-		}
+			// other as it was.
+			: this(new vecH4(mx.XColumn), new vecH4(mx.YColumn), new vecH4(mx.ZColumn), new vecH4(mx.WColumn)) { }
 		/// <summary>
 		/// Constructor creating a rotation matrix rotating about the specified axis for a given angle
 		/// </summary>

@@ -35,8 +35,7 @@ namespace GLVisualizerNET
 		public matH4(double[] flatmx) : base(flatmx) { }
 
 		/// <summary>Copy of a matrix: the columns are copied, so the two stay independent.</summary>
-		public matH4(Matrix4 mx)
-			: base(new vecH4(mx.XColumn), new vecH4(mx.YColumn), new vecH4(mx.ZColumn), new vecH4(mx.WColumn)) { }
+		public matH4(Matrix4 mx) : base(mx) { }
 
 		/// <summary>
 		/// Matrix from its text: the 16 values row by row, separated by commas, semicolons or

@@ -594,7 +594,8 @@ namespace SELRADOR.MainCtrls
                 fileHand.WriteNCCodeToFile(EditedFile, NCCode);
                 fileHand.ShowMessageBoxEventValue -= new lorleToMainData.ShowMessageBoxEvent(ShowMessageBoxEventFire);
                 fileHand.CallWantToSaveEventValue -= new lorleToMainData.CallWantToSaveEvent(CallWantToSaveEventFire);
-                // Reached only after generation succeeded and the file was written.
+                // Reached only after generation succeeded and the file was handed to
+                // WriteNCCodeToFile, which shows its own write errors.
                 boxData.opListData.BNoSaved = false;
             }
         }
