@@ -920,6 +920,40 @@ namespace CynoNex
                                     }
                                 }
                         }
+                        for (iBuf = 0; iBuf < toolSolidInnerDiameter_List.Count; iBuf++)
+                        {
+                            comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidInnerDiameter_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
+                            if (Config.NewSaveToFram)
+                                posSetDataForDB = toolSolidInnerDiameter_List[iBuf].index;
+                            else
+                                posSetDataForDB = comNomber;
+                            if (comNomber > -1)
+                                if (toolSolidInnerDiameter_List[iBuf].index < COffsetInterface.ToolOffsetOfChannels[ChannelIndex])
+                                {
+                                    if (isEqualChannel)
+                                    {
+                                        tUndoValItem = new COffset.WoffUndoVal();
+                                        tUndoValItem.ChannelIndex = ChannelIndex;
+                                        tUndoValItem.Type = COffset.UndoType.TurnTDia;
+                                        tUndoValItem.Comment = DateTime.Now.ToString("HH:mm:ss") + " " + COffset_Language.WindowCommonImp + sBuf + " <- " + filename;
+                                        tUndoValItem.OffsetNumber = toolSolidInnerDiameter_List[iBuf].index;
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolSolidLathe.GetDiameter(iChannelDB, posSetDataForDB, ref tUndoValItem.OldOffsetValue);
+                                        if (iErrLocal != 0)
+                                            MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 57 I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
+                                    }
+                                    iErrLocal = AlnoTo.Direct.Channel.ToolSolidLathe.SetDiameter(iChannelDB, posSetDataForDB, toolSolidInnerDiameter_List[iBuf].Value);
+                                    if (iErrLocal != 0)
+                                        MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 58 I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
+                                    if (isEqualChannel)
+                                    {
+                                        iErrLocal = AlnoTo.Direct.Channel.ToolSolidLathe.GetDiameter(iChannelDB, posSetDataForDB, ref tUndoValItem.NewOffsetValue);
+                                        if (iErrLocal != 0)
+                                            MiriRel.CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 57 I:" + posSetDataForDB + " ch:" + iChannelDB + " ret" + iErrLocal);
+                                        if (tUndoValItem.OldOffsetValue != tUndoValItem.NewOffsetValue)
+                                            COffset.WoffToUndoList(tUndoValItem);
+                                    }
+                                }
+                        }
                         for (iBuf = 0; iBuf < toolSolidCutLength_List.Count; iBuf++)
                         {
                             comNomber = COffset.CalGlobalToolOffsetNumber(ChannelIndex, toolSolidCutLength_List[iBuf].index, AlnoTo.Parameters.Params.FormTypeEnum.Lathe);
