@@ -97,9 +97,9 @@ namespace CynoNex
 				COffset.WoffUndoVal ourUndo = new COffset.WoffUndoVal();
 				ourUndo.ChannelIndex = ChannelIndex;
 				ourUndo.Comment = strTime1;
+				ourUndo.OffsetNumber = iTo;
 				if (IsAxisXYZ[0])
 				{
-					ourUndo.OffsetNumber = iTo;
 					ourUndo.LocalAxisNumber = 0;
 					ourUndo.OldOffsetValue = rw02;
 					ourUndo.NewOffsetValue = rw03;

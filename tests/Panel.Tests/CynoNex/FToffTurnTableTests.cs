@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CynoNex;
+using GalveNia;
 using TelmeDor;
 using VELRETORInternal;
 using Panel.Tests.ShellTests;
@@ -50,6 +51,21 @@ namespace Panel.Tests.CynoNexTests
             finally { yes.Dispose(); File.Delete(file); table.CloseItReally(); }
             // ToolSolidLatheSerialize.SetDiameter (71710): channel (no FRAM: -1), offset N3, value
             Assert.Contains("71710 -1 2 12.5", File.ReadAllLines(log));
+        }
+
+        [Fact]
+        public void ACopiedCommentIsUndoneOnTheGroupCopiedToWhenTheFirstAxisIsNotInTheTable()
+        {
+            FToffTurnTable table = OpenFromFolder<FToffTurnTable>("Offsets", "Tool turn 1");
+            CUser.usersProp user = CUser.CurrentUser;
+            CUser.CurrentUser = new CUser.usersProp("setter", 2);
+            ((bool[])typeof(FToffTurnTable).GetField("IsAxisXYZ", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table))[0] = false;   // a lathe without the first base axis
+            COffsetInterface.ToolOffsetTurn.Comment[-1, 0, true] = "from N1";
+            COffsetInterface.ToolOffsetTurn.Comment[-1, 3, true] = "";
+            try { typeof(FToffTurnTable).GetMethod("CopyGroup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { 0, 3, false }); }
+            finally { CUser.CurrentUser = user; table.CloseItReally(); }
+            // N1 copied to N4: the comment's undo entry names N4 (local 3), so that undo gives N4 its old comment back
+            Assert.Equal(3, COffset.WoffUndoList.First(u => u.Type == COffset.UndoType.TurnIComment).OffsetNumber);
         }
     }
 }
