@@ -2094,7 +2094,7 @@ namespace CynoNex
                         Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, true);
                         if (modMillLoad)
                             Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
-                        else
+                        if (!modMillLoad || COffsetInterface.EnabledMillLatheCorr[ChannelIndex])
                         {
                             Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNHOLDEROFF, true);
                             Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, true);

@@ -98,6 +98,62 @@ namespace Panel.Tests.CynoNexTests
         }
 
         [Fact]
+        public void AWearOverTheLimitOnAMillWithTurningCorrectionsRestartsTheTurningTablesItStopped()
+        {
+            List<string> boxes = new List<string>();
+            Exception error = null;
+            bool fram = Config.NewSaveToFram;
+            List<int[]> axes = new List<int[]>(COffsetInterface.TurnBaseAxisGlobal);
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    Config.NewSaveToFram = true;                                  // the tables are stopped while the tool is written
+                    COffsetInterface.EnabledMillLatheCorr[0] = true;              // a mill with turning corrections: the turn part is written too
+                    COffsetInterface.TurnBaseAxisGlobal.Clear();
+                    COffsetInterface.TurnBaseAxisGlobal.Add(new[] { 0, -1, -1 });  // its turning base axis X = axis 0
+                    AlnoTo.Parameters.Params.Axis[0] = AlnoTo.Parameters.Params.Axis[0] ?? new AlnoTo.Parameters.Params.Ax();
+                    AlnoTo.Measure.Axes.InitVariablesOnly();
+                    CUser.CurrentUser = new CUser.usersProp("setter", 2);
+                    CUser.CurrentPermis = false;
+                    using (FEditToolType f = new FEditToolType(0, 2, 2, true))
+                    {
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                        timer.Interval = 100;
+                        timer.Tick += delegate
+                        {
+                            foreach (Form box in Application.OpenForms)
+                                if (box.Visible && box is VELRETORMessageForm) { boxes.Add(box.Controls[0].Text); box.Close(); break; }
+                        };
+                        timer.Start();
+                        ((Control)typeof(FEditToolType).GetField("textXwear", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = "5";   // over the 1 mm limit
+                        File.Delete(log);
+                        typeof(FEditToolType).GetMethod("btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+                        timer.Stop();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+                finally
+                {
+                    Config.NewSaveToFram = fram;
+                    COffsetInterface.EnabledMillLatheCorr[0] = false;
+                    COffsetInterface.TurnBaseAxisGlobal.Clear();
+                    COffsetInterface.TurnBaseAxisGlobal.AddRange(axes);
+                }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            Assert.True(t.Join(60000), "OK did not return");
+            if (error != null) throw new Exception(error.ToString());
+
+            Assert.Contains(COffset_Language.TooLargeWear, Assert.Single(boxes));
+            // after the refused wear (read last: 71301) each table stopped is started again (70902, logged without its values):
+            // mill and its solid data, turn, and the turn holder and turn solid tables that the turn part stopped
+            string[] lines = File.ReadAllLines(log);
+            Assert.Equal(5, lines.Skip(Array.FindLastIndex(lines, l => l.StartsWith("71301 ")) + 1).Count(l => l == "70902"));
+        }
+
+        [Fact]
         public void TheStandardTypedOnTheHolderTabStaysAfterAVisitToTheCommonTab()
         {
             string shown = null;
