@@ -1301,6 +1301,11 @@ namespace CynoNex
                 {
                     Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLSOLIDOFF, true);
                     Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_MILLOFF, true);
+                    if (COffsetInterface.EnabledMillLatheCorr[base.ChannelIndex])
+                    {
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNOFF, true);
+                        Tables.SetToolOffset_ImportStartStop(Tables.TablesType.ID_TURNSOLIDOFF, true);
+                    }
                 }
             }
             
