@@ -211,5 +211,28 @@ namespace Panel.Tests.SELRADORTests
             var code = (List<string>)calc.GetMethod("GetThisGraphObjListGCode").Invoke(Activator.CreateInstance(calc, "X", "Y", origo), args);
             Assert.Equal(new[] { "G0 X-10 Y0", "G1 X0 Y0", "G1 X5 Y2", "G1 X10 Y5" }, code);
         }
+
+        // A profile offset 0.5 to its left (G41): right, up, back and down across its first line, then a
+        // quarter arc. The loop is cut out at the crossing, and the path ends with the arc, without going
+        // back over blocks from before the cut.
+        [Fact]
+        public void OffsetPathEndsWithItsArcOnceALoopIsCut()
+        {
+            Assert.Equal(new[] { "G1 X0 Y0.5", "G1 X6.5 Y0.5", "G1 X6.5 Y-5", "G3 I3.5 J0 X10 Y-8.5" },
+                Offset(new[] { 1.0, 0, 0 }, new[] { 1.0, 10, 0 }, new[] { 1.0, 10, 5 }, new[] { 1.0, 6, 5 }, new[] { 1.0, 6, -5 }, new[] { 3.0, 10, -9, 4, 0 }));
+        }
+
+        // The contour of blocks G, X, Y (and I, J of an arc) offset 0.5 to its left (G41), a line a block.
+        static List<string> Offset(params double[][] blocks)
+        {
+            var contour = blocks.Select(g =>
+            {
+                var l = new SortedList<string, double> { { "G", g[0] }, { "X", g[1] }, { "Y", g[2] } };
+                if (g.Length > 3) { l.Add("I", g[3]); l.Add("J", g[4]); }
+                return new ContourLine(l, ContourLine.LineType.Default);
+            }).ToList();
+            var axes = new AxesSpindles(new SortedList<string, Axis>(), "X", "Y", "Z", "U", "V", "W", "A", "B", "S1", "S2", "S3");
+            return new SimpleContour(axes).CalculateContour(contour, 0.5, true, false, false).Select(l => new NCCodeRader().JoinNCWord(l)).ToList();
+        }
     }
 }

@@ -1401,12 +1401,12 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                             }
 
                             // The l blocks between the two crossing blocks are removed by shifting
-                            // the tail left. j is moved back so jj keeps pointing at the trimmed
-                            // second block.
+                            // the rest of the buffer left, so none of them stays after the new end.
+                            // j is moved back so jj keeps pointing at the trimmed second block.
                             l = j - (i + 1);
                             OutLen -= l; //カット
                             j -= l; jj = j;
-                            for (int k = i + 1; k < OutLen; k++) OutBuf[k] = OutBuf[k + l]; //シフト
+                            for (int k = i + 1; k + l < OutMaxLen; k++) OutBuf[k] = OutBuf[k + l]; //シフト
                         }
                     }
                 }
