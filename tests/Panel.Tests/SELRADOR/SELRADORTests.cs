@@ -222,6 +222,15 @@ namespace Panel.Tests.SELRADORTests
                 Offset(new[] { 1.0, 0, 0 }, new[] { 1.0, 10, 0 }, new[] { 1.0, 10, 5 }, new[] { 1.0, 6, 5 }, new[] { 1.0, 6, -5 }, new[] { 3.0, 10, -9, 4, 0 }));
         }
 
+        // A profile with a step and a half round, offset 0.5 to its left: the round comes down across the
+        // line of the first block past that block's end, which is no crossing, so the step stays.
+        [Fact]
+        public void ArcPastTheEndOfAnEarlierLineCutsNoLoop()
+        {
+            Assert.Equal(new[] { "G1 X-10 Y0.5", "G1 X9.5 Y0.5", "G1 X9.5 Y5.5", "G1 X15 Y5.5", "G2 I0 J-5.5 X15 Y-5.5" },
+                Offset(new[] { 1.0, -10, 0 }, new[] { 1.0, 10, 0 }, new[] { 1.0, 10, 5 }, new[] { 1.0, 15, 5 }, new[] { 2.0, 15, -5, 0, -5 }));
+        }
+
         // The contour of blocks G, X, Y (and I, J of an arc) offset 0.5 to its left (G41), a line a block.
         static List<string> Offset(params double[][] blocks)
         {

@@ -1745,9 +1745,9 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
                         double s = Math.Sqrt(System.Math.Max(rho2 * rho2 - dirProd * dirProd, 0.0));
                         bool f1 = false, f2 = false;
                         t_xy p31 = pc2 + dirLine1Orth * dirProd + dirLine1 * s;
-                        double d31 = (p31 - b1.P) * dirLine1;
+                        double d31 = (p31 - p1) * dirLine1;
                         t_xy p30 = pc2 + dirLine1Orth * dirProd - dirLine1 * s;
-                        double d30 = (p30 - b1.P) * dirLine1;
+                        double d30 = (p30 - p1) * dirLine1;
                         if (-EPSILON < d31 && d31 < rho1 + EPSILON)
                         {
                             double Arc0 = (p2 - pc2).getrot(p31 - pc2);
