@@ -166,6 +166,21 @@ namespace Panel.Tests.SELRADORTests
             Assert.Equal(new[] { "X0 Y5", "X10 Y5", "X20 Y5", "G80" }, lines.Skip(cycle + 1).Take(4));
         }
 
+        // Drilling on free coordinates: "XI5 Y0", then "Y10". X came only incrementally, so the second
+        // hole keeps X where the first left it (XI0).
+        [Fact]
+        public void CoordinateLineAfterAnIncrementalXKeepsX()
+        {
+            var drill = Op(NewProgram(), "DrillingOperation");
+            drill.SetWindowValuesThisPanel(T("SubOpData.PatternPanelInput"), Params("Type", "Coordinates", "Coordinates", "XI5 Y0\r\nY10"), "", false);
+            var lines = Lines(Generate(drill));
+            output.WriteLine(string.Join("\n", lines));
+
+            int cycle = lines.IndexOf("G81 R2 Z-12 G99 L0");
+            Assert.True(cycle > 0);
+            Assert.Equal(new[] { "XI5 Y0", "XI0 Y10", "G80" }, lines.Skip(cycle + 1).Take(3));
+        }
+
         // On a machine that changes tools with M6 (bit 0 of N1338, here through the post
         // processor's unit-test switch), the face operation's tool call is T1 D1, M6, then the
         // next operation's first tool (T3 of the drilling) called ahead.

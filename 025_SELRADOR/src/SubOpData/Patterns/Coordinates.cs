@@ -64,8 +64,9 @@ namespace SELRADOR.SubOpData.Patterns
                     sortedNCWordDicts.Add(Reader.GetNCWordsSortedList(sortedNcWords[i]));
                     // A line that names an axis neither plainly nor with the "I" suffix takes that
                     // axis value from the previous line. For example, "X10 Y5" followed by "X20"
-                    // gives X20 Y5. This means the first line has to name both axes, and the
-                    // previous line has to hold the plain key.
+                    // gives X20 Y5. This means the first line has to name both axes. After a line
+                    // that gives the axis only with the suffix, the axis stays where that line left
+                    // it: "XI5 Y0" followed by "Y10" gives XI0 Y10.
                     if (!sortedNCWordDicts[i].ContainsKey(firstAxis) && !sortedNCWordDicts[i].ContainsKey(firstAxis + "I"))
                     {
                         if (i == 0)
@@ -73,8 +74,10 @@ namespace SELRADOR.SubOpData.Patterns
                             errMsg = "The first coordinate line has no " + firstAxis + " value.";
                             return patPosList;
                         }
-                        var firstAxisDouble = sortedNCWordDicts[i - 1][firstAxis];
-                        sortedNCWordDicts[i].Add(firstAxis, firstAxisDouble);
+                        if (sortedNCWordDicts[i - 1].ContainsKey(firstAxis))
+                            sortedNCWordDicts[i].Add(firstAxis, sortedNCWordDicts[i - 1][firstAxis]);
+                        else
+                            sortedNCWordDicts[i].Add(firstAxis + "I", 0);
                     }
                     if (!sortedNCWordDicts[i].ContainsKey(secondAxis) && !sortedNCWordDicts[i].ContainsKey(secondAxis + "I"))
                     {
@@ -83,8 +86,10 @@ namespace SELRADOR.SubOpData.Patterns
                             errMsg = "The first coordinate line has no " + secondAxis + " value.";
                             return patPosList;
                         }
-                        var secondAxisDouble = sortedNCWordDicts[i - 1][secondAxis];
-                        sortedNCWordDicts[i].Add(secondAxis, secondAxisDouble);
+                        if (sortedNCWordDicts[i - 1].ContainsKey(secondAxis))
+                            sortedNCWordDicts[i].Add(secondAxis, sortedNCWordDicts[i - 1][secondAxis]);
+                        else
+                            sortedNCWordDicts[i].Add(secondAxis + "I", 0);
                     }
 
                     patPosList.Add(new PatternPositions(Reader.JoinNCWord(sortedNCWordDicts[i]), 0));
@@ -110,8 +115,10 @@ namespace SELRADOR.SubOpData.Patterns
                             errMsg = "The first coordinate line has no " + firstAxis + " value.";
                             return patPosList;
                         }
-                        var firstAxisDouble = sortedNCWordDicts[i - 1][firstAxis.ToUpper()];
-                        sortedNCWordDicts[i].Add(firstAxis.ToUpper(), firstAxisDouble);
+                        if (sortedNCWordDicts[i - 1].ContainsKey(firstAxis.ToUpper()))
+                            sortedNCWordDicts[i].Add(firstAxis.ToUpper(), sortedNCWordDicts[i - 1][firstAxis.ToUpper()]);
+                        else
+                            sortedNCWordDicts[i].Add(firstAxis.ToUpper() + "I", 0);
                     }
                     patPosList.Add(new PatternPositions(Reader.JoinNCWord(sortedNCWordDicts[i]), 0));
                 }
