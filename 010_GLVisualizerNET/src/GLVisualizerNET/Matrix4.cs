@@ -312,8 +312,9 @@ namespace GLVisualizerNET
         static public Boolean operator ==(Matrix4 lhs, Matrix4 rhs)
         {
                    
-          // Each column's squared difference must stay below ACC_EPS; the first column that fails
-          // ends the test with false.
+          // A null reference equals only null. Each column's squared difference must stay below
+          // ACC_EPS; the first column that fails ends the test with false.
+          if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return ReferenceEquals(lhs, rhs);
           vecH4 help = lhs.XColumn - rhs.XColumn;
           if (help * help < ExportInterface.ACC_EPS) {
             help = lhs.YColumn - rhs.YColumn;
