@@ -969,6 +969,7 @@ namespace RaldeRex
 								}
 							}
 						}
+						catch (EndOfStreamException) { throw; }
 						catch { }
 					} while (text != "EndErrorText");
 					if (AllPLCButtonListText.ContainsKey(n))
@@ -1058,6 +1059,7 @@ namespace RaldeRex
 								}
 							}
 						}
+						catch (EndOfStreamException) { throw; }
 						catch { }
 					} while (text != "EndLanguageButtonText" && text != "EndAllButtonText");
 					if (text == "EndLanguageButtonText")
@@ -1150,6 +1152,7 @@ namespace RaldeRex
 							#endregion
 							n++;
 						}
+						catch (EndOfStreamException) { throw; }
 						catch (Exception ex) { ex.ToString(); }
 					} while (text != "EndLanguageButtonText" && text != "EndAllButtonText");
 					if (AllPLCButtonListText.ContainsKey(NumbofBtn - 1))

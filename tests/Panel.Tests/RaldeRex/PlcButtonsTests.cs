@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using CalraDor;
 using RaldeRex;
@@ -83,6 +84,25 @@ namespace Panel.Tests.RaldeRexTests
             PlcButtons buttons = NewEditor();
             using (BinaryReader br = new BinaryReader(ProjectPart(1000)))
                 Assert.Throws<InvalidDataException>(() => buttons.Open(br, 32));
+        }
+
+        // The project cut short among the texts of its first language, before any end marker (the
+        // parts of versions 17, 18-23 and 24 on are read by loops of their own): the open ends with
+        // the read error instead of reading past the end for ever.
+        [Theory]
+        [InlineData(17)]
+        [InlineData(20)]
+        [InlineData(32)]
+        public void ProjectCutShortInItsTextsIsRefused(int version)
+        {
+            PlcButtons buttons = NewEditor();
+            MemoryStream part = ProjectPart(64);
+            part.SetLength(40);
+            using (BinaryReader br = new BinaryReader(part))
+            {
+                Task open = Task.Run(() => buttons.Open(br, version));
+                Assert.IsType<EndOfStreamException>(Assert.Throws<AggregateException>(() => open.Wait(10000)).InnerException);
+            }
         }
     }
 }
