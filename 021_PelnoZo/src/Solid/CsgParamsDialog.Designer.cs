@@ -159,10 +159,10 @@ namespace PelnoZo.Solid
             KeyUp(this.Toolresolution_keyup, this.toolresolution);
             this.CheckInvertXCoord.CheckedChanged += new System.EventHandler(this.CheckInvertXCoord_CheckedChanged);
             this.MCQuality.MouseMove += new MouseEventHandler(this.MCQuality_MouseMove);
-            this.Resolution.KeyDown += new KeyEventHandler(this.Resolution_KeyDown);
+            this.Resolution.KeyUp += new KeyEventHandler(this.Resolution_KeyDown);
             this.MCstepRes.MouseMove += new MouseEventHandler(this.MCstepRes_MouseMove);
             this.MCstepRes.Scroll += new System.EventHandler(this.MCstepRes_Scroll);
-            this.usernumtextbox1.KeyDown += new KeyEventHandler(this.usernumtextbox1_KeyDown);
+            this.usernumtextbox1.KeyUp += new KeyEventHandler(this.usernumtextbox1_KeyDown);
             this.ClientPanel.Controls.Add(this.SolidsetTab);
             this.ClientPanel.Controls.Add(this.OK);
             this.ClientSizeMain = new Size(640, 480);

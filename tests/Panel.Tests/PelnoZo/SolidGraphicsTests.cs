@@ -114,6 +114,41 @@ namespace Panel.Tests.PelnoZoTests
             }
         }
 
+        // A key typed into a box of the dialog, as it arrives: key down, the text takes the key, key up.
+        static void Type(CsgParamsDialog dialog, string box, string text)
+        {
+            Control c = (Control)typeof(CsgParamsDialog).GetField(box, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(Keys.D0) });
+            c.Text = text;
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(Keys.D0) });
+        }
+
+        [Fact]
+        public void TheLastDigitTypedIntoTheResolutionBoxesCounts()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                using (CsgParamsDialog dialog = new CsgParamsDialog())
+                {
+                    // "12" made 120 and "2" made 2.5 by the last key; the pointer then passes over the step's slider, which writes its value back
+                    dialog.Resolutionc = 12;
+                    Type(dialog, "Resolution", "120");
+                    dialog.usernumtextbox1c = 2;
+                    Type(dialog, "usernumtextbox1", "2.5");
+                    Control slider = (Control)typeof(CsgParamsDialog).GetField("MCstepRes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0) });
+                    Assert.Equal(120f, dialog.Resolutionc);
+                    Assert.Equal(2.5f, dialog.usernumtextbox1c);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void TheSimulationWindowsKeysSetTheStatesOfItsOwnChannel()
         {
