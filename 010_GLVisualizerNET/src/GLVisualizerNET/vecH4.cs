@@ -220,6 +220,8 @@ namespace GLVisualizerNET
 		/// <returns>Boolean value depending on equality of lhs and rhs</returns>
 		static public Boolean operator ==(vecH4 lhs, vecH4 rhs)
 		{
+			// A null reference equals only null.
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return ReferenceEquals(lhs, rhs);
 			vecH4 temp = lhs - rhs;
 			// The squared length of the difference is compared with ACC_EPS, so the tolerance
 			// applies to the square of the distance: a difference of only 0.001 in X gives
