@@ -786,6 +786,16 @@ namespace CynoNex
                             if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 66 I:" + storeIndex + " ch:" + ft + " ret" + m);
                         }
                     }
+                    for (int i4 = 0; i4 < listTurnInnerD.Count; i4++)
+                    {
+                        i = CalGlobalToolOffsetNumber(chIndex, listTurnInnerD[i4].index, Params.FormTypeEnum.Lathe);
+                        if (Config.NewSaveToFram) storeIndex = listTurnInnerD[i4].index; else storeIndex = i;
+                        if ((i > -1) && (listTurnInnerD[i4].index < COffsetInterface.ToolOffsetOfChannels[chIndex]))
+                        {
+                            m = Direct.Channel.ToolSolidLathe.SetDiameter(ft, storeIndex, listTurnInnerD[i4].Value);
+                            if (m != 0) CMessages.SetMsgFromCSharp(0, 9, 902, 0, 0, 0, 0, "Offsetindex 58 I:" + storeIndex + " ch:" + ft + " ret" + m);
+                        }
+                    }
                     for (int i4 = 0; i4 < listTurnCutL.Count; i4++)
                     {
                         i = CalGlobalToolOffsetNumber(chIndex, listTurnCutL[i4].index, Params.FormTypeEnum.Lathe);
