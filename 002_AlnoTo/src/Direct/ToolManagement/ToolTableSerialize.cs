@@ -452,6 +452,7 @@ namespace AlnoTo.Direct.ToolManagement
             public sParData n_Head;
             public Int32 n_Data;
 
+            public sParData oFeed_Head;
             public double oFeed;
 
             public sParData Return_Head;
@@ -461,15 +462,17 @@ namespace AlnoTo.Direct.ToolManagement
             public void Init()
             {
                 MethodID.MethodID = M_getToolRow_FeedRate;
-                MethodID.NumOfParams = 2;
+                MethodID.NumOfParams = 3;
 
                 n_Head.Dir = eDataDir.d_in;
                 n_Head.Length = 4;
 
+                oFeed_Head.Dir = eDataDir.d_out;
+                oFeed_Head.Length = 8;
                 oFeed = 0;
 
                 Return_Head.Dir = eDataDir.d_ret;
-                Return_Head.Length = 4;
+                Return_Head.Length = 1;
                 Return_Data = false;
 
             }
