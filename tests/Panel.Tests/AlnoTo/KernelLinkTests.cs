@@ -215,6 +215,15 @@ namespace Panel.Tests.AlnoToTests
         }
 
         [Fact]
+        public void ToolRowUserDoubleIsSentWholeAndTheCuttingEdgeReturnRead()
+        {
+            Assert.True(Interface.Init());
+            Assert.Equal(0, AlnoTo.Direct.ToolManagement.ToolTable.setToolRow_UserDouble(5, 2, 1.5, true));
+            Assert.Equal("80136 5 2 1.5 1", Assert.Single(Requests(80136)).Trim());     // the row, the index, all 8 bytes of the value, the mutex flag
+            Assert.Equal(0, AlnoTo.Direct.ToolManagement.ToolTable.setToolRow_CuttingEdge(5, AlnoTo.Direct.ToolManagement.ToolTable.eCuttingEdgeModCmd.AddNew, 2, 1, true));
+        }
+
+        [Fact]
         public void TraceRecordIsAskedForNotSent()
         {
             Assert.True(Interface.Init());

@@ -1227,7 +1227,7 @@ namespace AlnoTo.Direct.ToolManagement
                 iIndex_Head.Length = 4;
 
                 iData_Head.Dir = eDataDir.d_in;
-                iData_Head.Length = 4;
+                iData_Head.Length = 8;
 
                 UseMutex_Head.Dir = eDataDir.d_in;
                 UseMutex_Head.Length = 1;
@@ -1289,7 +1289,7 @@ namespace AlnoTo.Direct.ToolManagement
             public void Init()
             {
                 MethodID.MethodID = M_setToolRow_ClearAllData;
-                MethodID.NumOfParams = 4;
+                MethodID.NumOfParams = 3;
 
                 n_Head.Dir = eDataDir.d_in;
                 n_Head.Length = 4;
@@ -1331,7 +1331,7 @@ namespace AlnoTo.Direct.ToolManagement
             public void Init()
             {
                 MethodID.MethodID = M_setToolRow_CuttingEdge;
-                MethodID.NumOfParams = 5;
+                MethodID.NumOfParams = 6;
 
                 n_Head.Dir = eDataDir.d_in;
                 n_Head.Length = 4;
