@@ -793,9 +793,16 @@ namespace CynoNex
                 DeleteArrayText += " G54.2";
             }
 
-            while (dataListViewTable.Items.Count < nrSubWork + 6 + 2 + 1 + 1 + n)
+            while (rowCol < nrSubWork + 6 + 2 + 1 + 1 + n)
             {
-                dataListViewTable.Items.Add(new TelmeDor.DataListViewItem());
+                if (dataListViewTable.Items.Count == rowCol)
+                {
+                    dataListViewTable.Items.Add(new TelmeDor.DataListViewItem());
+                    if (rowCol > nrSubWork + basisNr)
+                    {
+                        dataListViewTable.Items[rowCol].Text = "G54.2 P" + ((rowCol - nrSubWork - basisNr)).ToString();
+                    }
+                }
                 if (rowCol == 3)
                 {
                     dataListViewTable.Items[rowCol].DrawRowBorder = true;

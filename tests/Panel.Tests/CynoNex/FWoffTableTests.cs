@@ -116,6 +116,41 @@ namespace Panel.Tests.CynoNexTests
         }
 
         [Fact]
+        public void ChannelChangedToOneWithDynamicOffsetsGivesItsNewRowsCellsAndNames()
+        {
+            Exception error = null;
+            DataListView list = null;
+            AlnoTo.Parameters.Params.Channel[1] = AlnoTo.Parameters.Params.Channel[1] ?? new AlnoTo.Parameters.Params.Ch();
+            AlnoTo.Parameters.Params.Channel[1].Used = true;
+            AlnoTo.Parameters.Params.Channel[1].Type = AlnoTo.Parameters.Params.FormTypeEnum.Mill;
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    using (FWoffTable f = new FWoffTable(0, 0, FormClassEnum.WOffTable, ""))
+                    {
+                        list = (DataListView)typeof(OffsetTableBase).GetField("dataListViewTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        f.SetControlProperties();                          // channel 1's rows: G54..G59, G54.1 P1..
+                        AlnoTo.Direct.Config.RT_OK = false;                // the kernel not (yet) running: the columns are set again, the rows kept
+                        COffsetInterface.EnabledDynamicWorkOffset[1] = true;
+                        f.ChannelIndex = 1;                                // channel 2 has G54.2 P1..P8 as well
+                        f.Close();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+                finally { COffsetInterface.EnabledDynamicWorkOffset[1] = false; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(60000), "the table did not return");
+            if (error != null) throw new Exception(error.ToString());
+
+            Assert.All(list.Items.Cast<DataListViewItem>(), row => Assert.True(row.SubItems.Count >= list.Columns.Count, row.Text + " lacks cells"));
+            Assert.Equal("G54.2 P8", list.Items[list.Items.Count - 1].Text);
+        }
+
+        [Fact]
         public void HalvingOnTheG92RowOfTheWorkTableHalvesTheG92Shift()
         {
             Exception error = null;
