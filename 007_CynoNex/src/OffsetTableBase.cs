@@ -872,7 +872,7 @@ namespace CynoNex
                                             if (cb[iIndex].ID == itemIndex)
                                             {
                                                 dataListViewTable.Items[iRow].SubItems[iCol].Text = cb[iIndex].Text;
-                                                if (OffsetData.DisplayImageColumnIndex < 0 && OffsetData.DisplayImageColumnIndex != iCol)
+                                                if (OffsetData.DisplayImageColumnIndex < 0 || OffsetData.DisplayImageColumnIndex != iCol)
                                                     break;
                                                 dataListViewTable.Items[iRow].ImageIndex = iIndex;
                                                 break;

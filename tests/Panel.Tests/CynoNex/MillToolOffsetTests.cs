@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using CynoNex;
+using TelmeDor;
 using VELRETORInternal;
 using Xunit;
 
@@ -101,6 +103,40 @@ namespace Panel.Tests.CynoNexTests
 
             Assert.Contains("71202 0 1 25.5", Log());                  // SetToolOffsetMill_LGeom: channel, offset, value
             Assert.Contains(Log(), l => l.StartsWith("712") && l.EndsWith(" 0 1 -0.1"));
+        }
+
+        [Fact]
+        public void AToolWithoutTurningTypeGetsNoImageFromTheQOrDirectionColumn()
+        {
+            Exception error = null;
+            int image = 0;
+            System.Threading.Thread t = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    AlnoTo.Measure.Axes.InitVariablesOnly();               // the axes' diameter states that the X/Y columns read
+                    COffsetInterface.EnabledMillLatheCorr[0] = true;       // mill-lathe: Q, direction and the turning tool types shown
+                    OffsetDataMill mill = new OffsetDataMill(0, 3);
+                    using (OffsetTableTool table = new OffsetTableTool(0, 0, FormClassEnum.formToffMillTable, ""))
+                    {
+                        typeof(OffsetTableBase).GetProperty("OffsetData", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(table, mill);
+                        typeof(OffsetTableBase).GetMethod("InitTable", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, null);
+                        DataListView list = (DataListView)typeof(OffsetTableBase).GetField("dataListViewTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
+                        typeof(OffsetTableBase).GetMethod("DataReFresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, null);
+                        image = list.Items[0].ImageIndex;
+                        table.CloseItReally();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+                finally { COffsetInterface.EnabledMillLatheCorr[0] = false; }
+            });
+            t.SetApartmentState(System.Threading.ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(60000), "the table did not return");
+            if (error != null) throw new Exception(error.ToString());
+            // N1: Q 0 and direction axial (each the first of its list), tool type 0: none of the turning types, so no image
+            Assert.Equal(-1, image);
         }
 
         [Fact]
