@@ -407,7 +407,7 @@ namespace CynoNex
                     ToolSolid.eToolSolidType eTypeOld = (ToolSolid.eToolSolidType)System.Convert.ToInt32(oOldValue);
                     ToolSolid.eToolSolidType eTypeNew = (ToolSolid.eToolSolidType)System.Convert.ToInt32(iNewValue);
                     iResult = ToolSolidLathe.SetToolSolidLathe_Type(ChannelIndex, iRelOffsetIndex, eTypeNew);
-                    base.GenerateUndoData(iCallerUndo, COffset.UndoType.MillType, iRelOffsetIndex, (int)eTypeOld, (int)eTypeNew, DisplayData[iFieldIndex].Name, null, iUndoDetails);
+                    base.GenerateUndoData(iCallerUndo, COffset.UndoType.TurnTType, iRelOffsetIndex, (int)eTypeOld, (int)eTypeNew, DisplayData[iFieldIndex].Name, null, iUndoDetails);
                     break;
 
                 case ColIdx_LatheDir:
@@ -446,7 +446,7 @@ namespace CynoNex
                     break;
                 case ColIdx_LatheExtraC:
                         iResult = ToolSolidLathe.SetLengthExtraC(ChannelIndex, iRelOffsetIndex, dNewValue);
-                        base.GenerateUndoData(iCallerUndo, COffset.UndoType.MillShankDia, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
+                        base.GenerateUndoData(iCallerUndo, COffset.UndoType.TurnTExtraC, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
                     break;
                 case ColIdx_Remark:
                     iResult = ToolCompTurn.SetComment(ChannelIndex, iRelOffsetIndex, System.Convert.ToString(iNewValue));

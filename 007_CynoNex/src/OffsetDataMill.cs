@@ -452,7 +452,7 @@ namespace CynoNex
                     eSolidToolDir oldDir = (eSolidToolDir)(Convert.ToInt32(iExistingVal));
                     eSolidToolDir newDir = (eSolidToolDir)(Convert.ToInt32(iNewValue));
                     iRetVal = AlnoTo.Direct.Channel.ToolSolidLathe.SetToolDir(ChannelIndex, iRelOffsetIndex, newDir);
-                    GenerateUndoData(iCallerUndo, COffset.UndoType.MillType, iRelOffsetIndex, (double)oldDir, (double)newDir,
+                    GenerateUndoData(iCallerUndo, COffset.UndoType.TurnTDir, iRelOffsetIndex, (double)oldDir, (double)newDir,
                                      DisplayData[iFieldIndex].Name, null, iUndoDetails);
                     break;
                 case ColIdx_MillCutLength:

@@ -105,6 +105,23 @@ namespace Panel.Tests.CynoNexTests
             Assert.Contains(Log(), l => l.StartsWith("712") && l.EndsWith(" 0 1 -0.1"));
         }
 
+        [Theory]
+        [InlineData(false, OffsetDataMill.ColIdx_LatheDir, 1, "71704 ")]   // mill-lathe tool direction radial: ToolSolidLathe.SetToolDir
+        [InlineData(true, 10, 21, "71702 ")]                               // the lathe table's tool type (turning): ToolSolidLathe.SetType
+        [InlineData(true, 17, "2.5", "71718 ")]                            // the lathe table's extra length C: ToolSolidLathe.SetLengthExtraC
+        public void UndoOfALatheToolFieldSetsThatFieldBack(bool lathe, int column, object value, string set)
+        {
+            AlnoTo.Measure.Axes.InitVariablesOnly();
+            OffsetDataBase table = lathe ? (OffsetDataBase)new OffsetDataLathe(0) : new OffsetDataMill(0, 10);
+            Assert.Equal(OffsetDataBase.eOffsetResult.Success, table.SetFieldValue(1, column, value));
+            File.Delete(log);
+            System.Threading.Thread t = new System.Threading.Thread(() => COffset.WoffDataUndoRedo(COffset.WoffUndoList[0], true, 0));
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(60000), "the undo did not return");
+            Assert.Contains(Log(), l => l.StartsWith(set));
+        }
+
         [Fact]
         public void AToolWithoutTurningTypeGetsNoImageFromTheQOrDirectionColumn()
         {
