@@ -448,6 +448,14 @@ namespace CynoNex
                         iResult = ToolSolidLathe.SetLengthExtraC(ChannelIndex, iRelOffsetIndex, dNewValue);
                         base.GenerateUndoData(iCallerUndo, COffset.UndoType.TurnTExtraC, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
                     break;
+                case ColIdx_LatheExtraD:
+                        iResult = ToolSolidLathe.SetLengthExtraD(ChannelIndex, iRelOffsetIndex, dNewValue);
+                        base.GenerateUndoData(iCallerUndo, COffset.UndoType.TurnTExtraD, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
+                    break;
+                case ColIdx_LatheTAngleBottom:
+                        iResult = ToolSolidLathe.SetLengthExtraE(ChannelIndex, iRelOffsetIndex, dNewValue);
+                        base.GenerateUndoData(iCallerUndo, COffset.UndoType.TurnTExtraE, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
+                    break;
                 case ColIdx_Remark:
                     iResult = ToolCompTurn.SetComment(ChannelIndex, iRelOffsetIndex, System.Convert.ToString(iNewValue));
                     GenerateUndoData(iCallerUndo, iRelOffsetIndex, (string)oOldValue, System.Convert.ToString(iNewValue), iUndoDetails);

@@ -106,6 +106,18 @@ namespace Panel.Tests.CynoNexTests
         }
 
         [Theory]
+        [InlineData(15, "30", "71722 0 1 30")]       // the lathe table's bottom angle: ToolSolidLathe.SetLengthExtraE
+        [InlineData(18, "2.5", "71720 0 1 2.5")]     // its extra length D: ToolSolidLathe.SetLengthExtraD
+        public void AValueTypedIntoALatheToolColumnGoesToItsField(int column, string value, string sent)
+        {
+            AlnoTo.Measure.Axes.InitVariablesOnly();
+            OffsetDataLathe lathe = new OffsetDataLathe(0);
+            File.Delete(log);
+            Assert.Equal(OffsetDataBase.eOffsetResult.Success, lathe.SetFieldValue(1, column, value));
+            Assert.Contains(sent, Log());
+        }
+
+        [Theory]
         [InlineData(false, OffsetDataMill.ColIdx_LatheDir, 1, "71704 ")]   // mill-lathe tool direction radial: ToolSolidLathe.SetToolDir
         [InlineData(true, 10, 21, "71702 ")]                               // the lathe table's tool type (turning): ToolSolidLathe.SetType
         [InlineData(true, 17, "2.5", "71718 ")]                            // the lathe table's extra length C: ToolSolidLathe.SetLengthExtraC
