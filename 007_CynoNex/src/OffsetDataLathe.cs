@@ -418,13 +418,13 @@ namespace CynoNex
                     break;
 
                 case ColIdx_MillCutLength:
-                        iResult = ToolSolid.SetCutLength(ChannelIndex, iRelOffsetIndex, dNewValue);
+                        iResult = ToolSolidLathe.SetCutLength(ChannelIndex, iRelOffsetIndex, dNewValue);
                         base.GenerateUndoData(iCallerUndo, COffset.UndoType.TurnTCLength, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
                     break;
 
                 case ColIdx_PhaseAngle:
-                        iResult = ToolSolid.SetDrillAngle(ChannelIndex, iRelOffsetIndex, dNewValue);
-                        base.GenerateUndoData(iCallerUndo, COffset.UndoType.MillAngle, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
+                        iResult = ToolSolidLathe.SetFormAngle(ChannelIndex, iRelOffsetIndex, dNewValue);
+                        base.GenerateUndoData(iCallerUndo, COffset.UndoType.TurnTAngle, iRelOffsetIndex, dOldValue, dNewValue, DisplayData[iFieldIndex].Name, sNewValue, iUndoDetails);
                     break;
 
                 case ColIdx_LatheSubType:

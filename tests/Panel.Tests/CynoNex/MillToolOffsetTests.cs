@@ -106,7 +106,9 @@ namespace Panel.Tests.CynoNexTests
         }
 
         [Theory]
-        [InlineData(15, "30", "71722 0 1 30")]       // the lathe table's bottom angle: ToolSolidLathe.SetLengthExtraE
+        [InlineData(13, "12", "71714 0 1 12")]       // the lathe table's cut length: ToolSolidLathe.SetCutLength
+        [InlineData(14, "45", "71716 0 1 45")]       // its angle: ToolSolidLathe.SetFormAngle
+        [InlineData(15, "30", "71722 0 1 30")]       // its bottom angle: ToolSolidLathe.SetLengthExtraE
         [InlineData(18, "2.5", "71720 0 1 2.5")]     // its extra length D: ToolSolidLathe.SetLengthExtraD
         public void AValueTypedIntoALatheToolColumnGoesToItsField(int column, string value, string sent)
         {
