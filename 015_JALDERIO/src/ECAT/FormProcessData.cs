@@ -186,7 +186,7 @@ namespace JALDERIO.ECAT
                 {
                     if (this.idnListOfAll.Contains(idn))
                     {
-                        tSoEParam opPar = null;
+                        tSoEParam opPar = new tSoEParam(idn);
                         GetSoESetParam(idn, ref opPar);
                         
                         this.dataListView_OpModes.Items.Add(new DataListViewItem());
