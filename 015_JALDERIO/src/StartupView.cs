@@ -3016,7 +3016,7 @@ namespace JALDERIO
                         callbackError = false;
                         actCallCounter = 0;
                         sentCallCount = listMissingIDNs.Count;
-                        stStartupCheck = stStChk.SendValResp;
+                        stStartupCheck = (sentCallCount > 0) ? stStChk.SendValResp : stStChk.Success;
                         gSCheckHead.Index = 0;
                         gSCheckHead.SubIndex = checkChannelNo;
                         gSCheckHead.Service = 0;

@@ -184,5 +184,28 @@ namespace Panel.Tests.JALDERIOTests
                 AlnoTo.EtherCAT.MailBox.Close();
             }
         }
+
+        // A check confirmed without deleting, with the actual values and nothing missing: nothing is to be sent, so the
+        // check ends instead of waiting for answers that never come.
+        [Fact]
+        public void StartupCheck_NothingMissingWithActualValues_Ends()
+        {
+            Slave drive = new Slave("Drive", 0x1234, 1, 7, 1326, 2, 0) { Connected = true, mailProt = MailProt.SOE };
+            using (StartupView view = new StartupView())
+            {
+                BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                typeof(StartupView).GetField("actualSlave", hidden).SetValue(view, drive);
+                typeof(StartupView).GetField("listMissingIDNs", hidden).SetValue(view, new System.Collections.Generic.List<ushort>());
+                FieldInfo step = typeof(StartupView).GetField("stStartupCheck", hidden);
+                step.SetValue(view, Enum.Parse(step.FieldType, "GetValueResp"));   // source 0: the actual values
+                try
+                {
+                    Call(view, "stateMachineStartupChecker");
+                    Call(view, "stateMachineStartupChecker");
+                }
+                finally { global::TelmeDor.NCTProgressBarBox.SetValue(100); }
+                Assert.Equal("Success", step.GetValue(view).ToString());
+            }
+        }
     }
 }
