@@ -188,6 +188,7 @@ namespace JALDERIO
         {
             try
             {
+                ulen = 0;
                 if (attr.DataLen >= attrDataLen.Bit8List)
                 {
                     return false;
@@ -221,6 +222,7 @@ namespace JALDERIO
         {
             try
             {
+                ulen = 0;
                 if (attr.DataLen >= attrDataLen.Bit8List)
                 {
                     return false;
@@ -273,6 +275,7 @@ namespace JALDERIO
         {
             try
             {
+                ulen = 0;
                 if (attr.DataLen >= attrDataLen.Bit8List)
                 {
                     return false;

@@ -216,6 +216,17 @@ namespace Panel.Tests.JALDERIOTests
             Assert.Equal(new[] { "Gr\u00FC\u00DFe" }, p.GetData());
         }
 
+        // A text parameter has no minimum or maximum: an answer read with those flags holds none, and its value follows the attribute.
+        [Fact]
+        public void SoEParam_TextAnswerWithMinMaxFlags_ValueFollowsAttribute()
+        {
+            tSoEParam p = new tSoEParam(30);
+            byte[] answer = { 1, 0, 0x44, 0,   5, 0, 5, 0,   (byte)'H', (byte)'e', (byte)'l', (byte)'l', (byte)'o' };   // 1-byte list, text
+            Assert.True(p.SetData(answer, (byte)(attrReq.Attribute | attrReq.Min | attrReq.Max | attrReq.Value)));
+
+            Assert.Equal(new[] { "Hello" }, p.GetData());
+        }
+
         // A CoE value typed for a 40-bit entry goes to the device as its five bytes; an octet string is typed as hex pairs.
         [Fact]
         public void CoEEntry_Integer40AndOctetString_ConvertToEntryBytes()
