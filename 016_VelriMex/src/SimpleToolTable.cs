@@ -1898,7 +1898,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.CutLength, Convert.ToDouble(value));
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.rCornGeom, Convert.ToDouble(value));
                             }
                             else
                                 e.Cancel = true;
@@ -1916,7 +1916,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ColID_ReplacementToolRowId, Convert.ToDouble(value));
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.rCornWear, Convert.ToDouble(value));
                             }
                             else
                                 e.Cancel = true;
@@ -1960,7 +1960,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ColID_LifeCount, Convert.ToDouble(value));
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.CutLength, Convert.ToDouble(value));
                             }
                             else
                                 e.Cancel = true;
@@ -1978,7 +1978,7 @@ namespace VelriMex
                                 {
                                     i_cuttingEdgeTableIndex = (short)cuttingEdgeTableIndex;
                                 }
-                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ColID_LifeMax, Convert.ToDouble(value) / ToolMeasParDIAval);
+                                err = EdgeTable.set_DblData(i_cuttingEdgeTableIndex, EdgeTable.eEdgeColID.ShankRadius, Convert.ToDouble(value) / ToolMeasParDIAval);
                             }
                             else
                                 e.Cancel = true;
