@@ -203,5 +203,30 @@ namespace Panel.Tests.TelmeDorTests
                 }
             }
         }
+
+        // A label whose window is made anew (as a change of its form's style does) still takes a font and draws its text.
+        [Fact]
+        public void ALabelDrawsItsTextAfterItsWindowIsMadeAnew()
+        {
+            using (Form form = new Form { Width = 300, Height = 100 })
+            {
+                VELRETORLabel label = new VELRETORLabel { Dock = DockStyle.Fill, Text = "Spindle", ForeColor = Color.Black, BackColor = Color.White };
+                form.Controls.Add(label);
+                form.Show();
+                Application.DoEvents();
+                typeof(Control).GetMethod("RecreateHandle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                label.Font = new Font(FontFamily.GenericSansSerif, 14f);
+                using (Bitmap shot = new Bitmap(label.Width, label.Height))
+                {
+                    label.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+                    int dark = 0;
+                    for (int x = 0; x < shot.Width; x++)
+                        for (int y = 0; y < shot.Height; y++)
+                            if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
+                                dark++;
+                    Assert.True(dark > 20, "dark pixels: " + dark);
+                }
+            }
+        }
     }
 }
