@@ -62,9 +62,7 @@ namespace AlnoTo.Direct.ToolManagement
             ToolDir,
             ToolSubType,
             CutWidth,
-            TurnE,
-            // the tool list's (016) columns: free numbers after TurnE
-            ColID_ReplacementToolRowId, ColID_LifeCount, ColID_LifeMax
+            TurnE
         };
 
         public enum eEdgeSubtype : int
