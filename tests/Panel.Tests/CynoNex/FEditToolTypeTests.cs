@@ -56,18 +56,17 @@ namespace Panel.Tests.CynoNexTests
             File.Delete(log);
         }
 
-        [Fact]
-        public void OkIsRefusedForAUserWithoutRights()
+        // Opens the dialog of tool N3 (a mill tool) on a thread of its own, lets fill set its boxes, presses OK and closes
+        // each message box that comes: gives their texts and the dialog's result.
+        List<string> PressOk(Action<FEditToolType> fill, out DialogResult result)
         {
             List<string> boxes = new List<string>();
-            DialogResult result = DialogResult.None;
+            DialogResult shown = DialogResult.None;
             Exception error = null;
             Thread t = new Thread(() =>
             {
                 try
                 {
-                    CUser.CurrentUser = new CUser.usersProp("operator", 5);   // level 5: editing tools needs 2
-                    CUser.CurrentPermis = true;                               // demo: refused with one box
                     using (FEditToolType f = new FEditToolType(0, 2, 2, true))
                     {
                         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -78,10 +77,11 @@ namespace Panel.Tests.CynoNexTests
                                 if (box.Visible && box is VELRETORMessageForm) { boxes.Add(box.Controls[0].Text); box.Close(); break; }
                         };
                         timer.Start();
+                        fill(f);
                         File.Delete(log);
                         typeof(FEditToolType).GetMethod("btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
                         timer.Stop();
-                        result = f.DialogResult;
+                        shown = f.DialogResult;
                     }
                 }
                 catch (Exception ex) { error = ex; }
@@ -90,6 +90,17 @@ namespace Panel.Tests.CynoNexTests
             t.Start();
             Assert.True(t.Join(60000), "OK did not return");
             if (error != null) throw new Exception(error.ToString());
+            result = shown;
+            return boxes;
+        }
+
+        [Fact]
+        public void OkIsRefusedForAUserWithoutRights()
+        {
+            CUser.CurrentUser = new CUser.usersProp("operator", 5);   // level 5: editing tools needs 2
+            CUser.CurrentPermis = true;                               // demo: refused with one box
+            DialogResult result;
+            List<string> boxes = PressOk(f => { }, out result);
 
             Assert.NotEqual(DialogResult.OK, result);
             Assert.Single(boxes);
@@ -100,51 +111,29 @@ namespace Panel.Tests.CynoNexTests
         [Fact]
         public void AWearOverTheLimitOnAMillWithTurningCorrectionsRestartsTheTurningTablesItStopped()
         {
-            List<string> boxes = new List<string>();
-            Exception error = null;
             bool fram = Config.NewSaveToFram;
             List<int[]> axes = new List<int[]>(COffsetInterface.TurnBaseAxisGlobal);
-            Thread t = new Thread(() =>
+            List<string> boxes;
+            try
             {
-                try
-                {
-                    Config.NewSaveToFram = true;                                  // the tables are stopped while the tool is written
-                    COffsetInterface.EnabledMillLatheCorr[0] = true;              // a mill with turning corrections: the turn part is written too
-                    COffsetInterface.TurnBaseAxisGlobal.Clear();
-                    COffsetInterface.TurnBaseAxisGlobal.Add(new[] { 0, -1, -1 });  // its turning base axis X = axis 0
-                    AlnoTo.Parameters.Params.Axis[0] = AlnoTo.Parameters.Params.Axis[0] ?? new AlnoTo.Parameters.Params.Ax();
-                    AlnoTo.Measure.Axes.InitVariablesOnly();
-                    CUser.CurrentUser = new CUser.usersProp("setter", 2);
-                    CUser.CurrentPermis = false;
-                    using (FEditToolType f = new FEditToolType(0, 2, 2, true))
-                    {
-                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-                        timer.Interval = 100;
-                        timer.Tick += delegate
-                        {
-                            foreach (Form box in Application.OpenForms)
-                                if (box.Visible && box is VELRETORMessageForm) { boxes.Add(box.Controls[0].Text); box.Close(); break; }
-                        };
-                        timer.Start();
-                        ((Control)typeof(FEditToolType).GetField("textXwear", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = "5";   // over the 1 mm limit
-                        File.Delete(log);
-                        typeof(FEditToolType).GetMethod("btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
-                        timer.Stop();
-                    }
-                }
-                catch (Exception ex) { error = ex; }
-                finally
-                {
-                    Config.NewSaveToFram = fram;
-                    COffsetInterface.EnabledMillLatheCorr[0] = false;
-                    COffsetInterface.TurnBaseAxisGlobal.Clear();
-                    COffsetInterface.TurnBaseAxisGlobal.AddRange(axes);
-                }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(60000), "OK did not return");
-            if (error != null) throw new Exception(error.ToString());
+                Config.NewSaveToFram = true;                                  // the tables are stopped while the tool is written
+                COffsetInterface.EnabledMillLatheCorr[0] = true;              // a mill with turning corrections: the turn part is written too
+                COffsetInterface.TurnBaseAxisGlobal.Clear();
+                COffsetInterface.TurnBaseAxisGlobal.Add(new[] { 0, -1, -1 });  // its turning base axis X = axis 0
+                AlnoTo.Parameters.Params.Axis[0] = AlnoTo.Parameters.Params.Axis[0] ?? new AlnoTo.Parameters.Params.Ax();
+                AlnoTo.Measure.Axes.InitVariablesOnly();
+                CUser.CurrentUser = new CUser.usersProp("setter", 2);
+                CUser.CurrentPermis = false;
+                DialogResult result;
+                boxes = PressOk(f => ((Control)typeof(FEditToolType).GetField("textXwear", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = "5", out result);   // over the 1 mm limit
+            }
+            finally
+            {
+                Config.NewSaveToFram = fram;
+                COffsetInterface.EnabledMillLatheCorr[0] = false;
+                COffsetInterface.TurnBaseAxisGlobal.Clear();
+                COffsetInterface.TurnBaseAxisGlobal.AddRange(axes);
+            }
 
             Assert.Contains(COffset_Language.TooLargeWear, Assert.Single(boxes));
             // after the refused wear (read last: 71301) each table stopped is started again (70902, logged without its values):

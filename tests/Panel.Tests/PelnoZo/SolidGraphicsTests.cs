@@ -92,8 +92,17 @@ namespace Panel.Tests.PelnoZoTests
             Assert.False(SolidGraphCtrl.LoadParMC());
         }
 
+        // A key typed into a box of the dialog, as it arrives: key down, the text takes the key, key up.
+        static void Type(CsgParamsDialog dialog, string box, string text)
+        {
+            Control c = (Control)typeof(CsgParamsDialog).GetField(box, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(Keys.D0) });
+            c.Text = text;
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(Keys.D0) });
+        }
+
         [Fact]
-        public void TheSettingsDialogHandsBackTheValuesItWasGiven()
+        public void TheSettingsDialogHandsBackTheValuesItWasGivenOrTyped()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
@@ -107,29 +116,6 @@ namespace Panel.Tests.PelnoZoTests
                     Assert.Equal(12.5f, dialog.CubecoordX);
                     Assert.Equal(0.93f, dialog.MCTresholdangleTbox);
                 }
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
-        }
-
-        // A key typed into a box of the dialog, as it arrives: key down, the text takes the key, key up.
-        static void Type(CsgParamsDialog dialog, string box, string text)
-        {
-            Control c = (Control)typeof(CsgParamsDialog).GetField(box, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(Keys.D0) });
-            c.Text = text;
-            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(Keys.D0) });
-        }
-
-        [Fact]
-        public void TheLastDigitTypedIntoTheResolutionBoxesCounts()
-        {
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-            try
-            {
                 using (CsgParamsDialog dialog = new CsgParamsDialog())
                 {
                     // "12" made 120 and "2" made 2.5 by the last key; the pointer then passes over the step's slider, which writes its value back
