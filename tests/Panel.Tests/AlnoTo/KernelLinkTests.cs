@@ -194,6 +194,7 @@ namespace Panel.Tests.AlnoToTests
             Assert.Equal("71806 0 1 0 12.5", Assert.Single(Requests(71806)).Trim());
             double value = -1;
             Assert.Equal(0, ToolHolderLathe.GetLathePartData(0, 1, ToolHolderLathe.eToolHolderPartItem.HolderHeight, ref value));
+            Assert.Equal("71805 0 1 0", Assert.Single(Requests(71805)).Trim());      // the height is asked for, not sent
         }
 
         [Fact]
