@@ -588,7 +588,7 @@ namespace AlnoTo.Direct.Channel
         /// [CS]ClearGraphPuff Interpretacja "ch"(System.Int32)->(d_in)
         /// </summary>
         /// <param name="ch">Numer kanału: 1, 2 ... 6.</param>
-        /// <returns>if result == 0 then OK ELSE error.</returns>
+        /// <returns>if result == 0 then not done (or the transfer failed) ELSE done.</returns>
         public static Byte ClearGraphPuff( Int32 ch )
         {
             s_70602 Struct = new s_70602();
@@ -612,7 +612,7 @@ namespace AlnoTo.Direct.Channel
         /// <param name="ch">Numer kanału: 1, 2 ... 6.</param>                      
         /// <param name="index">The index.</param>                                   
         /// <param name="setstate">Stan ustawieni.</param> 
-        /// <returns>if result == 0 then OK ELSE error.</returns>
+        /// <returns>if result == 0 then not done (or the transfer failed) ELSE done.</returns>
         public static Byte SetGraphStates( Int32 ch, GraphicsLine.enumGraphState index, Boolean setstate )
         {
             s_70609 Struct = new s_70609();
@@ -746,7 +746,7 @@ namespace AlnoTo.Direct.Channel
         /// <param name="getXmask">Informacja o kasowaniu osi X.</param>
         /// <param name="getYmask">Informacja o kasowaniu osi Y.</param>
         /// <param name="getZmask">Informacja o kasowaniu osi Z.</param>
-        /// <returns>if result == 0 then OK ELSE error.</returns>
+        /// <returns>if result == 0 then not done (or the transfer failed) ELSE done.</returns>
         public static Byte GetGraphAxisMask( Int32 ch, ref Int32 getXmask, ref Int32 getYmask, ref Int32 getZmask )
         {
             s_70614 Struct = new s_70614();
