@@ -2198,7 +2198,7 @@ namespace TelmeDor
 															}
 															if (sCodestr.Length > 0)
 																strCode = strCode.Replace(@"\U" + sCodestr, sUnicode);
-															iSearchStr = strCode.IndexOf(@"\U");
+															iSearchStr = strCode.IndexOf(@"\U", iSearchStr + 1);
 														}
 													}
 												}

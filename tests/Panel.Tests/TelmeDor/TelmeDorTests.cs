@@ -202,19 +202,11 @@ namespace Panel.Tests.TelmeDorTests
             Assert.Equal(90.0, scaled.SplinePoints[0].Alpha, 6);     // an angle keeps its size
         }
 
-        [Fact]
-        public void DxfConverter_ReadsLinesAndArc()
+        /// <summary>Reads the entities given as the DXF import reads a drawing that holds them; fails where the reading does not end.</summary>
+        private static List<DxfConverter.GraphObject> ReadDxf(params string[] entities)
         {
             string file = Path.Combine(Path.GetTempPath(), "telmedor_test_" + Guid.NewGuid().ToString("N") + ".dxf");
-            string[] dxf =
-            {
-                "0", "SECTION", "2", "ENTITIES",
-                "0", "LINE", "8", "0", "10", "0.0", "20", "0.0", "30", "0.0", "11", "10.0", "21", "0.0", "31", "0.0",
-                "0", "LINE", "8", "0", "10", "10.0", "20", "0.0", "30", "0.0", "11", "10.0", "21", "5.0", "31", "0.0",
-                "0", "ARC", "8", "0", "10", "5.0", "20", "5.0", "30", "0.0", "40", "5.0", "50", "0.0", "51", "90.0",
-                "0", "ENDSEC", "0", "EOF",
-            };
-            File.WriteAllLines(file, dxf);
+            File.WriteAllLines(file, new[] { "0", "SECTION", "2", "ENTITIES" }.Concat(entities).Concat(new[] { "0", "ENDSEC", "0", "EOF" }));
             try
             {
                 DxfConverter converter = new DxfConverter();
@@ -223,20 +215,40 @@ namespace Panel.Tests.TelmeDorTests
                 var counts = new List<int>();
                 var version = new DxfConverter.DxfVersion();
                 var lineTypes = new List<DxfConverter.DxfLineType>();
-                List<DxfConverter.GraphObject> objects = converter.GetAllDataFromDxf(file, layers, transform, ref counts, ref version, ref lineTypes);
-
-                var lines = objects.Where(o => o.Type == DxfConverter.DxfItemType.Line).ToList();
-                var arc = Assert.Single(objects, o => o.Type == DxfConverter.DxfItemType.Arc);
-                Assert.Equal(2, lines.Count);
-                Assert.Equal(10.0, lines[0].EndPoint.X, 6);
-                Assert.Equal(5.0, lines[1].EndPoint.Y, 6);
-                Assert.Equal(5.0, arc.Radius, 6);
-                Assert.Equal(5.0, arc.CenterPoint.X, 6);
+                var reading = System.Threading.Tasks.Task.Run(() => converter.GetAllDataFromDxf(file, layers, transform, ref counts, ref version, ref lineTypes));
+                Assert.True(reading.Wait(10000), "the reading does not end");
+                return reading.Result;
             }
             finally
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void DxfConverter_ReadsLinesAndArc()
+        {
+            List<DxfConverter.GraphObject> objects = ReadDxf(
+                "0", "LINE", "8", "0", "10", "0.0", "20", "0.0", "30", "0.0", "11", "10.0", "21", "0.0", "31", "0.0",
+                "0", "LINE", "8", "0", "10", "10.0", "20", "0.0", "30", "0.0", "11", "10.0", "21", "5.0", "31", "0.0",
+                "0", "ARC", "8", "0", "10", "5.0", "20", "5.0", "30", "0.0", "40", "5.0", "50", "0.0", "51", "90.0");
+
+            var lines = objects.Where(o => o.Type == DxfConverter.DxfItemType.Line).ToList();
+            var arc = Assert.Single(objects, o => o.Type == DxfConverter.DxfItemType.Arc);
+            Assert.Equal(2, lines.Count);
+            Assert.Equal(10.0, lines[0].EndPoint.X, 6);
+            Assert.Equal(5.0, lines[1].EndPoint.Y, 6);
+            Assert.Equal(5.0, arc.Radius, 6);
+            Assert.Equal(5.0, arc.CenterPoint.X, 6);
+        }
+
+        // A text whose last characters hold a unicode mark (a path "C:\U") is read, its full escapes decoded, the mark kept.
+        [Fact]
+        public void DxfConverter_ReadsATextThatEndsInAUnicodeMark()
+        {
+            var text = Assert.Single(ReadDxf("0", "TEXT", "8", "0", "10", "0.0", "20", "0.0", "40", "2.5", "1", @"\U+00D810 C:\U"),
+                o => o.Type == DxfConverter.DxfItemType.Text);
+            Assert.Equal(@"Ø10 C:\U", text.Text);
         }
 
         [Fact]
