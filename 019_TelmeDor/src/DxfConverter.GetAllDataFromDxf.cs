@@ -1755,7 +1755,7 @@ namespace TelmeDor
 													strCode = strCode.Replace(',', decimalsep);
 												double dRatio = Convert.ToDouble(strCode);
 												Ellipse.Radius = dRatio;
-												if (Math.Abs(Ellipse.EndPoint.X) > Ellipse.EndPoint.Y)
+												if (Math.Abs(Ellipse.EndPoint.X) > Math.Abs(Ellipse.EndPoint.Y))
 												{
 													Ellipse.EndPoint.Y = Ellipse.EndPoint.X * dRatio + Ellipse.CenterPoint.Y;
 													Ellipse.EndPoint.X = Ellipse.CenterPoint.X;
@@ -1763,7 +1763,7 @@ namespace TelmeDor
 												else
 												{
 													Ellipse.EndPoint.X = Ellipse.EndPoint.Y * dRatio + Ellipse.CenterPoint.X;
-													Ellipse.EndPoint.Y = Ellipse.CenterPoint.X;
+													Ellipse.EndPoint.Y = Ellipse.CenterPoint.Y;
 												}
 												Ellipse.SplinePoints = new List<SplinePointsItem>();
 												SplinePointsItem oNew;

@@ -251,6 +251,22 @@ namespace Panel.Tests.TelmeDorTests
             Assert.Equal(@"Ø10 C:\U", text.Text);
         }
 
+        // An ellipse without start and end parameters: the end of its minor axis lies beside its center
+        // when the major axis points up or down.
+        [Fact]
+        public void DxfConverter_ReadsTheMinorAxisEndOfAnUprightEllipse()
+        {
+            var ellipses = ReadDxf(
+                "0", "ELLIPSE", "8", "0", "10", "10.0", "20", "20.0", "30", "0.0", "11", "0.0", "21", "5.0", "31", "0.0", "40", "0.5",
+                "0", "ELLIPSE", "8", "0", "10", "10.0", "20", "20.0", "30", "0.0", "11", "0.0", "21", "-5.0", "31", "0.0", "40", "0.5")
+                .Where(o => o.Type == DxfConverter.DxfItemType.Ellipse).ToList();
+            Assert.Equal(2, ellipses.Count);
+            Assert.Equal(12.5, ellipses[0].EndPoint.X, 6);
+            Assert.Equal(20.0, ellipses[0].EndPoint.Y, 6);
+            Assert.Equal(7.5, ellipses[1].EndPoint.X, 6);
+            Assert.Equal(20.0, ellipses[1].EndPoint.Y, 6);
+        }
+
         [Fact]
         public void Editor_SavesAnAnsiProgramInAnsi()
         {
