@@ -48,12 +48,15 @@ namespace TelmeDor
                         {
                             if (Items.Count < i + 1)
                                 Items.Add(new DataListViewItem());
-                            for (int x = 0; x < ((DataRowView)bsource[i]).Row.ItemArray.Count(); x++)
+                            // a table row gives its fields, any other list item its properties
+                            object[] values = bsource[i] is DataRowView ? ((DataRowView)bsource[i]).Row.ItemArray
+                                : bsource.GetItemProperties(null).Cast<PropertyDescriptor>().Select(p => p.GetValue(bsource[i])).ToArray();
+                            for (int x = 0; x < values.Length; x++)
                             {
                                 if (Items[i].SubItems.Count > x)
-                                    Items[i].SubItems[x].Text=((DataRowView)bsource[i]).Row[x].ToString();
+                                    Items[i].SubItems[x].Text = Convert.ToString(values[x]);
                                 else
-                                    Items[i].SubItems.Add(((DataRowView)bsource[i]).Row[x].ToString());
+                                    Items[i].SubItems.Add(Convert.ToString(values[x]));
                             }
                             if (idIndex > -1 && Items[i].SubItems.Count> idIndex)
                                 Items[i].Text = Items[i].SubItems[idIndex].Text;

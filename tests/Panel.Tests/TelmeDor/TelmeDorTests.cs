@@ -188,6 +188,17 @@ namespace Panel.Tests.TelmeDorTests
             }
         }
 
+        // A binding source over a list of objects, as the control's DataSource takes "a table or list": each object's properties fill its row.
+        [Fact]
+        public void DataListView_ShowsTheObjectsOfABoundList()
+        {
+            using (DataListView grid = new DataListView())
+            {
+                grid.DataSource = new BindingSource(new[] { new { Name = "Drill", Length = 12.5 } }, "");
+                Assert.Equal(new[] { "Drill", 12.5.ToString() }, grid.Items[0].SubItems.Select(c => c.Text));
+            }
+        }
+
         [Fact]
         public void DxfConverter_ScalesTheSplinePointsWithTheDrawing()
         {
