@@ -1063,8 +1063,8 @@ namespace TelmeDor
                             textSize = gr.MeasureString(textBeforeImage, Font);
                             gr.DrawString(textBeforeImage, Font, fTextBrush, textX, textY);
                             imageRect.X += (int)textSize.Width;
-                            textX = imageRect.X + imageRect.Width;
                         }
+                        textX = imageRect.X + imageRect.Width;
                         gr.DrawImage(imText, imageRect, 0, 0, imText.Width, imText.Height, GraphicsUnit.Pixel, imageAttr2);
                         if (lines[j].Length > 0)
                         {

@@ -199,6 +199,39 @@ namespace Panel.Tests.TelmeDorTests
             }
         }
 
+        // An image that a label's line starts with (no characters before it) is followed by the text, not drawn over by it.
+        [Fact]
+        public void Label_DrawsItsTextAfterTheImageItStartsWith()
+        {
+            using (Form form = new Form { Width = 300, Height = 100 })
+            using (Bitmap image = new Bitmap(20, 20))
+            {
+                using (Graphics g = Graphics.FromImage(image))
+                    g.Clear(Color.Red);
+                image.SetPixel(0, 0, Color.White);      // its corner's colour is the one drawn see-through
+                VELRETORLabel label = new VELRETORLabel { Dock = DockStyle.Fill, TextAlign = VELRETORLabel.tTextAlign.MiddleLeft, ForeColor = Color.Black, BackColor = Color.White,
+                    TextImage = image, TextCharNrBeforeImage = 0, Text = "WWWW" };
+                form.Controls.Add(label);
+                form.Show();
+                Application.DoEvents();
+                using (Bitmap shot = new Bitmap(label.Width, label.Height))
+                {
+                    label.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+                    int imageEnd = -1, textStart = shot.Width;
+                    for (int x = 0; x < shot.Width; x++)
+                        for (int y = 0; y < shot.Height; y++)
+                        {
+                            Color c = shot.GetPixel(x, y);
+                            if (c.ToArgb() == Color.Red.ToArgb())
+                                imageEnd = x;
+                            else if (c.GetBrightness() < 0.3f)
+                                textStart = Math.Min(textStart, x);
+                        }
+                    Assert.True(textStart > imageEnd, "text from " + textStart + ", image to " + imageEnd);
+                }
+            }
+        }
+
         [Fact]
         public void DxfConverter_ScalesTheSplinePointsWithTheDrawing()
         {
