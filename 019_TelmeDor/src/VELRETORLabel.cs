@@ -179,6 +179,8 @@ namespace TelmeDor
                         timMarquee = new Timer();
                         timMarquee.Interval = 20;
                         timMarquee.Tick += TimMarquee_Tick;
+                        bTextFirstPainting = true;
+                        InvalidateAll();
                     }
                     else if (timMarquee != null)
                     {

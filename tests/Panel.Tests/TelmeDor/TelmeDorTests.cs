@@ -232,6 +232,22 @@ namespace Panel.Tests.TelmeDorTests
             }
         }
 
+        // Marquee switched on for a label already painted: its text, wider than the label, starts to scroll.
+        [Fact]
+        public void Label_ScrollsItsTextOnceMarqueeIsSwitchedOnAfterItsFirstPaint()
+        {
+            using (Form form = new Form { Width = 300, Height = 100 })
+            {
+                VELRETORLabel label = new VELRETORLabel { Width = 60, Text = "A text far wider than its label" };
+                form.Controls.Add(label);
+                form.Show();
+                Application.DoEvents();
+                label.TextMarquee = true;
+                Application.DoEvents();
+                Assert.True(((Timer)typeof(VELRETORLabel).GetField("timMarquee", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(label)).Enabled);
+            }
+        }
+
         [Fact]
         public void DxfConverter_ScalesTheSplinePointsWithTheDrawing()
         {
