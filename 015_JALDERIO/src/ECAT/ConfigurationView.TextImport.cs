@@ -336,6 +336,9 @@ namespace JALDERIO.ECAT
                                 case VELRETORDialogResult.Continue:
                                     bAllOk = false; // Continue
                                     break;
+                                case VELRETORDialogResult.TryAgain:
+                                    i--; // the same command once more
+                                    break;
                                 default:
                                     break;
                             }

@@ -150,6 +150,44 @@ namespace Panel.Tests.JALDERIOTests
             }
         }
 
+        // An init command that the mailbox queue refuses (not started yet), answered with "Try again" once the queue
+        // runs: the same command is sent again and reaches the kernel (DispNewRequest, method 50601, slave 2).
+        [Fact]
+        public void PushInitCmds_FailedCommandTriedAgain_IsSent()
+        {
+            JALDERIO.ECAT.SettingFlags before = JALDERIO.ECAT.ConfigurationView.SettingFlag;
+            JALDERIO.ECAT.ConfigurationView.SettingFlag &= ~JALDERIO.ECAT.SettingFlags.importInitCmdDeleteExisting;
+            AlnoTo.EtherCAT.MailBox.Close();
+            try
+            {
+                Slave drive = new Slave("Drive", 0x1234, 1, 7, 1326, 2, 0);
+                AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader head = new AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader { Index = 30, MailType = 5, OpCode = 3, Flag = 0x40, ExtraFlag = 0x0C };
+                using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    answer.Tick += delegate
+                    {
+                        foreach (TelmeDor.VELRETORMessageForm f in System.Windows.Forms.Application.OpenForms.OfType<TelmeDor.VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                        {
+                            AlnoTo.EtherCAT.MailBox.Init();
+                            Call(f.Controls.OfType<TelmeDor.VELRETORButton>().First(b => b.Text == "Try again"), "OnClick", EventArgs.Empty);
+                        }
+                    };
+                    answer.Start();
+                    JALDERIO.ECAT.ConfigurationView.PushInitCmdsToRT(drive, 0, new System.Collections.Generic.List<AlnoTo.Direct.EtherCAT.MailBox.MBDataHeader> { head },
+                        new System.Collections.Generic.List<byte[]> { BitConverter.GetBytes(100) });
+                }
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (DateTime.Now < end && !(File.Exists(log) && File.ReadAllLines(log).Any(l => l.StartsWith("50601 2 "))))
+                    System.Threading.Thread.Sleep(50);
+                Assert.Contains(File.ReadAllLines(log), l => l.StartsWith("50601 2 "));
+            }
+            finally
+            {
+                JALDERIO.ECAT.ConfigurationView.SettingFlag = before;
+                AlnoTo.EtherCAT.MailBox.Close();
+            }
+        }
+
         // The startup check of a drive that has both lists, S-0-0018 and S-0-0019: its first step asks the drive for both.
         [Fact]
         public void StartupCheck_DriveWithS18AndS19_AsksForBoth()
