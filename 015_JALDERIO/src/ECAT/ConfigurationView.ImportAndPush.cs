@@ -101,6 +101,7 @@ namespace JALDERIO.ECAT
 
                 switch (velretorOpenFileDialog1.FileName.Substring(velretorOpenFileDialog1.FileName.LastIndexOf(@".") + 1).ToUpper())
                 {
+                    case "OLD":
                     case "DRV":
                         if (!BinaryLoadConfig_Legacy(velretorOpenFileDialog1.FileName, out rImportParList, out rImportHeaders, out rImportDatas))
                         {

@@ -188,6 +188,67 @@ namespace Panel.Tests.JALDERIOTests
             }
         }
 
+        // A drive parameter file chosen through the offered "Binary file (*.old)" filter is read as the binary file it is:
+        // its parameter is taken for the download to the drive.
+        [Fact]
+        public void Import_OldBinaryFile_TakesItsParameters()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "jalderio_" + Guid.NewGuid().ToString("N") + ".old");
+            System.Collections.Generic.List<byte> body = new System.Collections.Generic.List<byte>(BitConverter.GetBytes(3f));   // file version 3
+            body.AddRange(new byte[] { 1, 0,   30, 0,   1, 0, 0x12, 0 });   // a value follows; S-0-0030, 4-byte unsigned
+            body.AddRange(BitConverter.GetBytes(1234));
+            uint crc = 0xFFFFFFFF;
+            foreach (byte x in body)
+            {
+                crc ^= x;
+                for (int k = 0; k < 8; k++)
+                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            body.AddRange(BitConverter.GetBytes(~crc));
+            File.WriteAllBytes(file, body.ToArray());
+
+            Slave drive = new Slave("Drive", 0x1234, 1, 7, 1326, 2, 0) { Connected = true, mailProt = MailProt.SOE };
+            drive.mailSoE = new MailSoE(2, drive);
+            System.Collections.Generic.SortedList<ushort, tSoEParam> pars = (System.Collections.Generic.SortedList<ushort, tSoEParam>)typeof(MailSoE)
+                .GetField("paramList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drive.mailSoE);
+            pars.Add(17, new tSoEParam(17));
+            Assert.True(pars[17].SetData(new byte[] { 0, 0, 0x55, 0,   2, 0, 2, 0,   30, 0 }, (byte)(attrReq.Attribute | attrReq.Value)));
+            pars.Add(30, new tSoEParam(30));
+            JALDERIO.ECAT.SettingFlags before = JALDERIO.ECAT.ConfigurationView.SettingFlag;
+            JALDERIO.ECAT.ConfigurationView.SettingFlag = JALDERIO.ECAT.SettingFlags.importActualParameters;
+            try
+            {
+                using (JALDERIO.ECAT.ConfigurationView view = new JALDERIO.ECAT.ConfigurationView())
+                using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    typeof(JALDERIO.ECAT.ConfigurationView).GetField("actualSlave", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, drive.mailSoE);
+                    typeof(JALDERIO.ECAT.ConfigurationView).GetField("actSlRef", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, drive);
+                    answer.Tick += delegate
+                    {
+                        foreach (CalraDor.TouchOpenForm f in System.Windows.Forms.Application.OpenForms.OfType<CalraDor.TouchOpenForm>().Where(f => f.Visible).ToArray())
+                        {
+                            ((System.Windows.Forms.TextBox)typeof(CalraDor.TouchOpenForm).GetField("textName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = file;
+                            Call(f, "btnOk_Click", null, EventArgs.Empty);
+                        }
+                        foreach (TelmeDor.VELRETORMessageForm f in System.Windows.Forms.Application.OpenForms.OfType<TelmeDor.VELRETORMessageForm>().Where(f => f.Visible).ToArray())
+                            Call(f.Controls.Find("button1", true).First(), "OnClick", EventArgs.Empty);
+                    };
+                    answer.Start();
+                    Call(view, "velretorButton_Import_Click", null, EventArgs.Empty);
+
+                    System.Collections.Generic.List<tSoEParam> taken = (System.Collections.Generic.List<tSoEParam>)typeof(JALDERIO.ECAT.ConfigurationView)
+                        .GetField("paramListFromImport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                    Assert.NotNull(taken);
+                    Assert.Equal(new[] { "1234" }, Assert.Single(taken, p => p.GetIDNNum() == 30).GetData());
+                }
+            }
+            finally
+            {
+                JALDERIO.ECAT.ConfigurationView.SettingFlag = before;
+                File.Delete(file);
+            }
+        }
+
         // The startup check of a drive that has both lists, S-0-0018 and S-0-0019: its first step asks the drive for both.
         [Fact]
         public void StartupCheck_DriveWithS18AndS19_AsksForBoth()
