@@ -807,14 +807,16 @@ namespace JALDERIO
 
                 try
                 {
-                    rt.min = (org.min == null) ? null : new tData(org.min.GetData((org.Attr.DataLen >= attrDataLen.Bit8List)), 0, ref ulen);
-                    rt.max = (org.max == null) ? null : new tData(org.max.GetData((org.Attr.DataLen >= attrDataLen.Bit8List)), 0, ref ulen);
+                    rt.min = (org.min == null) ? null : new tData(org.min.GetData((org.Attr.DataLen >= attrDataLen.Bit8List)), org.Attr.DataObjectLen, 0, ref ulen);
+                    rt.max = (org.max == null) ? null : new tData(org.max.GetData((org.Attr.DataLen >= attrDataLen.Bit8List)), org.Attr.DataObjectLen, 0, ref ulen);
+                    rt.defVal = (org.defVal == null) ? null : new tData(org.defVal.GetData(false), org.Attr.DataObjectLen, 0, ref ulen);
                 }
                 catch
                 {
                 }
                
                 rt.dataRdy = org.dataRdy;
+                rt.dataSt = org.dataSt;
                 rt.comState = org.comState;
 
                 return rt;

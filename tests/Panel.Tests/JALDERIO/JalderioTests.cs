@@ -185,6 +185,22 @@ namespace Panel.Tests.JALDERIOTests
             Assert.Equal(new byte[] { 30, 0,   1, 0, 0x22, 0x03,   0xC7, 0xCF, 0xFF, 0xFF,   3, 0 }, p.GetSaveData());
         }
 
+        // A copy of a parameter read with its data state, limits and default value (as the compare's save makes it)
+        // keeps each of them: it is saved with the state, and its limits and default are the original's.
+        [Fact]
+        public void SoEParam_Clone_KeepsDataStateLimitsAndDefault()
+        {
+            tSoEParam p = new tSoEParam(30);
+            byte[] answer = { 3, 0,   1, 0, 0x22, 0x03,   0x9C, 0xFF, 0xFF, 0xFF,   0x10, 0x27, 0, 0,   0xC7, 0xCF, 0xFF, 0xFF,   0xF4, 0x01, 0, 0 };
+            Assert.True(p.SetData(answer, (byte)(attrReq.DataState | attrReq.Attribute | attrReq.Min | attrReq.Max | attrReq.Value | attrReq.Default)));
+
+            tSoEParam copy = p.Clone();
+            Assert.Equal(p.DataState, copy.DataState);
+            Assert.Equal(p.GetSaveData(), copy.GetSaveData());
+            foreach (attrReq element in new[] { attrReq.Min, attrReq.Max, attrReq.Default })
+                Assert.Equal(p.GetDataByte2(element), copy.GetDataByte2(element));
+        }
+
         // The IDN list of a drive (S-0-0017: a list of 2-byte IDNs with its length head) gives the drive's parameters.
         [Fact]
         public void SoEParam_IdnListAnswer_GivesIdns()
