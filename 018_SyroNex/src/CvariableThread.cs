@@ -56,7 +56,8 @@ namespace SyroNex
                     string newfilename = "Variable500_" + (ii + 1).ToString().PadLeft(2, '0') + ".ini";
                     string oldfilename = "Variable500_" + (ii + 1).ToString().PadLeft(2, '0') + ".old";
                     FileExists = (new FileInfo(pathname + newfilename)).Exists;
-                    binWriter = new BinaryWriter(File.Open(pathname + newfilename, FileMode.Create));
+                    MemoryStream buffer = new MemoryStream();   // the file is written once the channel is complete
+                    binWriter = new BinaryWriter(buffer);
                     if (!PrivateThread)
                         VELRETOREventClass.EventWelcomeDataWriteFire(WelcomeProcIndex.Macro,(int) total ,  FVarCommon_Language.Variables_Save  );
                     binWriter.Write(CVariable.versionAct);
@@ -86,9 +87,10 @@ namespace SyroNex
                             }
                         }
                         binWriter.Close();
-                        VELRETOREventClass.EventFileModifiedFire(pathname + newfilename,FileExists);
                         if (!stop)
                         {
+                            File.WriteAllBytes(pathname + newfilename, buffer.ToArray());
+                            VELRETOREventClass.EventFileModifiedFire(pathname + newfilename,FileExists);
                             Config.DirCreate(Config.PathVarConfig);
                             Config.DirCreate(Config.PathNameMemConfig);
 

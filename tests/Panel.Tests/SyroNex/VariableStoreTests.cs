@@ -109,6 +109,46 @@ namespace Panel.Tests.SyroNexTests
             Assert.True(File.Exists(varDir + "Variable500_01.old"));
         }
 
+        // Saving from the screen, stopped with the progress box's cancel key while the channel is written: the file of
+        // the last save stays whole and is not announced as changed.
+        [Fact]
+        public void SaveStoppedMidChannelKeepsTheLastFile()
+        {
+            Directory.CreateDirectory(memDir);
+            WriteVariableFile(memDir + "Variable500_01.ini", 12.5, "Spindle", 7.25);
+            byte[] last = File.ReadAllBytes(memDir + "Variable500_01.ini");
+            var announced = new System.Collections.Generic.List<string>();
+            TelmeDor.VELRETOREventClass.EventFileModifiedDelegate note = (name, existed) => announced.Add(name);
+            TelmeDor.VELRETOREventClass.EventFileModified += note;
+            var others = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray();
+            try
+            {
+                using (var cancel = new System.Windows.Forms.Timer { Interval = 1 })
+                {
+                    cancel.Tick += delegate
+                    {
+                        foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && !others.Contains(f)).ToArray())
+                        {
+                            if (f.Controls.OfType<System.Windows.Forms.ProgressBar>().Any())   // the progress box: its cancel key
+                                typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                    .Invoke(f.Controls.OfType<System.Windows.Forms.Button>().Single(), new object[] { EventArgs.Empty });
+                            else
+                                f.Close();   // the note that the saving was stopped
+                        }
+                    };
+                    cancel.Start();
+                    new CvariableThread(true).Savevariable();
+                }
+            }
+            finally
+            {
+                TelmeDor.VELRETOREventClass.EventFileModified -= note;
+            }
+            Assert.Equal(last, File.ReadAllBytes(memDir + "Variable500_01.ini"));
+            Assert.Empty(announced);
+            Assert.False(File.Exists(varDir + "Variable500_01.ini"));
+        }
+
         [Fact]
         public void NothingIsSavedInDemoMode()
         {
