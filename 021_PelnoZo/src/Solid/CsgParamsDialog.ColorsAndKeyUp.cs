@@ -15,7 +15,7 @@ namespace PelnoZo.Solid
                 {
                     if (linecolortextboxblue.Text != String.Empty && linecolortextboxblue.Text.Length < 4)
                     {
-                        linecolortextboxblue.Text = linecolortextboxblue.Text.Replace('.', ',');
+                        linecolortextboxblue.Text = linecolortextboxblue.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -23,7 +23,7 @@ namespace PelnoZo.Solid
                         Parerror = 25;
                         linecolortextboxblue.Text = "0";
                     }
-                    return Convert.ToSingle(linecolortextboxblue.Text);
+                    return Convert.ToSingle(linecolortextboxblue.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -61,7 +61,7 @@ namespace PelnoZo.Solid
                 {
                     if (shockredTextBox.Text != String.Empty && shockredTextBox.Text.Length < 4)
                     {
-                        shockredTextBox.Text = shockredTextBox.Text.Replace('.', ',');
+                        shockredTextBox.Text = shockredTextBox.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -69,7 +69,7 @@ namespace PelnoZo.Solid
                         Parerror = 26;
                         shockredTextBox.Text = "0";
                     }
-                    return Convert.ToSingle(shockredTextBox.Text);
+                    return Convert.ToSingle(shockredTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -93,7 +93,7 @@ namespace PelnoZo.Solid
                 {
                     if (shockgreenTextBox.Text != String.Empty && shockgreenTextBox.Text.Length < 4)
                     {
-                        shockgreenTextBox.Text = shockgreenTextBox.Text.Replace('.', ',');
+                        shockgreenTextBox.Text = shockgreenTextBox.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -101,7 +101,7 @@ namespace PelnoZo.Solid
                         Parerror = 27;
                         shockgreenTextBox.Text = "0";
                     }
-                    return Convert.ToSingle(shockgreenTextBox.Text);
+                    return Convert.ToSingle(shockgreenTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -125,7 +125,7 @@ namespace PelnoZo.Solid
                 {
                     if (shockblueTextBox.Text != String.Empty && shockblueTextBox.Text.Length < 4)
                     {
-                        shockblueTextBox.Text = shockblueTextBox.Text.Replace('.', ',');
+                        shockblueTextBox.Text = shockblueTextBox.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -133,7 +133,7 @@ namespace PelnoZo.Solid
                         Parerror = 28;
                         shockblueTextBox.Text = "200";
                     }
-                    return Convert.ToSingle(shockblueTextBox.Text);
+                    return Convert.ToSingle(shockblueTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -171,7 +171,7 @@ namespace PelnoZo.Solid
                 {
                     if (basicredTextBox.Text != String.Empty && basicredTextBox.Text.Length < 4)
                     {
-                        basicredTextBox.Text = basicredTextBox.Text.Replace('.', ',');
+                        basicredTextBox.Text = basicredTextBox.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -179,7 +179,7 @@ namespace PelnoZo.Solid
                         Parerror = 29;
                         basicredTextBox.Text = "200";
                     }
-                    return Convert.ToSingle(basicredTextBox.Text);
+                    return Convert.ToSingle(basicredTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -203,7 +203,7 @@ namespace PelnoZo.Solid
                 {
                     if (basicgreenTextBox.Text != String.Empty && basicgreenTextBox.Text.Length < 4)
                     {
-                        basicgreenTextBox.Text = basicgreenTextBox.Text.Replace('.', ',');
+                        basicgreenTextBox.Text = basicgreenTextBox.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -211,7 +211,7 @@ namespace PelnoZo.Solid
                         Parerror = 30;
                         basicgreenTextBox.Text = "200";
                     }
-                    return Convert.ToSingle(basicgreenTextBox.Text);
+                    return Convert.ToSingle(basicgreenTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -235,7 +235,7 @@ namespace PelnoZo.Solid
                 {
                     if (basicblueTextBox.Text != String.Empty && basicblueTextBox.Text.Length < 4)
                     {
-                        basicblueTextBox.Text = basicblueTextBox.Text.Replace('.', ',');
+                        basicblueTextBox.Text = basicblueTextBox.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -243,7 +243,7 @@ namespace PelnoZo.Solid
                         Parerror = 31;
                         basicblueTextBox.Text = "200";
                     }
-                    return Convert.ToSingle(basicblueTextBox.Text);
+                    return Convert.ToSingle(basicblueTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -267,7 +267,7 @@ namespace PelnoZo.Solid
                 {
                     if (basicareatextred.Text != String.Empty && basicareatextred.Text.Length < 4)
                     {
-                        basicareatextred.Text = basicareatextred.Text.Replace('.', ',');
+                        basicareatextred.Text = basicareatextred.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -275,7 +275,7 @@ namespace PelnoZo.Solid
                         Parerror = 32;
                         basicareatextred.Text = "0";
                     }
-                    return Convert.ToSingle(basicareatextred.Text);
+                    return Convert.ToSingle(basicareatextred.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -299,7 +299,7 @@ namespace PelnoZo.Solid
                 {
                     if (basicareatextgreen.Text != String.Empty && basicareatextgreen.Text.Length < 4)
                     {
-                        basicareatextgreen.Text = basicareatextgreen.Text.Replace('.', ',');
+                        basicareatextgreen.Text = basicareatextgreen.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -307,7 +307,7 @@ namespace PelnoZo.Solid
                         Parerror = 33;
                         basicareatextgreen.Text = "240";
                     }
-                    return Convert.ToSingle(basicareatextgreen.Text);
+                    return Convert.ToSingle(basicareatextgreen.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -331,7 +331,7 @@ namespace PelnoZo.Solid
                 {
                     if (basicareatextblue.Text != String.Empty && basicareatextblue.Text.Length < 4)
                     {
-                        basicareatextblue.Text = basicareatextblue.Text.Replace('.', ',');
+                        basicareatextblue.Text = basicareatextblue.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -339,7 +339,7 @@ namespace PelnoZo.Solid
                         Parerror = 34;
                         basicareatextblue.Text = "0";
                     }
-                    return Convert.ToSingle(basicareatextblue.Text);
+                    return Convert.ToSingle(basicareatextblue.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {

@@ -45,10 +45,10 @@ namespace PelnoZo.Solid
                 try
                 {
                     if (LightdirectionX.Text != string.Empty && LightdirectionX.Text.Length < 4)
-                        LightdirectionX.Text = LightdirectionX.Text.Replace('.', ',');
+                        LightdirectionX.Text = LightdirectionX.Text.Replace(',', '.');
                     else
                         LightdirectionX.Text = "10";
-                    return Convert.ToSingle(LightdirectionX.Text);
+                    return Convert.ToSingle(LightdirectionX.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -69,10 +69,10 @@ namespace PelnoZo.Solid
                 try
                 {
                     if (LightdirectionY.Text != string.Empty && LightdirectionY.Text.Length < 4)
-                        LightdirectionY.Text = LightdirectionY.Text.Replace('.', ',');
+                        LightdirectionY.Text = LightdirectionY.Text.Replace(',', '.');
                     else
                         LightdirectionY.Text = "10";
-                    return Convert.ToSingle(LightdirectionY.Text);
+                    return Convert.ToSingle(LightdirectionY.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -93,10 +93,10 @@ namespace PelnoZo.Solid
                 try
                 {
                     if (LightdirectionZ.Text != string.Empty && LightdirectionZ.Text.Length < 4)
-                        LightdirectionZ.Text = LightdirectionZ.Text.Replace('.', ',');
+                        LightdirectionZ.Text = LightdirectionZ.Text.Replace(',', '.');
                     else
                         LightdirectionZ.Text = "10";
-                    return Convert.ToSingle(LightdirectionZ.Text);
+                    return Convert.ToSingle(LightdirectionZ.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -118,15 +118,15 @@ namespace PelnoZo.Solid
                 {
                     if (materialexponent.Text != string.Empty && materialexponent.Text.Length < 4)
                     {
-                        float single = Convert.ToSingle(materialexponent.Text);
+                        float single = Convert.ToSingle(materialexponent.Text, System.Globalization.CultureInfo.InvariantCulture);
                         if (single > 0.0 && single < 101.0)
-                            materialexponent.Text = materialexponent.Text.Replace('.', ',');
+                            materialexponent.Text = materialexponent.Text.Replace(',', '.');
                         else
                             materialexponent.Text = "10";
                     }
                     else
                         materialexponent.Text = "10";
-                    return Convert.ToSingle(materialexponent.Text);
+                    return Convert.ToSingle(materialexponent.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -148,15 +148,15 @@ namespace PelnoZo.Solid
                 {
                     if (AutoLHChangeTimeC.Text != string.Empty && AutoLHChangeTimeC.Text.Length < 5)
                     {
-                        float single = Convert.ToSingle(AutoLHChangeTimeC.Text);
+                        float single = Convert.ToSingle(AutoLHChangeTimeC.Text, System.Globalization.CultureInfo.InvariantCulture);
                         if (single >= 0.0 && single < 3000.0)
-                            AutoLHChangeTimeC.Text = AutoLHChangeTimeC.Text.Replace('.', ',');
+                            AutoLHChangeTimeC.Text = AutoLHChangeTimeC.Text.Replace(',', '.');
                         else
                             AutoLHChangeTimeC.Text = "200";
                     }
                     else
                         AutoLHChangeTimeC.Text = "200";
-                    return Convert.ToSingle(AutoLHChangeTimeC.Text);
+                    return Convert.ToSingle(AutoLHChangeTimeC.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -178,15 +178,15 @@ namespace PelnoZo.Solid
                 {
                     if (contrast.Text != string.Empty && contrast.Text.Length < 4)
                     {
-                        float single = Convert.ToSingle(contrast.Text);
+                        float single = Convert.ToSingle(contrast.Text, System.Globalization.CultureInfo.InvariantCulture);
                         if (single > -30.0 && single < 1001.0)
-                            contrast.Text = contrast.Text.Replace('.', ',');
+                            contrast.Text = contrast.Text.Replace(',', '.');
                         else
                             contrast.Text = "70";
                     }
                     else
                         contrast.Text = "70";
-                    return Convert.ToSingle(contrast.Text);
+                    return Convert.ToSingle(contrast.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {
@@ -208,15 +208,15 @@ namespace PelnoZo.Solid
                 {
                     if (drawtimeout.Text != string.Empty && drawtimeout.Text.Length < 7)
                     {
-                        float single = Convert.ToSingle(drawtimeout.Text);
+                        float single = Convert.ToSingle(drawtimeout.Text, System.Globalization.CultureInfo.InvariantCulture);
                         if (single > 200.0 && single < 300001.0)
-                            drawtimeout.Text = drawtimeout.Text.Replace('.', ',');
+                            drawtimeout.Text = drawtimeout.Text.Replace(',', '.');
                         else
                             drawtimeout.Text = "5000";
                     }
                     else
                         drawtimeout.Text = "5000";
-                    return Convert.ToSingle(drawtimeout.Text);
+                    return Convert.ToSingle(drawtimeout.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ex)
                 {

@@ -625,7 +625,7 @@ namespace PelnoZo.Solid
                 {
                     if (toolcolortextboxred.Text != string.Empty && toolcolortextboxred.Text.Length < 4)
                     {
-                        toolcolortextboxred.Text = toolcolortextboxred.Text.Replace('.', ',');
+                        toolcolortextboxred.Text = toolcolortextboxred.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -633,7 +633,7 @@ namespace PelnoZo.Solid
                         Parerror = 20;
                         toolcolortextboxred.Text = "200";
                     }
-                    return Convert.ToSingle(toolcolortextboxred.Text);
+                    return Convert.ToSingle(toolcolortextboxred.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -657,7 +657,7 @@ namespace PelnoZo.Solid
                 {
                     if (toolcolortextboxgreen.Text != string.Empty && toolcolortextboxgreen.Text.Length < 4)
                     {
-                        toolcolortextboxgreen.Text = toolcolortextboxgreen.Text.Replace('.', ',');
+                        toolcolortextboxgreen.Text = toolcolortextboxgreen.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -665,7 +665,7 @@ namespace PelnoZo.Solid
                         Parerror = 21;
                         toolcolortextboxgreen.Text = "200";
                     }
-                    return Convert.ToSingle(toolcolortextboxgreen.Text);
+                    return Convert.ToSingle(toolcolortextboxgreen.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -689,7 +689,7 @@ namespace PelnoZo.Solid
                 {
                     if (toolcolortextboxblue.Text != string.Empty && toolcolortextboxblue.Text.Length < 4)
                     {
-                        toolcolortextboxblue.Text = toolcolortextboxblue.Text.Replace('.', ',');
+                        toolcolortextboxblue.Text = toolcolortextboxblue.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -697,7 +697,7 @@ namespace PelnoZo.Solid
                         Parerror = 22;
                         toolcolortextboxblue.Text = "100";
                     }
-                    return Convert.ToSingle(toolcolortextboxblue.Text);
+                    return Convert.ToSingle(toolcolortextboxblue.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -734,7 +734,7 @@ namespace PelnoZo.Solid
                 {
                     if (linecolortextboxred.Text != string.Empty && linecolortextboxred.Text.Length < 4)
                     {
-                        linecolortextboxred.Text = linecolortextboxred.Text.Replace('.', ',');
+                        linecolortextboxred.Text = linecolortextboxred.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -742,7 +742,7 @@ namespace PelnoZo.Solid
                         Parerror = 23;
                         linecolortextboxred.Text = "200";
                     }
-                    return Convert.ToSingle(linecolortextboxred.Text);
+                    return Convert.ToSingle(linecolortextboxred.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -766,7 +766,7 @@ namespace PelnoZo.Solid
                 {
                     if (linecolortextboxgreen.Text != string.Empty && linecolortextboxgreen.Text.Length < 4)
                     {
-                        linecolortextboxgreen.Text = linecolortextboxgreen.Text.Replace('.', ',');
+                        linecolortextboxgreen.Text = linecolortextboxgreen.Text.Replace(',', '.');
                     }
                     else
                     {
@@ -774,7 +774,7 @@ namespace PelnoZo.Solid
                         Parerror = 24;
                         linecolortextboxgreen.Text = "0";
                     }
-                    return Convert.ToSingle(linecolortextboxgreen.Text);
+                    return Convert.ToSingle(linecolortextboxgreen.Text, CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {

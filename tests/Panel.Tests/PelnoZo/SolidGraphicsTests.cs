@@ -113,8 +113,12 @@ namespace Panel.Tests.PelnoZoTests
                     // as SolidGraphCtrl opens it and reads it back at OK
                     dialog.CubecoordX = 12.5f;
                     dialog.MCTresholdangleTbox = 0.93f;
+                    dialog.LighdirectionXe = 1.5f;
+                    dialog.materialexp = 2.5f;
                     Assert.Equal(12.5f, dialog.CubecoordX);
                     Assert.Equal(0.93f, dialog.MCTresholdangleTbox);
+                    Assert.Equal(1.5f, dialog.LighdirectionXe);
+                    Assert.Equal(2.5f, dialog.materialexp);
                 }
                 using (CsgParamsDialog dialog = new CsgParamsDialog())
                 {
