@@ -267,7 +267,7 @@ namespace RaldeRex
 		{
 			DeletePictures(true);
 			BitmapSizeDef = 0;
-			for (int i = 0; i < NumbofBtn; i++)
+			for (int i = RowList.Count; i < LastControlNumber; i++)
 				AddControls(i);
 		}
 

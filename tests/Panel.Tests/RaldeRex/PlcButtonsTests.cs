@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CalraDor;
@@ -103,6 +104,19 @@ namespace Panel.Tests.RaldeRexTests
                 Task open = Task.Run(() => buttons.Open(br, version));
                 Assert.IsType<EndOfStreamException>(Assert.Throws<AggregateException>(() => open.Wait(10000)).InnerException);
             }
+        }
+
+        // A click on the rows' panel when no button has a picture deletes all pictures (none): the panel
+        // keeps the rows it had instead of taking 33 more.
+        [Fact]
+        public void ClickingThePanelWithNoPicturesAddsNoRows()
+        {
+            PlcButtons buttons = NewEditor();
+            buttons.SetCallBack(() => false);
+            Control panel = (Control)typeof(PlcButtons).GetField("MainPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(buttons);
+            int controls = panel.Controls.Count;
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { EventArgs.Empty });
+            Assert.Equal(controls, panel.Controls.Count);
         }
     }
 }
