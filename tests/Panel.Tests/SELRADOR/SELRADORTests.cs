@@ -219,7 +219,7 @@ namespace Panel.Tests.SELRADORTests
         public void OffsetPathEndsWithItsArcOnceALoopIsCut()
         {
             Assert.Equal(new[] { "G1 X0 Y0.5", "G1 X6.5 Y0.5", "G1 X6.5 Y-5", "G3 I3.5 J0 X10 Y-8.5" },
-                Offset(new[] { 1.0, 0, 0 }, new[] { 1.0, 10, 0 }, new[] { 1.0, 10, 5 }, new[] { 1.0, 6, 5 }, new[] { 1.0, 6, -5 }, new[] { 3.0, 10, -9, 4, 0 }));
+                Offset(true, new[] { 1.0, 0, 0 }, new[] { 1.0, 10, 0 }, new[] { 1.0, 10, 5 }, new[] { 1.0, 6, 5 }, new[] { 1.0, 6, -5 }, new[] { 3.0, 10, -9, 4, 0 }));
         }
 
         // A profile with a step and a half round, offset 0.5 to its left: the round comes down across the
@@ -228,11 +228,20 @@ namespace Panel.Tests.SELRADORTests
         public void ArcPastTheEndOfAnEarlierLineCutsNoLoop()
         {
             Assert.Equal(new[] { "G1 X-10 Y0.5", "G1 X9.5 Y0.5", "G1 X9.5 Y5.5", "G1 X15 Y5.5", "G2 I0 J-5.5 X15 Y-5.5" },
-                Offset(new[] { 1.0, -10, 0 }, new[] { 1.0, 10, 0 }, new[] { 1.0, 10, 5 }, new[] { 1.0, 15, 5 }, new[] { 2.0, 15, -5, 0, -5 }));
+                Offset(true, new[] { 1.0, -10, 0 }, new[] { 1.0, 10, 0 }, new[] { 1.0, 10, 5 }, new[] { 1.0, 15, 5 }, new[] { 2.0, 15, -5, 0, -5 }));
         }
 
-        // The contour of blocks G, X, Y (and I, J of an arc) offset 0.5 to its left (G41), a line a block.
-        static List<string> Offset(params double[][] blocks)
+        // A full circle of radius 10 about (0,0), counter-clockwise from (10,0): offset 0.5 to its right
+        // (G42) the path runs outside it, radius 10.5; to its left (G41) inside, radius 9.5.
+        [Fact]
+        public void FullCircleIsOffsetToTheSideAsked()
+        {
+            Assert.Equal(new[] { "G1 I0 J0 X10.5 Y0", "G3 I-10.5 J0 X10.5 Y0" }, Offset(false, new[] { 1.0, 10, 0 }, new[] { 3.0, 10, 0, -10, 0 }));
+            Assert.Equal(new[] { "G1 I0 J0 X9.5 Y0", "G3 I-9.5 J0 X9.5 Y0" }, Offset(true, new[] { 1.0, 10, 0 }, new[] { 3.0, 10, 0, -10, 0 }));
+        }
+
+        // The contour of blocks G, X, Y (and I, J of an arc) offset 0.5 to its left (G41) or right, a line a block.
+        static List<string> Offset(bool isG41, params double[][] blocks)
         {
             var contour = blocks.Select(g =>
             {
@@ -241,7 +250,7 @@ namespace Panel.Tests.SELRADORTests
                 return new ContourLine(l, ContourLine.LineType.Default);
             }).ToList();
             var axes = new AxesSpindles(new SortedList<string, Axis>(), "X", "Y", "Z", "U", "V", "W", "A", "B", "S1", "S2", "S3");
-            return new SimpleContour(axes).CalculateContour(contour, 0.5, true, false, false).Select(l => new NCCodeRader().JoinNCWord(l)).ToList();
+            return new SimpleContour(axes).CalculateContour(contour, 0.5, isG41, false, false).Select(l => new NCCodeRader().JoinNCWord(l)).ToList();
         }
     }
 }

@@ -383,10 +383,11 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             double iIncr = iContour[1].CurrentContour.ContainsKey(FirstInc) ? iContour[1].CurrentContour[FirstInc] : 0;
             double jIncr = iContour[1].CurrentContour.ContainsKey(SecondInc) ? iContour[1].CurrentContour[SecondInc] : 0;
 
-            // G3 keeps the sign of the offset and any other code flips it, so the same G41/G42
-            // offset moves inward or outward depending on circle direction.
+            // G41 keeps the sign of the offset and G42 flips it, as in CalculateContour; G3 keeps
+            // it and any other code flips it again, so G41 moves a G3 circle inward and a G2 circle
+            // outward, and G42 the other way.
             var curveDirection = (iContour[1].CurrentContour["G"] == 3) ? 1 : -1;
-            offset *= curveDirection;
+            offset *= curveDirection * (isG41 ? 1 : -1);
 
             //snap line end startPoint
             double angle = Math.Atan2(jIncr, iIncr);
