@@ -240,6 +240,21 @@ namespace Panel.Tests.SELRADORTests
             Assert.Equal(new[] { "G1 I0 J0 X9.5 Y0", "G3 I-9.5 J0 X9.5 Y0" }, Offset(true, new[] { 1.0, 10, 0 }, new[] { 3.0, 10, 0, -10, 0 }));
         }
 
+        // A quarter arc in the Z/X plane (a lathe contour: centre offsets K and I), counter-clockwise
+        // from Z10 X0 about (0,0) to Z0 X10: 90 degrees of radius 10.
+        [Fact]
+        public void ArcAngleOfAnArcInTheZXPlane()
+        {
+            var contour = new List<ContourLine> {
+                new ContourLine(new SortedList<string, double> { { "G", 1 }, { "Z", 10 }, { "X", 0 } }, ContourLine.LineType.Default),
+                new ContourLine(new SortedList<string, double> { { "G", 3 }, { "Z", 0 }, { "X", 10 }, { "K", -10 }, { "I", 0 } }, ContourLine.LineType.Default) };
+            bool above180 = false;
+            double gamma = 0, radius = 0;
+            new AbandonMethods("Z", "X").GetArcAngle(contour, 1, ref above180, ref gamma, ref radius);
+            Assert.Equal(90, gamma, 6);
+            Assert.Equal(10, radius, 6);
+        }
+
         // The contour of blocks G, X, Y (and I, J of an arc) offset 0.5 to its left (G41) or right, a line a block.
         static List<string> Offset(bool isG41, params double[][] blocks)
         {

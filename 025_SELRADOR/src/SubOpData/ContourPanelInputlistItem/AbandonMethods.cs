@@ -269,12 +269,13 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             MyVector startCenterPoint = new MyVector();
             MyVector startPoint = new MyVector();
             MyVector centerPoint = new MyVector();
-            startCenterPoint.x = previousPath["X"];
-            startCenterPoint.y = previousPath["Y"];
-            startPoint.x = parabolicPath["X"];
-            startPoint.y = parabolicPath["Y"];
-            centerPoint.x = startCenterPoint.x + parabolicPath["I"];
-            centerPoint.y = startCenterPoint.y + parabolicPath["J"];
+            CircleData circleData = new CircleData(FirstAxis, SecondAxis);
+            startCenterPoint.x = previousPath[FirstAxis];
+            startCenterPoint.y = previousPath[SecondAxis];
+            startPoint.x = parabolicPath[FirstAxis];
+            startPoint.y = parabolicPath[SecondAxis];
+            centerPoint.x = startCenterPoint.x + parabolicPath[circleData.FirstInc];
+            centerPoint.y = startCenterPoint.y + parabolicPath[circleData.SecondInc];
             radius = (centerPoint - startCenterPoint).Length;
             double deltaX = startCenterPoint.x - centerPoint.x;
             double alpha = Math.Atan2((startCenterPoint.y - centerPoint.y), deltaX);
@@ -290,7 +291,7 @@ namespace SELRADOR.SubOpData.ContourPanelInputlistItem
             // whatever GetGammaValue returned.
             if (startCenterPoint.x == startPoint.x && startCenterPoint.y == startPoint.y)
             {
-                if (parabolicPath["I"] != 0 || parabolicPath["J"] != 0)
+                if (parabolicPath[circleData.FirstInc] != 0 || parabolicPath[circleData.SecondInc] != 0)
                 {
                     gamma = 360;
                 }
