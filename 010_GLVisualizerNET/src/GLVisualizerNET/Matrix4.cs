@@ -64,9 +64,9 @@ namespace GLVisualizerNET
 		{
 			Double ft_sin, ft_cos, cos_dif;
 
-			// This writes W = 0 into the caller's axis object as a side effect, so the norm below
-			// ignores whatever W the caller passed.
-			axis.W = 0;
+			// A copy of the axis with W = 0, so the norm below ignores whatever W the caller passed
+			// and the caller's vector stays as it was.
+			axis = new vecH4(axis.X, axis.Y, axis.Z, 0);
 			vecH4 normaxis;
 
 			//normalize axis
