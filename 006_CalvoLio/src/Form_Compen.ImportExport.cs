@@ -716,8 +716,9 @@ namespace CalvoLio
                 }
                 // Form módosítása a tabpagefuggvényében
                 actTabMain = tabMain.SelectedIndex;
-                modList = new SortedList();
+                if (saved) modList = new SortedList();   // a failed save keeps the changed cells waiting
                 dataRelations();
+                saved = modList.Count == 0;
                 if (tabMain.SelectedIndex == 1)     // Stroke
                 {
                     textStraSet();

@@ -155,8 +155,9 @@ namespace CalvoLio
                 }
                 else saved = true;
             }
-            modList = new SortedList();
+            if (saved) modList = new SortedList();   // a failed save keeps the changed cells waiting
             dataRelations();
+            saved = modList.Count == 0;
             actAxId = comboAxis.SelectedIndex >= 0 ? (int)comboAxis.SelectedValue : -1;
             prevSelAxis = actAxId;
         }

@@ -15,7 +15,8 @@ namespace Panel.Tests.CalvoLioTests
     /// switch to the pitch tab, show in the row again back on the straightness tab; after a switch an axis picked goes to the
     /// row the grid highlights, and a row pressed after another shows its own cells and axes; a saved row with a value
     /// changed is checked without error (not as another row over it); a saved row with an analog output compensated is
-    /// checked against a row over it; a saved bidirectional row keeps its N2600 bit and its cells are named by its axes.
+    /// checked against a row over it; a saved bidirectional row keeps its N2600 bit and its cells are named by its axes; a
+    /// pitch cell changed and not saved at a tab switch (its check cancelled) is saved at the next switch.
     /// </summary>
     [Collection("AlnoTo kernel")]
     public class CompenStraightnessTabTests : ShellTests.StartedProgram
@@ -77,6 +78,26 @@ namespace Panel.Tests.CalvoLioTests
             Assert.Equal("A2-Y", tables[0, 2]);
         }
 
+        [Fact]
+        public void ACellKeptByAnUnsavedTabSwitchIsSavedAtTheNext()
+        {
+            Form_Compen compensation = OpenFromFolder<Form_Compen>("Parameters", "Compensation");
+            TabControl tabs = Field<TabControl>(compensation, "tabMain");
+            int cell = (int)Field<DataGrid>(compensation, "dGr")[0, 0];
+            // the pitch tab's first cell set to 5 (typed, Enter)
+            NumericTextBox value = Field<NumericTextBox>(compensation, "textVal");
+            value.Text = "5";
+            value.Modified = true;
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, new object[] { new KeyPressEventArgs('\r') });
+
+            // to the straightness tab: save? Yes, its cells check closed (Cancel), so nothing is saved; back to the pitch
+            // tab: save? Yes, the check OK
+            AnsweredWithFirstButton(delegate { tabs.SelectedIndex = 1; Application.DoEvents(); }, "Errors");
+            AnsweredWithFirstButton(delegate { tabs.SelectedIndex = 0; Application.DoEvents(); });
+
+            Assert.Equal(5f, Field<Compensation>(compensation, "compRef")[cell]);
+        }
+
         public override void Dispose()
         {
             // a screen left with a typed start asks at its close whether to save: the box is answered
@@ -93,8 +114,9 @@ namespace Panel.Tests.CalvoLioTests
             return compensation;
         }
 
-        /// <summary>Runs the presses with each box that comes answered with its first button; the boxes' texts.</summary>
-        static System.Collections.Generic.List<string> AnsweredWithFirstButton(Action presses)
+        /// <summary>Runs the presses with each box that comes answered with its first button (one with the caption closed:
+        /// closed, as Cancel); the boxes' texts.</summary>
+        static System.Collections.Generic.List<string> AnsweredWithFirstButton(Action presses, string closed = null)
         {
             System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
             using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -104,8 +126,11 @@ namespace Panel.Tests.CalvoLioTests
                     foreach (VELRETORMessageForm box in Application.OpenForms.OfType<VELRETORMessageForm>().Where(f => f.Visible).ToArray())
                     {
                         shown.Add(box.Controls.OfType<VELRETORLabel>().Single().Text);
-                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
+                        if (box.Text == closed)
+                            box.Close();
+                        else
+                            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                                .Invoke(box.Controls.Find("button1", true).Single(), new object[] { EventArgs.Empty });
                     }
                 };
                 answer.Start();
