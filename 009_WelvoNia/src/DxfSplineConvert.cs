@@ -622,7 +622,7 @@ namespace WelvoNia
 		}
 
 		/**	スプラインの計算
-			スプラインの計算を行います ただ解くだけでスプラインの計算の初期化は致しません
+			スプラインの計算を行います 呼ぶたびに入力からスプラインの計算を初期化してから解きます
 
 			@param flag    [i] 制御点の重みを使用する場合は 1
 			@param degree  [i] 曲線の次数
@@ -645,16 +645,14 @@ namespace WelvoNia
 						ref t_xyz[] oResult,
 						double precision)
 		{
-			int err = 0;
-			if (splineFunc.degree == 0)
-				err = SplineCalcInit(flag, degree, knotNum, ctrlNum, knots, points);
+			int err = SplineCalcInit(flag, degree, knotNum, ctrlNum, knots, points);
 			if (err != 0)
 				return err;
 			return SplineToLines(resultMaxLen, oResult, precision);
 		}
 
 		/**	スプラインの計算 データフィッティング用
-			スプラインの計算を行います ただ解くだけでスプラインの計算の初期化は致しません
+			スプラインの計算を行います 呼ぶたびに入力からスプラインの計算を初期化してから解きます
 
 			@param flag      [i] 制御点の重みを使用する場合は 1
 			@param fitNum    [i] フィッティングを行う点の数
